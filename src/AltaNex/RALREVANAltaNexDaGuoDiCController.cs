@@ -1,0 +1,24 @@
+using ElteNo.CBase;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using TordaTia;
+
+namespace AltaNex
+{
+	/// <summary>
+	/// Forwards the notification body as a string to the current game's Prog_DaGuoDi. CurGame and
+	/// the body must be non-null.
+	/// </summary>
+	public class RALREVANAltaNexDaGuoDiCController : SimpleCommand
+	{
+		public RALREVANAltaNexDaGuoDiCController() : base()
+		{
+		}
+
+		public override void Execute(INotification notification)
+		{
+			RALREVANGamePController gameProxy = (RALREVANGamePController)Facade.RetrieveProxy("GameProxy");
+			gameProxy.CurGame.Prog_DaGuoDi(notification.Body.ToString());
+		}
+	}
+}

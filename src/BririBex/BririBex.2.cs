@@ -1,0 +1,655 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Linq;
+using ElteNo.CBase;
+using LitJson;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using TordaTia;
+using UnityEngine;
+using Object = UnityEngine.Object;
+using System.Text.RegularExpressions;
+using System.Text;
+using System.Linq;
+namespace BririBex
+{
+    public class RALREVANAccount
+    {
+        private string _usernameVriSuf;
+        private string _pswVriSuf;
+        private string _md5pswVriSuf;
+        private int _rmpwd;
+
+        public RALREVANAccount()
+        {
+            _usernameVriSuf = string.Empty;
+            _pswVriSuf = string.Empty;
+            _md5pswVriSuf = string.Empty;
+            _rmpwd = 1;
+        }
+
+        public RALREVANAccount(string name, string pwd, string md5)
+        {
+            _usernameVriSuf = string.Empty;
+            _pswVriSuf = string.Empty;
+            _md5pswVriSuf = string.Empty;
+            _rmpwd = 1;
+            _usernameVriSuf = name;
+            _pswVriSuf = pwd;
+            _md5pswVriSuf = md5;
+        }
+
+        public string UserNameVriSuf
+        {
+            get
+            {
+                return _usernameVriSuf;
+            }
+            set
+            {
+                _usernameVriSuf = value;
+            }
+        }
+
+        public string MD5PWDVriSuf
+        {
+            get
+            {
+                return _md5pswVriSuf;
+            }
+            set
+            {
+                _md5pswVriSuf = value;
+            }
+        }
+
+        public string PSWVriSuf
+        {
+            get
+            {
+                return _pswVriSuf;
+            }
+            set
+            {
+                _pswVriSuf = value;
+            }
+        }
+    }
+
+    public class RALREVANAccountPController : Proxy
+    {
+        public const string NAME = "AccountProxy";
+        private Dictionary<string, RALREVANAccount> _accounts;
+        private LoginData _logindata;
+        private LoginData _oldData;
+        public string externUerName;
+        public string externUserPwd;
+
+        public RALREVANAccountPController()
+            : base("AccountProxy")
+        {
+            externUerName = string.Empty;
+            externUserPwd = string.Empty;
+            _accounts = new Dictionary<string, RALREVANAccount>();
+            _logindata = new LoginData();
+            _oldData = new LoginData();
+        }
+
+        /// <summary>
+        /// The ref values end up holding the last slot's data, and the result is true when that
+        /// slot yielded a non-empty name. pwd is never read from prefs and is passed through as
+        /// given. When the count is zero, _accounts is left untouched and username is returned
+        /// unchanged.
+        /// </summary>
+        public bool GetPlayerInfo(ref string username, ref string pwd, ref string md5psw, ref int rm_pwd)
+        {
+            var num = 0;
+            if (PlayerPrefs.HasKey("playerscount"))
+            {
+                num = PlayerPrefs.GetInt("playerscount");
+            }
+            if (num != 0)
+            {
+                _accounts.Clear();
+                for (var index = 1; index <= num; ++index)
+                {
+                    if (PlayerPrefs.HasKey(RALREVANConstant.PrefsCfg_Key[0] + index))
+                    {
+                        username = PlayerPrefs.GetString(RALREVANConstant.PrefsCfg_Key[0] + index);
+                    }
+                    if (PlayerPrefs.HasKey(RALREVANConstant.PrefsCfg_Key[2] + index))
+                    {
+                        rm_pwd = PlayerPrefs.GetInt(RALREVANConstant.PrefsCfg_Key[2] + index);
+                    }
+                    if (PlayerPrefs.HasKey(RALREVANConstant.PrefsCfg_Key[3] + index))
+                    {
+                        md5psw = PlayerPrefs.GetString(RALREVANConstant.PrefsCfg_Key[3] + index);
+                    }
+                    // username carries over from the previous slot when a slot has no name key, so
+                    // Add throws on the repeated key. The same applies to duplicate unescaped
+                    // names.
+                    username = WWW.UnEscapeURL(username);
+                    var account = new RALREVANAccount(username, pwd, md5psw);
+                    _accounts.Add(username, account);
+                }
+            }
+            return !string.IsNullOrEmpty(username);
+        }
+
+        /// <summary>
+        /// Rebuilds _accounts from prefs slots 1..playerscount. strName, strPSW and md5psw are
+        /// declared outside the loop, so a missing key in a slot reuses the previous slot's value.
+        /// </summary>
+        public void GetPlayerInfo()
+        {
+            var num = 0;
+            if (PlayerPrefs.HasKey("playerscount"))
+            {
+                num = PlayerPrefs.GetInt("playerscount");
+            }
+            if (num != 0)
+            {
+                _accounts.Clear();
+                var strName = string.Empty;
+                var strPSW = string.Empty;
+                var md5psw = string.Empty;
+                for (var index = 1; index <= num; ++index)
+                {
+                    if (PlayerPrefs.HasKey(RALREVANConstant.PrefsCfg_Key[0] + index))
+                    {
+                        strName = PlayerPrefs.GetString(RALREVANConstant.PrefsCfg_Key[0] + index);
+                    }
+                    if (PlayerPrefs.HasKey(RALREVANConstant.PrefsCfg_Key[1] + index))
+                    {
+                        strPSW = PlayerPrefs.GetString(RALREVANConstant.PrefsCfg_Key[1] + index);
+                    }
+                    if (PlayerPrefs.HasKey(RALREVANConstant.PrefsCfg_Key[2] + index))
+                    {
+                        PlayerPrefs.GetInt(RALREVANConstant.PrefsCfg_Key[2] + index);
+                    }
+                    if (PlayerPrefs.HasKey(RALREVANConstant.PrefsCfg_Key[3] + index))
+                    {
+                        md5psw = PlayerPrefs.GetString(RALREVANConstant.PrefsCfg_Key[3] + index);
+                    }
+                    // Names are stored URL-escaped by SavePlayerInfo and are unescaped here so the
+                    // dictionary keys match the plain names.
+                    strName = WWW.UnEscapeURL(strName);
+                    var account = new RALREVANAccount(strName, strPSW, md5psw);
+                    _accounts.Add(strName, account);
+                }
+            }
+        }
+
+        public void SavePlayerInfo(string username, string pwd, string md5psw)
+        {
+            // Removing an existing entry first moves the re-saved user to the end of the list, so
+            // the most recent login always gets the highest slot index.
+            if (_accounts.ContainsKey(username))
+            {
+                _accounts.Remove(username);
+            }
+            var ralrevanAccountList = new List<RALREVANAccount>(_accounts.Values);
+            var account = new RALREVANAccount(username, pwd, md5psw);
+            _accounts.Add(username, account);
+            ralrevanAccountList.Add(account);
+            var keyIndex = 0;
+            var str = string.Empty;
+            // Slots are renumbered from 1 on every save, and only name, flag and MD5 keys are
+            // written. Slots above the new count keep stale values but are not read, because
+            // loading stops at playerscount.
+            foreach (var ralrevanAccount in ralrevanAccountList)
+            {
+                ++keyIndex;
+                str = WWW.EscapeURL(ralrevanAccount.UserNameVriSuf);
+                PlayerPrefs.SetString(RALREVANConstant.PrefsCfg_Key[0] + keyIndex, str);
+                // The remember flag is always written as 1, regardless of any stored value.
+                PlayerPrefs.SetInt(RALREVANConstant.PrefsCfg_Key[2] + keyIndex, 1);
+                PlayerPrefs.SetString(RALREVANConstant.PrefsCfg_Key[3] + keyIndex, ralrevanAccount.MD5PWDVriSuf);
+            }
+            // The count is written after the slots, and Save flushes the prefs to disk.
+            PlayerPrefs.SetInt("playerscount", keyIndex);
+            PlayerPrefs.Save();
+            // LoginData is a property returning the same object, so setting username updates
+            // _logindata. SaveOldData then makes _oldData refer to that same object.
+            var loginData = LoginData;
+            loginData.username = username;
+            SaveOldData();
+        }
+
+        public void SavePlayerInfo()
+        {
+            var ralrevanAccountList = new List<RALREVANAccount>(_accounts.Values);
+            var keyIndex = 0;
+            var str = string.Empty;
+            foreach (var ralrevanAccount in ralrevanAccountList)
+            {
+                ++keyIndex;
+                str = WWW.EscapeURL(ralrevanAccount.UserNameVriSuf);
+                PlayerPrefs.SetString(RALREVANConstant.PrefsCfg_Key[0] + keyIndex, str);
+                PlayerPrefs.SetInt(RALREVANConstant.PrefsCfg_Key[2] + keyIndex, 1);
+                PlayerPrefs.SetString(RALREVANConstant.PrefsCfg_Key[3] + keyIndex, ralrevanAccount.MD5PWDVriSuf);
+            }
+            PlayerPrefs.SetInt("playerscount", keyIndex);
+            PlayerPrefs.Save();
+        }
+
+        public LoginData LoginData
+        {
+            get
+            {
+                return _logindata;
+            }
+        }
+
+        public LoginData OldData
+        {
+            get
+            {
+                return _oldData;
+            }
+        }
+
+        /// <summary>
+        /// This copies the reference, not the contents, so after this call OldData and LoginData
+        /// are one object until _logindata is replaced.
+        /// </summary>
+        public void SaveOldData()
+        {
+            _oldData = _logindata;
+        }
+
+        public void ResetLoginData()
+        {
+            _logindata = _oldData;
+        }
+
+        public Dictionary<string, RALREVANAccount> Accounts
+        {
+            // Every read reloads from PlayerPrefs, which replaces any in-memory changes that were
+            // not saved.
+            get
+            {
+                GetPlayerInfo();
+                return _accounts;
+            }
+        }
+    }
+
+    public class RALREVANAddressInfo
+    {
+        private string _idVriSuf;
+        private string _nameVriSuf;
+        private string _smallNameVriSuf;
+        private XElement _element;
+
+        public RALREVANAddressInfo()
+        {
+            _idVriSuf = string.Empty;
+            _nameVriSuf = string.Empty;
+            _smallNameVriSuf = string.Empty;
+        }
+
+        public RALREVANAddressInfo(string id, string name, string smallName, XElement element)
+        {
+            _idVriSuf = string.Empty;
+            _nameVriSuf = string.Empty;
+            _smallNameVriSuf = string.Empty;
+            _idVriSuf = id;
+            _nameVriSuf = name;
+            _smallNameVriSuf = smallName;
+            _element = element;
+        }
+
+        public string IDVriSuf
+        {
+            get
+            {
+                return _idVriSuf;
+            }
+            set
+            {
+                _idVriSuf = value;
+            }
+        }
+
+        public string NameVriSuf
+        {
+            get
+            {
+                return _nameVriSuf;
+            }
+            set
+            {
+                _nameVriSuf = value;
+            }
+        }
+
+        public string SmallNameVriSuf
+        {
+            get
+            {
+                return _smallNameVriSuf;
+            }
+            set
+            {
+                _smallNameVriSuf = value;
+            }
+        }
+
+        public XElement XMLVriSuf
+        {
+            get
+            {
+                return _element;
+            }
+            set
+            {
+                _element = value;
+            }
+        }
+    }
+
+    public class RALREVANAddressPController : Proxy
+    {
+        public const string NAME = "AddressProxy";
+        private Dictionary<string, RALREVANAddressInfo> _provinces;
+        private Dictionary<string, RALREVANAddressInfo> _citys;
+        private Dictionary<string, RALREVANAddressInfo> _areas;
+        public string CurProvince;
+        public string CurCity;
+        public string CurArea;
+        public RALREVANLocations locations;
+
+        public RALREVANAddressPController()
+            : base("AddressProxy")
+        {
+            CurProvince = string.Empty;
+            CurCity = string.Empty;
+            CurArea = string.Empty;
+            _provinces = new Dictionary<string, RALREVANAddressInfo>();
+            _citys = new Dictionary<string, RALREVANAddressInfo>();
+            _areas = new Dictionary<string, RALREVANAddressInfo>();
+        }
+
+        public Dictionary<string, RALREVANAddressInfo> Provinces
+        {
+            get
+            {
+                return _provinces;
+            }
+        }
+
+        public Dictionary<string, RALREVANAddressInfo> Citys
+        {
+            get
+            {
+                return _citys;
+            }
+        }
+
+        public Dictionary<string, RALREVANAddressInfo> Area
+        {
+            get
+            {
+                return _areas;
+            }
+        }
+
+        public void InitData(string str)
+        {
+            _provinces.Clear();
+            var myProvData = XElement.Parse(str);
+            // Only the first child node of listCountry is used. It is re-parsed from its text, so
+            // the stored province elements belong to that new tree.
+            var myProvList = XElement.Parse(myProvData.Element("listCountry").FirstNode.ToString()).Element("listProvince");
+            foreach (var target in myProvList.Descendants("Province").Select<XElement, XElement>((Func<XElement, XElement>)(target => target)))
+            {
+                var strIDVriSuf = target.Element("pAreaCode").Value;
+                var strNameVriSuf = target.Element("pName").Value;
+                var smallNameVriSuf = target.Element("pSmallName").Value;
+                var addressInfo = new RALREVANAddressInfo(strIDVriSuf, strNameVriSuf, smallNameVriSuf, target);
+                // Add throws on a repeated pAreaCode. A missing pAreaCode, pName or pSmallName
+                // element throws a NullReferenceException on .Value.
+                _provinces.Add(strIDVriSuf, addressInfo);
+            }
+        }
+
+        /// <summary>
+        /// Throws KeyNotFoundException if id is not a loaded province. The shared city dictionary
+        /// is cleared and refilled, so any previously returned reference changes with it.
+        /// </summary>
+        public Dictionary<string, RALREVANAddressInfo> GetCitys(string id)
+        {
+            _citys.Clear();
+            var element = _provinces[id].XMLVriSuf;
+            foreach (var target in element.Descendants("City").Select<XElement, XElement>(target => target))
+            {
+                var strIDVriSuf = target.Element("cAreaCode").Value;
+                var strNameVriSuf = target.Element("cName").Value;
+                var smallNameVriSuf = target.Element("cSmallName").Value;
+                // An empty short name falls back to the full name.
+                if (string.IsNullOrEmpty(smallNameVriSuf))
+                {
+                    smallNameVriSuf = strNameVriSuf;
+                }
+                var addressInfo = new RALREVANAddressInfo(strIDVriSuf, strNameVriSuf, smallNameVriSuf, target);
+                _citys.Add(strIDVriSuf, addressInfo);
+            }
+            return _citys;
+        }
+
+        /// <summary>
+        /// id must be a key of the current _citys, that is, a city of the last province passed to
+        /// GetCitys.
+        /// </summary>
+        public Dictionary<string, RALREVANAddressInfo> GetAreas(string id)
+        {
+            _areas.Clear();
+            var element = _citys[id].XMLVriSuf;
+            foreach (var target in element.Descendants("Area").Select<XElement, XElement>(target => target))
+            {
+                var strIDVriSuf = target.Element("aAreaCode").Value;
+                var strNameVriSuf = target.Element("aName").Value;
+                var smallNameVriSuf = target.Element("aSmallName").Value;
+                if (string.IsNullOrEmpty(smallNameVriSuf))
+                {
+                    smallNameVriSuf = strNameVriSuf;
+                }
+                var addressInfo = new RALREVANAddressInfo(strIDVriSuf, strNameVriSuf, smallNameVriSuf, target);
+                _areas.Add(strIDVriSuf, addressInfo);
+            }
+            return _areas;
+        }
+
+        /// <summary>
+        /// Joins the province short name with the full city and area names, separated by spaces. A
+        /// missing part is skipped, but a missing province with a city present leaves a leading
+        /// space.
+        /// </summary>
+        public string Address
+        {
+            get
+            {
+                var adress = string.Empty;
+                RALREVANAddressInfo rovince = null;
+                if (!string.IsNullOrEmpty(CurProvince) && _provinces.ContainsKey(CurProvince))
+                {
+                    rovince = _provinces[CurProvince];
+                }
+                if (rovince != null)
+                {
+                    adress += rovince.SmallNameVriSuf;
+                }
+                RALREVANAddressInfo city = null;
+                if (!string.IsNullOrEmpty(CurCity) && _citys.ContainsKey(CurCity))
+                {
+                    city = _citys[CurCity];
+                }
+                if (city != null)
+                {
+                    adress = adress + " " + city.NameVriSuf;
+                }
+                RALREVANAddressInfo area = null;
+                if (!string.IsNullOrEmpty(CurArea) && _areas.ContainsKey(CurArea))
+                {
+                    area = _areas[CurArea];
+                }
+                if (area != null)
+                {
+                    adress = adress + " " + area.NameVriSuf;
+                }
+                return adress;
+            }
+        }
+
+        public void ReSetData()
+        {
+            CurCity = string.Empty;
+            CurArea = string.Empty;
+            CurProvince = string.Empty;
+        }
+
+        /// <summary>
+        /// Expects at least 9 comma-separated fields. With fewer, indexing throws before anything
+        /// is stored. An empty or null message does nothing.
+        /// </summary>
+        public void GetGpsLocation(string msgLocations)
+        {
+            if (!string.IsNullOrEmpty(msgLocations))
+            {
+                var msgLocation = msgLocations.Split(',');
+                locations = new RALREVANLocations(msgLocation[0], msgLocation[1], msgLocation[2], msgLocation[3], msgLocation[4], msgLocation[5], msgLocation[6], msgLocation[7], msgLocation[8]);
+                // This writes into the shared MyTableInfo.user_position array in place. Index 5 is
+                // cleared.
+                var strArray = MyTableInfo.user_position;
+                strArray[0] = locations.LatitudeVriSuf;
+                strArray[1] = locations.LongitudeVriSuf;
+                strArray[2] = locations.ProvinceVriSuf;
+                strArray[3] = locations.CityVriSuf;
+                strArray[4] = locations.DistrictVriSuf;
+                strArray[5] = string.Empty;
+                // The position is saved before the lobby is notified, so the lobby refresh sees
+                // the new values.
+                SupportClient.SaveUserPosition();
+                Prog_UpdateAddressInlobby();
+            }
+        }
+
+        private void Prog_UpdateAddressInlobby()
+        {
+            // The notification name must match what the lobby mediator listens for.
+            SendNotification("LobbyMediatorshowaddress");
+        }
+
+        public static string DealString(string msg)
+        {
+            var s = msg;
+            // Characters outside this class are each replaced by two characters, so str2's length
+            // is a width estimate, not a character count. The width test needs str2 over 16 and s
+            // over 8 characters before any cutting is tried.
+            var str2 = Regex.Replace(s, "[^-x00-xff ~!@#$%&*()_+|\\={};:'\"/?.,<>]", "aa");
+            if (str2.Length > 16 && s.Length > 8)
+            {
+                var num = 0;
+                // Width is counted per character: one for a single-byte UTF-8 character, two
+                // otherwise. With 10 one-byte letters and then 4 multi-byte characters, the total
+                // passes 16 at the fourth multi-byte character (10+2+2+2+2=18), so s keeps its
+                // first 13 characters and gets "..." appended.
+                for (var index = 0; index < s.Length; ++index)
+                {
+                    var bytes = Encoding.UTF8.GetBytes(s.Substring(index, 1));
+                    if (bytes.Length == 1)
+                    {
+                        ++num;
+                    }
+                    else
+                    {
+                        num += 2;
+                    }
+                    if (num > 16)
+                    {
+                        // The character that pushed the width past 16 is dropped, so the kept
+                        // prefix is never wider than 16 before the ellipsis.
+                        s = s.Substring(0, index) + "...";
+                        break;
+                    }
+                }
+            }
+            return s;
+        }
+    }
+
+    public class RALREVANShopLandMarkInfo
+    {
+        private string _id;
+        private string _name;
+        private string _smallName;
+        private XElement _element;
+
+        public RALREVANShopLandMarkInfo()
+        {
+            _id = string.Empty;
+            _name = string.Empty;
+            _smallName = string.Empty;
+        }
+
+        public RALREVANShopLandMarkInfo(string id, string name, string smallName, XElement element)
+        {
+            _id = string.Empty;
+            _name = string.Empty;
+            _smallName = string.Empty;
+            _id = id;
+            _name = name;
+            _smallName = smallName;
+            _element = element;
+        }
+
+        public string ID
+        {
+            get
+            {
+                return _id;
+            }
+            set
+            {
+                _id = value;
+            }
+        }
+
+        public string Name
+        {
+            get
+            {
+                return _name;
+            }
+            set
+            {
+                _name = value;
+            }
+        }
+
+        public string SmallName
+        {
+            get
+            {
+                return _smallName;
+            }
+            set
+            {
+                _smallName = value;
+            }
+        }
+
+        public XElement XML
+        {
+            get
+            {
+                return _element;
+            }
+            set
+            {
+                _element = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,247 @@
+using ElteNo.CBase;
+using UnityEngine;
+using System.Collections;
+using PririRex;
+namespace BririBex
+{
+    /// <summary>
+    /// Runs the results animations as coroutines on the DdzSettlement object; the private-table
+    /// subclass replaces it when room_Type is 5.
+    /// </summary>
+    public class PririRexSettmentScript : MonoBehaviour
+    {
+        private static PririRexSettmentScript _instanceVriSuf;
+        public PririRexSettlementBaseVController _view;
+
+        /// <summary>
+        /// Cached on first use; returns null when DdzSettlement is not under GameWorld. The room
+        /// type is only checked on the first call.
+        /// </summary>
+        public static PririRexSettmentScript Instance
+        {
+            get
+            {
+                if (_instanceVriSuf != null)
+                {
+                    return _instanceVriSuf;
+                }
+                //挂载在DdzSettlement
+                Transform temp = GameObject.Find("GameWorld").transform.Find("DdzSettlement");
+                if (temp != null)
+                {
+                    var curRoom = GameClient.GetCurGameRoom();
+                    if (curRoom.room_Type != 5)
+                    {
+                        _instanceVriSuf = temp.GetComponent<PririRexSettmentScript>();
+                        if (_instanceVriSuf == null)
+                        {
+                            _instanceVriSuf = temp.gameObject.AddComponent<PririRexSettmentScript>();
+                        }
+                        return _instanceVriSuf;
+                    }
+                    else
+                    {
+                        _instanceVriSuf = temp.GetComponent<PririRexFriendTableSettlementScript>();
+                        if (_instanceVriSuf == null)
+                        {
+                            _instanceVriSuf = temp.gameObject.AddComponent<PririRexFriendTableSettlementScript>();
+                        }
+                        return _instanceVriSuf;
+                    }
+                    
+                }
+                return null;
+            }
+        }
+
+        // Use this for initialization
+        void Start()
+        {
+
+        }
+
+        // Update is called once per frame
+        void Update()
+        {
+
+        }
+
+        public void SetPrarm(PririRexSettlementBaseVController view)
+        {
+            _view = view;
+        }
+
+        /// <summary>
+        /// Coroutines are started by name so that Prog_Stop can stop them by the same names.
+        /// </summary>
+        public void Prog_StartPlayPingjuAnmition()
+        {
+            StartCoroutine("PlayPingjuAnmition");
+        }
+
+        /// <summary>
+        /// Draw animation: plays it, waits for its clip to finish, clears the dealt cards of three
+        /// seats, then moves on to the lucky box.
+        /// </summary>
+        public virtual IEnumerator PlayPingjuAnmition()
+        {
+            if (_view == null)
+            {
+                yield break;
+            }
+            PririRexSoundHelper.instance.Prog_PlayEffectSound("18");
+            float time = 0;
+            try
+            {
+                _view._pingjuAnmitationVriSuf.SetActive(false);
+                // Turning it off then on restarts the animation from the start.
+                _view._pingjuAnmitationVriSuf.SetActive(true);
+            }
+            catch (System.Exception)
+            {
+            }
+
+            // Waits one frame so the Animator reports the state that was just entered; reading it
+            // earlier can give the previous length.
+            yield return 0;
+            try
+            {
+                time = _view._pingjuAnmitationVriSuf.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
+            }
+            catch (System.Exception)
+            {
+            }
+            // If reading the length failed, time stays 0 and the wait ends almost at once.
+            yield return new WaitForSeconds(time);
+            try
+            {
+                _view._pingjuAnmitationVriSuf.SetActive(false);
+                _view._pingjuBgVriSuf.SetActive(false);
+                _view.pingjuParVriSuf.SetActive(false);
+                GameFacade.Instance.SendNotification("JzdDeskMediatorupdatemybean");
+                for (int i = 0; i < 3; i++)
+                {
+                    GameFacade.Instance.SendNotification("JzdPokerMediatorclearsendpokerbysite", i);
+                }
+                Prog_StartCheckLuckyBox();
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+
+        public void Prog_StartCheckIswin(bool iswin)
+        {
+            StartCoroutine("CheckIsWin", iswin);
+        }
+
+
+        /// <summary>
+        /// Stops every animation coroutine and resets seats 0 to 2 and the panels; it expects _view
+        /// to be set, since that is not checked here.
+        /// </summary>
+        public virtual void Prog_Stop()
+        {
+            StopCoroutine("CheckIsWin");
+            StopCoroutine("CheckLuckyBox");
+            StopCoroutine("PlayPingjuAnmition");
+            for (int i = 0; i < 3; i++)
+            {
+                GameFacade.Instance.SendNotification("JzdPokerMediatorclearsendpokerbysite", i);
+                GameFacade.Instance.SendNotification("JzdDeskMediatorsetnomalhead", i);
+            }
+            PririRexSoundHelper.instance.Prog_StopEffectSound("05");
+            PririRexSoundHelper.instance.Prog_StopEffectSound("04");
+            PririRexSoundHelper.instance.Prog_StopEffectSound("18");
+            _view._settlementVriSuf.SetActive(false);
+            _view._youwinParVriSuf.SetActive(false);
+            _view._youWinanmitionVriSuf.SetActive(false);
+            _view._pingjuAnmitationVriSuf.SetActive(false);
+            _view._pingjuBgVriSuf.SetActive(false);
+            _view.pingjuParVriSuf.SetActive(false);
+        }
+
+        /// <summary>
+        /// Plays the win animation only when iswin is true; a loss does nothing here.
+        /// </summary>
+        public virtual IEnumerator CheckIsWin(bool iswin)
+        {
+            if (_view == null)
+            {
+                yield break;
+            }
+            float time = 0;
+            if (iswin)
+            {
+                try
+                {
+                    _view._youwinParVriSuf.SetActive(true);
+                    _view._youWinanmitionVriSuf.SetActive(false);
+                    _view._youWinanmitionVriSuf.SetActive(true);
+                }
+                catch (System.Exception)
+                {
+                }
+
+                yield return 0;
+                try
+                {
+                    time = _view._youWinanmitionVriSuf.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
+                }
+                catch (System.Exception)
+                {
+                }
+                yield return new WaitForSeconds(time);
+                try
+                {
+                    _view._youWinanmitionVriSuf.SetActive(false);
+                }
+                catch (System.Exception)
+                {
+                }
+            }
+        }
+
+        public virtual void Prog_StartCheckLuckyBox()
+        {
+            StartCoroutine("CheckLuckyBox");
+        }
+
+        /// <summary>
+        /// Waits 3.25 seconds after the round result before hiding the panels and opening the lucky
+        /// box effect.
+        /// </summary>
+        public IEnumerator CheckLuckyBox()
+        {
+            yield return new WaitForSeconds(3.25f);
+            if (_view == null)
+            {
+                yield break;
+            }
+            try
+            {
+                _view._settlementVriSuf.SetActive(false);
+                _view._youwinParVriSuf.SetActive(false);
+                GameFacade.Instance.SendNotification("openluckybox", LuckyType.ToPlayEffect);
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// No-op hooks for the other variants, filled in by subclasses.
+        /// </summary>
+        public virtual void Prog_PlayJzdFiveSettleMentEffect(string[] score)
+        {
+        }
+
+        public virtual void Prog_PlayJzdFourSettleMentEffect(string[] score)
+        {
+        }
+
+        public virtual void Prog_PlayWangSanSettleMentEffect(string[] score)
+        {
+        }
+    }
+}

@@ -1,0 +1,296 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using BririBex;
+
+namespace BririBex {
+  /// <summary>
+  /// Singleton that reads model entries from config, downloads them one at a time, reports progress
+  /// and hands out loaded models.
+  /// </summary>
+  public class RALREVANModelManager  {
+    private static RALREVANModelManager _instanceVriSuf;
+
+    //资源列表
+    private Dictionary<int, RALREVANModelResource> _modelsVriSuf;
+
+    //下载资源内容文件
+    private SSWYIDownloader _curDownloaderVriSuf;
+
+    //一次下载资源的完成回调
+    private Action _modelLoadFinishVriSuf;
+
+    //全部下载的完成回调
+    private Action _modelLoadAllFinishVriSuf;
+
+    //一起下载的资源列表
+    private List<RALREVANModelResource> _modelLoadListVriSuf;
+
+    //目前的下载到资源列表的第几个
+    private int _modelLoadIndexVriSuf;
+
+    private bool _loadMarkVriSuf;
+
+    private Dictionary<string, GameObject> _curModelsVriSuf;
+
+    public RALREVANModelManager() {
+      _modelsVriSuf = new Dictionary<int, RALREVANModelResource>();
+      _modelLoadListVriSuf = new List<RALREVANModelResource>();
+      _curModelsVriSuf = new Dictionary<string, GameObject>();
+
+    }
+    public static RALREVANModelManager Instance {
+      get {
+        if (_instanceVriSuf == null) {
+          _instanceVriSuf = new RALREVANModelManager();
+        }
+        return _instanceVriSuf;
+      }
+    }
+
+    /// <summary>
+    /// 加载所有的模型资源
+    /// </summary>
+    public List<RALREVANUpdateAsset> Prog_Init() {
+      //清理
+      _modelsVriSuf.Clear();
+      _modelLoadListVriSuf.Clear();
+      _curModelsVriSuf.Clear();
+
+      List<RALREVANUpdateAsset> list = new List<RALREVANUpdateAsset>();
+      //根据配置出的资源
+      //找到当前配置的所有的资源
+      var modelPros = RALREVANConfigManager.instance.ParseCur(101000006);
+
+      // Each entry is "id,name,url,version,static,order,unloadType"; fields 5 and 6 are trimmed,
+      // static is "1" for true. Fewer than seven fields or non-numeric numbers throw.
+      foreach (var item in modelPros) {
+        var strs = item.Split(',');
+        var id = Convert.ToInt32(strs[0]);
+        var version = Convert.ToInt32(strs[3]);
+        var name = strs[1];
+        var order = Convert.ToInt32(strs[5].Trim());
+        var unloadType = Convert.ToInt32(strs[6].Trim());
+        var isStatic = strs[4].Equals("1");
+        var url = strs[2];
+
+        var modelRes = new RALREVANModelResource(id, name, url, version, isStatic, order);
+        // A repeated id throws, since Dictionary.Add rejects duplicates.
+        _modelsVriSuf.Add(id, modelRes);
+
+        //检查是否需要加载
+        if (RALREVANCachingMng.nUpdateVersion(RALREVANEntry.getpath + url, version)) {
+          list.Add(new RALREVANUpdateAsset(0, url, version, name, unloadType));
+        }
+      }
+      return list;
+    }
+    /// <summary>
+    /// 加载所有的模型资源
+    /// </summary>
+    public List<RALREVANUpdateAsset> Prog_Init(List<string> list) {
+      //清理
+      _modelsVriSuf.Clear();
+      _modelLoadListVriSuf.Clear();
+      _curModelsVriSuf.Clear();
+
+      List<RALREVANUpdateAsset> updateAssets = new List<RALREVANUpdateAsset>();
+
+      // Same parsing as the config-driven overload, taking entries from the caller.
+      foreach (var item in list) {
+        var strs = item.Split(',');
+        var id = Convert.ToInt32(strs[0]);
+        var version = Convert.ToInt32(strs[3]);
+        var name = strs[1];
+        var order = Convert.ToInt32(strs[5].Trim());
+        var unloadType = Convert.ToInt32(strs[6].Trim());
+        var isStatic = strs[4].Equals("1");
+        var url = strs[2];
+
+        var modelRes = new RALREVANModelResource(id, name, url, version, isStatic, order);
+        _modelsVriSuf.Add(id, modelRes);
+
+        //检查是否需要加载
+        if (RALREVANCachingMng.nUpdateVersion(RALREVANEntry.getpath + url, version)) {
+          updateAssets.Add(new RALREVANUpdateAsset(0, url, version, name, unloadType));
+        }
+      }
+      return updateAssets;
+    }
+
+    /// <summary>
+    /// 加载模型
+    /// </summary>
+    public void Prog_LoadModel(Action finish, Action allFinish) {
+      _modelLoadFinishVriSuf = finish;
+      _modelLoadAllFinishVriSuf = allFinish;
+      _modelLoadListVriSuf.Clear();
+
+      foreach (var item in _modelsVriSuf.Values) {
+        //需要添加完成回调的模型
+        if (!item.IsCachedVriSuf) {
+          // Using += adds the handler again on each call for a model still uncached, so finish can
+          // fire more than once per model.
+          item.callbackVriSuf += Prog_FinishCallBack;
+        }
+
+        // Static models are queued even when cached.
+        if (!item.IsCachedVriSuf ||item.IsStaticVriSuf) {
+          _modelLoadListVriSuf.Add(item);
+        }
+
+      }
+
+      _modelLoadIndexVriSuf = 0;
+      if (_modelLoadListVriSuf.Count > 0) {
+        // Each download's completion starts the next one through Prog_LoadModelFinish, so only one
+        // runs at a time.
+        _modelLoadListVriSuf[_modelLoadIndexVriSuf].StartDownload(Prog_LoadModelFinish, false);
+        if (_modelLoadIndexVriSuf < _modelLoadListVriSuf.Count) {
+          // Keeps progress tied to the model now downloading.
+          _curDownloaderVriSuf = _modelLoadListVriSuf[_modelLoadIndexVriSuf].DownLoaderVriSuf;
+        }
+      }
+      else {
+        if (_modelLoadAllFinishVriSuf != null) {
+          _modelLoadAllFinishVriSuf();
+          _curDownloaderVriSuf = null;
+        }
+      }
+    }
+
+    private void Prog_FinishCallBack(GameObject go) {
+      if (_modelLoadFinishVriSuf != null) {
+        _modelLoadFinishVriSuf();
+      }
+    }
+
+    private void Prog_LoadModelFinish(string name) {
+      // Advance first; reaching the list's end means all queued downloads finished.
+      _modelLoadIndexVriSuf++;
+
+      if (_modelLoadIndexVriSuf >= _modelLoadListVriSuf.Count) {
+        if (_modelLoadAllFinishVriSuf != null) {
+          _modelLoadAllFinishVriSuf();
+          _curDownloaderVriSuf = null;
+        }
+      }
+      else {
+        _modelLoadListVriSuf[_modelLoadIndexVriSuf].StartDownload(Prog_LoadModelFinish, false);
+
+        //下载当前的
+        if (_modelLoadIndexVriSuf < _modelLoadListVriSuf.Count) {
+          _curDownloaderVriSuf = _modelLoadListVriSuf[_modelLoadIndexVriSuf].DownLoaderVriSuf;
+        }
+      }
+    }
+
+
+
+    /// <summary>
+    /// Progress of the current download only, 0 when none is running.
+    /// </summary>
+    public float FloatVriSuf {
+      get {
+        if (_curDownloaderVriSuf == null) {
+          return 0;
+        }
+        return _curDownloaderVriSuf.ProgressFloat();
+      }
+    }
+
+    public void Prog_GetModelByID(int id, Action<GameObject> callBack) {
+      List<RALREVANModelResource> listRes = new List<RALREVANModelResource>();
+      foreach (var item in _modelsVriSuf.Values) {
+        if (item.ID == id) {
+          listRes.Add(item);
+        }
+      }
+
+      // Finds the scene object by the first matching model's name; an unknown id leaves listRes
+      // empty and throws.
+      var go = GameObject.Find(listRes[0].name);
+      Main.instance.ResetShader(go);
+      callBack(go);
+    }
+
+    /// <summary>
+    /// 获取模型，异步
+    /// </summary>
+    /// <param name="type">模型类型</param>
+    public void Prog_GetModelByType(RALREVANModelType type, Action<List<GameObject>> callBack) {
+      List<RALREVANModelResource> listRes = new List<RALREVANModelResource>();
+      foreach (var item in _modelsVriSuf.Values) {
+        if (item.Type == type) {
+          listRes.Add(item);
+        }
+      }
+      Main.instance.StartCoroutine(Prog_LoadModels(listRes, callBack));
+    }
+
+    private IEnumerator Prog_LoadModels(List<RALREVANModelResource> listRes, Action<List<GameObject>> callBack) {
+      var listModels = new List<GameObject>();
+      foreach (var item in listRes) {
+        // Models load one after another; null results are dropped, so the list may be shorter than
+        // listRes.
+        yield return item.GetModel(
+          delegate(GameObject go) {
+            if (go != null) {
+              listModels.Add(go);
+            }
+          }
+        );
+      }
+      // Waits a frame before handing out the list.
+      yield return new WaitForEndOfFrame();
+      callBack(listModels);
+    }
+
+    /// <summary>
+    /// 加载后的回调打个标记
+    /// </summary>
+    private void Prog_LoadMark(string name) {
+      _loadMarkVriSuf = true;
+    }
+
+
+    public Dictionary<int, RALREVANModelResource> ModelsVriSuf {
+      get {
+        return _modelsVriSuf;
+      }
+    }
+
+    public Dictionary<string, GameObject> MahjongsVriSuf {
+      get {
+        return _curModelsVriSuf;
+      }
+      set {
+        _curModelsVriSuf = value;
+      }
+    }
+
+
+    public GameObject Prog_GetMahjong(string key) {
+      // Null or missing keys give null instead of throwing.
+      if (MahjongsVriSuf != null && MahjongsVriSuf.Count != 0) {
+        if (MahjongsVriSuf.ContainsKey(key)) {
+          return MahjongsVriSuf[key];
+        }
+      }
+
+      return null;
+    }
+
+    /// <summary>
+    /// 释放可销毁的
+    /// </summary>
+    public void Prog_UnLoadModels() {
+      // Passes true to every model; what is released is up to each resource.
+      foreach (var item in _modelsVriSuf.Values) {
+        item.Unload(true);
+      }
+    }
+  }
+}

@@ -1,0 +1,2129 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using elteno_animal.ElteNo.Crab;
+using ElteNo.CBase;
+using ElteNo.GameHall;
+using PureMVC.Interfaces;
+using TordaTia;
+using UnityEngine;
+
+namespace BririBex
+{
+    /// <summary>
+    /// 警告管理类
+    /// </summary>
+    public class RALREVANAlertMController : RALREVANMediatorBase
+    {
+        public new const string NAME = "AlertMediator";
+
+        public new const string LOAD = "AlertMediatorload";
+
+        public event Action loadFinish;
+
+        public new const string SHOW = "AlertMediatorshow";
+
+        public new const string CLOSE = "AlertMediatorclose";
+
+        public new const string DESTROY = "AlertMediatordestroy";
+
+        public new const string DEALLOBBYMESSAGE = "AlertMediatordeallobbymessage";
+
+        ///显示消息
+        public new const string SHOW_MESSAGE = "AlertMediatorshow message";
+
+        public new const string SHOW_MESSAGE_MIDDLE = "AlertMediatorshow_message_middle";
+
+        public new const string SHOW_MESSAGE_PUBLIC = "AlertMediatorshow_message_public";
+
+        /// <summary>
+        /// 处理完成
+        /// </summary>
+        public new const string OPERATEFINISH = "AlertMediatoroperate finish";
+
+        public new const string DEALFINISHCALLBACK = "AlertMediatordealfinishcallback";
+
+        /// <summary>
+        /// 救济金弹出框
+        /// </summary>
+        public const string SHOWJIUJIJINALERT = "AlertMediatorshowjiujijinalert";
+
+        public const string SENDTOSERVERSHOWJIUJIJINALERT = "AlertMediatorsend to server showjiujijinalert";
+
+        public DealFinishCallBack dealFinish;
+
+        private string _licenseText = string.Empty;
+
+        #region new alert
+
+        /// <summary>
+        /// 显示警告显示框
+        /// </summary>
+        public new const string SHOWAUTOTWEENALERT = "AlertMediatorshowautotweenalert";
+
+        public new const string SETAUTOTWEENALERTSTATE = "AlertMediatorset auto tween alert state";
+
+        /// <summary>
+        /// 显示手动显示警告显示框
+        /// </summary>
+        public new const string SHOWMANUALTWEENALERT = "AlertMediatorshowmanualtweenalert";
+
+        public new const string HIDEAUTOTWEENALERT = "AlertMediatorhideautotweenalert";
+
+        public const string HIDECURAUTOTWEENALER = "AlertMediatorhidecurautotweenaler";
+
+        public const string PLAYGETCRABEFFECT = "AlertMediatorplaygetcrabeffect";
+
+        public const string HIDEGETCRABEFFECT = "AlertMediatorhidegetcrabeffect";
+
+        public const string EXITALERT = "AlertMediatorexitalert";
+
+        public const string EXITALLALERT = "AlertMediatorexitallalert";
+
+        public const string EXITALERTPUBLIC = "AlertMediatorexitalertpublic";
+
+        public const string SHOWSETTLEMENTRESULT = "showsettlementresult";
+
+        public const string SHOWMATCHSETTLEMENTRESULT = "showmatchsettlementresult";
+
+        public const string CLOSEPREGAMERESULT = "closepregameresult";
+
+        /// <summary>
+        /// 小螃蟹领取大礼（新人大礼包）
+        /// </summary>
+        public new const string SHOWNOVICEPACKSCARBS = "show novice packs carbs";
+
+        /// <summary>
+        /// 回流用户领取大礼，弹出界面
+        /// </summary>
+        public const string SHOWOLDUSERBACK = "show old user back";
+
+        /// <summary>
+        /// 回流用户领取大礼，参数一 0螃蟹 1金币，参数二 数量
+        /// </summary>
+        public const string SHOWOLDUSERBACKAWARD = "show old user back award";
+
+        /// <summary>
+        /// 回流用户领取大礼，取消了正在输入的玩家【用于取消推荐玩家输入禁止屏】
+        /// </summary>
+        public const string CANCLEOLDUSERBACKINPUT = "cancle old user back input";
+
+        #endregion
+        //今日任务分享，弹出分享界面
+        public const string SHOWSHAREGETAWARD = "AlertMediatorshow share get award";
+        //今日任务分享，参数一 0玩家钱 1螃蟹 2金砖 3红砖 参数二 数量
+        public const string SHOWSHAREAWARD = "AlertMediatorshow share award";
+        private string novicePacksPicName = string.Empty;
+        private string novicePacksVersion = string.Empty;
+
+        public const string SHOWRECHARGEFAVOURABLE = "AlertMediatorshow recharge favourable";
+
+        public const string GETJIUJIJIN = "AlertMediatorgetjiujijin";
+        public const string CONNECTFAIL = "AlertMediatorconnectfail";
+        public const string LOGINHALL_FAIL = "AlertMediatorloginhall_fail";
+        public const string HALL_ROOM_LOGOUT = "AlertMediatorHALL_ROOM_LOGOUT";
+        public const string LOGINROOM_FAIL = "AlertMediatorloginroom_fail";
+        public const string NEWVERSION_NOTIFY = "AlertMediatornewversion_notify";
+        public const string NEWVERSION_UPDATE = "AlertMediatornewversion_update";
+        public const string SHOWALERTWITHBTNTIME = "AlertMediatorshowalertwithbtntime";
+        public const string REMOVETIMEALERTSCRIPT = "AlertMediatorremovetimealertscript";
+
+        public const string CHECKSAMEIP = "AlertMediatorcheck same ip";
+        public const string HIDESAMEIP = "AlertMediatorhide same ip";
+
+        private RALREVANGamePController _gProxy;
+
+        /// <summary>
+        /// 好友桌提示
+        /// </summary>
+        public const string SHOWFRIENDTABLESIGN = "AlertMediatorshow friend table sign";
+
+        /// <summary>
+        /// 显示准备提示
+        /// </summary>
+        public const string SHOWREADYTIP = "AlertMediatorshow ready tip";
+
+        /// <summary>
+        /// 隐藏准备提示
+        /// </summary>
+        public const string HIDEREADYTIP = "AlertMediatorhide ready tip";
+
+        #region old alert
+
+        /// <summary>
+        /// 高级提示框第一个按钮回调
+        /// </summary>
+        private Action cancerClick;
+
+        /// <summary>
+        /// 高级提示框第二个按钮回调
+        /// </summary>
+        private Action leftClick;
+
+        /// <summary>
+        /// 高级提示框第三个按钮回调
+        /// </summary>
+        private Action rightClick;
+
+        /// <summary>
+        /// 退出高级提示框
+        /// </summary>
+        public Action<GameObject> exitAlert;
+
+        #endregion
+
+        private String oldUser_userName = string.Empty;
+
+        public RALREVANAlertMController() : base(NAME)
+        {
+        }
+
+        /// <summary>
+        /// 预处理
+        /// </summary>
+        public override void Prog_Init()
+        {
+            //获取代理
+            _gProxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
+            //寻找资源
+            SSWYUIAsset uiAsset = RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Alert);
+            //为空的话就创建一个资源
+            if (uiAsset == null)
+            {
+                uiAsset = new SSWYUIAsset(50000003, "alert", RALREVANEntry.getpath + "/ui/alert", -1);
+            }
+            //初始化界面
+            ViewComponent = new RALREVANAlertVController(uiAsset);
+            ViewComponent.loadFinish += Prog_LoadFinish;
+            // Removing before adding keeps exit handling single even if Prog_Init runs more than
+            // once.
+            ViewComponent.exitAlertVriSuf -= Prog_ExitAlert;
+            ViewComponent.exitAlertVriSuf += Prog_ExitAlert;
+
+            ViewComponent.btnMoreVriSuf += Prog_BtnMore;
+            ViewComponent.btnCzForSelt += Prog_BtnCzForSelt;
+            ViewComponent.exitLoginRoomFailAlertVriSuf += Prog_ExitLoginRoomFailAlert;
+            //投票
+            ViewComponent.onSubmitBtnInVoteAlert += Prog_OnSubmitBtnInVoteAlert;
+            ViewComponent.getJIujijin += Prog_GetJiuJiJin;
+
+            ViewComponent.BtnSubmitVriSuf += Prog_BtnSubmit;
+
+            ViewComponent.CloseMatchResultVriSuf += Prog_CloseMatchResult;
+
+            ViewComponent.CancleSettlementLockVriSuf += Prog_CancleSettlementLock;
+
+            ViewComponent.getAwardCallBackVriSuf += Prog_GetAwardCallBack;
+
+            ViewComponent.closeDescriptionCallBackVriSuf += Prog_CloseAwardDescription;
+
+            ViewComponent.closeOldUserBackVriSuf += Prog_CloseOldUserBack;
+
+            ViewComponent.submitOldUserBackVriSuf += Prog_SubmitOldUserBack;
+
+            ViewComponent.nobeanToSetMoble += Prog_NobeanToSetMoble;
+
+            ViewComponent.submitShareGetAwardVriSuf += Prog_ShareToFrientCircle;
+
+            ViewComponent.toRecharge += Prog_RechargeFavourableSubmit;
+            ViewComponent.closeRechargeFavourable += Prog_CloseRechargeFavourable;
+            ViewComponent.TextureErrorCallBack += Prog_Callback;
+            // The view is shown as soon as it is created; Prog_LoadFinish fires when it finishes
+            // loading.
+            ViewComponent.Prog_Show();                                 //初始化完成后显示界面
+            base.Prog_Init();                                                //调用sswy_mediatorbase里的预处理
+        }
+
+        public override void OnRemove()
+        {
+            // Unsubscribes every handler added in Prog_Init so a removed mediator is not called by
+            // the view.
+            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.exitAlertVriSuf -= Prog_ExitAlert;
+            ViewComponent.btnMoreVriSuf -= Prog_BtnMore;
+            ViewComponent.btnCzForSelt -= Prog_BtnCzForSelt;
+            ViewComponent.exitLoginRoomFailAlertVriSuf -= Prog_ExitLoginRoomFailAlert;
+            ViewComponent.onSubmitBtnInVoteAlert -= Prog_OnSubmitBtnInVoteAlert;
+            ViewComponent.getJIujijin -= Prog_GetJiuJiJin;
+            ViewComponent.loadFinish -= Prog_LoadFinish;
+
+            ViewComponent.BtnSubmitVriSuf -= Prog_BtnSubmit;
+
+            ViewComponent.CloseMatchResultVriSuf -= Prog_CloseMatchResult;
+
+            ViewComponent.CancleSettlementLockVriSuf -= Prog_CancleSettlementLock;
+
+            ViewComponent.getAwardCallBackVriSuf -= Prog_GetAwardCallBack;
+
+            ViewComponent.closeDescriptionCallBackVriSuf -= Prog_CloseAwardDescription;
+
+            ViewComponent.closeOldUserBackVriSuf -= Prog_CloseOldUserBack;
+
+            ViewComponent.submitOldUserBackVriSuf -= Prog_SubmitOldUserBack;
+
+            ViewComponent.nobeanToSetMoble -= Prog_NobeanToSetMoble;
+
+            ViewComponent.submitShareGetAwardVriSuf -= Prog_ShareToFrientCircle;
+
+            ViewComponent.toRecharge -= Prog_RechargeFavourableSubmit;
+            ViewComponent.closeRechargeFavourable -= Prog_CloseRechargeFavourable;
+            ViewComponent.TextureErrorCallBack -= Prog_Callback;
+            base.OnRemove();
+        }
+
+        /// <summary>
+        /// 退出窗口【显示消息回调】
+        /// </summary>
+        private void Prog_ExitAlert(GameObject go)
+        {
+            // The clicked button's parent is the dialog panel; its name selects which mask key was
+            // locked when it opened, and other names fall back to NAME.
+            GameObject alertbg = go.transform.parent.gameObject;
+            alertbg.SetActive(false);
+
+            if (go.transform.parent.name == "type0")
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
+            else if (go.transform.parent.name == "middlealert")
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
+            else if (go.transform.parent.name == "base")
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
+            else
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+
+            Prog_CloseAlert();
+        }
+
+        /// <summary>
+        /// 前往  积分兑换页面
+        /// </summary>
+        /// <param name="go"></param>
+        private void Prog_ToGoToScore(GameObject go)
+        {
+            Prog_ToScore();
+        }
+
+        protected override void Prog_LoadFinish()
+        {
+            if (loadFinish != null)
+                loadFinish();
+            base.Prog_LoadFinish();
+        }
+
+        public new RALREVANAlertVController ViewComponent
+        {
+            get
+            {
+                return (RALREVANAlertVController) m_viewComponent;
+            }
+            set { m_viewComponent = value; }
+        }
+
+        public override IList<string> ListNotificationInterests()
+        {
+            return new List<string>
+            {
+                SHOW,
+                LOAD,
+                CLOSE,
+                DESTROY,
+                SHOW_MESSAGE,
+                DEALLOBBYMESSAGE,
+                SHOW_MESSAGE_PUBLIC,
+                OPERATEFINISH,
+                DEALFINISHCALLBACK,
+                SHOWJIUJIJINALERT,
+                SENDTOSERVERSHOWJIUJIJINALERT,
+                SHOWAUTOTWEENALERT,
+                SETAUTOTWEENALERTSTATE,
+                HIDEAUTOTWEENALERT,
+                SHOWMANUALTWEENALERT,
+                PLAYGETCRABEFFECT,
+                HIDEGETCRABEFFECT,
+                EXITALERT,
+                EXITALLALERT,
+                SHOWSETTLEMENTRESULT,
+                SHOWMATCHSETTLEMENTRESULT,
+                CLOSEPREGAMERESULT,
+                HIDECURAUTOTWEENALER,
+                SHOWNOVICEPACKSCARBS,
+                SHOWOLDUSERBACKAWARD,
+                CANCLEOLDUSERBACKINPUT,
+                GETJIUJIJIN,
+                SHOWSHAREGETAWARD,
+                SHOWSHAREAWARD,
+
+                SHOW_MESSAGE_MIDDLE,
+                CONNECTFAIL,
+                HALL_ROOM_LOGOUT,
+                LOGINHALL_FAIL,
+                LOGINROOM_FAIL,
+                NEWVERSION_NOTIFY,
+                NEWVERSION_UPDATE,
+                EXITALERTPUBLIC,
+                SHOWRECHARGEFAVOURABLE,
+
+                SHOWALERTWITHBTNTIME,            //显示带按钮时间的alert
+                REMOVETIMEALERTSCRIPT,
+
+                CHECKSAMEIP,
+                HIDESAMEIP,
+
+                SHOWFRIENDTABLESIGN,
+
+                SHOWREADYTIP,
+                HIDEREADYTIP,
+            };
+        }
+
+        public override void HandleNotification(INotification notification)
+        {
+            // While the view is still waiting or loading, notifications are not handled directly:
+            // SHOW and LOAD start initialisation, and everything except SHOW_MESSAGE is queued to
+            // be replayed once loading finishes.
+            if (waiting || isLoading)
+            {
+                if (notification.Name.Equals(SHOW) || notification.Name.Equals(LOAD))
+                {
+                    Prog_Init();
+                }
+                if (!notification.Name.Equals(SHOW_MESSAGE))
+                {
+                    Prog_Enqueue(notification);
+                }
+                else
+                {
+                    // SHOW_MESSAGE cannot wait for the alert view to load, so it is shown at once
+                    // on the default alert object held by Main rather than being queued.
+                    InitPreAlertView(notification);
+                }
+            }
+            else
+            {
+                // Any notification handled after loading stops the timeout check before the
+                // matching case runs.
+                Main.instance.StopTimeOutCheck();
+                switch (notification.Name)
+                {
+                    case LOAD:
+                        ViewComponent.Prog_Show();
+                        break;
+
+                    case SHOW:
+                        ViewComponent.Prog_Show();
+                        break;
+
+                    case CLOSE:
+                        ViewComponent.Prog_Hide();
+                        SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                        break;
+
+                    case DESTROY:
+                        if (ViewComponent != null)
+                        {
+                            ViewComponent.Prog_Destroy();
+                            ViewComponent = null;
+                        }
+                        break;
+
+                    case SHOW_MESSAGE:
+                        {
+                            var data = notification.Body as RALREVANAlertInfo;
+                            ViewComponent.Prog_ShowBaseMsg(data);
+                        }
+                        break;
+
+                    case DEALLOBBYMESSAGE:
+                        //大厅消息回调
+                        Prog_ShowLobbyMessageByType();
+                        break;
+
+                    case SHOW_MESSAGE_PUBLIC:
+                        if (ViewComponent != null)
+                            ViewComponent.Prog_ShowMsg(notification.Body as RALREVANAlertInfo);
+                        break;
+
+                    case SHOW_MESSAGE_MIDDLE:
+                        if (ViewComponent != null)
+                        {
+                            ViewComponent.Prog_ShowMsgMiddle(notification.Body as RALREVANAlertInfo);
+                        }
+                        break;
+
+                    case DEALFINISHCALLBACK:
+                        Prog_Callback(true);
+                        break;
+
+                    case SHOWJIUJIJINALERT:
+                        Prog_ShowJiuJiJinAlert();
+                        break;
+
+                    case SENDTOSERVERSHOWJIUJIJINALERT:
+                        Prog_SendToServerForJiuJiJinAlert();
+                        break;
+
+                    ///显示证信息显示框
+                    case SHOWAUTOTWEENALERT:
+                        if (ViewComponent != null)
+                            ViewComponent.ShowAutoTweenAlert();
+                        break;
+
+                    case SETAUTOTWEENALERTSTATE:
+                        if (ViewComponent != null)
+                            ViewComponent.SetTweenAlertState(Convert.ToBoolean(notification.Body));
+                        break;
+
+                    ///隐藏自动信息显示框
+                    case HIDEAUTOTWEENALERT:
+                        if (ViewComponent != null)
+                            ViewComponent.HideAutoTweenAlertImmediate();
+                        break;
+
+                    ///显示手动警告信息显示框
+                    case SHOWMANUALTWEENALERT:
+                        if (ViewComponent != null)
+                            ViewComponent.ShowManualTweenAlert((RALREVANAlertTweenInfo)notification.Body);
+                        break;
+
+                    case PLAYGETCRABEFFECT:
+                        ViewComponent.PlayGetCrabEffect((RALREVANAward)notification.Body);
+                        break;
+
+                    case HIDEGETCRABEFFECT:
+                        ViewComponent.HideGetCrabEffect();
+                        break;
+
+                    case EXITALERT:
+                        if (ViewComponent != null)
+                            ViewComponent.ExitAlertType0();
+                        break;
+
+                    case EXITALLALERT:
+                        if (ViewComponent != null)
+                            ViewComponent.ExitAllAlert();
+                        break;
+
+                    case EXITALERTPUBLIC:
+                        if (ViewComponent != null)
+                            ViewComponent.ExitAlertPublic();
+                        break;
+
+                    case SHOWSETTLEMENTRESULT:
+                        if (_gProxy.CurGame != null)
+                        {
+                            _gProxy.CurGame.Prog_PreGameResult();
+                        }
+                        ViewComponent.ShowSettlementResult(notification.Body as PreGameResult);
+                        break;
+
+                    case SHOWMATCHSETTLEMENTRESULT:
+                        if (_gProxy.CurGame != null)
+                            _gProxy.CurGame.Prog_PreGameResult();
+                        // Inside a game scene the match result is shown only after the current
+                        // match has ended; outside a scene it is always shown.
+                        if (Main.instance.scene != null)
+                        {
+                            if (GameClient.GetCurMatchInfo().IsEnd)
+                            {
+                                ViewComponent.ShowMatchSettlementResult(notification.Body as PreMatchResult);
+                            }
+                        }
+                        else
+                            ViewComponent.ShowMatchSettlementResult(notification.Body as PreMatchResult);
+                        break;
+
+                    case CLOSEPREGAMERESULT:
+                        Prog_ClosePreGameResult();
+                        break;
+
+                    ///隐藏当前自动信息显示框
+                    case HIDECURAUTOTWEENALER:
+                        if (ViewComponent != null)
+                            ViewComponent.HideCurAlertTween();
+                        break;
+
+                    case SHOWNOVICEPACKSCARBS:
+                        // Body is a comma-separated string: item 0 is the crab count, items 2 and
+                        // 3 are the description picture name and version; item 1 is not read.
+                        // Fewer than four items throws.
+                        var items = notification.Body.ToString().Split(',');
+                        ViewComponent.PlayGetCrabEffect(new RALREVANAward(Convert.ToInt32(items[0]), AwardKinds.crab, Prog_PlayCarbAnimationComplete, true));
+                        novicePacksPicName = items[2];
+                        novicePacksVersion = items[3];
+                        break;
+
+                    case SHOWOLDUSERBACKAWARD:
+                        // Body is "kind,count": kind "1" gives coins, any other value gives crabs;
+                        // e.g. "1,500" shows 500 coins.
+                        string[] itemsOld = notification.Body.ToString().Split(',');
+                        AwardKinds kind = AwardKinds.crab;
+                        if (itemsOld[0] == "1")
+                            kind = AwardKinds.coin;
+                        ViewComponent.PlayGetCrabEffect(new RALREVANAward(Convert.ToInt32(itemsOld[1]), kind, Prog_PlayAnimationCompleteOldUserBack, true));
+                        ViewComponent.HideOldUserBack();
+                        SSWYUIMask.InstanceVriSuf.Prog_UnLock(SHOWOLDUSERBACK);
+
+                        break;
+
+                    case CANCLEOLDUSERBACKINPUT:
+                        ViewComponent.CancleInput();
+                        break;
+
+                    case GETJIUJIJIN:
+
+                        Prog_ShowJiuJiJinAlert();
+
+                        break;
+
+                    case SHOWSHAREGETAWARD:
+                        SSWYUIMask.InstanceVriSuf.Prog_Lock(SHOWSHAREGETAWARD, 19);
+                        ViewComponent.ShowShareGetAward();
+                        break;
+
+                    case SHOWSHAREAWARD:
+                        var dateItems = notification.Body.ToString().Split(',');
+                        // Kind "0" gives coins, "1" crabs, "2" gold bricks, "3" red bricks; any
+                        // unrecognised value keeps coins.
+                        AwardKinds kindType = AwardKinds.coin;
+                        if (dateItems[0] == "0")
+                        {
+                            kindType = AwardKinds.coin;
+                        }
+                        else if (dateItems[0] == "1")
+                        {
+                            kindType = AwardKinds.crab;
+                        }
+                        else if (dateItems[0] == "2")
+                        {
+                            kindType = AwardKinds.dizmond;
+                        }
+                        else if (dateItems[0] == "3")
+                        {
+                            kindType = AwardKinds.red_diamond;
+                        }
+                        ViewComponent.CloseShareGetAward(null);
+                        int add = Convert.ToInt32(dateItems[1]);
+                        // A zero amount closes the share dialog without playing the award effect,
+                        // so the share-complete step never runs.
+                        if (add != 0)
+                        {
+                            ViewComponent.PlayGetCrabEffect(new RALREVANAward(add, kindType, Prog_PlayAnimationCompleteShareToFrientCircle, true));
+                        }
+                        break;
+
+                    case CONNECTFAIL:
+                        Prog_ConnectFail((RALREVANAlertEventInfo)notification.Body);
+                        break;
+
+                    case HALL_ROOM_LOGOUT:
+                        Prog_HallRoomLogout((RALREVANAlertEventInfo)notification.Body);
+                        break;
+
+                    case LOGINHALL_FAIL:
+                        Prog_LoginHallFail((RALREVANAlertEventInfo)notification.Body);
+                        break;
+
+                    case LOGINROOM_FAIL:
+                        Prog_LoginRoomFailBytype((RALREVANAlertEventInfo)notification.Body);
+                        break;
+
+                    case NEWVERSION_NOTIFY:
+                        Prog_NewversionNotify((RALREVANAlertEventInfo)notification.Body);
+                        break;
+
+                    case NEWVERSION_UPDATE:
+                        Prog_NewVersionUpdate((RALREVANAlertEventInfo)notification.Body);
+                        break;
+
+                    case SHOWRECHARGEFAVOURABLE:
+                        // The offer opens only while the recharge item's pop-up flag is set.
+                        if (RechargeItem_Yh.pup_window)
+                        {
+                            Prog_OpenRechargeFavourable();
+                        }
+                        break;
+
+                    //带按钮时间的alert
+                    case SHOWALERTWITHBTNTIME:
+                        {
+                            ViewComponent.ShowMsgWithTime((RALREVANAlertInfo)notification.Body);
+                        }
+                        break;
+
+
+                    case REMOVETIMEALERTSCRIPT:
+                        {
+                            ViewComponent.ReMoveTimeAlertScript();
+                        }
+                        break;
+
+                    case CHECKSAMEIP:
+                        {
+                            ViewComponent.CheckSameIp();
+                        }
+                        break;
+                    case HIDESAMEIP:
+                        {
+                        }
+                        break;
+
+                    case SHOWFRIENDTABLESIGN:
+                        {
+                            var roomProxy = (GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController);
+
+                            // Inside a room that is not a friend table no sign is shown; a missing
+                            // room proxy does not block it.
+                            if (roomProxy != null)
+                            {
+                                if (roomProxy.isFriendTableViewVriSuf == false)
+                                {
+                                    return;
+                                }
+                            }
+
+                            var banner = FrdCenterClient.GetPupAdBanner();
+
+                            if (banner != null)
+                            {
+                                ViewComponent.ShowFriendSpecialItem(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("130090"),
+                                      string.Empty, RALREVANTextManager.Instance.GetByID("260007"), Prog_IKnow, false),
+                                      (string)notification.Body, banner.pic_vesion.ToString(), true);
+
+                                // The banner is cleared after being shown so it pops once, and the
+                                // time is stored so it can be checked later.
+                                FrdCenterClient.ClearPupAdBanner();
+                                PlayerPrefs.SetString("last pop sign time", DateTime.Now.ToString());
+
+                                PlayerPrefs.Save(); //保存
+                            }
+                        }
+
+                        break;
+
+                    case SHOWREADYTIP:
+                        {
+                            ViewComponent.ShowReadyTip();
+                        }
+                        break;
+                    case HIDEREADYTIP:
+                        {
+                            ViewComponent.HideReadyTip();
+                        }
+                        break;
+
+                    default:
+                        break;
+                }
+            }
+        }
+
+        private void Prog_NewVersionUpdate(RALREVANAlertEventInfo ainfo)
+        {
+            MessageBoxType type = (MessageBoxType)ainfo.IdtypeVriSuf;
+            int xei = ainfo.IgradeVriSuf;
+            string stitle = ainfo.StitleVriSuf;
+            string stext = ainfo.StextVriSuf;
+            string icon_id = ainfo.Icon_idVriSuf;
+            RALREVANAlertPController apController = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            // The update URL is stored on the proxy first, since Prog_UpdateNewVersion reads it
+            // when the button is pressed.
+            apController.NewVersionUrl = ainfo.SparamVriSuf;
+
+            RALREVANInputMng.instance.Stop(NAME);
+
+            // A text that is empty or the "-" placeholder shows the texture version of the dialog
+            // instead of plain text.
+            if (stext.Equals("-") || stext.Equals(string.Empty))
+            {
+                ViewComponent.Prog_ShowMessageWithTexture(new RALREVANAlertInfo(stitle, string.Empty, RALREVANTextManager.Instance.GetByID("130009"), Prog_UpdateNewVersion, false));
+            }
+            else
+            {
+                ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(stitle, stext, RALREVANTextManager.Instance.GetByID("130009"), Prog_UpdateNewVersion, false));
+            }
+        }
+
+        private void Prog_NewversionNotify(RALREVANAlertEventInfo ainfo)
+        {
+            MessageBoxType type = (MessageBoxType)ainfo.IdtypeVriSuf;
+            int xei = ainfo.IgradeVriSuf;
+            string stitle = ainfo.StitleVriSuf;
+            string stext = ainfo.StextVriSuf;
+            string icon_id = ainfo.Icon_idVriSuf;
+            RALREVANAlertPController apController = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            apController.NewVersionUrl = ainfo.SparamVriSuf;
+
+            if (stext.Equals("-") || stext.Equals(string.Empty))
+            {
+                // The notify dialog has close and update buttons, while NEWVERSION_UPDATE offers
+                // only update.
+                ViewComponent.Prog_ShowMessageWithTexture(new RALREVANAlertInfo(stitle, string.Empty, RALREVANTextManager.Instance.GetByID("130038"), RALREVANTextManager.Instance.GetByID("130009"), Prog_CloseNewVersionUptdateAlert, Prog_UpdateNewVersion, BtnColor.red, BtnColor.green, false));
+            }
+            else
+            {
+                ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(stitle, stext, RALREVANTextManager.Instance.GetByID("130038"), RALREVANTextManager.Instance.GetByID("130009"), Prog_CloseNewVersionUptdateAlert, Prog_UpdateNewVersion, BtnColor.red, BtnColor.green, false));
+            }
+        }
+
+        private void Prog_LoginRoomFailBytype(RALREVANAlertEventInfo ainfo)
+        {
+            SendNotification("RoomMediatorclosexyxmenu");
+
+            Prog_DealLoginRoomFailBytype(ainfo, false);
+        }
+
+        private void Prog_ExitAlertType0()
+        {
+            ViewComponent.ExitAlertType0();
+
+            Prog_CloseAlert();
+            CloseDeaufltAlert();
+
+            RALREVANAlertPController proxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+
+            // The queue check has an empty body, so nothing happens for remaining events.
+            if (proxy.qeventInfo != null && proxy.qeventInfo.Count > 0)
+            {
+            }
+        }
+
+        #region 弹框Mode相关逻辑
+
+        private void UptateDeaufltAlertMode()
+        {
+            if (Main.instance.deaufltAlert == null)
+            {
+                return;
+            }
+
+            // The default alert root is configured as a constrained NGUI root with a manual height
+            // of 640 so it scales the same way on every screen.
+            Main.instance.deaufltAlert.GetComponent<UIRoot>().manualHeight = 640;
+            Main.instance.deaufltAlert.GetComponent<UIRoot>().fitHeight = true;
+            Main.instance.deaufltAlert.GetComponent<UIRoot>().scalingStyle = UIRoot.Scaling.Constrained;
+            Main.instance.deaufltAlert.GetComponent<UIRoot>().shrinkPortraitUI = true;
+            Main.instance.deaufltAlert.GetComponent<UIRoot>().adjustByDPI = true;
+        }
+
+        /// <summary>
+        /// 关闭弹框
+        /// </summary>
+        private void CloseDeaufltAlert()
+        {
+            if (Main.instance.deaufltAlert != null)
+            {
+                Main.instance.deaufltAlert.SetActive(false);
+            }
+
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+        }
+
+        /// <summary>
+        ///  中间按钮的回调
+        /// </summary>
+        /// <param name="go"></param>
+        private void CenterConfirm(GameObject go)
+        {
+            if (cancerClick != null)
+            {
+                cancerClick();
+                CloseDeaufltAlert();
+            }
+        }
+
+        /// <summary>
+        ///  左边按钮的回调
+        /// </summary>
+        /// <param name="go"></param>
+        private void LeftConfirm(GameObject go)
+        {
+            if (leftClick != null)
+            {
+                leftClick();
+                CloseDeaufltAlert();
+            }
+        }
+
+        /// <summary>
+        /// 右边按钮的回调
+        /// </summary>
+        /// <param name="go"></param>
+        private void RightConfirm(GameObject go)
+        {
+            if (rightClick != null)
+            {
+                rightClick();
+                CloseDeaufltAlert();
+            }
+        }
+
+        /// <summary>
+        /// 退出
+        /// </summary>
+        /// <param name="go"></param>
+        /// <param name="ispress"></param>
+        private void Exit(GameObject go, bool ispress)
+        {
+            if (go != null && ispress)
+            {
+                CloseDeaufltAlert();
+            }
+        }
+
+        /// <summary>
+        /// 在默认widnow下启动谈框
+        /// </summary>
+        /// <param name="notification"></param>
+        private void InitPreAlertView(INotification notification)
+        {
+            UptateDeaufltAlertMode();
+
+            // Locks the mask under NAME at level 199; CloseDeaufltAlert unlocks the same key.
+            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 199);
+
+            var pbParent = Main.instance.gameObject;
+            var db = Main.instance.deaufltAlert;
+            db.transform.parent = pbParent.transform;
+            db.transform.localPosition = Vector3.zero;
+            db.transform.localScale = Vector3.one;
+            var bg = db.transform;
+
+            var btndata = notification.Body as RALREVANAlertInfo;
+            db.SetActive(true);
+
+            var btn_center = bg.Find("btn_center").gameObject;
+            var btn_left = bg.Find("btn_left").gameObject;
+            var btn_right = bg.Find("btn_right").gameObject;
+
+            ButtonEvent centerBtnEvent = ButtonEvent.Get(btn_center);
+            centerBtnEvent.SetPlayTweenFinishCallBackWithObj(CenterConfirm);
+            ButtonEvent leftBtnEvent = ButtonEvent.Get(btn_left);
+            leftBtnEvent.SetPlayTweenFinishCallBackWithObj(LeftConfirm);
+            ButtonEvent rightBtnEvent = ButtonEvent.Get(btn_right);
+            rightBtnEvent.SetPlayTweenFinishCallBackWithObj(RightConfirm);
+
+            RALREVANInputMng.instance.Add(btn_left, LeftConfirm);
+
+            var btn_exit = bg.Find("btn_exit").gameObject;
+            // The exit button starts hidden with its press handler reset to a single Exit, and is
+            // shown again below only when IsShowExitRt is set.
+            btn_exit.gameObject.SetActive(false);
+            UIEventListener.Get(btn_exit).onPress = null;
+            UIEventListener.Get(btn_exit).onPress += Exit;
+
+            RALREVANInputMng.instance.Add(btn_exit, exitAlert);
+
+            var label_msg = bg.Find("Label_msg").GetComponent<UILabel>();
+            var label_title = bg.Find("Label_title").GetComponent<UILabel>();
+            var centerLabel = btn_center.transform.Find("Sprite").GetComponent<UILabel>();
+            var leftLabel = btn_left.transform.Find("Sprite").GetComponent<UILabel>();
+            var rightLabel = btn_right.transform.Find("Sprite").GetComponent<UILabel>();
+
+            var msg = btndata.Message;
+
+            label_msg.text = msg;
+            centerLabel.text = btndata.Btnokname;
+            leftLabel.text = btndata.Btnnameleft;
+            rightLabel.text = btndata.Btnnamelright;
+            label_title.text = btndata.Title;
+
+            if (btndata.IsShowExitRt)
+            {
+                btn_exit.gameObject.SetActive(true);
+                UIEventListener.Get(btn_exit).onPress = null;
+                UIEventListener.Get(btn_exit).onPress += Exit;
+                RALREVANInputMng.instance.Add(btn_exit, exitAlert);
+            }
+            else
+            {
+                btn_exit.gameObject.SetActive(false);
+            }
+
+            if (btndata.CenterEvent != null)
+            {
+                btn_center.gameObject.SetActive(true);
+                RALREVANAlertVController.Prog_setBtnCoror(btn_center, btndata.Btncolorcenter);
+
+                // The callback is reset before it is added so a handler left over from an earlier
+                // dialog cannot fire as well.
+                cancerClick = null;
+                cancerClick += btndata.CenterEvent;
+
+                // With the exit button shown, the centre button is not registered with the input
+                // manager, leaving exit as the input target.
+                if (!btndata.IsShowExitRt)
+                {
+                    RALREVANInputMng.instance.Add(btn_center, CenterConfirm);
+                }
+            }
+            else
+            {
+                btn_center.gameObject.SetActive(false);
+            }
+
+            // A left button hides the centre button even when a centre event was supplied, so
+            // left/right pairs always replace a single centre button.
+            if (btndata.LeftEvent != null)
+            {
+                btn_center.gameObject.SetActive(false);
+                btn_left.SetActive(true);
+                RALREVANAlertVController.Prog_setBtnCoror(btn_left, btndata.Btncolorleft);
+
+
+                leftClick = null;
+                leftClick += btndata.LeftEvent;
+
+                RALREVANInputMng.instance.Add(btn_left, LeftConfirm);
+            }
+            else
+            {
+                btn_left.gameObject.SetActive(false);
+            }
+
+            // The same applies to a right button: the centre button is hidden whenever a right
+            // event exists.
+            if (btndata.RightEvent != null)
+            {
+                btn_center.gameObject.SetActive(false);
+
+                btn_right.gameObject.SetActive(true);
+                RALREVANAlertVController.Prog_setBtnCoror(btn_right, btndata.Btncolorright);
+
+                rightClick = null;
+                rightClick += btndata.RightEvent;
+            }
+            else
+            {
+                btn_right.gameObject.SetActive(false);
+            }
+
+            // When no event is supplied at all, the centre button is still shown so the dialog can
+            // be dismissed; cancerClick stays null here, and CenterConfirm only closes the alert
+            // when a callback is set.
+            if (btndata.CenterEvent == null && btndata.LeftEvent == null && btndata.RightEvent == null)
+            {
+                btn_center.gameObject.SetActive(true);
+
+                cancerClick = null;
+                cancerClick += btndata.CenterEvent;
+
+                if (!btndata.IsShowExitRt)
+                {
+                    RALREVANInputMng.instance.Add(btn_center, CenterConfirm);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 处理大厅消息队列
+        /// </summary>
+        public void Prog_ShowLobbyMessageByType()
+        {
+            RALREVANAlertPController apController = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            // Peek leaves the event in the proxy queue; an empty queue throws, so this must only
+            // run while an event is pending.
+            RALREVANAlertEventInfo ainfo = apController.qeventInfo.Peek();
+            MessageBoxType type = (MessageBoxType)ainfo.IdtypeVriSuf;
+            int xei = ainfo.IgradeVriSuf;
+            string stitle = ainfo.StitleVriSuf;
+            string stext = ainfo.StextVriSuf;
+            string icon_id = ainfo.Icon_idVriSuf;
+            string param = ainfo.SparamVriSuf;
+            // Each case below that needs no dialog unlocks NAME and calls Prog_Callback(true), so
+            // the next queued lobby message can proceed.
+            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 69);
+
+            // Type 100 is handled before the switch: it shows a fixed mall prompt and returns,
+            // leaving the mask lock above in place.
+            if (ainfo.IdtypeVriSuf == 100)
+            {
+                GameFacade.Instance.SendNotification(SHOW_MESSAGE, new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("130145"), RALREVANTextManager.Instance.GetByID("130144"), RALREVANTextManager.Instance.GetByID("130146"), Prog_OpenMall));
+
+                return;
+            }
+
+            switch (type)
+            {
+                case MessageBoxType.Tishi:
+                    ViewComponent.Prog_ShowMsg(new RALREVANAlertInfo(stitle, stext, RALREVANTextManager.Instance.GetByID("260005"), Prog_CloseAlert, true));
+
+                    break;
+
+                case MessageBoxType.Zhuce:
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    Prog_Callback(true);
+
+                    break;
+
+                case MessageBoxType.Bangding:
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    Prog_Callback(true);
+
+                    break;
+
+                case MessageBoxType.KickOut: // 您已被踢出游戏
+                    ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(stitle, stext, RALREVANTextManager.Instance.GetByID("130006"), Prog_ExitGameCallback, false));
+
+                    break;
+
+                case MessageBoxType.ZhuCeYongHm:
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    Prog_Callback(true);
+
+                    break;
+
+                case MessageBoxType.ZhuCeShibai:
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    Prog_Callback(true);
+
+                    break;
+
+                case MessageBoxType.XiugaiMima:
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    Prog_Callback(true);
+
+                    break;
+
+                case MessageBoxType.XiugaiMiMaShiBai:
+                case MessageBoxType.XiugaiMimaSuccess:
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    Prog_Callback(true);
+
+                    break;
+
+                case MessageBoxType.UserAgreement:
+
+                    _licenseText = RALREVANTextManager.Instance.GetByID("130017");
+
+                    // The server text replaces the default agreement text unless it is empty or
+                    // the "-" placeholder.
+                    if (!string.IsNullOrEmpty(stext) && (!stext.Equals("-")))
+                    {
+                        _licenseText = stext;
+                    }
+
+                    ViewComponent.Prog_ShowLicenseAlert(new RALREVANAlertInfo(stitle, _licenseText, RALREVANTextManager.Instance.GetByID("130018"), RALREVANTextManager.Instance.GetByID("130019"), Prog_ExitGameCallback, Prog_Agree, BtnColor.red, BtnColor.green, false));
+
+                    break;
+
+                case MessageBoxType.XiugaiMimaErrTip: // 对应修改密码时出现原Id密码为空不允许修改
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    Prog_Callback(true);
+
+                    break;
+
+                case MessageBoxType.ShowSpecialTip: // 现实游戏后台图片
+                    // Only a non-empty parameter shows the background-picture item; otherwise the
+                    // message is treated as handled.
+                    if (ainfo != null && !string.IsNullOrEmpty(ainfo.SparamVriSuf))
+                    {
+                        RALREVANInputMng.instance.Stop(NAME);
+                        ViewComponent.ShowSpecialItem(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("130090"),
+                            string.Empty, RALREVANTextManager.Instance.GetByID("260007"), Prog_IKnow, false), ainfo, false);
+                    }
+                    else
+                    {
+                        SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                        Prog_Callback(true);
+                    }
+
+                    break;
+
+                case MessageBoxType.ShowPopRecharge:
+
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    Prog_Callback(true);
+
+                    break;
+
+                case MessageBoxType.ShowLocalRechargeFavourable:
+                    // The offer dialog is shown only while RechargeItem_Yh.pup_window is set, and
+                    // it reports back through Prog_Callback; otherwise the message is treated as
+                    // handled.
+                    if (RechargeItem_Yh.pup_window)
+                    {
+                        ViewComponent.ShowRechargeFavourable(Prog_Callback);
+                    }
+                    else
+                    {
+                        SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                        Prog_Callback(true);
+                    }
+                    break;
+
+                case MessageBoxType.LoadAssetsBundleFail:
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    Prog_Callback(true);
+                    break;
+
+                case MessageBoxType.ChangeName:
+
+                    string msgtoinfo = RALREVANTextManager.Instance.GetByID("130021", XDataMessage.m_GameClient.GetMyUserName());
+
+                    ViewComponent.Prog_ShowMsg(new RALREVANAlertInfo(stitle, msgtoinfo, RALREVANTextManager.Instance.GetByID("130022"), RALREVANTextManager.Instance.GetByID("130023"), Prog_CloseAlert, Prog_ToModifyuserName, BtnColor.red, BtnColor.green, false));
+
+                    break;
+
+                case MessageBoxType.ModifyIdCard:
+
+                    string tipinfo = RALREVANTextManager.Instance.GetByID("130025");
+
+                    ViewComponent.Prog_ShowMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("130024"), tipinfo, RALREVANTextManager.Instance.GetByID("130026"), RALREVANTextManager.Instance.GetByID("130027"), Prog_CloseAlert, Prog_ToModifyIdCard, BtnColor.red, BtnColor.green, false));
+                    break;
+
+                case MessageBoxType.Shoujibangding:
+
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    Prog_Callback(true);
+                    break;
+
+                case MessageBoxType.SetMobile:
+                    PopSetMobile(ainfo);
+                    break;
+                // KeJianTiShi and TanSuoDianJiHuoTiShi leave the NAME lock in place and call no
+                // callback.
+                case MessageBoxType.KeJianTiShi:
+
+                    break;
+
+                case MessageBoxType.TanSuoDianJiHuoTiShi:
+
+                    break;
+
+                case MessageBoxType.SetPicTrueName:
+
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    Prog_Callback(true);
+                    break;
+
+                case MessageBoxType.QianDaoTiSHi:
+
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    Prog_Callback(true);
+                    break;
+
+                case MessageBoxType.SetHeadImage:
+
+                    // The head-image case unlocks the mask but does not call Prog_Callback here;
+                    // the head-portrait mediator's finish event does that later.
+                    Prog_ToSetHeadImage();
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+
+                    break;
+
+                case MessageBoxType.NovicePacksCarCarbs:
+
+                    // Drops the level-69 lock taken above and relocks NAME at level 19, so the
+                    // novice pack dialog sits at the lower level.
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 19);
+
+                    RALREVANInputMng.instance.Stop(SHOWNOVICEPACKSCARBS);
+
+                    ViewComponent.OpenNovicePacks();
+
+                    break;
+
+                case MessageBoxType.OldUserBack:
+
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    // Old-user-back holds its lock under SHOWOLDUSERBACK, and SHOWOLDUSERBACKAWARD
+                    // or Prog_CloseOldUserBack releases it.
+                    SSWYUIMask.InstanceVriSuf.Prog_Lock(SHOWOLDUSERBACK, 19);
+
+                    ViewComponent.ShowOldUserBack(param);
+
+                    break;
+
+                case MessageBoxType.OpenCardPool:
+
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    // Sets the mask to full opacity before the lucky-card screen opens.
+                    SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(255);
+                    SendNotification("LuckyCardMediatorshow", stext);
+
+                    break;
+
+                case MessageBoxType.OpenMonthCard:
+
+                    Prog_OpenMonthCard();
+
+                    break;
+                default:
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    Prog_Callback(true);
+
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 绑定手机号
+        /// </summary>
+        /// <param name="ainfo"></param>
+        private void PopSetMobile(RALREVANAlertEventInfo ainfo)
+        {
+            if ((null != ainfo) && (null != ViewComponent))
+            {
+                string stitle = ainfo.StitleVriSuf;
+
+                string param = ainfo.SparamVriSuf;
+
+                string tipinfo = RALREVANTextManager.Instance.GetByID("130079");
+
+                // A parameter of "1" forces binding with a single button; any other value also
+                // offers a close button. A null parameter throws here.
+                if (param.Equals("1"))
+                {
+                    ViewComponent.Prog_ShowMsg(new RALREVANAlertInfo(stitle, tipinfo, RALREVANTextManager.Instance.GetByID("130033"), Prog_ForceToSetMobile, false));
+                }
+                else
+                {
+                    ViewComponent.Prog_ShowMsg(new RALREVANAlertInfo(stitle, tipinfo, RALREVANTextManager.Instance.GetByID("130022"), RALREVANTextManager.Instance.GetByID("130033"), Prog_CloseAlert, Prog_ToSetMobile, BtnColor.red, BtnColor.green, false));
+                }
+            }
+        }
+
+        #endregion 弹框处理逻辑
+
+        #region 消息号弹框相关逻辑
+
+        /// <summary>
+        /// 前往商城
+        /// </summary>
+        private void Prog_OpenMall()
+        {
+            SendNotification("open gift");
+        }
+
+        private void Prog_OpenMonthCard()
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+
+            RALREVANMonthCardMController controller = GameFacade.Instance.RetrieveMediator("MonthCardMediator") as RALREVANMonthCardMController;
+            // Remove-then-add ensures Prog_Callback is attached only once to this mediator.
+            controller.finish -= Prog_Callback;
+            controller.finish += Prog_Callback;
+            SendNotification("MonthCardMediatorshow");
+        }
+
+        private void Prog_IKnow()
+        {
+            ViewComponent.ExitAllAlert();
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            Prog_Callback(true);
+            RALREVANInputMng.instance.Start(NAME);
+        }
+
+        /// <summary>
+        /// 显示更新游戏点击关闭时弹出显示资源下载消息框
+        /// </summary>
+        private void Prog_CloseNewVersionUptdateAlert()
+        {
+            RALREVANInputMng.instance.Start(NAME);
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            RALREVANAssetsManager.Instance.StartLoadingAudioClip();
+        }
+
+        /// <summary>
+        /// 断线重连
+        /// </summary>
+        /// <param name="ainfo"></param>
+        private void Prog_ConnectFail(RALREVANAlertEventInfo ainfo)
+        {
+            RALREVANAlertPController apController = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+
+            // The connect-fail type is kept from an earlier event when this one carries an empty
+            // or "-" parameter.
+            if (!string.IsNullOrEmpty(ainfo.SparamVriSuf) && (ainfo.SparamVriSuf != "-"))
+            {
+                apController.ConnectFailType = ainfo.SparamVriSuf;
+            }
+
+            RALREVANInputMng.instance.Stop(NAME);
+            // Forced stop, unlike the StopTimeOutCheck call in HandleNotification, so the timeout
+            // cannot fire behind the reconnect dialog.
+            Main.instance.ForceStopTimeOutCheck();
+
+            ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(ainfo.StitleVriSuf,
+                ainfo.StextVriSuf, RALREVANTextManager.Instance.GetByID("130104"),
+                RALREVANTextManager.Instance.GetByID("130003"), Prog_ReLogin, Prog_ReConnectServer,
+                BtnColor.red, BtnColor.green, false));
+        }
+
+        /// <summary>
+        /// 登录失败
+        /// </summary>
+        /// <param name="ainfo"></param>
+        private void Prog_LoginHallFail(RALREVANAlertEventInfo ainfo)
+        {
+            RALREVANInputMng.instance.Stop(NAME);
+            Prog_LogOutHall();
+            ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(ainfo.StitleVriSuf,
+                ainfo.StextVriSuf, RALREVANTextManager.Instance.GetByID("130056"), Prog_ReloginByAccount, false));
+        }
+
+        /// <summary>
+        /// 账号在另一设备登录
+        /// </summary>
+        /// <param name="ainfo"></param>
+        private void Prog_HallRoomLogout(RALREVANAlertEventInfo ainfo)
+        {
+            RALREVANInputMng.instance.Stop(NAME);
+
+            //弹框提示
+            GameRoom curGameRoom = GameClient.GetCurGameRoom();
+            // In a room but with no scene yet, the kicked-out dialog waits for the scene to exist
+            // so it is not covered by the scene load.
+            if ((curGameRoom != null) && (Main.instance.scene == null))
+            {
+                Main.instance.StartCoroutine(Prog_WaitPopAlert(ainfo.StitleVriSuf, ainfo.StextVriSuf));
+            }
+            else
+            {
+                Prog_LogOutHall();
+
+                ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(ainfo.StitleVriSuf,
+                      ainfo.StextVriSuf, RALREVANTextManager.Instance.GetByID("130055"),
+                      RALREVANTextManager.Instance.GetByID("130056"), Prog_FindPassword, Prog_ToLoginagain,
+                      BtnColor.red, BtnColor.green, false));
+            }
+        }
+
+        /// <summary>
+        /// 重连游戏服务器
+        /// </summary>
+        private void Prog_ReConnectServer()
+        {
+            RALREVANInputMng.instance.Start(NAME);
+            _gProxy.IsWaiting = false;
+            TableMessageEvent.InitSceneComplete = false;
+            RALREVANAlertPController alertProxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            alertProxy.ReLoginHall();
+        }
+
+        /// <summary>
+        /// 退出游戏回调
+        /// </summary>
+        private void Prog_ExitGameCallback()
+        {
+            SendNotification("exit application");
+        }
+
+        /// <summary>
+        /// 同意用户协议
+        /// </summary>
+        private void Prog_Agree()
+        {
+            RALREVANAlertPController controller = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            controller.AgreeLicence();
+        }
+
+        /// <summary>
+        /// 关闭弹框
+        /// </summary>
+        private void Prog_CloseAlert()
+        {
+            RALREVANInputMng.instance.Start(NAME);
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            Prog_Callback(true);
+        }
+
+        /// <summary>
+        /// 点击修改名称按钮的回调
+        /// </summary>
+        private void Prog_ToModifyuserName()
+        {
+            SendNotification("open change name");
+            SendNotification("ChangeNameMediatorupdateisshowbtnback", false);
+            RALREVANChangeNameMController apController = GameFacade.Instance.RetrieveMediator("ChangeNameMediator") as RALREVANChangeNameMController;
+            apController.finish -= Prog_Callback;
+            apController.finish += Prog_Callback;
+        }
+
+        /// <summary>
+        /// 更新新版本
+        /// </summary>
+        private void Prog_UpdateNewVersion()
+        {
+            RALREVANInputMng.instance.Start(NAME);
+            RALREVANAlertPController apController = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            apController.UpDateGame();
+        }
+
+        /// <summary>
+        /// 去找回密码  前键关闭所有界面到登录界面 跳转到获取密码界面
+        /// </summary>
+        private void Prog_FindPassword()
+        {
+            RALREVANInputMng.instance.Start(NAME);
+            SendNotification("close all ui except lobby");
+            RALREVANAlertPController apController = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            apController.ClearQuenevent();
+            SendNotification(EXITALLALERT);
+            if (Main.instance.scene != null)
+            {
+                SendNotification("back lobby", "noMoney");
+            }
+            RALREVANLoginMController loginMediator = Facade.RetrieveMediator("LoginMediator") as RALREVANLoginMController;
+            // Removing before adding keeps exactly one subscription even if this runs more than
+            // once; Prog_LoginFinish removes it again.
+            loginMediator.loadFinishWithName -= Prog_LoginFinish;
+            loginMediator.loadFinishWithName += Prog_LoginFinish;
+
+            SendNotification("LoginMediatorshow");
+            SendNotification("CommonLobbyMediatorCloseSharePage");
+        }
+
+        private void Prog_LoginFinish(string name)
+        {
+            RALREVANLoginMController loginMediator = Facade.RetrieveMediator("LoginMediator") as RALREVANLoginMController;
+            loginMediator.loadFinishWithName -= Prog_LoginFinish;
+            SendNotification("LoginMediatorshow phone login");
+            RALREVANGetPasswordMController controller = Facade.RetrieveMediator("GetPassworldMediator") as RALREVANGetPasswordMController;
+            controller.finish -= Prog_Callback;
+            controller.finish += Prog_Callback;
+            SendNotification("open get password");
+        }
+
+        /// <summary>
+        /// 等待加载大厅场景回调
+        /// </summary>
+        private IEnumerator WaitHallSceneFinish()
+        {
+            yield return RALREVANHallSceneManager.InstanceVriSuf.IsSceneLoadFinish;
+            SendNotification("open get password");
+        }
+
+        /// <summary>
+        /// 登录失败，重新登陆
+        /// </summary>
+        private void Prog_ToLoginagain()
+        {
+            RALREVANInputMng.instance.Start(NAME);
+            ElteNo.GameHall.ClientMessageEvent.ClearMessage();
+            RALREVANAlertPController apController = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            apController.ClearQuenevent();
+            SendNotification(EXITALLALERT);
+            SendNotification("destorygamereresource");
+            _gProxy.IsWaiting = false;
+            // Input is started a second time after the notifications above.
+            RALREVANInputMng.instance.Start(NAME);
+            SendNotification("openrelogin");
+        }
+
+        /// <summary>
+        /// 去实名认证
+        /// </summary>
+        private void Prog_ToModifyIdCard()
+        {
+            SendNotification("open id verification");
+            SSWYIDVerificationMController controller = Facade.RetrieveMediator("IDVersificationMediator") as SSWYIDVerificationMController;
+
+            controller.dealfinish -= Prog_Callback;
+            controller.dealfinish += Prog_Callback;
+        }
+
+        private void Prog_ToSetMobile()
+        {
+            SendNotification("BindingNumMediatorshow binding");
+            RALREVANBindingNumMController mediator = GameFacade.Instance.RetrieveMediator("BindingNumMediator") as RALREVANBindingNumMController;
+            mediator.finish -= Prog_Callback;
+            mediator.finish += Prog_Callback;
+        }
+
+        private void Prog_ForceToSetMobile()
+        {
+            SendNotification("BindingNumMediatorshow_forcebinding");
+            RALREVANBindingNumMController mediator = GameFacade.Instance.RetrieveMediator("BindingNumMediator") as RALREVANBindingNumMController;
+            mediator.finish -= Prog_Callback;
+            mediator.finish += Prog_Callback;
+        }
+
+
+        /// <summary>
+        /// 无金币绑定手机回调
+        /// </summary>
+        /// <param name="go"></param>
+        private void Prog_NobeanToSetMoble(GameObject go)
+        {
+            SendNotification(RALREVANAlertMController.EXITALLALERT);
+
+            Prog_ToSetMobile();
+        }
+
+        /// <summary>
+        /// 排行榜前往积分兑换
+        /// </summary>
+        private void Prog_ToScore()
+        {
+            RALREVANAlertPController controller = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            RALREVANAlertEventInfo ainfo = controller.qeventInfo.Peek();
+            controller.GoToscore(ainfo.SparamVriSuf);
+        }
+
+        /// <summary>
+        /// 弹框回调
+        /// </summary>
+        /// <param name="flag"></param>
+        public void Prog_Callback(bool flag)
+        {
+            // Reports the dialog as handled to whoever owns dealFinish, and re-enables input under
+            // NAME in either case.
+            if (dealFinish != null)
+            {
+                dealFinish(flag);
+            }
+
+            RALREVANInputMng.instance.Start(NAME);
+        }
+
+        /// <summary>
+        /// 跳转到生成订单
+        /// </summary>
+        public void Prog_ToCheckOrder()
+        {
+            SendNotification("MallMediatorGenRateorders");
+            RALREVANMallMController mediator = Facade.RetrieveMediator("MallMediator") as RALREVANMallMController;
+            mediator.finish -= Prog_Callback;
+            mediator.finish += Prog_Callback;
+        }
+
+        private void Prog_LoginRoomFaliAlert(RALREVANAlertEventInfo ainfo, bool isactive)
+        {
+            _gProxy.IsWaiting = false;
+
+            RALREVANPlayerPController playerPController = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            RALREVANStorePController storePController = Facade.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+
+            //弹出autositemesage
+            if (Main.instance.scene != null)
+            {
+                SendNotification("back lobby", "noMoney");
+            }
+
+            // A parameter of "10000" shows the login-room failure alert without a room; every
+            // other value is treated as a room index and parsed with int.Parse, which throws on
+            // non-numeric text.
+            if (ainfo.SparamVriSuf == "10000")
+            {
+                ViewComponent.ShowLoginRoomFailAlert(ainfo, null, playerPController, isactive);
+            }
+            else
+            {
+                // An empty or "-" parameter skips the room lookup and falls through to the
+                // relief-fund alert instead.
+                if (ainfo != null && ainfo.SparamVriSuf != null && ainfo.SparamVriSuf != "-")
+                {
+                    int iRoomID = int.Parse(ainfo.SparamVriSuf);
+                    //列表中不存在的ID 列表服务器 /GameList服务器不同步
+                    GameRoom gr = GameRoomList.GetRoomByIndex(iRoomID);
+                    // A room index missing from the local room list gets a generic error box, and
+                    // the method returns without trying relief funds or the room alert.
+                    if (gr == null)
+                    {
+                        ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), "未知错误,请联系客服4001234567", RALREVANTextManager.Instance.GetByID("260005"), Prog_CloseAlert, true));
+                        return;
+                    }
+
+                    //判断是否开启了低保
+                    if (MyTableInfo.GetAlmsMoneyState(GlobalVar.GAME_ID, gr.room_id))
+                    {
+                        MyTableInfo.StartGetAlmsMoney(true);
+                        return;
+                    }
+
+                    ViewComponent.ShowLoginRoomFailAlert(ainfo, gr, playerPController, isactive);
+                }
+                else
+                {
+                    Prog_ShowJiuJiJinAlert();
+                }
+            }
+        }
+
+        private void Prog_ShowJiuJiJinAlert()
+        {
+            RALREVANPlayerPController playerPController = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            RALREVANStorePController storePController = Facade.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+            //提示账户余额不足现金充值弹框
+            //弹出autositemesage
+            if (Main.instance.scene != null)
+            {
+                SendNotification("back lobby", "noMoney");
+            }
+
+            _gProxy.IsWaiting = false;
+
+            // A new room with grade 0 is passed so the shared failure view has a room object to
+            // read even though no real room applies here.
+            GameRoom emptyGameRoom = new GameRoom();
+
+            emptyGameRoom.room_grade = 0;
+            ViewComponent.ShowLoginRoomFailAlert(null, emptyGameRoom, playerPController, false);
+        }
+
+        private void Prog_ShowCzActive(bool isactive, RALREVANAlertEventInfo ainfo)
+        {
+            ViewComponent.ShowLoginRoomFailAlert(ainfo, null, null, isactive);
+        }
+
+        private void Prog_BtnMore(GameObject go)
+        {
+            Prog_ExitAlert(go);
+            // -10 is passed to the store as its open argument, and the store's finish reports back
+            // through Prog_Callback.
+            SendNotification("open store", -10);
+            RALREVANStoreMController mediator = Facade.RetrieveMediator("StoreMediator") as RALREVANStoreMController;
+            mediator.finish -= Prog_Callback;
+            mediator.finish += Prog_Callback;
+        }
+
+        private void Prog_BtnCzForSelt(GameObject go)
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+
+            // Hides the grandparent of the button, which is the whole recharge dialog, before the
+            // store opens.
+            go.transform.parent.parent.gameObject.SetActive(false);
+            SendNotification("open store", -10);
+            RALREVANStoreMController mediator = Facade.RetrieveMediator("StoreMediator") as RALREVANStoreMController;
+            mediator.finish -= Prog_Callback;
+            mediator.finish += Prog_Callback;
+        }
+
+        /// <summary>
+        /// 领取救济金
+        /// </summary>
+        /// <param name="go"></param>
+        private void Prog_GetJiuJiJin(GameObject go)
+        {
+            go.transform.parent.gameObject.SetActive(false);
+            if (go.transform.parent.name == "type0")
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
+            else if (go.transform.parent.name == "middlealert")
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
+            else if (go.transform.parent.name == "base")
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
+            else
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+
+            //关闭遮罩
+            go.transform.parent.parent.parent.gameObject.SetActive(false);
+            RALREVANAlertPController controller = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            controller.GetJiuJiJin();
+            SendNotification("update role info");
+        }
+
+        /// <summary>
+        /// // 关闭登陆失败、金币不足窗口
+        /// </summary>
+        private void Prog_ExitLoginRoomFailAlert(GameObject go)
+        {
+            Prog_ExitAlert(go);
+            if (Main.instance.scene != null)
+            {
+                SendNotification("back lobby");
+                XDataMessage.tblMessageEvent.BackToHall();
+            }
+        }
+
+        /// <summary>
+        /// 投票漂流瓶提交按钮回调
+        /// </summary>
+        /// <param name="list"></param>
+        /// <param name="go"></param>
+        private void Prog_OnSubmitBtnInVoteAlert(List<GameObject> list, GameObject go, string id)
+        {
+            List<string> listid = new List<string>();
+
+            listid.Add(id);
+
+            // The vote list starts with the given id, followed by the names of visible items whose
+            // toggle is on.
+            if ((null != list) && (list.Count > 0))
+            {
+                foreach (var item in list)
+                {
+                    var toggle = item.transform.Find("toglebtn").GetComponent<UIToggle>();
+                    if (toggle.value && item.activeSelf)
+                    {
+                        listid.Add(item.name);
+                    }
+                }
+            }
+            RALREVANAlertPController controller = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            controller.GoToVote_Invite(listid);
+            Prog_CloseVoteAlert(go);
+        }
+
+        private void Prog_CloseVoteAlert(GameObject go)
+        {
+            go.transform.parent.gameObject.SetActive(false);
+            if (go.transform.parent.gameObject.name.Equals("type0"))
+            {
+                go.transform.parent.Find("mask").gameObject.SetActive(false);
+            }
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("enter lobby");
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            // Input under NAME is stopped here and not restarted in this method.
+            RALREVANInputMng.instance.Stop(NAME);
+        }
+
+        private void Prog_ToSetHeadImage()
+        {
+            RALREVANHeadPortraitMController mediator = Facade.RetrieveMediator("HeadPortraitMediator") as RALREVANHeadPortraitMController;
+            RALREVANHeadPortraitPController proxy = Facade.RetrieveProxy("HeadPortraitProxy") as RALREVANHeadPortraitPController;
+            proxy.InitData();
+            mediator.finish -= Prog_Callback;
+            mediator.finish += Prog_Callback;
+        }
+
+        /// <summary>
+        /// 重新登录
+        /// </summary>
+        private void Prog_ReLogin()
+        {
+            Prog_LogOutHall();
+            RALREVANInputMng.instance.Start(NAME);
+            SendNotification("openrelogin");
+        }
+
+        /// <summary>
+        /// 退出登录
+        /// </summary>
+        private void Prog_LogOutHall()
+        {
+            XDataMessage.LogoutHall();
+        }
+
+        /// <summary>
+        /// 重新获取账号登陆
+        /// </summary>
+        private void Prog_ReloginByAccount()
+        {
+            RALREVANInputMng.instance.Start(NAME);
+            if (Main.instance.scene != null)
+            {
+                SendNotification("back lobby");
+            }
+            RALREVANLoginMController loginMediator = Facade.RetrieveMediator("LoginMediator") as RALREVANLoginMController;
+            // The full logout and queue clear happen only when the login mediator is not
+            // null-flagged; the login screen is shown either way.
+            if (!loginMediator.isNull)
+            {
+                XDataMessage.LogoutHall();
+                ElteNo.GameHall.ClientMessageEvent.ClearMessage();
+                RALREVANAlertPController apController = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+                apController.ClearQuenevent();
+                SendNotification(EXITALLALERT);
+            }
+            SendNotification("LoginMediatorshow");
+        }
+
+        /// <summary>
+        /// /发送服务器要求弹出购买救济券框
+        /// </summary>
+        private void Prog_SendToServerForJiuJiJinAlert()
+        {
+            RALREVANAlertPController mediator = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            mediator.GetJiujiJinAlert();
+        }
+
+        /// <summary>
+        /// 根据登陆房间失败的不同类型进行处理
+        /// </summary>
+        /// <param name="ainfo"></param>
+        private void Prog_DealLoginRoomFailBytype(RALREVANAlertEventInfo ainfo, bool isactive)
+        {
+            _gProxy.IsWaiting = false;
+
+            // Icon id "0" shows a plain notice, "1" logs out and offers password recovery or
+            // re-login, "2" runs the coin/room failure flow and "3" shows a binding or plain
+            // notice; any other value shows nothing.
+            if (ainfo.Icon_idVriSuf == "0")
+            {
+                ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("110036"), ainfo.StextVriSuf, RALREVANTextManager.Instance.GetByID("260005"), Prog_ConfirmByLoginRoomFail, true));
+                return;
+            }
+            else if (ainfo.Icon_idVriSuf == "1")
+            {
+                Prog_LogOutHall();
+
+                ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("110036"), ainfo.StextVriSuf, RALREVANTextManager.Instance.GetByID("130055"), RALREVANTextManager.Instance.GetByID("130056"), Prog_FindPassword, Prog_ToLoginagain, BtnColor.red, BtnColor.green, false));
+            }
+            else if (ainfo.Icon_idVriSuf == "2")
+            {
+                Prog_LoginRoomFaliAlert(ainfo, isactive);
+            }
+            else if (ainfo.Icon_idVriSuf == "3")
+            {
+                // Detection of the bind-phone case depends on the server text containing this
+                // Chinese phrase.
+                if (ainfo.StextVriSuf.Contains("绑定手机"))
+                {
+                    ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("330022"), ainfo.StextVriSuf, RALREVANTextManager.Instance.GetByID("260006"), RALREVANTextManager.Instance.GetByID("330024"), Prog_CancerBindding, Prog_ToBindPhone, BtnColor.red, BtnColor.green, false));
+                }
+                else
+                {
+                    ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("110036"), ainfo.StextVriSuf, RALREVANTextManager.Instance.GetByID("260005"), Prog_ClosePopAlert));
+                }
+            }
+        }
+
+        /// <summary>
+        /// 跳转绑定手机获取奖励
+        /// </summary>
+        private void Prog_ToBindPhone()
+        {
+            SendNotification("BindingNumMediatorshow binding");
+        }
+
+        /// <summary>
+        /// 取消进入房间绑定
+        /// </summary>
+        private void Prog_CancerBindding()
+        {
+            SendNotification("deal lobby messagebox", null);
+            SendNotification("enter lobby");
+        }
+
+        /// <summary>
+        /// 关闭弹出窗口
+        /// </summary>
+        private void Prog_ClosePopAlert()
+        {
+            if (Main.instance.scene != null)
+            {
+                SendNotification("back lobby");
+            }
+        }
+
+        /// <summary>
+        /// 关闭登录房间失败的弹出框
+        /// </summary>
+        private void Prog_ConfirmByLoginRoomFail()
+        {
+            if (Main.instance.scene != null)
+            {
+                SendNotification("back lobby");
+            }
+            else
+            {
+                SendNotification("quick start waiting");
+                Prog_CloseAlert();
+            }
+        }
+
+        /// <summary>
+        /// 延迟弹出
+        /// </summary>
+        private IEnumerator Prog_WaitPopAlert(string title, string text)
+        {
+            // Polls every 0.1 seconds and never ends if no scene ever appears.
+            while (Main.instance.scene == null)
+            {
+                yield return new WaitForSeconds(0.1f);
+            }
+
+            Prog_LogOutHall();
+
+            ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(title, text, RALREVANTextManager.Instance.GetByID("130055"), RALREVANTextManager.Instance.GetByID("130056"), Prog_FindPassword, Prog_ToLoginagain, BtnColor.red, BtnColor.green, false));
+        }
+
+        /// <summary>
+        ///处理提示框返回对应的结果
+        /// </summary>
+        public void Prog_BtnSubmit()
+        {
+            // The settlement lock must be released before the result UI is hidden, and the game is
+            // told the result was accepted.
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(SHOWSETTLEMENTRESULT);
+            ViewComponent.HideSettlementUI();
+            if (_gProxy.CurGame != null)
+            {
+                _gProxy.CurGame.Prog_PreGameResultOk();
+            }
+        }
+
+        private void Prog_CancleSettlementLock()
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(SHOWSETTLEMENTRESULT);
+        }
+
+        /// <summary>
+        /// 比赛模式   【比赛结束】  点击继续
+        /// </summary>
+        public void Prog_CloseMatchResult()
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(SHOWMATCHSETTLEMENTRESULT);
+            ViewComponent.HideMatchSettlementResult();
+            if (_gProxy.CurGame != null)
+            {
+                _gProxy.CurGame.Prog_PreMatchResultOk();
+            }
+        }
+
+        /// <summary>
+        /// 关闭gameresult 专用
+        /// </summary>
+        public void Prog_ClosePreGameResult()
+        {
+            // Closes both the normal and match results with their locks, then reactivates the
+            // settlement button.
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(SHOWSETTLEMENTRESULT);
+            ViewComponent.HideSettlementUI();
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(SHOWMATCHSETTLEMENTRESULT);
+            ViewComponent.HideMatchSettlementResult();
+            SendNotification("SettlementMediatorbutton active", true);
+        }
+
+        /// <summary>
+        /// 领取新人大礼
+        /// </summary>
+        private void Prog_GetAwardCallBack()
+        {
+            RALREVANAlertPController proxy = Facade.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            proxy.GetNovicePacks();
+        }
+
+        /// <summary>
+        /// 小螃蟹飞向仓库完成
+        /// </summary>
+        private void Prog_PlayCarbAnimationComplete()
+        {
+            SendNotification("update role info");
+            // The description picture is downloaded only when both name and version came with the
+            // novice-pack message, and both are cleared so it is used once.
+            if (novicePacksVersion != string.Empty && novicePacksPicName != string.Empty)
+            {
+                ViewComponent.DownDescriptionPic(novicePacksPicName, novicePacksVersion);
+                novicePacksVersion = string.Empty;
+                novicePacksPicName = string.Empty;
+            }
+            else
+            {
+                Prog_CloseAwardDescription();
+            }
+        }
+
+        /// <summary>
+        /// 关闭领取界面
+        /// </summary>
+        private void Prog_CloseAwardDescription()
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            Prog_Callback(true);
+        }
+
+        /// <summary>
+        /// 领取老用户回流推荐奖励
+        /// </summary>
+        private void Prog_SubmitOldUserBack(string username)
+        {
+            oldUser_userName = username;
+            var message = RALREVANTextManager.Instance.GetByID("130103", username);
+            // Asks for confirmation before claiming; the name is kept so the confirm handler can
+            // send it.
+            GameFacade.Instance.SendNotification(RALREVANAlertMController.SHOW_MESSAGE_PUBLIC, new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), message, "取消", "确定", Prog_SubmitOldUserBackCancle, Prog_SubmitOldUserBackConfirm, BtnColor.red, BtnColor.green, true));
+        }
+
+        /// <summary>
+        /// 确定的回调
+        /// </summary>
+        private void Prog_SubmitOldUserBackConfirm()
+        {
+            RALREVANUserRecallPController proxy = Facade.RetrieveProxy("UserRecallProxy") as RALREVANUserRecallPController;
+            proxy.RequestGetAwardOldUserBack(oldUser_userName);
+        }
+
+        /// <summary>
+        /// 取消的回调
+        /// </summary>
+        private void Prog_SubmitOldUserBackCancle()
+        {
+        }
+
+        /// <summary>
+        /// 金币数量飞向仓库完成
+        /// </summary>
+        private void Prog_PlayAnimationCompleteOldUserBack()
+        {
+            SendNotification("update role info");
+            Prog_Callback(true);
+        }
+
+        /// <summary>
+        /// 关闭领取大礼界面
+        /// </summary>
+        private void Prog_CloseOldUserBack()
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(SHOWOLDUSERBACK);
+            Prog_Callback(true);
+        }
+
+        private void Prog_ShareToFrientCircle()
+        {
+            string title = RALREVANTextManager.Instance.GetByID("160036");
+
+            if (ShareGift.comefrom_type == 1)
+                title = RALREVANTextManager.Instance.GetByID("160036");
+            else if (ShareGift.comefrom_type == 2)
+                title = RALREVANTextManager.Instance.GetByID("160063");
+
+            string cont = string.Empty;
+            string UserId = XDataMessage.m_GameClient.GetMyUserId();
+            // The share link is the share URL followed by the user id, share id and origin type as
+            // query parameters.
+            string link = ShareGift.wxshare_url + UserId + "&sid=" + ShareGift.cur_share_id + "&comefrom_type=" + ShareGift.comefrom_type;
+            // EncodeToJPG needs a readable texture; a missing "share_09" texture makes the cast
+            // result null and throws.
+            Texture2D tex = (Texture2D)RALREVANShareIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("share_09");
+
+            GameFacade.Instance.SendNotification("opensharecodetocircle", new RALREVANShareWxData(title, link, cont, tex.EncodeToJPG()));
+        }
+
+        private void Prog_PlayAnimationCompleteShareToFrientCircle()
+        {
+            RALREVANAlertPController proxy = Facade.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            proxy.EveryDayShareComplete();
+            SendNotification("update role info");
+        }
+
+        #endregion 消息号弹框相关逻辑
+
+        /// <summary>
+        /// 打开 充值优惠弹框
+        /// </summary>
+        public void Prog_OpenRechargeFavourable()
+        {
+            ViewComponent.ShowRechargeFavourable(null);
+        }
+
+        private void Prog_RechargeFavourableSubmit(Action<bool> callback)
+        {
+            RALREVANStorePController proxy = Facade.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+            proxy.OpenStoreByRechargeFavourable(callback);
+        }
+
+        private void Prog_CloseRechargeFavourable()
+        {
+            RALREVANStorePController proxy = Facade.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+            proxy.isRechargeFavourableVriSuf = false;
+        }
+
+        /// <summary>
+        /// 是否有弹窗
+        /// </summary>
+        /// <returns></returns>
+        public bool HasAlertBox()
+        {
+            // No view means no alert is open.
+            if (ViewComponent == null)
+                return false;
+            return ViewComponent.HasAlertBox();
+        }
+
+        public delegate void DealFinishCallBack(bool flag);
+    }
+}

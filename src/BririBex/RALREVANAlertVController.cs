@@ -1,0 +1,2908 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using System;
+using ElteNo.CBase;
+using ElteNo.GameHall;
+using LitJson;
+
+namespace BririBex
+{
+    public class RALREVANAlertVController : RALREVANViewBase
+    {
+        #region 投票系统
+        Transform mahjongSettlementVriSuf;
+        GameObject btnVriSuf;
+        UILabel lbSettlementTimeVriSuf;
+        GameObject settlementMaskVriSuf;
+        ButtonEvent uiBtnVriSuf;
+        GameObject titleObjVriSuf;
+        UILabel lbroomInfoVriSuf;
+
+        //隐藏结算界面
+        public Action BtnSubmitVriSuf;
+        public Action CancleSettlementLockVriSuf;
+        Transform mahjongMatchSettlementVriSuf;
+        GameObject btnBaomingCenterVriSuf;
+        GameObject tipEncourageVriSuf;
+        GameObject rewardVriSuf;
+        GameObject awardCupVriSuf;
+        GameObject awardCup1VriSuf;
+        GameObject settlementMatchMaskVriSuf;
+        UISprite mingciVriSuf;
+        UILabel mingciInfoVriSuf;
+        UILabel awardMoneyVriSuf;
+        public Action CloseMatchResultVriSuf;
+
+
+        public class SettlementUi
+        {
+            public GameObject parentVriSuf;
+            public UILabel lbUserNameVriSuf;
+            public UILabel lbWinMoneyVriSuf;
+            public UILabel lbLoseMoneyVriSuf;
+            public UILabel lbFenVriSuf;
+            public UITexture headIconVriSuf;
+            public UISprite stateIconVriSuf;
+            public UISprite winBgVriSuf;
+            public UISprite normalBgVriSuf;
+        }
+
+        Dictionary<int, SettlementUi> settlementUis = new Dictionary<int, SettlementUi>();
+
+        #endregion
+
+        #region 提示窗口
+        GameObject _btnRechargeFavourablePictureVriSuf;
+
+        GameObject _btnRecharge;
+        GameObject _btnRefreshVriSuf;
+        float currentTime = 0;
+
+        UILabel _labelMsg_ty0VriSuf;
+        UILabel _btnoklable_ty0VriSuf;
+        UILabel _labletitle_ty0VriSuf;
+
+        UILabel btnleftlablety0VriSuf;
+        UILabel btnrightlablety0VriSuf;
+
+        UILabel _labelMsg_ty1VriSuf;
+        UILabel _labletitle_ty1VriSuf;
+
+        UILabel _btnleftlablety1VriSuf;
+        UILabel _btnrightlablety1VriSuf;
+
+        UILabel _btnoklable_ty2VriSuf;
+        UILabel _labletitle_ty2VriSuf;
+
+        UILabel btnleftlablety2VriSuf;
+        UILabel btnrightlablety2VriSuf;
+
+        UITexture _pic_ty2VriSuf;
+
+        public Transform _panelVriSuf;
+        public Transform _type0VriSuf;     //两个按钮的提示
+        public Transform _type1VriSuf;     // 显示一个lable文本的alert
+        public Transform _type2VriSuf;     // 带图片的alert
+        public Transform _alertMiddleVriSuf;
+
+        GameObject _btnCenterT0VriSuf;
+        GameObject _btnLeftT0VriSuf;
+        GameObject _btnRightT0VriSuf;
+        GameObject _exit_ty0VriSuf;
+
+        GameObject _btnLeftT1VriSuf;
+        GameObject _btnRightT1VriSuf;
+
+        GameObject _btnCenterT2VriSuf;
+        GameObject _btnLeftT2VriSuf;
+        GameObject _btnRightT2VriSuf;
+        GameObject _exit_ty2VriSuf;
+
+        GameObject _btnCopyCodeVriSuf;
+        GameObject _btnGoscoreVriSuf;
+        GameObject _ExitScoreVriSuf;
+        GameObject _btnSubmitVoteVriSuf;
+
+        public Action<GameObject> exitAlertVriSuf;
+        #endregion
+
+        #region 底部提示按钮
+
+        GameObject _btnSpecialItemKnowVriSuf;
+        Transform _alertBase;
+        UILabel _labelMsg_BaseVriSuf;
+        UILabel _btnoklable_BaseVriSuf;
+        UILabel _labletitle_BaseVriSuf;
+
+        UILabel btnleftlableBaseVriSuf;
+        UILabel btnrightlableBaseVriSuf;
+
+        GameObject _btnCenterBaseVriSuf;
+        GameObject _btnLeftBaseVriSuf;
+        GameObject _btnRightBaseVriSuf;
+        GameObject _exit_BaseVriSuf;
+        GameObject _btnLeftorderVriSuf;
+        GameObject _btnRightorderVriSuf;
+        GameObject _exit_orderVriSuf;
+        #endregion
+
+        #region 等级不足提示
+
+        Transform _loginRoomFailAlertVriSuf;
+        Transform _SpecialItemAlertVriSuf;
+        GameObject _btnToCz;
+        GameObject _btnCloseLoginRoomFailAlert;
+
+        GameObject _loginRoomFailAlertDown;
+        Transform _rechargeFavourable;
+
+        public Action<GameObject> exitLoginRoomFailAlertVriSuf;
+        float _lastSendTime;
+        int currentime;
+        int fen;
+        int second;
+        #endregion
+
+        #region 上下掉出来的
+
+        Transform _mTweenalertVriSuf;
+        Transform _moveAlertVriSuf;
+
+        #endregion
+
+        #region 准备倒计时
+
+        Transform _ReadyTip;
+        UILabel _ReadyTipLabel;
+        #endregion
+
+        #region 投票系统
+
+        /// <summary>
+        /// 投票按钮事件
+        /// </summary>
+        public delegate void ToVote(GameObject go);
+        public event ToVote toVoteVriSuf;
+
+        /// <summary>
+        /// 分享获得按钮事件
+        /// </summary>
+        public Action submitShareGetAwardVriSuf;
+
+        /// <summary>
+        /// 更多按钮按钮事件
+        /// </summary>
+        public delegate void BtnMore(GameObject go);
+        public event BtnMore btnMoreVriSuf;
+
+        /// <summary>
+        /// 充值操作事件事件
+        /// </summary>
+        public delegate void BtnCzForSelt(GameObject go);
+        public event BtnCzForSelt btnCzForSelt;
+
+        public Action<GameObject> nobeanToSetMoble;
+
+        public Action<Action<bool>> toRecharge;
+        public Action<bool> rechargeFavourableCallBack;
+        public Action closeRechargeFavourable;
+        public Action<bool> TextureErrorCallBack;
+
+        /// <summary>
+        /// 在投票提示框里面，点击了确定按钮后的回调
+        /// </summary>
+        public delegate void OnSubmitBtnInVoteAlert(List<GameObject> list, GameObject go, string id);
+        public event OnSubmitBtnInVoteAlert onSubmitBtnInVoteAlert;
+        List<GameObject> litemVoteBtn = new List<GameObject>();
+
+
+        /// <summary>
+        /// 所投票的ID
+        /// </summary>
+        private string _sinvoteId = string.Empty;
+
+        /// <summary>
+        /// 老用户回归界面被关闭
+        /// </summary>
+        public Action closeOldUserBackVriSuf;
+
+        /// <summary>
+        /// 老用户回归界面，提交返回的回调
+        /// </summary>
+        public Action<string> submitOldUserBackVriSuf;
+
+        /// <summary>
+        /// 免费经济金领取按钮事件
+        /// </summary>
+        public delegate void GetJiujijin(GameObject go);
+        public event GetJiujijin getJIujijin;
+        #endregion
+
+        #region 等级不足时的界面
+
+        public GetTextDelegate getRefreshText;
+        #endregion
+
+        #region 动画播放
+
+        //特效父节点
+        public GameObject _luckyBoxeffectParent;
+
+        public Action getAwardCallBackVriSuf;
+        public Action closeDescriptionCallBackVriSuf;
+        public Action carbAnimationCompleteCallBackVriSuf;
+        #endregion
+
+        #region 再来一局
+
+        RALREVANAlertPController aproxy;
+        #endregion
+
+        #region 初始化界面
+
+        public RALREVANAlertVController(SSWYUIAsset asset) : base(asset)
+        {
+            aproxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+        }
+
+        #endregion
+
+        #region 窗口相关
+
+        //显示窗口.
+        public void Prog_ShowUI()
+        {
+            if (_view != null)
+                _view.SetActive(true);
+
+
+        }
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+
+            #region 子控件索引
+            #region 提示窗口
+            _panelVriSuf = _view.transform;
+
+            _type0VriSuf = _panelVriSuf.Find("type0");
+            _type0VriSuf.gameObject.SetActive(false);
+
+            _type1VriSuf = _panelVriSuf.Find("xieyi");
+            _type1VriSuf.gameObject.SetActive(false);
+
+            _type2VriSuf = _panelVriSuf.Find("type2");
+            _type2VriSuf.gameObject.SetActive(false);
+
+            _alertBase = _panelVriSuf.Find("base");
+            _alertBase.gameObject.SetActive(false);
+
+            _btnCenterT0VriSuf = _panelVriSuf.Find("type0/btn_center").gameObject;
+            _btnLeftT0VriSuf = _panelVriSuf.Find("type0/btn_left").gameObject;
+            _btnRightT0VriSuf = _panelVriSuf.Find("type0/btn_right").gameObject;
+
+            ButtonEvent.Get(_btnCenterT0VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_CenterConfirm);
+            ButtonEvent.Get(_btnLeftT0VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_LeftConfirm);
+            ButtonEvent.Get(_btnRightT0VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_RightConfirm);
+
+            _exit_ty0VriSuf = _panelVriSuf.Find("type0/btn_exit").gameObject;
+            _exit_ty0VriSuf.gameObject.SetActive(false);
+            EffectButtonEvent.Get(_exit_ty0VriSuf).SetTarget(_exit_ty0VriSuf);
+            EffectButtonEvent.Get(_exit_ty0VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+
+
+            _labelMsg_ty0VriSuf = _panelVriSuf.Find("type0/Label_msg").GetComponent<UILabel>();
+            _labletitle_ty0VriSuf = _panelVriSuf.Find("type0/Label_title").GetComponent<UILabel>();
+
+
+            _btnoklable_ty0VriSuf = _btnCenterT0VriSuf.transform.Find("Sprite").GetComponent<UILabel>();
+            btnleftlablety0VriSuf = _btnLeftT0VriSuf.transform.Find("Sprite").GetComponent<UILabel>();
+            btnrightlablety0VriSuf = _btnRightT0VriSuf.transform.Find("Sprite").GetComponent<UILabel>();
+
+
+            //这个有点特殊
+            _btnLeftT1VriSuf = _panelVriSuf.Find("xieyi/btn_left").gameObject;
+            _btnRightT1VriSuf = _panelVriSuf.Find("xieyi/btn_right").gameObject;
+            ButtonEvent.Get(_btnLeftT1VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_LeftConfirm);
+            ButtonEvent.Get(_btnRightT1VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_RightConfirm);
+            _labelMsg_ty1VriSuf = _panelVriSuf.Find("xieyi/scrolleview/Label_msg").GetComponent<UILabel>();
+            _labletitle_ty1VriSuf = _panelVriSuf.Find("xieyi/Label_title").GetComponent<UILabel>();
+
+            _btnleftlablety1VriSuf = _btnLeftT1VriSuf.transform.Find("Sprite").GetComponent<UILabel>();
+            _btnrightlablety1VriSuf = _btnRightT1VriSuf.transform.Find("Sprite").GetComponent<UILabel>();
+
+            _alertMiddleVriSuf = _panelVriSuf.Find("middlealert");
+
+            _btnCenterT2VriSuf = _panelVriSuf.Find("type2/btn_center").gameObject;
+            _btnLeftT2VriSuf = _panelVriSuf.Find("type2/btn_left").gameObject;
+            _btnRightT2VriSuf = _panelVriSuf.Find("type2/btn_right").gameObject;
+            ButtonEvent buttonEventCenter_ty2 = ButtonEvent.Get(_btnCenterT2VriSuf);
+            ButtonEvent buttonEventLeft_ty2 = ButtonEvent.Get(_btnLeftT2VriSuf);
+            ButtonEvent buttonEventRight_ty2 = ButtonEvent.Get(_btnRightT2VriSuf);
+            buttonEventCenter_ty2.SetPlayTweenFinishCallBackWithObj(Prog_CenterConfirm);
+            buttonEventLeft_ty2.SetPlayTweenFinishCallBackWithObj(Prog_LeftConfirm);
+            buttonEventRight_ty2.SetPlayTweenFinishCallBackWithObj(Prog_RightConfirm);
+
+            _exit_ty2VriSuf = _panelVriSuf.Find("type2/btn_exit").gameObject;
+            _exit_ty2VriSuf.gameObject.SetActive(false);
+            EffectButtonEvent.Get(_exit_ty2VriSuf).SetTarget(_exit_ty2VriSuf);
+            EffectButtonEvent.Get(_exit_ty2VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+            RALREVANInputMng.instance.Add(_exit_ty2VriSuf, exitAlertVriSuf);
+
+            _pic_ty2VriSuf = _panelVriSuf.Find("type2/Label_msg").GetComponent<UITexture>();
+            _labletitle_ty2VriSuf = _panelVriSuf.Find("type2/Label_title").GetComponent<UILabel>();
+
+
+            _btnoklable_ty2VriSuf = _btnCenterT2VriSuf.transform.Find("Sprite").GetComponent<UILabel>();
+            btnleftlablety2VriSuf = _btnLeftT2VriSuf.transform.Find("Sprite").GetComponent<UILabel>();
+            btnrightlablety2VriSuf = _btnRightT2VriSuf.transform.Find("Sprite").GetComponent<UILabel>();
+            #endregion
+            #region 双赢MatchResult结算界面
+            mahjongSettlementVriSuf = _view.transform.Find("MahjongSettlementUi");
+
+            btnVriSuf = mahjongSettlementVriSuf.transform.Find("settlement/rightbottom/Button").gameObject;
+            lbSettlementTimeVriSuf = mahjongSettlementVriSuf.transform.Find("settlement/rightbottom/Label").GetComponent<UILabel>();
+            settlementMaskVriSuf = mahjongSettlementVriSuf.transform.Find("settlement/mask").gameObject;
+            uiBtnVriSuf = ButtonEvent.Get(btnVriSuf.gameObject);
+            uiBtnVriSuf.SetPlayTweenFinishCallBack(BtnFinish);
+            titleObjVriSuf = mahjongSettlementVriSuf.transform.Find("settlement/Sprite_title").gameObject;
+            lbroomInfoVriSuf = mahjongSettlementVriSuf.transform.Find("settlement/Label_roomInfo").GetComponent<UILabel>();
+
+            var transformPlayer = mahjongSettlementVriSuf.transform.Find("settlement");
+
+            for (int i = 0; i < 4; i++)
+            {
+                SettlementUi ui = new SettlementUi();
+                ui.parentVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail").gameObject;
+                ui.lbUserNameVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail/HeadPortrait/Label_name").GetComponent<UILabel>();
+                ui.lbWinMoneyVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail/Label_win").GetComponent<UILabel>();
+                ui.lbLoseMoneyVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail/Label_lose").GetComponent<UILabel>();
+                ui.lbFenVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail/Label_fen").GetComponent<UILabel>();
+                ui.headIconVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail/HeadPortrait/icon").GetComponent<UITexture>();
+                ui.stateIconVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail/icon").GetComponent<UISprite>();
+                ui.winBgVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail/Sprite_win").GetComponent<UISprite>();
+                ui.normalBgVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail/Sprite_normal").GetComponent<UISprite>();
+                ui.parentVriSuf.SetActive(false);
+                settlementUis.Add(i, ui);
+            }
+            #endregion
+            #region 比赛结算
+
+            mahjongMatchSettlementVriSuf = _view.transform.Find("MahjongMatchSettlementUi");
+            btnBaomingCenterVriSuf = mahjongMatchSettlementVriSuf.transform.Find("Button_center").gameObject;
+            settlementMatchMaskVriSuf = mahjongMatchSettlementVriSuf.transform.Find("mask").gameObject;
+            ButtonEvent.Get(btnBaomingCenterVriSuf).SetPlayTweenFinishCallBack(CloseMatchSettlementResult);
+
+            tipEncourageVriSuf = mahjongMatchSettlementVriSuf.transform.Find("content/tip_Encourage").gameObject;
+            rewardVriSuf = mahjongMatchSettlementVriSuf.transform.Find("content/Reward").gameObject;
+            awardCupVriSuf = mahjongMatchSettlementVriSuf.transform.Find("content/Sprite_cup").gameObject;
+            awardCup1VriSuf = mahjongMatchSettlementVriSuf.transform.Find("content/Sprite_cup1").gameObject;
+            mingciVriSuf = mahjongMatchSettlementVriSuf.transform.Find("content/Ranking/count").GetComponent<UISprite>();
+            mingciInfoVriSuf = mahjongMatchSettlementVriSuf.transform.Find("content/tip_Ranking").GetComponent<UILabel>();
+            mingciInfoVriSuf.color = Color.white;
+            awardMoneyVriSuf = mahjongMatchSettlementVriSuf.transform.Find("content/Reward/money").GetComponent<UILabel>();
+            #endregion            
+
+            #region 系统敬告----新添底部单按钮提示
+            _btnCenterBaseVriSuf = _panelVriSuf.Find("base/btn_center").gameObject;
+            _btnLeftBaseVriSuf = _panelVriSuf.Find("base/btn_left").gameObject;
+            _btnRightBaseVriSuf = _panelVriSuf.Find("base/btn_right").gameObject;
+
+            _exit_BaseVriSuf = _panelVriSuf.Find("base/btn_exit").gameObject;
+            _exit_BaseVriSuf.gameObject.SetActive(false);
+            EffectButtonEvent.Get(_exit_BaseVriSuf).SetTarget(_exit_BaseVriSuf);
+            EffectButtonEvent.Get(_exit_BaseVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+            RALREVANInputMng.instance.Add(_exit_BaseVriSuf, exitAlertVriSuf);
+
+
+            _labelMsg_BaseVriSuf = _panelVriSuf.Find("base/Label_msg").GetComponent<UILabel>();
+            _labletitle_BaseVriSuf = _panelVriSuf.Find("base/Label_title").GetComponent<UILabel>();
+
+
+            _btnoklable_BaseVriSuf = _btnCenterBaseVriSuf.transform.Find("Sprite").GetComponent<UILabel>();
+            btnleftlableBaseVriSuf = _btnLeftBaseVriSuf.transform.Find("Sprite").GetComponent<UILabel>();
+            btnrightlableBaseVriSuf = _btnRightBaseVriSuf.transform.Find("Sprite").GetComponent<UILabel>();
+            #endregion
+
+            #region 等级不足时的界面
+            _loginRoomFailAlertVriSuf = _panelVriSuf.Find("LoginRoomFail");
+            _loginRoomFailAlertDown = _loginRoomFailAlertVriSuf.Find("down").gameObject;
+
+            _btnToCz = _loginRoomFailAlertVriSuf.Find("down/btn_right").gameObject;
+
+            _btnCloseLoginRoomFailAlert = _loginRoomFailAlertVriSuf.Find("btn_exit").gameObject;
+            #endregion
+
+            #region 上下掉出来的alert
+            _mTweenalertVriSuf = _view.transform.Find("TweenBox");
+            _moveAlertVriSuf = _mTweenalertVriSuf.Find("anchor/tween");
+            _mTweenalertVriSuf.gameObject.SetActive(false);
+            #endregion
+
+            #region 喜从天降
+            _luckyBoxeffectParent = _view.transform.Find("CrabEffect").gameObject;
+
+            _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward_partical/PX").GetComponent<ParticleSystem>().GetComponent<Renderer>().material.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+            _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward/pangxie").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+            #endregion
+
+            #region  公告图片提示
+            _SpecialItemAlertVriSuf = _view.transform.Find("Special item");
+            _SpecialItemAlertVriSuf.gameObject.SetActive(false);
+
+            _btnSpecialItemKnowVriSuf = _SpecialItemAlertVriSuf.Find("btn_center").gameObject;
+            ButtonEvent buttonEventCenter_ty3 = ButtonEvent.Get(_btnSpecialItemKnowVriSuf);
+            buttonEventCenter_ty3.SetPlayTweenFinishCallBackWithObj(Prog_CancerpecialItemAlert);
+
+            UIEventListener.Get(_SpecialItemAlertVriSuf.transform.Find("background").gameObject).onClick -= Prog_CancerpecialItemAlert;
+            UIEventListener.Get(_SpecialItemAlertVriSuf.transform.Find("background").gameObject).onClick += Prog_CancerpecialItemAlert;
+            #endregion
+
+            #region 充值优惠
+            _rechargeFavourable = _view.transform.Find("RechargeFavourable");
+
+            _btnRecharge = _rechargeFavourable.Find("btn_recharge").gameObject;
+            ButtonEvent.Get(_btnRecharge).SetPlayTweenFinishCallBackWithObj(Recharge);
+
+            _btnRefreshVriSuf = _rechargeFavourable.Find("btn_refresh").gameObject;
+            ButtonEvent.Get(_btnRefreshVriSuf).SetPlayTweenFinishCallBackWithObj(LoadFavourablePicRetry);
+
+            _btnRechargeFavourablePictureVriSuf = _rechargeFavourable.Find("boxcollider").gameObject;
+            UIEventListener.Get(_btnRechargeFavourablePictureVriSuf).onClick = CloseRechargeFavourable;
+            #endregion
+
+            #region 新手礼包
+            _view.transform.Find("NovicePacks/LuckBox/panel-top/box").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_06");
+            _view.transform.Find("NovicePacks/Award/panel-top/carb").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_06");
+            #endregion
+
+            #region 老用户回归界面
+            _view.transform.Find("OldUserBack/bg_carb").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_08");
+            #endregion
+
+            #region 准备倒计时
+            _ReadyTip = _panelVriSuf.Find("ReadyTip");
+
+            _ReadyTipLabel = _ReadyTip.Find("tip/Label_cd").GetComponent<UILabel>();
+            #endregion
+            #endregion
+        }
+
+        private void Prog_ExitUi(GameObject go)
+        {
+            if (go.transform.parent.name == "type0")
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
+            else if (go.transform.parent.name == "middlealert")
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
+            else if (go.transform.parent.name == "base")
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
+            else
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+            go.transform.parent.gameObject.SetActive(false);
+            RALREVANInputMng.instance.Start("AlertMediator");
+        }
+
+        private void Prog_ExitConfirm(GameObject go)
+        {
+            Prog_ExitUi(go);
+            if (exitClickVriSuf != null)
+                exitClickVriSuf();
+        }
+
+        private void Prog_CenterConfirm(GameObject go)
+        {
+            Prog_ExitUi(go);
+            if (cancerClickVriSuf != null)
+                cancerClickVriSuf();
+        }
+
+        private void Prog_LeftConfirm(GameObject go)
+        {
+            Prog_ExitUi(go);
+            if (leftClickVriSuf != null)
+                leftClickVriSuf();
+        }
+
+        private void Prog_RightConfirm(GameObject go)
+        {
+            Prog_ExitUi(go);
+            if (rightClickVriSuf != null)
+                rightClickVriSuf();
+        }
+
+        private void Prog_CenterLowMaskConfirm(GameObject go)
+        {
+            Prog_ExitUi(go);
+            if (cancerLowClickVriSuf != null)
+                cancerLowClickVriSuf();
+        }
+
+        private void Prog_LeftLowMaskConfirm(GameObject go)
+        {
+            Prog_ExitUi(go);
+            if (leftLowClickVriSuf != null)
+                leftLowClickVriSuf();
+        }
+
+        private void Prog_RightLowMaskConfirm(GameObject go)
+        {
+            Prog_ExitUi(go);
+            if (rightLowClickVriSuf != null)
+                rightLowClickVriSuf();
+        }
+
+        private void Prog_CenterTimeConfirm(GameObject go)
+        {
+            Prog_ExitUi(go);
+            if (cancerTimeClickVriSuf != null)
+                cancerTimeClickVriSuf();
+        }
+
+        private void Prog_LeftTimeConfirm(GameObject go)
+        {
+            Prog_ExitUi(go);
+            if (leftTimeClickVriSuf != null)
+                leftTimeClickVriSuf();
+        }
+
+        private void Prog_RightTimeConfirm(GameObject go)
+        {
+            Prog_ExitUi(go);
+            if (rightTimeClickVriSuf != null)
+                rightTimeClickVriSuf();
+        }
+
+        private void Prog_CenterConfirmMiddleAlert(GameObject go)
+        {
+            Prog_ExitUi(go);
+            if (cancerClickMiddleVriSuf != null)
+                cancerClickMiddleVriSuf();
+        }
+
+        private void Prog_LeftConfirmMiddleAlert(GameObject go)
+        {
+            Prog_ExitUi(go);
+            if (leftClickMiddleVriSuf != null)
+                leftClickMiddleVriSuf();
+        }
+
+        private void Prog_RightConfirmMiddleAlert(GameObject go)
+        {
+            Main.updateEvent -= Prog_RefreshAlertContent;
+            Prog_ExitUi(go);
+            if (rightClickMiddleVriSuf != null)
+                rightClickMiddleVriSuf();
+        }
+        private void Prog_CancerpecialItemAlert(GameObject go)
+        {
+            if (go != null)
+            {
+                Prog_ExitUi(go);
+            }
+            if (cancerspecialItemClick != null)
+                cancerspecialItemClick();
+        }
+
+        private void Prog_Exit(GameObject go)
+        {
+            if (go != null)
+            {
+                Prog_ExitUi(go);
+                exitAlertVriSuf(go);
+            }
+        }
+
+        /// <summary>
+        /// 显示弹窗
+        /// </summary>
+        /// <param name="msg">Message.</param>
+        public void Prog_ShowMsgMiddle(RALREVANAlertInfo msg)
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediatorSHOW_MESSAGE_MIDDLE", 79);
+            _view.SetActive(true);
+            _alertMiddleVriSuf.gameObject.SetActive(true);
+            _alertMiddleVriSuf.transform.Find("Label_msg").GetComponent<UILabel>().text = msg.Message;
+            var _exit = _alertMiddleVriSuf.transform.Find("btn_exit").gameObject;
+            var _btnCenterMiddle = _alertMiddleVriSuf.transform.Find("btn_center");
+            var _btnLeftMiddle = _alertMiddleVriSuf.transform.Find("btn_left");
+            var _btnRightMiddle = _alertMiddleVriSuf.transform.Find("btn_right");
+            ButtonEvent buttonEventCenter = ButtonEvent.Get(_btnCenterMiddle.gameObject);
+            buttonEventCenter.SetPlayTweenFinishCallBackWithObj(Prog_CenterConfirmMiddleAlert);
+            ButtonEvent buttonEventLeft = ButtonEvent.Get(_btnLeftMiddle.gameObject);
+            buttonEventLeft.SetPlayTweenFinishCallBackWithObj(Prog_LeftConfirmMiddleAlert);
+            ButtonEvent buttonEventRight = ButtonEvent.Get(_btnRightMiddle.gameObject);
+            buttonEventRight.SetPlayTweenFinishCallBackWithObj(Prog_RightConfirmMiddleAlert);
+            RALREVANInputMng.instance.Add(_btnLeftT0VriSuf, Prog_LeftConfirmMiddleAlert); //加了返回键关闭功能
+            if (msg.GetRefreshMsg != null)
+            {
+                getRefreshText = msg.GetRefreshMsg;
+                Main.updateEvent += Prog_RefreshAlertContent;
+            }
+            else
+            {
+                Main.updateEvent -= Prog_RefreshAlertContent;
+                getRefreshText = null;
+            }
+            if (msg.Btnokname == string.Empty)
+            {
+                _btnCenterMiddle.Find("Sprite").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("260005");
+            }
+            else
+            {
+                _btnCenterMiddle.Find("Sprite").GetComponent<UILabel>().text = msg.Btnokname;
+            }
+            if (msg.Btnnameleft == string.Empty)
+            {
+                _btnLeftMiddle.Find("Sprite").GetComponent<UILabel>().text = "放弃";
+            }
+            else
+            {
+                _btnLeftMiddle.Find("Sprite").GetComponent<UILabel>().text = msg.Btnnameleft;
+            }
+            if (msg.Btnnamelright == string.Empty)
+            {
+                _btnRightMiddle.Find("Sprite").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("260005");
+            }
+            else
+            {
+                _btnRightMiddle.Find("Sprite").GetComponent<UILabel>().text = msg.Btnnamelright;
+            }
+            _alertMiddleVriSuf.transform.Find("Label_title").GetComponent<UILabel>().text = msg.Title;
+            if (msg.IsShowExitRt == true)
+            {
+                _exit.SetActive(true);
+                EffectButtonEvent.Get(_exit).SetTarget(_exit);
+                EffectButtonEvent.Get(_exit).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+                RALREVANInputMng.instance.Add(_exit, exitAlertVriSuf);
+            }
+            else
+                _exit.gameObject.SetActive(false);
+            if (msg.CenterEvent != null)
+            {
+                _btnCenterMiddle.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnCenterMiddle.gameObject, msg.Btncolorcenter);
+                cancerClickMiddleVriSuf = null;
+                cancerClickMiddleVriSuf += msg.CenterEvent;
+                if (msg.IsShowExitRt == false)
+                    RALREVANInputMng.instance.Stop("AlertMediator");
+            }
+            else
+            {
+                _btnCenterMiddle.gameObject.SetActive(false);
+            }
+            if (msg.LeftEvent != null)
+            {
+                _btnCenterMiddle.gameObject.SetActive(false);
+                _btnLeftMiddle.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnLeftMiddle.gameObject, msg.Btncolorleft);
+                leftClickMiddleVriSuf = null;
+                leftClickMiddleVriSuf += msg.LeftEvent;
+                RALREVANInputMng.instance.Add(_btnLeftMiddle.gameObject, Prog_LeftConfirmMiddleAlert);
+            }
+            else
+            {
+                _btnLeftMiddle.gameObject.SetActive(false);
+            }
+            if (msg.RightEvent != null)
+            {
+                _btnCenterMiddle.gameObject.SetActive(false);
+                _btnRightMiddle.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnRightMiddle.gameObject, msg.Btncolorright);
+                rightClickMiddleVriSuf = null;
+                rightClickMiddleVriSuf += msg.RightEvent;
+            }
+            else
+            {
+                _btnRightMiddle.gameObject.SetActive(false);
+            }
+            if (msg.CenterEvent == null && msg.LeftEvent == null && msg.RightEvent == null)
+            {
+                _btnCenterMiddle.gameObject.SetActive(true);
+                cancerClickMiddleVriSuf = null;
+                cancerClickMiddleVriSuf += msg.CenterEvent;
+                if (msg.IsShowExitRt == false)
+                    RALREVANInputMng.instance.Stop("AlertMediator");
+            }
+        }
+
+        /// <summary>
+        /// 普通提示框
+        /// </summary>
+        /// <param name="msg">Message.</param>
+        public void Prog_ShowMsg(RALREVANAlertInfo msg)
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediatorSHOW_MESSAGE_PUBLIC", 69);
+            Main.updateEvent -= UpdateLeftBtnTime;
+            Main.updateEvent -= UpdateRightBtnTime;
+            _view.SetActive(true);
+            _alertBase.gameObject.SetActive(true);
+
+            ButtonEvent buttonEventCenter = ButtonEvent.Get(_btnCenterBaseVriSuf);
+            ButtonEvent buttonEventLeft = ButtonEvent.Get(_btnLeftBaseVriSuf);
+            ButtonEvent buttonEventRight = ButtonEvent.Get(_btnRightBaseVriSuf);
+            buttonEventCenter.SetPlayTweenFinishCallBackWithObj(Prog_CenterLowMaskConfirm);
+            buttonEventLeft.SetPlayTweenFinishCallBackWithObj(Prog_LeftLowMaskConfirm);
+            buttonEventRight.SetPlayTweenFinishCallBackWithObj(Prog_RightLowMaskConfirm);
+
+            string textMsg = msg.Message;
+            _labelMsg_BaseVriSuf.text = textMsg;
+            _labletitle_BaseVriSuf.text = msg.Title;
+            if (msg.Btnokname == string.Empty)
+            {
+                _btnoklable_BaseVriSuf.text = RALREVANTextManager.Instance.GetByID("260005");
+            }
+            else
+            {
+                _btnoklable_BaseVriSuf.text = msg.Btnokname;
+            }
+            if (msg.Btnnameleft == string.Empty)
+            {
+                btnleftlableBaseVriSuf.text = "放弃";
+            }
+            else
+            {
+                btnleftlableBaseVriSuf.text = msg.Btnnameleft;
+            }
+            if (msg.Btnnamelright == string.Empty)
+            {
+                btnrightlableBaseVriSuf.text = RALREVANTextManager.Instance.GetByID("260005");
+            }
+            else
+            {
+                btnrightlableBaseVriSuf.text = msg.Btnnamelright;
+            }
+
+            if (msg.IsShowExitRt == true)
+            {
+                _exit_BaseVriSuf.gameObject.SetActive(true);
+                EffectButtonEvent.Get(_exit_BaseVriSuf).SetTarget(_exit_BaseVriSuf);
+                EffectButtonEvent.Get(_exit_BaseVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+                RALREVANInputMng.instance.Add(_exit_BaseVriSuf, exitAlertVriSuf);
+            }
+            else
+                _exit_BaseVriSuf.gameObject.SetActive(false);
+
+            if (msg.CenterEvent != null)
+            {
+                _btnCenterBaseVriSuf.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnCenterBaseVriSuf, msg.Btncolorcenter);
+                cancerLowClickVriSuf = null;
+                cancerLowClickVriSuf += msg.CenterEvent;
+                if (msg.IsShowExitRt == false)
+                    RALREVANInputMng.instance.Stop("AlertMediator");
+            }
+            else
+            {
+                _btnCenterBaseVriSuf.gameObject.SetActive(false);
+            }
+            if (msg.LeftEvent != null)
+            {
+                _btnCenterBaseVriSuf.gameObject.SetActive(false);
+                _btnLeftBaseVriSuf.gameObject.SetActive(true);
+                if (_btnLeftBaseVriSuf.transform.Find("Sprite").GetComponent<CountLabel>() != null)
+                {
+                    GameObject.DestroyImmediate(_btnLeftBaseVriSuf.transform.Find("Sprite").GetComponent<CountLabel>());
+                }
+                Prog_setBtnCoror(_btnLeftBaseVriSuf, msg.Btncolorleft);
+                leftLowClickVriSuf = null;
+                leftLowClickVriSuf += msg.LeftEvent;
+                RALREVANInputMng.instance.Add(_btnLeftBaseVriSuf, Prog_LeftLowMaskConfirm);
+            }
+            else
+            {
+                _btnLeftBaseVriSuf.gameObject.SetActive(false);
+            }
+            if (msg.RightEvent != null)
+            {
+                _btnCenterBaseVriSuf.gameObject.SetActive(false);
+                _btnRightBaseVriSuf.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnRightBaseVriSuf, msg.Btncolorright);
+                rightLowClickVriSuf = null;
+                rightLowClickVriSuf += msg.RightEvent;
+            }
+            else
+            {
+                _btnRightBaseVriSuf.gameObject.SetActive(false);
+            }
+            if (msg.CenterEvent == null && msg.LeftEvent == null && msg.RightEvent == null)
+            {
+                _btnCenterBaseVriSuf.gameObject.SetActive(true);
+                cancerLowClickVriSuf = null;
+                cancerLowClickVriSuf = msg.CenterEvent;
+                if (msg.IsShowExitRt == false)
+                    RALREVANInputMng.instance.Stop("AlertMediator");
+            }
+        }
+
+        RALREVANAlertInfo _alertInfo;
+
+        float _preRbtnTime;
+        float _preLbtnTime;
+        UILabel rightBtnLabel;
+        public void ShowMsgWithTime(RALREVANAlertInfo msg)
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediatorSHOW_MESSAGE_PUBLIC", 69);
+            _view.SetActive(true);
+            _alertInfo = msg;
+            string textMsg = msg.Message;
+            _labelMsg_BaseVriSuf.text = textMsg;
+            _labletitle_BaseVriSuf.text = msg.Title;
+
+            ButtonEvent buttonEventLeft = ButtonEvent.Get(_btnLeftBaseVriSuf);
+            ButtonEvent buttonEventRight = ButtonEvent.Get(_btnRightBaseVriSuf);
+            buttonEventLeft.SetPlayTweenFinishCallBackWithObj(Prog_LeftTimeConfirm);
+            buttonEventRight.SetPlayTweenFinishCallBackWithObj(Prog_RightTimeConfirm);
+
+            _btnCenterBaseVriSuf.gameObject.SetActive(false);
+            btnleftlableBaseVriSuf.text = msg.Leftbtn.btnLable;
+            btnrightlableBaseVriSuf.text = msg.Rightbtn.btnLable;
+
+
+            if (msg.IsShowExitRt == true)
+            {
+                _exit_BaseVriSuf.gameObject.SetActive(true);
+                EffectButtonEvent.Get(_exit_BaseVriSuf).SetTarget(_exit_BaseVriSuf);
+                EffectButtonEvent.Get(_exit_BaseVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+                RALREVANInputMng.instance.Add(_exit_BaseVriSuf, exitAlertVriSuf);
+            }
+            else
+                _exit_BaseVriSuf.gameObject.SetActive(false);
+
+            _btnCenterBaseVriSuf.gameObject.SetActive(false);
+
+            if (msg.Leftbtn.btnCall != null)
+            {
+                Prog_setBtnCoror(_btnLeftBaseVriSuf, (int)msg.Leftbtn.color);
+
+                leftTimeClickVriSuf = null;
+                leftTimeClickVriSuf += msg.Leftbtn.btnCall;
+                RALREVANInputMng.instance.Add(_btnLeftBaseVriSuf, Prog_LeftTimeConfirm);
+
+                if (msg.Leftbtn.alerttime != null)
+                {
+                    _preLbtnTime = Time.realtimeSinceStartup;
+                    Main.updateEvent -= UpdateLeftBtnTime;
+                    Main.updateEvent += UpdateLeftBtnTime;
+                }
+            }
+
+            if (msg.Rightbtn.btnCall != null)
+            {
+                Prog_setBtnCoror(_btnRightBaseVriSuf, (int)msg.Rightbtn.color);
+                rightTimeClickVriSuf = null;
+                rightTimeClickVriSuf += msg.Rightbtn.btnCall;
+                RALREVANInputMng.instance.Add(_btnRightBaseVriSuf, Prog_RightTimeConfirm);
+
+                if (msg.Rightbtn.alerttime != null)
+                {
+                    _preRbtnTime = Time.realtimeSinceStartup;
+                    Main.updateEvent -= UpdateRightBtnTime;
+                    Main.updateEvent += UpdateRightBtnTime;
+                }
+
+            }
+
+            _btnRightBaseVriSuf.gameObject.SetActive(true);
+            _btnLeftBaseVriSuf.gameObject.SetActive(true);
+            _alertBase.gameObject.SetActive(true);
+        }
+
+        void UpdateRightBtnTime()
+        {
+            int nowtime = (int)(Time.realtimeSinceStartup - _preRbtnTime);
+            int displaytime = _alertInfo.Rightbtn.alerttime.iTimeLen - nowtime;
+            if (displaytime < 0)
+            {
+                if (_alertInfo.Rightbtn.alerttime.timeFinishCalll != null)
+                    _alertInfo.Rightbtn.alerttime.timeFinishCalll();
+                ExitAlertPublic();
+                Main.updateEvent -= UpdateRightBtnTime;
+                return;
+            }
+            btnrightlableBaseVriSuf.text = _alertInfo.Rightbtn.btnLable + _alertInfo.Rightbtn.alerttime.preString + displaytime + _alertInfo.Rightbtn.alerttime.endString;
+        }
+
+        void UpdateLeftBtnTime()
+        {
+            int nowtime = (int)(Time.realtimeSinceStartup - _preLbtnTime);
+            int displaytime = _alertInfo.Leftbtn.alerttime.iTimeLen - nowtime;
+            if (displaytime < 0)
+            {
+                if (_alertInfo.Leftbtn.alerttime.timeFinishCalll != null)
+                    _alertInfo.Leftbtn.alerttime.timeFinishCalll();
+                ExitAlertPublic();
+                Main.updateEvent -= UpdateLeftBtnTime;
+                return;
+            }
+            btnleftlableBaseVriSuf.text = _alertInfo.Leftbtn.btnLable + _alertInfo.Leftbtn.alerttime.preString + displaytime + _alertInfo.Leftbtn.alerttime.endString;
+
+        }
+
+        public void ReMoveTimeAlertScript()
+        {
+            if (_view != null)
+            {
+                ExitAlertPublic();
+                Main.updateEvent -= UpdateLeftBtnTime;
+                Main.updateEvent -= UpdateRightBtnTime;
+            }
+        }
+
+        /// <summary>
+        /// 底部提示框
+        /// </summary>
+        /// <param name="msg">Message.</param>
+        public void Prog_ShowBaseMsg(RALREVANAlertInfo msg)
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediatorSHOW_MESSAGE", 199);
+            _view.SetActive(true);
+            _type0VriSuf.gameObject.SetActive(true);
+            string textMsg = msg.Message;
+            _labelMsg_ty0VriSuf.text = textMsg;
+            if (msg.Btnokname == string.Empty)
+            {
+                _btnoklable_ty0VriSuf.text = RALREVANTextManager.Instance.GetByID("260005");
+            }
+            else
+            {
+                _btnoklable_ty0VriSuf.text = msg.Btnokname;
+            }
+            if (msg.Btnnameleft == string.Empty)
+            {
+                btnleftlablety0VriSuf.text = "放弃";
+            }
+            else
+            {
+                btnleftlablety0VriSuf.text = msg.Btnnameleft;
+            }
+            if (msg.Btnnamelright == string.Empty)
+            {
+                btnrightlablety0VriSuf.text = RALREVANTextManager.Instance.GetByID("260005");
+            }
+            else
+            {
+                btnrightlablety0VriSuf.text = msg.Btnnamelright;
+            }
+            _labletitle_ty0VriSuf.text = msg.Title;
+            if (msg.IsShowExitRt == true)
+            {
+                _exit_ty0VriSuf.gameObject.SetActive(true);
+
+                if (msg.ExitEvent != null)
+                {
+                    exitClickVriSuf = null;
+                    exitClickVriSuf += msg.ExitEvent;
+                    EffectButtonEvent.SetButtonCallBack(_exit_ty0VriSuf, false, Prog_ExitConfirm, false);
+                    RALREVANInputMng.instance.Add(_exit_ty0VriSuf, Prog_ExitConfirm);
+                }
+                else
+                {
+                    EffectButtonEvent.Get(_exit_ty0VriSuf).SetTarget(_exit_ty0VriSuf);
+                    EffectButtonEvent.Get(_exit_ty0VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+                    RALREVANInputMng.instance.Add(_exit_ty0VriSuf, exitAlertVriSuf);
+                }
+            }
+            else
+                _exit_ty0VriSuf.gameObject.SetActive(false);
+
+            if (msg.CenterEvent != null)
+            {
+                _btnCenterT0VriSuf.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnCenterT0VriSuf, msg.Btncolorcenter);
+                cancerClickVriSuf = null;
+                cancerClickVriSuf += msg.CenterEvent;
+                if (msg.IsShowExitRt == false)
+                    RALREVANInputMng.instance.Stop("AlertMediator");
+            }
+            else
+            {
+                _btnCenterT0VriSuf.gameObject.SetActive(false);
+            }
+            if (msg.LeftEvent != null)
+            {
+                _btnCenterT0VriSuf.gameObject.SetActive(false);
+                _btnLeftT0VriSuf.SetActive(true);
+                Prog_setBtnCoror(_btnLeftT0VriSuf, msg.Btncolorleft);
+                leftClickVriSuf = null;
+                leftClickVriSuf += msg.LeftEvent;
+                RALREVANInputMng.instance.Add(_btnLeftT0VriSuf, Prog_LeftConfirm);
+            }
+            else
+            {
+                _btnLeftT0VriSuf.gameObject.SetActive(false);
+            }
+            if (msg.RightEvent != null)
+            {
+                _btnCenterT0VriSuf.gameObject.SetActive(false);
+                _btnRightT0VriSuf.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnRightT0VriSuf, msg.Btncolorright);
+                rightClickVriSuf = null;
+                rightClickVriSuf += msg.RightEvent;
+            }
+            else
+            {
+                _btnRightT0VriSuf.gameObject.SetActive(false);
+            }
+            if (msg.CenterEvent == null && msg.LeftEvent == null && msg.RightEvent == null)
+            {
+                _btnCenterT0VriSuf.gameObject.SetActive(true);
+                cancerClickVriSuf = null;
+                cancerClickVriSuf += msg.CenterEvent;
+                if (msg.IsShowExitRt == false)
+                    RALREVANInputMng.instance.Stop("AlertMediator");
+            }
+
+        }
+
+        private void Prog_RefreshAlertContent()
+        {
+            if (rightBtnLabel == null)
+            {
+                var _btnRightMiddle = _alertMiddleVriSuf.transform.Find("btn_right");
+                rightBtnLabel = _btnRightMiddle.Find("Sprite").GetComponent<UILabel>();
+            }
+
+            if (getRefreshText != null)
+            {
+                var text = getRefreshText();
+                if (string.IsNullOrEmpty(text))
+                {
+                    rightClickMiddleVriSuf = null;
+                    var _btnRightMiddle = _alertMiddleVriSuf.transform.Find("btn_right");
+                    var _btnRightMiddleLable = _btnRightMiddle.Find("Sprite");
+                    Prog_RightConfirmMiddleAlert(_btnRightMiddle.gameObject);
+                    Main.updateEvent -= Prog_RefreshAlertContent;
+                }
+                else
+                {
+                    rightBtnLabel.text = text;
+                }
+            }
+            else
+            {
+                Main.updateEvent -= Prog_RefreshAlertContent;
+            }
+        }
+
+        /// <summary>
+        /// 这是个带图片的alert
+        /// </summary>
+        /// <param name="msg">Message.</param>
+        public void Prog_ShowMessageWithTexture(RALREVANAlertInfo msg)
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediator", 209);
+            _view.SetActive(true);
+            _type2VriSuf.gameObject.SetActive(true);
+            UITexture _pic = _type2VriSuf.Find("Label_msg").GetComponent<UITexture>();
+
+            string textMsg = msg.Message;
+            _labletitle_ty2VriSuf.text = msg.Title;
+
+            UILabel lableinfo = _type2VriSuf.Find("lableinfo").GetComponent<UILabel>();
+            lableinfo.text = textMsg;
+            if (msg.Btnokname == string.Empty)
+            {
+                _btnoklable_ty2VriSuf.text = RALREVANTextManager.Instance.GetByID("260005");
+            }
+            else
+            {
+                _btnoklable_ty2VriSuf.text = msg.Btnokname;
+            }
+            if (msg.Btnnameleft == string.Empty)
+            {
+                btnleftlablety2VriSuf.text = "放弃";
+            }
+            else
+            {
+                btnleftlablety2VriSuf.text = msg.Btnnameleft;
+            }
+            if (msg.Btnnamelright == string.Empty)
+            {
+                btnrightlablety2VriSuf.text = RALREVANTextManager.Instance.GetByID("260005");
+            }
+            else
+            {
+                btnrightlablety2VriSuf.text = msg.Btnnamelright;
+            }
+            if (msg.CenterEvent != null)
+            {
+                _btnCenterT2VriSuf.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnCenterT2VriSuf, msg.Btncolorcenter);
+                cancerClickVriSuf = null;
+                cancerClickVriSuf += msg.CenterEvent;
+            }
+            else
+            {
+                _btnCenterT2VriSuf.gameObject.SetActive(false);
+            }
+            if (msg.LeftEvent != null)
+            {
+                _btnCenterT2VriSuf.gameObject.SetActive(false);
+                _btnLeftT2VriSuf.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnLeftT2VriSuf, msg.Btncolorleft);
+                leftClickVriSuf = null;
+                leftClickVriSuf += msg.LeftEvent;
+                RALREVANInputMng.instance.Add(_btnLeftT2VriSuf, Prog_LeftConfirm);
+            }
+            else
+            {
+                _btnLeftT2VriSuf.gameObject.SetActive(false);
+            }
+            if (msg.RightEvent != null)
+            {
+                _btnCenterT2VriSuf.gameObject.SetActive(false);
+                _btnRightT2VriSuf.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnRightT2VriSuf, msg.Btncolorright);
+                rightClickVriSuf = null;
+                rightClickVriSuf += msg.RightEvent;
+            }
+            else
+            {
+                _btnRightT2VriSuf.gameObject.SetActive(false);
+            }
+            if (msg.CenterEvent == null && msg.LeftEvent == null && msg.RightEvent == null)
+            {
+                _btnCenterT2VriSuf.gameObject.SetActive(true);
+                // 添加了返回键方法
+                RALREVANInputMng.instance.Add(_btnCenterT2VriSuf, Prog_CenterConfirm);
+            }
+        }
+
+        public void Prog_ShowLicenseAlert(RALREVANAlertInfo msg)
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediator", 69);
+            RALREVANInputMng.instance.Stop("AlertMediator");
+            _view.SetActive(true);
+            _type1VriSuf.gameObject.SetActive(true);
+            string textMsg = msg.Message;
+            _labelMsg_ty1VriSuf.text = textMsg;
+            _labletitle_ty1VriSuf.text = msg.Title;
+
+            if (msg.Btnnameleft == string.Empty)
+            {
+                _btnleftlablety1VriSuf.text = RALREVANTextManager.Instance.GetByID("130018");
+            }
+            else
+            {
+                _btnleftlablety1VriSuf.text = msg.Btnnameleft;
+            }
+            if (msg.Btnnamelright == string.Empty)
+            {
+                _btnrightlablety1VriSuf.text = RALREVANTextManager.Instance.GetByID("130019");
+            }
+            else
+            {
+                _btnrightlablety1VriSuf.text = msg.Btnnamelright;
+            }
+            if (msg.LeftEvent != null)
+            {
+                _btnLeftT1VriSuf.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnLeftT1VriSuf, msg.Btncolorleft);
+                leftClickVriSuf = null;
+                leftClickVriSuf += msg.LeftEvent;
+                RALREVANInputMng.instance.Add(_btnLeftT1VriSuf, Prog_LeftConfirm);
+            }
+            if (msg.RightEvent != null)
+            {
+                _btnRightT1VriSuf.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnRightT1VriSuf, msg.Btncolorright);
+                rightClickVriSuf = null;
+                rightClickVriSuf += msg.RightEvent;
+            }
+        }
+
+
+        #endregion
+
+        #region /提示窗口颜色代号转换方法
+
+        public static void Prog_setBtnCoror(GameObject sprite, int color)
+        {
+            switch (color)
+            {
+                case -1:
+                    break;
+                case 0:
+                    sprite.transform.Find("bg").GetComponent<UISprite>().spriteName = "公用-主要操作按钮-绿色-正常";
+                    break;
+                case 1:
+                    sprite.transform.Find("bg").GetComponent<UISprite>().spriteName = "公用-主要操作按钮-蓝色-正常";
+                    break;
+                case 2:
+                    sprite.transform.Find("bg").GetComponent<UISprite>().spriteName = "公用-主要操作按钮-红色-正常";
+                    break;
+                case 3:
+                    sprite.transform.Find("bg").GetComponent<UISprite>().spriteName = "公用-主要操作按钮-灰色-正常";
+                    break;
+                case 4:
+                    sprite.transform.Find("bg").GetComponent<UISprite>().spriteName = "公用-主要操作按钮-黄色-正常";
+                    break;
+                default:
+                    sprite.transform.Find("bg").GetComponent<UISprite>().spriteName = "公用-主要操作按钮-绿色-正常";
+                    break;
+            }
+        }
+        #endregion
+
+        #region newView
+
+        #region 等级不足，登录房间失败，显示遮罩和充值框
+
+        //显示倒计时
+        private void StartTime()
+        {
+            _lastSendTime = Time.time;
+            Main.updateEvent += RefreshTime;
+        }
+
+        private void RefreshTime()
+        {
+            GameObject _btnGet = _loginRoomFailAlertVriSuf.transform.Find("Protection/Bindingphone/btnGet").gameObject;
+            ButtonEvent.Get(_btnGet).ToggleHuXiEffect(false);
+            _btnGet.transform.Find("bg").GetComponent<UISprite>().spriteName = "灰钮";
+
+            var lable = _loginRoomFailAlertVriSuf.transform.Find("Protection/Bindingphone/btnGet/Label").GetComponent<UILabel>();
+            lable.gameObject.SetActive(true);
+            lable.spacingX = 0;
+            var proxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            float curtime = (_lastSendTime + proxy.Waittime) - Time.time;
+            currentime = (int)curtime;
+            string textMsg = RALREVANTextManager.Instance.GetByID("110032");
+            lable.text = textMsg + "(" + currentime + "秒)";
+            currentime--;
+            if (currentime < 0)
+            {
+                ButtonEvent.Get(_btnGet).ToggleHuXiEffect(true);
+                lable.text = RALREVANTextManager.Instance.GetByID("110032");
+                lable.spacingX = 5;
+                _btnGet.transform.Find("bg").GetComponent<UISprite>().spriteName = "绿钮";
+                _btnGet.GetComponent<Collider>().enabled = true;
+                currentime = 0;
+                Main.updateEvent -= RefreshTime;
+            }
+        }
+
+        public void ShowLoginRoomFailAlert(RALREVANAlertEventInfo ainfo, GameRoom groom, RALREVANPlayerPController poxy, bool isActive)
+        {
+
+            RALREVANAlertPController proxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediator", 69);
+            _view.gameObject.SetActive(true);
+
+            _loginRoomFailAlertVriSuf.gameObject.SetActive(true);
+            var _active = _loginRoomFailAlertVriSuf.transform.Find("active").gameObject;
+            _active.SetActive(false);
+            var _Protection = _loginRoomFailAlertVriSuf.transform.Find("Protection").gameObject;
+            _Protection.SetActive(false);
+            var _noProtection = _loginRoomFailAlertVriSuf.transform.Find("noProtection").gameObject;
+            _noProtection.SetActive(false);
+            var _noProtectionNobinding = _loginRoomFailAlertVriSuf.transform.Find("noProtectionNobinding").gameObject;
+            _noProtectionNobinding.SetActive(false);
+            var _down = _loginRoomFailAlertVriSuf.transform.Find("down").gameObject;
+            _down.SetActive(false);
+            var _iosdown = _loginRoomFailAlertVriSuf.transform.Find("iosdown").gameObject;
+            _iosdown.SetActive(false);
+            var _nobean = _loginRoomFailAlertVriSuf.transform.Find("nobean").gameObject;
+            _nobean.SetActive(false);
+
+            //下面按钮
+
+            UILabel titleLable = _loginRoomFailAlertVriSuf.Find("Label_title").GetComponent<UILabel>();
+            GameObject _btnGetJiujijin_Bdphone = _Protection.transform.Find("Bindingphone/btnGet").gameObject;
+            GameObject _btnToBindgPone_Unbindg = _Protection.transform.Find("UnBindingphone/btnTobinding").gameObject;
+            GameObject _btnToBindgPone_noneJiuji = _noProtectionNobinding.transform.Find("btnToBindding").gameObject;
+            GameObject _down_active = _down.transform.Find("active").gameObject;
+            GameObject _down_noactive = _down.transform.Find("noactive").gameObject;
+            _down_noactive.SetActive(false);
+            _down_active.SetActive(false);
+
+            UILabel lableRuchanginfo = _loginRoomFailAlertVriSuf.Find("nobean/lableRuchanginfo").GetComponent<UILabel>();
+
+            if (RechargeItemList.rechargeItemList != null && RechargeItemList.rechargeItemList.Count > 0)
+            {
+                var rlist = new List<RechargeItem>();
+                foreach (RechargeItem ml in RechargeItemList.rechargeItemList)
+                {
+                    rlist.Add(ml);
+                }
+
+                int num = -1;
+                int index = RechargeItemList.GetCurRecommendIndex(num);
+                if (index >= 0)
+                {
+                    RechargeItem nodenbm = rlist[index];
+                    _down_active.SetActive(true);
+                    string textMsg01 = RALREVANTextManager.Instance.GetByID("110042", nodenbm.pay_value.ToString(), TarnsFormNum(nodenbm.get_money + nodenbm.send_money), nodenbm.pay_value.ToString(), TarnsFormNum(nodenbm.get_money));
+                    _down_active.transform.Find("tips").GetComponent<UILabel>().text = textMsg01;
+                    _down_active.transform.Find("cztips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110033", nodenbm.pay_value.ToString());
+                    _down_active.transform.Find("zsLabel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110005", TarnsFormNum(nodenbm.send_money));
+
+                    if (RechargeItemList.Is_IOS_Cz)
+                    {
+                        _iosdown.SetActive(true);
+                        _down.SetActive(false);
+                        _iosdown.transform.Find("active/cztips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110077", nodenbm.pay_value.ToString(), nodenbm.get_money.ToString());
+                    }
+                    else
+                    {
+                        _iosdown.SetActive(false);
+                        _down.SetActive(true);
+                    }
+                }
+                else
+                {
+                    _down.SetActive(true);
+                    _down_noactive.SetActive(true);
+                    _down_active.SetActive(false);
+                }
+            }
+            else
+            {
+                _down.SetActive(true);
+                _down_noactive.SetActive(true);
+                _down_active.SetActive(false);
+            }
+            ButtonEvent btnCz = ButtonEvent.Get(_btnToCz);
+            btnCz.SetPlayTweenFinishCallBackWithObj(OnClickToCz);
+
+            ButtonEvent _iosbtnCz = ButtonEvent.Get(_iosdown.transform.Find("btn_right").gameObject);
+            _iosbtnCz.SetPlayTweenFinishCallBackWithObj(OnClickToCz);
+
+
+            ButtonEvent btnGetJiujiJin = ButtonEvent.Get(_btnGetJiujijin_Bdphone);
+            btnGetJiujiJin.SetPlayTweenFinishCallBackWithObj(OnClickGetJiujiJin);
+
+
+            ButtonEvent btnBindphone = ButtonEvent.Get(_btnToBindgPone_Unbindg);
+            btnBindphone.ToggleHuXiEffect(true);
+            btnBindphone.SetPlayTweenFinishCallBackWithObj(OnclickToBinding);
+
+            EffectButtonEvent.Get(_btnCloseLoginRoomFailAlert).SetTarget(_btnCloseLoginRoomFailAlert);
+            EffectButtonEvent.Get(_btnCloseLoginRoomFailAlert).SetPlayTweenFinishCallBackWithObj(ExitLoginFailAlert);
+            EffectButtonEvent.Get(_btnCloseLoginRoomFailAlert).IsPressTruePlaySound = false;
+
+            EffectButtonEvent _btnRzBindphoneNojiuji = EffectButtonEvent.Get(_btnToBindgPone_noneJiuji);
+            _btnRzBindphoneNojiuji.SetTarget(_btnToBindgPone_noneJiuji, _btnToBindgPone_noneJiuji);
+            _btnRzBindphoneNojiuji.ToggleHuXiEffect(true);
+            _btnRzBindphoneNojiuji.SetPlayTweenFinishCallBackWithObj(OnclickToBinding);
+
+            RALREVANInputMng.instance.Add(_btnCloseLoginRoomFailAlert, exitLoginRoomFailAlertVriSuf);
+            RALREVANInputMng.instance.Start();
+            RALREVANInputMng.instance.Start("AlertMediator");
+
+
+
+            if (isActive == true)
+            {
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+                SSWYUIMask.InstanceVriSuf.Prog_Lock("ShowLoginRoomFailAlert", 99);
+                SSWYUILoading.InstanceVriSuf.Prog_Show("ShowLoginRoomFailAlert");
+                SSWYUILoading.InstanceVriSuf.Prog_ShowLoadWebTextureProgress();
+                _active.SetActive(false);
+
+                _loginRoomFailAlertVriSuf.gameObject.SetActive(false);
+                GameObject _icon = _loginRoomFailAlertVriSuf.transform.Find("active/icon").gameObject;
+                if (ainfo != null && !string.IsNullOrEmpty(ainfo.SparamVriSuf))
+                {
+                    string[] s_param = ainfo.SparamVriSuf.Split(new char[] { '_' });
+                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(_icon, RALREVANEntry.getIconPath + "/hall_img/cz/" + s_param[0] + ".png", int.Parse(s_param[1]), LoadCzActivePicFinish);
+                }
+                titleLable.text = RALREVANTextManager.Instance.GetByID("110038");
+            }
+            else
+            {
+                titleLable.text = RALREVANTextManager.Instance.GetByID("110036");
+                if (groom != null && groom.room_grade == 0)
+                {
+                    if (proxy.IsCanGetJiuJiJin(groom) && proxy.Almsmoney > 0)//登录失败，领取救济金
+                    {
+                        _Protection.SetActive(true);
+                        _Protection.transform.Find("UnBindingphone").gameObject.SetActive(false);
+                        _Protection.transform.Find("Bindingphone").gameObject.SetActive(true);
+
+                        _Protection.transform.Find("Bindingphone/getcount").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110065", proxy.Almsmoney.ToString());
+                        UISprite uiSpriteBg = _btnGetJiujijin_Bdphone.GetComponent<UISprite>();
+                        var guiLable = _Protection.transform.Find("Bindingphone/btnGet/Label").GetComponent<UILabel>();
+                        guiLable.text = RALREVANTextManager.Instance.GetByID("110032");
+                        _Protection.transform.Find("tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110031");
+                        if (proxy.Waittime == 0)
+                            _btnGetJiujijin_Bdphone.GetComponent<Collider>().enabled = true;
+                        else
+                        {
+                            _btnGetJiujijin_Bdphone.GetComponent<Collider>().enabled = false;
+                            StartTime();
+                        }
+                        titleLable.text = RALREVANTextManager.Instance.GetByID("110030");
+                        if (poxy.MyInfo.IsBindingPhoneVriSuf == false)
+                        {
+                            _Protection.transform.Find("Bindingphone").transform.localPosition = new Vector3(0, 21, 0);
+                            _Protection.transform.Find("UnBindingphone").gameObject.SetActive(true);
+                            _Protection.transform.Find("UnBindingphone/getcount").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110070") + " " + RALREVANTextManager.Instance.GetByID("110071");
+                            _btnToBindgPone_Unbindg.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110068");
+                        }
+                        else
+                        {
+                            _Protection.transform.Find("Bindingphone").transform.localPosition = new Vector3(0, -10, 0);
+                        }
+
+                    }
+                    else if (poxy.MyInfo.IsBindingPhoneVriSuf == false)
+                    {
+                        titleLable.text = RALREVANTextManager.Instance.GetByID("110030");
+                        _noProtection.SetActive(false);
+                        _noProtectionNobinding.SetActive(true);
+                        _noProtectionNobinding.transform.Find("btnToBindding/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110068");
+                        _noProtectionNobinding.transform.Find("count").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110070");
+                        _noProtectionNobinding.transform.Find("tipslable").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110071");
+
+                    }
+                    else
+                    {
+                        titleLable.text = RALREVANTextManager.Instance.GetByID("110036");
+                        _noProtection.SetActive(true);
+                        _noProtectionNobinding.SetActive(false);
+                    }
+                }
+                else
+                {
+                    _nobean.SetActive(true);
+
+                    if (ainfo != null && !ainfo.StextVriSuf.Equals("-") && !ainfo.StextVriSuf.Equals(string.Empty))
+                    {
+                        lableRuchanginfo.text = ainfo.StextVriSuf;
+                    }
+                }
+            }
+        }
+
+        void OnclickToBinding(GameObject go)
+        {
+            if (go != null)
+                nobeanToSetMoble(go);
+        }
+
+        void LoadCzActivePicFinish(int result)
+        {
+            if (result == 1)
+            {
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("ShowLoginRoomFailAlert");
+                SSWYUILoading.InstanceVriSuf.Prog_Hide("ShowLoginRoomFailAlert");
+                SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediator", 69);
+                _loginRoomFailAlertVriSuf.gameObject.SetActive(true);
+                _loginRoomFailAlertVriSuf.transform.Find("active").gameObject.SetActive(true);
+            }
+            else
+            {
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("ShowLoginRoomFailAlert");
+                SSWYUILoading.InstanceVriSuf.Prog_Hide("ShowLoginRoomFailAlert");
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+            }
+        }
+
+        void OnClickGetJiujiJin(GameObject go)
+        {
+            if (go != null)
+                getJIujijin(go);
+        }
+
+        /// <summary>
+        /// 转化为万
+        /// </summary>
+        /// <returns>The form number.</returns>
+        /// <param name="var">Argument.</param>
+        string TarnsFormNum(double var)
+        {
+            var str = var.ToString();
+            int len = str.Length;
+
+            if (len < 5)
+            {
+                return var.ToString();
+            }
+            else if (len >= 5 && len < 9)
+            {
+                double a = (double)var / 10000;
+                return a.ToString() + RALREVANTextManager.Instance.GetByID("260003");
+            }
+            else
+            {
+                double a = (double)var / 10000;
+                return a.ToString() + RALREVANTextManager.Instance.GetByID("260004");
+            }
+        }
+
+        void OnClickToCz(GameObject go)
+        {
+            if (go != null)
+                btnCzForSelt(go);
+        }
+
+        void ExitLoginFailAlert(GameObject go)
+        {
+            if (go != null)
+            {
+                exitLoginRoomFailAlertVriSuf(go);
+            }
+        }
+        #endregion
+
+        #region 投票界面
+
+        /// <summary>
+        /// 投票页面.id
+        /// </summary>
+        /// <returns>The vote identifier.</returns>
+        /// <param name="id">Identifier.</param>
+        string getVoteNameById(int id)
+        {
+            //根据id 返回要选择的 是那个类型
+            string text = RALREVANTextManager.Instance.GetByID("260001");
+            switch (id)
+            {
+                case 0:
+                    text = RALREVANTextManager.Instance.GetByID("260001");
+                    break;
+                case 1:
+                    text = RALREVANTextManager.Instance.GetByID("260009");
+                    break;
+                case 2:
+                    text = RALREVANTextManager.Instance.GetByID("260010");
+                    break;
+                case 3:
+                    text = RALREVANTextManager.Instance.GetByID("260011");
+                    break;
+                default:
+                    break;
+            }
+            return text;
+        }
+
+        #endregion
+
+        bool isShowAutoTweenAlert = true;
+        public Action AlertTimeOverCall;
+
+        public void SetTweenAlertState(bool state)
+        {
+            isShowAutoTweenAlert = state;
+            if (isShowAutoTweenAlert == false)
+            {
+                HideAutoTweenAlertImmediate();
+            }
+            else
+            {
+                var proxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+                proxy.listTweenInfo.Clear();
+            }
+        }
+
+        public void ShowAutoTweenAlert()
+        {
+
+            if (!isShowAutoTweenAlert)
+                return;
+            var proxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            RALREVANAlertTweenInfo tinfo = proxy.listTweenInfo[0];
+            _view.gameObject.SetActive(true);
+            _mTweenalertVriSuf.gameObject.SetActive(true);
+            _moveAlertVriSuf.localPosition = new Vector3(0, 90, 0);
+            _mTweenalertVriSuf.transform.Find("anchor/tween/Sprite/text").GetComponent<UILabel>().text = tinfo.MsgVriSuf;
+            if (tinfo.MtypeVriSuf == MsgType.UPDATE)
+            {
+                _mTweenalertVriSuf.transform.Find("anchor/tween/Sprite").GetComponent<UISprite>().spriteName = "正在更新游戏，请不要退出";
+            }
+            else if (tinfo.MtypeVriSuf == MsgType.BroadCast)
+            {
+                _mTweenalertVriSuf.transform.Find("anchor/tween/Sprite").GetComponent<UISprite>().spriteName = "系统提示";
+            }
+            TweenPosition.Begin(_moveAlertVriSuf.gameObject, 0.5f, new Vector3(0, -30, 0));
+            curDut = tinfo.WaitDutVriSuf + 0.5f;
+            startTime = Time.time;
+            isback = false;
+            proxy.isStopTweenAlertVriSuf = false;
+            Main.updateEvent -= WaitForSecond;
+            Main.updateEvent += WaitForSecond;
+        }
+
+        void WaitForSecond()
+        {
+            if (_moveAlertVriSuf == null)
+            {
+                Main.updateEvent -= WaitForSecond;
+                return;
+            }
+            if (curDut + startTime < Time.time && isback == false)
+            {
+                TweenPosition.Begin(_moveAlertVriSuf.gameObject, 0.5f, new Vector3(0, 90, 0));
+                isback = true;
+            }
+            if (aproxy.isStopTweenAlertVriSuf || Time.time > curDut + startTime + 0.5f)
+            {
+                Main.updateEvent -= WaitForSecond;
+                aproxy.isStopTweenAlertVriSuf = false;
+                _mTweenalertVriSuf.gameObject.SetActive(false);
+                aproxy.DeleltOneMsgFromQueueAlert();
+            }
+        }
+
+        public void HideCurAlertTween()
+        {
+            aproxy.isStopTweenAlertVriSuf = true;
+            _moveAlertVriSuf.localPosition = new Vector3(0, 90, 0);
+            _mTweenalertVriSuf.gameObject.SetActive(false);
+
+
+        }
+
+        public void HideAutoTweenAlertImmediate()
+        {
+            var proxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            proxy.listTweenInfo.Clear();
+            _mTweenalertVriSuf.gameObject.SetActive(false);
+            _moveAlertVriSuf.localPosition = new Vector3(0, 90, 0);
+        }
+
+        public void ShowManualTweenAlert(RALREVANAlertTweenInfo tinfo)
+        {
+            _view.gameObject.SetActive(true);
+            _moveAlertVriSuf.transform.Find("Sprite/text").GetComponent<UILabel>().text = tinfo.MsgVriSuf;
+            if (tinfo.IsopenVriSuf == true)
+            {
+                Vector3 posv = _moveAlertVriSuf.transform.localPosition;
+                if (posv.y == 90)
+                {
+                    _mTweenalertVriSuf.gameObject.SetActive(true);
+                    _moveAlertVriSuf.transform.localPosition = new Vector3(0, 90, 0);
+                    TweenPosition.Begin(_moveAlertVriSuf.gameObject, 0.5f, new Vector3(0, -30, 0));
+                }
+            }
+            else
+            {
+                Vector3 posv = _moveAlertVriSuf.transform.localPosition;
+                if (posv.y == -30)
+                {
+                    _mTweenalertVriSuf.gameObject.SetActive(true);
+                    _moveAlertVriSuf.transform.localPosition = new Vector3(0, -30, 0);
+                    TweenPosition.Begin(_moveAlertVriSuf.gameObject, 0.5f, new Vector3(0, 90, 0));
+                    Main.instance.StartCoroutine(WaitForHide(0.5f, 90));
+                }
+                else
+                {
+                    posv = _moveAlertVriSuf.transform.localPosition;
+                    if (posv.y < 90)
+                    {
+                        Main.instance.StartCoroutine(WaitForBack(1.0f));
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 等待后返回.
+        /// </summary>
+        IEnumerator WaitForBack(float delayTime)
+        {
+            yield return new WaitForSeconds(delayTime);
+            _mTweenalertVriSuf.gameObject.SetActive(true);
+            _moveAlertVriSuf.transform.localPosition = new Vector3(0, -30, 0);
+            TweenPosition.Begin(_moveAlertVriSuf.gameObject, 0.5f, new Vector3(0, 90, 0));
+            Main.instance.StartCoroutine(WaitForHide(0.5f, 90));
+        }
+
+        IEnumerator WaitForHide(float dut, float y)
+        {
+            yield return new WaitForSeconds(dut);
+            _moveAlertVriSuf.transform.localPosition = new Vector3(0, y, 0);
+            _mTweenalertVriSuf.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// 获取喜从天降里面的物品
+        /// </summary>
+        /// <param name="award">Award.</param>
+        public void PlayGetCrabEffect(RALREVANAward award)
+        {
+
+            //特效动画禁用GUI层点击事件
+            RALREVANInputMng.instance.Stop("PlayGetCrabEffect");
+            //更新奖励
+            UpdateRward(award);
+            //播放动画
+            Main.instance.StartCoroutine(WaitEffect(award));
+            Main.instance.StartCoroutine(PlayLuckBoxSound());
+            carbAnimationCompleteCallBackVriSuf = null;
+            carbAnimationCompleteCallBackVriSuf = award.getAwardCallBack;
+        }
+
+        IEnumerator PlayLuckBoxSound()
+        {
+            string soundid = "049000100";
+            RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse(soundid), false);
+            yield return new WaitForSeconds(0.01f);
+            soundid = "049000101";
+            RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse(soundid), false);
+        }
+
+        /// <summary>
+        /// 根据不同类型的奖励showicon
+        /// </summary>
+        /// <returns>The icon.</returns>
+        /// <param name="award">Award.</param>
+        IEnumerator WaitEffect(RALREVANAward award)
+        {
+            _luckyBoxeffectParent.SetActive(true);
+            _luckyBoxeffectParent.transform.Find("chest/chest_ui_1").gameObject.SetActive(true);
+
+            if (award.IsShowCorlorVriSuf == true)
+                _luckyBoxeffectParent.transform.Find("mask/BG").GetComponent<UISprite>().color = new Color32(255, 255, 255, 200);
+            else
+                _luckyBoxeffectParent.transform.Find("mask/BG").GetComponent<UISprite>().color = new Color32(255, 255, 255, 1);
+            var crab = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward_partical/PX");
+            crab.gameObject.SetActive(false);
+            var coin = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward_partical/coin");
+            coin.gameObject.SetActive(false);
+            var ticket = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward_partical/bsq");
+            ticket.gameObject.SetActive(false);
+            var cupA = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward_partical/lpA");
+            cupA.gameObject.SetActive(false);
+            var cupB = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward_partical/lpB");
+            cupB.gameObject.SetActive(false);
+            var _diamond = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward_partical/diamond");
+            _diamond.gameObject.SetActive(false);
+            var red_diamond = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward_partical/red_diamond");
+            red_diamond.gameObject.SetActive(false);
+            switch ((AwardKinds)award.AwardTypeVriSuf)
+            {
+                case AwardKinds.crab:   //螃蟹
+                    crab.gameObject.SetActive(true);
+                    break;
+                case AwardKinds.coin:   //荣誉币
+                    coin.gameObject.SetActive(true);
+                    break;
+                case AwardKinds.bisaijuan: //话费券
+                    ticket.gameObject.SetActive(true);
+                    break;
+                case AwardKinds.challengA: //A卷
+                    cupA.gameObject.SetActive(true);
+                    break;
+                case AwardKinds.challebgB://B卷
+                case AwardKinds.dizmondBox://钻头
+                    cupB.gameObject.SetActive(true);
+                    break;
+                case AwardKinds.dizmond: //钻石
+                    _diamond.gameObject.SetActive(true);
+                    break;
+                case AwardKinds.red_diamond: //红钻
+                    red_diamond.gameObject.SetActive(true);
+                    break;
+                default:
+                    break;
+            }
+
+            yield return 0;
+            float animlength = 0.0f;
+            try
+            {
+                animlength = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
+            }
+            catch (Exception)
+            {
+            }
+            yield return new WaitForSeconds(animlength);
+            RALREVANInputMng.instance.Start("PlayGetCrabEffect");
+            try
+            {
+                if (carbAnimationCompleteCallBackVriSuf != null)
+                {
+                    carbAnimationCompleteCallBackVriSuf();
+                    carbAnimationCompleteCallBackVriSuf = null;
+                }
+                _luckyBoxeffectParent.SetActive(false);
+                _luckyBoxeffectParent.transform.Find("chest/chest_ui").gameObject.SetActive(false);
+            }
+            catch
+            {
+
+            }
+        }
+
+        /// <summary>
+        /// 更新螃蟹数量
+        /// </summary>
+        private void UpdateRward(RALREVANAward award)
+        {
+            string count = string.Empty;
+            var crab = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward/pangxie");
+            crab.gameObject.SetActive(false);
+            var coin = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward/coin");
+            coin.gameObject.SetActive(false);
+            var ticket = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward/bisaiquan");
+            ticket.gameObject.SetActive(false);
+            var count_t = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward/count");
+            var cupA = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward/lpA");
+            cupA.gameObject.SetActive(false);
+            var cupB = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward/lpB");
+            cupB.gameObject.SetActive(false);
+            var diamond = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward/diamond");
+            diamond.gameObject.SetActive(false);
+            var red_diamond = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward/red_diamond");
+            red_diamond.gameObject.SetActive(false);
+
+            switch ((AwardKinds)award.AwardTypeVriSuf)
+            {
+                case AwardKinds.crab:
+                    crab.gameObject.SetActive(true);
+                    break;
+                case AwardKinds.coin:
+                    coin.gameObject.SetActive(true);
+                    break;
+                case AwardKinds.bisaijuan:
+                    ticket.gameObject.SetActive(true);
+                    break;
+                case AwardKinds.challengA:
+                    cupA.gameObject.SetActive(true);
+                    break;
+                case AwardKinds.challebgB:
+                case AwardKinds.dizmondBox:
+                    cupB.gameObject.SetActive(true);
+                    break;
+                case AwardKinds.dizmond:
+                    diamond.gameObject.SetActive(true);
+                    break;
+                case AwardKinds.red_diamond:
+                    red_diamond.gameObject.SetActive(true);
+                    break;
+                default:
+                    break;
+            }
+            //设置奖品数量
+            if (award.CountVriSuf >= 1000)
+                count = "x" + award.CountVriSuf.ToString("0,000");
+            else
+                count = "x" + award.CountVriSuf;
+            try
+            {
+                count_t.GetComponent<UILabel>().text = count;
+            }
+            catch { }
+        }
+
+        /// <summary>
+        /// 点击关闭，关闭动画窗口.
+        /// </summary>
+
+        public void HideGetCrabEffect()
+        {
+            _luckyBoxeffectParent.SetActive(false);
+            _luckyBoxeffectParent.transform.Find("chest/chest_ui_1").gameObject.SetActive(false);
+        }
+
+        #region 退出当前alert
+        public void ExitAllAlert()
+        {
+            if (_view != null)
+            {
+                foreach (Transform child in _view.transform)
+                {
+                    child.gameObject.SetActive(false);
+                }
+            }
+            UnLockAllAlertMask();
+        }
+
+        private void UnLockAllAlertMask()
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
+            RALREVANInputMng.instance.Start("AlertMediator");
+        }
+
+        #region 信息提示
+
+        public void ExitAlertType0()
+        {
+            if (_view == null)
+                return;
+
+            _type0VriSuf.gameObject.SetActive(false);
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
+
+        }
+
+        #endregion
+
+        #region 底部提示框.
+        public void ExitAlertPublic()
+        {
+            if (_view != null)
+            {
+                _alertBase.gameObject.SetActive(false);
+            }
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
+
+        }
+        #endregion
+        #endregion
+
+        #region 公告图片提示
+        /// <summary>
+        /// Shows the special item.
+        /// </summary>
+        /// <param name="msg">Message.</param>
+        /// <param name="ainfo">Alert event info.</param>
+        /// <param name="isFriendTable">Is friend table.</param>
+        public void ShowSpecialItem(RALREVANAlertInfo msg, RALREVANAlertEventInfo ainfo, bool isFriendTable)
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+            if (!string.IsNullOrEmpty(ainfo.SparamVriSuf))
+            {
+                string[] s_param = ainfo.SparamVriSuf.Split(new char[] { '_' });
+                GameObject _icon = _SpecialItemAlertVriSuf.Find("active/icon").gameObject;
+                SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertShowSpecialItem", 99);
+                SSWYUILoading.InstanceVriSuf.Prog_Show("AlertShowSpecialItem");
+                SSWYUILoading.InstanceVriSuf.Prog_ShowLoadWebTextureProgress();
+                if (isFriendTable)
+                {
+                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTextureSpecialItem(_icon, s_param[0], RALREVANAssetsManager.Instance.SvrConfig[100100036u].version, LoadPicFinish);
+                }
+                else
+                {
+                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTextureSpecialItem(_icon, RALREVANEntry.getIconPath + "/hall_img/popgoods/" + s_param[0] + ".jpg", int.Parse(s_param[1]), LoadPicFinish);
+                }
+                if (msg.CenterEvent != null)
+                {
+                    _btnSpecialItemKnowVriSuf.gameObject.SetActive(true);
+                    Prog_setBtnCoror(_btnSpecialItemKnowVriSuf, -1);
+                    cancerspecialItemClick = null;
+                    cancerspecialItemClick += msg.CenterEvent;
+                }
+                if (!string.IsNullOrEmpty(ainfo.StextVriSuf) && ainfo.StextVriSuf != "-")
+                {
+                    _icon.transform.Find("url").GetComponent<UILabel>().text = ainfo.StextVriSuf;
+                    UIEventListener.Get(_icon).onClick += OPenAdUrl; //图片加了链接
+
+                }
+                RALREVANInputMng.instance.Add(_btnSpecialItemKnowVriSuf, Prog_CancerpecialItemAlert);
+            }
+        }
+
+
+        private void OPenAdUrl(GameObject go)
+        {
+            Transform url = go.transform.Find("url");
+            if (url != null)
+            {
+                UILabel lable = url.GetComponent<UILabel>();
+                if (!string.IsNullOrEmpty(lable.text))
+                {
+                    var userid = ClientMessageEvent.g_client.GetMyUserId();
+                    var pwd = ClientMessageEvent.g_client.GetMyMd5UserPsw();
+                    string webUrl = string.Empty;
+                    if (lable.text.Contains("|"))
+                    {
+                        string[] arr = lable.text.Split('|');
+                        webUrl = arr[0] + "?userid=" + userid + "&userpsw=" + pwd;
+                        Main.instance.OpenWebPage(arr[1], webUrl, "关闭");
+                    }
+                    else
+                    {
+                        webUrl = lable.text + "?userid=" + userid + "&userpsw=" + pwd;
+                        Main.instance.OpenPageUrl(webUrl);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Shows the special item.
+        /// </summary>
+        /// <param name="msg">Message.</param>
+        /// <param name="iconid">Iconid.</param>
+        /// <param name="version">Version.</param>
+        public void ShowSpecialItem(RALREVANAlertInfo msg, string iconid, string version, bool isFriendTable)
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+            GameObject _icon = _SpecialItemAlertVriSuf.Find("active/icon").gameObject;
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertShowSpecialItem", 99);
+            SSWYUILoading.InstanceVriSuf.Prog_Show("AlertShowSpecialItem");
+            SSWYUILoading.InstanceVriSuf.Prog_ShowLoadWebTextureProgress();
+            if (isFriendTable)
+            {
+                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTextureSpecialItem(_icon, iconid, RALREVANAssetsManager.Instance.SvrConfig[100100036u].version, LoadPicFinish);
+            }
+            else
+            {
+                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTextureSpecialItem(_icon, RALREVANEntry.getIconPath + "/hall_img/popgoods/" + iconid + ".jpg", int.Parse(version), LoadPicFinish);
+            }
+            if (msg.CenterEvent != null)
+            {
+                _btnSpecialItemKnowVriSuf.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnSpecialItemKnowVriSuf, -1);
+                cancerspecialItemClick = null;
+                cancerspecialItemClick += msg.CenterEvent;
+            }
+            RALREVANInputMng.instance.Add(_btnSpecialItemKnowVriSuf, Prog_CancerpecialItemAlert);
+        }
+
+        private void LoadPicFinish(int sucess)
+        {
+            if (sucess == 1)
+            {
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertShowSpecialItem");
+                SSWYUILoading.InstanceVriSuf.Prog_Hide("AlertShowSpecialItem");
+                var proxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
+                if (proxy.isFriendTableViewVriSuf)
+                {
+                    Prog_CancerpecialItemAlert(null);
+                }
+                else
+                {
+                    _SpecialItemAlertVriSuf.gameObject.SetActive(true);
+                    SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediator", 69);
+                }
+
+            }
+            else
+            {
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertShowSpecialItem");
+                SSWYUILoading.InstanceVriSuf.Prog_Hide("AlertShowSpecialItem");
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+                if (TextureErrorCallBack != null)
+                {
+                    TextureErrorCallBack(true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 好友运营.
+        /// </summary>
+        public void ShowFriendSpecialItem(RALREVANAlertInfo msg, string iconid, string version, bool isFriendTable)
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+            GameObject _icon = _SpecialItemAlertVriSuf.Find("active/icon").gameObject;
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertShowFriendSpecialItem", 99);
+            SSWYUILoading.InstanceVriSuf.Prog_Show("AlertShowFriendSpecialItem");
+            SSWYUILoading.InstanceVriSuf.Prog_ShowLoadWebTextureProgress();
+            if (isFriendTable)
+            {
+                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTextureSpecialItem(_icon, iconid, int.Parse(version), LoadFriendPicFinish);
+            }
+            else
+            {
+                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTextureSpecialItem(_icon, RALREVANEntry.getIconPath + "/hall_img/popgoods/" + iconid + ".jpg", int.Parse(version), LoadFriendPicFinish);
+            }
+            var banner = FrdCenterClient.GetPupAdBanner(); //好友运营图片添加跳转链接
+            if (banner != null && !string.IsNullOrEmpty(banner.link_url) && banner.link_url != "-")
+            {
+                _icon.transform.Find("url").GetComponent<UILabel>().text = banner.link_url;
+                UIEventListener.Get(_icon).onClick += OPenAdUrl; //图片加了链接
+            }
+
+            if (msg.CenterEvent != null)
+            {
+                _btnSpecialItemKnowVriSuf.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnSpecialItemKnowVriSuf, -1);
+                cancerspecialItemClick = null;
+                cancerspecialItemClick += msg.CenterEvent;
+            }
+            RALREVANInputMng.instance.Add(_btnSpecialItemKnowVriSuf, Prog_CenterConfirm);
+        }
+
+        private void LoadFriendPicFinish(int sucess)
+        {
+            if (sucess == 1)
+            {
+                _SpecialItemAlertVriSuf.gameObject.SetActive(true);
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertShowFriendSpecialItem");
+                SSWYUILoading.InstanceVriSuf.Prog_Hide("AlertShowFriendSpecialItem");
+                SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediator", 69);
+            }
+            else
+            {
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertShowFriendSpecialItem");
+                SSWYUILoading.InstanceVriSuf.Prog_Hide("AlertShowFriendSpecialItem");
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+                if (TextureErrorCallBack != null)
+                {
+                    TextureErrorCallBack(true);
+                }
+            }
+        }
+
+
+        #endregion
+
+        private void BtnFinish()
+        {
+
+            if (BtnSubmitVriSuf != null)
+            {
+                BtnSubmitVriSuf();
+            }
+            if (Main.instance.scene == null)
+                RALREVANInputMng.instance.Start("stopinputmng");//页面跳转的锁
+
+        }
+
+
+        #region 显示结算界面和隐藏结算界面
+
+        public void HideSettlementUI()
+        {
+            btnVriSuf.SetActive(false);
+            titleObjVriSuf.SetActive(false);
+            lbroomInfoVriSuf.gameObject.SetActive(false);
+            mahjongSettlementVriSuf.gameObject.SetActive(false);
+            foreach (SettlementUi player in settlementUis.Values)
+            {
+                player.parentVriSuf.SetActive(false);
+            }
+        }
+        public void HideSettlementWindow()
+        {
+            if (CancleSettlementLockVriSuf != null)
+            {
+                CancleSettlementLockVriSuf();
+            }
+            GameClient.SetCanStartNextPart();
+            HideSettlementUI();
+        }
+
+        /// <summary>
+        /// 显示结算界面
+        /// </summary>
+        public void ShowSettlementResult(PreGameResult preGameResult)
+        {
+            if (preGameResult == null)
+            {
+                return;
+            }
+
+
+            settlementMaskVriSuf.SetActive(true);
+            mahjongSettlementVriSuf.gameObject.SetActive(true);
+            btnVriSuf.SetActive(true);
+            lbSettlementTimeVriSuf.gameObject.SetActive(false);
+            titleObjVriSuf.SetActive(true);
+            lbroomInfoVriSuf.gameObject.SetActive(true);
+            lbroomInfoVriSuf.text = preGameResult.game_name + (string.IsNullOrEmpty(preGameResult.room_name) ? string.Empty : " - " + preGameResult.room_name);
+
+            int site_count = preGameResult.site_count;
+
+            // 桌面玩家标号转换为界面显示标号
+            int sitsIndex = 0;
+
+            bool showNoring = false;
+
+            for (int i = 0; i < site_count; ++i)
+            {
+
+                SettlementUi ui = settlementUis[sitsIndex];
+                ui.parentVriSuf.SetActive(true);
+                ui.lbUserNameVriSuf.text = preGameResult.user_name[i];
+                Texture texture = GetHeadIcon(preGameResult.head_img[i]);
+                ui.headIconVriSuf.mainTexture = texture;
+                int score = preGameResult.win_money[i];
+                if (score > 0)
+                {
+                    ui.lbLoseMoneyVriSuf.gameObject.SetActive(false);
+                    ui.lbWinMoneyVriSuf.gameObject.SetActive(true);
+                    ui.lbWinMoneyVriSuf.text = "+" + score;
+                    if (sitsIndex == 0)
+                        showNoring = true;
+                }
+                else
+                {
+                    ui.lbWinMoneyVriSuf.gameObject.SetActive(false);
+                    ui.lbLoseMoneyVriSuf.gameObject.SetActive(true);
+                    ui.lbLoseMoneyVriSuf.text = score + "";
+                }
+                if (site_count == 4)
+                    sitsIndex += 1;
+                else
+                    sitsIndex += 2;
+            }
+        }
+
+        /// <summary>
+        /// 延迟5秒隐藏结算界面
+        /// </summary>
+        /// <returns></returns>
+        IEnumerator DelayHideSettlementWindow()
+        {
+            int time = 5;
+            while (time >= 0)
+            {
+                lbSettlementTimeVriSuf.text = time + "";
+                yield return new WaitForSeconds(1.0f);
+                time--;
+            }
+
+
+            HideSettlementWindow();
+
+        }
+        #endregion
+
+        #region 显示头像
+        /// <summary>
+        /// 获取头像
+        /// </summary>
+        /// <param name="id">Identifier.</param>
+        public Texture GetHeadIcon(int id)
+        {
+            string textureName = id.ToString();
+
+            if (textureName.Length == 8)
+                textureName = "0" + textureName;
+
+            Texture texture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(textureName);
+            if (texture == null)
+            {
+                texture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID("011000111");
+            }
+            return texture;
+        }
+
+        #endregion
+
+        #region MatchResult///
+
+        public void ShowMatchSettlementResult(PreMatchResult preMatchResult)
+        {
+            if (preMatchResult == null)
+            {
+                return;
+            }
+
+            mahjongMatchSettlementVriSuf.gameObject.SetActive(true);
+
+            settlementMatchMaskVriSuf.SetActive(true);
+
+            if (preMatchResult.LastRanking == 1)
+            {
+                rewardVriSuf.SetActive(true);
+                tipEncourageVriSuf.SetActive(false);
+                awardCupVriSuf.SetActive(true);
+                awardCup1VriSuf.SetActive(false);
+            }
+            else
+            {
+                tipEncourageVriSuf.SetActive(false);
+                rewardVriSuf.SetActive(true);
+                awardCupVriSuf.SetActive(false);
+                awardCup1VriSuf.SetActive(true);
+            }
+
+            btnBaomingCenterVriSuf.SetActive(true);
+
+            mingciVriSuf.spriteName = preMatchResult.LastRanking.ToString();
+            mingciVriSuf.MakePixelPerfect();
+            awardMoneyVriSuf.text = string.Empty;
+
+
+            if (preMatchResult.win_money > 0)
+            {
+                awardMoneyVriSuf.text = "+" + preMatchResult.win_money.ToString();
+            }
+            else
+            {
+                awardMoneyVriSuf.text = preMatchResult.win_money.ToString();
+            }
+
+            mingciInfoVriSuf.text = preMatchResult.LastRanking == 1 ? RALREVANTextManager.Instance.GetByID("2301115") : RALREVANTextManager.Instance.GetByID("2301116");
+
+        }
+
+        public void HideMatchSettlementResult()
+        {
+            mahjongMatchSettlementVriSuf.gameObject.SetActive(false);
+        }
+
+        private void CloseMatchSettlementResult()
+        {
+            if (CloseMatchResultVriSuf != null)
+            {
+                CloseMatchResultVriSuf();
+            }
+
+            if (Main.instance.scene == null)
+                RALREVANInputMng.instance.Start("stopinputmng");//页面跳转的锁
+        }
+
+        #endregion
+
+        #region 关闭掉界面
+        Action exitClickVriSuf;
+        Action cancerClickVriSuf;
+        Action leftClickVriSuf;
+        Action rightClickVriSuf;
+        Action cancerLowClickVriSuf;
+        Action leftLowClickVriSuf;
+        Action rightLowClickVriSuf;
+        Action cancerTimeClickVriSuf;
+        Action leftTimeClickVriSuf;
+        Action rightTimeClickVriSuf;
+        Action cancerClickMiddleVriSuf;
+        Action leftClickMiddleVriSuf;
+        Action rightClickMiddleVriSuf;
+        Action cancerspecialItemClick;
+        #endregion
+
+        #region 新手礼包
+        /// <summary>
+        /// 打开新手礼包
+        /// </summary>
+        public void OpenNovicePacks()
+        {
+            Transform tran = _view.transform.Find("NovicePacks");
+            Transform luckBox = tran.Find("LuckBox");
+
+            //初始化
+            tran.gameObject.SetActive(true);
+            HideNovicePacks();
+            //启用第一个界面-礼包
+            luckBox.gameObject.SetActive(true);
+
+            // 打开按钮
+            GameObject btnNext = luckBox.Find("panel-top/Button").gameObject;
+            EffectButtonEvent.SetButtonCallBack(btnNext, true, ClickOpenLuckBox, true);
+        }
+
+        private void ClickOpenLuckBox(GameObject g)
+        {
+            Transform tran = _view.transform.Find("NovicePacks");
+            Transform luckBox = tran.Find("LuckBox");
+
+            //初始化
+            tran.gameObject.SetActive(false);
+            luckBox.gameObject.SetActive(false);
+
+            if (getAwardCallBackVriSuf != null)
+            {
+                getAwardCallBackVriSuf();
+            }
+        }
+
+        /// <summary>
+        /// 打开礼包成功，获得某个数量的螃蟹
+        /// </summary>
+        public void OpenLuckBox(int carbCount)
+        {
+            Transform tran = _view.transform.Find("NovicePacks");
+            Transform luckBox = tran.Find("LuckBox");
+
+            //初始化
+            tran.gameObject.SetActive(true);
+            HideNovicePacks();
+
+            Transform panelAward = tran.Find("Award");
+            panelAward.gameObject.SetActive(true);
+
+            UILabel labelCarbCount = panelAward.Find("panel-top/Label-carbcount").GetComponent<UILabel>();
+            labelCarbCount.text = carbCount.ToString();
+
+            GameObject btnNext = panelAward.Find("panel-top/Button").gameObject;
+        }
+
+        public void DownDescriptionPic(string iconid, string version)
+        {
+            //显示loading
+            SSWYUILoading.InstanceVriSuf.Prog_Show("AlertShowSpecialItem");
+
+            GameObject _icon = _view.transform.Find("NovicePacks/Description/panel-bg/bg-red").gameObject;
+            //下载
+            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(_icon, RALREVANEntry.getIconPath + "/hall_img/newaward/" + iconid + ".png", int.Parse(version), OpenDescription);
+        }
+
+        #region 动作说明
+        /// <summary>
+        /// 打开动作说明
+        /// </summary>
+        public void OpenDescription(int sucess)
+        {
+            if (sucess == 1)
+            {
+                SSWYUILoading.InstanceVriSuf.Prog_Hide("AlertShowSpecialItem");
+                Transform tran = _view.transform.Find("NovicePacks");
+
+                tran.gameObject.SetActive(true);
+                HideNovicePacks();
+                Transform panelAward = tran.Find("Award");
+                panelAward.gameObject.SetActive(false);
+                Transform panelDescription = tran.Find("Description");
+                panelDescription.gameObject.SetActive(true);
+
+                //关闭说明（第二步）
+                GameObject btnCloseTwo = panelDescription.Find("panel-top/Button").gameObject;
+                EffectButtonEvent.SetButtonCallBack(btnCloseTwo, false, CloseDescription, false);
+            }
+            else
+            {
+                SSWYUILoading.InstanceVriSuf.Prog_Hide("AlertShowSpecialItem");
+                RALREVANInputMng.instance.Start("AlertMediator");
+                if (closeDescriptionCallBackVriSuf != null)
+                {
+                    closeDescriptionCallBackVriSuf();
+                }
+            }
+        }
+
+        #region 关闭说明
+        private void CloseDescription(GameObject g)
+        {
+            Transform tran = _view.transform.Find("NovicePacks");
+            Transform luckBox = tran.Find("LuckBox");
+
+            //初始化
+            tran.gameObject.SetActive(false);
+            HideNovicePacks();
+
+            if (closeDescriptionCallBackVriSuf != null)
+            {
+                closeDescriptionCallBackVriSuf();
+            }
+
+            RALREVANInputMng.instance.Start("show novice packs carbs");
+        }
+        #endregion
+
+        #endregion
+
+        private void HideNovicePacks()
+        {
+            Transform tran = _view.transform.Find("NovicePacks");
+            Transform luckBox = tran.Find("LuckBox");
+            luckBox.gameObject.SetActive(false);
+            Transform panelAward = tran.Find("Award");
+            panelAward.gameObject.SetActive(false);
+            Transform panelDescription = tran.Find("Description");
+            panelDescription.gameObject.SetActive(false);
+        }
+
+        #endregion
+
+        #region 老用户回归复辟界面
+        /// <summary>
+        /// 显示老用户回归复辟界面
+        /// </summary>
+        public void ShowOldUserBack(string msg)
+        {
+            if (msg == string.Empty)
+            {
+                RALREVANInputMng.instance.Start("AlertMediator");
+                return;
+            }
+
+            string[] arr = msg.Split(',');
+            int luckType = System.Convert.ToInt32(arr[0]); //0是话费,1是金币
+            int awardValue = System.Convert.ToInt32(arr[1]);
+
+            GameObject _OldUserBack = _view.transform.Find("OldUserBack").gameObject;
+            GameObject _btnClose = _OldUserBack.transform.Find("Button_close").gameObject;
+            GameObject _btnSubmit = _OldUserBack.transform.Find("Button_submit").gameObject;
+            GameObject bgcarb = _OldUserBack.transform.Find("bg_carb").gameObject; //标题图片根据接口返回的数据显示
+            GameObject bggold = _OldUserBack.transform.Find("bg_gold").gameObject;
+
+            EffectButtonEvent.SetButtonCallBack(_btnClose, false, CloseOldUserBack, false);
+            EffectButtonEvent.SetButtonCallBack(_btnSubmit, true, SubmitOldUserBack, true);
+            UIInput input = _OldUserBack.transform.Find("Input").GetComponent<UIInput>();
+            input.value = string.Empty;
+            RALREVANInputMng.instance.Add(_btnClose, CloseOldUserBack);
+
+            if (luckType == 0) //显示话费标题图
+            {
+                bgcarb.SetActive(true);
+                bggold.SetActive(false);
+            }
+            else if (luckType == 1)//显示金币标题图
+            {
+                bgcarb.SetActive(false);
+                bggold.SetActive(true);
+            }
+
+            _OldUserBack.SetActive(true);
+        }
+
+        /// <summary>
+        /// 关闭老用户回归复辟界面
+        /// </summary>
+        private void CloseOldUserBack(GameObject g)
+        {
+            GameObject _OldUserBack = _view.transform.Find("OldUserBack").gameObject;
+            _OldUserBack.SetActive(false);
+            if (closeOldUserBackVriSuf != null)
+            {
+                closeOldUserBackVriSuf();
+            }
+        }
+
+        public void HideOldUserBack()
+        {
+            GameObject _OldUserBack = _view.transform.Find("OldUserBack").gameObject;
+            _OldUserBack.SetActive(false);
+        }
+
+        private void SubmitOldUserBack(GameObject g)
+        {
+            GameObject _OldUserBack = _view.transform.Find("OldUserBack").gameObject;
+            UIInput input = _OldUserBack.transform.Find("Input").GetComponent<UIInput>();
+            if (input.value.Trim() == string.Empty || input.value.Trim() == "输入邀请人的账号")
+            {
+                CancleInput();
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("130102")));
+
+                return;
+            }
+            if (submitOldUserBackVriSuf != null)
+            {
+                submitOldUserBackVriSuf(input.value);
+            }
+        }
+
+        public void CancleInput()
+        {
+            GameObject _OldUserBack = _view.transform.Find("OldUserBack").gameObject;
+            UIInput input = _OldUserBack.transform.Find("Input").GetComponent<UIInput>();
+            input.value = string.Empty;
+        }
+        #endregion
+
+        #region 分享有奖 
+
+        /// <summary>
+        /// 显示
+        /// </summary>
+        public void ShowShareGetAward()
+        {
+            Transform tran = _view.transform.Find("ShareGetAward");
+
+            tran.gameObject.SetActive(RALREVANAlertPController._isShareGiftInitVriSuf);
+
+            GameObject Btn_close = tran.Find("BtnClose").gameObject;
+            EffectButtonEvent.SetButtonCallBack(Btn_close, false, CloseShareGetAward, false);
+            RALREVANInputMng.instance.Add(Btn_close, CloseShareGetAward);
+            GameObject Btn_Reload = tran.Find("BtnRefresh").gameObject;
+            EffectButtonEvent.SetButtonCallBack(Btn_Reload, false, RefreshShareGetAward, false);
+
+            GameObject Btn_Share = tran.Find("BtnShare").gameObject;
+            EffectButtonEvent.SetButtonCallBack(Btn_Share, true, ShareGetAward, true);
+
+            GameObject Btn_GetAward = tran.Find("BtnGetAward").gameObject;
+            EffectButtonEvent.SetButtonCallBack(Btn_GetAward, true, GetAward, true);
+            if (ElteNo.CBase.ShareGift.share_state == 2)
+            {
+                tran.Find("BtnGetAward/Sprite").gameObject.SetActive(false);
+            }
+            else
+            {
+                tran.Find("BtnGetAward/Sprite").gameObject.SetActive(true);
+            }
+
+
+            string wx_user_name = FriendTable.GetWxUserName();
+            if (!Main.instance.IsInstallWechat() || !Main.instance.IsSuportSendToWechat())
+            {
+                tran.Find("BtnShare/Sprite").gameObject.SetActive(true);
+            }
+            else
+            {
+                tran.Find("BtnShare/Sprite").gameObject.SetActive(false);
+            }
+
+            Animation ani_box = tran.Find("Scroll Bar/Foreground").GetComponent<Animation>();
+
+            UILabel _lab_title = tran.Find("lb_title").GetComponent<UILabel>();
+            _lab_title.text = RALREVANTextManager.Instance.GetByID("160048");
+
+            UILabel _Lab_describe = tran.Find("Lab_describe").GetComponent<UILabel>();
+            _Lab_describe.text = RALREVANTextManager.Instance.GetByID("160049", string.Empty + ElteNo.CBase.ShareGift.view_max);
+
+            UILabel _Lab_timing = tran.Find("Lab_timing").GetComponent<UILabel>();
+            string str_timing = RALREVANDateConvert.DateDiff(ElteNo.CBase.ShareGift.end_leave_time * 60);
+            _Lab_timing.text = RALREVANTextManager.Instance.GetByID("160052", str_timing);
+
+            GameObject texiaodou = tran.Find("AwardIcon_dou").gameObject;
+            UILabel texiaodouValue = tran.Find("Lab_price").GetComponent<UILabel>();
+
+            GameObject texiaoPanMi = tran.Find("AwardIcon_crab").gameObject;
+            GameObject texiaozuan = tran.Find("AwardIcon_zuan").gameObject;
+            GameObject redzuan = tran.Find("AwardIcon_reddiamond").gameObject;
+            UISlider bar = tran.Find("Scroll Bar").GetComponent<UISlider>();
+            float valTemp = (float)ElteNo.CBase.ShareGift.view_count / ElteNo.CBase.ShareGift.view_max;
+            bar.value = valTemp;
+            texiaoPanMi.SetActive(false);
+            texiaodou.SetActive(false);
+            texiaozuan.SetActive(false);
+            redzuan.SetActive(false);
+            switch (ElteNo.CBase.ShareGift.award_type)
+            {
+                case 0:
+                    texiaodou.SetActive(true);
+                    texiaodouValue.text = RALREVANTextManager.Instance.GetByID("160050", ElteNo.CBase.ShareGift.award_value.ToString());
+                    break;
+                case 1:
+                    texiaoPanMi.SetActive(true);
+                    texiaodouValue.text = RALREVANTextManager.Instance.GetByID("160051", ElteNo.CBase.ShareGift.award_value.ToString());
+                    break;
+                case 2:
+                    texiaozuan.SetActive(true);
+                    texiaodouValue.text = RALREVANTextManager.Instance.GetByID("160061", ElteNo.CBase.ShareGift.award_value.ToString());
+                    break;
+                case 3:
+                    redzuan.SetActive(true);
+                    texiaodouValue.text = RALREVANTextManager.Instance.GetByID("160062", ElteNo.CBase.ShareGift.award_value.ToString());
+                    break;
+            }
+
+            UILabel _Lab_Completion = tran.Find("Lab_Completion").GetComponent<UILabel>();
+            _Lab_Completion.text = RALREVANTextManager.Instance.GetByID("160053", ElteNo.CBase.ShareGift.view_count.ToString(), ElteNo.CBase.ShareGift.view_max.ToString());
+
+            UILabel _Lab_tip = tran.Find("Lab_tip").GetComponent<UILabel>();
+            _Lab_tip.text = RALREVANTextManager.Instance.GetByID("160054");
+
+            if (aproxy.IsShareGiftRefresh)
+            {
+                ani_box.Play();
+                aproxy.IsShareGiftRefresh = false;
+            }
+
+        }
+
+        /// <summary>
+        /// 分享游戏
+        /// </summary>
+        private void ShareGetAward(GameObject g)
+        {
+            if (submitShareGetAwardVriSuf != null)
+            {
+                submitShareGetAwardVriSuf();
+            }
+        }
+
+        private void GetAward(GameObject g)
+        {
+            GameObject _ShareGetAward = _view.transform.Find("ShareGetAward").gameObject;
+            _ShareGetAward.SetActive(false);
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorshow share get award");
+            aproxy.RequestWXGetAward();
+        }
+
+        public void CloseShareGetAward(GameObject g)
+        {
+            GameObject _ShareGetAward = _view.transform.Find("ShareGetAward").gameObject;
+            _ShareGetAward.SetActive(false);
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorshow share get award");
+            RALREVANAlertPController._isShareGiftInitVriSuf = false;
+        }
+
+        public void RefreshShareGetAward(GameObject g)
+        {
+            aproxy.IsShareGiftRefresh = true;
+            GameFacade.Instance.SendNotification("show share get award");
+            //倒计时完成才能再次请求数据
+            _view.transform.Find("ShareGetAward/BtnRefresh/Sprite").gameObject.SetActive(true);
+            Main.instance.StartCoroutine(UpdateBtnState(3));
+        }
+
+        IEnumerator UpdateBtnState(int dut)
+        {
+            if (_view == null)
+                yield break;
+            while (dut != 0)
+            {
+                yield return new WaitForSeconds(1);
+                dut -= 1;
+            }
+            _view.transform.Find("ShareGetAward/BtnRefresh/Sprite").gameObject.SetActive(false);
+        }
+
+        #endregion
+
+        #region 充值优惠
+
+        public void ShowRechargeFavourable(Action<bool> callback)
+        {
+            currentTime = Time.time;
+            rechargeFavourableCallBack = callback;
+            GameObject _icon = _rechargeFavourable.transform.Find("active/icon").gameObject;
+            string path = RALREVANEntry.getIconPath + "/hall_img/cz_yh/" + RechargeItem_Yh.cz_yhid + "_" + RechargeItem_Yh.img_vesion + ".png";            
+
+            RALREVANInputMng.instance.Add(_btnRechargeFavourablePictureVriSuf, CloseRechargeFavourable);
+
+            _rechargeFavourable.gameObject.SetActive(true);
+            _rechargeFavourable.transform.Find("Label_Msg").gameObject.SetActive(false);
+            _rechargeFavourable.transform.Find("btn_refresh").gameObject.SetActive(false);
+            _btnRecharge.SetActive(false);
+            _btnRefreshVriSuf.SetActive(false);
+
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("ShowRechargeFavourable", 69);
+            SSWYUILoading.InstanceVriSuf.Prog_Show("ShowRechargeFavourable", 70);
+            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(_icon, path, 0, LoadFavourablePicFinish);
+        }
+
+        private void LoadFavourablePicFinish(int sucess)
+        {
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("ShowRechargeFavourable");
+            if (sucess == 1)
+            {
+                var proxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
+                if (proxy.isFriendTableViewVriSuf)
+                {
+                    CloseRechargeFavourable(null);
+                    return;
+                }
+                GameObject _icon = _rechargeFavourable.transform.Find("active/icon").gameObject;
+                var tx_icon = _icon.GetComponent<UITexture>();
+                tx_icon.mainTexture.wrapMode = TextureWrapMode.Clamp;
+                tx_icon.mainTexture.filterMode = FilterMode.Bilinear;
+                _rechargeFavourable.transform.Find("Label_Msg").gameObject.SetActive(false);
+                _rechargeFavourable.transform.Find("btn_refresh").gameObject.SetActive(false);
+                _btnRecharge.SetActive(true);
+            }
+            else
+            {
+                _rechargeFavourable.transform.Find("Label_Msg").gameObject.SetActive(true);
+                _rechargeFavourable.transform.Find("btn_refresh").gameObject.SetActive(true);
+                _btnRefreshVriSuf.SetActive(true);
+            }
+        }
+
+        private void LoadFavourablePicRetry(GameObject g)
+        {
+            ShowRechargeFavourable(rechargeFavourableCallBack);
+        }
+
+        public void Recharge(GameObject g)
+        {
+            _rechargeFavourable.gameObject.SetActive(false);
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("ShowRechargeFavourable");
+            RALREVANInputMng.instance.Start();
+            if (toRecharge != null)
+            {
+                toRecharge(rechargeFavourableCallBack);
+            }
+        }
+
+        public void CloseRechargeFavourable(GameObject g)
+        {
+            if (g != null && (Time.time - currentTime) < 1.0f)
+            {
+                return;
+            }
+            RALREVANInputMng.instance.Start();
+            _rechargeFavourable.gameObject.SetActive(false);
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("ShowRechargeFavourable");
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("ShowRechargeFavourable");
+            if (rechargeFavourableCallBack != null)
+            {
+                rechargeFavourableCallBack(true);
+            }
+            if (closeRechargeFavourable != null)
+            {
+                closeRechargeFavourable();
+            }
+        }
+        #endregion
+
+        #region 检查ip
+        public bool HasAlertBox()
+        {
+            if (_view == null)
+                return false;
+
+            if (_type0VriSuf.gameObject.activeSelf)
+            {
+                return true;
+            }
+
+            if (_type2VriSuf.gameObject.activeSelf)
+            {
+                return true;
+            }
+
+            if (_alertBase.gameObject.activeSelf)
+            {
+                return true;
+            }
+            return false;
+        }
+
+        public void CheckSameIp()
+        {
+        }
+
+        bool IsHasSameIp(string ip, int index)
+        {
+            GameTable gameTable = TableMessageEvent.m_gameTable;
+            for (int i = 0; i < gameTable.site_count; i++)
+            {
+                if (i == index || i == 0)
+                {
+                    continue;
+                }
+
+                TableSite tableSite = gameTable.GetTableSiteByDSite(i);
+
+                if (tableSite != null)
+                {
+                    GameMember halllobbyPlayer = tableSite.m_player;
+
+                    //显示IP地址
+                    if (halllobbyPlayer.ip_value == ip)
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+        #endregion
+
+        #region 准备tips
+
+        public void ShowReadyTip()
+        {
+            if (_view == null)
+                return;
+
+            int timeout = ElteNo.CBase.FriendTable.GetNoReadyTimeOut();
+            if (timeout > 0)
+            {
+                _ReadyTip.gameObject.SetActive(true);
+                _ReadyTipLabel.text = timeout + " 秒";
+                Main.updateEvent -= RefreshReadyTip;
+                Main.updateEvent += RefreshReadyTip;
+            }
+        }
+
+        void RefreshReadyTip()
+        {
+            if (_view == null)
+            {
+                Main.updateEvent -= RefreshReadyTip;
+                return;
+            }
+
+            int timeout = ElteNo.CBase.FriendTable.GetNoReadyTimeOut();
+            _ReadyTipLabel.text = timeout + " 秒";
+
+            if (Time.time - preLogTime > 1)
+            {
+                preLogTime = Time.time;
+            }
+
+            if (timeout <= 0)
+            {
+                _ReadyTip.gameObject.SetActive(false);
+            }
+        }
+
+        public void HideReadyTip()
+        {
+            _ReadyTip.gameObject.SetActive(false);
+            Main.updateEvent -= RefreshReadyTip;
+        }
+
+        float startTime;
+        float curDut;
+        bool isback;
+
+        float preLogTime;
+
+        #endregion
+        #endregion
+    }
+}

@@ -1,0 +1,192 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace BririBex
+{
+    public class RALREVANAnimationManager
+    {
+        private static RALREVANAnimationManager _instance;
+        private Dictionary<int, RALREVANAnimationResource> _anims = new Dictionary<int, RALREVANAnimationResource>();
+        SSWYIDownloader _curDownloader;  //当前下载器
+        List<RALREVANAnimationResource> _animLoadList = new List<RALREVANAnimationResource>();  //文件下载列表
+
+        static public RALREVANAnimationManager InstanceVriSuf
+        {
+            get
+            {
+                if (_instance == null)
+                {
+                    _instance = new RALREVANAnimationManager();
+                }
+                return _instance;
+            }
+        }
+
+        public List<RALREVANUpdateAsset> Prog_Init()
+        {
+            _anims.Clear();
+            // Clearing the queue matters because Prog_LoadAni only appends; calling it twice
+            // without Prog_Init would queue clips twice.
+            _animLoadList.Clear();
+            List<RALREVANUpdateAsset> versionInfos = new List<RALREVANUpdateAsset>();
+            return versionInfos;
+        }
+
+        public void Prog_LoadAni(Action finish, Action allFinish)
+        {
+            _animLoadFinish = finish;
+            _animLoadAllFinish = allFinish;
+            foreach (var ani in _anims.Values)
+            {
+                // Uncached clips also subscribe to the per-clip callback, which fires once and is
+                // then cleared by the resource.
+                if (!ani.IsCached)
+                {
+                    ani.callbackVriSuf += this.Prog_FinishCallBack;
+                }
+                // Static clips are queued even when cached, so their clip object is still
+                // produced; cached non-static clips are skipped.
+                if (!ani.IsCached || ani.IsStatic)
+                {
+                    _animLoadList.Add(ani);
+                }
+            }
+            _animLoadIndex = 0;
+            if (_animLoadList.Count > 0)
+            {
+                // Only the first clip is started here; each finish callback starts the next, so
+                // clips download strictly one after another.
+                _animLoadList[_animLoadIndex].StartDownload(this.Prog_LoadAniFinish, false);
+                // _curDownloader is taken after StartDownload, so FloatVriSuf reports the clip now
+                // in progress.
+                if (_animLoadIndex < _animLoadList.Count)
+                {
+                    _curDownloader = _animLoadList[_animLoadIndex].DownLoader;
+                }
+            }
+            else if (_animLoadAllFinish != null)
+            {
+                _animLoadAllFinish();
+            }
+        }
+
+        void Prog_FinishCallBack(AnimationClip go)
+        {
+            if (_animLoadFinish != null)
+            {
+                _animLoadFinish();
+            }
+        }
+
+        void Prog_LoadAniFinish(string name)
+        {
+            _animLoadIndex++;
+            // When the last clip finishes with no all-done callback set, this falls to the else
+            // branch and indexes past the end of the list.
+            if (_animLoadIndex >= _animLoadList.Count && _animLoadAllFinish != null)
+            {
+                _animLoadAllFinish();
+            }
+            else
+            {
+                _animLoadList[_animLoadIndex].StartDownload(this.Prog_LoadAniFinish, false);
+                if (_animLoadIndex < _animLoadList.Count)
+                {
+                    _curDownloader = _animLoadList[_animLoadIndex].DownLoader;
+                }
+            }
+        }
+
+        public float FloatVriSuf
+        {
+            get
+            {
+                if (_curDownloader != null)
+                {
+                    // Returns 0 before any download has begun.
+                    return _curDownloader.ProgressFloat();
+                }
+                return 0;
+            }
+        }
+        /// <summary>
+        /// 按ID获取动画
+        /// </summary>
+        public void Prog_GetAnimationByID(int id, Action<List<AnimationClip>> callBack)
+        {
+            List<RALREVANAnimationResource> listRes = new List<RALREVANAnimationResource>();
+            foreach (var ani in _anims.Values)
+            {
+                if (ani.ID == id)
+                {
+                    listRes.Add(ani);
+                }
+            }
+            // The callback comes later from a coroutine on Main.instance, never before this method
+            // returns.
+            Main.instance.StartCoroutine(Prog_LoadAnimations(listRes, callBack));
+        }
+
+        /// <summary>
+        /// 按类型获取动画
+        /// </summary>
+        public void Prog_GetAnimationByType(int type, Action<List<AnimationClip>> callBack)
+        {
+            List<RALREVANAnimationResource> listRes = new List<RALREVANAnimationResource>();
+            foreach (var ani in _anims.Values)
+            {
+                if (ani.TypeVriSuf == type)
+                {
+                    listRes.Add(ani);
+                }
+            }
+            Main.instance.StartCoroutine(Prog_LoadAnimations(listRes, callBack));
+        }
+
+        IEnumerator Prog_LoadAnimations(List<RALREVANAnimationResource> listRes, Action<List<AnimationClip>> callBack)
+        {
+            List<AnimationClip> listClip = new List<AnimationClip>();
+            foreach (var res in listRes)
+            {
+                if (res.IsCached)
+                {
+                    listClip.Add(res.animation);
+                }
+                else
+                {
+                    res.StartDownload(this.Prog_LoadMark, false);
+                    // The flag is reset after StartDownload; a download that finishes
+                    // synchronously would set it first and leave this wait hanging.
+                    _loadMark = false;
+                    // Waits for one clip before moving to the next, so the returned list keeps the
+                    // order of listRes.
+                    yield return new WaitUntil(() => _loadMark);
+                    listClip.Add(res.animation);
+                }
+            }
+            // Runs even when no clip matched the id or type, handing back an empty list.
+            callBack(listClip);
+        }
+
+        void Prog_LoadMark(string name)
+        {
+            _loadMark = true;
+        }
+
+        public Dictionary<int, RALREVANAnimationResource> AnimationsVriSuf
+        {
+            get
+            {
+                return _anims;
+            }
+        }
+
+        private Action _animLoadFinish; //单个资源加载
+        private Action _animLoadAllFinish;  //所有资源加载完成
+        private int _animLoadIndex;
+        private Action<List<AnimationClip>> _callBack;
+        private bool _loadMark;
+    }
+}

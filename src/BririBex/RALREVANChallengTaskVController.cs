@@ -1,0 +1,1306 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using ElteNo.CBase;
+using ElteNo.GameHall;
+using TordaTia;
+using UnityEngine;
+
+namespace BririBex
+{
+    /// <summary>
+    /// Drives the challenge-task view. It covers the three-tier start panel, the success or fail
+    /// panel with its countdown, the slide-out progress bar, and the reward tips. All task data is
+    /// read from the ChallengTask proxy's LpChallengReWu.
+    /// </summary>
+    public class RALREVANChallengTaskVController : RALREVANViewBase
+    {
+        private Transform _tChallengBeginVriSuf;
+        private Transform _tChallengOverVriSuf;
+        private Transform _taskBarVriSuf;
+        private Transform _ChallengTipVriSuf;
+        private Transform _MyInfoVriSuf;
+        private RALREVANPlayerPController pProxyVriSuf;
+        private RALREVANChallengTaskPController cproxyVriSuf;
+        public Action<GameObject> functionVriSuf;
+        private GameObject btnchangetaskVriSuf;
+        private GameObject btnSkipVriSuf;
+        private GameObject btnStartVriSuf;
+        private GameObject btn_backVriSuf;
+        private GameObject btnCloseVriSuf;
+        private GameObject btnCloseTaskVriSuf;
+        private GameObject _btnKnowVriSuf;
+        private GameRoom cur_gameroomVriSuf;
+        private Transform[] tasknomalVriSuf;
+        private Transform[] taskUnNomalVriSuf;
+        private Transform buttonsVriSuf;
+        public Action noTicketVriSuf;
+        public Action noMoneyVriSuf;
+        private GameObject _taskItemVriSuf;
+
+        private UILabel LefttimeVriSuf;
+        private float totalTime;
+        private int currsecond;
+        private int persecone;
+
+
+        /// <summary>
+        /// Both proxies are fetched once here, so they must be registered with GameFacade before
+        /// this view is constructed. The arrays have three slots each, which limits the start panel
+        /// to three tiers.
+        /// </summary>
+        public RALREVANChallengTaskVController(SSWYUIAsset asset)
+            : base(asset)
+        {
+            totalTime = 6;
+            pProxyVriSuf=GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            cproxyVriSuf=GameFacade.Instance.RetrieveProxy("ChallengTaskProxy") as RALREVANChallengTaskPController;
+
+            tasknomalVriSuf=new Transform[3];
+            taskUnNomalVriSuf=new Transform[3];
+            }
+
+
+
+
+
+
+	    /// <summary>
+	    /// Finds all child nodes by fixed paths, so renaming any of them in the prefab breaks this
+	    /// lookup.
+	    /// </summary>
+	    protected override void Prog_InitView()
+	    {
+		    base.Prog_InitView();
+
+		    _tChallengBeginVriSuf = _view.transform.Find("Challengebegin");
+		    _tChallengOverVriSuf = _view.transform.Find("ChallengOver");
+		    _taskBarVriSuf = _view.transform.Find("taskbar");
+
+		    //----获取界面任务
+		    tasknomalVriSuf[0] = _tChallengBeginVriSuf.Find("TaskInfo/Task1");
+		    tasknomalVriSuf[1] = _tChallengBeginVriSuf.Find("TaskInfo/Task2");
+		    tasknomalVriSuf[2] = _tChallengBeginVriSuf.Find("TaskInfo/Task3");
+
+		    taskUnNomalVriSuf[0] = _tChallengBeginVriSuf.Find("TaskInfo/Task1_grey");
+		    taskUnNomalVriSuf[1] = _tChallengBeginVriSuf.Find("TaskInfo/Task2_grey");
+		    taskUnNomalVriSuf[2] = _tChallengBeginVriSuf.Find("TaskInfo/Task3_grey");
+
+		    buttonsVriSuf = _tChallengBeginVriSuf.Find("buttons");
+		    btnStartVriSuf = buttonsVriSuf.transform.Find("btnStart").gameObject;
+		    btnSkipVriSuf = buttonsVriSuf.transform.Find("btnSkip").gameObject;
+		    btn_backVriSuf = _view.transform.Find("btn_back").gameObject;
+
+		    btnCloseVriSuf = buttonsVriSuf.transform.Find("btnClose").gameObject;
+
+		    cur_gameroomVriSuf = GameClient.GetCurGameRoom();
+
+		    btnStartVriSuf.SetActive(true);
+		    btn_backVriSuf.SetActive(false);
+		    btnCloseVriSuf.SetActive(false);
+
+		    btnCloseTaskVriSuf = _taskBarVriSuf.Find("anchor/MovingTaskGrid/Btn_close").gameObject;
+
+		    btnCloseTaskVriSuf.SetActive(true);
+
+		    _taskItemVriSuf = _taskBarVriSuf.Find("anchor/MovingTaskGrid/Task1").gameObject;
+		    _taskItemVriSuf.SetActive(false);
+
+
+		    _ChallengTipVriSuf = _view.transform.Find("ChallengTip");
+		    _ChallengTipVriSuf.gameObject.SetActive(false);
+
+		    _btnKnowVriSuf = _tChallengOverVriSuf.Find("Success/Btn_close").gameObject;
+		    LefttimeVriSuf = _tChallengOverVriSuf.Find("Success/Label_CD").GetComponent<UILabel>();
+		    _btnKnowVriSuf.SetActive(true);
+
+		    _MyInfoVriSuf = _view.transform.Find("ResBar");
+
+		    //按钮事件添加
+		    EffectButtonEvent.Get(btnCloseVriSuf).SetTarget(btnCloseVriSuf,btnCloseVriSuf);
+		    EffectButtonEvent.Get(btnCloseVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnpressClose);
+		    EffectButtonEvent.Get(btnCloseVriSuf).ToggleHuXiEffect(false);
+		    EffectButtonEvent.Get(btnCloseVriSuf).IsPressTruePlaySound = false;
+
+		    EffectButtonEvent.Get(btn_backVriSuf).SetTarget(btn_backVriSuf,btn_backVriSuf);
+		    EffectButtonEvent.Get(btn_backVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnpressBackLobby);
+		    EffectButtonEvent.Get(btn_backVriSuf).ToggleHuXiEffect(false);
+
+		    EffectButtonEvent.Get(btnCloseVriSuf).ToggleHuXiEffect(false);
+		    EffectButtonEvent.Get(btn_backVriSuf).IsPressTruePlaySound = false;
+
+		    EffectButtonEvent.Get(btnStartVriSuf).SetTarget(btnStartVriSuf,btnStartVriSuf);
+		    EffectButtonEvent.Get(btnStartVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_PressBtnStart);
+		    EffectButtonEvent.Get(btnStartVriSuf).IsPressTruePlaySound = false;
+
+		    EffectButtonEvent.Get(btnSkipVriSuf).SetTarget(btnSkipVriSuf,btnSkipVriSuf);
+		    EffectButtonEvent.Get(btnSkipVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_PressBtnSkip);
+		    EffectButtonEvent.Get(btnSkipVriSuf).IsPressTruePlaySound = false;
+
+		    EffectButtonEvent.Get(_btnKnowVriSuf).SetTarget(_btnKnowVriSuf,_btnKnowVriSuf);
+		    EffectButtonEvent.Get(_btnKnowVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_PressBtnKnow);
+		    EffectButtonEvent.Get(_btnKnowVriSuf).IsPressTruePlaySound = false;
+
+		    // Removing a handler before adding it keeps one subscription even if the view is
+		    // initialised again.
+		    UIEventListener.Get(_taskBarVriSuf.transform.Find("btnpanel/anchor2/bg/Btn").gameObject).onPress -= Prog_OnpressOpenTaskbar;
+		    UIEventListener.Get(_taskBarVriSuf.transform.Find("btnpanel/anchor2/bg/Btn").gameObject).onPress += Prog_OnpressOpenTaskbar;
+		    UIEventListener.Get(btnCloseTaskVriSuf.gameObject).onPress -= Prog_OnPresCloseTask;
+		    UIEventListener.Get(btnCloseTaskVriSuf.gameObject).onPress += Prog_OnPresCloseTask;
+
+		    //任务面板初始化
+		    Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(),"challegeTask_challegeBegin_disappear", 0);
+		    Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(),"challegeTask_challegeBegin",0);
+		    Main.instance.AnimationSample(_tChallengOverVriSuf.GetComponent<Animation>(),"challegeTask_challegeOver",0);
+		    Main.instance.AnimationSample(_taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>(),"MovingTaskGrid_appear",0);
+		    Main.instance.AnimationSample(_taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>(),"MovingTaskGrid_disappear",0);
+		    Main.instance.AnimationSample(_ChallengTipVriSuf.GetComponent<Animation>(),"challegeTask_challegeOver",0);
+
+		    totalTime = 6;
+
+	    }
+
+	    public void Prog_ShowChallengTaskBegin(LpRenWu lpRenwu)
+	    {
+		    // A null task hides the start panel instead of showing it.
+		    if(lpRenwu!=null)
+		    {
+			    Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(), "challegeTask_challegeBegin", 0);
+			    Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(), "challegeTask_challegeBegin_disappear", 0);
+			    Main.instance.AnimationSample(_tChallengOverVriSuf.GetComponent<Animation>(),"challegeTask_challegeOver",0);
+			    _tChallengOverVriSuf.Find("Fail").gameObject.SetActive(false);
+			    _tChallengOverVriSuf.Find("Success").gameObject.SetActive(false);
+			    _tChallengOverVriSuf.gameObject.SetActive(false);
+			    Prog_CancleRefreshTime();
+			    _tChallengBeginVriSuf.Find("Task/Task").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270030") + lpRenwu.rw_name;
+
+			    int maxIndex = lpRenwu.rw_award[0].Length - 1;
+			    // The loop runs once per entry in rw_award_type, but the view holds only three
+			    // task slots. A task with more than three tiers would index past the arrays.
+			    for(int i=0;i<lpRenwu.rw_award_type.Length;i++)
+			    {
+				    tasknomalVriSuf[i].Find("Spr_item").GetComponent<UISprite>().spriteName = Prog_GetAwardSptrteName(i, lpRenwu.rw_award_type[i]);
+				    tasknomalVriSuf[i].Find("Lab_name").GetComponent<UILabel>().text = Prog_GetAwardTextname(lpRenwu.rw_award_type[i]);
+
+				    // Text 270028 must hold an integer. Convert.ToInt32 throws on anything else.
+				    double diamondCount = System.Convert.ToInt32(RALREVANTextManager.Instance.GetByID("270028"));
+				    tasknomalVriSuf[i].Find("Toggle/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270031");
+				    tasknomalVriSuf[i].Find("Lab_cost").GetComponent<UILabel>().text = Prog_TarnsFormNum(lpRenwu.rw_cost[i]);
+				    // Only type 0 shows a second value line, which is the summed stage amount
+				    // multiplied by the 270028 factor. Other types hide that line.
+				    if(lpRenwu.rw_award_type[i] == 0)
+				    {
+					    tasknomalVriSuf[i].Find("Lab_value").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270027", Prog_TarnsFormNum(diamondCount*Prog_GetMaxAward(i,lpRenwu.rw_award)));
+					    tasknomalVriSuf[i].Find("Lab_value").gameObject.SetActive(true);
+
+					    tasknomalVriSuf[i].Find("Lab_number").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100123",Prog_TarnsFormNum(Prog_GetMaxAward(i,lpRenwu.rw_award)).ToString());
+				    }
+				    else
+				    {
+					    tasknomalVriSuf[i].Find("Lab_number").GetComponent<UILabel>().text = Prog_TarnsFormNum(Prog_GetMaxAward(i,lpRenwu.rw_award)).ToString();
+					    tasknomalVriSuf[i].Find("Lab_value").GetComponent<UILabel>().text = string.Empty;
+					    tasknomalVriSuf[i].Find("Lab_value").gameObject.SetActive(false);
+				    }
+
+				    int minNum = GameClient.GetRoomMinInput()+lpRenwu.rw_cost[i];
+				    // The affordability colour holds back the room minimum the same way the Start
+				    // press does, so red here matches a refused Start.
+				    int curMoney = pProxyVriSuf.MyInfo.MyBeanVriSuf-GameClient.GetRoomMinInput();
+
+				    // The colour compares against the proxy's task costs rather than the lpRenwu
+				    // argument, so both should describe the same task.
+				    if(curMoney<cproxyVriSuf.LpChallengReWu.rw_cost[i])
+				    {
+					    tasknomalVriSuf[i].Find("Lab_cost").GetComponent<UILabel>().color = new Color32(255,30,30,255);
+				    }
+				    else
+				    {
+					    tasknomalVriSuf[i].Find("Lab_cost").GetComponent<UILabel>().color = new Color32(255, 255, 255, 255);
+				    }
+
+				    taskUnNomalVriSuf[i].gameObject.SetActive(false);
+
+				    tasknomalVriSuf[i].gameObject.SetActive(true);
+
+				    UIEventListener.Get(tasknomalVriSuf[i].Find("Toggle").gameObject).onClick -= Prog_OnClickToggle;
+				    UIEventListener.Get(tasknomalVriSuf[i].Find("Toggle").gameObject).onClick += Prog_OnClickToggle;
+
+				    // The first tier is selected by default, and Prog_UpdateCost(0) below keeps
+				    // Selectitem_index in line with that default.
+				    tasknomalVriSuf[i].Find("Toggle").GetComponent<UIToggle>().value = (i==0);
+
+			    }
+
+			    Prog_UpdateCost(0);
+
+			    //buttons
+			    btnStartVriSuf.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270034");
+			    btnSkipVriSuf.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270035");
+
+			    Prog_UpdateMyInfo();
+
+			    _tChallengBeginVriSuf.gameObject.SetActive(true);
+			    _tChallengBeginVriSuf.GetComponent<Animation>().Play("challegeTask_challegeBegin");
+
+			    Prog_SetStartBtn(true,true);
+			    btn_backVriSuf.SetActive(false);
+		    }
+		    else
+		    {
+			    Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(),"challegeTask_challegeBegin",0.0F);
+			    Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(),"challegeTask_challegeBegin_disappear",0.0F);
+			    _tChallengBeginVriSuf.gameObject.SetActive(false);
+			    btn_backVriSuf.SetActive(false);
+		    }
+	    }
+	    /// <summary>
+	    /// 更新我的信息
+	    /// </summary>
+	    public void Prog_UpdateMyInfo()
+	    {
+		    if (_view == null)
+		    {
+			    return;
+		    }
+		    _MyInfoVriSuf.transform.Find("bg/Lab_name").GetComponent<UILabel>().text = pProxyVriSuf.MyInfo.NickVriSuf;
+		    _MyInfoVriSuf.transform.Find("bg/Res_dou/Lab_dou").GetComponent<UILabel>().text = GameClient.GetMyCurMoney().ToString();
+		    _MyInfoVriSuf.transform.Find("bg/Res_crab/Lab_crab").GetComponent<UILabel>().text = pProxyVriSuf.MyInfo.PangXieVriSuf.ToString();
+		    _MyInfoVriSuf.transform.Find("bg/Res_diamondbox/Lab_diamondbox").GetComponent<UILabel>().text =
+			    pProxyVriSuf.MyInfo.MyDiamonDBoxVriSuf.ToString();
+		    _MyInfoVriSuf.gameObject.SetActive(true);
+	    }
+	    /// <summary>
+	    /// Adds up every stage amount in the tier's row rather than picking the largest. For
+	    /// example, a row of {100, 200, 300} gives 600.
+	    /// </summary>
+	    private int Prog_GetMaxAward(int index,int[][] array)
+	    {
+		    int maxNum = 0;
+
+		    for(int i=0;i<array[index].Length;i++)
+		    {
+			    maxNum += array[index][i];
+		    }
+
+		    return maxNum;
+	    }
+        /// <summary>
+        /// 开始按钮被点击
+        /// </summary>
+        /// <param name="go">Go.</param>
+        private void Prog_PressBtnStart(GameObject go)
+        {
+            // Starting needs a loaded task and a selected tier; without either the press does
+            // nothing.
+            if (cproxyVriSuf.LpChallengReWu == null|| cproxyVriSuf.Selectitem_index<0)
+            {
+                return;
+            }
+
+            Prog_CloseBar();
+
+            int curTitckA = cproxyVriSuf.GetTitckA;
+            int curMoney = GameClient.GetMyCurMoney();
+
+            int curMoneycheck = curMoney - GameClient.GetRoomMinInput();
+
+            // Money is checked before tickets, so a player short of both gets only the no-money
+            // callback. The room minimum is held back first: with 5000 coins, a minimum of 1000
+            // and a cost of 4500, 4000 is compared with 4500 and the start is refused.
+            if ( curMoneycheck < cproxyVriSuf.LpChallengReWu.rw_cost[cproxyVriSuf.Selectitem_index] )
+            {
+                // noMoneyVriSuf and noTicketVriSuf are invoked without a null check, so both must
+                // be assigned before Start can be pressed.
+                noMoneyVriSuf();
+                return;
+            }
+
+            if (curTitckA < cproxyVriSuf.LpChallengReWu.req_lpticket[cproxyVriSuf.Selectitem_index])
+            {
+                noTicketVriSuf();
+                return;
+            }
+
+
+            // Every button routes through functionVriSuf with its own GameObject, so the handler
+            // tells the buttons apart by which object it receives.
+            functionVriSuf(go);
+        }
+        /// <summary>
+        /// 跳过按钮被点击
+        /// </summary>
+        /// <param name="go">Go.</param>
+        private void Prog_PressBtnSkip(GameObject go)
+        {
+            functionVriSuf(go);
+        }
+        /// <summary>
+        /// 更新当前任务选择项
+        /// </summary>
+        public void Prog_UpdateCost(int index)
+        {
+            // The selected index is stored even when no task is loaded. The labels are refreshed
+            // only when a task exists.
+            cproxyVriSuf.Selectitem_index = index;
+            if (cproxyVriSuf.LpChallengReWu != null)
+            {
+                _tChallengBeginVriSuf.Find("Info/Label1").GetComponent<UILabel>().text =
+                    RALREVANTextManager.Instance.GetByID("270032",cproxyVriSuf.LpChallengReWu.req_lpticket[index].ToString());
+
+                _tChallengBeginVriSuf.Find("Info/Label2").GetComponent<UILabel>().text =
+                    RALREVANTextManager.Instance.GetByID("270033", cproxyVriSuf.GetTitckA.ToString());
+            }
+
+        }
+
+        private void Prog_OnClickToggle(GameObject go)
+        {
+            functionVriSuf(go);
+        }
+
+        private void Prog_OnpressBackLobby(GameObject go)
+        {
+            functionVriSuf(go);
+        }
+
+        private void Prog_OnpressClose(GameObject go)
+        {
+            functionVriSuf(go);
+        }
+
+
+        private string Prog_GetAwardSptrteName(int index,int type)
+        {
+            string temp = string.Empty;
+            switch (type)
+            {
+                case 0:
+                    temp = "宝箱" + (index + 1);
+                    break;
+                case 1:
+                    temp = "快乐豆" + (index + 1);
+                    break;
+                case 2:
+                    temp = "螃蟹" + (index + 1);
+                    break;
+            }
+            return temp;
+        }
+
+        private string Prog_GetAwardTextname(int type)
+        {
+            string temp = string.Empty;
+            switch (type)
+            {
+                case 0:
+                    temp = RALREVANTextManager.Instance.GetByID("270029");
+                    break;
+                case 1:
+                    temp = RALREVANTextManager.Instance.GetByID("100121");
+                    break;
+                case 2:
+                    temp = RALREVANTextManager.Instance.GetByID("100122");
+                    break;
+            }
+            return temp;
+        }
+
+        private string Prog_GetChallengTaskBatTextname(int type)
+        {
+            string temp = string.Empty;
+            switch (type)
+            {
+                case 0:
+                    temp = "小宝箱";
+                    break;
+                case 1:
+                    temp = "小快乐豆";
+                    break;
+                case 2:
+                    temp = "小螃蟹";
+                    break;
+            }
+            return temp;
+        }
+
+        /// <summary>
+        /// Shortens a number by the length of its string form. Under 5 characters it is returned as
+        /// is. From 5 to 8 characters it is divided by 10000 and text 260003 is appended. From 9
+        /// characters up it is divided by 10000 and text 260004 is appended.
+        /// </summary>
+        public string Prog_TarnsFormNum(double var)
+        {
+            string returnvar = var.ToString();
+            // The length counts every character of ToString(), including any sign or decimal
+            // point, not just the digits.
+            int count = var.ToString().Length;
+
+            if (count < 5)
+            {
+                return var.ToString();
+            }
+            else if (count >= 5 && count < 9)
+            {
+
+                // An exact multiple of 10000 prints as a whole number: 50000 gives "5".
+                if (var % 10000 == 0)
+                {
+                    var = var / 10000;
+                    returnvar = var.ToString();
+                }
+                else
+                {
+                    // Otherwise the value keeps at most two decimals and trailing zeros are
+                    // trimmed. 12000 gives "1.20", which becomes "1.2". 12345 gives "1.23".
+                    var /= 10000;
+                    returnvar = var.ToString(".00").TrimEnd(new char[] { '0' });
+
+                }
+                return returnvar + RALREVANTextManager.Instance.GetByID("260003");
+            }
+            else
+            {
+                var = var / 10000;
+                return var.ToString() + RALREVANTextManager.Instance.GetByID("260004");
+            }
+        }
+
+        public void Prog_SetTaskBarActive(bool active)
+        {
+            if (active)
+            {
+                if (cproxyVriSuf.LpChallengReWu != null)
+                {
+                    // This is the number of games left. Exactly 1 picks text 270040 and any other
+                    // count picks 270039.
+                    int temp = cproxyVriSuf.LpChallengReWu.rw_gamecount - cproxyVriSuf.LpChallengReWu.cur_gamecount;
+                    if (temp == 1)
+                    {
+                        _taskBarVriSuf.Find("anchor/MovingTaskGrid/bg/Lab_1").GetComponent<UILabel>().text =
+                            RALREVANTextManager.Instance.GetByID("270040");
+                    }
+                    else
+                    {
+                        _taskBarVriSuf.Find("anchor/MovingTaskGrid/bg/Lab_1").GetComponent<UILabel>().text =
+                            RALREVANTextManager.Instance.GetByID("270039");
+                    }
+
+                    _taskBarVriSuf.Find("anchor/MovingTaskGrid/bg/cur_need").GetComponent<UILabel>().text =
+                        temp.ToString();
+                    _taskBarVriSuf.Find("anchor/MovingTaskGrid/bg/Lab_2").GetComponent<UILabel>().text =
+                        RALREVANTextManager.Instance.GetByID("270042");
+
+                    int maxIndex = cproxyVriSuf.LpChallengReWu.rw_award[0].Length - 1;
+                    GameObject _itemsVriSuf = _taskBarVriSuf.Find("anchor/MovingTaskGrid/MovingPanel/Grid").gameObject;
+                    // The grid is rebuilt from scratch on every call, so repeated opens do not
+                    // pile up duplicate rows.
+                    NGUITools.DestroyChildren(_itemsVriSuf.transform);
+                    // Rows are added from the last stage down to stage 0, so the grid's child
+                    // order is the reverse of stage order.
+                    for (int i = maxIndex; i >= 0; i--)
+                    {
+                        GameObject _itemVriSuf = NGUITools.AddChild(_itemsVriSuf, _taskItemVriSuf);
+                        _itemVriSuf.transform.Find("tasklable").GetComponent<UILabel>().text =
+                            RALREVANTextManager.Instance.GetByID("270045", (i + 1).ToString());
+                        _itemVriSuf.transform.Find("awardcount/Sprite").GetComponent<UISprite>().spriteName =
+                            Prog_GetChallengTaskBatTextname(cproxyVriSuf.LpChallengReWu.rw_award_type[
+                                cproxyVriSuf.LpChallengReWu.cur_item_selected]);
+                        _itemVriSuf.transform.Find("awardcount/Sprite").GetComponent<UISprite>().MakePixelPerfect();
+                        int temp2 = cproxyVriSuf.LpChallengReWu.rw_award[cproxyVriSuf.LpChallengReWu.cur_item_selected][i];
+                        _itemVriSuf.transform.Find("awardcount/Label").GetComponent<UILabel>().text = "x" + Prog_TarnsFormNum(temp2);
+
+                        // Stages below rw_curvalue are marked done and dimmed to 0.4 alpha.
+                        if (cproxyVriSuf.LpChallengReWu.rw_curvalue > 0 && cproxyVriSuf.LpChallengReWu.rw_curvalue > i)
+                        {
+                            _itemVriSuf.transform.Find("Spr_done").gameObject.SetActive(true);
+                            _itemVriSuf.transform.Find("tasklable").GetComponent<UILabel>().alpha = 0.4f;
+                        }
+                        else
+                        {
+                            _itemVriSuf.transform.Find("Spr_done").gameObject.SetActive(false);
+                            _itemVriSuf.transform.Find("tasklable").GetComponent<UILabel>().alpha = 1.0f;
+                        }
+
+                        // The current marker sits on stage 0 before any progress, and otherwise on
+                        // stage rw_curvalue. Once every stage is done, no row carries the marker.
+                        if (cproxyVriSuf.LpChallengReWu.rw_curvalue == 0)
+                        {
+                            _itemVriSuf.transform.Find("Spr_current").gameObject.SetActive(i == 0);
+                        }
+                        else
+                        {
+                            _itemVriSuf.transform.Find("Spr_current").gameObject.SetActive(cproxyVriSuf.LpChallengReWu.rw_curvalue == i);
+                        }
+
+                        // Each row's name is its stage index.
+                        _itemVriSuf.name = i.ToString();
+                        _itemVriSuf.SetActive(true);
+
+                    }
+                    // Reposition runs after all rows are added so the grid lays them out once.
+                    _itemsVriSuf.GetComponent<UIGrid>().Reposition();
+
+                    _taskBarVriSuf.Find("anchor/MovingTaskGrid").gameObject.SetActive(true);
+                    _taskBarVriSuf.gameObject.SetActive(true);
+                }
+                else
+                {
+                    _taskBarVriSuf.gameObject.SetActive(false);
+                    _taskBarVriSuf.Find("anchor/MovingTaskGrid").gameObject.SetActive(false);
+                }
+            }
+            else
+            {
+                _taskBarVriSuf.gameObject.SetActive(false);
+                _taskBarVriSuf.Find("anchor/MovingTaskGrid").gameObject.SetActive(false);
+            }
+        }
+
+        public void Prog_SetTaskBarButtonActive(bool active, bool isNeedUpdate = true)
+        {
+            if (active)
+            {
+                if (cproxyVriSuf.LpChallengReWu != null)
+                {
+                    // With isNeedUpdate false only visibility changes and the count labels keep
+                    // their old text.
+                    if (isNeedUpdate)
+                    {
+                        int temp = cproxyVriSuf.LpChallengReWu.rw_gamecount - cproxyVriSuf.LpChallengReWu.cur_gamecount;
+                        if (temp == 1)
+                        {
+                            _taskBarVriSuf.Find("btnpanel/anchor2/bg/Lab_1").GetComponent<UILabel>().text =
+                                RALREVANTextManager.Instance.GetByID("270040");
+                        }
+                        else
+                        {
+                            _taskBarVriSuf.Find("btnpanel/anchor2/bg/Lab_1").GetComponent<UILabel>().text =
+                                RALREVANTextManager.Instance.GetByID("270039");
+                        }
+
+                        _taskBarVriSuf.Find("btnpanel/anchor2/bg/cur_need").GetComponent<UILabel>().text = temp.ToString();
+                        _taskBarVriSuf.Find("btnpanel/anchor2/bg/Lab_2").GetComponent<UILabel>().text =
+                            RALREVANTextManager.Instance.GetByID("270042");
+                    }
+
+
+                    _taskBarVriSuf.Find("btnpanel/anchor2/bg/Btn").gameObject.SetActive(true);
+                    _taskBarVriSuf.Find("btnpanel/anchor2").gameObject.SetActive(true);
+                    _taskBarVriSuf.gameObject.SetActive(true);
+                }
+                else
+                {
+                    _taskBarVriSuf.Find("btnpanel/anchor2").gameObject.SetActive(false);
+                    _taskBarVriSuf.Find("btnpanel/anchor2/bg/Btn").gameObject.SetActive(false);
+                    _taskBarVriSuf.gameObject.SetActive(false);
+                }
+            }
+            else
+            {
+                _taskBarVriSuf.Find("btnpanel/anchor2").gameObject.SetActive(false);
+                _taskBarVriSuf.Find("btnpanel/anchor2/bg/Btn").gameObject.SetActive(false);
+                _taskBarVriSuf.gameObject.SetActive(false);
+            }
+        }
+
+        /// <summary>
+        /// Disabling dims the button panel to 0.4 alpha, turns off its collider so it cannot be
+        /// pressed, and closes the bar. The button's visibility is then refreshed from rw_state
+        /// without changing its text.
+        /// </summary>
+        public void Prog_SetTaskBarEnable(bool flag)
+        {
+            if (!flag)
+            {
+                _taskBarVriSuf.Find("btnpanel").GetComponent<UIPanel>().alpha = 0.4f;
+                _taskBarVriSuf.Find("btnpanel/anchor2/bg/Btn").GetComponent<Collider>().enabled = false;
+                
+                Prog_CloseBar();
+               
+            }
+            else
+            {
+                _taskBarVriSuf.Find("btnpanel").GetComponent<UIPanel>().alpha = 1.0f;
+                _taskBarVriSuf.Find("btnpanel/anchor2/bg/Btn").GetComponent<Collider>().enabled = true;
+             
+            }
+            if (cproxyVriSuf.LpChallengReWu != null)
+            {
+                // rw_state 1 is the only state in which the bar button is shown.
+                Prog_SetTaskBarButtonActive(cproxyVriSuf.LpChallengReWu.rw_state == 1, false);
+            }
+
+
+        }
+        public void Prog_SetTaskPanelRenderQ(int depth)
+        {
+            if (_view == null)
+            {
+                return;
+            }
+            _taskBarVriSuf.GetComponent<UIPanel>().startingRenderQueue = depth;
+        }
+        /// <summary>
+        /// The button and the bar are both shown only while rw_state is 1.
+        /// </summary>
+        public void Prog_UpdateTaskBar()
+        {
+            if (cproxyVriSuf.LpChallengReWu != null)
+            {
+                Prog_SetTaskBarButtonActive(cproxyVriSuf.LpChallengReWu.rw_state == 1);
+                Prog_SetTaskBarActive(cproxyVriSuf.LpChallengReWu.rw_state == 1);
+            }
+          
+        }
+        public void Prog_SetTaskBarPosition(float y)
+        {
+            if (_view == null)
+            {
+                return;
+            }
+
+            _taskBarVriSuf.transform.Find("anchor").GetComponent<UIAnchor>().relativeOffset.y = y;
+        }
+
+        public void Prog_SetTaskBarButtonPosition(float y)
+        {
+            if (_view == null)
+            {
+                return;
+            }
+
+            _taskBarVriSuf.transform.Find("btnpanel/anchor2").GetComponent<UIAnchor>().relativeOffset.y = y;
+        }
+
+        public bool IsChallTaskBeginActive()
+        {
+            if (_view != null)
+            {
+                return _tChallengBeginVriSuf.gameObject.activeSelf;
+
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Both result panels are hidden and the clip is reset to frame 0 before deciding which one
+        /// to show.
+        /// </summary>
+        public void Prog_ShowChallengOver()
+        {
+            _tChallengOverVriSuf.gameObject.SetActive(false);
+            _tChallengOverVriSuf.Find("Fail").gameObject.SetActive(false);
+            _tChallengOverVriSuf.Find("Success").gameObject.SetActive(false);
+
+            Main.instance.AnimationSample(_tChallengOverVriSuf.GetComponent<Animation>(),"challegeTask_challegeOver",0.0F);
+
+            if (cproxyVriSuf.LpChallengReWu != null)
+            {
+                if (cproxyVriSuf.LpChallengReWu.GetPartEndAward() > 0)
+                {
+                    //原类型使用int存储，需转换
+                    int tempType = cproxyVriSuf.LpChallengReWu.rw_award_type[
+                        cproxyVriSuf.LpChallengReWu.cur_item_selected];
+
+                    // rw_award_type stores the kind as an int. Type 0 maps to the diamond box, 1
+                    // to coin and 2 to crab. Any other value keeps the diamond-box default.
+                    AwardKinds tempKind = AwardKinds.dizmondBox;
+                    switch (tempType)
+                    {
+                        case 0:
+                            tempKind = AwardKinds.dizmondBox;
+                            break;
+                        case 1:
+                            tempKind = AwardKinds.coin;
+                            break;
+                        case 2:
+                            tempKind = AwardKinds.crab;
+                            break;
+                    }
+
+                    // The effect shows the amount for the stage just reached, which is index
+                    // rw_curvalue - 1. So whenever GetPartEndAward is positive, rw_curvalue must
+                    // be at least 1. Prog_CheckChallengIsEnd is passed as the callback, so the end
+                    // check runs after the effect.
+                    GameFacade.Instance.SendNotification("AlertMediatorplaygetcrabeffect",
+                        new RALREVANAward(
+                            cproxyVriSuf.LpChallengReWu.rw_award[
+                                cproxyVriSuf.LpChallengReWu.cur_item_selected][
+                                    cproxyVriSuf.LpChallengReWu.rw_curvalue - 1],
+                            tempKind,
+                        Prog_CheckChallengIsEnd,
+                        false
+                       )
+                        );
+                }
+                else
+                {
+                    Prog_CheckChallengIsEnd();
+                }
+            }
+            else
+            {
+                // With no task loaded, the flow skips the result screens and goes straight to the
+                // next game check.
+                Prog_CheckChalleng();
+            }
+        }
+
+
+        private void Prog_CheckChallengIsEnd()
+        {
+            // rw_state 2 means failure and 3 means the whole challenge is complete. Any other
+            // state goes straight on to the next game check.
+            if (cproxyVriSuf.LpChallengReWu.rw_state == 2)
+            {//失败
+
+                Prog_PlayChallengFail();
+            }
+            else if (cproxyVriSuf.LpChallengReWu.rw_state == 3)
+            {
+                Prog_PlayChallengTotal();
+            }
+            else
+            {
+                Prog_CheckChalleng();
+            }
+        }
+
+        /// <summary>
+        /// The success screen shows the game count and the stage reached, along with cur_award and
+        /// the sprite for the chosen tier's award type.
+        /// </summary>
+        private void Prog_PlayChallengTotal()
+        {
+            _tChallengOverVriSuf.Find("Success/Task/Task").GetComponent<UILabel>().text =
+                RALREVANTextManager.Instance.GetByID("270046", cproxyVriSuf.LpChallengReWu.rw_gamecount.ToString(),
+                    cproxyVriSuf.LpChallengReWu.rw_curvalue.ToString());
+
+            _tChallengOverVriSuf.Find("Success/awardTable/Label").GetComponent<UILabel>().text =
+                RALREVANTextManager.Instance.GetByID("270041");
+
+            _tChallengOverVriSuf.Find("Success/awardTable/Label_award").GetComponent<UILabel>().text =
+                "x" + cproxyVriSuf.LpChallengReWu.cur_award.ToString();
+
+            _tChallengOverVriSuf.Find("Success/awardTable/Sprite_award").GetComponent<UISprite>().spriteName =
+                Prog_GetAwardSptrteName(0, cproxyVriSuf.LpChallengReWu.rw_award_type[cproxyVriSuf.LpChallengReWu.cur_item_selected]);
+
+            _tChallengOverVriSuf.Find("Success/awardTable/Sprite_award").GetComponent<UISprite>().MakePixelPerfect();
+
+            _tChallengOverVriSuf.Find("Fail").gameObject.SetActive(false);
+            _tChallengOverVriSuf.Find("Success/awardTable").GetComponent<UITable>().Reposition();
+            _tChallengOverVriSuf.Find("Success").gameObject.SetActive(true);
+
+            _tChallengOverVriSuf.gameObject.SetActive(true);
+
+            // The effect and particle nodes are switched off here. Prog_SetRewardpartical would
+            // pick one particle set by award kind.
+            _tChallengOverVriSuf.Find("Success/effect").gameObject.SetActive(false);
+            _tChallengOverVriSuf.Find("Success/Reward_partical").gameObject.SetActive(false);
+
+            _tChallengOverVriSuf.Find("Success/Btn_close").gameObject.SetActive(true);
+
+            _tChallengOverVriSuf.GetComponent<Animation>().Play("challegeTask_challegeOver");
+
+            LefttimeVriSuf.gameObject.SetActive(true);
+
+            // currsecond and persecone both start at 0, so the label keeps the initial "6" until
+            // the first whole-second change.
+            currsecond = 0;
+            persecone = 0;
+            LefttimeVriSuf.text = totalTime.ToString();
+            // Unhooking before hooking keeps Prog_RefreshTime subscribed at most once, so a second
+            // success screen cannot make the countdown run twice as fast.
+            Prog_CancleRefreshTime();
+            Main.updateEvent += Prog_RefreshTime;
+        }
+
+
+        /// <summary>
+        /// Runs once per frame through Main.updateEvent. totalTime counts down from 6 in real frame
+        /// time. currsecond is its truncated whole part, so the label changes only when the whole
+        /// second changes.
+        /// </summary>
+        private void Prog_RefreshTime()
+        {
+            try
+            {
+                totalTime -= Time.deltaTime;
+                currsecond = (int)totalTime;
+                if (currsecond != persecone)
+                {
+                    persecone = currsecond;
+                    if (_view != null)
+                    {
+                        LefttimeVriSuf.text = currsecond <= 0 ? "0" : currsecond.ToString();
+                    }
+                }
+                // The label stays visible while the truncated second is zero or more, which lets
+                // "0" show before the panel closes.
+                LefttimeVriSuf.gameObject.SetActive(currsecond >= 0);
+                // When time runs out, the timer unhooks itself and closes the panel as if the Know
+                // button had been pressed.
+                if (currsecond <= 0)
+                {
+                    Prog_CancleRefreshTime();
+                    if (_view != null)
+                    {
+                        Prog_SetChallloverbtnActive(false);
+                        Prog_PressBtnKnow(null);
+                    }
+                }
+            }
+            catch
+            {
+            }
+
+
+        }
+
+
+        /// <summary>
+        /// Unhooking also resets totalTime to 6, so any later countdown starts from the full six
+        /// seconds.
+        /// </summary>
+        private void Prog_CancleRefreshTime()
+        {
+            Main.updateEvent -= Prog_RefreshTime;
+            totalTime = 6;
+        }
+
+        /// <summary>
+        /// The fail screen closes itself after 4 seconds through CloseChallengOver. Its result is
+        /// reset straight away, before that wait ends.
+        /// </summary>
+        private void Prog_PlayChallengFail()
+        {
+            _tChallengOverVriSuf.Find("Fail/Task/Task").GetComponent<UILabel>().text =
+                cproxyVriSuf.LpChallengReWu.rw_name;
+
+            _tChallengOverVriSuf.Find("Fail").gameObject.SetActive(true);
+            _tChallengOverVriSuf.Find("Success").gameObject.SetActive(false);
+
+            _tChallengOverVriSuf.gameObject.SetActive(true);
+
+            _tChallengOverVriSuf.GetComponent<Animation>().Play("challegeTask_challegeOver");
+
+            Main.instance.StartCoroutine(CloseChallengOver());
+            cproxyVriSuf.LpChallengReWu.ReSetLpResult();
+        }
+
+        private void Prog_SetRewardpartical(AwardKinds kinds)
+        {
+            _tChallengOverVriSuf.Find("Success/Reward_partical/PX").gameObject.SetActive(false);
+
+            _tChallengOverVriSuf.Find("Success/Reward_partical/coin").gameObject.SetActive(false);
+
+            _tChallengOverVriSuf.Find("Success/Reward_partical/zuanshi").gameObject.SetActive(false);
+
+            switch (kinds)
+            {
+
+                case AwardKinds.crab:
+                    _tChallengOverVriSuf.Find("Success/Reward_partical/PX").gameObject.SetActive(true);
+                    break;
+                case AwardKinds.coin:
+                    _tChallengOverVriSuf.Find("Success/Reward_partical/coin").gameObject.SetActive(true);
+                    break;
+                case AwardKinds.dizmondBox:
+                    _tChallengOverVriSuf.Find("Success/Reward_partical/zuanshi").gameObject.SetActive(true);
+                    break;
+            }
+
+
+        }
+
+
+        /// <summary>
+        /// Runs on Main's coroutine runner, so the wait continues even while this view is inactive.
+        /// </summary>
+        IEnumerator CloseChallengOver()
+        {
+            yield return new WaitForSeconds(4);
+
+            Prog_SetTaskBarButtonActive(false, true);
+
+            Prog_CheckChalleng();
+        }
+
+
+        /// <summary>
+        /// Does nothing once the view is gone or no game is running. Otherwise it hides the result,
+        /// opens the bar, ends the current game and sets the table message delay to 1 second.
+        /// </summary>
+        private void Prog_CheckChalleng()
+        {
+            if (_view != null)
+            {
+
+                var csproxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
+                if (csproxy.CurGame != null)
+                {
+                    Prog_HideChallengTaskSucess();
+                    Prog_OpenBar();
+                    csproxy.CurGame.Prog_End();
+                    // The countdown is reset to 6 so the next success screen starts from the full
+                    // time.
+                    totalTime = 6;
+                    TableMessageEvent.SetMessageDelayTime(1.0F);
+                }
+            }
+        }
+
+        private void Prog_PlayChangeSound()
+        {
+            string soundID = string.Empty;
+
+            switch (GlobalVar.GetGameIdType(GlobalVar.GAME_ID))
+            {
+                //百人
+                case GameId_Type.BAIREN_ERQIANSI:
+                    soundID = "022051500";
+                    break;
+                case GameId_Type.BAIREN_HONGLV:
+                    soundID = "024061500";
+                    break;
+                //玩三张
+                case GameId_Type.WSZ_E:
+                    soundID = "023419000";
+                    break;
+                case GameId_Type.WSZ_H:
+                    soundID = "025419000";
+                    break;
+                case GameId_Type.WSZ_NWG:
+                    soundID = "025419000";
+                    break;
+                default:
+                    soundID = string.Empty;
+                    break;
+            }
+
+		    // Game types with no matching case get an empty ID, and no sound plays for them.
+		    if(!string.IsNullOrEmpty(soundID))
+		    {
+			    RALREVANAudioClipManager.Instance.PlaySoundStart( uint.Parse(soundID),  false);
+		    }
+
+
+        }
+
+        private void Prog_PlaySucessSound()
+        {
+            string soundID = string.Empty;
+
+            switch (GlobalVar.GetGameIdType(GlobalVar.GAME_ID))
+            {
+                //麻将
+                case GameId_Type.MAHJONG:
+                case GameId_Type.MAHJONG_TD:
+                    soundID = "021300560";
+                    break;
+                //百人
+                case GameId_Type.BAIREN_ERQIANSI:
+                    soundID = "022051600";
+                    break;
+                case GameId_Type.BAIREN_HONGLV:
+                    soundID = "024061600";
+                    break;
+                //玩三张
+                case GameId_Type.WSZ_E:
+                    soundID = "023420000";
+                    break;
+                case GameId_Type.WSZ_H:
+                    soundID = "025420000";
+                    break;
+            }
+		
+		    if(!string.IsNullOrEmpty(soundID))
+		    {
+			    RALREVANAudioClipManager.Instance.PlaySoundStart( uint.Parse(soundID),  false);
+		    }
+        }
+
+
+        /// <summary>
+        /// The tiers are set back to the first one so the next show starts from the default choice.
+        /// </summary>
+        public void Prog_HideChallengTaskBegin()
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                tasknomalVriSuf[i].Find("Toggle").GetComponent<UIToggle>().value = (i == 0);
+            }
+
+            Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(),"challegeTask_challegeBegin", 0.0F);
+            Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(),"challegeTask_challegeBegin_disappear", 0.0F);
+            _tChallengBeginVriSuf.GetComponent<Animation>().Play("challegeTask_challegeBegin_disappear");
+            _tChallengOverVriSuf.gameObject.SetActive(false);
+            btn_backVriSuf.gameObject.SetActive(false);
+
+            // The panel is deactivated only after the disappear clip's own length, so the clip
+            // finishes playing first.
+            var dut = _tChallengBeginVriSuf.GetComponent<Animation>()["challegeTask_challegeBegin_disappear"].clip.length;
+            Main.instance.StartCoroutine(WaitHideChallengOver(dut));
+        }
+
+        IEnumerator WaitHideChallengOver(float dut)
+        {
+            yield return new WaitForSeconds(dut);
+            _tChallengBeginVriSuf.gameObject.SetActive(false);
+            _MyInfoVriSuf.gameObject.SetActive(false);
+            btn_backVriSuf.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// Same as Prog_HideChallengTaskBegin but without the disappear clip, so the panel vanishes
+        /// at once.
+        /// </summary>
+        public void Prog_HideChallengTaskBeginImmediate()
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                tasknomalVriSuf[i].Find("Toggle").GetComponent<UIToggle>().value = (i == 0);
+            }
+
+            Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(),"challegeTask_challegeBegin", 0.0F);
+            Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(),"challegeTask_challegeBegin_disappear", 0.0F);
+            _tChallengBeginVriSuf.gameObject.SetActive(false);
+            _MyInfoVriSuf.gameObject.SetActive(false);
+            btn_backVriSuf.gameObject.SetActive(false);
+        }
+
+        public void Prog_HideChallengTaskSucess()
+        {
+            _tChallengOverVriSuf.Find("Fail").gameObject.SetActive(false);
+            _tChallengOverVriSuf.Find("Success").gameObject.SetActive(false);
+            _tChallengOverVriSuf.gameObject.SetActive(false);
+            Main.instance.AnimationSample(_tChallengOverVriSuf.GetComponent<Animation>(),"challegeTask_challegeOver", 0.0F);
+        }
+
+        /// <summary>
+        /// flag true re-enables the buttons and clears any press effect. flag false disables them
+        /// and draws them at alpha 102 of 255.
+        /// </summary>
+        public void Prog_UpDateFlushBtnView(bool flag)
+        {
+            if (_view == null)
+            {
+                return;
+            }
+
+            Prog_SetStartBtn(flag, false);
+            if (flag)
+            {
+                btnSkipVriSuf.GetComponent<EffectButtonEvent>().isEnabled = true;
+                btnCloseVriSuf.GetComponent<EffectButtonEvent>().isEnabled = true;
+                btn_backVriSuf.GetComponent<EffectButtonEvent>().isEnabled = true;
+                ButtonEvent.ResetEffect();
+                btn_backVriSuf.GetComponent<EffectButtonEvent>().ToggleHuXiEffect(false);
+                btnCloseVriSuf.GetComponent<EffectButtonEvent>().ToggleHuXiEffect(false);
+            }
+            else
+            {
+                btnSkipVriSuf.GetComponent<EffectButtonEvent>().isEnabled = false;
+                btnCloseVriSuf.GetComponent<EffectButtonEvent>().isEnabled = false;
+                btn_backVriSuf.GetComponent<EffectButtonEvent>().isEnabled = false;
+
+                btnSkipVriSuf.GetComponent<EffectButtonEvent>().DisableColor = new Color32(255, 255, 255, 102);
+                btnCloseVriSuf.GetComponent<EffectButtonEvent>().DisableColor = new Color32(255, 255, 255, 102);
+                btn_backVriSuf.GetComponent<EffectButtonEvent>().DisableColor = new Color32(255, 255, 255, 102);
+            }
+        }
+
+        private void Prog_SetStartBtn(bool flag, bool resetbtnEffect = true)
+        {
+            if (_view == null)
+            {
+                return;
+            }
+            if (flag)
+            {
+                btnStartVriSuf.GetComponent<EffectButtonEvent>().isEnabled = true;
+                // Clearing the effects also stops the breathing effect on Back and Close, which is
+                // kept off for them.
+                if (resetbtnEffect)
+                {
+                    ButtonEvent.ResetEffect();
+                    btn_backVriSuf.GetComponent<EffectButtonEvent>().ToggleHuXiEffect(false);
+                    btnCloseVriSuf.GetComponent<EffectButtonEvent>().ToggleHuXiEffect(false);
+                }
+
+            }
+            else
+            {
+                btnStartVriSuf.GetComponent<EffectButtonEvent>().isEnabled = false;
+                btnStartVriSuf.GetComponent<EffectButtonEvent>().DisableColor = new Color32(255, 255, 255, 102);
+            }
+        }
+
+        /// <summary>
+        /// Acts only on the press-down edge. The bar is rebuilt first, then opened unless the
+        /// appear clip is already playing.
+        /// </summary>
+        private void Prog_OnpressOpenTaskbar(GameObject go, bool pressed)
+        {
+            if (pressed)
+            {
+                Prog_SetTaskBarActive(true);
+                var t = _taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>().IsPlaying("MovingTaskGrid_appear");
+                if (!t)
+                {
+                    Prog_OpenBar();
+                }
+
+            }
+        }
+
+        private void Prog_OnPresCloseTask(GameObject go, bool pressed)
+        {
+            if (pressed)
+            {
+                Prog_CloseBar();
+                // After closing, the bar button is shown again with refreshed counts.
+                Prog_SetTaskBarButtonActive(true,true);
+            }
+        }
+
+
+        public void Prog_OpenBar()
+        {
+            if (cproxyVriSuf.LpChallengReWu == null)
+            {
+                return;
+            }
+            // While either slide clip is playing, a new one is not started, so the bar cannot jump
+            // mid-slide.
+            if (_taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>().IsPlaying("MovingTaskGrid_disappear"))
+            {
+                return;
+            }
+            if (_taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>().IsPlaying("MovingTaskGrid_appear"))
+            {
+                return;
+            }
+            // The code treats an x position of 196 as the bar's fully closed spot. If the bar sits
+            // anywhere left of that it counts as already open, so the appear clip is not
+            // restarted.
+            if (_taskBarVriSuf.Find("anchor/MovingTaskGrid").transform.localPosition.x < 196)
+            {
+                return;
+            }
+
+            // Sampling the clip at time 0 before playing puts the bar at the clip's start pose,
+            // whatever pose it was left in.
+            Main.instance.AnimationSample(_taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>(),"MovingTaskGrid_appear",0F);
+            _taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>().Play("MovingTaskGrid_appear");
+        }
+
+        public void Prog_CloseBar()
+        {
+            if (_taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>().IsPlaying("MovingTaskGrid_appear"))
+            {
+                return;
+            }
+            if (_taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>().IsPlaying("MovingTaskGrid_disappear"))
+            {
+                return;
+            }
+            // If the bar is already at the closed spot of 196, the disappear clip is not played
+            // again.
+            if (_taskBarVriSuf.Find("anchor/MovingTaskGrid").transform.localPosition.x == 196)
+            {
+                return;
+            }
+            Main.instance.AnimationSample(_taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>(),"MovingTaskGrid_disappear" ,0F);
+            _taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>().Play("MovingTaskGrid_disappear");
+        }
+
+        public void Prog_ShowChallengTips()
+        {
+            if (cproxyVriSuf.LpChallengReWu != null)
+            {
+                Main.instance.AnimationSample(_ChallengTipVriSuf.GetComponent<Animation>(),"challegeTask_challegeOver", 0F);
+                string temp = string.Empty;
+                int temp2 = 0;
+                // Builds a sum line such as "100+200+300=" for the chosen tier. The total is put
+                // in a separate label.
+                for (int i = 0, max = cproxyVriSuf.LpChallengReWu.rw_award[cproxyVriSuf.LpChallengReWu.cur_item_selected].Length; i < max; i++)
+                {
+                    temp2 += cproxyVriSuf.LpChallengReWu.rw_award[cproxyVriSuf.LpChallengReWu.cur_item_selected][i];
+                    temp += Prog_TarnsFormNum(cproxyVriSuf.LpChallengReWu.rw_award[cproxyVriSuf.LpChallengReWu.cur_item_selected][i]);
+                    if (i < max - 1)
+                    {
+                        temp += "+";
+                    }
+                    else
+                    {
+                        temp += "=";
+                    }
+                }
+                _ChallengTipVriSuf.transform.Find("awardTable/Label_tip").GetComponent<UILabel>().text = temp;
+                _ChallengTipVriSuf.transform.Find("awardTable/Label_total").GetComponent<UILabel>().text = Prog_TarnsFormNum(temp2);
+                _ChallengTipVriSuf.transform.Find("awardTable/Sprite_award").GetComponent<UISprite>().spriteName =
+                    Prog_GetTipsSpriteName(cproxyVriSuf.LpChallengReWu.cur_award_type);
+                _ChallengTipVriSuf.transform.Find("awardTable/Sprite_award").GetComponent<UISprite>().MakePixelPerfect();
+
+                _ChallengTipVriSuf.GetComponent<Animation>().Play("challegeTask_challegeOver");
+                _ChallengTipVriSuf.gameObject.SetActive(true);
+                _ChallengTipVriSuf.Find("awardTable").GetComponent<UITable>().repositionNow = true;
+            }
+        }
+
+        public void Prog_CloseChallengTips()
+        {
+            if (_view != null)
+            {
+                _ChallengTipVriSuf.gameObject.SetActive(false);
+            }
+        }
+
+        /// <summary>
+        /// This sprite set differs from Prog_GetAwardSptrteName: the names carry no tier number,
+        /// except for type 1.
+        /// </summary>
+        private string Prog_GetTipsSpriteName(int type)
+        {
+            string temp = string.Empty;
+            switch (type)
+            {
+                case 0:
+                    temp = "宝箱";
+                    break;
+                case 1:
+                    temp = "快乐豆2";
+                    break;
+                case 2:
+                    temp = "螃蟹";
+                    break;
+            }
+            return temp;
+        }
+
+        /// <summary>
+        /// Also runs when the countdown ends, in which case go is null. The result is reset only
+        /// after the next game check has run.
+        /// </summary>
+        public void Prog_PressBtnKnow(GameObject go)
+        {
+            Prog_CancleRefreshTime();
+
+            Prog_SetChallloverbtnActive(false);
+            Prog_SetTaskBarButtonActive(false, true);
+
+            Prog_CheckChalleng();
+
+            cproxyVriSuf.LpChallengReWu.ReSetLpResult();
+        }
+
+        private void Prog_SetChallloverbtnActive(bool active)
+        {
+            if (_view != null)
+            {
+                _tChallengOverVriSuf.Find("Success/Btn_close").gameObject.SetActive(active);
+            }
+        }
+    }
+}

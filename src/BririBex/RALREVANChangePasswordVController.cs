@@ -1,0 +1,294 @@
+using System;
+using UnityEngine;
+using System.Collections.Generic;
+
+namespace BririBex
+{
+    public class RALREVANChangePasswordVController : RALREVANViewBase
+    {
+
+        private Transform _panelVriSuf;
+        private Transform _errorpwdVriSuf;
+        private Transform _errorsendVriSuf;
+        private UIInput _inputVriSuf;
+        private UIInput _inputCodeVriSuf;
+        private UILabel _titleVriSuf;
+        private UILabel pwdTipsVriSuf;
+        private UILabel sendTipsVriSuf;
+        private UILabel _infoVriSuf;
+        private GameObject _btnGetCodeVriSuf;
+        private GameObject _btnFinishVriSuf;
+        public event Action<bool> exitVriSuf;
+        public event Action<List<string>> changePwdVriSuf;
+        public event GetCode getCodeVriSuf;
+        public delegate void GetCode(GameObject go);
+        private List<string> _pwdVriSuf;
+
+        /// <summary>
+        /// The proxy is looked up once here and later used by Prog_ReShowSmsInfo to format the
+        /// phone number.
+        /// </summary>
+        public RALREVANChangePasswordVController(SSWYUIAsset asset)
+            : base(asset)
+        {
+            cproxyVriSuf = GameFacade.Instance
+                .RetrieveProxy("ChangePasswordproxy") as RALREVANChangePasswordPController;
+        }
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+            // Holds the code and the new password for changePwdVriSuf.
+            _pwdVriSuf = new List<string>(2);
+            _panelVriSuf = _view.transform;
+            _errorpwdVriSuf = _panelVriSuf.Find("error_pwd");
+            _errorsendVriSuf = _panelVriSuf.Find("error_code");
+            pwdTipsVriSuf = _panelVriSuf.Find("Label_pwd").GetComponent<UILabel>();
+            sendTipsVriSuf = _panelVriSuf.Find("Label_code").GetComponent<UILabel>();
+            #region 获取组件
+            EffectButtonEvent.Get(_panelVriSuf.Find("btn_exit").gameObject).SetTarget(_panelVriSuf.Find("btn_exit").gameObject);
+            EffectButtonEvent.Get(_panelVriSuf.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
+            EffectButtonEvent.Get(_panelVriSuf.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
+            RALREVANInputMng.instance.Add(_panelVriSuf.Find("btn_exit").gameObject, Prog_ExitClick);
+            _btnGetCodeVriSuf = _panelVriSuf.Find("btnGetCode").gameObject;
+            _btnFinishVriSuf = _panelVriSuf.Find("btn_finish").gameObject;
+            EffectButtonEvent.Get(_btnGetCodeVriSuf).SetTarget(_btnGetCodeVriSuf, _btnGetCodeVriSuf);
+            EffectButtonEvent.Get(_btnGetCodeVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_GetAccessCode);
+            EffectButtonEvent.Get(_btnFinishVriSuf).SetTarget(_btnFinishVriSuf, _btnFinishVriSuf);
+            EffectButtonEvent.Get(_btnFinishVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_FinishClick);
+            _inputVriSuf = _panelVriSuf.Find("input_pwd").GetComponent<UIInput>();
+            // This limit caps the upper length of the password that Prog_ErrorEventPwd accepts.
+            _inputVriSuf.characterLimit = 12;
+            UILabel pHolder1 = _inputVriSuf.transform.Find("Label").GetComponent<UILabel>();
+            _inputCodeVriSuf = _panelVriSuf.Find("input_code").GetComponent<UIInput>();
+            _infoVriSuf = _panelVriSuf.Find("info").GetComponent<UILabel>();
+            _infoVriSuf.text = String.Empty;
+            #endregion
+            // Error panels start hidden until a field loses focus or Finish is pressed.
+            Prog_UpdateModel();
+            UIEventListener.Get(_inputVriSuf.gameObject).onSelect += Prog_SelectInput;
+            UIEventListener.Get(_inputCodeVriSuf.gameObject).onSelect += Prog_SelectInputCode;
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediatorshow message", 19);
+        }
+
+        /// <summary>
+        /// The view may not exist yet or any more, so updates are ignored while _view is null.
+        /// </summary>
+        public void Prog_UpdateInfo(string msg)
+        {
+            if (_view != null)
+            {
+                _infoVriSuf.text = msg;
+            }
+
+        }
+
+        /// <summary>
+        /// Empties the list before the screen is shown again so values from an earlier submit do
+        /// not stay in it.
+        /// </summary>
+        public void Prog_ShowUI()
+        {
+            _pwdVriSuf.Clear();
+        }
+
+        #region Event Process
+
+        private void Prog_ExitClick(GameObject go)
+        {
+            if (exitVriSuf != null)
+            {
+                exitVriSuf(true);
+            }
+        }
+
+        /// <summary>
+        /// Losing focus validates the field. Gaining focus hides both error panels, not only this
+        /// field's panel.
+        /// </summary>
+        private void Prog_SelectInput(GameObject go, bool state)
+        {
+            if (!state)
+            {
+                Prog_ErrorEventPwd();
+            }
+            else
+            {
+                _errorpwdVriSuf.gameObject.SetActive(false);
+                _errorsendVriSuf.gameObject.SetActive(false);
+            }
+        }
+        private void Prog_SelectInputCode(GameObject go, bool state)
+        {
+            if (!state)
+            {
+                Prog_ErrorEventCode();
+            }
+            else
+            {
+                _errorsendVriSuf.gameObject.SetActive(false);
+                _errorpwdVriSuf.gameObject.SetActive(false);
+            }
+        }
+
+        /// <summary>
+        /// Returns true when the password field has an error. The length check runs before the
+        /// punctuation check, so a short password always shows "200097".
+        /// </summary>
+        private bool Prog_ErrorEventPwd()
+        {
+            bool pOut = false;
+            var pTip = RALREVANTextManager.Instance.GetByID("200097");
+            // A password shorter than 7 characters is rejected. With characterLimit set to 12, the
+            // accepted length is 7 to 12.
+            if (string.IsNullOrEmpty(_inputVriSuf.value) || _inputVriSuf.value.Length<7)
+            {
+                _errorpwdVriSuf.gameObject.SetActive(true);
+                _errorpwdVriSuf.Find("message").GetComponent<UILabel>().text = pTip;
+                pOut = true;
+            }
+            else if (Main.instance.IsPwdContainsPunctuation(_inputVriSuf.value))
+            {
+                _errorpwdVriSuf.gameObject.SetActive(true);
+                _errorpwdVriSuf.Find("message").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130138");
+                pOut = true;
+            }
+            else
+            {
+                _errorpwdVriSuf.gameObject.SetActive(false);
+                _errorpwdVriSuf.Find("message").GetComponent<UILabel>().text = String.Empty;
+                pOut = false;
+            }
+            return pOut;
+        }
+        /// <summary>
+        /// Returns true when the code field has an error. An empty code gets text "100048"; a code
+        /// of 1 to 3 characters gets "200096".
+        /// </summary>
+        private bool Prog_ErrorEventCode()
+        {
+            bool pOut = false;
+            var pTip = RALREVANTextManager.Instance.GetByID("100048");
+            if (string.IsNullOrEmpty(_inputCodeVriSuf.value))
+            {
+                _errorsendVriSuf.gameObject.SetActive(true);
+                _errorsendVriSuf.Find("message").GetComponent<UILabel>().text = pTip;
+                pOut = true;
+            }
+            else
+            {
+                _errorsendVriSuf.gameObject.SetActive(false);
+                _errorsendVriSuf.Find("message").GetComponent<UILabel>().text = String.Empty;
+                pOut = false;
+                // The error is cleared first and then shown again for short input, so a
+                // 3-character code ends with the error visible.
+                if (_inputCodeVriSuf.value.Length < 4)
+                {
+                    pTip = RALREVANTextManager.Instance.GetByID("200096");
+                    _errorsendVriSuf.gameObject.SetActive(true);
+                    _errorsendVriSuf.Find("message").GetComponent<UILabel>().text = pTip;
+                    pOut = true;
+                }
+            }
+            return pOut;
+        }
+
+
+        private void Prog_UpdateModel()
+        {
+            _errorpwdVriSuf.gameObject.SetActive(false);
+            _errorsendVriSuf.gameObject.SetActive(false);
+        }
+
+        private void Prog_FinishClick(GameObject go)
+        {
+            // Both checks run before the test so each field can show its own error. Combining them
+            // with && would skip the password check once the code fails.
+            bool p1 = Prog_ErrorEventCode();
+            bool p2 = Prog_ErrorEventPwd();
+            if (!p1 && !p2 && changePwdVriSuf != null)
+            {
+                // Code goes in first and password second, so the listener reads the list by
+                // position.
+                _pwdVriSuf.Add(_inputCodeVriSuf.value);
+                _pwdVriSuf.Add(_inputVriSuf.value);
+                // The same list instance is handed over each time. Prog_ShowUI empties it, so the
+                // list grows with every successful click until that runs.
+                changePwdVriSuf(_pwdVriSuf);
+            }
+        }
+
+        /// <summary>
+        /// The event is raised only for a non-null sender. A null handler list still throws here.
+        /// </summary>
+        private void Prog_GetAccessCode(GameObject go)
+        {
+            if (go != null)
+            {
+                getCodeVriSuf(go);
+            }
+        }
+
+        #endregion
+
+        #region Show UI	
+
+        /// <summary>
+        /// Called with the seconds left before a new code may be requested. At 0 the button becomes
+        /// clickable again and the info line is cleared. Above 0 the collider is off and the label
+        /// shows the count, for example 45 through text "200038".
+        /// </summary>
+        public void Prog_RefreshTime(uint rTime)
+        {
+            if (_view != null)
+            {
+                // rTime is unsigned, so this branch runs only when it is exactly 0.
+                if (rTime <= 0)
+                {
+                    _btnGetCodeVriSuf.GetComponent<Collider>().enabled = true;
+                    _btnGetCodeVriSuf.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "小小-绿";
+                    EffectButtonEvent.Get(_btnGetCodeVriSuf.gameObject).ToggleHuXiEffect(true);
+                    _btnGetCodeVriSuf.transform.Find("Lable").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200037");
+                    Prog_UpdateInfo(String.Empty);
+                }
+                else
+                {
+                    _btnGetCodeVriSuf.GetComponent<Collider>().enabled = false;
+                    _btnGetCodeVriSuf.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "小-灰";
+                    EffectButtonEvent.Get(_btnGetCodeVriSuf.gameObject).ToggleHuXiEffect(false);
+                    _btnGetCodeVriSuf.transform.Find("Lable").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200038", rTime.ToString());
+                }
+
+            }
+        }
+
+
+        /// <summary>
+        /// Shows the info line only when the player has a phone number. The number is formatted by
+        /// DealPhoneNum before it goes into text "200098".
+        /// </summary>
+        public void Prog_ReShowSmsInfo()
+        {
+
+            var mPlayerproxy = GameFacade.Instance
+            .RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+
+            if (!string.IsNullOrEmpty(mPlayerproxy.MyInfo.PhoneVriSuf))
+            {
+                string num = cproxyVriSuf.DealPhoneNum(mPlayerproxy.MyInfo.PhoneVriSuf);
+                string pTip = RALREVANTextManager.Instance.GetByID("200098", num);
+                Prog_UpdateInfo(pTip);
+            }
+        }
+
+        public void Prog_SetBtnGetCodeLable(string msg)
+        {
+            _btnGetCodeVriSuf.transform.Find("Lable").GetComponent<UILabel>().text = msg;
+        }
+
+        #endregion
+
+
+        private RALREVANChangePasswordPController cproxyVriSuf;
+    }
+}

@@ -1,0 +1,343 @@
+namespace BririBex
+{
+    using PureMVC.Interfaces;
+    using System;
+    using System.Collections.Generic;
+    using UnityEngine;
+    using XLua;
+
+    /// <summary>
+    /// Mediator that owns the chat view and turns its mic events into "chatrecord" notifications
+    /// and alert tweens. Handling is deferred while the base class reports waiting.
+    /// </summary>
+    public class RALREVANChatMController : RALREVANMediatorBase
+    {
+        public const string NAME = "ChatMediator";
+        public const string LOAD = "ChatMediatorload";
+        public const string SHOW = "ChatMediatorshow";
+        public const string HIDE = "ChatMediatorhide";
+        public const string DESTROY = "ChatMediatordestroy";
+        public const string UPDATE_SOUND_VOLUME = "ChatMediatorupdate_sound_volume";
+        public const string SETMICPOS = "ChatMediatorsetmicpos";
+        public const string RECORDLENGTHSHOTTIPS = "ChatMediatorrecordlengthshottips";
+        public const string CHATSERVERDISCONNECTTIPS = "ChatMediatorchatserverdisconnecttips";
+        public const string SETMICTRANSFORM = "ChatMediatorsetmictransform";
+        private static DelegateBridge _c__Hotfix0_ctor;
+        private static DelegateBridge __Hotfix0_OnRegister;
+        private static DelegateBridge __Hotfix0_Prog_Init;
+        private static DelegateBridge __Hotfix0_OnRemove;
+        private static DelegateBridge __Hotfix0_get_ViewComponent;
+        private static DelegateBridge __Hotfix0_set_ViewComponent;
+        private static DelegateBridge __Hotfix0_ListNotificationInterests;
+        private static DelegateBridge __Hotfix0_HandleNotification;
+        private static DelegateBridge __Hotfix0_Prog_SoundPress;
+        private static DelegateBridge __Hotfix0_Prog_CancelSend;
+        private static DelegateBridge __Hotfix0_Prog_RecordLenShort;
+        private static DelegateBridge __Hotfix0_Prog_NoVoiceDevice;
+        private static DelegateBridge __Hotfix0_Prog_NoVoicePermission;
+        private static DelegateBridge __Hotfix0_Prog_RecordTimeFinish;
+
+        /// <summary>
+        /// Registered under "ChatMediator", which must match NAME so the facade can retrieve it.
+        /// </summary>
+        public RALREVANChatMController() : base("ChatMediator")
+        {
+            DelegateBridge bridge = _c__Hotfix0_ctor;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp2(this);
+            }
+        }
+
+        public override void HandleNotification(INotification notification)
+        {
+            RALREVANChatPController controller;
+            DelegateBridge bridge = __Hotfix0_HandleNotification;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp25(this, notification);
+                return;
+            }
+            // While waiting, the load notification builds the view first, and every notification,
+            // load included, is queued instead of handled now.
+            if (this.waiting)
+            {
+                if (notification.Name.Equals("ChatMediatorload"))
+                {
+                    this.Prog_Init();
+                }
+                this.Prog_Enqueue(notification);
+                return;
+            }
+            switch (notification.Name)
+            {
+                case LOAD:
+                    // Load shows the view as hidden (false), the same state Prog_Init leaves it
+                    // in.
+                    this.ViewComponent.Prog_Show(false);
+                    break;
+                case SHOW:
+                    this.ViewComponent.Prog_Show(true);
+                    break;
+                case HIDE:
+                    // Hide, destroy and mic placement check for a null view because destroy clears
+                    // it. Show and volume do not check and assume a live view.
+                    if (this.ViewComponent != null)
+                    {
+                        this.ViewComponent.Prog_Hide();
+                    }
+                    break;
+                case DESTROY:
+                    if (this.ViewComponent != null)
+                    {
+                        // The proxy's updates are stopped before the view is destroyed, and the
+                        // view reference is cleared last, so a repeat destroy does nothing.
+                        controller = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
+                        controller.Prog_StopUpdate();
+                        this.ViewComponent.Prog_StopUpdate();
+                        this.ViewComponent.Prog_Destroy();
+                        this.ViewComponent = null;
+                    }
+                    break;
+                case UPDATE_SOUND_VOLUME:
+                    // The body must be a boxed int. Any other type throws on unboxing.
+                    this.ViewComponent.Prog_Volume((int) notification.Body);
+                    break;
+                case SETMICPOS:
+                    if (this.ViewComponent != null)
+                    {
+                        this.ViewComponent.Prog_SetMicPos((Vector3) notification.Body);
+                    }
+                    break;
+                case SETMICTRANSFORM:
+                    if (this.ViewComponent != null)
+                    {
+                        this.ViewComponent.Prog_SetMicPos((Transform) notification.Body);
+                    }
+                    break;
+                case RECORDLENGTHSHOTTIPS:
+                    // Shows the same too-short alert that Prog_RecordLenShort shows, but without
+                    // its device and permission check.
+                    this.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("280033"), 1f, MsgType.Nomal));
+                    break;
+                case CHATSERVERDISCONNECTTIPS:
+                    this.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("310008"), 1f, MsgType.Nomal));
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Must list every notification name switched on in HandleNotification, or that case is
+        /// never reached.
+        /// </summary>
+        public override IList<string> ListNotificationInterests()
+        {
+            DelegateBridge bridge = __Hotfix0_ListNotificationInterests;
+            if (bridge != null)
+            {
+                return bridge.__Gen_Delegate_Imp340(this);
+            }
+            List<string> list2 = new List<string>();
+            list2.Add("ChatMediatorload");
+            list2.Add("ChatMediatorshow");
+            list2.Add("ChatMediatorhide");
+            list2.Add("ChatMediatordestroy");
+            list2.Add("ChatMediatorupdate_sound_volume");
+            list2.Add("ChatMediatorsetmicpos");
+            list2.Add("ChatMediatorrecordlengthshottips");
+            list2.Add("ChatMediatorchatserverdisconnecttips");
+            list2.Add("ChatMediatorsetmictransform");
+            return list2;
+        }
+
+        public override void OnRegister()
+        {
+            DelegateBridge bridge = __Hotfix0_OnRegister;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp2(this);
+                return;
+            }
+            base.OnRegister();
+        }
+
+        /// <summary>
+        /// Unsubscribes the same seven handlers Prog_Init added. This dereferences ViewComponent,
+        /// so it throws if destroy has already set it to null.
+        /// </summary>
+        public override void OnRemove()
+        {
+            DelegateBridge bridge = __Hotfix0_OnRemove;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp2(this);
+            }
+            else
+            {
+                this.ViewComponent.loadFinish -= new Action(this.Prog_LoadFinish);
+                this.ViewComponent.soundPressVriSuf -= new Action<bool>(this.Prog_SoundPress);
+                this.ViewComponent.cancelPressVriSuf -= new Action(this.Prog_CancelSend);
+                this.ViewComponent.recordLenShortVriSuf -= new Action(this.Prog_RecordLenShort);
+                this.ViewComponent.noVoiceDeviceVriSuf -= new Action(this.Prog_NoVoiceDevice);
+                this.ViewComponent.noVoicePermissionVriSuf -= new Action(this.Prog_NoVoicePermission);
+                this.ViewComponent.recordTimeFinishVriSuf -= new Action(this.Prog_RecordTimeFinish);
+                base.OnRemove();
+            }
+        }
+
+        /// <summary>
+        /// Builds the view from the chat UI asset and wires its events before base initialisation
+        /// runs. Each call creates a new view and a new set of subscriptions.
+        /// </summary>
+        public override void Prog_Init()
+        {
+            DelegateBridge bridge = __Hotfix0_Prog_Init;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp2(this);
+            }
+            else
+            {
+                this.ViewComponent = new RALREVANChatVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.ChatView));
+                this.ViewComponent.loadFinish += new Action(this.Prog_LoadFinish);
+                this.ViewComponent.soundPressVriSuf += new Action<bool>(this.Prog_SoundPress);
+                this.ViewComponent.cancelPressVriSuf += new Action(this.Prog_CancelSend);
+                this.ViewComponent.recordLenShortVriSuf += new Action(this.Prog_RecordLenShort);
+                this.ViewComponent.noVoiceDeviceVriSuf += new Action(this.Prog_NoVoiceDevice);
+                this.ViewComponent.noVoicePermissionVriSuf += new Action(this.Prog_NoVoicePermission);
+                this.ViewComponent.recordTimeFinishVriSuf += new Action(this.Prog_RecordTimeFinish);
+                this.ViewComponent.Prog_Show(false);
+                base.Prog_Init();
+            }
+        }
+
+        /// <summary>
+        /// Cancel and too-short both report RecordState.Cancer, so the recording is discarded
+        /// rather than sent.
+        /// </summary>
+        private void Prog_CancelSend()
+        {
+            DelegateBridge bridge = __Hotfix0_Prog_CancelSend;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp2(this);
+            }
+            else
+            {
+                this.SendNotification("chatrecord", RecordState.Cancer);
+            }
+        }
+
+        private void Prog_NoVoiceDevice()
+        {
+            DelegateBridge bridge = __Hotfix0_Prog_NoVoiceDevice;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp2(this);
+            }
+            else
+            {
+                this.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("310007"), 1f, MsgType.Nomal));
+            }
+        }
+
+        private void Prog_NoVoicePermission()
+        {
+            DelegateBridge bridge = __Hotfix0_Prog_NoVoicePermission;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp2(this);
+            }
+            else
+            {
+                this.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("280034"), 1f, MsgType.Nomal));
+            }
+        }
+
+        /// <summary>
+        /// Cancels the recording and hides both mic overlays. The too-short alert appears only when
+        /// a device and permission exist, so it does not stack on the missing-device or
+        /// missing-permission alert.
+        /// </summary>
+        private void Prog_RecordLenShort()
+        {
+            DelegateBridge bridge = __Hotfix0_Prog_RecordLenShort;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp2(this);
+            }
+            else
+            {
+                this.SendNotification("chatrecord", RecordState.Cancer);
+                this.ViewComponent.Prog_SetMicRecordActive(false);
+                this.ViewComponent.Prog_SetCancerSendActive(false);
+                if (Main.instance.HasVoiceDevice() && Main.instance.HasVoicePermission())
+                {
+                    this.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("280033"), 1f, MsgType.Nomal));
+                }
+            }
+        }
+
+        /// <summary>
+        /// A timeout ends the recording exactly as a release does, by sending RecordState.End.
+        /// </summary>
+        private void Prog_RecordTimeFinish()
+        {
+            DelegateBridge bridge = __Hotfix0_Prog_RecordTimeFinish;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp2(this);
+            }
+            else
+            {
+                this.Prog_SoundPress(false);
+            }
+        }
+
+        /// <summary>
+        /// On press, recording starts and any current auto-tween alert is hidden. On release,
+        /// recording ends.
+        /// </summary>
+        private void Prog_SoundPress(bool pressed)
+        {
+            DelegateBridge bridge = __Hotfix0_Prog_SoundPress;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp20(this, pressed);
+            }
+            else if (pressed)
+            {
+                this.SendNotification("chatrecord", RecordState.Start);
+                this.SendNotification("AlertMediatorhidecurautotweenaler");
+            }
+            else
+            {
+                this.SendNotification("chatrecord", RecordState.End);
+            }
+        }
+
+        /// <summary>
+        /// Typed view over the base m_viewComponent. The setter stores null on destroy.
+        /// </summary>
+        public RALREVANChatVController ViewComponent
+        {
+            get
+            {
+                DelegateBridge bridge = __Hotfix0_get_ViewComponent;
+                return ((bridge == null) ? ((RALREVANChatVController) this.m_viewComponent) : bridge.__Gen_Delegate_Imp970(this));
+            }
+            set
+            {
+                DelegateBridge bridge = __Hotfix0_set_ViewComponent;
+                if (bridge != null)
+                {
+                    bridge.__Gen_Delegate_Imp25(this, value);
+                }
+                else
+                {
+                    this.m_viewComponent = value;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,361 @@
+namespace BririBex
+{
+    using System;
+    using UnityEngine;
+    using XLua;
+
+    /// <summary>
+    /// Chat view that drives push-to-talk: press to record, drag off the button to show the cancel
+    /// overlay, release off the button to cancel, with a 10 second countdown and a volume meter.
+    /// </summary>
+    public class RALREVANChatVController : RALREVANViewBase
+    {
+        public GameObject btnMicVriSuf;
+        public GameObject micRecordVriSuf;
+        public GameObject cancerSendVriSuf;
+        public Action<bool> soundPressVriSuf;
+        public Action cancelPressVriSuf;
+        public Action recordLenShortVriSuf;
+        public Action noVoicePermissionVriSuf;
+        public Action noVoiceDeviceVriSuf;
+        public Action recordTimeFinishVriSuf;
+        private float preTimeVriSuf;
+        private bool isPressedVriSuf;
+        private bool isTimeFinishVriSuf;
+        private RALREVANChatPController chatProxyVriSuf;
+        private bool _prePressed;
+        private float _preTime;
+        private int _Lefttime;
+        private static DelegateBridge _c__Hotfix0_ctor;
+        private static DelegateBridge __Hotfix0_Prog_InitView;
+        private static DelegateBridge __Hotfix0_Prog_SetMicPos;
+        private static DelegateBridge __Hotfix1_Prog_SetMicPos;
+        private static DelegateBridge __Hotfix0_Prog_PressSpeak;
+        private static DelegateBridge __Hotfix0_Prog_UpdateTime;
+        private static DelegateBridge __Hotfix0_Prog_StopUpdate;
+        private static DelegateBridge __Hotfix0_Prog_UpdateTimeLable;
+        private static DelegateBridge __Hotfix0_Prog_RecordEnd;
+        private static DelegateBridge __Hotfix0_OnDragOut;
+        private static DelegateBridge __Hotfix0_OnDragOver;
+        private static DelegateBridge __Hotfix0_Prog_Volume;
+        private static DelegateBridge __Hotfix0_Prog_SetMicRecordActive;
+        private static DelegateBridge __Hotfix0_Prog_SetCancerSendActive;
+
+        public RALREVANChatVController(SSWYUIAsset asset) : base(asset)
+        {
+            DelegateBridge bridge = _c__Hotfix0_ctor;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp25(this, asset);
+            }
+        }
+
+        /// <summary>
+        /// Swaps the recording overlay for the cancel overlay only while the button is held and the
+        /// view exists.
+        /// </summary>
+        private void OnDragOut(GameObject go)
+        {
+            DelegateBridge bridge = __Hotfix0_OnDragOut;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp25(this, go);
+            }
+            else if (this.isPressedVriSuf && (this._view != null))
+            {
+                this.micRecordVriSuf.gameObject.SetActive(false);
+                this.cancerSendVriSuf.gameObject.SetActive(true);
+            }
+        }
+
+        private void OnDragOver(GameObject go)
+        {
+            DelegateBridge bridge = __Hotfix0_OnDragOver;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp25(this, go);
+            }
+            else if (this.isPressedVriSuf && (this._view != null))
+            {
+                this.micRecordVriSuf.gameObject.SetActive(true);
+                this.cancerSendVriSuf.gameObject.SetActive(false);
+            }
+        }
+
+        protected override void Prog_InitView()
+        {
+            DelegateBridge bridge = __Hotfix0_Prog_InitView;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp2(this);
+            }
+            else
+            {
+                base.Prog_InitView();
+                this.chatProxyVriSuf = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
+                this.btnMicVriSuf = this._view.transform.Find("btnmic").gameObject;
+                this.micRecordVriSuf = this._view.transform.Find("micRecord").gameObject;
+                this.cancerSendVriSuf = this._view.transform.Find("cancerSend").gameObject;
+                UIEventListener.Get(this.btnMicVriSuf).onPress += new UIEventListener.BoolDelegate(this.Prog_PressSpeak);
+            }
+        }
+
+        /// <summary>
+        /// NGUI press handler, where flag is true on press and false on release.
+        /// </summary>
+        private void Prog_PressSpeak(GameObject go, bool flag)
+        {
+            float num;
+            DelegateBridge bridge = __Hotfix0_Prog_PressSpeak;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp24(this, go, flag);
+            }
+            else
+            {
+                if (this._view == null)
+                {
+                    return;
+                }
+                // Both overlays are reset on every press and release before the branch chooses
+                // what to show.
+                this.isPressedVriSuf = flag;
+                this.micRecordVriSuf.SetActive(false);
+                this.cancerSendVriSuf.SetActive(false);
+                // Only a press that changes state is handled, so a repeated press event is
+                // ignored. A release is always handled.
+                if ((this._prePressed != this.isPressedVriSuf) || !this.isPressedVriSuf)
+                {
+                    this._prePressed = flag;
+                    if (flag)
+                    {
+                        this.isTimeFinishVriSuf = false;
+                        this.preTimeVriSuf = Time.time;
+                        this._preTime = Time.time;
+                        // The update hook is removed before it is added, so it is never subscribed
+                        // twice.
+                        this.Prog_StopUpdate();
+                        Main.updateEvent += new Action(this.Prog_UpdateTime);
+                        if (Main.instance.HasVoiceDevice())
+                        {
+                            if (Main.instance.HasVoicePermission())
+                            {
+                                // The drag handlers are cleared before they are added, so repeated
+                                // presses do not stack them.
+                                UIEventListener.Get(this.btnMicVriSuf).onDragOut = null;
+                                UIEventListener.Get(this.btnMicVriSuf).onDragOver = null;
+                                UIEventListener.Get(this.btnMicVriSuf).onDragOut += new UIEventListener.VoidDelegate(this.OnDragOut);
+                                UIEventListener.Get(this.btnMicVriSuf).onDragOver += new UIEventListener.VoidDelegate(this.OnDragOver);
+                                // Recording starts only once both a device and permission are
+                                // present. Otherwise only the matching alert event fires.
+                                this.soundPressVriSuf(flag);
+                                this.micRecordVriSuf.SetActive(true);
+                            }
+                            else
+                            {
+                                this.noVoicePermissionVriSuf();
+                            }
+                        }
+                        else
+                        {
+                            this.noVoiceDeviceVriSuf();
+                        }
+                    }
+                    else
+                    {
+                        this.micRecordVriSuf.SetActive(false);
+                        this.cancerSendVriSuf.SetActive(false);
+                        this._preTime = 0f;
+                        this.Prog_StopUpdate();
+                        // A release over a different object than the button counts as a cancel.
+                        if ((UICamera.currentTouch.last != null) && (UICamera.currentTouch.last.name != go.name))
+                        {
+                            this.cancelPressVriSuf();
+                        }
+                        else
+                        {
+                            num = Time.time - this.preTimeVriSuf;
+                            // A hold shorter than 1 second is cancelled and reported as too short.
+                            if (num < 1f)
+                            {
+                                this.cancelPressVriSuf();
+                                this.recordLenShortVriSuf();
+                            }
+                            else if (!this.isTimeFinishVriSuf)
+                            {
+                                this.soundPressVriSuf(flag);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        private void Prog_RecordEnd()
+        {
+            DelegateBridge bridge = __Hotfix0_Prog_RecordEnd;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp2(this);
+            }
+            else
+            {
+                this.micRecordVriSuf.SetActive(false);
+                this.cancerSendVriSuf.SetActive(false);
+                if (this.soundPressVriSuf != null)
+                {
+                    this.soundPressVriSuf(false);
+                }
+            }
+        }
+
+        public void Prog_SetCancerSendActive(bool flag)
+        {
+            DelegateBridge bridge = __Hotfix0_Prog_SetCancerSendActive;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp20(this, flag);
+            }
+            else if (this._view != null)
+            {
+                this.cancerSendVriSuf.gameObject.SetActive(flag);
+            }
+        }
+
+        public void Prog_SetMicPos(Vector3 v)
+        {
+            DelegateBridge bridge = __Hotfix0_Prog_SetMicPos;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp44(this, v);
+            }
+            else if (this._view != null)
+            {
+                this.btnMicVriSuf.transform.position = v;
+            }
+        }
+
+        public void Prog_SetMicPos(Transform t)
+        {
+            DelegateBridge bridge = __Hotfix1_Prog_SetMicPos;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp25(this, t);
+            }
+            else if (this._view != null)
+            {
+                this.btnMicVriSuf.transform.parent = t;
+                this.btnMicVriSuf.transform.localPosition = Vector3.zero;
+                this.btnMicVriSuf.transform.localScale = Vector3.one;
+            }
+        }
+
+        public void Prog_SetMicRecordActive(bool flag)
+        {
+            DelegateBridge bridge = __Hotfix0_Prog_SetMicRecordActive;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp20(this, flag);
+            }
+            else if (this._view != null)
+            {
+                this.micRecordVriSuf.gameObject.SetActive(flag);
+            }
+        }
+
+        /// <summary>
+        /// Removing a handler that was never added is harmless, so this can be called at any time.
+        /// </summary>
+        public void Prog_StopUpdate()
+        {
+            DelegateBridge bridge = __Hotfix0_Prog_StopUpdate;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp2(this);
+            }
+            else
+            {
+                Main.updateEvent -= new Action(this.Prog_UpdateTime);
+            }
+        }
+
+        private void Prog_UpdateTime()
+        {
+            int num;
+            DelegateBridge bridge = __Hotfix0_Prog_UpdateTime;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp2(this);
+            }
+            else
+            {
+                // Unhooks itself once the view is gone, so the update event stops calling into a
+                // destroyed view.
+                if (this._view == null)
+                {
+                    this.Prog_StopUpdate();
+                    return;
+                }
+                // Whole seconds held, truncated. For example, after 3.7 s the elapsed value is 3
+                // and the label shows 7.
+                num = (int) (Time.time - this._preTime);
+                this._Lefttime = 10 - num;
+                // The timeout fires only below 0, that is at 11 whole seconds. Over the 10 s
+                // shown, the label runs from 10 down to 0.
+                if (this._Lefttime < 0)
+                {
+                    // Overlays and drag handlers are reset only when a timeout listener exists.
+                    // The countdown stops either way.
+                    if (this.recordTimeFinishVriSuf != null)
+                    {
+                        this.micRecordVriSuf.SetActive(false);
+                        this.cancerSendVriSuf.SetActive(false);
+                        UIEventListener.Get(this.btnMicVriSuf).onDragOut = null;
+                        UIEventListener.Get(this.btnMicVriSuf).onDragOver = null;
+                        this.isTimeFinishVriSuf = true;
+                        this.recordTimeFinishVriSuf();
+                    }
+                    this.Prog_StopUpdate();
+                }
+                else
+                {
+                    this.Prog_UpdateTimeLable(this._Lefttime);
+                }
+            }
+        }
+
+        private void Prog_UpdateTimeLable(int sec)
+        {
+            DelegateBridge bridge = __Hotfix0_Prog_UpdateTimeLable;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp81(this, sec);
+            }
+            else if (this._view != null)
+            {
+                this.micRecordVriSuf.transform.Find("time").GetComponent<UILabel>().text = sec.ToString();
+            }
+        }
+
+        public void Prog_Volume(int cur)
+        {
+            UISprite sprite;
+            DelegateBridge bridge = __Hotfix0_Prog_Volume;
+            if (bridge != null)
+            {
+                bridge.__Gen_Delegate_Imp81(this, cur);
+            }
+            else
+            {
+                if (this._view == null)
+                {
+                    return;
+                }
+                sprite = this.micRecordVriSuf.transform.Find("voice").GetComponent<UISprite>();
+                // cur is treated as a percentage. For example, 45 gives a fill of 0.45. Values
+                // outside 0 to 100 are passed through unclamped.
+                sprite.fillAmount = ((float) cur) / 100f;
+            }
+        }
+    }
+}

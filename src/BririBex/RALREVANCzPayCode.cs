@@ -1,0 +1,215 @@
+using XLua;
+
+namespace BririBex
+{
+    /// <summary>
+    /// Plain holder for one price tier: three prices, each paired with a pay code of the same
+    /// position (one, second, thd). Every member is a public get/set with no checks, so any caller
+    /// can change a tier after it is built.
+    /// </summary>
+    [Hotfix]
+    public class RALREVANCzPayCode
+    {
+        // The vri suf.
+        private int _idVriSuf;
+
+        // The name of the info vri suf.
+        private string _infoVriSuf;
+
+        // The price one vri suf.
+        private int _priceOneVriSuf;
+
+        // The price second vri suf.
+        private int _priceSecondVriSuf;
+
+        // The price thd vri suf.
+        private int _priceThdVriSuf;
+
+        // The pay code one vri suf.
+        private string _payCodeOneVriSuf;
+
+        // The pay code second vri suf.
+        private string _payCodeSecondVriSuf;
+
+        // The pay code thd vri suf.
+        private string _payCodeThdVriSuf;
+
+        // Init the specified id, price one, price two, pricethd, pcdone, pcdtwo and pcdthd.
+
+        /// <summary>
+        /// Init the specified id, info, priceOne, priceTwo, pricethd, pcdone, pcdtwo and pcdthd.
+        /// </summary>
+        /// <description>
+        /// 构造函数，带8个参数，初始化
+        /// </description>
+        /// <param name="id">Identifier.</param>
+        /// <param name="info">Info.</param>
+        /// <param name="priceOne">Price one.</param>
+        /// <param name="priceTwo">Price two.</param>
+        /// <param name="pricethd">Pricethd.</param>
+        /// <param name="pcdone">Pcdone.</param>
+        /// <param name="pcdtwo">Pcdtwo.</param>
+        /// <param name="pcdthd">Pcdthd.</param>
+        public RALREVANCzPayCode(int id, string info, int priceOne, int priceTwo, int pricethd,
+            string pcdone, string pcdtwo, string pcdthd)
+        {
+            // These empty-string defaults are overwritten a few lines below, so a null argument
+            // still leaves the field null; callers reading the pay codes or info should not assume
+            // they are non-null.
+            _infoVriSuf = string.Empty;
+            _payCodeOneVriSuf = string.Empty;
+            _payCodeSecondVriSuf = string.Empty;
+            _payCodeThdVriSuf = string.Empty;
+
+            // Arguments are stored as given, with no range or consistency checks: a zero or
+            // negative price, or a duplicate id, is kept as is.
+            _idVriSuf = id;
+            _infoVriSuf = info;
+            // Each price lines up with the pay code of the same position; priceOne goes with
+            // pcdone, priceTwo with pcdtwo and pricethd with pcdthd. Reordering one side without
+            // the other pairs a price with the wrong code.
+            _priceOneVriSuf = priceOne;
+            _priceSecondVriSuf = priceTwo;
+            _priceThdVriSuf = pricethd;
+            _payCodeOneVriSuf = pcdone;
+            _payCodeSecondVriSuf = pcdtwo;
+            _payCodeThdVriSuf = pcdthd;
+        }
+
+        // Gets the identifier vri suf.
+        // Sets the identifier vri suf.
+
+        /// <summary>
+        /// Gets the identifier vri suf.
+        /// </summary>
+        /// <value>The identifier vri suf.</value>
+        public int IdVriSuf
+        {
+            get {
+                return _idVriSuf;
+            }
+            set {
+                _idVriSuf = value;
+            }
+        }
+
+        // Gets the info vri suf.
+        // Sets the info vri suf.
+
+        /// <summary>
+        /// Gets the info vri suf.
+        /// </summary>
+        /// <value>The info vri suf.</value>
+        public string InfoVriSuf
+        {
+            get {
+                return _infoVriSuf;
+            }
+            set {
+                _infoVriSuf = value;
+            }
+        }
+
+        // Gets the price one vri suf.
+        // Sets the price one vri suf.
+
+        /// <summary>
+        /// Gets the price one vri suf.
+        /// </summary>
+        /// <value>The price one vri suf.</value>
+        public int PriceOneVriSuf
+        {
+            get {
+                return _priceOneVriSuf;
+            }
+            set {
+                _priceOneVriSuf = value;
+            }
+        }
+
+        // Gets the price second vri suf.
+        // Sets the price second vri suf.
+
+        /// <summary>
+        /// Gets the price second vri suf.
+        /// </summary>
+        /// <value>The price second vri suf.</value>
+        public int PriceSecondVriSuf
+        {
+            get {
+                return _priceSecondVriSuf;
+            }
+            set {
+                _priceSecondVriSuf = value;
+            }
+        }
+
+        // Gets the price thd vri suf.
+        // Sets the price thd vri suf.
+
+        /// <summary>
+        /// Gets the price thd vri suf.
+        /// </summary>
+        /// <value>The price thd vri suf.</value>
+        public int PriceThdVriSuf
+        {
+            get {
+                return _priceThdVriSuf;
+            }
+            set {
+                _priceThdVriSuf = value;
+            }
+        }
+
+        // Gets the pay code one vri suf.
+        // Sets the pay code one vri suf.
+
+        /// <summary>
+        /// Gets the pay code one vri suf.
+        /// </summary>
+        /// <value>The pay code one vri suf.</value>
+        public string PayCodeOneVriSuf
+        {
+            get {
+                return _payCodeOneVriSuf;
+            }
+            set {
+                _payCodeOneVriSuf = value;
+            }
+        }
+
+        // Gets the pay code second vri suf.
+        // Sets the pay code second vri suf.
+
+        /// <summary>
+        /// Gets the pay code second vri suf.
+        /// </summary>
+        /// <value>The pay code second vri suf.</value>
+        public string PayCodeSecondVriSuf
+        {
+            get {
+                return _payCodeSecondVriSuf;
+            }
+            set {
+                _payCodeSecondVriSuf = value;
+            }
+        }
+
+        // Gets the pay code thd vri suf.
+        // Sets the pay code thd vri suf.
+
+        /// <summary>
+        /// Gets the pay code thd vri suf.
+        /// </summary>
+        /// <value>The pay code thd vri suf.</value>
+        public string PayCodeThdVriSuf
+        {
+            get {
+                return _payCodeThdVriSuf;
+            }
+            set {
+                _payCodeThdVriSuf = value;
+            }
+        }
+    }
+}

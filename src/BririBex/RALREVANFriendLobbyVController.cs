@@ -1,0 +1,1627 @@
+namespace BririBex
+{
+    using ElteNo.CBase;
+    using TordaTia;
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using UnityEngine;
+    using XLua;
+
+    public class RALREVANFriendLobbyVController : RALREVANViewLocalBase
+    {
+        public event Action<string> functionVriSuf;
+        public Action openClubVriSuf;
+        private Transform FriendPanelVriSuf;
+        private Transform FriendPanel_BackOffVriSuf;
+        private Transform FriendPanel_RecordShowBtnVriSuf;
+        private Transform FriendPanel_RuleShowBtnVriSuf;
+        private Transform FriendPanel_JoinBtnVriSuf;
+        private Transform FriendPanel_CreatTableBtnVriSuf;
+        private Transform FriendPanel_CreatTable_CloseBtnVriSuf;
+        private Transform FriendPanel_KeyCode_CloseBtnVriSuf;
+        private Transform WxbtnFlushVriSuf;
+        private Transform Btn_storeVriSuf;
+        private Transform FriendPanel_CreatFriendRoomVriSuf;
+        private Transform FriendPanel_BtnDetailTipVriSuf;
+        private Transform WxHeadbFlushbtnVriSuf;
+        private Transform FriendPanel_ShareAgentCardBtnVriSuf;
+        private Transform FriendPanel_AgentCodeBtnVriSuf;
+        private Transform FriendPanel_IamAgentBtnVriSuf;
+        private Transform FriendPanel_ClubVriSuf;
+        private Transform RedDiamondVriSuf;
+        private Transform chatPlatform;
+        private List<GameObject> _friendrecordlistVriSuf;
+        private RALREVANPlayerPController _playerproxyVriSuf;
+        public Action openstoreVriSuf;
+        public Action<List<string>> joinfriendtableVriSuf;
+        public Action backgamelist;
+        private Texture defaultHeadIconVriSuf;
+        private List<string> friendcodeVriSuf;
+        private List<Transform> friendKeycodeVriSuf;
+        private GameObject btnShareAwardVriSuf;
+        private bool isShowPopVriSuf;
+        private int iShowPopCountVriSuf;
+        private int iCurrentShowPopCountVriSuf;
+        public GameObject btnFreeGem;
+        public Action leaveFriendHallVriSuf;
+        protected Transform GameRoomListVriSuf;
+        protected Transform FriendScoreVriSuf;
+        protected Transform BaseRoomVriSuf;
+        protected Transform userInfoVriSuf;
+        protected Transform camerScoreVriSuf;
+        protected Transform ftabRoomGridVriSuf;
+        protected Transform connectFriendHallfailVriSuf;
+        public Action<string> sendGetRoomUserListVriSuf;
+        public Action<string> sendGetRoomScoreVriSuf;
+        public Action<string> sendJoinRoomVriSuf;
+        private GameObject _goldTipVriSuf;
+        private bool ishowAwardTipsVriSuf;
+        private float awardtimerVriSuf;
+        public Action<int> onChangePlat;
+        private GameObject btn_buyuVriSuf;
+        private RALREVANCreateRoomPController createProxy;
+        private Transform tjianTou;
+        private string currentRecoreRoomNumber;
+
+        public RALREVANFriendLobbyVController(SSWYUIAsset asset) : base(asset)
+        {
+            this._friendrecordlistVriSuf = new List<GameObject>();
+            this.friendcodeVriSuf = new List<string>();
+            this.friendKeycodeVriSuf = new List<Transform>();
+            this.currentRecoreRoomNumber = string.Empty;
+        }
+
+        private void BtnFreeGemClick(GameObject go)
+        {
+            string s = ElteNo.GameHall.XDataMessage.m_GameClient.GetMyUserId();
+            string s2 = ElteNo.GameHall.XDataMessage.m_GameClient.GetMyMd5UserPsw();
+            string str3 = RALREVANAssetsManager.Instance.SvrConfig[(uint) 100100042].url;
+            string byID = RALREVANTextManager.Instance.GetByID("130255");
+            if (byID == string.Empty)
+            {
+                byID = "推广活动";
+            }
+            if ((((str3 != string.Empty) && (s != string.Empty)) && (s2 != string.Empty)) && (str3 != string.Empty))
+            {
+                str3 = str3 + "userid=" + s + "&userpsw=" + s2;
+            }
+            Main.instance.OpenWebPage(byID, str3, "关闭");
+        }
+
+        public void Prog_CloseInvitationPanel(GameObject go)
+        {
+        }
+
+        public void SetBtnFreeGemActive(bool active)
+        {
+            bool flag = active;
+            string byID = RALREVANTextManager.Instance.GetByID("260052");
+            if (flag && (byID == "1"))
+            {
+                flag = true;
+            }
+            else
+            {
+                flag = false;
+            }
+            this.btnFreeGem.SetActive(false);
+        }
+
+        private void SetShareBtnActive(GameObject btnShare, bool state)
+        {
+            string byID = RALREVANTextManager.Instance.GetByID("260020");
+            if (string.IsNullOrEmpty(byID))
+            {
+                btnShare.gameObject.SetActive(state);
+            }
+            else if (byID == "0")
+            {
+                btnShare.gameObject.SetActive(state);
+            }
+            else
+            {
+                btnShare.gameObject.SetActive(false);
+            }
+        }
+
+        public GameObject Root
+        {
+            get
+            {
+                return this._view;
+            }
+        }
+
+        protected override void Prog_InitView()
+        {
+            int num;
+            Transform child = null;
+            int num2;
+            Transform transform2 = null;
+            base.Prog_InitView();
+            this._playerproxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            this.createProxy = GameFacade.Instance.RetrieveProxy(PureMVC.Patterns.Proxy.NAME) as RALREVANCreateRoomPController;
+            this.friendcodeVriSuf.Clear();
+            this.friendKeycodeVriSuf.Clear();
+            this.FriendPanelVriSuf = this._view.transform.Find("FriendPage");
+            this.RedDiamondVriSuf = this._view.transform.Find("FriendPage/Red_Diamond");
+            this._goldTipVriSuf = this.FriendPanelVriSuf.Find("btn_gold/goldtips/goldtips").gameObject;
+            this.defaultHeadIconVriSuf = this.FriendPanelVriSuf.Find("BottomLeft/WxHeadIcon").gameObject.GetComponent<UITexture>().mainTexture;
+            this.FriendPanelVriSuf.Find("BottomLeft/WxHeadBox").gameObject.AddComponent<BoxCollider>();
+            UIEventListener.Get(this.FriendPanelVriSuf.Find("BottomLeft/WxHeadBox").gameObject).onClick += new UIEventListener.VoidDelegate(this.OpenUserInfo);
+            this.FriendPanelVriSuf.Find("BottomLeft/WxHeadBox").GetComponent<UIWidget>().autoResizeBoxCollider = false;
+            this.FriendPanelVriSuf.Find("BottomLeft/WxHeadBox").GetComponent<UIWidget>().autoResizeBoxCollider = true;
+            this.FriendPanelVriSuf.Find("BottomLeft/WxHeadBox").GetComponent<BoxCollider>().size = new Vector3(88f, 88f, 0f);
+            this.FriendPanel_BackOffVriSuf = this.FriendPanelVriSuf.Find("BackOff");
+            EffectButtonEvent.Get(this.FriendPanel_BackOffVriSuf.gameObject).SetTarget(this.FriendPanel_BackOffVriSuf.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_BackOffVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_BackOffGameListPanelFromFriendHall));
+            this.FriendPanel_RecordShowBtnVriSuf = this.FriendPanelVriSuf.Find("RecordShowBtn");
+            EffectButtonEvent.Get(this.FriendPanel_RecordShowBtnVriSuf.gameObject).SetTarget(this.FriendPanel_RecordShowBtnVriSuf.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_RecordShowBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShowRecordList));
+            this.FriendPanel_RuleShowBtnVriSuf = this.FriendPanelVriSuf.Find("RuleShowBtn");
+            EffectButtonEvent.Get(this.FriendPanel_RuleShowBtnVriSuf.gameObject).SetTarget(this.FriendPanel_RuleShowBtnVriSuf.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_RuleShowBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShowRuleHelp));
+            this.FriendPanel_JoinBtnVriSuf = this.FriendPanelVriSuf.Find("MainBK/JoinGame");
+            EffectButtonEvent.Get(this.FriendPanel_JoinBtnVriSuf.gameObject).SetTarget(this.FriendPanel_JoinBtnVriSuf.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_JoinBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_JoinIn));
+            this.FriendPanel_CreatTableBtnVriSuf = this.FriendPanelVriSuf.Find("MainBK/CreateRoom");
+            EffectButtonEvent.Get(this.FriendPanel_CreatTableBtnVriSuf.gameObject).SetTarget(this.FriendPanel_CreatTableBtnVriSuf.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_CreatTableBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_CreateFriendTable));
+            this.FriendPanel_ShareAgentCardBtnVriSuf = this.FriendPanelVriSuf.Find("BottomLeft/WxUserID/btnShareCard");
+            EffectButtonEvent.Get(this.FriendPanel_ShareAgentCardBtnVriSuf.gameObject).SetTarget(this.FriendPanel_ShareAgentCardBtnVriSuf.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_ShareAgentCardBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickAgentCard));
+            this.FriendPanel_AgentCodeBtnVriSuf = this.FriendPanelVriSuf.Find("BottomRight/Btn_AgentCode/Sprite");
+            EffectButtonEvent.Get(this.FriendPanel_AgentCodeBtnVriSuf.gameObject).SetTarget(this.FriendPanel_AgentCodeBtnVriSuf.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_AgentCodeBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickAgentCode));
+            this.FriendPanel_IamAgentBtnVriSuf = this.FriendPanelVriSuf.Find("BottomRight/Btn_IamAgent/Sprite");
+            EffectButtonEvent.Get(this.FriendPanel_IamAgentBtnVriSuf.gameObject).SetTarget(this.FriendPanel_IamAgentBtnVriSuf.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_IamAgentBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickIamAgent));
+            this.FriendPanel_ClubVriSuf = this.FriendPanelVriSuf.Find("MainBK/Btn_Club");
+            EffectButtonEvent.SetButtonCallBack(this.FriendPanel_ClubVriSuf.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickCLub), true);
+            this.FriendPanel_ClubVriSuf.gameObject.SetActive(RALREVANTextManager.Instance.GetByID("260045") != "0");
+            this.FriendPanel_KeyCode_CloseBtnVriSuf = this.FriendPanelVriSuf.Find("KeyCode/CloseBtn");
+            EffectButtonEvent.Get(this.FriendPanel_KeyCode_CloseBtnVriSuf.gameObject).SetTarget(this.FriendPanel_KeyCode_CloseBtnVriSuf.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_KeyCode_CloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_CloseKeyCode));
+            this.WxHeadbFlushbtnVriSuf = this.FriendPanelVriSuf.Find("BottomLeft/WxUserID/btnFlush");
+            this.WxHeadbFlushbtnVriSuf.gameObject.SetActive(false);
+            this.WxHeadbFlushbtnVriSuf.gameObject.SetActive(false);
+            this.Btn_storeVriSuf = this.FriendPanelVriSuf.Find("BottomLeft/Diamonds/btn_store");
+            EffectButtonEvent.Get(this.Btn_storeVriSuf.gameObject).SetTarget(this.Btn_storeVriSuf.gameObject);
+            EffectButtonEvent.Get(this.Btn_storeVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OpenStore));
+            Transform button = this.FriendPanelVriSuf.Find("Btn_FreeGem/Btn_FreeGem");
+            this.btnFreeGem = RALREVANPackageGiftMController.GetBtnFreeGem(button);
+            EffectButtonEvent.SetButtonCallBack(this.btnFreeGem, false, new ButtonEvent.VoidDelegatePressFinish(this.BtnFreeGemClick), true);
+            for (num = 0; num <= 11; num++)
+            {
+                child = this.FriendPanelVriSuf.Find("KeyCode/keyboard").GetChild(num);
+                UIEventListener.Get(child.gameObject).onClick = new UIEventListener.VoidDelegate(this.Prog_KeyCodeBtnEvent);
+            }
+            for (num2 = 0; num2 <= 5; num2++)
+            {
+                transform2 = this.FriendPanelVriSuf.FindChild("KeyCode/sidebar").GetChild(num2);
+                transform2.FindChild("Label").GetComponent<UILabel>().text = string.Empty;
+                this.friendKeycodeVriSuf.Add(transform2);
+            }
+            this.GameRoomListVriSuf = this.FriendPanelVriSuf.Find("GameRoomList");
+            this.FriendScoreVriSuf = this.FriendPanelVriSuf.Find("FriendScore");
+            this.BaseRoomVriSuf = this.GameRoomListVriSuf.Find("ScrollViewList/BaseRoom");
+            this.connectFriendHallfailVriSuf = this.GameRoomListVriSuf.Find("connectfail");
+            this.connectFriendHallfailVriSuf.gameObject.SetActive(false);
+            this.userInfoVriSuf = this.GameRoomListVriSuf.Find("userInfo");
+            this.camerScoreVriSuf = this.FriendScoreVriSuf.Find("camerScore");
+            this.GameRoomListVriSuf.Find("NoRoom").gameObject.SetActive(true);
+            EffectButtonEvent.Get(this.connectFriendHallfailVriSuf.Find("btnReconect").gameObject).SetTarget(this.connectFriendHallfailVriSuf.Find("btnReconect").gameObject);
+            EffectButtonEvent.Get(this.connectFriendHallfailVriSuf.Find("btnReconect").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
+            this.ftabRoomGridVriSuf = this.GameRoomListVriSuf.Find("ScrollViewList/Grid");
+            EffectButtonEvent.Get(this.FriendPanelVriSuf.Find("btn_gold").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
+            EffectButtonEvent.Get(this.FriendPanelVriSuf.Find("btn_gold").gameObject).SetTarget(this.FriendPanelVriSuf.Find("btn_gold").gameObject);
+            EffectButtonEvent.Get(this.FriendPanelVriSuf.Find("MoreBtn").gameObject).SetTarget(this.FriendPanelVriSuf.Find("MoreBtn").gameObject);
+            EffectButtonEvent.Get(this.FriendPanelVriSuf.Find("MoreBtn").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
+            GameObject btnShare = this.FriendPanelVriSuf.Find("btn_share").gameObject;
+            this.SetShareBtnActive(btnShare, true);
+            EffectButtonEvent.Get(btnShare).SetTarget(btnShare);
+            EffectButtonEvent.Get(btnShare).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
+            Transform transform4 = this.FriendPanelVriSuf.Find("share_award/share_award");
+            this.btnShareAwardVriSuf = RALREVANPackageGiftMController.GetBtnShareAwardFriend(transform4);
+            EffectButtonEvent.SetButtonCallBack(this.btnShareAwardVriSuf, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress), false);
+            this.Prog_ShowShareAward();
+            EffectButtonEvent.Get(this.FriendPanelVriSuf.Find("BottomLeft/Btn_BackPack").gameObject).SetTarget(this.FriendPanelVriSuf.Find("BottomLeft/Btn_BackPack").gameObject);
+            EffectButtonEvent.Get(this.FriendPanelVriSuf.Find("BottomLeft/Btn_BackPack").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
+            EffectButtonEvent.Get(this.FriendPanelVriSuf.Find("GameRoomList/btnFlushRoomList").gameObject).SetTarget(this.FriendPanelVriSuf.Find("GameRoomList/btnFlushRoomList").gameObject);
+            EffectButtonEvent.Get(this.FriendPanelVriSuf.Find("GameRoomList/btnFlushRoomList").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
+            EffectButtonEvent.SetButtonCallBack(this.FriendScoreVriSuf.Find("score/btminfo/btnDeleate").gameObject, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_DeleteCurrentRecord), false);
+            EffectButtonEvent.SetButtonCallBack(this.FriendScoreVriSuf.Find("score/btminfo/btnshare").gameObject, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShareCurrentRecord), false);
+            this.chatPlatform = this.GameRoomListVriSuf.Find("chatPlatform");
+            this.chatPlatform.gameObject.SetActive(false);
+            Main.updateEvent += new Action(this.Prog_TimeAwardUpdata);
+            this.SetBtnFreeGemActive(true);
+        }
+
+        public void CloseShareAwardTip()
+        {
+            if (this._view != null)
+            {
+                this.btnShareAwardVriSuf.transform.Find("Tip").gameObject.SetActive(false);
+            }
+        }
+
+        public void Prog_ShowShareAward()
+        {
+            string byID = RALREVANTextManager.Instance.GetByID("260038");
+            if ((byID != "0") && (byID != "2"))
+            {
+                this.btnShareAwardVriSuf.SetActive(false);
+                return;
+            }
+            if (GameClient.hall_userinfo[9] == 1)
+            {
+                this.btnShareAwardVriSuf.SetActive(false);
+                return;
+            }
+            this.btnShareAwardVriSuf.SetActive(false);
+        }
+
+        private void Prog_AlertConfirm_CallBack()
+        {
+            if (this.currentRecoreRoomNumber != string.Empty)
+            {
+                FrdCenterClient.ReMoveFriendRoom(this.currentRecoreRoomNumber);
+                this.Prog_ShowFriendRoomList();
+                this.currentRecoreRoomNumber = string.Empty;
+                this.FriendScoreVriSuf.gameObject.SetActive(false);
+            }
+        }
+
+        private void Prog_AlertCancle_CallBack()
+        {
+        }
+
+        private void Prog_AlertMatchEnd_CallBack()
+        {
+        }
+
+        private void Prog_BackOffGameListPanelFromFriendHall(GameObject go)
+        {
+            if (this.leaveFriendHallVriSuf != null)
+            {
+                this.leaveFriendHallVriSuf();
+            }
+        }
+
+        public void Prog_ShareCurrentRecord(GameObject go)
+        {
+            Camera cam = this.FriendScoreVriSuf.transform.Find("camerScore").GetComponent<Camera>();
+            Main.instance.StartCoroutine(this.Prog_DelayCaptureCamera(cam, "desktop"));
+        }
+
+        private IEnumerator Prog_DelayCaptureCamera(Camera cam, string act)
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(1);
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("CaptureCamera", 99);
+            cam.gameObject.SetActive(true);
+            yield return new WaitForSeconds(0.3f);
+            byte[] pic_btyes = this.Prog_CaptureCamera(cam, new Rect(0f, 0f, 742f, 484f));
+            cam.gameObject.SetActive(false);
+            SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(200);
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("CaptureCamera");
+            if (act == "hy")
+            {
+                GameFacade.Instance.SendNotification("open wechat share to friend", pic_btyes);
+            }
+            else if (act == "desktop")
+            {
+                GameFacade.Instance.SendNotification("save picture to desktop", new PictureInfo(new PictureInfo.SavePictureDelegate(this.Prog_SavePhotoDeskTopCallBack), pic_btyes));
+            }
+        }
+
+        private byte[] Prog_CaptureCamera(Camera camera, Rect rect)
+        {
+            RenderTexture renderTexture = new RenderTexture((int) rect.width, (int) rect.height, 0);
+            camera.targetTexture = renderTexture;
+            camera.Render();
+            RenderTexture.active = renderTexture;
+            Texture2D tex = new Texture2D((int) rect.width, (int) rect.height, TextureFormat.RGB24, false);
+            tex.ReadPixels(rect, 0, 0);
+            tex.Apply();
+            camera.targetTexture = null;
+            RenderTexture.active = null;
+            UnityEngine.Object.Destroy(renderTexture);
+            return tex.EncodeToPNG();
+        }
+
+        private IEnumerator Prog_DelaySetFlushBtn()
+        {
+            yield return new WaitForSeconds(5f);
+            if (this.WxHeadbFlushbtnVriSuf != null)
+            {
+                this.WxHeadbFlushbtnVriSuf.GetComponent<UISprite>().spriteName = "刷新";
+                this.WxHeadbFlushbtnVriSuf.GetComponent<UnityEngine.BoxCollider>().enabled = true;
+            }
+        }
+
+        public void Prog_DeleteCurrentRecord(GameObject go)
+        {
+            if (EffectButtonEvent.Get(go).parameter != null)
+            {
+                this.currentRecoreRoomNumber = EffectButtonEvent.Get(go).parameter.ToString();
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350096"), RALREVANTextManager.Instance.GetByID("350097"), RALREVANTextManager.Instance.GetByID("350098"), RALREVANTextManager.Instance.GetByID("350099"), new Action(this.Prog_AlertCancle_CallBack), new Action(this.Prog_AlertConfirm_CallBack), BtnColor.red, BtnColor.green, true));
+            }
+        }
+
+        private void Prog_OpenStore(GameObject go)
+        {
+            if (this.openstoreVriSuf != null)
+            {
+                this.openstoreVriSuf();
+            }
+        }
+
+        private void Prog_SavePhotoDeskTopCallBack(bool state)
+        {
+            if (state)
+            {
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160017"), RALREVANTextManager.Instance.GetByID("160018"), new Action(this.Prog_AlertMatchEnd_CallBack)));
+            }
+            else
+            {
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160034"), RALREVANTextManager.Instance.GetByID("160018"), new Action(this.Prog_AlertMatchEnd_CallBack)));
+            }
+        }
+
+        private void Prog_SendWxAuthorizationCall()
+        {
+            GameFacade.Instance.SendNotification("openwechatauth", "refreshWxInfo");
+        }
+
+        private IEnumerator Prog_StartTimeGetFriendHallListMask()
+        {
+            yield return new WaitForSeconds(20f);
+            this.Prog_UnLockGetFriendHallListMask();
+        }
+
+        private IEnumerator Prog_WaiteJoinFriendRoom()
+        {
+            yield return new WaitForSeconds(0.5f);
+            GPSManager.Instance.SendBeforeJoin();
+            this.joinfriendtableVriSuf(this.friendcodeVriSuf);
+            this.Prog_InitKeyCode();
+            this.Prog_SetFriendKeyCode(false);
+        }
+
+        public void Prog_Active(bool bactive)
+        {
+            this._view.SetActive(bactive);
+            if (bactive && (this._view != null))
+            {
+                this.Prog_SetWxHeadIcon();
+            }
+        }
+
+        public void Prog_ClickAgentCard(GameObject go)
+        {
+            GameFacade.Instance.SendNotification("AgentCodeMediatorshow card");
+        }
+
+        public void Prog_ClickAgentCode(GameObject go)
+        {
+            GameFacade.Instance.SendNotification("AgentCodeMediatorshow code");
+        }
+
+        public void Prog_ClickCLub(GameObject go)
+        {
+            this.openClubVriSuf();
+        }
+
+        public void Prog_ClickIamAgent(GameObject go)
+        {
+            GameFacade.Instance.SendNotification("AgentCodeMediatorshow i am agent");
+        }
+
+        public void Prog_JoinIn(GameObject go)
+        {
+            RALREVANInputMng.instance.Add(this.FriendPanel_KeyCode_CloseBtnVriSuf.gameObject, new Action<GameObject>(this.Prog_CloseKeyCode));
+            this.GameRoomListVriSuf.Find("userInfo").gameObject.SetActive(false);
+            this.Prog_ShowKeyCode();
+            this.Prog_InitKeyCode();
+            PureSingleton<RALREVANUtilityTools>.Instance.GetLocation();
+        }
+
+        public void Prog_CloseCreateAndJoinFriendTableUI()
+        {
+            if (this._view != null)
+            {
+                this.FriendPanelVriSuf.Find("KeyCode").gameObject.SetActive(false);
+            }
+        }
+
+        public void Prog_CloseFriendScore(GameObject go)
+        {
+            this.FriendScoreVriSuf.gameObject.SetActive(false);
+        }
+
+        private void Prog_CloseKeyCode(GameObject go)
+        {
+            if (this.friendcodeVriSuf.Count != 6)
+            {
+                this.FriendPanelVriSuf.Find("KeyCode").gameObject.SetActive(false);
+            }
+        }
+
+        public void Prog_CreateFriendTable(GameObject go)
+        {
+            if (this.functionVriSuf != null)
+            {
+                this.functionVriSuf(go.name);
+            }
+        }
+
+        public void Prog_CreatFriendRecordLits(string gameid)
+        {
+            int num;
+            GameObject obj2;
+            int num2;
+            int num3;
+            int num4;
+            int num5;
+            int num6;
+            int num7;
+            FriendGameReco reco;
+            string[] strArray;
+            string str;
+            string str2;
+            int num8;
+            string str3;
+            this.Prog_DectoryFriendRecordListItem();
+            num = 0;
+            this.FriendPanelVriSuf.Find("Record/HistoricalRecord/ScrollView/Grid").localPosition = new Vector3(0f, 199f, 0f);
+            if (RALREVANRoomPController.friendgamerecoVriSuf[gameid] != null)
+            {
+                num3 = 0;
+                while (num3 < RALREVANRoomPController.friendgamerecoVriSuf[gameid].Count)
+                {
+                    obj2 = UnityEngine.Object.Instantiate<GameObject>(this.FriendPanelVriSuf.Find("Record/HistoricalRecord/Item").gameObject);
+                    obj2.transform.parent = this.FriendPanelVriSuf.Find("Record/HistoricalRecord/ScrollView/Grid");
+                    num4 = this._friendrecordlistVriSuf.Count;
+                    if (num4.ToString().Length == 1)
+                    {
+                        GameObject obj3 = obj2;
+                        num5 = this._friendrecordlistVriSuf.Count;
+                        obj3.name = "000" + num5.ToString();
+                    }
+                    else
+                    {
+                        num6 = this._friendrecordlistVriSuf.Count;
+                        if (num6.ToString().Length == 2)
+                        {
+                            GameObject obj4 = obj2;
+                            num7 = this._friendrecordlistVriSuf.Count;
+                            obj4.name = "00" + num7.ToString();
+                        }
+                        else
+                        {
+                            num8 = this._friendrecordlistVriSuf.Count;
+                            if (num8.ToString().Length == 3)
+                            {
+                                GameObject obj5 = obj2;
+                                num2 = this._friendrecordlistVriSuf.Count;
+                                obj5.name = "0" + num2.ToString();
+                            }
+                            else
+                            {
+                                GameObject local1 = obj2;
+                                num2 = this._friendrecordlistVriSuf.Count;
+                                local1.name = num2.ToString();
+                            }
+                        }
+                    }
+                    obj2.transform.localScale = Vector3.one;
+                    obj2.transform.localPosition = Vector3.zero;
+                    reco = RALREVANRoomPController.friendgamerecoVriSuf[gameid][num3];
+                    this.Prog_SetLabel(obj2.transform.FindChild("gameid").gameObject, reco.gameid);
+                    this.Prog_SetLabel(obj2.transform.FindChild("room_num/text").gameObject, reco.room_num);
+                    strArray = reco.room_info.Split(new char[] { '，' });
+                    str = string.Empty;
+                    str = str + strArray[0];
+                    if (!str.Contains(")"))
+                    {
+                        str = str + ")";
+                    }
+                    this.Prog_SetLabel(obj2.transform.FindChild("room_info/text").gameObject, str.Replace("(0", "(1"));
+                    this.Prog_SetLabel(obj2.transform.FindChild("game_time/text").gameObject, reco.game_time);
+                    str2 = string.Empty;
+                    for (num8 = 0; num8 < reco.game_user.Count; num8++)
+                    {
+                        if (reco.game_score[num8] > 0)
+                        {
+                            str3 = "[197d01]+";
+                        }
+                        else if (reco.game_score[num8] == 0)
+                        {
+                            str3 = "[423c38]";
+                        }
+                        else
+                        {
+                            str3 = "[b71216]";
+                        }
+                        num7 = 12;
+                        if (reco.game_user[num8].Length < num7)
+                        {
+                            num7 = reco.game_user[num8].Length;
+                        }
+                        str2 = str2 + "[423c38]" + reco.game_user[num8].Substring(0, num7) + "[-]";
+                        if (reco.room_owner_site == num8)
+                        {
+                            str2 = str2 + "[bc7e26](房主)[-]";
+                        }
+                        if (reco.winner_site == num8)
+                        {
+                            str2 = str2 + "[bc7e26](大赢家)[-]";
+                        }
+                        str2 = str2 + "[423c38]:[-]   " + str3 + reco.game_score[num8] + "[-]\n";
+                    }
+                    this.Prog_SetLabel(obj2.transform.FindChild("room_owner/text").gameObject, str2);
+                    this._friendrecordlistVriSuf.Add(obj2);
+                    num++;
+                    num3++;
+                }
+            }
+            if (num <= 1)
+            {
+                this.FriendPanelVriSuf.Find("Record/HistoricalRecord/contentBody").GetComponent<UIDragScrollView>().enabled = false;
+            }
+            else
+            {
+                this.FriendPanelVriSuf.Find("Record/HistoricalRecord/contentBody").GetComponent<UIDragScrollView>().enabled = true;
+            }
+            this.FriendPanelVriSuf.Find("Record/HistoricalRecord").gameObject.SetActive(true);
+            this.FriendPanelVriSuf.Find("Record/HistoricalRecord/ScrollView/Grid").GetComponent<UIGrid>().repositionNow = true;
+            this.FriendPanelVriSuf.Find("Record/HistoricalRecord/Scroll Bar").GetComponent<UIScrollBar>().value = 0f;
+        }
+
+        private void Prog_DectoryFriendRecordListItem()
+        {
+            for (int i = 0; i < this._friendrecordlistVriSuf.Count; i++)
+            {
+                UnityEngine.Object.Destroy(this._friendrecordlistVriSuf[i]);
+            }
+            this._friendrecordlistVriSuf.Clear();
+        }
+
+        public bool Prog_DateDiff(DateTime DateTime1, DateTime DateTime2)
+        {
+            TimeSpan span = new TimeSpan(DateTime1.Ticks).Subtract(new TimeSpan(DateTime2.Ticks));
+            if (span.Duration().Days > 0)
+            {
+                return true;
+            }
+            return false;
+        }
+
+        public void CloseAwardTip()
+        {
+            if (this._goldTipVriSuf.activeSelf)
+            {
+                this._goldTipVriSuf.SetActive(false);
+            }
+            this.Prog_DectroyUpdateEvent();
+        }
+
+        public void Prog_DectroyUpdateEvent()
+        {
+            Main.updateEvent -= new Action(this.Prog_TimeAwardUpdata);
+        }
+
+        private void Prog_SetTtpText(Transform go, string text)
+        {
+            go.Find("tip").gameObject.SetActive(true);
+            if (int.Parse(text) > 99)
+            {
+                text = "99";
+            }
+            go.Find("tip").Find("Label").GetComponent<UILabel>().text = text;
+        }
+
+        private void Prog_onPress(GameObject go)
+        {
+            if (RALREVANStorePController.CanSumitForm() && (this.functionVriSuf != null))
+            {
+                this.functionVriSuf(go.name);
+            }
+        }
+
+        private void Prog_InitKeyCode()
+        {
+            this.Prog_InputKeyCodeReinput();
+        }
+
+        private void Prog_InputKeyCodeDelete()
+        {
+            if (this.friendcodeVriSuf.Count > 0)
+            {
+                int index = this.friendcodeVriSuf.Count - 1;
+                this.friendcodeVriSuf.RemoveAt(index);
+                this.Prog_KeyCodeInput();
+            }
+        }
+
+        private void Prog_InputKeyCodeNum(string num)
+        {
+            this.friendcodeVriSuf.Add(num);
+            this.Prog_KeyCodeInput();
+            if ((this.friendcodeVriSuf.Count == 6) && (this.joinfriendtableVriSuf != null))
+            {
+                Main.instance.StartCoroutine(this.Prog_WaiteJoinFriendRoom());
+            }
+        }
+
+        private void Prog_InputKeyCodeReinput()
+        {
+            this.friendcodeVriSuf.Clear();
+            this.Prog_KeyCodeInput();
+        }
+
+        private void Prog_KeyCodeBtnEvent(GameObject go)
+        {
+            if (this.friendcodeVriSuf.Count != 6)
+            {
+                string name = go.transform.GetChild(0).name;
+                switch (name)
+                {
+                    case "0":
+                    case "1":
+                    case "2":
+                    case "3":
+                    case "4":
+                    case "5":
+                    case "6":
+                    case "7":
+                    case "8":
+                    case "9":
+                        this.Prog_InputKeyCodeNum(name);
+                        return;
+
+                    case "11":
+                        this.Prog_InputKeyCodeDelete();
+                        return;
+
+                    case "12":
+                        this.Prog_InputKeyCodeReinput();
+                        return;
+                }
+            }
+        }
+
+        private void Prog_KeyCodeInput()
+        {
+            for (int i = 0; i < 6; i++)
+            {
+                if (this.friendcodeVriSuf.Count > i)
+                {
+                    this.friendKeycodeVriSuf[i].FindChild("Label").GetComponent<UILabel>().text = this.friendcodeVriSuf[i];
+                }
+                else
+                {
+                    this.friendKeycodeVriSuf[i].FindChild("Label").GetComponent<UILabel>().text = string.Empty;
+                }
+            }
+        }
+
+        private void Prog_OnClickRoomInfo(GameObject go)
+        {
+            if ((go != null) && (this.sendJoinRoomVriSuf != null))
+            {
+                this.sendJoinRoomVriSuf(go.transform.Find("Label").GetComponent<UILabel>().text);
+            }
+        }
+
+        private void Prog_OnClickUserinfo(GameObject go)
+        {
+            this.GameRoomListVriSuf.Find("userInfo").gameObject.SetActive(false);
+        }
+
+        private void Prog_OnScrollviewDragFinish()
+        {
+            if ((this.ftabRoomGridVriSuf.childCount > 0) && (this.ftabRoomGridVriSuf.childCount < 5))
+            {
+                this.GameRoomListVriSuf.Find("RoomListBar").GetComponent<UIScrollBar>().value = 0f;
+            }
+        }
+
+        public void Prog_RefreshPupMsgCount()
+        {
+            int[] pup_msgcount = MyTableInfo.pup_msgcount;
+            for (int i = 0; i < 5; i++)
+            {
+                int num2 = pup_msgcount[i];
+                if (i == 1)
+                {
+                    if (num2 > 0)
+                    {
+                        this.ishowAwardTipsVriSuf = true;
+                        GameFacade.Instance.SendNotification("deal lobby messagebox");
+                        this.FriendPanelVriSuf.Find("btn_gold").Find("tip").gameObject.SetActive(true);
+                        this.Prog_SetTtpText(this.FriendPanelVriSuf.Find("btn_gold"), num2.ToString());
+                        Main.instance.StartCoroutine(this.Prog_SetAwradTips());
+                    }
+                    else
+                    {
+                        this.ishowAwardTipsVriSuf = false;
+                        this.FriendPanelVriSuf.Find("btn_gold").Find("tip").gameObject.SetActive(false);
+                    }
+                }
+            }
+        }
+
+        public IEnumerator Prog_SetAwradTips()
+        {
+            bool isshow = this.ishowAwardTipsVriSuf;
+            yield return new WaitForSeconds(0.6f);
+            if (this._view != null)
+            {
+                bool flag = true;
+                string str = PlayerPrefs.GetString("AwradTipsTime", string.Empty);
+                if (str == string.Empty)
+                {
+                    flag = true;
+                }
+                else
+                {
+                    DateTime time = Convert.ToDateTime(str);
+                    flag = this.Prog_DateDiff(time, DateTime.Now);
+                }
+                if (isshow && flag)
+                {
+                    this.awardtimerVriSuf = 0f;
+                    if (this.FriendPanelVriSuf.gameObject.activeInHierarchy)
+                    {
+                        this.FriendPanelVriSuf.Find("btn_gold/goldtips/goldtips").gameObject.SetActive(isshow);
+                        PlayerPrefs.SetString("AwradTipsTime", DateTime.Now.ToString());
+                        PlayerPrefs.Save();
+                    }
+                }
+            }
+        }
+
+        private void Prog_SendGetFtbRoomUserList(GameObject go)
+        {
+            if (go != null)
+            {
+                this.tjianTou = go.transform;
+                string text = go.transform.Find("Label").GetComponent<UILabel>().text;
+                FriendRoomObj friendRoomByRoomNum = FrdCenterClient.GetFriendRoomByRoomNum(text);
+                if (friendRoomByRoomNum != null)
+                {
+                    if (friendRoomByRoomNum.info_step >= 1)
+                    {
+                        this.Prog_ShowFtbRoomUserList(text);
+                    }
+                    else
+                    {
+                        this.Prog_ShowGetFriendHallListMask();
+                        this.sendGetRoomUserListVriSuf(text);
+                    }
+                }
+                else
+                {
+                    this.Prog_ShowGetFriendHallListMask();
+                    this.sendGetRoomUserListVriSuf(text);
+                }
+            }
+        }
+
+        private void Prog_SendGetRoomScore(GameObject go)
+        {
+            if (go != null)
+            {
+                string text = go.transform.Find("Label").GetComponent<UILabel>().text;
+                FriendRoomObj friendRoomByRoomNum = FrdCenterClient.GetFriendRoomByRoomNum(text);
+                if (friendRoomByRoomNum != null)
+                {
+                    if (friendRoomByRoomNum.info_step > 1)
+                    {
+                        this.Prog_ShowRoomScores(text);
+                    }
+                    else
+                    {
+                        this.Prog_ShowGetFriendHallListMask();
+                        this.sendGetRoomScoreVriSuf(text);
+                    }
+                }
+                else
+                {
+                    this.Prog_ShowGetFriendHallListMask();
+                    this.sendGetRoomScoreVriSuf(text);
+                }
+            }
+        }
+
+        private void Prog_SendInviteFriend(GameObject go)
+        {
+            if ((go != null) && (this.functionVriSuf != null))
+            {
+                RALREVANSharePController controller = GameFacade.Instance.RetrieveProxy("ShareProxy") as RALREVANSharePController;
+                controller.copyTypeVriSuf = 2;
+                controller.roomNumVriSuf = go.transform.Find("Label").GetComponent<UILabel>().text;
+                this.functionVriSuf(go.transform.parent.name);
+            }
+        }
+
+        private void Prog_SendJoinRoomFromList(GameObject go)
+        {
+            if (go != null)
+            {
+                this.sendJoinRoomVriSuf(go.transform.Find("Label").GetComponent<UILabel>().text);
+            }
+        }
+
+        public void Prog_SetFriendPanelState(bool state)
+        {
+            if (this.FriendPanelVriSuf != null)
+            {
+                this.FriendPanelVriSuf.gameObject.SetActive(state);
+            }
+        }
+
+        private void Prog_SetFriendTable(bool show)
+        {
+            this.FriendPanelVriSuf.Find("CreatTable").gameObject.SetActive(show);
+        }
+
+        private void Prog_SetFriendKeyCode(bool bshow)
+        {
+            this.FriendPanelVriSuf.Find("KeyCode").gameObject.SetActive(bshow);
+        }
+
+        private void Prog_SetLabel(GameObject g, string txt)
+        {
+            UILabel component = g.GetComponent<UILabel>();
+            component.text = txt;
+            component.MarkAsChanged();
+        }
+
+        private void Prog_SetWxHeadIcon()
+        {
+            GameObject headIcon = this.FriendPanelVriSuf.Find("BottomLeft/WxHeadIcon").gameObject;
+            string wxUserImage = FriendTable.GetWxUserImage();
+            if (headIcon.GetComponent<UITexture>())
+            {
+                headIcon.GetComponent<UITexture>().mainTexture = this.defaultHeadIconVriSuf;
+            }
+            PureSingleton<RALREVANUtilityTools>.Instance.LoadHeadImg(wxUserImage, headIcon, IMGSIZE.Small);
+        }
+
+        public void Prog_UpdateWxInfo()
+        {
+            if (this._view != null)
+            {
+                this.Prog_SetWxUserName();
+                this.Prog_SetWxHeadIcon();
+            }
+        }
+
+        public void Prog_SetDiamonds()
+        {
+            if (this._view != null)
+            {
+                int myDiamond = GameClient.GetMyDiamond();
+                GameObject diamondText = this.FriendPanelVriSuf.Find("BottomLeft/Diamonds/bg/text").gameObject;
+                diamondText.GetComponent<UILabel>().text = myDiamond.ToString();
+            }
+        }
+
+        private void OpenUserInfo(GameObject go)
+        {
+            GameFacade.Instance.SendNotification("open user info", 0);
+        }
+
+        private void Prog_SetWxUserName()
+        {
+            string str = FriendTable.GetWxUserName();
+            this.FriendPanelVriSuf.Find("BottomLeft/WxUserID/text").GetComponent<UILabel>().text = str.Replace(" ", string.Empty);
+            RALREVANPlayerPController controller = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            this.FriendPanelVriSuf.Find("BottomLeft/WxUserID/id").GetComponent<UILabel>().text = controller.MyInfo.UserIDVriSuf;
+        }
+
+        public void Prog_ShowConnectFriendHallFail()
+        {
+            if (this._view != null)
+            {
+                this.FriendPanelVriSuf.Find("GameRoomList/btnFlushRoomList").gameObject.SetActive(false);
+                if (this.ftabRoomGridVriSuf.childCount > 0)
+                {
+                    NGUITools.DestroyChildren(this.ftabRoomGridVriSuf);
+                }
+                this.GameRoomListVriSuf.Find("NoRoom").gameObject.SetActive(false);
+                this.connectFriendHallfailVriSuf.Find("btnReconect").gameObject.SetActive(true);
+                this.connectFriendHallfailVriSuf.Find("Label").gameObject.SetActive(true);
+                this.connectFriendHallfailVriSuf.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350100");
+                this.Prog_ShowConnectFriendHallFailLoading(false);
+                this.connectFriendHallfailVriSuf.gameObject.SetActive(true);
+            }
+        }
+
+        public void Prog_ShowConnectFriendHallFailLoading(bool show)
+        {
+            if (this._view != null)
+            {
+                this.connectFriendHallfailVriSuf.Find("loading").gameObject.SetActive(show);
+                this.connectFriendHallfailVriSuf.Find("btnReconect").gameObject.SetActive(!show);
+                this.connectFriendHallfailVriSuf.Find("Label").gameObject.SetActive(!show);
+            }
+        }
+
+        public void Prog_HideConnectFail()
+        {
+            if (this._view != null)
+            {
+                this.FriendPanelVriSuf.Find("GameRoomList/btnFlushRoomList").gameObject.SetActive(true);
+                this.connectFriendHallfailVriSuf.gameObject.SetActive(false);
+            }
+        }
+
+        public void Prog_ShowFriendPanelUI()
+        {
+            if (this._view != null)
+            {
+                this.Prog_ShowFriendTableTip();
+                string[] strArray = RALREVANTextManager.Instance.GetByID("260035").Split(new char[] { ';' });
+                string yh_code = FriendYhCode.yh_code;
+                this.FriendPanelVriSuf.Find("titel").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("打牌吧titel");
+                this.FriendPanelVriSuf.Find("titel").GetComponent<UITexture>().MakePixelPerfect();
+                if (RALREVANTextManager.Instance.GetByID("260032").Equals("0"))
+                {
+                    this.FriendPanel_ShareAgentCardBtnVriSuf.gameObject.SetActive(false);
+                    this.FriendPanel_AgentCodeBtnVriSuf.gameObject.SetActive(false);
+                    this.FriendPanel_IamAgentBtnVriSuf.transform.parent.gameObject.SetActive(false);
+                    this.FriendPanel_IamAgentBtnVriSuf.gameObject.SetActive(false);
+                }
+                else
+                {
+                    this.FriendPanel_ShareAgentCardBtnVriSuf.gameObject.SetActive(true);
+                    bool flag = string.IsNullOrEmpty(FriendYhCode.tg_code);
+                    this.FriendPanel_AgentCodeBtnVriSuf.gameObject.SetActive(flag);
+                    this.FriendPanel_IamAgentBtnVriSuf.transform.parent.gameObject.SetActive(!flag);
+                    this.FriendPanel_IamAgentBtnVriSuf.gameObject.SetActive(!flag);
+                }
+                RALREVANAgentCodeVController.isAllreadyGetDataVriSuf = false;
+                this.FriendPanelVriSuf.Find("KeyCode").gameObject.SetActive(false);
+                this.FriendPanelVriSuf.Find("MainBK").gameObject.SetActive(true);
+                this.Prog_SetDiamonds();
+                this.Prog_SetWxHeadIcon();
+                this.Prog_SetWxUserName();
+                this.WxHeadbFlushbtnVriSuf.GetComponent<UISprite>().spriteName = "刷新";
+                this.WxHeadbFlushbtnVriSuf.GetComponent<UnityEngine.BoxCollider>().enabled = true;
+                this.Prog_ShowFriendRoomList();
+                this.CheckRedDiamond();
+                RALREVANInputMng.instance.Add(this.FriendPanel_BackOffVriSuf.gameObject, new Action<GameObject>(this.Prog_BackOffGameListPanelFromFriendHall));
+            }
+        }
+
+        public void Prog_ShowFriendRoomList()
+        {
+            this.Prog_HideConnectFail();
+            List<FriendRoomObj> curFriendRoomList = FrdCenterClient.GetCurFriendRoomList();
+            if ((curFriendRoomList == null) || (curFriendRoomList.Count <= 0))
+            {
+                if (this.ftabRoomGridVriSuf.childCount > 0)
+                {
+                    for (int i = 0; i < this.ftabRoomGridVriSuf.childCount; i++)
+                    {
+                        this.ftabRoomGridVriSuf.GetChild(i).gameObject.SetActive(false);
+                    }
+                }
+                this.GameRoomListVriSuf.Find("NoRoom").gameObject.SetActive(true);
+            }
+            else
+            {
+                int num;
+                if (this.ftabRoomGridVriSuf.childCount == 0)
+                {
+                    for (num = 0; num < curFriendRoomList.Count; num++)
+                    {
+                        this.Prog_UpdateFriendRoomListInfo(curFriendRoomList[num], false, -1);
+                    }
+                }
+                else if ((this.ftabRoomGridVriSuf.childCount > 0) && (this.ftabRoomGridVriSuf.childCount <= curFriendRoomList.Count))
+                {
+                    num = 0;
+                    for (int j = 0; j < this.ftabRoomGridVriSuf.childCount; j++)
+                    {
+                        this.Prog_UpdateFriendRoomListInfo(curFriendRoomList[j], true, j);
+                        num = j;
+                    }
+                    for (int k = num + 1; k < curFriendRoomList.Count; k++)
+                    {
+                        this.Prog_UpdateFriendRoomListInfo(curFriendRoomList[k], false, k);
+                    }
+                }
+                else if (this.ftabRoomGridVriSuf.childCount > curFriendRoomList.Count)
+                {
+                    num = 0;
+                    int childCount = this.ftabRoomGridVriSuf.childCount;
+                    for (int m = 0; m < curFriendRoomList.Count; m++)
+                    {
+                        this.Prog_UpdateFriendRoomListInfo(curFriendRoomList[m], true, m);
+                        num = m;
+                    }
+                    for (int n = childCount - 1; n >= (num + 1); n--)
+                    {
+                        this.ftabRoomGridVriSuf.GetChild(n).gameObject.SetActive(false);
+                    }
+                }
+                this.ftabRoomGridVriSuf.GetComponent<UIGrid>().Reposition();
+                if ((this.ftabRoomGridVriSuf.childCount > 0) && (this.ftabRoomGridVriSuf.childCount < 5))
+                {
+                    this.GameRoomListVriSuf.Find("ScrollViewList").GetComponent<UIScrollView>().dragEffect = UIScrollView.DragEffect.None;
+                }
+                else
+                {
+                    this.GameRoomListVriSuf.Find("ScrollViewList").GetComponent<UIScrollView>().dragEffect = UIScrollView.DragEffect.MomentumAndSpring;
+                }
+                this.GameRoomListVriSuf.Find("ScrollViewList").GetComponent<UIScrollView>().onDragFinished -= new UIScrollView.OnDragNotification(this.Prog_OnScrollviewDragFinish);
+                this.GameRoomListVriSuf.Find("ScrollViewList").GetComponent<UIScrollView>().onDragFinished += new UIScrollView.OnDragNotification(this.Prog_OnScrollviewDragFinish);
+                this.GameRoomListVriSuf.Find("NoRoom").gameObject.SetActive(false);
+            }
+        }
+
+        public void Prog_ShowFriendTableTip()
+        {
+            if (this._view != null)
+            {
+                this.FriendPanel_BackOffVriSuf.Find("tips").gameObject.SetActive(false);
+                string byID = RALREVANTextManager.Instance.GetByID("260037");
+                if (byID != string.Empty)
+                {
+                    string[] strArray = byID.Split(new char[] { ';' });
+                    bool flag = strArray[0] != "0";
+                    int num = Convert.ToInt32(strArray[1]);
+                    int num2 = Convert.ToInt32(strArray[2]);
+                    string str2 = strArray[3];
+                    if (flag)
+                    {
+                        int num3 = PlayerPrefs.GetInt("FriendTableHallTipCount", 0);
+                        string str3 = PlayerPrefs.GetString("FriendTableHallTipPreShowTime", string.Empty);
+                        if (num3 <= num)
+                        {
+                            if (str3 != string.Empty)
+                            {
+                                DateTime time = Convert.ToDateTime(str3);
+                                if (RALREVANDateConvert.DateDiffReturnSecond(time, DateTime.Now) < num2)
+                                {
+                                    return;
+                                }
+                            }
+                            this.FriendPanel_BackOffVriSuf.Find("tips").gameObject.SetActive(true);
+                            this.FriendPanel_BackOffVriSuf.Find("tips/Label").GetComponent<UILabel>().text = str2;
+                            PlayerPrefs.SetInt("FriendTableHallTipCount", num3 + 1);
+                            PlayerPrefs.SetString("FriendTableHallTipPreShowTime", DateTime.Now.ToString());
+                            PlayerPrefs.Save();
+                        }
+                    }
+                    else
+                    {
+                        this.FriendPanel_BackOffVriSuf.Find("tips").gameObject.SetActive(false);
+                    }
+                }
+            }
+        }
+
+        public void Prog_ShowFtbRoomUserList(string roomnum)
+        {
+            this.Prog_UnLockGetFriendHallListMask();
+            if (!string.IsNullOrEmpty(roomnum))
+            {
+                FriendRoomObj friendRoomByRoomNum = FrdCenterClient.GetFriendRoomByRoomNum(roomnum);
+                if ((friendRoomByRoomNum != null) && (friendRoomByRoomNum.gamestate == 1))
+                {
+                    string[] site_userimg = friendRoomByRoomNum.site_userimg;
+                    string[] site_username = friendRoomByRoomNum.site_username;
+                    Transform transform = this.GameRoomListVriSuf.transform.Find("userInfo/wxinfo");
+                    if (((site_userimg != null) && (site_username.Length > 0)) && ((site_username != null) && (site_username.Length > 0)))
+                    {
+                        GameObject gameObject = this.GameRoomListVriSuf.Find("userInfo/jiantou").gameObject;
+                        gameObject.transform.position = new Vector2(gameObject.transform.position.x, this.tjianTou.position.y);
+                        for (int i = 0; i < 5; i++)
+                        {
+                            if (i < site_userimg.Length)
+                            {
+                                Main.instance.DealUILabelClamp(transform.Find(i + "/wxnick").GetComponent<UILabel>(), site_username[i], 2);
+                                PureSingleton<RALREVANUtilityTools>.Instance.LoadHeadImg(site_userimg[i], transform.Find(i + "/Sprite").gameObject, IMGSIZE.Small);
+                                transform.Find(i.ToString()).gameObject.SetActive(true);
+                            }
+                            else
+                            {
+                                transform.Find(i.ToString()).gameObject.SetActive(false);
+                            }
+                        }
+                        this.GameRoomListVriSuf.Find("userInfo").gameObject.SetActive(true);
+                    }
+                    UIEventListener.Get(this.userInfoVriSuf.Find("bg").gameObject).onClick -= new UIEventListener.VoidDelegate(this.Prog_OnClickUserinfo);
+                    UIEventListener.Get(this.userInfoVriSuf.Find("bg").gameObject).onClick += new UIEventListener.VoidDelegate(this.Prog_OnClickUserinfo);
+                    this.GameRoomListVriSuf.Find("userInfo").gameObject.SetActive(true);
+                }
+                else
+                {
+                    this.GameRoomListVriSuf.Find("userInfo").gameObject.SetActive(false);
+                }
+            }
+        }
+
+        private void Prog_ShowGetFriendHallListMask()
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("getfriendHallInfo", 99);
+            SSWYUILoading.InstanceVriSuf.Prog_Show("getfriendHallInfo");
+            Main.instance.StartCoroutine(this.Prog_StartTimeGetFriendHallListMask());
+        }
+
+        public void Prog_ShowKeyCode()
+        {
+            this.Prog_SetFriendKeyCode(true);
+        }
+
+        private void Prog_ShowRuleHelp(GameObject go)
+        {
+            GameFacade.Instance.SendNotification("open help", "FriendTable");
+        }
+
+        private void Prog_ShowRecordList(GameObject go)
+        {
+            int num = ElteNo.CBase.FrdGameRecList.StartGetGameRecList();
+            RALREVANRoomPController.iReconnectFriendHallStateVriSuf = 1;
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("RecordMediatorget all record", 99);
+            SSWYUILoading.InstanceVriSuf.Prog_Show("RecordMediatorget all record");
+            if (num > 0)
+            {
+                RALREVANRoomPController controller = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
+                controller.Prog_LoginFriendRoomHall();
+            }
+        }
+
+        public void Prog_ShowRoomScores(string roomnum)
+        {
+            this.Prog_UnLockGetFriendHallListMask();
+            if (!string.IsNullOrEmpty(roomnum))
+            {
+                FriendRoomObj friendRoomByRoomNum = FrdCenterClient.GetFriendRoomByRoomNum(roomnum);
+                if (friendRoomByRoomNum != null)
+                {
+                    this.FriendScoreVriSuf.gameObject.SetActive(true);
+                    GameObject go = this.FriendScoreVriSuf.Find("score/btnExit").gameObject;
+                    EffectButtonEvent.SetButtonCallBack(go, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_CloseFriendScore), false);
+                    RALREVANInputMng.instance.Add(go, new Action<GameObject>(this.Prog_CloseFriendScore));
+                    this.FriendScoreVriSuf.Find("score/topinfo/gametype").GetComponent<UILabel>().text = this.createProxy.GetGameName(friendRoomByRoomNum.gameid);
+                    this.FriendScoreVriSuf.Find("score/topinfo/roomnum").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350092", friendRoomByRoomNum.room_num);
+                    this.FriendScoreVriSuf.Find("score/topinfo/gamecount").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350093", friendRoomByRoomNum.game_count_max.ToString());
+                    string text = string.Empty;
+                    if (!string.IsNullOrEmpty(friendRoomByRoomNum.end_time))
+                    {
+                        text = Convert.ToDateTime(friendRoomByRoomNum.end_time).ToString("HH:mm:ss");
+                    }
+                    this.FriendScoreVriSuf.Find("score/topinfo/endtime").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350094", text);
+                    this.FriendScoreVriSuf.Find("score/btminfo/fangzhu").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350095", string.Empty);
+                    this.FriendScoreVriSuf.Find("score/btminfo/fangzhu/name").GetComponent<UILabel>().text = friendRoomByRoomNum.owner_uname;
+                    Main.instance.DealUILabelClamp(this.FriendScoreVriSuf.Find("score/btminfo/fangzhu/name").GetComponent<UILabel>(), friendRoomByRoomNum.owner_uname, 2);
+                    this.FriendScoreVriSuf.Find("score/btminfo/fangzhu").gameObject.SetActive(!string.IsNullOrEmpty(friendRoomByRoomNum.owner_uname) && (friendRoomByRoomNum.owner_uid > 1));
+                    EffectButtonEvent.Get(this.FriendScoreVriSuf.Find("score/btminfo/btnDeleate").gameObject).parameter = roomnum;
+                    GameObject obj3 = this.FriendScoreVriSuf.Find("score/btminfo/btnshare").gameObject;
+                    obj3.transform.Find("Label").GetComponent<UILabel>().text = "保存图片";
+                    switch (friendRoomByRoomNum.cost_way)
+                    {
+                        case 0:
+                            this.FriendScoreVriSuf.Find("score/btminfo/costway/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("340009", friendRoomByRoomNum.createroom_cost.ToString());
+                            break;
+
+                        case 1:
+                            this.FriendScoreVriSuf.Find("score/btminfo/costway/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("340010", friendRoomByRoomNum.createroom_cost.ToString());
+                            break;
+
+                        case 2:
+                            this.FriendScoreVriSuf.Find("score/btminfo/costway/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("340011", (friendRoomByRoomNum.createroom_cost / friendRoomByRoomNum.user_count_max).ToString());
+                            break;
+                    }
+                    this.FriendScoreVriSuf.Find("score/btminfo/gamecount").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350093", friendRoomByRoomNum.game_count_max.ToString());
+                    Texture mainTexture = this.FriendScoreVriSuf.Find("score/defaulticon").GetComponent<UITexture>().mainTexture;
+                    Transform transform = this.FriendScoreVriSuf.Find("score/centerInfo");
+                    for (int i = 0; i < 5; i++)
+                    {
+                        Transform transform2 = transform.Find(i.ToString());
+                        if (i < friendRoomByRoomNum.user_count_max)
+                        {
+                            transform2.gameObject.SetActive(true);
+                            if (i == friendRoomByRoomNum.winner_site)
+                            {
+                                transform2.Find("bg0/left").GetComponent<UISprite>().spriteName = "黄左";
+                                transform2.Find("bg0/right").GetComponent<UISprite>().spriteName = "黄右";
+                                transform2.Find("bigwinner").gameObject.SetActive(true);
+                            }
+                            else
+                            {
+                                transform2.Find("bg0/left").GetComponent<UISprite>().spriteName = "灰左";
+                                transform2.Find("bg0/right").GetComponent<UISprite>().spriteName = "灰右";
+                                transform2.Find("bigwinner").gameObject.SetActive(false);
+                            }
+                            transform2.Find("head/Sprite").gameObject.GetComponent<UITexture>().mainTexture = mainTexture;
+                            if (!string.IsNullOrEmpty(friendRoomByRoomNum.site_userimg[i]) && (friendRoomByRoomNum.site_userimg[i] != "-"))
+                            {
+                                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(transform2.Find("head/Sprite").gameObject, friendRoomByRoomNum.site_userimg[i], -1, null, null);
+                            }
+                            transform2.Find("head/wxnick").GetComponent<UILabel>().text = friendRoomByRoomNum.site_username[i];
+                            Main.instance.DealUILabelClamp(transform2.Find("head/wxnick").GetComponent<UILabel>(), friendRoomByRoomNum.site_username[i], 2);
+                            transform2.Find("head/uid").GetComponent<UILabel>().text = "ID:" + friendRoomByRoomNum.site_userid[i].ToString();
+                            if (friendRoomByRoomNum.owner_uid == friendRoomByRoomNum.site_userid[i])
+                            {
+                                transform2.Find("fanzhu").gameObject.SetActive(!string.IsNullOrEmpty(friendRoomByRoomNum.owner_uname) && (friendRoomByRoomNum.owner_uid > 1));
+                                Main.instance.DealUILabelClamp(this.FriendScoreVriSuf.Find("score/btminfo/fangzhu/name").GetComponent<UILabel>(), friendRoomByRoomNum.site_username[i], 2);
+                            }
+                            else
+                            {
+                                transform2.Find("fanzhu").gameObject.SetActive(false);
+                            }
+                            GameObject obj4 = transform2.Find("score/win").gameObject;
+                            GameObject obj5 = transform2.Find("score/lose").gameObject;
+                            obj4.gameObject.SetActive(false);
+                            obj5.gameObject.SetActive(false);
+                            if (friendRoomByRoomNum.site_score[i] >= 0)
+                            {
+                                obj4.gameObject.SetActive(true);
+                                obj4.GetComponent<UILabel>().text = RALREVANUnitConvert.GetPlayBackFloatString(friendRoomByRoomNum.site_score[i]);
+                            }
+                            else
+                            {
+                                obj5.gameObject.SetActive(true);
+                                obj5.GetComponent<UILabel>().text = RALREVANUnitConvert.GetPlayBackFloatString(friendRoomByRoomNum.site_score[i]);
+                            }
+                        }
+                        else
+                        {
+                            transform2.gameObject.SetActive(false);
+                        }
+                    }
+                }
+            }
+        }
+
+        public void Prog_ShowUI()
+        {
+            if (this._view != null)
+            {
+                this._view.SetActive(true);
+                this.Prog_SetFriendPanelState(true);
+                base.Prog_Show();
+            }
+        }
+
+        private void Prog_TimeAwardUpdata()
+        {
+            if ((this.awardtimerVriSuf >= 6f) && this._goldTipVriSuf.activeSelf)
+            {
+                this._goldTipVriSuf.SetActive(false);
+            }
+            this.awardtimerVriSuf += Time.deltaTime;
+        }
+
+        private void Prog_UnLockGetFriendHallListMask()
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("getfriendHallInfo");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("getfriendHallInfo");
+        }
+
+        private void Prog_UpdateFriendRoomListInfo(FriendRoomObj fobj, bool isUpdate, int index)
+        {
+            GameObject gameObject;
+            Transform transform3;
+            if (isUpdate)
+            {
+                gameObject = this.ftabRoomGridVriSuf.GetChild(index).gameObject;
+            }
+            else
+            {
+                gameObject = NGUITools.AddChild(this.ftabRoomGridVriSuf.gameObject, this.BaseRoomVriSuf.gameObject);
+            }
+            Transform transform = gameObject.transform.Find("Base_0");
+            Transform transform2 = gameObject.transform.Find("Base_1");
+            if (fobj.gamestate == 0)
+            {
+                transform3 = transform;
+                GameObject go = transform3.Find("btn_Invite/Sprite").gameObject;
+                GameObject obj3 = transform3.Find("btn_Join/Sprite").gameObject;
+                go.transform.Find("Label").GetComponent<UILabel>().text = fobj.room_num;
+                obj3.transform.Find("Label").GetComponent<UILabel>().text = fobj.room_num;
+                go.SetActive(fobj.myIsRoomOwner);
+                obj3.SetActive(!fobj.myIsRoomOwner);
+                EffectButtonEvent.Get(go).SetTarget(go, go, ButtonEvent.Trigger.OnClick);
+                EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_SendInviteFriend));
+                EffectButtonEvent.Get(go).ToggleHuXiEffect(false);
+                go.SetActive(false);
+                EffectButtonEvent.Get(obj3).SetTarget(obj3, obj3, ButtonEvent.Trigger.OnClick);
+                EffectButtonEvent.Get(obj3).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_SendJoinRoomFromList));
+                EffectButtonEvent.Get(obj3).ToggleHuXiEffect(false);
+            }
+            else
+            {
+                transform3 = transform2;
+                GameObject obj4 = transform3.Find("btn_user/Sprite").gameObject;
+                GameObject obj5 = transform3.Find("btn_ShowLog/Sprite").gameObject;
+                obj4.transform.Find("Label").GetComponent<UILabel>().text = fobj.room_num;
+                obj5.transform.Find("Label").GetComponent<UILabel>().text = fobj.room_num;
+                obj4.SetActive(fobj.gamestate == 1);
+                obj5.SetActive(fobj.gamestate >= 2);
+                transform3.Find("playing").gameObject.SetActive(fobj.gamestate == 1);
+                if (fobj.gamestate >= 2)
+                {
+                    Main.instance.DealUILabelClamp(transform3.Find("bigwinner/Label").GetComponent<UILabel>(), RALREVANTextManager.Instance.GetByID("350087", fobj.winner_username), 2);
+                }
+                transform3.Find("bigwinner").gameObject.SetActive(fobj.gamestate >= 2);
+                EffectButtonEvent.Get(obj4).SetTarget(obj4, obj4, ButtonEvent.Trigger.OnClick);
+                EffectButtonEvent.Get(obj4).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_SendGetFtbRoomUserList));
+                EffectButtonEvent.Get(obj4).ToggleHuXiEffect(false);
+                EffectButtonEvent.Get(obj5).SetTarget(obj5, obj5, ButtonEvent.Trigger.OnClick);
+                EffectButtonEvent.Get(obj5).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_SendGetRoomScore));
+                EffectButtonEvent.Get(obj5).ToggleHuXiEffect(false);
+            }
+            GameObject obj8 = transform3.Find("bg_waiting").gameObject;
+            obj8.transform.Find("Label").GetComponent<UILabel>().text = fobj.room_num;
+            UIEventListener.Get(obj8).onClick -= new UIEventListener.VoidDelegate(this.Prog_OnClickRoomInfo);
+            UIEventListener.Get(obj8).onClick += new UIEventListener.VoidDelegate(this.Prog_OnClickRoomInfo);
+            gameObject.name = fobj.room_num;
+            transform3.Find("RoomNumber/num").GetComponent<UILabel>().text = fobj.room_num;
+            if (fobj.gamestate == 0)
+            {
+                if (fobj.myIsRoomOwner)
+                {
+                    transform3.Find("RoomNumber/num").transform.localPosition = new Vector3(0f, 8f, 0f);
+                }
+                else
+                {
+                    transform3.Find("RoomNumber/num").transform.localPosition = new Vector3(0f, -3f, 0f);
+                }
+            }
+            transform3.Find("RoomNumber/fangzhu").gameObject.SetActive(fobj.myIsRoomOwner);
+            transform3.Find("GameType").GetComponent<UILabel>().text = this.createProxy.GetGameName(fobj.gameid);
+            string str = string.Empty;
+            if (fobj.gamestate == 0)
+            {
+                transform3.Find("turn").transform.localPosition = new Vector3(17f, -2f, 0f);
+                str = fobj.game_count_max.ToString();
+                transform3.Find("member").GetComponent<UILabel>().text = "[3FBF13]" + fobj.cur_user_count + "[-][ffffff]/" + fobj.user_count_max + "[-]";
+            }
+            else if (fobj.gamestate == 1)
+            {
+                transform3.Find("turn").transform.localPosition = new Vector3(17f, -2f, 0f);
+                str = "[3FBF13]" + fobj.cur_game_count + "[-][7E7568]/" + fobj.game_count_max + "[-]";
+            }
+            else if (fobj.gamestate >= 2)
+            {
+                transform3.Find("turn").transform.localPosition = new Vector3(17f, 11f, 0f);
+                str = "[7E7568]" + fobj.cur_game_count + "/" + fobj.game_count_max + "[-]";
+            }
+            transform3.Find("turn").GetComponent<UILabel>().text = str;
+            transform.gameObject.SetActive(fobj.gamestate == 0);
+            transform2.gameObject.SetActive(!(fobj.gamestate == 0));
+            gameObject.SetActive(true);
+        }
+
+        public bool Prog_IsFriendTable
+        {
+            get
+            {
+                return ((this._view != null) && this._view.activeInHierarchy);
+            }
+        }
+
+        public void CheckRedDiamond()
+        {
+            if (GameClient.GetMyRedDiamond() > 0)
+            {
+                string redDiamond = GameClient.GetMyRedDiamond().ToString();
+                this.RedDiamondVriSuf.gameObject.SetActive(true);
+                this.RedDiamondVriSuf.Find("red_d").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100155", redDiamond);
+                this.RedDiamondVriSuf.Find("tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100156");
+            }
+            else
+            {
+                this.RedDiamondVriSuf.gameObject.SetActive(false);
+            }
+        }
+
+        public void SetChatPlatform()
+        {
+            if (this._view != null)
+            {
+                int platform = FriendTable.cur_chat_platform;
+                if (!this.IsCurPlatFormOPen())
+                {
+                    platform = 0;
+                }
+                UISprite icon = this.chatPlatform.Find("left/icon").GetComponent<UISprite>();
+                UILabel label = this.chatPlatform.Find("left/Label").GetComponent<UILabel>();
+                GameObject btnSwitch = this.chatPlatform.Find("btns/btnSwitch").gameObject;
+                btnSwitch.transform.Find("arrow_up").gameObject.SetActive(true);
+                btnSwitch.transform.Find("arrow_down").gameObject.SetActive(false);
+                EffectButtonEvent.SetButtonCallBack(btnSwitch, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_OpenPlatFormSwich), true);
+                if (platform == 0)
+                {
+                    icon.spriteName = "icon微信";
+                    label.text = "微信授权";
+                    label.color = new Color32(140, 204, 104, 255);
+                }
+                else if (platform == 1)
+                {
+                    icon.spriteName = "icon闲聊";
+                    label.text = "闲聊授权";
+                    label.color = new Color32(63, 127, 201, 255);
+                }
+                else if (platform == 2)
+                {
+                    icon.spriteName = "icon默往";
+                    label.text = "默往授权";
+                    label.color = new Color32(63, 127, 201, 255);
+                }
+                else if (platform == 3)
+                {
+                    icon.spriteName = "icon吹牛";
+                    label.text = "吹牛授权";
+                    label.color = new Color32(140, 204, 104, 255);
+                }
+                label.gameObject.SetActive(true);
+                icon.MakePixelPerfect();
+                string[] platforms = this.ChatPlatArr();
+                string[] others = new string[platforms.Length - 1];
+                this.SetChatPlagBgSize();
+                int count = 0;
+                for (int i = 0; i < platforms.Length; i++)
+                {
+                    if (i != platform)
+                    {
+                        others[count++] = platforms[i];
+                    }
+                }
+                Transform btn1 = this.chatPlatform.Find("btns/list/btn1");
+                Transform btn2 = this.chatPlatform.Find("btns/list/btn2");
+                Transform btn3 = this.chatPlatform.Find("btns/list/btn3");
+                NGUITools.DestroyChildren(btn1);
+                NGUITools.DestroyChildren(btn2);
+                NGUITools.DestroyChildren(btn3);
+                for (int j = 0; j < others.Length; j++)
+                {
+                    Transform parent = this.chatPlatform.Find("btns/list/btn" + (j + 1));
+                    Transform template = this.chatPlatform.Find("btns/list/" + others[j]);
+                    GameObject item = NGUITools.AddChild(parent.gameObject, template.gameObject);
+                    item.name = others[j];
+                    item.transform.Find("Label").gameObject.SetActive(true);
+                    item.gameObject.SetActive(true);
+                    EffectButtonEvent.SetButtonCallBack(item.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ChangeChatPlat), true);
+                }
+                UIEventListener.Get(this.chatPlatform.Find("btns/list/glassmask").gameObject).onClick = new UIEventListener.VoidDelegate(this.OnCloseChatBtnlist);
+                this.CloseChatBtns();
+                this.SetChatPlayFormActive();
+                this.SetChatSwich();
+            }
+        }
+
+        private void SetChatSwich()
+        {
+            if (this._view != null)
+            {
+                GameObject btnSwitch = this.chatPlatform.Find("btns/btnSwitch").gameObject;
+                btnSwitch.gameObject.SetActive(false);
+            }
+        }
+
+        private void SetChatPlayFormActive()
+        {
+            if (this._view != null)
+            {
+                this.chatPlatform.gameObject.SetActive(true);
+            }
+        }
+
+        public string[] ChatPlatArr()
+        {
+            return new string[] { "btnWeChat", "btnSgChat", "btnMoChat" };
+        }
+
+        public bool IsCurPlatFormOPen()
+        {
+            bool flag = false;
+            string[] strArray = this.ChatPlatArr();
+            List<int> list = new List<int>();
+            for (int i = 0; i < strArray.Length; i++)
+            {
+                if ((strArray[i] == "btnWeChat") || (strArray[i] == "btnSgChat") || (strArray[i] == "btnMoChat") || (strArray[i] == "btnNiuChat"))
+                {
+                    list.Add(i);
+                }
+            }
+            for (int j = 0; j < list.Count; j++)
+            {
+                if (list[j] == FriendTable.cur_chat_platform)
+                {
+                    flag = true;
+                }
+            }
+            return flag;
+        }
+
+        private void SetChatPlagBgSize()
+        {
+            if (this._view != null)
+            {
+                UISprite bg = this.chatPlatform.Find("btns/list/bg").GetComponent<UISprite>();
+                if (this.ChatPlatArr().Length == 4)
+                {
+                    bg.height = 194;
+                }
+                else if (this.ChatPlatArr().Length == 3)
+                {
+                    bg.height = 130;
+                }
+                else
+                {
+                    bg.height = 65;
+                }
+            }
+        }
+
+        private void OnCloseChatBtnlist(GameObject go)
+        {
+            this.CloseChatBtns();
+        }
+
+        private void Prog_OpenPlatFormSwich(GameObject go)
+        {
+            if (this._view != null)
+            {
+                Transform list = this.chatPlatform.Find("btns/list");
+                list.gameObject.SetActive(!list.gameObject.activeSelf);
+                GameObject btnSwitch = this.chatPlatform.Find("btns/btnSwitch").gameObject;
+                btnSwitch.transform.Find("arrow_up").gameObject.SetActive(!list.gameObject.activeSelf);
+                btnSwitch.transform.Find("arrow_down").gameObject.SetActive(list.gameObject.activeSelf);
+            }
+        }
+
+        private void CloseChatList()
+        {
+            if (this._view != null)
+            {
+                this.chatPlatform.Find("btns/list").gameObject.SetActive(false);
+            }
+        }
+
+        public void CloseChatBtns()
+        {
+            if (this._view != null)
+            {
+                Transform list = this.chatPlatform.Find("btns/list");
+                list.gameObject.SetActive(false);
+                GameObject btnSwitch = this.chatPlatform.Find("btns/btnSwitch").gameObject;
+                btnSwitch.transform.Find("arrow_up").gameObject.SetActive(!list.gameObject.activeSelf);
+                btnSwitch.transform.Find("arrow_down").gameObject.SetActive(list.gameObject.activeSelf);
+            }
+        }
+
+        private void Prog_ChangeChatPlat(GameObject go)
+        {
+            this.CloseChatList();
+            switch (go.name)
+            {
+                case "btnWeChat":
+                    this.onChangePlat(0);
+                    break;
+
+                case "btnSgChat":
+                    this.onChangePlat(1);
+                    break;
+
+                case "btnMoChat":
+                    this.onChangePlat(2);
+                    break;
+
+                case "btnNiuChat":
+                    this.onChangePlat(3);
+                    break;
+            }
+        }
+    }
+}

@@ -1,0 +1,234 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace BririBex
+{
+
+    //全局相机管理器
+    public class RALREVANGameCamera
+    {
+
+        //单例
+        private static RALREVANGameCamera _instanceVriSuf = null;
+        private GameObject _uiCameraVriSuf;                 //ui摄像机
+        private GameObject _sceneCameraVriSuf;              //场景摄影机
+
+        //--------锁定uiCamera
+        private float currentTimeVriSuf;
+        private float distanceTimeVriSuf = 0.5f;
+
+        public RALREVANGameCamera()
+        {
+            Main.updateEvent += Main_updateEvent;
+        }
+
+        private void Main_updateEvent()
+        {
+            // Zero means no lock is pending; the lock methods set this to Time.time, which is
+            // assumed never to be exactly zero while a lock is active.
+            if (currentTimeVriSuf == 0)
+            {
+                return;
+            }
+            // Elapsed time past the unlock window re-enables input once and clears the timer, so
+            // later frames return early.
+            if ((Time.time - currentTimeVriSuf) > distanceTimeVriSuf)
+            {
+                currentTimeVriSuf = 0;
+                // Assumes the UI camera exists and carries a UICamera; unlike the lock methods,
+                // there is no null check here.
+                UICameraVriSuf.GetComponent<UICamera>().enabled = true;
+            }
+        }
+
+        /// <summary>
+        /// 锁定uicamera
+        /// </summary>
+        public void Prog_LoacUICamera(float unlockTime)
+        {
+            if (UICameraVriSuf != null)
+            {
+                UICameraVriSuf.GetComponent<UICamera>().enabled = false;
+            }
+            currentTimeVriSuf = Time.time;
+            // Each call restarts the window: locking at 10.0 with unlockTime 2 re-enables input
+            // after 12.0, even if an earlier lock was due sooner.
+            distanceTimeVriSuf = unlockTime;
+            // Removing before adding keeps exactly one subscription, so repeated locks never run
+            // the handler twice per frame.
+            Main.updateEvent -= Main_updateEvent;
+            Main.updateEvent += Main_updateEvent;
+            Debug.LogWarning("LockUICamera-------(float)----------currentTime" + currentTimeVriSuf + "    distanceTime" + distanceTimeVriSuf);
+        }
+
+        /// <summary>
+        /// 锁定uicamera
+        /// </summary>
+        public void Prog_LockUICamera()
+        {
+            if (UICameraVriSuf != null)
+            {
+                UICameraVriSuf.GetComponent<UICamera>().enabled = false;
+            }
+            currentTimeVriSuf = Time.time;
+            // Resets the window to the default 0.5 seconds without touching the update
+            // subscription, relying on the constructor's.
+            distanceTimeVriSuf = 0.5f;
+        }
+
+        /// <summary>
+        /// Re-enables input at once; the pending timer is left running and will simply enable it
+        /// again later.
+        /// </summary>
+        public void Prog_UnLockUICamera()
+        {
+            if (UICameraVriSuf != null)
+            {
+                if (!UICameraVriSuf.GetComponent<UICamera>().enabled)
+                {
+                    UICameraVriSuf.GetComponent<UICamera>().enabled = true;
+                }
+            }
+        }
+
+
+        public static RALREVANGameCamera InstanceVriSuf
+        {
+            get
+            {
+                if (_instanceVriSuf == null)
+                {
+                    _instanceVriSuf = new RALREVANGameCamera();
+                }
+                return RALREVANGameCamera._instanceVriSuf;
+            }
+        }
+
+
+        /// <summary>
+        /// 加载相机
+        /// </summary>
+        public void Prog_Load()
+        {
+            if (_uiCameraVriSuf == null)
+            {
+                // Loaded only once; later calls just reactivate the existing camera.
+                _uiCameraVriSuf = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Res_UICamer_a"));
+                _uiCameraVriSuf.transform.parent = Main.instance.common.transform;
+                _uiCameraVriSuf.GetComponent<Camera>().rect = new Rect(0.003f, 0.009f, 0.995f, 0.945f);
+            }
+            else
+            {
+                _uiCameraVriSuf.SetActive(true);
+            }
+
+
+            if (_sceneCameraVriSuf == null)
+            {
+                _sceneCameraVriSuf = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Res_SceneCamer_a"));
+                _sceneCameraVriSuf.transform.parent = Main.instance.common.transform;
+                // The scene camera starts inactive and is not reactivated by later calls to this
+                // method.
+                _sceneCameraVriSuf.SetActive(false);
+                _sceneCameraVriSuf.GetComponent<Camera>().rect = new Rect(0.003f, 0.009f, 0.995f, 0.945f);
+            }
+
+        }
+
+        /// <summary>
+        /// 播放摄像机抖动
+        /// </summary>
+        public void Prog_PlayUiCameraShake()
+        {
+            Animation m_ani = _uiCameraVriSuf.GetComponent<Animation>();
+            m_ani.GetComponent<Animation>().Play("zhenping");
+            // Waits for the default clip's length, which assumes the default clip is the one just
+            // played.
+            float cli = m_ani.clip.length;
+            Main.instance.StartCoroutine(Prog_WaitShakeFinish(cli));
+        }
+
+        IEnumerator Prog_WaitShakeFinish(float dut)
+        {
+            yield return new WaitForSeconds(dut);
+            // Clears any rotation left by the shake so the camera ends level.
+            _uiCameraVriSuf.transform.localRotation = Quaternion.Euler(Vector3.zero);
+        }
+
+        //======================
+        /// <summary>
+        /// 相机
+        /// </summary>
+        public GameObject UICameraVriSuf
+        {
+            get
+            {
+                return _uiCameraVriSuf;
+            }
+
+            set
+            {
+                _uiCameraVriSuf = value;
+            }
+        }
+
+        public GameObject SceneCameraVriSuf
+        {
+            get
+            {
+                return _sceneCameraVriSuf;
+            }
+        }
+
+        /// <summary>
+        /// 播放hyp动画
+        /// </summary>
+        public void Prog_PlayAnimation()
+        {
+
+            Main.instance.StartCoroutine(Prog_WaitFor());
+
+        }
+
+        IEnumerator Prog_WaitFor()
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(200);
+            Animation a = _sceneCameraVriSuf.GetComponent<Animation>();
+            // The 0.66 second delay lets the mask alpha change show before the camera animation
+            // starts.
+            yield return new WaitForSeconds(0.66f);
+            if (a != null)
+            {
+                a.Stop();
+                a.enabled = true;
+                a.playAutomatically = false;
+                a.Play();
+            }
+            // Mask stays locked for the 0.5 second wait while the camera animation plays, then
+            // released after the camera is snapped to its final pose.
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("gamecamera");
+            yield return new WaitForSeconds(0.5f);
+            Prog_RefreshPositionToEffectFinish();
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamecamera");
+        }
+
+        /// <summary>
+        /// 变换完成位置调整
+        /// </summary>
+        public void Prog_RefreshPositionToEffectFinish()
+        {
+            Animation sceneAnimation = ((Animation)this._sceneCameraVriSuf.GetComponent<Animation>());
+            if (sceneAnimation != null)
+            {
+                sceneAnimation.Stop();
+                sceneAnimation.enabled = false;
+            }
+
+            // Runs even when no Animation is found, and would then fail on the null reference.
+            sceneAnimation.transform.localPosition = new Vector3(0, 31.7f, -10.58f);
+            sceneAnimation.transform.rotation = Quaternion.Euler(70f, 0f, 0f);
+        }
+    }
+
+}

@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+namespace BririBex
+{
+    public class RALREVANHallSceneManager
+    {
+        private List<RALREVANSceneResource> _scenesVriSuf;
+        private static RALREVANHallSceneManager _instanceVriSuf = null;
+        public RALREVANHallSceneManager()
+        {
+            _scenesVriSuf = new List<RALREVANSceneResource>();
+        }
+        public static RALREVANHallSceneManager InstanceVriSuf
+        {
+            get
+            {
+                if (_instanceVriSuf == null)
+                {
+                    _instanceVriSuf = new RALREVANHallSceneManager();
+                }
+                return _instanceVriSuf;
+            }
+        }
+        RALREVANConfigManager.ConfigLib _Key;
+        public List<RALREVANUpdateAsset> Prog_Init()
+        {
+            return Prog_Init(RALREVANConfigManager.ConfigLib.scene);
+        }
+        public List<RALREVANUpdateAsset> Prog_Init(RALREVANConfigManager.ConfigLib key)
+        {
+            List<RALREVANUpdateAsset> lstUpdateAsset = new List<RALREVANUpdateAsset>();
+
+            List<string> configList = RALREVANConfigManager.instance.Parse(key);
+
+            if (key == _Key)
+            {
+                foreach (string s in configList)
+                {
+                    string[] singleInfo = s.Split(',');
+                    int id = Convert.ToInt32(singleInfo[0]);
+                    int version = Convert.ToInt32(singleInfo[3]);
+                    int priority = Convert.ToInt32(singleInfo[4]);
+                    string path = singleInfo[2];
+                    if (RALREVANCachingMng.nUpdateVersion(RALREVANEntry.getpath + path, version))
+                    {
+                        RALREVANUpdateSceneAsset newScene = new RALREVANUpdateSceneAsset(
+                            0, path, version, singleInfo[1], priority);
+
+                        lstUpdateAsset.Add(newScene);
+                    }
+                }
+            }
+            else
+            {
+                _Key = key;
+                _scenesVriSuf.Clear();
+
+                foreach (string s in configList)
+                {
+                    string[] singleInfo = s.Split(',');
+                    int id = Convert.ToInt32(singleInfo[0]);
+                    int version = Convert.ToInt32(singleInfo[3]);
+                    int priority = Convert.ToInt32(singleInfo[4]);
+                    string path = singleInfo[2];
+
+                    RALREVANSceneResource newScene = new RALREVANSceneResource(id, singleInfo[1], path, version);
+                    _scenesVriSuf.Add(newScene);
+
+                    if (RALREVANCachingMng.nUpdateVersion(RALREVANEntry.getpath + newScene.Url, newScene.Version))
+                    {
+                        RALREVANUpdateSceneAsset newSceneAsset = new RALREVANUpdateSceneAsset(
+                            0, newScene.Url, newScene.Version, newScene.Name, priority);
+
+                        lstUpdateAsset.Add(newSceneAsset);
+                    }
+                }
+            }
+
+            return lstUpdateAsset;
+        }
+        public void Prog_LoadCurrentScene(Action callBack)
+        {
+            if (_scenesVriSuf.Count == 0)
+            {
+                return;
+            }
+
+            _scenesVriSuf[0].callback = callBack;
+            _scenesVriSuf[0].StartDownload();
+        }
+
+        public bool IsSceneLoadFinish
+        {
+            get
+            {
+                if (_scenesVriSuf.Count == 0)
+                {
+                    return false;
+                }
+                return _scenesVriSuf[0].IsSceneLoadFinish;
+            }
+        }
+        public void Prog_UnLoadScenes()
+        {
+            for (int i = 0; i < _scenesVriSuf.Count; ++i)
+            {
+                Scene s = SceneManager.GetSceneByName(_scenesVriSuf[i].Name);
+                if (s.isLoaded)
+                {
+                    SceneManager.UnloadScene(_scenesVriSuf[i].Name);
+                }
+
+                _scenesVriSuf[i].Unload(true);
+            }
+            _scenesVriSuf.Clear();
+            _Key = 0;
+        }
+        public void Prog_Clear()
+        {
+            if (_scenesVriSuf != null)
+            {
+                _scenesVriSuf.Clear();
+            }
+            _Key = 0;
+        }
+    }
+}

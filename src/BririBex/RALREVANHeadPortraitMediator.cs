@@ -1,0 +1,299 @@
+using System;
+using System.Collections.Generic;
+using Object = UnityEngine.Object;
+using UnityEngine;
+using UnityEngine.UI;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+
+namespace BririBex
+{
+    public class RALREVANHeadPortraitMController : RALREVANMediatorBase
+    {
+        public new const string NAME = "HeadPortraitMediator";
+        public new const string LOAD = NAME + "load";
+        public new const string SHOW = NAME + "show";
+        public new const string CLOSE = NAME + "close";
+        public new const string DESTROY = NAME + "Destroy";
+        public new const string HIDE = NAME + "Hide";
+        public new const string INITTYPELIST = NAME + "InitTypeList";
+        public new const string INITIIDLIST = NAME + "InitIDList";
+        public const string INITDATA = NAME + "InitData";
+
+        private RALREVANHeadPortraitPController proxy;
+        private RALREVANPlayerPController playerproxy;
+        /// <summary>
+        /// This dictionary is static, so it is shared by every instance of the mediator.
+        /// </summary>
+        private static Dictionary<string, int> mTopViewInfoMenuMap = new Dictionary<string, int>();
+
+        public RALREVANHeadPortraitMController()
+            : base(NAME)
+        {
+        }
+
+        #region IMediator
+
+        public event Action<bool> finish;
+
+        public event Action loadFinish;
+
+        public override void OnRegister()
+        {
+            base.OnRegister();
+        }
+
+        public override void Prog_Init()
+        {
+            ViewComponent = new RALREVANHeadPortraitVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.HeadPortrait));
+            ViewComponent.loadFinish += Prog_LoadFinish;
+            ViewComponent.closeVriSuf += Prog_Close;
+            ViewComponent.nextVriSuf += Prog_NextEvent;
+            ViewComponent.submitVriSuf += Prog_SubmitEvent;
+            ViewComponent.Prog_Show();
+            base.Prog_Init();
+        }
+
+        public override void OnRemove()
+        {
+            // Only two of the four view handlers are removed here; the view itself is destroyed
+            // and released on DESTROY.
+            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.closeVriSuf -= Prog_Close;
+            base.OnRemove();
+        }
+
+        protected override void Prog_LoadFinish()
+        {
+            if (loadFinish != null)
+            {
+                loadFinish();
+            }
+
+            base.Prog_LoadFinish();
+        }
+
+        #endregion
+
+        #region INotificationHandler
+
+        public override IList<string> ListNotificationInterests()
+        {
+            return new List<string>
+            {
+                SHOW,
+                LOAD,
+                CLOSE,
+                DESTROY,
+                INITTYPELIST,
+                INITIIDLIST,
+                INITDATA,
+                HIDE
+            };
+        }
+
+        public override void HandleNotification(INotification notification)
+        {
+            // While the view is still loading, notifications are queued for replay; a SHOW in that
+            // state also starts the load, so showing never waits on a separate LOAD.
+            if (waiting)
+            {
+                if (notification.Name.Equals(SHOW))
+                {
+                    Prog_Init();
+                }
+                Prog_Enqueue(notification);
+                return;
+            }
+
+            switch (notification.Name)
+            {
+                case LOAD:
+                    Prog_Init();
+                    break;
+                case SHOW:
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("HeadPortraitProxy");
+                    RALREVANInputMng.instance.Stop("HeadPortraitProxy");
+                    ViewComponent.Prog_ShowUI();
+                    break;
+                case CLOSE:
+                    break;
+                case DESTROY:
+                    RALREVANInputMng.instance.Start("HeadPortraitProxy");
+                    // Listeners are told of success even when the picker closes without a save.
+                    Prog_Exit(true);
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    if (ViewComponent != null)
+                    {
+                        ViewComponent.Prog_Destroy();
+                        ViewComponent = null;
+                    }
+                    break;
+                case INITTYPELIST:
+                    ViewComponent.Prog_ShowMainPanel();
+                    ViewComponent.Prog_CreatMainList((List<string>)notification.Body);
+                    break;
+                case HIDE:
+                    ViewComponent.Prog_Hide();
+                    break;
+                case INITDATA:
+                    Prog_InitTypeData();
+                    break;
+            }
+        }
+        #endregion
+
+        #region NewMethods
+
+        public new RALREVANHeadPortraitVController ViewComponent
+        {
+            get
+            {
+                return (RALREVANHeadPortraitVController)m_viewComponent;
+            }
+            set
+            {
+                m_viewComponent = value;
+            }
+        }
+        /// <summary>
+        /// Invokes the finish listeners at most once: clearing the event after the call means a
+        /// later DESTROY reaches no one.
+        /// </summary>
+        private void Prog_Exit(bool success)
+        {
+            if (finish != null)
+            {
+                finish(success);
+                finish = null;
+            }
+        }
+
+        private void Prog_Close()
+        {
+            playerproxy = (Facade.RetrieveProxy("PlayerProxy")
+                            as RALREVANPlayerPController);
+            RALREVANPlayer player = playerproxy.MyInfo;
+            if (player.HeadIDVriSuf == "0")
+            {
+                if (proxy == null)
+                {
+                    proxy = (GameFacade.Instance.RetrieveProxy("HeadPortraitProxy")
+                            as RALREVANHeadPortraitPController);
+                }
+                // Runs only when the player's head ID is still "0", meaning no portrait was ever
+                // saved; the fixed ID given here becomes the saved portrait.
+                proxy.Send_SaveHeadImageMessage("011001110");
+            }
+            // DESTROY is sent whether or not a save was started, so the picker closes before the
+            // server replies; a successful reply sends DESTROY again, and the null check on
+            // ViewComponent keeps that second pass harmless.
+            SendNotification(DESTROY);
+        }
+
+        private void Prog_NextEvent(string type)
+        {
+            proxy = (GameFacade.Instance.RetrieveProxy("HeadPortraitProxy")
+                            as RALREVANHeadPortraitPController);
+            proxy.InitID(type);
+        }
+
+        private void Prog_SubmitEvent(string headid)
+        {
+            proxy = (GameFacade.Instance.RetrieveProxy("HeadPortraitProxy")
+                            as RALREVANHeadPortraitPController);
+            proxy.Send_SaveHeadImageMessage(headid);
+        }
+
+        public void Prog_InitTypeData()
+        {
+        }
+
+        #endregion
+    }
+
+    public class RALREVANHeadPortraitPController : Proxy
+    {
+        public new const string NAME = "HeadPortraitProxy";
+        private List<string> head_portrait = new List<string>();
+        private RALREVANPlayerPController playerproxy;
+        private string _headid = string.Empty;
+
+        public RALREVANHeadPortraitPController() : base("HeadPortraitProxy") { }
+
+        public void Send_SaveHeadImageMessage(string headid)
+        {
+            // The mask stays locked and the loading indicator stays shown until
+            // Set_HeadID_CallBack runs; if the server never answers, the UI stays blocked.
+            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
+            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            List<string> _param = new List<string>();
+            _param.Add(headid);
+            // Keeps the last requested ID; each new request overwrites it.
+            _headid = headid;
+            ElteNo.GameHall.SupportConnect.SendToSupportServer(ElteNo.CBase.DataCommand.Method40, _param, Set_HeadID_CallBack);
+        }
+        public void Set_HeadID_CallBack(char re_result, string msg)
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            // Input is re-enabled here under the proxy name, matching the Stop call made when the
+            // picker was shown.
+            RALREVANInputMng.instance.Start(NAME);
+            // A result of '1' closes the picker and asks for the role info to be refreshed; '0'
+            // shows the server message in an alert and leaves the picker open. Any other character
+            // only unlocks the UI.
+            if (re_result == '1')
+            {
+                SendNotification(RALREVANHeadPortraitMController.DESTROY);
+                SendNotification("update role info");
+            }
+            if (re_result == '0')
+            {
+                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
+            }
+        }
+
+        /// <summary>
+        /// Rebuilds the list from configuration on every call, so it never holds duplicates carried
+        /// over from an earlier load.
+        /// </summary>
+        public void InitConfig()
+        {
+            List<string> head_ids = RALREVANConfigManager.instance.Parse(RALREVANConfigManager.ConfigLib.head_portrait);
+            head_portrait.Clear();
+            foreach (string head_id in head_ids)
+            {
+                head_portrait.Add(head_id);
+            }
+        }
+
+        /// <summary>
+        /// The returned list is the proxy's own field, so a caller that changes it changes the
+        /// proxy's state until the next load.
+        /// </summary>
+        public List<string> GetConfig()
+        {
+            InitConfig();
+            return head_portrait;
+        }
+
+        public void InitData()
+        {
+            // The mask is locked here with priority 30; the mediator's SHOW handler unlocks it
+            // once the view is up.
+            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 30);
+
+            InitConfig();
+
+            // SHOW goes out before INITTYPELIST so the view gets created first; if it is still
+            // loading, both notifications are queued in this order.
+            SendNotification(RALREVANHeadPortraitMController.SHOW);
+            SendNotification(RALREVANHeadPortraitMController.INITTYPELIST, head_portrait);
+        }
+
+        public void InitID(string typeid)
+        {
+        }
+    }
+}

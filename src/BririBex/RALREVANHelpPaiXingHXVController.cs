@@ -1,0 +1,113 @@
+using System;
+using UnityEngine;
+
+namespace BririBex
+{
+    /// <summary>
+    /// View for the HX help screen. It shows a caption and tile sprites cloned from a template,
+    /// placed at coordinates read from the text table.
+    /// </summary>
+    public class RALREVANHelpPaiXingHXVController : RALREVANViewBase
+    {
+        private UILabel uilVriSuf;
+
+        private GameObject goVriSuf;
+        private GameObject goImageVriSuf;
+
+        private GameObject goTemp_createVriSuf;
+
+        public RALREVANHelpPaiXingHXVController(SSWYUIAsset asset) : base(asset)
+        {
+        }
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+        }
+
+        public void Prog_ShowUI(string sType)
+        {
+            // Returns without doing anything when the view has not loaded yet.
+            if (_view == null)
+            {
+                return;
+            }
+
+            _view.SetActive(true);
+
+            string vanme = "390016";
+            if(sType.Equals("friendtable"))
+			{
+				vanme = "390016";
+			}
+
+			string caption = RALREVANTextManager.Instance.GetByID(vanme);
+            _view.transform.Find("Pai/ScrollView/Label").GetComponent<UILabel>().text = caption;
+
+            goVriSuf = _view.transform.Find("Pai/ScrollView/Object").gameObject;
+            // The template stays inactive. Only its clone is shown.
+            goVriSuf.SetActive(false);
+            // The "haixing" container works as a cache. If it still exists it is reactivated, and
+            // the tiles are not rebuilt.
+            if (_view.transform.Find("Pai/ScrollView/haixing") == null)
+            {
+                goTemp_createVriSuf = UnityEngine.Object.Instantiate(goVriSuf);
+            goTemp_createVriSuf.name = "haixing";
+            goTemp_createVriSuf.transform.parent = _view.transform.Find("Pai/ScrollView");
+            // The container is placed at local y 241 under the scroll view.
+            goTemp_createVriSuf.transform.localPosition = new Vector3(0, 241, 0);
+            goTemp_createVriSuf.transform.localScale = Vector3.one;
+            goTemp_createVriSuf.SetActive(true);
+            goImageVriSuf = _view.transform.Find("Pai/ScrollView/SpriteItem").gameObject;
+
+            string vanmeStri = "390017";
+			if (sType.Equals("friendtable")) {
+				vanmeStri = "390017";
+			}
+
+			string stri = RALREVANTextManager.Instance.GetByID(vanmeStri);
+
+			// Entries have the form "sprite,x,y" and are separated by ';'. For example,
+			// "a,10,-20;b,60,-20" places two sprites at (10,-20) and (60,-20). An entry with fewer
+			// than three fields throws, and so does a non-numeric coordinate.
+			string[] itemm = stri.Split(';');
+            for (int index = 0; index < itemm.Length; index++)
+            {
+                string[] str = itemm[index].Split(',');
+                GameObject obj = UnityEngine.Object.Instantiate(goImageVriSuf);
+                obj.transform.parent = goTemp_createVriSuf.transform;
+                int x = System.Convert.ToInt32(str[1]);
+                int y = System.Convert.ToInt32(str[2]);
+                obj.transform.localPosition = new Vector3(x, y, 0);
+                obj.transform.localScale = Vector3.one;
+                // Sprites are named by their index: "0", "1", and so on.
+                obj.name = string.Empty + index;
+                obj.GetComponent<UISprite>().spriteName = str[0];
+                obj.transform.GetComponent<UISprite>().MakePixelPerfect();
+                obj.SetActive(true);
+            }
+            }else 
+            {
+                _view.transform.Find("Pai/ScrollView/haixing").gameObject.SetActive(true);
+            }
+        }
+
+        public void Prog_Del_child()
+        {
+	        // The null check makes repeated calls harmless.
+	        if (goTemp_createVriSuf != null)
+	        {
+		        for (int i = 0; i < goTemp_createVriSuf.transform.childCount; i++)
+		        {
+			        GameObject obj = goTemp_createVriSuf.transform.GetChild(i).gameObject;
+			        UnityEngine.Object.Destroy(obj);
+		        }
+
+                // Destroy is delayed to the end of the frame, so a Find for "haixing" in the same
+                // frame still returns it.
+                UnityEngine.Object.Destroy(goTemp_createVriSuf);
+                goTemp_createVriSuf = null;
+	        }
+	}
+    }
+}

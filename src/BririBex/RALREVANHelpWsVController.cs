@@ -1,0 +1,112 @@
+using UnityEngine;
+namespace BririBex
+{
+    public class RALREVANHelpWsVController : RALREVANViewBase
+    {
+        UILabel uilVriSuf;
+        GameObject goVriSuf;
+        GameObject goImageVriSuf;
+        GameObject goTemp_createVriSuf;
+
+        public RALREVANHelpWsVController(SSWYUIAsset asset)
+            : base(asset)
+        {
+        }
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+        }
+        
+        /// <summary>
+        /// Does nothing when the view asset has not been loaded yet.
+        /// </summary>
+        public void Prog_ShowUI(string sType)
+        {            
+            if (_view == null)
+            {
+                return;
+            }
+            _view.SetActive(true);
+
+            // Text id of the rule description placed in the scroll view label.
+            string lab = "390022";
+            string sContent = RALREVANTextManager.Instance.GetByID(lab);
+            _view.transform.Find("Pai/ScrollView/Label").GetComponent<UILabel>().text = sContent;
+
+            
+            // "Object" is only a template. It stays hidden and clones are made from it.
+            goVriSuf = _view.transform.Find("Pai/ScrollView/Object").gameObject;
+            goVriSuf.SetActive(false);
+            // The pattern pictures are built once per container. If "tuidaohu" already exists it
+            // is just shown again, so layout text changes only apply after Prog_Del_child.
+            if (_view.transform.Find("Pai/ScrollView/tuidaohu") == null)
+            {
+                goTemp_createVriSuf = GameObject.Instantiate(goVriSuf);
+                goTemp_createVriSuf.name = "tuidaohu";
+                goTemp_createVriSuf.transform.parent = _view.transform.Find("Pai/ScrollView");
+                goTemp_createVriSuf.transform.localPosition = new Vector3(0f, 241f, 0f);
+                goTemp_createVriSuf.transform.localScale = Vector3.one;
+                goTemp_createVriSuf.SetActive(true);
+
+                goImageVriSuf = _view.transform.Find("Pai/ScrollView/SpriteItem").gameObject;
+
+                lab = "390023";
+                sContent = RALREVANTextManager.Instance.GetByID(lab);
+
+                // Layout text is "spriteName,x,y" entries joined by ';'. For example,
+                // "a,10,-20;b,30,40" gives two sprites at (10,-20) and (30,40). An entry without
+                // three parts, or with a non-integer x or y, throws.
+                string[] allStr = sContent.Split(';');
+                int num = allStr.Length;
+                // Splitting an empty string still yields one empty element, so the count is forced
+                // to zero.
+                if (string.IsNullOrEmpty(sContent))
+                    num = 0;
+                for (int i = 0; i < num; i++)
+                {
+                    string[] item = allStr[i].Split(',');
+
+                    GameObject sup = GameObject.Instantiate(goImageVriSuf);
+                    sup.transform.parent = goTemp_createVriSuf.transform;
+                    int posX = System.Convert.ToInt32(item[1]);
+                    int posY = System.Convert.ToInt32(item[2]);
+                    sup.transform.localPosition = new Vector3(posX, posY, 0);
+                    sup.transform.localScale = Vector3.one;
+                    // Children are named by their index: 0, 1, 2 and so on.
+                    sup.name = string.Empty + i;
+                    sup.GetComponent<UISprite>().spriteName = item[0];
+                    // Resize only after spriteName is set, so the widget takes the new sprite's
+                    // native size.
+                    sup.transform.GetComponent<UISprite>().MakePixelPerfect();
+                    sup.SetActive(true);
+                }
+            }
+            else
+            {
+                _view.transform.Find("Pai/ScrollView/tuidaohu").gameObject.SetActive(true);
+            }
+            
+        }
+
+        public void Prog_Del_child()
+        {
+            if (goTemp_createVriSuf != null)
+            {
+                if (goTemp_createVriSuf.transform.childCount > 0)
+                {
+                    // Destroy takes effect at the end of the frame, so childCount stays fixed
+                    // during this loop and every child is visited.
+                    for (int i = 0; i < goTemp_createVriSuf.transform.childCount; i++)
+                    {
+                        GameObject childGo = goTemp_createVriSuf.transform.GetChild(i).gameObject;
+
+                        GameObject.Destroy(childGo);
+                    }
+                }
+                GameObject.Destroy(goTemp_createVriSuf);
+                goTemp_createVriSuf = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using ElteNo.CNiuniu;
+using ElteNo.GameHall;
+using ElteNo.CZjmj;
+using ElteNo.CBase;
+using ElteNo.CJzd;
+using ElteNo.CJZDFive;
+using ElteNo.CJzdFour;
+using ElteNo.CWangsan;
+using ElteNo.CHhmj;
+using ElteNo.CYsmj;
+using ElteNo.CMcmj;
+using ElteNo.CTdhmj;
+using ElteNo.CHxmj;
+using ElteNo.CNdgmj;
+using ElteNo.CDdz;
+
+namespace BririBex
+{
+    /// <summary>
+    /// View for the quick-chat panel: fills the preset label slots with phrases, raises the
+    /// selected phrase id and plays the slide-in and slide-out tween.
+    /// </summary>
+    public class RALREVANInterestingVController : RALREVANViewBase
+    {
+        public delegate void InterestingSelectEvent(string id);
+        public event InterestingSelectEvent insterstingeventVriSuf;
+
+        Transform InterestingPanelVriSuf;
+        Transform CollectionTextVriSuf;
+        Transform InterestingBKVriSuf;
+
+        Transform CloseBtnVriSuf;
+
+        Transform ClosebkVriSuf;
+
+        List<Transform> _interestingistVriSuf;
+
+        public RALREVANInterestingVController(SSWYUIAsset asset)
+            : base(asset)
+        {
+            _interestingistVriSuf = new List<Transform>();
+        }
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+
+            _interestingistVriSuf.Clear();
+            InterestingPanelVriSuf = _view.transform;
+            CollectionTextVriSuf = InterestingPanelVriSuf.Find("InterestingPanel/anchor/InterestingBK/CollectionText");
+            InterestingBKVriSuf = InterestingPanelVriSuf.Find("InterestingPanel/anchor/InterestingBK");
+            // The tween is disabled so it plays only when Prog_PopPage or Prog_BouncePage calls
+            // it.
+            InterestingBKVriSuf.GetComponent<UIPlayTween>().enabled = false;
+            CloseBtnVriSuf = InterestingPanelVriSuf.Find("InterestingPanel/anchor/InterestingBK/Close");
+
+            ClosebkVriSuf = InterestingPanelVriSuf.Find("InterestingPanel/anchor/Closebk");
+            UIEventListener.Get(ClosebkVriSuf.gameObject).onClick += Prog_Close; 
+            UIEventListener.Get(CloseBtnVriSuf.gameObject).onClick += Prog_Close;
+            // The full-screen close backdrop stays hidden until the page pops.
+            ClosebkVriSuf.gameObject.SetActive(false);
+            for (int i = 0; i < CollectionTextVriSuf.childCount; i++)
+            {
+                // Children must be named InterestingText1..N, each with a "Sprite" child and an
+                // "id" label; a missing name makes Find return null and throws.
+                Transform trans = CollectionTextVriSuf.Find("InterestingText" + (i + 1));
+                // Removing the handler before adding it keeps one handler per sprite if the view
+                // is initialised again.
+                UIEventListener.Get(trans.Find("Sprite").gameObject).onClick -= Prog_SelectInterstring;
+                UIEventListener.Get(trans.Find("Sprite").gameObject).onClick += Prog_SelectInterstring;
+                _interestingistVriSuf.Add(trans);
+            }
+
+        }
+
+
+        public void Prog_ShowUI()
+        {
+            _view.SetActive(true);
+        }
+
+
+        public void Prog_InitInterstring(List<string> list)
+        {
+            try
+            {
+                // Rows beyond the number of label slots throw inside the try, which silently stops
+                // filling; earlier slots keep their text. Slots past the end of the list keep
+                // their old text.
+                for (int i = 0; i < list.Count; i++)
+                {
+                    string[] media_info = list[i].Split(new char[] { ',' });
+
+                    // Rows that do not split into exactly two parts, such as text containing a
+                    // comma, are skipped, and their slot keeps its old text.
+                    if (media_info.Length == 2)
+                    {
+                        _interestingistVriSuf[i].GetComponent<UILabel>().text = media_info[1];
+                        _interestingistVriSuf[i].Find("id").GetComponent<UILabel>().text = media_info[0];
+                    }
+                    else
+                    {
+                        continue;
+                    }
+                }
+            }
+            catch
+            {
+            }
+        }
+
+
+        void Prog_SelectInterstring(GameObject go)
+        {
+            if (insterstingeventVriSuf != null)
+            {
+                // The id is read from the hidden "id" label beside the clicked sprite, set by
+                // Prog_InitInterstring.
+                string id = go.transform.parent.Find("id").GetComponent<UILabel>().text;
+                if (insterstingeventVriSuf != null)
+                {
+                    insterstingeventVriSuf(id);
+                }
+                // The page closes only when someone is subscribed; with no subscriber a click does
+                // nothing.
+                Prog_BouncePage();
+            }
+
+        }
+        public void Prog_PopPage()
+        {
+            InterestingBKVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
+            InterestingBKVriSuf.GetComponent<UIPlayTween>().Play(true);
+            ClosebkVriSuf.gameObject.SetActive(true);
+        }
+
+        public void Prog_BouncePage()
+        {
+            InterestingBKVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
+            InterestingBKVriSuf.GetComponent<UIPlayTween>().Play(true);
+            ClosebkVriSuf.gameObject.SetActive(false);
+        }
+
+
+        void Prog_Close(GameObject go)
+        {
+            InterestingBKVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
+            InterestingBKVriSuf.GetComponent<UIPlayTween>().Play(true);
+            ClosebkVriSuf.gameObject.SetActive(false);
+        }
+
+        public void Prog_SetPanelRender(int renderq)
+        {
+            try
+            {
+                UIPanel ctrlPanel = _view.GetComponent<UIPanel>();
+                // StartAt makes the panel draw from the given queue number, so the table can place
+                // it above other panels.
+                ctrlPanel.renderQueue = UIPanel.RenderQueue.StartAt;
+                ctrlPanel.startingRenderQueue = renderq;
+            }
+            catch
+            {
+                return;
+            }
+        }
+    }
+}

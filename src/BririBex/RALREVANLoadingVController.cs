@@ -1,0 +1,205 @@
+using UnityEngine;
+using System.Collections.Generic;
+namespace BririBex
+{
+	/// <summary>
+	/// uiloading操作相关的VC
+	/// </summary>
+    public class RALREVANLoadingVController : RALREVANViewBase
+    {
+		UIProgressBar _progressVriSuf;//加载条
+		List<UILabel> _listVriSuf;//加载文本
+        Transform _labelTransVriSuf;//文本界面位置
+
+        public delegate void VoidDelegate();
+        public event VoidDelegate initFinishVriSuf;
+
+        /// <summary>
+        /// 属性模式的值
+        /// </summary>
+        public float _curTargetVriSuf = 0;//当前更新到什么
+        float _smoothTimeVriSuf = 1;
+        float _velocityVriSuf = 0;
+        bool _smoothVriSuf = false;
+
+        public RALREVANLoadingVController(string url,string name,int version) : base(url,name,version)
+		{
+        }
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+            Transform bg = _view.transform.Find("background");
+
+            // Unload(false) frees the bundle but keeps the objects already created from it.
+            _nguiDownloader.Unload(false);
+
+            //find _labelTransVriSuf and _listVriSuf
+            _labelTransVriSuf = _view.transform.FindChild("Label");
+            // Passing true includes inactive labels, so labels hidden at this point still get
+            // status text later.
+            _listVriSuf = new List<UILabel>(_view.GetComponentsInChildren<UILabel>(true));
+
+            //find progress
+            _progressVriSuf = _view.transform.Find("Sprite").GetComponent<UIProgressBar>();
+            _progressVriSuf.value = 0;
+            // Starts with the text "(0/0)" and a bar at 0. SetProgress also detaches the per-frame
+            // update.
+            SetProgress(0, 0);
+            SetProgressValue(0);
+
+            _view.SetActive(true);//显示界面
+
+            _labelTransVriSuf.gameObject.SetActive(false);
+
+            Transform desVersion = _view.transform.Find("desversion");
+            if (desVersion != null)
+            {
+                desVersion.GetComponent<UILabel>().text = RALREVANEntry.instance.VERSION_ID + "_" + 1;
+            }
+
+            //event
+            Main.updateEvent -= UpdateProgress;
+            Main.updateEvent += UpdateProgress;
+        }
+
+        /// <summary>
+        /// Runs every frame only while subscribed to Main.updateEvent. SetProgress and a value of 0
+        /// or 1 unsubscribe it, and Nothing or view init subscribe it again.
+        /// </summary>
+        void UpdateProgress()
+        {
+            if (_smoothVriSuf)
+            {
+                // SmoothDamp eases the bar toward the target, reaching it in roughly _smoothTime,
+                // which is 1 second.
+                _progressVriSuf.value = Mathf.SmoothDamp(_progressVriSuf.value, _curTargetVriSuf, ref _velocityVriSuf, _smoothTimeVriSuf);
+            }
+        }
+
+        public void NothingStr(string str)
+        {
+			if (_labelTransVriSuf != null
+                && _listVriSuf != null)
+            {
+                _labelTransVriSuf.gameObject.SetActive(true);
+
+                foreach (UILabel l in _listVriSuf)
+                {
+					// Labels whose name contains "des", such as the version label, keep their own
+					// text.
+					if (l != null && !l.name.Contains("des"))
+                    {
+                        l.text = str;
+                    }
+                }
+            }
+        }
+
+        public void Nothing()
+        {
+            NothingStr();
+
+            if (_view != null && _progressVriSuf != null)
+            {
+                Main.updateEvent -= UpdateProgress;
+                Main.updateEvent += UpdateProgress;
+
+                _progressVriSuf.gameObject.SetActive(true);
+                _progressVriSuf.value = 0;                
+            }
+        }
+
+        public void ShowUI()
+        {
+            if (_view != null)
+            {
+                _view.SetActive(true);
+                if(initFinishVriSuf !=null)
+                {
+                    initFinishVriSuf();
+                }
+            }
+        }
+
+		public bool IsShow
+		{
+			get{
+				return _view.activeSelf;
+			}
+		}
+
+        public void NothingStr()
+        {
+            string str = "正在载入";
+
+            NothingStr(str);
+        }
+
+        /// <summary>
+        /// Resets the bar and stops smoothing. The status label reads, for example, "正在更新(3/10)"
+        /// for cur 3 and max 10.
+        /// </summary>
+        public void SetProgress(int cur, int max)
+        {
+            if (_view != null)
+            {
+                _progressVriSuf.value = 0;
+
+                Main.updateEvent -= UpdateProgress;
+
+                string str = "正在更新";
+
+                _labelTransVriSuf.gameObject.SetActive(true);
+
+                foreach (UILabel l in _listVriSuf)
+                {
+                    if (!l.gameObject.name.Contains("des"))
+                    {
+                        l.text = str + "(" + cur.ToString() + "/" + max.ToString() + ")";
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 进度条数值
+        /// </summary>
+        public void SetProgressValue(float cur)
+        {
+            SetProgressValue(cur, true);
+        }
+
+        public void SetProgressValue(float cur, bool smooth)
+        {
+            if (_view != null)
+            {
+                if (!smooth)
+                {
+                    _smoothVriSuf = false;
+                    _progressVriSuf.value = cur;
+                }
+                else
+                {
+                    // 0 and 1 are applied immediately and stop the per-frame smoothing.
+                    if (cur == 1 || cur == 0)
+                    {
+                        Main.updateEvent -= UpdateProgress;
+
+                        _progressVriSuf.value = cur;
+                    }
+                    else
+                    {
+                        // Only forward targets are taken, so the smoothed bar never moves
+                        // backward.
+                        if (cur > _progressVriSuf.value)
+                        {
+                            _smoothVriSuf = true;
+                            _curTargetVriSuf = cur;
+                        }
+                    }
+                }
+            }
+        }
+    }
+}

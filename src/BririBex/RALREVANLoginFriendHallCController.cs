@@ -1,0 +1,356 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using ElteNo;
+using ElteNo.CBase;
+using UnityEngine;
+using PureMVC.Patterns;
+using ElteNo.GameHall;
+using ElteNo.Inter;
+using PureMVC.Interfaces;
+using System.Linq;
+namespace BririBex
+{
+    /// <summary>
+    /// Handles the result of a friend-room hall login. The notification body is the result code,
+    /// and a null body counts as 0, which means success.
+    /// </summary>
+    public class RALREVANLoginFriendHallCController : SimpleCommand
+    {
+        public override void Execute(PureMVC.Interfaces.INotification notification)
+        {
+            int nResID = 0;
+        
+            if (notification.Body != null)
+            {
+                nResID = (int)notification.Body;
+            }
+        
+            // On 0 the lobby is told the login worked. Code 100 gets no failure alert here. Every
+            // code, including 100, then goes on to the reconnect handling.
+            if (nResID == 0)
+            {
+                SendNotification("FriendLobbyMediatorloginfriendhallok");
+                RALREVANRoomPController roomProxy = Facade.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
+                // The friend advert is shown only when the room proxy reports lobby mode.
+                if (roomProxy.EnterLobbyModeVriSuf)
+                {
+                    ShowFriendAdvert();
+                }
+            }
+            else if (nResID != 100)
+            {
+                SendNotification("FriendLobbyMediatorshowconnectfriendhallfail");
+            }
+        
+            ReconneConnectHall(nResID);
+        }
+        /// <summary>
+        /// The config entry is split on ';' and the current time is read, but neither result is
+        /// used later in this method.
+        /// </summary>
+        private void ShowFriendAdvert()
+        {
+            string price = null;
+            RALREVANAssetsManager.Asset asset = RALREVANAssetsManager.Instance.SvrConfig[100100036U];
+            price = asset.url;
+            string[] array = price.Split(';');
+            DateTime now = DateTime.Now;
+            RALREVANAlertPController alertProxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            // If there is an advert banner, the friend-table sign alert is shown. Otherwise the
+            // alert proxy is allowed to queue messages.
+            Friend_Pup_Adban advert = FrdCenterClient.GetPupAdBanner();
+            if (advert != null)
+            {
+                GameFacade.Instance.SendNotification("AlertMediatorshow friend table sign", RALREVANTextManager.Instance.GetByID("260028"));
+            }
+            else
+            {
+                alertProxy.bCanPushToMessageQueneVriSuf = true;
+            }
+        }
+        /// <summary>
+        /// Carries on with whatever action was pending when the hall connection was needed, using
+        /// the static reconnect state on the room proxy. It runs only when no game scene is loaded,
+        /// and it always clears the retry mask first.
+        /// </summary>
+        private void ReconneConnectHall(int err_code)
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("friend table server try again");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("friend table server try again");
+            //来大厅
+            if (Main.instance.scene == null)
+            {
+                // State 1 fetches the record list. 2 fetches one record's details, and 8 fetches
+                // the club recommendation list.
+                if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 1)
+                {
+                    if (err_code == 0)
+                    {
+                        FrdGameRecList.StartGetGameRecList();
+                    }
+                    else
+                    {
+                        showNetWorkErrorSign();
+                    }
+                }
+                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 2)
+                {
+                    if (err_code == 0)
+                    {
+                        FrdGameRecList.StartGetGameRecPartInfo(RALREVANRoomPController.iGetRecordIDVriSuf);
+                    }
+                    else
+                    {
+                        showNetWorkErrorSign();
+                    }
+                }
+                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 8)
+                {
+                    if (err_code == 0)
+                    {
+                        RALREVANFriendClubPController proxy = Facade.RetrieveProxy("FriendClubProxy") as RALREVANFriendClubPController;
+                        proxy.SendGetClubRecoList();
+                    }
+                    else
+                    {
+                        showNetWorkErrorSign();
+                    }
+                }
+                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 3)
+                {
+                    // State 3 starts video playback only when a video code is set. An empty code
+                    // does nothing, even on success.
+                    if (err_code == 0)
+                    {
+                        if (!string.IsNullOrEmpty(RALREVANRoomPController.sVideoCodeVriSuf))
+                        {
+                            FrdGameRecList.StartGetGameRecPartVideo(RALREVANRoomPController.sVideoCodeVriSuf);
+                        }
+                    }
+                    else
+                    {
+                        showNetWorkErrorSign();
+                    }
+                }
+                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 4)
+                {
+                    // State 4 plays a video code handed in from outside. It locks the playback
+                    // mask before the request and closes public alerts.
+                    if (err_code == 0)
+                    {
+                        RALREVANPlayBackPController proxy = GameFacade.Instance.RetrieveProxy("PlayBackProxy") as RALREVANPlayBackPController;
+                        if (!string.IsNullOrEmpty(proxy.extern_video_code))
+                        {
+                            SSWYUIMask.InstanceVriSuf.Prog_Lock("fast start playback");
+                            SSWYUILoading.InstanceVriSuf.Prog_Show("fast start playback");
+
+                            int cmd = FrdGameRecList.StartGetGameRecPartVideo(proxy.extern_video_code);
+                            GameFacade.Instance.SendNotification("AlertMediatorexitalertpublic");
+                        }
+                    }
+                    else
+                    {
+                        showNetWorkErrorSign();
+                    }
+                }
+                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 5)
+                {
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
+                    SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
+
+                    if (err_code == 0)
+                    {
+                        SendNotification("RoomMediatorrefresh club data");
+                    }
+                    else
+                    {
+                        showNetWorkErrorSign();
+                    }
+                }
+                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 6)
+                {
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
+                    SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
+
+                    // State 6 treats zero and negative codes as success, whereas the other states
+                    // check for exactly 0.
+                    if (err_code > 0)
+                    {
+                        showNetWorkErrorSign();
+                    }
+                    else
+                    {
+                        SendNotification("open club");
+                    }
+                }
+                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 7)
+                {
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
+                    SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
+
+                    if (err_code == 0)
+                    {
+                        // State 7 locks the mask again before calling the club-exit request, so
+                        // the spinner stays up while that request runs.
+                        SSWYUIMask.InstanceVriSuf.Prog_Lock("openfriendclub", 99);
+                        SSWYUILoading.InstanceVriSuf.Prog_Show("openfriendclub");
+                        int result = FrdClub.ClickExitClub(RALREVANRoomPController.iCurrentClubIdVriSuf);
+                    }
+                    else
+                    {
+                        showNetWorkErrorSign();
+                    }
+                }
+                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 9)
+                {
+                    if (err_code == 0)
+                    {
+                        RALREVANCreateRoomMController mediator = Facade.RetrieveMediator("CreateRoomMediator") as RALREVANCreateRoomMController;
+                        mediator.CreateNormal();
+                    }
+                    else
+                    {
+                        showNetWorkErrorSign();
+                    }
+                }
+
+                // Runs after every state, including states not listed above, so the club screen
+                // can also react to this login result.
+                ReconnectFrdClub(err_code);
+
+            }
+        }
+        //from hosting server connect return 
+        private void ReconnectFrdClub(int err_code)
+        {
+            RALREVANFriendClubPController proxy = GameFacade.Instance.RetrieveProxy("FriendClubProxy") as RALREVANFriendClubPController;
+            if (proxy.isActive)
+            {
+                Main.instance.SetCurUiInterFace(6);
+
+                if (err_code == 0)
+                {
+                    if (RALREVANGameCamera.InstanceVriSuf.UICameraVriSuf.GetComponent<UICamera>().enabled)
+                    {
+                        SendNotification("open club");
+                    }
+                }
+
+                if (err_code > 0 && proxy.bFrdClubConnect)
+                {
+                    proxy.bFrdClubConnect = false;
+                    showNetWorkErrorSign();
+                }
+            }
+            else
+            {
+                TordaTia.RALREVANGamePController gameProxy = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
+                // Reopens the club room only when it was asked for, and only in the lobby with no
+                // game resources loading. The flag is cleared first so it fires once.
+                if (TordaTia.RALREVANGamePController.IsOpenClubRoom)
+                {
+                    if (Main.instance.scene == null && !Main.instance.IsLoadIngGameResouse)
+                    {
+                        TordaTia.RALREVANGamePController.IsOpenClubRoom = false;
+                        SendNotification("open club");
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// The retry button of the network alert. A negative network state means there is still no
+        /// connection, so the alert is shown again after a short delay. Otherwise the friend-hall
+        /// login is retried behind a mask.
+        /// </summary>
+        private void networkTryAgain()
+        {
+            int iNetworkState = XDataMessage.GetNetWorkState();
+
+            if (iNetworkState < 0)
+            {
+                Main.instance.StartCoroutine(DelayPop());
+            }
+            else
+            {
+                SSWYUIMask.InstanceVriSuf.Prog_Lock("friend table server try again", 99);
+                SSWYUILoading.InstanceVriSuf.Prog_Show("friend table server try again");
+
+                RALREVANRoomPController roomProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
+                roomProxy.Prog_LoginFriendRoomHall();
+            }
+        }
+
+        /// <summary>
+        /// The 0.1 s delay gives the alert that is closing time to go away before the same alert is
+        /// pushed again.
+        /// </summary>
+        IEnumerator DelayPop()
+        {
+            yield return new WaitForSeconds(0.1f);
+            showNetWorkErrorSign();
+        }
+
+        /// <summary>
+        /// Shows the retry/cancel alert, then releases every mask and loading key that a
+        /// friend-hall or club request may hold. This keeps the UI from staying locked after the
+        /// failure. A new lock key must be added here as well.
+        /// </summary>
+        private void showNetWorkErrorSign()
+        {
+            GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("330022"), RALREVANTextManager.Instance.GetByID("130080"), RALREVANTextManager.Instance.GetByID("260006"), RALREVANTextManager.Instance.GetByID("130003"), doNotTryAgain, networkTryAgain, BtnColor.red, BtnColor.green, false));
+
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("fast start playback");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("fast start playback");
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediator");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediator");
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorget all record");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorget all record");
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorget detail record");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorget detail record");
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorshow record by video code");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorshow record by video code");
+
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("friend table server try again");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("friend table server try again");
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
+            //俱乐部
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediatorcancerroom");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediatorcancerroom");
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediatorRunTimeScore");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediatorRunTimeScore");
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediatorleave");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediatorleave");
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediatorchangclub");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediatorchangclub");
+        }
+
+        /// <summary>
+        /// The cancel button. It resets the reconnect state to -1 and clears any pending record ID
+        /// and video codes, so a later successful login does not resume a stale action.
+        /// </summary>
+        private void doNotTryAgain()
+        {
+            RALREVANRoomPController.iReconnectFriendHallStateVriSuf = -1;
+            RALREVANPlayBackPController proxy = GameFacade.Instance.RetrieveProxy("PlayBackProxy") as RALREVANPlayBackPController;
+            proxy.extern_video_code = string.Empty;
+
+            RALREVANRoomPController.iGetRecordIDVriSuf = 0;
+            RALREVANRoomPController.sVideoCodeVriSuf = string.Empty;
+
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorget all record");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorget all record");
+
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorget detail record");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorget detail record");
+
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorshow record by video code");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorshow record by video code");
+
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("friend table server try again");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("friend table server try again");
+        }
+    }
+
+}

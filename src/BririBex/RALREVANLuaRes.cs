@@ -1,0 +1,127 @@
+using UnityEngine;
+using XLua;
+
+namespace BririBex
+{
+    /// <summary>
+    /// One downloadable Lua text resource, loaded from an asset bundle and reported by name when
+    /// ready.
+    /// </summary>
+    public class RALREVANLuaRes : RALREVANAbstractDownloadableResources
+    {
+        public TextAsset _text_locVr;
+        public string _url_locVr;
+        int _version_locVr;
+        string _uiname, _resourcepath;
+        LuaEnv luaenv = new LuaEnv();
+        public RALREVANLuaRes(int id, string name, string uiname, string path, int version, string resourcepath) : base(id, name)
+        {
+            esv = id;
+            esw = name;
+            _uiname = uiname;
+            _url_locVr = path;
+            _version_locVr = version;
+            _resourcepath = resourcepath;
+        }
+
+        public string UIname { get { return _uiname; } }
+        public string ResourcePath { get { return _resourcepath; } }
+
+        protected override void Prog_Init()
+        {
+            _downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, esw, _url_locVr, _version_locVr, ThreadPriority.Low, null);
+        }
+            
+        protected override void Prog_ReInit()
+        {
+            UniProg_LoadTextRes();
+        }
+
+        protected override void Prog_PostProcess()
+        {
+            UniProg_LoadTextRes();
+        }
+
+        /// <summary>
+        /// Unis the load text resource.
+        /// </summary>
+        private void UniProg_LoadTextRes()
+        {
+            // The text is taken from the bundle only once; later re-inits reuse it but still raise
+            // the finish callback.
+            if (_text_locVr == null)
+            {
+                _text_locVr = _downloader.GetAssetBundle().LoadAsset(esw) as TextAsset;
+            }
+
+            // The finish callback receives the asset name, which the manager counts to tell when
+            // all are loaded.
+            if (_finish != null)
+            {
+                _finish(esw);
+            }
+        }
+
+        void CustomLoadXlua()
+        {
+            string path = ResourcePath.Replace("xlua/", string.Empty);
+            Debug.Log("pa:" + path);
+            string filepath = _url_locVr + "/" + path + ".txt";
+            string requirepath = "require '" + filepath + "'" ;
+            Debug.Log("a:" + requirepath);
+            // Each call adds another loader to the same Lua environment.
+            luaenv.AddLoader(CustomLoad);
+            luaenv.DoString(requirepath);
+        }
+
+        /// <summary>
+        /// Unis the unload.
+        /// </summary>
+        /// <param name="val">If set to <c>true</c> value.</param>
+        public void UniProg_Unload(bool val)
+        {
+            if (_downloader != null)
+            {
+                // A finished download is unloaded; an unfinished one only has its assets
+                // destroyed, and only when val is true.
+                if (_downloader.IsDone())
+                {
+                    try
+                    {
+                        // Errors from unloading are swallowed so the cleanup below still runs.
+                        _downloader.Unload(val);
+                    }
+                    catch
+                    {
+                        
+                    }
+                    if (val)
+                    {
+                        Clear();
+                    }
+                    Resources.UnloadUnusedAssets();
+                }
+                else
+                {
+                    if (val)
+                    {
+                        _downloader.DestroyAssets();
+                    }
+                }
+            }
+        }
+
+        byte[] CustomLoad(ref string filepath)
+        {
+            Debug.Log("file path~~~~~~~~~~~~~~~:" + filepath);
+            // Returns the loaded text whatever path Lua asks for; null tells the Lua environment
+            // this loader has no file.
+            TextAsset file = _text_locVr;
+            if (file != null)
+            {
+                return file.bytes;
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,610 @@
+using System;
+using System.Collections.Generic;
+using ElteNo.CBase;
+using ElteNo.GameHall;
+using UnityEngine;
+
+namespace BririBex
+{
+    public class RALREVANLuckyCardVController : RALREVANViewBase
+    {
+        public RALREVANLuckyCardVController(SSWYUIAsset asset) : base(asset)
+        {
+        }
+
+        public GameObject[] lanternArrVriSuf;
+        public float frequencyVriSuf = 0.4f;
+        public RALREVANLuckyCardEvent[] cardEventArrVriSuf;
+        GameObject msgTexture;
+        GameObject timeLabel;
+        public GameObject alertResultRootVriSuf;
+        GameObject jiangpinVriSuf;
+        GameObject beanVriSuf;
+        GameObject crabVriSuf;
+        GameObject phoneFeesVriSuf;
+        public GameObject alertResultOthersVriSuf;
+        GameObject closeBtnVriSuf;
+        GameObject gotoGetAwardBtnVriSuf;
+        Action onTimeFinishCallBackVriSuf;
+        Action onAlertMediatorFinishVriSuf;   
+        public int readyCardCountVriSuf;
+        public Action<GameObject> closeViewVriSuf;
+        private bool _hasClicked;
+        public string[] itemStrArrVriSuf = new string[10] {
+            "kuailedou_2000",
+            "kuailedou_10000",
+            "kuailedou_20000",
+            "pangxie_5",
+            "pangxie_10",
+            "pangxie_30",
+            "pangxie_50",
+            "huafei_10",
+            "huafei_50",
+            "huafei_100"
+        };
+        public string itemStrSelectedVriSuf = "pangxie_30";
+
+        #region 初始化UI
+
+        private LuckyCardScript luckyCardScriptVriSuf;
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+            // The helper component runs this view's coroutines and lantern and card flips. It is
+            // added only once per view object.
+            if (_view.GetComponent<LuckyCardScript>() == null)
+            {
+               
+                luckyCardScriptVriSuf = _view.AddComponent<LuckyCardScript>();
+                luckyCardScriptVriSuf.Set(this);
+            }
+
+            msgTexture = _view.transform.Find("msg/msgTexture").gameObject;
+            msgTexture.SetActive(false);
+            timeLabel = _view.transform.Find("msg/timer").gameObject;
+            timeLabel.SetActive(false);
+            //关项弹窗属性初始化
+            alertResultRootVriSuf = _view.transform.Find("alertResultRoot").gameObject;
+            alertResultRootVriSuf.SetActive(false);
+            jiangpinVriSuf = alertResultRootVriSuf.transform.Find("jiangpin").gameObject;
+            jiangpinVriSuf.SetActive(true);
+            beanVriSuf = alertResultRootVriSuf.transform.Find("jiangpin/iconbk/item/kuailedou").gameObject;
+            beanVriSuf.SetActive(false);
+            crabVriSuf = alertResultRootVriSuf.transform.Find("jiangpin/iconbk/item/pangxie").gameObject;
+            crabVriSuf.SetActive(false);
+            phoneFeesVriSuf = alertResultRootVriSuf.transform.Find("jiangpin/iconbk/item/huafei").gameObject;
+            phoneFeesVriSuf.SetActive(false);
+            alertResultOthersVriSuf = alertResultRootVriSuf.transform.Find("others").gameObject;
+            alertResultOthersVriSuf.SetActive(false);
+            closeBtnVriSuf = alertResultRootVriSuf.transform.Find("others/CloseBtn").gameObject;
+            closeBtnVriSuf.SetActive(false);
+            gotoGetAwardBtnVriSuf = alertResultRootVriSuf.transform.Find("others/gotoGetAwardBtn").gameObject;
+            gotoGetAwardBtnVriSuf.SetActive(true);
+            UIEventListener.Get(closeBtnVriSuf).onClick = Prog_onCloseBtnClick;
+            EffectButtonEvent.SetButtonCallBack(gotoGetAwardBtnVriSuf, true, Prog_onGotoGetAwardBtnClick);
+            // Twenty lanterns: indexes 0 to 9 are the left column and 10 to 19 the right column of
+            // the same number.
+            lanternArrVriSuf = new GameObject[20];
+            var lanternRootVri = _view.transform.Find("lanternRoot").gameObject;
+            for (int i = 0; i < 10; i++)
+            {
+                lanternArrVriSuf[i] = lanternRootVri.transform.Find("left/lantern" + i).gameObject;
+                lanternArrVriSuf[i + 10] = lanternRootVri.transform.Find("right/lantern" + i).gameObject;
+                lanternSetOff(lanternArrVriSuf[i]);
+                lanternSetOff(lanternArrVriSuf[i + 10]);
+            }
+            _view.transform.Find("cardRoot/item/card/item/pangxie/icon0").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_05");
+            _view.transform.Find("cardRoot/item/card/item/pangxie/icon1").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_06");
+            _view.transform.Find("cardRoot/item/card/item/pangxie/icon2").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_07");
+            _view.transform.Find("alertResultRoot/jiangpin/iconbk/item/pangxie/icon0").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_05");
+  
+            _view.transform.Find("alertResultRoot/jiangpin/iconbk/item/pangxie/icon1").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_06");
+            _view.transform.Find("alertResultRoot/jiangpin/iconbk/item/pangxie/icon2").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_07");
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("LuckyCardMediator", 29);
+            _hasClicked = false;
+        }
+        /// <summary>
+        /// Slots 0 to 9 read luckcardList through itemStrArrVriSuf, so the list needs at least ten
+        /// entries. The card animation starts only after the hall reports its init is complete.
+        /// </summary>
+        public void Prog_initData(List<LuckCardItem> luckcardList, LuckCardItem itemSelected, Action callBack)
+        {
+            onAlertMediatorFinishVriSuf = callBack;
+            var itemStrList = new List<string>();
+            foreach (var item in luckcardList)
+            {
+                string itemStr = Prog_analyseAwardStr(item);
+                itemStrList.Add(itemStr);
+            }
+            itemStrArrVriSuf = itemStrList.ToArray();
+            itemStrSelectedVriSuf = Prog_analyseAwardStr(itemSelected);
+            setAwardUI(getAwardInfo(itemStrSelectedVriSuf));
+            Prog_initCardEventArr();
+            // Removing before adding keeps repeated calls from subscribing twice, which would
+            // start the draw twice.
+            Main.updateEvent -= Prog_checkIsGameHallInitComplete;
+            Main.updateEvent += Prog_checkIsGameHallInitComplete;
+        }
+
+        /// <summary>
+        /// Polled every frame until ClientMessageEvent.InitComplete is true. It then starts the
+        /// draw once and unsubscribes itself.
+        /// </summary>
+        private void Prog_checkIsGameHallInitComplete()
+        {
+            if (ClientMessageEvent.InitComplete)
+            {
+                Prog_LuckyCardStart();
+                Main.updateEvent -= Prog_checkIsGameHallInitComplete;
+            }
+        }
+
+        /// <summary>
+        /// Builds the "type_value" key that getAwardInfo parses. For example, type 2 with value 30
+        /// gives "pangxie_30". Type 3 is always shown as zero beans whatever its value.
+        /// </summary>
+        private string Prog_analyseAwardStr(LuckCardItem item)
+        {
+            var itemStr = string.Empty;
+            switch (item.item_type)
+            {
+                case 0:
+                    {
+                        itemStr = "huafei_" + item.item_value.ToString();
+                    }
+                    break;
+                case 1:
+                    {
+                        itemStr = "kuailedou_" + item.item_value.ToString();
+                    }
+                    break;
+                case 2:
+                    {
+                        itemStr = "pangxie_" + item.item_value.ToString();
+                    }
+                    break;
+                case 3:
+                    {
+                        itemStr = "kuailedou_0";
+                    }
+                    break;
+                default:
+                    break;
+            }
+            return itemStr;
+        }
+
+        /// <summary>
+        /// The template card is hidden and cloned under each slot, cardRoot/card0 to card9. Clones
+        /// are set active because the copy keeps the template's inactive state.
+        /// </summary>
+        private void Prog_initCardEventArr()
+        {
+            cardEventArrVriSuf = new RALREVANLuckyCardEvent[10];
+            var eventer = _view.transform.Find("cardRoot/item/card").gameObject;
+            eventer.SetActive(false);
+            for (int i = 0; i < 10; i++)
+            {
+                var cardtransform = _view.transform.Find("cardRoot/card" + i.ToString()).gameObject;
+                var card = NGUITools.AddChild(cardtransform, eventer);
+                card.name = "card" + i.ToString();
+                card.SetActive(true);
+                card.AddComponent<UIEventListener>();
+                UIEventListener.Get(card).onClick = Prog_cardOnClick;
+                cardEventArrVriSuf[i] = new RALREVANLuckyCardEvent(card);
+                // Stored negated. Prog_cardOnClick negates it back to get the slot position.
+                cardEventArrVriSuf[i].shufflePositionVriSuf = -1 * cardtransform.transform.localPosition;
+                cardEventArrVriSuf[i].SetAwardUI(getAwardInfo(itemStrArrVriSuf[i]));
+                cardEventArrVriSuf[i].EnableAward();
+            }
+        }
+        #endregion
+
+        #region UI控件回调处理
+
+        private void Prog_onCloseBtnClick(GameObject go)
+        {
+            if (go != null)
+            {
+                closeViewVriSuf(go);
+            }
+            // Stops the draw sound and resumes the looping background sound on both exit paths.
+            RALREVANAudioClipManager.Instance.StopSound(49000202);
+            RALREVANAudioClipManager.Instance.PlayBKSoundStart(49000001, true);
+        }
+
+        private void Prog_onGotoGetAwardBtnClick(GameObject go)
+        {
+            if (go != null)
+            {
+                closeViewVriSuf(go);
+            }
+            // Removing before adding keeps repeated clicks from stacking finish handlers on the
+            // shared mediator.
+            var awardMediator = GameFacade.Instance.RetrieveMediator("AwardMediator") as RALREVANAwardMController;
+            awardMediator.finish -= Prog_DealCallBack;
+            awardMediator.finish += Prog_DealCallBack;
+            GameFacade.Instance.SendNotification("opengetaward");
+            
+            RALREVANAudioClipManager.Instance.StopSound(49000202);
+            RALREVANAudioClipManager.Instance.PlayBKSoundStart(49000001, true);
+
+        }
+
+        private void Prog_DealCallBack(bool flag)
+        {
+            GameFacade.Instance.SendNotification("AlertMediatordealfinishcallback");
+        }
+
+        #endregion
+
+        #region 抽奖业务逻辑处理
+
+        /// <summary>
+        /// 移除所有反复执行的动画和update,防止计时器2次执行紊乱
+        /// </summary>
+        public void Prog_RemoveAllUpdateEventAndCoroutine()
+        {
+            Main.updateEvent -= timeCountDown;
+            luckyCardScriptVriSuf.StopAllCoroutines();
+        }
+        /// <summary>
+        /// 发牌开始的动画
+        /// </summary>
+        public void Prog_LuckyCardStart()
+        {
+            // The first timer's callback also stops the timer, because timeCountDown does not
+            // unsubscribe itself.
+            onTimeFinishCallBackVriSuf = Prog_showAwardsAtFirst;
+            onTimeFinishCallBackVriSuf += stopTimeCountDown;
+            // Cards show their prizes for 6 seconds before being turned face down.
+            startTimeCountDown(6);
+        }
+        /// <summary>
+        /// 发牌之后立即执行效果
+        /// </summary>
+        private void Prog_showAwardsAtFirst()
+        {
+            LanternFlash();
+
+            foreach (var item in cardEventArrVriSuf)
+            {
+                // These flags live on the controller and are shared by every card, so the shuffle
+                // sound plays once per phase instead of once per card.
+                item.playShuffleSound1VriSuf = () =>
+                    {
+                        if (!hasPlayedShuffleSound1)
+                        {
+                            RALREVANAudioClipManager.Instance.PlaySoundStart(49000204);
+                            hasPlayedShuffleSound1 = true;
+                        }
+                    };
+                item.playShuffleSound2VriSuf = () =>
+                {
+                    if (!hasPlayedShuffleSound2)
+                    {
+                        RALREVANAudioClipManager.Instance.PlaySoundStart(49000204);
+                        hasPlayedShuffleSound2 = true;
+                    }
+                };
+                // Each card turns face down, then shuffles, then reports to the ready counter.
+                item.SetCallBackOnTurnFinish(item.Shuffle);
+                item.SetCallBackOnShuffleFinish(Prog_clickRandomCardAfterTenSec);
+                item.TurnBack();
+            }
+            RALREVANAudioClipManager.Instance.PlaySoundStart(49000205);
+
+        }
+
+        private bool hasPlayedShuffleSound1 = false;
+        private bool hasPlayedShuffleSound2 = false;
+
+        /// <summary>
+        /// 十秒后随机点击牌之后执行效果
+        /// </summary>
+        private void Prog_clickRandomCardAfterTenSec()
+        {
+            readyCardCountVriSuf++;
+            if (readyCardCountVriSuf == cardEventArrVriSuf.Length)
+            {
+                msgTexture.SetActive(true);
+                // Timer callbacks are replaced here rather than added, so only the random pick is
+                // left for this phase. The timer is stopped later by Prog_cardOnClick.
+                onTimeFinishCallBackVriSuf = Prog_clickRandomCard;
+                startTimeCountDown(10);
+                readyCardCountVriSuf = 0;
+            }
+
+        }
+
+        private void Prog_clickRandomCard()
+        {
+            // The integer overload excludes the upper bound, so the index is always 0 to Length-1.
+            var id = UnityEngine.Random.Range(0, cardEventArrVriSuf.Length);
+            Prog_cardOnClick(cardEventArrVriSuf[id].cardVriSuf);
+        }
+
+        /// <summary>
+        /// 玩家点击牌之后事件
+        /// </summary>
+        /// <param name="card"></param>
+        private void Prog_cardOnClick(GameObject card)
+        {
+            if (_hasClicked)
+            {
+                return;
+            }
+            _hasClicked = true;
+            RALREVANAudioClipManager.Instance.PlaySoundStart(49000200);
+            RALREVANAudioClipManager.Instance.PlaySoundStart(49000201);
+
+
+            stopTimeCountDown();
+            msgTexture.SetActive(false);
+            foreach (var item in cardEventArrVriSuf)
+            {
+                // Matching is by name. This relies on the clones being named card0 to card9 in
+                // Prog_initCardEventArr, so each name must stay unique.
+                if (item.cardVriSuf.name == card.name)
+                {
+                    item.SetCallBackOnTurnFinish(Prog_turnFrontOtherCards);
+                    // Whichever card is picked, it is given the selected prize before it flips. So
+                    // the revealed prize is always itemStrSelectedVriSuf, not the prize that card
+                    // showed earlier.
+                    item.SetAwardUI(getAwardInfo(itemStrSelectedVriSuf));
+                    item.onClick();
+                    // shufflePositionVriSuf holds the slot position negated, so negating it again
+                    // gives the slot's own local position. The result panel then tweens in from
+                    // the picked card's spot.
+                    jiangpinVriSuf.GetComponent<TweenPosition>().from = -1 * item.shufflePositionVriSuf;
+
+                }
+                if (!item.isSelected)
+                {
+                    item.DisableCommonEffect();
+                }
+                item.DisableBoxCollider();
+                item.StopMove();
+            }
+        }
+
+        /// <summary>
+        /// 翻转其他卡牌
+        /// </summary>
+        private void Prog_turnFrontOtherCards()
+        {
+            luckyCardScriptVriSuf.TurnFrontOtherCards();
+        }
+
+        #endregion
+
+        #region 计时器倒计时
+
+        private void startTimeCountDown(int sec)
+        {
+            timeLabel.SetActive(true);
+            expectTime = sec; currsecond = 0; persecone = 0;
+
+            Main.updateEvent -= timeCountDown;
+            Main.updateEvent += timeCountDown;
+        }
+
+        private void stopTimeCountDown()
+        {
+            timeLabel.SetActive(false);
+            Main.updateEvent -= timeCountDown;
+        }
+        float expectTime = 10;
+        int currsecond;
+        int persecone;
+        /// <summary>
+        /// Counts down by frame time and redraws the label only when the whole second changes.
+        /// persecone starts at 0, so for 6 the first frame shows 5, then 4, down to 0, with a tick
+        /// sound on each. When the floor reaches -1, about 6 seconds in, the callback runs once and
+        /// is cleared. The update handler stays subscribed until a caller stops it.
+        /// </summary>
+        private void timeCountDown()
+        {
+            expectTime -= Time.deltaTime;
+            currsecond = Mathf.FloorToInt(expectTime);
+            UILabel timerLabel = null;
+            // If the label object is gone, the handler unsubscribes itself instead of touching it.
+            if (timeLabel == null)
+            {
+                Main.updateEvent -= timeCountDown;
+                return;
+            }
+            else
+            {
+                timerLabel = timeLabel.GetComponent<UILabel>();
+                if(currsecond != persecone)
+                {
+                    timerLabel.text = currsecond.ToString();
+                    persecone = currsecond;
+                    if(persecone >= 0)
+                    {
+                        RALREVANAudioClipManager.Instance.SetSoundVal(1.0f);
+                        RALREVANAudioClipManager.Instance.PlaySoundStart(49000206); 
+                    }
+                }
+           
+            }
+            // The callback is nulled after it runs, so the later frames before the handler is
+            // removed do not fire it again.
+            if (persecone < 0)
+            {
+                if (onTimeFinishCallBackVriSuf != null)
+                {
+                    onTimeFinishCallBackVriSuf();
+                    onTimeFinishCallBackVriSuf = null;
+
+                }
+            }
+        }
+
+        #endregion
+
+        #region  处理奖品关心及显示
+
+        /// <summary>
+        /// The key splits on '_' into a type and a count. For example, "huafei_50" gives PhoneFees
+        /// with count 50. An unknown prefix keeps the Bean default. A missing or non-numeric count
+        /// makes the conversion throw.
+        /// </summary>
+        private RALREVANLuckyCardAwardInfo getAwardInfo(string awardStr)
+        {
+            RALREVANAwardType type = RALREVANAwardType.Bean;
+            int count = 0;
+            //按照"_"分割格式取出类型和数量
+            var arr = awardStr.Split('_');
+            //取出奖券类型
+            switch (arr[0])
+            {
+
+                case "kuailedou":
+                    type = RALREVANAwardType.Bean; break;
+                case "pangxie":
+                    type = RALREVANAwardType.Crab; break;
+                case "huafei":
+                    type = RALREVANAwardType.PhoneFees; break;
+            }
+            //取出数量
+            count = Convert.ToInt32(arr[1]);
+            var info = new RALREVANLuckyCardAwardInfo(type, count);
+            return info;
+        }
+
+        /// <summary>
+        /// This fills only the result popup. Each card gets its own UI through
+        /// RALREVANLuckyCardEvent.SetAwardUI.
+        /// </summary>
+        private void setAwardUI(RALREVANLuckyCardAwardInfo awardInfo)
+        {
+            switch (awardInfo.typeVriSuf)
+            {
+                case RALREVANAwardType.Bean:
+                    beanVriSuf.SetActive(true);
+                    crabVriSuf.SetActive(false);
+                    phoneFeesVriSuf.SetActive(false);
+                    setBean(awardInfo);
+                    break;
+                case RALREVANAwardType.Crab:
+                    beanVriSuf.SetActive(false);
+                    crabVriSuf.SetActive(true);
+                    phoneFeesVriSuf.SetActive(false);
+                    setCrab(awardInfo);
+                    break;
+                case RALREVANAwardType.PhoneFees:
+                    beanVriSuf.SetActive(false);
+                    crabVriSuf.SetActive(false);
+                    phoneFeesVriSuf.SetActive(true);
+                    setPhoneFees(awardInfo);
+                    break;
+            }
+        }
+
+        private void setBean(RALREVANLuckyCardAwardInfo awardInfo)
+        {
+            switch (awardInfo.levelVriSuf)
+            {
+                case AwardCountLevel.Null: break;
+                case AwardCountLevel.Level1:
+                    beanVriSuf.transform.Find("icon0").gameObject.SetActive(true);
+                    beanVriSuf.transform.Find("icon1").gameObject.SetActive(false);
+                    beanVriSuf.transform.Find("icon2").gameObject.SetActive(false);
+                    break;
+                case AwardCountLevel.Level2:
+                    beanVriSuf.transform.Find("icon0").gameObject.SetActive(false);
+                    beanVriSuf.transform.Find("icon1").gameObject.SetActive(true);
+                    beanVriSuf.transform.Find("icon2").gameObject.SetActive(false);
+                    break;
+                case AwardCountLevel.Level3:
+
+                    beanVriSuf.transform.Find("icon0").gameObject.SetActive(false);
+                    beanVriSuf.transform.Find("icon1").gameObject.SetActive(false);
+                    beanVriSuf.transform.Find("icon2").gameObject.SetActive(true);
+                    break;
+            }
+            beanVriSuf.transform.Find("Label").gameObject.GetComponent<UILabel>().text = awardInfo.countVriSuf.ToString() + "快乐豆";
+        }
+
+        private void setCrab(RALREVANLuckyCardAwardInfo awardInfo)
+        {
+            switch (awardInfo.levelVriSuf)
+            {
+                case AwardCountLevel.Null: break;
+                case AwardCountLevel.Level1:
+                    crabVriSuf.transform.Find("icon0").gameObject.SetActive(true);
+                    crabVriSuf.transform.Find("icon1").gameObject.SetActive(false);
+                    crabVriSuf.transform.Find("icon2").gameObject.SetActive(false);
+                    break;
+                case AwardCountLevel.Level2:
+                    crabVriSuf.transform.Find("icon0").gameObject.SetActive(false);
+                    crabVriSuf.transform.Find("icon1").gameObject.SetActive(true);
+                    crabVriSuf.transform.Find("icon2").gameObject.SetActive(false);
+                    break;
+                case AwardCountLevel.Level3:
+                    crabVriSuf.transform.Find("icon0").gameObject.SetActive(false);
+                    crabVriSuf.transform.Find("icon1").gameObject.SetActive(false);
+                    crabVriSuf.transform.Find("icon2").gameObject.SetActive(true);
+                    break;
+            }
+            crabVriSuf.transform.Find("Label").gameObject.GetComponent<UILabel>().text = awardInfo.countVriSuf.ToString() +RALREVANTextManager.Instance.GetByID("260009");
+        }
+
+        /// <summary>
+        /// The phone-fee item has only two icons, so levels past Level2 leave the icons as they
+        /// were.
+        /// </summary>
+        private void setPhoneFees(RALREVANLuckyCardAwardInfo awardInfo)
+        {
+            switch (awardInfo.levelVriSuf)
+            {
+                case AwardCountLevel.Null: break;
+                case AwardCountLevel.Level1:
+                    phoneFeesVriSuf.transform.Find("icon0").gameObject.SetActive(true);
+                    phoneFeesVriSuf.transform.Find("icon1").gameObject.SetActive(false);
+                    break;
+                case AwardCountLevel.Level2:
+                    phoneFeesVriSuf.transform.Find("icon0").gameObject.SetActive(false);
+                    phoneFeesVriSuf.transform.Find("icon1").gameObject.SetActive(true);
+                    break;
+            }
+            phoneFeesVriSuf.transform.Find("Label").gameObject.GetComponent<UILabel>().text = awardInfo.countVriSuf.ToString() + "元 话费";
+        }
+
+        #endregion
+
+        #region 灯笼效果处理
+
+        public void LanternFlash()
+        {
+            luckyCardScriptVriSuf.LanternFlash();
+        }
+
+        /// <summary>
+        /// 灯笼设置为熄灭状态
+        /// </summary>
+        /// <param name="lantern"></param>
+        private void lanternSetOff(GameObject lantern)
+        {
+            if (_view != null)
+            {
+                lantern.transform.Find("off").gameObject.SetActive(true);
+                lantern.transform.Find("on").gameObject.SetActive(false);
+            }
+        }
+        #endregion
+
+        #region 非定义函数
+
+        /// <summary>
+        /// The int is stored into the float lantern frequency field.
+        /// </summary>
+        public void ShowA(int a)
+        {
+            this.frequencyVriSuf = a;
+        }
+        #endregion
+    }
+}

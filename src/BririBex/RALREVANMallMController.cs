@@ -1,0 +1,1094 @@
+namespace BririBex
+{
+    using System;
+    using System.Collections.Generic;
+    using UnityEngine;
+    using XLua;
+
+    [Hotfix]
+    public class RALREVANMallMController : RALREVANMediatorBase
+    {
+        public event Action loadFinish;
+
+        public const string NAME = "MallMediator";
+        public const string LOAD = "MallMediatorLoad";
+        public const string SHOW = "MallMediatorShowUI";
+        public const string SHOWDETAIL = "MallMediatorShow detail ui";
+
+        public const string INITMAINDATA = "MallMediatorInitMainData";
+        public const string DESTROY = "MallMediatorDestroy";
+        public const string HIDE = "MallMediatorHide";
+        public const string GETGOODSLIST = "MallMediatorGetGoodsList";
+        public const string DETAIL = "MallMediatorDetail";
+        public const string SHOWMAINPANEL = "MallMediatorShowMainPanel";
+        public const string SHOWNULLPANEL = "MallMediatorShowNullPanel";
+        public const string SHOWUIBANGDING = "MallMediatorShowBangding";
+        public const string GETADRESSLIST = "MallMediatorGetAdresLlist";
+        public const string DELETEADDRESS = "MallMediatorDeleteAddress";
+        public const string NEWADDRESS = "MallMediatorNewAddress";
+        public const string MODIFYADDRESS = "MallMediatorModifyAddress";
+        public const string SHOWSCANNINGPANEL = "MallMediatorShwoScanningPanel";
+        public const string SHOWSCANNINGSUCCESSFULPANEL = "MallMediatorShowScanningSuccessfulPanel";
+        public const string SHOWQQINPUTPANEL = "MallMediatorShowQQInputPanel";
+        public const string SHOWPAYINPUTPANEL = "MallMediatorShowPayInputPanel";
+        public const string SHOWPHONEINPUTPANEL = "MallMediatorShowPhoneInputPanel";
+        public const string SHOWVIRTUALSUCCESSFUPANEL = "MallMediatorShowVirtualSuccessfulPanel";
+        public const string SHOWMODIFYADDRESSPANEL = "MallMediatorShowModifyAddressPanel";
+        public const string SHOWNEWADRESSPANEL = "MallMediatorShowNewAddressPanel";
+        public const string SHOWCONSIGNEEINFOPANEL = "MallMediatorShowConsigneeInfoPanel";
+        public const string GETGOODSEXCHANGE = "MallMediatorGetGoodsExchange";
+        public const string GENERATEORDERS = "MallMediatorGenerateorders";
+        public const string SETCURRMAINPAGEINDEX = "MallMediatorSetCurrmainpageIndex";
+        public const string SHOWORDERCONFIRMPANEL = "MallMediatorShowOrderConfirmPanel";
+        public const string SHOWORDERLISTPANEL = "MallMediatorShowOrderListPanel";
+        public const string SHOWENTITYSHOPCONFIRMPANEL = "MallMediatorShowEntityShopConfirmPanel";
+        public const string SHOWENTITYSUCCESSFYLRMPANEL = "MallMediatorEntityShopSuccessfulPanel";
+        public const string GETGOODSEXPRESSINFO = "MallMediatorGet_Goods_Express_Info";
+        public const string GENRATEORDERS = "MallMediatorGenRateorders";
+        public const string REFRESHINVENTORY = "MallMediatorRefreshInventory";
+        public const string GETINVENTORY = "MallMediatorGetInventory";
+        public const string ROTATE = "MallMediatorRotate";
+        public const string FINISHDATA = "MallMediatorfinish data";
+        public const string BEANTOCARD = "MallMediatorbeantocard";
+        public const string BEANTODIAMOND = "MallMediatorbeantodiamond";
+
+        public const string SHOWCHOICELATELYSHOPPAGE = "MallMediatorShowChoiceLatelyShopPage";
+        public const string SHOWCHOICELISTSHOPPAGE = "MallMediatorShowChoiceListShopPage";
+        public const string SHOWCHOICEAREALIST1PAGE = "MallMediatorShowChoiceAreaList1Page";
+        public const string SHOWCHOICELANDMARKLIST1PAGE = "MallMediatorShowChoicelandmarkList1Page";
+        public const string SHOWCHOICELANDMARKLIST2PAGE = "MallMediatorShowChoicelandmarkList2Page";
+        public const string CALLPHONE = "MallMediatorCallPhone";
+        public const string SHOPADDRCALLBACK = "MallMediatorShopAdrCallBack";
+
+        public const string AWARDINITDATA = "MallMediatorAwardInitData";
+
+        public const string CLOSESHARETIPS = "MallMediatorCloseShareTips";
+
+        public const string SETCURRPAGE = "MallMediatorSetCurrPage";
+
+        public const string REFRESHCARBEXUSERINFO = "MallMediatorrefresh carb ex user info";
+
+        #region proxy dependency
+        private RALREVANMallPController proxy;
+
+        /// <summary>
+        /// Static, so it is shared by every instance. SHOW sets it to false and SHOWDETAIL sets it
+        /// to true.
+        /// </summary>
+        public static bool IsByGoldExchange = false;
+
+        #endregion
+
+        private string ItemId;
+
+        public RALREVANMallMController()
+            : base(NAME)
+        {
+            // Both ids start empty rather than null.
+            ItemId = string.Empty;
+            Address_ID = string.Empty;
+        }
+
+        public override void OnRegister()
+        {
+            base.OnRegister();
+        }
+
+        public override void Prog_Init()
+        {
+            // The proxy must already be registered under "MallProxy". The view is built from the
+            // mall UI asset, and every view event is wired before Prog_Show.
+            proxy = GameFacade.Instance.RetrieveProxy("MallProxy") as RALREVANMallPController;
+            ViewComponent = new RALREVANMallVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Mall));
+            ViewComponent.loadFinish += Prog_LoadFinish;
+            ViewComponent.setcategoryVriSuf += Prog_SetCategorySelectedEvent;
+            ViewComponent.setsortingVriSuf += Prog_SetSortingSelectedEvent;
+            ViewComponent.selectitemVriSuf += Prog_SelectItemEvent;
+            ViewComponent.secondsubmitVriSuf += Prog_Second_SubmitEvent;
+            ViewComponent.newaddresssubmitVriSuf += Prog_SendNewAddress_SubmitEvent;
+            ViewComponent.modifyaddresssubmitVriSuf += Prog_SendModifAddress_SubmitEvent;
+            ViewComponent.sendmainpagerequestVriSuf += Prog_Send_MainPage_RequestDragEvent;
+            ViewComponent.closeVriSuf += new RALREVANMallVController.ClosePanel(Prog_ClosePanel);
+            ViewComponent.deleteaddressVriSuf += new RALREVANMallVController.DeleteAddressBtnEvent(Prog_Send_DeleteAddressEvent);
+            ViewComponent.selectaddressVriSuf += new RALREVANMallVController.SelectAddressEvent(Prog_SelectAddressEvent);
+            ViewComponent.ordersubimtVriSuf += Prog_OrderSubimtEvent;
+            ViewComponent.scanningVriSuf += Prog_ScanningEvent;
+            ViewComponent.qqsubimtVriSuf += Prog_QQSubimtEvent;
+            ViewComponent.paysubimtVriSuf += Prog_PaySubimtEvent;
+            ViewComponent.phonesubimtVriSuf += Prog_PhoneSubimtEvent;
+            ViewComponent.generateorderseventVriSuf += new RALREVANMallVController.GenerateOrdersEvent(Prog_GenerateOrdersEvent);
+            ViewComponent.selectorderVriSuf += Prog_SelectOrdersEvent;
+            ViewComponent.flicjingsubmitVriSuf += Prog_FlickingSubmitEvent;
+            ViewComponent.getaddresslistVriSuf += Prog_Send_Goods_Address_List;
+            ViewComponent.shownewaddressVriSuf += Prog_ShowNewAddress;
+            ViewComponent.sharecircleVriSuf += Prog_ShareCircleBtn;
+            ViewComponent.sharefriendsVriSuf += Prog_ShareFriendsBtn;
+            ViewComponent.beantocard += Prog_Beantocard;
+            ViewComponent.beantodiamond += Prog_BeanToDiamond;
+            ViewComponent.selectexpxtodou += Prog_SelectEXPxToDou;
+            ViewComponent.selectexpxtodiamond += Prog_SelectEXPxToDiamond;
+            ViewComponent.getverification += Prog_GetverCodeEvent;
+            ViewComponent.choicelandmark += Prog_ChoiceLandMarkEvent;
+            ViewComponent.selectshop += Prog_SelectShopEvent;
+            ViewComponent.callphone += Prog_CallPhone;
+            ViewComponent.shopaddr_select += Prog_Shopaddr_Select;
+            ViewComponent.sharepastqqVriSuf += Prog_SharePasteQQ;
+            ViewComponent.sharesavephotoVriSuf += Prog_ShareSavePhoto;
+            ViewComponent.sharesavepictureVriSuf += Prog_ShareSavePicture;
+
+            ViewComponent.Prog_Show();
+            // The base init runs after the view is shown and its events are hooked.
+            base.Prog_Init();
+        }
+
+        public override IList<string> ListNotificationInterests()
+        {
+            return new List<string> {
+                SHOW,
+                SHOWDETAIL,
+                DESTROY,
+                LOAD,
+                DETAIL,
+                SHOWMAINPANEL,
+                SHOWNULLPANEL,
+                DELETEADDRESS,
+                GETGOODSLIST,
+                GETADRESSLIST,
+                SHOWUIBANGDING,
+                SHOWQQINPUTPANEL,
+                SHOWPAYINPUTPANEL,
+                SHOWPHONEINPUTPANEL,
+                SHOWVIRTUALSUCCESSFUPANEL,
+                SHOWMODIFYADDRESSPANEL,
+                SHOWNEWADRESSPANEL,
+                NEWADDRESS,
+                MODIFYADDRESS,
+                SHOWSCANNINGPANEL,
+                GETGOODSEXCHANGE,
+                SETCURRMAINPAGEINDEX,
+                GENERATEORDERS,
+                SHOWORDERCONFIRMPANEL,
+                SHOWORDERLISTPANEL,
+                SHOWENTITYSHOPCONFIRMPANEL,
+                SHOWENTITYSUCCESSFYLRMPANEL,
+                GETGOODSEXPRESSINFO,
+                SHOWSCANNINGSUCCESSFULPANEL,
+                GENRATEORDERS,
+                INITMAINDATA,
+                REFRESHINVENTORY,
+                GETINVENTORY,
+                ROTATE,
+                HIDE,
+                FINISHDATA,
+                BEANTOCARD,
+                BEANTODIAMOND,
+                SHOWCHOICELATELYSHOPPAGE,
+                SHOWCHOICELISTSHOPPAGE,
+                SHOWCHOICEAREALIST1PAGE,
+                SHOWCHOICELANDMARKLIST1PAGE,
+                SHOWCHOICELANDMARKLIST2PAGE,
+                CALLPHONE,
+                SHOPADDRCALLBACK,
+                AWARDINITDATA,
+                CLOSESHARETIPS,
+                SETCURRPAGE,
+                REFRESHCARBEXUSERINFO
+                };
+        }
+
+        public RALREVANMallVController ViewComponent
+        {
+            get
+            {
+                return this.m_viewComponent as RALREVANMallVController;
+            }
+            set
+            {
+                this.m_viewComponent = value;
+            }
+        }
+
+        protected override void Prog_LoadFinish()
+        {
+            if (loadFinish != null)
+            {
+                loadFinish();
+            }
+
+            base.Prog_LoadFinish();
+        }
+
+        /// <summary>
+        /// While the view is still loading, every notification is queued and replayed once loading
+        /// ends. SHOW and SHOWDETAIL also start Prog_Init first, so a show request made before
+        /// loading starts the load and is handled afterwards.
+        /// </summary>
+        public override void HandleNotification(PureMVC.Interfaces.INotification notification)
+        {
+            if (waiting)
+            {
+                if (notification.Name.Equals(SHOW) || notification.Name.Equals(SHOWDETAIL))
+                {
+                    Prog_Init();
+                }
+
+                Prog_Enqueue(notification);
+            }
+            else
+            {
+                switch (notification.Name)
+                {
+                    case LOAD:
+                        Prog_Init();
+                        break;
+                    case INITMAINDATA:
+                        // The view's page index is copied from the proxy before items are added,
+                        // so the restored list shows the page the proxy last loaded.
+                        ViewComponent.currmainpageindexVriSuf = proxy.currindexVriSuf;
+                        ViewComponent.ShowMallPanel();
+                        ViewComponent.Prog_InitMainUI();
+                        ViewComponent.Prog_AddMallItem(RALREVANMallPController.GoodListVriSuf);
+                        break;
+                    case SHOW:
+                        // A plain SHOW resets the gold-exchange flag. It requests data and the
+                        // address list and starts at page 1 with category "0" and sorting "0".
+                        IsByGoldExchange = false;
+                        ViewComponent.Prog_Show();
+                        proxy.Get();
+
+                        if (ViewComponent != null)
+                        {
+                            proxy.Send_Goods_Address_List();
+                            RALREVANGameCamera.InstanceVriSuf.Prog_LoacUICamera(1.0f);
+                            ViewComponent.currmainpageindexVriSuf = 1;
+                            ViewComponent.currcategoryVriSuf = "0";
+                            ViewComponent.currsortingVriSuf = "0";
+                        }
+
+                        break;
+                    case SHOWDETAIL:
+                        // SHOWDETAIL opens straight onto a goods detail taken from the body and
+                        // marks the entry as a gold exchange.
+                        IsByGoldExchange = true;
+                        ViewComponent.Prog_Show();
+                        ViewComponent.Prog_InitSencondUI(notification.Body as Detail, true);
+                        proxy.Send_Goods_Address_List();
+                        break;
+                    // Teardown runs only once. After ViewComponent is set to null, a second
+                    // DESTROY does nothing. The page list is cleared, the UI mask for this
+                    // mediator is unlocked and web textures are unloaded.
+                    case DESTROY:
+                        if (ViewComponent != null)
+                        {
+                            proxy.pagelistVriSuf.Clear();
+                            ViewComponent.Prog_DectroyUpdateEvent();
+                            ViewComponent.Prog_Destroy();
+                            ViewComponent = null;
+                            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                            RALREVANLoadWebTexture.InstanceVriSuf.Prog_Unload();
+                            SendNotification("LobbyMediatorupdate role info");
+                            var AlertProxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+                            // The award panel is reopened only when the mall was entered for an
+                            // award and the hall is not logging out.
+                            if (RALREVANMallPController.isAward && !AlertProxy.IsHallLogOut)
+                            {
+                                SendNotification("opengetaward");
+                            }
+                        }
+
+                        break;
+                    case SHOWMAINPANEL:
+                        ViewComponent.ShowMallPanel();
+                        break;
+                    case GETGOODSLIST:
+                        ViewComponent.Prog_AddMallItem(notification.Body as List<Goods>);
+                        break;
+                    case DETAIL:
+                        ViewComponent.Prog_InitSencondUI(notification.Body as Detail, false);
+                        break;
+                    case SHOWNULLPANEL:
+                        ViewComponent.Prog_SetPanelShow(string.Empty);
+                        break;
+                    case SHOWUIBANGDING:
+                        break;
+                    case SHOWQQINPUTPANEL:
+                        ViewComponent.ShowQQInputPanel();
+                        break;
+                    case SHOWPAYINPUTPANEL:
+                        ViewComponent.ShowPayInputPanel();
+                        break;
+                    case SHOWPHONEINPUTPANEL:
+                        ViewComponent.ShowPhoneInputPanel();
+                        break;
+                    case SHOWVIRTUALSUCCESSFUPANEL:
+                        ViewComponent.ShowVirtualSuccessfulPanel();
+                        break;
+                    case SHOWMODIFYADDRESSPANEL:
+                        ViewComponent.ShowModifyAddressPanel();
+                        break;
+                    case SHOWNEWADRESSPANEL:
+                        ViewComponent.ShowNewAddressPanel();
+                        break;
+                    case SHOWCONSIGNEEINFOPANEL:
+                        ViewComponent.ShowConsigneeInfoPanel();
+                        break;
+                    case GETADRESSLIST:
+                        ViewComponent.Prog_receivinflist = notification.Body as List<ReceivingInfo>;
+                        break;
+                    case DELETEADDRESS:
+                        ViewComponent.ShowConsigneeInfoPanel();
+                        ViewComponent.Prog_RefreshAddressList(notification.Body as string);
+                        break;
+                    case NEWADDRESS:
+                        ViewComponent.Prog_NewAddressAddList(notification.Body as ReceivingInfo);
+                        ViewComponent.ShowOrderPanel();
+                        break;
+                    case MODIFYADDRESS:
+                        ViewComponent.Prog_ModifyAddressList(notification.Body as ReceivingInfo);
+                        ViewComponent.ShowOrderPanel();
+                        break;
+                    case SHOWSCANNINGPANEL:
+                        ViewComponent.ShowFlickingPanel();
+                        break;
+                    case SHOWSCANNINGSUCCESSFULPANEL:
+                        ViewComponent.ShowFlickingSuccessfulPanel();
+                        break;
+                    case GETGOODSEXCHANGE:
+                        Prog_ShowVirtual();
+                        break;
+                    case SHOWORDERCONFIRMPANEL:
+                        // The body carries the exchange type as text, for example "2", "4", "5",
+                        // "6" or "9". It must parse as an integer.
+                        int number = int.Parse(notification.Body.ToString());
+                        ViewComponent.ShowOrderConfirmPanel(number);
+                        break;
+                    case SETCURRMAINPAGEINDEX:
+                        break;
+                    case GENERATEORDERS:
+                        ViewComponent.ShowGenerateOrdersPanel();
+                        break;
+                    case SHOWENTITYSUCCESSFYLRMPANEL:
+                        ViewComponent.ShowEntityShopSuccessfulPanel();
+                        break;
+                    case SHOWORDERLISTPANEL:
+                        ViewComponent._orderitemlistVriSuf = notification.Body as List<OrdersItem>;
+                        ViewComponent.ShowOrderListPanel();
+                        break;
+                    case GETGOODSEXPRESSINFO:
+                        ViewComponent.ShowLogisticsPanel();
+                        break;
+                    case GENRATEORDERS:
+                        // After an order is generated, the list goes back to all categories ("-1")
+                        // with sorting "0" on the current page, and then the order list is
+                        // requested.
+                        ViewComponent.Prog_Show();
+                        proxy.currindexVriSuf = ViewComponent.currmainpageindexVriSuf;
+                        proxy.sortingVriSuf = "0";
+                        proxy.categoryVriSuf = "-1";
+                        proxy.Send_Goods_List_Message("-1", "0");
+                        Prog_GenerateOrdersEvent();
+                        break;
+                    case REFRESHINVENTORY:
+                        // The body is a ';'-separated string whose first field is the goods id.
+                        // The detail is reloaded only for PrizeVirtual "1" or "3". The body must
+                        // not be null, because ToString is called on it.
+                        string[] data = notification.Body.ToString().Split(';');
+                        if (RALREVANMallPController.detail.PrizeVirtual == "1" || RALREVANMallPController.detail.PrizeVirtual == "3")
+                        {
+                            Prog_SelectItemEvent(data[0]);
+                        }
+                        break;
+                    case GETINVENTORY:
+                        // A remaining stock above zero starts the exchange. Zero or less shows a
+                        // sold-out alert, and its callback reloads the detail for the current
+                        // exchange id. The body must parse as an integer.
+                        if (int.Parse(notification.Body.ToString()) > 0)
+                        {
+                            Prog_SendGoods_Exchange();
+                        }
+                        else
+                        {
+                            SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), "下手慢了，道具已经被兑换走啦。", RALREVANTextManager.Instance.GetByID("260005"), Prog_callCancel, true));
+                        }
+
+                        break;
+                    case FINISHDATA:
+                        // Clears the view's sending flag so it can send requests again.
+                        ViewComponent.sendingData = false;
+                        break;
+                    case HIDE:
+                        ViewComponent.Prog_Hide();
+                        break;
+                    case BEANTOCARD:
+                        ViewComponent.Prog_InitBeanToCardUI(notification.Body.ToString());
+                        break;
+                    case BEANTODIAMOND:
+                        ViewComponent.Prog_InitBeanToDiamondUI(notification.Body.ToString());
+                        break;
+                    case SHOWENTITYSHOPCONFIRMPANEL:
+                        ViewComponent.Prog_InitEntityShopConfirmUI();
+                        break;
+                    case SHOWCHOICELATELYSHOPPAGE:
+                        ViewComponent.Prog_ShowChoiceLatelyShopPage();
+                        break;
+                    case SHOWCHOICELISTSHOPPAGE:
+                        ViewComponent.Prog_ShowChoiceListShopPage();
+                        break;
+                    case SHOWCHOICELANDMARKLIST1PAGE:
+                        ViewComponent.Prog_ShowChoicelandmarkList1Page();
+                        break;
+                    case SHOWCHOICELANDMARKLIST2PAGE:
+                        ViewComponent.Prog_ShowChoicelandmarkList2Page();
+                        break;
+
+                    case CALLPHONE:
+                        break;
+                    case SHOPADDRCALLBACK:
+                        // shoplevel is set in Prog_Shopaddr_Select before the request is sent, so
+                        // the reply is routed by the level that was asked for. Levels "3" to "5"
+                        // and any other value change nothing.
+                        switch (RALREVANMallPController.shoplevel)
+                        {
+                            case "0":
+                                ViewComponent.Prog_ShowChoiceAreaList1Page(notification.Body.ToString());
+                                break;
+                            case "1":
+                                ViewComponent.Prog_CreatNaerList2(notification.Body.ToString(), null);
+                                break;
+                            case "2":
+                                ViewComponent.Prog_InitChoiceLandMark1(notification.Body.ToString());
+                                break;
+                            case "3":
+                                break;
+                            case "4":
+                                break;
+                            case "5":
+                                break;
+
+                        }
+                        break;
+                    case AWARDINITDATA:
+                        Prog_SendGoods_Exchange();
+                        break;
+                    case CLOSESHARETIPS:
+                        if (null != ViewComponent)
+                        {
+                            ViewComponent.Prog_CloseCircleTips();
+                        }
+                        break;
+                    case SETCURRPAGE:
+                        Prog_SetCurrPage();
+                        break;
+                    case REFRESHCARBEXUSERINFO:
+                        ViewComponent.Prog_RefreshCarbExUserInfo();
+                        break;
+                    default:
+                        break;
+                }
+            }
+        }
+
+        public event Action<bool> finish;
+
+        void Prog_CloseAlertPanel()
+        {
+
+        }
+
+        public void Prog_CallPhone(string num)
+        {
+            SendNotification("call Phone num", num);
+        }
+
+        /// <summary>
+        /// Rebuilds the list by fetching pages 1 up to lastcurrindex with all categories and
+        /// sorting "0". The view's page index follows each request.
+        /// </summary>
+        public void Prog_ceshi()
+        {
+            proxy.currindexVriSuf = 1;
+            proxy.isrefreshVriSuf = true;
+            ViewComponent.Prog_DestroyItemList();
+            for (int i = 0; i < proxy.lastcurrindexVriSuf; i++)
+            {
+                proxy.currindexVriSuf = 1 + i;
+                ViewComponent.currmainpageindexVriSuf = proxy.currindexVriSuf;
+                proxy.Send_Goods_List_Message("-1", "0");
+            }
+        }
+
+        private void Prog_callCancel()
+        {
+            Prog_SelectItemEvent(RALREVANMallPController.goodsexchange.id);
+        }
+
+        private void Prog_ClosePanel(bool success)
+        {
+            ViewComponent.Prog_DectroyUpdateEvent();
+            ViewComponent.Prog_SetPanelShow(string.Empty);
+
+            // finish is fired at most once per subscription. It is cleared after the call so a
+            // later close does not report again.
+            if (finish != null)
+            {
+                finish(success);
+                finish = null;
+            }
+            // DESTROY is sent after finish so subscribers see the result before the view is torn
+            // down.
+            SendNotification(DESTROY);
+        }
+
+        private void Prog_SetCategorySelectedEvent(string name)
+        {
+            // Changing the category restarts at page 1 so the list is not appended to a stale
+            // page.
+            ViewComponent.currmainpageindexVriSuf = 1;
+            Prog_Send_Goods_List(name, ViewComponent.sortingVriSuf, ViewComponent.currmainpageindexVriSuf);
+        }
+        private void Prog_Send_Goods_Address_List()
+        {
+            proxy.Send_Goods_Address_List();
+        }
+        private void Prog_SetSortingSelectedEvent(string name)
+        {
+            // Changing the sorting also restarts at page 1 for the same reason.
+            ViewComponent.currmainpageindexVriSuf = 1;
+            Prog_Send_Goods_List(ViewComponent.categoryVriSuf, name, ViewComponent.currmainpageindexVriSuf);
+        }
+        /// <summary>
+        /// The view's category index is one higher than the server's. For example, view "0" is sent
+        /// as "-1" and view "2" as "1". The category must be a decimal integer, or int.Parse
+        /// throws. The page number is taken from the view, not from index.
+        /// </summary>
+        private void Prog_Send_Goods_List(string category, string sorting, int index)
+        {
+            proxy.currindexVriSuf = ViewComponent.currmainpageindexVriSuf;
+            proxy.sortingVriSuf = sorting;
+            // The adjusted category is kept on the proxy, and the request is then built from the
+            // proxy's fields.
+            proxy.categoryVriSuf = (int.Parse(category) - 1).ToString();
+
+            proxy.Send_Goods_List_Message(proxy.categoryVriSuf, proxy.sortingVriSuf);
+        }
+
+        private void Prog_SelectItemEvent(string id)
+        {
+            proxy.Send_Goods_Detail_Message(id);
+        }
+
+        public void Prog_SendGoods_Exchange()
+        {
+            string prizeVirtual = RALREVANMallPController.detail.PrizeVirtual;
+            if (prizeVirtual != null)
+            {
+                // Maps the server's PrizeVirtual code to a branch number. Codes "8" and "9" map to
+                // 7 and 8, and there is no entry for "7". A code outside this table, or a null
+                // PrizeVirtual, sends no exchange and opens no panel.
+                Dictionary<string, int> dictionary = new Dictionary<string, int>(9)
+            {
+                { "0", 0 },
+                { "1", 1 },
+                { "2", 2 },
+                { "3", 3 },
+                { "4", 4 },
+                { "5", 5 },
+                { "6", 6 },
+                { "8", 7 },
+                { "9", 8 }
+            };
+                if (dictionary.TryGetValue(prizeVirtual, out int number))
+                {
+                    switch (number)
+                    {
+                        case 0:
+                            // Physical goods take their quantity from the entity-shop count in the
+                            // view. The other branches that open an input panel fix the quantity
+                            // at "1".
+                            RALREVANMallPController.goodsexchange.num = ViewComponent.Prog_GetEntityShopNum().ToString();
+                            proxy.Send_Goods_Exchange();
+                            break;
+                        case 1:
+                            proxy.Send_Goods_Exchange();
+                            break;
+                        case 2:
+                            RALREVANMallPController.goodsexchange.num = "1";
+                            SendNotification(SHOWPHONEINPUTPANEL);
+                            break;
+                        case 3:
+                            proxy.Send_Goods_Exchange();
+                            break;
+                        case 4:
+                            RALREVANMallPController.goodsexchange.num = "1";
+
+                            SendNotification(SHOWQQINPUTPANEL);
+                            break;
+                        case 5:
+                            // Branch 5 opens no input panel. It fills the exchange input with the
+                            // player's own phone number and goes straight to the order
+                            // confirmation with type "5".
+                            RALREVANMallPController.goodsexchange.num = "1";
+
+                            var pp = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+                            var myInfo = pp.MyInfo;
+                            RALREVANMallPController.goodsexchange.inputvalues = myInfo.PhoneVriSuf;
+                            SendNotification(SHOWORDERCONFIRMPANEL, "5");
+                            break;
+                        case 6:
+                            RALREVANMallPController.goodsexchange.num = "1";
+
+                            SendNotification(SHOWPAYINPUTPANEL);
+                            break;
+                        case 7:
+                            proxy.Send_Goods_Exchange();
+                            break;
+                        case 8:
+                            proxy.Send_Goods_Exchange();
+                            break;
+                    }
+                }
+            }
+        }
+
+        private void Prog_Second_SubmitEvent()
+        {
+            RALREVANPlayerPController pp = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            RALREVANPlayer myInfo = pp.MyInfo;
+
+            // Exchanging requires a bound phone. Without one, the player is offered the binding
+            // flow and no exchange is sent.
+            if (myInfo.IsBindingPhoneVriSuf == false)
+            {
+                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("120138"), "返回", "去绑定", Prog_CloseAlert, Prog_ShwoBangding, BtnColor.red, BtnColor.green, true));
+            }
+            else
+            {
+                Prog_SendGoods_Exchange();
+            }
+        }
+
+        /// <summary>
+        /// 发送 选择地址请求
+        /// </summary>
+        private void Prog_ChoiceLandMarkEvent()
+        {
+            proxy.Send_Goods_LandMarkChoice_Exchange();
+        }
+        /// <summary>
+        /// 新增一个领取信息
+        /// </summary>
+        private void Prog_ShowNewAddress()
+        {
+            // At most six receiving addresses are allowed. With six or more, an alert is shown and
+            // the panel is not opened.
+            if (ViewComponent.Prog_receivinflist.Count >= 6)
+            {
+                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("120075"), RALREVANTextManager.Instance.GetByID("260005"), Prog_CloseAlertPanel, true));
+                return;
+            }
+
+            ViewComponent.ShowNewAddressPanel();
+        }
+
+        void Prog_CloseAlert()
+        {
+
+        }
+        /// <summary>
+        /// 绑定手机
+        /// </summary>
+        void Prog_ShwoBangding()
+        {
+            SendNotification("BindingNumMediatorshow binding", "P");
+
+            var m = GameFacade.Instance.RetrieveMediator("BindingNumMediator") as RALREVANBindingNumMController;
+            // Removing before adding keeps a single subscription when the bind prompt is opened
+            // more than once.
+            m.finish -= Prog_BindingResult;
+            m.finish += Prog_BindingResult;
+
+        }
+
+        void Prog_BindingResult(bool success)
+        {
+            if (success)
+            {
+                //已经绑定了
+
+            }
+        }
+        /// <summary>
+        /// 发送QQ
+        /// </summary>
+        private void Prog_QQSubimtEvent()
+        {
+            proxy.Send_Goods_Exchange();
+        }
+        /// <summary>
+        /// 发送pay资料
+        /// </summary>
+        private void Prog_PaySubimtEvent()
+        {
+            proxy.Send_Goods_Exchange();
+        }
+        /// <summary>
+        /// 发送phone资料
+        /// </summary>
+        private void Prog_PhoneSubimtEvent()
+        {
+            proxy.Send_Goods_Exchange();
+        }
+        /// <summary>
+        /// 向服务端发送订单生成请求
+        /// </summary>
+        private void Prog_GenerateOrdersEvent()
+        {
+            proxy.Send_Goods_Order_List();
+        }
+        /// <summary>
+        /// 选中某个地址
+        /// </summary>
+        private void Prog_SelectAddressEvent(string id)
+        {
+            ReceivingInfo receivinginfo = new ReceivingInfo();
+            // The chosen address is moved to the front of the list, so it becomes the first entry
+            // when the list is rebuilt. If the id is not found, the order stays unchanged.
+            for (int i = 0; i < ViewComponent.Prog_receivinflist.Count; i++)
+            {
+                if (ViewComponent.Prog_receivinflist[i].id == id)
+                {
+                    receivinginfo = ViewComponent.Prog_receivinflist[i];
+                    ViewComponent.Prog_receivinflist.Remove(ViewComponent.Prog_receivinflist[i]);
+                    ViewComponent.Prog_receivinflist.Insert(0, receivinginfo);
+                }
+            }
+
+            ViewComponent.Prog_CreatAddressList(ViewComponent.Prog_receivinflist);
+            ViewComponent.ShowOrderPanel();
+        }
+        /// <summary>
+        /// 向服务器发送订单提交请求
+        /// </summary>
+        private void Prog_OrderSubimtEvent()
+        {
+            proxy.Send_Goods_Exchange_Check();
+        }
+
+        /// <summary>
+        /// 扫描事件请求
+        /// </summary>
+        private void Prog_ScanningEvent()
+        {
+
+        }
+        /// <summary>
+        /// 发送翻页请求
+        /// </summary>
+        /// <param name="category"></param>
+        /// <param name="sorting"></param>
+        /// <param name="index"></param>
+        private void Prog_Send_MainPage_RequestDragEvent(string category, string sorting, string index)
+        {
+            // Same category offset as Prog_Send_Goods_List: view "1" is sent as "0". The page
+            // comes from the view's current page index, not from the index argument.
+            proxy.currindexVriSuf = ViewComponent.currmainpageindexVriSuf;
+            proxy.Send_Goods_List_Message((int.Parse(category) - 1).ToString(), sorting);
+        }
+
+        /// <summary>
+        /// 点击删除地址按钮 弹出删除框
+        /// </summary>
+        /// <param name="id"></param>
+        private void Prog_Send_DeleteAddressEvent(string id)
+        {
+            // The id is kept until the player confirms, and Prog_deleteaddress sends whatever id
+            // was stored last.
+            Address_ID = id;
+            SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("120086"), RALREVANTextManager.Instance.GetByID("260005"), Prog_deleteaddress, true));
+
+        }
+        string Address_ID;
+        void Prog_deleteaddress()
+        {
+            proxy.Send_Goods_Address_Delete(Address_ID);
+        }
+        /// <summary>
+        /// 发送修改后的地址
+        /// </summary>
+        private void Prog_SendModifAddress_SubmitEvent(string id, string provinces,string city, string area, string street, string name,string phone )
+        {
+            proxy.Send_Goods_Address_Modify(id,provinces, city, area, street, name, phone);
+        }
+
+        private void Prog_SendNewAddress_SubmitEvent(string id, string provinces, string city, string area, string street, string name, string phone)
+        {
+            proxy.Send_Goods_Address_Modify(id, provinces,  city,  area,  street,  name, phone);
+        }
+        /// <summary>
+        /// 发送快递物流请求
+        /// </summary>
+        private void Prog_SelectOrdersEvent(string id)
+        {
+            proxy.Send_Goods_Express_Info(id);
+        }
+        /// <summary>
+        /// 发送物品超市信息
+        /// </summary>
+        private void Prog_FlickingSubmitEvent(string SupermarketID, string PrizeID, string num)
+        {
+            proxy.Send_Goods_Scan_Exchange(SupermarketID, PrizeID, num);
+        }
+        private void Prog_Send_QRCODE(string id)
+        {
+        }
+
+        public void Prog_ShowVirtual()
+        {
+            string prizeVirtual = RALREVANMallPController.goodsexchange.style;
+            switch (prizeVirtual)
+            {
+                case "0"://实体道具
+                    // inputvalues needs at least three characters here, or Substring throws.
+                    // Characters 1 and 2 equal to "~-" mean no recent shop is stored. The shop
+                    // picker then starts at level "0" with id "1", and nearshop is set to 0.
+                    if (RALREVANMallPController.goodsexchange.inputvalues.Substring(1, 2) == "~-")
+                    {
+                        ViewComponent.nearshopVriSuf = 0;
+                        Prog_Shopaddr_Select("0", "1");
+                    }
+                    else
+                    {
+                        // The two-character prefix is dropped and the rest is split on '~'. Split
+                        // always gives at least one element, so a recent-shop page is shown
+                        // whenever the prefix differs from "~-".
+                        var str = RALREVANMallPController.goodsexchange.inputvalues.Remove(0, 2);
+                        string[] waddress = str.Split('~');
+                        if (waddress.Length > 0)
+                        {
+                            ViewComponent.nearshopVriSuf = 1;
+                            SendNotification(SHOWCHOICELATELYSHOPPAGE);
+                        }
+                    }
+                    break;
+                case "1"://充话费
+                    // An inputvalues of "0" means no receiving address exists yet, so the
+                    // new-address panel opens instead of the order panel.
+                    if (RALREVANMallPController.goodsexchange.inputvalues != "0")
+                    {
+                        ViewComponent.ShowOrderPanel();
+                    }
+                    else
+                    {
+                        this.SendNotification(SHOWNEWADRESSPANEL);
+                    }
+
+                    break;
+                case "2"://为游戏代充值
+                    SendNotification(SHOWORDERCONFIRMPANEL, "2");
+                    break;
+                case "3"://游戏积分
+                // Codes "3" and "8" share the same address check as phone credit.
+                case "8"://10游戏积分
+                    if (RALREVANMallPController.goodsexchange.inputvalues != "0")
+                    {
+                        ViewComponent.ShowOrderPanel();
+                    }
+                    else
+                    {
+                        this.SendNotification(SHOWNEWADRESSPANEL);
+                    }
+
+                    break;
+                case "4"://充Q币
+                    SendNotification(SHOWORDERCONFIRMPANEL, "4");
+                    break;
+                case "5":
+                    SendNotification(SHOWORDERCONFIRMPANEL, "5");
+                    break;
+                case "6"://支付宝
+                    SendNotification(SHOWORDERCONFIRMPANEL, "6");
+
+                    break;
+                case "9"://给礼品码理赔
+                    SendNotification(SHOWORDERCONFIRMPANEL, "9");
+                    break;
+                default:
+                    break;
+
+            }
+        }
+
+        private void Prog_ShareCircleBtn(byte[] bb)
+        {
+            SendNotification("open wechat share", bb);
+
+            var proxy = GameFacade.Instance.RetrieveProxy("ShareProxy") as RALREVANSharePController;
+            // The share target is recorded with the current exchange id after the share is
+            // started.
+            proxy.SetShareParam(Shareobjective.MallShare, RALREVANMallPController.goodsexchange.id, 1);
+        }
+
+        private void Prog_ShareFriendsBtn(byte[] bb)
+        {
+            SendNotification("open wechat share to friend", bb);
+        }
+
+        private void Prog_Beantocard()
+        {
+            // An empty argument loads the bean-to-card page, and "1" loads the bean-to-diamond
+            // page.
+            proxy.Send_EXm_Main(string.Empty);
+        }
+
+        private void Prog_BeanToDiamond()
+        {
+            proxy.Send_EXm_Main("1");
+        }
+
+        private void Prog_SelectEXPxToDou(GameObject go)
+        {
+            string message = string.Empty;
+            if (go.transform.parent.name.Equals("0"))
+            {
+                message = RALREVANTextManager.Instance.GetByID("120109");
+            }
+            else
+            {
+                message = RALREVANTextManager.Instance.GetByID("1201091");
+            }
+
+            // The conversion prompt appears only when the crab value label is above 100. The label
+            // must hold an integer. The parent object's name is the conversion id, and "0" selects
+            // the first message.
+            if (int.Parse(go.transform.Find("Exchange/Crabvalue").GetComponent<UILabel>().text) > 100)
+            {
+                string crabvalue = go.transform.FindChild("Exchange/Crabvalue").GetComponent<UILabel>().text;
+                string beanvalue = go.transform.FindChild("Exchange/Beanvalue").GetComponent<UILabel>().text;
+
+                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("120108"), message, RALREVANTextManager.Instance.GetByID("120111"), RALREVANTextManager.Instance.GetByID("120110"), Prog_CloseAlertPanel, Prog_ConfirmEXPxToDou, BtnColor.red, BtnColor.green,false));
+                // The id is stored for the confirm callback, which sends only the target type.
+                RALREVANMallPController.EXPxToDouID = go.transform.parent.name;
+            }
+        }
+
+        private void Prog_ConfirmEXPxToDou()
+        {
+            // "0" asks for conversion to beans.
+            proxy.Send_EXm_PxToDou("0");
+        }
+
+        private void Prog_SelectEXPxToDiamond(GameObject go)
+        {
+            // Same rule as the bean conversion: the value must be above 100, and the parent name
+            // is the stored id.
+            if (int.Parse(go.transform.Find("Exchange/Crabvalue").GetComponent<UILabel>().text) > 100)
+            {
+
+                string message = string.Empty;
+                if (go.transform.parent.name.Equals("0"))
+                {
+                    message = RALREVANTextManager.Instance.GetByID("1201090");
+                }
+                else
+                {
+                    message = RALREVANTextManager.Instance.GetByID("1201092");
+                }
+
+                string crabvalue = go.transform.FindChild("Exchange/Crabvalue").GetComponent<UILabel>().text;
+                string beanvalue = go.transform.FindChild("Exchange/Beanvalue").GetComponent<UILabel>().text;
+
+                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("120108"), message, RALREVANTextManager.Instance.GetByID("120111"), RALREVANTextManager.Instance.GetByID("120110"), Prog_CloseAlertPanel, Prog_ConfirmEXPxToDiamond, BtnColor.red, BtnColor.green,false));
+                RALREVANMallPController.EXPxToDouID = go.transform.parent.name;
+            }
+        }
+
+        private void Prog_ConfirmEXPxToDiamond()
+        {
+            // "1" asks for conversion to diamonds. It shares the stored id with the bean
+            // conversion.
+            proxy.Send_EXm_PxToDou("1");
+        }
+        private void Prog_GetverCodeEvent()
+        {
+            proxy.ResendVerificationCode();
+        }
+
+        private void Prog_SelectShopEvent()
+        {
+            proxy.Send_Goods_ShopChoice_Exchange();
+        }
+
+        void Prog_Shopaddr_Select(string level,string id)
+        {
+            // The level has to be stored before the request goes out, because the SHOPADDRCALLBACK
+            // reply is dispatched on it.
+            RALREVANMallPController.shoplevel = level;
+            proxy.ShopAddr_Select(level,id);
+        }
+
+
+
+
+        /// <summary>
+        /// 粘贴板
+        /// </summary>
+        /// <param name="data"></param>
+        void Prog_SharePasteQQ(byte[] data)
+        {
+            // The callback reports whether the picture reached the clipboard and picks the success
+            // or failure text.
+            SendNotification("save picture to clipboard", new PictureInfo(Prog_SharePasteQQCallBack, data));
+        }
+
+        void Prog_SharePasteQQCallBack(bool state)
+        {
+            if (state)
+            {
+                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160014"), RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertMatchEnd_CallBack));
+            }
+            else
+            {
+                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160033"), RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertMatchEnd_CallBack));
+            }
+        }
+
+        /// <summary>
+        /// 保存微信分享图
+        /// </summary>
+        /// <param name="data"></param>
+        void Prog_ShareSavePicture(byte[] data)
+        {
+            // The callback reports whether the save succeeded and picks the matching message.
+            SendNotification("save picture to desktop", new PictureInfo(Prog_ShareSavePictureCallBack, data));
+        }
+
+        void Prog_ShareSavePictureCallBack(bool state)
+        {
+            if (state)
+            {
+                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160017"), RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertMatchEnd_CallBack));
+            }
+            else
+            {
+                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160034"), RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertMatchEnd_CallBack));
+            }
+        }
+
+        void Prog_ShareSavePhoto(byte[] data)
+        {
+            //保存
+            SendNotification("opensaveimagetogallery", data);
+        }
+
+        void Prog_AlertMatchEnd_CallBack()
+        {
+
+        }
+
+        public void Prog_SetCurrPage()
+        {
+            // Resets the view to the first page without sending a request.
+            ViewComponent.currmainpageindexVriSuf = 1;
+        }
+    }
+}

@@ -1,0 +1,674 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Networking;
+using System.Collections;
+using ysg;
+
+namespace BririBex
+{
+	public partial class RALREVANMallVController : RALREVANViewBase 
+	{
+
+        #region 选择商铺区域页面
+
+        /// <summary>
+        /// 退出选择最近商铺
+        /// </summary>
+        void Prog_BackOfChoiceListShopPage(GameObject go)
+        {
+			Prog_SetPanelShow("ChoiceListShopPanel");
+		}
+
+		/// <summary>
+		/// 展示商铺区域页面
+		/// </summary>
+		public void Prog_ShowChoiceAreaList1Page(string msg)
+        {
+            // In award mode the back button is hidden and the close button returns to the lobby.
+            // Otherwise back depends on nearshopVriSuf. With 1 it returns to the recent-shop page.
+            // With 0 it returns to the second panel, and the same action also runs when the
+            // button's tween finishes. Other values register no back action.
+            if (RALREVANMallPController.isAward)
+            {
+                ChoiceAreaList1Page_BackVriSuf.gameObject.SetActive(false);
+                RALREVANInputMng.instance.Add(ChoiceAreaList1Page_CloseVriSuf.gameObject, Prog_BackOff_LobbyPanel);
+            }
+            else
+            {
+                ChoiceAreaList1Page_BackVriSuf.gameObject.SetActive(true);
+                if (nearshopVriSuf == 1)
+                {
+                    RALREVANInputMng.instance.Add(ChoiceAreaList1Page_BackVriSuf.gameObject, Prog_BackOfChoiceLatelyShopPage);
+                }
+                if (nearshopVriSuf == 0)
+                {
+                    RALREVANInputMng.instance.Add(ChoiceAreaList1Page_BackVriSuf.gameObject, Prog_BackOff_SecondPanel);
+                    EffectButtonEvent.Get(ChoiceAreaList1Page_BackVriSuf.gameObject).SetTarget(ChoiceAreaList1Page_BackVriSuf.gameObject);
+                    EffectButtonEvent.Get(ChoiceAreaList1Page_BackVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_SecondPanel);
+                }
+            }
+            // The panel is shown before the list is built, so the rows are filled while the panel
+            // is active.
+            Prog_SetPanelShow("ChoiceAreaList1Panel");
+            Prog_InitChoiceNear(msg);
+        }
+
+        void Prog_BackOfChoiceAreaList1Page(GameObject go)
+        {
+            Prog_SetPanelShow("ChoiceAreaList1Panel");
+        }
+
+        public void Prog_ShowChoiceAreaList2Page()
+        {
+            Prog_SetPanelShow("ChoiceAreaList2Panel");
+        }
+
+        void Prog_BackOfChoiceAreaList2Page(GameObject go)
+        {
+            Prog_SetPanelShow("ChoiceAreaList2Panel");
+        }
+
+		/// <summary>
+		/// 展示地标区域页面
+		/// </summary>
+		public void Prog_ShowChoicelandmarkList1Page()
+        {
+            Prog_SetPanelShow("ChoicelandmarkList1Panel");
+        }
+
+        void Prog_BackOfChoicelandmarkList1Page(GameObject go)
+        {
+            Prog_SetPanelShow("ChoicelandmarkList1Panel");
+        }
+
+        public void Prog_ShowChoicelandmarkList2Page()
+        {
+            Prog_SetPanelShow("ChoicelandmarkList2Panel");
+        }
+
+        void Prog_BackOfChoicelandmarkList2Page(GameObject go)
+        {
+            Prog_SetPanelShow("ChoicelandmarkList2Panel");
+        }
+
+		void Prog_ChoiceOtherShop(GameObject go)
+		{
+			if (shopaddr_select != null)
+			{
+				// Passes fixed arguments to the shop-address callback when one is set.
+				shopaddr_select.Invoke("0","1");
+			}
+		}
+
+		/// <summary>
+		/// 初始化地区列表
+		/// </summary>
+		void Prog_InitChoiceNear(string ss)
+        {
+            Prog_CreatNaerList1(ss, Prog_SelectNear);
+        }
+
+        public void Prog_CreatNaerList1(string msg, UIEventListener.VoidDelegate function)
+        {
+            List<string> value = Prog_ChangeArray(msg.Split(';'));
+
+            #region 可复用
+            // Rows are pooled. If the pool is smaller than the data, existing rows are refilled
+            // and the missing ones are cloned from the hidden template. Otherwise every pooled row
+            // is hidden, and only the first value.Count rows are refilled and shown again, so
+            // surplus rows stay hidden rather than destroyed.
+            if (nearlist1VriSuf.Count < value.Count)
+            {
+                int ret = nearlist1VriSuf.Count;
+
+                for (int i = 0; i < value.Count; i++)
+                {
+
+                    // Each record is "id,text". At least two comma-separated fields are required.
+                    string[] strtemp = value[i].Split(',');
+
+                    if (i < ret)
+                    {
+                        Transform prefab = nearlist1VriSuf[i];
+                        UIEventListener.Get(prefab.gameObject).onClick += Prog_SelectShopArea;
+                        prefab.Find("near").GetComponent<UILabel>().text = strtemp[1];
+                        prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
+                    }
+                    else
+                    {
+                        Transform prefab = GameObject.Instantiate(ChoiceAreaList1PanelVriSuf.Find("Information/Next"));
+						prefab.parent = ChoiceAreaList1PanelVriSuf.Find("ItemScrollView/UITable");
+                        prefab.gameObject.SetActive(true);
+                        prefab.localPosition = Vector3.zero;
+                        prefab.localScale = Vector3.one;
+                        prefab.gameObject.SetActive(true);
+                        // Names are zero-padded to three digits so that ordering by name matches
+                        // list order: 7 becomes "007", 12 becomes "012", and 123 stays "123". From
+                        // 1000 on, the padding no longer holds.
+                        if (i.ToString().Length == 1)
+                        {
+                            prefab.name = "00" + i.ToString();
+                        }
+                        else if (i.ToString().Length == 2)
+                        {
+                            prefab.name = "0" + i.ToString();
+                        }
+                        else
+                        {
+                            prefab.name = i.ToString();
+                        }
+
+                        // Newly cloned rows use the handler passed in, while refilled rows use
+                        // Prog_SelectShopArea.
+                        UIEventListener.Get(prefab.gameObject).onClick += function;
+
+                        prefab.Find("near").GetComponent<UILabel>().text = strtemp[1];
+                        prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
+
+                        nearlist1VriSuf.Add(prefab);
+                    }
+                }
+            }
+            else
+            {
+                for (int i = 0; i < nearlist1VriSuf.Count; i++)
+                {
+                    Transform prefab = nearlist1VriSuf[i];
+                    prefab.gameObject.SetActive(false);
+                    if (i < value.Count)
+                    {
+                        string[] strtemp = value[i].Split(',');
+                        prefab.Find("near").GetComponent<UILabel>().text = strtemp[1];
+                        prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
+                        prefab.gameObject.SetActive(true);
+                    }
+                }
+            }
+            #endregion
+
+            ChoiceAreaList1PanelVriSuf.Find("ItemScrollView/UITable").GetComponent<UITable>().repositionNow = true;
+            // Only this first list resets its scroll position. The later lists only reposition
+            // their table.
+            ChoiceAreaList1PanelVriSuf.Find("ItemScrollView").GetComponent<UIScrollView>().ResetPosition();
+        }
+
+        public void Prog_CreatNaerList2(string msg, UIEventListener.VoidDelegate function = null)
+        {
+            List<string> value = Prog_ChangeArray(msg.Split(';'));
+
+            // Each page points its back button at the page before it. Area list 2 goes back to
+            // area list 1, landmark list 1 goes back to area list 2, and the shop list goes back
+            // to landmark list 1.
+            RALREVANInputMng.instance.Add(ChoiceAreaList2Page_BackVriSuf.gameObject, Prog_BackOfChoiceAreaList1Page);
+            Prog_ShowChoiceAreaList2Page();
+
+            #region  可复用
+            if (nearlist2VriSuf.Count < value.Count)
+            {
+                int ret = nearlist2VriSuf.Count;
+
+                for (int i = 0; i < value.Count; i++)
+                {
+                    string[] strtemp = value[i].Split(',');
+                    if (i < ret)
+                    {
+                        Transform prefab = nearlist2VriSuf[i];
+                        UIEventListener.Get(prefab.gameObject).onClick += Prog_SelectShopArea;
+                        prefab.Find("near").GetComponent<UILabel>().text = strtemp[1];
+                        prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
+                    }
+                    else
+                    {
+                        Transform prefab = GameObject.Instantiate(ChoiceAreaList2PanelVriSuf.Find("Information/Next"));
+                        prefab.parent = ChoiceAreaList2PanelVriSuf.Find("ItemScrollView/UITable");
+                        prefab.gameObject.SetActive(true);
+                        prefab.localPosition = Vector3.zero;
+                        prefab.localScale = Vector3.one;
+                        prefab.gameObject.SetActive(true);
+                        if (i.ToString().Length == 1)
+                        {
+                            prefab.name = "00" + i.ToString();
+                        }
+                        else if (i.ToString().Length == 2)
+                        {
+                            prefab.name = "0" + i.ToString();
+                        }
+                        else
+                        {
+                            prefab.name = i.ToString();
+                        }
+
+                        UIEventListener.Get(prefab.gameObject).onClick += Prog_SelectShopArea;
+
+                        prefab.Find("near").GetComponent<UILabel>().text = strtemp[1];
+                        prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
+
+                        nearlist2VriSuf.Add(prefab);
+                    }
+                }
+            }
+            else
+            {
+                for (int i = 0; i < nearlist2VriSuf.Count; i++)
+                {
+                    Transform prefab = nearlist2VriSuf[i];
+                    prefab.gameObject.SetActive(false);
+                    if (i < value.Count)
+                    {
+                        string[] strtemp = value[i].Split(',');
+                        UIEventListener.Get(prefab.gameObject).onClick += Prog_SelectShopArea;
+
+                        prefab.Find("near").GetComponent<UILabel>().text = strtemp[1];
+                        prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
+                        prefab.gameObject.SetActive(true);
+                    }
+                }
+            }
+            #endregion
+
+            ChoiceAreaList2PanelVriSuf.Find("ItemScrollView/UITable").GetComponent<UITable>().repositionNow = true;
+
+            // The coroutine runs on Main.instance rather than this controller, so it is driven by
+            // that object's lifetime. The _view checks inside it guard against the view closing.
+            Main.instance.StartCoroutine(Prog_ItemProgressBar_ProgressBarSetVal(ChoiceAreaList2PanelVriSuf.Find("UiSlider")));
+        }
+
+        /// <summary>
+        /// 初始化地标列表
+        /// </summary>
+        public void Prog_InitChoiceLandMark1(string msg)
+        {
+            RALREVANInputMng.instance.Add(ChoicelandmarkList1Panel_BackVriSuf.gameObject, Prog_BackOfChoiceAreaList2Page);
+			Prog_ShowChoicelandmarkList1Page();
+
+            #region 可复用
+            List<string> value = Prog_ChangeArray(msg.Split(';'));
+            if (landmark1VriSuf.Count < value.Count)
+            {
+                int ret = landmark1VriSuf.Count;
+                for (int i = 0; i < value.Count; i++)
+                {
+                    string[] strtemp = value[i].Split(',');
+                    if (i < ret)
+                    {
+                        Transform prefab = landmark1VriSuf[i];
+                        UIEventListener.Get(prefab.gameObject).onClick += Prog_SelectLandMark;
+
+                        prefab.Find("name").GetComponent<UILabel>().text = strtemp[1];
+                        prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
+                    }
+                    else
+                    {
+                        Transform prefab = GameObject.Instantiate(ChoicelandmarkList1PanelVriSuf.Find("Information/Next"));
+						prefab.parent = ChoicelandmarkList1PanelVriSuf.Find("ItemScrollView/UITable");
+                        prefab.localPosition = Vector3.zero;
+                        prefab.localScale = Vector3.one;
+
+                        if (i.ToString().Length == 1)
+                        {
+                            prefab.name = "00" + i.ToString();
+                        }
+                        else if (i.ToString().Length == 2)
+                        {
+                            prefab.name = "0" + i.ToString();
+                        }
+                        else
+                        {
+                            prefab.name = i.ToString();
+                        }
+
+                        UIEventListener.Get(prefab.gameObject).onClick += Prog_SelectLandMark;
+
+                        prefab.Find("name").GetComponent<UILabel>().text = strtemp[1];
+                        prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
+
+                        landmark1VriSuf.Add(prefab);
+                    }
+
+                    ChoicelandmarkList1PanelVriSuf.Find("ItemScrollView/UITable").GetComponent<UITable>().repositionNow = true;
+                }
+            }
+            else
+            {
+                for (int i = 0; i < landmark1VriSuf.Count; i++)
+                {
+                    Transform prefab = landmark1VriSuf[i];
+                    prefab.gameObject.SetActive(false);
+                    if (i < value.Count)
+                    {
+                        string[] strtemp = value[i].Split(',');
+                        prefab.Find("name").GetComponent<UILabel>().text = strtemp[1];
+                        prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
+
+                        prefab.gameObject.SetActive(true);
+                    }
+                }
+            }
+            #endregion
+
+            ChoicelandmarkList1PanelVriSuf.Find("ItemScrollView/UITable").GetComponent<UITable>().repositionNow = true;
+            Main.instance.StartCoroutine(Prog_ItemProgressBar_ProgressBarSetVal(ChoicelandmarkList1PanelVriSuf.Find("UiSlider")));
+        }
+
+		#endregion
+
+		/// <summary>
+		/// Runs one frame late so the table reposition requested just before has been applied.
+		/// _view is checked after each wait because the view may have closed in between. The bar is
+		/// forced to 1, and any child of its foreground named "mask1" is made pixel perfect one
+		/// more frame later.
+		/// </summary>
+		IEnumerator Prog_ItemProgressBar_ProgressBarSetVal(Transform str)
+		{
+			yield return new WaitForEndOfFrame();
+			if (_view != null) {
+				str.GetComponent<UIProgressBar> ().value = 1f;
+				Transform[] tran = str.GetComponent<UIProgressBar> ().foregroundWidget.GetComponentsInChildren<Transform>(true);
+				IEnumerator e = tran.GetEnumerator();
+				while(e.MoveNext())
+				{
+					var obj=(Transform)e.Current;
+					if (obj.name=="mask1")
+					{
+						yield return new WaitForEndOfFrame();
+						if (_view != null) {
+							obj.GetComponent<UISprite> ().MakePixelPerfect ();
+						}
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Intentionally empty. Kept as a spare second landmark page.
+		/// </summary>
+		public void Prog_InitChoiceLandMark2(List<string> list, List<string> list1, UIEventListener.VoidDelegate function)
+        {
+            //选择地标2页面，备用
+        }
+
+        /// <summary>
+        /// 初始化商铺选择
+        /// </summary>
+        public void Prog_InitChoiceListShop()
+        {
+            RALREVANInputMng.instance.Add(ChoiceListShopPage_BackVriSuf.gameObject, Prog_BackOfChoicelandmarkList1Page);
+
+            // The first two characters of inputvalues are stripped, then the rest is split into
+            // one record per shop on '~'. Each record is "id,name,tel,address,pic" and needs all
+            // five fields, or the indexing below throws.
+            string[] value = RALREVANMallPController.goodsexchange.inputvalues.Remove(0, 2).Split('~');
+
+            // A lone "-" means there are no shops. The method returns before touching the pool, so
+            // rows left over from an earlier listing stay as they were.
+            if (value[0] == "-" && value.Length == 1)
+            {
+                return;
+            }
+
+            #region 可复用
+            if (shoplistVriSuf.Count < value.Length)
+            {
+                int ret = shoplistVriSuf.Count;
+                for (int i = 0; i < value.Length; i++)
+                {
+                    if (i < ret)
+                    {
+                        //店铺部分
+                        Transform prefab = shoplistVriSuf[i];
+                        prefab.parent = ChoiceListShopPanelVriSuf.Find("ItemScrollView/UITable");
+                        prefab.gameObject.SetActive(true);
+                        prefab.localPosition = Vector3.zero;
+                        prefab.localScale = Vector3.one;
+
+                        prefab.gameObject.SetActive(true);
+                        // A single-digit index gets one leading zero. The number written is i +
+                        // ret, so with i = 3 and ret = 2 the name is "05".
+                        if (i.ToString().Length > 1)
+                        {
+                            prefab.name = (i + ret).ToString();
+                        }
+                        else
+                        {
+                            prefab.name = "0" + (i + ret).ToString();
+                        }
+
+                        string[] strtemp = value[i].Split(',');
+                        prefab.Find("shopanme").GetComponent<UILabel>().text = strtemp[1];
+                        prefab.Find("shopid").GetComponent<UILabel>().text = strtemp[0];
+                        prefab.Find("address").GetComponent<UILabel>().text = "地址：" + strtemp[3];
+                        prefab.Find("tel").GetComponent<UILabel>().text = "[u]电话：" + strtemp[2];
+
+                        GameObject im = prefab.transform.Find("tel").gameObject;
+                        UIEventListener.Get(im).onClick += Prog_CallPhone;
+
+                        // The loading texture goes in first so the row shows a placeholder until
+                        // the web texture replaces it.
+                        prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture = loadingVriSuf;
+                        // The picture field is "-" for no picture. Otherwise its first character
+                        // picks the format, 0 for jpg and 1 for png. Everything from the third
+                        // character on is parsed as the width passed to the loader. For example
+                        // "1,240" would not fit, since the field itself cannot hold a comma, but a
+                        // field like "1x240" gives png and width 240. A non-numeric tail makes
+                        // int.Parse throw.
+                        if (strtemp[4] != "-")
+                        {
+                            string pic = string.Empty;
+                            int width = 0;
+                            if (strtemp[4].Length > 2)
+                            {
+                                width = int.Parse(strtemp[4].Remove(0, 2));
+                            }
+                            if (strtemp[4].Substring(0, 1) == "0")
+                            {
+                                pic = "jpg";
+                            }
+                            else if (strtemp[4].Substring(0, 1) == "1")
+                            {
+                                pic = "png";
+                            }
+                            // The image file is named after the shop id, under hall_img/shop on
+                            // the icon path.
+                            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(prefab.Find("icon").gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + strtemp[0] + "." + pic, width);
+                        }
+                    }
+                    else
+                    {
+
+                        Transform prefab = GameObject.Instantiate(ChoiceListShopPanelVriSuf.Find("Information/item"));
+                        prefab.parent = ChoiceListShopPanelVriSuf.Find("ItemScrollView/UITable");
+                        prefab.gameObject.SetActive(true);
+                        prefab.localPosition = Vector3.zero;
+                        prefab.localScale = Vector3.one;
+
+                        prefab.gameObject.SetActive(true);
+                        if (i.ToString().Length > 1)
+                        {
+                            prefab.name = (i + ret).ToString();
+                        }
+                        else
+                        {
+                            prefab.name = "0" + (i + ret).ToString();
+                        }
+
+                        string[] strtemp = value[i].Split(',');
+                        prefab.Find("shopanme").GetComponent<UILabel>().text = strtemp[1];
+                        prefab.Find("shopid").GetComponent<UILabel>().text = strtemp[0];
+                        prefab.Find("address").GetComponent<UILabel>().text = "地址：" + strtemp[3];
+                        prefab.Find("tel").GetComponent<UILabel>().text = "[u]电话：" + strtemp[2];
+
+                        GameObject im = prefab.transform.Find("tel").gameObject;
+                        UIEventListener.Get(im).onClick += Prog_CallPhone;
+
+                        prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture = loadingVriSuf;
+                        if (strtemp[4] != "-")
+                        {
+                            string pic = string.Empty;
+                            int width = 0;
+                            if (strtemp[4].Length > 2)
+                            {
+                                width = int.Parse(strtemp[4].Remove(0, 2));
+                            }
+                            if (strtemp[4].Substring(0, 1) == "0")
+                            {
+                                pic = "jpg";
+                            }
+                            else if (strtemp[4].Substring(0, 1) == "1")
+                            {
+                                pic = "png";
+                            }
+                            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(prefab.Find("icon").gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + strtemp[0] + "." + pic, width);
+                        }
+                        else
+                        {
+                            prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture=loadingVriSuf;
+                        }
+
+                        // The click sits on the "Next" child. Prog_SelectShop reads the shop id
+                        // from that child's parent row.
+                        UIEventListener.Get(prefab.transform.Find("Next").gameObject).onClick += Prog_SelectShop;
+                        shoplistVriSuf.Add(prefab);
+                    }
+                }
+            }
+            else
+            {
+                for (int i = 0; i < shoplistVriSuf.Count; i++)
+                {
+                    Transform prefab = shoplistVriSuf[i];
+                    prefab.gameObject.SetActive(false);
+                    if (i < value.Length)
+                    {
+                        string[] strtemp = value[i].Split(',');
+                        prefab.Find("shopanme").GetComponent<UILabel>().text = strtemp[1];
+                        prefab.Find("address").GetComponent<UILabel>().text = "地址：" + strtemp[3];
+                        prefab.Find("tel").GetComponent<UILabel>().text = "[u]电话：" + strtemp[2];
+                        prefab.Find("shopid").GetComponent<UILabel>().text = strtemp[0];
+
+                        GameObject im = prefab.transform.Find("tel").gameObject;
+                        UIEventListener.Get(im).onClick += Prog_CallPhone;
+
+                        prefab.Find("shopid").GetComponent<UILabel>().text = strtemp[0];
+
+                        prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture=loadingVriSuf;
+                        if (strtemp[4] != "-")
+                        {
+                            string pic = string.Empty;
+                            int width = 0;
+                            if (strtemp[4].Length > 2)
+                            {
+                                width = int.Parse(strtemp[4].Remove(0, 2));
+                            }
+                            if (strtemp[4].Substring(0, 1) == "0")
+                            {
+                                pic = "jpg";
+                            }
+                            else if (strtemp[4].Substring(0, 1) == "1")
+                            {
+                                pic = "png";
+                            }
+                            //文件名为店铺ID
+                            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(prefab.Find("icon").gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + strtemp[0] + "." + pic, width);
+                        }
+                        else
+                        {
+                            prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture = loadingVriSuf;
+                        }
+
+                        UIEventListener.Get(prefab.transform.Find("Next").gameObject).onClick += Prog_SelectShop;
+                        prefab.gameObject.SetActive(true);
+                    }
+                }
+            }
+            #endregion
+
+            ChoiceListShopPanelVriSuf.Find("ItemScrollView/UITable").GetComponent<UITable>().repositionNow = true;
+
+            Main.instance.StartCoroutine(Prog_ItemProgressBar_ProgressBarSetVal(ChoiceListShopPanelVriSuf.Find("UiSlider")));
+        }
+
+        /// <summary>
+        /// 选择商铺跳转页面
+        /// </summary>
+        public void Prog_SelectShop(GameObject go)
+        {
+            // Nothing happens unless a selection callback is set. The back button is pointed at
+            // the shop list before the callback runs, so the confirm page can return to it.
+            if (selectshop != null)
+            {
+				Prog_SetBtnNor(EntityShopConfirm_BackVriSuf.gameObject, Prog_BackOfChoiceListShopPage);
+				RALREVANInputMng.instance.Add(EntityShopConfirm_BackVriSuf.gameObject, Prog_BackOfChoiceListShopPage);
+
+                // The id shown in the row's hidden "shopid" label becomes the exchange's ShopID.
+                string value = go.transform.parent.Find("shopid").GetComponent<UILabel>().text;
+                RALREVANMallPController.goodsexchange.ShopID = value;
+
+                selectshop.Invoke();
+            }
+        }
+
+        public void Prog_SelectShop1(GameObject go)
+        {
+            if (selectshop != null)
+            {
+				Prog_SetBtnNor(EntityShopConfirm_BackVriSuf.gameObject, Prog_BackOfChoiceLatelyShopPage);
+				RALREVANInputMng.instance.Add(EntityShopConfirm_BackVriSuf.gameObject, Prog_BackOfChoiceLatelyShopPage);
+
+				// Uses the id last stored by Prog_SelectLately rather than reading it from the
+				// clicked row.
+				string value = shopidVriSuf;
+                RALREVANMallPController.goodsexchange.ShopID = value;
+
+                selectshop.Invoke();
+            }
+        }
+
+        void Prog_CallPhone(GameObject go)
+        {
+            // Strips the six characters of the "[u]电话：" prefix added when the row was filled
+            // ("[u]" is 3, "电话" is 2, "：" is 1), which leaves only the number. That prefix and
+            // this count must change together.
+            string str = go.transform.GetComponent<UILabel>().text.Remove(0, 6);
+            if (callphone != null)
+            {
+                callphone.Invoke(str);
+            }
+        }
+
+        void Prog_SelectLately(GameObject go)
+        {
+            // If the row has no "shopid" child, the exception is swallowed and shopidVriSuf keeps
+            // its previous value.
+            try
+            {
+                string shopid = go.transform.Find("shopid").GetComponent<UILabel>().text;
+                shopidVriSuf = shopid;
+            }
+            catch
+            {
+
+            }
+        }
+
+        /// <summary>
+        /// Drops the first two entries of the split message and keeps the rest in order. Records
+        /// start at the third ';' segment. For "a;b;1,North;2,South" the result is ["1,North",
+        /// "2,South"]. With two or fewer segments the result is empty.
+        /// </summary>
+        List<string> Prog_ChangeArray(string[] str)
+        {
+            List<string> ret = new List<string>();
+
+            for (int i = 0; i < str.Length; i++)
+            {
+                if (i >= 2)
+                {
+                    ret.Add(str[i]);
+                }
+            }
+
+            return ret;
+        }
+    }
+}

@@ -1,0 +1,716 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace BririBex
+{
+    public partial class RALREVANMallVController : RALREVANViewBase
+    {
+        public void Prog_DectroyUpdateEvent()
+        {
+          
+            // When a Lua hotfix is installed, it replaces the whole body below; the same pattern
+            // repeats in every method of this class.
+            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_DectroyUpdateEvent;
+            if (_gen_test != null)
+            {
+                _gen_test.__Gen_Delegate_Imp2(this);
+                return;
+            }
+            
+
+
+
+
+            // Removing a handler that was never added is a no-op, so this can run more than once.
+            Main.updateEvent -= this.Prog_AddData;
+            Main.updateEvent -= this.Prog_SetEntityShopTime;
+            Main.updateEvent -= this.Prog_SetGetverCodeTimer;
+
+            // Must be detached along with the update handlers, or the scroll view keeps calling
+            // this controller after teardown.
+            ItemScrollViewVriSuf.GetComponent<UIScrollView>().onDragFinished -= this.Prog_ItemDragFinished;
+
+            ItemScrollViewVriSuf.GetComponent<UIScrollView>().onDragStarted -= this.Prog_ItemDragStarted;
+
+
+        }
+
+        public void Prog_ItemDragFinished()
+        {
+            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_ItemDragFinished;
+            if (_gen_test != null)
+            {
+                _gen_test.__Gen_Delegate_Imp2(this);
+                return;
+            }
+
+            // Releasing the drag at the bottom hides the more-items tip.
+            if (ItemProgressBarVriSuf.GetComponent<UIScrollBar>().value >= 0.999)
+            {
+                Main_MoretipsVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
+                Main_MoretipsVriSuf.GetComponent<UIPlayTween>().Play(true);
+
+            }
+        }
+
+        public void Prog_ItemDragStarted()
+        {
+            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_ItemDragStarted;
+            if (_gen_test != null)
+            {
+                _gen_test.__Gen_Delegate_Imp2(this);
+                return;
+            }
+            
+            // Starting a drag on the last loaded page, with loading armed, shows the no-more-items
+            // text 120015.
+            if (_canSpringVriSuf && RALREVANMallPController.fewpages == currmainpageindexVriSuf)
+            {
+
+                Main_MoretipsVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
+                Main_MoretipsVriSuf.GetComponent<UIPlayTween>().Play(true);
+                Main_MoretipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120015");
+
+            }
+
+        }
+
+        private void Prog_AddData()
+        {
+           
+            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_AddData;
+            if (_gen_test != null)
+            {
+                _gen_test.__Gen_Delegate_Imp2(this);
+                return;
+            }
+
+
+            // The view is not built yet, so there is no scroll view to check.
+            if (_view == null)
+                return;
+            SpringPanel springpanel = ItemScrollViewVriSuf.GetComponent<SpringPanel>();
+            if (springpanel != null)
+            {
+                
+                RALREVANMallPController mallproxy = GameFacade.Instance.RetrieveProxy("MallProxy") as RALREVANMallPController;
+                // A new page is requested only when all of these hold: the bar is at the bottom,
+                // the spring is settling, no send is pending, loading is re-armed, every loaded
+                // page was full (20 rows gives 20 % 10 == 0, but 17 rows stops loading), and more
+                // pages remain.
+                if (ItemProgressBarVriSuf.GetComponent<UIScrollBar>().value >= 0.999 &&
+                    springpanel.enabled && !_bsendingDataVriSuf && _canSpringVriSuf &&
+                    GoodsListInfoVriSuf.Count % 10 == 0 && RALREVANMallPController.fewpages > currmainpageindexVriSuf)
+                {
+                    // Cleared before sending so the following frames, where the bar is still at
+                    // the bottom, do not request the same page again. It is set back in the `<
+                    // 0.999` branch below.
+                    _canSpringVriSuf = false;
+                    currmainpageindexVriSuf = currmainpageindexVriSuf + 1;
+                    Prog_Send_MainPage_RequestDragEvent();
+                    Prog_SetItemUITableReposition();
+
+
+                }
+            }
+            if (ItemScrollViewVriSuf.GetComponent<UIScrollView>().isDragging)
+            {
+              
+                // While dragging, text 120014 is shown if more pages remain, otherwise 120015.
+                if (RALREVANMallPController.fewpages > currmainpageindexVriSuf)
+                {                   
+                    Main_MoretipsVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
+                    Main_MoretipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120014");
+                    Main_MoretipsVriSuf.GetComponent<UIPlayTween>().Play(true);
+                }
+                else
+                {
+                    Main_MoretipsVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
+                    Main_MoretipsVriSuf.GetComponent<UIPlayTween>().Play(true);
+                    Main_MoretipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120015");
+
+                }
+                
+
+            }
+        
+            // Once the bar leaves the bottom, loading is re-armed. This allows exactly one page
+            // request per arrival at the end.
+            if (ItemProgressBarVriSuf.GetComponent<UIScrollBar>().value < 0.999f)
+            {
+                if (!_canSpringVriSuf)
+                {
+                    _canSpringVriSuf = true;
+                }
+                Main_MoretipsVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
+                Main_MoretipsVriSuf.GetComponent<UIPlayTween>().Play(true);
+            }
+           
+               
+        }
+
+        private void Prog_Send_MainPage_RequestDragEvent()
+        {
+          
+            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_Send_MainPage_RequestDragEvent;
+            if (_gen_test != null)
+            {
+                _gen_test.__Gen_Delegate_Imp2(this);
+                return;
+            }
+
+
+
+
+            // gmq receives the page index as a string, which is already advanced by the caller.
+            if (gmq != null)
+            {
+                gmq(currcategoryVriSuf, currsortingVriSuf,
+                       currmainpageindexVriSuf.ToString());
+            }
+        }
+
+        public void Prog_ShowUI()
+        {
+           
+            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_ShowUI;
+            if (_gen_test != null)
+            {
+                _gen_test.__Gen_Delegate_Imp2(this);
+                return;
+            }
+
+
+            // Before the view exists, the request to show is kept in _isShowVriSuf instead of
+            // being lost.
+            if (_view == null)
+            {
+                _isShowVriSuf = true;
+            }
+            else
+            {
+                _view.SetActive(true);
+            }
+        }
+
+        public void Prog_Close()
+        {
+           
+            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_Close;
+            if (_gen_test != null)
+            {
+                _gen_test.__Gen_Delegate_Imp2(this);
+                return;
+            }
+
+            // The close request goes through gmm; nothing happens if it is unset.
+            if (gmm != null) gmm(true);
+        }
+
+        public void Prog_AddMallItem(List<Goods> goodslist)
+        {
+            
+            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_AddMallItem;
+            if (_gen_test != null)
+            {
+                _gen_test.__Gen_Delegate_Imp25(this, goodslist);
+                return;
+            }
+
+            Main_LoadingVriSuf.gameObject.SetActive(false);
+
+            // An empty page shows the no-goods tip. It also reaches the rebuild branch below
+            // whenever earlier pages are not fully counted.
+            if (goodslist.Count > 0)
+            {
+                Main_ticpsVriSuf.gameObject.SetActive(false);
+            }
+            else
+            {
+                Main_ticpsVriSuf.gameObject.SetActive(true);
+            }
+
+            // A non-empty list shorter than 10 rows means the last load was a partial page, so
+            // those rows are dropped before the new goods are placed.
+            if (GoodsListInfoVriSuf.Count < 10 && GoodsListInfoVriSuf.Count != 0)
+            {
+                Prog_DestroyItemList();
+
+            }
+            // Appends when the incoming page reaches past the rows already built, otherwise
+            // rebuilds from scratch. For example, on page 2 with 10 rows built, 10 new goods give
+            // 10 + 10 > 10, so they are appended. On page 1 with 10 rows built, 10 goods give 10 +
+            // 0 = 10, so the list is destroyed and recreated.
+            if (goodslist.Count + (currmainpageindexVriSuf - 1) * 10 > GoodsListInfoVriSuf.Count)
+            {
+                Prog_CreatItem(goodslist);
+                if (currmainpageindexVriSuf == 1)
+                {
+                    // The view is only reset on the first page, so appending later pages keeps the
+                    // player's scroll position.
+                    ItemScrollViewVriSuf.GetComponent<UIScrollView>().ResetPosition();
+                    ItemScrollViewVriSuf.GetComponent<UIScrollView>().Scroll(0);
+                }
+
+                
+            }
+            else
+            {
+                Prog_DestroyItemList();
+                Prog_CreatItem(goodslist);
+                ItemScrollViewVriSuf.GetComponent<UIScrollView>().ResetPosition();
+                ItemScrollViewVriSuf.GetComponent<UIScrollView>().Scroll(0);
+            }
+            Prog_SetItemUITableReposition();
+
+
+            //关闭话费商城
+            if (RALREVANTextManager.Instance.GetByID("260019").Equals("0"))
+            {
+                int num = ItemUITableVriSuf.childCount;
+                for (int i = 1; i < num; i++)
+                {
+                    ItemUITableVriSuf.GetChild(i).gameObject.SetActive(false);
+                }
+            }
+            
+
+        }
+
+        private IEnumerator Prog_SnapIcon(Transform obj)
+        {
+            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_SnapIcon;
+            if (_gen_test != null)
+            {
+               return _gen_test.__Gen_Delegate_Imp442(this, obj);
+            }
+
+            return Prog_SnapIconRoutine(obj);
+        }
+
+        private IEnumerator Prog_SnapIconRoutine(Transform obj)
+        {
+            // Only waits one frame and does nothing with obj.
+            yield return new WaitForEndOfFrame();
+        }
+
+
+        //待添加表格中显示的物品列表
+        private void Prog_CreatItem(List<Goods> goodslist)
+        {
+          
+            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_CreatItem;
+            if (_gen_test != null)
+            {
+                _gen_test.__Gen_Delegate_Imp25(this, goodslist);
+                return;
+            }
+
+
+
+
+            for (int i = 0; i < goodslist.Count; i++)
+            {
+
+                GameObject go;
+
+
+
+                if (goodslist.Count + (currmainpageindexVriSuf - 1) * 10 > GoodsListInfoVriSuf.Count)
+
+                {
+                    go = GameObject.Instantiate(ItemPrefabVriSuf.gameObject) as GameObject;
+                    go.transform.parent = ItemUITableVriSuf;
+                    // Zero-pads the row name to four digits: 7 gives "0007" and 42 gives "0042".
+                    // Name order then matches creation order up to 9999 rows, and from 10000 rows
+                    // on the plain number is used.
+                    if (GoodsListInfoVriSuf.Count.ToString().Length == 1)
+                    {
+                        go.name = "000" + GoodsListInfoVriSuf.Count;
+
+                    }
+                    else if (GoodsListInfoVriSuf.Count.ToString().Length == 2)
+                    {
+                        go.name = "00" + GoodsListInfoVriSuf.Count;
+
+                    }
+                    else if (GoodsListInfoVriSuf.Count.ToString().Length == 3)
+                    {
+                        go.name = "0" + GoodsListInfoVriSuf.Count;
+                    }
+                    else
+                    {
+                        go.name = GoodsListInfoVriSuf.Count.ToString();
+
+                    }
+
+                    go.transform.localScale = Vector3.one;
+                    go.transform.localPosition = Vector3.zero;
+                    // Each new row opens the item on click. Reused rows keep the handler they were
+                    // given when created.
+                    UIEventListener.Get(go).onClick += Prog_SelectMallItem;
+                    GoodsListInfoVriSuf.Add(go);
+                }
+
+                else
+                {
+
+                    // Reuses an existing row instead of instantiating one, and reactivates it in
+                    // case it was hidden.
+                    go = (GameObject)GoodsListInfoVriSuf[(currmainpageindexVriSuf - 1) + i];
+                    go.SetActive(true);
+
+                }
+
+                Goods goods = goodslist[i];
+                go.transform.Find("Icon").GetComponent<UITexture>().mainTexture = loadingVriSuf;
+
+                go.transform.Find("ID").GetComponent<UILabel>().text = goods.PrizeID;
+
+
+
+
+                string imageExt = string.Empty;
+
+                int imageScale = 0;
+                // PrizeIcon packs the format in its first character and a scale from index 2
+                // onward. For example, "1_80" gives png and scale 80. A one- or two-character
+                // value keeps scale 0. A non-numeric tail makes int.Parse throw, and an empty
+                // value makes Substring throw.
+                if (goods.PrizeIcon.Length > 2)
+                {
+                    imageScale = int.Parse(goods.PrizeIcon.Remove(0, 2));
+                }
+
+                if (goods.PrizeIcon.Substring(0, 1) == "0")
+                {
+                    imageExt = "jpg";
+                }
+                else if (goods.PrizeIcon.Substring(0, 1) == "1")
+                {
+                    imageExt = "png";
+                }
+
+                go.transform.Find("Icon").gameObject.GetComponent<UITexture>().mainTexture = loadingVriSuf;
+
+                // "-" means the item has no icon, so the loading texture stays.
+                if (goods.PrizeIcon != "-")
+                {
+                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(go.transform.Find("Icon").gameObject, goods.url + goods.PrizeID + "/s_0." + imageExt, imageScale);
+                }
+
+                string goodsmoney = RALREVANTextManager.Instance.GetByID("260009");
+
+                bool bydou = false;
+                // A type of 10 or more marks a bean-priced item. The 10 is subtracted in place on
+                // the Goods object, so that object now holds the plain badge type.
+                if (Convert.ToInt32(goods.PrizeType) >= 10)
+                {
+                    bydou = true;
+                    goodsmoney = "快乐豆";
+                    goods.PrizeType = (Convert.ToInt32(goods.PrizeType) - 10).ToString();
+                }
+                // Types outside "0" to "4" leave the badge and discount text from whatever the row
+                // last showed.
+                switch (goods.PrizeType)
+                {
+                    case "0":
+
+                        go.transform.Find("RecommendedIcon").GetComponent<UISprite>().alpha = 0.0001f;
+                        go.transform.Find("text").GetComponent<UILabel>().text = string.Empty;
+                        go.transform.Find("text/text").gameObject.SetActive(false);
+                        break;
+                    case "1":
+
+                        go.transform.Find("RecommendedIcon").GetComponent<UISprite>().alpha = 1;
+                        go.transform.Find("RecommendedIcon").GetComponent<UISprite>().spriteName = "新";
+                        go.transform.Find("text").GetComponent<UILabel>().text = string.Empty;
+                        go.transform.Find("text/text").gameObject.SetActive(false);
+                        break;
+                    case "2":
+
+                        go.transform.Find("RecommendedIcon").GetComponent<UISprite>().alpha = 1;
+                        go.transform.Find("RecommendedIcon").GetComponent<UISprite>().spriteName = "荐";
+                        go.transform.Find("text").GetComponent<UILabel>().text = string.Empty;
+                        go.transform.Find("text/text").gameObject.SetActive(false);
+                        break;
+                    case "3":
+
+                        go.transform.Find("RecommendedIcon").GetComponent<UISprite>().alpha = 1;
+                        go.transform.Find("RecommendedIcon").GetComponent<UISprite>().spriteName = "里-折";
+
+
+                        // The discount is shown in tenths, so a sale price of 80 against 100
+                        // displays "8.0". A normal price of 0 produces an infinite quotient.
+                        double saleprice = double.Parse(goods.SalesValue);
+                        double normalprice = double.Parse(goods.PrizeValue);
+                        go.transform.Find("text").GetComponent<UILabel>().text =
+                            (saleprice / normalprice * 10).ToString("0.0");
+
+                        go.transform.Find("text/text").gameObject.SetActive(true);
+                        break;
+                    case "4":
+
+                        go.transform.Find("RecommendedIcon").GetComponent<UISprite>().alpha = 0.0001f;
+                        go.transform.Find("text").GetComponent<UILabel>().text = string.Empty;
+                        go.transform.Find("text/text").gameObject.SetActive(false);
+                        break;
+                }
+
+                if (goods.SalesTimer != string.Empty)
+                {
+                    //限时抢购的时候属性
+                    go.transform.Find("TitleBarIcon").gameObject.SetActive(true);
+                    // The price text is moved to y = 15 to make room for the timer bar. The else
+                    // branch does not move it back.
+                    go.transform.Find("Price").Find("text").localPosition = new Vector3(go.transform.Find("Price").Find("text").localPosition.x, 15, go.transform.Find("Price").Find("text").localPosition.z);
+                    go.transform.Find("TitleBarIcon").Find("timer").GetComponent<UILabel>().text = "限时抢购" + Prog_ChangeTheMinutesToDay(goods.SalesTimer);
+                   
+
+                }
+                else
+                {
+
+                    go.transform.Find("TitleBarIcon").gameObject.SetActive(false);
+
+                    go.transform.Find("TitleBarIcon").Find("timer").GetComponent<UILabel>().text = string.Empty;
+
+                }
+
+                go.transform.Find("BG_dou").gameObject.SetActive(false);
+                go.transform.Find("Price").gameObject.SetActive(false);
+                go.transform.Find("ActivityPrice").gameObject.SetActive(false);
+                go.transform.Find("Price_dou").gameObject.SetActive(false);
+                // All four price objects are hidden first, so a reused row shows exactly one price
+                // style.
+                if (bydou)
+                {
+                    go.transform.Find("BG_dou").gameObject.SetActive(true);
+                    go.transform.Find("Price_dou").gameObject.SetActive(true);
+                    // Bracketed hex values are NGUI inline colour tags.
+                    go.transform.Find("Price_dou/text").GetComponent<UILabel>().text = "[208014]" + RALREVANUnitConvert.TransformTextUnit(Convert.ToInt32(goods.PrizeValue)) + goodsmoney;
+
+                    
+
+                    go.transform.Find("Describing").GetComponent<UILabel>().text = "[521010]" + goods.PrizeName;
+                   
+                    go.transform.Find("Praise").GetComponent<UILabel>().text = "[8e4949]" + goods.Frequency;
+                }
+                else
+                {
+                    // A non-empty SalesValue shows only the sale price, in coins from text 260009.
+                    // Otherwise the regular price is shown.
+                    if (goods.SalesValue != string.Empty)
+                    {
+
+                        Main.instance.StartCoroutine(Prog_SnapIcon(go.transform.Find("RecommendedIcon")));
+
+                        go.transform.Find("ActivityPrice").gameObject.SetActive(true);
+                        go.transform.Find("ActivityPrice/text").GetComponent<UILabel>().text = RALREVANUnitConvert.TransformTextUnit(Convert.ToInt32(goods.SalesValue)) + RALREVANTextManager.Instance.GetByID("260009");
+                       
+                    }
+                    else
+                    {
+                        go.transform.Find("Price").gameObject.SetActive(true);
+                        go.transform.Find("Price/text").GetComponent<UILabel>().text = "[e74442]" + RALREVANUnitConvert.TransformTextUnit(Convert.ToInt32(goods.PrizeValue)) + goodsmoney;
+                       
+                    }
+                    
+                    go.transform.Find("Describing").GetComponent<UILabel>().text = "[494949]" + goods.PrizeName;
+
+                    go.transform.Find("Praise").GetComponent<UILabel>().text = goods.Frequency;
+
+                }
+                Main.instance.StartCoroutine(Prog_SnapIcon(go.transform.Find("RecommendedIcon")));
+
+
+
+            }
+
+
+
+        }
+
+
+        public void Prog_DestroyItemList()
+        {
+          
+            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_DestroyItemList;
+            if (_gen_test != null)
+            {
+                _gen_test.__Gen_Delegate_Imp2(this);
+                return;
+            }
+
+
+
+            int i;
+            // Objects are destroyed at frame end, but the list is cleared immediately. Counts read
+            // afterward are therefore 0.
+            for (i = 0; i < GoodsListInfoVriSuf.Count; i++)
+            {
+
+                UnityEngine.Object.Destroy((GameObject)GoodsListInfoVriSuf[i]);
+
+
+            }
+
+            GoodsListInfoVriSuf.Clear();
+        }
+        public void Prog_DsstoryBImageList()
+        {
+           
+            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_DsstoryBImageList;
+            if (_gen_test != null)
+            {
+                _gen_test.__Gen_Delegate_Imp2(this);
+                return;
+            }
+
+
+
+
+            int i;
+            for (i = 0; i < BImageListVriSuf.Count; i++)
+            {
+
+                UnityEngine.Object.Destroy((GameObject)BImageListVriSuf[i]);
+
+
+            }
+
+            BImageListVriSuf.Clear();
+        }
+
+
+
+        private void Prog_SetItemUITableReposition()
+        {
+            
+            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_SetItemUITableReposition;
+            if (_gen_test != null)
+            {
+                _gen_test.__Gen_Delegate_Imp2(this);
+                return;
+            }
+
+
+            // The table lays out its children on its next update, not at once.
+            ItemUITableVriSuf.GetComponent<UITable>().repositionNow = true;
+        }
+
+
+
+
+
+
+        public void Prog_InitMainUI()
+        {
+          
+            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_InitMainUI;
+            if (_gen_test != null)
+            {
+                _gen_test.__Gen_Delegate_Imp2(this);
+                return;
+            }
+
+            // Throws on MyInfo access if the PlayerProxy is not registered or is of another type.
+            playerproxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            playerVriSuf = playerproxyVriSuf.MyInfo;
+
+
+            Main_WalletVriSuf.Find("text").GetComponent<UILabel>().text = Prog_FN(playerVriSuf.PangXieVriSuf.ToString());
+
+            Main_PlayerIDVriSuf.Find("text").GetComponent<UILabel>().text = playerVriSuf.NickVriSuf;
+            for (int i = 0; i < topSortingListVriSuf.Length; i++)
+            {
+                topSortingListVriSuf[i].Find("selecticon").GetComponent<UISprite>().enabled = false;
+                // Each sort tab is unselected and recoloured to [010101].
+                string param = Prog_ChangeTheTextcolor(topSortingListVriSuf[i].Find("text").GetComponent<UILabel>().text);
+
+                topSortingListVriSuf[i].Find("text").GetComponent<UILabel>().text = "[010101]" + param;
+            }
+            for (int i = 0; i < leftCategoryListVriSuf.Length; i++)
+            {
+
+                if (i == 0)
+                {
+                    leftCategoryListVriSuf[i].GetComponent<UISprite>().spriteName =
+                        "红色按钮";
+                    // The first category becomes the selected one. Its object name must be
+                    // numeric, for example "01" gives "1", or int.Parse throws.
+                    categoryVriSuf = int.Parse(leftCategoryListVriSuf[i].name).ToString();
+                    continue;
+                }
+
+                leftCategoryListVriSuf[i].GetComponent<UISprite>().spriteName =
+                    "黄色按钮";
+
+
+
+
+            }
+                ItemScrollViewVriSuf.GetComponent<UIScrollView>().ResetPosition();
+
+        }
+
+
+        private IEnumerator Prog_ItemProgressBar_ProgressBarSetVal()
+        {
+            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_ItemProgressBar_ProgressBarSetVal;
+            if (_gen_test != null)
+            {
+                return _gen_test.__Gen_Delegate_Imp60(this);
+            }
+
+            return Prog_ItemProgressBar_ProgressBarSetValRoutine();
+        }
+
+        private IEnumerator Prog_ItemProgressBar_ProgressBarSetValRoutine()
+        {
+            // Waits for end of frame so the scroll view has updated the bar before it is adjusted.
+            yield return new WaitForEndOfFrame();
+
+
+            if (ItemProgressBarVriSuf.GetComponent<UIScrollBar>().value >= 0.99)
+            {
+                ItemProgressBarVriSuf.GetComponent<UIScrollBar>().value = 1;
+            }
+            else
+            {
+                // Rounds the bar up to the next hundredth, so 0.123 becomes 0.13. Anything at or
+                // above 0.99 snaps to 1, which lets the 0.999 bottom checks fire.
+                ItemProgressBarVriSuf.GetComponent<UIScrollBar>().value =
+               Mathf.CeilToInt(ItemProgressBarVriSuf.GetComponent<UIScrollBar>().value * 100) * 0.01f;
+            }
+        }
+        //隐藏回退
+        public void SetSecondUIBackoff(bool flag)
+        {
+            XLua.DelegateBridge _gen_test = __Hotfix0_SetSecondUIBackoff;
+            if (_gen_test != null)
+            {
+                _gen_test.__Gen_Delegate_Imp20(this, flag);
+                return;
+            }
+
+
+
+
+           // Gold-exchange mode always hides the back button, whatever flag says.
+           if (RALREVANMallMController.IsByGoldExchange)
+            {
+                Second_BackVriSuf.gameObject.SetActive(false);
+            }
+            else
+            {
+                Second_BackVriSuf.gameObject.SetActive(flag);
+            }
+        }
+
+
+
+    }
+}

@@ -1,0 +1,608 @@
+namespace BririBex
+{
+    using Com.Proto;
+    using DG.Tweening;
+    using RALREVANScene;
+    using System;
+    using System.Collections.Generic;
+    using UnityEngine;
+
+    public partial class RALREVANMallVController : RALREVANViewBase
+    {
+        private void Prog_InitOrderListUI()
+        {
+            // Earlier order rows are destroyed first so a repeated call does not stack duplicate
+            // rows under the table.
+            this.Prog_DectoryOrderListItem();
+            // An empty order list shows the tips label in place of the header row.
+            if (this._orderitemlistVriSuf.Count > 0)
+            {
+                this.OrderList_ticpsVriSuf.gameObject.SetActive(false);
+                this.OrderList_biaoti1VriSuf.gameObject.SetActive(true);
+            }
+            else
+            {
+                this.OrderList_ticpsVriSuf.gameObject.SetActive(true);
+                this.OrderList_biaoti1VriSuf.gameObject.SetActive(false);
+            }
+            RALREVANPlayerPController proxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            this.playerVriSuf = proxy.MyInfo;
+            UILabel component = this.OrderList_WalletVriSuf.Find("text").GetComponent<UILabel>();
+            int gB_MoneyVriSuf = this.playerVriSuf.PangXieVriSuf;
+            // The wallet balance is formatted through Prog_FN and followed by the currency text
+            // with ID 260009.
+            component.text = this.Prog_FN(gB_MoneyVriSuf.ToString()) + RALREVANTextManager.Instance.GetByID("260009");
+            this.OrderList_PlayerIDVriSuf.Find("text").GetComponent<UILabel>().text = this.playerVriSuf.NickVriSuf;
+            for (int i = 0; i < this._orderitemlistVriSuf.Count; i++)
+            {
+                Transform item = UnityEngine.Object.Instantiate<Transform>(this.OrderList_IDItemVriSuf);
+                // Single-digit indices get a leading zero so that names sort as "00".."09","10"...
+                // This keeps the UIGrid's name-based ordering in step with list order up to 99
+                // items. From 100 onward the names no longer sort numerically.
+                if (i.ToString().Length < 2)
+                {
+                    item.name = "0" + i.ToString();
+                }
+                else
+                {
+                    item.name = i.ToString();
+                }
+                item.parent = this.OrderList_ItemUITableVriSuf;
+                item.localPosition = Vector3.zero;
+                item.localScale = Vector3.one;
+                item.gameObject.SetActive(true);
+                item.Find("name").GetComponent<UILabel>().text = this._orderitemlistVriSuf[i].PrizeName;
+                string suffix = string.Empty;
+                int versionNum2 = 0;
+                // OrdersIcon packs two things. The first character picks the image type ("0" is
+                // jpg, "1" is png), and everything from index 2 onward is an integer version. For
+                // example, "1_7" gives png with version 7. A string of length 2 or less leaves the
+                // version at 0. Substring(0, 1) below throws on an empty string, and int.Parse
+                // throws if the tail is not numeric.
+                if (this._orderitemlistVriSuf[i].OrdersIcon.Length > 2)
+                {
+                    versionNum2 = int.Parse(this._orderitemlistVriSuf[i].OrdersIcon.Remove(0, 2));
+                }
+                if (this._orderitemlistVriSuf[i].OrdersIcon.Substring(0, 1) == "0")
+                {
+                    suffix = "jpg";
+                }
+                else if (this._orderitemlistVriSuf[i].OrdersIcon.Substring(0, 1) == "1")
+                {
+                    suffix = "png";
+                }
+                item.Find("Icon").GetComponent<UITexture>().mainTexture = this.loadingVriSuf;
+                // Icon URL is built from the icon path, the prize ID and "s_0." plus the suffix.
+                // If OrdersIcon starts with anything other than "0" or "1", the suffix stays empty
+                // and the URL ends in a bare dot.
+                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(item.Find("Icon").gameObject, RALREVANEntry.getIconPath + "/jpImg/" + this._orderitemlistVriSuf[i].PrizeID + "/s_0." + suffix, versionNum2, null, null);
+                item.Find("amount").Find("text").GetComponent<UILabel>().text = this._orderitemlistVriSuf[i].PrizeValue + RALREVANTextManager.Instance.GetByID("260009");
+                if (int.Parse(this._orderitemlistVriSuf[i].PrizeValue) > 0)
+                {
+                }
+                item.Find("name").Find("id").GetComponent<UILabel>().text = this._orderitemlistVriSuf[i].OrdersID;
+                item.Find("ordertime").Find("text").GetComponent<UILabel>().text = this._orderitemlistVriSuf[i].OrdersTime;
+                item.Find("ordernumber").Find("text").GetComponent<UILabel>().text = this._orderitemlistVriSuf[i].OrdersNumber;
+                item.Find("orderstate").Find("text").GetComponent<UILabel>().text = this._orderitemlistVriSuf[i].OrdersState;
+                // This writes the same player balance to Second_Wallet on every pass. It depends
+                // only on the player, not on the row.
+                UILabel label2 = this.Second_WalletVriSuf.Find("text").GetComponent<UILabel>();
+                gB_MoneyVriSuf = this.playerVriSuf.PangXieVriSuf;
+                label2.text = gB_MoneyVriSuf.ToString();
+                string str2 = this._orderitemlistVriSuf[i].OrdersState;
+                if (str2 != null)
+                {
+                    // State codes map to display text. "0" uses 120094, "1", "4" and "5" share
+                    // 120096, and "2" and "3" share 120098. Any other code, or null, leaves the
+                    // raw OrdersState text set just above.
+                    if (str2 == "0")
+                    {
+                        item.Find("orderstate").Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120094");
+                    }
+                    else if (str2 == "1")
+                    {
+                        item.Find("orderstate").Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120096");
+                    }
+                    else if (str2 == "2")
+                    {
+                        item.Find("orderstate").Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120098");
+                    }
+                    else if (str2 == "3")
+                    {
+                        item.Find("orderstate").Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120098");
+                    }
+                    else if (str2 == "4")
+                    {
+                        item.Find("orderstate").Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120096");
+                    }
+                    else if (str2 == "5")
+                    {
+                        item.Find("orderstate").Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120096");
+                    }
+                }
+                // Each instantiated row is tracked in OrderList so Prog_DectoryOrderListItem can
+                // remove it later.
+                this.OrderListVriSuf.Add(item);
+            }
+            // Reposition the grid, then reset and scroll the view to the top, so the new rows are
+            // laid out and shown from the first entry.
+            this.OrderList_ItemUITableVriSuf.GetComponent<UIGrid>().repositionNow = true;
+            this.OrderListPanelVriSuf.Find("ItemScrollView").GetComponent<UIScrollView>().ResetPosition();
+            this.OrderListPanelVriSuf.Find("ItemScrollView").GetComponent<UIScrollView>().Scroll(0f);
+        }
+
+        /// <summary>
+        /// This fills the order confirmation page from the first saved delivery address and the
+        /// currently selected prize. With no saved address it opens the new-address panel instead
+        /// and touches no order data.
+        /// </summary>
+        private void Prog_InitOrderUI()
+        {
+            if (this.Prog_receivinflist.Count == 0)
+            {
+                this.ShowNewAddressPanel();
+            }
+            else
+            {
+                ReceivingInfo info = this.Prog_receivinflist[0];
+                this._currdetailVriSuf = RALREVANMallPController.detail;
+                this.Order_NameVriSuf.GetComponent<UILabel>().text = info.name;
+                this.Order_PhoneVriSuf.GetComponent<UILabel>().text = info.phone;
+                this.Order_AddressVriSuf.GetComponent<UILabel>().text = this.Prog_GetProvinces(info.provinces) + this.Prog_GetCity(info.city, info.provinces) + this.Prog_GetArea(info.area, info.city) + info.address;
+                this.Order_CommoditynameVriSuf.GetComponent<UILabel>().text = this._currdetailVriSuf.PrizeName;
+                string suffix = string.Empty;
+                int versionNum = 0;
+                // LImageVersion uses the same encoding as OrdersIcon: first character jpg/png,
+                // digits from index 2 as the version.
+                if (this._currdetailVriSuf.LImageVersion.Length > 2)
+                {
+                    versionNum = int.Parse(this._currdetailVriSuf.LImageVersion.Remove(0, 2));
+                }
+                if (this._currdetailVriSuf.LImageVersion.Substring(0, 1) == "0")
+                {
+                    suffix = "jpg";
+                }
+                else if (this._currdetailVriSuf.LImageVersion.Substring(0, 1) == "1")
+                {
+                    suffix = "png";
+                }
+                this.Order_CommodityiconVriSuf.GetComponent<UITexture>().mainTexture = this.loadingVriSuf;
+                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(this.Order_CommodityiconVriSuf.gameObject, this._currdetailVriSuf.url + this._currdetailVriSuf.PrizeID + "/s_0." + suffix, versionNum, null, null);
+                // A positive SalesValue means a sale price applies. The sale label is shown, and
+                // the original price is hidden. Otherwise the original price is shown unless the
+                // prize is an award, in which case both price and quantity are hidden. int.Parse
+                // throws if SalesValue is empty or non-numeric.
+                if (int.Parse(this._currdetailVriSuf.SalesValue) > 0)
+                {
+                    this.Order_PriceVriSuf.gameObject.SetActive(false);
+                    this.Order_PriceVriSuf.Find("text").GetComponent<UILabel>().text = "[s][888888]" + this._currdetailVriSuf.PrizeValue;
+                    this.Order_SalesVriSuf.gameObject.SetActive(true);
+                    this.Order_SalesVriSuf.Find("text").GetComponent<UILabel>().text = this._currdetailVriSuf.SalesValue;
+                    this.Order_OriginalpriceVriSuf.gameObject.SetActive(false);
+                    this.Order_OriginalpriceVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANUnitConvert.TransformTextUnit(Convert.ToInt32(this._currdetailVriSuf.PrizeValue));
+                }
+                else
+                {
+                    this.Order_PriceVriSuf.gameObject.SetActive(false);
+                    this.Order_PriceVriSuf.Find("text").GetComponent<UILabel>().text = "[s][888888]" + this._currdetailVriSuf.PrizeValue;
+                    this.Order_SalesVriSuf.gameObject.SetActive(false);
+                    this.Order_SalesVriSuf.Find("text").GetComponent<UILabel>().text = this._currdetailVriSuf.SalesValue;
+                    if (RALREVANMallPController.isAward)
+                    {
+                        this.Order_OriginalpriceVriSuf.gameObject.SetActive(false);
+                        this.OrderPanelVriSuf.Find("Information/SettlementInfo/num").gameObject.SetActive(false);
+                    }
+                    else
+                    {
+                        this.Order_OriginalpriceVriSuf.gameObject.SetActive(true);
+                        this.OrderPanelVriSuf.Find("Information/SettlementInfo/num").gameObject.SetActive(true);
+                    }
+                    this.Order_OriginalpriceVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANUnitConvert.TransformTextUnit(Convert.ToInt32(this._currdetailVriSuf.PrizeValue));
+                    // The original-price unit text is the literal "快乐豆" for gold exchanges or
+                    // style "8", and text 260009 for everything else.
+                    if (RALREVANMallMController.IsByGoldExchange)
+                    {
+                        this.Order_OriginalpriceVriSuf.Find("text/text").GetComponent<UILabel>().text = "快乐豆";
+                    }
+                    else if (RALREVANMallPController.goodsexchange.style.Equals("8"))
+                    {
+                        this.Order_OriginalpriceVriSuf.Find("text/text").GetComponent<UILabel>().text = "快乐豆";
+                    }
+                    else
+                    {
+                        this.Order_OriginalpriceVriSuf.Find("text/text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("260009");
+                    }
+                }
+                RALREVANMallPController.goodsexchange.id = this._currdetailVriSuf.PrizeID;
+                string supplierID = this._currdetailVriSuf.SupplierID;
+                // The supplier ID is padded to two digits to form text ID "1209" + ID. For
+                // example, supplier "3" looks up "120903". IDs of two or more digits are used as
+                // they are.
+                if (supplierID.Length < 2)
+                {
+                    supplierID = "0" + supplierID;
+                }
+                this.Order_SupplierVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("1209" + supplierID);
+                // The charged value follows the same rule as the display: SalesValue when
+                // positive, otherwise PrizeValue.
+                if (int.Parse(this._currdetailVriSuf.SalesValue) > 0)
+                {
+                    RALREVANMallPController.goodsexchange.prizevalue = this._currdetailVriSuf.SalesValue;
+                }
+                else
+                {
+                    RALREVANMallPController.goodsexchange.prizevalue = this._currdetailVriSuf.PrizeValue;
+                }
+                // The quantity is always "1", and inputvalues carries the address record ID for
+                // physical goods.
+                RALREVANMallPController.goodsexchange.num = "1";
+                RALREVANMallPController.goodsexchange.inputvalues = info.id;
+                RALREVANMallPController.goodsexchange.phone = info.phone;
+                RALREVANMallPController.goodsexchange.name = info.name;
+                // The address is read from the label beside the next button, not from
+                // info.address. It must already hold the composed address before this point.
+                RALREVANMallPController.goodsexchange.address = this.Order_NextBtnVriSuf.parent.Find("address").GetComponent<UILabel>().text;
+            }
+        }
+
+        public void Prog_CloseCircleTips()
+        {
+            this.SharePanelVriSuf.Find("BottomBorder/CircleBtn/tips").gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// This fills the share panel with the prize name and share reward. It reads _currdetail,
+        /// so Prog_InitOrderUI must have run first to set it.
+        /// </summary>
+        private void Prog_InitShareUI()
+        {
+            GameObject g;
+            this.SharePanelVriSuf.Find("TopBorder/iconbk/text").GetComponent<UILabel>().text = RALREVANMallPController.detail.PrizeName;
+            this.SharePanelVriSuf.Find("BottomBorder/CircleBtn/tips/text").GetComponent<UILabel>().text = "+" + RALREVANMallPController.detail.ShareReward;
+            // A reward of "0" or an empty string hides the "+N" badge on the circle button.
+            if ((RALREVANMallPController.detail.ShareReward == "0") || (RALREVANMallPController.detail.ShareReward == string.Empty))
+            {
+                this.SharePanelVriSuf.Find("BottomBorder/CircleBtn/tips").gameObject.SetActive(false);
+            }
+            else
+            {
+                this.SharePanelVriSuf.Find("BottomBorder/CircleBtn/tips/text").GetComponent<UILabel>().text = "+" + RALREVANMallPController.detail.ShareReward;
+                this.SharePanelVriSuf.Find("BottomBorder/CircleBtn/tips").gameObject.SetActive(true);
+            }
+            string suffix = string.Empty;
+            int versionNum = 0;
+            if (this._currdetailVriSuf.LImageVersion.Length > 2)
+            {
+                versionNum = int.Parse(this._currdetailVriSuf.LImageVersion.Remove(0, 2));
+            }
+            if (this._currdetailVriSuf.LImageVersion.Substring(0, 1) == "0")
+            {
+                suffix = "jpg";
+            }
+            else if (this._currdetailVriSuf.LImageVersion.Substring(0, 1) == "1")
+            {
+                suffix = "png";
+            }
+            g = this.SharePanelVriSuf.Find("TopBorder/iconbk/icon").gameObject;
+            // The loading placeholder is set on the order icon, while the real image loads into
+            // the share panel icon g.
+            this.Order_CommodityiconVriSuf.GetComponent<UITexture>().mainTexture = this.loadingVriSuf;
+            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(g, this._currdetailVriSuf.url + this._currdetailVriSuf.PrizeID + "/s_0." + suffix, versionNum, null, null);
+        }
+
+        private void Prog_InitFlickingUI()
+        {
+        }
+
+        private void Prog_InitFlickingSuccessfulUI()
+        {
+        }
+
+        /// <summary>
+        /// Opening the category panel only closes the sort panel here.
+        /// </summary>
+        private void Prog_LeftCategoryPanelOpen(GameObject go)
+        {
+            this.Prog_TopSortingPanelClose(go);
+        }
+
+        private void Prog_LeftCategoryPanelClose(GameObject go)
+        {
+        }
+
+        /// <summary>
+        /// This toggles the sort panel. The first press plays the slide-in tween forward and shows
+        /// the black backdrop. A second press while open goes through the backdrop close handler.
+        /// </summary>
+        private void Prog_TopSortingPanelOpen(GameObject go)
+        {
+            string suffix;
+            if (!this._bTopSortingPanelOpenVriSuf)
+            {
+                this._bTopSortingPanelOpenVriSuf = true;
+                this.Main_TopSortingPanelVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
+                this.Main_TopSortingPanelVriSuf.GetComponent<UIPlayTween>().Play(true);
+                this.Prog_SetMain_BlackBG_Open();
+                suffix = this.Prog_ChangeTheTextcolor(this.Main_TypeOfBtnVriSuf.Find("text").GetComponent<UILabel>().text);
+            }
+            else
+            {
+                this.Prog_CloseBlackBGEvent(go);
+            }
+        }
+
+        private void Prog_TopSortingPanelClose(GameObject go)
+        {
+            this.Main_TopSortingPanelVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
+            this.Main_TopSortingPanelVriSuf.GetComponent<UIPlayTween>().Play(true);
+        }
+
+        private void Prog_SetMain_BlackBG_Open()
+        {
+            this.Main_BlackBGVriSuf.gameObject.SetActive(true);
+        }
+
+        private void Prog_SetMain_BlackBG_Close()
+        {
+            this.Main_BlackBGVriSuf.gameObject.SetActive(false);
+        }
+
+        private void Prog_InitCategoryData()
+        {
+        }
+
+        /// <summary>
+        /// This does nothing unless a category listener is attached. It then shows the loading
+        /// indicator and remembers the category name, which is the button's GameObject name.
+        /// </summary>
+        private void Prog_SetCategorySelectedEvent(GameObject go)
+        {
+            if (this.OnSelectCategory != null)
+            {
+                this.OnSelectCategory(go.name);
+                this.Main_LoadingVriSuf.gameObject.SetActive(true);
+                this.currcategoryVriSuf = go.name;
+                this.Prog_SelectCategoryBtnEvent(go);
+            }
+        }
+
+        private void Prog_SetSortingSelectedEvent(GameObject go)
+        {
+            if (this.OnSelectSorting != null)
+            {
+                this.OnSelectSorting(go.name);
+                this.Main_LoadingVriSuf.gameObject.SetActive(true);
+                // UI input is locked under "MallMediator" with value 20 while the sorted list
+                // loads.
+                SSWYUIMask.InstanceVriSuf.Prog_Lock("MallMediator", 20);
+                this.currsortingVriSuf = go.name;
+                this.Prog_TopSortingPanelClose(go);
+                this.Prog_CloseBlackBG();
+                this.Prog_SelectSortingBtnEvent(go);
+            }
+        }
+
+        /// <summary>
+        /// The backdrop is closed before leaving, so it is not left active when the lobby is shown.
+        /// </summary>
+        private void Prog_BackOff_LobbyPanel(GameObject go)
+        {
+            if (this.OnBackToLobby != null)
+            {
+                this.Prog_CloseBlackBGEvent(go);
+                this.OnBackToLobby(true);
+            }
+        }
+
+        /// <summary>
+        /// All mall panels are hidden through the empty panel name before the scanning handler
+        /// runs.
+        /// </summary>
+        private void Prog_ScanningBtnEvent(GameObject go)
+        {
+            if (this.OnScanning != null)
+            {
+                this.Prog_SetPanelShow(string.Empty);
+                this.OnScanning();
+            }
+        }
+
+        private void Prog_BackOff_OrderPanel(GameObject go)
+        {
+            this.Prog_SetPanelShow("OrderPanel");
+        }
+
+        /// <summary>
+        /// Returning to the main panel refreshes the wallet from the player proxy. It also
+        /// registers the back button with the input manager so the next back press goes to the
+        /// lobby.
+        /// </summary>
+        private void Prog_BackOff_MainPanel(GameObject go)
+        {
+            this.Prog_SetPanelShow("MainPanel");
+            RALREVANPlayerPController proxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            this.playerVriSuf = proxy.MyInfo;
+            UILabel component = this.Main_WalletVriSuf.Find("text").GetComponent<UILabel>();
+            int gB_MoneyVriSuf = this.playerVriSuf.PangXieVriSuf;
+            component.text = this.Prog_FN(gB_MoneyVriSuf.ToString());
+            RALREVANInputMng.instance.Add(this.Main_BackVriSuf.gameObject, new Action<GameObject>(this.Prog_BackOff_LobbyPanel));
+        }
+
+        /// <summary>
+        /// The three submit/result buttons are hidden before the share panel slides in. The share
+        /// close button is then registered with the input manager.
+        /// </summary>
+        private void Prog_ShowSharePanel(GameObject go)
+        {
+            this.VirtualSuccessful_SubmitVriSuf.gameObject.SetActive(false);
+            this.GenerateOrders_SubmitVriSuf.gameObject.SetActive(false);
+            this.EntityShopSuccessful_SubmitVriSuf.gameObject.SetActive(false);
+            this.SharePanelVriSuf.gameObject.SetActive(true);
+            this.SharePanelVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
+            this.SharePanelVriSuf.GetComponent<UIPlayTween>().Play(true);
+            this.Prog_InitShareUI();
+            this.Prog_InitPageToWeiChat();
+            RALREVANInputMng.instance.Add(this.Share_CloseVriSuf.gameObject, new Action<GameObject>(this.Prog_CloseSharePanel));
+        }
+
+        private void Prog_BackOff_OrderListPanel(GameObject go)
+        {
+            this.Prog_SetPanelShow("OrderListPanel");
+        }
+
+        /// <summary>
+        /// The detail progress bar is reset to 0 so the second panel starts fresh.
+        /// </summary>
+        private void Prog_BackOff_SecondPanel(GameObject go)
+        {
+            this.GraphicDetails_ProgressBarVriSuf.GetComponent<UIProgressBar>().value = 0f;
+            this.ShowSecondPanel();
+        }
+
+        private void Prog_BackOff_ConsigneeInfoEvent(GameObject go)
+        {
+            this.ShowConsigneeInfoPanel();
+        }
+
+        /// <summary>
+        /// Back from the new-address page goes to the address list if one exists. Otherwise it goes
+        /// to the prize panel, since there is no list to return to.
+        /// </summary>
+        private void Prog_NewAddressBtn_Back(GameObject go)
+        {
+            if (this.Prog_receivinflist.Count > 0)
+            {
+                this.ShowConsigneeInfoPanel();
+            }
+            else
+            {
+                this.Prog_BackOff_SecondPanel(go);
+            }
+        }
+
+        private void Prog_OrderSubimtBtnEvent(GameObject go)
+        {
+            if (this.OnOrderSubmit != null)
+            {
+                this.OnOrderSubmit();
+            }
+        }
+
+        private void Prog_GenerateOrdersBtnEvent(GameObject go)
+        {
+            if (this.OnGenerateOrders != null)
+            {
+                this.OnGenerateOrders();
+            }
+        }
+
+        private void Prog_FlickingAddBtnEvent(GameObject go)
+        {
+        }
+
+        private void Prog_FlickingReductionBtnEvent(GameObject go)
+        {
+        }
+
+        /// <summary>
+        /// The QQ, pay and phone submits all fix the quantity at "1" and pass the typed field as
+        /// inputvalues. They differ only in which input is read.
+        /// </summary>
+        private void Prog_QQSubimtBtnEvent(GameObject go)
+        {
+            if (this.OnVirtualGoodsSubmit != null)
+            {
+                RALREVANMallPController.goodsexchange.num = "1";
+                RALREVANMallPController.goodsexchange.inputvalues = this.QQInput_InputVriSuf.GetComponent<UIInput>().value;
+                this.OnVirtualGoodsSubmit();
+            }
+        }
+
+        private void Prog_PaySubimtBtnEvent(GameObject go)
+        {
+            if (this.OnVirtualGoodsSubmit != null)
+            {
+                RALREVANMallPController.goodsexchange.num = "1";
+                RALREVANMallPController.goodsexchange.inputvalues = this.PayInput_InputVriSuf.GetComponent<UIInput>().value;
+                this.OnVirtualGoodsSubmit();
+            }
+        }
+
+        private void Prog_PhoneSubimtBtnEvent(GameObject go)
+        {
+            if (this.OnVirtualGoodsSubmit != null)
+            {
+                RALREVANMallPController.goodsexchange.num = "1";
+                RALREVANMallPController.goodsexchange.inputvalues = this.PhoneInput_InputVriSuf.GetComponent<UIInput>().value;
+                this.OnVirtualGoodsSubmit();
+            }
+        }
+
+        private void Prog_SendNewAddress_SubmitBtnEvent(GameObject go)
+        {
+            if (this.OnSendNewAddress != null)
+            {
+                // Type "0" is sent for every new address.
+                string type = "0";
+                string name = this.NewAddress_NameInputVriSuf.GetComponent<UIInput>().value;
+                string phone = this.NewAddress_PhoneInputVriSuf.GetComponent<UIInput>().value;
+                string provinces = this.NewAddress_ProvincesListVriSuf.Find("id").GetComponent<UILabel>().text;
+                string city = this.NewAddress_CityListVriSuf.Find("id").GetComponent<UILabel>().text;
+                string area = this.NewAddress_AreaListVriSuf.Find("id").GetComponent<UILabel>().text;
+                string address = this.NewAddress_AddressInputVriSuf.GetComponent<UIInput>().value;
+                // All spaces are stripped from the street address before the empty check, so an
+                // address made only of spaces is rejected.
+                address = address.Replace(" ", string.Empty);
+                string exec = this.NewAddress_RegionInputVriSuf.GetComponent<UIInput>().value;
+                // Every field must be non-empty, including the region input, even though the
+                // region input is not sent. Otherwise alert 260008/120087 is shown and nothing is
+                // sent.
+                if (((((name != string.Empty) && (phone != string.Empty)) && ((provinces != string.Empty) && (city != string.Empty))) && (area != string.Empty)) && ((address != string.Empty) && (exec != string.Empty)))
+                {
+                    this.OnSendNewAddress(type, provinces, city, area, address, name, phone);
+                }
+                else
+                {
+                    GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("120087")));
+                }
+            }
+        }
+
+        private void Prog_FlickingSubmitBtnEvent(GameObject go)
+        {
+        }
+
+        /// <summary>
+        /// Editing follows the same rules as adding. The record ID comes from the hidden
+        /// ModifyAddress_ID label instead of the type.
+        /// </summary>
+        private void Prog_SendModifyAddress_SubmitBtnEvent(GameObject go)
+        {
+            if (this.OnSendModifyAddress != null)
+            {
+                string id = this.ModifyAddress_IDVriSuf.GetComponent<UILabel>().text;
+                string name = this.ModifyAddress_NameInputVriSuf.GetComponent<UIInput>().value;
+                string phone = this.ModifyAddress_PhoneInputVriSuf.GetComponent<UIInput>().value;
+                string provinces = this.ModifyAddress_ProvincesListVriSuf.Find("id").GetComponent<UILabel>().text;
+                string city = this.ModifyAddress_CityListVriSuf.Find("id").GetComponent<UILabel>().text;
+                string area = this.ModifyAddress_AreaListVriSuf.Find("id").GetComponent<UILabel>().text;
+                string address = this.ModifyAddress_AddressInputVriSuf.GetComponent<UIInput>().value;
+                address = address.Replace(" ", string.Empty);
+                string exec = this.ModifyAddress_RegionInputVriSuf.GetComponent<UIInput>().value;
+                if (((((name != string.Empty) && (phone != string.Empty)) && ((provinces != string.Empty) && (city != string.Empty))) && (area != string.Empty)) && ((address != string.Empty) && (exec != string.Empty)))
+                {
+                    this.OnSendModifyAddress(id, provinces, city, area, address, name, phone);
+                }
+                else
+                {
+                    GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("120087")));
+                }
+            }
+        }
+
+        private void Prog_CloseBlackBG()
+        {
+            this.Prog_SetMain_BlackBG_Close();
+        }
+    }
+}

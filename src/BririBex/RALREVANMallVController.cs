@@ -1,0 +1,1028 @@
+using RALREVANAndSelfComponent.Remote.RemoteMallLogic;
+using RALREVANAndSelfComponent.Remote.RemotePlayerLogic;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing.Imaging;
+using UnityEngine;
+
+namespace BririBex
+{
+    public partial class RALREVANMallVController : RALREVANViewBase
+    {
+        #region 按钮选项及回调注册事件和取消事件
+
+        bool _isShowVriSuf;
+
+        /// <summary>
+        /// 网络请求需要的子类别
+        /// </summary>
+        public string categoryVriSuf = "0";
+
+        /// <summary>
+        /// 网络请求需要的子类别
+        /// </summary>
+        public string sortingVriSuf = "0";
+
+        /// <summary>
+        /// 主页根据游标获取数据的`当前页面下标
+        /// </summary>
+        public int currmainpageindexVriSuf = 0;
+
+        /// <summary>
+        /// 主页根据游标获取数据的`当前分类游标
+        /// </summary>
+        public string currcategoryVriSuf = "0";
+
+        /// <summary>
+        /// 主页根据游标获取数据的`当前排序游标
+        /// </summary>
+        public string currsortingVriSuf = "0";
+
+        //选择分类事件回调，每次选中分类按钮都会触发
+        SetCategorySelectedBtnEvent setcategoryHandler;
+
+        /// <summary>
+        /// 选择排序回调
+        /// </summary>
+        SetSortingSelectedBtnEvent setsortingHandler;
+
+        //选中物品按钮回调
+        SelectMallItemBtnEvent selectitemHandler;
+
+        /// <summary>
+        /// 商品原图领取界面`领取回调
+        /// </summary>
+        Second_SubmitEvent secondsubmitHandler;
+
+        /// <summary>
+        /// 关闭页面回调
+        /// </summary>
+        ClosePanel closeHandler;
+
+        /// <summary>
+        /// 删除`地址事件回调
+        /// </summary>
+        DeleteAddressBtnEvent deleteaddressHandler;
+
+        /// <summary>
+        /// 新建`地址提交回调
+        /// </summary>
+        SendNewAddress_SubmitEvent newaddresssubmitHandler;
+
+        /// <summary>
+        /// 修改`地址提交回调
+        /// </summary>
+        SendModifyAddress_SubmitEvent modifyaddresssubmitHandler;
+
+        /// <summary>
+        /// 请求游标回调，内部有对下一页的判断
+        /// </summary>
+        Send_MainPage_RequestEvent sendmainpagerequestHandler;
+
+        /// <summary>
+        /// 获取`地址列表回调，调用后会替换本地HugeCloudMallManager下的请求游标信息（addressInfoGetCursor,addressInfoCursor）
+        /// </summary>
+        Send_Get_Address_ListEvent getaddresslistHandler;
+
+        /// <summary>
+        /// 新建`地址界面回调
+        /// </summary>      
+        ShowNewAddressBtnEvent shownewaddressHandler;
+
+        /// <summary>
+        /// 选择`地址界面回调
+        /// </summary>
+        SelectAddressEvent selectaddressHandler;
+
+        /// <summary>
+        /// 商品虚拟物品领取提交事件
+        /// </summary>
+        OrderSubimtEvent ordersubimtHandler;
+
+        /// <summary>
+        /// 商品输入QQ提交事件
+        /// </summary>
+        QQSubimtEvent qqsubimtHandler;
+
+        /// <summary>
+        /// 商品输入支付宝账号提交事件
+        /// </summary>
+        PaySubimtEvent paysubimtHandler;
+
+        /// <summary>
+        /// 商品输入手机号提交事件
+        /// </summary>
+        PhoneSubimtEvent phonesubimtHandler;
+
+        /// <summary>
+        /// 扫描微信账号
+        /// </summary>
+        ScanningEvent scanningHandler;
+
+        /// <summary>
+        /// 选择订单回调
+        /// </summary>
+        SelectOrdersEvent selectorderHandler;
+
+        /// <summary>
+        /// 提交实体店订单事件
+        /// </summary>
+        GenerateOrdersEvent generateordersHandler;
+
+        /// <summary>
+        /// 商品提交兑换事件
+        /// </summary>
+        FlickingSubmitEvent flickingsubmitHandler;
+
+        /// <summary>
+        /// 分享给好友
+        /// </summary>
+        ShareFriendsEvent sharefriendsHandler;
+
+        /// <summary>
+        /// 分享给朋友圈
+        /// </summary>
+        ShareCircleEvent sharecircleHandler;
+
+        /// <summary>
+        /// 复制给QQ
+        /// </summary>
+        SharePasteQQBtn sharepastqqHandler;
+
+        /// <summary>
+        /// 保存图片
+        /// </summary>
+        ShareSavePictureBtn sharesavepictureHandler;
+
+        /// <summary>
+        /// 保存到相册
+        /// </summary>
+        ShareSavePhotoBtn sharesavephotoHandler;
+
+        /// <summary>
+        /// 逛商城兑换卡券
+        /// </summary>
+        System.Action beantocardHandler;
+
+        /// <summary>
+        /// 逛商城兑换钻石
+        /// </summary>
+        System.Action beantodiamondHandler;
+
+        public System.Action getverification;
+
+        public System.Action choicelandmark;
+
+        public System.Action selectshop;
+
+        public System.Action<string, string> shopaddr_select;
+
+        public System.Action<string> callphone;
+
+        private string shopidVriSuf = null;
+
+        /// <summary>
+        /// 兑换1豆对应的经验值，即豆经验值比
+        /// </summary>
+        SelectPXToDouEvent selectexpxtodouHandler;
+
+        /// <summary>
+        /// 兑换1钻对应的经验值，即钻经验值比
+        /// </summary>
+        SelectPXToDouEvent selectexpxtodiamondHandler;
+        #endregion
+
+
+        /// <summary>
+        /// 商城UI集，根据这些UI来确定和移动每个UI
+        /// </summary>
+        public Dictionary<string, Transform> _panelVriSuf = new Dictionary<string, Transform>();
+
+        Transform MallPanelVriSuf = null;                                 //商城主界面
+        Transform MainPanelVriSuf = null;                                 //商城首页
+        Transform SecondPanelVriSuf = null;                               //商品详细信息界面
+        Transform GraphicDetailsPanelVriSuf = null;                       //增媒图文详情界面
+        Transform NewAddressPanelVriSuf = null;                           //新建地址界面
+        Transform ModifyAddressPanelVriSuf = null;                        //修改地址界面
+        Transform ConsigneeInfoPanelVriSuf = null;                        //收件人信息界面
+        Transform QQInputPanelVriSuf = null;                              //填写QQ号界面
+        Transform PayInputPanelVriSuf = null;                            //填写支付宝账号界面
+        Transform PhoneInputPanelVriSuf = null;                          //填写手机号界面
+        Transform VirtualSuccessfulPanelVriSuf = null;                    //虚拟物品领取成功界面
+        Transform OrderPanelVriSuf = null;                                //订单界面
+        Transform OrderConfirmPanelVriSuf = null;                         //提交兑换界面
+        Transform GenerateOrdersPanelVriSuf = null;                       //提交实体店订单复核页面
+        Transform OrderListPanelVriSuf = null;                            //订单列表页面
+        Transform SharePanelVriSuf = null;                                //分享页面
+        Transform BeanToCardPanelVriSuf = null;                           //逛商城兑换卡券分享页面
+        Transform BeanToDiamondPanelVriSuf = null;                        //逛商城兑换钻石分享页面
+        Transform AddressInputPanelVriSuf = null;                         //配送点选择页面1
+        Transform EntityShopConfirmPanelVriSuf = null;                    //实体店领取提交页面
+        Transform EntityShopSuccessfulPanelVriSuf = null;                 //实体店兑换成功页面
+        Transform SharePageToWeiChatPanelVriSuf = null;                   //通过微信给朋友分享图片页面
+        Transform ChoiceLatelyShopPanelVriSuf = null;                     //选择最近的实体店页面
+        Transform ChoiceListShopPanelVriSuf = null;                       //选择列表实体店
+        Transform ChoiceAreaList1PanelVriSuf = null;                      //选择省份地区列表
+        Transform ChoiceAreaList2PanelVriSuf = null;                      //选择市地区列表
+        Transform ChoicelandmarkList1PanelVriSuf = null;                  //选择区地区列表
+        Transform ChoicelandmarkList2PanelVriSuf = null;                  //选择镇地区列表
+
+
+
+        /// <summary>
+        /// 商场页面
+        /// </summary>
+        Transform Main_BackVriSuf = null;                                 //返回
+        Transform Main_ScanningBtnVriSuf = null;
+        Transform Main_HeadIconBtnVriSuf = null;                          //复制微信
+        Transform Main_LeftCategoryPanelVriSuf = null;                    //左侧分类栏
+        Transform Main_TopSortingPanelVriSuf = null;
+        Transform Main_BlackBGVriSuf = null;                              //黑色背景不透明遮挡
+        Transform Main_TypeOfBtnVriSuf = null;                            //分类类型按钮
+        Transform Main_ticpsVriSuf = null;                                //复制微信后的提示
+        Transform ItemPrefabVriSuf = null;                                //物品预设
+        Transform Main_WalletVriSuf = null;                               //钱包
+        Transform Main_PlayerIDVriSuf = null;                             //玩家ID
+        Transform Main_CloseBtnVriSuf = null;                             //关闭
+        Transform Main_LoadingVriSuf = null;                              //进度条
+        Transform Main_MoretipsVriSuf = null;                               //加载更多提示
+
+
+
+
+
+
+        /// <summary>
+        /// 商品详细信息界面
+        /// </summary>
+        Transform Second_BackVriSuf = null;                               //返回
+        Transform Second_PriceVriSuf = null;                              //商品价格
+        Transform Second_InventoryVriSuf = null;                          //商品库存
+        Transform Second_MarksVriSuf = null;                              //商品标签
+        Transform Second_IDVriSuf = null;                                 //商品ID
+        Transform Second_WalletVriSuf = null;                             //钱包
+        Transform Second_EntityShopVriSuf = null;                         //实体店获取
+        Transform Second_LimitVriSuf = null;                              //限购
+        Transform Second_NormalVriSuf = null;                             //普通的提交条
+        Transform Second_SalsVriSuf = null;                               //打折的提交条
+        Transform Second_SalstitelVriSuf = null;                          //价格和标题
+        Transform Second_NorSubmitVriSuf = null;                          //普通的提交按钮
+        Transform Second_SalsSubmitVriSuf = null;                         //打折的提交按钮
+        Transform Second_NameVriSuf = null;                               //商品名称
+        Transform Second_NoteVriSuf = null;                               //提示
+        Transform Second_SalesIconVriSuf = null;                          //打折标签图片
+        Transform Second_PreferentialInfoVriSuf = null;                   //优惠信息
+
+        Transform Second_ProgressBarVriSuf = null;                        //进度条
+        Transform Second_Details_SubmitVriSuf = null;                     //图文详情按钮
+        Transform Second_TableVriSuf = null;                              //移动表
+        Transform Second_ImageVriSuf = null;                              //图片
+        Transform Second_CloseBtnVriSuf = null;                           //关闭按钮
+        Transform Second_LimitTipsVriSuf = null;
+        Transform Second_SupplierVriSuf = null;                            //供应商
+        Transform Second_EvaluationVriSuf = null;                          //评价
+        Transform Second_FrequencyVriSuf = null;
+
+        /// <summary>
+        /// 商品图文详情界面
+        /// </summary>
+        Transform GraphicDetails_BackVriSuf = null;                       //返回
+        Transform GraphicDetails_ProgressBarVriSuf = null;                //进度条
+        Transform GraphicDetails_TableVriSuf = null;                      //移动表
+        Transform GraphicDetails_CloseBtnVriSuf = null;                   //关闭按钮
+
+        /// <summary>
+        /// 新建地址界面
+        /// </summary>
+        Transform NewAddress_BackVriSuf = null;                           //返回
+        Transform NewAddress_NameInputVriSuf = null;                      //姓名输入框
+        Transform NewAddress_PhoneInputVriSuf = null;                     //手机号输入框
+        Transform NewAddress_AddressInputVriSuf = null;                   //详细地址输入框
+        Transform NewAddress_CityListVriSuf = null;                       //市级列表选择按钮
+        Transform NewAddress_AreaListVriSuf = null;                       //区级列表选择按钮
+        Transform NewAddress_ProvincesListVriSuf = null;                  //省级列表选择按钮
+        Transform NewAddress_SubmitVriSuf = null;                         //提交
+        Transform NewAddress_CloseBtnVriSuf = null;                       //关闭按钮
+        Transform NewAddress_RegionInputVriSuf = null;                    //地区输入框
+        Transform NewAddress_sanjiaoVriSuf = null;                        //省市区选择按钮图片旋转动画
+        /// <summary>
+        /// 修改地址界面
+        /// </summary>
+        Transform ModifyAddress_BackVriSuf = null;                        //返回
+        Transform ModifyAddress_NameInputVriSuf = null;                   //姓名输入框
+        Transform ModifyAddress_PhoneInputVriSuf = null;                  //手机号输入框
+        Transform ModifyAddress_AddressInputVriSuf = null;                //详细地址输入框
+        Transform ModifyAddress_CityListVriSuf = null;                    //市级列表选择按钮
+        Transform ModifyAddress_AreaListVriSuf = null;                    //区级列表选择按钮
+        Transform ModifyAddress_DeleteVriSuf = null;                      //删除按钮
+        Transform ModifyAddress_SubmitVriSuf = null;                      //提交
+        Transform ModifyAddress_SubmitNorVriSuf = null;                    //普通提交
+        Transform ModifyAddress_ProvincesListVriSuf = null;               //省级列表选择按钮
+        Transform ModifyAddress_IDVriSuf = null;                          //地址ID
+        Transform ModifyAddress_CloseBtnVriSuf = null;                    //关闭按钮
+        Transform ModifyAddress_RegionInputVriSuf = null;                 //地区输入框
+        Transform ModifyAddress_sanjiaoVriSuf = null;                     //省市区选择按钮图片旋转动画
+        /// <summary>
+        /// 收件人信息界面
+        /// </summary>
+        Transform ConsigneeInfo_BackVriSuf = null;                        //返回
+        Transform ConsigneeInfo_NewAddressbtnVriSuf = null;                //新建按钮
+        Transform ConsigneeInfo_PrefabVriSuf = null;                      //物品预制
+        Transform ConsigneeInfo_ModifyVriSuf = null;                      //修改地址按钮
+        Transform ConsigneeInfo_DeleteVriSuf = null;                      //确定收获地址按钮
+        Transform ConsigneeInfo_ProgressBarVriSuf = null;                 //进度条
+        Transform ConsigneeInfo_UITableVriSuf = null;                 //滑动列表
+        Transform ConsigneeInfo_CloseBtnVriSuf = null;                    //关闭按钮
+
+        /// <summary>
+        /// 下单界面
+        /// </summary>
+        Transform Order_BackVriSuf = null;                                //返回
+        Transform Order_NameVriSuf = null;                                //收件人姓名
+        Transform Order_PhoneVriSuf = null;                               //收件人手机号
+        Transform Order_AddressVriSuf = null;                             //收件人地址
+        Transform Order_CommoditynameVriSuf = null;                       //商品名称
+        Transform Order_CommodityiconVriSuf = null;                       //商品图标
+        Transform Order_OriginalpriceVriSuf = null;                       //原价
+        Transform Order_SalesVriSuf = null;                               //折扣
+        Transform Order_PriceVriSuf = null;                               //价格
+        Transform Order_NextBtnVriSuf = null;                    //普通的提交按钮
+        Transform Order_SubmitVriSuf = null;                        //需要收件人信息的提交按钮
+        Transform Order_GetVriSuf = null;                        //实体店兑换的领取按钮
+        Transform Order_freightVriSuf = null;                   //运费
+        Transform Order_tipsVriSuf = null;                           //提示
+        Transform Order_CloseBtnVriSuf = null;                       //关闭按钮
+        Transform Order_SupplierVriSuf = null;                            //供应商
+
+        /// <summary>
+        /// 虚拟物品领取成功界面
+        /// </summary>
+        Transform VirtualSuccessful_BackVriSuf = null;                    //返回
+        Transform VirtualSuccessful_HeadIconBtnVriSuf = null;             //复制微信
+        Transform VirtualSuccessful_SubmitVriSuf = null;                  //最终领取确定按钮
+        Transform VirtualSuccessful_IconVriSuf = null;                    //图标
+        Transform VirtualSuccessful_oderidVriSuf = null;                  //订单号
+        Transform VirtualSuccessful_nameVriSuf = null;                    //商品名称
+        Transform VirtualSuccessful_numVriSuf = null;                     //领取数量与领取方式
+        Transform VirtualSuccessful_tipsVriSuf = null;                    //提示
+        Transform VirtualSuccessful_contentVriSuf = null;                 //内容提示
+        Transform VirtualSuccessful_CloseBtnVriSuf = null;                //关闭按钮
+
+        /// <summary>
+        /// 填写QQ号界面
+        /// </summary>
+        Transform QQInput_BackVriSuf = null;                              //返回
+        Transform QQInput_SubmitVriSuf = null;                            //提交
+        Transform QQInput_InputVriSuf = null;                             //输入
+        Transform QQInput_CloseBtnVriSuf = null;                          //关闭按钮
+        Transform QQInput_tipsVriSuf = null;                              //提示
+
+        /// <summary>
+        /// 填写支付宝账号界面
+        /// </summary>
+        Transform PayInput_BackVriSuf = null;                              //返回
+        Transform PayInput_SubmitVriSuf = null;                            //提交
+        Transform PayInput_InputVriSuf = null;                             //输入
+        Transform PayInput_CloseBtnVriSuf = null;                          //关闭按钮
+        Transform PayInput_tipsVriSuf = null;                             //提示
+
+        /// <summary>
+        /// 填写手机号界面
+        /// </summary>
+        Transform PhoneInput_BackVriSuf = null;                              //返回
+        Transform PhoneInput_SubmitVriSuf = null;                            //提交
+        Transform PhoneInput_InputVriSuf = null;                             //输入
+        Transform PhoneInput_ticpVriSuf = null;                          //提示
+        Transform PhoneInput_CloseBtnVriSuf = null;                          //关闭按钮
+
+        /// <summary>
+        /// 提交兑换界面
+        /// </summary>
+        Transform OrderConfirm_BackVriSuf = null;                         //返回
+        Transform OrderConfirm_SubmitVriSuf = null;                       //确定
+        Transform OrderConfirm_nameVriSuf = null;                         //姓名
+        Transform OrderConfirm_accountVriSuf = null;                      //账号
+        Transform OrderConfirm_numVriSuf = null;                          //数量
+        Transform OrderConfirm_iconVriSuf = null;                         //图标
+        Transform OrderConfirm_originalpriceVriSuf = null;                //原价
+        Transform OrderConfirm_priceVriSuf = null;                        //价格
+        Transform OrderConfirm_salesVriSuf = null;                        //折扣
+        Transform OrderConfirm_WalletVriSuf = null;                       //钱包
+        Transform OrderConfirm_CloseBtnVriSuf = null;                     //关闭按钮
+        Transform OrderConfirm_tipsVriSuf = null;                     //提示
+        Transform OrderConfirm_SupplierVriSuf = null;                            //供应商
+
+        /// <summary>
+        /// 提交实体店订单复核页面
+        /// </summary>
+        Transform EntityShopConfirm_BackVriSuf = null;           //返回按钮
+        Transform EntityShopConfirm_SubmitVriSuf = null;         //提交轮询按钮
+        Transform EntityShopConfirm_nameVriSuf = null;           //领取方式
+        Transform EntityShopConfirm_iconVriSuf = null;           //icon
+        Transform EntityShopConfirm_bdphoneVriSuf = null;        //其实就是玩家ID
+        Transform EntityShopConfirm_numVriSuf = null;            //选择领取数量
+        Transform EntityShopConfirm_CloseBtnVriSuf = null;       //关闭按钮
+        Transform EntityShopConfirm_priceVriSuf = null;          //价格
+        Transform EntityShopConfirm_supplierVriSuf = null;       //供应商
+        Transform EntityShopConfirm_tipsVriSuf = null;           //最大限额提示
+
+        Transform EntityShopConfirm_shopnameVriSuf = null;       //实体店名称
+        Transform EntityShopConfirm_shopaddressVriSuf = null;    //实体店地址
+        Transform EntityShopConfirm_shopidVriSuf = null;         //实体店ID
+        Transform EntityShopConfirm_shopiconVriSuf = null;       //实体店所属的Icon图标
+
+        /// <summary>
+        /// 实体店兑换成功页面
+        /// </summary>
+        Transform EntityShopSuccessful_BackVriSuf = null;         //返回按钮
+        Transform EntityShopSuccessful_CloseVriSuf = null;        //关闭和确认按钮
+        Transform EntityShopSuccessful_NameVriSuf = null;         //领取方式
+        Transform EntityShopSuccessful_IconVriSuf = null;         //商品icon
+        Transform EntityShopSuccessful_OderidVriSuf = null;       //订单号
+        Transform EntityShopSuccessful_GetverCodeTVriSuf = null;  //轮询获取验证码按钮
+        Transform EntityShopSuccessful_GetverCodeFVriSuf = null;  //轮询获取验证码按钮
+        Transform EntityShopSuccessful_tipsVriSuf = null;         //验证码页面
+        Transform EntityShopSuccessful_shopnameVriSuf = null;     //实体店名称
+        Transform EntityShopSuccessful_shopaddressVriSuf = null;  //实体店地址
+        Transform EntityShopSuccessful_shopiconVriSuf = null;     //实体店图标
+        Transform EntityShopSuccessful_SubmitVriSuf = null;       //提交按钮
+
+
+
+        /// <summary>
+        /// 提交兑换界面
+        /// </summary>
+        Transform GenerateOrders_BackVriSuf = null;                              //返回
+        Transform GenerateOrders_SubmitVriSuf = null;                            //确定
+        Transform GenerateOrders_consumptionVriSuf = null;                       //个人钱包使用情况
+        Transform GenerateOrders_ordernumberVriSuf = null;                       //领取数量
+        Transform GenerateOrders_iconVriSuf = null;                              //物品Icon
+        Transform GenerateOrders_nameVriSuf = null;                              //物品名称
+        Transform GenerateOrders_remainingVriSuf = null;                         //剩余个人钱包
+        Transform GenerateOrders_CloseBtnVriSuf = null;                     //关闭按钮
+        Transform GenerateOrders_tipsVriSuf = null;                         //提示
+
+        /// <summary>
+        /// 订单information列表界面
+        /// </summary>
+        Transform OrderList_BackVriSuf = null;                               //返回
+        Transform OrderList_IDItemVriSuf = null;                             //物品预制
+        Transform OrderList_ProgressBarVriSuf = null;                        //进度条
+        Transform OrderList_ItemUITableVriSuf = null;                        //移动表
+        Transform OrderList_WalletVriSuf = null;                             //钱包
+        Transform OrderList_PlayerIDVriSuf = null;                           //玩家ID
+        Transform OrderList_ticpsVriSuf = null;                           //复制微信后的提示
+        Transform OrderList_biaoti1VriSuf = null;                           //标题
+        Transform OrderList_CloseBtnVriSuf = null;                        //关闭按钮
+
+        /// <summary>
+        /// 分享页面
+        /// </summary>
+        Transform Share_CloseVriSuf = null;                     //关闭
+        Transform Share_FriendsBtnVriSuf = null;                //分享给好友
+        Transform Share_CircleBtnVriSuf = null;                 //分享朋友圈
+        Transform SavePhotoBtnVriSuf = null;                    //保存到相册
+        Transform PasteQQBtnVriSuf = null;                      //复制给QQ
+        Transform SavePictureBtnVriSuf = null;                  //保存图片
+
+        /// <summary>
+        /// 逛商城兑换卡券
+        /// </summary>
+        Transform BeanToCard_CloseVriSuf = null;                     //直接退出按钮
+        Transform BeanToCard_BackOffVriSuf = null;                   //后退按钮
+        Transform BeanToCard_BtnVriSuf = null;                        //微信登录外部按钮
+
+        /// <summary>
+        /// 逛商城兑换钻石
+        /// </summary>
+        Transform BeanToDiamond_CloseVriSuf = null;                     //直接退出按钮
+        Transform BeanToDiamond_BackOffVriSuf = null;                   //后退按钮
+        Transform BeanToDiamond_BtnVriSuf = null;                        //微信登录外部按钮
+
+        /// <summary>
+        /// 配送点选择页面
+        /// </summary>
+        Transform AddressInputPage_BackVriSuf = null;                   //返回按钮
+        Transform AddressInputPage_CloseVriSuf = null;                  //关闭按钮
+
+        /// <summary>
+        /// 选择最近的实体店
+        /// </summary>
+        Transform ChoiceLatelyShopPage_BackVriSuf = null;               //返回按钮
+        Transform ChoiceLatelyShopPage_CloseVriSuf = null;              //关闭按钮
+        Transform ChoiceLatelyShopPage_OtherVriSuf = null;              //更多按钮
+        Transform ChoiceLatelyShopPage_NextVriSuf = null;               //下一步
+        Transform ChoiceLatelyShopPage_shop1VriSuf = null;              //实体店1
+        Transform ChoiceLatelyShopPage_shop2VriSuf = null;              //实体店2
+
+        /// <summary>
+        /// 省份地区选择页面
+        /// </summary>
+        Transform ChoiceAreaList1Page_BackVriSuf = null;                //返回按钮
+        Transform ChoiceAreaList1Page_CloseVriSuf = null;               //关闭按钮
+        Transform ChoiceAreaList1Page_titelVriSuf = null;               //标题
+
+        /// <summary>
+        /// 市地区选择页面
+        /// </summary>
+        Transform ChoiceAreaList2Page_BackVriSuf = null;                //返回按钮
+        Transform ChoiceAreaList2Page_CloseVriSuf = null;               //关闭按钮
+        Transform ChoiceAreaList2Page_titelVriSuf = null;               //标题
+
+        /// <summary>
+        /// 区地区选择页面
+        /// </summary>
+        Transform ChoicelandmarkList1Panel_BackVriSuf = null;           //返回按钮
+        Transform ChoicelandmarkList1Panel_CloseVriSuf = null;          //关闭按钮
+        Transform ChoicelandmarkList1Panel_titelVriSuf = null;          //标题
+
+        /// <summary>
+        /// 镇地区选择页面
+        /// </summary>
+        Transform ChoicelandmarkList2Panel_BackVriSuf = null;           //返回按钮
+        Transform ChoicelandmarkList2Panel_CloseVriSuf = null;          //关闭按钮
+        Transform ChoicelandmarkList2Panel_titelVriSuf = null;          //标题
+
+        /// <summary>
+        /// 按照省市县地区选择实体店页面
+        /// </summary>
+        Transform ChoiceListShopPage_BackVriSuf = null;                 //返回按钮
+        Transform ChoiceListShopPage_CloseVriSuf = null;                //关闭按钮
+        Transform ChoiceListShopPage_titelVriSuf = null;                //标题
+
+        /// <summary>
+        /// 封装数据层，装在小预设体上的组件，身上挂着商品id
+        /// </summary>
+        public Transform ItemSliderVriSuf = null;
+        public Transform ItemScrollViewVriSuf = null;
+        public Transform ItemUITableVriSuf = null;
+        public Transform ItemProgressBarVriSuf = null;
+
+        /// <summary>
+        /// 存储全局物品信息，key为_mallid，便于快速检索物品信息
+        /// </summary>
+        ArrayList AllItemDataVriSuf;
+
+        /// <summary>
+        /// 左侧分类栏id列表
+        /// </summary>
+        Transform[] leftCategoryListVriSuf;
+
+        /// <summary>
+        /// 顶部排序栏id列表
+        /// </summary>
+        Transform[] topSortingListVriSuf;
+
+        /// <summary>
+        /// 物品可视化显示列表（item.Sava()方法，保存物品信息）
+        /// </summary>
+        ArrayList GoodsListInfoVriSuf;
+
+        /// <summary>
+        /// 物品原图列表（用来显示大图）
+        /// </summary>
+        ArrayList BImageListVriSuf;
+
+        /// <summary>
+        /// 神如意宝物品原图列表（专门给神如意宝的提供，因为神如意宝只有一个图片）
+        /// </summary>
+        ArrayList DImageListVriSuf;
+
+        /// <summary>
+        /// 收件人信息列表
+        /// </summary>
+        ArrayList ConsigneeInfoObjListVriSuf;
+
+        /// <summary>
+        /// 订单信息列表
+        /// </summary>
+        ArrayList OrderListVriSuf;
+
+        /// <summary>
+        /// 玩家收件人信息
+        /// </summary>
+        public List<ReceivingInfo> ReceivinflistVriSuf;                     // 真正给视图层提供数据的ArrayList
+
+        /// <summary>
+        /// 地址控制器获取
+        /// </summary>
+        RALREVANAddressPController addressproxyVriSuf;
+
+        /// <summary>
+        /// 玩家信息代理获取
+        /// </summary>
+        RALREVANPlayerPController playerproxyVriSuf;
+
+        /// <summary>
+        /// 玩家信息获取
+        /// </summary>
+        RALREVANPlayer playerVriSuf = null;
+
+        /// <summary>
+        /// 玩家当前的物品信息类
+        /// </summary>
+        public Detail _currdetailVriSuf = new Detail();
+
+        /// <summary>
+        /// 玩家当前需要兑换的订单信息
+        /// </summary>
+        public List<OrdersItem> _orderitemlistVriSuf = new List<OrdersItem>();
+
+        /// <summary>
+        /// 玩家存储地址列表
+        /// </summary>
+        public List<Transform> addresslistVriSuf;
+
+        /// <summary>
+        /// 玩家的实体店列表
+        /// </summary>
+        public List<Transform> nearlist1VriSuf;
+
+        /// <summary>
+        /// 玩家的实体店列表
+        /// </summary>
+        public List<Transform> nearlist2VriSuf;
+
+        /// <summary>
+        /// 镇列表
+        /// </summary>
+        public List<Transform> landmark1VriSuf;
+
+        /// <summary>
+        /// 村列表
+        /// </summary>
+        public List<Transform> landmark2VriSuf;
+
+        /// <summary>
+        /// 按省市选择实体店
+        /// </summary>
+        public List<Transform> shoplistVriSuf;
+
+        /// <summary>
+        /// 图片缓存列表
+        /// </summary>
+        ArrayList ImageCacheListVriSuf;
+
+        /// <summary>
+        /// 进度条显示的图片
+        /// </summary>
+        Texture2D loadingVriSuf;
+
+        /// <summary>
+        /// 发送数据前，当服务器传来数据后为 false 保证每次按钮触发只执行一次
+        /// </summary>
+        bool _bsendingDataVriSuf = false;
+
+        /// <summary>
+        /// 拉取的物品图片已经全部获取才能创建物品列表
+        /// </summary>
+        bool _slideroutVriSuf = false;
+
+        /// <summary>
+        /// 顶部分类顶部栏判断
+        /// </summary>
+        bool _bTopSortingPanelOpenVriSuf = false;
+
+        /// <summary>
+        /// 12天限兑判断
+        /// </summary>
+        bool _bLimitOfdaysVriSuf = false;
+
+        /// <summary>
+        /// 实体店列表
+        /// </summary>
+        string _choiceListShop_titelVriSuf = null;
+
+        /// <summary>
+        /// 市列表
+        /// </summary>
+        string _choiceArea1_titelVriSuf = null;
+
+        /// <summary>
+        /// 县列表
+        /// </summary>
+        string _choiceArea2_titelVriSuf = null;
+
+        /// <summary>
+        /// 镇列表
+        /// </summary>
+        string _choiceLandMark1_titelVriSuf = null;
+
+        /// <summary>
+        /// 实体店距离最近下标
+        /// </summary>
+        public int nearshopVriSuf = 0;
+
+        /// <summary>
+        /// 商城域UI是否可以触发弹簧
+        /// </summary>
+        bool _canSpringVriSuf = false;
+
+        /// <summary>
+        /// 爆击基数
+        /// </summary>
+        int FlickingNumVriSuf;
+
+        /// <summary>
+        /// 计算限购时间单位
+        /// </summary>
+        float shoplimittimer = 0;
+
+        /// <summary>
+        /// 计算获取验证码时间单位
+        /// </summary>
+        float getvercodetime = 0;
+
+        static Dictionary<string, int> dictCache;
+
+        #region Lua中的事件机制
+
+        static XLua.DelegateBridge _c__Hotfix0_ctor;
+
+        static XLua.DelegateBridge __Hotfix0_add_setcategoryVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_setcategoryVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_setsortingVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_setsortingVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_selectitemVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_selectitemVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_secondsubmitVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_secondsubmitVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_closeVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_closeVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_deleteaddressVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_deleteaddressVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_newaddresssubmitVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_newaddresssubmitVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_modifyaddresssubmitVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_modifyaddresssubmitVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_sendmainpagerequestVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_sendmainpagerequestVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_getaddresslistVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_getaddresslistVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_shownewaddressVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_shownewaddressVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_selectaddressVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_selectaddressVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_ordersubimtVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_ordersubimtVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_qqsubimtVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_qqsubimtVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_paysubimtVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_paysubimtVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_phonesubimtVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_phonesubimtVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_scanningVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_scanningVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_selectorderVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_selectorderVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_generateorderseventVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_generateorderseventVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_flicjingsubmitVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_flicjingsubmitVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_sharefriendsVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_sharefriendsVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_sharecircleVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_sharecircleVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_sharepastqqVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_sharepastqqVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_sharesavepictureVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_sharesavepictureVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_sharesavephotoVriSuf;
+        static XLua.DelegateBridge __Hotfix0_remove_sharesavephotoVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_beantocard;
+        static XLua.DelegateBridge __Hotfix0_remove_beantocard;
+        static XLua.DelegateBridge __Hotfix0_add_beantodiamond;
+        static XLua.DelegateBridge __Hotfix0_remove_beantodiamond;
+        static XLua.DelegateBridge __Hotfix0_add_selectexpxtodou;
+        static XLua.DelegateBridge __Hotfix0_remove_selectexpxtodou;
+        static XLua.DelegateBridge __Hotfix0_add_selectexpxtodiamond;
+        static XLua.DelegateBridge __Hotfix0_remove_selectexpxtodiamond;
+        #endregion
+        #region 平级的函数
+
+        static XLua.DelegateBridge __Hotfix0_set_sliderout;
+        static XLua.DelegateBridge __Hotfix0_set_sendingData;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitView;
+        static XLua.DelegateBridge __Hotfix0_Prog_DectroyUpdateEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_ItemDragFinished;
+        static XLua.DelegateBridge __Hotfix0_Prog_ItemDragStarted;
+        static XLua.DelegateBridge __Hotfix0_Prog_AddData;
+        static XLua.DelegateBridge __Hotfix0_Prog_Send_MainPage_RequestDragEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShowUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_Close;
+        static XLua.DelegateBridge __Hotfix0_Prog_AddMallItem;
+        static XLua.DelegateBridge __Hotfix0_Prog_SnapIcon;
+        static XLua.DelegateBridge __Hotfix0_Prog_CreatItem;
+        static XLua.DelegateBridge __Hotfix0_Prog_DestroyItemList;
+        static XLua.DelegateBridge __Hotfix0_Prog_DsstoryBImageList;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetItemUITableReposition;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitMainUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_ItemProgressBar_ProgressBarSetVal;
+        static XLua.DelegateBridge __Hotfix0_SetSecondUIBackoff;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitSencondUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetOrderInformation;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitGraphicDetailsUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_GraphicDetails_ProgressBarSetVal;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitNewAddressUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitBeanToCardUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_RefreshCarbExUserInfo;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitBeanToDiamondUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitPageToWeiChat;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShowEntityShopConfirmPanel;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitEntityShopConfirmUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_SelectEXPxToDou;
+        static XLua.DelegateBridge __Hotfix0_Prog_SelectEXPxToDiamond;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetNewAddress_AreaList;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetNewAddress_CityList;
+        static XLua.DelegateBridge __Hotfix0_Prog_NewAddressProvincesEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_NewAddressCityEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_NewAddressAreaEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_ModifyAddressProvincesEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_ModifyAddressCityEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_ModifyAddressAreaEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitModifyAddressUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetModifyAddress_AreaList;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetModifyAddress_CityList;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitQQInputUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitPayInputUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitPhoneInputUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitVirtualSuccessful;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitOrderConfirmUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetWxHeadIcon;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitGenerateOrdersUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitEntityShopSuccessfulUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitOrderListUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_OrderList_ProgressBarSetVal;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitOrderUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_CloseCircleTips;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitShareUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitFlickingUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitFlickingSuccessfulUI;
+        static XLua.DelegateBridge __Hotfix0_Prog_LeftCategoryPanelOpen;
+        static XLua.DelegateBridge __Hotfix0_Prog_LeftCategoryPanelClose;
+        static XLua.DelegateBridge __Hotfix0_Prog_TopSortingPanelOpen;
+        static XLua.DelegateBridge __Hotfix0_Prog_TopSortingPanelClose;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetMain_BlackBG_Open;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetMain_BlackBG_Close;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitCategoryData;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetCategorySelectedEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetSortingSelectedEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_BackOff_LobbyPanel;
+        static XLua.DelegateBridge __Hotfix0_Prog_ScanningBtnEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_BackOff_OrderPanel;
+        static XLua.DelegateBridge __Hotfix0_Prog_BackOff_MainPanel;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShowSharePanel;
+        static XLua.DelegateBridge __Hotfix0_Prog_BackOff_OrderListPanel;
+        static XLua.DelegateBridge __Hotfix0_Prog_BackOff_SecondPanel;
+        static XLua.DelegateBridge __Hotfix0_Prog_BackOff_ConsigneeInfoEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_NewAddressBtn_Back;
+        static XLua.DelegateBridge __Hotfix0_Prog_OrderSubimtBtnEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_GenerateOrdersBtnEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_FlickingAddBtnEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_FlickingReductionBtnEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_QQSubimtBtnEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_PaySubimtBtnEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_PhoneSubimtBtnEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_SendNewAddress_SubmitBtnEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_FlickingSubmitBtnEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_SendModifyAddress_SubmitBtnEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_CloseBlackBG;
+        static XLua.DelegateBridge __Hotfix0_Prog_CloseBlackBGEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_SelectCategoryBtnEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_SelectSortingBtnEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_ChangeTheTextcolor;
+        static XLua.DelegateBridge __Hotfix0_Prog_SelectAddressBtnEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_ChangeTheMinutesToDay;
+        static XLua.DelegateBridge __Hotfix0_Prog_GraphicDetails_SubmitBtnEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_SelectMallItem;
+        static XLua.DelegateBridge __Hotfix0_Prog_SelectOrdersBtnEvent;
+        static XLua.DelegateBridge __Hotfix0_ShowMallPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowSecondPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowGraphicDetailsPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowNewAddressPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowSharePageToWeiChatPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowBeanToCardPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowModifyAddressPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowConsigneeInfoPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowOrderPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowOrderConfirmPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowGenerateOrdersPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowEntityShopSuccessfulPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowOrderListPanel;
+        static XLua.DelegateBridge __Hotfix0_SetOrderListBackOff;
+        static XLua.DelegateBridge __Hotfix0_ShowLogisticsPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowQQInputPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowFlickingPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowFlickingSuccessfulPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowPayInputPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowPhoneInputPanel;
+        static XLua.DelegateBridge __Hotfix0_ShowVirtualSuccessfulPanel;
+        static XLua.DelegateBridge __Hotfix0_BackOfQQInputPage;
+        static XLua.DelegateBridge __Hotfix0_BackOfPayInputPage;
+        static XLua.DelegateBridge __Hotfix0_BackOfPhoneInputPage;
+        static XLua.DelegateBridge __Hotfix0_Prog_Second_SubmitBtnEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetPanelShow;
+        static XLua.DelegateBridge __Hotfix0_Prog_CreatAddressList;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetConsigneeInfoProgressBar;
+        static XLua.DelegateBridge __Hotfix0_Prog_GetProvinces;
+        static XLua.DelegateBridge __Hotfix0_Prog_GetCity;
+        static XLua.DelegateBridge __Hotfix0_Prog_GetArea;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShowNewAddressEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShowConsigneeInfoEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShowModifyAddressEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_DeleteAddressEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_RefreshAddressList;
+        static XLua.DelegateBridge __Hotfix0_Prog_NewAddressAddList;
+        static XLua.DelegateBridge __Hotfix0_get_Prog_receivinflist;
+        static XLua.DelegateBridge __Hotfix0_set_Prog_receivinflist;
+        static XLua.DelegateBridge __Hotfix0_Prog_ModifyAddressList;
+        static XLua.DelegateBridge __Hotfix0_Prog_Integration;
+        static XLua.DelegateBridge __Hotfix0_Prog_NewAddress_NameInput_OnValueChange;
+        static XLua.DelegateBridge __Hotfix0_Prog_NewAddress_AddressInput_OnValueChange;
+        static XLua.DelegateBridge __Hotfix0_Prog_NewAddress_PhoneInput_OnValueChange;
+        static XLua.DelegateBridge __Hotfix0_Prog_ModifyAddress_NameInput_OnValueChange;
+        static XLua.DelegateBridge __Hotfix0_Prog_ModifyAddress_AddressInput_OnValueChange;
+        static XLua.DelegateBridge __Hotfix0_Prog_ModifyAddress_PhoneInput_OnValueChange;
+        static XLua.DelegateBridge __Hotfix0_Prog_PayInput_OnValueChange;
+        static XLua.DelegateBridge __Hotfix0_Prog_PhoneInput_OnValueChange;
+        static XLua.DelegateBridge __Hotfix0_Prog_QQInput_OnValueChange;
+        static XLua.DelegateBridge __Hotfix0_Prog_FN;
+        static XLua.DelegateBridge __Hotfix0_Prog_CaptureScreenFriendsToPNG;
+        static XLua.DelegateBridge __Hotfix0_Prog_CaptureScreenCircleToPNG;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShareFriendsBtn;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShareCircleBtn;
+        static XLua.DelegateBridge __Hotfix0_Prog_Showsharefriends;
+        static XLua.DelegateBridge __Hotfix0_Prog_Showsharecircle;
+        static XLua.DelegateBridge __Hotfix0_Prog_CaptureCamera;
+        static XLua.DelegateBridge __Hotfix0_Prog_CreatShareTexture;
+        static XLua.DelegateBridge __Hotfix0_Prog_CloseSharePanel;
+        static XLua.DelegateBridge __Hotfix0_Prog_AddressInputPage;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitAddressInputPage;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitChoiceLatelyShop;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetAddressText;
+        static XLua.DelegateBridge __Hotfix0_Prog_ClearAddressText;
+        static XLua.DelegateBridge __Hotfix0_Prog_GetAddressText;
+        static XLua.DelegateBridge __Hotfix0_Prog_CloseAddressInputPanel;
+        static XLua.DelegateBridge __Hotfix0_Prog_CreatAddressSelectList;
+        static XLua.DelegateBridge __Hotfix0_Prog_SelectProvincesbtn;
+        static XLua.DelegateBridge __Hotfix0_Prog_SelectCitybtn;
+        static XLua.DelegateBridge __Hotfix0_Prog_SelectArea;
+        static XLua.DelegateBridge __Hotfix0_Prog_SelectNear;
+        static XLua.DelegateBridge __Hotfix0_Prog_SelectShopArea;
+        static XLua.DelegateBridge __Hotfix0_Prog_SelectLandMark;
+        static XLua.DelegateBridge __Hotfix0_Prog_AddressListRefresh;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetAddressInputPanel;
+        static XLua.DelegateBridge __Hotfix0_Prog_DectoryAdreeItem;
+        static XLua.DelegateBridge __Hotfix0_Prog_DectoryOrderListItem;
+        static XLua.DelegateBridge __Hotfix0_Prog_DectoryNearItem;
+        static XLua.DelegateBridge __Hotfix0_Prog_DectorLandMark1Item;
+        static XLua.DelegateBridge __Hotfix0_Prog_DectorLandMark2Item;
+        static XLua.DelegateBridge __Hotfix0_Prog_TransformTextUnit;
+        static XLua.DelegateBridge __Hotfix0_Prog_EntityShopAdd;
+        static XLua.DelegateBridge __Hotfix0_Prog_EntityShopReduce;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetEntityShopTime;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetGetverCodeTimer;
+        static XLua.DelegateBridge __Hotfix0_Prog_GetEntityShopNum;
+        static XLua.DelegateBridge __Hotfix0_Prog_GetPrizeValue;
+        static XLua.DelegateBridge __Hotfix0_Prog_GetPlayerInfo;
+        static XLua.DelegateBridge __Hotfix0_Prog_GetverCodeEvent;
+        static XLua.DelegateBridge __Hotfix0_Prog_SharePasteQQ;
+        static XLua.DelegateBridge __Hotfix0_Prog_SharePasteQQXieCheng;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShareSavePhoto;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShareSavePhotoXieCheng;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShareSavePicture;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShareSavePictureXieCheng;
+        static XLua.DelegateBridge __Hotfix0_Prog_TestShare;
+        static XLua.DelegateBridge __Hotfix0_Prog_CloseSharePageToWeiChatPanel;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetEntityShop;
+        static XLua.DelegateBridge __Hotfix0_Prog_SetBtnNor;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShowChoiceLatelyShopPage;
+        static XLua.DelegateBridge __Hotfix0_Prog_BackOfChoiceLatelyShopPage;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShowChoiceListShopPage;
+        static XLua.DelegateBridge __Hotfix0_Prog_BackOfChoiceListShopPage;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShowChoiceAreaList1Page;
+        static XLua.DelegateBridge __Hotfix0_Prog_BackOfChoiceAreaList1Page;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShowChoiceAreaList2Page;
+        static XLua.DelegateBridge __Hotfix0_Prog_BackOfChoiceAreaList2Page;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShowChoicelandmarkList1Page;
+        static XLua.DelegateBridge __Hotfix0_Prog_BackOfChoicelandmarkList1Page;
+        static XLua.DelegateBridge __Hotfix0_Prog_ShowChoicelandmarkList2Page;
+        static XLua.DelegateBridge __Hotfix0_Prog_BackOfChoicelandmarkList2Page;
+        static XLua.DelegateBridge __Hotfix0_Prog_ChoiceOtherShop;
+
+        static XLua.DelegateBridge __Hotfix0_Prog_InitChoiceNear;
+        static XLua.DelegateBridge __Hotfix0_Prog_CreatNaerList1;
+        static XLua.DelegateBridge __Hotfix0_Prog_CreatNaerList2;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitChoiceLandMark1;
+        static XLua.DelegateBridge __Hotfix1_Prog_ItemProgressBar_ProgressBarSetVal;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitChoiceLandMark2;
+        static XLua.DelegateBridge __Hotfix0_Prog_InitChoiceListShop;
+        static XLua.DelegateBridge __Hotfix0_Prog_SelectShop;
+        static XLua.DelegateBridge __Hotfix0_Prog_SelectShop1;
+        static XLua.DelegateBridge __Hotfix0_Prog_CallPhone;
+        static XLua.DelegateBridge __Hotfix0_Prog_SelectLately;
+        static XLua.DelegateBridge __Hotfix0_Prog_ChangeArray;
+        #endregion
+    }
+}

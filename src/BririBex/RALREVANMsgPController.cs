@@ -1,0 +1,110 @@
+using ElteNo.CBase;
+using ElteNo.GameHall;
+using LitJson;
+using System;
+using System.Collections.Generic;
+
+namespace BririBex
+{
+    /// <summary>
+    /// Holds message items keyed by id and talks to the support server for message bodies and read
+    /// state.
+    /// </summary>
+    internal class RALREVANMsgPController : PureMVC.Patterns.Proxy
+    {
+        public new const string NAME = "MsgProxy";
+        public int id_key_Msg;
+        public Dictionary<int, RALREVANMsgItem> dict_Msg = new Dictionary<int, RALREVANMsgItem>();
+        
+        public RALREVANMsgPController() : base(NAME)
+        {
+            
+        }
+
+        /************************************获取消息数据****************************************/
+        public void LoadMsgListData(string msgId)
+        {
+            List<string> strArray = new List<string>(1);
+            strArray.Add(msgId);
+
+            SupportConnect.SendToSupportServer(DataCommand.GET_HALLMESSAGEBODY, strArray,
+            OnGetHallMessageBody);
+
+            // Lock and loading keys must match the ones released in OnGetHallMessageBody, or the
+            // mask stays on.
+            SSWYUIMask.InstanceVriSuf.Prog_Lock(RALREVANMsgMController.NAME + "LoadMsgListDataBody", 99);
+            SSWYUILoading.InstanceVriSuf.Prog_Show(RALREVANMsgMController.NAME + "LoadMsgListDataBody");
+        }
+
+        public void OnGetHallMessageBody(char result, string msg)
+        {
+            // Mask and spinner are released before the result check so a failed reply does not
+            // leave the UI locked.
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(RALREVANMsgMController.NAME + "LoadMsgListDataBody");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide(RALREVANMsgMController.NAME + "LoadMsgListDataBody");
+
+            // A '0' result is dropped without any alert, unlike the read report below.
+            if (result == '0')
+            {
+                return;
+            }
+            else
+            {
+                // Reply is comma-separated: field 1 id, 2 title, 3 time, 5 body; field 4 is
+                // skipped. A body containing commas is cut at the first one.
+                string[] strArray = msg.Split(',');
+                // The item for id_key_Msg must already be in dict_Msg; the indexer throws if it is
+                // missing.
+                RALREVANMsgItem msgItem = dict_Msg[id_key_Msg];
+                msgItem.IdVriSuf = Int32.Parse(strArray[1]);
+                msgItem.MsgTitleVriSuf = strArray[2];
+                msgItem.MsgTimeVriSuf = strArray[3];
+                string temp = strArray[5];
+                msgItem.MsgBodyVriSuf = temp;
+                // id_key_Msg is replaced by the id the server returned, and that id is the one
+                // sent with OPENMSGBODY.
+                id_key_Msg = msgItem.IdVriSuf;
+                msgItem.IreadVriSuf = 1;
+                GameFacade.Instance.SendNotification(RALREVANMsgMController.OPENMSGBODY, id_key_Msg);
+            }
+        }
+        /**********************已读消息*******************************/
+        public void SendMsgHasRead(string msgid)
+        {
+            List<string> strArray = new List<string>();
+            strArray.Add(msgid);
+
+            SupportConnect.SendToSupportServer(DataCommand.GET_HALLMESSAGE_HASREAD, strArray,
+            OnGetHallMessageHasRead);
+            SSWYUIMask.InstanceVriSuf.Prog_Lock(RALREVANMsgMController.NAME + "SendMsgHasRead", 99);
+            SSWYUILoading.InstanceVriSuf.Prog_Show(RALREVANMsgMController.NAME + "SendMsgHasRead");
+        }
+
+        public void OnGetHallMessageHasRead(char result, string msg)
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(RALREVANMsgMController.NAME + "SendMsgHasRead");
+            SSWYUILoading.InstanceVriSuf.Prog_Hide(RALREVANMsgMController.NAME + "SendMsgHasRead");
+
+            if (result == '0')
+            {
+                // Failure shows an alert with text 260008 as the title and the server message as
+                // the body.
+                popAlertMessage(RALREVANTextManager.Instance.GetByID("260008"), msg);
+                return;
+            }
+            else
+            {
+                string[] strArray = msg.Split(',');
+                // Marks the item currently in id_key_Msg, not the msgid passed to SendMsgHasRead,
+                // so both must refer to the same message.
+                RALREVANMsgItem msgItem = dict_Msg[id_key_Msg];
+                msgItem.IreadVriSuf = 1;
+                GameFacade.Instance.SendNotification(RALREVANMsgMController.FLUSHMSGLISTVIEW, id_key_Msg);
+            }
+        }
+        public void popAlertMessage(string title, string info)
+        {
+            SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(title, info));
+        } 
+    }  
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using PureMVC.Patterns;
+using PureMVC.Interfaces;
+
+namespace BririBex
+{
+    public class RALREVANOpenFunnyCController : SimpleCommand
+    {
+        public override void Execute(INotification notification)
+        {
+            // The loading view is shown before the config is requested.
+            SendNotification(InterestingMediator.NAME + RALREVANGameCommand.LOADING);
+            SendNotification(InterestingMediator.NAME + RALREVANGameCommand.CS_GET_CONFIG);
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using sswyframwork;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using LitJson;
+using ElteNo.GameHall;
+using ElteNo.CBase;
+
+namespace BririBex
+{
+		public class RALREVANOpenQeCzCController : SimpleCommand
+		{
+			public override void Execute(INotification notification)
+			{
+				string text = notification.Body.ToString ();
+				RALREVANStorePController roomByID = Facade.RetrieveProxy ("StoreProxy") as RALREVANStorePController;
+				if (!string.IsNullOrEmpty (text)) {
+					SSWYUIMask.InstanceVriSuf.Prog_Lock ("StoreProxy", 99);
+					SSWYUILoading.InstanceVriSuf.Prog_Show ("StoreProxy");
+				}
+			}
+		}
+}

@@ -1,0 +1,68 @@
+using UnityEngine;
+using PureMVC.Patterns;
+using PureMVC.Interfaces;
+using ElteNo.GameHall;
+
+namespace BririBex
+{
+    public class RALREVANOpenReLoginCController:SimpleCommand
+    {
+        public override void Execute(INotification notification)
+        {
+            // Every step is in one try block, so if any step throws, the steps after it are
+            // skipped without notice.
+            try
+            {
+                // The toggle list is cleared before the hall views are destroyed.
+                UIToggle.list.Clear();
+                #region cs
+                SendNotification(TopPriceMatchMediator.NAME + RALREVANGameCommand.TOPPRICEMATCHCANCLETIMER);
+                SendNotification(RALREVANGameCommand.CS_CLOSE_ALL_UI_EXCEPT_LOBBY);
+
+                SendNotification(AlertMediator.NAME + RALREVANGameCommand.CS_DESTORY);
+
+                SendNotification(RoomMediator.NAME + RALREVANGameCommand.CS_DESTROY);
+                SendNotification(FriendLobbyMediator.NAME + RALREVANGameCommand.CS_DESTROY);
+                SendNotification(CreateRoomMediator.NAME + RALREVANGameCommand.CS_DESTROY);
+                SendNotification(AgentCodeMediator.NAME + RALREVANGameCommand.CS_DESTROY);
+
+                SendNotification(CommonLobbyMediator.NAME + RALREVANGameCommand.CS_DESTROY);
+                SendNotification(LobbyMediator.NAME + RALREVANGameCommand.CS_DESTROY);
+                SendNotification(LoginMediator.NAME + RALREVANGameCommand.CS_DESTROY);
+                SendNotification(FriendClubMediator.NAME + RALREVANGameCommand.CS_DESTROY);
+
+                // Scenes are unloaded after every hall mediator has been told to destroy itself.
+                RALREVANHallSceneManager.InstanceVriSuf.Prog_UnLoadScenes();
+
+                SendNotification(RALREVANHallLogicSCSControl.ConstantDestoryGameResource);
+
+                // Queued messages and alerts are dropped so that nothing from the old session is
+                // shown after re-login.
+                ClientMessageEvent.ClearMessage();
+                RALREVANAlertPController alertProxy = GameFacade.Instance.RetrieveProxy(RALREVANAlertPController.NAME) as RALREVANAlertPController;
+                alertProxy.ClearQuenevent();
+
+                SendNotification(AlertMediator.NAME + RALREVANGameCommand.HIDE_EXITALERT);
+
+                RALREVANAudioClipManager.Instance.StopBKSound();
+                SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(255);
+                Main.instance.IsLoadIngGameResouse = false;
+                RALREVANDownloadManager.instance.UnLoadAll();
+                // Startup runs only after downloads are unloaded; the flags after it put the
+                // proxies back into their state for a fresh hall.
+                GameFacade.Instance.Startup();
+                RALREVANPlayBackPController playbackProxy = GameFacade.Instance.RetrieveProxy(RALREVANPlayBackPController.NAME) as RALREVANPlayBackPController;
+                playbackProxy.isReveiceEnterPlayBack = true;
+                alertProxy.bCanPushToMessageQueneVriSuf = true;
+                // -1 sets the friend hall reconnect state back to its starting value.
+                RALREVANRoomPController.iReconnectFriendHallStateVriSuf = -1;
+                TordaTia.RALREVANGamePController gameProxy = GameFacade.Instance.RetrieveProxy(TordaTia.RALREVANGamePController.NAME) as TordaTia.RALREVANGamePController;
+                gameProxy.IsWaiting = false;
+                TordaTia.RALREVANGamePController.IsOpenClubRoom = false;
+                #endregion
+            }
+            catch
+            { }
+        }
+    }
+}

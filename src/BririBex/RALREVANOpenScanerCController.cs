@@ -1,0 +1,50 @@
+using System;
+using UnityEngine;
+using sswyframwork;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using ElteNo.CBase;
+using ZXing;
+
+namespace BririBex
+{
+		public class RALREVANOpenScanerCController : SimpleCommand
+		{
+			public override void Execute(INotification notification)
+			{
+				if (this.HasCameraPermisson ()) {
+					this.OpenScanner ();
+				} else {
+					base.SendNotification ("AlertMediatorshow message", new RALREVANAlertInfo (RALREVANTextManager.Instance.GetByID ("140020"), RALREVANTextManager.Instance.GetByID ("140026"), RALREVANTextManager.Instance.GetByID ("140021"), new Action (this.Close), false));
+				}
+			}
+
+			private void Settings()
+			{
+				this.Close ();
+				if (Application.platform == RuntimePlatform.IPhonePlayer) {
+				}
+			}
+
+			private void Close()
+			{
+				RALREVANInputMng.instance.Start ("open android scaner");
+				SSWYUIMask.InstanceVriSuf.Prog_UnLock ("open android scaner");
+				SSWYUILoading.InstanceVriSuf.Prog_Hide ("open android scaner");
+			}
+
+			private bool HasCameraPermisson()
+			{
+				bool result = false;
+				SSWYUIMask.InstanceVriSuf.Prog_Lock ("open android scaner", 99);
+				SSWYUILoading.InstanceVriSuf.Prog_Show ("open android scaner");
+				RALREVANInputMng.instance.Stop ("open android scaner");
+				return result;
+			}
+
+			private void OpenScanner()
+			{
+				Main.instance.StopTimeOutCheck ();
+			}
+		}
+}

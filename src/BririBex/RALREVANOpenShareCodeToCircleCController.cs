@@ -1,0 +1,32 @@
+using System;
+using sswyframwork;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using ElteNo.GameHall;
+using ElteNo.CBase;
+using System.Security.Cryptography;
+
+namespace BririBex
+{
+		public class RALREVANOpenShareCodeToCircleCController : SimpleCommand
+		{
+			public override void Execute(INotification notification)
+			{
+				RALREVANShareWxData ralrevanShareWxData = (RALREVANShareWxData)notification.Body;
+				if (ralrevanShareWxData != null) {
+					SSWYUIMask.InstanceVriSuf.Prog_Lock ("wechat share", 99);
+					SSWYUILoading.InstanceVriSuf.Prog_Show ("wechat share");
+					this.GotoShare (ralrevanShareWxData.UrlVriSuf, ralrevanShareWxData.TitleVriSuf, ralrevanShareWxData.DescriptionVriSuf, 0, ralrevanShareWxData.IconarrVriSuf);
+				}
+			}
+
+			private void GotoShare(string url, string title, string des, int type, byte[] arr)
+			{
+				if (url.Contains ("?")) {
+					url = url + "&time=" + DateTime.Now.ToString ();
+				} else {
+					url = url + "?time=" + DateTime.Now.ToString ();
+				}
+			}
+		}
+}

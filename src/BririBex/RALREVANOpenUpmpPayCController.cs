@@ -1,0 +1,23 @@
+using sswyframwork;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using ElteNo.GameHall;
+using ElteNo.CBase;
+
+namespace BririBex
+{
+		public class RALREVANOpenUpmpPayCController : SimpleCommand
+		{
+			public override void Execute(INotification notification)
+			{
+				RALREVANStoreOrder ralrevanStoreOrder = notification.Body as RALREVANStoreOrder;
+				string text = "00";
+				if (ralrevanStoreOrder != null) {
+					if (!string.IsNullOrEmpty (ralrevanStoreOrder.UpmptnVriSuf) && ralrevanStoreOrder.UpmptnVriSuf != "-") {
+						SSWYUIMask.InstanceVriSuf.Prog_Lock ("StoreMediatorUpmpPaysdk", 99);
+						SSWYUILoading.InstanceVriSuf.Prog_Show ("StoreMediatorUpmpPaysdk");
+					}
+				}
+			}
+		}
+}

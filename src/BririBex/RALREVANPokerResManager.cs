@@ -1,0 +1,128 @@
+using UnityEngine;
+using LuaFramework;
+using System;
+using System.Collections.Generic;
+using SSHotUpdateUnity;
+
+namespace BririBex
+{
+    /// <summary>
+    /// Holds one texture entry per line of the card list, keyed by the name column, and reports
+    /// when every entry has finished downloading.
+    /// </summary>
+    public class RALREVANPokerResManager
+    {
+        public Dictionary<string, RALREVANTextureResObject> _textureDicVriSuf;
+        private int _iCurrtindexVriSuf;
+        private int _staticCountVriSuf;
+        private static RALREVANPokerResManager _instanceVriSuf;
+        private Action<bool> _finish;
+        public event Action<bool> finishVriSuf
+        {
+            add { _finish += value; }
+            remove { _finish -= value; }
+        }
+        public RALREVANPokerResManager()
+        {
+            _textureDicVriSuf = new Dictionary<string, RALREVANTextureResObject>();
+        }
+
+        public static RALREVANPokerResManager InstanceVriSuf
+        {
+            get
+            {
+                if (_instanceVriSuf == null)
+                {
+                    _instanceVriSuf = new RALREVANPokerResManager();
+                }
+                return _instanceVriSuf;
+            }
+        }
+
+
+        //更新texture资源
+        public void Prog_StartLoading(Action<bool> callBack)
+        {
+            // Assigning replaces any handler added through finishVriSuf, so only this callback
+            // fires for this run.
+            _finish = callBack;
+            _iCurrtindexVriSuf = 0;
+            // Downloads are queued with the download manager blocked and released together once
+            // all entries are queued.
+            RALREVANDownloadManager.instance.block = true;
+            foreach (RALREVANTextureResObject texture in _textureDicVriSuf.Values)
+            {
+                texture.StartDownload(Prog_TextureResLoadFinish);
+            }
+            RALREVANDownloadManager.instance.block = false;
+        }
+
+        private void Prog_TextureResLoadFinish(string name)
+        {
+            _iCurrtindexVriSuf += 1;
+            // Completion is counted against the number of list lines from the last Prog_Init. With
+            // an empty list the callback never fires, and a second finish past the count never
+            // fires it again.
+            if (_iCurrtindexVriSuf == _staticCountVriSuf && _finish != null)
+            {
+                _finish(true);
+            }
+        }
+
+        /// <summary>
+        /// 初始化配置
+        /// </summary>
+        public List<RALREVANUpdateAsset> Prog_Init()
+        {
+            // Each call rebuilds the table, so textures loaded earlier are dropped from it.
+            _textureDicVriSuf.Clear();
+            _staticCountVriSuf = 0;
+
+            List<RALREVANUpdateAsset> updateinfo = new List<RALREVANUpdateAsset>();
+            List<string> temp = RALREVANConfigManager.instance.Parse(RALREVANConfigManager.ConfigLib.pokerlist);
+            foreach (var item in temp)
+            {
+                // A line reads id, path, name, version, prepare flag. Fewer than five fields
+                // throws, and a non-numeric id, version or flag throws a FormatException.
+                string[] splitstr = item.Split(',');
+                int Id = Convert.ToInt32(splitstr[0]);
+                string name = splitstr[2];
+                _staticCountVriSuf += 1;
+                string path = splitstr[1].Trim();
+                int ver = Convert.ToInt32(splitstr[3]);
+                int prepareUpdate = Convert.ToInt32(splitstr[4]);
+                RALREVANTextureResObject texture = new RALREVANTextureResObject(Id, name, RALREVANEntry.getpath + path, ver);
+                // A duplicate name throws an ArgumentException and stops the parse part way
+                // through.
+                _textureDicVriSuf.Add(name + "", texture);
+                if (RALREVANCachingMng.nUpdateVersion(RALREVANEntry.getpath + path, ver))
+                {
+                    // Only the first stale entry is returned, so a non-empty result means at least
+                    // one card needs updating, not how many.
+                    if (updateinfo.Count == 0)
+                    {
+                        updateinfo.Add(new RALREVANUpdateAsset(0, RALREVANEntry.getpath + path, ver, name, prepareUpdate));
+                    }
+                }
+            }
+            return updateinfo;
+        }
+
+        /// <summary>
+        /// 根据name获取texture
+        /// </summary>
+        /// <param name="name"></param>
+        /// <returns></returns>
+        public Texture Prog_GetCurTextureByName(string name)
+        {
+            // Returns null for an unknown name or before Prog_Init. It also returns null when the
+            // entry exists but its texture has not loaded yet.
+            Texture res = null;
+            if (_textureDicVriSuf != null && _textureDicVriSuf.Count > 0 && _textureDicVriSuf.ContainsKey(name))
+            {
+                res = _textureDicVriSuf[name]._textureVriSuf;
+            }
+            return res;
+        }
+    }
+}

@@ -1,0 +1,876 @@
+namespace BririBex
+{
+	using ElteNo.CBase;
+	using PureMVC.Patterns;
+	using System;
+	using System.Collections.Generic;
+	using UnityEngine;
+
+	public class RALREVANRecordVController : RALREVANViewBase
+	{
+		private Transform _panelAllRecordVriSuf;
+		private Transform _panelAllClubRecordVriSuf;
+		private Transform _panelDetailRecordVriSuf;
+		private Transform _panel_LookVriSuf;
+		private Transform _btnBackVriSuf;
+		private Transform _btnLookVriSuf;
+		private GameObject goTempVriSuf;
+		private GameObject goDetailItemVriSuf;
+		private GameObject item;
+		private GameObject goObj;
+		private UILabel uilVideoCodeVriSuf;
+		private UILabel uilTipVriSuf;
+		public Action<GameObject> exitVriSuf;
+		private List<FrdGameRecObj> lAllRecordListVriSuf;
+		private List<FrdGameRecObj> curPageRecordList;
+		private List<FrdGameRecPartItem> lDetailRecordListVriSuf;
+		private List<GameObject> Items;
+		private List<GameObject> clubItems;
+		private List<GameObject> tempItems;
+		private int iAllRecordIndexVriSuf;
+		private int iDetailRecordIndexVriSuf;
+		private int preSelectIndex;
+		private string sCopyCodeVriSuf = string.Empty;
+		public Action<int> RefreshList;
+		private bool isFromClub;
+		private Transform clubBtn_PageUp;
+		private Transform clubBtn_PageDown;
+		private Transform curclubRecPage;
+		private Transform totalclubPage;
+		private int pageIndex;
+		private int pageLimit = 25;
+		private RALREVANFriendClubPController frdclubproxy;
+		public Action Close;
+		private RALREVANCreateRoomPController createProxy;
+
+		public RALREVANRecordVController(SSWYUIAsset asset) : base(asset)
+		{
+			this.Items = new List<GameObject>();
+			this.clubItems = new List<GameObject>();
+			this.tempItems = new List<GameObject>();
+		}
+
+		protected override void Prog_InitView()
+		{
+			int num;
+			Transform transform;
+			UIToggle component;
+			base.Prog_InitView();
+			this.frdclubproxy = GameFacade.Instance.RetrieveProxy("FriendClubProxy") as RALREVANFriendClubPController;
+			this.createProxy = GameFacade.Instance.RetrieveProxy(Proxy.NAME) as RALREVANCreateRoomPController;
+			this._panelAllRecordVriSuf = base._view.transform.Find("RecordInfo");
+			this._panelAllRecordVriSuf.gameObject.SetActive(false);
+			this._panelAllClubRecordVriSuf = base._view.transform.Find("RecordInfo_Club");
+			this._panelAllClubRecordVriSuf.gameObject.SetActive(false);
+			this._panelDetailRecordVriSuf = base._view.transform.Find("PlayRecord");
+			this._panelDetailRecordVriSuf.gameObject.SetActive(false);
+			this._panel_LookVriSuf = base._view.transform.Find("InputReplayCode");
+			this._panel_LookVriSuf.gameObject.SetActive(false);
+			this.clubBtn_PageUp = this._panelAllClubRecordVriSuf.Find("PageBtn/Btn_PageUp");
+			this.clubBtn_PageDown = this._panelAllClubRecordVriSuf.Find("PageBtn/Btn_PageDown");
+			this.clubBtn_PageUp.gameObject.SetActive(false);
+			this.clubBtn_PageDown.gameObject.SetActive(false);
+			this.curclubRecPage = this._panelAllClubRecordVriSuf.Find("PageBtn/PageInfo/Page_Current");
+			this.totalclubPage = this._panelAllClubRecordVriSuf.Find("PageBtn/PageInfo/Page_All");
+			EffectButtonEvent.SetButtonCallBack(this.clubBtn_PageUp.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.OnPageUp), false);
+			EffectButtonEvent.SetButtonCallBack(this.clubBtn_PageDown.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.OnPageDown), false);
+			this._btnLookVriSuf = this._panelDetailRecordVriSuf.Find("Btn_OtherRecord");
+			EffectButtonEvent.Get(this._btnLookVriSuf.gameObject).SetTarget(this._btnLookVriSuf.gameObject);
+			EffectButtonEvent.Get(this._btnLookVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_openLook));
+			this._btnLookVriSuf.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130246");
+			this._btnBackVriSuf = this._panelDetailRecordVriSuf.Find("BtnClose");
+			EffectButtonEvent.Get(this._btnBackVriSuf.gameObject).SetTarget(this._btnBackVriSuf.gameObject);
+			EffectButtonEvent.Get(this._btnBackVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_Back));
+			this.goDetailItemVriSuf = this._panelDetailRecordVriSuf.Find("PlayList/baseitem").gameObject;
+			this.goDetailItemVriSuf.gameObject.SetActive(false);
+			this._panelDetailRecordVriSuf.Find("PlayList").GetComponent<UIScrollView>().disableDragIfFits = true;
+			this._panelDetailRecordVriSuf.Find("PlayList/Grid").GetComponent<UIGrid>().sorting = UIGrid.Sorting.Custom;
+			this.goObj = new GameObject("objects");
+			this.goObj.transform.parent = base._view.transform;
+			this.goObj.transform.localScale = Vector3.one;
+			this.goObj.transform.localPosition = Vector3.zero;
+			Transform transform2 = this._panelAllClubRecordVriSuf.Find("Toggle");
+			num = 1;
+			// Tabs must be named Toggle1 to ToggleN, with N equal to the child count. Each tab's
+			// parameter is its zero-based index: Toggle1 gets 0.
+			while (num <= transform2.childCount)
+			{
+				transform = transform2.Find("Toggle" + num);
+				UIEventListener.Get(transform.gameObject).onClick = new UIEventListener.VoidDelegate(this.ClickToggle);
+				// The parameter is boxed as an int and read back in ClickToggle through
+				// Convert.ToInt32.
+				UIEventListener.Get(transform.gameObject).parameter = num - 1;
+				if (num == 1)
+				{
+					component = transform.GetComponent<UIToggle>();
+					component.value = true;
+				}
+				num++;
+			}
+		}
+
+		public void ShowRecord(List<FrdGameRecObj> datas)
+		{
+			this.lAllRecordListVriSuf = datas;
+			this.isFromClub = false;
+			// tempItems is a reference to the Items list, not a copy, so GetItem grows this pool.
+			// The personal and club panels keep separate pools because their rows come from
+			// different baseitem templates.
+			this.tempItems = this.Items;
+			this.InitUI(this._panelAllRecordVriSuf);
+			this.InitList(this._panelAllRecordVriSuf);
+			this._panelAllRecordVriSuf.gameObject.SetActive(true);
+		}
+
+		public void ShowClubRecord(List<FrdGameRecObj> datas)
+		{
+			// If the club changed after the record request was sent, the reply is stale and the
+			// screen is closed instead of shown.
+			if (this.frdclubproxy.currRecordClubid != this.frdclubproxy.currentClubID)
+			{
+				this.Close();
+			}
+			else
+			{
+				this.lAllRecordListVriSuf = datas;
+				this.pageIndex = 0;
+				this.isFromClub = true;
+				// Switching tempItems to clubItems means club rows are created from the club
+				// panel's baseitem and never mixed with personal rows.
+				this.tempItems = this.clubItems;
+				this.InitUI(this._panelAllClubRecordVriSuf);
+				this.InitList(this._panelAllClubRecordVriSuf);
+				this._panelAllClubRecordVriSuf.gameObject.SetActive(true);
+				this.UpDatePageBtn();
+				this.UpdatePage();
+			}
+		}
+
+		private void ClickToggle(GameObject go)
+		{
+			int num;
+			if (go != null)
+			{
+				num = Convert.ToInt32(UIEventListener.Get(go).parameter);
+				if (this.preSelectIndex != num)
+				{
+					// The list refresh for the new tab is requested before the current rows are
+					// cleared. preSelectIndex starts at 0, which matches Toggle1 being switched on
+					// in Prog_InitView, so a click on the already selected tab does nothing.
+					this.RefreshList(num);
+					this.ClearItems();
+				}
+				this.preSelectIndex = num;
+			}
+		}
+
+		public void InitUI(Transform t)
+		{
+			Transform transform;
+			Transform transform2;
+			t.Find("Lab_Title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130247");
+			this.uilTipVriSuf = t.Find("lab_tip").GetComponent<UILabel>();
+			this.uilTipVriSuf.text = RALREVANTextManager.Instance.GetByID("130213");
+			transform = t.Find("BtnClose");
+			EffectButtonEvent.SetButtonCallBack(transform.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_Exit), false);
+			transform2 = t.Find("Btn_OtherRecord");
+			EffectButtonEvent.SetButtonCallBack(transform2.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_openLook), false);
+			transform2.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130246");
+			t.Find("RecordList").GetComponent<UIScrollView>().disableDragIfFits = true;
+			t.Find("RecordList/Grid").GetComponent<UIGrid>().sorting = UIGrid.Sorting.Custom;
+			// The close button is also registered with the input manager, using the same exit
+			// handler.
+			RALREVANInputMng.instance.Add(transform.gameObject, new Action<GameObject>(this.Prog_Exit));
+		}
+
+		public void InitList(Transform t)
+		{
+			int num;
+			Transform transform;
+			Transform transform2;
+			GameObject obj2;
+			int num3;
+			GameObject obj4;
+			FrdGameRecObj obj5;
+			int num4;
+			int num5;
+			int num6;
+			num = this.lAllRecordListVriSuf.Count;
+			transform = t.Find("RecordList");
+			transform.gameObject.SetActive(false);
+			this.item = t.Find("RecordList/baseitem").gameObject;
+			this.item.gameObject.SetActive(false);
+			// Pooled rows are moved out to goObj before the old RecordListClone is destroyed
+			// below. Without this they would be destroyed along with the clone's Grid, and
+			// tempItems would be left holding destroyed objects.
+			this.ClearItems();
+			transform2 = t.Find("RecordListClone");
+			if (transform2)
+			{
+				UnityEngine.Object.Destroy(transform2.gameObject);
+			}
+			// A fresh clone of the inactive template RecordList is built on every refresh, so the
+			// template itself is never filled with rows.
+			GameObject obj = UnityEngine.Object.Instantiate<GameObject>(transform.gameObject);
+			obj.transform.parent = t;
+			obj.transform.localPosition = transform.localPosition;
+			obj.transform.localScale = Vector3.one;
+			obj.name = "RecordListClone";
+			UIScrollView component = obj.GetComponent<UIScrollView>();
+			// An empty list shows the lab_tip text instead of the list. The clone is still
+			// switched on again at the end of this method.
+			if (num == 0)
+			{
+				this.uilTipVriSuf.gameObject.SetActive(true);
+				obj.SetActive(false);
+			}
+			else
+			{
+				this.uilTipVriSuf.gameObject.SetActive(false);
+				obj.SetActive(true);
+			}
+			Transform parent = obj.transform.Find("Grid");
+			UIGrid grid = parent.GetComponent<UIGrid>();
+			grid.hideInactive = true;
+			num3 = 0;
+			while (num3 < num)
+			{
+				obj2 = this.GetItem(num3, parent);
+				obj2.name = string.Empty + num3;
+				obj2.transform.Find("GlassMask").GetComponent<UIDragScrollView>().scrollView = component;
+				obj4 = obj2.transform.Find("Btn_Record").gameObject;
+				EffectButtonEvent.SetButtonCallBack(obj4, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_openDetail), false);
+				obj5 = this.lAllRecordListVriSuf[num3];
+				obj2.transform.Find("Lab_GameType").GetComponent<UILabel>().text = this.createProxy.GetGameName(obj5.gameid) + "（" + obj5.gamecount + "/" + obj5.part_num + "局）";
+				obj2.transform.Find("Lab_RoomNum").GetComponent<UILabel>().text = obj5.roomnum;
+				obj2.transform.Find("Lab_Time").GetComponent<UILabel>().text = this.Prog_changeTimeFormat(obj5.game_time);
+				num4 = obj5.site_count;
+				num5 = 0;
+				// Every row has five player slots, Player0 to Player4. All five are hidden first,
+				// so a row reused from the pool does not keep slots from an earlier record. A
+				// site_count above 5 makes Find return null and throws.
+				while (num5 < 5)
+				{
+					obj2.transform.Find("Player" + num5).gameObject.SetActive(false);
+					num5++;
+				}
+				num6 = 0;
+				while (num6 < num4)
+				{
+					obj2.transform.Find("Player" + num6).gameObject.SetActive(true);
+					if (num6 == obj5.winner_site)
+					{
+						obj2.transform.Find("Player" + num6 + "/Spr_winner").gameObject.SetActive(true);
+					}
+					else
+					{
+						obj2.transform.Find("Player" + num6 + "/Spr_winner").gameObject.SetActive(false);
+					}
+					if (num6 == obj5.owner_site)
+					{
+						obj2.transform.Find("Player" + num6 + "/Spr_owner").gameObject.SetActive(true);
+					}
+					else
+					{
+						obj2.transform.Find("Player" + num6 + "/Spr_owner").gameObject.SetActive(false);
+					}
+					obj2.transform.Find("Player" + num6 + "/Lab_Name").GetComponent<UILabel>().text = obj5.player_uname[num6];
+					obj2.transform.Find("Player" + num6 + "/Lab_PlayerId").GetComponent<UILabel>().text = "ID:" + obj5.player_uid[num6];
+					this.Prog_SetWxHeadIcon(obj2.transform.Find("Player" + num6 + "/HeadIcon/headimg").gameObject, obj5.player_image[num6]);
+					// Scores are colour-tagged with an NGUI colour prefix: a positive score gets a
+					// green tag and a plus sign, zero gets white, and a negative score gets red.
+					if (obj5.player_score[num6] > 0)
+					{
+						obj2.transform.Find("Player" + num6 + "/Lab_Score").GetComponent<UILabel>().text = "[6EF047]+" + RALREVANUnitConvert.GetPlayBackFloatString(obj5.player_score[num6]);
+					}
+					else if (obj5.player_score[num6] == 0)
+					{
+						obj2.transform.Find("Player" + num6 + "/Lab_Score").GetComponent<UILabel>().text = "[FFFFFF]" + RALREVANUnitConvert.GetPlayBackFloatString(obj5.player_score[num6]);
+					}
+					else
+					{
+						obj2.transform.Find("Player" + num6 + "/Lab_Score").GetComponent<UILabel>().text = "[FF8E8E]" + RALREVANUnitConvert.GetPlayBackFloatString(obj5.player_score[num6]);
+					}
+					num6++;
+				}
+				num3++;
+			}
+			this._panelDetailRecordVriSuf.Find("ScrollBar").gameObject.SetActive(false);
+			obj.SetActive(true);
+			grid.repositionNow = true;
+		}
+
+		private void OnPageUp(GameObject go)
+		{
+			// Pages are 1-based. The page number is changed on the proxy and a new request is
+			// sent; the page shown refreshes only when the reply comes back through
+			// ShowClubRecord.
+			if (this.frdclubproxy.currentPageRecord >= 2)
+			{
+				this.frdclubproxy.currentPageRecord--;
+				this.frdclubproxy.SendGetClubRecoList();
+			}
+		}
+
+		private void OnPageDown(GameObject go)
+		{
+			if (this.frdclubproxy.currentPageRecord < this.frdclubproxy.totalRecordPage)
+			{
+				this.frdclubproxy.currentPageRecord++;
+				this.frdclubproxy.SendGetClubRecoList();
+			}
+		}
+
+		private void UpDatePageBtn()
+		{
+			if (this._view != null)
+			{
+				// Both page buttons stay hidden while the list is null or empty, even when more
+				// pages exist.
+				this.clubBtn_PageUp.gameObject.SetActive((this.frdclubproxy.currentPageRecord > 1) && ((this.lAllRecordListVriSuf != null) && (this.lAllRecordListVriSuf.Count > 0)));
+				this.clubBtn_PageDown.gameObject.SetActive((this.frdclubproxy.currentPageRecord < this.frdclubproxy.totalRecordPage) && ((this.lAllRecordListVriSuf != null) && (this.lAllRecordListVriSuf.Count > 0)));
+			}
+		}
+
+		private void UpdatePage()
+		{
+			if (this._view != null)
+			{
+				this.curclubRecPage.GetComponent<UILabel>().text = this.frdclubproxy.currentPageRecord.ToString();
+				this.totalclubPage.GetComponent<UILabel>().text = this.frdclubproxy.totalRecordPage.ToString();
+				Transform parent = this.curclubRecPage.parent;
+				// The page counter's parent is hidden on an empty list, in the same way as the
+				// page buttons.
+				parent.gameObject.SetActive((this.lAllRecordListVriSuf != null) && (this.lAllRecordListVriSuf.Count > 0));
+			}
+		}
+
+		private GameObject GetItem(int index, Transform parent)
+		{
+			GameObject obj2 = null;
+			// Rows are reused by index. A new row is created only when the pool is smaller than
+			// the list, so the pool only ever grows.
+			if (index < this.tempItems.Count)
+			{
+				obj2 = this.tempItems[index];
+			}
+			else
+			{
+				obj2 = UnityEngine.Object.Instantiate<GameObject>(this.item);
+				obj2.name = "Item_" + index;
+				this.tempItems.Add(obj2);
+			}
+			obj2.transform.parent = parent;
+			obj2.transform.localPosition = Vector3.zero;
+			obj2.transform.localScale = Vector3.one;
+			obj2.gameObject.SetActive(true);
+			return obj2;
+		}
+
+		private void ClearItems()
+		{
+			int num;
+			GameObject obj2;
+			num = 0;
+			while (num < this.tempItems.Count)
+			{
+				obj2 = this.tempItems[num];
+				obj2.transform.parent = this.goObj.transform;
+				obj2.transform.localPosition = Vector3.zero;
+				obj2.transform.localScale = Vector3.one;
+				obj2.gameObject.SetActive(false);
+				num++;
+			}
+		}
+
+		/// <summary>
+		/// Turns a server time string into "今天 HH:mm" for today, "昨天 HH:mm" for the day before
+		/// today, and "yyyy-MM-dd HH:mm" for anything else. For example, a record from 23:10 of the
+		/// previous day shows as "昨天 23:10". Convert.ToDateTime throws on text it cannot parse.
+		/// </summary>
+		private string Prog_changeTimeFormat(string date)
+		{
+			DateTime time = DateTime.Now;
+			DateTime time2 = Convert.ToDateTime(date);
+			string str = string.Empty;
+			if (time2.ToShortDateString().Equals(time.ToShortDateString()))
+			{
+				return ("今天 " + time2.ToString("HH:mm"));
+			}
+			// Adding one day to the record time and comparing it with today's short date detects
+			// yesterday, including across month and year boundaries.
+			if (time2.AddDays(1.0).ToShortDateString().Equals(time.ToShortDateString()))
+			{
+				str = "昨天 " + time2.ToString("HH:mm");
+			}
+			else
+			{
+				str = time2.ToString("yyyy-MM-dd HH:mm");
+			}
+			return str;
+		}
+
+		private void Prog_SetWxHeadIcon(GameObject go, string sURL)
+		{
+			string sHeadImgUrl = sURL;
+			PureSingleton<TordaTia.RALREVANUtilityTools>.Instance.LoadHeadImg(sHeadImgUrl, go, TordaTia.IMGSIZE.Small);
+		}
+
+		private void Prog_Exit(GameObject go)
+		{
+			this._panelAllRecordVriSuf.gameObject.SetActive(false);
+			this._panelAllClubRecordVriSuf.gameObject.SetActive(false);
+			// The delegate is copied to a local before the null check, so it is not read twice.
+			Action<GameObject> exitVriSuf = this.exitVriSuf;
+			if (exitVriSuf != null)
+			{
+				exitVriSuf(go);
+			}
+		}
+
+		private void Prog_openDetail(GameObject go)
+		{
+			int num;
+			RALREVANRoomPController controller;
+			// The row index comes back from the parent GameObject's name, which InitList sets to
+			// the record's position in lAllRecordListVriSuf. Renaming rows, or parenting
+			// Btn_Record elsewhere, breaks this parse.
+			this.iAllRecordIndexVriSuf = Convert.ToInt32(go.transform.parent.name);
+			SSWYUIMask.InstanceVriSuf.Prog_Lock("RecordMediatorget detail record", 0x63);
+			SSWYUILoading.InstanceVriSuf.Prog_Show("RecordMediatorget detail record");
+			// The static fields below are set whether or not the request starts. The friend hall
+			// login runs only when StartGetGameRecPartInfo returns a positive value.
+			num = FrdGameRecList.StartGetGameRecPartInfo(this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].recid);
+			// State 2 goes with a record id, for opening per-round details.
+			// Prog_startGetGameRecordVideo uses state 3 with a replay code.
+			RALREVANRoomPController.iReconnectFriendHallStateVriSuf = 2;
+			RALREVANRoomPController.iGetRecordIDVriSuf = this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].recid;
+			if (num > 0)
+			{
+				controller = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
+				controller.Prog_LoginFriendRoomHall();
+			}
+		}
+
+		private void Prog_openShare(GameObject go)
+		{
+			RALREVANSharePController controller;
+			string str;
+			int num;
+			int num2;
+			// The round index is parsed from the detail row's name, set in Prog_InitDetailRecord.
+			// The room data comes from iAllRecordIndexVriSuf, which was set by the last
+			// Prog_openDetail.
+			this.iDetailRecordIndexVriSuf = Convert.ToInt32(go.transform.parent.name);
+			controller = GameFacade.Instance.RetrieveProxy("ShareProxy") as RALREVANSharePController;
+			str = string.Empty;
+			num = this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].site_count;
+			num2 = 0;
+			while (num2 < num)
+			{
+				// Builds a list of player names separated by full-width commas, with no trailing
+				// comma. For example, three players give "A，B，C".
+				str = str + this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].player_uname[num2];
+				if (num2 < (num - 1))
+				{
+					str = str + "，";
+				}
+				num2++;
+			}
+			controller.copyTypeVriSuf = 1;
+			controller.setData(this.lDetailRecordListVriSuf[this.iDetailRecordIndexVriSuf].part_reconum, this.createProxy.GetGameName(this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].gameid), this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].roomnum, this.Prog_changeTimeFormat(this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].game_time), str, this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].recid.ToString());
+			controller.InitShareVedioCode();
+		}
+
+		private void Prog_openLook(GameObject go)
+		{
+			this._panel_LookVriSuf.gameObject.SetActive(true);
+			this.Prog_InitLook();
+		}
+
+		private void Prog_closeLook(GameObject go)
+		{
+			this._panel_LookVriSuf.gameObject.SetActive(false);
+		}
+
+		private void Prog_openReplay(GameObject go)
+		{
+			// Reads the round index from the detail row's name, like Prog_openShare does.
+			this.iDetailRecordIndexVriSuf = Convert.ToInt32(go.transform.parent.name);
+			string sVideoCode = this.lDetailRecordListVriSuf[this.iDetailRecordIndexVriSuf].part_reconum;
+			this.Prog_startGetGameRecordVideo(sVideoCode);
+		}
+
+		private void Prog_Back(GameObject go)
+		{
+			this.Prog_ShowAllRecord();
+		}
+
+		public void Prog_ShowAllRecord()
+		{
+			// Destroys any existing PlayListClone before the list panel is shown again.
+			this.Prog_HideDetailRecord();
+			if (this.isFromClub)
+			{
+				this._panelAllClubRecordVriSuf.gameObject.SetActive(true);
+			}
+			else
+			{
+				this._panelAllRecordVriSuf.gameObject.SetActive(true);
+			}
+		}
+
+		public void Prog_ShowDetailRecord()
+		{
+			// The old clone is destroyed before a new one is built, so repeat calls do not stack
+			// lists.
+			this.Prog_HideDetailRecord();
+			this.Prog_InitDetailRecord();
+			this._panelDetailRecordVriSuf.gameObject.SetActive(true);
+		}
+
+		private void Prog_HideDetailRecord()
+		{
+			Transform transform;
+			if (this._view != null)
+			{
+				// Any exception while tearing down the detail panel is swallowed, so the caller
+				// always carries on.
+				try
+				{
+					if (this._panelDetailRecordVriSuf != null)
+					{
+						transform = this._panelDetailRecordVriSuf.Find("PlayListClone");
+						if (transform != null)
+						{
+							UnityEngine.Object.DestroyObject(transform.gameObject);
+						}
+						this._panelDetailRecordVriSuf.gameObject.SetActive(false);
+					}
+				}
+				catch
+				{
+				}
+			}
+		}
+
+		private void Prog_InitDetailRecord()
+		{
+			int num;
+			GameObject obj2;
+			UIScrollView scrollView;
+			FrdGameRecObj obj3;
+			int num2;
+			GameObject obj4;
+			FrdGameRecPartItem item;
+			int num3;
+			int num4;
+			int num5;
+			UIDragScrollView view;
+			// Round items are read from the record list entry matching the record id, so they must
+			// already be loaded for that id.
+			this.lDetailRecordListVriSuf = FrdGameRecList.GetFrdGameRecObj(this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].recid).GetPartItemList();
+			num = this.lDetailRecordListVriSuf.Count;
+			this._panelDetailRecordVriSuf.Find("PlayList").gameObject.SetActive(false);
+			// The PlayList template stays inactive and is cloned each time the detail panel is
+			// opened.
+			obj2 = UnityEngine.Object.Instantiate<GameObject>(this._panelDetailRecordVriSuf.Find("PlayList").gameObject);
+			obj2.name = "PlayListClone";
+			obj2.transform.parent = this._panelDetailRecordVriSuf.Find("PlayList").transform.parent;
+			// The clone sits 55 units below the template's parent origin, not at the template's
+			// own position.
+			obj2.transform.localPosition = new Vector3(0f, -55f, 0f);
+			// Resetting clipOffset makes the new clone start scrolled to the top.
+			obj2.transform.GetComponent<UIPanel>().clipOffset = Vector2.zero;
+			obj2.transform.localScale = Vector3.one;
+			scrollView = obj2.GetComponent<UIScrollView>();
+			obj3 = this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf];
+			this._panelDetailRecordVriSuf.Find("RoomInfo/Lab_RoomNum").GetComponent<UILabel>().text = obj3.roomnum;
+			this._panelDetailRecordVriSuf.Find("RoomInfo/Lab_GameType").GetComponent<UILabel>().text = this.createProxy.GetGameName(obj3.gameid) + "（" + obj3.gamecount + "/" + obj3.part_num + "局）";
+			this._panelDetailRecordVriSuf.Find("RoomInfo/Lab_Time").GetComponent<UILabel>().text = this.Prog_changeTimeFormat(obj3.game_time);
+			num2 = 0;
+			while (num2 < num)
+			{
+				this.goTempVriSuf = UnityEngine.Object.Instantiate<GameObject>(this.goDetailItemVriSuf);
+				// The row name is the round index, which Prog_openShare and Prog_openReplay parse
+				// back.
+				this.goTempVriSuf.name = string.Empty + num2;
+				this.goTempVriSuf.transform.parent = obj2.transform.Find("Grid");
+				this.goTempVriSuf.transform.localPosition = Vector3.zero;
+				this.goTempVriSuf.transform.localScale = Vector3.one;
+				this.goTempVriSuf.gameObject.SetActive(true);
+				this.goTempVriSuf.transform.Find("GlassMask").GetComponent<UIDragScrollView>().scrollView = scrollView;
+				obj4 = this.goTempVriSuf.transform.Find("Btn_Share").gameObject;
+				EffectButtonEvent.Get(obj4).SetTarget(obj4);
+				EffectButtonEvent.Get(obj4).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_openShare));
+				if (obj3.gameid.Equals("lrmj"))
+				{
+					obj4.gameObject.SetActive(false);
+				}
+				obj4.gameObject.SetActive(false);
+				obj4 = this.goTempVriSuf.transform.Find("Btn_Replay").gameObject;
+				EffectButtonEvent.Get(obj4).SetTarget(obj4);
+				EffectButtonEvent.Get(obj4).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_openReplay));
+				if (obj3.gameid.Equals("lrmj"))
+				{
+					obj4.gameObject.SetActive(false);
+				}
+				item = this.lDetailRecordListVriSuf[num2];
+				// The round number shown is 1-based. For example, index 0 shows as "1".
+				this.goTempVriSuf.transform.Find("Lab_Round").GetComponent<UILabel>().text = string.Empty + (num2 + 1);
+				this.goTempVriSuf.transform.Find("Lab_ReplayCode").GetComponent<UILabel>().text = string.Empty + item.part_reconum;
+				this.goTempVriSuf.transform.Find("Lab_ReplayCode/Lab_2").GetComponent<UILabel>().text = "回放码：";
+				if (obj3.gameid.Equals("lrmj"))
+				{
+					this.goTempVriSuf.transform.Find("Lab_ReplayCode").gameObject.SetActive(false);
+				}
+				num3 = obj3.site_count;
+				num4 = 0;
+				while (num4 < 5)
+				{
+					this.goTempVriSuf.transform.Find("Player" + num4).gameObject.SetActive(false);
+					num4++;
+				}
+				num5 = 0;
+				while (num5 < num3)
+				{
+					this.goTempVriSuf.transform.Find("Player" + num5).gameObject.SetActive(true);
+					this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Name").GetComponent<UILabel>().text = obj3.player_uname[num5];
+					this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_PlayerId").GetComponent<UILabel>().text = "ID:" + obj3.player_uid[num5];
+					this.Prog_SetWxHeadIcon(this.goTempVriSuf.transform.Find("Player" + num5 + "/HeadIcon/headimg").gameObject, obj3.player_image[num5]);
+					if (item.part_score[num5] > 0)
+					{
+						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").gameObject.SetActive(true);
+						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").GetComponent<UILabel>().text = "[6EF047]+" + RALREVANUnitConvert.GetPlayBackFloatString(item.part_score[num5]);
+					}
+					else if (item.part_score[num5] == 0)
+					{
+						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").gameObject.SetActive(true);
+						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").GetComponent<UILabel>().text = "[FFFFFF]" + RALREVANUnitConvert.GetPlayBackFloatString(item.part_score[num5]);
+					}
+					else
+					{
+						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").gameObject.SetActive(true);
+						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").GetComponent<UILabel>().text = "[FF8E8E]" + RALREVANUnitConvert.GetPlayBackFloatString(item.part_score[num5]);
+					}
+					num5++;
+				}
+				view = this.goTempVriSuf.transform.Find("bg").GetComponent<UIDragScrollView>();
+				// Adds a drag component to the row background when it is missing, so dragging on
+				// the background also scrolls the list.
+				if (view == null)
+				{
+					view = this.goTempVriSuf.transform.Find("bg").gameObject.AddComponent<UIDragScrollView>();
+				}
+				view.scrollView = obj2.GetComponent<UIScrollView>();
+				num2++;
+			}
+			// Registers the back handler with the input manager each time the details are built.
+			RALREVANInputMng.instance.Add(this._btnBackVriSuf.gameObject, new Action<GameObject>(this.Prog_Back));
+			obj2.SetActive(true);
+		}
+
+		private void Prog_InitLook()
+		{
+			int num;
+			Transform transform;
+			GameObject obj2;
+			this._panel_LookVriSuf.Find("Lab_Title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130248");
+			this._panel_LookVriSuf.transform.Find("keyCode/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130249");
+			this.uilVideoCodeVriSuf = this._panel_LookVriSuf.Find("keyCode/Label_ReplayCode").GetComponent<UILabel>();
+			num = 0;
+			// Exactly the first twelve children of keyboard are wired up. Names other than
+			// keycode0 to keycode9, Btn_delete and Btn_reinput are ignored by the handler.
+			while (num < 0xc)
+			{
+				transform = this._panel_LookVriSuf.Find("keyboard").GetChild(num);
+				UIEventListener.Get(transform.gameObject).onClick = new UIEventListener.VoidDelegate(this.Prog_KeyCodeBtnEvent);
+				num++;
+			}
+			obj2 = this._panel_LookVriSuf.transform.Find("keyCode/Btn_Replay").gameObject;
+			EffectButtonEvent.Get(obj2).SetTarget(obj2);
+			EffectButtonEvent.Get(obj2).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_LookReplay));
+			obj2 = this._panel_LookVriSuf.transform.Find("BtnClose").gameObject;
+			EffectButtonEvent.Get(obj2).SetTarget(obj2);
+			EffectButtonEvent.Get(obj2).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_closeLook));
+			RALREVANInputMng.instance.Add(obj2.gameObject, new Action<GameObject>(this.Prog_closeLook));
+			// Removing the handler before adding it keeps one subscription, because this method
+			// runs on every open of the code panel.
+			UIEventListener.Get(this._panel_LookVriSuf.transform.Find("keyCode/Input").gameObject).onSelect -= new UIEventListener.BoolDelegate(this.Prog_SelectInput);
+			UIEventListener.Get(this._panel_LookVriSuf.transform.Find("keyCode/Input").gameObject).onSelect += new UIEventListener.BoolDelegate(this.Prog_SelectInput);
+			this._panel_LookVriSuf.transform.Find("keyCode/Input").GetComponent<UIInput>().value = string.Empty;
+			this.uilVideoCodeVriSuf.transform.parent.Find("Label").gameObject.SetActive(true);
+			// Input is capped at 10 characters, the same limit Prog_InputKeyCodeNum applies to the
+			// label.
+			this._panel_LookVriSuf.transform.Find("keyCode/Input").GetComponent<UIInput>().characterLimit = 10;
+		}
+
+		private void Prog_KeyCodeBtnEvent(GameObject go)
+		{
+			string name = go.transform.name;
+			// The eighth character is taken from every button name before the name is checked. For
+			// "keycode5" it gives "5". Any wired button whose name is shorter than 8 characters
+			// throws here.
+			string num = name.Substring(7, 1);
+			string str2 = name;
+			if (str2 != null)
+			{
+				if (!(str2 == "keycode0") && !(str2 == "keycode1") && !(str2 == "keycode2") && !(str2 == "keycode3") && !(str2 == "keycode4") && !(str2 == "keycode5") && !(str2 == "keycode6") && !(str2 == "keycode7") && !(str2 == "keycode8") && !(str2 == "keycode9"))
+				{
+					if (str2 == "Btn_delete")
+					{
+						this.Prog_InputKeyCodeDelete();
+					}
+					else if (str2 == "Btn_reinput")
+					{
+						this.Prog_InputKeyCodeReinput();
+					}
+				}
+				else
+				{
+					this.Prog_InputKeyCodeNum(num);
+				}
+			}
+		}
+
+		private void Prog_InputKeyCodeNum(string num)
+		{
+			// Further digits are ignored once the code reaches 10 characters. The hidden UIInput
+			// mirrors the label text.
+			if (this.uilVideoCodeVriSuf.text.Length != 10)
+			{
+				this.uilVideoCodeVriSuf.text = this.uilVideoCodeVriSuf.text + num;
+				this._panel_LookVriSuf.transform.Find("keyCode/Input").GetComponent<UIInput>().value = this.uilVideoCodeVriSuf.text;
+				if (this.uilVideoCodeVriSuf.text.Length > 0)
+				{
+					// Hides the placeholder label once at least one digit has been typed.
+					this.uilVideoCodeVriSuf.transform.parent.Find("Label").gameObject.SetActive(false);
+				}
+			}
+		}
+
+		private void Prog_InputKeyCodeDelete()
+		{
+			if (this.uilVideoCodeVriSuf.text.Length > 0)
+			{
+				this.uilVideoCodeVriSuf.text = this.uilVideoCodeVriSuf.text.Substring(0, this.uilVideoCodeVriSuf.text.Length - 1);
+				this._panel_LookVriSuf.transform.Find("keyCode/Input").GetComponent<UIInput>().value = this.uilVideoCodeVriSuf.text;
+				if (this.uilVideoCodeVriSuf.text.Length == 0)
+				{
+					// Shows the placeholder again when the last digit is removed.
+					this.uilVideoCodeVriSuf.transform.parent.Find("Label").gameObject.SetActive(true);
+				}
+			}
+		}
+
+		private void Prog_InputKeyCodeReinput()
+		{
+			this.uilVideoCodeVriSuf.text = string.Empty;
+			this.uilVideoCodeVriSuf.transform.parent.Find("Label").gameObject.SetActive(true);
+			this._panel_LookVriSuf.transform.Find("keyCode/Input").GetComponent<UIInput>().value = this.uilVideoCodeVriSuf.text;
+		}
+
+		private void Prog_ShareToWX(GameObject go)
+		{
+			string str2;
+			string str3;
+			if (!this.Prog_isCanShare())
+			{
+				RALREVANAlertInfo data = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350082"), RALREVANTextManager.Instance.GetByID("350083"), RALREVANTextManager.Instance.GetByID("350084"));
+				GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", data);
+			}
+			else
+			{
+				string str5;
+				Texture2D tex = (Texture2D) RALREVANShareIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("share_10");
+				GameRoom curGameRoom = GameClient.GetCurGameRoom();
+				string str = string.Empty;
+				string tg_code = FriendYhCode.tg_code;
+				RALREVANAssetsManager.Asset asset = RALREVANAssetsManager.Instance.SvrConfig[100100037u];
+				str2 = asset.url;
+				str3 = str2 + "room=" + tg_code;
+				str5 = string.Empty;
+				object[] args = new object[] { tg_code };
+				str = RALREVANTextManager.Instance.GetByID("350058", args);
+				str5 = RALREVANTextManager.Instance.GetByID("350059");
+				RALREVANShareWxData data2 = new RALREVANShareWxData(str, str3, str5, tex.EncodeToJPG());
+				GameFacade.Instance.SendNotification("opensharecodetofriend", data2);
+			}
+		}
+
+		private bool Prog_isCanShare()
+		{
+			return false;
+		}
+
+		private void Prog_CopyCode(GameObject go)
+		{
+			if (!this.Prog_isCanShare())
+			{
+				RALREVANAlertInfo data = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350082"), RALREVANTextManager.Instance.GetByID("350083"), RALREVANTextManager.Instance.GetByID("350084"));
+				GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", data);
+			}
+			else
+			{
+				string str = this.lDetailRecordListVriSuf[this.iDetailRecordIndexVriSuf].part_reconum;
+				// The code is stored under the "replay code" key and also placed on the system
+				// clipboard.
+				PlayerPrefs.SetString("replay code", str);
+				PlayerPrefs.Save();
+				GUIUtility.systemCopyBuffer = str;
+			}
+		}
+
+		private void Prog_LookReplay(GameObject go)
+		{
+			// Nothing happens on an empty code.
+			if (!string.IsNullOrEmpty(this.uilVideoCodeVriSuf.text))
+			{
+				this.Prog_startGetGameRecordVideo(this.uilVideoCodeVriSuf.text);
+			}
+		}
+
+		public void Prog_startGetGameRecordVideo(string videoCode)
+		{
+			int num;
+			RALREVANRoomPController controller;
+			if (!string.IsNullOrEmpty(videoCode))
+			{
+				// The mask and the loading indicator are shown under the same key string.
+				SSWYUIMask.InstanceVriSuf.Prog_Lock("RecordMediatorshow record by video code", 0x63);
+				SSWYUILoading.InstanceVriSuf.Prog_Show("RecordMediatorshow record by video code");
+				num = FrdGameRecList.StartGetGameRecPartVideo(videoCode);
+				// State 3 goes with a replay code in sVideoCode. The login runs only when
+				// StartGetGameRecPartVideo returns a positive value.
+				RALREVANRoomPController.iReconnectFriendHallStateVriSuf = 3;
+				RALREVANRoomPController.sVideoCodeVriSuf = videoCode;
+				if (num > 0)
+				{
+					controller = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
+					controller.Prog_LoginFriendRoomHall();
+				}
+			}
+		}
+
+		private void Prog_SelectInput(GameObject go, bool state)
+		{
+			// While the input field is selected the placeholder stays hidden. On deselect, the
+			// placeholder is shown only if the label is empty.
+			if (!state)
+			{
+				if (string.IsNullOrEmpty(this._panel_LookVriSuf.transform.Find("keyCode/Label_ReplayCode").GetComponent<UILabel>().text))
+				{
+					this._panel_LookVriSuf.transform.Find("keyCode/Label").gameObject.SetActive(true);
+				}
+				else
+				{
+					this._panel_LookVriSuf.transform.Find("keyCode/Label").gameObject.SetActive(false);
+				}
+			}
+			else
+			{
+				this._panel_LookVriSuf.transform.Find("keyCode/Label").gameObject.SetActive(false);
+			}
+		}
+	}
+}

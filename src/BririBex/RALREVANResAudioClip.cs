@@ -1,0 +1,113 @@
+namespace BririBex
+{
+    /// <summary>
+    /// An audio clip loaded from a downloadable bundle. The asset is named by the resource ID.
+    /// </summary>
+    public class RALREVANResAudioClip : RALREVANAbstractDownloadableResources
+    {
+        public UnityEngine.AudioClip _audioClipVriSuf;
+        private string _urlVriSuf;
+        private int _versionVriSuf;
+        private bool _isCachedVriSuf;
+        private bool _isStaticVriSuf;
+        public bool IsStaticVriSuf
+        {
+            get
+            {
+                return this._isStaticVriSuf;
+            }
+        }
+        public RALREVANResAudioClip(int id, string name, string path, int version)
+            : base(id, name)
+        {
+            this.ID = id;
+            this.Name = name;
+            this._urlVriSuf = path;
+            this._versionVriSuf = version;
+            // The cache is checked against the full URL, built from the base path and the relative
+            // path, at the given version.
+            this._isCachedVriSuf = RALREVANCachingMng.IsVersionCached(RALREVANEntry.getpath + this._urlVriSuf, version);
+        }
+        protected override void Prog_Init()
+        {
+            this._downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, this.Name, this._urlVriSuf, this._versionVriSuf, UnityEngine.ThreadPriority.Low, null);
+        }
+        protected override void Prog_ReInit()
+        {
+            this.Prog_LoadClip();
+        }
+        protected override void Prog_PostProcess()
+        {
+            this.Prog_LoadClip();
+        }
+        private void Prog_LoadClip()
+        {
+            // Loads the clip only once, then signals completion by name. Failures are swallowed,
+            // so _finish may never fire.
+            try
+            {
+                if (this._audioClipVriSuf == null)
+                {
+                    this._audioClipVriSuf = this._downloader.GetAssetBundle().LoadAsset(this.ID.ToString()) as UnityEngine.AudioClip;
+                }
+                if (this._finish != null)
+                    this._finish(this.Name);
+            }
+            catch
+            {
+            }
+        }
+        /// <summary>
+        /// If val is true, assets are destroyed even while the download is still running. Once the
+        /// download is done, the bundle is unloaded, along with its loaded assets if val is true,
+        /// and unused assets are released.
+        /// </summary>
+        public void Unload(bool val)
+        {
+            if (this._downloader == null)
+                return;
+            if (!this._downloader.IsDone())
+            {
+                if (val)
+                {
+                    this._downloader.DestroyAssets();
+                }
+                return;
+            }
+            try
+            {
+                this._downloader.Unload(val);
+            }
+            catch
+            {
+            }
+            if (val)
+                this.Clear();
+            UnityEngine.Resources.UnloadUnusedAssets();
+        }
+        public void Prog_PlayBKSoundStart(bool isloop = true)
+        {
+            RALREVANUnitySound.Prog_AudioPlayBkSound(this._audioClipVriSuf, isloop);
+        }
+        public void Prog_StopBKSound()
+        {
+            RALREVANUnitySound.Prog_AudioStopBkSound();
+        }
+        public void Prog_PlayBKSoundPause()
+        {
+            RALREVANUnitySound.Prog_AudioPauseBkSound();
+        }
+        public void Prog_PlaySoundStart(bool isloop)
+        {
+            RALREVANUnitySound.Prog_AudioPlaySound(this._audioClipVriSuf, isloop);
+        }
+        public void Prog_PlaySoundStop()
+        {
+            RALREVANUnitySound.Prog_AudioPlayStop(this._audioClipVriSuf);
+        }
+        public void Prog_PlaySoundPause()
+        {
+            RALREVANUnitySound.Prog_AudioPlayPause(this._audioClipVriSuf);
+        }
+    }
+}

@@ -1,0 +1,68 @@
+namespace BririBex
+{
+    using UnityEngine;
+
+    public class RALREVANScoreBoardVController : RALREVANViewBase
+    {
+        private Transform _historyVriSuf;
+        private Transform _currentVriSuf;
+        private Transform _hgridVriSuf;
+        private Transform _cgridVriSuf;
+        private GameObject _itemVriSuf;
+        private UILabel _timeVriSuf;
+
+        public RALREVANScoreBoardVController(SSWYUIAsset asset) : base(asset)
+        {
+        }
+
+        //初始化
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+            // Both panels are looked up by child name; a renamed child makes Find return null and
+            // the next line throw.
+            _historyVriSuf = _view.transform.Find("HistoricalRecord");
+            _currentVriSuf = _view.transform.Find("CurrentRecord");
+            var click = _historyVriSuf.Find("CloseBtn").gameObject;
+            // Only the history panel's close button is wired, yet the handler hides both panels.
+            UIEventListener.Get(click).onClick += Prog_OnClose;
+            _hgridVriSuf = _view.transform.Find("ScrollView/UiGrid");
+            // Both grid fields resolve to the same "ScrollView/UiGrid" child.
+            _cgridVriSuf = _view.transform.Find("ScrollView/UiGrid");
+            _itemVriSuf = _view.transform.Find("ScrollView/item").gameObject;
+            _timeVriSuf = _view.transform.Find("titelbk/timeover/text").GetComponent<UILabel>();
+        }
+
+        public void Prog_ShowUI()
+        {
+            _view.SetActive(true);
+        }
+
+        private void Prog_OnClose(GameObject go)
+        {
+            // Hides only the two panels; the root view stays active, so a later SHOW reactivates
+            // the root but not these panels.
+            _historyVriSuf.gameObject.SetActive(false);
+            _currentVriSuf.gameObject.SetActive(false);
+        }
+
+        private void Prog_InitItem(Transform item)
+        {
+            UILabel id = item.Find("id").GetComponent<UILabel>();
+            UILabel rank = item.Find("watch/rank").GetComponent<UILabel>();
+            // Padding an empty string to 9 with '0' always gives "000000000", so every item gets
+            // the head icon for that same id.
+            string head = string.Empty;
+            head = head.PadLeft(9, '0');
+            Texture2D texture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(head);
+            var tt = item.Find("headicon/icon").GetComponent<UITexture>();
+            tt.mainTexture = texture;
+            // These lookups throw if the item prefab lacks any of the named children, even though
+            // the results are not used further.
+            GameObject imgcup = item.Find("cup").gameObject;
+            UILabel zscore = item.Find("score").GetComponent<UILabel>();
+            GameObject jia = item.Find("score/green").gameObject;
+            GameObject jian = item.Find("score/red").gameObject;
+        }
+    }
+}

@@ -1,0 +1,141 @@
+using PureMVC.Interfaces;
+using System;
+using System.Collections.Generic;
+
+namespace BririBex
+{
+    public class RALREVANSetAddressMController : RALREVANMediatorBase
+    {
+        public new const string NAME = "SetAddressMediator";
+        public const string LOAD = "SetAddressMediatorload";
+        public const string SHOW = "SetAddressMediatorshow";
+        public const string CLOSE = "SetAddressMediatorclose";
+        public const string HIDE = "SetAddressMediatorhide";
+        public const string DESTROY = "SetAddressMediatordestroy";
+        public const string SETBACKBTNHIDE = "SetAddressMediatorsetbackbtnhide";
+        public event Action loadFinish;
+        public event Action<bool> finish;
+
+        public RALREVANSetAddressMController() : base(NAME)
+        {
+
+        }
+
+        public override void OnRegister()
+        {
+            base.OnRegister();
+        }
+
+        public override void Prog_Init()
+        {
+            ViewComponent = new RALREVANSetAddressVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.SetAddress));
+            ViewComponent.loadFinish += Prog_LoadFinish;
+            ViewComponent.exit += Exit;
+            ViewComponent.eArea += Prog_SelectFinish;
+            ViewComponent.Prog_Show();
+
+            base.Prog_Init();
+        }
+
+        public override void OnRemove()
+        {
+            // Unsubscribing here keeps a removed mediator from receiving view callbacks;
+            // ViewComponent must still be non-null at this point.
+            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.exit -= Exit;
+            ViewComponent.eArea -= Prog_SelectFinish;
+            base.OnRemove();
+        }
+
+        protected override void Prog_LoadFinish()
+        {
+            if (loadFinish != null)
+            {
+                loadFinish();
+            }
+
+            base.Prog_LoadFinish();
+
+            //新scene 重新加 mask
+            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 14);
+        }
+
+        public override IList<string> ListNotificationInterests()
+        {
+            return new List<string>() { SHOW, LOAD, CLOSE, HIDE, SETBACKBTNHIDE, DESTROY };
+        }
+        public override void HandleNotification(INotification notification)
+        {
+            // While waiting, every notification is queued for later replay; SHOW also triggers
+            // Prog_Init first so the view exists before the queued SHOW runs.
+            if (waiting)
+            {
+                if (notification.Name.Equals(SHOW)) Prog_Init();
+
+                Prog_Enqueue(notification);
+                return;
+            }
+            switch (notification.Name)
+            {
+                case LOAD:
+                    Prog_Init();
+                    break;
+                case SHOW:
+                    ViewComponent.ShowUI();
+                    break;
+                case CLOSE:
+                    break;
+                case HIDE:
+                    Exit(true);
+                    break;
+                case DESTROY:
+                    // The null check lets DESTROY arrive after Exit has already released the view.
+                    if (ViewComponent != null)
+                    {
+                        ViewComponent.Prog_Destroy();
+                        ViewComponent = null;
+                    }
+                    break;
+                case SETBACKBTNHIDE:
+                    if (ViewComponent != null)
+                    {
+                        ViewComponent.Prog_SetBtnBackHide();
+                    }
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        public new RALREVANSetAddressVController ViewComponent
+        {
+            // The cast gives the typed view over the base field; it yields null once the view has
+            // been released.
+            get { return (RALREVANSetAddressVController)m_viewComponent; }
+            set { m_viewComponent = value; }
+        }
+
+        void Exit(bool success)
+        {
+            // Unlock must use the same NAME key passed to Prog_Lock, otherwise the interface stays
+            // locked after the screen closes.
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            ViewComponent.Prog_Destroy();
+            ViewComponent = null;
+
+            if (finish != null)
+            {
+                finish(success);
+                // Handlers are cleared after one call, so finish fires at most once per
+                // subscription even if Exit runs again.
+                finish = null;
+            }
+        }
+
+        void Prog_SelectFinish(string id)
+        {
+            // The chosen area id is not forwarded; listeners only learn that a choice was made.
+            SendNotification("set address");
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+using ElteNo.CBase;
+using ElteNo.GameHall;
+using ElteNo.GameHall.Net.Event;
+using ElteNo.Entity.Dto;
+using TordaTia;
+using PureMVC.Interfaces;
+using Msg.ClientMessage;
+using PureMVC.Patterns;
+
+namespace BririBex
+{
+	public class RALREVANSetChatVoiceEnableCController : SimpleCommand
+	{
+		RALREVANChatPController chatProxy;
+		public RALREVANSetChatVoiceEnableCController()
+		{
+			chatProxy = (RALREVANChatPController)GameFacade.Instance.RetrieveProxy("Chatproxy");
+		}
+		public override void Execute(INotification notification)
+		{
+			if (notification.Body != null)
+			{
+				RALREVANChatPack pack = (RALREVANChatPack)notification.Body;
+				if (!chatProxy.CanplayVoiceVriSuf.ContainsKey(pack.userId))
+				{
+					chatProxy.CanplayVoiceVriSuf.Add(pack.userId, pack.canPlayVoice);
+				}
+				else
+				{
+					chatProxy.CanplayVoiceVriSuf[pack.userId] = pack.canPlayVoice;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,62 @@
+using PureMVC.Patterns;
+using PureMVC.Interfaces;
+using XLua;
+
+namespace BririBex
+{
+    /// <summary>
+    /// PureMVC command that shows or hides the store lock and loading indicator. The notification
+    /// body carries the request as a RALREVANStoreLoadingUi.
+    /// </summary>
+    [Hotfix]
+    public class RALREVANSetOpenSdkLodingCController : SimpleCommand
+    {
+        // Init this instance.
+
+        /// <summary>
+        /// Init this instance.
+        /// </summary>
+        /// <description>
+        /// 构造函数，初始化
+        /// </description>
+        public RALREVANSetOpenSdkLodingCController()
+        {
+
+        }
+
+        // Execute the specified notification.
+        public override void Execute(INotification notification)
+        {
+            // A body of any other type, or a null body, makes the cast return null, so the
+            // notification is silently ignored.
+            RALREVANStoreLoadingUi loadingUi = notification.Body as RALREVANStoreLoadingUi;
+            if (loadingUi != null)
+                SetOpenSdkLoadingOrNot(loadingUi);
+        }
+
+        // Sets the open sdk loading or not.
+
+        /// <summary>
+        /// Sets the open sdk loading or not.
+        /// </summary>
+        /// <param name="storeLoadingUi">Store loading ui.</param>
+        private void SetOpenSdkLoadingOrNot(RALREVANStoreLoadingUi storeLoadingUi)
+        {
+            // Show and hide use the same lock name, so a hide request must carry the name the show
+            // used. Depth is read only when showing.
+            if (storeLoadingUi.IsShowloadingVriSuf)
+            {
+                // Locking the screen comes before the indicator is shown, and unlocking comes
+                // before it is hidden. Both instances are reached through their singletons and are
+                // assumed to exist by the time a request arrives.
+                SSWYUIMask.InstanceVriSuf.Prog_Lock(storeLoadingUi.LockNameVriSuf, storeLoadingUi.DepthVriSuf);
+                SSWYUILoading.InstanceVriSuf.Prog_Show(storeLoadingUi.LockNameVriSuf);
+            }
+            else
+            {
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock(storeLoadingUi.LockNameVriSuf);
+                SSWYUILoading.InstanceVriSuf.Prog_Hide(storeLoadingUi.LockNameVriSuf);
+            }
+        }
+    }
+}

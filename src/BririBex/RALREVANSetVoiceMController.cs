@@ -1,0 +1,217 @@
+using System.Collections.Generic;
+using PureMVC.Core;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using System;
+using UnityEngine;
+using ElteNo;
+
+namespace BririBex
+{
+    /// <summary>
+    /// Mediator for the sound settings screen. Each toggle applies its change to the audio manager
+    /// at once and writes it to PlayerPrefs under keys prefixed with NAME.
+    /// </summary>
+    public class RALREVANSetVoiceMController : RALREVANMediatorBase
+    {
+        public new const string NAME = "SetVoiceMediator";
+        public const string LOAD = NAME + "load";
+        public const string SHOW = NAME + "show";
+        public const string CLOSE = NAME + "close";
+        public const string HIDE = NAME + "hide";
+        public const string DESTROY = NAME + "destroy";
+
+        public event Action loadFinish;
+
+        public RALREVANSetVoiceMController() : base(NAME)
+        {
+
+        }
+
+        public override void OnRegister()
+        {
+            base.OnRegister();
+
+        }
+
+        public override void Prog_Init()
+        {
+            ViewComponent = new RALREVANSetVoiceVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.SetVoice));
+            ViewComponent.loadFinish += Prog_LoadFinish;
+            ViewComponent.exit += Prog_Exit;
+            ViewComponent.exitcenter += Prog_ExitCenter;
+            ViewComponent.confirm += Prog_Confirm;
+            ViewComponent.effectevent += Prog_SetEffect;
+            ViewComponent.vibrationevent += Prog_SetVibration;
+            ViewComponent.musicevent += Prog_SetBackground;
+            ViewComponent.Prog_Show();
+            // The view's events are subscribed before Prog_Show, so a load that finishes
+            // immediately still raises loadFinish.
+            base.Prog_Init();
+        }
+
+        public override void OnRemove()
+        {
+            // Only three of the seven view handlers are removed here. If Prog_Exit or DESTROY has
+            // already cleared the view, ViewComponent is null at this point.
+            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.exit -= Prog_Exit;
+            ViewComponent.confirm -= Prog_Confirm;
+            base.OnRemove();
+        }
+
+        protected override void Prog_LoadFinish()
+        {
+            // Raises this mediator's own loadFinish event before the base class handling runs.
+            if (loadFinish != null)
+                loadFinish();
+            base.Prog_LoadFinish();
+        }
+
+        public override IList<string> ListNotificationInterests()
+        {
+            var notifications = new List<string>
+            {
+                SHOW,
+                LOAD,
+                CLOSE,
+                HIDE,
+                DESTROY
+
+            };
+            return notifications;
+        }
+
+        public override void HandleNotification(INotification notification)
+        {
+            // While loading, notifications are queued. A SHOW also starts building the view.
+            if (waiting)
+            {
+                if (notification.Name.Equals(SHOW))
+                {
+                    Prog_Init();
+                }
+                Prog_Enqueue(notification);
+                return;
+            }
+            switch (notification.Name)
+            {
+                case LOAD:
+                    Prog_Init();
+                    break;
+                case SHOW:
+                    ViewComponent.ShowUI();
+                    break;
+                case CLOSE:
+                    break;
+                case HIDE:
+                    Prog_Exit();
+                    break;
+                case DESTROY:
+                    // DESTROY tears down the view without releasing the mask lock, unlike HIDE,
+                    // which goes through Prog_Exit.
+                    if (ViewComponent != null)
+                    {
+                        ViewComponent.Prog_Destroy();
+                        ViewComponent = null;
+                    }
+                    break;
+            }
+        }
+
+        public new RALREVANSetVoiceVController ViewComponent
+        {
+            get { return (RALREVANSetVoiceVController)m_viewComponent; }
+            set { m_viewComponent = value; }
+        }
+
+        /// <summary>
+        /// Releases the mask lock taken under NAME, then hides and destroys the view. Each call
+        /// needs a live view.
+        /// </summary>
+        private void Prog_Exit()
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            ViewComponent.Prog_Hide();
+            ViewComponent.Prog_Destroy();
+            ViewComponent = null;
+        }
+
+        private void Prog_ExitCenter()
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            ViewComponent.Prog_Hide();
+            ViewComponent.Prog_Destroy();
+            ViewComponent = null;
+
+            // Same teardown as Prog_Exit, followed by a notification to CommonLobbyMediator.
+            SendNotification("CommonLobbyMediatoropen set");
+        }
+
+
+        private void Prog_Confirm(float bg, float effect)
+        {
+            // Applies both volumes and stores them, but does not call PlayerPrefs.Save. The values
+            // are written to disk later by PlayerPrefs itself or by a later Save.
+            RALREVANAudioClipManager.Instance.SetSoundVal(effect);
+            RALREVANAudioClipManager.Instance.SetBKSoundVal(bg);
+            // Key names are NAME plus "bg", "effect" or "vibration". Anything that reads these
+            // settings must build the same strings.
+            PlayerPrefs.SetFloat(NAME + "bg", bg);
+            PlayerPrefs.SetFloat(NAME + "effect", effect);
+            Prog_Exit();
+        }
+
+        /// <summary>
+        /// Music is either fully on (1) or fully off (0). Save is called immediately, so the choice
+        /// survives a crash.
+        /// </summary>
+        private void Prog_SetBackground(bool open)
+        {
+            if (open)
+            {
+                RALREVANAudioClipManager.Instance.SetBKSoundVal(1f);
+                PlayerPrefs.SetFloat(NAME + "bg", 1.0f);
+
+            }
+            else
+            {
+                RALREVANAudioClipManager.Instance.SetBKSoundVal(0);
+                PlayerPrefs.SetFloat(NAME + "bg", 0f);
+            }
+            PlayerPrefs.Save();
+        }
+
+        private void Prog_SetVibration(bool open)
+        {
+            if (open)
+            {
+                RALREVANAudioClipManager.Instance.SetVibrateVal(open);
+                // Vibration is stored as a float, 1 for on and 0 for off, to match the other
+                // settings.
+                PlayerPrefs.SetFloat(NAME + "vibration", 1f);
+            }
+            else
+            {
+                RALREVANAudioClipManager.Instance.SetVibrateVal(open);
+                PlayerPrefs.SetFloat(NAME + "vibration", 0f);
+            }
+            PlayerPrefs.Save();
+        }
+
+        private void Prog_SetEffect(bool open)
+        {
+            if (open)
+            {
+                RALREVANAudioClipManager.Instance.SetSoundVal(1f);
+                PlayerPrefs.SetFloat(NAME + "effect", 1f);
+            }
+            else
+            {
+                RALREVANAudioClipManager.Instance.SetSoundVal(0f);
+                PlayerPrefs.SetFloat(NAME + "effect", 0f);
+            }
+            PlayerPrefs.Save();
+        }
+    }
+}

@@ -1,0 +1,124 @@
+using UnityEngine;
+using LuaFramework;
+using System;
+using System.Collections.Generic;
+using SSHotUpdateUnity;
+
+namespace BririBex
+{
+    /// <summary>
+    /// Same flow as the card manager, driven by the share-icon list.
+    /// </summary>
+    public class RALREVANShareIconResManager
+    {
+        public Dictionary<string, RALREVANTextureResObject> _textureDicVriSuf;
+        private int _iCurrtindex;
+        private int _staticCount;
+        private static RALREVANShareIconResManager _instanceVriSuf;
+        private Action<bool> _finish;
+        public event Action<bool> finishVriSuf
+        {
+            add { _finish += value; }
+            remove { _finish -= value; }
+        }
+        public RALREVANShareIconResManager()
+        {
+            _textureDicVriSuf = new Dictionary<string, RALREVANTextureResObject>();
+        }
+
+        public static RALREVANShareIconResManager InstanceVriSuf
+        {
+            get
+            {
+                if (_instanceVriSuf == null)
+                {
+                    _instanceVriSuf = new RALREVANShareIconResManager();
+                }
+                return _instanceVriSuf;
+            }
+        }
+
+
+        //更新texture资源
+        public void Prog_StartLoading(Action<bool> callBack)
+        {
+            // Replaces any handler added through finishVriSuf for this run.
+            _finish = callBack;
+            _iCurrtindex = 0;
+            // Blocks the download manager while every entry is queued, then releases them
+            // together.
+            RALREVANDownloadManager.instance.block = true;
+            foreach (RALREVANTextureResObject texture in _textureDicVriSuf.Values)
+            {
+                texture.StartDownload(Prog_TextureResLoadFinish);
+            }
+            RALREVANDownloadManager.instance.block = false;
+        }
+
+        private void Prog_TextureResLoadFinish(string name)
+        {
+            _iCurrtindex += 1;
+            // The count is compared with the entries from the last Prog_Init. An empty list never
+            // reports completion.
+            if (_iCurrtindex == _staticCount && _finish != null)
+            {
+                _finish(true);
+            }
+        }
+
+        /// <summary>
+        /// 初始化配置
+        /// </summary>
+        public List<RALREVANUpdateAsset> Prog_Init()
+        {
+            // Clears the previous entries and count before the list is read again.
+            _textureDicVriSuf.Clear();
+            _staticCount = 0;
+
+            List<RALREVANUpdateAsset> updateinfo = new List<RALREVANUpdateAsset>();
+            List<string> temp = RALREVANConfigManager.instance.Parse(RALREVANConfigManager.ConfigLib.shareiconlist);
+            foreach (var item in temp)
+            {
+                // Fields are id, path, name, version, prepare flag. A short line or a non-numeric
+                // field throws.
+                string[] splitstr = item.Split(',');
+                int Id = Convert.ToInt32(splitstr[0]);
+                string name = splitstr[2];
+                _staticCount += 1;
+                string path = splitstr[1].Trim();
+                int ver = Convert.ToInt32(splitstr[3]);
+                int prepareUpdate = Convert.ToInt32(splitstr[4]);
+                RALREVANTextureResObject texture = new RALREVANTextureResObject(Id, name, RALREVANEntry.getpath + path, ver);
+                // A repeated name throws an ArgumentException and leaves the table half filled.
+                _textureDicVriSuf.Add(name + "", texture);
+                if (RALREVANCachingMng.nUpdateVersion(RALREVANEntry.getpath + path, ver))
+                {
+                    // At most one stale entry is reported, which only tells the caller an update
+                    // is needed.
+                    if (updateinfo.Count == 0)
+                    {
+                        updateinfo.Add(new RALREVANUpdateAsset(0, RALREVANEntry.getpath + path, ver, name, prepareUpdate));
+                    }
+                }
+            }
+            return updateinfo;
+        }
+
+        /// <summary>
+        /// 根据name获取texture
+        /// </summary>
+        /// <param name="name"></param>
+        /// <returns></returns>
+        public Texture Prog_GetCurTextureByName(string name)
+        {
+            Debug.Log("texture :" + name);
+            Texture res = null;
+            // Null when the name is unknown or the texture is not loaded yet.
+            if (_textureDicVriSuf != null && _textureDicVriSuf.Count > 0 && _textureDicVriSuf.ContainsKey(name))
+            {
+                res = _textureDicVriSuf[name]._textureVriSuf;
+            }
+            return res;
+        }
+    }
+}

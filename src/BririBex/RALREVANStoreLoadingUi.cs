@@ -1,0 +1,93 @@
+using XLua;
+
+namespace BririBex
+{
+    /// <summary>
+    /// Request object sent as the body of the loading command. It picks show or hide, the lock name
+    /// that pairs the two calls, and the depth used only when showing.
+    /// </summary>
+    [Hotfix]
+    public class RALREVANStoreLoadingUi
+    {
+        // The is showloading vri suf.
+        private bool _isShowloadingVriSuf;
+
+        // The name of the lock vri suf.
+        private string _lockNameVriSuf;
+
+        // The depth vri suf.
+        private int _depthVriSuf;
+
+        // Init the specified isshow, name and depth.
+
+        /// <summary>
+        /// Init the specified isshow, name and depth.
+        /// </summary>
+        /// <description>
+        /// 构造函数，带3个参数，初始化
+        /// </description>
+        /// <param name="isshow">If set to <c>true</c> isshow.</param>
+        /// <param name="name">Name.</param>
+        /// <param name="depth">Depth.</param>
+        public RALREVANStoreLoadingUi(bool isshow, string name, int depth)
+        {
+            // The empty default is overwritten on the next lines, so a null name is stored as null
+            // and is passed on as the lock name.
+            _lockNameVriSuf = string.Empty;
+            _isShowloadingVriSuf = isshow;
+            _lockNameVriSuf = name;
+            _depthVriSuf = depth;
+        }
+
+        // Gets the is showloading vri suf.
+        // Sets the is showloading vri suf.
+
+        /// <summary>
+        /// Gets a value indicating whether this <see cref="BririBex.RALREVANStoreLoadingUi"/> is showloading vri suf.
+        /// </summary>
+        /// <value><c>true</c> if is showloading vri suf; otherwise, <c>false</c>.</value>
+        public bool IsShowloadingVriSuf
+        {
+            get {
+                return _isShowloadingVriSuf;
+            }
+            set {
+                _isShowloadingVriSuf = value;
+            }
+        }
+
+        // Gets the name of the lock vri suf.
+        // Sets the name of the lock vri suf.
+
+        /// <summary>
+        /// Gets the name of the lock vri suf.
+        /// </summary>
+        /// <value>The name of the lock vri suf.</value>
+        public string LockNameVriSuf
+        {
+            get {
+                return _lockNameVriSuf;
+            }
+            set {
+                _lockNameVriSuf = value;
+            }
+        }
+
+        // Gets the depth vri suf.
+        // Sets the depth vri suf.
+
+        /// <summary>
+        /// Gets the depth vri suf.
+        /// </summary>
+        /// <value>The depth vri suf.</value>
+        public int DepthVriSuf
+        {
+            get {
+                return _depthVriSuf;
+            }
+            set {
+                _depthVriSuf = value;
+            }
+        }
+    }
+}

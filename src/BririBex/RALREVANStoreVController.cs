@@ -1,0 +1,1652 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using ElteNo.CBase;
+
+namespace BririBex {
+	internal class RALREVANStoreVController : RALREVANViewBase {
+		public delegate void Submit(GameObject go);
+		public Action<GameObject> backToCzNetPanelVriSuf;
+		public Action<GameObject> backFromCardInputViewVriSuf;
+		public Action<GameObject> backFromCardPageViewVriSuf;
+		private bool _isInitVriSuf = false;
+		public bool isFromDapibaVriSuf = false;
+		private Transform BottomVriSuf;
+		private Transform TopVriSuf;
+		private Transform TopRightVriSuf;
+		private Transform tableBoxVriSuf;
+		private Transform cz_netpageVriSuf;
+		private Transform cz_diamondspageVriSuf;
+		private Transform ItemNetVriSuf;
+		private Transform bg_diVriSuf;
+		private Transform cz_cardVriSuf;
+		private Transform ItemcardVriSuf;
+		private Transform cz_card_activeVriSuf;
+		private Transform Item_payBtnVriSuf;
+		private Transform _titleVriSuf;
+		private UILabel curDouVriSuf;
+		private UIToggle tab0ToggleVriSuf;
+		private UIToggle tab1ToggleVriSuf;
+		private GameObject btnExitVriSuf;
+		public List<GameObject> litemVriSuf = new List<GameObject>();
+		public List<GameObject> litemPaytypeNetVriSuf = new List<GameObject>();
+		public List<GameObject> litemDapai8VriSuf = new List<GameObject>();
+		public List<GameObject> litemCzCardTypeVriSuf = new List<GameObject>();
+		private Transform _ScrollBarVriSuf;
+		private Transform _btnScrollBarUpVriSuf;
+		private Transform _btnScrollDownVriSuf;
+		public int currentpageVriSuf = 1;
+		private string textTempVriSuf = string.Empty;
+        #region 微信支付二维码
+        private GameObject _qrCodePayVriSuf;
+		private GameObject _wechatPayVriSuf;
+		private GameObject _alipayVriSuf;
+		private GameObject _btnExitQrcodePayVriSuf;
+        #endregion
+        public delegate void ClosePayActiveBox();
+
+		public delegate void OnSugmitSDk(GameObject go);
+
+		public delegate void OnClickCzCardBtn(GameObject go);
+
+
+		public delegate void OnClickCzCardMoney(GameObject go);
+
+
+		public delegate void OPenCardTypePay(GameObject go);
+
+		#region vip信息
+		GameObject vipInfoObjVriSuf;
+		#endregion
+
+		GameObject btnChongzhiVriSuf;
+		GameObject btn_realcardVriSuf;
+		GameObject btn_backVriSuf;
+		GameObject btn_BindingAgentCodeVriSuf;
+		GameObject agentCodeLabelVriSuf;
+		GameObject agentCodeVriSuf;
+		public static bool isCanClickOpenSDkVriSuf = true;     //支付选项是否能点击
+
+		#region vip
+		UITexture uitextureCurrVriSuf;
+		UITexture uitextureNextVriSuf;
+		UILabel uilabelInfoVriSuf;
+		UISlider uisliderVriSuf;
+		private float scrollValue = 0.2f;
+		private GameObject curBuyOnclick;
+		#endregion
+
+		public RALREVANStoreVController(SSWYUIAsset asset)
+			: base(asset) {
+
+		}
+		public event Action<GameObject> function;
+
+		public event OnSugmitSDk onsubmitsdkVriSuf;
+
+		public event Action<bool> exitVriSuf;
+
+		public event OnClickCzCardBtn onClickCzCardBtnVriSuf;
+
+		public event OnClickCzCardMoney onClickCzCardMoneyVriSuf;
+
+		public event ClosePayActiveBox closePayActiveBoxVriSuf;
+
+		/// <summary>
+		/// This looks up every child by path and wires the buttons. The prefab must contain each
+		/// path, or Find returns null and the chained call throws.
+		/// </summary>
+		protected override void Prog_InitView() {
+			base.Prog_InitView();
+			TopVriSuf = _view.transform.Find("Top");
+			btnExitVriSuf = _view.transform.Find("btnExit").gameObject;
+			EffectButtonEvent.Get(btnExitVriSuf).SetTarget(btnExitVriSuf);
+			EffectButtonEvent.Get(btnExitVriSuf).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(btnExitVriSuf).IsPressTruePlaySound = false;
+			RALREVANInputMng.instance.Add(btnExitVriSuf, function);
+			TopRightVriSuf = _view.transform.Find("TopRight");
+			tableBoxVriSuf = _view.transform.Find("tableBox");
+			cz_netpageVriSuf = _view.transform.Find("cz_netpage");
+			cz_netpageVriSuf.gameObject.SetActive(true);
+			cz_diamondspageVriSuf = _view.transform.Find("cz_diamondspage");
+			cz_diamondspageVriSuf.gameObject.SetActive(false);
+			ItemNetVriSuf = _view.transform.Find("ItemNet");
+			Item_payBtnVriSuf = _view.transform.Find("Item_payBtn");
+			Item_payBtnVriSuf.gameObject.SetActive(false);
+			cz_cardVriSuf = _view.transform.Find("cz_card");
+			cz_cardVriSuf.gameObject.SetActive(false);
+			ItemcardVriSuf = _view.transform.Find("Itemcard");
+			ItemcardVriSuf.gameObject.SetActive(false);
+			cz_card_activeVriSuf = _view.transform.Find("cz_card_active");
+			cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().value = string.Empty;
+			cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().value = string.Empty;
+			// Both input labels get the same rectangle and are clamped, so long card numbers stay
+			// inside the field.
+			cz_card_activeVriSuf.Find("Inputnum/Label").GetComponent<UIWidget>().SetRect(277, -43, 422, 26);
+			cz_card_activeVriSuf.Find("Inputnum/Label").GetComponent<UILabel>().overflowMethod = UILabel.Overflow.ClampContent;
+			cz_card_activeVriSuf.Find("Inputpwd/Label").GetComponent<UIWidget>().SetRect(277, -43, 422, 26);
+			cz_card_activeVriSuf.Find("Inputpwd/Label").GetComponent<UILabel>().overflowMethod = UILabel.Overflow.ClampContent;
+			cz_card_activeVriSuf.gameObject.SetActive(false);
+			bg_diVriSuf = _view.transform.Find("BG/bg_di");
+			BottomVriSuf = _view.transform.Find("Bottom");
+			_titleVriSuf = _view.transform.Find("BG/title");
+			_titleVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110045");
+			_titleVriSuf.gameObject.SetActive(true);
+
+			EffectButtonEvent.Get(BottomVriSuf.Find("info/btnFlush").gameObject).SetTarget(BottomVriSuf.Find("info/btnFlush").gameObject);
+			EffectButtonEvent.Get(BottomVriSuf.Find("info/btnFlush").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(BottomVriSuf.Find("btnCallServer").gameObject).SetTarget(BottomVriSuf.Find("btnCallServer").gameObject);
+			EffectButtonEvent.Get(BottomVriSuf.Find("btnCallServer").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			tab0ToggleVriSuf = tableBoxVriSuf.Find("tab0").GetComponent<UIToggle>();
+			tab1ToggleVriSuf = tableBoxVriSuf.Find("tab1").GetComponent<UIToggle>();
+			// The tab toggles are registered in UIToggle.list and started by hand here.
+			// Prog_Destroy removes exactly these two toggles again.
+			UIToggle.list.Add(tab0ToggleVriSuf);
+			tab0ToggleVriSuf.Start();
+			UIToggle.list.Add(tab1ToggleVriSuf);
+			tab1ToggleVriSuf.Start();
+
+			UIEventListener.Get(tableBoxVriSuf.Find("tab0").gameObject).onClick += Prog_OnTabClick;
+			UIEventListener.Get(tableBoxVriSuf.Find("tab1").gameObject).onClick += Prog_OnTabClick;
+
+			RALREVANPlayerPController porxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+			curDouVriSuf = BottomVriSuf.Find("info/LableDou").GetComponent<UILabel>();
+            curDouVriSuf.text = porxy.MyInfo.MyBeanVriSuf.ToString();
+			BottomVriSuf.Find("info/TitleDou").GetComponent<UISprite>().MakePixelPerfect();
+
+			BottomVriSuf.Find("btnCallServer").gameObject.SetActive(false);
+
+			_qrCodePayVriSuf = _view.transform.Find("smzf").gameObject;
+			_qrCodePayVriSuf.SetActive(false);
+			_wechatPayVriSuf = _qrCodePayVriSuf.transform.Find("wechatpay").gameObject;
+			_alipayVriSuf = _qrCodePayVriSuf.transform.Find("Alipay").gameObject;
+
+			_btnExitQrcodePayVriSuf = _qrCodePayVriSuf.transform.Find("btnExit/btnExitQrcode").gameObject;
+			EffectButtonEvent.Get(_btnExitQrcodePayVriSuf).SetTarget(_btnExitQrcodePayVriSuf);
+			EffectButtonEvent.Get(_btnExitQrcodePayVriSuf).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(_btnExitQrcodePayVriSuf).IsPressTruePlaySound = false;
+
+			_ScrollBarVriSuf = cz_netpageVriSuf.transform.Find("Scroll Bar");
+
+			#region vip信息
+			vipInfoObjVriSuf = BottomVriSuf.transform.Find("VIPinfo").gameObject;
+			uitextureCurrVriSuf = BottomVriSuf.transform.Find("VIPinfo/VIP_current").GetComponent<UITexture>();
+			uitextureNextVriSuf = BottomVriSuf.transform.Find("VIPinfo/VIP_next").GetComponent<UITexture>();
+			uisliderVriSuf = BottomVriSuf.transform.Find("VIPinfo/Progress Bar").GetComponent<UISlider>();
+			uilabelInfoVriSuf = BottomVriSuf.transform.Find("VIPinfo/Lab_TipTable").GetComponent<UILabel>();
+			#endregion
+			Prog_UpdateCzMainTitle();
+
+			// The modal mask is locked one depth below the store panel, so it blocks input behind
+			// the store but not the store itself.
+			SSWYUIMask.InstanceVriSuf.Prog_Lock("StoreMediator", _view.GetComponent<UIPanel>().depth - 1);
+			//充值记录
+			btn_realcardVriSuf = BottomVriSuf.Find("btn_realcard").gameObject;
+			EffectButtonEvent.Get(btn_realcardVriSuf).SetTarget(btn_realcardVriSuf);
+			EffectButtonEvent.Get(btn_realcardVriSuf).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(btn_realcardVriSuf).IsPressTruePlaySound = false;
+			btn_realcardVriSuf.SetActive(false);
+
+			//返回
+			btn_backVriSuf = cz_cardVriSuf.transform.Find("btnBack").gameObject;
+			EffectButtonEvent.Get(btn_backVriSuf).SetTarget(btn_backVriSuf);
+			EffectButtonEvent.Get(btn_backVriSuf).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(btn_backVriSuf).IsPressTruePlaySound = false;
+
+			//绑定代理码
+			btn_BindingAgentCodeVriSuf = BottomVriSuf.Find("AgentCode/btn_BindingAgentCode").gameObject;
+			btn_BindingAgentCodeVriSuf.SetActive(false);
+			agentCodeLabelVriSuf = BottomVriSuf.Find("AgentCode/Lab_BindingCode").gameObject;
+			agentCodeLabelVriSuf.SetActive(false);
+			agentCodeVriSuf = BottomVriSuf.Find("AgentCode").gameObject;
+			EffectButtonEvent.Get(btn_BindingAgentCodeVriSuf).SetTarget(btn_BindingAgentCodeVriSuf);
+			EffectButtonEvent.Get(btn_BindingAgentCodeVriSuf).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+		}
+		public void ShowUI() {
+			if (_view == null) {
+				return;
+			}
+			Prog_Show();
+		}
+
+		/// <summary>
+		/// Each press moves the scroll bar by scrollValue (0.2) toward 1. After the last step the
+		/// value can go above 1, and the next press sets it back to 1.
+		/// </summary>
+		private void Prog_PressScrollBarDown(GameObject go, bool isPress) {
+			if (isPress) {
+				if (_ScrollBarVriSuf.GetComponent<UIScrollBar>().value < 1) {
+					_ScrollBarVriSuf.GetComponent<UIScrollBar>().value = _ScrollBarVriSuf.GetComponent<UIScrollBar>().value + scrollValue;
+				} else {
+					_ScrollBarVriSuf.GetComponent<UIScrollBar>().value = 1;
+				}
+			}
+		}
+		/// <summary>
+		/// This mirrors the method above, moving toward 0.
+		/// </summary>
+		private void Prog_PressScrollBarUp(GameObject go, bool isPress) {
+			if (isPress) {
+				if (_ScrollBarVriSuf.GetComponent<UIScrollBar>().value > 0) {
+					_ScrollBarVriSuf.GetComponent<UIScrollBar>().value = _ScrollBarVriSuf.GetComponent<UIScrollBar>().value - scrollValue;
+				} else {
+					_ScrollBarVriSuf.GetComponent<UIScrollBar>().value = 0;
+				}
+			}
+		}
+		/// <param name="dut">秒</param>
+		public IEnumerator Prog_UpdateEvent(int dut) {
+			while (dut != 0) {
+				yield return new WaitForSeconds(1);
+				dut--;
+				if (_view == null) {
+					dut = 0; break;
+				}
+			}
+			Prog_UpDateFlushBtnView(true);
+		}
+
+		public void Prog_UpdateFlushBtn() {
+			// The coroutine runs on Main, so it keeps going when this view's object is
+			// deactivated.
+			Main.instance.StartCoroutine(Prog_UpdateEvent(1));
+		}
+
+		/// <summary>
+		/// true turns the refresh button on. false turns it off and schedules it to come back on
+		/// one second later.
+		/// </summary>
+		public void Prog_UpDateFlushBtnView(bool isClick) {
+			if (_view == null) {
+				return;
+			}
+			if (isClick) {
+				BottomVriSuf.Find("info/btnFlush").GetComponent<Collider>().enabled = true;
+				BottomVriSuf.Find("info/btnFlush/Sprite").GetComponent<UISprite>().spriteName = "store_22";
+			} else {
+				BottomVriSuf.Find("info/btnFlush").GetComponent<Collider>().enabled = false;
+				BottomVriSuf.Find("info/btnFlush/Sprite").GetComponent<UISprite>().spriteName = "store_33";
+				Prog_UpdateFlushBtn();
+			}
+		}
+		private void Prog_OnClick(GameObject go) {
+			if (function != null) {
+				function(go);
+			}
+		}
+
+		/// <summary>
+		/// This returns 0 for exactly six ASCII digits, 1 for the wrong length, and 2 when any
+		/// character is outside '0' to '9'. Example: "12345a" returns 2 and "1234567" returns 1.
+		/// The length check runs first, so "abc" returns 1, not 2. Convert.ToByte throws
+		/// OverflowException for a character above U+00FF. A null text throws before any check.
+		/// </summary>
+		private int Prog_CheckTextFormat(string text) {
+			if (text.Length != 6) {
+				return 1;
+			}
+
+			for (int i = 0; i < text.Length; i++) {
+				byte asciiCode = Convert.ToByte(text[i]);
+				if (asciiCode < 48 || asciiCode > 57) {
+					return 2;
+				}
+			}
+
+			return 0;
+		}
+		/// <summary>
+		/// This handler removes itself from Main.updateEvent when the alert is gone or no longer
+		/// active.
+		/// </summary>
+		private void Prog_checkAlert() {
+			if (_view.transform.parent == null || _view.transform.parent.Find("alert/base") == null) {
+				Main.updateEvent -= new Action(Prog_checkAlert);
+				return;
+			}
+
+			if (!_view.transform.parent.Find("alert/base").gameObject.activeSelf) {
+				Main.updateEvent -= new Action(Prog_checkAlert);
+			}
+		}
+		private void Prog_Onpress(GameObject go, bool ispress) {
+			if (function != null && ispress) {
+				function(go);
+			}
+		}
+
+		private void Prog_OnTabClick(GameObject go) {
+			if (function != null) {
+				function(go);
+			}
+		}
+
+		private void Prog_Exit(GameObject go) {
+			if (go != null) {
+				exitVriSuf(true);
+			}
+		}
+
+		public void Prog_moveTab(int flag) {
+			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+			if (flag == 0) {
+				poxy.czTypeVriSuf = 0;
+				tab0ToggleVriSuf.value = true;
+			} else {
+				poxy.czTypeVriSuf = 1;
+				tab1ToggleVriSuf.value = true;
+			}
+		}
+
+		/// <summary>
+		/// If the store controller marks its data as stale, the list is not built now. The store is
+		/// reopened and this method runs again through the callback with the type it returns.
+		/// </summary>
+		public void Prog_showCz_netList(int type) {
+			Prog_UpdateCzMainTitle();
+			btn_realcardVriSuf.SetActive(false);
+			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+			if (poxy.isNeedUpdateDataVriSuf) {
+				poxy.isNeedUpdateDataVriSuf = false;
+				poxy.OPenStore(-1, Prog_CallBack);
+			} else {
+				if (type == 0) {
+
+					Prog_ShowVip();
+					Prog_ShowList(type);
+					poxy.iCurrentViewIndexVriSuf = 0;
+				} else {
+					Prog_CreatDiamondsList(type);
+					poxy.iCurrentViewIndexVriSuf = 1;
+				}
+			}
+
+		}
+
+		void Prog_CallBack(int type) {
+			Prog_showCz_netList(type);
+		}
+		private void Prog_CreatDiamondsList(int type) {
+			int i;
+			_titleVriSuf.gameObject.SetActive(true);
+			_titleVriSuf.GetComponent<UILabel>().text = "充值钻石";
+			BottomVriSuf.Find("info/TitleDou").GetComponent<UISprite>().spriteName = "选项卡-钻石";
+			BottomVriSuf.Find("info/TitleDou").GetComponent<UISprite>().MakePixelPerfect();
+			RALREVANPlayerPController porxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+			Prog_updateDouInstore(porxy.MyInfo.DiamonVriSuf);
+			_view.gameObject.SetActive(true);
+			Prog_moveTab(type);
+			cz_cardVriSuf.gameObject.SetActive(false);
+			cz_card_activeVriSuf.gameObject.SetActive(false);
+			cz_netpageVriSuf.gameObject.SetActive(false);
+			cz_diamondspageVriSuf.gameObject.SetActive(true);
+			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+			Dictionary<int, RALREVANItem>.ValueCollection value = poxy.diaondmItemVriSuf.Values;
+			Transform pageGird = cz_diamondspageVriSuf.Find("panel/gird");
+			Transform page = pageGird;
+			Transform cz_netpage = cz_diamondspageVriSuf;
+			// litemVriSuf is one pool shared by the bean page and the diamond page. Items are
+			// reparented onto whichever grid is being shown. If the counts match, the items are
+			// reused. An empty pool is filled. A larger pool is hidden first, and then the update
+			// pass turns the needed items back on.
+			if (litemVriSuf.Count == value.Count) {
+				Prog_updateItemList(value, page, poxy, type);
+			} else if (litemVriSuf.Count == 0) {
+				Prog_createItemList(value, page, poxy, type);
+			} else if (litemVriSuf.Count > value.Count) {
+				for (i = 0; i < litemVriSuf.Count; i++) {
+					litemVriSuf[i].SetActive(false);
+				}
+				Prog_updateItemList(value, page, poxy, type);
+			} else {
+				i = 0;
+				foreach (RALREVANItem item in value) {
+					if (i < litemVriSuf.Count) {
+						Prog_updateItemList(value, page, poxy, type);
+					} else {
+						Prog_createItemList(value, page, poxy, type);
+					}
+					i++;
+				}
+			}
+			// The scroll view, grid and panel are reset after the pool changes, so that new and
+			// reused items are laid out again from the top.
+			page.transform.parent.GetComponent<UIScrollView>().ResetPosition();
+			page.GetComponent<UIGrid>().repositionNow = true;
+			page.transform.parent.GetComponent<UIPanel>().Refresh();
+			cz_netpage.gameObject.SetActive(true);
+
+			// If a referral code is already bound, it is shown and the bind button is hidden.
+			// Otherwise the bind button is shown only when the 260032 text value is not "0" and
+			// the iOS recharge path is not in use.
+			if (FriendYhCode.yh_code != null) {
+				btn_BindingAgentCodeVriSuf.SetActive(false);
+				agentCodeLabelVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350081", FriendYhCode.yh_code);
+				agentCodeLabelVriSuf.SetActive(true);
+			} else {
+				// The iOS recharge path never shows the bind button.
+				btn_BindingAgentCodeVriSuf.SetActive(!RALREVANTextManager.Instance.GetByID("260032").Equals("0") && !RechargeItemList.Is_IOS_Cz);
+			}
+			agentCodeVriSuf.SetActive(!RALREVANTextManager.Instance.GetByID("260032").Equals("0"));
+			// A promotion code hides the whole agent-code area, whatever the lines above set.
+			if (FriendYhCode.tg_code != null) {
+				agentCodeVriSuf.SetActive(false);
+			}
+
+		}
+		private void Prog_ShowList(int type) {
+			if (!RechargeItemList.Is_IOS_Cz) {
+				btn_realcardVriSuf.SetActive(true);
+			}
+			_titleVriSuf.gameObject.SetActive(true);
+			_titleVriSuf.GetComponent<UILabel>().text = "充值快乐豆";
+			BottomVriSuf.Find("info/TitleDou").GetComponent<UISprite>().spriteName = "store_28";
+			BottomVriSuf.Find("info/TitleDou").GetComponent<UISprite>().MakePixelPerfect();
+			RALREVANPlayerPController porxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+			Prog_updateDouInstore(porxy.MyInfo.MyBeanVriSuf);
+			_view.gameObject.SetActive(true);
+			Prog_moveTab(type);
+			cz_cardVriSuf.gameObject.SetActive(false);
+			cz_card_activeVriSuf.gameObject.SetActive(false);
+			cz_netpageVriSuf.gameObject.SetActive(true);
+			cz_diamondspageVriSuf.gameObject.SetActive(false);
+			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+			Dictionary<int, RALREVANItem>.ValueCollection value = poxy.dItemVriSuf.Values;
+			Transform pageGird = cz_netpageVriSuf.Find("panel/gird");
+			Transform page = pageGird;
+			Transform cz_netpage = cz_netpageVriSuf;
+			// This is the same pool rule as the diamond list. The same GameObjects move between
+			// the two grids.
+			if (litemVriSuf.Count == value.Count) {
+				Prog_updateItemList(value, page, poxy, type);
+			} else if (litemVriSuf.Count == 0) {
+				Prog_createItemList(value, page, poxy, type);
+			} else if (litemVriSuf.Count > value.Count) {
+				for (int i = 0; i < litemVriSuf.Count; i++) {
+					litemVriSuf[i].SetActive(false);
+				}
+				Prog_updateItemList(value, page, poxy, type);
+			} else {
+				int i = 0;
+				foreach (RALREVANItem item in value) {
+					if (i < litemVriSuf.Count) {
+						Prog_updateItemList(value, page, poxy, type);
+					} else {
+						Prog_createItemList(value, page, poxy, type);
+					}
+					i++;
+				}
+			}
+			page.transform.parent.GetComponent<UIScrollView>().ResetPosition();
+			page.GetComponent<UIGrid>().repositionNow = true;
+			page.transform.parent.GetComponent<UIPanel>().Refresh();
+
+			// The page is turned off and on so that its children are enabled again after the
+			// refresh.
+			cz_netpage.gameObject.SetActive(false);
+			cz_netpage.gameObject.SetActive(true);
+
+			// The agent-code area belongs only to the diamond page.
+			agentCodeVriSuf.SetActive(false);
+		}
+
+		private void Prog_UpdateCzMainTitle() {
+			if (RechargeItemList.can_cz_diamond) {
+				tableBoxVriSuf.gameObject.SetActive(true);
+			} else {
+				_titleVriSuf.gameObject.SetActive(true);
+				tableBoxVriSuf.gameObject.SetActive(false);
+			}
+		}
+
+		/// <summary>
+		/// The items are filled in order from the pool. The pool must hold at least value.Count
+		/// items, or litemVriSuf[i] throws ArgumentOutOfRangeException.
+		/// </summary>
+		private void Prog_updateItemList(Dictionary<int, RALREVANItem>.ValueCollection value, Transform pageGird, RALREVANStorePController poxy, int type) {
+			int i = 0;
+			foreach (RALREVANItem item in value) {
+				GameObject go, ga, zuanIcon;
+				UISprite backSprite;
+				string name = string.Empty;
+				string btnsprName = string.Empty;
+				UILabel genDouLabel;
+				UILabel zengsongLable;
+				UILabel priceLabel;
+				UISprite btnSpr;
+				go = litemVriSuf[i];
+				// The item is reparented because the pool may last have been shown on the other
+				// page's grid.
+				go.transform.parent = pageGird.transform;
+				go.transform.localPosition = Vector3.zero;
+				go.transform.localScale = Vector3.one;
+				// The object is turned off and on so that Unity runs OnDisable and OnEnable again
+				// on the item's widgets after the reparent.
+				go.SetActive(false);
+				go.SetActive(true);
+				backSprite = go.GetComponent<UISprite>();
+				name = string.Empty;
+				btnsprName = string.Empty;
+				ga = go.transform.Find("dou").gameObject;
+				zuanIcon = go.transform.Find("zuan").gameObject;
+				zuanIcon.SetActive(false);
+				ga.SetActive(false);
+                if (type == 0) {
+                    name = "store_h";
+                    btnsprName = "store_20";
+                    ga.SetActive(true);
+                } else {
+                    name = "store_l";
+                    btnsprName = "store_15";
+                    zuanIcon.SetActive(true);
+                }
+				backSprite.spriteName = name;
+				genDouLabel = go.transform.Find("doubox/doulable").GetComponent<UILabel>();
+				zengsongLable = go.transform.Find("zengsongLable").GetComponent<UILabel>();
+				priceLabel = go.transform.Find("btn_cz/pricelable").GetComponent<UILabel>();
+				priceLabel.text = item.NetPriceVriSuf.ToString("￥0");
+				btnSpr = go.transform.Find("btn_cz/Sprite").GetComponent<UISprite>();
+				btnSpr.spriteName = btnsprName;
+				Transform percent_duih = go.transform.Find("percent_duihuan");
+				percent_duih.gameObject.SetActive(false);
+				UILabel percentDuiHuanLB = percent_duih.GetComponent<UILabel>();
+
+                UIEventListener.Get(go.transform.Find("btn_cz").gameObject).onClick -= Prog_OnBuyClick;
+                UIEventListener.Get(go.transform.Find("btn_cz").gameObject).onClick += Prog_OnBuyClick;
+
+                if (type == 0) {
+					genDouLabel.text = RALREVANTextManager.Instance.GetByID("110004", Prog_TarnsFormNum(item.NetCountVriSuf));
+					if (item.NetGiveVriSuf > 0) {
+						percent_duih.gameObject.SetActive(true);
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", RALREVANUnitConvert.TransformTextUnit(item.NetGiveVriSuf));
+						go.transform.Find("Label2").gameObject.SetActive(true);
+						go.transform.Find("Label2").GetComponent<UILabel>().text = item.AwardTypeVriSuf;
+						string num = item.AwardTypeVriSuf == "挑战券" ? RALREVANTextManager.Instance.GetByID("260024"):string.Empty;
+
+						go.transform.Find("Label_zengsong").GetComponent<UILabel>().text = "赠" + item.send_precentVriSuf + "%";
+						go.transform.Find("Label_zengsong").gameObject.SetActive(true);
+
+
+						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().spriteName = item.AwardTypeVriSuf;
+						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().MakePixelPerfect();
+						go.transform.Find("Spr_zengsong").gameObject.SetActive(true);
+					} else {
+						percent_duih.gameObject.SetActive(false);
+						go.transform.Find("Label2").gameObject.SetActive(false);
+						go.transform.Find("Spr_zengsong").gameObject.SetActive(false);
+
+
+						go.transform.Find("Label_zengsong").gameObject.SetActive(false);
+
+					}
+					if (item.NetczRecommend_indexVriSuf != -1) {
+
+						zengsongLable.text = RALREVANTextManager.Instance.GetByID("110005", Prog_TarnsFormNum(item.NetGiveVriSuf));
+						zengsongLable.GetComponent<UILabel>().gameObject.SetActive(item.NetGiveVriSuf != 0);
+						zengsongLable.transform.Find("Sprite").gameObject.SetActive(item.NetGiveVriSuf != 0);
+
+						// The bonus is counted along with the base amount, and the result is
+						// rounded down to a whole hundred. Example: (60000 + 6000) / 6 = 11000,
+						// which stays 11000; (12345 + 0) / 1 = 12345, which becomes 12300. This is
+						// integer division, so a package with a price of 0 throws
+						// DivideByZeroException.
+						int dh = (item.NetCountVriSuf + item.NetGiveVriSuf) / item.NetPriceVriSuf;
+						dh = dh - dh % 100;
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", RALREVANUnitConvert.TransformTextUnit(dh));
+						go.transform.Find("fire/fireIcon").gameObject.SetActive(item.NetPreferential_infoVriSuf != null && !item.NetPreferential_infoVriSuf.Equals("0"));
+						go.transform.Find("fire/lable").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110007", item.NetPreferential_infoVriSuf);
+						go.transform.Find("fire/fireIcon").GetComponent<UISprite>().MakePixelPerfect();
+						go.transform.Find("fire/lable").gameObject.SetActive(item.NetPreferential_infoVriSuf != null && !item.NetPreferential_infoVriSuf.Equals("0"));
+					} else {
+						zengsongLable.text = string.Empty;
+						zengsongLable.transform.Find("Sprite").gameObject.SetActive(false);
+
+						// With no recommendation index, the rate uses only the base amount.
+						// Example: 30000 / 3 = 10000, which stays 10000 after rounding down to a
+						// whole hundred.
+						int dh = item.NetCountVriSuf / item.NetPriceVriSuf; dh = dh - dh % 100;
+						go.transform.Find("fire/lable").GetComponent<UILabel>().text = string.Empty;
+						go.transform.Find("fire/fireIcon").gameObject.SetActive(false);
+					}
+				} else if (type == 1) {
+					genDouLabel.text = RALREVANTextManager.Instance.GetByID("111004", Prog_TarnsFormNum(item.NetCountVriSuf));
+					zengsongLable.text = RALREVANTextManager.Instance.GetByID("111005", Prog_TarnsFormNum(item.NetGiveVriSuf));
+					zengsongLable.transform.Find("Sprite").gameObject.SetActive(item.NetGiveVriSuf != 0);
+					zengsongLable.gameObject.SetActive(false);
+					go.transform.Find("fire/lable").GetComponent<UILabel>().text = string.Empty;
+					go.transform.Find("fire/fireIcon").gameObject.SetActive(false);
+					// Diamond packages are not rounded to hundreds. The rate is the integer
+					// quotient. Example: (100 + 10) / 6 = 18.
+					int dh = (item.NetCountVriSuf + item.NetGiveVriSuf) / item.NetPriceVriSuf;
+					percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("111006", Prog_GetDuanhuanBiLi(dh));
+					percentDuiHuanLB.gameObject.SetActive(false);
+					go.transform.Find("Spr_zengsong").gameObject.SetActive(false);
+					if (item.NetGiveVriSuf > 0) {
+						percent_duih.gameObject.SetActive(true);
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("111006", RALREVANUnitConvert.TransformTextUnit(item.NetGiveVriSuf));
+						go.transform.Find("Label2").gameObject.SetActive(true);
+						go.transform.Find("Label_zengsong").gameObject.SetActive(true);
+						go.transform.Find("Label2").GetComponent<UILabel>().text = item.AwardTypeVriSuf;
+						
+						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().spriteName = item.AwardTypeVriSuf;
+						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().MakePixelPerfect();
+						string num = item.AwardTypeVriSuf == "挑战券" ? RALREVANTextManager.Instance.GetByID("260024") : string.Empty;
+
+						go.transform.Find("Label_zengsong").GetComponent<UILabel>().text = "赠" + item.send_precentVriSuf + "%";
+						go.transform.Find("Spr_zengsong").gameObject.SetActive(true);
+					} else {
+						percent_duih.gameObject.SetActive(false);
+						go.transform.Find("Label2").gameObject.SetActive(false);
+						go.transform.Find("Spr_zengsong").gameObject.SetActive(false);
+
+						go.transform.Find("Label_zengsong").gameObject.SetActive(false);
+					}
+				}
+				// The rate label moves down when a bonus line is visible, so the two labels do not
+				// overlap.
+				Prog_UpdateDuihuanPercentLablePos(zengsongLable, percentDuiHuanLB);
+				if (type == 0) {
+					// The icon sprite name comes from the item's name, which holds the package id,
+					// plus one. Example: id 2 becomes "快乐豆-3" on the bean page and "钻石-3" on the
+					// diamond page.
+					name = "快乐豆-" + (Convert.ToInt32(go.name) + 1);
+				} else {
+					name = "钻石-" + (Convert.ToInt32(go.name) + 1);
+				}
+				go.transform.Find("icon/Sprite").GetComponent<UISprite>().spriteName = name;
+				go.transform.Find("icon/Sprite").GetComponent<UISprite>().MakePixelPerfect();
+				i++;
+			}
+		}
+
+		/// <summary>
+		/// This inserts thousands separators into the integer. The lazy first group takes as few
+		/// leading digits as possible, so every later group is exactly three digits. Example:
+		/// 1234567 gives "1" then "234" and "567", which becomes "1,234,567". 12345 becomes
+		/// "12,345". A value of 0 yields an empty string, so no rate text is shown.
+		/// </summary>
+		string Prog_GetDuanhuanBiLi(int tarInt) {
+			string strPer = string.Empty;
+			System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(@"(\d+?)(\d{3})*(\.\d+|$)");
+			System.Text.RegularExpressions.Match m = r.Match(tarInt.ToString());
+			strPer += m.Groups[1].Value;
+			for (int i = 0; i < m.Groups[2].Captures.Count; i++) {
+				strPer = strPer + "," + m.Groups[2].Captures[i].Value;
+			}
+			strPer += m.Groups[3].Value;
+			if (strPer == "0") {
+				strPer = string.Empty;
+			}
+			return strPer;
+		}
+
+		void Prog_UpdateDuihuanPercentLablePos(UILabel zsStr, UILabel duihuanbili) {
+			// An empty or hidden bonus label puts the rate at y = -1. A visible bonus label pushes
+			// it down to y = -21.87. The x position is kept.
+			if (zsStr.text == string.Empty || !zsStr.gameObject.activeSelf) {
+				duihuanbili.transform.localPosition = new Vector3(duihuanbili.transform.localPosition.x, -1f, 0f);
+			} else {
+				duihuanbili.transform.localPosition = new Vector3(duihuanbili.transform.localPosition.x, -21.87f, 0f);
+			}
+		}
+
+		/// <summary>
+		/// This builds one item per package from the ItemNet template and adds it to litemVriSuf.
+		/// It is also called with the whole collection when the pool is smaller, so the pool may
+		/// grow past value.Count.
+		/// </summary>
+		private void Prog_createItemList(Dictionary<int, RALREVANItem>.ValueCollection value, Transform pageGird, RALREVANStorePController poxy, int type) {
+			foreach (RALREVANItem item in value) {
+				GameObject go, ga, zuanIcon;
+				UISprite backSprite;
+				string name = string.Empty;
+				string btnsprName = string.Empty;
+				UILabel genDouLabel;
+				UILabel zengsongLable;
+				UILabel priceLabel;
+				UISprite btnSpr;
+				go = GameObject.Instantiate(ItemNetVriSuf.gameObject);
+				go.SetActive(false);
+				go.SetActive(true);
+				go.transform.parent = pageGird.transform;
+				go.transform.localPosition = Vector3.zero;
+				go.transform.localScale = Vector3.one;
+				backSprite = go.GetComponent<UISprite>();
+                backSprite.spriteName = "store_32";
+				genDouLabel = go.transform.Find("doubox/doulable").GetComponent<UILabel>();
+				zengsongLable = go.transform.Find("zengsongLable").GetComponent<UILabel>();
+				priceLabel = go.transform.Find("btn_cz/pricelable").GetComponent<UILabel>();
+				priceLabel.text = item.NetPriceVriSuf.ToString("￥0");
+				UIEventListener.Get(go.transform.Find("btn_cz").gameObject).onClick -= Prog_OnBuyClick;
+				UIEventListener.Get(go.transform.Find("btn_cz").gameObject).onClick += Prog_OnBuyClick;
+				Transform percent_duih = go.transform.Find("percent_duihuan");
+				UILabel percentDuiHuanLB = percent_duih.GetComponent<UILabel>();
+				percent_duih.gameObject.SetActive(false);
+				if (type == 0) {
+					if (item.NetGiveVriSuf > 0) {
+						percent_duih.gameObject.SetActive(true);
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", RALREVANUnitConvert.TransformTextUnit(item.NetGiveVriSuf));
+						go.transform.Find("Label2").gameObject.SetActive(true);
+						go.transform.Find("Label2").GetComponent<UILabel>().text = item.AwardTypeVriSuf;
+						string num = item.AwardTypeVriSuf == "挑战券" ? RALREVANTextManager.Instance.GetByID("260024") : string.Empty;
+
+						go.transform.Find("Label_zengsong").GetComponent<UILabel>().text = "赠" + item.send_precentVriSuf + "%";
+						go.transform.Find("Label_zengsong").gameObject.SetActive(true);
+
+						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().spriteName = item.AwardTypeVriSuf;
+						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().MakePixelPerfect();
+						go.transform.Find("Spr_zengsong").gameObject.SetActive(true);
+					} else {
+						percent_duih.gameObject.SetActive(false);
+						go.transform.Find("Label2").gameObject.SetActive(false);
+						go.transform.Find("Spr_zengsong").gameObject.SetActive(false);
+
+
+						go.transform.Find("Label_zengsong").gameObject.SetActive(false);
+
+					}
+					genDouLabel.text = RALREVANTextManager.Instance.GetByID("110004", Prog_TarnsFormNum(item.NetCountVriSuf));
+					if (item.NetczRecommend_indexVriSuf != -1) {
+						zengsongLable.text = RALREVANTextManager.Instance.GetByID("110005", Prog_TarnsFormNum(item.NetGiveVriSuf));
+						zengsongLable.transform.Find("Sprite").gameObject.SetActive(item.NetGiveVriSuf != 0);
+
+						zengsongLable.GetComponent<UILabel>().gameObject.SetActive(item.NetGiveVriSuf != 0);
+						// This is the same rate rule as the update pass: (count + give) / price,
+						// with the remainder below 100 dropped. Example: (20000 + 1550) / 2 =
+						// 10775, which becomes 10700.
+						int dh = (item.NetCountVriSuf + item.NetGiveVriSuf) / item.NetPriceVriSuf;
+						dh = dh - dh % 100;
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", RALREVANUnitConvert.TransformTextUnit(dh));
+						go.transform.Find("fire/fireIcon").gameObject.SetActive(!item.NetPreferential_infoVriSuf.Equals("0"));
+						go.transform.Find("fire/lable").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110007", item.NetPreferential_infoVriSuf);
+
+						go.transform.Find("fire/fireIcon").GetComponent<UISprite>().MakePixelPerfect();
+						go.transform.Find("fire/lable").gameObject.SetActive(!item.NetPreferential_infoVriSuf.Equals("0"));
+					} else {
+						zengsongLable.text = string.Empty;
+						zengsongLable.transform.Find("Sprite").gameObject.SetActive(false);
+
+						// With no recommendation, the bonus is left out of the rate. Example:
+						// 10050 / 1 = 10050, which becomes 10000.
+						int dh = item.NetCountVriSuf / item.NetPriceVriSuf; dh = dh - dh % 100;
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", RALREVANUnitConvert.TransformTextUnit(dh));
+						go.transform.Find("fire/lable").GetComponent<UILabel>().text = string.Empty;
+						go.transform.Find("fire/fireIcon").gameObject.SetActive(false);
+					}
+				} else if (type == 1) {
+					genDouLabel.text = RALREVANTextManager.Instance.GetByID("111004", Prog_TarnsFormNum(item.NetCountVriSuf));
+					zengsongLable.text = RALREVANTextManager.Instance.GetByID("111005", Prog_TarnsFormNum(item.NetGiveVriSuf));
+					zengsongLable.transform.Find("Sprite").gameObject.SetActive(item.NetGiveVriSuf != 0);
+					zengsongLable.gameObject.SetActive(false);
+					go.transform.Find("fire/lable").GetComponent<UILabel>().text = string.Empty;
+					go.transform.Find("fire/fireIcon").gameObject.SetActive(false);
+					int dh = (item.NetCountVriSuf + item.NetGiveVriSuf) / item.NetPriceVriSuf;
+					percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("111006", RALREVANUnitConvert.TransformTextUnit(dh));
+					percentDuiHuanLB.gameObject.SetActive(false);
+					go.transform.Find("Spr_zengsong").gameObject.SetActive(false);
+					if (item.NetGiveVriSuf > 0) {
+						percent_duih.gameObject.SetActive(true);
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", RALREVANUnitConvert.TransformTextUnit(item.NetGiveVriSuf));
+
+						go.transform.Find("Label2").gameObject.SetActive(true);
+						go.transform.Find("Label_zengsong").gameObject.SetActive(true);
+
+						go.transform.Find("Label2").GetComponent<UILabel>().text = item.AwardTypeVriSuf;
+						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().spriteName = item.AwardTypeVriSuf;
+						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().MakePixelPerfect();
+						string num = item.AwardTypeVriSuf == "挑战券" ? RALREVANTextManager.Instance.GetByID("260024") : string.Empty;
+						go.transform.Find("Label_zengsong").GetComponent<UILabel>().text = "赠" + item.send_precentVriSuf + "%";
+						go.transform.Find("Spr_zengsong").gameObject.SetActive(true);
+					} else {
+						percent_duih.gameObject.SetActive(false);
+						go.transform.Find("Label2").gameObject.SetActive(false);
+						go.transform.Find("Spr_zengsong").gameObject.SetActive(false);
+						go.transform.Find("Label_zengsong").gameObject.SetActive(false);
+					}
+				}
+				Prog_UpdateDuihuanPercentLablePos(zengsongLable, percentDuiHuanLB);
+				// The package id is stored in the object's name. The buy flow and the icon sprite
+				// name both read it back from there.
+				go.name = item.NetczIdVriSuf.ToString();
+				name = string.Empty;
+				if (type == 0) {
+					name = "快乐豆-" + (Convert.ToInt32(go.name) + 1);
+				} else {
+					name = "钻石-" + (Convert.ToInt32(go.name) + 1);
+				}
+				go.transform.Find("icon/Sprite").GetComponent<UISprite>().spriteName = name;
+				go.transform.Find("icon/Sprite").GetComponent<UISprite>().MakePixelPerfect();
+				if (type == 0) {
+					name = "store_h";
+				} else {
+					name = "store_l";
+				}
+				go.GetComponent<UISprite>().spriteName = name;
+				// New items are left inactive. The show methods turn them on through the update
+				// pass or the grid refresh.
+				go.gameObject.SetActive(false);
+				litemVriSuf.Add(go);
+			}
+		}
+
+		/// <summary>
+		/// This is the entry point for a package's buy button. A text-table value of "0" for 260032
+		/// turns the agent-code flow off, and the click goes straight to the card-money handler.
+		/// Otherwise only diamond purchases (czTypeVriSuf 1) from a player with neither code, on a
+		/// non-iOS recharge path, go through the bind prompt.
+		/// </summary>
+		public void Prog_OnBuyClick(GameObject go) {
+			if (go != null) {
+				RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse("049000000"), false);
+				if (RALREVANTextManager.Instance.GetByID("260032").Equals("0")) {
+					this.onClickCzCardMoneyVriSuf(go);
+				} else {
+					RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+					if (poxy.czTypeVriSuf == 1) {
+						///判断下代理码脚本是否配置
+						if (FriendYhCode.yh_code == null && FriendYhCode.tg_code == null && !RechargeItemList.Is_IOS_Cz) {
+							Prog_PopBindAgentCodeAlert(go);
+						} else {
+							this.onClickCzCardMoneyVriSuf(go);
+						}
+					} else {
+						this.onClickCzCardMoneyVriSuf(go);
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// This asks the player to bind an agent code before a purchase, at most once per interval
+		/// for each user. The last prompt time is kept in PlayerPrefs under a key that includes the
+		/// user id. Text 350080 is parsed as that interval in minutes, and Convert.ToInt32 throws
+		/// if it is not numeric. Inside the interval the purchase goes on at once with no dialog.
+		/// At the first call, or once the interval has passed, the time is stored again and the
+		/// dialog path below runs.
+		/// </summary>
+		public void Prog_PopBindAgentCodeAlert(GameObject go) {
+			// The pressed button is remembered so that choosing cancel can still finish the same
+			// purchase. A null go means no purchase is waiting.
+			curBuyOnclick = go;
+			var porxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+			string tip = RALREVANTextManager.Instance.GetByID("350080");
+			string prefName = "PopBindAgentCodeAlert" + porxy.MyInfo.UserIDVriSuf;
+			string alertdate = PlayerPrefs.GetString(prefName);
+			// If no time is stored yet, this is the first prompt. The current time is saved and
+			// the dialog is shown right away.
+			if (alertdate == string.Empty) {
+				PlayerPrefs.SetString(prefName, DateTime.Now.ToString());
+				PlayerPrefs.Save();
+			} else {
+				// The stored string is read back with Convert.ToDateTime. It was written with
+				// DateTime.Now.ToString(), so both steps use the current culture format.
+				int AlertTime = RALREVANDateConvert.DateDiffReturnMinute(Convert.ToDateTime(alertdate), DateTime.Now);
+				if (AlertTime < Convert.ToInt32(tip)) {
+					if (go != null) {
+						this.onClickCzCardMoneyVriSuf(go);
+					}
+					return;
+				} else {
+					PlayerPrefs.SetString(prefName, DateTime.Now.ToString());
+					PlayerPrefs.Save();
+				}
+			}
+
+			// A nonzero "ren zheng" preference means verification is already done.
+			bool isNeedRenZheng = true;
+			if (PlayerPrefs.HasKey("ren zheng") && PlayerPrefs.GetInt("ren zheng") != 0) {
+				isNeedRenZheng = false;
+			}
+			string bindph_free = RALREVANTextManager.Instance.GetByID("260048");
+			// When real-name identification is required, the dialog appears only if text 260048 is
+			// not "0" and verification is done. Otherwise nothing is shown, and the waiting
+			// purchase is not sent from here.
+			if (RechargeItemList.req_realname_identify) {
+				if (!bindph_free.Equals("0") && !isNeedRenZheng) {
+					GameFacade.Instance.SendNotification("AlertMediatorshow_message_public",
+					new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350048"), RALREVANTextManager.Instance.GetByID("350049"),
+					RALREVANTextManager.Instance.GetByID("350050"), RALREVANTextManager.Instance.GetByID("350051"),
+					Prog_CancerBind,
+					Prog_ToBind,
+					BtnColor.red, BtnColor.green, false));
+				}
+			} else {
+				GameFacade.Instance.SendNotification("AlertMediatorshow_message_public",
+				new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350048"), RALREVANTextManager.Instance.GetByID("350049"),
+				RALREVANTextManager.Instance.GetByID("350050"), RALREVANTextManager.Instance.GetByID("350051"),
+				Prog_CancerBind,
+				Prog_ToBind,
+				BtnColor.red, BtnColor.green, false));
+			}
+		}
+
+		/// <summary>
+		/// Cancel finishes the purchase that was held back by the prompt. When the prompt came from
+		/// the pay-type panel, curBuyOnclick is null, so cancel does nothing.
+		/// </summary>
+		void Prog_CancerBind() {
+			if (curBuyOnclick != null) {
+				this.onClickCzCardMoneyVriSuf(curBuyOnclick);
+			}
+		}
+
+		/// <summary>
+		/// The store is destroyed before the agent-code view opens, so the two views are never open
+		/// together.
+		/// </summary>
+		void Prog_ToBind() {
+			GameFacade.Instance.SendNotification("StoreMediatordestroy");
+			GameFacade.Instance.SendNotification("AgentCodeMediatorshow code");
+		}
+
+		public void Prog_PopPayView(GameObject go) {
+			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+			// go is expected to be a list item whose name is a package id. Three parent levels up
+			// from it is the page root, and that root's name picks the net, diamond or card flow.
+			// Any other root name does nothing.
+			string gridGo = ((((go.transform.parent).transform.parent).transform.parent).gameObject).name;
+			btn_realcardVriSuf.SetActive(false);
+			switch (gridGo) {
+				case "cz_netpage":
+				case "cz_diamondspage":
+
+					// go.name was set to NetczIdVriSuf when the item was created. int.Parse throws
+					// if the name is not an integer.
+					int index = int.Parse(go.name);
+					poxy.idsVriSuf = index;
+					this.Prog_openPaytypeNetUI(poxy);
+					break;
+				case "cz_card":
+					Prog_openPaytypecardUI(poxy, go);
+					break;
+				default:
+					break;
+			}
+
+		}
+		public void Prog_openPaytypeNetUI(RALREVANStorePController poxy) {
+			Prog_showPayType();
+		}
+
+		/// <summary>
+		/// Reopening clears both inputs and hides any old error. The select handlers are removed
+		/// before they are added, so only one of each stays attached.
+		/// </summary>
+		public void Prog_openPaytypecardUI(RALREVANStorePController poxy, GameObject go) {
+			Prog_flushInputCom();
+			cz_card_activeVriSuf.gameObject.SetActive(true);
+			tableBoxVriSuf.gameObject.SetActive(false);
+			_titleVriSuf.gameObject.SetActive(false);
+			cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().enabled = true;
+			cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().enabled = true;
+			GameObject btnback = cz_card_activeVriSuf.transform.Find("btnBack").gameObject;
+			EffectButtonEvent.Get(btnback).SetTarget(btnback);
+			EffectButtonEvent.Get(btnback).IsPressTruePlaySound = false;
+			EffectButtonEvent.Get(btnback).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnBackFromInputNum));
+			UIEventListener.Get(cz_card_activeVriSuf.Find("Inputnum").gameObject).onSelect -= Prog_SelectAccount;
+			UIEventListener.Get(cz_card_activeVriSuf.Find("Inputpwd").gameObject).onSelect -= Prog_SelectPwd;
+			UIEventListener.Get(cz_card_activeVriSuf.Find("Inputnum").gameObject).onSelect += Prog_SelectAccount;
+			UIEventListener.Get(cz_card_activeVriSuf.Find("Inputpwd").gameObject).onSelect += Prog_SelectPwd;
+			RALREVANInputMng.instance.Add(btnback, backFromCardInputViewVriSuf);
+			// The card-type page is hidden by going three levels up from the pressed item. This is
+			// the same hierarchy depth the pay-view routing uses.
+			go.transform.parent.parent.parent.gameObject.SetActive(false);
+			// This flag sends the back button to the card-type list instead of panel 3.
+			isFromDapibaVriSuf = true;
+			GameObject cz_cardpriceInfo = cz_card_activeVriSuf.Find("cz_cardpriceInfo").gameObject;
+			// poxy.idcardVriSuf must already name the chosen card type in dCardtypeVriSuf.
+			cz_cardpriceInfo.transform.Find("channeltitle").GetComponent<UILabel>().text = poxy.dCardtypeVriSuf[poxy.idcardVriSuf].ChanelnameVriSuf;
+			cz_card_activeVriSuf.transform.Find("cz_icon").GetComponent<UISprite>().spriteName = poxy.dCardtypeVriSuf[poxy.idcardVriSuf].SpNameVriSuf.Trim();
+			cz_card_activeVriSuf.transform.Find("cz_icon").GetComponent<UISprite>().MakePixelPerfect();
+			EffectButtonEvent.Get(cz_card_activeVriSuf.Find("btnChongzhi").gameObject).SetTarget(cz_card_activeVriSuf.Find("btnChongzhi").gameObject);
+			EffectButtonEvent.Get(cz_card_activeVriSuf.Find("btnChongzhi").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_onclickChongzhi));
+        }
+
+		private void Prog_OnBackFromInputNum(GameObject go) {
+			if (go != null) {
+				backFromCardInputViewVriSuf(go);
+			}
+		}
+		private void Prog_SelectAccount(GameObject go, bool isSelecte) {
+			if (!isSelecte) {
+				cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().RemoveFocus();
+				cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().isSelected = false;
+			} else {
+				cz_card_activeVriSuf.Find("errorInfo").gameObject.SetActive(false);
+			}
+		}
+		private void Prog_SelectPwd(GameObject go, bool isSelecte) {
+			Debug.Log(go.name + "," + isSelecte);
+			if (!isSelecte) {
+				cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().RemoveFocus();
+				cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().isSelected = false;
+			} else {
+				cz_card_activeVriSuf.Find("errorInfo").gameObject.SetActive(false);
+			}
+		}
+
+		void Prog_HideDapi8CzInoItem( ) {
+			for ( int i = 0 ; i < litemDapai8VriSuf.Count ; i++ ) {
+				litemDapai8VriSuf[i].SetActive(false);
+			}
+		}
+
+		/// <summary>
+		/// This sends the card type id, then the number, then the password, in that order, as one
+		/// notification. A new submission is sent only when the store controller allows it.
+		/// </summary>
+		public void Prog_onclickChongzhi(GameObject go)//充值提交
+		{
+			if (RALREVANStorePController.CanSumitForm()) {
+				RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+				int cardtype = poxy.dCardtypeVriSuf[poxy.idcardVriSuf].Cz_type_idVriSuf;
+				string num = cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().value;
+				string pwd = cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().value;
+				List<string> list = new List<string>();
+				list.Add(cardtype.ToString());
+				list.Add(num);
+				list.Add(pwd);
+				GameFacade.Instance.SendNotification("StoreMediatorcz_card", list);
+			}
+		}
+		/// <summary>
+		/// This shows the server error and drops focus from both inputs while leaving the entered
+		/// values in place.
+		/// </summary>
+		public void Prog_undateCz_cardrenturnerror(string error) {
+			cz_card_activeVriSuf.Find("errorInfo").gameObject.SetActive(true);
+			cz_card_activeVriSuf.Find("errorInfo/info").GetComponent<UILabel>().text = error;
+			Prog_ReSetInput();
+		}
+		public void Prog_OnClickClosePaytype(GameObject go) {
+			closePayActiveBoxVriSuf();
+		}
+
+		/// <summary>
+		/// This switches from the package list to the pay-method panel for the package in
+		/// poxy.idsVriSuf. idsVriSuf must be a key in the dictionary for the current tab, or the
+		/// lookup throws KeyNotFoundException.
+		/// </summary>
+		public void Prog_showPayType() {
+			btn_realcardVriSuf.SetActive(false);
+			Transform NetPanel = _view.transform.Find("cznetPanel");
+			NetPanel.gameObject.SetActive(true);
+			tableBoxVriSuf.gameObject.SetActive(false);
+			_titleVriSuf.gameObject.SetActive(false);
+			cz_netpageVriSuf.gameObject.SetActive(false);
+			cz_diamondspageVriSuf.gameObject.SetActive(false);
+			GameObject backBtn = _view.transform.Find("cznetPanel/btnBack").gameObject;
+			EffectButtonEvent.Get(backBtn).SetTarget(backBtn);
+			EffectButtonEvent.Get(backBtn).IsPressTruePlaySound = false;
+			EffectButtonEvent.Get(backBtn).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnBackToCzNet));
+			RALREVANInputMng.instance.Add(backBtn, Prog_OnBackToCzNet);
+
+			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+			UILabel buy = NetPanel.Find("tips/buyinfo/buy").GetComponent<UILabel>();
+			UILabel pricelable = NetPanel.Find("tips/buyinfo/price").GetComponent<UILabel>();
+			_view.transform.Find("cznetPanel/tips/btnLabel").gameObject.SetActive(false);
+			// The headline amount includes the bonus. Example: 60000 + 6000 gives 66000, which is
+			// shown as "6.6" plus the 260003 suffix.
+			int tp = 0;
+			if ( poxy.czTypeVriSuf == 0 ) {
+				tp = poxy.dItemVriSuf[poxy.idsVriSuf].NetCountVriSuf + poxy.dItemVriSuf[poxy.idsVriSuf].NetGiveVriSuf;
+			} else {
+				tp = poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetCountVriSuf + poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetGiveVriSuf;
+			}
+			string strtext;
+			if ( poxy.czTypeVriSuf == 0 ) {
+				strtext = RALREVANTextManager.Instance.GetByID("110012", Prog_TarnsFormNum(tp));
+			} else {
+				strtext = RALREVANTextManager.Instance.GetByID("111012", Prog_TarnsFormNum(tp));
+			}
+			// A month-card purchase or a discounted recharge replaces the headline text and hides
+			// the back button. The discount check runs second, so it wins when both are set.
+			if ( poxy.isBuyVipMonthCardVriSuf ) {
+				_view.transform.Find("cznetPanel/tips/btnLabel").gameObject.SetActive(false);
+				backBtn.SetActive(false);
+				strtext = RALREVANTextManager.Instance.GetByID("110083");
+			}
+			if ( poxy.isRechargeFavourableVriSuf ) {
+				_view.transform.Find("cznetPanel/tips/btnLabel").gameObject.SetActive(false);
+				backBtn.SetActive(false);
+				strtext = strtext = RALREVANTextManager.Instance.GetByID("110116", RechargeItem_Yh.cz_title);
+			}
+
+			buy.text = strtext;
+			if (poxy.czTypeVriSuf == 0) {
+				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", Prog_TarnsFormNum(poxy.dItemVriSuf[poxy.idsVriSuf].NetPriceVriSuf));
+			} else {
+				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", Prog_TarnsFormNum(poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetPriceVriSuf));
+			}
+
+			GameObject btnGo = _view.transform.Find("cznetPanel/tips/btnLabel").gameObject;
+			// onPress is set directly instead of added, so reopening the panel never stacks
+			// handlers.
+			UIEventListener.Get(btnGo).onPress = null;
+			UIEventListener.Get(btnGo).onPress = Prog_Onpress;
+			// The pay-method pool uses the same reuse rule as the package lists. Equal counts
+			// reuse the items, a larger pool is hidden first, and an empty pool is filled.
+			if ( litemPaytypeNetVriSuf.Count == poxy.dItemTypeVriSuf.Count ) {
+				Prog_updatePaytypeNetItem(poxy);
+			} else if ( litemPaytypeNetVriSuf.Count >= poxy.dItemTypeVriSuf.Count ) {
+				for ( int i = 0 ; i < litemPaytypeNetVriSuf.Count ; i++ ) {
+					litemPaytypeNetVriSuf[i].SetActive(false);
+				}
+				Prog_updatePaytypeNetItem(poxy);
+			} else if ( litemPaytypeNetVriSuf.Count == 0 ) {
+				Prog_createPayTypenetItem(poxy);
+			} else {
+				int i = 0;
+				foreach ( RALREVANItemPayType item in poxy.dItemTypeVriSuf.Values ) {
+					if ( i < litemPaytypeNetVriSuf.Count ) {
+						Prog_updatePaytypeNetItem(poxy);
+					} else {
+						Prog_createPayTypenetItem(poxy);
+					}
+					i++;
+				}
+			}
+			// This is the same condition as the buy click. Opening the diamond pay panel can show
+			// the bind prompt too. No button is passed, so canceling does not start a purchase.
+			if (poxy.czTypeVriSuf == 1 && FriendYhCode.yh_code == null && FriendYhCode.tg_code == null && !RechargeItemList.Is_IOS_Cz ) {
+				curBuyOnclick = null;
+				if (!RALREVANTextManager.Instance.GetByID("260032").Equals("0")) {
+					Prog_PopBindAgentCodeAlert(null);
+				}
+			}
+			Prog_updateStoreView();
+		}
+
+		public void Prog_UpdateCzTipSPrice() {
+			Transform NetPanel = _view.transform.Find("cznetPanel");
+			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+			UILabel buy = NetPanel.Find("tips/buyinfo/buy").GetComponent<UILabel>();
+			UILabel pricelable = NetPanel.Find("tips/buyinfo/price").GetComponent<UILabel>();
+			int tp = 0;
+			if ( poxy.czTypeVriSuf == 0 ) {
+				// The bonus is counted only for packages that have a recommendation index.
+				if ( poxy.dItemVriSuf.ContainsKey(poxy.idsVriSuf) && poxy.dItemVriSuf[poxy.idsVriSuf].NetczRecommend_indexVriSuf != -1 ) {
+					tp = poxy.dItemVriSuf[poxy.idsVriSuf].NetCountVriSuf + poxy.dItemVriSuf[poxy.idsVriSuf].NetGiveVriSuf;
+				} else {
+					tp = poxy.dItemVriSuf[poxy.idsVriSuf].NetCountVriSuf;
+				}
+			} else {
+				if ( poxy.diaondmItemVriSuf.ContainsKey(poxy.idsVriSuf) && poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetczRecommend_indexVriSuf != -1 ) {
+					tp = poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetCountVriSuf + poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetGiveVriSuf;
+				} else {
+					tp = poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetCountVriSuf;
+				}
+			}
+			if ( poxy.czTypeVriSuf == 0 ) {
+				buy.text = RALREVANTextManager.Instance.GetByID("110012", Prog_TarnsFormNum(tp));
+				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", Prog_TarnsFormNum(poxy.dItemVriSuf[poxy.idsVriSuf].NetPriceVriSuf));
+			} else {
+				buy.text = RALREVANTextManager.Instance.GetByID("111012", Prog_TarnsFormNum(tp));
+				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", Prog_TarnsFormNum(poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetPriceVriSuf));
+			}
+		}
+		/// <summary>
+		/// Each pay-method button is named after its type id. Prog_OnSuOpenSDk reads that id back
+		/// from the name.
+		/// </summary>
+		private void Prog_createPayTypenetItem(RALREVANStorePController poxy) {
+			foreach ( RALREVANItemPayType item in poxy.dItemTypeVriSuf.Values ) {
+				GameObject go = GameObject.Instantiate(Item_payBtnVriSuf.gameObject);
+				go.SetActive(true);
+				go.name = item.IdVriSuf.ToString();
+				go.transform.parent = _view.transform.Find("cznetPanel/PayTypeview/table");
+				go.transform.localPosition = Vector3.zero;
+				go.transform.localScale = Vector3.one;
+				GameObject ableIcon = go.transform.Find("ableicon").gameObject;
+				GameObject enableIcon = go.transform.Find("enableicon").gameObject;
+				ableIcon.SetActive(false);
+				enableIcon.SetActive(false);
+				// OpenVriSuf 0 shows the disabled icon and turns off the collider, so the button
+				// cannot be pressed.
+				if (item.OpenVriSuf == 0) {
+					ableIcon.SetActive(false);
+					enableIcon.SetActive(true);
+					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.DisAblenameVriSuf.Trim();
+					go.GetComponent<Collider>().enabled = false;
+				} else {
+					ableIcon.SetActive(true);
+					enableIcon.SetActive(false);
+					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.SpNameVriSuf.Trim();
+					go.GetComponent<Collider>().enabled = true;
+					Prog_UpdateWxPatBtn(go, item);
+				}
+				go.transform.Find("title").GetComponent<UILabel>().text = item.Type_lablenameVriSuf;
+				go.transform.Find("icon").GetComponent<UISprite>().MakePixelPerfect();
+				UIEventListener.Get(go).onPress = null;
+				UIEventListener.Get(go).onPress = Prog_OnSuOpenSDk;
+				litemPaytypeNetVriSuf.Add(go);
+			}
+		}
+
+		/// <summary>
+		/// This fills the pool in dictionary order. The pool needs at least as many items as there
+		/// are pay types.
+		/// </summary>
+		private void Prog_updatePaytypeNetItem(RALREVANStorePController poxy) {
+			int i = 0;
+			foreach ( RALREVANItemPayType item in poxy.dItemTypeVriSuf.Values ) {
+				GameObject go = litemPaytypeNetVriSuf[i];
+				go.SetActive(true);
+				go.name = item.IdVriSuf.ToString();
+				GameObject ableIcon = go.transform.Find("ableicon").gameObject;
+				GameObject enableIcon = go.transform.Find("enableicon").gameObject;
+				ableIcon.SetActive(false);
+				enableIcon.SetActive(false);
+				if (item.OpenVriSuf == 0) {
+					ableIcon.SetActive(false);
+					enableIcon.SetActive(true);
+					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.DisAblenameVriSuf.Trim();
+					go.GetComponent<Collider>().enabled = false;
+				} else {
+					ableIcon.SetActive(true);
+					enableIcon.SetActive(false);
+					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.SpNameVriSuf.Trim();
+					go.GetComponent<Collider>().enabled = true;
+					Prog_UpdateWxPatBtn(go, item);
+				}
+				go.transform.Find("title").GetComponent<UILabel>().text = item.Type_lablenameVriSuf;
+				go.transform.Find("icon").GetComponent<UISprite>().MakePixelPerfect();
+				UIEventListener.Get(go).onPress = null;
+				UIEventListener.Get(go).onPress = Prog_OnSuOpenSDk;
+				i++;
+			}
+		}
+		/// <summary>
+		/// Only the pay type with id 0 is handled here.
+		/// </summary>
+		public void Prog_UpdateWxPatBtn(GameObject obj, RALREVANItemPayType it) {
+			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+			if (it.IdVriSuf == 0) {
+				GameObject ableIcon = obj.transform.Find("ableicon").gameObject;
+				GameObject enableIcon = obj.transform.Find("enableicon").gameObject;
+				ableIcon.SetActive(false);
+				enableIcon.SetActive(false);
+				if (Main.instance.IsSuportWxPay()) {
+					ableIcon.SetActive(true);
+					enableIcon.SetActive(false);
+					obj.transform.Find("icon").GetComponent<UISprite>().spriteName = it.SpNameVriSuf.Trim();
+					obj.GetComponent<Collider>().enabled = true;
+				} else {
+					ableIcon.SetActive(false);
+					enableIcon.SetActive(true);
+					obj.transform.Find("icon").GetComponent<UISprite>().spriteName = it.DisAblenameVriSuf.Trim();
+					obj.GetComponent<Collider>().enabled = false;
+				}
+				ableIcon.SetActive(true);
+				enableIcon.SetActive(false);
+				obj.transform.Find("icon").GetComponent<UISprite>().spriteName = it.SpNameVriSuf.Trim();
+				obj.GetComponent<Collider>().enabled = true;
+			} 
+		}
+
+		/// <summary>
+		/// The back button from card entry returns to the card-type list if it was opened from
+		/// there. Otherwise it returns to panel 3.
+		/// </summary>
+		public void Prog_BackFromInputViewByIsFromElteNo() {
+			Prog_flushInputCom();
+			if (isFromDapibaVriSuf) {
+				Prog_showcz_cardList();
+			} else {
+				Prog_showCzpanel(3);
+			}
+		}
+
+		private void Prog_OnBackToCzNet(GameObject go) {
+			if (go != null) {
+				backToCzNetPanelVriSuf (go);
+			}
+		}
+		public void Prog_BackToNetPage() {
+			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+			Prog_showCz_netList(poxy.czTypeVriSuf);
+			_view.transform.Find("cznetPanel").gameObject.SetActive(false);
+			Prog_UpdateCzMainTitle();
+		}
+
+		/// <summary>
+		/// The pay-type id is read from the button name, which was set to item.IdVriSuf. The id is
+		/// stored before the closed check, so a closed method still becomes the current selection.
+		/// </summary>
+		private void Prog_OnSuOpenSDk(GameObject go, bool ispress) {
+			int index = int.Parse(go.name);
+			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+			poxy.idTypeVriSuf = index;
+			// A method with OpenVriSuf 0 is disabled and never submits, even if its collider is
+			// enabled somewhere else.
+			if (poxy.dItemTypeVriSuf[poxy.idTypeVriSuf].OpenVriSuf == 0) {
+				return;
+			}
+			// Submission happens only on press-down, and only when the store controller allows a
+			// new form.
+			if (go != null && ispress && RALREVANStorePController.CanSumitForm()) {
+				onsubmitsdkVriSuf(go);
+			}
+		}
+
+		/// <summary>
+		/// The card-type list is rebuilt only when the counts differ. The create pass adds to
+		/// litemCzCardTypeVriSuf and does not replace it.
+		/// </summary>
+		public void Prog_showcz_cardList() {
+			Prog_closeCardInputActive();
+			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+
+			if (litemCzCardTypeVriSuf.Count == poxy.dCardtypeVriSuf.Count) {
+				Prog_UpdateCzCardlist(poxy);
+			} else {
+				Prog_CreateCzCardlist(poxy);
+			}
+			cz_netpageVriSuf.gameObject.SetActive(false);
+			cz_diamondspageVriSuf.gameObject.SetActive(false);
+			btn_realcardVriSuf.SetActive(false);
+
+			tableBoxVriSuf.gameObject.SetActive(false);
+			cz_cardVriSuf.gameObject.SetActive(true);
+			_titleVriSuf.gameObject.SetActive(false);
+		}
+
+		private void Prog_UpdateCzCardlist(RALREVANStorePController poxy) {
+			int i = 0;
+			foreach (RALREVANCzCardType item in poxy.dCardtypeVriSuf.Values) {
+				GameObject go = litemCzCardTypeVriSuf[i];
+				go.SetActive(true);
+				go.name = item.IdVriSuf.ToString();
+				go.transform.parent = cz_cardVriSuf.transform.Find("panel/gird").transform;
+				GameObject ableIcon = go.transform.Find("ableicon").gameObject;
+				GameObject enableIcon = go.transform.Find("enableicon").gameObject;
+				ableIcon.SetActive(false);
+				enableIcon.SetActive(false);
+				// Only IopenVriSuf 1 enables a card type. Any other value shows the disabled icon
+				// and turns off the collider.
+				if (item.IopenVriSuf == 1) {
+					ableIcon.SetActive(true);
+					enableIcon.SetActive(false);
+					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.SpNameVriSuf.Trim();
+					go.GetComponent<Collider>().enabled = true;
+				} else {
+					ableIcon.SetActive(false);
+					enableIcon.SetActive(true);
+					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.DisnameVriSuf.Trim();
+					go.GetComponent<Collider>().enabled = false;
+				}
+				go.transform.Find("cz_title").GetComponent<UILabel>().text = item.ChanelnameVriSuf.Trim();
+				go.transform.Find("icon").GetComponent<UISprite>().MakePixelPerfect();
+				go.SetActive(true);
+				_titleVriSuf.gameObject.SetActive(true);
+				UIEventListener.Get(go).onPress = null;
+				UIEventListener.Get(go).onPress = Prog_OPenCardPay;
+				i++;
+			}
+		}
+		private void Prog_CreateCzCardlist(RALREVANStorePController poxy) {
+			foreach (RALREVANCzCardType item in poxy.dCardtypeVriSuf.Values) {
+				GameObject go = GameObject.Instantiate(ItemcardVriSuf.gameObject);
+				go.SetActive(true);
+				go.name = item.IdVriSuf.ToString();
+				go.transform.parent = cz_cardVriSuf.transform.Find("panel/gird").transform;
+				go.transform.localPosition = Vector3.zero;
+				go.transform.localScale = Vector3.one;
+				GameObject ableIcon = go.transform.Find("ableicon").gameObject;
+				GameObject enableIcon = go.transform.Find("enableicon").gameObject;
+				ableIcon.SetActive(false);
+				enableIcon.SetActive(false);
+				if (item.IopenVriSuf == 1) {
+					ableIcon.SetActive(true);
+					enableIcon.SetActive(false);
+					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.SpNameVriSuf.Trim();
+					go.GetComponent<Collider>().enabled = true;
+				} else {
+					ableIcon.SetActive(false);
+					enableIcon.SetActive(true);
+					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.DisnameVriSuf.Trim();
+					go.GetComponent<Collider>().enabled = false;
+				}
+				go.transform.Find("cz_title").GetComponent<UILabel>().text = item.ChanelnameVriSuf.Trim();
+				go.transform.Find("icon").GetComponent<UISprite>().MakePixelPerfect();
+				go.SetActive(true);
+				_titleVriSuf.gameObject.SetActive(true);
+				UIEventListener.Get(go).onPress = null;
+				UIEventListener.Get(go).onPress = Prog_OPenCardPay;
+				litemCzCardTypeVriSuf.Add(go);
+			}
+		}
+
+		public void Prog_OPenCardPay(GameObject go, bool ispress) {
+			if (go != null && ispress) {
+				onClickCzCardBtnVriSuf(go);
+			}
+		}
+
+		/// <summary>
+		/// The tab is set first, because Prog_showCz_netList reads the tab state through the store
+		/// controller.
+		/// </summary>
+		public void Prog_showCzpanel(int type) {
+			Prog_moveTab(type);//移动状态按钮
+			_view.transform.Find("cznetPanel").gameObject.SetActive(false);
+			Prog_UpdateCzMainTitle();
+			switch ( type ) {
+				case 0:
+					cz_netpageVriSuf.gameObject.SetActive(false);
+					cz_cardVriSuf.gameObject.SetActive(true);
+					cz_cardVriSuf.gameObject.SetActive(false);
+					Prog_showCz_netList(type);
+					break;
+				case 1:
+					cz_netpageVriSuf.gameObject.SetActive(true);
+					cz_cardVriSuf.gameObject.SetActive(false);
+					Prog_showCz_netList(type);
+					break;
+				default:
+					break;
+			}
+		}
+
+
+		public void Prog_closeCardInputActive() {
+			cz_card_activeVriSuf.gameObject.SetActive(false);
+			cz_card_activeVriSuf.Find("errorInfo").gameObject.SetActive(false);
+		}
+		public void Prog_updateDouInstore(int iDou) {
+			if (_view != null) {
+				BottomVriSuf.Find("info/LableDou").GetComponent<UILabel>().text = iDou.ToString();
+			}
+
+		}
+		public void Prog_updateStoreView() {
+			RALREVANPlayerPController porxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+			// The balance shown follows the current tab: beans for 0 and diamonds for 1.
+			if (poxy.czTypeVriSuf == 0) {
+				Prog_updateDouInstore(porxy.MyInfo.MyBeanVriSuf);
+			}
+			if (poxy.czTypeVriSuf == 1) {
+				Prog_updateDouInstore(porxy.MyInfo.DiamonVriSuf);
+				BottomVriSuf.Find("info/TitleDou").GetComponent<UISprite>().spriteName = "选项卡-钻石";
+				BottomVriSuf.Find("info/TitleDou").GetComponent<UISprite>().MakePixelPerfect();
+			}
+			if (vipInfoObjVriSuf.activeSelf)
+			{
+				Prog_ShowVip();
+			}
+		}
+
+		public void Prog_ShowVip() {
+		}
+
+		public void Prog_flushInputCom() {
+			cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().value = string.Empty;
+			cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().value = string.Empty;
+			Prog_ReSetInput();
+			_view.transform.Find("cz_card_active/errorInfo").gameObject.SetActive(false);
+		}
+		/// <summary>
+		/// Both inputs are unselected, and the global NGUI selection is cleared, so no field keeps
+		/// keyboard focus. The labels are then redrawn to show the current value or the
+		/// placeholder.
+		/// </summary>
+		private void Prog_ReSetInput() {
+			cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().RemoveFocus();
+			cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().RemoveFocus();
+			cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().isSelected = false;
+			cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().isSelected = false;
+			UIInput.selection = null;
+			cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().UpdateLabel();
+			cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().UpdateLabel();
+		}
+
+		/// <summary>
+		/// Numbers are shortened by the length of their default string, not by their value. Fewer
+		/// than 5 characters come back as they are, so 9999 stays "9999". From 5 to 8 characters
+		/// the value is divided by 10000 and gets suffix text 260003, so 12000 becomes "1.2" plus
+		/// that text. Longer strings get suffix text 260004, so 123456789 becomes "12345.6789" plus
+		/// that text. A fractional input counts its decimal point and digits in the length.
+		/// </summary>
+		string Prog_TarnsFormNum(double var) {
+			int strlen = var.ToString().Length;
+			if (strlen < 5) {
+				return var.ToString();
+			} else if (strlen >= 5 && strlen < 9) {
+				double tempnumw = var / 10000;
+				return tempnumw.ToString() + RALREVANTextManager.Instance.GetByID("260003");
+			} else {
+				double tempnumy = var / 10000;
+				return tempnumy.ToString() + RALREVANTextManager.Instance.GetByID("260004");
+			}
+		}
+		#region 微信扫描支付二维码支付
+		/// <summary>
+		/// Empty data returns before the panel or the mask is shown. The mask key is shared with
+		/// the Alipay panel, and Prog_ExitQrCodeUI unlocks it.
+		/// </summary>
+		public void Prog_ShowWeChatPayQrCode(string data) {
+			if (string.IsNullOrEmpty(data)) {
+				return;
+			}
+			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+			_qrCodePayVriSuf.SetActive(true);
+			_wechatPayVriSuf.SetActive(true);
+			_alipayVriSuf.SetActive(false);
+			UILabel title = _qrCodePayVriSuf.transform.Find("title").GetComponent<UILabel>();
+			title.text = RALREVANTextManager.Instance.GetByID("110052");
+			_wechatPayVriSuf.transform.Find("tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110053");
+			_wechatPayVriSuf.transform.Find("operinfo/info1/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110054");
+			_wechatPayVriSuf.transform.Find("operinfo/info2/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110055");
+			_wechatPayVriSuf.transform.Find("operinfo/info3/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110056");
+			int douCount = 0;
+			string strPayInfo = string.Empty;
+			// A month card shows only the price and text 110084. A discount shows the discount
+			// price and title. Otherwise the price is shown with the full amount including the
+			// bonus.
+			if (poxy.czTypeVriSuf == 0) {
+				douCount = poxy.dItemVriSuf[poxy.idsVriSuf].NetCountVriSuf + poxy.dItemVriSuf[poxy.idsVriSuf].NetGiveVriSuf;
+				RALREVANStorePController poxyE = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+				if (poxyE.isBuyVipMonthCardVriSuf) {
+					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(poxy.dItemVriSuf[poxy.idsVriSuf].NetPriceVriSuf)) + RALREVANTextManager.Instance.GetByID("110084");
+				} else if (poxyE.isRechargeFavourableVriSuf) {
+					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(RechargeItem_Yh.cz_price)) + "  " + RALREVANTextManager.Instance.GetByID("110118", RechargeItem_Yh.cz_title);
+				} else {
+					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(poxy.dItemVriSuf[poxy.idsVriSuf].NetPriceVriSuf)) + "  " + RALREVANTextManager.Instance.GetByID("110067", Prog_TarnsFormNum(douCount));
+				}
+			} else {
+				douCount = poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetCountVriSuf + poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetGiveVriSuf;
+				RALREVANStorePController poxyE = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
+				if (poxyE.isBuyVipMonthCardVriSuf) {
+					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetPriceVriSuf)) + RALREVANTextManager.Instance.GetByID("110084");
+				} else if (poxyE.isRechargeFavourableVriSuf) {
+					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(RechargeItem_Yh.cz_price)) + "  " + RALREVANTextManager.Instance.GetByID("110118", RechargeItem_Yh.cz_title);
+				} else {
+					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetPriceVriSuf)) + "  " + RALREVANTextManager.Instance.GetByID("110117", Prog_TarnsFormNum(douCount));
+				}
+			}
+			_wechatPayVriSuf.transform.Find("payinfo").GetComponent<UILabel>().text = strPayInfo;
+			SSWYUIMask.InstanceVriSuf.Prog_Lock("StoreMediatorqrCodePay", 14);
+			// The QR texture is generated from the payment data string every time the panel opens.
+			Texture2D tex2d = Main.instance.Texture2dQrCode(data);
+			UITexture uit = _wechatPayVriSuf.transform.Find("qrcode").GetComponent<UITexture>();
+			uit.mainTexture = tex2d;
+			RALREVANInputMng.instance.Add(_btnExitQrcodePayVriSuf, function);
+			GameObject btnOK = _wechatPayVriSuf.transform.Find("btnok").gameObject;
+			GameObject btnCont = _wechatPayVriSuf.transform.Find("btncontinue").gameObject;
+			EffectButtonEvent.Get(btnOK).SetTarget(btnOK, btnOK);
+			EffectButtonEvent.Get(btnOK).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnclikBtnOk));
+			EffectButtonEvent.Get(btnCont).SetTarget(btnCont, btnCont);
+			EffectButtonEvent.Get(btnCont).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClickContinue));
+		}
+
+		private void Prog_OnclikBtnOk(GameObject go) {
+			if (go != null) {
+				function(go);
+			}
+		}
+
+		private void Prog_OnClickContinue(GameObject go) {
+			if (go != null) {
+				function(go);
+			}
+		}
+		#endregion
+		#region 支付宝扫描支付二维码支付
+		/// <summary>
+		/// This has the same empty-data guard and mask key as the WeChat panel.
+		/// </summary>
+		public void Prog_ShowAliPayQrCode(string data) {
+			if (string.IsNullOrEmpty(data)) {
+				return;
+			}
+			_qrCodePayVriSuf.SetActive(true);
+			_wechatPayVriSuf.SetActive(false);
+			_alipayVriSuf.SetActive(true);
+			UILabel title = _qrCodePayVriSuf.transform.Find("title").GetComponent<UILabel>();
+			title.text = RALREVANTextManager.Instance.GetByID("110057");
+			_alipayVriSuf.transform.Find("icon_l/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110058");
+			_alipayVriSuf.transform.Find("operinfo_l/info1/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110061");
+			_alipayVriSuf.transform.Find("operinfo_l/info2/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110062");
+			_alipayVriSuf.transform.Find("operinfo_l/info3/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110063");
+			_alipayVriSuf.transform.Find("icon_r/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110059");
+			_alipayVriSuf.transform.Find("pcpayicon/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110060");
+			SSWYUIMask.InstanceVriSuf.Prog_Lock("StoreMediatorqrCodePay", 14);
+			Texture2D tex2d = Main.instance.Texture2dQrCode(data);
+			UITexture uit = _alipayVriSuf.transform.Find("qrcode").GetComponent<UITexture>();
+			uit.mainTexture = tex2d;
+			GameObject loginAlipay = _alipayVriSuf.transform.Find("loginAlipay").gameObject;
+			EffectButtonEvent.Get(loginAlipay).SetTarget(loginAlipay);
+			EffectButtonEvent.Get(loginAlipay).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			RALREVANInputMng.instance.Add(_btnExitQrcodePayVriSuf, function);
+
+		}
+		#endregion
+		/// <summary>
+		/// 点击二维码UI后退修改各按钮点击状态
+		/// </summary>
+		public void Prog_ExitQrCodeUI() {
+			_qrCodePayVriSuf.SetActive(false);
+			_wechatPayVriSuf.SetActive(false);
+			_alipayVriSuf.SetActive(false);
+			SSWYUIMask.InstanceVriSuf.Prog_UnLock("StoreMediatorqrCodePay");
+		}
+
+		public override void Prog_Destroy() {
+			base.Prog_Destroy();
+			// This removes any Prog_checkAlert update handler that is still attached, so the
+			// handler does not outlive the view.
+			Main.updateEvent -= new System.Action(Prog_checkAlert);
+			// The list is walked from the end, so RemoveAt does not shift entries that are still
+			// to be checked.
+			for ( int i = UIToggle.list.size - 1 ; i >= 0 ; i-- ) {
+				if ( UIToggle.list[i].Equals(tab0ToggleVriSuf) ) {
+					UIToggle.list.RemoveAt(i);
+				} else if ( UIToggle.list[i].Equals(tab1ToggleVriSuf) ) {
+					UIToggle.list.RemoveAt(i);
+				}
+			}
+		}
+    }
+}

@@ -1,0 +1,81 @@
+using UnityEngine;
+using LuaFramework;
+using SSHotUpdateUnity;
+
+namespace BririBex
+{
+    /// <summary>
+    /// One downloadable texture. The asset inside its bundle must be named the same as the entry.
+    /// </summary>
+    public class RALREVANTextureResObject : RALREVANAbstractDownloadableResources
+    {
+        public Texture _textureVriSuf;
+        private string _urlVriSuf;
+        private int _versionVriSuf;
+        public RALREVANTextureResObject(int id, string name, string path, int version) : base(id, name)
+        {
+            this.iDVriSuf = id;
+            this.nameVriSuf = name;
+            _urlVriSuf = path;
+            _versionVriSuf = version;
+        }
+
+        protected override void Prog_Init()
+        {
+            // Queued on pipe P0 at low thread priority, keyed by name, URL and version.
+            _downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, nameVriSuf, _urlVriSuf, _versionVriSuf, ThreadPriority.Low, null);
+        }
+
+        protected override void Prog_ReInit()
+        {
+            // Re-initialising reuses a texture already loaded and only reports completion again.
+            Prog_LoadTextureRes();
+        }
+
+        protected override void Prog_PostProcess()
+        {
+            //加载纹理
+            Prog_LoadTextureRes();
+        }
+
+        private void Prog_LoadTextureRes()
+        {
+            // Loads from the bundle only once. Later calls keep the cached texture.
+            if (_textureVriSuf == null)
+            {
+                _textureVriSuf = _downloader.GetAssetBundle().LoadAsset(nameVriSuf) as Texture;
+            }
+            if (_finish != null)
+            {
+                _finish(nameVriSuf);
+            }
+        }
+
+        public void Prog_Unload(bool val)
+        {
+            if (_downloader != null)
+            {
+                // A finished download is unloaded. An unfinished one only has its assets
+                // destroyed, and only when val is true.
+                if (_downloader.IsDone())
+                {
+                    try
+                    {
+                        // Failures while unloading are swallowed so the cleanup below still runs.
+                        _downloader.Unload(val);
+                    }
+                    catch { }
+                    if (val)
+                    {
+                        Clear();
+                    }
+                    Resources.UnloadUnusedAssets();
+                }
+                else if (val)
+                {
+                    _downloader.DestroyAssets();
+                }
+            }
+        }
+    }
+}

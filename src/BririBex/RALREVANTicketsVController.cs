@@ -1,0 +1,325 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using UnityEngine;
+using XLua;
+
+namespace BririBex
+{
+    /// <summary>
+    /// View for the match ticket list: builds one row per ticket from the Item template, ticks the
+    /// remaining-time labels down once a minute, and forwards close, sort and join clicks through
+    /// its events.
+    /// </summary>
+    [Hotfix]
+    public class RALREVANTicketsVController : RALREVANViewBase
+    {
+        private Transform TicketsPanelVriSuf;
+        private Transform CloseBtnVriSuf;
+        private Transform Btn1VriSuf;
+        private Transform Btn2VriSuf;
+        private Transform TopBoderVriSuf;
+        private Transform textVriSuf;
+        private Transform BK2VriSuf;
+        private Transform BK3VriSuf;
+        private Transform UiSliderVriSuf;
+        private GameObject ItemVriSuf;
+        public delegate void ClosePageEvent();
+        public event ClosePageEvent closepageVriSuf;
+        public delegate void SubmitEvent(string gameid, string roomid, string ticketid);
+        public event SubmitEvent submiteventVriSuf;
+        public delegate void SelectSortEvent(string type);
+        public event SelectSortEvent selectsortVriSuf;
+        /// <summary>
+        /// Rows cloned from the template; cleared and destroyed together on each rebuild.
+        /// </summary>
+        private List<GameObject> ItemListVriSuf = new List<GameObject>();
+        /// <summary>
+        /// Seconds accumulated since the last countdown tick; reset to zero on rebuild so a fresh
+        /// list gets a full minute.
+        /// </summary>
+        private float timerVriSuf;
+
+        public RALREVANTicketsVController(SSWYUIAsset asset) : base(asset)
+        {
+
+        }
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+            TicketsPanelVriSuf = _view.transform;
+
+            UiSliderVriSuf = TicketsPanelVriSuf.Find("TicketsPanel/UiSlider");
+            CloseBtnVriSuf = TicketsPanelVriSuf.Find("TicketsPanel/CloseBtn");
+            // The close button's handler runs when its press tween finishes, not on the press
+            // itself.
+            EffectButtonEvent.Get(CloseBtnVriSuf.gameObject).SetTarget(CloseBtnVriSuf.gameObject);
+            EffectButtonEvent.Get(CloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Close);
+            EffectButtonEvent.Get(CloseBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+
+            // The template row stays in the hierarchy; only its clones go into the grid.
+            ItemVriSuf = TicketsPanelVriSuf.Find("TicketsPanel/Item").gameObject;
+            EffectButtonEvent.Get(ItemVriSuf.transform.Find("Submit").gameObject).SetTarget(ItemVriSuf.transform.Find("Submit").gameObject, ItemVriSuf.transform.Find("Submit").gameObject);
+            EffectButtonEvent.Get(ItemVriSuf.transform.Find("Submit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SubmitBtnEvent);
+
+
+            TopBoderVriSuf = TicketsPanelVriSuf.Find("TicketsPanel/TopBoder");
+            Btn1VriSuf = TicketsPanelVriSuf.Find("TicketsPanel/TopBoder/Btn1");
+            UIEventListener.Get(Btn1VriSuf.gameObject).onClick += Prog_SelectBtnEvent;
+            Btn2VriSuf = TicketsPanelVriSuf.Find("TicketsPanel/TopBoder/Btn2");
+            UIEventListener.Get(Btn2VriSuf.gameObject).onClick += Prog_SelectBtnEvent;
+            textVriSuf = TicketsPanelVriSuf.Find("TicketsPanel/TopBoder/text");
+            BK2VriSuf = TicketsPanelVriSuf.Find("TicketsPanel/BK1/BK2");
+            BK3VriSuf = TicketsPanelVriSuf.Find("TicketsPanel/BK1/BK3");
+
+            // Registers the same close handler for the input manager, so closing through it takes
+            // the same path as the button.
+            RALREVANInputMng.instance.Add(CloseBtnVriSuf.gameObject, Prog_Close);
+            // Subscribed here and removed only by Prog_RemoveUpdateEvent; the owner must call that
+            // before dropping the view, or the tick keeps firing.
+            Main.updateEvent += Prog_DataTime;
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("TicketsMediator", 12);
+        }
+        public void ShowUI()
+        {
+            _view.SetActive(true);
+        }
+        public void Prog_InitTicketsList(List<ElteNo.CBase.MatchTicket> ticketList)
+        {
+            // An empty list only switches to the empty state and returns early, so rows from an
+            // earlier call are not destroyed.
+            if (ticketList.Count == 0)
+            {
+                Prog_SetNoTickets(false);
+                return;
+            }
+            else
+            {
+                Prog_SetNoTickets(true);
+            }
+            Prog_DestroyItem(); 
+            for (int i = 0; i < ticketList.Count; i++)
+            {
+                GameObject temp = GameObject.Instantiate(ItemVriSuf);
+                // Each clone gets a click listener on top of the tween callback it may already
+                // carry from the template.
+                UIEventListener.Get(temp.transform.Find("Submit").gameObject).onClick += Prog_SubmitBtnEvent;
+
+                // Index padded to two digits so names sort in order: 3 gives Item03, 12 gives
+                // Item12. From 100 on the padding no longer keeps the order.
+                if (i.ToString().Length == 1)
+                {
+                    temp.name = "Item0" + i.ToString();
+                }
+                else
+                {
+                    temp.name = "Item" + i.ToString();
+                }
+                temp.transform.parent = TicketsPanelVriSuf.Find("TicketsPanel/SelectRoomScroll/Grid");
+                temp.transform.localPosition = Vector3.zero;
+                temp.transform.localScale = Vector3.one;
+                temp.transform.Find("Gametimetips/text").GetComponent<UILabel>().text = string.Empty;
+
+                temp.transform.Find("GameName").GetComponent<UILabel>().text = ticketList[i].ticket_title;
+                // The gameid, roomid and tickerid labels carry the data the submit handler reads
+                // back from the row.
+                temp.transform.Find("gameid").GetComponent<UILabel>().text = ticketList[i].gameid;
+                temp.transform.Find("roomid").GetComponent<UILabel>().text = ticketList[i].room_id.ToString();
+                temp.transform.Find("tickerid").GetComponent<UILabel>().text = ticketList[i].ticket_id.ToString();
+                temp.transform.Find("Icon").GetComponent<UISprite>().spriteName = ticketList[i].award_type.ToString();
+                // An award_top of 0 shows no amount.
+                if (ticketList[i].award_top != 0)
+                {
+                    temp.transform.Find("Icon/text").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(ticketList[i].award_top.ToString()));
+                }
+                else
+                {
+                    temp.transform.Find("Icon/text").GetComponent<UILabel>().text = string.Empty;
+                }
+
+                // A non-null match_req shows the entry conditions and hides the match time;
+                // otherwise the match time is shown.
+                if (ticketList[i].match_req != null)
+                {
+                    temp.transform.Find("RaceConditions").gameObject.SetActive(true);
+                    temp.transform.Find("RaceConditions/text").GetComponent<UILabel>().text = ticketList[i].match_req;
+                    temp.transform.Find("Gametimetips").gameObject.SetActive(false);
+                    temp.transform.Find("Gametimetips/text").GetComponent<UILabel>().text = string.Empty;
+                }
+                else
+                {
+                    temp.transform.Find("RaceConditions").gameObject.SetActive(false);
+                    temp.transform.Find("RaceConditions/text").GetComponent<UILabel>().text = string.Empty;
+                    temp.transform.Find("Gametimetips").gameObject.SetActive(true);
+                    temp.transform.Find("Gametimetips/text").GetComponent<UILabel>().text = ticketList[i].match_time;
+                }
+                if (ticketList[i].can_rebuy == 1)
+                {
+                    temp.transform.Find("Resurrection").gameObject.SetActive(true);
+                }
+                else
+                {
+                    temp.transform.Find("Resurrection").gameObject.SetActive(false);
+                }
+                // A closed match gets the expired mark and no join button.
+                if (ticketList[i].match_close == 1)
+                {
+                    temp.transform.Find("Overdue").gameObject.SetActive(true);
+                    temp.transform.Find("Submit").gameObject.SetActive(false);
+                }
+                else
+                {
+                    temp.transform.Find("Overdue").gameObject.SetActive(false);
+                    temp.transform.Find("Submit").gameObject.SetActive(true);
+                }
+                // Raw remaining minutes go in a label and are the only store of the countdown;
+                // Prog_SendTimerChange parses and decrements them.
+                temp.transform.Find("Submit/timer/timer").GetComponent<UILabel>().text = ticketList[i].ex_time.ToString();
+                temp.transform.Find("Submit/timer/text").GetComponent<UILabel>().text = Prog_ConversionTime(ticketList[i].ex_time);
+
+                ItemListVriSuf.Add(temp);
+            }
+
+            // The grid lays the new rows out on its next update.
+            TicketsPanelVriSuf.Find("TicketsPanel/SelectRoomScroll/Grid").GetComponent<UITable>().repositionNow = true;
+            if (UiSliderVriSuf == null) return;
+            Main.instance.StartCoroutine(Prog_ItemProgressBar_ProgressBarSetVal());
+        }
+        /// <summary>
+        /// Waits a short moment after the rebuild before setting the slider to 0, so the list
+        /// starts at the top once the grid has been laid out.
+        /// </summary>
+        IEnumerator Prog_ItemProgressBar_ProgressBarSetVal()
+        {
+            yield return new WaitForSeconds(0.03f);
+            if (_view != null)
+                UiSliderVriSuf.GetComponent<UISlider>().value = 0;
+        }
+        void Prog_Close(GameObject go)
+        {
+            if (closepageVriSuf != null)
+            {
+                closepageVriSuf();
+            }
+        }
+        /// <summary>
+        /// Reads the row's ids from the sibling labels of the clicked button, so the button must
+        /// stay a direct child of the row.
+        /// </summary>
+        void Prog_SubmitBtnEvent(GameObject go)
+        {
+            if (submiteventVriSuf != null)
+            {
+                string gameid = go.transform.parent.Find("gameid").GetComponent<UILabel>().text;
+                string roomid = go.transform.parent.Find("roomid").GetComponent<UILabel>().text;
+                string ticketid= go.transform.parent.Find("tickerid").GetComponent<UILabel>().text;
+                submiteventVriSuf(gameid, roomid, ticketid);
+            }
+        }
+        void Prog_SelectBtnEvent(GameObject go)
+        {
+            if (selectsortVriSuf != null)
+            {
+                // The sort type comes from a hidden "type" label under each sort button.
+                string type = go.transform.Find("type").GetComponent<UILabel>().text;
+                selectsortVriSuf(type);
+            }
+        }
+        void Prog_DestroyItem()
+        {
+            timerVriSuf = 0;
+            for (int i = 0; i < ItemListVriSuf.Count; i++)
+            {
+                GameObject.DestroyObject(ItemListVriSuf[i]);
+            }
+            ItemListVriSuf.Clear();
+        }
+        /// <summary>
+        /// true shows the sort buttons and text and hides the empty-state backgrounds; false does
+        /// the opposite.
+        /// </summary>
+        void Prog_SetNoTickets(bool bshow)
+        {
+            BK2VriSuf.gameObject.SetActive(!bshow);
+            BK3VriSuf.gameObject.SetActive(!bshow);
+            Btn1VriSuf.gameObject.SetActive(bshow);
+            Btn2VriSuf.gameObject.SetActive(bshow);
+            textVriSuf.gameObject.SetActive(bshow);
+        }
+        /// <summary>
+        /// Takes minutes. 1500 gives 1天1小时; 150 gives 2小时30分; under 60 gives an empty string, and
+        /// so does a negative value.
+        /// </summary>
+        string Prog_ConversionTime(int timer)
+        {
+            string timestr = string.Empty;
+            int hour = 0;
+            int day = 0;
+            int minute = 0;
+            day = timer / (24 * 60);
+            hour = (timer - day * 60 * 24) / 60;
+            if (day > 0)
+            {
+                timestr = day.ToString() + "天" + hour.ToString() + "小时";
+            }
+            else if (hour > 0)
+            {
+                minute = timer - hour * 60;
+                timestr = hour.ToString() + "小时" + minute.ToString() + "分";
+            }
+            return timestr;
+        }
+        void Prog_DataTime()
+        {
+            timerVriSuf += Time.deltaTime;
+            // Ticks once per 60 seconds, in step with the minutes the labels count.
+            if (timerVriSuf >= 60)
+            {
+                Prog_SendTimerChange();
+                timerVriSuf = 0f;
+            }
+        }
+        public void Prog_RemoveUpdateEvent()
+        {
+            Main.updateEvent -= Prog_DataTime;
+        }
+        void Prog_SendTimerChange()
+        {
+            for (int i = 0; i < ItemListVriSuf.Count; i++)
+            {
+                GameObject temp = ItemListVriSuf[i];
+                int timer = int.Parse(temp.transform.Find("Submit/timer/timer").GetComponent<UILabel>().text);
+                // No floor here; the count goes below zero, and Prog_ConversionTime then shows
+                // nothing.
+                timer--;
+                temp.transform.Find("Submit/timer/timer").GetComponent<UILabel>().text = timer.ToString();
+                temp.transform.Find("Submit/timer/text").GetComponent<UILabel>().text = Prog_ConversionTime(timer);
+            }
+        }
+        /// <summary>
+        /// Picks the unit by the length of the number's text: 1234 stays as it is, 56000 gives
+        /// 5.6万, 300000000 gives 3亿. A decimal point or minus sign counts toward the length.
+        /// </summary>
+        string Prog_TransformTextUnit(Double var)
+        {
+            int varInt = var.ToString().Length;
+            if (varInt < 5)
+            {
+                return var.ToString();
+            }
+            //大于万级小于亿级
+            else if (varInt >= 5 && varInt < 9)
+            {
+                double dvar = var / 10000;
+                return dvar.ToString() + "万";
+            }
+            //大于亿级
+            else
+            {
+                double dvar = var / 100000000;
+                return dvar.ToString() + "亿";
+            }
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+using System.Collections;
+
+namespace BririBex
+{
+    /// <summary>
+    /// Runs a callback after a delay on the Main coroutine.
+    /// </summary>
+    public class RALREVANTimeOutManager
+    {
+        public delegate void TimeOutDelegate();
+        //单例
+        private static RALREVANTimeOutManager _instanceVriSuf;
+        public static RALREVANTimeOutManager Instance
+        {
+            get
+            {
+                if (_instanceVriSuf == null)
+                {
+                    _instanceVriSuf = new RALREVANTimeOutManager();
+                }
+                return _instanceVriSuf;
+            }
+        }
+
+        public void Prog_SetTimeOut(float during, TimeOutDelegate timeOut)
+        {
+            // The wait follows scaled game time and stops if the Main object is disabled or
+            // destroyed.
+            Main.instance.StartCoroutine(Prog_WaitForTimeOut(during,timeOut));
+        }
+
+        private IEnumerator Prog_WaitForTimeOut(float during, TimeOutDelegate timeOut)
+        {
+            yield return new WaitForSeconds(during);
+            if (timeOut != null)
+            {
+                timeOut();
+            }
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using ElteNo.GameHall;
+using ElteNo.CBase;
+using PureMVC.Patterns;
+using PureMVC.Interfaces;
+using UnityEngine;
+
+namespace BririBex
+{
+	public class RALREVANTopPriceMatchCController:SimpleCommand{
+		public override void Execute(INotification notification)
+		{
+			RALREVANRoomPController roomProxy = Facade.RetrieveProxy ("RoomProxy") as RALREVANRoomPController;
+			// roomidVriSuf must hold an integer value, or Convert.ToInt32 throws.
+			int roomid = Convert.ToInt32 (roomProxy.roomidVriSuf);
+			XDataMessage.m_GameClient.startLoginGameRoom (roomProxy.gameidVriSuf, roomid);
+
+			// The "toppricematch" lock is taken here, but nothing in this class releases it.
+			SSWYUILoading.InstanceVriSuf.Prog_Show("toppricematch");
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("toppricematch",99);
+		}
+	}
+
+	public class RALREVANTopPriceMatchGiveUpMaskCController:SimpleCommand{
+		public override void Execute(INotification notification)
+		{
+			if (notification.Body == null) {
+				return;
+			}
+			// The body must convert to a bool. True shows the give-up overlay and false removes it
+			// under the same key.
+			bool isShow=Convert.ToBoolean(notification.Body);
+			if (isShow) {
+				SSWYUILoading.InstanceVriSuf.Prog_Show ("top price match giveup mask");
+				SSWYUIMask.InstanceVriSuf.Prog_Lock ("top price match giveup mask",99);
+			} else {
+                SSWYUILoading.InstanceVriSuf.Prog_Hide ("top price match giveup mask");
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock ("top price match giveup mask");
+			}
+		}
+	}
+}

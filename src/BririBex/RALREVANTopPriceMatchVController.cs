@@ -1,0 +1,1038 @@
+namespace BririBex
+{
+    using ElteNo.CBase;
+    using ElteNo.GameHall;
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Text;
+    using UnityEngine;
+    using XLua;
+
+    /// <summary>
+    /// View half of the prize-match screen. It switches between the match list, one match's sign-up
+    /// page, the advert banner, the description popup and the ticket-code dialog. Work that needs
+    /// the server or other screens goes through the mediator set in Prog_SetMediator.
+    /// </summary>
+    [Hotfix]
+    public class RALREVANTopPriceMatchVController : RALREVANViewBase
+    {
+        private RALREVANTopPriceMatchMController topPriceMatchMediatorVriSuf;
+        public Action Exit;
+        public Action<int> RetrieCallBack;
+        private GameObject signUpListVriSuf;
+        private GameObject signUpVriSuf;
+        private GameObject advertisementVriSuf;
+        private GameObject detailsVriSuf;
+        private GameObject inputMatchTicketsVriSuf;
+        private GameObject backgroundVriSuf;
+        private UIGrid signUpListTableVriSuf;
+        private UIGrid signUpRankingListTableVriSuf;
+        private GameObject elementSignUpListVriSuf;
+        private GameObject elementSignUpRankingListVriSuf;
+        private UITableData signUpListTableDataVriSuf;
+        private UITableData signUpRankingTableDataVriSuf;
+        private UIInput uiInputTicketsVriSuf;
+        private GameObject startTimeNodeVriSuf;
+        private UILabel startTimeVriSuf;
+        private UILabel signUpCountVriSuf;
+        private ChampMatchObj currentMatchVriSuf;
+        private int currentMatchIdVriSuf;
+        private string[] btnSignUpSpriteNamesVriSuf = new string[] { "公用-主要操作按钮-绿色-正常", "退-赛" };
+        private string[] btnDetailSpriteNamesVriSuf = new string[] { "详-情", "已报名" };
+        private int adTimeVriSuf;
+        private string adPicTypeVriSuf = string.Empty;
+        private string adPicVersionVriSuf = string.Empty;
+
+        public RALREVANTopPriceMatchVController(SSWYUIAsset asset) : base(asset)
+        {
+        }
+
+        [Hotfix]
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+            // The child paths below must match the prefab hierarchy exactly. Transform.Find
+            // returns null for a wrong path, and the following .gameObject or GetComponent call
+            // then throws.
+            this.signUpListVriSuf = this._view.transform.Find("signUpList").gameObject;
+            this.signUpListTableVriSuf = this.signUpListVriSuf.transform.Find("list/panel/table").GetComponent<UIGrid>();
+            this.elementSignUpListVriSuf = this.signUpListVriSuf.transform.Find("list/element").gameObject;
+            // Each UITableData pairs a grid with a template element and parents the cloned rows
+            // under the grid's own transform. BindData later fills one clone per resource row.
+            this.signUpListTableDataVriSuf = new UITableData(this.signUpListTableVriSuf, this.elementSignUpListVriSuf, this.signUpListTableVriSuf.transform);
+            this.signUpVriSuf = this._view.transform.Find("signUp").gameObject;
+            this.signUpRankingListTableVriSuf = this.signUpVriSuf.transform.Find("list/panel/table").GetComponent<UIGrid>();
+            this.elementSignUpRankingListVriSuf = this.signUpVriSuf.transform.Find("list/element").gameObject;
+            this.signUpRankingTableDataVriSuf = new UITableData(this.signUpRankingListTableVriSuf, this.elementSignUpRankingListVriSuf, this.signUpRankingListTableVriSuf.transform);
+            this.advertisementVriSuf = this._view.transform.Find("Advertisement").gameObject;
+            this.detailsVriSuf = this._view.transform.Find("Details").gameObject;
+            this.inputMatchTicketsVriSuf = this._view.transform.Find("InputMatchTickets").gameObject;
+            this.uiInputTicketsVriSuf = this.inputMatchTicketsVriSuf.transform.Find("Input").GetComponent<UIInput>();
+            this.backgroundVriSuf = this._view.transform.Find("background").gameObject;
+            // Removing Prog_RefreshTime first keeps the start countdown off until a match is
+            // opened in Prog_ShowSignUp. The clock label handler is attached for the life of the
+            // view and detached only by Prog_DectroyUpdateEvent.
+            Main.updateEvent -= new Action(this.Prog_RefreshTime);
+            Main.updateEvent += new Action(this.Prog_RefreshDateTime);
+        }
+
+        [Hotfix]
+        public void Prog_SetMediator(RALREVANTopPriceMatchMController mediator)
+        {
+            this.topPriceMatchMediatorVriSuf = mediator;
+        }
+
+        [Hotfix]
+        public void Prog_DectroyUpdateEvent()
+        {
+            // Call this when the view is torn down. Main.updateEvent keeps a reference to this
+            // instance until the handler is removed, so it would keep updating labels on a dead
+            // view.
+            Main.updateEvent -= new Action(this.Prog_RefreshDateTime);
+        }
+
+        [Hotfix]
+        public void Prog_DownDescriptionPic(string type, string iconid, string version)
+        {
+            SSWYUILoading.InstanceVriSuf.Prog_Show("DownDescriptionPic");
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("DownDescriptionPic", 99);
+            string str = string.Empty;
+            // A type of "0" gives a .jpg file and "1" gives a .png file. Any other value leaves
+            // the extension empty, so the path ends at the icon id.
+            switch (type)
+            {
+                case "0":
+                    str = ".jpg";
+                    break;
+
+                case "1":
+                    str = ".png";
+                    break;
+            }
+            // int.Parse throws on a version that is not a plain integer, for example "v2". In that
+            // case the spinner and lock shown above are never released.
+            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(this.advertisementVriSuf.transform.Find("Texture").GetComponent<UITexture>().gameObject, RALREVANEntry.getIconPath + "/hall_img/champ_match/" + iconid + str, int.Parse(version), new Action<int>(this.Prog_ShowAdvertisement), null);
+        }
+
+        [Hotfix]
+        private string Prog_GetAwardDescription(int type, int val, string description)
+        {
+            if (type == 0)
+            {
+                return description;
+            }
+            if (type == 1)
+            {
+                return (this.Prog_ConvertUnits(val) + " 快乐豆");
+            }
+            if (type == 2)
+            {
+                return (this.Prog_ConvertUnits(val) + " 螃蟹");
+            }
+            return string.Empty;
+        }
+
+        [Hotfix]
+        public void Prog_HideInputTickets(GameObject g)
+        {
+            this.inputMatchTicketsVriSuf.SetActive(false);
+        }
+
+        [Hotfix]
+        public void Prog_HideUI()
+        {
+            Main.updateEvent -= new Action(this.Prog_RefreshTime);
+            if (this._view != null)
+            {
+                for (int i = 0; i < this._view.transform.childCount; i++)
+                {
+                    this._view.transform.GetChild(i).gameObject.SetActive(false);
+                }
+                this._view.SetActive(false);
+            }
+        }
+
+        [Hotfix]
+        private string Prog_GetRankingIconName(int ranking)
+        {
+            if (ranking == 1)
+            {
+                return "第-1-名";
+            }
+            if (ranking == 2)
+            {
+                return "第-2-名";
+            }
+            if (ranking == 3)
+            {
+                return "第-3-名";
+            }
+            return string.Empty;
+        }
+
+        [Hotfix]
+        private string Prog_GetSignUpMode(int state, int count)
+        {
+            string str = string.Empty;
+            switch (state)
+            {
+                case 0:
+                    return RALREVANTextManager.Instance.GetByID("250098");
+
+                case 1:
+                    str = RALREVANTextManager.Instance.GetByID("250106");
+                    break;
+
+                case 2:
+                    return (str + RALREVANTextManager.Instance.GetByID("250099", new object[] { this.Prog_ConvertUnits(count) }));
+
+                case 3:
+                    return (str + RALREVANTextManager.Instance.GetByID("250100", new object[] { this.Prog_ConvertUnits(count) }));
+
+                default:
+                    return str;
+            }
+            return str;
+        }
+
+        [Hotfix]
+        private string Prog_GetSignUpModeIcon(int state)
+        {
+            string str = string.Empty;
+            switch (state)
+            {
+                case 0:
+                    return "免费";
+
+                case 1:
+                    str = "门票";
+                    break;
+
+                case 2:
+                    return "快乐豆";
+
+                case 3:
+                    return RALREVANTextManager.Instance.GetByID("260009");
+
+                default:
+                    return str;
+            }
+            return str;
+        }
+
+        [Hotfix]
+        private IEnumerator Prog_DelayHideAdvertisement(int second)
+        {
+            for (int i = 0; i < second; i++)
+            {
+                // If the banner object is gone, input must still be restarted. Input was stopped
+                // when the advert was requested, and skipping the restart would leave the screen
+                // unresponsive.
+                if (this.advertisementVriSuf == null)
+                {
+                    RALREVANInputMng.instance.Start();
+                    yield break;
+                }
+                this.advertisementVriSuf.transform.Find("lb_count").GetComponent<UILabel>().text = (second - (i + 1)).ToString();
+                yield return new WaitForSeconds(1f);
+            }
+            if (this.advertisementVriSuf != null)
+            {
+                // Restarts input before hiding the banner, ending the pause begun in
+                // Prog_BtnDetails_CallBack.
+                RALREVANInputMng.instance.Start();
+                this.advertisementVriSuf.SetActive(false);
+            }
+        }
+
+        /// <summary>
+        /// Callback from the texture loader. It always releases the "DownDescriptionPic" spinner
+        /// and lock before branching, so a failed load does not leave input locked.
+        /// </summary>
+        public void Prog_ShowAdvertisement(int sucess)
+        {
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("DownDescriptionPic");
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("DownDescriptionPic");
+            if (sucess == 1)
+            {
+                this.advertisementVriSuf.SetActive(true);
+                this.advertisementVriSuf.transform.Find("lb_count").GetComponent<UILabel>().text = this.adTimeVriSuf.ToString();
+                // The coroutine runs on Main.instance rather than on this view. It therefore keeps
+                // running even if this view's objects are deactivated, which is why it re-checks
+                // the banner for null each second.
+                Main.instance.StartCoroutine(this.Prog_DelayHideAdvertisement(this.adTimeVriSuf));
+            }
+            else
+            {
+                // On a failed load the banner stays hidden. Input stopped in
+                // Prog_BtnDetails_CallBack is only restarted by the countdown coroutine, which
+                // does not run on this path.
+                this.advertisementVriSuf.SetActive(false);
+            }
+        }
+
+        [Hotfix]
+        private void Prog_InputTicketsSelect(GameObject g, bool state)
+        {
+            // Hides the previous error as soon as the code field gains focus, so a stale message
+            // does not sit next to new input.
+            if (state)
+            {
+                this.inputMatchTicketsVriSuf.transform.Find("lb_errorTip").GetComponent<UILabel>().gameObject.SetActive(false);
+            }
+        }
+
+        [Hotfix]
+        public bool Prog_IsCurrentMatch(int matchid)
+        {
+            if (this.signUpVriSuf.activeSelf)
+            {
+                GameObject g = this.signUpVriSuf.transform.Find("right/BtnSignUp").gameObject;
+                object parameter = EffectButtonEvent.Get(g).parameter;
+                if (parameter != null)
+                {
+                    // The "as" cast yields null if the parameter is some other type, and the
+                    // match_id read would then throw.
+                    ChampMatchObj obj3 = parameter as ChampMatchObj;
+                    if (obj3.match_id == matchid)
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        [Hotfix]
+        private string Prog_MinuteToHour(int minutes)
+        {
+            if (minutes > 60)
+            {
+                return (((float) minutes) / 60f) + "小时";
+            }
+            return (minutes + "分钟");
+        }
+
+        [Hotfix]
+        public void Prog_RefreshDateTime()
+        {
+            DateTime now = DateTime.Now;
+            this.signUpVriSuf.transform.Find("background_head/time/lb_tip").GetComponent<UILabel>().text = now.ToString("HH:mm");
+            this.signUpListVriSuf.transform.Find("background_head/time/lb_tip").GetComponent<UILabel>().text = now.ToString("HH:mm");
+        }
+
+        [Hotfix]
+        public void Prog_RefreshGold()
+        {
+            RALREVANPlayerPController controller = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            UILabel component = this.signUpVriSuf.transform.Find("background_head/rightTop/gold/Label").GetComponent<UILabel>();
+            UILabel local2 = this.signUpListVriSuf.transform.Find("background_head/rightTop/gold/Label").GetComponent<UILabel>();
+            Debug.Log("RefreshGold" + controller.MyInfo.MyBeanVriSuf);
+            component.text = controller.MyInfo.MyBeanVriSuf.ToString();
+            local2.text = controller.MyInfo.MyBeanVriSuf.ToString();
+        }
+
+        [Hotfix]
+        private void Prog_RefreshTime()
+        {
+            if ((this.startTimeVriSuf != null) && (this.currentMatchVriSuf != null))
+            {
+                int startLeaveTime = this.currentMatchVriSuf.GetStartLeaveTime();
+                this.startTimeVriSuf.text = RALREVANDateConvert.DateDiff(startLeaveTime);
+                this.signUpCountVriSuf.text = this.Prog_StringToColor(this.currentMatchVriSuf.bm_user_count.ToString());
+                // Once the start time has passed, the countdown row is hidden and the handler
+                // removes itself. It runs again only after Prog_ShowSignUp re-adds it.
+                if (startLeaveTime < 0)
+                {
+                    this.signUpVriSuf.transform.Find("right/StartTime").gameObject.SetActive(false);
+                    Main.updateEvent -= new Action(this.Prog_RefreshTime);
+                    return;
+                }
+            }
+        }
+
+        [Hotfix]
+        public void Prog_ShowSignUpList()
+        {
+            this.Prog_HideUI();
+            MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
+            if (room == null)
+            {
+                return;
+            }
+            this._view.SetActive(true);
+            this.signUpListVriSuf.SetActive(true);
+            this.backgroundVriSuf.SetActive(true);
+            string title = string.Empty;
+            // The header sprite is chosen by game type. JZDFIVE and JZDFOUR leave the title empty,
+            // so the sprite name is blank for those games.
+            switch (GlobalVar.GetGameIdType(room.GetCurGameId()))
+            {
+                case GameId_Type.MJ:
+                case GameId_Type.HHMJ:
+                    title = "麻将";
+                    break;
+
+                case GameId_Type.YSMJ:
+                case GameId_Type.YSMJ_MATCH:
+                    title = "盐山";
+                    break;
+
+                case GameId_Type.MCMJ:
+                case GameId_Type.MCMJ_MATCH:
+                    title = "孟村";
+                    break;
+
+                case GameId_Type.HXMJ:
+                    title = "海兴";
+                    break;
+
+                case GameId_Type.NDGMJ:
+                    title = "南大港";
+                    break;
+
+                case GameId_Type.ZJMJ:
+                    title = "中捷";
+                    break;
+
+                case GameId_Type.DDZ:
+                    title = "斗地主";
+                    break;
+
+                case GameId_Type.JZD:
+                    title = "尖子顶";
+                    break;
+
+                case GameId_Type.JZDFIVE:
+                    break;
+
+                case GameId_Type.JZDFOUR:
+                    break;
+
+                default:
+                    title = "麻将";
+                    break;
+            }
+            GameObject btnBack = this.signUpListVriSuf.transform.Find("background_head/leftTop/Btnback").gameObject;
+            EffectButtonEvent.SetButtonCallBack(btnBack, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnBack_CallBack), false);
+            UISprite titleSprite = this.signUpListVriSuf.transform.Find("background_head/title").GetComponent<UISprite>();
+            titleSprite.spriteName = title;
+            titleSprite.MakePixelPerfect();
+            GameObject btnRecharge = this.signUpListVriSuf.transform.Find("background_head/rightTop/gold/BtnRecharge").gameObject;
+            EffectButtonEvent.SetButtonCallBack(btnRecharge, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnRecharge_CallBack), true);
+            UILabel goldLabel = this.signUpListVriSuf.transform.Find("background_head/rightTop/gold/Label").GetComponent<UILabel>();
+            RALREVANPlayerPController controller = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            goldLabel.text = controller.MyInfo.MyBeanVriSuf.ToString();
+            // Registers the back button with the input manager so that the hardware back or escape
+            // key triggers the same exit as tapping it.
+            RALREVANInputMng.instance.Add(btnBack, new Action<GameObject>(this.Prog_BtnBack_CallBack));
+            GameObject tip = this.signUpListVriSuf.transform.Find("list/lb_tip").gameObject;
+            tip.SetActive(false);
+            List<ChampMatchObj> matchList = room.GetChampMatchList();
+            if (matchList == null && matchList.Count == 0)
+            {
+                tip.SetActive(true);
+            }
+            else
+            {
+                tip.SetActive(false);
+            }
+            List<DefaultResource[]> rows = new List<DefaultResource[]>();
+            for (int i = 0; i < matchList.Count; i++)
+            {
+                ChampMatchObj match = matchList[i];
+                // Matches whose start time has already passed are left out of the list entirely.
+                if (match.GetStartLeaveTime() < 0)
+                {
+                    continue;
+                }
+                // The slots are filled in a fixed order: 0 title, 1 award, 2 countdown, 3 fee, 4
+                // action button, 5 hidden id, 6 background, 7 fee icon. The id label in slot 5 is
+                // what the details button reads back to find its match.
+                DefaultResource[] row = new DefaultResource[8];
+                row[0] = new LabelResource { uiName = "lb_title", val = match.match_name, active = true };
+                row[1] = new LabelResource { uiName = "lb_description", val = "[e81f1e]【" + match.award_desc + "】[-]", active = true };
+                row[2] = new EventResource { uiName = "time", rowEvent = new EventResource.RowEventDelegate(this.Prog_Time_event), parameter = match, active = true };
+                // Only entry types 2 and 3 carry an amount, so the fee label is hidden for free
+                // and ticket entry.
+                if (match.bm_type == 3 || match.bm_type == 2)
+                {
+                    row[3] = new LabelResource { uiName = "signUpMode/lb_count", val = "[312e1c]" + this.Prog_ConvertUnits(match.bm_value) + "[-]", active = true };
+                }
+                else
+                {
+                    row[3] = new LabelResource { uiName = "signUpMode/lb_count", val = string.Empty, active = false };
+                }
+                row[7] = new SpriteResource { uiName = "signUpMode/icon", val = this.Prog_GetSignUpModeIcon(match.bm_type), isPixelPerfect = true, active = true };
+                // A positive set_to_top value selects the highlighted row background.
+                if (match.set_to_top > 0)
+                {
+                    row[6] = new SpriteResource { uiName = "bg", val = "条目-底1", active = true };
+                }
+                else
+                {
+                    row[6] = new SpriteResource { uiName = "bg", val = "条目-底", active = true };
+                }
+                // Slot 4 is set only for bm_state 0 and 1. Any other state leaves it null in the
+                // row.
+                if (match.bm_state == 0)
+                {
+                    row[4] = this.Prog_CreateDetailsButton(this.btnDetailSpriteNamesVriSuf[0], "详情");
+                }
+                else if (match.bm_state == 1)
+                {
+                    // A started match never reaches this point because it was skipped above. For
+                    // listed rows this branch therefore always shows the signed-up button.
+                    if (match.GetStartLeaveTime() < 0)
+                    {
+                        row[4] = this.Prog_CreateDetailsButton(this.btnDetailSpriteNamesVriSuf[0], "进入");
+                    }
+                    else
+                    {
+                        row[4] = this.Prog_CreateDetailsButton(this.btnDetailSpriteNamesVriSuf[1], "已报名");
+                    }
+                }
+                row[5] = new LabelResource { uiName = "lb_id", val = match.match_id.ToString() };
+                rows.Add(row);
+            }
+            // The empty-list tip depends on the rows actually built, so it also shows when every
+            // match has already started.
+            if (rows.Count == 0)
+            {
+                tip.SetActive(true);
+            }
+            else
+            {
+                tip.SetActive(false);
+            }
+            this.signUpListTableDataVriSuf.BindData(rows);
+        }
+
+        private ButtonResource Prog_CreateDetailsButton(string spriteName, string text)
+        {
+            return new ButtonResource
+            {
+                uiName = "BtnDetails",
+                defaultButton = false,
+                isHuXi = true,
+                btnSpriteUiName = "BtnDetails",
+                btnSpriteValue = spriteName,
+                btnTextUiName = "Label",
+                btnTextValue = text,
+                callBack = new ButtonResource.VoidDelegate(this.Prog_BtnDetails_CallBack),
+                active = true
+            };
+        }
+
+        [Hotfix]
+        private void Prog_Time_event(GameObject g, object obj)
+        {
+            int countDown = Convert.ToInt32(RALREVANTextManager.Instance.GetByID("250047"));
+            ChampMatchObj match = obj as ChampMatchObj;
+            string date = string.Empty;
+            DateTime startTime = DateTime.Now;
+            // An unparseable start time leaves the date text empty rather than failing the row,
+            // and the countdown still starts.
+            try
+            {
+                startTime = Convert.ToDateTime(match.match_start_time);
+                date = this.Prog_ConvertDate(startTime);
+            }
+            catch (Exception)
+            {
+            }
+            TopPriceCountDown.Get(g).StartTimer(match, countDown, "[3fbb2f]" + date + "[-]", new TopPriceCountDown.Complete(this.Prog_CountDownCompleteCallBack));
+        }
+
+        [Hotfix]
+        private void Prog_CountDownCompleteCallBack(int matchid)
+        {
+            MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
+            ChampMatchObj match = room.GetMatchObj(matchid);
+            if (match.bm_state != 1)
+            {
+                this.Prog_ShowSignUpList();
+            }
+        }
+
+        [Hotfix]
+        public string Prog_ConvertDate(DateTime dt)
+        {
+            // All three branches append the same HH:mm time, for example "今天 20:30". The split
+            // keeps a place for each kind of date label returned by the converter.
+            string str = RALREVANDateConvert.ConvertDateToString(dt);
+            if (str == "今天" || str == "明天")
+            {
+                str = str + " " + dt.ToString("HH:mm");
+            }
+            else if (str.Contains("本周") || str.Contains("下周"))
+            {
+                str = str + " " + dt.ToString("HH:mm");
+            }
+            else
+            {
+                str = str + " " + dt.ToString("HH:mm");
+            }
+            return str;
+        }
+
+        [Hotfix]
+        public string Prog_ConvertUnits(int number)
+        {
+            string str = string.Empty;
+            if (number >= 10000)
+            {
+                str = (((float) number) / 10000f) + "万";
+            }
+            else
+            {
+                str = number.ToString();
+            }
+            return str;
+        }
+
+        [Hotfix]
+        private void Prog_BtnDetails_CallBack(GameObject g)
+        {
+            UILabel label = g.transform.Find("Label").GetComponent<UILabel>();
+            UILabel idLabel = g.transform.parent.Find("lb_id").GetComponent<UILabel>();
+            if (label.text == "进入")
+            {
+                this.topPriceMatchMediatorVriSuf.Prog_StartMatch(Convert.ToInt32(idLabel.text));
+            }
+            else
+            {
+                MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
+                int matchid = Convert.ToInt32(idLabel.text);
+                if (room != null)
+                {
+                    room.ViewChampMatch(matchid);
+                }
+                ChampMatchObj match = this.Prog_GetChampMatch(matchid);
+                // The advert runs only if the match has a banner setting and more than 60 seconds
+                // remain before it starts.
+                if (match != null && !string.IsNullOrEmpty(match.adbann_setting) && match.GetStartLeaveTime() > 60)
+                {
+                    // The setting has the form seconds_type_version, for example "5_1_3", which
+                    // means a 5-second png at version 3. Fewer than three parts skips the advert.
+                    // A non-numeric first part makes Convert.ToInt32 throw.
+                    string[] settings = match.adbann_setting.Split(new char[] { '_' });
+                    if (settings.Length >= 3)
+                    {
+                        this.adTimeVriSuf = Convert.ToInt32(settings[0]);
+                        this.adPicTypeVriSuf = settings[1];
+                        this.adPicVersionVriSuf = settings[2];
+                        this.Prog_DownDescriptionPic(this.adPicTypeVriSuf, idLabel.text, this.adPicVersionVriSuf);
+                        // Input is paused while the advert loads and shows. The countdown
+                        // coroutine restarts it.
+                        RALREVANInputMng.instance.Stop();
+                    }
+                }
+                // This spinner and lock stay until the sign-up reply is handled under the same
+                // key.
+                SSWYUILoading.InstanceVriSuf.Prog_Show("TopPriceMatchMediatorshow sign up");
+                SSWYUIMask.InstanceVriSuf.Prog_Lock("TopPriceMatchMediatorshow sign up", 99);
+            }
+        }
+
+        [Hotfix]
+        private void Prog_BtnRecharge_CallBack(GameObject g)
+        {
+            this.topPriceMatchMediatorVriSuf.Prog_ShowRecharge();
+        }
+
+        [Hotfix]
+        private void Prog_BtnBack_CallBack(GameObject g)
+        {
+            if (this.Exit != null)
+            {
+                this.Exit();
+            }
+            XDataMessage.m_GameClient.CloseChampMatchRoom();
+            GameFacade.Instance.SendNotification("LobbyMediatorSetBtnStartHide");
+        }
+
+        [Hotfix]
+        private ChampMatchObj Prog_GetChampMatch(int matchid)
+        {
+            MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
+            if (room != null)
+            {
+                List<ChampMatchObj> matchList = room.GetChampMatchList();
+                for (int i = 0; i < matchList.Count; i++)
+                {
+                    if (matchList[i].match_id == matchid)
+                    {
+                        return matchList[i];
+                    }
+                }
+            }
+            return null;
+        }
+
+        [Hotfix]
+        public void Prog_ShowSignUp(int matchid)
+        {
+            this.currentMatchIdVriSuf = matchid;
+            MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
+            ChampMatchObj match = room.GetMatchObj(matchid);
+            if (match == null)
+            {
+                return;
+            }
+            // A user_mstate of 7 or above blocks the page. The alert's confirm action returns to
+            // the list through Prog_BtnBackSignUp_CallBack.
+            if ((int) match.user_mstate >= 7)
+            {
+                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("250096"), RALREVANTextManager.Instance.GetByID("250092"), RALREVANTextManager.Instance.GetByID("250097"), new Action(this.Prog_AlertMatchLoginFail_CallBack)));
+                return;
+            }
+            this.currentMatchVriSuf = match;
+            this.signUpListVriSuf.SetActive(false);
+            this.backgroundVriSuf.SetActive(true);
+            this.signUpVriSuf.SetActive(true);
+            GameObject btnBack = this.signUpVriSuf.transform.Find("background_head/leftTop/Btnback").gameObject;
+            EffectButtonEvent.SetButtonCallBack(btnBack, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnBackSignUp_CallBack), false);
+            UILabel title = this.signUpVriSuf.transform.Find("background_head/title").GetComponent<UILabel>();
+            title.text = match.match_name;
+            GameObject btnRecharge = this.signUpVriSuf.transform.Find("background_head/rightTop/gold/BtnRecharge").gameObject;
+            EffectButtonEvent.SetButtonCallBack(btnRecharge, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnRecharge_CallBack), true);
+            UILabel goldLabel = this.signUpVriSuf.transform.Find("background_head/rightTop/gold/Label").GetComponent<UILabel>();
+            RALREVANPlayerPController controller = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            goldLabel.text = controller.MyInfo.MyBeanVriSuf.ToString();
+            GameObject btnDescription = this.signUpVriSuf.transform.Find("background_head/leftTop/BtnDescription").gameObject;
+            EffectButtonEvent.SetButtonCallBack(btnDescription, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnDescription_CallBack), true);
+            GameObject btnSignUp = this.signUpVriSuf.transform.Find("right/BtnSignUp").gameObject;
+            // The match object is attached as the button parameter, and Prog_IsCurrentMatch reads
+            // it back from there.
+            EffectButtonEvent.SetButtonCallBack(btnSignUp, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnSignUp_CallBack), true);
+            EffectButtonEvent.Get(btnSignUp).parameter = match;
+            // The button label set here is what Prog_BtnSignUp_CallBack compares against. The
+            // label text and the handler's string checks must stay in step.
+            if (match.bm_state == 0)
+            {
+                this.Prog_SetBtnSignUpState(0);
+            }
+            else if (match.bm_state == 1)
+            {
+                if (match.GetStartLeaveTime() < 0)
+                {
+                    this.Prog_SetBtnSignUpState(2);
+                }
+                else
+                {
+                    this.Prog_SetBtnSignUpState(1);
+                }
+            }
+            RALREVANInputMng.instance.Add(btnBack, new Action<GameObject>(this.Prog_BtnBackSignUp_CallBack));
+            this.signUpVriSuf.transform.Find("right/MatchTime/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250008");
+            this.signUpVriSuf.transform.Find("right/MatchTimeLength/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250009");
+            this.signUpVriSuf.transform.Find("right/SignUpCount/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250010");
+            this.signUpVriSuf.transform.Find("right/SignUpFree/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250011");
+            this.signUpVriSuf.transform.Find("right/StartTime/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250012");
+            UILabel matchTime = this.signUpVriSuf.transform.Find("right/MatchTime/Label_time").GetComponent<UILabel>();
+            string date = string.Empty;
+            DateTime startTime = DateTime.Now;
+            try
+            {
+                startTime = Convert.ToDateTime(match.match_start_time);
+                date = this.Prog_ConvertDate(startTime);
+            }
+            catch (Exception)
+            {
+            }
+            matchTime.text = RALREVANTextManager.Instance.GetByID("250105", date);
+            UILabel matchTimeLength = this.signUpVriSuf.transform.Find("right/MatchTimeLength/Label_time").GetComponent<UILabel>();
+            matchTimeLength.text = RALREVANTextManager.Instance.GetByID("250104", match.GetMatchTimeLong().ToString());
+            this.signUpCountVriSuf = this.signUpVriSuf.transform.Find("right/SignUpCount/Label_count").GetComponent<UILabel>();
+            this.signUpCountVriSuf.text = RALREVANTextManager.Instance.GetByID("250103", match.bm_user_count.ToString());
+            UILabel signUpFree = this.signUpVriSuf.transform.Find("right/SignUpFree/Label_free").GetComponent<UILabel>();
+            signUpFree.text = this.Prog_GetSignUpMode(match.bm_type, match.bm_value);
+            this.startTimeNodeVriSuf = this.signUpVriSuf.transform.Find("right/StartTime").gameObject;
+            this.startTimeNodeVriSuf.SetActive(true);
+            this.signUpVriSuf.transform.Find("right/StartTime").gameObject.SetActive(true);
+            this.startTimeVriSuf = this.signUpVriSuf.transform.Find("right/StartTime/lb_time").GetComponent<UILabel>();
+            int startLeaveTime = match.GetStartLeaveTime();
+            this.startTimeVriSuf.text = RALREVANDateConvert.DateDiff(startLeaveTime);
+            // Removing the handler before adding it keeps a single subscription when the page is
+            // reopened. A second subscription would run the countdown twice per frame.
+            Main.updateEvent -= new Action(this.Prog_RefreshTime);
+            Main.updateEvent += new Action(this.Prog_RefreshTime);
+            List<Match_Award_Item> awardList = match.awarditemList;
+            List<DefaultResource[]> rows = new List<DefaultResource[]>();
+            for (int i = 0; i < awardList.Count; i++)
+            {
+                Match_Award_Item award = awardList[i];
+                DefaultResource[] row = new DefaultResource[6];
+                string iconName = string.Empty;
+                string ranking = string.Empty;
+                // Ranks 1 to 3 use a medal icon. Later entries show a text range such as "4~10".
+                if (award.mc_start < 4)
+                {
+                    iconName = this.Prog_GetRankingIconName(award.mc_start);
+                }
+                else
+                {
+                    ranking = award.mc_start + "~" + award.mc_end;
+                }
+                row[0] = new LabelResource { uiName = "lb_ranking", val = ranking, active = ranking != string.Empty };
+                row[1] = new LabelResource { uiName = "lb_reward", val = this.Prog_GetAwardDescription(award.aw_type, award.aw_value, award.aw_desc), active = true };
+                row[2] = new SpriteResource { uiName = "icon", val = iconName, active = iconName != string.Empty };
+                // Alternate rows, starting with the first, get lines and a background to give a
+                // striped table.
+                bool even = false;
+                if (i % 2 == 0)
+                {
+                    even = true;
+                }
+                row[3] = new ObjectResource { uiName = "topLine", active = even };
+                row[4] = new ObjectResource { uiName = "bottomLine", active = even };
+                row[5] = new ObjectResource { uiName = "bg", active = even };
+                rows.Add(row);
+            }
+            this.signUpRankingTableDataVriSuf.BindData(rows);
+        }
+
+        [Hotfix]
+        private void Prog_AlertMatchLoginFail_CallBack()
+        {
+            this.Prog_BtnBackSignUp_CallBack(null);
+        }
+
+        [Hotfix]
+        public void Prog_UpdateMatchList()
+        {
+            MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
+            room.UpdateChampMatchList();
+            SSWYUILoading.InstanceVriSuf.Prog_Show("toppricematch");
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("toppricematch", 99);
+        }
+
+        [Hotfix]
+        public void Prog_BtnBackSignUp_CallBack(GameObject g)
+        {
+            if (this._view != null && this._view.activeSelf)
+            {
+                this.Prog_UpdateMatchList();
+            }
+        }
+
+        [Hotfix]
+        private void Prog_BtnSignUp_CallBack(GameObject g)
+        {
+            UILabel label = g.transform.Find("Label").GetComponent<UILabel>();
+            MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
+            ChampMatchObj match = room.GetMatchObj(this.currentMatchIdVriSuf);
+            if (label.text == "报名")
+            {
+                int signUpLeaveTime = match.GetSignUpLeaveTime();
+                if (signUpLeaveTime == 0)
+                {
+                    // Entry type 1 needs a ticket code, so it opens the code dialog. All other
+                    // types sign up directly with a null code.
+                    if (match.bm_type == 1)
+                    {
+                        this.Prog_ShowInputMatchTickets();
+                    }
+                    else
+                    {
+                        this.Prog_SignUp(null);
+                    }
+                }
+                else if (signUpLeaveTime > 0)
+                {
+                    this.Prog_AlertNotSignUpTime();
+                }
+                else
+                {
+                    GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("250024"), RALREVANTextManager.Instance.GetByID("250088"), new Action(this.Prog_AlertSignUpLate_CallBack)));
+                }
+            }
+            else if (label.text == "退赛")
+            {
+                // In the withdraw confirmation, the left button withdraws and the right button
+                // does nothing.
+                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("250109"), RALREVANTextManager.Instance.GetByID("250110"), RALREVANTextManager.Instance.GetByID("250112"), RALREVANTextManager.Instance.GetByID("250111"), new Action(this.Prog_ClickRight), new Action(this.Prog_ClickLept), BtnColor.red, BtnColor.green, false));
+            }
+            else if (label.text == "进入")
+            {
+                this.topPriceMatchMediatorVriSuf.Prog_StartMatch(this.currentMatchIdVriSuf);
+            }
+        }
+
+        [Hotfix]
+        private void Prog_ClickLept()
+        {
+            this.Prog_Retire(this.currentMatchIdVriSuf);
+        }
+
+        [Hotfix]
+        private void Prog_ClickRight()
+        {
+        }
+
+        [Hotfix]
+        public void Prog_SignUp(string tickets)
+        {
+            MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
+            room.ClickMatchSignUp(this.currentMatchIdVriSuf, tickets);
+            this.topPriceMatchMediatorVriSuf.Prog_SignUpLock();
+        }
+
+        [Hotfix]
+        public void Prog_Retire(int matchid)
+        {
+            if (this.RetrieCallBack != null)
+            {
+                this.RetrieCallBack(matchid);
+            }
+        }
+
+        [Hotfix]
+        public void Prog_ShowRecharge(int matchid)
+        {
+            MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
+            ChampMatchObj match = room.GetMatchObj(this.currentMatchIdVriSuf);
+            if (match.bm_type != 2)
+            {
+                return;
+            }
+            int value = match.bm_value;
+            XDataMessage.clientMsgEvent.On_MessageBox(7, 0, "快乐豆不足", RALREVANTextManager.Instance.GetByID("250046", value.ToString()), "2", "10000");
+        }
+
+        [Hotfix]
+        public void Prog_SetBtnSignUpState(int state)
+        {
+            UISprite sprite = this.signUpVriSuf.transform.Find("right/BtnSignUp").GetComponent<UISprite>();
+            UILabel label = this.signUpVriSuf.transform.Find("right/BtnSignUp/Label").GetComponent<UILabel>();
+            if (state == 0)
+            {
+                sprite.spriteName = this.btnSignUpSpriteNamesVriSuf[0];
+                EffectButtonEvent.Get(sprite.gameObject).ToggleHuXiEffect(true);
+                label.text = "报名";
+            }
+            else if (state == 1)
+            {
+                sprite.spriteName = this.btnSignUpSpriteNamesVriSuf[1];
+                EffectButtonEvent.Get(sprite.gameObject).ToggleHuXiEffect(false);
+                label.text = "退赛";
+            }
+            else if (state == 2)
+            {
+                sprite.spriteName = this.btnSignUpSpriteNamesVriSuf[0];
+                EffectButtonEvent.Get(sprite.gameObject).ToggleHuXiEffect(true);
+                label.text = "进入";
+            }
+        }
+
+        [Hotfix]
+        public void Prog_AlertNotSignUpTime()
+        {
+            MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
+            ChampMatchObj match = room.GetMatchObj(this.currentMatchIdVriSuf);
+            GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("250023", this.Prog_MinuteToHour(match.GetStartSignUpTime())), RALREVANTextManager.Instance.GetByID("250088"), new Action(this.Prog_AlertConfirm_CallBack)));
+        }
+
+        [Hotfix]
+        private void Prog_AlertConfirm_CallBack()
+        {
+        }
+
+        [Hotfix]
+        public void Prog_AlertSignUpLate_CallBack()
+        {
+            this.Prog_BtnBackSignUp_CallBack(null);
+        }
+
+        [Hotfix]
+        private void Prog_BtnDescription_CallBack(GameObject g)
+        {
+            this.topPriceMatchMediatorVriSuf.Prog_ShowMatchDescription(this.currentMatchIdVriSuf.ToString());
+        }
+
+        [Hotfix]
+        private string Prog_StringToColor(string str)
+        {
+            StringBuilder builder = new StringBuilder();
+            builder.Append("[3a9a2c]");
+            builder.Append(str);
+            builder.Append("[-]");
+            return builder.ToString();
+        }
+
+        [Hotfix]
+        public void Prog_ShowDescription(string msg)
+        {
+            string[] parts = msg.Split(new char[] { ',' });
+            this.detailsVriSuf.SetActive(true);
+            GameObject btnClose = this.detailsVriSuf.transform.Find("BtnClose").gameObject;
+            EffectButtonEvent.SetButtonCallBack(btnClose, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnCloseDescription_CallBack), false);
+            UILabel message = this.detailsVriSuf.transform.Find("Lb_message").GetComponent<UILabel>();
+            RALREVANInputMng.instance.Add(btnClose, new Action<GameObject>(this.Prog_BtnCloseDescription_CallBack));
+            message.gameObject.SetActive(true);
+            message.text = parts[1];
+        }
+
+        [Hotfix]
+        private void Prog_BtnCloseDescription_CallBack(GameObject g)
+        {
+            this.detailsVriSuf.SetActive(false);
+        }
+
+        [Hotfix]
+        public void Prog_ShowInputMatchTickets()
+        {
+            this.inputMatchTicketsVriSuf.SetActive(true);
+            MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
+            ChampMatchObj match = room.GetMatchObj(this.currentMatchIdVriSuf);
+            GameObject tip = this.inputMatchTicketsVriSuf.transform.Find("lb_tip").gameObject;
+            UILabel inputTip = this.inputMatchTicketsVriSuf.transform.Find("lb_inputTip").GetComponent<UILabel>();
+            inputTip.text = RALREVANTextManager.Instance.GetByID("250014");
+            UILabel tipLabel = tip.GetComponent<UILabel>();
+            if (string.IsNullOrEmpty(match.bm_notify))
+            {
+                tip.SetActive(false);
+            }
+            else
+            {
+                tip.SetActive(true);
+                tipLabel.text = match.bm_notify;
+            }
+            this.inputMatchTicketsVriSuf.transform.Find("lb_errorTip").gameObject.SetActive(false);
+            GameObject btnClose = this.inputMatchTicketsVriSuf.transform.Find("BtnClose").gameObject;
+            RALREVANInputMng.instance.Add(btnClose, new Action<GameObject>(this.Prog_HideInputTickets));
+            EffectButtonEvent.SetButtonCallBack(btnClose, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_HideInputTickets), true);
+            GameObject btnSubmit = this.inputMatchTicketsVriSuf.transform.Find("BtnSubmit").gameObject;
+            EffectButtonEvent.SetButtonCallBack(btnSubmit, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnSubmit_CallBack), true);
+            UIEventListener.Get(this.uiInputTicketsVriSuf.gameObject).onSelect = new UIEventListener.BoolDelegate(this.Prog_InputTicketsSelect);
+            this.uiInputTicketsVriSuf.value = string.Empty;
+        }
+
+        [Hotfix]
+        private void Prog_BtnSubmit_CallBack(GameObject g)
+        {
+            GameObject errorTip = this.inputMatchTicketsVriSuf.transform.Find("lb_errorTip").gameObject;
+            UILabel errorLabel = errorTip.GetComponent<UILabel>();
+            // A code is accepted only when it is exactly 6 characters after trimming. The empty
+            // check is already covered by the length test.
+            if (this.uiInputTicketsVriSuf.value.Trim() == string.Empty || this.uiInputTicketsVriSuf.value.Trim().Length != 6)
+            {
+                errorTip.SetActive(true);
+                errorLabel.text = RALREVANTextManager.Instance.GetByID("250017");
+                return;
+            }
+            this.Prog_SignUp(this.uiInputTicketsVriSuf.value.Trim());
+        }
+
+        [Hotfix]
+        public void Prog_ShowInputTicketsError(string msg)
+        {
+            this.inputMatchTicketsVriSuf.SetActive(true);
+            UILabel errorLabel = this.inputMatchTicketsVriSuf.transform.Find("lb_errorTip").GetComponent<UILabel>();
+            errorLabel.gameObject.SetActive(true);
+            errorLabel.text = msg;
+        }
+    }
+}

@@ -1,0 +1,291 @@
+using System;
+using System.Collections.Generic;
+
+
+using ElteNo.CBase;
+using UnityEngine;
+
+namespace BririBex
+{
+     /// <summary>
+     /// Static helper for effect and background sounds. Effect volume, background volume and the
+     /// vibrate flag are static, so every caller shares them.
+     /// </summary>
+     public class RALREVANUnitySound
+    {
+
+        private static float efvolumeVriSuf = 1f;
+        private static float bkvolumeVriSuf = 1f;
+        private static RALREVANUnitySound _instanceVriSuf;
+
+        #region 音量处理
+
+        private static bool _isVibrateVriSuf = true;
+        public static bool isVibrateVriSuf
+        {
+            set { _isVibrateVriSuf = value; }
+            get { return _isVibrateVriSuf; }
+        }
+
+        public static RALREVANUnitySound instanceVriSuf
+        {
+            get { if (_instanceVriSuf == null) _instanceVriSuf = new RALREVANUnitySound(); return _instanceVriSuf; }
+        }
+
+        #endregion
+
+        #region 加载音效
+
+        public AudioClip audioVriSuf;
+
+        //处理可能的多次播放，将再次取AudioSource资源播放
+        public static Dictionary<int, AudioSource> _audiolistVriSuf = new Dictionary<int, AudioSource>();
+        /// <summary>
+        /// Reuses the first effect source that is not playing. A new source is created only when
+        /// all existing ones are busy, so several effects can overlap.
+        /// </summary>
+        public static void Prog_AudioPlaySound(AudioClip ac, bool isloop)
+        {
+            int index = 0;
+            for (int i = 0; i < _audiolistVriSuf.Count; i++)
+            {
+                // A paused source also reports isPlaying as false, so it can be taken over here
+                // and its paused clip is dropped.
+                if (!_audiolistVriSuf[i].isPlaying)
+                {
+                    _audiolistVriSuf[i].volume = efvolumeVriSuf;
+                    _audiolistVriSuf[i].clip = ac;
+                    _audiolistVriSuf[i].loop = isloop;
+                    _audiolistVriSuf[i].Play();
+                    index = i;
+                    return;
+                }
+            }
+
+            // Reached only when no idle source was found, because the loop returns as soon as it
+            // reuses one.
+            if (index == 0)
+            {
+                // The new source is parented under "GameWorld" and named "<count>AudioSource",
+                // e.g. the third one is "2AudioSource".
+                GameObject go = new GameObject();
+                go.transform.parent = GameObject.Find("GameWorld").transform;
+                go.transform.name = _audiolistVriSuf.Count + "AudioSource";
+                go.AddComponent<AudioSource>();
+                go.GetComponent<AudioSource>().volume = efvolumeVriSuf;
+                go.GetComponent<AudioSource>().clip = ac;
+                go.GetComponent<AudioSource>().loop = isloop;
+                go.GetComponent<AudioSource>().Play();
+                // The key equals the old Count, which keeps the keys contiguous. The volume comes
+                // from the shared effect volume at play time, so later Prog_SetSoundVal(float)
+                // calls do not change sounds already playing.
+                _audiolistVriSuf.Add(_audiolistVriSuf.Count, go.GetComponent<AudioSource>());
+            }
+        }
+
+
+
+
+        #region 播放背景音
+
+        /// <summary>
+        /// Background music uses the AudioSource on "GameWorld" itself. The clip is swapped even
+        /// while it is playing, and Play is called only when the source is idle.
+        /// </summary>
+        public static void Prog_AudioPlayBkSound(AudioClip ac, bool isloop = true)
+        {
+            GameObject.Find("GameWorld").GetComponent<AudioSource>().volume = bkvolumeVriSuf;
+            GameObject.Find("GameWorld").GetComponent<AudioSource>().loop = isloop;
+            GameObject.Find("GameWorld").GetComponent<AudioSource>().clip = ac;
+            if (!GameObject.Find("GameWorld").GetComponent<AudioSource>().isPlaying)
+            {
+                GameObject.Find("GameWorld").GetComponent<AudioSource>().Play();
+            }
+        }
+
+        public static void Prog_AudioStopBkSound()
+        {
+            // Stops only when a clip has been assigned.
+            if (GameObject.Find("GameWorld").GetComponent<AudioSource>().clip != null)
+            {
+                GameObject.Find("GameWorld").GetComponent<AudioSource>().Stop();
+            }
+        }
+
+        public static AudioSource Prog_GetBKAudioSource()
+        {
+            AudioSource audios;
+            audios = GameObject.Find("GameWorld").GetComponent<AudioSource>();
+            return audios;
+        }
+
+        public static bool Prog_BkSoundIsPlay()
+        {
+            return Prog_GetBKAudioSource().isPlaying;
+        }
+
+        /// <summary>
+        /// True only when the current background clip's name equals id and it is playing. A null
+        /// source or clip gives false.
+        /// </summary>
+        public static bool Prog_BkSoundIsPlayByid(string id)
+        {
+            AudioSource source = Prog_GetBKAudioSource();
+            if (source != null && source.clip != null && source.clip.name == id && source.isPlaying)
+            {
+                return true;
+            }
+            return false;
+        }
+
+        public static void Prog_AudioPauseBkSound()
+        {
+            if (GameObject.Find("GameWorld").GetComponent<AudioSource>().clip != null)
+            {
+                GameObject.Find("GameWorld").GetComponent<AudioSource>().Pause();
+            }
+        }
+
+        /// <summary>
+        /// Acts on the first effect source whose clip is ac. Clearing the clip afterwards stops
+        /// later lookups by ac from finding this source again.
+        /// </summary>
+        public static void Prog_AudioPlayStop(AudioClip ac)
+        {
+            if (Prog_GetAudioSource(ac) != null)
+            {
+                Prog_GetAudioSource(ac).Stop();
+                Prog_GetAudioSource(ac).clip = null;
+            }
+        }
+
+        public static void Prog_AudioPlayPause(AudioClip ac)
+        {
+            if (Prog_GetAudioSource(ac) != null)
+            {
+                if (Prog_GetAudioSource(ac).isPlaying)
+                {
+                    Prog_GetAudioSource(ac).Pause();
+                }
+            }
+        }
+
+        bool Prog_GetCurrAudioSource(AudioSource audios)
+        {
+                return audios.isPlaying;
+        }
+
+
+        #endregion
+        
+        #region 加载页面声音
+        /// <summary>
+        /// Loaded from Resources path "load/open_door". The clip made on the first line is replaced
+        /// by the Resources result.
+        /// </summary>
+        static AudioClip Prog_GetLoadPageSound()
+        {
+            AudioClip loadaudio = new AudioClip();
+            loadaudio = (AudioClip)Resources.Load("load/open_door");
+            return loadaudio;
+        }
+
+        public static void Prog_AudioPlaytLoadPageSound(bool isloop = false)
+        {
+
+        }
+
+        #endregion
+        #endregion
+
+        #region 设置音量
+
+
+
+        #region 设置声音大小
+        /// <summary>
+        /// 设置声音大小
+        /// </summary>
+        public static void Prog_SetSoundVal(float val)
+        {
+            efvolumeVriSuf = val;
+        }
+        /// <summary>
+        /// Unlike the effect volume, this is applied to the background source at once.
+        /// </summary>
+        public static void Prog_SetBKSoundVal(float val)
+        {
+            bkvolumeVriSuf = val;
+            GameObject.Find("GameWorld").GetComponent<AudioSource>().volume = bkvolumeVriSuf;
+        }
+        #endregion
+
+        #region 设置震动
+
+        /// <summary>
+        /// 设置震动
+        /// </summary>
+        public static void Prog_Vibrate()
+        {
+            if (_isVibrateVriSuf)
+            {
+            }
+        }
+        #endregion
+
+        #endregion
+
+        #region 获取音量大小
+        /// <summary>
+        /// 获取声音
+        /// </summary>
+        public float EfVolumeVriSuf
+        {
+            get{
+                return efvolumeVriSuf;
+            }
+        }
+
+        /// <summary>
+        /// 获取背景音
+        /// </summary>
+        public float BkVolumeVriSuf
+        {
+            get
+            {
+                return bkvolumeVriSuf;
+            }
+        }
+        /// <summary>
+        /// 设置单个声音
+        /// </summary>
+        public static void Prog_SetSoundVal(int index, float val)
+        {
+            // Clamped to 0..1, e.g. 1.4 becomes 1. The index must be an existing key, or the
+            // dictionary lookup throws.
+            _audiolistVriSuf[index].volume = Mathf.Clamp01(val);
+
+        }
+
+        /// <summary>
+        /// Returns the first source whose clip matches ac, or null when none does.
+        /// </summary>
+        public static AudioSource Prog_GetAudioSource(AudioClip ac)
+        {
+            foreach (KeyValuePair<int, AudioSource> kv in _audiolistVriSuf)
+            {
+                if (kv.Value.clip == ac)
+                {
+                    return kv.Value;
+                }
+            }
+            return null;
+        }
+        #endregion
+
+
+
+
+    }
+
+}

@@ -1,0 +1,458 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using ElteNo.CBase;
+
+using ElteNo.GameHall;
+
+
+namespace BririBex
+{
+    /// <summary>
+    /// 玩家召回视图
+    /// </summary>
+    public class RALREVANUserRecallVController : RALREVANViewBase
+    {
+        /// <summary>
+        /// Mask lock keys. Each Prog_Lock must be paired with a Prog_UnLock on the same key, or the
+        /// mask stays up after the window closes.
+        /// </summary>
+        private string LockKeyVriSuf = "UserRecall";
+        private string recallListLockKeyVriSuf = "recalllist";
+
+        private GameObject userRecallObjectVriSuf;
+        private Transform btnCloseVriSuf;
+        private UITextSelect uitextSelectVriSuf;
+        private UILabel urlLabelVriSuf;
+        private UILabel titleVriSuf;
+        /// <summary>
+        /// Slot 0 is the crab header background and slot 1 is the coin header background. Exactly
+        /// one of them is shown, chosen by award type.
+        /// </summary>
+        private GameObject[] titleSpritesVriSuf = new GameObject[2];
+        private UILabel[] personCountLabelsVriSuf;
+        private UISprite[] processSpritesVriSuf;//进度条
+        private Award[] awardsVriSuf;
+        private UIGrid uiTableVriSuf;
+        private GameObject elementVriSuf;//列表item
+        private GameObject recallListVriSuf;//召回列表
+        private List<GameObject> listDataVriSuf = new List<GameObject>();//保存玩家列表
+        private int selectGetAwardIndexVriSuf;//保存点击的索引
+        private float perMoveSpeedVriSuf = 0.1f;//每个像素的移动时间
+
+        /// <summary>
+        /// 退出事件
+        /// </summary>
+        public Action Exit;
+
+        /// <summary>
+        /// 请求召回列表
+        /// </summary>
+        public Action RequestRecallList;
+
+        /// <summary>
+        /// 请求领取
+        /// </summary>
+        public Action<string> RequestGetAward;
+
+        private UITableData uiTableDataVriSuf;
+        //奖励icon
+        private string[] goldSpriteNameVriSuf = { "快乐豆1", "快乐豆1", "快乐豆2", "快乐豆3" };
+
+        private string[] carbSpriteNameVriSuf = { "螃蟹1", "螃蟹1", "螃蟹2", "螃蟹3" };
+        #region /**构造*/
+
+        public RALREVANUserRecallVController(SSWYUIAsset asset) : base(asset)
+        {
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Widgets and reward amount for a single reward tier, filled from a child of
+        /// process/items.
+        /// </summary>
+        public class Award
+        {
+            public int countVriSuf;
+            public UILabel carbCountVriSuf;
+            public UISprite iconVriSuf;
+            public GameObject haveReceiveIconVriSuf;
+            public GameObject receiveBtnVriSuf;
+            public GameObject receiveGreyBtnVriSuf;
+        }
+
+        #region /**方法*/
+        /// <summary>
+        /// 初始化界面
+        /// </summary>
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+
+            userRecallObjectVriSuf = _view.transform.Find("Award_windows").gameObject;
+
+            btnCloseVriSuf = _view.transform.Find("Award_windows/Button");
+
+
+            Transform rewardsTransform = null;
+            Transform sliderTransform = null;
+
+            rewardsTransform = _view.transform.Find("Award_windows/process/items");
+            sliderTransform = _view.transform.Find("Award_windows/process/slider/items");
+            uitextSelectVriSuf = _view.transform.Find("Award_windows/RecallMethod/left/Input").GetComponent<UITextSelect>();
+
+            urlLabelVriSuf = _view.transform.Find("Award_windows/RecallMethod/left/Input/Label").GetComponent<UILabel>();
+
+
+            Transform copyBtnTransform = _view.transform.Find("Award_windows/RecallMethod/left/Button_copy");
+            EffectButtonEvent.SetButtonCallBack(copyBtnTransform.gameObject, true, Prog_CopyCallBack, true);
+
+            titleVriSuf = userRecallObjectVriSuf.transform.Find("Label_title").GetComponent<UILabel>();
+            titleSpritesVriSuf[0] = userRecallObjectVriSuf.transform.Find("background/bg_top").gameObject;
+            titleSpritesVriSuf[1] = userRecallObjectVriSuf.transform.Find("background/bg_top_gold").gameObject;
+
+            EffectButtonEvent.SetButtonCallBack(btnCloseVriSuf.gameObject, false, Prog_CloseUserRecall, false);
+
+            UIEventListener.Get(userRecallObjectVriSuf.transform.Find("Label").gameObject).onClick = Prog_MyRecall_CallBack;
+
+            // Children are looked up by name "0", "1" and so on. Every child must be named with
+            // its own index, or Find returns null and initialisation fails.
+            awardsVriSuf = new Award[rewardsTransform.childCount];
+            for (int i = 0; i < rewardsTransform.childCount; i++)
+            {
+                Transform itemTransform = rewardsTransform.Find(i.ToString());
+                Award award = new Award();
+
+                award.carbCountVriSuf = itemTransform.Find("Label_count").GetComponent<UILabel>();
+                award.haveReceiveIconVriSuf = itemTransform.Find("Sprite_right").gameObject;
+                award.receiveBtnVriSuf = itemTransform.Find("Button").gameObject;
+                award.receiveGreyBtnVriSuf = itemTransform.Find("Button_grey").gameObject;
+                award.iconVriSuf = itemTransform.Find("Sprite_icon").GetComponent<UISprite>();
+                EffectButtonEvent.SetButtonCallBack(award.receiveBtnVriSuf, true, Prog_GetAward, true);
+                awardsVriSuf[i] = award;
+            }
+            processSpritesVriSuf = new UISprite[sliderTransform.childCount];
+            for (int i = 0; i < sliderTransform.childCount; i++)
+            {
+                Transform sliderItemTransform = sliderTransform.Find(i.ToString());
+                processSpritesVriSuf[i] = sliderItemTransform.GetComponent<UISprite>();
+            }
+
+
+            // Four tier labels are assumed. Label_0 is never written by Prog_InitAward.
+            personCountLabelsVriSuf = new UILabel[4];
+            personCountLabelsVriSuf[0] = userRecallObjectVriSuf.transform.Find("process/slider/Label_0").GetComponent<UILabel>();
+            personCountLabelsVriSuf[1] = userRecallObjectVriSuf.transform.Find("process/slider/Label_1").GetComponent<UILabel>();
+            personCountLabelsVriSuf[2] = userRecallObjectVriSuf.transform.Find("process/slider/Label_2").GetComponent<UILabel>();
+            personCountLabelsVriSuf[3] = userRecallObjectVriSuf.transform.Find("process/slider/Label_3").GetComponent<UILabel>();
+            //召回列表
+
+            recallListVriSuf = _view.transform.Find("RecallResult").gameObject;
+            Transform recallListButtonTransform = recallListVriSuf.transform.Find("Button");
+            EffectButtonEvent.SetButtonCallBack(recallListButtonTransform.gameObject, false, Prog_CloseRecallList, false);
+
+            Transform tableTransform = recallListVriSuf.transform.Find("table/list/ChildPanel/Table");
+            uiTableVriSuf = tableTransform.GetComponent<UIGrid>();
+            elementVriSuf = tableTransform.Find("element 1").gameObject;
+            uiTableDataVriSuf = new UITableData(uiTableVriSuf, elementVriSuf, uiTableVriSuf.transform);
+
+            // The main window mask is locked as soon as the view is built and is released in
+            // Prog_Close or Prog_CloseUserRecall.
+            SSWYUIMask.InstanceVriSuf.Prog_Lock(LockKeyVriSuf, 19);
+        }
+
+        public void ShowUI()
+        {
+            _view.SetActive(true);
+        }
+
+        private void Prog_ShareWeiXinCallBack(GameObject g)
+        {
+            string userId = ElteNo.GameHall.XDataMessage.m_GameClient.GetMyUserId();
+            string userName = ElteNo.GameHall.XDataMessage.m_GameClient.GetMyUserName();
+            // The share link carries the user id and the escaped user name. The same URL is built
+            // in three places, so all three must change together.
+            string url = RALREVANAssetsManager.Instance.SvrConfig[100100016u].url + "?c=Recall&a=index&userid=" + userId + "&username=" + WWW.EscapeURL(userName);
+
+            string title = RALREVANTextManager.Instance.GetByID("130091");
+            string reason = RALREVANTextManager.Instance.GetByID("130092");
+
+            Texture2D logo = (Texture2D)RALREVANShareIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("share_07");
+            GameFacade.Instance.SendNotification("opensharecodetofriend", new RALREVANShareWxData(title, url, reason, logo.EncodeToJPG()));
+        }
+
+        private void Prog_SharePyqCallBack(GameObject g)
+        {
+            string desStr = RALREVANTextManager.Instance.GetByID("130093");
+            string title = RALREVANTextManager.Instance.GetByID("130092");
+
+            string userId = ElteNo.GameHall.XDataMessage.m_GameClient.GetMyUserId();
+            string userName = ElteNo.GameHall.XDataMessage.m_GameClient.GetMyUserName();
+            string url = RALREVANAssetsManager.Instance.SvrConfig[100100016u].url + "?c=Recall&a=index&userid=" + userId + "&username=" + WWW.EscapeURL(userName);
+
+            Texture2D logo = (Texture2D)RALREVANShareIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("share_07");
+            GameFacade.Instance.SendNotification("opensharecodetocircle", new RALREVANShareWxData(desStr, url, title, logo.EncodeToJPG()));
+        }
+
+        private void Prog_CopyCallBack(GameObject g)
+        {
+            Prog_CopyText();
+        }
+
+        private void Prog_CopyText()
+        {
+            // The copy goes through Unity's TextEditor clipboard: the content is set, the editor
+            // is focused, then Copy is called.
+            TextEditor te = new TextEditor();
+            te.content = new GUIContent(uitextSelectVriSuf.value);
+            te.OnFocus();
+            te.Copy();
+        }
+
+
+        private void Prog_GetAward(GameObject g)
+        {
+
+            if (g == null)
+            {
+                return;
+            }
+            // The tier index comes from the button's parent name, which matches the numeric child
+            // names set up in Prog_InitView.
+            int index = Convert.ToInt32(g.transform.parent.name);
+
+            // The index is remembered so Prog_UpdataAward can mark this tier when the server
+            // confirms. Clicking another tier first would overwrite it.
+            selectGetAwardIndexVriSuf = index;
+            if (RequestGetAward != null)
+            {
+                // The server expects 1-based tiers, so tier 0 is sent as "1".
+                RequestGetAward((index + 1).ToString());
+            }
+        }
+
+
+        public void Prog_UpdataAward()
+        {
+            // Only the active button is hidden. The grey button is already hidden for a tier that
+            // could be claimed.
+            awardsVriSuf[selectGetAwardIndexVriSuf].receiveBtnVriSuf.SetActive(false);
+            awardsVriSuf[selectGetAwardIndexVriSuf].haveReceiveIconVriSuf.SetActive(true);
+        }
+        /// <summary>
+        /// 显示玩家召回界面
+        /// </summary>
+        public void Prog_ShowUserRecall()
+        {
+            userRecallObjectVriSuf.SetActive(true);
+
+            string userId = ElteNo.GameHall.XDataMessage.m_GameClient.GetMyUserId();
+            string userName = ElteNo.GameHall.XDataMessage.m_GameClient.GetMyUserName();
+            string url = RALREVANAssetsManager.Instance.SvrConfig[100100016u].url + "?c=Recall&a=index&userid=" + userId + "&username=" + WWW.EscapeURL(userName);
+
+            urlLabelVriSuf.text = url;
+            uitextSelectVriSuf.value = url;
+
+            //创建二维码
+            userRecallObjectVriSuf.transform.Find("RecallMethod/right/Sprite_sign").GetComponent<UITexture>().mainTexture = Main.instance.Texture2dQrCode(urlLabelVriSuf.text);
+
+            // The "my recalls" link is shown only once at least one player has returned.
+            if (UserReCall.recall_ucount < 1)
+            {
+                userRecallObjectVriSuf.transform.Find("Label").gameObject.SetActive(false);
+            }
+            else
+            {
+                userRecallObjectVriSuf.transform.Find("Label").gameObject.SetActive(true);
+            }
+
+            // Registers the close button with the input manager, which lets it be triggered by
+            // keys as well as clicks.
+            RALREVANInputMng.instance.Add(btnCloseVriSuf.gameObject, Prog_CloseUserRecall);
+            Prog_InitAward();
+            Prog_InitProcess();
+        }
+
+        private void Prog_InitAward()
+        {
+            int type = UserReCall.award_type;
+
+            if (type == 0)
+            {
+                titleVriSuf.text = "召回老玩家领螃蟹";
+                titleSpritesVriSuf[0].SetActive(true);
+                titleSpritesVriSuf[1].SetActive(false);
+            }
+            else if (type == 1)
+            {
+                titleVriSuf.text = "召回老玩家领快乐豆";
+                titleSpritesVriSuf[0].SetActive(false);
+                titleSpritesVriSuf[1].SetActive(true);
+            }
+
+            int index = 1;
+            // Loops over the server-supplied tiers. There must be no more of them than reward
+            // children or icon names (four), or the index goes out of range.
+            for (int i = 0; i < UserReCall.aword_value.Length; i++)
+            {
+                awardsVriSuf[i].countVriSuf = UserReCall.aword_value[i];
+
+                if (type == 0)
+                {
+                    awardsVriSuf[i].carbCountVriSuf.text = UserReCall.aword_value[i] + "只";
+                    awardsVriSuf[i].iconVriSuf.spriteName = carbSpriteNameVriSuf[index - 1];
+                    awardsVriSuf[i].iconVriSuf.MakePixelPerfect();
+                }
+                else
+                {
+                    awardsVriSuf[i].carbCountVriSuf.text = UserReCall.aword_value[i] + "豆";
+                    awardsVriSuf[i].iconVriSuf.spriteName = goldSpriteNameVriSuf[index - 1];
+                    awardsVriSuf[i].iconVriSuf.MakePixelPerfect();
+                }
+
+                // Tier 0 has no person-count label update, which leaves the fixed start label
+                // alone.
+                if (i != 0)
+                {
+                    personCountLabelsVriSuf[i].text = UserReCall.aword_ucount[i].ToString();
+                }
+
+                Debug.Log("ElteNo.CBase.UserReCall.get_aword_state[i]" + UserReCall.get_aword_state[i]);
+                // State 1 means claimed. Otherwise the tier is claimable once the returned count
+                // reaches its threshold. For example, 3 returned against a threshold of 3 is
+                // claimable, and against 5 the button is grey.
+                if (UserReCall.get_aword_state[i] == 1)
+                {
+
+                    awardsVriSuf[i].receiveBtnVriSuf.SetActive(false);
+                    awardsVriSuf[i].receiveGreyBtnVriSuf.SetActive(false);
+                    awardsVriSuf[i].haveReceiveIconVriSuf.SetActive(true);
+                }
+                else
+                {
+                    Debug.Log("ElteNo.CBase.UserReCall.recall_ucount" + UserReCall.recall_ucount);
+                    if (UserReCall.recall_ucount >= UserReCall.aword_ucount[i])
+                    {
+                        awardsVriSuf[i].receiveBtnVriSuf.SetActive(true);
+                        awardsVriSuf[i].receiveGreyBtnVriSuf.SetActive(false);
+                        awardsVriSuf[i].haveReceiveIconVriSuf.SetActive(false);
+                    }
+                    else
+                    {
+                        awardsVriSuf[i].receiveGreyBtnVriSuf.SetActive(true);
+                        awardsVriSuf[i].receiveBtnVriSuf.SetActive(false);
+                        awardsVriSuf[i].haveReceiveIconVriSuf.SetActive(false);
+                    }
+                }
+                index++;
+            }
+        }
+
+        private void Prog_InitProcess()
+        {
+            int num = UserReCall.recall_ucount;
+            // Segment 0 is skipped, so the i == 0 branch never runs. Segment i is lit when i - 1 <
+            // num. For example, with num 2, segments 1 and 2 are lit and the rest are dimmed to
+            // alpha 0.1.
+            for (int i = 1; i < processSpritesVriSuf.Length; i++)
+            {
+                Color color = processSpritesVriSuf[i].color;
+                if (i == 0)
+                {
+                    color.a = 1f;
+                    processSpritesVriSuf[i].color = color;
+                }
+                else
+                {
+                    if (i - 1 < num)
+                    {
+                        color.a = 1f;
+                    }
+                    else
+                    {
+                        color.a = 0.1f;
+                    }
+                    processSpritesVriSuf[i].color = color;
+                }
+            }
+        }
+
+        private void Prog_MyRecall_CallBack(GameObject g)
+        {
+
+            if (RequestRecallList != null)
+            {
+                RequestRecallList();
+            }
+        }
+
+        public void Prog_ShowRecallList(string msg)
+        {
+            // An empty string or "-" means no recalled players, so no list is opened and no mask
+            // is locked.
+            if (msg == string.Empty || msg == "-")
+            {
+                return;
+            }
+
+            GameObject buttonObject = recallListVriSuf.transform.Find("Button").gameObject;
+
+            RALREVANInputMng.instance.Add(buttonObject, Prog_CloseRecallList);
+
+            // The list has its own mask key, so closing the list leaves the main window locked.
+            SSWYUIMask.InstanceVriSuf.Prog_Lock(recallListLockKeyVriSuf, 23);
+            recallListVriSuf.SetActive(true);
+
+            // Entries are separated by ';'. Within an entry the fields are split on a full-width
+            // comma, name first and then time. An entry with fewer than two fields throws.
+            string[] userListStr = msg.Split(new char[] { ';' });
+
+            List<DefaultResource[]> result = new List<DefaultResource[]>();
+            for (int i = 0; i < userListStr.Length; i++)
+            {
+                string[] val = userListStr[i].Split(new char[] { '，' });
+                DefaultResource[] list = new DefaultResource[val.Length];
+                list[0] = new LabelResource() { uiName = "Label_name", val = val[0], active = true };
+                list[1] = new LabelResource() { uiName = "Label_time", val = val[1], active = true };
+                result.Add(list);
+            }
+
+            uiTableDataVriSuf.BindData(result);
+        }
+        /// <summary>
+        /// Closing from the window's button. It raises Exit, which lets the mediator destroy the
+        /// view.
+        /// </summary>
+        public void Prog_CloseUserRecall(GameObject g)
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(LockKeyVriSuf);
+            userRecallObjectVriSuf.SetActive(false);
+            recallListVriSuf.SetActive(false);
+            if (Exit != null)
+            {
+                Exit();
+            }
+        }
+        public void Prog_CloseRecallList(GameObject g)
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(recallListLockKeyVriSuf);
+            recallListVriSuf.SetActive(false);
+        }
+
+        /// <summary>
+        /// Releases both masks without raising Exit, because the mediator calls this during its own
+        /// teardown.
+        /// </summary>
+        public void Prog_Close()
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(LockKeyVriSuf);
+            userRecallObjectVriSuf.SetActive(false);
+            recallListVriSuf.SetActive(false);
+
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(recallListLockKeyVriSuf);
+            recallListVriSuf.SetActive(false);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,224 @@
+using System;
+using LitJson;
+using BririBex;
+using UnityEngine;
+
+namespace BririBex
+{
+/// <summary>
+/// Screen that already exists in the scene, looked up by name instead of downloaded.
+/// </summary>
+public class RALREVANViewLocalBase
+{
+	protected GameObject _view;
+	protected string _url;
+	protected bool _enable;
+	protected bool _valid;
+
+	private int _version = -1;
+	private string _name = string.Empty;
+
+	public event Action loadFinish;
+
+
+	public RALREVANViewLocalBase( string url, string name, int version )
+	{
+        _enable = true;
+		_valid = true;
+		_url = url;
+		_version = version;
+		_name = name;
+    }
+	public RALREVANViewLocalBase( SSWYUIAsset asset)
+	{
+        _enable = true;
+		_valid = true;
+		_url = asset.Url;
+		_version = asset.Version;
+		_name = asset.Name;
+	}
+	/// <summary>
+	/// Moves the view onto layer 5 and gives labels without a font the game's default fonts.
+	/// </summary>
+	private void Prog_ResetFont(  GameObject view )
+	{
+		view.layer = 5;
+		Prog_SetLayer( view.transform );
+
+		UILabel[] labels = view.GetComponentsInChildren< UILabel >( true );
+		foreach( UILabel label in labels )
+		{
+            if (label.trueTypeFont == null)
+            {
+                if (label.bitmapFont == null)
+                {
+                    // Labels named with "_TF" or tagged "Font" get the title bitmap font; others
+                    // get the default true-type font.
+                    if (label.name.EndsWith("_TF") || label.tag.Equals("Font"))
+                    {
+                        label.bitmapFont = RALREVANGameFont.InstanceVriSuf.titleFontVriSuf;
+                    }
+                    else
+                    {
+                        label.trueTypeFont = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+                    }
+                }
+            }
+            else
+            {
+                // A true-type font other than the game default is swapped for the title bitmap
+                // font, unless a bitmap font is already set.
+                if (!label.trueTypeFont.name.Equals(RALREVANGameFont.InstanceVriSuf.fontVriSuf.name))
+                {
+                    if (label.bitmapFont == null)
+                    {
+                        label.trueTypeFont = null;
+                        label.bitmapFont = RALREVANGameFont.InstanceVriSuf.titleFontVriSuf;
+                    }
+                }
+            }
+		}
+
+		UIPopupList[] popuplists = view.GetComponentsInChildren< UIPopupList >( true );
+		foreach( UIPopupList popuplist in popuplists )
+		{
+            if (popuplist.trueTypeFont == null && popuplist.bitmapFont == null)
+            {
+                if (popuplist.tag.Equals("Font"))
+                {
+                    popuplist.trueTypeFont = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+                }
+            }
+		}
+	}
+	/// <summary>
+	/// Recursive, so every descendant ends on layer 5, not only direct children.
+	/// </summary>
+	private void Prog_SetLayer( Transform root )
+	{
+        foreach (Transform child in root)
+        {
+            child.gameObject.layer = 5;
+            Prog_SetLayer(child);
+        }
+    }
+	public virtual void Prog_Show()
+	{
+		Prog_Show( true );
+	}
+	public UnityEngine.Transform Root
+	{
+		get
+		{
+			// Throws if the view has not been found yet or was destroyed.
+			return _view.transform;
+		}
+	}
+	public virtual void Prog_Show( bool enable )
+	{
+		if (_view == null)
+		{
+			_enable = enable;
+			_valid = true;
+			// Null if no object with this name exists; Prog_PostProcess then fails on the null
+			// view.
+			_view = GameObject.Find(_name);
+			Prog_PostProcess();
+		}
+		else
+		{
+            _view.SetActive(enable);
+			Prog_ReInit ();
+		}
+	}
+	protected void Prog_PostProcess()
+	{
+		// Shader and font fixes run before Prog_InitView so overrides see the finished view.
+		Main.instance.ResetShader( _view );
+		Prog_ResetFont( _view );
+
+		UnityEngine.Debug.Log( "InitView---------start--------"+_view.name );
+		Prog_InitView();
+
+		Main.instance.ResetUIRoot( _view );
+		UnityEngine.Debug.Log( "InitView---------end--------"+_view.name );
+
+		if( loadFinish != null )
+		{
+			loadFinish();
+		}
+	}
+	protected void Prog_ReInit()
+	{
+		if( loadFinish != null )
+		{
+			loadFinish();
+		}
+	}
+	protected virtual void Prog_InitView()
+	{
+		UnityEngine.Debug.Log( "ViewLocalBase-----InitView" );
+		UIRoot root = _view.GetComponent< UIRoot >();
+		if( root != null )
+		{
+			// Scales to a 1136x640 reference fitted by height, so a 1920x1080 screen scales by
+			// 1080/640 = 1.6875.
+			root.scalingStyle = UIRoot.Scaling.Constrained;
+			root.manualWidth = 1136;
+			root.manualHeight = 640;
+			root.fitHeight = true;
+			root.fitWidth = false;
+		}
+
+		_view.name = _name;
+		_view.transform.parent = Main.instance.transform;
+		if(_enable == false)
+		{
+			Prog_Hide();
+		}
+		if(_valid == false)
+		{
+			Prog_Destroy();
+		}
+        else
+        {
+            Resources.UnloadUnusedAssets();
+        }
+    }
+	/// <summary>
+	/// Returns 0 in every case.
+	/// </summary>
+	public float Prog_ResetView( float offset )
+	{
+		if( _view != null )
+		{
+			return 0;
+		}
+        return 0;
+	}
+	public virtual void Prog_Hide()
+	{
+		if( _view != null )
+		{
+			_view.SetActive( false );
+		}
+		else
+		{
+			_enable = false;
+		}
+	}
+	public virtual void Prog_Destroy()
+	{
+        // Without a view, only marks it invalid so a later Prog_InitView destroys it.
+        if (_view != null)
+        {
+            UnityEngine.Object.DestroyImmediate(_view, true);
+        }
+        else
+        {
+            _valid = false;
+        }
+        _view = null;
+    }
+}
+}

@@ -1,0 +1,152 @@
+using System.Collections;
+using UnityEngine;
+using System.Collections.Generic;
+
+namespace BririBex
+{
+    /// <summary>
+    /// 转盘赛报名界面
+    /// </summary>
+    public class RALREVANWheelToSignUpMController : RALREVANMediatorBase
+    {
+        /// <summary>
+        /// The notification names all derive from NAME, so renaming NAME renames every notification
+        /// this mediator listens for.
+        /// </summary>
+        public new const string NAME = "WheelToSignUpMediator";
+        public const string LOAD = NAME + "Load";
+        public const string SHOW = NAME + "ShowUI";
+        public const string DESTROY = NAME + "Destroy";
+        public const string HIDE = NAME + "Hide";
+        public const string INITWHEELDATA = NAME + "InitWheelData";
+
+        private RALREVANWheelToSignUpPController wheeltosignproxy;
+        private RALREVANRoomPController _roomproxy;
+
+        public event System.Action loadFinish;
+        public event System.Action<bool> finish;
+
+        public RALREVANWheelToSignUpMController() : base(NAME)
+        {
+        }
+
+        #region Override
+
+        public override void OnRegister()
+        {
+            base.OnRegister();
+        }
+
+        /// <summary>
+        /// This builds the view and wires its events. While the mediator is waiting, SHOW or LOAD
+        /// reaches this method through HandleNotification.
+        /// </summary>
+        public override void Prog_Init()
+        {
+            this.ViewComponent = new RALREVANWheelToSignUpVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.WheelToSignUp));
+            // This is subscribed before Prog_Show, so a load completion raised during Prog_Show
+            // still reaches the mediator.
+            this.ViewComponent.loadFinish += Prog_LoadFinish;
+            this.ViewComponent.Prog_Show();
+            this.ViewComponent.enterroom += Prog_EnterRoomEvent;
+            ViewComponent.closeevent += Prog_Close;
+            base.Prog_Init();
+        }
+
+        protected override void Prog_LoadFinish()
+        {
+            if (loadFinish != null)
+            {
+                loadFinish();
+            }
+            base.Prog_LoadFinish();
+        }
+
+        public new RALREVANWheelToSignUpVController ViewComponent { get { return (RALREVANWheelToSignUpVController)this.m_viewComponent; } set { this.m_viewComponent = value; } }
+
+        public override IList<string> ListNotificationInterests()
+        {
+            var vList = new List<string>();
+            vList.Add(SHOW);
+            vList.Add(LOAD);
+            vList.Add(DESTROY);
+            vList.Add(INITWHEELDATA);
+            vList.Add(HIDE);
+            return vList;
+        }
+
+        public override void HandleNotification(PureMVC.Interfaces.INotification notification)
+        {
+            // While waiting, only SHOW and LOAD build the view. Every notification is queued
+            // either way, so it is not dropped.
+            if (waiting)
+            {
+                if (notification.Name.Equals(SHOW) || notification.Name.Equals(LOAD))
+                    Prog_Init();
+                Prog_Enqueue(notification);
+            }
+            else
+            {
+                switch (notification.Name)
+                {
+                    case LOAD:
+                        ViewComponent.Prog_Show(false);
+                        break;
+                    case SHOW:
+                        // Both SHOW and entering a room send this same notification with false.
+                        SendNotification("ZLSMediatorshow continue", false);
+                        ViewComponent.ShowUI();
+                        break;
+                    case DESTROY:
+                        // DESTROY can arrive after Prog_Close has already cleared the view, hence
+                        // the null check.
+                        if (ViewComponent != null)
+                        {
+                            ViewComponent.Prog_Destroy();
+                            ViewComponent = null;
+                        }
+                        break;
+                    case HIDE:
+                        ViewComponent.Prog_Hide();
+                        break;
+                }
+            }
+        }
+        #endregion
+
+        /// <summary>
+        /// The view always raises this with three arguments, so code keeps its default. The third
+        /// value is the ticket count read from the sign-up button and is passed on as match_signup.
+        /// </summary>
+        private void Prog_EnterRoomEvent(string roomid, string gameid, string match_signup, string code = "")
+        {
+            SendNotification("ZLSMediatorshow continue", false);
+            _roomproxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
+            // The last argument is always empty here, whatever code was passed in.
+            _roomproxy.Prog_Send_EnterRoom_Info(roomid, gameid, match_signup, string.Empty);
+        }
+
+        /// <summary>
+        /// Closing destroys the view here rather than through DESTROY. The null check makes a
+        /// second close do nothing.
+        /// </summary>
+        private void Prog_Close()
+        {
+            if (ViewComponent == null)
+                return;
+            ViewComponent.Prog_Destroy();
+            ViewComponent = null;
+            // This is sent only after the view is gone, so listeners never see a live sign-up
+            // view.
+            SendNotification("exit wheel sign up");
+        }
+
+        /// <summary>
+        /// 至上
+        /// </summary>
+        public void Prog_SetRenderQueue()
+        {
+            ViewComponent.Prog_SetRenderQueue();
+        }
+    }
+}

@@ -1,0 +1,336 @@
+using System.Collections.Generic;
+using ElteNo.CBase;
+using UnityEngine;
+using LitJson;
+using PureMVC.Interfaces;
+
+namespace BririBex
+{
+    /// <summary>
+    /// This is the sign-up view. Its button labels carry the room id, game id and ticket count that
+    /// the enter-room event passes on.
+    /// </summary>
+    public class RALREVANWheelToSignUpVController : RALREVANViewBase
+    {
+
+        #region 委托
+        public delegate void EnterRoomEvent(string roomid, string gameid, string match_signup, string code = "");
+        public event EnterRoomEvent enterroom;
+
+        public delegate void CloseEvent();
+        public event CloseEvent closeevent;
+        #endregion
+
+        #region Member
+        //构造方法接收的参数判断，如果为T则立马打开界面
+        private bool _isShowVriSuf = false;
+
+        //界面上的控件
+        private UnityEngine.Transform Wheel_bk2VriSuf;
+        private UnityEngine.Transform WheelToSignUpPanelVriSuf;
+        private UnityEngine.Transform RegistrationCloseVriSuf;
+        private UnityEngine.Transform SignBtnVriSuf;
+        #endregion
+
+        #region constructor & deconstructor
+        public RALREVANWheelToSignUpVController(SSWYUIAsset asset) : base(asset)
+        {
+        }
+        #endregion
+
+        #region override
+        /// <summary>
+        /// 初始化
+        /// </summary>
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+            // The lookups below use fixed child paths under the prefab root, and each one must
+            // exist there.
+            WheelToSignUpPanelVriSuf = _view.transform;
+            Wheel_bk2VriSuf = WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/bk/bk2");
+            RegistrationCloseVriSuf = WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/CloseBtn");
+            EffectButtonEvent.Get(RegistrationCloseVriSuf.gameObject).SetTarget(RegistrationCloseVriSuf.gameObject);
+            EffectButtonEvent.Get(RegistrationCloseVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_CloseWheelToSignUpPanel);
+
+            SignBtnVriSuf = WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/SignBtn");
+            EffectButtonEvent.Get(SignBtnVriSuf.gameObject).SetTarget(SignBtnVriSuf.gameObject, SignBtnVriSuf.gameObject);
+            EffectButtonEvent.Get(SignBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_EnterRoomBtnEvent);
+
+            // This applies a ShowUI call that came in before the view had loaded.
+            if (_isShowVriSuf)
+            {
+                _view.SetActive(true);
+                Prog_ShowRegistrationPanel();
+            }
+        }
+        #endregion
+
+        #region Method
+        public void ShowUI()
+        {
+            // Until the view exists, showing is only recorded in a flag. Prog_InitView applies it
+            // later.
+            if (_view == null)
+                _isShowVriSuf = true;
+            else
+            {
+                _view.SetActive(true);
+                Prog_ShowRegistrationPanel();
+            }
+        }
+
+        public void Prog_SetRenderQueue()
+        {
+            UIPanel _panel = WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel").GetComponent<UIPanel>();
+            _panel.renderQueue = UIPanel.RenderQueue.StartAt;
+            _panel.startingRenderQueue = 2990;
+        }
+        #endregion
+
+        #region Handler
+        private void Prog_ShowRegistrationPanel()
+        {
+            // The close button is registered with the input manager each time the panel is shown.
+            RALREVANInputMng.instance.Add(RegistrationCloseVriSuf.gameObject, Prog_CloseWheelToSignUpPanel);
+            Prog_InitRegistrationUI();
+        }
+        /// <summary>
+        /// 进入转盘比赛界面
+        /// </summary>
+        /// <param name="go"></param>
+        private void Prog_EnterRoomBtnEvent(GameObject go)
+        {
+            if (enterroom != null)
+            {
+                // These labels are filled in by Prog_InitRegistrationUI. If it skipped them, the
+                // event sends whatever the labels held before.
+                string _roomid = go.transform.Find("roomid").GetComponent<UILabel>().text;
+                string _gameid = go.transform.Find("gameid").GetComponent<UILabel>().text;
+                string _score;
+                // A missing "tickets" child sends an empty string instead of failing.
+                if (go.transform.Find("tickets"))
+                {
+                    _score = go.transform.Find("tickets").GetComponent<UILabel>().text;
+                }
+                else
+                {
+                    _score = string.Empty;
+                }
+                enterroom(_roomid, _gameid, _score);
+
+            }
+        }
+        /// <summary>
+        /// 关闭界面
+        /// </summary>
+        /// <param name="go"></param>
+        private void Prog_CloseWheelToSignUpPanel(GameObject go)
+        {
+            if (closeevent != null)
+            {
+                closeevent();
+            }
+        }
+
+        #region 转换转盘数值
+        /// <summary>
+        /// 金币池转换器
+        /// </summary>
+        /// <param name="str"></param>
+        /// <param name="awardType"></param>
+        private void Prog_WheelJackpotConversion(string str, string awardType)
+        {
+            // This right-aligns str across five slots, and the leading unused slots show a sprite.
+            // For example, "12万" has 3 characters, so slots 1 and 2 show the sprite and slots 3 to
+            // 5 show "1", "2" and "万".
+            int varleng = str.Length;
+            Transform gift = WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/icon/reward_icon");
+            int minusNumber = 5 - varleng;
+            int index = 0;
+
+            for (int i = 0; i < 5; i++)
+            {
+                GameObject go = WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/icon/reward_icon/" + (i + 1).ToString()).gameObject;
+                if (i < minusNumber)
+                {
+                    go.GetComponent<UISprite>().enabled = true;
+                    go.GetComponent<UISprite>().spriteName = "骰子";
+                    go.transform.Find("text").GetComponent<UILabel>().enabled = false;
+                }
+                else
+                {
+                    go.GetComponent<UISprite>().enabled = false;
+                    go.transform.Find("text").GetComponent<UILabel>().enabled = true;
+                    go.transform.Find("text").GetComponent<UILabel>().text = str.Substring(index++, 1);
+                }
+            }
+            // Child "6" shows the prize icon. Award type "1" uses a texture, which is added on
+            // first use. The other types use the sprite and hide any texture.
+            UITexture _texture = gift.FindChild("6").GetComponent<UITexture>();
+            UISprite _sprite = gift.FindChild("6").GetComponent<UISprite>();
+            switch (awardType)
+            {
+                case "0":
+                    if (_texture != null)
+                        _texture.enabled = false;
+                    _sprite.enabled = true;
+                    _sprite.spriteName = "奖励_快乐豆";
+                    break;
+                case "1":
+                    if (_texture != null)
+                    {
+                        _texture.enabled = true;
+                    }
+                    else
+                    {
+                        _texture = gift.FindChild("6").gameObject.AddComponent<UITexture>();
+                    }
+                    // This repeats the earlier enable so a newly added texture is also turned on.
+                    _texture.enabled = true;
+                    _texture.depth = 6;
+                    _texture.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_09");
+                    _texture.MakePixelPerfect();
+                    _sprite.enabled = false;
+                    break;
+                case "2":
+                    if (_texture != null)
+                        _texture.enabled = false;
+                    _sprite.enabled = true;
+                    _sprite.spriteName = "奖励_钻石";
+                    break;
+            }
+        }
+        /// <summary>
+        /// 刷新界面
+        /// </summary>
+        private void Prog_InitRegistrationUI()
+        {
+
+            // An unknown award type leaves the prize word empty, and no icon case matches.
+            string _awardtype = RALREVANWheelToSignUpPController.whelldata.awardType;
+            string _awardstr = string.Empty;
+            switch (_awardtype)
+            {
+                case "0":
+                    _awardstr = "快乐豆";
+                    break;
+                case "1":
+                    _awardstr = "螃蟹";
+                    break;
+                case "2":
+                    _awardstr = "钻石";
+                    break;
+            }
+            WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/titel").GetComponent<UILabel>().text = _awardstr
+                + "转轮赛【" + RALREVANWheelToSignUpPController.whelldata.titel + "场】";
+
+            // score must parse as a double. It is shortened with the same digit-count rule as the
+            // proxy, then spread across the icon slots.
+            Prog_WheelJackpotConversion(Prog_TransformTextUnit(double.Parse(RALREVANWheelToSignUpPController.whelldata.score)), _awardtype);
+
+            string _signstr = RALREVANWheelToSignUpPController.whelldata.titel;
+            // The ticket count is looked up again on every show, so it reflects the current stock
+            // rather than a cached value.
+            RALREVANWheelToSignUpPController.whelldata.tickets = MyTableInfo.GetMatchTicket
+                (RALREVANWheelToSignUpPController.whelldata.gameid, int.Parse(RALREVANWheelToSignUpPController.whelldata.roomid)).ToString();
+
+            string _texttickets = RALREVANWheelToSignUpPController.whelldata.tickets;
+            //进入比赛按钮支付方式
+            if (_texttickets != string.Empty)
+            {
+                // With at least one ticket, the ticket option is highlighted and selected and the
+                // bean cost is greyed. Otherwise beans are selected. The two branches set the same
+                // labels with the colours swapped.
+                if (int.Parse(_texttickets) > 0)
+                {
+                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/money")
+                        .GetComponent<UISprite>().spriteName = "灰";
+                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/money/text")
+                        .GetComponent<UILabel>().text = _signstr.Remove(_signstr.Length - 1, 1) + "快乐豆";
+                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/money/text")
+                        .GetComponent<UILabel>().color = new Color(0.5f, 0.5f, 0.5f, 1);
+                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/money/select")
+                        .gameObject.SetActive(false);
+
+                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/tickets")
+                        .GetComponent<UISprite>().spriteName = "红";
+                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/tickets/text")
+                        .GetComponent<UILabel>().text = "转轮赛门票1张";
+                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/tickets/text")
+                        .GetComponent<UILabel>().color = Color.white;
+                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/tickets/select")
+                        .gameObject.SetActive(true);
+
+                }
+                else
+                {
+                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/money")
+                        .GetComponent<UISprite>().spriteName = "红";
+                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/money/text")
+                        .GetComponent<UILabel>().text = _signstr.Remove(_signstr.Length - 1, 1) + "快乐豆";
+                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/money/text")
+                        .GetComponent<UILabel>().color = Color.white;
+                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/money/select")
+                        .gameObject.SetActive(true);
+
+                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/tickets")
+                        .GetComponent<UISprite>().spriteName = "灰";
+                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/tickets/text")
+                        .GetComponent<UILabel>().text = "转轮赛门票1张";
+                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/tickets/text")
+                        .GetComponent<UILabel>().color = new Color(0.5f, 0.5f, 0.5f, 1);
+                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/tickets/select")
+                        .gameObject.SetActive(false);
+                }
+
+                //赋值的地方
+                WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/SignBtn/gameid")
+                    .GetComponent<UILabel>().text = RALREVANWheelToSignUpPController.whelldata.gameid;
+                // The sign-up button's hidden labels are what Prog_EnterRoomBtnEvent reads back
+                // when the player taps it.
+                WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/SignBtn/roomid")
+                    .GetComponent<UILabel>().text = RALREVANWheelToSignUpPController.whelldata.roomid;
+                WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/SignBtn/tickets")
+                    .GetComponent<UILabel>().text = RALREVANWheelToSignUpPController.whelldata.tickets;
+
+            }
+        }
+
+        /// <summary>
+        /// 单位转换器
+        /// </summary>
+        /// <param name="var"></param>
+        /// <returns></returns>
+        private string Prog_TransformTextUnit(double var)
+        {
+            // This uses the same digit-count rule as the proxy's converter. For example, 50000
+            // becomes "5万".
+            int leng = var.ToString().Length;
+            if (leng < 5)
+                return var.ToString();
+            else if (leng >= 5 && leng < 9)
+            {
+                var = var / 10000f;
+                return var.ToString() + "万";
+            }
+            else
+            {
+                var = var / 100000000f;
+                return var.ToString() + "亿";
+            }
+        }
+        #endregion
+
+        /// <summary>
+        /// 获取当前界面是否打开
+        /// </summary>
+        /// <returns></returns>
+        public bool Prog_GetMatchSignUpActive()
+        {
+            // This reports the active state of the root object in the hierarchy.
+            return WheelToSignUpPanelVriSuf.gameObject.activeInHierarchy;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,676 @@
+using System;
+using System.Diagnostics;
+using System.Runtime.InteropServices;
+using System.Text;
+using PureMVC.Interfaces;
+using System.Collections.Generic;
+using System.Collections;
+using ElteNo.GameHall;
+using System.IO;
+using UnityEngine;
+
+namespace BririBex
+{
+    public class RALREVANWindowframeMController : RALREVANMediatorBase
+    {
+        public new const string NAME = "WindowframeMediator";
+        public const string LOAD = "WindowframeMediatorload";
+        public const string SHOW = "WindowframeMediatorshow";
+        public const string CLOSE = "WindowframeMediatorclose";
+        public const string DESTROY = "WindowframeMediatordestroy";
+        public const string CLOSEONOFFLIGHT = "WindowframeMediatorclose on off light";
+        public const string OFFLIGHT = "WindowframeMediatoroff light";
+
+        //----变量----
+        private Color grey = new Color32(159, 159, 159, 255);
+        private Color white = Color.white;
+
+        private int currentCountVriSuf = 0;//程序开始界面分辨率已点击次数
+        private int currentIndexVriSuf = 0;//界面分辨率保留
+
+        private UISprite windowFrameSpriteVriSuf;
+
+        private GameObject selectObjVriSuf;//分辨率选中的背景框
+        private GameObject[] btnObjsVriSuf = new GameObject[4];//分辨率按钮
+        private UILabel[] labelsVriSuf = new UILabel[4];//四个按钮label
+        private Transform[] btnPositionsVriSuf = new Transform[4];//按钮转到的位置
+
+        private float[] percentVriSuf = new float[] { 0.4f, 0.5f, 0.6f, 0.9f };//分辨率百分比
+
+        private GameObject minObjectVriSuf;//用于显示最大化最小化按钮使用
+
+        private System.Drawing.Point lastPointVriSuf;
+        private System.Drawing.Point currPointVriSuf;
+
+        private string defaultSelectVriSuf = "defaultSelect";
+
+        private Process processVriSuf;//子进程
+
+        private System.IntPtr selfIntPtrVriSuf = System.IntPtr.Zero;
+        private GameObject commonObjVriSuf;
+        private GameObject gamewordObjVriSuf;
+
+        private int preSelectIndexVriSuf = -1;//上次选中的分辨率
+
+        [DllImport("user32.dll")]
+        public static extern IntPtr FindWindow(string lpClassName, string lpWindowName);//通过找到窗口名查出该窗口句柄
+
+
+        private string _nameVriSuf = string.Empty;
+        //---Property---
+        private Camera wCameraVriSuf;
+        public Camera Prog_WinCamera
+        {
+            get { return wCameraVriSuf; }
+        }
+        //---Constructor---
+        public RALREVANWindowframeMController() : base(NAME) { }
+
+        //---Method---
+        [XLua.Hotfix]
+        public override void Prog_Init()
+        {
+            _nameVriSuf = RALREVANTextManager.Instance.GetByID("280040");
+        }
+
+        [XLua.Hotfix]
+        public override void OnRemove()
+        {
+            base.OnRemove();
+        }
+
+        //----public----
+        //列出Mediator感兴趣的通知
+        [XLua.Hotfix]
+        public override IList<string> ListNotificationInterests()
+        {
+            return new List<string>
+                {
+                    SHOW,
+                    LOAD,
+                    CLOSE,
+                    DESTROY,
+
+                    CLOSEONOFFLIGHT,
+                    OFFLIGHT,
+                };
+        }
+
+        //处理Mediator感兴趣的通知
+        [XLua.Hotfix]
+        public override void HandleNotification(INotification notification)
+        {
+            switch (notification.Name)
+            {
+                case SHOW:
+                    //创建窗体
+                    Prog_Init();
+                    ShowUI();
+                    break;
+                case CLOSEONOFFLIGHT:
+                    Prog_CloseOnOffLight();
+                    break;
+                case OFFLIGHT:
+                    Prog_OffLight();
+                    break;
+            }
+        }
+
+        private void ShowUI()
+        {
+            commonObjVriSuf = GameObject.Find("common");
+            gamewordObjVriSuf = Main.instance.gameObject;
+
+            var perfab = Resources.Load<GameObject>("windows/Windows");
+            var item = GameObject.Instantiate(perfab) as GameObject;
+            var Main2 = Main.instance.gameObject;
+            item.transform.parent = Main2.transform;            // set this GameObject as a child to it's parent GameObject
+            item.transform.localPosition = Vector3.zero;        // set the pref to it's parent GameObject's position
+            windowFrameSpriteVriSuf = item.transform.Find("LeftTop/Sprite").GetComponent<UISprite>();
+
+            var closeObj = item.transform.Find("RightTop/Btn_close");
+            UIEventListener.Get(closeObj.gameObject).onClick += Prog_BtnClose;
+
+            var minObj = item.transform.Find("RightTop/Btn_min");
+            minObjectVriSuf = minObj.gameObject;
+            UIEventListener.Get(minObj.gameObject).onClick += Prog_BtnMin;
+
+            var lightObj = item.transform.Find("RightTop/Btn_light");
+            UIEventListener.Get(lightObj.gameObject).onClick += Prog_BtnLight;
+
+
+            //拖拽窗体
+            var dragObj = item.transform.Find("Drag");
+            UIEventListener.Get(dragObj.gameObject).onDrag += Prog_Drag;
+            UIEventListener.Get(dragObj.gameObject).onPress += Prog_DragPress;
+
+            //下拉列表
+            var listObj = item.transform.Find("RightTop/ScreenSize/List");
+            var sliderObj = item.transform.Find("RightTop/ScreenSize/List/slide");
+            selectObjVriSuf = item.transform.Find("RightTop/ScreenSize/List/slide/select").gameObject;
+            var btnObjs = new GameObject[4];
+            for (int i = 0; i < 4; i++)
+            {
+                var btn = listObj.Find(i + "/Button");//获得Button的Transform
+                btnObjs[i] = btn.gameObject;
+                labelsVriSuf[i] = btn.GetComponentInChildren<UILabel>();  //获得里面的Label
+                labelsVriSuf[i].color = grey;
+                var Luis = UIEventListener.Get(btn.gameObject);
+                Luis.onClick = Prog_list_click;
+                //绑定鼠标浮动事件
+                Luis.onHover = Prog_list_hover;
+                var obj = sliderObj.Find(i.ToString());
+                btnPositionsVriSuf[i] = obj;
+            }
+
+            //从缓存里读数据
+            string v = PlayerPrefs.GetString(defaultSelectVriSuf);
+            //获取度默认分辨率
+            for (int i = 0; i < percentVriSuf.Length; i++)
+            {
+                // Buttons whose percentage gives a width outside the allowed range get their
+                // collider disabled, so they cannot be clicked or hovered.
+                btnObjs[i].GetComponent<Collider>().enabled = Prog_isResolutionAvailable(percentVriSuf[i]);
+            }
+            var res = Screen.currentResolution;
+            // On screens 1024 wide or narrower the largest percentage (index 3) is forced,
+            // ignoring both the saved choice and the availability check.
+            if (res.width <= 1024)
+            {
+                Prog_SetSelect(3);
+            }
+            else if (v == string.Empty)
+            {
+                if (Prog_isResolutionAvailable(percentVriSuf[1]))
+                {
+                    Prog_SetSelect(1);
+                }
+                else
+                {
+                    Prog_SetSelect(Prog_GetAvailableResolutionIndex());
+                }
+            }
+            else
+            {
+
+                // The saved value is trusted as "prefix-index". A value with no '-' or a
+                // non-number in it throws here, and an index outside 0 to 3 throws when
+                // percentVriSuf is indexed.
+                var tmp = v.Split('-');
+                currentIndexVriSuf = Convert.ToInt32(tmp[1]);
+                if (Prog_isResolutionAvailable(percentVriSuf[currentIndexVriSuf]))
+                {
+                    Prog_SetSelect(currentIndexVriSuf);
+                }
+                else
+                {
+                    Prog_SetSelect(Prog_GetAvailableResolutionIndex());
+                }
+            }
+
+            //启动SSWYWindowsOpeator脚本
+            RALREVANWindowsOpeator.Create();
+            wCameraVriSuf = item.transform.Find("Camera").GetComponent<Camera>();
+        }
+
+        private int Prog_GetAvailableResolutionIndex()
+        {
+            for (int i = 0; i < percentVriSuf.Length; i++)
+            {
+                if (Prog_isResolutionAvailable(percentVriSuf[i])) return i;
+            }
+            // If no percentage fits the 960 to 1728 range, index 1 is returned anyway, so a size
+            // outside the range can still be applied.
+            return 1;
+        }
+
+        /// <summary>
+        /// 设置的分辨率是否满足要求
+        /// </summary>
+        /// <param name="percent"></param>
+        /// <returns></returns>
+        private bool Prog_isResolutionAvailable(float percent)
+        {
+            var flag = true;
+            var res = Screen.currentResolution;
+            // Only a target width between 960 and 1728 inclusive counts as available. Example: a
+            // 1920 wide monitor allows 0.5 (960), 0.6 (1152) and 0.9 (1728), but not 0.4 (768).
+            var newWidth = Convert.ToInt32(res.width * percent);
+            if (newWidth < 960) flag = false;
+            if (newWidth > 1728) flag = false;
+            return flag;
+        }
+
+        /// <summary>
+        /// 刷新动态解析UILabel类文本
+        /// </summary>
+        public void Prog_RefreshLabel()
+        {
+            var long0 = commonObjVriSuf.GetComponentsInChildren<UILabel>();
+            var long1 = gamewordObjVriSuf.GetComponentsInChildren<UILabel>();
+            var maxCount = long1.Length > long0.Length ? long1.Length : long0.Length;
+
+            // Walks both label arrays in a single loop up to the longer length. The bounds checks
+            // let the two arrays differ in size.
+            for (int i = 0; i < maxCount; i++)
+            {
+                if (i < long0.Length)
+                {
+                    long0[i].MarkAsChanged();
+                }
+                if (i < long1.Length)
+                {
+                    long1[i].MarkAsChanged();
+                }
+            }
+        }
+
+        /// <summary>
+        /// 校验Process是否存在
+        /// </summary>
+        private void Prog_CheckProcessExist()
+        {
+            // This only restarts a helper that this object launched itself and that has since
+            // exited. processVriSuf is never assigned here, so the method returns at once.
+            if (processVriSuf == null) return;
+            if (processVriSuf.HasExited)//如果运行结束,重新打开一次
+            {
+                Prog_OpenProcess();
+            }
+        }
+
+        /// <summary>
+        /// 打开Process进程，也即dapai8.exe，该文件放在程序根目录下
+        /// </summary>
+        public void Prog_OpenProcess()
+        {
+            var path = Application.dataPath;
+            // The executable is expected in the folder above Application.dataPath, that is, next
+            // to the game's data folder. If the file is missing nothing is started.
+            var pPath = path.Substring(0, path.LastIndexOf("/"));
+            var finalPath = pPath + "/dapai8.exe";
+            UnityEngine.Debug.Log("OpenProcessPath:" + finalPath);
+            if (File.Exists(finalPath))
+            {
+                var sb = new StringBuilder();
+                sb.Append(" open");
+                // The helper receives "open" followed by the current foreground window handle as
+                // its command line arguments.
+                sb.Append(" " + RALREVANWindowsOpeator.GetForegroundWindow()); //最后传入该变量作为参数
+                XDataMessage.ShellExecuteX(0, finalPath, sb.ToString(), string.Empty);
+            }
+        }
+
+        [XLua.Hotfix]
+        private void Prog_SetSelect(int index)
+        {
+            // While the loading screen is active, only the first call is let through, because
+            // currentCountVriSuf is 0 only until a selection has run once. Later clicks during
+            // loading are ignored.
+            if (SSWYUILoading.InstanceVriSuf.isActiveVriSuf == true)
+            {
+                if (currentCountVriSuf != 0) return;
+            }
+            currentCountVriSuf++;
+            // Choosing the index that is already selected does nothing after the counter has been
+            // bumped. This means a repeat click never resizes the window again or rewrites
+            // PlayerPrefs.
+            if (preSelectIndexVriSuf == index) return;
+
+            preSelectIndexVriSuf = index;
+            labelsVriSuf[index].color = white;
+            TweenPosition.Begin(selectObjVriSuf, 0.2f, btnPositionsVriSuf[index].localPosition, false);
+            // The choice is saved as "select-N". ShowUI reads it back by splitting on '-' and
+            // taking part [1], so the two formats must change together.
+            PlayerPrefs.SetString(defaultSelectVriSuf, "select-" + index);
+            PlayerPrefs.Save();
+            Prog_SetResolution(percentVriSuf[index]);
+            Main.instance.StartCoroutine(Prog_DelayRefreshLabel());//协成必须在MonoBehavior里面执行，这里我们是Init脚本，所以在Main中协成执行
+        }
+
+        private IEnumerator Prog_DelayRefreshLabel()
+        {
+            Prog_RefreshLabel();
+            // Labels are refreshed once now and once a frame later. The second pass is there
+            // because after a resolution change text can render wrongly on the first frame.
+            yield return 0;
+            Prog_RefreshLabel();  //偶尔改变分辨率后第一次会偶尔出现中文渲染问题,只好再执行一次
+        }
+
+        /// <summary>
+        /// //设置分辨率
+        /// </summary>
+        /// <param name="rate"></param>
+        [XLua.Hotfix]
+        private void Prog_SetResolution(float rate)
+        {
+            //取得设置分辨率
+            var res = Screen.currentResolution;
+            var newWidth = Convert.ToInt32(res.width * rate);
+            var res2 = Screen.currentResolution;
+            var newHeight = Convert.ToInt32(res2.height * rate);
+            var width = newWidth;
+            // Height is derived from width at a fixed 16:9 ratio, so the window stays 16:9
+            // whatever the monitor's shape. Example: a 1920 wide screen at 0.5 gives width 960 and
+            // height (960*9)/16 = 540. The newHeight computed above is never used.
+            var height = (newWidth * 9) / 16;
+
+            // When flag is true the window size is set with Win32 SetWindowPos on the foreground
+            // window, centred on the monitor, instead of through Screen.SetResolution. Flag 0x0040
+            // is SWP_SHOWWINDOW.
+            if (flag)
+            {
+                //居中显示
+                var x = (Screen.currentResolution.width - width) / 2;
+                var y = (Screen.currentResolution.height - height) / 2;
+                RALREVANWindowsOpeator.SetWindowPos(RALREVANWindowsOpeator.GetForegroundWindow(), 0, x, y, width, height, 0x0040);
+            }
+            else
+            {
+                //更改分辨率
+                Screen.SetResolution(width, height, false);
+            } 
+            SetCount++;
+        }
+
+        int SetCount;
+
+        #region BUTTON事件
+        /// <summary>
+        /// 控制亮灯按钮开/关
+        /// </summary>
+        /// <param name="g"></param>
+        [XLua.Hotfix]
+        private void Prog_BtnLight(GameObject g)
+        {
+            var hWindow = (int)0;
+            var mySelf = RALREVANWindowsOpeator.GetForegroundWindow();
+            var str = "on";
+            if (flag)
+            {
+                //亮灯
+                hWindow = RALREVANWindowsOpeator.FindWindow(null, _nameVriSuf);
+                if (hWindow == 0)
+                {
+                    hWindow = RALREVANWindowsOpeator.FindWindow("TESTWIN", null);
+                }
+                minObjectVriSuf.SetActive(true);
+                str = "off";
+            }
+            else
+            {
+                hWindow = RALREVANWindowsOpeator.FindWindow(null, _nameVriSuf);
+                if (hWindow == 0)
+                {
+                    hWindow = RALREVANWindowsOpeator.FindWindow("TESTWIN", null);
+                }
+                //如果没能找到，则继续重连
+                if (hWindow == 0)
+                {
+                    // The helper is started when its window is not found. This click still sends
+                    // nothing, because hWindow stays 0 and the method returns below.
+                    Prog_OpenProcess();
+                }
+
+                minObjectVriSuf.SetActive(false);
+            }
+            // Flag is toggled even when no helper window was found. The light state and the
+            // minimise button can therefore change without any message being sent.
+            flag = !flag;
+            if (hWindow == 0)
+            {
+                return;
+            }
+            //将字符串转换成字节数组
+            var data = Encoding.Default.GetBytes(str);
+            int len = data.Length;//注意此处扩大传递字符的长度，防止汉字长度不够
+            var cp = new RALREVANWindowsOpeator.COPYDATASTRUCT();
+            // The sender's own foreground window handle goes in dwData so the helper can reply to
+            // this window.
+            cp.dwData = mySelf;//非常关键的语句，将句柄重新返回给winform
+            cp.lpData = str;
+            // cbData counts one byte more than the encoded text so that a terminating zero is
+            // included in the copy. The local len is unused.
+            cp.cbData = data.Length + 1;
+            RALREVANWindowsOpeator.SendMessageToWinform(hWindow, cp);
+        }
+
+        [XLua.Hotfix]
+        public void Prog_OffLight()
+        {
+            var mySelf = RALREVANWindowsOpeator.GetForegroundWindow();
+            var hWindow = RALREVANWindowsOpeator.FindWindow(null, _nameVriSuf);
+            if (hWindow == 0)
+            {
+                hWindow = RALREVANWindowsOpeator.FindWindow("TESTWIN", null);
+            }
+            if (hWindow == 0)
+            {
+                return;
+            }
+            string str = "off"; //关闭灯光
+            minObjectVriSuf.SetActive(true);
+            flag = false;
+            var data = Encoding.Default.GetBytes(str);
+            int len = data.Length;//注意此处扩大传递字符的长度，防止汉字长度不够
+            var cp = new RALREVANWindowsOpeator.COPYDATASTRUCT();
+            cp.dwData = mySelf;//非常关键的语句，将句柄重新返回给winform
+            cp.lpData = str;
+            cp.cbData = data.Length + 1;
+            RALREVANWindowsOpeator.SendMessageToWinform(hWindow, cp);
+        }
+
+        [XLua.Hotfix]
+        private void Prog_BtnClose(GameObject g)
+        {
+            Prog_callExitApp();
+        }
+
+        [XLua.Hotfix]
+        private void Prog_callCancel()
+        {
+        }
+
+        [XLua.Hotfix]
+        private void Prog_callExitApp()
+        {
+            //关闭灯光
+            Prog_CloseOnOffLight();
+            XDataMessage.ExitApp();
+        }
+
+
+
+        //关闭灯光的命令
+        [XLua.Hotfix]
+        public void Prog_CloseOnOffLight()
+        {
+            var hWindow = RALREVANWindowsOpeator.FindWindow(null, _nameVriSuf);
+            if (hWindow == 0)
+            {
+                hWindow = RALREVANWindowsOpeator.FindWindow("TESTWIN", null);
+            }
+            if (hWindow == 0)
+            {
+                return;
+            }
+            XDataMessage.CloseWindowFrm(hWindow);
+        }
+
+        [XLua.Hotfix]
+        private void Prog_BtnMin(GameObject g)
+        {
+            Main.instance.IsMinWindow = true;
+            // 6 is SW_MINIMIZE. IsMinWindow is set first so Main knows the minimise was requested
+            // from here.
+            RALREVANWindowsOpeator.ShowWindow(RALREVANWindowsOpeator.GetForegroundWindow(), 6);
+        }
+        #endregion
+
+        #region DRAG范围
+        [XLua.Hotfix]
+        private void Prog_Drag(GameObject g, Vector2 delta)
+        {
+            // The window handle is captured on the first drag and reused afterwards, since
+            // GetForegroundWindow could later return another window.
+            if (selfIntPtrVriSuf == System.IntPtr.Zero)
+            {
+                selfIntPtrVriSuf = RALREVANWindowsOpeator.GetForegroundWindow();
+            }
+            System.Drawing.Point tmp = new System.Drawing.Point();
+            RALREVANWindowsOpeator.GetCursorPos(out currPointVriSuf);
+            tmp.X = currPointVriSuf.X - lastPointVriSuf.X;
+            tmp.Y = currPointVriSuf.Y - lastPointVriSuf.Y;
+
+            RALREVANWindowsOpeator.RECT oldRect = new RALREVANWindowsOpeator.RECT();
+            RALREVANWindowsOpeator.GetWindowRect(selfIntPtrVriSuf, ref oldRect);
+
+            // The last point moves forward on each drag event, so each move applies only the
+            // cursor change since the previous event, in screen pixels.
+            lastPointVriSuf = currPointVriSuf;
+
+            var taskbar = new RALREVANWindowsOpeator.RECT();
+            var taskbarHandle = FindWindow("Shell_TrayWnd", null);
+            RALREVANWindowsOpeator.GetWindowRect(taskbarHandle, ref taskbar);
+
+            var tmpRes = Screen.currentResolution;
+            var Result = tmpRes.width;
+            var tmpRes2 = Screen.currentResolution;
+            var Height = tmpRes2.height;
+            var xOffset = (int)0;
+            var yOffset = (int)0;
+
+            if (flag)
+            {
+
+                // When flag is true the taskbar edge is worked out from its rectangle: top,
+                // bottom, left, then right. A top taskbar shifts the window up by the taskbar's
+                // height. Several of these branches can match, in which case SetWindowPos is
+                // called more than once.
+                if (taskbar.Top <= 0 && taskbar.Left <= 0 && taskbar.Right >= Result)
+                {
+                    yOffset = taskbar.Bottom - taskbar.Top;
+                    RALREVANWindowsOpeator.SetWindowPos(selfIntPtrVriSuf, 0, oldRect.Left + tmp.X, oldRect.Top + tmp.Y - yOffset, Screen.width, Screen.height, 0x0040);
+                }
+                if (taskbar.Bottom >= Height && taskbar.Left <= 0 && taskbar.Right >= Result)
+                {
+                    RALREVANWindowsOpeator.SetWindowPos(selfIntPtrVriSuf, 0, oldRect.Left + tmp.X, oldRect.Top + tmp.Y, Screen.width, Screen.height, 0x0040);
+                }
+                if (taskbar.Left <= 0 && taskbar.Bottom >= Height && taskbar.Top <= 0)
+                {
+                    xOffset = taskbar.Right - taskbar.Left;
+                    RALREVANWindowsOpeator.SetWindowPos(selfIntPtrVriSuf, 0, oldRect.Left + tmp.X - xOffset, oldRect.Top + tmp.Y, Screen.width, Screen.height, 0x0040);
+                }
+
+                if (taskbar.Top <= 0 && taskbar.Bottom >= Height && taskbar.Right >= Result)
+                {
+                    xOffset = taskbar.Right - taskbar.Left;
+                    RALREVANWindowsOpeator.SetWindowPos(selfIntPtrVriSuf, 0, oldRect.Left + tmp.X, oldRect.Top + tmp.Y, Screen.width, Screen.height, 0x0040);
+                }
+            }
+            else
+            {
+                RALREVANWindowsOpeator.SetWindowPos(selfIntPtrVriSuf, 0, oldRect.Left + tmp.X, oldRect.Top + tmp.Y, Screen.width, Screen.height, 0x0040);
+            }
+        }
+
+        [XLua.Hotfix]
+        private void Prog_DragPress(GameObject g, bool ispressed)
+        {
+            //记录鼠标点击位置
+            System.Drawing.Point tmp = new System.Drawing.Point();
+            // Resets the drag origin on both press and release, so the next drag starts from where
+            // the cursor is now.
+            RALREVANWindowsOpeator.GetCursorPos(out tmp);
+            lastPointVriSuf = tmp;
+        }
+        #endregion
+
+        #region 下拉选择列表
+        /// <summary>
+        /// 选择按钮的点击响应
+        /// </summary>
+        /// <param name="g"></param>
+        [XLua.Hotfix]
+        private void Prog_list_click(GameObject g)
+        {
+            // The list index comes from the button's parent name ("0" to "3"), which matches how
+            // ShowUI finds the buttons.
+            var tmp = Convert.ToInt32(g.transform.parent.name);
+            currentIndexVriSuf = tmp;
+            Prog_SetLabelsGrey();
+            labelsVriSuf[tmp].color = white;
+            Prog_SetSelect(tmp);
+        }
+
+        /// <summary>
+        /// 游标滑动到列表变灰色
+        /// </summary>
+        /// <param name="g"></param>
+        /// <param name="flag"></param>
+        [XLua.Hotfix]
+        private void Prog_list_hover(GameObject g, bool flag)
+        {
+            var tmp = Convert.ToInt32(g.transform.parent.name);
+            var label = g.transform.Find("Label").GetComponent<UILabel>();
+            // The selected entry stays white on hover exit. The others turn white on hover and
+            // back to grey when the hover ends.
+            if (tmp == currentIndexVriSuf)
+            {
+                label.color = white;
+            }
+            else
+            {
+                if (flag)
+                {
+                    label.color = white;
+                }
+                else
+                {
+                    label.color = grey;
+                }
+            }
+        }
+
+        /// <summary>
+        /// 设置所有label变灰色
+        /// </summary>
+        [XLua.Hotfix]
+        private void Prog_SetLabelsGrey()
+        {
+            for (var i = 0; i < labelsVriSuf.Length; i++)
+            {
+                labelsVriSuf[i].color = grey;
+            }
+        }
+        #endregion
+
+        #region Hotfix_Method
+        void BaseProg_Init()
+        {
+            base.Prog_Init();
+        }
+
+        void BaseOnRemove()
+        {
+            base.OnRemove();
+        }
+
+        IList<string> BaseListNotificationInterests()
+        {
+            return base.ListNotificationInterests();
+        }
+
+        void BaseHandleNotification(INotification notification)
+        {
+            base.HandleNotification(notification);
+        }
+
+        /// <summary>
+        /// Shared light and window-mode state. It is read by the resize, drag and light methods,
+        /// and Prog_OffLight resets it to false.
+        /// </summary>
+        bool flag = false;
+        #endregion
+    }
+}

@@ -1,0 +1,18 @@
+using TordaTia;
+using BririBex;
+
+namespace BririBex
+{
+    public class SSWYStartEffectFinishCController : PureMVC.Patterns.SimpleCommand
+    {
+        public override void Execute(PureMVC.Interfaces.INotification notification)
+        {
+            // Sent once the start effect has played.
+            SSWYGamePController _gamePro = Facade.RetrieveProxy("GameProxy") as SSWYGamePController;
+
+            // Dealing waits until the start effect is finished.
+            _gamePro.CurGame.Prog_GiveCards();
+
+        }
+    }
+}

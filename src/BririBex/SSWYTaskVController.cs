@@ -1,0 +1,480 @@
+#region Using Libraries
+
+using ElteNo.CBase;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+#endregion
+
+namespace BririBex
+{
+    // PRQA S 3053 ++
+    public class SSWYTaskVController : SSWYViewBase
+    {
+        #region Fields
+
+        private bool _isShowVriSuf;
+        private Transform _panelVriSuf;
+
+        // ui回调
+        public Action closeVriSuf;
+        public Action<GameObject> close111;
+        public Action<string> flickingVriSuf;
+        public Action<string> receiveVriSuf;
+        public Action<string> sendtoflikingVriSuf;
+        public Action<string> stroeVriSuf;
+        public Action<string, string, string> gameVriSuf;
+        public Action<string> mallgoodsVriSuf;
+
+        // UI预知找点引用
+        private Transform UiSliderVriSuf;
+        private Transform ItemPrefabVriSuf;
+        private Transform Nothing_BKVriSuf;
+        private Transform BK3VriSuf;
+
+        // 按鈕引用
+        private Transform CloseBtnVriSuf;
+
+        private Transform TableVriSuf;
+
+        private List<GameObject> ItemListVriSuf = new List<GameObject>();
+
+        private float timerVriSuf = 0f;    //计时器
+
+        private Texture2D loadingVriSuf;   //加载图专用
+
+        public event Function function;
+
+        #endregion
+
+        public SSWYTaskVController(SSWYUIAsset asset) : base(asset)
+        {
+        }
+
+        #region Protected Methods
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+            _panelVriSuf = _view.transform;
+            Nothing_BKVriSuf = _panelVriSuf.Find("TaskPanel/Nothing_BK");
+            BK3VriSuf = _panelVriSuf.Find("TaskPanel/Nothing_BK");
+            UiSliderVriSuf = _panelVriSuf.Find("TaskPanel/UiSlider");
+            CloseBtnVriSuf = _panelVriSuf.Find("TaskPanel/CloseBtn");
+            ItemPrefabVriSuf = _panelVriSuf.Find("TaskPanel/0");
+
+            //设置按钮事件
+            EffectButtonEvent.Get(CloseBtnVriSuf.gameObject).SetTarget(CloseBtnVriSuf.gameObject);
+            EffectButtonEvent.Get(CloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Close);
+            EffectButtonEvent.Get(CloseBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+
+            TableVriSuf = _panelVriSuf.Find("TaskPanel/Panel/SelectTaskScroll/Table");
+            loadingVriSuf = Resources.Load("load/loading") as Texture2D;
+            SSWYInputMng.instance.Add(CloseBtnVriSuf.gameObject, Prog_Close);
+
+            // ShowUI may be called before the view exists; the flag it set is applied here once
+            // the view is built.
+            if (_isShowVriSuf)
+            {
+                _view.SetActive(true);
+            }
+
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("TaskMediator", 20);
+        }
+
+        public void ShowUI()
+        {
+            if (_view == null)
+            {
+                _isShowVriSuf = true;
+            }
+            else
+            {
+                _view.SetActive(true);
+            }
+        }
+
+        #endregion
+
+        public void Prog_CreatTaskList(List<TaskItem> task_list)
+        {
+            // Old rows are destroyed first so a repeated call replaces the list instead of
+            // appending to it.
+            Prog_DestroyItemList();
+            // An empty list shows the "nothing" background and returns before the table reposition
+            // and slider reset.
+            if (task_list.Count < 1)
+            {
+                Nothing_BKVriSuf.gameObject.SetActive(true);
+                return;
+            }
+            for (int i = 0; i < task_list.Count; i++)
+            {
+                //创建item
+                GameObject go = GameObject.Instantiate(ItemPrefabVriSuf.gameObject) as GameObject;
+                go.transform.parent = TableVriSuf;
+                go.transform.localPosition = Vector3.zero;
+                go.transform.localScale = Vector3.one;
+                // Single-digit indexes get a leading zero so names sort as 00..09 before 10; the
+                // table orders its children by name.
+                if (i.ToString().Length == 1)
+                {
+                    go.name = "0" + i.ToString();
+                }
+                else
+                {
+                    go.name = i.ToString();
+                }
+                //设置item各项属性
+                go.transform.Find("Icon").GetComponent<UITexture>().mainTexture = loadingVriSuf;
+                if (task_list[i].task_type == 0)
+                {
+                    // Type 0 icons are keyed by goods id; other types by icon id plus version in
+                    // the file name.
+                    SSWYLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(go.transform.Find("Icon").gameObject, SSWYEntry.getIconPath + "/jpImg/" + task_list[i].goods_id + "/taskicon.png", task_list[i].task_icon_vesion, null, null);
+                }
+                else
+                {
+                    SSWYLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(go.transform.Find("Icon").gameObject, SSWYEntry.getIconPath + "/taskImg/" + task_list[i].task_icon_id + "_" + task_list[i].task_icon_vesion + ".png", task_list[i].task_icon_vesion, null, null);
+                }
+                // These hidden labels carry the task's ids on the row itself; the click handlers
+                // later read them through go.transform.parent, so the buttons must stay direct
+                // children of the row.
+                go.transform.Find("taskid").GetComponent<UILabel>().text = task_list[i].task_id.ToString();
+                go.transform.Find("TaskName").GetComponent<UILabel>().text = task_list[i].task_title;
+                go.transform.Find("roomid").GetComponent<UILabel>().text = task_list[i].room_id.ToString();
+                go.transform.Find("gameid").GetComponent<UILabel>().text = task_list[i].gameid;
+                go.transform.Find("goodsid").GetComponent<UILabel>().text = task_list[i].goods_id.ToString();
+                go.transform.Find("shopid").GetComponent<UILabel>().text = task_list[i].shop_id.ToString();
+                // A "tickets" label of "3" is stored when the room has a match ticket, otherwise
+                // "1"; Prog_JumpToGame reads this label back and passes it on.
+                if (MyTableInfo.GetMatchTicket(task_list[i].gameid, task_list[i].room_id) > 0)
+                {
+                    go.transform.Find("tickets").GetComponent<UILabel>().text = "3";
+                }
+                else
+                {
+                    go.transform.Find("tickets").GetComponent<UILabel>().text = "1";
+                }
+                //设置状态对应的按钮状态
+                GameObject btn1 = go.transform.Find("Submit").gameObject;
+                GameObject btn2 = go.transform.Find("Quick").gameObject;
+                // States 0 to 4 all take the same path; any other state hides both buttons.
+                switch (task_list[i].task_state)
+                {
+                    case 0:
+                        Prog_SetBtnState(task_list[i].task_state, task_list[i].task_type, btn1, btn2);
+                        break;
+                    case 1:
+                        Prog_SetBtnState(task_list[i].task_state, task_list[i].task_type, btn1, btn2);
+                        break;
+                    case 2:
+                        Prog_SetBtnState(task_list[i].task_state, task_list[i].task_type, btn1, btn2);
+                        break;
+                    case 3:
+                        Prog_SetBtnState(task_list[i].task_state, task_list[i].task_type, btn1, btn2);
+                        break;
+                    case 4:
+                        Prog_SetBtnState(task_list[i].task_state, task_list[i].task_type, btn1, btn2);
+                        break;
+                    default:
+                        btn1.SetActive(false);
+                        btn2.SetActive(false);
+                        break;
+                }
+                //设置按钮功能
+                switch (task_list[i].task_type)
+                {
+                    case 0://有料
+                        Prog_SetBtnFunctionality(task_list[i].task_state, btn1, btn2, Prog_SendToFlicjing, Prog_JumpToFlicking);
+                        break;
+                    case 1://道具
+                        Prog_SetBtnFunctionality(task_list[i].task_state, btn1, btn2, Prog_ReceiveBtnEvent, Prog_JumpToMall);
+                        break;
+                    case 2://码子
+                        Prog_SetBtnFunctionality(task_list[i].task_state, btn1, btn2, Prog_ReceiveBtnEvent, Prog_JumpToStore);
+                        break;
+                    case 3://局数
+                        Prog_SetBtnFunctionality(task_list[i].task_state, btn1, btn2, Prog_ReceiveBtnEvent, Prog_JumpToGame);
+                        break;
+                    case 4://红包赛局数
+                        Prog_SetBtnFunctionality(task_list[i].task_state, btn1, btn2, Prog_ReceiveBtnEvent, Prog_JumpToGame);
+                        break;
+                    default:
+                        break;
+                }
+                //进度
+                Prog_SetProgressBar(go.transform.Find("ProgressBar").GetComponent<UIProgressBar>(), task_list[i].cur_value, task_list[i].max_value);
+                go.transform.Find("Progress_text").Find("molecular").GetComponent<UILabel>().text = task_list[i].cur_value.ToString();
+                go.transform.Find("Progress_text").Find("denominator").GetComponent<UILabel>().text = task_list[i].max_value.ToString();
+                //计时器相关
+                if (task_list[i].ex_time <= 0)
+                {
+                    go.transform.Find("timer").gameObject.SetActive(false);
+                    go.transform.Find("Overdue").gameObject.SetActive(true);
+                    go.transform.Find("Submit").gameObject.SetActive(false);
+                    go.transform.Find("Quick").gameObject.SetActive(false);
+                }
+                else
+                {
+                    go.transform.Find("timer").gameObject.SetActive(true);
+                    go.transform.Find("timer/text").GetComponent<UILabel>().text = Prog_ConversionTime(task_list[i].ex_time.ToString());
+                    go.transform.Find("Overdue").gameObject.SetActive(false);
+                }
+                //添加进Table
+                ItemListVriSuf.Add(go);
+            }
+            // NGUI re-lays out the table on its next update, after all rows have been parented.
+            TableVriSuf.GetComponent<UITable>().repositionNow = true;
+            //Prog_SliderSetVal就不需要取消UI update来报无效引用异常了
+            Main.instance.StartCoroutine(Prog_SliderSetVal());
+        }
+
+        //进度条赋值
+        IEnumerator Prog_SliderSetVal()
+        {
+            float _speed = 0.03f;
+            // Runs once: waits one short delay so the slider is reset after the new rows are laid
+            // out, then exits. The _view check skips the reset if the view is gone by then.
+            while(true == true)
+            {
+                yield return new WaitForSeconds(_speed);
+                if (_view != null)
+                {
+                    // PRQA S 3270 ++
+                    UiSliderVriSuf.GetComponent<UISlider>().value = 0;
+                    // PRQA S 3270 --
+                }
+                break;
+            }
+        }
+
+        private void Prog_DestroyItemList()
+        {
+            for (int i = 0; i < ItemListVriSuf.Count; i++)
+            {
+                UnityEngine.Object.Destroy(ItemListVriSuf[i]);
+            }
+            ItemListVriSuf.Clear();
+        }
+
+        private void Prog_SetProgressBar(UIProgressBar pbar, float molecular, float denominator)
+        {
+            // A max_value of 0 divides a float by zero and yields infinity or NaN instead of
+            // throwing.
+            pbar.value = molecular / denominator;
+        }
+
+        //奖励按钮事件
+        private void Prog_GetTheRewardsEvent(GameObject go)
+        {
+        }
+
+        //时间格式转换
+        private string Prog_ConversionTime(string str)
+        {
+            // The value is a count of minutes. Example: 1510 gives day 1, hour 1, min 10, shown as
+            // day and hour only because the first matching pair wins, so the minutes are dropped.
+            int i = int.Parse(str);
+            int day = (int)i / (24 * 60);
+            int hour = (int)(i - day * 24 * 60) / 60;
+            int min = i - day * 24 * 60 - hour * 60;
+            str = string.Empty;
+            // At most two units are shown; zero units are skipped. A value of 0 (or any value that
+            // leaves all three units at zero) returns an empty string.
+            if (day != 0 && hour != 0)
+            {
+                str = day + "天" + hour + "小时";
+            }
+            else if (day != 0 && min != 0)
+            {
+                str = day + "天" + min + "分钟";
+            }
+            else if (hour != 0 && min != 0)
+            {
+                str = hour + "小时" + min + "分钟";
+            }
+            else if (day != 0)
+            {
+                str = day + "天";
+            }
+            else if (hour != 0)
+            {
+                str = hour + "小时";
+            }
+            else if (min != 0)
+            {
+                str = min + "分钟";
+            }
+            return str;
+        }
+
+        //计时器
+        private void Prog_DataTime()
+        {
+            timerVriSuf += UnityEngine.Time.deltaTime;
+            // Fires about once per 60 seconds of accumulated frame time, matching the one-minute
+            // step of the countdown below.
+            if (timerVriSuf >= 60)
+            {
+                Prog_SendTimerChange();
+                timerVriSuf = 0;
+            }
+        }
+
+        //计时器改变数据
+        private void Prog_SendTimerChange()
+        {
+            for (int i = 0; i < ItemListVriSuf.Count; i++)
+            {
+                GameObject go = ItemListVriSuf[i].gameObject;
+                // Reads the remaining minutes back from the "Submit/timer/timer" label and counts
+                // it down by one per call, so that label must hold a plain integer or int.Parse
+                // throws.
+                int num = int.Parse(go.transform.Find("Submit/timer/timer").GetComponent<UILabel>().text);
+                num -= 1;
+                go.transform.Find("Submit/timer/timer").GetComponent<UILabel>().text = num.ToString();
+                go.transform.Find("Submit/timer/text").GetComponent<UILabel>().text = Prog_ConversionTime(num.ToString());
+            }
+        }
+
+        public void Prog_RemoveUpdateEvent()
+        {
+            // Unsubscribes Prog_DataTime from the per-frame update event; callers should invoke
+            // this when the view goes away so the countdown stops touching destroyed items.
+            Main.updateEvent -= Prog_DataTime;
+        }
+
+        //关闭按钮事件
+        private void Prog_Close(GameObject go)
+        {
+            if (closeVriSuf!=null)
+            {
+                closeVriSuf();
+            }
+        }
+
+        //按钮状态
+        private void Prog_SetBtnState(int state, int tasktype, GameObject Submitbtn, GameObject Quickbtn)
+        {
+            // States above 2 count as claimable: Submit is shown and Quick hidden. Task type 0
+            // labels Submit as redeem, other types as claim.
+            if (state > 2) //可以领取
+            {
+                if (tasktype == 0)
+                {
+                    Submitbtn.transform.Find("text").GetComponent<UILabel>().text = "兑换";
+                }
+                else
+                {
+                    Submitbtn.transform.Find("text").GetComponent<UILabel>().text = "领奖";
+                }
+                Submitbtn.SetActive(true);
+                Quickbtn.SetActive(false);
+            }
+            else
+            {
+                // For states 2 and below, only types above 0 get a Quick button; type 0 shows no
+                // button until it is claimable.
+                if (tasktype > 0)
+                {
+                    Submitbtn.SetActive(false);
+                    Quickbtn.SetActive(true);
+                    Quickbtn.transform.Find("text").GetComponent<UILabel>().text = "做任务";
+                }
+                else
+                {
+                    Submitbtn.SetActive(false);
+                    Quickbtn.SetActive(false);
+                }
+            }
+        }
+
+        //按钮功能
+        private void Prog_SetBtnFunctionality(int state, GameObject go1, GameObject go2, UIEventListener.VoidDelegate fun1, UIEventListener.VoidDelegate fun2)
+        {
+            // Uses the same state cut-off as Prog_SetBtnState, so the handler is attached to
+            // whichever button that method made visible. Handlers are added with +=, so this must
+            // run once per freshly made row.
+            if (state > 2)
+            {
+                UIEventListener.Get(go1).onClick += fun1;
+            }
+            else
+            {
+                UIEventListener.Get(go2).onClick += fun2;
+            }
+        }
+
+        //领取按钮功能
+        private void Prog_ReceiveBtnEvent(GameObject go)   //PRQA S 3219
+        {
+            string num = go.transform.parent.Find("taskid").GetComponent<UILabel>().text;
+            if (receiveVriSuf!= null){
+                receiveVriSuf(num);
+            }
+        }
+
+        //有料按钮功能
+        private void Prog_SendToFlicjing(GameObject go) //PRQA S 3219
+        {
+            string shopid, goodsid;
+            shopid = go.transform.parent.Find("shopid").GetComponent<UILabel>().text;
+            goodsid = go.transform.parent.Find("goodsid").GetComponent<UILabel>().text;
+            if (sendtoflikingVriSuf!=null) {
+                // The shop id and goods id are sent as one string joined by an underscore.
+                sendtoflikingVriSuf(shopid + "_" + goodsid);
+            }
+        }
+
+        //商城道具跳转
+        public void Prog_JumpToXX(GameObject go)    //PRQA S 3219
+        {
+
+        }
+        public void Prog_JumpToMall(GameObject go)    //PRQA S 3219
+        {
+            // Sends the clicked button's own object name, not a goods id read from the row.
+            string goods = go.name;
+            if (mallgoodsVriSuf!=null)
+            {
+                mallgoodsVriSuf(goods);
+            }
+        }
+        //码子商店跳转
+        public void Prog_JumpToStore(GameObject go) //PRQA S 3219
+        {
+            // Always sends an empty string.
+            string goods = string.Empty;
+            if (stroeVriSuf!=null)
+            {
+                stroeVriSuf(goods);
+            }
+        }
+        //有料跳转
+        public void Prog_JumpToFlicking(GameObject go) //PRQA S 3219
+        {
+            string goods = string.Empty;
+            goods = go.name;
+            if (flickingVriSuf!=null)
+                flickingVriSuf(goods);
+        }
+        //局数跳转
+        public void Prog_JumpToGame(GameObject go)      //PRQA S 3219
+        {
+            string gameid = null, roomid = null, tickets = null;
+            gameid = go.transform.parent.Find("gameid").GetComponent<UILabel>().text;
+            roomid = go.transform.parent.Find("roomid").GetComponent<UILabel>().text;
+            tickets = go.transform.parent.Find("tickets").GetComponent<UILabel>().text;
+            if (gameVriSuf!=null)
+            {
+                gameVriSuf(gameid, roomid, tickets);
+            }
+        }
+
+        public delegate void Function(GameObject go);
+    }
+}
+// PRQA S 3053 --

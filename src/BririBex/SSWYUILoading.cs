@@ -1,0 +1,283 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace BririBex
+{
+    /// <summary>
+    /// Lazily created singleton that tracks which callers want the loading overlay shown; the
+    /// overlay stays up until every key has been hidden or a reset clears them all.
+    /// </summary>
+    public class SSWYUILoading
+    {
+        static SSWYUILoading _instanceVriSuf;
+        GameObject loadingVriSuf, texVriSuf;
+        List<string> _loadingListVriSuf;
+        UILabel labelVriSuf;
+        GameObject clickVriSuf;
+        GameObject _curGoVriSuf;
+        UIPanel _panelVriSuf;
+
+        SSWYUILoading()
+        {
+            _loadingListVriSuf = new List<string>();
+        }
+
+        Vector3 _vec;
+
+        public static SSWYUILoading InstanceVriSuf
+        {
+            get
+            {
+                if (_instanceVriSuf == null)
+                {
+                    _instanceVriSuf = new SSWYUILoading();
+                }
+                return _instanceVriSuf;
+            }
+        }
+
+        /// <summary>
+        /// True while at least one key is waiting on the overlay.
+        /// </summary>
+        public bool IsLock
+        {
+            get
+            {
+                if (_loadingListVriSuf != null)
+                {
+                    if (_loadingListVriSuf.Count == 0)
+                    {
+                        return false;
+                    }
+                    return true;
+                }
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Loading界面是否显示
+        /// </summary>
+        /// <value><c>true</c> if is active; otherwise, <c>false</c>.</value>
+        public bool isActiveVriSuf
+        {
+            get 
+            { 
+                // Tests the root object but reads the texture child; both are only assigned
+                // together in Prog_Load, so the root check guards against calls before loading.
+                if (loadingVriSuf != null)
+                {
+                    return texVriSuf.activeSelf;
+                }
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Loadings the state.
+        /// </summary>
+        /// <param name="flag">If set to <c>true</c> flag.</param>
+        public void Prog_SetActive(bool flag)
+        {
+            // Before Prog_Load this does nothing, so input is neither stopped nor restarted.
+            if (loadingVriSuf != null)
+            {
+                texVriSuf.SetActive(flag);
+                if (flag)
+                {
+                    // Input is stopped and started under this class's type name, so each Start
+                    // here matches the Stop made by the same owner.
+                    RALREVANInputMng.instance.Stop(GetType().Name);
+                }
+                else
+                {
+                    RALREVANInputMng.instance.Start(GetType().Name);
+                }
+            }
+        }
+
+		/// <summary>
+		/// Show the specified luncher.
+		/// </summary>
+		/// <param name="key">Key.</param>
+		public void Prog_Show(string key)
+		{
+			Prog_Show(key, 100);
+		}
+
+		/// <summary>
+		/// Show the specified Key.
+		/// </summary>
+		/// <param name="key">Key.</param>
+		/// <param name="depth">Depth.</param>
+		public void Prog_Show(string key, int depth)
+		{
+			// A key is recorded once, so showing twice with the same key needs only one hide.
+			if (!_loadingListVriSuf.Contains(key))
+				_loadingListVriSuf.Add(key);
+			// The latest caller's depth always wins, even if an earlier key asked for a higher
+			// one.
+			_panelVriSuf.depth = depth;
+			Prog_SetActive (true);
+		    Main.instance.StartTimeOutCheck();
+		}
+
+		public void Prog_Hide(string key)
+		{
+			// Hiding an unknown key still runs the timeout stop below.
+			if (_loadingListVriSuf.Contains (key)) {
+				_loadingListVriSuf.Remove (key);
+			}
+            
+			// The overlay is only reset when the last key is gone; otherwise it stays visible.
+			if(_loadingListVriSuf.Count == 0 )
+		        Prog_Reset ();
+            Main.instance.StopTimeOutCheck();
+		}
+
+		public bool Prog_Have(string key) {
+			return _loadingListVriSuf.Contains (key);
+		}
+            
+        public bool HaveLoading
+        {
+            get
+            {
+                if (_loadingListVriSuf.Count > 0)
+                {
+                    return true;
+                }
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Must run before any other overlay call, since the panel, label, texture and click
+        /// objects are all looked up here and every other member dereferences them.
+        /// </summary>
+        public void Prog_Load()
+        {
+            if (loadingVriSuf == null)
+            {
+                loadingVriSuf = GameObject.Instantiate(Resources.Load<GameObject>("loading/Res_loadin_g")) as GameObject;
+                loadingVriSuf.transform.parent = Main.instance.common.transform;
+                Main.instance.ResetUIRoot(loadingVriSuf);
+                // The root stays active; visibility is driven by the texture child, the label and
+                // the click object, each starting hidden.
+                loadingVriSuf.SetActive(true);
+                _panelVriSuf = loadingVriSuf.GetComponent<UIPanel>();
+
+                clickVriSuf = loadingVriSuf.transform.FindChild("Click").gameObject;
+	            clickVriSuf.SetActive (false);
+
+                texVriSuf = loadingVriSuf.transform.FindChild("Texture").gameObject;
+                texVriSuf.SetActive(false);
+
+                labelVriSuf = loadingVriSuf.transform.Find("Label").GetComponent<UILabel>();
+                labelVriSuf.gameObject.SetActive(false);
+            }
+        }
+
+        public void Prog_SetClickEffect(bool state)
+        {
+	            clickVriSuf.SetActive (state);
+        }
+
+        /// <summary>
+        /// Turning the effect off before moving it and on again restarts it at the new spot even
+        /// when it was already showing.
+        /// </summary>
+        public void Prog_ClickEffect (float x, float y)
+        {
+            clickVriSuf.SetActive (false);
+            clickVriSuf.transform.localPosition = new Vector3 (x, y, 0);
+	        clickVriSuf.SetActive (true);
+        }
+
+        /// <summary>
+        /// Force Hidden 
+        /// </summary>
+        public void Prog_ForceHide()
+        {
+	        // Clears every outstanding key at once, unlike Prog_Hide which removes only one.
+	        Prog_Reset ();
+        }
+
+        /// <summary>
+        /// Show lable.
+        /// </summary>
+        /// <param name="msg">Message.</param>
+        public void Prog_ShowLodingLable(string msg)
+        {
+            labelVriSuf.gameObject.SetActive(true);
+            labelVriSuf.text = msg;
+        }
+
+        /// <summary>
+        /// Unhooks the progress updater before hiding so the label is not rewritten each frame
+        /// after the overlay closes.
+        /// </summary>
+        void Prog_Reset()
+        {
+            Prog_ShowLodingLable(string.Empty);
+
+            Main.updateEvent -= Prog_Main_updateEvent;
+            Prog_SetActive(false);
+            _loadingListVriSuf.Clear();
+
+            Main.instance.SetTimeOutCheckState(false);
+            Main.instance.StopTimeOutCheck();
+        }
+
+        public void Prog_ShowLoadWebTextureProgress()
+        {
+            Main.instance.SetTimeOutCheckState(true);
+            labelVriSuf.gameObject.SetActive(true);
+            // Removing before adding keeps a single subscription when this is called more than
+            // once.
+            Main.updateEvent -= Prog_Main_updateEvent;
+            Main.updateEvent += Prog_Main_updateEvent;
+        }
+
+        void Prog_Main_updateEvent ()
+        {
+            // Example: a progress of 42 shows as "42%".
+            labelVriSuf.text = RALREVANLoadWebTexture.InstanceVriSuf.Progress + "%";
+        }
+
+        public void Drag(GameObject go, Vector3 vec)
+        {
+            _curGoVriSuf = go;
+
+            // Reparents the dragged object under the overlay's Drag child and resets its rotation
+            // and scale so it follows that child.
+            _curGoVriSuf.transform.parent = loadingVriSuf.transform.FindChild("Drag");
+            _curGoVriSuf.transform.localEulerAngles = Vector3.zero;
+            _curGoVriSuf.transform.localScale = Vector3.one;
+            _curGoVriSuf.transform.localPosition = vec;
+            _vec = vec;
+        }
+
+        public void RefreshDrag(float x, float y)
+        {
+            if (_curGoVriSuf == null)
+            {
+                return;
+            }
+
+            // Moves the Drag parent rather than the object, keeping the parent's z, then restores
+            // the offset given to Drag.
+            _curGoVriSuf.transform.parent.localPosition = new Vector3(x, y, _curGoVriSuf.transform.parent.localPosition.z);
+            _curGoVriSuf.transform.localPosition = _vec;
+        }
+
+        public void DragOut()
+        {
+            if (_curGoVriSuf != null)
+            {
+                GameObject.DestroyImmediate(_curGoVriSuf);
+                _curGoVriSuf = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using TordaTia;
+using BririBex;
+
+namespace BririBex
+{
+    public class SSWYZhangMaoCController : PureMVC.Patterns.SimpleCommand
+    {
+        public override void Execute(PureMVC.Interfaces.INotification notification)
+        {
+            SSWYGamePController _gamePro = Facade.RetrieveProxy("GameProxy") as SSWYGamePController;
+
+            // Assumes the game proxy and a current game both exist.
+            _gamePro.CurGame.Prog_ZhangMao();
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using PureMVC.Patterns;
+using PureMVC.Interfaces;
+using ElteNo.GameHall;
+using Common;
+using ElteNo.CBase;
+using UnityEngine;
+
+namespace BririBex
+{
+	public class StartupCommand:MacroCommand
+	{
+		/// <summary>
+		/// Clears InitComplete before loading the camera, loading overlay, input mask, fonts and
+		/// assets, so anything waiting on init sees it as not done.
+		/// </summary>
+		protected override void InitializeMacroCommand(){
+			ElteNo.GameHall.ClientMessageEvent.InitComplete = false;
+			RALREVANGameCamera.InstanceVriSuf.Prog_Load ();
+			SSWYUILoading.InstanceVriSuf.Prog_Load ();
+			SSWYUIMask.InstanceVriSuf.Prog_Load ();
+            RALREVANGameFont.InstanceVriSuf.Prog_Load(); 
+            RALREVANAssetsManager.Instance.Loading();
+		}
+	}
+}

@@ -1,0 +1,80 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using ElteNo.GameHall.DdzDemo.Gamemanager;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using BririBex;
+using ElteNo.Log;
+using BririBex.DdzDemo.Gamemanager;
+using ElteNo.CMessageProcess.Core;
+using ElteNo.CMessageProcess.StateDefine;
+using ElteNo.PbCommon;
+using ElteNo.CMessageProcess.Events;
+using ElteNo.GameHall.GameGlobal;
+using ElteNo.CBase;
+using BririBex.GameCore;
+using ElteNo.Protocols.Common;
+
+namespace DalroRia
+{
+    public class DalroRiaChampDeskMController : DalroRiaDeskMController
+    {
+        /// <summary>
+        /// Hides the base constant of the same name; HandleNotification compares against this
+        /// value.
+        /// </summary>
+        public new const string UPDATEMYCHAMPINSHIOINFO = "DdzDeskMediatorupdatemychampinshioinfo";
+
+        public new DalroRiaChampDeskVController ViewComponent
+        {
+            // Cast throws if the base view was set to a type other than
+            // DalroRiaChampDeskVController.
+            get { return (DalroRiaChampDeskVController)m_viewComponent; }
+            set { m_viewComponent = value; }
+        }
+
+        public override void Prog_InitExtend()
+        {
+            base.Prog_InitExtend();
+        }
+
+        public override void Prog_OnRemoveExtend()
+        {
+            base.Prog_OnRemoveExtend();
+        }
+
+        public override void Prog_InitViewComponent()
+        {
+            ViewComponent = new DalroRiaChampDeskVController(
+                RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.DdzDesk));
+        }
+        //处理消息
+        public override void HandleNotification(INotification notification)
+        {
+            // The base handles shared desk messages first; this class adds only the championship
+            // update.
+            base.HandleNotification(notification);
+            // Messages arriving before the view is created are ignored.
+            if (ViewComponent != null)
+            {
+                switch (notification.Name)
+                {
+
+                    case DalroRiaChampDeskMController.UPDATEMYCHAMPINSHIOINFO:
+                        ViewComponent.Prog_UpdateMyChampinShipInfo();
+                        break;
+                }
+            }
+        }
+
+        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        {
+            // Added before the base call so the base can append its own interests to the same
+            // list.
+            list.Add(DalroRiaChampDeskMController.UPDATEMYCHAMPINSHIOINFO);
+            return base.Prog_ListNotificationInterestsExtend(list);
+        }
+
+    }
+}

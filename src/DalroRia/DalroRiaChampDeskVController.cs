@@ -1,0 +1,122 @@
+using BririBex.DdzDemo.Gamemanager;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using ElteNo.GameHall.DdzDemo.Gamemanager;
+using ElteNo.GameHall.GameGlobal;
+using ElteNo.CRequestProcess.Core;
+using BririBex;
+using BririBex.GameCore;
+using ElteNo.GameHall.stating;
+using ElteNo.CBase;
+using UnityEngine;
+using ElteNo.CMessageProcess.Core;
+using ElteNo.CMessageProcess.StateDefine;
+using ElteNo.PbCommon;
+using UnityEngine.SceneManagement;
+using ElteNo.CBase.GameSetting;
+
+namespace DalroRia
+{
+    public class DalroRiaChampDeskVController : DalroRiaDeskVController
+    {
+        public DalroRiaChampDeskVController(SSWYUIAsset asset) : base(asset) { }
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+        }
+
+        public override void Prog_InitUI()
+        {
+            base.Prog_InitUI();
+            // Removing first keeps the handler attached once when Prog_InitUI runs again.
+            UIEventListener.Get(_myHeadVriSuf).onPress -= Prog_OnPressMyHead;
+            UIEventListener.Get(_myHeadVriSuf).onPress += Prog_OnPressMyHead;
+
+            ElteNo.CBase.MatchRoom matchRoom = ElteNo.GameHall.XDataMessage.m_GameClient.curMatchRoom;
+            if (matchRoom != null)
+            {
+                // Unlike Prog_UpdateMyChampinShipInfo, no null checks here, so a missing match
+                // object or ranking throws.
+                ChampMatchObj matchObj = matchRoom.GetCurChampMatchObj();
+                ChampMatch_Ranking chapminRanking = matchObj.champmatch_Ranking;
+
+                _champininfoVriSuf.SetActive(true);
+                _anchorrbVriSuf.Find("scenelevel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250087", matchObj.match_name);
+                _champininfoVriSuf.transform.Find("myscore").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250078", chapminRanking.my_score.ToString());
+                // Shows rank out of live_count, the players still in the event.
+                _champininfoVriSuf.transform.Find("myrank").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250079", chapminRanking.my_ranking.ToString(), chapminRanking.live_count.ToString());
+                // Base score is hidden in championship tables.
+                _champininfoVriSuf.transform.Find("basescore").gameObject.SetActive(false);
+            }
+        }
+
+        /*按下我的头像 */
+        private void Prog_OnPressMyHead(GameObject go, bool pressed)
+        {
+            // The tooltip shows while held and hides on release; counts are refreshed on every
+            // press.
+            _tipsMymoneyInfoVriSuf.SetActive(pressed);
+            _tipsMymoneyInfoVriSuf.transform.Find("bean/beanCount").GetComponent<UILabel>().text = proxyVriSuf.MyInfo.MyBeanVriSuf.ToString();
+            _tipsMymoneyInfoVriSuf.transform.Find("crab/crabCount").GetComponent<UILabel>().text = proxyVriSuf.MyInfo.PangXieVriSuf.ToString();
+        }
+
+        public override void Prog_UpdateMyChampinShipInfo()
+        {
+            GameRoom gameRoom = GameClient.GetCurGameRoom();
+            // Only championship rooms update; any other room type leaves the panel as it is.
+            if (gameRoom != null
+                && gameRoom.room_Type == (byte)RoomType.ChampionRoom)
+            {
+                /*冠军赛数据*/
+                ElteNo.CBase.MatchRoom matchRoom = ElteNo.GameHall.XDataMessage.m_GameClient.curMatchRoom;
+                if (matchRoom == null)
+                {
+                    return;
+                }
+                ChampMatchObj matchObj = matchRoom.GetCurChampMatchObj();
+                if (matchObj == null)
+                {
+                    return;
+                }
+                ChampMatch_Ranking chapminRanking = matchObj.champmatch_Ranking;
+                if (chapminRanking == null)
+                {
+                    return;
+                }
+                _champininfoVriSuf.SetActive(true);
+                _anchorrbVriSuf.Find("scenelevel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250087", matchObj.match_name);
+                _champininfoVriSuf.transform.Find("myscore").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250078", chapminRanking.my_score.ToString());
+                _champininfoVriSuf.transform.Find("myrank").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250079", chapminRanking.my_ranking.ToString(), chapminRanking.live_count.ToString());
+                _champininfoVriSuf.transform.Find("basescore").gameObject.SetActive(false);
+
+                // Crab and gold balances are hidden in championship rooms.
+                _mypangxieVriSuf.transform.parent.gameObject.SetActive(false);
+                _myGoldVriSuf.transform.parent.gameObject.SetActive(false);
+            }
+
+        }
+
+        public override void Prog_UpdateZuodian(int index)
+        {
+            // Every chair gets the same cushion sprite; index is not used.
+            foreach (Transform chair in _chairVriSuf)
+            {
+                chair.GetComponent<UISprite>().spriteName = "坐垫-03";
+                chair.GetComponent<UISprite>().MakePixelPerfect();
+            }
+        }
+        public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
+        {
+            // Only sites 0 to 2 exist; other values would index past the three name labels.
+            if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2)
+            {
+                return;
+            }
+            _usernameVriSuf[dinfo.NsiteVriSuf].GetComponent<UILabel>().text = dinfo.UsernameVriSuf;
+            // Player uids are hidden at championship tables.
+            _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid").gameObject.SetActive(false);
+        }
+
+    }
+}

@@ -1,0 +1,115 @@
+using System;
+using ElteNo.CBase;
+using ElteNo.GameHall;
+using TordaTia.ddz;
+using BririBex;
+using UnityEngine;
+
+namespace DalroRia
+{
+    [XLua.Hotfix]
+    public class DalroRiaChampMenuVController : DalroRiaMenuVController
+    {
+        public DalroRiaChampMenuVController(SSWYUIAsset asset) : base(asset)
+        { }
+
+        public event Action<bool> onPressRankingVriSuf;
+        public event Action<string, bool> functionpressVriSuf;
+        #region protected method
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+        }
+
+        public override void Prog_InitUI()
+        {
+            base.Prog_InitUI();
+            _btnExitToogleVriSuf.SetActive(false);
+            _btnRankingVriSuf.SetActive(true);
+            UIEventListener.Get(_btnRankingVriSuf).onPress += Prog_OnPressRankIng;
+            _btnExitBisaiVriSuf.SetActive(true);
+            UIEventListener.Get(_btnExitBisaiVriSuf).onPress += Prog_Onpress;
+
+            // The championship menu always uses the three-player layout as its parent.
+            baseParentVriSuf = threePeopleVriSuf;
+            baseParentVriSuf.gameObject.SetActive(true);
+        }
+
+		void Prog_OnPressRankIng (GameObject go, bool pressed)
+		{
+			if (go != null) {
+				// The event is invoked without a null check, so the mediator must subscribe before
+				// the button can be pressed.
+				onPressRankingVriSuf (pressed);
+			}
+		}
+
+		public void Prog_Onpress (GameObject go, bool ispress)
+		{
+			if (go != null) {
+				// The pressed object's name is what the mediator switches on, so the exit button's
+				// object name must match it.
+				functionpressVriSuf (go.name, ispress);
+			}
+		}
+        public override void Prog_SetBtnExitBiSaiActive(bool flag)
+        {
+            if (flag)
+            {
+                // Showing the exit-match button also hides the exit toggle so the two never show
+                // together.
+                _btnExitToogleVriSuf.SetActive(false);
+                _btnExitBisaiVriSuf.SetActive(true);
+            }
+            else
+                _btnExitBisaiVriSuf.SetActive(false);
+        }
+        public override void Prog_SetBtnExitBiSaiState(bool canPressed)
+        {
+            if (_view == null)
+                return;
+            float alpha = 1f;
+            // Disabled buttons are dimmed to 0.4 alpha and lose their collider so presses no
+            // longer register.
+            if (!canPressed)
+                alpha = 0.4f;
+            _btnExitBisaiVriSuf.GetComponent<UISprite>().alpha = alpha;
+            _btnExitBisaiVriSuf.GetComponent<Collider>().enabled = canPressed;
+        }
+
+        public override void Prog_ShowExitToggleButton(bool active)
+        {
+			// Ignores the flag: the exit toggle stays hidden in championship mode.
+			_btnExitToogleVriSuf.SetActive(false);
+		}
+
+		public override void Prog_SetBtnRankIngActive (bool actived)
+		{
+			_btnRankingVriSuf.SetActive (actived);
+		}
+
+		public override void Prog_SetBtnRankIngState (bool canPressed)
+		{
+			if (_view == null)
+				return;
+
+            float alpha = 1;
+            if (!canPressed)
+                alpha = 0.4f;
+			_btnRankingVriSuf.GetComponent<UISprite> ().alpha = alpha;
+			_btnRankingVriSuf.GetComponent<Collider> ().enabled = canPressed;
+		}
+        
+        public override void Prog_ShowWaiting(string msg)
+        {
+            // Waiting state is cleared after the base call shows it, so the waiting indicator
+            // never stays visible here.
+            var gameproxy = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
+            base.Prog_ShowWaiting(msg);
+            _waittingVriSuf.SetActive(false);
+            gameproxy.waitingState = false;
+        }
+        #endregion
+    }
+}

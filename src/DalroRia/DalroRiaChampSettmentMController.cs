@@ -1,0 +1,24 @@
+using PureMVC.Interfaces;
+using TordaTia.ddz;
+
+namespace DalroRia
+{
+	[XLua.Hotfix]
+	public class DalroRiaChampSettmentMController : DalroRiaSettlementMController
+	{
+		public new DalroRiaChampSettmentVController ViewComponent {
+			get {
+				return (DalroRiaChampSettmentVController)m_viewComponent;
+			}
+
+			set {
+				m_viewComponent = value;
+			}
+		}
+
+		public override void Prog_InitViewComponent ()
+		{
+			ViewComponent = new DalroRiaChampSettmentVController (BririBex.RALREVANAssetsManager.Instance.GetUIAsset (BririBex.SSWYUILib.DdzSettlement));
+		}
+	}
+}

@@ -1,0 +1,413 @@
+using System.Collections.Generic;
+using PureMVC.Interfaces;
+
+namespace DalroRia
+{
+    public class DalroRiaDeskMController : BririBex.RALREVANMediatorBase
+    {
+        public new const string NAME = "DdzDeskMediator";
+        public new const string LOAD = "DdzDeskMediatorload";
+        public new const string SHOW = "DdzDeskMediatorshow";
+        public new const string HIDE = "DdzDeskMediatorhide";
+        public new const string DESTROY = "DdzDeskMediatordestroy";
+
+        public const string SHOWPERSION = "DdzDeskMediatorshow persion";
+        public const string SHOWOTHERPERSONNAME = "DdzDeskMediatorshow other person name";
+        public const string SETPOKERNUMNER = "DdzDeskMediatorsetpokernumner";
+        public const string SHOWDIZHUICON = "DdzDeskMediatorshowdizhuicon";
+        public const string HIDEALLDIZHUICON = "DdzDeskMediatorhidealldizhuicon";
+        public const string SHOWCHUAIORFANCHUAIICONS = "DdzDeskMediatorshowchuaiorfanchuaiicons";
+        public const string HIDEALLCHUAIORFANHCUAIICONS = "DdzDeskMediatorhideallchuaiorfanhcuaiicons";
+        public const string PLAYHEROANMITION = "DdzDeskMediatorplayherpanmition";
+        public const string SHOWSHINEANMITION = "DdzDeskMediatorshowshineanmition";
+        public const string SHOWCHANGEEFFECT = "DdzDeskMediatorshowchangeeffect";
+        public const string SETHEROHEADNOANMATION = "DdzDeskMediatorsetheroheadnoanmation";
+        public const string SETNOMALHEAD = "DdzDeskMediatorsetnomalhead";
+        public const string PLAYLOOKANYBODY = "DdzDeskMediatorplaylookanybody";
+        public const string SHOWYAOTOUANMITION = "DdzDeskMediatorshowyaotouanmition";
+        public const string PLAYCHUAIANMITION = "DdzDeskMediatorplaychuaianmition";
+        public const string SHOWBAOJINGDENG = "DdzDeskMediatorshowbaojingdeng";
+        public const string SETBTNINSTERTINGACTIVE = "DdzDeskMediatorsetbtninstertingactive";
+        public const string UPDATEMYBEAN = "DdzDeskMediatorupdatemybean";
+        public const string UPDATEMYCRAB = "DdzDeskMediatorupdatemycrab";
+        public const string SHOWBGHUABIAN = "DdzDeskMediatorshowbghuabian";
+        public const string UPDATEZUODIAN = "DdzDeskMediatorupdatezuodian";
+        public const string INIT_PLAYERCARDPOSITION = "DdzDeskMediatorinit_playercardposition";
+        public const string INIT_PLAYERPROPPOSITION = "DdzDeskMediatorinit_playerpropposition";
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DalroRia.DalroRiaDeskMController"/> class.
+        /// </summary>
+        public DalroRiaDeskMController() : base(NAME)
+        {
+
+        }
+
+        public override void OnRegister()
+        {
+            base.OnRegister();
+        }
+
+        public override void OnRemove()
+        {
+            // Unsubscribes exactly the four handlers added in Prog_Init; keep both lists in step
+            // or the view keeps calling a removed mediator.
+            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.functionVriSuf -= Function;
+            ViewComponent.onPressFTableHeadVriSuf -= Prog_OnPressFTableHead;
+            ViewComponent.oncoordinateVriSuf -= Prog_Oncoordinate;
+            Prog_OnRemoveExtend();
+            base.OnRemove();
+        }
+
+        /// <summary>
+        /// 激活视图组件里的那些事件触发方法
+        /// Activate()
+        /// </summary>
+        public override void Prog_Init()
+        {
+
+            // The view component must exist before its events are subscribed below.
+            this.Prog_InitViewComponent();
+            ViewComponent.loadFinish += Prog_LoadFinish;
+            ViewComponent.functionVriSuf += Function;
+            ViewComponent.onPressFTableHeadVriSuf += Prog_OnPressFTableHead;
+            ViewComponent.oncoordinateVriSuf += Prog_Oncoordinate;
+            Prog_InitExtend();
+
+            // Runs after the subscriptions and extension setup so base initialisation sees a wired
+            // view.
+            base.Prog_Init();
+
+            // The desk starts hidden; only a SHOW notification makes it visible.
+            ViewComponent.Prog_Show(false);
+        }
+
+        /// <summary>
+        /// view components init
+        /// </summary>
+        public override void Prog_InitViewComponent()
+        {
+
+            ViewComponent = new DalroRiaDeskVController(BririBex.RALREVANAssetsManager.Instance.GetUIAsset(BririBex.SSWYUILib.DdzDesk));
+
+        }
+
+        private void Function()
+        {
+
+            // The button press is forwarded as a notification rather than a direct call to the
+            // other mediator.
+            SendNotification("InterestingMediatorPopPage");
+        }
+        ///<summary>Get view component</summary>
+        public DalroRiaDeskVController ViewComponent
+        {
+
+            get
+            {
+                return (DalroRiaDeskVController)m_viewComponent;
+            }
+
+            set
+            {
+                m_viewComponent = value;
+
+            }
+        }
+
+        /// <summary>
+        /// Every notification name handled in HandleNotification must be listed here, otherwise it
+        /// is never delivered.
+        /// </summary>
+        public override IList<string> ListNotificationInterests()
+        {
+            IList<string> lv = new List<string>();
+
+            lv.Add(SHOW);
+            lv.Add(LOAD);
+            lv.Add(DESTROY);
+            lv.Add(HIDE);
+            lv.Add(SHOWPERSION);
+            lv.Add(SHOWOTHERPERSONNAME);
+            lv.Add(SETPOKERNUMNER);
+            lv.Add(SHOWDIZHUICON);
+            lv.Add(HIDEALLDIZHUICON);
+            lv.Add(SHOWCHUAIORFANCHUAIICONS);
+            lv.Add(HIDEALLCHUAIORFANHCUAIICONS);
+            lv.Add(PLAYHEROANMITION);
+            lv.Add(SHOWSHINEANMITION);
+            lv.Add(SHOWCHANGEEFFECT);
+            lv.Add(SETHEROHEADNOANMATION);
+            lv.Add(SETNOMALHEAD);
+            lv.Add(PLAYLOOKANYBODY);
+            lv.Add(SHOWYAOTOUANMITION);
+            lv.Add(PLAYCHUAIANMITION);
+            lv.Add(SHOWBAOJINGDENG);
+            lv.Add(SETBTNINSTERTINGACTIVE);
+            lv.Add(UPDATEMYBEAN);
+            lv.Add(UPDATEMYCRAB);
+            lv.Add(SHOWBGHUABIAN);
+            lv.Add(UPDATEZUODIAN);
+            lv.Add(INIT_PLAYERCARDPOSITION);
+            lv.Add(INIT_PLAYERPROPPOSITION);
+            return Prog_ListNotificationInterestsExtend(lv);
+
+        }
+
+
+        /// <summary>
+        /// Handle the specified notification.
+        /// </summary>
+        /// <returns>The notification.</returns>
+        /// <param name="notification">Notification.</param>
+        public override void HandleNotification(INotification notification)
+        {
+            // Until loading finishes, notifications are queued instead of handled; a LOAD during
+            // this phase also builds and wires the view before being queued itself.
+            if (waiting)
+            {
+                if (notification.Name.Equals(LOAD))
+                {
+                    this.Prog_Init();
+                }
+                this.Prog_Enqueue(notification);
+            }
+            else
+            {
+                switch (notification.Name)
+                {
+                    case LOAD:
+                        ViewComponent.Prog_Show(false);
+                        break;
+                    case SHOW:
+                        ViewComponent.Prog_Show(true);
+                        break;
+                    case HIDE:
+
+                        ViewComponent.Prog_Hide();
+                        break;
+                    case DESTROY:
+                        // Guards a repeated DESTROY: after the first one the view is null and the
+                        // mediator is removed.
+                        if (ViewComponent != null)
+                        {
+                            ViewComponent.Prog_Destroy();
+                            // The mediator is removed before its view reference is cleared, so
+                            // OnRemove can still unsubscribe from the view.
+                            this.Facade.RemoveMediator(NAME);
+                            ViewComponent = null;
+                        }
+                        break;
+                    case SHOWPERSION:
+                        {
+
+                            // The body type is fixed per notification name; a sender passing
+                            // another type makes this cast throw.
+                            ViewComponent.Prog_SetManActive((RALREVANDeskInfo)notification.Body);
+
+                        }
+                        break;
+                    case SHOWOTHERPERSONNAME:
+                        {
+                           
+
+                            ViewComponent.Prog_SetUsername((RALREVANDeskInfo)notification.Body);
+
+                        }
+                        break;
+                    case SETPOKERNUMNER:
+                        {
+
+                            ViewComponent.Prog_SetPokerNum((RALREVANDeskInfo)notification.Body);
+
+                        }
+                        break;
+                    case SHOWDIZHUICON:
+                        {
+
+                            ViewComponent.Prog_SetDizhuIconActive((RALREVANDeskInfo)notification.Body);
+
+                        }
+                        break;
+                    case HIDEALLDIZHUICON:
+                        {
+
+                            ViewComponent.Prog_SetAllDizhuIconHide();
+
+                        }
+                        break;
+                    case SHOWCHUAIORFANCHUAIICONS:
+                        {
+
+                            ViewComponent.Prog_SetChuaiIconActive((RALREVANDeskInfo)notification.Body);
+
+                        }
+                        break;
+                    case HIDEALLCHUAIORFANHCUAIICONS:
+                        {
+
+                            ViewComponent.Prog_SetAllChuaiOrFanChuaiIconHide();
+
+                        }
+                        break;
+                    case PLAYHEROANMITION:
+                        {
+
+                            ViewComponent.Prog_PlayHeroAnmi((RALREVANDeskInfo)notification.Body);
+
+                        }
+                        break;
+                    case SHOWSHINEANMITION:
+                        {
+
+                            ViewComponent.Prog_SetShineActive((RALREVANDeskInfo)notification.Body);
+
+                        }
+                        break;
+                    case SHOWCHANGEEFFECT:
+                        {
+
+                            // These cases take a seat index boxed as int; sending another numeric
+                            // type such as long fails to unbox.
+                            ViewComponent.Prog_ChangeEffect((int)notification.Body);
+
+                        }
+                        break;
+                    case SETHEROHEADNOANMATION:
+                        {
+
+                            ViewComponent.Prog_SetHeroHeroNoAnmation((int)notification.Body);
+
+                        }
+                        break;
+                    case SETNOMALHEAD:
+                        {
+
+                            ViewComponent.Prog_SetNongminHead((int)notification.Body);
+
+                        }
+                        break;
+                    case PLAYLOOKANYBODY:
+                        {
+
+                            ViewComponent.Prog_PlayLookAnimation((HeroInfo)notification.Body);
+
+                        }
+                        break;
+                    case SHOWYAOTOUANMITION:
+                        {
+
+                            ViewComponent.Prog_PlayHeroYaotou((HeroInfo)notification.Body);
+
+                        }
+                        break;
+                    case PLAYCHUAIANMITION:
+                        {
+
+                            ViewComponent.Prog_ChuaiDizhuAnmition((HeroInfo)notification.Body);
+
+                        }
+                        break;
+                    case SHOWBAOJINGDENG:
+                        {
+
+                            ViewComponent.Prog_ShowBaoJingDeng((RALREVANDeskInfo)notification.Body);
+
+                        }
+                        break;
+                    case SETBTNINSTERTINGACTIVE:
+                        {
+
+                            // Body must be a boxed bool.
+                            ViewComponent.Prog_SetBtnInstertingActive((bool)notification.Body);
+
+                        }
+                        break;
+                    case UPDATEMYBEAN:
+                        {
+
+                            // Currency updates carry no body; the view reads the values itself.
+                            ViewComponent.Prog_UpdateMyBean();
+
+                        }
+                        break;
+                    case UPDATEMYCRAB:
+                        {
+
+                            ViewComponent.Prog_UpdateMyCrab();
+
+                        }
+                        break;
+                    case SHOWBGHUABIAN:
+                        {
+
+                            ViewComponent.Prog_ShowDeskHuabian((int)notification.Body);
+
+                        }
+                        break;
+                    case UPDATEZUODIAN:
+                        {
+
+                            ViewComponent.Prog_UpdateZuodian((int)notification.Body);
+
+                        }
+                        break;
+                    case INIT_PLAYERCARDPOSITION:
+                        {
+
+                            ViewComponent.Prog_InitPlayerCardPosition();
+                        }
+                        break;
+                    case INIT_PLAYERPROPPOSITION:
+                        {
+                            ViewComponent.Prog_InitPlayerPropPosition();
+
+                        }
+                        break;
+                    default:
+                        break;
+                }
+            }
+
+        }
+
+        /// <summary>
+        /// 点击席位头像
+        /// </summary>
+        /// <param name="site"></param>
+        void Prog_OnPressFTableHead(int site)
+        {
+
+            SendNotification("PlayerCareMediatorshow", site);
+        }
+
+        /// <summary>
+        /// call back
+        /// </summary>
+        /// <param name="type"></param>
+        /// <param name="lv"></param>
+        void Prog_Oncoordinate(string type, List<UnityEngine.Transform> lv)
+        {
+            // The view reports which set of transforms it laid out; unknown types are ignored.
+            switch (type)
+            {
+                case "playerCard":
+                    {
+                        SendNotification("PlayerCareMediatorset card position", lv);
+                    }
+                    break;
+                case "PlayerProp":
+                    {
+                        // Prop panel queue value is sent before the effect positions so the panel
+                        // is set up when positions arrive.
+                        SendNotification("PlayerCareMediatorset prop panel quene", 1800);
+                        SendNotification("PlayerCareMediatorset effect position", lv);
+                    }
+                    break;
+                default:
+                    break;
+            }
+        }
+    }
+}

@@ -1,0 +1,719 @@
+namespace DalroRia
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using BririBex;
+    using UnityEngine;
+
+    public class DalroRiaPokerVController : RALREVANViewLocalBase
+    {
+        private Transform _anchorltVriSuf;
+        private Transform _anchorrtVriSuf;
+        private Transform _anchorbtmVriSuf;
+        private Transform _anchorTopVriSuf;
+        private DalroRiaDeskPController ddzproxyVriSuf;
+        private float offsetOfPokerVriSuf;
+        public Action<int> refreshPokerNumVriSuf;
+        private GameObject[] _zhadanparVriSuf;
+        private GameObject _zhadanVriSuf;
+        private GameObject[] _roketParVriSuf;
+        private GameObject _roketVriSuf;
+        private GameObject _feijiVriSuf;
+        private GameObject _dipaiLargeVriSuf;
+        private GameObject[] _dipaicardVriSuf;
+        private GameObject _dipairealVriSuf;
+        private GameObject[] _dipaicardrealVriSuf;
+        private GameObject _pokernomalVriSuf;
+        public Transform threePeopleVriSuf;
+        public Transform fouPeopleVriSuf;
+        public Transform fivePeopleVriSuf;
+        public Transform fourPeople_WSVriSuf;
+        public Transform baseParentVriSuf;
+        public Transform commonVriSuf;
+        private float sendLendlength;
+
+        public event Action showDipaiFinishVriSuf;
+
+        public DalroRiaPokerVController(SSWYUIAsset asset) : base(asset)
+        {
+            this.ddzproxyVriSuf = GameFacade.Instance.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
+            // Each array holds one entry per seat or bottom card, three in all, indexed 0 to 2.
+            this._zhadanparVriSuf = new GameObject[3];
+            this._roketParVriSuf = new GameObject[3];
+            this._dipaicardVriSuf = new GameObject[3];
+            this._dipaicardrealVriSuf = new GameObject[3];
+        }
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+            this.threePeopleVriSuf = this._view.transform.Find("ThreePeople");
+            this.fivePeopleVriSuf = this._view.transform.Find("FivePeople");
+            this.fouPeopleVriSuf = this._view.transform.Find("FourPeople");
+            this.fourPeople_WSVriSuf = this._view.transform.Find("FourPeople_WS");
+            this.commonVriSuf = this._view.transform.Find("common");
+            this.threePeopleVriSuf.gameObject.SetActive(false);
+            this.fivePeopleVriSuf.gameObject.SetActive(false);
+            this.fouPeopleVriSuf.gameObject.SetActive(false);
+            this.fourPeople_WSVriSuf.gameObject.SetActive(false);
+
+            // Only the three-player layout is used. All anchors and effect parents below are read
+            // from it.
+            baseParentVriSuf = threePeopleVriSuf;
+            this.baseParentVriSuf.gameObject.SetActive(true);
+            this._anchorltVriSuf = this.baseParentVriSuf.transform.Find("anchorlt");
+            this._anchorrtVriSuf = this.baseParentVriSuf.transform.Find("anchorrt");
+            this._anchorbtmVriSuf = this.baseParentVriSuf.transform.Find("anchorbtm");
+            this._anchorTopVriSuf = this.baseParentVriSuf.transform.Find("anchortop");
+            this._dipaiLargeVriSuf = this._anchorTopVriSuf.Find("dipailarge").gameObject;
+            this._dipaiLargeVriSuf.SetActive(false);
+            this._dipairealVriSuf = this._anchorTopVriSuf.Find("dipai").gameObject;
+            this._dipairealVriSuf.SetActive(false);
+            this._dipaicardrealVriSuf[0] = this._dipairealVriSuf.transform.Find("0").gameObject;
+            this._dipaicardrealVriSuf[1] = this._dipairealVriSuf.transform.Find("1").gameObject;
+            this._dipaicardrealVriSuf[2] = this._dipairealVriSuf.transform.Find("2").gameObject;
+            this._dipaicardVriSuf[0] = this._dipaiLargeVriSuf.transform.Find("0").gameObject;
+            this._dipaicardVriSuf[1] = this._dipaiLargeVriSuf.transform.Find("1").gameObject;
+            this._dipaicardVriSuf[2] = this._dipaiLargeVriSuf.transform.Find("2").gameObject;
+            this._zhadanparVriSuf[0] = this._anchorbtmVriSuf.Find("zhadanAnmition").gameObject;
+            this._zhadanparVriSuf[1] = this._anchorrtVriSuf.Find("zhadanAnmition").gameObject;
+            this._zhadanparVriSuf[2] = this._anchorltVriSuf.Find("zhadanAnmition").gameObject;
+            this._zhadanVriSuf = this.commonVriSuf.Find("zhadan").gameObject;
+            this._zhadanVriSuf.SetActive(false);
+            this._roketParVriSuf[0] = this._anchorbtmVriSuf.Find("huojianAnmition").gameObject;
+            this._roketParVriSuf[1] = this._anchorrtVriSuf.Find("huojianAnmition").gameObject;
+            this._roketParVriSuf[2] = this._anchorltVriSuf.Find("huojianAnmition").gameObject;
+            this._roketVriSuf = this.commonVriSuf.Find("huojian").gameObject;
+            this._feijiVriSuf = this.commonVriSuf.Find("feiji").gameObject;
+            this._pokernomalVriSuf = this.commonVriSuf.Find("poker/cardnomal").gameObject;
+            this._pokernomalVriSuf.SetActive(false);
+        }
+
+        private void Prog_InitBaseView()
+        {
+            // This skips this class's Prog_InitView override and runs only the base setup.
+            base.Prog_InitView();
+        }
+
+        public void Prog_ShowDipai()
+        {
+            try
+            {
+                this._dipaiLargeVriSuf.SetActive(true);
+                this._dipaiLargeVriSuf.transform.localPosition = Vector3.zero;
+                this._dipaiLargeVriSuf.transform.localScale = Vector3.one;
+                this._dipairealVriSuf.SetActive(false);
+                this._dipaiLargeVriSuf.GetComponent<UIPanel>().alpha = 1f;
+                for (int i = 0; i < 3; i++)
+                {
+                    // The back sprite is shown and the face is hidden. Prog_ChangePokerimage
+                    // reverses this for each card during the reveal.
+                    this._dipaicardVriSuf[i].GetComponent<UISprite>().enabled = true;
+                    this._dipaicardVriSuf[i].transform.Find("cardnomal").gameObject.SetActive(false);
+                    this._dipaicardVriSuf[i].transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
+                }
+                // The clip is sampled at time 0, so the large bottom cards show the first frame's
+                // pose until Prog_UpdateDipai plays it.
+                Main.instance.AnimationSample(this._dipaiLargeVriSuf.GetComponent<Animation>(), "dipai", 0f);
+                this.ddzproxyVriSuf.IsShowDipai = false;
+            }
+            catch
+            {
+            }
+        }
+
+        public void Prog_UpdateDipai(string[] str)
+        {
+            RALREVANPokerManager.instance.sDipaiVriSuf.Clear();
+            for (int i = 0; i < 3; i++)
+            {
+                // An empty or null entry stops the update before the large bottom-card view is
+                // shown or animated. Entries that came before it stay in sDipaiVriSuf, so a
+                // partial list can remain. There must be at least three entries, or the indexer
+                // throws.
+                if (string.IsNullOrEmpty(str[i]))
+                {
+                    return;
+                }
+                RALREVANPokerManager.instance.sDipaiVriSuf.Add(str[i]);
+            }
+            this._dipaiLargeVriSuf.SetActive(true);
+            // The clip plays from its beginning, which Prog_ShowDipai sampled at time 0.
+            this._dipaiLargeVriSuf.GetComponent<Animation>().GetComponent<Animation>().Play("dipai");
+            if (this._view != null)
+            {
+                // The coroutine runs on Main.instance, so it keeps going after this view is gone.
+                // Prog_ChangePokerimage checks _view for that reason.
+                Main.instance.StartCoroutine(this.Prog_PlayeChangeCard(str));
+            }
+        }
+
+        private IEnumerator Prog_PlayeChangeCard(string[] str)
+        {
+            // These delays step through the "dipai" clip. Each card face is swapped in at its
+            // moment, 1/6 s, then 1/12 s, then 1/12 s. The small real cards replace the large ones
+            // after a further 0.7833 s, about 1.1167 s from the start in all.
+            yield return new WaitForSeconds(0.1666667f);
+            this.Prog_ChangePokerimage(str, 0);
+            yield return new WaitForSeconds(0.08333334f);
+            this.Prog_ChangePokerimage(str, 1);
+            yield return new WaitForSeconds(0.08333334f);
+            this.Prog_ChangePokerimage(str, 2);
+            yield return new WaitForSeconds(0.7833333f);
+            try
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    this._dipaicardrealVriSuf[i].GetComponent<UISprite>().spriteName = "s" + str[i];
+                    this._dipaicardrealVriSuf[i].GetComponent<UISprite>().MakePixelPerfect();
+                }
+                this._dipairealVriSuf.SetActive(true);
+                this._dipaiLargeVriSuf.SetActive(false);
+                // IsShowDipai turns true only here and in Prog_UpdateDipaiWithOutAnmition.
+                // Prog_ShowDipai resets it to false, so it marks when the bottom cards have
+                // settled.
+                this.ddzproxyVriSuf.IsShowDipai = true;
+                if (this.showDipaiFinishVriSuf != null)
+                {
+                    this.showDipaiFinishVriSuf();
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private void Prog_ChangePokerimage(string[] str, int index)
+        {
+            if (this._view != null)
+            {
+                RALREVANPokerManager instance = RALREVANPokerManager.instance;
+                int value = int.Parse(str[index]);
+                this._dipaicardVriSuf[index].GetComponent<UISprite>().enabled = false;
+                this._dipaicardVriSuf[index].transform.Find("cardnomal").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(instance.Prog_GetPrefixTextureName() + "牌白底");
+                this._dipaicardVriSuf[index].transform.Find("cardnomal").gameObject.SetActive(true);
+                this._dipaicardVriSuf[index].transform.Find("cardnomal/num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(instance.Prog_GetPokerPoint(value));
+                Transform transform = this._dipaicardVriSuf[index].transform.Find("cardnomal/num");
+                // Card ids above 0x34 (52) take a lower number position (y 30) than ordinary cards
+                // (y 56). The dealing code accepts ids 1 to 54 (below 0x37), so only ids 53 and 54
+                // get the lower position.
+                if (value > 0x34)
+                {
+                    transform.localPosition = new Vector3(transform.localPosition.x, 30f, 0f);
+                }
+                else
+                {
+                    transform.localPosition = new Vector3(transform.localPosition.x, 56f, 0f);
+                }
+                this._dipaicardVriSuf[index].transform.Find("cardnomal/type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(instance.Prog_GetPokerType(value));
+                instance.Prog_SetPokerPointColor(this._dipaicardVriSuf[index].transform.Find("cardnomal").gameObject, value);
+                this._dipaicardVriSuf[index].transform.Find("cardnomal/num").GetComponent<UITexture>().MakePixelPerfect();
+                this._dipaicardVriSuf[index].transform.Find("cardnomal/type").GetComponent<UITexture>().MakePixelPerfect();
+            }
+        }
+
+        public void Prog_UpdateDipaiWithOutAnmition(string[] str)
+        {
+            this._dipairealVriSuf.SetActive(true);
+            // Stopping the reveal clip keeps it from repositioning hidden cards. The coroutine
+            // from an earlier animated reveal may still swap sprites later.
+            this._dipaiLargeVriSuf.GetComponent<Animation>().GetComponent<Animation>().Stop("dipai");
+            this._dipaiLargeVriSuf.SetActive(false);
+            for (int i = 0; i < 3; i++)
+            {
+                this._dipaicardrealVriSuf[i].GetComponent<UISprite>().spriteName = "s" + str[i];
+                this._dipaicardrealVriSuf[i].GetComponent<UISprite>().MakePixelPerfect();
+            }
+            this.ddzproxyVriSuf.IsShowDipai = true;
+            RALREVANPokerManager.instance.sDipaiVriSuf.Clear();
+            // Unlike Prog_UpdateDipai, this version skips short or empty input here. The sprite
+            // loop above still reads str[0..2] unchecked.
+            for (int j = 0; j < 3; j++)
+            {
+                if ((j < str.Length) && !string.IsNullOrEmpty(str[j]))
+                {
+                    RALREVANPokerManager.instance.sDipaiVriSuf.Add(str[j]);
+                }
+            }
+        }
+
+        public void Prog_ShowCard(PokerInfo pinfo)
+        {
+            Vector3 zero = Vector3.zero;
+            if (pinfo.Nsite == 0)
+            {
+                // These start offsets match the ones Prog_Clear*SendPoker resets the parents to,
+                // so each play grows out of the same spot.
+                zero = new Vector3(0f, -180f, 0f);
+            }
+            else if (pinfo.Nsite == 1)
+            {
+                zero = new Vector3(-106f, -152f, 0f);
+            }
+            else if (pinfo.Nsite == 2)
+            {
+                zero = new Vector3(113f, -152f, 0f);
+            }
+            Transform par = this.Prog_GetPokerSendParent(pinfo.Nsite);
+            par.GetComponent<UIWidget>().alpha = 1f;
+            par.transform.localPosition = zero;
+            this.Prog_ShowSendCard(par, pinfo.Nsite, pinfo.Data, pinfo.Hvalue);
+        }
+
+        private Transform Prog_GetPokerSendParent(int nsite)
+        {
+            if (nsite == 0)
+            {
+                return this._anchorbtmVriSuf.Find("mysend").transform;
+            }
+            if (nsite == 1)
+            {
+                return this._anchorrtVriSuf.Find("card/gird").transform;
+            }
+            if (nsite == 2)
+            {
+                return this._anchorltVriSuf.Find("card/gird").transform;
+            }
+            // An unknown seat returns null, so Prog_ShowCard throws on it.
+            return null;
+        }
+
+        private Vector3 Prog_GetEndPoint(int nsite)
+        {
+            Vector3 zero = Vector3.zero;
+            if (nsite == 0)
+            {
+                zero = new Vector3(0f, 5f, 0f);
+            }
+            else if (nsite == 1)
+            {
+                zero = new Vector3(-223f, -174f, 0f);
+            }
+            else if (nsite == 2)
+            {
+                zero = new Vector3(228f, -174f, 0f);
+            }
+            return zero;
+        }
+
+        private List<GameObject> Prog_GetCurParentPokerList(int site)
+        {
+            RALREVANPokerManager instance = RALREVANPokerManager.instance;
+            if (site == 0)
+            {
+                return instance.lpokerMySendVriSuf;
+            }
+            if (site == 1)
+            {
+                return instance.lpokerp1sendVriSuf;
+            }
+            if (site == 2)
+            {
+                return instance.lpokerp2sendVriSuf;
+            }
+            return null;
+        }
+
+        private void Prog_ShowSendCard(Transform par, int nsite, string data, int hval)
+        {
+            RALREVANPokerManager instance = RALREVANPokerManager.instance;
+            List<GameObject> list = this.Prog_GetCurParentPokerList(nsite);
+            // Any seat other than 0 or 1 gets base depth 0.
+            int depth = 50;
+            if (nsite == 0)
+            {
+                depth = 50;
+            }
+            else if (nsite == 1)
+            {
+                depth = 100;
+            }
+            else
+            {
+                depth = 0;
+            }
+            if (!string.IsNullOrEmpty(data))
+            {
+                this.Prog_CreatePokersForPlayer(par, nsite, data, instance, list, depth);
+                // The grid lays out the new children before the tween begins.
+                par.GetComponent<UIGrid>().repositionNow = true;
+                Main.instance.StartCoroutine(this.Prog_TweenPoker(par.gameObject, nsite, hval));
+            }
+        }
+
+        private void Prog_CreatePokersForPlayer(Transform par, int nsite, string data, RALREVANPokerManager pm, List<GameObject> list, int depth)
+        {
+            // Only the part before the first ';' holds card ids, separated by commas. Ids outside
+            // 1 to 54 are skipped, but a non-numeric id throws from Convert.ToInt32.
+            string[] strArray = data.Split(new char[] { ';' });
+            string[] strArray2 = strArray[0].Split(new char[] { ',' });
+            for (int i = 0; i < strArray2.Length; i++)
+            {
+                int num2 = Convert.ToInt32(strArray2[i]);
+                if ((num2 > 0) && (num2 < 0x37))
+                {
+                    GameObject obj2 = pm.Prog_CreatePokerById(num2, par, this._pokernomalVriSuf);
+                    obj2.SetActive(true);
+                    obj2.GetComponent<Collider>().enabled = false;
+                    // Cards are layered as depth + i, so later cards draw on top. Each seat has
+                    // its own base: bottom 50, right 100, left 0.
+                    pm.Prog_SetPokerDepth(obj2, depth + i);
+                    pm.Prog_ShowDizhuPokerIcon(nsite, strArray2, i, obj2);
+                    list.Add(obj2);
+                }
+            }
+        }
+
+        private IEnumerator Prog_TweenPoker(GameObject go, int nsite, int hval)
+        {
+            Vector3 endPoint = this.Prog_GetEndPoint(nsite);
+            try
+            {
+                // The group scales up from zero while it moves from the seat's start offset to its
+                // end point over 0.2 s.
+                go.transform.localScale = Vector3.zero;
+            }
+            catch (Exception)
+            {
+            }
+            // One short wait lets the grid reposition before the tween captures positions.
+            yield return new WaitForSeconds(0.01f);
+            try
+            {
+                TweenPosition.Begin(go, 0.2f, endPoint);
+                TweenScale.Begin(go, 0.2f, new Vector3(0.75f, 0.75f, 0.75f));
+            }
+            catch (Exception)
+            {
+            }
+            yield return new WaitForSeconds(0.2f);
+            try
+            {
+                this.Prog_PlaySendPokerEndEffect(go, nsite, hval);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private void Prog_PlaySendPokerEndEffect(GameObject go, int nsite, int hval)
+        {
+            try
+            {
+                Main.instance.AnimationSample(go.GetComponent<Animation>(), "send", 0f);
+                go.GetComponent<Animation>().Play("send");
+                // Prog_WaitZhadanfinish waits this long before showing its effect, so the effect
+                // starts after the send clip ends. The field is shared, so the value from the
+                // latest play is the one used.
+                sendLendlength = go.GetComponent<Animation>().clip.length;
+                // An hval of 11 or 12 starts the bomb or rocket effect, which
+                // Prog_WaitZhadanfinish picks between. An hval of 7 or 8 starts the airplane
+                // effect.
+                if ((hval > 10) && (hval < 13))
+                {
+                    Main.instance.StartCoroutine(this.Prog_WaitZhadanfinish(nsite, hval));
+                }
+                if ((hval > 6) && (hval < 9))
+                {
+                    this.Prog_PlayFeijiAnmition();
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        public void Prog_ClearPokerBySite(int site)
+        {
+            switch (site)
+            {
+                case 0:
+                    this.Prog_ClearMySendPoker();
+                    break;
+                case 1:
+                    this.Prog_Clearp1SendPoker();
+                    break;
+                case 2:
+                    this.Prog_Clearp2SendPoker();
+                    break;
+            }
+        }
+
+        public void Prog_ClearMySendPoker()
+        {
+            if ((RALREVANPokerManager.instance.lpokerMySendVriSuf != null) && (RALREVANPokerManager.instance.lpokerMySendVriSuf.Count > 0))
+            {
+                foreach (GameObject obj2 in RALREVANPokerManager.instance.lpokerMySendVriSuf)
+                {
+                    NGUITools.Destroy(obj2);
+                }
+                RALREVANPokerManager.instance.lpokerMySendVriSuf.Clear();
+            }
+            // The parent goes back to its start offset so the next play tweens from the same
+            // origin.
+            this._anchorbtmVriSuf.Find("mysend").localPosition = new Vector3(0f, -180f, 0f);
+        }
+
+        public void Prog_Clearp1SendPoker()
+        {
+            if ((RALREVANPokerManager.instance.lpokerp1sendVriSuf != null) && (RALREVANPokerManager.instance.lpokerp1sendVriSuf.Count > 0))
+            {
+                foreach (GameObject obj2 in RALREVANPokerManager.instance.lpokerp1sendVriSuf)
+                {
+                    NGUITools.Destroy(obj2);
+                }
+                RALREVANPokerManager.instance.lpokerp1sendVriSuf.Clear();
+            }
+            this._anchorrtVriSuf.Find("card/gird").localPosition = new Vector3(-106f, -152f, 0f);
+        }
+
+        public void Prog_Clearp2SendPoker()
+        {
+            if ((RALREVANPokerManager.instance.lpokerp2sendVriSuf != null) && (RALREVANPokerManager.instance.lpokerp2sendVriSuf.Count > 0))
+            {
+                foreach (GameObject obj2 in RALREVANPokerManager.instance.lpokerp2sendVriSuf)
+                {
+                    NGUITools.Destroy(obj2);
+                }
+                RALREVANPokerManager.instance.lpokerp2sendVriSuf.Clear();
+            }
+            this._anchorltVriSuf.Find("card/gird").localPosition = new Vector3(113f, -152f, 0f);
+        }
+
+        public void Prog_ClearDipai()
+        {
+            if (this._view != null)
+            {
+                this._dipaiLargeVriSuf.SetActive(false);
+                this._dipairealVriSuf.SetActive(false);
+            }
+        }
+
+        public void Prog_ShowLastCards(string cmd)
+        {
+            if (!string.IsNullOrEmpty(cmd))
+            {
+                // The string holds one segment per seat, split on ';'. Segment i is drawn at seat
+                // i, and any segment past index 2 falls back to the bottom-seat parent and list.
+                string[] strArray = cmd.Split(new char[] { ';' });
+                for (int i = 0; i < strArray.Length; i++)
+                {
+                    this.Prog_ShowLastCardByData(i, strArray[i]);
+                }
+            }
+        }
+
+        private void Prog_ShowLastCardByData(int site, string data)
+        {
+            Transform par = this._anchorbtmVriSuf.Find("mysend").transform;
+            List<GameObject> list = RALREVANPokerManager.instance.lpokerMySendVriSuf;
+            switch (site)
+            {
+                case 0:
+                    par = this._anchorbtmVriSuf.Find("mysend").transform;
+                    par.transform.localPosition = new Vector3(0f, -180f, 0f);
+                    list = RALREVANPokerManager.instance.lpokerMySendVriSuf;
+                    break;
+
+                case 1:
+                    par = this._anchorrtVriSuf.Find("card/gird").transform;
+                    // Replayed cards are placed straight at the end point that Prog_GetEndPoint
+                    // gives for the same seat, with the same 0.75 scale, so they match a finished
+                    // tween without animating.
+                    par.transform.localPosition = new Vector3(-223f, -174f, 0f);
+                    list = RALREVANPokerManager.instance.lpokerp1sendVriSuf;
+                    break;
+
+                case 2:
+                    par = this._anchorltVriSuf.Find("card/gird").transform;
+                    par.transform.localPosition = new Vector3(228f, -174f, 0f);
+                    list = RALREVANPokerManager.instance.lpokerp2sendVriSuf;
+                    break;
+            }
+            par.localScale = new Vector3(0.75f, 0.75f, 0.75f);
+            this.Prog_CreateLastCard(par, site, list, data);
+        }
+
+        private void Prog_CreateLastCard(Transform par, int site, List<GameObject> list, string data)
+        {
+            int num = 50;
+            if (site == 0)
+            {
+                num = 50;
+            }
+            else if (site == 1)
+            {
+                num = 100;
+            }
+            else
+            {
+                num = 0;
+            }
+            if (!string.IsNullOrEmpty(data))
+            {
+                string[] strArray = data.Split(new char[] { ';' });
+                string[] strArray2 = strArray[0].Split(new char[] { ',' });
+                for (int i = 0; i < strArray2.Length; i++)
+                {
+                    int num3 = Convert.ToInt32(strArray2[i]);
+                    if ((num3 > 0) && (num3 < 0x37))
+                    {
+                        GameObject go = RALREVANPokerManager.instance.Prog_CreatePokerById(num3, par, this._pokernomalVriSuf);
+                        go.transform.Find("icon").gameObject.SetActive(false);
+                        go.GetComponent<Collider>().enabled = false;
+                        // Replayed cards use depth base + 2i + 5. For example, on the right seat
+                        // the base is 100, so the third card gets 109. Live plays use base + i.
+                        RALREVANPokerManager.instance.Prog_SetPokerDepth(go, (num + (i * 2)) + 5);
+                        RALREVANPokerManager.instance.Prog_ShowDizhuPokerIcon(site, strArray2, i, go);
+                        list.Add(go);
+                    }
+                }
+            }
+            par.GetComponent<UIGrid>().repositionNow = true;
+        }
+
+        public void Prog_SetTopDiPaiActive(bool active)
+        {
+            this._dipairealVriSuf.SetActive(active);
+        }
+
+        public void Prog_PlayZhaDanAnimition(AnmitionInfo aninfo)
+        {
+            Main.instance.StartCoroutine(this.Prog_WaitZhadanfinish(aninfo.Nsite, aninfo.Ntype));
+        }
+
+        private IEnumerator Prog_WaitZhadanfinish(int site, int type)
+        {
+            try
+            {
+                this._zhadanVriSuf.SetActive(false);
+                this._roketVriSuf.SetActive(false);
+            }
+            catch (Exception)
+            {
+            }
+            // When Prog_PlayZhaDanAnimition calls this directly, sendLendlength holds the clip
+            // length from the last send, or 0 if nothing has been sent yet.
+            yield return new WaitForSeconds(this.sendLendlength);
+            float length = 0f;
+            GameObject effect = this._zhadanVriSuf;
+            try
+            {
+                if (type == 11)
+                {
+                    // The one shared bomb object is moved under the anchor of the seat that
+                    // played. Site must be 0, 1 or 2, and index 0 is the bottom seat, 1 the right
+                    // and 2 the left, in the order the anchors were filled in Prog_InitView.
+                    this._zhadanVriSuf.transform.parent = this._zhadanparVriSuf[site].transform;
+                    this._zhadanVriSuf.transform.localPosition = Vector3.zero;
+                    this._zhadanVriSuf.transform.localScale = Vector3.one;
+                    this._zhadanVriSuf.SetActive(true);
+                    effect = this._zhadanVriSuf;
+                    RALREVANGameCamera.InstanceVriSuf.Prog_PlayUiCameraShake();
+                }
+                else if (type == 12)
+                {
+                    this._roketVriSuf.transform.parent = this._roketParVriSuf[site].transform;
+                    this._roketVriSuf.transform.localPosition = Vector3.zero;
+                    this._roketVriSuf.SetActive(true);
+                    effect = this._roketVriSuf;
+                    RALREVANGameCamera.InstanceVriSuf.Prog_PlayUiCameraShake();
+                }
+            }
+            catch
+            {
+            }
+            // The effect is shown one frame before its Animator is queried, because the state info
+            // is read from a running Animator. If the read fails, length stays 0 and the effect is
+            // hidden on the next wait.
+            yield return 0;
+            try
+            {
+                length = effect.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
+            }
+            catch
+            {
+            }
+            yield return new WaitForSeconds(length);
+            try
+            {
+                this._zhadanVriSuf.SetActive(false);
+                this._roketVriSuf.SetActive(false);
+            }
+            catch
+            {
+            }
+        }
+
+        public void Prog_PlayFeijiAnmition()
+        {
+            Main.instance.StartCoroutine(this.Prog_FeijiFinish());
+        }
+
+        private IEnumerator Prog_FeijiFinish()
+        {
+            float length = 0f;
+            try
+            {
+                // Turning the object off and on restarts its Animator from the entry state, even
+                // while a previous airplane is still playing.
+                this._feijiVriSuf.SetActive(false);
+                this._feijiVriSuf.SetActive(true);
+            }
+            catch
+            {
+            }
+            // The Animator state length is read one frame after activation, as in the bomb effect.
+            yield return 0;
+            try
+            {
+                length = this._feijiVriSuf.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
+            }
+            catch
+            {
+            }
+            yield return new WaitForSeconds(length);
+            try
+            {
+                this._feijiVriSuf.SetActive(false);
+            }
+            catch
+            {
+            }
+        }
+
+        public virtual void UpDateDipaiState()
+        {
+            if (RALREVANPokerManager.instance.CanUseCardRecoder)
+            {
+                try
+                {
+                    int[] numArray = ElteNo.Ddz.TableWin.Get_Remember_Cards();
+                    int[] numArray2 = new int[3];
+                    // The counter array must have exactly 9 entries, and entries 6 to 8 belong to
+                    // the three bottom cards. A value of 1 dims that card to alpha 0.3. Any other
+                    // value restores full alpha.
+                    if ((numArray != null) && (numArray.Length == 9))
+                    {
+                        numArray2[0] = numArray[6];
+                        numArray2[1] = numArray[7];
+                        numArray2[2] = numArray[8];
+                        for (int i = 0; i < 3; i++)
+                        {
+                            UISprite sprite = this._dipaicardrealVriSuf[i].GetComponent<UISprite>();
+                            sprite.alpha = 1f;
+                            if (numArray2[i] == 1)
+                            {
+                                sprite.alpha = 0.3f;
+                            }
+                        }
+                    }
+                }
+                catch
+                {
+                }
+            }
+        }
+    }
+}

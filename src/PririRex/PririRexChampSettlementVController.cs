@@ -1,0 +1,38 @@
+using TordaTia;
+using DalroRia;
+using RALREVANGame;
+using BririBex;
+using PririRexData;
+using UnityEngine;
+using ElteNo.CBase;
+using UnityEngine.Rendering;
+using ElteNo.GameHall;
+using ElteNo.DataCenter;
+
+namespace PririRex
+{
+    /// <summary>
+    /// Tournament settlement view: always uses desk background 4.
+    /// </summary>
+    public class PririRexChampSettlementVController : PririRexSettlementBaseVController
+    {
+        public PririRexChampSettlementVController(SSWYUIAsset asset) : base(asset) { }
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+
+            settlementParentVriSuf = _settlementVriSuf;
+        }
+        public override void Prog_SeltDeskBg()
+        {
+            _deskBgVriSuf[4].SetActive(true);
+            // Both notifications pass index 4, so the border and cushions match the background
+            // shown.
+            GameFacade.Instance.SendNotification("JzdDeskMediatorshowbghuabian", 4);
+            GameFacade.Instance.SendNotification("JzdDeskMediatorupdatezuodian", 4);
+           
+        }
+
+    }
+}

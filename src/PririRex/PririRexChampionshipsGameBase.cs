@@ -1,0 +1,294 @@
+using DalroRia;
+using UnityEngine;
+using LKL.Utilities;
+using BririBex;
+using ElteNo.GameHall;
+using ElteNo.CBase;
+
+namespace PririRex
+{
+    public class PririRexChampionshipsGameBase : PririRexBarGameBase
+    {
+        public const string LOGTAG = "[JzdChampionShipsGameBase]:~~~:";
+        float expectTime = 10f;
+        int currsecond;
+        int persecone;  
+
+        public override void Prog_InitLoadList()
+        {
+            base.Prog_InitLoadList();
+        }
+
+        public override void Prog_InitLoadNonCommonList()
+        {
+            { pm.bundleNameVriSuf.Add("ChampionshipMediator"); }
+            { pm.bundleNameVriSuf.Add("ChampinShipRankingMediator"); }
+            { pm.bundleNameVriSuf.Add("InterestingMediator"); }
+            
+        }
+
+        public override void Prog_Load()
+        {
+            // Locks input and shows the loading label before the base load starts.
+            // Prog_InitNonCommonRes later hides a loading key different from the one shown here.
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("JzdbarGamebase", 99);
+            SSWYUILoading.InstanceVriSuf.Prog_Show("JzdbarGamebase");  
+            SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));           
+            base.Prog_Load();           
+        }
+
+        public override void Prog_LoadNonCommonRes()
+        {
+            // Each mediator's completion callback is registered before its load notification is
+            // sent, so the callback is in place when the load finishes.
+            RALREVANMediatorBase.Prog_SetMediatorCallBack("InterestingMediator", Prog_LoadBunlefinish);
+            SendNotification("InterestingMediatorload");           
+            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChampionshipMediator", Prog_LoadBunlefinish);
+            SendNotification("ChampionshipMediatorload");           
+            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChampinShipRankingMediator", Prog_LoadBunlefinish);
+            SendNotification("ChampinShipRankingMediatorload");           
+        }
+
+        public override void Prog_InitNonCommonRes()
+        {
+            SendNotification("JzdMenuMediatorshowwaitting", string.Empty);            
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("toppricematch");
+            // Removing the handler before adding it keeps it registered once even if this runs
+            // more than once. Otherwise each extra call would add another copy, and the refresh
+            // would fire once per copy every frame.
+            Main.updateEvent -= Prog_UpdateChampinshiInfo;
+            Main.updateEvent += Prog_UpdateChampinshiInfo;
+            SendNotification("ChampionshipMediatorshow");
+            SendNotification("ChampinShipRankingMediatorshow");
+            SendNotification("JzdSettlementMediatorseletbackground");
+            SendNotification("JzdMenuMediatorsetbuttonexittoggleactive", false);
+            SendNotification("JzdMenuMediatorsetbtnrankingactive", false);
+            SendNotification("JzdMenuMediatorsetbtnexitbisai", true);
+            SendNotification("open funny view");
+            SendNotification("JzdDeskMediatorupdatemychampinshioinfo");
+            Prog_UpdateGameState();
+        }
+
+        /// <summary>
+        /// Counts expectTime down from 10 by frame time and sends the standings refresh once each
+        /// time the floored whole second changes. When the floor reaches 0, expectTime is set back
+        /// to 10, so the countdown wraps. With persecone starting at 0, the first frame floors to 9
+        /// and triggers a refresh.
+        /// </summary>
+        void Prog_UpdateChampinshiInfo()
+        {
+            expectTime -= Time.deltaTime;
+            currsecond = Mathf.FloorToInt(expectTime);
+            if (currsecond != persecone)
+            {
+                persecone = currsecond;
+                SendNotification("JzdDeskMediatorupdatemychampinshioinfo");
+            }
+            // persecone holds 0 for the whole last second, but expectTime is reset on the first
+            // frame that sees 0. The next frame then floors to 9, so the reset runs once per
+            // cycle.
+            if (persecone == 0)
+            { expectTime = 10f; }
+        }
+
+
+
+        /// <summary>
+        /// 初始化比赛状态
+        /// </summary> 
+        public void Prog_UpdateGameState()
+        {
+            // Marks the table as initialised before the state notification goes out. The order
+            // suggests its handlers may read this flag.
+            TableMessageEvent.InitTableComplete = true;         
+            SendNotification("update championship state");
+        }
+
+          protected override void Prog_WaitChampinPeople()
+        {        
+            XDataMessage.click_site_down();         
+        }
+
+        public override void Prog_DealCards(string cmd)
+        {
+            base.Prog_DealCards(cmd);
+            SendNotification("JzdMenuMediatorsetbtnrankingactive", true);
+            SendNotification("JzdMenuMediatorsetbtnexitbisai", true);
+            SendNotification("JzdMenuMediatorsetbtnexitbisaienable", true);
+            SendNotification("JzdDeskMediatorupdatemychampinshioinfo");
+            SendNotification("ChampionshipMediatorshow alert");
+            SendNotification("JzdMenuMediatorsettopinfoactive", true);
+            SendNotification("JzdPokerMediatorsettopdipaiactive", false);
+        }
+
+        public override void Prog_LuckBoxCallBack()
+        {
+        }
+
+        public override void Prog_End()
+        {
+            // Refreshes the tournament state before the base end handling runs.
+            Prog_UpdateGameState();
+            SendNotification("JzdDeskMediatorsetheroheadnoanmation", ddzproxyVriSuf.NDizhuSiteVriSuf);
+            base.Prog_End();
+        }
+
+        public override void Prog_InitPlayerInfo()
+        {
+            base.Prog_InitPlayerInfo();
+            SendNotification("JzdMenuMediatorsetbtnrankingactive", true);
+            SendNotification("JzdMenuMediatorsetbtnexitbisai", true);
+            SendNotification("JzdMenuMediatorsetbtnexitbisaienable", true);
+            Prog_UpdateGameState();
+            SendNotification("JzdDeskMediatorupdatemychampinshioinfo");
+
+        }
+
+        public override void Prog_ReInitPlayerInfo()
+        {
+            ddzproxyVriSuf.IsEmptyDeskVriSuf = false;
+            GameTable gameTable = TableMessageEvent.m_gameTable;
+            int num;
+            for (num = 0; num < gameTable.site_count; num++)
+            {
+                // Seat 0 is skipped. Only the other seats get the show and name notifications.
+                if (num == 0) { continue; }
+                TableSite tableSiteByDSite = gameTable.GetTableSiteByDSite(num);
+                // A seat with no TableSite is left as it is. Its m_player is read without a null
+                // check, so a seat that exists is expected to have a player.
+                if (tableSiteByDSite != null)
+                {
+                    SendNotification("JzdDeskMediatorshow persion", new RALREVANDeskInfo(num, true));
+                    SendNotification("JzdDeskMediatorshow other person name", new RALREVANDeskInfo(num, tableSiteByDSite.m_player.username));
+                }
+            }
+            SendNotification("JzdMenuMediatorsetbtnexitbisai", true);
+            { SendNotification("JzdMenuMediatorshowemptydeskmens", false); }
+            // Turns off the warning light on every seat from 1 up, whatever its card count, unlike
+            // the checks in Prog_Restitution and Prog_DealCommandsH.
+            for (num = 1; num < ddzproxyVriSuf.cardNum.Length; num++)
+            {
+                GameFacade.Instance.SendNotification("JzdDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(num, false));
+            }
+        }
+
+
+        public override void Prog_Restitution(string cmd)
+        {
+            // Stops running coroutines and the settlement script first, so a settlement animation
+            // still playing cannot draw over the state restored below.
+            CoroutineManager.Instance.Stop();
+            if (PririRexSettmentScript.Instance != null)
+            { PririRexSettmentScript.Instance.Prog_Stop(); }
+            // The state flag and championship screens are set before the base restore runs.
+            Prog_UpdateGameState();
+            SendNotification("ChampionshipMediatorshow");
+            SendNotification("ChampinShipRankingMediatorshow");
+            SendNotification("JzdMenuMediatorsetbuttonexittoggleactive", false);
+            SendNotification("JzdMenuMediatorsetbtnexitbisaienable", true);
+            SendNotification("JzdMenuMediatorsetbtnexitbisai", true);
+            for (int i = 1; i < ddzproxyVriSuf.cardNum.Length; i++)
+            {
+                if (ddzproxyVriSuf.cardNum[i] <= 0)
+                {
+                    GameFacade.Instance.SendNotification("JzdDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(i, false));
+                }
+            }
+            base.Prog_Restitution(cmd);
+        }
+
+        public override void Prog_BackLoginUnLoad()
+        {
+            base.Prog_BackLoginUnLoad();
+            SendNotification("ChampinShipRankingMediatordestroy");
+            SendNotification("ChampionshipMediatordestroy");
+        }
+
+        public override void Prog_DealCommandsH(string cmd)
+        {
+            base.Prog_DealCommandsH(cmd);
+            // cmd[1] is read as a single digit, where '0' gives 0 and any other digit is non-zero.
+            // It needs cmd to be at least two characters long, or indexing throws. A non-digit
+            // character gives a value other than 0, so it counts as "enabled".
+            var num = cmd[1] - '0';
+            // The ranking button and the leave control follow the same flag. When the flag is 0,
+            // the ranking panel is also closed so it does not stay open while its button is off.
+            SendNotification("JzdMenuMediatorsetbtnrankingstate", num != 0);
+            SendNotification("JzdMenuMediatorsetbtnexitbisaienable", num != 0);
+            if (num == 0)
+            {
+                SendNotification("ChampinShipRankingMediatorcloseranking");
+            }
+            // Index 0 of cardNum is skipped, as it is in every seat loop here. Only seats whose
+            // card count is zero or less have the warning light turned off.
+            for (int i = 1; i < ddzproxyVriSuf.cardNum.Length; i++)
+            {
+                if (ddzproxyVriSuf.cardNum[i] <= 0)
+                {
+                    GameFacade.Instance.SendNotification("JzdDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(i, false));
+                }
+            }
+            SendNotification("JzdMenuMediatorsettopinfoactive", true);
+            SendNotification("JzdPokerMediatorsettopdipaiactive", false);
+        }
+
+        public override void Prog_DealCommandsI(string cmd)
+        {
+            base.Prog_DealCommandsI(cmd);
+            for (int i = 1; i < ddzproxyVriSuf.cardNum.Length; i++)
+            {
+                GameFacade.Instance.SendNotification("JzdDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(i, false));
+            }
+            SendNotification("JzdMenuMediatorsettopinfoactive", true);
+            SendNotification("JzdPokerMediatorsettopdipaiactive", false);
+        }
+
+        public override void Prog_PlayCard(string cmd)
+        {
+            base.Prog_PlayCard(cmd);
+        }
+
+        public override void Prog_ShowFirst(string msg)
+        {
+            base.Prog_ShowFirst(msg);
+        }
+
+        public override void Prog_CardEvent(string cmd)
+        {
+            base.Prog_CardEvent(cmd);
+            var str = cmd;
+            // Uses the same one-digit rule as Prog_DealCommandsH, so cmd needs at least two
+            // characters.
+            var num = str[1] - '0';
+            SendNotification("JzdMenuMediatorsetbtnrankingstate", num != 0);
+            SendNotification("JzdMenuMediatorsetbtnexitbisaienable", num != 0);
+            if (num == 0)
+            {
+                SendNotification("ChampinShipRankingMediatorcloseranking");
+            }
+        }
+
+        public override void Prog_Settlement(string str)
+        {
+            base.Prog_Settlement(str);
+            // During settlement the ranking button and the leave control are always turned off,
+            // and the ranking panel is closed, whatever the last command digit was.
+            SendNotification("JzdMenuMediatorsetbtnrankingstate", false);
+            SendNotification("JzdMenuMediatorsetbtnexitbisaienable", false);
+            SendNotification("ChampinShipRankingMediatorcloseranking");
+        }
+
+        public override void Prog_CleatTable()
+        {
+            CoroutineManager.Instance.Stop();
+            if (PririRexSettmentScript.Instance != null)
+            { PririRexSettmentScript.Instance.Prog_Stop(); }
+            SendNotification("JzdMenuMediatorshowemptydeskmens", false);
+        }
+
+
+
+        public override void Prog_UsedProps(int siteFrom, int siteTo, int type, int count)
+        { base.Prog_UsedProps(siteFrom, siteTo, type, count); }
+    }
+}

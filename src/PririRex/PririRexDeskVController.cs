@@ -1,0 +1,64 @@
+using ElteNo.CBase;
+using ElteNo.GameHall;
+using ElteNo.ReplayInterface;
+using DalroRia;
+using BririBex;
+using RALREVANPhoenix;
+using UnityEngine;
+
+namespace PririRex
+{
+	/// <summary>
+	/// View for the three-seat table; seat indices 0 to 2 map onto the label and chair arrays of
+	/// the base view.
+	/// </summary>
+	public class PririRexDeskVController : PririRexDeskBaseVController
+	{
+		public PririRexDeskVController(SSWYUIAsset asset) : base(asset)
+		{
+		}
+
+		protected override void Prog_InitView()
+		{
+			base.Prog_InitView();
+			// Seat 0 is always the local player; the uid label is blanked for that seat.
+			this._usernameVriSuf[0].GetComponent<UILabel>().text = this.proxyVriSuf.MyInfo.NickVriSuf;
+			this._usernameVriSuf[0].transform.Find("uid").GetComponent<UILabel>().text = string.Empty;
+			GameRoom curGameRoom = GameClient.GetCurGameRoom();
+			// Reads curGameRoom without a null check, so this must run only while a room is
+			// current.
+			this._anchorrbVriSuf.Find("scenelevel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250086", curGameRoom.room_name);
+			this._mypangxieVriSuf.transform.parent.gameObject.SetActive(true);
+			this._myGoldVriSuf.transform.parent.gameObject.SetActive(true);
+			this._mypangxieVriSuf.GetComponent<UILabel>().text = this.proxyVriSuf.MyInfo.PangXieVriSuf.ToString();
+			this._myGoldVriSuf.GetComponent<UILabel>().text = GameClient.GetMyCurMoney().ToString();
+			// The three-seat layout is always the active parent; other layouts in the base view
+			// stay as they were.
+			this.baseParentVriSuf = this.threePeopleVriSuf;
+			this.baseParentVriSuf.gameObject.SetActive(true);
+		}
+
+		public override void Prog_UpdateZuodian(int index)
+		{
+			// The index is ignored; every chair gets the same cushion sprite. MakePixelPerfect
+			// resizes each one to the new sprite.
+			foreach (Transform transform in this._chairVriSuf)
+			{
+				transform.GetComponent<UISprite>().spriteName = "坐垫-04";
+				transform.GetComponent<UISprite>().MakePixelPerfect();
+			}
+		}
+
+		public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
+		{
+			// Seats outside 0 to 2 are dropped without effect, which avoids indexing past the
+			// three username labels.
+			if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2)
+			{
+				return;
+			}
+			this._usernameVriSuf[dinfo.NsiteVriSuf].GetComponent<UILabel>().text = dinfo.UsernameVriSuf;
+			this._usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid").gameObject.SetActive(false);
+		}
+	}
+}

@@ -1,0 +1,864 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using BririBex;
+using DalroRia;
+using PririRexPC;
+using RALREVANProto;
+using AssemblyCSharp;
+using RadicalFramework;
+
+namespace PririRex
+{
+    //欢乐五人斗首页view controller
+    public class PririRexFiveDeskVController : PririRexDeskBaseVController
+    {
+        /// <summary>
+        /// Clock label under the centre anchor; it is refreshed every frame by UpdateTime once
+        /// Prog_InitUI has subscribed it.
+        /// </summary>
+        GameObject curtimeVriSuf;
+
+        /// <summary>
+        /// All per-seat arrays use the same seat order: 0 is the centre (own) seat, then 1
+        /// bottom-right, 2 top-right, 3 top-left, 4 bottom-left. The card-count and warning-light
+        /// arrays hold only four entries because the centre seat has no counter, so their index is
+        /// seat minus one.
+        /// </summary>
+        public PririRexFiveDeskVController(SSWYUIAsset asset)
+            : base(asset)
+        {
+            //装各个角色扛炸弹gameobject数组
+            manArmVriSuf = new GameObject[5];
+
+            //手里有牌的gameobject数组
+            lefthandcardVriSuf = new GameObject[5];
+
+            //地主图标数组
+            _dizhuIconVriSuf = new GameObject[5];
+
+            //踹牌图标数组
+            _chuaiIconVriSuf = new GameObject[5];
+
+            //头像显示数组
+            _manVriSuf = new GameObject[5];
+
+            //显示牌label
+            _pokernumVriSuf = new UILabel[4];
+
+            // Holds the same chair objects as _chairVriSuf, but as GameObjects.
+            _zuodianVriSuf = new GameObject[5];
+
+            _usernameVriSuf = new GameObject[5];
+
+            //监控position
+            _shinePatentVriSuf = new Transform[5];
+
+            //座位数组
+            _chairVriSuf = new Transform[5];
+
+            //头像
+            _headVriSuf = new GameObject[5];
+
+            //带小游戏的头像
+            _headAnimitationVriSuf = new GameObject[5];
+
+            //报警灯数组
+            _baojingdengVriSuf = new GameObject[4];
+
+            //头像置灰
+            _stoneVriSuf = new GameObject[5];
+
+            // Filled from chuaiPosi0..4 in Prog_InitUI and refilled by Prog_InitChuaiPosition.
+            chuaiTransVriSuf = new Transform[5];
+        }
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+        }
+
+        public override void Prog_InitUI()
+        {
+            // The five-player root must be assigned and shown before any Find below, because every
+            // anchor is looked up under it.
+            baseParentVriSuf = fivePeopleVriSuf;
+            baseParentVriSuf.gameObject.SetActive(true);
+            _anchorlbVriSuf = baseParentVriSuf.transform.Find("anchorlb");
+            _anchorrtVriSuf = baseParentVriSuf.transform.Find("anchorrt");
+            _anchorltVriSuf = baseParentVriSuf.transform.Find("anchorlt");
+            _anchorrbVriSuf = baseParentVriSuf.transform.Find("anchorrb");
+            _anchorcenterVriSuf = baseParentVriSuf.transform.Find("anchorCenter");
+
+            // Seat order fixed here: centre, bottom-right, top-right, top-left, bottom-left. Every
+            // other per-seat array follows it.
+            _manVriSuf[0] = _anchorcenterVriSuf.Find("chair/man").gameObject;
+            _manVriSuf[1] = _anchorrbVriSuf.Find("chair/man").gameObject;
+            _manVriSuf[2] = _anchorrtVriSuf.Find("chair/man").gameObject;
+            _manVriSuf[3] = _anchorltVriSuf.Find("chair/man").gameObject;
+            _manVriSuf[4] = _anchorlbVriSuf.Find("chair/man").gameObject;
+
+            _chairVriSuf[0] = _anchorcenterVriSuf.Find("chair");
+            _chairVriSuf[1] = _anchorrbVriSuf.Find("chair");
+            _chairVriSuf[2] = _anchorrtVriSuf.Find("chair");
+            _chairVriSuf[3] = _anchorltVriSuf.Find("chair");
+            _chairVriSuf[4] = _anchorlbVriSuf.Find("chair");
+
+            _headVriSuf[0] = _anchorcenterVriSuf.Find("chair/man/headobj/head").gameObject;
+            _headVriSuf[1] = _anchorrbVriSuf.Find("chair/man/headobj/head").gameObject;
+            _headVriSuf[2] = _anchorrtVriSuf.Find("chair/man/headobj/head").gameObject;
+            _headVriSuf[3] = _anchorltVriSuf.Find("chair/man/headobj/head").gameObject;
+            _headVriSuf[4] = _anchorlbVriSuf.Find("chair/man/headobj/head").gameObject;
+
+            _headAnimitationVriSuf[0] = _anchorcenterVriSuf.Find("chair/man/headobj").gameObject;
+            _headAnimitationVriSuf[1] = _anchorrbVriSuf.Find("chair/man/headobj").gameObject;
+            _headAnimitationVriSuf[2] = _anchorrtVriSuf.Find("chair/man/headobj").gameObject;
+            _headAnimitationVriSuf[3] = _anchorltVriSuf.Find("chair/man/headobj").gameObject;
+            _headAnimitationVriSuf[4] = _anchorlbVriSuf.Find("chair/man/headobj").gameObject;
+
+            // Head Animators start disabled. Prog_ChangeEffect switches one back on for the seat
+            // whose head changes.
+            foreach (GameObject go in _headVriSuf)
+            {
+                go.GetComponent<Animator>().enabled = false;
+            }
+            // One row of five values per seat, passed in seat order to that seat's head animation.
+            // Row i belongs to seat i, so reordering rows or seats breaks the pairing.
+            float[] t0 = { 0, -63, -40, 46, 63 }; ;
+            float[] t1 = { 0, -40, 0, 20, 40 }; ;
+            float[] t2 = { 0, -15, 10, 25, 45 }; ;
+            float[] t3 = {0, -45, -25, -6, 15 };
+            float[] t4 = {0, -40, -22, -5, 30};
+            object[] _t0t4 = { t0, t1 ,t2, t3, t4};
+            // Component is added at runtime, so calling Prog_InitUI twice on the same heads adds a
+            // second copy. Prog_PlayLookAnimation's GetComponent then returns only one of them.
+            for (int i = 0; i < 5; i++)
+            {
+                AltaNex.RALREVANHeadAnimation head = _headVriSuf[i].AddComponent<AltaNex.RALREVANHeadAnimation>();
+                head.Init(i, _headVriSuf[i], (float[])_t0t4[i]);
+            }
+
+            // Only the own seat's figure is visible at start. The others are shown through
+            // Prog_SetManActive as players arrive.
+            for (int i = 0; i < _manVriSuf.Length; i++)
+            {
+                if (i == 0)
+                {
+                    _manVriSuf[i].SetActive(true);
+                }
+                else
+                {
+                    _manVriSuf[i].SetActive(false);
+                }
+            }
+
+            manArmVriSuf[0] = _anchorcenterVriSuf.Find("chair/man/ddz").gameObject;
+            manArmVriSuf[1] = _anchorrbVriSuf.Find("chair/man/ddz").gameObject;
+            manArmVriSuf[2] = _anchorrtVriSuf.Find("chair/man/ddz").gameObject;
+            manArmVriSuf[3] = _anchorltVriSuf.Find("chair/man/ddz").gameObject;
+            manArmVriSuf[4] = _anchorlbVriSuf.Find("chair/man/ddz").gameObject;
+
+            // Card-in-hand plane attached to the left-hand bone of each seat's rig.
+            // Prog_PlayHeroAnmi toggles it per animation type.
+            lefthandcardVriSuf[0] = manArmVriSuf[0].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcardVriSuf[1] = manArmVriSuf[1].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcardVriSuf[2] = manArmVriSuf[2].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcardVriSuf[3] = manArmVriSuf[3].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcardVriSuf[4] = manArmVriSuf[4].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+
+            _dizhuIconVriSuf[0] = _anchorcenterVriSuf.Find("dizhupan/dizhu").gameObject;
+            _dizhuIconVriSuf[1] = _anchorrbVriSuf.Find("dizhupan/dizhu").gameObject;
+            _dizhuIconVriSuf[2] = _anchorrtVriSuf.Find("dizhupan/dizhu").gameObject;
+            _dizhuIconVriSuf[3] = _anchorltVriSuf.Find("dizhupan/dizhu").gameObject;
+            _dizhuIconVriSuf[4] = _anchorlbVriSuf.Find("dizhupan/dizhu").gameObject;
+            foreach (GameObject go in _dizhuIconVriSuf)
+            {
+                go.SetActive(false);
+            }
+
+            _chuaiIconVriSuf[0] = _anchorcenterVriSuf.Find("eventIcon").gameObject;
+            _chuaiIconVriSuf[1] = _anchorrbVriSuf.Find("eventIcon").gameObject;
+            _chuaiIconVriSuf[2] = _anchorrtVriSuf.Find("eventIcon").gameObject;
+            _chuaiIconVriSuf[3] = _anchorltVriSuf.Find("eventIcon").gameObject;
+            _chuaiIconVriSuf[4] = _anchorlbVriSuf.Find("eventIcon").gameObject;
+
+            // Clears every slot's sprite name before the icon roots are hidden, so no stale name
+            // is matched later by DealSameIcon.
+            Prog_SetAllEventIconHide();
+
+            foreach (GameObject go in _chuaiIconVriSuf)
+            {
+                go.SetActive(false);
+            }
+
+            // Card counters exist only for seats 1–4: index 0 is bottom-right (seat 1), up to
+            // index 3 bottom-left (seat 4).
+            _pokernumVriSuf[0] = _anchorrbVriSuf.Find("pokernum/Label").GetComponent<UILabel>();
+            _pokernumVriSuf[1] = _anchorrtVriSuf.Find("pokernum/Label").GetComponent<UILabel>();
+            _pokernumVriSuf[2] = _anchorltVriSuf.Find("pokernum/Label").GetComponent<UILabel>();
+            _pokernumVriSuf[3] = _anchorlbVriSuf.Find("pokernum/Label").GetComponent<UILabel>();
+            foreach (UILabel pb in _pokernumVriSuf)
+            {
+                pb.text = string.Empty;
+                pb.transform.parent.gameObject.SetActive(false);
+            }
+
+            _zuodianVriSuf[0] = _anchorcenterVriSuf.Find("chair").gameObject;
+            _zuodianVriSuf[1] = _anchorrbVriSuf.Find("chair").gameObject;
+            _zuodianVriSuf[2] = _anchorrtVriSuf.Find("chair").gameObject;
+            _zuodianVriSuf[3] = _anchorltVriSuf.Find("chair").gameObject;
+            _zuodianVriSuf[4] = _anchorlbVriSuf.Find("chair").gameObject;
+
+            _stoneVriSuf[0] = _anchorcenterVriSuf.Find("chair/stone").gameObject;
+            _stoneVriSuf[1] = _anchorrbVriSuf.Find("chair/stone").gameObject;
+            _stoneVriSuf[2] = _anchorrtVriSuf.Find("chair/stone").gameObject;
+            _stoneVriSuf[3] = _anchorltVriSuf.Find("chair/stone").gameObject;
+            _stoneVriSuf[4] = _anchorlbVriSuf.Find("chair/stone").gameObject;
+            foreach (GameObject go in _stoneVriSuf)
+            {
+                go.SetActive(false);
+            }
+
+            _usernameVriSuf[0] = _anchorcenterVriSuf.Find("userinfo").gameObject;
+            _usernameVriSuf[1] = _anchorrbVriSuf.Find("userinfo").gameObject;
+            _usernameVriSuf[2] = _anchorrtVriSuf.Find("userinfo").gameObject;
+            _usernameVriSuf[3] = _anchorltVriSuf.Find("userinfo").gameObject;
+            _usernameVriSuf[4] = _anchorlbVriSuf.Find("userinfo").gameObject;
+            // Name and uid start empty and hidden for every seat. The wxImg badge is kept only on
+            // the own seat (index 0).
+            for (int i = 0; i < _usernameVriSuf.Length; i++)
+            {
+                GameObject _t = _usernameVriSuf[i];
+                _t.transform.Find("name").GetComponent<UILabel>().text = string.Empty;
+                _t.transform.Find("name").gameObject.SetActive(false);
+                _t.transform.Find("uid").GetComponent<UILabel>().text = string.Empty;
+                _t.transform.Find("uid").gameObject.SetActive(false);
+                if (i > 0)
+                {
+                    _t.transform.Find("wxImg").gameObject.SetActive(false);
+                }
+            }
+
+            // The own name is filled in right away from the player proxy. Seat 0 is never empty.
+            RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            Prog_SetUsername(new RALREVANDeskInfo(0, playerProxy.MyInfo.NickVriSuf));
+
+            _shineVriSuf = commonVriSuf.Find("shineAnimition").gameObject;
+            _shinePatentVriSuf[0] = _anchorcenterVriSuf.Find("chair/shine");
+            _shinePatentVriSuf[1] = _anchorrbVriSuf.Find("chair/shine");
+            _shinePatentVriSuf[2] = _anchorrtVriSuf.Find("chair/shine");
+            _shinePatentVriSuf[3] = _anchorltVriSuf.Find("chair/shine");
+            _shinePatentVriSuf[4] = _anchorlbVriSuf.Find("chair/shine");
+
+            _changeEffectVriSuf = commonVriSuf.Find("change_effect").gameObject;
+
+            _chuaiAnmitionVriSuf = commonVriSuf.Find("chuaiAnim").gameObject;
+            _chuaiAnmitionVriSuf.SetActive(false);
+
+            // Warning lights, like the card counters, cover seats 1–4 only, with index = seat − 1.
+            _baojingdengVriSuf[0] = _anchorrbVriSuf.Find("jingdeng/jingao").gameObject;
+            _baojingdengVriSuf[1] = _anchorrtVriSuf.Find("jingdeng/jingao").gameObject;
+            _baojingdengVriSuf[2] = _anchorltVriSuf.Find("jingdeng/jingao").gameObject;
+            _baojingdengVriSuf[3] = _anchorlbVriSuf.Find("jingdeng/jingao").gameObject;
+
+            _heitao4AnmitationVriSuf = baseParentVriSuf.transform.Find("s_4").gameObject;
+            _heitao4AnmitationVriSuf.SetActive(false);
+
+            // Each chuaiPosi holds "start/…" and "end/…" children used as the kick path endpoints
+            // in Prog_ChuaiDizhuAnmition.
+            chuaiPosi0VriSuf = _anchorcenterVriSuf.Find("chair/chuaiPosi");
+            chuaiPosi1VriSuf = _anchorrbVriSuf.Find("chair/chuaiPosi");
+            chuaiPosi2VriSuf = _anchorrtVriSuf.Find("chair/chuaiPosi");
+            chuaiPosi3VriSuf = _anchorltVriSuf.Find("chair/chuaiPosi");
+            chuaiPosi4VriSuf = _anchorlbVriSuf.Find("chair/chuaiPosi");
+
+            chuaiTransVriSuf[0] = chuaiPosi0VriSuf;
+            chuaiTransVriSuf[1] = chuaiPosi1VriSuf;
+            chuaiTransVriSuf[2] = chuaiPosi2VriSuf;
+            chuaiTransVriSuf[3] = chuaiPosi3VriSuf;
+            chuaiTransVriSuf[4] = chuaiPosi4VriSuf;
+
+            _anchorrbVriSuf.Find("scenelevel").GetComponent<UILabel>().text = string.Empty;
+
+            //时间
+            curtimeVriSuf = _anchorcenterVriSuf.Find("curtime").gameObject;
+            UILabel _timelab = curtimeVriSuf.GetComponent<UILabel>();
+            DateTime now = DateTime.Now;
+            _timelab.text = now.ToString("HH:mm");
+            // The handler runs on every Main update until Prog_StopUpdateTime removes it.
+            // Subscribing again without removing makes it run twice per update.
+            Main.updateEvent += UpdateTime;
+
+            if (PririRexChangeHeroScript.Instance != null)
+            {
+                PririRexChangeHeroScript.Instance.Prog_Set(this);
+            }
+
+            // The template is hidden, and a copy named "last" is put under each card counter.
+            // Prog_ShowBaoJingDeng finds those copies by that name.
+            lastCardBaojingVriSuf = commonVriSuf.Find("shengyupaishu_effect").gameObject;
+            lastCardBaojingVriSuf.gameObject.SetActive(false);
+            // The Find check keeps a repeated Prog_InitUI from adding a second "last" copy under
+            // the same counter.
+            if (_pokernumVriSuf[0].transform.parent.Find("last") == null)
+            {
+                GameObject _t = NGUITools.AddChild(_pokernumVriSuf[0].transform.parent.gameObject, lastCardBaojingVriSuf.gameObject);
+                _t.name = "last";
+            }
+
+            if (_pokernumVriSuf[1].transform.parent.Find("last") == null)
+            {
+                GameObject _t = NGUITools.AddChild(_pokernumVriSuf[1].transform.parent.gameObject, lastCardBaojingVriSuf.gameObject);
+                _t.name = "last";
+            }
+            if (_pokernumVriSuf[2].transform.parent.Find("last") == null)
+            {
+                GameObject _t = NGUITools.AddChild(_pokernumVriSuf[2].transform.parent.gameObject, lastCardBaojingVriSuf.gameObject);
+                _t.name = "last";
+            }
+            if (_pokernumVriSuf[3].transform.parent.Find("last") == null)
+            {
+                GameObject _t = NGUITools.AddChild(_pokernumVriSuf[3].transform.parent.gameObject, lastCardBaojingVriSuf.gameObject);
+                _t.name = "last";
+            }
+
+            // Runs last, because it needs the anchors found above.
+            Prog_SetGpsWarningParnent();
+        }
+
+        void UpdateTime()
+        {
+            string _timelab = string.Empty;
+            DateTime now = DateTime.Now;
+            _timelab = now.ToString("HH:mm");
+            curtimeVriSuf.GetComponent<UILabel>().text = _timelab;
+        }
+
+        public override void Prog_StopUpdateTime()
+        {
+            Main.updateEvent -= UpdateTime;
+        }
+
+        /// <summary>
+        /// Nsite picks the head that animates, and Targetsite is passed on as the seat it turns
+        /// toward.
+        /// </summary>
+        public override void Prog_PlayLookAnimation(HeroInfo hinfo)
+        {
+            _headVriSuf[hinfo.Nsite].GetComponent<AltaNex.RALREVANHeadAnimation>().Play(hinfo.Targetsite);
+        }
+
+        public override void Prog_SetNongminHead(int site)
+        {
+            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-512";
+            _headVriSuf[site].GetComponent<UISprite>().MakePixelPerfect();
+
+            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
+            // Alpha 1 out of 255 keeps the glow sprite active but almost invisible.
+            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().color = new Color32(255, 255, 255, 1);
+            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().MakePixelPerfect();
+        }
+
+        public override void Prog_UpdateZuodian(int index)
+        {
+            foreach (Transform t in _chairVriSuf)
+            {
+                t.GetComponent<UISprite>().spriteName = "坐垫-04";
+                t.GetComponent<UISprite>().MakePixelPerfect();
+            }
+        }
+
+        public override void Prog_SetBtnInstertingActive(bool active)
+        {
+        }
+
+        public override void Prog_SetShineActive(DalroRia.RALREVANDeskInfo dinfo)
+        {
+            // A negative seat means there is no seat to mark, so nothing changes.
+            if (dinfo.NsiteVriSuf < 0)
+            {
+                return;
+            }
+            // A single shared shine object is moved under the chosen seat's "shine" parent. Only
+            // one seat can show it at a time.
+            GameObject shineVriSuf = _shineVriSuf;
+            _shineVriSuf.GetComponent<UIWidget>().depth = -3;
+            shineVriSuf.SetActive(dinfo.ActicveVriSuf);
+            shineVriSuf.transform.parent = _shinePatentVriSuf[dinfo.NsiteVriSuf];
+            shineVriSuf.transform.localPosition = Vector3.zero;
+        }
+
+        public override void Prog_UpdateMyBean()
+        {
+
+        }
+
+        public override void Prog_UpdateMyCrab()
+        {
+
+        }
+
+        public override void Prog_SetManActive(RALREVANDeskInfo dinfo)
+        {
+            _manVriSuf[dinfo.NsiteVriSuf].SetActive(dinfo.ActicveVriSuf);
+        }
+
+        /// <summary>
+        /// The counter array is read with Nsite directly here. Prog_ShowBaoJingDeng uses Nsite − 1
+        /// for the same array.
+        /// </summary>
+        public override void Prog_SetPokerNum(RALREVANDeskInfo dinfo)
+        {
+            if (dinfo.NsiteVriSuf < 0)
+            {
+                return;
+            }
+            // A count of −1 means no count: the label is cleared and its frame hidden. Any other
+            // value, 0 included, is shown.
+            if (dinfo.PokernumVriSuf == -1)
+            {
+                _pokernumVriSuf[dinfo.NsiteVriSuf].text = string.Empty;
+                _pokernumVriSuf[dinfo.NsiteVriSuf].transform.parent.gameObject.SetActive(false);
+            }
+            else
+            {
+                _pokernumVriSuf[dinfo.NsiteVriSuf].text = dinfo.PokernumVriSuf.ToString();
+                _pokernumVriSuf[dinfo.NsiteVriSuf].transform.parent.gameObject.SetActive(true);
+            }
+        }
+
+        public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
+        {
+            if (dinfo.NsiteVriSuf < 0)
+            {
+                return;
+            }
+            UILabel _unamelab = _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("name").GetComponent<UILabel>();
+            _unamelab.gameObject.SetActive(!string.IsNullOrEmpty(dinfo.UsernameVriSuf));
+            _unamelab.text = dinfo.UsernameVriSuf;
+            string str1 = _unamelab.text;
+            string str2 = string.Empty;
+            // Wrap returns false when the name does not fit the label height, and then str2 holds
+            // only the part that fits. The last two characters of that part are replaced by "...":
+            // a fitting part "abcdef" becomes "abcd...".
+            bool b = _unamelab.Wrap(str1, out str2, _unamelab.height);
+            if (!b)
+            {
+                str2 = str2.Substring(0, str2.Length - 2);
+                str2 += "...";
+            }
+            _unamelab.text = str2;
+
+            // The uid line is always hidden here, even when a name is set.
+            _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid").gameObject.SetActive(false);
+        }
+
+        public override void Prog_ShowBaoJingDeng(RALREVANDeskInfo dinfo)
+        {
+            int index = 0;
+            // Seat 0 has no warning light, and negative seats are ignored.
+            if (dinfo.NsiteVriSuf <= 0)
+            {
+                return;
+            }
+            // Seats 1–4 map to counter slots 0–3. For example, seat 4 (bottom-left) uses slot 3.
+            // The warning shown is the "last" copy added in Prog_InitUI.
+            index = dinfo.NsiteVriSuf - 1;
+            if (index < _pokernumVriSuf.Length)
+            {
+                _pokernumVriSuf[index].transform.parent.Find("last").gameObject.SetActive(dinfo.ActicveVriSuf);
+            }
+        }
+
+        public override void Prog_ShowHeiTao4(int site)
+        {
+
+        }
+
+        public override void Prog_PlayHeroAnmi(RALREVANDeskInfo dinfo)
+        {
+            if (dinfo.NsiteVriSuf < 0)
+            {
+                return;
+            }
+            // Types above 6 fall back to type 0, so the lookup in sAnmiVriSuf stays within its
+            // first seven entries.
+            if (dinfo.NAnmitypeVriSuf > 6)
+            {
+                dinfo.NAnmitypeVriSuf = 0;
+            }
+            manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().Play(sAnmiVriSuf[dinfo.NAnmitypeVriSuf]);
+            // Only type 3 loops. Every other type plays once, and the wrap mode is set after Play
+            // on each call.
+            if (dinfo.NAnmitypeVriSuf == 3)
+            {
+                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().wrapMode = WrapMode.Loop;
+            }
+            else
+            {
+                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().wrapMode = WrapMode.Once;
+            }
+
+            //手里牌的GameObject关闭
+            if (dinfo.NAnmitypeVriSuf == 0 || dinfo.NAnmitypeVriSuf == 4 || dinfo.NAnmitypeVriSuf == 5)
+            {
+                lefthandcardVriSuf[dinfo.NsiteVriSuf].SetActive(false);
+            }
+            else
+            {
+                lefthandcardVriSuf[dinfo.NsiteVriSuf].SetActive(true);
+            }
+
+            if (dinfo.NAnmitypeVriSuf == 2)
+            {
+                // Type 2 plays the "chupai" clip at half speed. The speed is not reset when other
+                // types play.
+                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>()["chupai"].speed = 0.5f;
+            }
+
+            // Types 4 and 5 go back to type 0 once the wait in Prog_CheckIsPlayFinsh ends.
+            if (dinfo.NAnmitypeVriSuf == 4 || dinfo.NAnmitypeVriSuf == 5)
+            {
+                Main.instance.StartCoroutine(Prog_CheckIsPlayFinsh(dinfo));
+            }
+        }
+
+        //检查是否播放完毕
+        public override IEnumerator Prog_CheckIsPlayFinsh(RALREVANDeskInfo dinfo)
+        {
+            //明踹的长度 反踹不存在
+            float clipLength = 0;
+            // The wait uses the length of the Animation's default clip. If the lookup throws, the
+            // wait is 0 and type 0 plays on the next frame.
+            try
+            {
+                clipLength = manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().clip.length;
+            }
+            catch
+            {
+
+            }
+
+            yield return new WaitForSeconds(clipLength);
+            try
+            {
+                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().Play(sAnmiVriSuf[0]);
+            }
+            catch
+            {
+
+            }
+        }
+
+        public override void Prog_SetEventIconActive(RALREVANDeskInfo dinfo)
+        {
+            int site = dinfo.NsiteVriSuf;
+            if (site < 0)
+                return;
+
+            // The icon root is shown even when no slot gets a sprite below.
+            _chuaiIconVriSuf[site].gameObject.SetActive(true);
+
+            //叫牌状态设为空图片
+            if (dinfo.eventIcon == DalroRia.EventIcon.Empty ||
+                dinfo.eventIcon == DalroRia.EventIcon.Call ||
+                dinfo.eventIcon == DalroRia.EventIcon.Ming ||
+                dinfo.eventIcon == DalroRia.EventIcon.Liu)
+            {
+                // These four events first clear all three slots of this seat, so they replace
+                // whatever was shown there.
+                for (int i = 0; i < 3; i++)
+                {
+                    UISprite _s = _chuaiIconVriSuf[site].transform.Find("event" + i).GetComponent<UISprite>();
+                    _s.spriteName = string.Empty;
+                    _s.gameObject.SetActive(false);
+                }
+            }
+
+            string iconname = Prog_EventIconName(dinfo.eventIcon);
+            //要出的牌存在 那么就删除其他牌图标
+            DealSameIcon(iconname);
+
+            // The icon goes into the first of the three slots that Prog_CanSetIcon accepts, and
+            // the loop stops there. If no slot accepts, nothing is shown.
+            for (int i = 0; i < 3; i++)
+            {
+                bool b = Prog_CanSetIcon(iconname, dinfo.eventIcon, _chuaiIconVriSuf[site].transform, i);
+                if (b)
+                {
+
+                    UISprite _s = _chuaiIconVriSuf[site].transform.Find("event" + i).GetComponent<UISprite>();
+                    _s.spriteName = iconname;
+                    _s.MakePixelPerfect();
+                    _s.gameObject.SetActive(true);
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// An empty name is skipped. Otherwise it would match and hide every cleared slot.
+        /// </summary>
+        void DealSameIcon(string tarName)
+        {
+            if (!string.IsNullOrEmpty(tarName))
+            {
+                for (int i = 0; i < 5; i++)
+                {
+                    for (int j = 0; j < 3; j++)
+                    {
+                        UISprite _tempsprite = _chuaiIconVriSuf[i].transform.Find("event" + j).GetComponent<UISprite>();
+                        if (_tempsprite.spriteName == tarName)
+                        {
+                            _tempsprite.spriteName = string.Empty;
+                            _tempsprite.gameObject.SetActive(false);
+                        }
+                    }
+                }
+            }
+        }
+
+        bool Prog_CanSetIcon(string tarname, Transform par)
+        {
+            for (int i = 0; i < par.childCount; i++)
+            {
+                GameObject go = par.GetChild(i).gameObject;
+                string str = go.GetComponent<UISprite>().spriteName;
+                if ((go.activeSelf && tarname == str) || (go.activeSelf && str == "小图标-溜"))
+                    return false;
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// For any event but Chuai, this refuses when the seat already shows the same icon or the
+        /// 溜, 明 or 喊 icon in an active slot, or when the name is empty. Chuai skips that seat-wide
+        /// check, so several kick icons can be placed. The chosen slot itself must then be inactive
+        /// or already hold the same name.
+        /// </summary>
+        public bool Prog_CanSetIcon(string tarname, DalroRia.EventIcon e, Transform par, int index)
+        {
+            if (e != DalroRia.EventIcon.Chuai)
+                for (int i = 0; i < par.childCount; i++)
+                {
+                    GameObject go = par.GetChild(i).gameObject;
+                    string str = go.GetComponent<UISprite>().spriteName;
+                    if ((go.activeSelf && tarname == str) || (go.activeSelf && str == "小图标-溜") || ((tarname == string.Empty) || (go.activeSelf && str == "小图标-明") || (go.activeSelf && str == "小图标-喊")))
+                        return false;
+                }
+
+            // index must be a valid child of par, because GetChild throws otherwise. Callers pass
+            // 0–2 for slots event0..event2.
+            GameObject go_ = par.GetChild(index).gameObject;
+            string str_ = go_.GetComponent<UISprite>().spriteName;
+            if ((go_.activeSelf && str_ != tarname) || (go_.activeSelf && str_ == "小图标-溜") || ((tarname == string.Empty) || (go_.activeSelf && str_ == "小图标-明") || (go_.activeSelf && str_ == "小图标-喊")))
+                return false;
+
+            return true;
+        }
+
+        /// <summary>
+        /// Events without a case, Empty included, map to an empty name, which Prog_CanSetIcon
+        /// always refuses.
+        /// </summary>
+        string Prog_EventIconName(DalroRia.EventIcon e)
+        {
+            string ret = string.Empty;
+            switch (e)
+            {
+                case DalroRia.EventIcon.Dawang:
+                    ret = "小图标-大王";
+                    break;
+                case DalroRia.EventIcon.Xiaowang:
+                    ret = "小图标-小王";
+                    break;
+                case DalroRia.EventIcon.Call:
+                    ret = "小图标-喊";
+                    break;
+                case DalroRia.EventIcon.Liang:
+                    ret = "小图标-亮";
+                    break;
+                case DalroRia.EventIcon.Ming:
+                    ret = "小图标-明";
+                    break;
+                case DalroRia.EventIcon.Jiu:
+                    ret = "小图标-揪";
+                    break;
+                case DalroRia.EventIcon.Liu:
+                    ret = "小图标-溜";
+                    break;
+                case DalroRia.EventIcon.Chuai:
+                    ret = "踹";
+                    break;
+                case DalroRia.EventIcon.FanChuai:
+                    ret = "反踹";
+                    break;
+                default:
+                    break;
+            }
+
+            return ret;
+        }
+
+        public override void Prog_SetAllEventIconHide()
+        {
+            foreach (GameObject go in _chuaiIconVriSuf)
+            {
+                go.SetActive(false);
+                for (int i = 0; i < go.transform.childCount; i++)
+                {
+                    go.transform.GetChild(i).gameObject.SetActive(false);
+                    // The placeholder name "1" is not returned by Prog_EventIconName, so a hidden
+                    // slot never matches a real icon.
+                    go.transform.GetChild(i).GetComponent<UISprite>().spriteName = "1";
+                }
+            }
+        }
+
+        public override void Prog_ChangeEffect(int site)
+        {
+            if (site < 0)
+            {
+                return;
+            }
+            // The single shared change effect is moved onto the chosen head and reset to identity
+            // local transform.
+            GameObject _changeEffectVriSuf = this._changeEffectVriSuf;
+            _changeEffectVriSuf.SetActive(true);
+            _changeEffectVriSuf.transform.parent = _headVriSuf[site].transform;
+            _changeEffectVriSuf.transform.localPosition = Vector3.zero;
+            _changeEffectVriSuf.transform.localScale = Vector3.one;
+            _changeEffectVriSuf.transform.localRotation = Quaternion.Euler(Vector3.zero);
+
+            // "ddz-513" is set by Prog_SetHeroHeroNoAnmation. A head already in that state keeps
+            // its sprite, and the effect only plays on it.
+            if (_headVriSuf[site].GetComponent<UISprite>().spriteName == "ddz-513")
+            {
+                return;
+            }
+            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-512";
+            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
+            // Toggling the object and its Animator off and on restarts the head animation from its
+            // start.
+            _headVriSuf[site].gameObject.SetActive(false);
+            _headVriSuf[site].gameObject.SetActive(true);
+            _headVriSuf[site].GetComponent<Animator>().enabled = false;
+            _headVriSuf[site].GetComponent<Animator>().enabled = true;
+
+            if (PririRexChangeHeroScript.Instance != null)
+            {
+                PririRexChangeHeroScript.Instance.Prog_StartWaitheadScale(site);
+            }
+        }
+
+        public override void Prog_SetHeroHeroNoAnmation(int site)
+        {
+            if (PririRexChangeHeroScript.Instance != null)
+            {
+                PririRexChangeHeroScript.Instance.Prog_StopWaitheadScale();
+            }
+
+            // Stops the pending head scaling first, then sets the final sprite. That sprite makes
+            // later Prog_ChangeEffect calls leave the head alone.
+            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-513";
+            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().alpha = 0.01f;
+            _headVriSuf[site].GetComponent<UISprite>().MakePixelPerfect();
+        }
+
+        public override void Prog_ChuaiDizhuAnmition(HeroInfo hinfo)
+        {
+            try
+            {
+                // Endpoint names pair kicker and target. For n = 1 and t = 3, the start is
+                // "start/chuaiPosi1_3" under seat 1 and the end is "end/chuaiPosi1_3" under seat
+                // 3. A missing pair throws, and the catch drops the whole animation.
+                int n = hinfo.Nsite;
+                int t = hinfo.Targetsite;
+                _chuaiAnmitionVriSuf.SetActive(true);
+                _chuaiAnmitionVriSuf.transform.localScale = new Vector3(0.8f, 0.8f, 1f);
+                TweenPosition to = _chuaiAnmitionVriSuf.GetComponent<TweenPosition>();
+                // tweenFactor is reset before from/to are set, so a reused tween starts again from
+                // the kicker.
+                to.tweenFactor = 0;
+                to.worldSpace = true;
+                _chuaiAnmitionVriSuf.transform.position = chuaiTransVriSuf[n].Find("start/chuaiPosi" + n + "_" + t).position;
+                to.transform.position = chuaiTransVriSuf[n].Find("start/chuaiPosi" + n + "_" + t).position;
+                to.from = chuaiTransVriSuf[n].Find("start/chuaiPosi" + n + "_" + t).position;
+                to.to = chuaiTransVriSuf[t].Find("end/chuaiPosi" + n + "_" + t).position;
+                to.PlayForward();
+                _chuaiAnmitionVriSuf.transform.rotation = chuaiTransVriSuf[t].Find("end/chuaiPosi" + n + "_" + t).rotation;
+                // The finish coroutine runs on Main.instance, because this controller has no
+                // MonoBehaviour of its own.
+                Main.instance.StartCoroutine(Prog_ChuaiFinish(t));
+            }
+            catch
+            {
+            }
+        }
+
+        public override IEnumerator Prog_ChuaiFinish(int target)
+        {
+            // The sound plays at 0.35 s, and the target reacts at 0.5 s, when the kick object is
+            // hidden.
+            yield return new WaitForSeconds(0.35f);
+            PririRexSoundHelper.instance.Prog_PlayEffectSound("01");
+            yield return new WaitForSeconds(0.15f);
+            Prog_PlayHeroInChuai(target);
+            _chuaiAnmitionVriSuf.SetActive(false);
+        }
+
+        public override void Prog_PlayHeroInChuai(int target)
+        {
+            try
+            {
+                _headAnimitationVriSuf[target].GetComponent<Animation>().GetComponent<Animation>().Play("head_chuai");
+                // The target's reaction also passes through Prog_PlayHeroAnmi, so its type rules
+                // (clamping, loop, card visibility) apply here too.
+                Prog_PlayHeroAnmi(new RALREVANDeskInfo(target, AnmiName.bianshen));
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// Restores the seat-to-kick-anchor table to the five transforms found in Prog_InitUI.
+        /// </summary>
+        public override void Prog_InitChuaiPosition()
+        {
+            chuaiTransVriSuf[0] = chuaiPosi0VriSuf;
+            chuaiTransVriSuf[1] = chuaiPosi1VriSuf;
+            chuaiTransVriSuf[2] = chuaiPosi2VriSuf;
+            chuaiTransVriSuf[3] = chuaiPosi3VriSuf;
+            chuaiTransVriSuf[4] = chuaiPosi4VriSuf;
+        }
+
+        private void Prog_SetGpsWarningParnent()
+        {
+            // Without the GPS proxy, no alert is placed.
+            GPS_proxy _p = GameFacade.Instance.RetrieveProxy("GPS_proxy") as GPS_proxy;
+            if (_p != null)
+            {
+                //这里设置指定界面的位置和功能模式
+                string str = "4,1";
+                // Each alert parent is paired with its own configuration string, in the order
+                // bottom-left, top-right, top-left, bottom-right. The own seat gets none.
+                _p.SetParent(_anchorlbVriSuf.Find("GPSAlert").gameObject, str);
+                str = "2,0";
+                _p.SetParent(_anchorrtVriSuf.Find("GPSAlert").gameObject, str);
+                str = "3,1";
+                _p.SetParent(_anchorltVriSuf.Find("GPSAlert").gameObject, str);
+                str = "1,0";
+                _p.SetParent(_anchorrbVriSuf.Find("GPSAlert").gameObject, str);
+
+                // The check runs only after all four parents are set.
+                _p.Check_Gps_config();
+            }
+        }
+    }
+
+
+}

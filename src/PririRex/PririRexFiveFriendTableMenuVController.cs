@@ -1,0 +1,346 @@
+using System;
+using UnityEngine;
+using ElteNo.CBase;
+using BririBex;
+using TordaTia;
+using DalroRia;
+using LitJson;
+
+namespace PririRex
+{
+    public class PririRexFiveFriendTableMenuVController : PririRexFiveMenuVController
+    {
+        public PririRexFiveFriendTableMenuVController(BririBex.SSWYUIAsset asset) : base(asset)
+        {
+
+        }
+
+
+        //倒计时弹窗
+        private GameObject _timerBankerVriSuf;
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+        }
+
+        private int tbankcurrsecond = 0;
+        private int tbankpersecone = 0;
+        /// <summary>
+        /// 初始化界面
+        /// </summary>
+        public override void Prog_InitUI()
+        {
+            base.Prog_InitUI();
+
+            _friendtablebuttonsVriSuf = commonVriSuf.transform.Find("friendtablebuttons").gameObject;
+            _btnftbleBackLobbyVriSuf = _friendtablebuttonsVriSuf.transform.Find("btnback").gameObject;
+            _btnfTablereadyVriSuf = _friendtablebuttonsVriSuf.transform.Find("btnready").gameObject;
+            _btnfTableCancerReadyVriSuf = _friendtablebuttonsVriSuf.transform.Find("btncancerready").gameObject;
+            _btnfTableCancerRoomVriSuf = _friendtablebuttonsVriSuf.transform.Find("btncancerroom").gameObject;
+            _btnLeaveRoomVriSuf = _friendtablebuttonsVriSuf.transform.Find("btnLeaveRoom").gameObject;
+            _btnInvite = _friendtablebuttonsVriSuf.transform.Find("btnInvite").gameObject;
+
+            _friendtablebuttonsVriSuf.SetActive(false);
+            _btnftbleBackLobbyVriSuf.SetActive(false);
+            _btnfTablereadyVriSuf.SetActive(false);
+            _btnfTableCancerReadyVriSuf.SetActive(false);
+            _btnfTableCancerRoomVriSuf.SetActive(false);
+
+            // The container is switched back on after its children are hidden, so only the buttons
+            // set below become visible.
+            _friendtablebuttonsVriSuf.SetActive(true);
+            _btnInvite.SetActive(false);
+
+
+            // The owner sees cancel-room and a non-owner sees back-to-lobby; the two are never
+            // both shown by these lines.
+            _btnfTableCancerRoomVriSuf.SetActive(FriendTable.MyIsRoomOwner());
+            _btnLeaveRoomVriSuf.SetActive(this.CanShowLeaveRoomButton);
+            _btnftbleBackLobbyVriSuf.SetActive(!FriendTable.MyIsRoomOwner());
+            _btnfTablereadyVriSuf.SetActive(false);
+
+
+            EffectButtonEvent.Get(_btnfTableCancerReadyVriSuf).SetTarget(_btnfTableCancerReadyVriSuf, _btnfTableCancerReadyVriSuf);
+
+            EffectButtonEvent.Get(_btnfTableCancerReadyVriSuf).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
+
+
+            EffectButtonEvent.Get(_btnfTableCancerRoomVriSuf).SetTarget(_btnfTableCancerRoomVriSuf, _btnfTableCancerRoomVriSuf);
+
+            EffectButtonEvent.Get(_btnfTableCancerRoomVriSuf).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
+
+            EffectButtonEvent.Get(_btnLeaveRoomVriSuf).SetTarget(_btnLeaveRoomVriSuf, _btnLeaveRoomVriSuf);
+
+            EffectButtonEvent.Get(_btnLeaveRoomVriSuf).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
+
+
+            EffectButtonEvent.Get(_btnftbleBackLobbyVriSuf).SetTarget(_btnftbleBackLobbyVriSuf, _btnftbleBackLobbyVriSuf);
+
+            EffectButtonEvent.Get(_btnftbleBackLobbyVriSuf).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
+
+
+            EffectButtonEvent.Get(_btnfTablereadyVriSuf).SetTarget(_btnfTablereadyVriSuf, _btnfTablereadyVriSuf);
+
+            EffectButtonEvent.Get(_btnfTablereadyVriSuf).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
+
+            EffectButtonEvent.SetButtonCallBack(_btnInvite, false, this.Prog_OnPressfTableButtons, true);
+
+            //MIC
+            _btnMicVriSuf = _anchorlbVriSuf.Find("btnmic").gameObject;
+            _btnMicPcVriSuf = _anchorlbVriSuf.Find("btnmicPc").gameObject;
+
+            _btnMicTransVriSuf = _btnMicVriSuf;
+
+
+            _timerBankerVriSuf = commonVriSuf.transform.Find("Progress Bar1").gameObject;
+
+            // Overwrites the value set just above, so the mic position always follows btnmicPc.
+            _btnMicTransVriSuf = this._btnMicPcVriSuf;
+
+
+            _btnFtableLuckBoxVriSuf = baseParentVriSuf.transform.Find("anchorrt/btnluckbox").gameObject;
+
+            // Removing before adding keeps a single subscription even if this method runs more
+            // than once.
+            Main.updateEvent -= Prog_TimebankRefreshTime;
+            Main.updateEvent += Prog_TimebankRefreshTime;
+
+            //表情
+            btnEmoji = baseParentVriSuf.transform.Find("anchorlb/btnEmoji").gameObject;
+            btnEmoji.gameObject.SetActive(false);
+            EffectButtonEvent.SetButtonCallBack(btnEmoji.gameObject, false, Prog_OnPressfTableButtons, true);
+            
+        }
+
+        /// <summary>
+        /// 初始化魔法表情的父节点
+        /// </summary>
+        public override void SetEffectEmojiParentArray()
+        {
+            // One parent per seat in anchor order center, rb, rt, lt, lb; seat indices 0 to 4
+            // select from this array.
+            this.effectEmoji = new Transform[5];
+            this.effectEmoji[0] = this._anchorcenterVriSuf.Find("Emoji");
+            this.effectEmoji[1] = this._anchorrbVriSuf.Find("Emoji");
+            this.effectEmoji[2] = this._anchorrtVriSuf.Find("Emoji");
+            this.effectEmoji[3] = this._anchorltVriSuf.Find("Emoji");
+            this.effectEmoji[4] = this._anchorlbVriSuf.Find("Emoji");
+        }
+
+        void Prog_PressCall(GameObject go)
+        {
+            if (go.name == "btnstartgame")
+            {
+                this.Prog_SetfTableMenuButtonsActive(false);
+            }
+        }
+
+        //根据位置移动MIC位置
+        public override void Prog_InitMIcPosition()
+        {
+            base.setMicPosVriSuf(_btnMicTransVriSuf.transform);
+        }
+
+        //更新宝箱位置
+        public override void Prog_InitFtableLuckBoxPosition()
+        {
+            base.setLuckBoxPosVriSuf(_btnFtableLuckBoxVriSuf.transform);
+        }
+
+        void Prog_OnPressfTableButtons(GameObject go)
+        {
+            onPressfTableButtonsVriSuf(go);
+        }
+
+        public override void Prog_ShowWaiting(string msg)
+        {
+           
+            RALREVANGamePController gameproxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
+            // Closes the waiting view and clears the proxy's waiting flag without using msg.
+            this._waittingVriSuf.SetActive(false);
+            gameproxy.waitingState = false;
+        }
+
+        public override void Prog_UpdateReadyButton(bool isReady)
+        {
+            base.Prog_UpdateReadyButton(isReady);
+            // The ready button shows only while not ready; the invite button is hidden when the
+            // friend game state is 0.
+            this._btnfTablereadyVriSuf.SetActive(!isReady);
+            if (FriendTable.GetFriendGameState() == 0)
+            {
+                _btnInvite.SetActive(false);
+            }
+        }
+
+        public override void Prog_SetfTableMenuButtonsActive(bool flag)
+        {
+            base.Prog_SetfTableMenuButtonsActive(flag);
+            this._friendtablebuttonsVriSuf.SetActive(flag);
+
+            // Seat-dependent buttons are re-evaluated only when showing the menu while the friend
+            // game state is 0, since ownership or leave rules may have changed.
+            if (flag && FriendTable.GetFriendGameState() == 0)
+            {
+                _btnfTableCancerRoomVriSuf.SetActive(FriendTable.MyIsRoomOwner());
+                _btnLeaveRoomVriSuf.SetActive(this.CanShowLeaveRoomButton);
+                _btnftbleBackLobbyVriSuf.SetActive(!FriendTable.MyIsRoomOwner());
+            }
+        }
+
+        /// <summary>
+        /// 倒计时
+        /// </summary>
+        /// <param name="tinfo"></param>
+        public override void Prog_StartTimerBank(TimeInfo tinfo)
+        {
+            if (tinfo.Nsite > 4 || tinfo.Nsite < 0)
+            {
+                this._timerBankerVriSuf.SetActive(false);
+                return;
+            }
+            // Seats 0 to 4 index timeParentVriSuf, so any other seat hides the countdown and
+            // returns before that array is indexed.
+            this._timerBankerVriSuf.transform.parent = timeParentVriSuf[tinfo.Nsite];
+            this._timerBankerVriSuf.transform.localPosition = Vector3.zero;
+            this._timerBankerVriSuf.transform.localScale = Vector3.one;
+
+            // The disconnection bubble for this seat is hidden every time a countdown starts,
+            // before the active flag is checked.
+            GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip", tinfo.Nsite);
+            if (!tinfo.Isactive)
+            {
+                if (_timerBankerVriSuf.activeSelf)
+                {
+                    _timerBankerVriSuf.SetActive(false);
+                }
+            }
+            else
+            {
+                this._timerBankerVriSuf.SetActive(true);
+            }
+
+            // Remaining time and total both start at DutTime; the total is only used to test for a
+            // zero or negative length.
+            this.dproxyVriSuf.ExpTimeBankVriSuf = tinfo.DutTime;
+            this.dproxyVriSuf.ExpTimeBankTotalTimeVriSuf = tinfo.DutTime;
+            this.tbankcurrsecond = 0;
+        }
+
+
+
+        /// <summary>
+        /// 倒计时计时
+        /// </summary>
+        public void Prog_TimebankRefreshTime()
+        {
+            // Any exception thrown during a frame's refresh is swallowed, so one bad frame does
+            // not stop the update loop.
+            try
+            {
+                // Counts down every frame even while the countdown is hidden, so the value keeps
+                // falling below zero until the next start resets it.
+                this.dproxyVriSuf.ExpTimeBankVriSuf -= Time.deltaTime;
+                // Rounds to the nearest whole second, e.g. 3.4 remaining shows 3 and 3.6 shows 4.
+                this.tbankcurrsecond = (int)(this.dproxyVriSuf.ExpTimeBankVriSuf + 0.5);
+
+                if (_timerBankerVriSuf.gameObject.activeSelf)
+                {
+                    // Shows 0 once the rounded remaining time reaches zero or no total was set, so
+                    // the label never shows a negative count.
+                    if (tbankcurrsecond <= 0 || this.dproxyVriSuf.ExpTimeBankTotalTimeVriSuf <= 0)
+                    {
+                        this._timerBankerVriSuf.transform.Find("bg1/Label").GetComponent<UILabel>().text = 0.ToString();
+                    }
+                    else
+                    {
+                        this._timerBankerVriSuf.transform.Find("bg1/Label").GetComponent<UILabel>().text = tbankcurrsecond + "";
+                    }
+                }
+
+                if (tbankcurrsecond != this.tbankpersecone)
+                    this.tbankpersecone = tbankcurrsecond;
+            }
+            catch
+            {
+            }
+        }
+
+        public override void Prog_StopTimeBankClock()
+        {
+            // Unsubscribes from the per-frame update; after this the countdown label stops
+            // changing until the next Prog_InitUI subscribes again.
+            Main.updateEvent -= Prog_TimebankRefreshTime;
+        }
+
+
+        /// <summary>
+        /// 按网络质量显示
+        /// </summary>
+        /// <param name="va"></param>
+        protected override void Prog_ShowNetWorkDelay(int va)
+        {
+            // Only -5 while a seat is talking and the game is playing raises the tip; seat 0 never
+            // passes the greater-than-zero test, so the seat 0 branch below is never reached from
+            // here.
+            if (va == -5 && dproxyVriSuf.NWhichtalkVriSuf > 0 && this.dproxyVriSuf.IsOnPlayingVriSuf)
+            {
+                this._timerVriSuf.SetActive(false);
+
+                TipDirection direction = TipDirection.LeftBottom;
+                BubbleType type = BubbleType.Type2;
+                if (dproxyVriSuf.NWhichtalkVriSuf == 0)
+                {
+                    direction = TipDirection.LeftBottom;
+                }
+                else if (dproxyVriSuf.NWhichtalkVriSuf == 1)
+                {
+                    direction = TipDirection.RightBottom;
+                    type = BubbleType.Type2;
+                }
+                else if (dproxyVriSuf.NWhichtalkVriSuf == 2)
+                {
+                    direction = TipDirection.RightTop;
+                    type = BubbleType.Type2;
+                }
+                else if (dproxyVriSuf.NWhichtalkVriSuf == 3)
+                {
+                    direction = TipDirection.LeftTop;
+                    type = BubbleType.Type2;
+                }
+                else if (dproxyVriSuf.NWhichtalkVriSuf == 4)
+                {
+                    direction = TipDirection.LeftBottom;
+                    type = BubbleType.Type2;
+                }
+
+
+                // If the countdown bar is already active under this seat's timer parent, no
+                // disconnection bubble is shown over it.
+                if (this.timeParentVriSuf[dproxyVriSuf.NWhichtalkVriSuf].childCount > 0 && this.timeParentVriSuf[dproxyVriSuf.NWhichtalkVriSuf].Find("Progress Bar1") != null && this.timeParentVriSuf[dproxyVriSuf.NWhichtalkVriSuf].Find("Progress Bar1").gameObject.activeSelf)
+                {
+                    return;
+                }
+
+                // The bubble is anchored to that seat's talk object and is given 2000 as its last
+                // argument.
+                GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(dproxyVriSuf.NWhichtalkVriSuf, direction, this._talkVriSuf[dproxyVriSuf.NWhichtalkVriSuf].transform, string.Empty, type, 2000));
+            }
+        }
+
+        public override void Prog_UpdateDifen(string score)
+        {
+        }
+
+        //设置表情按钮的显示
+        public override void SetEmojiBtn()
+        {
+            // The emoji button is changed only once a view exists.
+            if (_view != null)
+            {
+                this.btnEmoji.gameObject.SetActive(TordaTia.RALREVANGamePController.CanUseEmoji());
+            }
+        }
+    }
+}

@@ -1,0 +1,59 @@
+namespace PririRex{
+    using UnityEngine;
+    using ElteNo.Configuration;
+    using ElteNo.CBase;  
+    using System;
+    using BririBex;
+    /// <summary>
+    /// View controller for the five-player friend-room table; view and UI setup defer entirely to
+    /// the base class.
+    /// </summary>
+    public class PririRexFiveFriendTableVController : PririRexFriendTableBaseVController
+    {
+        
+        public PririRexFiveFriendTableVController(SSWYUIAsset asset) : base(asset) {}
+        
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+        }
+        protected override void Prog_InitUI()
+        {
+            base.Prog_InitUI();
+        }
+
+        /// <summary>
+        /// Forwards the pressed button's GameObject name; nothing happens when no handler is
+        /// subscribed.
+        /// </summary>
+        void Prog_OnPressfTableButtons(GameObject go)
+        {
+            if(onPressfTableButtonsVriSuf!=null)
+            {
+                onPressfTableButtonsVriSuf(go.name);  
+            }//end if
+        }
+        
+
+        #region common
+        public override void Prog_ShowfTableEndSettleMent(){
+            base.Prog_ShowfTableEndSettleMent();
+        }
+        /// <summary>
+        /// Destroys every item view at once and empties the list so later calls find nothing stale;
+        /// an empty or null list is skipped.
+        /// </summary>
+        public override void Prog_ClearItemView(){
+            if(itemViewVriSuf!=null && itemViewVriSuf.Count>0){
+                foreach(GameObject item in itemViewVriSuf){
+                    UnityEngine.Object.DestroyImmediate(item);
+                }
+                itemViewVriSuf.Clear();
+            }
+        }
+        public override void Prog_ClosefTableEndSettleMent(){
+            totalSetmentVriSuf.gameObject.SetActive(false);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,230 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using ElteNo.JzdFive;
+using DalroRia;
+using BririBex;
+using UnityEngine;
+
+namespace PririRex
+{
+    /// <summary>
+    /// Hand view for the five-player table: deals the local hand with a staggered reveal, counts up
+    /// the other seats' card totals, and raises hinted cards.
+    /// </summary>
+    public class PririRexFiveHandPokerVController : PririRexHandPokerBaseVController
+    {
+        public PririRexFiveHandPokerVController(SSWYUIAsset asset) : base(asset)
+		{
+		}
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+        }
+
+        protected override void Prog_InitUI()
+        {
+            base.baseParentVriSuf = this.fivePeopleVriSuf;
+            this._parentPhoneVriSuf = this.baseParentVriSuf.transform.Find("anchorbtm");
+            this._parentPcVriSuf = this.baseParentVriSuf.transform.Find("anchorbtmpc");
+            this._parentPhoneVriSuf.gameObject.SetActive(false);
+            this._parentPcVriSuf.gameObject.SetActive(false);
+            // Unsubscribing first keeps a repeated init from adding a second handler, which would
+            // send the selected cards twice per right click.
+            Main.updateEvent -= this.Prog_HandPokerViewUpdate;
+            Main.updateEvent += this.Prog_HandPokerViewUpdate;
+            this._parentObjVriSuf = this._parentPhoneVriSuf;
+            this._parentPhoneVriSuf.gameObject.SetActive(true);
+            this._pokernomalVriSuf = this.commonVriSuf.Find("poker/cardnomal").gameObject;
+            this._pokerparVriSuf = this._parentObjVriSuf.Find("mypoker").gameObject;
+            this._pokerboxVriSuf = this._parentObjVriSuf.Find("pokerbg").gameObject;
+            this._pokerboxVriSuf.SetActive(false);
+            this.baseParentVriSuf.gameObject.SetActive(true);
+        }
+
+        public override void Prog_HandPokerViewUpdate()
+        {
+			bool mouseButtonDown = Input.GetMouseButtonDown(1);
+			// Right mouse button sends the selected cards only while the talk value is 0; any
+			// other value ignores the click.
+			if (mouseButtonDown && this.ddzproxyVriSuf.NWhichtalkVriSuf == 0)
+			{
+				GameFacade.Instance.SendNotification("JzdMenuMediatorSendPokers");
+			}
+        }
+
+        public override void Prog_SendPokerForSelf(string[] poker)
+        {
+            // poker[0] is the dealt order and poker[1] the sorted hand; poker[2] to poker[5] are
+            // the four other seats' card counts.
+            string[] data = poker[0].Split(',');
+            string[] data2 = poker[1].Split(',');
+            data2 = base.Prog_arrSort(data2);
+            base.Prog_ClearMyHandPoker();
+            this.Prog_StartSendCard(data, data2);
+            // i runs 1 to 4, so seat index i - 1 is 0 to 3 and reads poker[i + 1], that is
+            // poker[2] to poker[5].
+            for (int i = 1; i < 5; i++)
+            {
+                Main.instance.StartCoroutine(this.Prog_PlayPokerNumBer(i - 1, Convert.ToInt32(poker[i + 1])));
+            }
+        }
+
+        /// <summary>
+        /// Counts the seat display up from 0 to num inclusive, one step per 0.03 s; num 10 takes 11
+        /// steps, about 0.33 s.
+        /// </summary>
+        private IEnumerator Prog_PlayPokerNumBer(int site, int num)
+        {
+            for (int i = 0; i <= num; i++)
+            {
+                this.refreshJzdFivePokerNumVriSuf(site, i);
+                yield return new WaitForSeconds(0.03f);
+            }
+            yield break;
+        }
+
+        private void Prog_StartSendCard(string[] data0, string[] data1)
+        {
+            RALREVANPokerManager instance = RALREVANPokerManager.instance;
+            try
+            {
+                // Cards whose id is not in the new deal are destroyed; i-- revisits the slot that
+                // RemoveAt shifted down.
+                for (int i = 0; i < instance.lMyPokerVriSuf.Count; i++)
+                {
+                    string imagName = instance.lMyPokerVriSuf[i].name;
+                    int pokerNum = int.Parse(imagName);
+                    int pokerPos = instance.Prog_GetCardPosi(data0, pokerNum);
+                    if( pokerPos < 0)
+                    {
+                        UnityEngine.Object.Destroy(instance.lMyPokerVriSuf[i]);
+                        instance.lMyPokerVriSuf.RemoveAt(i);
+                        i--;
+                    }
+                }
+                for (int i = 0; i < data0.Length; i++)
+                {
+                    int num = int.Parse(data0[i]);
+                    // Only ids 1 to 54 are built; other values, such as 0, are passed over.
+                    if (num > 0 && num < 55)
+                    {
+                        int isCreate = 0;
+                        for(int j=0;j< instance.lMyPokerVriSuf.Count; j++)
+                        {
+                            int imagePos = int.Parse(instance.lMyPokerVriSuf[j].name);
+                            if(imagePos == num)
+                            {
+                                isCreate = 1;
+                                break;
+                            }
+                        }
+                        if(isCreate == 0)
+                        {
+                            // Inserting at i keeps list order in line with data0 for new cards;
+                            // existing cards keep their current index.
+                            instance.lMyPokerVriSuf.Insert(i, instance.Prog_CreatePokerById(num, this._pokerparVriSuf.transform, this._pokernomalVriSuf));
+                        }
+                        instance.lMyPokerVriSuf[i].gameObject.SetActive(false);
+                    }
+                }
+            }
+            catch
+            {
+            }
+			Main.instance.StartCoroutine(this.Prog_PlayPokerSelf(data0, data1));
+		}
+
+		public override IEnumerator Prog_PlayPokerSelf(string[] data0, string[] data1)
+		{
+			RALREVANPokerManager instance = RALREVANPokerManager.instance;
+			// These flags mark a deal in progress until the end of the coroutine sets them back.
+			instance.isSendOverVriSuf = false;
+			instance.isSendPokerVriSuf = true;
+			float diswidth = instance.Prog_UpdateCellwidthByPokercount(data0.Length);
+			for (int i = 0; i < instance.lMyPokerVriSuf.Count; i++)
+			{
+				try
+				{
+					GameObject gameObject = instance.lMyPokerVriSuf[i];
+					// Centres the row on 0: with 10 cards and width 40, card 0 sits at -180 and
+					// card 9 at 180.
+					gameObject.transform.localPosition = new Vector3((float)i * diswidth - diswidth * (float)data0.Length / 2f + diswidth / 2f, 0f, 0f);
+					// Odd depths 1, 3, 5 leave a gap between cards so later cards draw on top.
+					instance.Prog_SetPokerDepth(gameObject, i * 2 + 1);
+					instance.Prog_SetPokerColor(gameObject, false);
+					// Clearing the handlers before adding them stops repeated deals from stacking
+					// duplicate callbacks on reused cards.
+					UIEventListener.Get(gameObject).onDragOver = null;
+					UIEventListener.Get(gameObject).onPress = null;
+					UIEventListener.Get(gameObject).onDragOut = null;
+					UIEventListener.Get(gameObject).onDrag = null;
+					UIEventListener.Get(gameObject).onPress += this.Prog_Onpress;
+					UIEventListener.Get(gameObject).onDragOver += this.Prog_OnDragoverPoker;
+					UIEventListener.Get(gameObject).onDragOut += this.Prog_OnDragOutPoker;
+					UIEventListener.Get(gameObject).onDrag += this.Prog_OnDragPoker;
+					gameObject.SetActive(true);
+				}
+				catch
+				{
+				}
+				yield return new WaitForSeconds(0.03f);
+			}
+			yield return new WaitForSeconds(0.03f);
+			try
+			{
+				this.Prog_ReFreshMypoker(data1);
+			}
+			catch
+			{
+			}
+			instance.isSendOverVriSuf = true;
+			instance.isSendPokerVriSuf = false;
+			yield break;
+		}
+
+        public override void Prog_SetPokerBox(bool active)
+        {
+            this._pokerboxVriSuf.SetActive(active);
+        }
+
+        public override void Prog_SetPokerUpByTips(string id)
+        {
+            RALREVANPokerManager instance = RALREVANPokerManager.instance;
+            int tipId = int.Parse(id);
+            string backString = string.Empty;
+            string seltArr = instance.Prog_GetSeltPokers();
+            backString = TableWin.GetNotifyCards(tipId, seltArr);
+            if (!string.IsNullOrEmpty(backString))
+            {
+                // All cards are lowered first so only the current hint stays raised.
+                this.Prog_ResetAllPokerPositionForSelf();
+                string[] resvalue = backString.Split(',');
+                if(instance.lMyPokerVriSuf != null && instance.lMyPokerVriSuf.Count > 0)
+                {
+
+                    for (int i = 0; i < resvalue.Length; i++)
+                    {
+                        string num1 = resvalue[i];
+                        for (int j = 0; j < instance.lMyPokerVriSuf.Count; j++)
+                        {
+                            string othName = instance.lMyPokerVriSuf[j].name;
+                            GameObject objM = instance.lMyPokerVriSuf[j];
+                            if (num1 == othName)
+                            {
+                                // Raising to y 25 marks a hinted card; x and z are kept.
+                                objM.transform.localPosition = new Vector3(objM.transform.localPosition.x, 25f, objM.transform.localPosition.z);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        public override void Prog_RefreshMyPoker()
+        {
+            base.Prog_RefreshMyPoker();
+        }
+    }
+}

@@ -1,0 +1,860 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using DalroRia;
+using BririBex;
+
+namespace PririRex
+{
+    /// <summary>
+    /// Table view for the five-seat layout. Every per-seat array below is indexed by seat 0 to 4,
+    /// in the order center, rb, rt, lt, lb, which matches the anchors in Prog_InitUI.
+    /// </summary>
+    public class PririRexFivePokerVController : PririRexPokerBaseVController
+    {
+        private Transform[] sendVriSuf = new Transform[5];
+        private Transform[] mingpaiVriSuf = new Transform[5];
+        private GameObject mingpaiItemVriSuf;
+
+
+        //选择好友牌
+        private GameObject seltFriendCardVriSuf;
+        private GameObject _timerVriSuf;
+        private string[] cardDataVriSuf = new string[8];
+        //好友牌
+        private Transform[] friendCardVriSuf = new Transform[5];
+        private Transform friendCardInTopVriSuf;
+
+        protected int currsecond;
+        protected int persecone;
+        private float curTime;
+
+        public PririRexFivePokerVController(SSWYUIAsset asset)
+            : base(asset)
+        {
+            // The base class arrays for bomb and rocket anchors and card grids are sized here for
+            // five seats before Prog_InitUI fills them by seat index.
+            _zhadanparVriSuf = new GameObject[5];
+            _roketParVriSuf = new GameObject[5];
+            pokergirdVriSuf = new Transform[5];
+        }
+
+        #region 界面初始化
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+            // baseParentVriSuf has to point at the five-player root before it is activated,
+            // because Prog_InitUI looks up every anchor and child under it.
+            baseParentVriSuf = fivePeopleVriSuf;
+            baseParentVriSuf.gameObject.SetActive(true);
+        }
+
+        protected override void Prog_InitUI()
+        {
+            baseParentVriSuf = fivePeopleVriSuf;
+            _anchorCenterVriSuf = baseParentVriSuf.transform.Find("anchorcenter");
+            _anchorrbVriSuf = baseParentVriSuf.transform.Find("anchorrb");
+            _anchorrtVriSuf = baseParentVriSuf.transform.Find("anchorrt");
+            _anchorltVriSuf = baseParentVriSuf.transform.Find("anchorlt");
+            _anchorlbVriSuf = baseParentVriSuf.transform.Find("anchorlb");
+
+            _zhadanparVriSuf[0] = _anchorCenterVriSuf.Find("zhadanAnmition").gameObject;
+            _zhadanparVriSuf[1] = _anchorrbVriSuf.Find("zhadanAnmition").gameObject;
+            _zhadanparVriSuf[2] = _anchorrtVriSuf.Find("zhadanAnmition").gameObject;
+            _zhadanparVriSuf[3] = _anchorltVriSuf.Find("zhadanAnmition").gameObject;
+            _zhadanparVriSuf[4] = _anchorlbVriSuf.Find("zhadanAnmition").gameObject;
+
+            _zhadanVriSuf = commonVriSuf.Find("zhadan").gameObject;
+            _zhadanVriSuf.SetActive(false);
+
+
+            _roketParVriSuf[0] = _anchorCenterVriSuf.Find("huojianAnmition").gameObject;
+            _roketParVriSuf[1] = _anchorrbVriSuf.Find("huojianAnmition").gameObject;
+            _roketParVriSuf[2] = _anchorrtVriSuf.Find("huojianAnmition").gameObject;
+            _roketParVriSuf[3] = _anchorltVriSuf.Find("huojianAnmition").gameObject;
+            _roketParVriSuf[4] = _anchorlbVriSuf.Find("huojianAnmition").gameObject;
+
+            _roketVriSuf = commonVriSuf.Find("huojian").gameObject;
+            _feijiVriSuf = commonVriSuf.Find("feiji").gameObject;
+
+
+            _pokernomalVriSuf = commonVriSuf.Find("poker/cardnomal").gameObject;
+            _pokernomalVriSuf.SetActive(false);
+            pokergirdVriSuf[0] = _anchorCenterVriSuf.Find("card/gird");
+            pokergirdVriSuf[1] = _anchorrbVriSuf.Find("card/gird");
+            pokergirdVriSuf[2] = _anchorrtVriSuf.Find("card/gird");
+            pokergirdVriSuf[3] = _anchorltVriSuf.Find("card/gird");
+            pokergirdVriSuf[4] = _anchorlbVriSuf.Find("card/gird");
+            sendVriSuf[0] = _anchorCenterVriSuf.Find("send");
+            sendVriSuf[1] = _anchorrbVriSuf.Find("send");
+            sendVriSuf[2] = _anchorrtVriSuf.Find("send");
+            sendVriSuf[3] = _anchorltVriSuf.Find("send");
+            sendVriSuf[4] = _anchorlbVriSuf.Find("send");
+
+            mingpaiVriSuf[0] = _anchorCenterVriSuf.Find("card_mingPai");
+            mingpaiVriSuf[1] = _anchorrbVriSuf.Find("card_mingPai");
+            mingpaiVriSuf[2] = _anchorrtVriSuf.Find("card_mingPai");
+            mingpaiVriSuf[3] = _anchorltVriSuf.Find("card_mingPai");
+            mingpaiVriSuf[4] = _anchorlbVriSuf.Find("card_mingPai");
+
+            mingpaiItemVriSuf = commonVriSuf.transform.Find("poker/cardsmingpai").gameObject;
+
+            seltFriendCardVriSuf = baseParentVriSuf.transform.Find("chooseFriendCard").gameObject;
+
+            _timerVriSuf = seltFriendCardVriSuf.transform.Find("time").gameObject;
+
+            friendCardVriSuf[0] = _anchorCenterVriSuf.Find("friendcard");
+            friendCardVriSuf[1] = _anchorrbVriSuf.Find("friendcard");
+            friendCardVriSuf[2] = _anchorrtVriSuf.Find("friendcard");
+            friendCardVriSuf[3] = _anchorltVriSuf.Find("friendcard");
+            friendCardVriSuf[4] = _anchorlbVriSuf.Find("friendcard");
+
+            _pokernomalFiveVriSuf = commonVriSuf.Find("poker/cardnomalfive").gameObject;
+            _pokernomalFiveVriSuf.SetActive(false);
+
+            // The top friend-card slot starts hidden, and so does its parent.
+            // Prog_ShowSeltFriendCardInTop shows and hides both together.
+            friendCardInTopVriSuf = baseParentVriSuf.Find("top/friendcard/cardnomalfive");
+            friendCardInTopVriSuf.gameObject.SetActive(false);
+            friendCardInTopVriSuf.transform.parent.gameObject.SetActive(false);
+        }
+
+        #endregion
+
+
+        #region 选好友牌
+
+        /**
+     * 展示可供选择的牌
+     */
+        public override void Prog_ShowSeltFriendCardUI(string[] data)
+        {
+            // The countdown starts from the proxy's remaining time. From here on, Prog_RefreshTime
+            // lowers it every frame.
+            this.curTime = this.ddzproxyVriSuf.ExpTimeVriSuf;
+            this.seltFriendCardVriSuf.SetActive(true);
+            this.cardDataVriSuf = data;
+            // The handler is removed before it is added, so reopening the panel never leaves two
+            // handlers that would count down twice per frame.
+            Main.updateEvent -= this.Prog_RefreshTime;
+            Main.updateEvent += this.Prog_RefreshTime;
+
+            RALREVANPokerManager spm = RALREVANPokerManager.instance;
+
+            // Each id fills the child of cardList at the same index, so cardList needs at least as
+            // many children as data has entries.
+            for (int i = 0; i < data.Length; i++)
+            {
+                GameObject card = this.seltFriendCardVriSuf.transform.Find("cardList").GetChild(i).gameObject;
+                // The card object is renamed to its id. Prog_OnClickCard and Prog_PlaySeltCard use
+                // the name to identify the clicked card.
+                card.name = data[i];
+                card.GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(spm.Prog_GetPrefixTextureName() + "牌白底");
+                card.transform.Find("type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(spm.Prog_GetPokerType(Convert.ToInt32(data[i])));
+                card.transform.Find("num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(spm.Prog_GetPokerPoint(Convert.ToInt32(data[i])));
+                card.transform.Find("effect/selected").gameObject.SetActive(false);
+                card.transform.Find("effect/unselected").gameObject.SetActive(false);
+                spm.Prog_SetPokerPointColor(card, Convert.ToInt32(data[i]));
+                // The click handler is removed before it is added, so a card reused across rounds
+                // fires only once per click.
+                UIEventListener.Get(card).onClick -= this.Prog_OnClickCard;
+                UIEventListener.Get(card).onClick += this.Prog_OnClickCard;
+
+                // Sampling both clips at time 0 puts the card back in its starting pose before any
+                // selection animation plays.
+                Main.instance.AnimationSample(card.GetComponent<Animation>(), "chooseFirendCard_selected", 0);
+                Main.instance.AnimationSample(card.GetComponent<Animation>(), "chooseFirendCard_unselected", 0);
+            }
+        }
+
+        /**
+     * 点击选择可供选择的牌
+     */
+        private void Prog_OnClickCard(GameObject go)
+        {
+            // The countdown stops as soon as a card is picked, so the timeout callback cannot fire
+            // after a choice.
+            Main.updateEvent -= this.Prog_RefreshTime;
+            this.onSeltCardIdVriSuf(go.name);
+        }
+
+        /**
+     * 播放选择的动画
+     */
+        public override void Prog_PlaySeltCard(string id)
+        {
+            // This walks the same cardList children that Prog_ShowSeltFriendCardUI filled. One
+            // card plays the selected clip and every other card plays the unselected clip.
+            for (int i = 0; i < this.cardDataVriSuf.Length; i++)
+            {
+                GameObject card = this.seltFriendCardVriSuf.transform.Find("cardList").GetChild(i).gameObject;
+                if (card.name == id)
+                {
+                    Main.instance.AnimationSample(card.GetComponent<Animation>(), "chooseFirendCard_selected", 0);
+                    card.GetComponent<Animation>().Play("chooseFirendCard_selected");
+                }
+                else
+                {
+                    Main.instance.AnimationSample(card.GetComponent<Animation>(), "chooseFirendCard_unselected", 0);
+                    card.GetComponent<Animation>().Play("chooseFirendCard_unselected");
+                }
+            }
+        }
+
+        /**
+     * 关闭可供选择的牌界面
+     */
+        public override void Prog_CloseSletCardUI()
+        {
+            // This does nothing once the view is gone, because the panel reference would no longer
+            // be usable.
+            if (this._view != null)
+            {
+                this.seltFriendCardVriSuf.SetActive(false);
+            }
+        }
+
+        #endregion
+
+
+        #region process
+
+        /// <summary>
+        /// Per-frame countdown for the friend-card choice. It shows the rounded seconds left and
+        /// reports a timeout once they reach zero.
+        /// </summary>
+        protected void Prog_RefreshTime()
+        {
+            try
+            {
+                this.curTime -= Time.deltaTime;
+                // Adding 0.5 before the cast rounds to the nearest second. For example, 2.6
+                // becomes 3 and 2.4 becomes 2. The cast truncates toward zero, so values down to
+                // -0.5 still give 0.
+                this.currsecond = (int)(this.curTime + 0.5);
+                if (this.currsecond != this.persecone)
+                {
+                    this.persecone = this.currsecond;
+                }
+                // Negative values never reach the label. It shows "0" instead.
+                if (this.currsecond >= 0)
+                {
+                    this._timerVriSuf.transform.Find("Label").GetComponent<UILabel>().text = this.currsecond.ToString();
+                }
+                else
+                {
+                    this._timerVriSuf.transform.Find("Label").GetComponent<UILabel>().text = "0";
+                }
+                // At zero the choice is reported as "0" and the handler unsubscribes itself, so
+                // the timeout is sent only once.
+                if (this.currsecond <= 0)
+                {
+                    this.seltTimeOverVriSuf(0.ToString());
+                    Main.updateEvent -= this.Prog_RefreshTime;
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// The grid is made fully visible before the played cards are built into it.
+        /// </summary>
+        public override void Prog_ShowCard(PokerInfo pinfo)
+        {
+            Transform par = this.pokergirdVriSuf[pinfo.Nsite];
+            par.GetComponent<UIWidget>().alpha = 1;
+            this.Prog_ShowSendCard(par, pinfo.Nsite, pinfo.Data, pinfo.Hvalue);
+        }
+
+        /// <summary>
+        /// Rebuilds one seat's played cards from data of the form "id,id,...;rest". Only the part
+        /// before the first ';' is read.
+        /// </summary>
+        public override void Prog_ShowSendCard(Transform par, int nsite, string data, int hval)
+        {
+            try
+            {
+                RALREVANPokerManager spm = RALREVANPokerManager.instance;
+                List<GameObject> parList = this.Prog_GetCurParentPokerList(nsite);
+                // The seat is cleared first, so a new play replaces the previous one instead of
+                // adding to it.
+                this.Prog_ClearPokerBySite(nsite);
+                // Each seat gets its own band of 50 depths. For example, seat 2 starts at 150, so
+                // its third card (i = 2) gets depth 152.
+                int de = 50 + nsite * 50;
+                if (!string.IsNullOrEmpty(data))
+                {
+                    string[] list = data.Split(';');
+                    string[] cardList = list[0].Split(',');
+                    for (int i = 0; i < cardList.Length; i++)
+                    {
+                        int id = Convert.ToInt32(cardList[i]);
+                        // Only ids 1 to 54 are drawn. Ids 53 and 54 use the normal card prefab,
+                        // and ids 1 to 52 use the five-player prefab.
+                        if (id > 0 && id < 55)
+                        {
+                            GameObject par2;
+                            if (id > 52)
+                            {
+                                par2 = spm.Prog_CreatePokerById(id, par, this._pokernomalVriSuf);
+                            }
+                            else
+                            {
+                                par2 = spm.Prog_CreateJzdFiveSendPokerById(id, par, this._pokernomalFiveVriSuf);
+                            }
+                            // The colliders are turned off so that played cards cannot be clicked.
+                            par2.GetComponent<Collider>().enabled = false;
+                            spm.Prog_SetPokerDepth(par2, de + i);
+                            spm.Prog_ShowDizhuPokerIcon(nsite, cardList, i, par2);
+                            parList.Add(par2);
+                        }
+                    }
+                    // The grid is repositioned before the tween starts, so the cards are laid out
+                    // when the fly-in begins.
+                    par.GetComponent<UIGrid>().repositionNow = true;
+                    Main.instance.StartCoroutine(this.Prog_TweenPoker(par.gameObject, nsite, hval));
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// Maps a seat to its played-card list in the poker manager. Any seat outside 0 to 4 gets
+        /// null.
+        /// </summary>
+        public override List<GameObject> Prog_GetCurParentPokerList(int site)
+        {
+            RALREVANPokerManager spm = RALREVANPokerManager.instance;
+            if (site == 0)
+            {
+                return spm.lpokerMySendVriSuf;
+            }
+            if (site == 1)
+            {
+                return spm.lpokerp1sendVriSuf;
+            }
+            if (site == 2)
+            {
+                return spm.lpokerp2sendVriSuf;
+            }
+            if (site == 3)
+            {
+                return spm.lpokerp3sendVriSuf;
+            }
+            if (site == 4)
+            {
+                return spm.lpokerp4sendVriSuf;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Flies the grid from the seat's "send/start" point to its "send/end" point, then plays
+        /// the landing effect.
+        /// </summary>
+        public override IEnumerator Prog_TweenPoker(GameObject go, int nsite, int hval)
+        {
+            // The short wait gives NGUI a frame to apply repositionNow before the tween takes the
+            // grid's position.
+            yield return new WaitForSeconds(0.01f);
+            try
+            {
+                TweenPosition tp = go.GetComponent<TweenPosition>();
+                // Both tweens are reset to factor 0 so they restart from the beginning each play,
+                // and the grid is snapped to the start point first.
+                tp.tweenFactor = 0f;
+                tp.transform.position = this.sendVriSuf[nsite].transform.Find("start").position;
+                tp.from = this.sendVriSuf[nsite].transform.Find("start").position;
+                tp.to = this.sendVriSuf[nsite].transform.Find("end").position;
+                tp.worldSpace = true;
+                tp.PlayForward();
+                TweenScale ts = go.GetComponent<TweenScale>();
+                ts.tweenFactor = 0f;
+                ts.PlayForward();
+            }
+            catch (Exception)
+            {
+            }
+            // The landing effect runs 0.16 s later, roughly when the fly-in has finished.
+            yield return new WaitForSeconds(0.16f);
+            try
+            {
+                this.Prog_PlaySendPokerEndEffect(go, nsite, hval);
+            }
+            catch (Exception)
+            {
+            }
+            yield break;
+        }
+
+        public override void Prog_PlaySendPokerEndEffect(GameObject go, int nsite, int hval)
+        {
+            try
+            {
+                Main.instance.AnimationSample(go.GetComponent<Animation>(), "send_p5", 0);
+                go.GetComponent<Animation>().Play("send_p5");
+                // The clip length is stored so other code can time what follows the landing. The
+                // bomb animation for this play is started right after.
+                this.sendLendlength = go.GetComponent<Animation>()["send_p5"].clip.length;
+                this.Prog_PlayZhaDanAnimition(new AnmitionInfo(nsite, hval));
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// Destroys seat 0's played cards and moves its grid back to the start point, ready for the
+        /// next fly-in.
+        /// </summary>
+        public override void Prog_ClearMySendPoker()
+        {
+            if (this._view == null)
+            {
+                return;
+            }
+            RALREVANPokerManager spm = RALREVANPokerManager.instance;
+            if (spm.lpokerMySendVriSuf != null && spm.lpokerMySendVriSuf.Count > 0)
+            {
+                foreach (GameObject go in spm.lpokerMySendVriSuf)
+                {
+                    NGUITools.Destroy(go);
+                }
+                spm.lpokerMySendVriSuf.Clear();
+            }
+            // The grid goes back to the local start position even when there were no cards to
+            // clear.
+            this._anchorCenterVriSuf.Find("card/gird").localPosition = this.sendVriSuf[0].transform.Find("start").localPosition;
+        }
+
+        public override void Prog_ClearPokerBySite(int site)
+        {
+            switch (site)
+            {
+                case 0:
+                    this.Prog_ClearMySendPoker();
+                    break;
+
+                case 1:
+                    this.Prog_Clearp1SendPoker();
+                    break;
+
+                case 2:
+                    this.Prog_Clearp2SendPoker();
+                    break;
+
+                case 3:
+                    this.Prog_Clearp3SendPoker();
+                    break;
+
+                case 4:
+                    this.Prog_Clearp4SendPoker();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Seats 1 to 4 follow the same clear-and-reset steps as seat 0, each with its own list and
+        /// anchor.
+        /// </summary>
+        public override void Prog_Clearp1SendPoker()
+        {
+            if (this._view == null)
+            {
+                return;
+            }
+            RALREVANPokerManager spm = RALREVANPokerManager.instance;
+            if (spm.lpokerp1sendVriSuf != null && spm.lpokerp1sendVriSuf.Count > 0)
+            {
+                foreach (GameObject go in spm.lpokerp1sendVriSuf)
+                {
+                    NGUITools.Destroy(go);
+                }
+                spm.lpokerp1sendVriSuf.Clear();
+            }
+            this._anchorrbVriSuf.Find("card/gird").localPosition = this.sendVriSuf[1].transform.Find("start").localPosition;
+        }
+
+        public override void Prog_Clearp2SendPoker()
+        {
+            if (this._view == null)
+            {
+                return;
+            }
+            RALREVANPokerManager spm = RALREVANPokerManager.instance;
+            if (spm.lpokerp2sendVriSuf != null && spm.lpokerp2sendVriSuf.Count > 0)
+            {
+                foreach (GameObject go in spm.lpokerp2sendVriSuf)
+                {
+                    NGUITools.Destroy(go);
+                }
+                spm.lpokerp2sendVriSuf.Clear();
+            }
+            this._anchorrtVriSuf.Find("card/gird").localPosition = this.sendVriSuf[2].transform.Find("start").localPosition;
+        }
+
+        public override void Prog_Clearp3SendPoker()
+        {
+            if (this._view == null)
+            {
+                return;
+            }
+            RALREVANPokerManager spm = RALREVANPokerManager.instance;
+            if (spm.lpokerp3sendVriSuf != null && spm.lpokerp3sendVriSuf.Count > 0)
+            {
+                foreach (GameObject go in spm.lpokerp3sendVriSuf)
+                {
+                    NGUITools.Destroy(go);
+                }
+                spm.lpokerp3sendVriSuf.Clear();
+            }
+            this._anchorltVriSuf.Find("card/gird").localPosition = this.sendVriSuf[3].transform.Find("start").localPosition;
+        }
+
+        public override void Prog_Clearp4SendPoker()
+        {
+            if (this._view == null)
+            {
+                return;
+            }
+            RALREVANPokerManager spm = RALREVANPokerManager.instance;
+            if (spm.lpokerp4sendVriSuf != null && spm.lpokerp4sendVriSuf.Count > 0)
+            {
+                foreach (GameObject go in spm.lpokerp4sendVriSuf)
+                {
+                    NGUITools.Destroy(go);
+                }
+                spm.lpokerp4sendVriSuf.Clear();
+            }
+            this._anchorlbVriSuf.Find("card/gird").localPosition = this.sendVriSuf[4].transform.Find("start").localPosition;
+        }
+
+        public override void Prog_ClearDipai()
+        {
+        }
+
+        public override void Prog_SetTopDiPaiActive(bool active)
+        {
+        }
+
+        /// <summary>
+        /// Restores a seat's last play without the fly-in. The grid is placed directly at the end
+        /// point at reduced scale. Any seat other than 1 to 4 falls back to seat 0.
+        /// </summary>
+        public override void Prog_ShowLastCardByData(int site, string data)
+        {
+            Transform par = this._anchorCenterVriSuf.Find("card/gird").transform;
+            List<GameObject> list = DalroRia.RALREVANPokerManager.instance.lpokerMySendVriSuf;
+            switch (site)
+            {
+                case 0:
+                    par = this._anchorCenterVriSuf.Find("card/gird").transform;
+                    list = DalroRia.RALREVANPokerManager.instance.lpokerMySendVriSuf;
+                    break;
+
+                case 1:
+                    par = this._anchorrbVriSuf.Find("card/gird").transform;
+                    list = DalroRia.RALREVANPokerManager.instance.lpokerp1sendVriSuf;
+                    break;
+
+                case 2:
+                    par = this._anchorrtVriSuf.Find("card/gird").transform;
+                    list = DalroRia.RALREVANPokerManager.instance.lpokerp2sendVriSuf;
+                    break;
+
+                case 3:
+                    par = this._anchorltVriSuf.Find("card/gird").transform;
+                    list = DalroRia.RALREVANPokerManager.instance.lpokerp3sendVriSuf;
+                    break;
+
+                case 4:
+                    par = this._anchorlbVriSuf.Find("card/gird").transform;
+                    list = DalroRia.RALREVANPokerManager.instance.lpokerp4sendVriSuf;
+                    break;
+            }
+            par.localPosition = this.sendVriSuf[site].transform.Find("end").localPosition;
+            // The grid is set to the same resting size the fly-in and scale tweens end at.
+            par.localScale = new Vector3(0.525f, 0.5f, 1f);
+            this.Prog_CreateLastCard(par, site, list, data);
+        }
+
+        public override void Prog_CreateLastCard(Transform par, int site, List<GameObject> list, string data)
+        {
+            // The depth band matches Prog_ShowSendCard but steps by 2 with an offset of 5. For
+            // example, seat 1 with i = 3 gives 100 + 6 + 5 = 111.
+            int dep = 50 + site * 50;
+            par.GetComponent<UIWidget>().alpha = 1f;
+            if (!string.IsNullOrEmpty(data))
+            {
+                string[] cards = data.Split(';');
+                string[] cardsp = cards[0].Split(',');
+                for (int i = 0; i < cardsp.Length; i++)
+                {
+                    int id = Convert.ToInt32(cardsp[i]);
+                    if (id > 0 && id < 55)
+                    {
+                        GameObject par2;
+                        if (id > 52)
+                        {
+                            par2 = DalroRia.RALREVANPokerManager.instance.Prog_CreatePokerById(id, par, this._pokernomalVriSuf);
+                        }
+                        else
+                        {
+                            par2 = DalroRia.RALREVANPokerManager.instance.Prog_CreateJzdFiveSendPokerById(id, par, this._pokernomalFiveVriSuf);
+                        }
+                        // The icon child is hidden before Prog_ShowDizhuPokerIcon decides whether
+                        // this card should show it.
+                        par2.transform.Find("icon").gameObject.SetActive(false);
+                        par2.GetComponent<Collider>().enabled = false;
+                        DalroRia.RALREVANPokerManager.instance.Prog_SetPokerDepth(par2, dep + i * 2 + 5);
+                        DalroRia.RALREVANPokerManager.instance.Prog_ShowDizhuPokerIcon(site, cardsp, i, par2);
+                        list.Add(par2);
+                    }
+                }
+            }
+            // The reposition runs even when data is empty, so an emptied grid is laid out again.
+            par.GetComponent<UIGrid>().repositionNow = true;
+        }
+
+        public override void Prog_ShowDipai()
+        {
+        }
+
+        /// <summary>
+        /// Shows the open hand for seats 1 to 4. Seat 0, or any lower seat, is ignored. A null
+        /// pinfo hides the open hands at every seat.
+        /// </summary>
+        public override void Prog_ShowMingPai(PokerInfo pinfo)
+        {
+            if (pinfo != null)
+            {
+                if (pinfo.Nsite <= 0)
+                {
+                    return;
+                }
+                Transform gird = this.mingpaiVriSuf[pinfo.Nsite].Find("gird");
+                // A pool of 12 items is built the first time. Later calls only hide the existing
+                // items and reuse them.
+                if (gird.childCount == 0)
+                {
+                    for (int i = 0; i < 12; i++)
+                    {
+                        GameObject go = NGUITools.AddChild(gird.gameObject, this.mingpaiItemVriSuf);
+                        go.SetActive(false);
+                    }
+                }
+                else
+                {
+                    for (int j = 0; j < gird.childCount; j++)
+                    {
+                        GameObject go2 = gird.GetChild(j).gameObject;
+                        go2.SetActive(false);
+                    }
+                }
+                if (pinfo.mingpaiData != null)
+                {
+                    // The cards fill the pool from the first child, and any item past the data's
+                    // length stays hidden.
+                    for (int k = 0; k < pinfo.mingpaiData.Length; k++)
+                    {
+                        GameObject go3 = gird.GetChild(k).gameObject;
+                        // The sprite name is "s" followed by the card number. For example, card 14
+                        // uses sprite "s14".
+                        go3.transform.Find("pokers").GetComponent<UISprite>().spriteName = "s" + pinfo.mingpaiData[k];
+                        go3.name = pinfo.mingpaiData[k].ToString();
+                        go3.SetActive(true);
+                    }
+                }
+                gird.GetComponent<UIGrid>().repositionNow = true;
+            }
+            else
+            {
+                for (int k = 1; k < 5; k++)
+                {
+                    Transform gird2 = this.mingpaiVriSuf[k].Find("gird");
+                    if (gird2.childCount > 0)
+                    {
+                        for (int j = 0; j < gird2.childCount; j++)
+                        {
+                            GameObject go4 = gird2.GetChild(j).gameObject;
+                            go4.SetActive(false);
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// msg is "site,pokenum", for example "0,2". A clone of the pokenum seat's grid plays the
+        /// bomb clip "2_0_p5".
+        /// </summary>
+        public override void Prog_PlayGetBombPokerAnmition(string msg)
+        {
+            if (!string.IsNullOrEmpty(msg))
+            {
+                string[] ms = msg.Split(',');
+                int site = int.Parse(ms[0]);
+                int pokenum = int.Parse(ms[1]);
+                // The depths are changed before the clone is made, so the clone copies the updated
+                // order.
+                this.Prog_ChangePlayerCardDepthBySite(pokenum);
+                Transform par = this.pokergirdVriSuf[pokenum];
+                // Only one bomb clone exists at a time. The previous clone is destroyed before a
+                // new one is made.
+                if (this.bombCloneObjVriSuf != null)
+                {
+                    NGUITools.Destroy(this.bombCloneObjVriSuf);
+                }
+                // The clone is placed at the grid's own position and scale. The original grid is
+                // then cleared, so the clone carries the animation while the seat is emptied for
+                // the next play.
+                this.bombCloneObjVriSuf = NGUITools.AddChild(par.parent.gameObject, par.gameObject);
+                this.bombCloneObjVriSuf.transform.localPosition = par.transform.localPosition;
+                this.bombCloneObjVriSuf.transform.localScale = par.transform.localScale;
+                string clipName = pokenum + "_" + site + "_p5";
+                Main.instance.AnimationSample(this.bombCloneObjVriSuf.GetComponent<Animation>(), clipName, 0f);
+                this.bombCloneObjVriSuf.GetComponent<Animation>().Play(clipName);
+                this.Prog_ClearPokerBySite(pokenum);
+            }
+        }
+
+        /// <summary>
+        /// All five first-player markers are hidden first. A negative site only hides them.
+        /// </summary>
+        public override void Prog_ShowHeiTao4Animition(int site)
+        {
+            for (int i = 0; i < 5; i++)
+            {
+                this.baseParentVriSuf.transform.Find("s_4/" + i + "/s4").gameObject.SetActive(false);
+            }
+            if (site >= 0)
+            {
+                Main.instance.StartCoroutine(this.Prog_PlayHeiTao4Anmitation(site));
+            }
+        }
+
+        /// <summary>
+        /// Plays the first-player marker at the seat. After 0.5 s it sends the "我先出" label
+        /// notification for that seat.
+        /// </summary>
+        public IEnumerator Prog_PlayHeiTao4Anmitation(int site)
+        {
+            Animation ani = this.baseParentVriSuf.transform.Find("s_4/" + site + "/s4").GetComponent<Animation>();
+            Main.instance.AnimationSample(ani, "s4_" + site + "_5p", 0f);
+            this.baseParentVriSuf.transform.Find("s_4/" + site + "/s4").gameObject.SetActive(true);
+            ani.Play("s4_" + site + "_5p");
+            yield return new WaitForSeconds(0.5f);
+            BririBex.GameFacade.Instance.SendNotification("JzdMenuMediatorshowintertinglabel", new HeroInfo(site, "我先出"));
+            yield break;
+        }
+
+        /// <summary>
+        /// A valid seat and a card id from 1 to 54 show the friend card at that seat. Any other
+        /// input resets and hides the friend card at all five seats.
+        /// </summary>
+        public override void Prog_ShowFriendCardAnimition(RALREVANDeskInfo dinfo)
+        {
+            if (dinfo.NsiteVriSuf >= 0 && dinfo.PokernumVriSuf > 0 && dinfo.PokernumVriSuf < 55)
+            {
+                // MakePixelPerfect runs after the sprite change, so the sprite is sized for the
+                // new card.
+                this.baseParentVriSuf.transform.Find("s_4/" + dinfo.NsiteVriSuf + "/fcard/Sprite").GetComponent<UISprite>().spriteName = "s" + dinfo.PokernumVriSuf;
+                this.baseParentVriSuf.transform.Find("s_4/" + dinfo.NsiteVriSuf + "/fcard/Sprite").GetComponent<UISprite>().MakePixelPerfect();
+                Animation ani = this.baseParentVriSuf.transform.Find("s_4/" + dinfo.NsiteVriSuf + "/fcard").GetComponent<Animation>();
+                Main.instance.AnimationSample(ani, "fcard_" + dinfo.NsiteVriSuf + "_5p", 0f);
+                this.baseParentVriSuf.transform.Find("s_4/" + dinfo.NsiteVriSuf + "/fcard").gameObject.SetActive(true);
+                ani.Play("fcard_" + dinfo.NsiteVriSuf + "_5p");
+            }
+            else
+            {
+                for (int i = 0; i < 5; i++)
+                {
+                    Animation ani = this.baseParentVriSuf.transform.Find("s_4/" + i + "/fcard").GetComponent<Animation>();
+                    Main.instance.AnimationSample(ani, "fcard_" + i + "_5p", 0f);
+                    // Each clip is sampled at 0 before its object is hidden, so the next showing
+                    // starts from the first frame.
+                    this.baseParentVriSuf.transform.Find("s_4/" + i + "/fcard").gameObject.SetActive(false);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Shows the chosen friend card under a seat's anchor, using the same 1 to 54 range.
+        /// Invalid input hides every seat's friend card.
+        /// </summary>
+        public override void Prog_ShowSeltFriendCard(RALREVANDeskInfo dinfo)
+        {
+            if (dinfo.NsiteVriSuf >= 0 && dinfo.PokernumVriSuf > 0 && dinfo.PokernumVriSuf < 55)
+            {
+                this.friendCardVriSuf[dinfo.NsiteVriSuf].Find("cardnomal/num").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.Prog_GetPokerPoint(dinfo.PokernumVriSuf));
+                DalroRia.RALREVANPokerManager.instance.Prog_SetPokerPointColor(this.friendCardVriSuf[dinfo.NsiteVriSuf].Find("cardnomal").gameObject, dinfo.PokernumVriSuf);
+                this.friendCardVriSuf[dinfo.NsiteVriSuf].Find("cardnomal/type").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.Prog_GetPokerType(dinfo.PokernumVriSuf));
+                // Pixel-perfect sizing is applied first, and the fixed scales afterwards, so the
+                // 1.2 and 0.9 sizes are what remain.
+                this.friendCardVriSuf[dinfo.NsiteVriSuf].Find("cardnomal/num").GetComponent<UITexture>().MakePixelPerfect();
+                this.friendCardVriSuf[dinfo.NsiteVriSuf].Find("cardnomal/type").GetComponent<UITexture>().MakePixelPerfect();
+                this.friendCardVriSuf[dinfo.NsiteVriSuf].Find("cardnomal/num").localScale = new Vector3(1.2f, 1.2f, 1f);
+                this.friendCardVriSuf[dinfo.NsiteVriSuf].Find("cardnomal/type").localScale = new Vector3(0.9f, 0.9f, 1f);
+                this.friendCardVriSuf[dinfo.NsiteVriSuf].Find("cardnomal").gameObject.SetActive(true);
+                this.friendCardVriSuf[dinfo.NsiteVriSuf].gameObject.SetActive(true);
+            }
+            else
+            {
+                for (int i = 0; i < this.friendCardVriSuf.Length; i++)
+                {
+                    this.friendCardVriSuf[i].Find("cardnomal").gameObject.SetActive(false);
+                    this.friendCardVriSuf[i].gameObject.SetActive(false);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Mirrors Prog_ShowSeltFriendCard for the top bar. It uses ActicveVriSuf instead of a seat
+        /// and shows or hides the parent together with the card.
+        /// </summary>
+        public override void Prog_ShowSeltFriendCardInTop(RALREVANDeskInfo dinfo)
+        {
+            if (this._view == null)
+            {
+                return;
+            }
+            if (dinfo.ActicveVriSuf && dinfo.PokernumVriSuf > 0 && dinfo.PokernumVriSuf < 55)
+            {
+                // The icon child stays hidden on the top friend card.
+                this.friendCardInTopVriSuf.Find("icon").gameObject.SetActive(false);
+                this.friendCardInTopVriSuf.Find("num").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.Prog_GetPokerPoint(dinfo.PokernumVriSuf));
+                DalroRia.RALREVANPokerManager.instance.Prog_SetPokerPointColor(this.friendCardInTopVriSuf.gameObject, dinfo.PokernumVriSuf);
+                this.friendCardInTopVriSuf.Find("type").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.Prog_GetPokerType(dinfo.PokernumVriSuf));
+                this.friendCardInTopVriSuf.Find("num").GetComponent<UITexture>().MakePixelPerfect();
+                this.friendCardInTopVriSuf.Find("type").GetComponent<UITexture>().MakePixelPerfect();
+                this.friendCardInTopVriSuf.Find("num").localScale = new Vector3(1.2f, 1.2f, 1f);
+                this.friendCardInTopVriSuf.Find("type").localScale = new Vector3(0.9f, 0.9f, 1f);
+                this.friendCardInTopVriSuf.gameObject.SetActive(true);
+                this.friendCardInTopVriSuf.transform.parent.gameObject.SetActive(true);
+            }
+            else
+            {
+                this.friendCardInTopVriSuf.transform.parent.gameObject.SetActive(false);
+                this.friendCardInTopVriSuf.gameObject.SetActive(false);
+            }
+        }
+
+        /// <summary>
+        /// Closes the choice panel, stops the countdown, and reports cardid through the timeout
+        /// callback, which Prog_RefreshTime uses with "0" when time runs out.
+        /// </summary>
+        public override void Prog_CancerSeltFriendCard(int cardid)
+        {
+            this.Prog_CloseSletCardUI();
+            Main.updateEvent -= this.Prog_RefreshTime;
+            this.seltTimeOverVriSuf(cardid.ToString());
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,808 @@
+using UnityEngine;
+using System.Collections;
+using BririBex;
+using DalroRia;
+
+namespace PririRex
+{
+
+    /// <summary>
+    /// Four-seat table view. Seat 0 is the local player; seats 1 to 3 are the others, so the
+    /// per-seat arrays that skip seat 0 have only three slots.
+    /// </summary>
+    public class PririRexFourDeskVController : PririRexDeskBaseVController
+    {
+        //当前时间标签
+        private GameObject curtimeVriSuf;
+
+
+
+        public PririRexFourDeskVController(SSWYUIAsset asset)
+            : base(asset)
+        {
+            manArmVriSuf = new GameObject[4];
+            lefthandcardVriSuf = new GameObject[4];
+            _dizhuIconVriSuf = new GameObject[4];
+            _chuaiIconVriSuf = new GameObject[4];
+            _manVriSuf = new GameObject[4];
+            // Three labels, one for each of seats 1, 2 and 3. The local seat has no remaining-card
+            // counter.
+            _pokernumVriSuf = new UILabel[3];
+            _zuodianVriSuf = new GameObject[4];
+            _usernameVriSuf = new GameObject[4];
+            _shinePatentVriSuf = new Transform[4];
+            _chairVriSuf = new Transform[4];
+            _headVriSuf = new GameObject[4];
+            _headAnimitationVriSuf = new GameObject[4];
+            _baojingdengVriSuf = new GameObject[3];
+            _stoneVriSuf = new GameObject[4];
+            chuaiTransVriSuf = new Transform[4];
+        }
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+        }
+
+        public override void Prog_InitUI()
+        {
+            // Every lookup below is relative to the four-player root, so this root has to be set
+            // before any Find call.
+            baseParentVriSuf = fourPeopleVriSuf;
+            baseParentVriSuf.gameObject.SetActive(true);
+            _manVriSuf[0] = baseParentVriSuf.Find("0/chair/man").gameObject;
+            _manVriSuf[1] = baseParentVriSuf.Find("1/chair/man").gameObject;
+            _manVriSuf[2] = baseParentVriSuf.Find("2/chair/man").gameObject;
+            _manVriSuf[3] = baseParentVriSuf.Find("3/chair/man").gameObject;
+            _chairVriSuf[0] = baseParentVriSuf.Find("0/chair");
+            _chairVriSuf[1] = baseParentVriSuf.Find("1/chair");
+            _chairVriSuf[2] = baseParentVriSuf.Find("2/chair");
+            _chairVriSuf[3] = baseParentVriSuf.Find("3/chair");
+            _headVriSuf[0] = baseParentVriSuf.Find("0/chair/man/headobj/head").gameObject;
+            _headVriSuf[1] = baseParentVriSuf.Find("1/chair/man/headobj/head").gameObject;
+            _headVriSuf[2] = baseParentVriSuf.Find("2/chair/man/headobj/head").gameObject;
+            _headVriSuf[3] = baseParentVriSuf.Find("3/chair/man/headobj/head").gameObject;
+            _headAnimitationVriSuf[0] = baseParentVriSuf.Find("0/chair/man/headobj").gameObject;
+            _headAnimitationVriSuf[1] = baseParentVriSuf.Find("1/chair/man/headobj").gameObject;
+            _headAnimitationVriSuf[2] = baseParentVriSuf.Find("2/chair/man/headobj").gameObject;
+            _headAnimitationVriSuf[3] = baseParentVriSuf.Find("3/chair/man/headobj").gameObject;
+            // Head animators start disabled. Prog_ChangeEffect re-enables one head's animator when
+            // that head changes.
+            foreach (GameObject head in _headVriSuf)
+            {
+                head.GetComponent<Animator>().enabled = false;
+            }
+            // One offset set per seat. Entry m goes to the head animation of seat m in the loop
+            // below.
+            float[] posi0 = { 0, -45f, 0, 45 };
+            float[] posi1 = { 0, -32f, 0, 25 };
+            float[] posi2 = { 0, -45, 0, 32 };
+            float[] posi3 = { 0, -25f, 0, -6 };
+            object[] posilist = { posi0, posi1, posi2, posi3 };
+
+
+            for (int m = 0; m < 4; m++)
+            {
+                AltaNex.RALREVANHeadAnimation hat = _headVriSuf[m].AddComponent<AltaNex.RALREVANHeadAnimation>();
+                hat.Init(m, _headVriSuf[m], (float[])posilist[m]);
+            }
+            for (int k = 0; k < _manVriSuf.Length; k++)
+            {
+                // Only the local player's figure is visible at start. The other seats are shown
+                // through Prog_SetManActive.
+                _manVriSuf[k].SetActive(k == 0);
+            }
+            manArmVriSuf[0] = baseParentVriSuf.Find("0/chair/man/ddz").gameObject;
+            manArmVriSuf[1] = baseParentVriSuf.Find("1/chair/man/ddz").gameObject;
+            manArmVriSuf[2] = baseParentVriSuf.Find("2/chair/man/ddz").gameObject;
+            manArmVriSuf[3] = baseParentVriSuf.Find("3/chair/man/ddz").gameObject;
+            lefthandcardVriSuf[0] = manArmVriSuf[0].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcardVriSuf[1] = manArmVriSuf[1].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcardVriSuf[2] = manArmVriSuf[2].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcardVriSuf[3] = manArmVriSuf[3].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+
+            _chuaiIconVriSuf[0] = baseParentVriSuf.Find("0/eventIcon").gameObject;
+            _chuaiIconVriSuf[1] = baseParentVriSuf.Find("1/eventIcon").gameObject;
+            _chuaiIconVriSuf[2] = baseParentVriSuf.Find("2/eventIcon").gameObject;
+            _chuaiIconVriSuf[3] = baseParentVriSuf.Find("3/eventIcon").gameObject;
+            // This also names each icon slot sprite "1", so no slot matches a real icon name until
+            // one is set.
+            Prog_SetAllEventIconHide();
+            foreach (var item in _chuaiIconVriSuf)
+            {
+                item.SetActive(false);
+            }
+            _pokernumVriSuf[0] = baseParentVriSuf.Find("1/pokernum/Label").GetComponent<UILabel>();
+            _pokernumVriSuf[1] = baseParentVriSuf.Find("2/pokernum/Label").GetComponent<UILabel>();
+            _pokernumVriSuf[2] = baseParentVriSuf.Find("3/pokernum/Label").GetComponent<UILabel>();
+            foreach (UILabel numL in _pokernumVriSuf)
+            {
+                numL.text = string.Empty;
+                // Each counter is hidden together with its parent node, which also holds the
+                // "last" warning light added below.
+                numL.transform.parent.gameObject.SetActive(false);
+            }
+            _stoneVriSuf[0] = baseParentVriSuf.Find("0/chair/stone").gameObject;
+            _stoneVriSuf[1] = baseParentVriSuf.Find("1/chair/stone").gameObject;
+            _stoneVriSuf[2] = baseParentVriSuf.Find("2/chair/stone").gameObject;
+            _stoneVriSuf[3] = baseParentVriSuf.Find("3/chair/stone").gameObject;
+            foreach (GameObject stone in _stoneVriSuf)
+            {
+                stone.SetActive(false);
+            }
+            _usernameVriSuf[0] = baseParentVriSuf.Find("0/userinfo").gameObject;
+            _usernameVriSuf[1] = baseParentVriSuf.Find("1/userinfo").gameObject;
+            _usernameVriSuf[2] = baseParentVriSuf.Find("2/userinfo").gameObject;
+            _usernameVriSuf[3] = baseParentVriSuf.Find("3/userinfo").gameObject;
+            for (int n = 0; n < _usernameVriSuf.Length; n++)
+            {
+                GameObject nameOb = _usernameVriSuf[n];
+                nameOb.transform.Find("name").GetComponent<UILabel>().text = string.Empty;
+                nameOb.transform.Find("name").gameObject.SetActive(false);
+                nameOb.transform.Find("uid").GetComponent<UILabel>().text = string.Empty;
+                nameOb.transform.Find("uid").gameObject.SetActive(false);
+                // The wxImg child is hidden only for the other seats; seat 0 keeps it.
+                if (n > 0)
+                {
+                    nameOb.transform.Find("wxImg").gameObject.SetActive(false);
+                }
+            }
+            RALREVANPlayerPController playerP = (BririBex.GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController);
+            // Fills in the local player's name right away, before any seat data arrives.
+            Prog_SetUsername(new RALREVANDeskInfo(0, playerP.MyInfo.NickVriSuf));
+
+            _shineVriSuf = commonVriSuf.Find("shineAnimition").gameObject;
+            _shinePatentVriSuf[0] = baseParentVriSuf.Find("0/chair/shine");
+            _shinePatentVriSuf[1] = baseParentVriSuf.Find("1/chair/shine");
+            _shinePatentVriSuf[2] = baseParentVriSuf.Find("2/chair/shine");
+            _shinePatentVriSuf[3] = baseParentVriSuf.Find("3/chair/shine");
+
+            _changeEffectVriSuf = commonVriSuf.Find("change_effect").gameObject;
+
+            _chuaiAnmitionVriSuf = commonVriSuf.Find("chuaiAnim").gameObject;
+            _chuaiAnmitionVriSuf.SetActive(false);
+            chuaiPosi0VriSuf = baseParentVriSuf.Find("0/chair/chuaiPosi");
+            chuaiPosi1VriSuf = baseParentVriSuf.Find("1/chair/chuaiPosi");
+            chuaiPosi2VriSuf = baseParentVriSuf.Find("2/chair/chuaiPosi");
+            chuaiPosi3VriSuf = baseParentVriSuf.Find("3/chair/chuaiPosi");
+            // Kept in separate fields so Prog_InitChuaiPosition can restore this array later.
+            chuaiTransVriSuf[0] = chuaiPosi0VriSuf;
+            chuaiTransVriSuf[1] = chuaiPosi1VriSuf;
+            chuaiTransVriSuf[2] = chuaiPosi2VriSuf;
+            chuaiTransVriSuf[3] = chuaiPosi3VriSuf;
+            //时间
+            curtimeVriSuf = baseParentVriSuf.Find("0/curtime").gameObject;
+            // Set once here so the clock does not stay blank until the first update tick.
+            curtimeVriSuf.GetComponent<UILabel>().text = System.DateTime.Now.ToString("HH:mm");
+            // Each Prog_InitUI call adds another handler. Prog_StopUpdateTime removes one.
+            Main.updateEvent += UpdateTime;
+            if (PririRexChangeHeroScript.Instance != null)
+            {
+                PririRexChangeHeroScript.Instance.Prog_Set(this);
+            }
+            lastCardBaojingVriSuf = commonVriSuf.Find("shengyupaishu_effect").gameObject;
+            lastCardBaojingVriSuf.gameObject.SetActive(false);
+
+            // The warning light is copied under each counter only if it is not there yet, so
+            // running init again does not add duplicates.
+            if (_pokernumVriSuf[0].transform.parent.Find("last") == null)
+            {
+                GameObject last = NGUITools.AddChild(_pokernumVriSuf[0].transform.parent.gameObject, lastCardBaojingVriSuf);
+                last.name = "last";
+            }
+            if (_pokernumVriSuf[1].transform.parent.Find("last") == null)
+            {
+                GameObject last = NGUITools.AddChild(_pokernumVriSuf[1].transform.parent.gameObject, lastCardBaojingVriSuf);
+                last.name = "last";
+            }
+            if (_pokernumVriSuf[2].transform.parent.Find("last") == null)
+            {
+                GameObject last = NGUITools.AddChild(_pokernumVriSuf[2].transform.parent.gameObject, lastCardBaojingVriSuf);
+                last.name = "last";
+            }
+            SetGpsWarningParnent();
+
+
+        }
+
+        /// <summary>
+        /// 时间更新
+        /// </summary>
+        private void UpdateTime()
+        {
+            // Shows hours and minutes in 24-hour form, e.g. "09:05".
+            string nowTime = System.DateTime.Now.ToString("HH:mm");
+            curtimeVriSuf.GetComponent<UILabel>().text = nowTime;
+        }
+
+        /// <summary>
+        /// 停止时间刷新
+        /// </summary>
+        public override void Prog_StopUpdateTime()
+        {
+            Main.updateEvent -= UpdateTime;
+        }
+
+        /// <summary>
+        /// 播放看牌头像动画
+        /// </summary>
+        public override void Prog_PlayLookAnimation(HeroInfo hinfo)
+        {
+            // Nsite picks the head that plays; Targetsite is passed to that head's animation.
+            _headVriSuf[hinfo.Nsite].GetComponent<AltaNex.RALREVANHeadAnimation>().Play(hinfo.Targetsite);
+        }
+
+        /// <summary>
+        /// 设置农民头像
+        /// </summary>
+        public override void Prog_SetNongminHead(int site)
+        {
+            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-512";
+            _headVriSuf[site].GetComponent<UISprite>().MakePixelPerfect();
+            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
+            // Alpha 1 of 255 keeps the shine sprite active but almost invisible.
+            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().color = new Color32(255, 255, 255, (byte)1);
+            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().MakePixelPerfect();
+        }
+
+        /// <summary>
+        /// 设置坐垫
+        /// </summary>
+        public override void Prog_UpdateZuodian(int index)
+        {
+            // The index is not used. Every chair gets the same cushion sprite.
+            foreach (Transform chairObj in _chairVriSuf)
+            {
+                chairObj.GetComponent<UISprite>().spriteName = "坐垫-04";
+                chairObj.GetComponent<UISprite>().MakePixelPerfect();
+            }
+        }
+
+
+
+        /// <summary>
+        /// 是否激活插入按钮
+        /// </summary>
+        public override void Prog_SetBtnInstertingActive(bool active)
+        {
+
+        }
+
+        /// <summary>
+        /// 是否激活流水灯
+        /// </summary>
+        public override void Prog_SetShineActive(RALREVANDeskInfo dinfo)
+        {
+            if (dinfo.NsiteVriSuf < 0)
+            {
+                return;
+            }
+            GameObject shineOb = _shineVriSuf;
+            // There is one shared shine object. Each call moves it under the chosen seat and puts
+            // it at that seat's origin.
+            _shineVriSuf.GetComponent<UIWidget>().depth = -3;
+            shineOb.SetActive(dinfo.ActicveVriSuf);
+            shineOb.transform.parent = _shinePatentVriSuf[dinfo.NsiteVriSuf];
+            shineOb.transform.localPosition = Vector3.zero;
+
+        }
+
+        public override void Prog_UpdateMyBean() { }
+
+        public override void Prog_UpdateMyCrab() { }
+
+        /// <summary>
+        /// 是否激活人物
+        /// </summary>
+        public override void Prog_SetManActive(RALREVANDeskInfo dinfo)
+        {
+            _manVriSuf[dinfo.NsiteVriSuf].SetActive(dinfo.ActicveVriSuf);
+        }
+
+        /// <summary>
+        /// 更新剩余牌数
+        /// </summary>
+        public override void Prog_SetPokerNum(RALREVANDeskInfo dinfo)
+        {
+            // Only sites 0 to 2 are accepted, because the label array has three slots. Any other
+            // site is ignored.
+            if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2) return;
+            // A count of -1 clears and hides the counter. Any other value, including 0, is shown.
+            if (dinfo.PokernumVriSuf == -1)
+            {
+
+                _pokernumVriSuf[dinfo.NsiteVriSuf].text = string.Empty;
+                _pokernumVriSuf[dinfo.NsiteVriSuf].transform.parent.gameObject.SetActive(false);
+            }
+            else
+            {
+                _pokernumVriSuf[dinfo.NsiteVriSuf].text = dinfo.PokernumVriSuf.ToString();
+                _pokernumVriSuf[dinfo.NsiteVriSuf].transform.parent.gameObject.SetActive(true);
+            }
+        }
+
+        /// <summary>
+        /// 更新玩家名字
+        /// </summary>
+        public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
+        {
+            if (dinfo.NsiteVriSuf < 0)
+            {
+                return;
+            }
+            UILabel uiLabel = _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("name").GetComponent<UILabel>();
+            // The name label is hidden when the name is null or empty.
+            uiLabel.gameObject.SetActive(!string.IsNullOrEmpty(dinfo.UsernameVriSuf));
+            uiLabel.text = dinfo.UsernameVriSuf;
+
+            string tmputext = uiLabel.text;
+            string fixedTex = string.Empty;
+            // Fits the name into the label height. If it does not fit, the last two characters of
+            // the fitted text are replaced by "...".
+            bool wr = uiLabel.Wrap(tmputext, out fixedTex, uiLabel.height);
+            if (!wr)
+            {
+                fixedTex = fixedTex.Substring(0, fixedTex.Length - 2);
+                fixedTex += "...";
+            }
+            uiLabel.text = fixedTex;
+
+
+            // The uid line is always hidden for named seats.
+            _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid").gameObject.SetActive(false);
+        }
+
+        public override void Prog_ShowBaoJingDeng(RALREVANDeskInfo dinfo)
+        {
+            int index = 0;
+            // Seat 0 has no counter. Site 1 maps to label 0, so site 3 maps to label 2.
+            if (dinfo.NsiteVriSuf <= 0) return;
+            index = dinfo.NsiteVriSuf - 1;
+            if (index < _pokernumVriSuf.Length)
+            {
+                _pokernumVriSuf[index].transform.parent.Find("last").gameObject.SetActive(dinfo.ActicveVriSuf);
+            }
+        }
+
+        public override void Prog_ShowHeiTao4(int site)
+        {
+
+        }
+
+        /// <summary>
+        /// 播放物体动画
+        /// </summary>
+        public override void Prog_PlayHeroAnmi(RALREVANDeskInfo dinfo)
+        {
+            if (dinfo.NsiteVriSuf < 0)
+            {
+                return;
+            }
+            // Animation types above 6 fall back to type 0. The value is written back into dinfo.
+            if (dinfo.NAnmitypeVriSuf > 6)
+            {
+                dinfo.NAnmitypeVriSuf = 0;
+            }
+            manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().Play(sAnmiVriSuf[dinfo.NAnmitypeVriSuf]);
+            // Type 3 loops. All other types play once.
+            if (dinfo.NAnmitypeVriSuf == 3)
+            {
+                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().wrapMode = WrapMode.Loop;
+            }
+            else
+            {
+                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().wrapMode = WrapMode.Once;
+            }
+            // Types 0, 4 and 5 hide the card held in the left hand. All other types show it.
+            if (dinfo.NAnmitypeVriSuf == 0 || dinfo.NAnmitypeVriSuf == 4 || dinfo.NAnmitypeVriSuf == 5)
+            {
+                lefthandcardVriSuf[dinfo.NsiteVriSuf].SetActive(false);
+            }
+            else
+            {
+                lefthandcardVriSuf[dinfo.NsiteVriSuf].SetActive(true);
+            }
+            if (dinfo.NAnmitypeVriSuf == 2)
+            {
+                // Type 2 plays the "chupai" clip at half speed.
+                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>()["chupai"].speed = 0.5f;
+            }
+            if (dinfo.NAnmitypeVriSuf == 4 || dinfo.NAnmitypeVriSuf == 5)
+            {
+                // Types 4 and 5 return to animation 0 once their time has run out.
+                Main.instance.StartCoroutine(Prog_CheckIsPlayFinsh(dinfo));
+            }
+        }
+
+        /// <summary>
+        /// 检测动作是否完成
+        /// </summary>
+        /// <param name="dinfo"></param>
+        /// <returns></returns>
+        public override IEnumerator Prog_CheckIsPlayFinsh(RALREVANDeskInfo dinfo)
+        {
+            float totalTime = 0;
+            WaitForSeconds waitfor;
+            try
+            {
+                // Uses the length of the default clip on the Animation. If the lookup throws, the
+                // wait is 0 and resumes on a later frame.
+                totalTime = manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().clip.length;
+            }
+            catch
+            {
+            }
+            waitfor = new WaitForSeconds(totalTime);
+            yield return waitfor;
+            try
+            {
+                // After the wait, the figure goes back to animation 0. Any exception is swallowed.
+                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().Play(sAnmiVriSuf[0]);
+            }
+            catch
+            {
+
+            }
+
+        }
+
+        /// <summary>
+        /// 设置标识符
+        /// </summary>
+        /// <param name="dinfo"></param>
+        public override void Prog_SetEventIconActive(RALREVANDeskInfo dinfo)
+        {
+            int index = dinfo.NsiteVriSuf;
+            if (index < 0) return;
+            // The icon root of this seat is always activated, even if no slot receives an icon
+            // below.
+            _chuaiIconVriSuf[index].gameObject.SetActive(true);
+
+            // These four events clear the seat's three slots before the new icon is placed.
+            if (dinfo.eventIcon == EventIcon.Empty || dinfo.eventIcon == EventIcon.Call || dinfo.eventIcon == EventIcon.Ming || dinfo.eventIcon == EventIcon.Liu)
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    UISprite uispri = _chuaiIconVriSuf[index].transform.Find("event" + i).GetComponent<UISprite>();
+                    uispri.spriteName = string.Empty;
+                    uispri.gameObject.SetActive(false);
+                }
+            }
+            string iconname = EventIconName(dinfo.eventIcon);
+
+            // Removes this icon from every seat first, so normally only one seat shows a given
+            // icon.
+            DealSameIcon(iconname);
+            // The icon goes into the first slot (0 to 2) that CanSetIcon allows. If no slot is
+            // allowed, nothing is shown.
+            for (int j = 0; j < 3; j++)
+            {
+                bool can = CanSetIcon(iconname, dinfo.eventIcon, _chuaiIconVriSuf[index].transform, j);
+                if (can)
+                {
+                    UISprite spri = _chuaiIconVriSuf[index].transform.Find("event" + j).GetComponent<UISprite>();
+                    spri.spriteName = iconname;
+                    spri.MakePixelPerfect();
+                    spri.gameObject.SetActive(true);
+                    break;
+                }
+            }
+
+
+        }
+
+        private void DealSameIcon(string tarName)
+        {
+
+            // Seat indexes of the two king holders. The red-ace icon is kept on these seats.
+            int nfstPosi = jzdproxyVriSuf.NfitstKingPosiVriSuf;
+            int nsecondPosi = jzdproxyVriSuf.NsecondKingPosiVriSuf;
+            if (!string.IsNullOrEmpty(tarName))
+            {
+                for (int i = 0; i < 4; i++)
+                {
+                    for (int j = 0; j < 3; j++)
+                    {
+                        UISprite spriet = _chuaiIconVriSuf[i].transform.Find("event" + j).GetComponent<UISprite>();
+                        // "红a" is cleared from every seat except the two king holders. Any other
+                        // icon is cleared from all four seats.
+                        if (tarName == "红a")
+                        {
+                            if (spriet.spriteName == tarName && i != nfstPosi && i != nsecondPosi)
+                            {
+                                spriet.spriteName = string.Empty;
+                                spriet.gameObject.SetActive(false);
+                            }
+                        }
+                        else
+                        {
+                            if (spriet.spriteName == tarName)
+                            {
+                                spriet.spriteName = string.Empty;
+                                spriet.gameObject.SetActive(false);
+                            }
+                        }
+                    }
+                }
+
+            }
+        }
+
+
+        /// <summary>
+        /// Overload that checks only the icon name. An active slot with the same name, or an active
+        /// "溜", blocks it.
+        /// </summary>
+        private bool CanSetIcon(string tarname, Transform par)
+        {
+            for (int i = 0; i < par.childCount; i++)
+            {
+                GameObject iconO = par.GetChild(i).gameObject;
+                string tarSpriteName = iconO.GetComponent<UISprite>().spriteName;
+                if ((iconO.activeSelf == true && tarname == tarSpriteName) || (iconO.activeSelf == true && tarSpriteName == "小图标-溜"))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        public bool CanSetIcon(string tarname, EventIcon e, Transform par, int index)
+        {
+            // Kick (Chuai) skips the whole-seat scan, so it can sit next to other icons. It still
+            // has to pass the slot check below.
+            if (e != EventIcon.Chuai)
+            {
+                for (int i = 0; i < par.childCount; i++)
+                {
+                    GameObject iconO = par.GetChild(i).gameObject;
+                    string tarSpriteName = iconO.GetComponent<UISprite>().spriteName;
+                    // A "溜" name on any child blocks, even when that child is inactive. An empty
+                    // target name always blocks.
+                    if ((iconO.activeSelf == true && tarname == tarSpriteName) || tarSpriteName == "小图标-溜" || tarname == string.Empty || (iconO.activeSelf == true && tarSpriteName == "小图标-明") || (iconO.activeSelf == true && tarSpriteName == "小图标-喊"))
+                    {
+                        return false;
+                    }
+                }
+            }
+            // The chosen slot has to be inactive or already hold the same name. An active "溜", "明"
+            // or "喊" in it always blocks.
+            GameObject tarO = par.GetChild(index).gameObject;
+            string tarSprite = tarO.GetComponent<UISprite>().spriteName;
+
+            if ((tarO.activeSelf == true && tarSprite != tarname) || (tarO.activeSelf == true && tarSprite == "小图标-溜") || tarname == string.Empty || (tarO.activeSelf == true && tarSprite == "小图标-明") || (tarO.activeSelf == true && tarSprite == "小图标-喊"))
+            {
+                return false;
+            }
+            return true;
+        }
+
+        private string EventIconName(EventIcon e)
+        {
+            // Events without a case map to an empty name. Empty names are never placed, and
+            // DealSameIcon skips them.
+            string spriteName = string.Empty;
+            switch (e)
+            {
+                case EventIcon.Dawang:
+                    spriteName = "小图标-大王";
+                    break;
+                case EventIcon.Xiaowang:
+                    spriteName = "小图标-小王";
+                    break;
+                case EventIcon.Call:
+                    spriteName = "小图标-喊";
+                    break;
+                case EventIcon.Liang:
+                    spriteName = "小图标-亮";
+                    break;
+                case EventIcon.Ming:
+                    spriteName = "小图标-明";
+                    break;
+                case EventIcon.Jiu:
+                    spriteName = "小图标-揪";
+                    break;
+                case EventIcon.Liu:
+                    spriteName = "小图标-溜";
+                    break;
+                case EventIcon.Chuai:
+                    spriteName = "踹";
+                    break;
+                case EventIcon.FanChuai:
+                    spriteName = "反踹";
+                    break;
+                case EventIcon.RedA:
+                    spriteName = "红a";
+                    break;
+
+            }
+            return spriteName;
+
+
+        }
+
+
+        /// <summary>
+        /// 所有标识符全部隐藏
+        /// </summary>
+        public override void Prog_SetAllEventIconHide()
+        {
+            foreach (GameObject icon in _chuaiIconVriSuf)
+            {
+                icon.SetActive(false);
+                for (int i = 0; i < icon.transform.childCount; i++)
+                {
+                    icon.transform.GetChild(i).gameObject.SetActive(false);
+                    // "1" is a placeholder name that matches no icon name, so hidden slots never
+                    // block CanSetIcon.
+                    icon.transform.GetChild(i).GetComponent<UISprite>().spriteName = "1";
+                }
+            }
+        }
+
+        /// <summary>
+        /// 播放变身特效
+        /// </summary>
+        /// <param name="site"></param>
+        public override void Prog_ChangeEffect(int site)
+        {
+            if (site < 0) return;
+            GameObject effectOb = _changeEffectVriSuf;
+            effectOb.SetActive(true);
+            // There is one shared effect object. It is moved under the head and its local
+            // transform is reset to identity.
+            effectOb.transform.parent = _headVriSuf[site].transform;
+            effectOb.transform.localPosition = Vector3.zero;
+            effectOb.transform.localScale = Vector3.one;
+            effectOb.transform.localRotation = Quaternion.Euler(Vector3.zero);
+            // Heads already set to "ddz-513" by Prog_SetHeroHeroNoAnmation keep their sprite. Only
+            // the effect is shown on them.
+            if (_headVriSuf[site].GetComponent<UISprite>().spriteName == "ddz-513")
+            {
+                return;
+            }
+            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-512";
+            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
+            // Turning the object and its animator off and on again restarts the head animation
+            // from the start.
+            _headVriSuf[site].gameObject.SetActive(false);
+            _headVriSuf[site].gameObject.SetActive(true);
+            _headVriSuf[site].gameObject.GetComponent<Animator>().enabled = false;
+            _headVriSuf[site].gameObject.GetComponent<Animator>().enabled = true;
+            if (PririRexChangeHeroScript.Instance != null)
+            {
+                PririRexChangeHeroScript.Instance.Prog_StartWaitheadScale(site);
+            }
+        }
+
+        public override void Prog_SetHeroHeroNoAnmation(int site)
+        {
+            if (PririRexChangeHeroScript.Instance != null)
+            {
+                PririRexChangeHeroScript.Instance.Prog_StopWaitheadScale();
+            }
+            // Marks the head as "ddz-513", which makes a later Prog_ChangeEffect on this seat
+            // return early.
+            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-513";
+            // Alpha 0.01 keeps the shine child active but almost invisible.
+            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().alpha = 0.01f;
+            _headVriSuf[site].GetComponent<UISprite>().MakePixelPerfect();
+        }
+
+        /// <summary>
+        /// 踹地主动画
+        /// </summary>
+        /// <param name="hinfo"></param>
+        public override void Prog_ChuaiDizhuAnmition(HeroInfo hinfo)
+        {
+            try
+            {
+                // Node names join both seats. For example, a kick from seat 1 to seat 3 starts at
+                // "start/chuaiPosi1_3" under seat 1 and ends at "end/chuaiPosi1_3" under seat 3.
+                int from = hinfo.Nsite;
+                int end = hinfo.Targetsite;
+                //踹
+                _chuaiAnmitionVriSuf.SetActive(true);
+                _chuaiAnmitionVriSuf.transform.localScale = new Vector3(0.8f, 0.8f, 1);
+                TweenPosition tp = _chuaiAnmitionVriSuf.GetComponent<TweenPosition>();
+                // The tween is rewound and the object is moved to the start point before
+                // PlayForward, so it does not jump from its last end point.
+                tp.tweenFactor = 0;
+                tp.worldSpace = true;
+                _chuaiAnmitionVriSuf.transform.position = chuaiTransVriSuf[from].Find("start/chuaiPosi" + from + "_" + end).position;
+                tp.transform.position = chuaiTransVriSuf[from].Find("start/chuaiPosi" + from + "_" + end).position;
+                tp.from = chuaiTransVriSuf[from].Find("start/chuaiPosi" + from + "_" + end).position;
+                tp.to = chuaiTransVriSuf[end].Find("end/chuaiPosi" + from + "_" + end).position;
+                tp.PlayForward();
+                // The rotation is taken from the end node, so the icon faces the target seat for
+                // the whole flight.
+                _chuaiAnmitionVriSuf.transform.rotation = chuaiTransVriSuf[end].Find("end/chuaiPosi" + from + "_" + end).rotation;
+                // If any node is missing, the exception is swallowed and this finish coroutine is
+                // never started.
+                Main.instance.StartCoroutine(Prog_ChuaiFinish(end));
+            }
+            catch
+            {
+
+            }
+        }
+
+        public override IEnumerator Prog_ChuaiFinish(int target)
+        {
+
+            // The sound plays at 0.35 s and the hit lands at 0.5 s.
+            yield return new WaitForSeconds(0.35f);
+            PririRexSoundHelper.instance.Prog_PlayEffectSound("01");
+            yield return new WaitForSeconds(0.15f);
+            Prog_PlayHeroInChuai(target);
+            // The kick icon is hidden only after the target seat has reacted.
+            _chuaiAnmitionVriSuf.SetActive(false);
+        }
+        /// <summary>
+        /// 踹
+        /// </summary>
+        /// <param name="target"></param>
+        public override void Prog_PlayHeroInChuai(int target)
+        {
+            try
+            {
+                (_headAnimitationVriSuf[target].GetComponent<Animation>()).GetComponent<Animation>().Play("head_chuai");
+                // The target's figure also plays its change animation.
+                Prog_PlayHeroAnmi(new RALREVANDeskInfo(target, AnmiName.bianshen));
+            }
+            catch
+            {
+            }
+
+        }
+
+        /// <summary>
+        /// 重新设置踹牌动画的四个节点，用做战绩回放的时候调用（直接引用原来的，会出错）
+        /// </summary>
+        public override void Prog_InitChuaiPosition()
+        {
+            // Restores the four kick anchor nodes saved during Prog_InitUI.
+            chuaiTransVriSuf[0] = chuaiPosi0VriSuf;
+            chuaiTransVriSuf[1] = chuaiPosi1VriSuf;
+            chuaiTransVriSuf[2] = chuaiPosi2VriSuf;
+            chuaiTransVriSuf[3] = chuaiPosi3VriSuf;
+        }
+
+        /// <summary>
+        /// 设置GPS位置警告提示的父节点
+        /// </summary>
+        private void SetGpsWarningParnent()
+        {
+            GPS_proxy pro = GameFacade.Instance.RetrieveProxy("GPS_proxy") as GPS_proxy;
+            if (pro != null)
+            {
+                // Each call attaches a GPS alert node to a seat and gives it a two-number seat
+                // string. Seat 2 gets "2,1", seat 3 gets "3,1", seat 1 gets "1,0".
+                string sitestr = "2,1";
+                pro.SetParent(baseParentVriSuf.Find("2/GPSAlert").gameObject, sitestr);
+                sitestr = "3,1";
+                pro.SetParent(baseParentVriSuf.Find("3/GPSAlert").gameObject, sitestr);
+                sitestr = "1,0";
+                pro.SetParent(baseParentVriSuf.Find("1/GPSAlert").gameObject, sitestr);
+
+                // The check runs only after all three alert parents have been set.
+                pro.Check_Gps_config();
+            }
+
+
+        }
+
+        public override void Prog_ShowDeskHuabian(int index)
+        {
+        }
+
+        public override void Prog_SetDizhuIconActive(RALREVANDeskInfo dinfo)
+        {
+
+        }
+
+        public override void Prog_SetAllDizhuIconHide()
+        {
+        }
+    }
+}

@@ -1,0 +1,248 @@
+using System;
+using DalroRia;
+using ElteNo.CBase;
+using ElteNo.GameHall;
+using UnityEngine;
+using BririBex;
+using TordaTia;
+using XLua;
+using System.Security.Cryptography;
+using System.Collections.Generic;
+
+namespace PririRex
+{
+	[Hotfix]
+	public class PririRexFourFriendTableDeskVController : PririRexFourDeskVController
+	{
+		GameObject[] chatTipsVriSuf;
+		Transform playercardpos0VriSuf;
+		Transform playercardpos1VriSuf;
+		Transform playercardpos2VriSuf;
+		Transform playercardpos3VriSuf;
+		Transform playercardpos4VriSuf;
+		Transform playerPropPos0VriSuf;
+		Transform playerPropPos1VriSuf;
+		Transform playerPropPos2VriSuf;
+		Transform playerPropPos3VriSuf;
+		Transform playerPropPos4VriSuf;
+		Texture _mWxHeadDeaufltVriSuf;
+
+		public PririRexFourFriendTableDeskVController(SSWYUIAsset asset) : base(asset)	//构造函数
+		{
+			
+		}
+		protected override void Prog_InitView ()		//初始化试图；
+		{
+			base.Prog_InitView();
+
+		}
+
+		public override void Prog_InitUI()
+		{
+			base.Prog_InitUI ();
+		
+			// Holds one notice per seat, indexed 0..3; every notice starts hidden and is shown
+			// only when a chat message arrives.
+			chatTipsVriSuf = new GameObject[4];
+			_ftableJushuVriSuf = baseParentVriSuf.Find("3/friendgamecount").gameObject;		//总玩家局数
+
+			playercardpos0VriSuf = baseParentVriSuf.Find("0/playercardpos0");
+			playercardpos1VriSuf = baseParentVriSuf.Find("1/playercardpos1");
+			playercardpos2VriSuf = baseParentVriSuf.Find("2/playercardpos2");
+			playercardpos3VriSuf = baseParentVriSuf.Find("3/playercardpos3");
+
+			playerPropPos0VriSuf = baseParentVriSuf.Find("0/chair/playerPropPos0");
+			playerPropPos1VriSuf = baseParentVriSuf.Find("1/chair/playerPropPos1");
+			playerPropPos2VriSuf = baseParentVriSuf.Find("2/chair/playerPropPos2");
+			playerPropPos3VriSuf = baseParentVriSuf.Find("3/chair/playerPropPos3");
+			
+			// Seat 1's avatar texture is read before any head image is loaded, so it holds
+			// whatever the prefab starts with; it must run before Prog_SetUsername replaces it.
+			_mWxHeadDeaufltVriSuf = (_usernameVriSuf[1].transform.Find("wxImg").GetComponent<UITexture>()).mainTexture;
+
+			// Seat 0 gets no press handler, so only seats 1..3 open the head panel; the avatar and
+			// its background both route to the same handler.
+			UIEventListener.Get (_headVriSuf[1]).onPress += OnPressUserHead1;
+			UIEventListener.Get (_headVriSuf[2]).onPress += OnPressUserHead2;
+			UIEventListener.Get (_headVriSuf[3]).onPress += OnPressUserHead3;
+
+			UIEventListener.Get (_usernameVriSuf [1].transform.Find ("wxImg/bg").gameObject).onPress += OnPressUserHead1;
+			UIEventListener.Get (_usernameVriSuf [2].transform.Find ("wxImg/bg").gameObject).onPress += OnPressUserHead2;
+			UIEventListener.Get (_usernameVriSuf [3].transform.Find ("wxImg/bg").gameObject).onPress += OnPressUserHead3;
+
+			chatTipsVriSuf[0] = baseParentVriSuf.Find ("0/chattips").gameObject;
+			chatTipsVriSuf[1] = baseParentVriSuf.Find ("1/chattips").gameObject;
+			chatTipsVriSuf[2] = baseParentVriSuf.Find ("2/chattips").gameObject;
+			chatTipsVriSuf[3] = baseParentVriSuf.Find ("3/chattips").gameObject;
+			for (int i = 0; i < chatTipsVriSuf.Length; i++) {
+				chatTipsVriSuf [i].gameObject.SetActive (false);
+			}
+			_ftableJushuVriSuf.transform.Find ("difen").GetComponent<UILabel> ().text = RALREVANTextManager.Instance.GetByID ("310020");
+			_ftableJushuVriSuf.transform.Find ("difennum").GetComponent<UILabel> ().text = RALREVANUnitConvert.GetFloatString((FriendTable.GetCurDifen ()).ToString());
+			baseParentVriSuf.Find ("Object/Label").GetComponent<UILabel> ().text = FriendTable.GetCurFriendTableId ();
+		}
+
+		private void OnPressUserHead1(GameObject go,bool pressed)
+		{
+			onPressFTableHeadVriSuf (1);
+		}
+
+		private void OnPressUserHead2(GameObject go,bool pressed)
+		{
+			onPressFTableHeadVriSuf (2);
+		}
+
+		private void OnPressUserHead3(GameObject go,bool pressed)
+		{
+			onPressFTableHeadVriSuf (3);
+		}
+
+		private void OnPressUserHead4(GameObject go,bool pressed)
+		{
+			onPressFTableHeadVriSuf (4);
+		}
+		public override void Prog_SetFtableJuShu()
+		{
+			_ftableJushuVriSuf.SetActive(true);
+
+			_ftableJushuVriSuf.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310006");
+			_ftableJushuVriSuf.transform.Find("cur").GetComponent<UILabel>().text = FriendTable.GetGameCount().ToString();
+			_ftableJushuVriSuf.transform.Find("total").GetComponent<UILabel>().text = ("/" + FriendTable.GetMaxGameCount().ToString());
+		}
+
+		public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
+		{
+			base.Prog_SetUsername(dinfo);
+			// A negative seat means no usable position, so the avatar and score labels are left
+			// untouched.
+			if (dinfo.NsiteVriSuf >= 0)
+			{
+				// An empty name marks an empty seat: the avatar and score label are hidden instead
+				// of loaded.
+				if (!string.IsNullOrEmpty(dinfo.UsernameVriSuf))
+				{
+					string img = dinfo.UserimageVriSuf;
+					PureSingleton<RALREVANUtilityTools>.Instance.LoadHeadImg(img, _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg").gameObject, IMGSIZE.Small);
+					// The owner mark is set on every refresh, both shown and hidden, so a seat
+					// reused by another player does not keep the mark.
+					if (FriendTable.GetRoomOwnerSite() == dinfo.NsiteVriSuf)
+						_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg/Sprite").gameObject.SetActive(true);
+					else
+						_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg/Sprite").gameObject.SetActive(false);
+					_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg").gameObject.SetActive(true);
+				}
+				else
+				{
+					_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg").gameObject.SetActive(false);
+					_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid").gameObject.SetActive(false);
+				}
+				SetChatIcon(dinfo);
+				return;
+			}
+			
+		}
+		private void SetChatIcon(RALREVANDeskInfo dinfo)
+		{
+		}
+		
+		public override void Prog_InitPlayerCardPosition()
+		{
+			// Order must match seat index 0..3, since the coordinate list is read by position.
+			List<Transform> list = new List<Transform>();
+			list.Add(playercardpos0VriSuf);
+			list.Add(playercardpos1VriSuf);
+			list.Add(playercardpos2VriSuf);
+			list.Add(playercardpos3VriSuf);
+			
+			oncoordinateVriSuf("playerCard",list);
+		}
+		
+		public override void Prog_InitPlayerPropPosition()
+		{
+			List<Transform> listProp = new List<Transform>();
+			listProp.Add(playerPropPos0VriSuf);
+			listProp.Add(playerPropPos1VriSuf);
+			listProp.Add(playerPropPos2VriSuf);
+			listProp.Add(playerPropPos3VriSuf);
+			
+			oncoordinateVriSuf("PlayerProp",listProp);
+		}
+		
+		public override void Prog_ShowJzdFiveFtableScore()
+		{
+			TableSite site = null;
+			// Scores are written by local seat index, so SiteCountVriSuf must not exceed the four
+			// name slots.
+			for (int i = 0; i < jzdproxyVriSuf.SiteCountVriSuf; i++)
+			{
+				site = FriendTable.GetTableSiteByDSite(i);
+				
+				// The score label is switched on even for empty seats, where it is then cleared to
+				// an empty string.
+				_usernameVriSuf[i].transform.Find("uid").gameObject.SetActive (true);
+				if (site != null)
+				{
+					string sc = "+";
+					if (site.getCurMoney() > 0)
+					{
+						sc = "+";
+					}
+					else
+					{
+						sc = string.Empty;
+					}
+					
+					// The score is formatted by RALREVANUnitConvert, so the sign chosen above does
+					// not reach the label.
+					_usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = RALREVANUnitConvert.GetFloatString (site.getCurMoney ());
+				}
+				else
+				{
+					_usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = string.Empty;
+				}
+			}
+		}
+		
+		public override void Prog_ShowPlayerChattips(ChatInfo info)
+		{
+			int uid = Convert.ToInt32(info.uid);
+			int timenum = info.length;
+			GameTable tmpTable = TableMessageEvent.m_gameTable;
+			// The notice slot is picked by the seat index, so it must stay within 0..3; -1 means
+			// the user is not at this table and nothing is shown.
+			int site = tmpTable.getUserDSiteByUID(uid);
+			if(site!=-1) {
+				chatTipsVriSuf[site].transform.Find ("time").gameObject.SetActive (true);
+				chatTipsVriSuf[site].transform.Find ("time").GetComponent<UILabel> ().text = timenum.ToString ();
+				// The hide component is added once and then reused, so repeated notices for the
+				// same seat only reset its delay instead of stacking components.
+				if (chatTipsVriSuf [site].GetComponent<DelayHideTip> () == null) {
+					chatTipsVriSuf [site].gameObject.AddComponent<DelayHideTip> ();
+				}
+				// The delay is set to the same value shown in the "time" label, so the notice
+				// stays up for as long as the count it displays.
+				chatTipsVriSuf [site].GetComponent<DelayHideTip> ().delaytime = timenum;
+				chatTipsVriSuf [site].gameObject.SetActive (true);
+			}
+		}
+		private void TimeFinish(GameObject go)
+		{
+			go.SetActive (false);
+		}
+		/// <summary>
+		/// Repeats the room number and base stake set in Prog_InitUI so they can be refreshed
+		/// later; skipped while the view is not built.
+		/// </summary>
+		public override void Prog_ShowFriendRoomId()
+		{
+			if (_view != null)
+			{
+				baseParentVriSuf.Find("Object/Label").GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
+				_ftableJushuVriSuf.transform.Find("difen").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
+				_ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text = RALREVANUnitConvert.GetFloatString((FriendTable.GetCurDifen()).ToString());
+			}
+		}
+	}
+
+	
+}

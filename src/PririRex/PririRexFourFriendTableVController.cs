@@ -1,0 +1,52 @@
+using LitJson;
+using BririBex;
+using RALREVANLib;
+using UnityEngine;
+
+namespace PririRex
+{
+	public class PririRexFourFriendTableVController : PririRexFriendTableBaseVController
+	{
+		public PririRexFourFriendTableVController(SSWYUIAsset asset):base(asset)
+		{
+		}
+				
+		protected override void Prog_InitView ()
+		{
+			base.Prog_InitView ();
+		}
+		
+		protected override void Prog_InitUI ()
+		{
+			base.Prog_InitUI ();
+		}
+		
+		void OnPressfTableButtons(GameObject go){
+			if (onPressfTableButtonsVriSuf != null) {
+				onPressfTableButtonsVriSuf (go.name);
+			}
+		}
+		
+		public override void Prog_ShowfTableEndSettleMent (){
+			base.Prog_ShowfTableEndSettleMent ();
+		}
+		
+		public override void Prog_ClearItemView (){
+			// Does nothing when the list is null or empty; otherwise every entry is destroyed
+			// right away and the list is emptied so no stale references stay.
+			if (itemViewVriSuf != null && itemViewVriSuf.Count > 0) {
+				foreach (GameObject item in itemViewVriSuf) {
+					GameObject.DestroyImmediate(item);
+				}
+				itemViewVriSuf.Clear();
+			}
+		}
+		
+		/// <summary>
+		/// Only hides the settlement panel; its contents are left as they are.
+		/// </summary>
+		public override void Prog_ClosefTableEndSettleMent (){
+			totalSetmentVriSuf.gameObject.SetActive(false);
+		}
+	}
+}

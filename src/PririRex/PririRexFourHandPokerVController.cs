@@ -1,0 +1,227 @@
+using BririBex;
+using RALREVANLib;
+using DalroRia;
+using ElteNo.JzdFour;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+
+namespace PririRex
+{
+	public class PririRexFourHandPokerVController : PririRexHandPokerBaseVController
+	{
+		public PririRexFourHandPokerVController( SSWYUIAsset asset)
+		: base(asset)
+		{ 
+		}
+		
+		
+		protected override void Prog_InitView ()
+		{
+			base.Prog_InitView ();
+		}
+
+		
+		protected override void Prog_InitUI ()
+		{
+			baseParentVriSuf = fourPeopleVriSuf;
+			_parentPhoneVriSuf = baseParentVriSuf.transform.Find("anchorbtm");
+			_parentPhoneVriSuf.gameObject.SetActive(false);
+			// Removing before adding keeps the update handler from being registered twice when the
+			// UI is set up again.
+			Main.updateEvent-=Prog_HandPokerViewUpdate;
+
+			Main.updateEvent += Prog_HandPokerViewUpdate;
+			_parentObjVriSuf = _parentPhoneVriSuf;
+			_parentPhoneVriSuf.gameObject.SetActive(true);
+			_pokernomalVriSuf = commonVriSuf.Find("poker/cardnomal").gameObject;
+			_pokerparVriSuf = _parentObjVriSuf.Find("mypoker").gameObject;
+			_pokerboxVriSuf = _parentObjVriSuf.Find("pokerbg").gameObject;
+			_pokerboxVriSuf.SetActive(false);
+            baseParentVriSuf.gameObject.SetActive(true);
+
+		}
+
+		
+		
+		
+		public override void Prog_HandPokerViewUpdate ()
+		{
+			// Right-click sends the selected cards only while NWhichtalkVriSuf is zero.
+			if(Input.GetMouseButtonDown(1) && ddzproxyVriSuf.NWhichtalkVriSuf == 0)
+			{
+				GameFacade.Instance.SendNotification("JzdMenuMediatorSendPokers");
+			}
+		}
+		
+		
+		/// <summary>
+		/// poker[0] is this player's hand and poker[1] the head cards; poker[2] to poker[5] hold
+		/// the card counts for seats 0 to 3, so at least six entries are needed.
+		/// </summary>
+		public override void Prog_SendPokerForSelf (string[] poker)
+		{
+			string[] selfPokers = poker[ 0].Split(',');
+			string[] headPokers = poker [1].Split (',');
+			headPokers = Prog_arrSort (headPokers);
+			Prog_ClearMyHandPoker();
+			StartSendCard(selfPokers, headPokers);
+			for(int siteInt = 1;siteInt < 5;siteInt++){
+				Main.instance.StartCoroutine(PlayPokerNumBer(siteInt-1,Convert.ToInt32(poker[siteInt + 1])));
+			}
+		}
+		
+		/// <summary>
+		/// Counts from 0 up to num inclusive, one step every 0.03 s; a count of 13 takes 14 steps,
+		/// about 0.42 s.
+		/// </summary>
+		IEnumerator PlayPokerNumBer(int site,int num){
+			for(int i = 0; i <= num; i++){
+				refreshJzdFivePokerNumVriSuf(site,i);
+				yield return new WaitForSeconds(0.03f);
+			}
+			yield break;
+		}
+		
+		void StartSendCard(string[] data0, string[] data1){
+			var _instance = RALREVANPokerManager.instance;
+			try
+			{
+				// Cards no longer in the dealt hand are destroyed; i is stepped back so the entry
+				// moved into the freed slot is still checked.
+				for (int i = 0; i < _instance.lMyPokerVriSuf.Count; i++)
+				{
+					string name = _instance.lMyPokerVriSuf[i].name;
+					int _iPai = int.Parse(name);
+					int posi = _instance.Prog_GetCardPosi(data0, _iPai);
+					if (posi < 0)
+					{
+						UnityEngine.GameObject.Destroy(_instance.lMyPokerVriSuf[i]);
+						_instance.lMyPokerVriSuf.RemoveAt(i);
+						i--;
+					}
+				}
+				// Cards with id 0 or below are skipped; a missing card is inserted at its index in
+				// data0, so the list follows the dealt order.
+				for (int i = 0; i < data0.Length; i++)//添加牌
+				{
+					int iPai = int.Parse(data0[i]);
+					if (iPai > 0)
+					{
+						int iBool = 0;
+						for (int j = 0; j < _instance.lMyPokerVriSuf.Count; j++)
+						{
+							int _iPai = int.Parse(_instance.lMyPokerVriSuf[j].name);
+							if (_iPai == iPai)
+							{
+								iBool = 1; break;
+							}
+						}
+						if (iBool == 0)   //手里没有这张牌
+						{
+							_instance.lMyPokerVriSuf.Insert(i, _instance.Prog_CreatePokerById(iPai, _pokerparVriSuf.transform, _pokernomalVriSuf));
+						}
+						_instance.lMyPokerVriSuf[i].gameObject.SetActive(false);
+					}
+				}
+			}
+			catch
+			{
+			}
+			Main.instance.StartCoroutine(Prog_PlayPokerSelf( data0,  data1));
+		}
+		
+		public override IEnumerator Prog_PlayPokerSelf (string[] data0, string[] data1)
+		{
+			var _instance = RALREVANPokerManager.instance;
+			_instance.isSendOverVriSuf = false;
+			_instance.isSendPokerVriSuf = true;
+			float cellwidth = _instance.Prog_UpdateCellwidthByPokercount(data0.Length);
+			for (int i = 0; i < _instance.lMyPokerVriSuf.Count; i++)
+			{
+				try
+				{
+					GameObject obj = _instance.lMyPokerVriSuf[i];
+					// Centres the row around x = 0: with 4 cards of width 10 the x values are -15,
+					// -5, 5, 15.
+					obj.transform.localPosition = new Vector3(i * cellwidth - cellwidth * data0.Length/2 + cellwidth / 2, 0, 0);
+					_instance.Prog_SetPokerDepth(obj, i * 2 + 1);
+                    _instance.Prog_SetPokerColor(obj, false);
+					// Handlers are cleared before being added so a card reused across deals never
+					// gets them twice.
+					UIEventListener.Get(obj).onDragOver = null;
+					UIEventListener.Get(obj).onPress = null;
+					UIEventListener.Get(obj).onDragOut = null;
+					UIEventListener.Get (obj).onDrag = null;
+					UIEventListener.Get(obj).onPress += Prog_Onpress;
+					UIEventListener.Get(obj).onDragOver += Prog_OnDragoverPoker;
+					UIEventListener.Get(obj).onDragOut += Prog_OnDragOutPoker;
+					UIEventListener.Get(obj).onDrag +=Prog_OnDragPoker;
+					obj.SetActive(true);
+				}
+				catch
+				{
+				}
+				yield return new WaitForSeconds(0.03f);
+			}
+			yield return new WaitForSeconds(0.03f);
+			try
+			{
+				Prog_ReFreshMypoker(data1);
+			}
+			catch
+			{
+			}
+			// These flags are reset only after the whole animation has finished.
+			_instance.isSendOverVriSuf = true;
+			_instance.isSendPokerVriSuf = false;
+		}
+		
+		public override void Prog_SetPokerBox (bool active)
+		{
+			_pokerboxVriSuf.SetActive(active);
+		} 
+		
+		
+		public override void Prog_SetPokerUpByTips (string id)
+		{
+			var _instance = RALREVANPokerManager.instance;
+			int _iPai = int.Parse(id);
+			
+			string _sResult = string.Empty;
+			string _sSeltCard = _instance.Prog_GetSeltPokers();
+			_sResult = TableWin.GetNotifyCards(_iPai,_sSeltCard ); //选中牌进行比牌 存在则提示的牌；
+			
+			if(!string.IsNullOrEmpty(_sResult))
+			{
+				// All cards are lowered first, so only the hinted cards end up raised, 25 units
+				// up.
+				Prog_ResetAllPokerPositionForSelf();
+				string[] _resultSTR = _sResult.Split(',');
+				if(_instance.lMyPokerVriSuf!= null && _instance.lMyPokerVriSuf.Count>0)
+				{
+					for(int i = 0; i < _resultSTR.Length; i++)
+					{
+						string _iIDStr = _resultSTR[i];
+						for(int j = 0; j < _instance.lMyPokerVriSuf.Count ; j++)
+						{
+							string _selIDStr = _instance.lMyPokerVriSuf[j].name;
+							GameObject _itemGO = _instance.lMyPokerVriSuf[j];
+							if(_iIDStr == _selIDStr)
+							{
+								_itemGO.transform.localPosition = new Vector3(_itemGO.transform.localPosition.x, 25, _itemGO.transform.localPosition.z);
+							}
+						}
+					}
+				}
+			}
+		}
+		
+		public override void Prog_RefreshMyPoker ()
+		{
+			base.Prog_RefreshMyPoker ();
+		}
+	}
+}

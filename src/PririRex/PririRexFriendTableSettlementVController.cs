@@ -1,0 +1,509 @@
+using System;
+using System.Collections.Generic;
+using XLua;
+using UnityEngine;
+using DG.Tweening;
+using ElteNo.CBase;
+using ElteNo.CBase.Service;
+using UnityEngine.SceneManagement;
+using Lang = ElteNo.CBase.Service.Language;
+using System.Security;
+using BririBex;
+using DG.Tweening.Plugins.Options;
+using ElteNo.CBase.RoomTable;
+
+namespace PririRex
+{
+    [SecuritySafeCritical, XLua.LuaCallCSharp, XLua.ReflectionUse, XLua.Hotfix]
+    public  class PririRexFriendTableSettlementVController : PririRexSettlementBaseVController
+    {
+        #region 补丁字段列表
+        private UILabel cancerRoomLableTextVriSuf;
+        public GameObject setttmentBtnTipsVriSuf;
+        private string cancerRoomTextVriSuf;
+        #endregion
+
+        #region 补丁构造函数
+        [XLua.LuaCallCSharp, XLua.ReflectionUse]
+        public PririRexFriendTableSettlementVController(SSWYUIAsset asset) : base(asset) {  cancerRoomTextVriSuf =string.Empty; }
+        #endregion
+
+        #region 补丁方法
+        [XLua.LuaCallCSharp, XLua.ReflectionUse]
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+            // The settlement parent is redirected to the friend table panel so that base show and
+            // close calls toggle this panel.
+            settlementParentVriSuf = settlementfTableVriSuf;
+            settlementBtnsVriSuf.gameObject.SetActive(true);
+            _anchorltVriSuf =settlementfTableVriSuf.transform.Find("anchorlt");
+            _anchorrtVriSuf =settlementfTableVriSuf.transform.Find("anchorrt");
+            _anchorcenterVriSuf =settlementfTableVriSuf.transform.Find("anchorcenter");
+            _anchorbtmVriSuf =settlementfTableVriSuf.transform.Find("anchorbtm");
+            // Index 0 is the bottom anchor, 1 the right and 2 the left; the same seat order is
+            // used by the score loop and the draw reset.
+            _failInfoVriSuf[0] =_anchorbtmVriSuf.Find("scorefail").gameObject;
+            _failInfoVriSuf[1] =_anchorrtVriSuf.Find("scorefail").gameObject;
+            _failInfoVriSuf[2] =_anchorltVriSuf.Find("scorefail").gameObject;
+            _sucessInfoVriSuf[0] =_anchorbtmVriSuf.Find("scoresucess").gameObject;
+            _sucessInfoVriSuf[1] =_anchorrtVriSuf.Find("scoresucess").gameObject;
+            _sucessInfoVriSuf[2] =_anchorltVriSuf.Find("scoresucess").gameObject;
+            _youwinParVriSuf =_anchorcenterVriSuf.Find("youwin").gameObject;
+            _youwinParVriSuf.SetActive(false);
+            _youWinanmitionVriSuf = _anchorcenterVriSuf.Find("youwin/niyingle").gameObject;
+            _youWinanmitionVriSuf.SetActive(false);
+            _pingjuAnmitationVriSuf = settlementfTableVriSuf.transform.Find("anchorcenter/pingpai/pingju").gameObject;
+            _pingjuAnmitationVriSuf.SetActive(false);
+            _bgVriSuf = settlementfTableVriSuf.transform.Find("background/deskbg").gameObject;
+            _bgVriSuf.SetActive(false);            
+            pingjuParVriSuf =settlementfTableVriSuf.transform.Find("anchorcenter/pingpai").gameObject;
+            pingjuParVriSuf.SetActive(false);
+            _pingjuBgVriSuf =settlementfTableVriSuf.transform.Find("anchorcenter/pingpai/deskbg_pinju").gameObject; 
+            _pingjuBgVriSuf.SetActive(false);
+            _chuntianAnmitionVriSuf =_settlementVriSuf.transform.Find("chuntiananmition/chuntian").gameObject;
+            _chuntianVriSuf = _chuntianAnmitionVriSuf.transform.Find("chuantian").gameObject;
+            _fanchuntianVriSuf = _chuntianAnmitionVriSuf.transform.Find("fanchuntian").gameObject;
+
+            setttmentBtnTipsVriSuf = btnCancerRoomVriSuf.transform.Find("tips").gameObject;
+            setttmentBtnTipsVriSuf.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330008");
+            setttmentBtnTipsVriSuf.SetActive(false);
+
+            EffectButtonEvent.Get(btnCancerRoomVriSuf.gameObject).SetTarget(btnCancerRoomVriSuf.gameObject,btnCancerRoomVriSuf.gameObject);
+            EffectButtonEvent.Get(btnCancerRoomVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableSettleMentButtons);
+
+            EffectButtonEvent.Get(btnContinueVriSuf.gameObject).SetTarget(btnContinueVriSuf.gameObject, btnContinueVriSuf.gameObject);
+            EffectButtonEvent.Get(btnContinueVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableSettleMentButtons);
+            
+            // The settlement script may not exist yet; when present it gets this controller so it
+            // can drive the win and draw animations.
+            if (PririRexSettmentScript.Instance != null)
+            {
+                PririRexSettmentScript.Instance.SetPrarm(this);
+            }
+
+            // Room id and rule labels start empty and are filled only by Prog_ShowSpecialTips.
+            commonVriSuf.transform.Find("Tips").transform.localPosition = new Vector3(0, 160f, 0);
+            roomidVriSuf.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
+            roomidVriSuf.GetComponent<UILabel>().text = string.Empty;
+
+            // The label must be cached before Prog_UpdateFTableContinueGameButton, which may write
+            // the countdown text into it.
+            cancerRoomLableTextVriSuf = btnCancerRoomVriSuf.transform.Find("Label").GetComponent<UILabel>();
+            _bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(false);
+
+            // The base cancel text is cached once so each countdown frame can append the remaining
+            // time to it.
+            cancerRoomTextVriSuf = RALREVANTextManager.Instance.GetByID("330009");
+            
+            Prog_UpdateFTableContinueGameButton();
+            Prog_SetGameName(true);
+        }
+
+        public void Prog_SetGameName(bool flag)
+        {
+            commonVriSuf.Find("gametype/Label_gametype").GetComponent<UILabel>().text = "3人尖子顶";
+            commonVriSuf.Find("gametype").gameObject.SetActive(flag);
+        }
+
+        private void Prog_OnPressfTableSettleMentButtons(UnityEngine.GameObject go)
+        {
+            onPressfTableSettleMentButtonsVriSuf(go.name);
+        }
+
+        public override void Prog_ShowSpecialTips()
+        {
+            Prog_SetGameName(true);
+
+            List<int> specialWays =ElteNo.CBase.FriendTable.GetSpePlayWays();
+            string[] costShow = new string[] { "340009", "340010", "340011" };
+            string roomText = string.Empty;
+            string friendModulId = RALREVANConstant.GAMEID_JZD;
+            if (specialWays != null)
+            {
+                for (int i = 0; i < specialWays.Count; i++)
+                {
+                    int way = specialWays[i];
+                    // A line break goes before every even index after the first, so the rule names
+                    // wrap two per line: with five ways, breaks come before items 2 and 4.
+                    if (specialWays.Count > 1 && i > 0 && i % 2 == 0)
+                    {
+                        roomText += "\n";
+                    }
+                    roomText += "[" + createRoomProxy.GetPlayWayName(friendModulId, way.ToString()) + "]";
+                }
+            }
+
+            int curCostWay =ElteNo.CBase.FriendTable.GetCurCostWay();
+            // GetCurCostWay indexes costShow, so only values 0 to 2 add a cost entry; larger
+            // values leave the cost out rather than index past the array.
+            if (ElteNo.CBase.FriendTable.GetCurCostWay() < costShow.Length)
+            {
+                roomText += "  [" + RALREVANTextManager.Instance.GetByID(costShow[ElteNo.CBase.FriendTable.GetCurCostWay()],ElteNo.CBase.FriendTable.GetCurRoomCost().ToString()) + "]";
+            }
+            if (!ElteNo.CBase.FriendTable.CanUseDaoJu())
+            {
+                if (specialWays != null)
+                {
+                    // An odd count of one or three rule names leaves the last line half full, so
+                    // the no-item rule starts on a new line; with two names the cost text has
+                    // already finished a full line.
+                    if (specialWays.Count == 1 || specialWays.Count == 3)
+                    {
+                        roomText += "\n";
+                    }
+                }
+                roomText += "  [" + createRoomProxy.GetCommonPlayWayName(friendModulId, "NoItem", CommonType.limit) + "]";
+            }
+
+            roomidVriSuf.transform.Find("specialLabel").GetComponent<UILabel>().text = roomText;
+            roomidVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310005",ElteNo.CBase.FriendTable.GetCurFriendTableId());
+            
+            commonVriSuf.transform.Find("Tips").gameObject.SetActive(true);
+        }
+        
+        public override void Prog_HideRoomInfo()
+        {
+            if (_view != null)
+            {
+                commonVriSuf.transform.Find("Tips").gameObject.SetActive(false);
+                commonVriSuf.Find("RoomClubInfo").gameObject.SetActive(false);
+            }
+        }
+
+        public override void Prog_SeltDeskBg()
+        {
+            _deskBgVriSuf[0].SetActive(true);
+
+            GameFacade.Instance.SendNotification("JzdDeskMediatorshowbghuabian",0);
+            GameFacade.Instance.SendNotification("JzdDeskMediatorupdatezuodian", 0);
+        }
+
+        public override void Prog_ShowSettleMent(string[] score)
+        {
+            base.Prog_ShowSettleMent(score);
+            settlementParentVriSuf.SetActive(true);
+            // The continue and cancel buttons stay available when there is no final score yet or
+            // the friend game state is below 2; otherwise the room has ended and they are hidden.
+            Prog_SetFTableButtonsActive(ElteNo.CBase.FriendTable.GetFriendEndScore()==null|| ElteNo.CBase.FriendTable.GetFriendGameState() < 2);
+        }
+
+        public override void Prog_ShowScore(string[] score)
+        {
+            _bgVriSuf.SetActive(true);
+            // The background fade restarts from fully transparent each time, so repeated
+            // settlements replay the same fade.
+            _bgVriSuf.GetComponent<TweenAlpha>().enabled = true;
+            _bgVriSuf.GetComponent<TweenAlpha>().tweenFactor = 0f;
+            _bgVriSuf.GetComponent<TweenAlpha>().PlayForward();
+
+            PririRexDeskPController jzdDeskPController = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
+            _bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(false);
+                
+            bool ifplaywinanimtion = false;
+            // score is read as one entry per seat followed by a trailing flag at index 3; the loop
+            // stops before the last entry, so a four-element array yields seats 0 to 2 and
+            // score[3] is only read here as the banker flag. Fewer than four entries throws here.
+            int zhuang =Convert.ToInt32(score[3]);
+            for (int i = 0; i < score.Length - 1; i++)
+            {
+                int nscore = int.Parse(score[i]);
+                _sucessInfoVriSuf[i].SetActive(false);
+                _failInfoVriSuf[i].SetActive(false);
+                // Seat 0 is the local player, so only its result picks the win or lose sound and
+                // decides whether the win animation plays; a zero score for seat 0 counts as a
+                // loss here.
+                if (i == 0)
+                {
+                    if (nscore > 0)
+                    {
+                        PririRexSoundHelper.instance.Prog_PlayEffectSound("04");
+                        ifplaywinanimtion = true;
+                    }
+                    else
+                    {
+                        PririRexSoundHelper.instance.Prog_PlayEffectSound("05");
+                        ifplaywinanimtion = false;
+                    }
+                }
+                if (nscore > 0)
+                {
+                    Prog_SucessEffect(i, nscore);
+                }
+                else if (nscore < 0)
+                {
+                    Prog_FailEffect(i, nscore);
+                }
+                else if (nscore == 0)
+                {
+                    // A zero score still shows a win or loss panel. Whether it counts as a win
+                    // depends on the banker flag and on whether this seat is the one stored in
+                    // NChuaiSiteVriSuf: with the flag at 1 only that seat shows success, otherwise
+                    // only that seat shows failure.
+                    if (i != jzdDeskPController.NChuaiSiteVriSuf)
+                    {
+                        //不是我开的窜
+                        if (zhuang == 1)
+                        {
+                            Prog_FailEffect(i, nscore);
+                        }
+                        else
+                        {
+                            Prog_SucessEffect(i, nscore);
+                        }
+                    }
+                    else
+                    {
+                        //自已开的窜
+                        if (zhuang == 1)
+                        {
+                            Prog_SucessEffect(i, nscore);
+                        }
+                        else
+                        {
+                            Prog_FailEffect(i, nscore);
+                        }
+                    }
+                }
+            }
+            // Fired after all seat panels are set so the displayed bean count follows this result.
+            GameFacade.Instance.SendNotification("JzdDeskMediatorupdatemybean");
+
+            if (PririRexSettmentScript.Instance != null)
+            {
+                PririRexSettmentScript.Instance.Prog_StartCheckIswin(ifplaywinanimtion);
+            }
+            
+        }
+
+        public override void Prog_ShowPingju()
+        {
+            _pingjuBgVriSuf.SetActive(true);
+            _pingjuBgVriSuf.GetComponent<TweenAlpha>().enabled = true;
+            _pingjuBgVriSuf.GetComponent<TweenAlpha>().tweenFactor = 0f;
+            _pingjuBgVriSuf.GetComponent<TweenAlpha>().PlayForward();
+
+            pingjuParVriSuf.SetActive(true);
+            // A draw hides all three seat panels so no win or loss from an earlier round remains
+            // visible.
+            for (int i = 0; i < 3; i++)
+            {
+                _sucessInfoVriSuf[i].SetActive(false);
+                _failInfoVriSuf[i].SetActive(false);
+            }
+            if (PririRexSettmentScript.Instance != null)
+            {
+                PririRexSettmentScript.Instance.Prog_StartPlayPingjuAnmition();
+            }
+        }
+
+        public override void Prog_CloseFTableSettlement()
+        {
+            base.Prog_CloseFTableSettlement();
+            settlementParentVriSuf.gameObject.SetActive(false);
+            _youwinParVriSuf.SetActive(false);
+            // The win and draw animation objects are switched off on close so the next settlement
+            // starts with them hidden.
+            _youWinanmitionVriSuf.SetActive(false);
+            _pingjuAnmitationVriSuf.SetActive(false);
+        }
+
+        public override void Prog_SetFTableButtonsActive(bool flag)
+        {
+            base.Prog_SetFTableButtonsActive(flag);
+            settlementBtnsVriSuf.gameObject.SetActive(flag);
+            Prog_UpdateCancerRoomBtn(flag);
+            btnContinueVriSuf.gameObject.SetActive(flag);
+        }
+
+        private void Prog_UpdateCancerRoomBtn(bool flag)
+        {
+            settlementBtnsVriSuf.gameObject.SetActive(flag);
+            btnCancerRoomVriSuf.gameObject.SetActive(flag);
+            cancerRoomLableTextVriSuf.text = cancerRoomTextVriSuf;
+            // The countdown is attached only while the buttons are shown and the wait time is not
+            // negative. Removing before adding keeps exactly one subscription when this runs
+            // repeatedly, since Prog_SetFTableButtonsActive and
+            // Prog_UpdateFTableContinueGameButton both call it.
+            if (flag && ElteNo.CBase.FriendTable.GetPartEndWaitTime() >= 0)
+            {
+                Main.updateEvent -= Prog_UpdateCancerRoomTime;
+                Main.updateEvent += Prog_UpdateCancerRoomTime;
+            }
+            else
+            {
+                Main.updateEvent -= Prog_UpdateCancerRoomTime;
+            }
+        }
+
+        private void Prog_UpdateCancerRoomTime()
+        {
+            cancerRoomLableTextVriSuf.text = cancerRoomTextVriSuf + " " + ElteNo.CBase.FriendTable.GetPartEndWaitTime();
+            // Once the wait reaches zero the label is pinned to "0" and the handler unsubscribes
+            // itself, so a negative remaining time is never displayed.
+            if (ElteNo.CBase.FriendTable.GetPartEndWaitTime() <= 0)
+            {
+                cancerRoomLableTextVriSuf.text = cancerRoomTextVriSuf + " 0";
+                Main.updateEvent -= Prog_UpdateCancerRoomTime;
+            }
+        }
+
+        public override void Prog_UpdateFTableContinueGameButton()
+        {
+            ElteNo.CBase.TableSite tsl =ElteNo.CBase.FriendTable.GetTableSiteByDSite(0);
+            if (tsl != null)
+            {
+                // Before any game has been played the whole button row stays hidden, and the
+                // cancel countdown is not started.
+                if (ElteNo.CBase.FriendTable.GetGameCount()==0)
+                {
+                    settlementBtnsVriSuf.gameObject.SetActive(false);
+                }
+                else 
+                {
+                    // Site state 6 for seat 0 hides only the continue button; the cancel button
+                    // and its countdown are still refreshed.
+                    if ((int)tsl.g_site_state == 6)
+                    {
+                        btnContinueVriSuf.gameObject.SetActive(false);
+                    }
+                    else
+                    {
+                        btnContinueVriSuf.gameObject.SetActive(true);
+                    }
+                    Prog_UpdateCancerRoomBtn(true);
+                }
+            }
+        }
+
+        public override void Prog_SetSettmentBtnTipsActive(bool flag)
+        {
+            setttmentBtnTipsVriSuf.SetActive(flag);
+        }
+
+        public override void Prog_FailEffect(int i, int nscore)
+        {
+            _failInfoVriSuf[i].SetActive(true);
+            string zhengfu = "-";
+            // The minus sign is prefixed only for a zero score, because a negative nscore already
+            // carries its own sign when formatted; a zero on the fail panel would otherwise show
+            // no sign at all.
+            if (nscore != 0)
+            {
+                zhengfu = string.Empty;
+            }
+            _failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = zhengfu + RALREVANUnitConvert.GetFloatString(nscore);
+            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = zhengfu + RALREVANUnitConvert.GetFloatString(nscore);
+
+            // All six tweens are rewound to their start before playing, otherwise a panel shown
+            // again would resume from its finished state.
+            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
+            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
+            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
+            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
+
+            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+        }
+
+        public override void Prog_SucessEffect(int i, int nscore)
+        {
+            _sucessInfoVriSuf[i].SetActive(true);
+             
+            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + RALREVANUnitConvert.GetFloatString(nscore);
+            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + RALREVANUnitConvert.GetFloatString(nscore);
+
+            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
+            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
+            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
+            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
+            
+            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+        }
+        #region 基类方法包装
+        /// <summary>
+        /// These wrappers only forward to the base implementations, giving access to the base
+        /// methods that the overrides replace.
+        /// </summary>
+        private void cic()
+        {
+            base.Prog_InitView();
+        }
+
+        private void cie()
+        {
+            base.Prog_ShowSpecialTips();
+        }
+
+        private void cif()
+        {
+            base.Prog_HideRoomInfo();
+        }
+
+        private void cig()
+        {
+            base.Prog_SeltDeskBg();
+        }
+
+        private void cih(string[] P0)
+        {
+            base.Prog_ShowSettleMent(P0);
+        }
+
+        private void cii(string[] P0)
+        {
+            base.Prog_ShowScore(P0);
+        }
+
+        private void cij()
+        {
+            base.Prog_ShowPingju();
+        }
+
+        private void cik()
+        {
+            base.Prog_CloseFTableSettlement();
+        }
+
+        private void cil(bool P0)
+        {
+            base.Prog_SetFTableButtonsActive(P0);
+        }
+
+        private void cim()
+        {
+            base.Prog_UpdateFTableContinueGameButton();
+        }
+
+        private void cin(bool P0)
+        {
+            base.Prog_SetSettmentBtnTipsActive(P0);
+        }
+
+        private void cio(int P0, int P1)
+        {
+            base.Prog_FailEffect(P0, P1);
+        }
+
+        private void cip(int P0, int P1)
+        {
+            base.Prog_SucessEffect(P0, P1);
+        }
+
+        #endregion
+        #endregion
+    }
+}

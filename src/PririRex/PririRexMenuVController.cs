@@ -1,0 +1,50 @@
+using BririBex;
+
+namespace PririRex
+{
+	public class PririRexMenuVController : PririRexMenubaseVController
+	{
+		[XLua.BlackList]
+		public PririRexMenuVController (SSWYUIAsset asset)
+		: base (asset)
+		{
+		}
+		[XLua.DoNotGen]
+		protected override void Prog_InitView ()
+		{
+			base.Prog_InitView ();
+			// The three-player panel becomes the base parent, so this must run after
+			// base.Prog_InitView and before it is activated.
+			baseParentVriSuf = threePeopleVriSuf;
+			baseParentVriSuf.gameObject.SetActive (true);
+			_btnExitToogleVriSuf.SetActive (true);
+			UIEventListener.Get (_btnExitToogleVriSuf).onPress += Prog_Onpress;
+		}
+
+		public override void Prog_SetBtnToogleExitState (bool state)
+		{
+			// The stored selection and the visible "Checkmark" child are set together so they stay
+			// in step.
+			dproxyVriSuf.IsSelecteExitVriSuf = state;
+			_btnExitToogleVriSuf.transform.Find ("Checkmark").gameObject.SetActive (state);
+		}
+
+		public override void Prog_ShowExitToggleButton (bool active)
+		{
+			_btnExitToogleVriSuf.SetActive (active);
+		}
+
+		public override void Prog_SetBtnExitBiSaiActive (bool flag)
+		{
+			// Both branches hide the exit-match button; only a true flag also shows the exit
+			// toggle.
+			if (flag) {
+				_btnExitToogleVriSuf.SetActive (true);
+				_btnExitBisaiVriSuf.SetActive (false);
+
+			} else {
+				_btnExitBisaiVriSuf.SetActive (false);
+			}
+		}
+	}
+}

@@ -1,0 +1,854 @@
+using DalroRia;
+using BririBex;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace PririRex
+{
+    public class PririRexPokerBaseVController : RALREVANViewLocalBase
+    {
+        #region 需要烘培资源
+        //上左
+        protected Transform _anchorltVriSuf;
+        //上右
+        protected Transform _anchorrtVriSuf;
+        //下方
+        protected Transform _anchorbtmVriSuf;
+        //上
+        protected Transform _anchorTopVriSuf;
+        //右下
+        protected Transform _anchorrbVriSuf;
+        //左下
+        protected Transform _anchorlbVriSuf;
+        //中心
+        protected Transform _anchorCenterVriSuf;
+        //游戏控制
+        public PririRexDeskPController ddzproxyVriSuf;
+        //一般是指显示扑克牌的任意扑克牌牌的偏移距离
+        protected float offsetOfPokerVriSuf;
+        public System.Action<int> refreshPokerNumVriSuf;
+        //炸弹特效
+        protected GameObject[] _zhadanparVriSuf = new GameObject[3];
+        protected GameObject _zhadanVriSuf;
+        //火箭特效
+        protected GameObject[] _roketParVriSuf = new GameObject[3];
+        protected GameObject _roketVriSuf;
+        protected GameObject _feijiVriSuf;
+
+        public event System.Action showDipaiFinishVriSuf;
+        //底牌
+        protected GameObject _dipaiLargeVriSuf;
+        protected GameObject[] _dipaicardVriSuf = new GameObject[3];
+        protected GameObject _dipairealVriSuf;
+        protected GameObject[] _dipaicardrealVriSuf = new GameObject[3];
+        //扑克牌
+        protected GameObject _pokernomalVriSuf;
+        protected GameObject _pokernomalFiveVriSuf;
+        protected Transform[] pokergirdVriSuf = new Transform[3];
+        #endregion
+        public PririRexPokerBaseVController(SSWYUIAsset asset) : base(asset)
+        {
+            ddzproxyVriSuf = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
+        }
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+            // All four layouts are hidden; Prog_InitUI picks the parent, which is the three-seat
+            // layout in this class.
+            threePeopleVriSuf = _view.transform.Find("ThreePeople");
+            fivePeopleVriSuf = _view.transform.Find("FivePeople");
+            fourPeopleVriSuf = _view.transform.Find("FourPeople");
+            fourPeople_WSVriSuf = _view.transform.Find("FourPeople_WS");
+            commonVriSuf = _view.transform.Find("common");
+            threePeopleVriSuf.gameObject.SetActive(false);
+            fivePeopleVriSuf.gameObject.SetActive(false);
+            fourPeopleVriSuf.gameObject.SetActive(false);
+            fourPeople_WSVriSuf.gameObject.SetActive(false);
+            Prog_InitUI();
+        }
+        protected virtual void Prog_InitUI()
+        {
+            baseParentVriSuf = threePeopleVriSuf;
+            _anchorltVriSuf = baseParentVriSuf.transform.Find("anchorlt");
+            _anchorrtVriSuf = baseParentVriSuf.transform.Find("anchorrt");
+            _anchorbtmVriSuf = baseParentVriSuf.transform.Find("anchorbtm");
+            _anchorTopVriSuf = baseParentVriSuf.transform.Find("anchortop");
+            _dipaiLargeVriSuf = _anchorTopVriSuf.Find("dipailarge").gameObject;
+            _dipaiLargeVriSuf.SetActive(false);
+            _dipairealVriSuf = _anchorTopVriSuf.Find("dipai").gameObject;
+            _dipairealVriSuf.SetActive(false);
+            _dipaicardrealVriSuf[0] = _dipairealVriSuf.transform.Find("0").gameObject;
+            _dipaicardrealVriSuf[1] = _dipairealVriSuf.transform.Find("1").gameObject;
+            _dipaicardrealVriSuf[2] = _dipairealVriSuf.transform.Find("2").gameObject;
+            _dipaicardVriSuf[0] = _dipaiLargeVriSuf.transform.Find("0").gameObject;
+            _dipaicardVriSuf[1] = _dipaiLargeVriSuf.transform.Find("1").gameObject;
+            _dipaicardVriSuf[2] = _dipaiLargeVriSuf.transform.Find("2").gameObject;
+
+            _zhadanparVriSuf[0] = _anchorbtmVriSuf.Find("zhadanAnmition").gameObject;
+            _zhadanparVriSuf[1] = _anchorrtVriSuf.Find("zhadanAnmition").gameObject;
+            _zhadanparVriSuf[2] = _anchorltVriSuf.Find("zhadanAnmition").gameObject;
+            _zhadanVriSuf = commonVriSuf.Find("zhadan").gameObject;
+            _zhadanVriSuf.SetActive(false);
+
+            _roketParVriSuf[0] = _anchorbtmVriSuf.Find("huojianAnmition").gameObject;
+            _roketParVriSuf[1] = _anchorrtVriSuf.Find("huojianAnmition").gameObject;
+            _roketParVriSuf[2] = _anchorltVriSuf.Find("huojianAnmition").gameObject;
+            _roketVriSuf = commonVriSuf.Find("huojian").gameObject;
+
+            _feijiVriSuf = commonVriSuf.Find("feiji").gameObject;
+
+            _pokernomalVriSuf = commonVriSuf.Find("poker/cardnomal").gameObject;
+            _pokernomalVriSuf.SetActive(false);
+
+            pokergirdVriSuf[0] = _anchorbtmVriSuf.Find("mysend");
+
+            pokergirdVriSuf[1] = _anchorrtVriSuf.Find("card/gird");
+
+            pokergirdVriSuf[2] = _anchorltVriSuf.Find("card/gird");
+
+        }
+
+        //显示反面的底牌
+        public virtual void Prog_ShowDipai()
+        {
+            try
+            {
+                _dipaiLargeVriSuf.SetActive(true);
+                _dipaiLargeVriSuf.transform.localPosition = Vector3.zero;
+                _dipaiLargeVriSuf.transform.localScale = Vector3.one;
+                _dipairealVriSuf.SetActive(false);
+                _dipaiLargeVriSuf.GetComponent<UIPanel>().alpha = 1.0f;
+                for (int i = 0; i < 3; i++)
+                {
+                    _dipaicardVriSuf[i].GetComponent<UISprite>().enabled = true;
+                    _dipaicardVriSuf[i].transform.Find("cardnomal").gameObject.SetActive(false);
+                    _dipaicardVriSuf[i].transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
+                }
+                // Sampling at time 0 puts the backs in the clip's first pose before it is played.
+                Main.instance.AnimationSample(_dipaiLargeVriSuf.GetComponent<Animation>(), "dipai", 0f);
+                // The flag stays false until the face-up row is shown at the end of the reveal, or
+                // right away by the no-animation path.
+                ddzproxyVriSuf.IsShowDipaiVriSuf = false;
+            }
+            catch
+            {
+
+            }
+        }
+        public void Prog_UpdateDipai(string[] str)
+        {
+            var info = RALREVANPokerManager.instance;
+            info.sDipaiVriSuf.Clear();
+            for (int i = 0; i < 3; ++i)
+            {
+                // An empty or missing entry aborts the whole update: the cached list keeps only
+                // the entries before it and no animation plays, so callers must pass all three
+                // values.
+                if (string.IsNullOrEmpty(str[i]))
+                    return;
+                info.sDipaiVriSuf.Add(str[i]);
+            }
+
+            _dipaiLargeVriSuf.SetActive(true);
+            _dipaiLargeVriSuf.GetComponent<Animation>().GetComponent<Animation>().Play("dipai");
+            if (_view != null)
+            {
+                Main.instance.StartCoroutine(Prog_PlayeChangeCard(str));
+            }
+        }
+        IEnumerator Prog_PlayeChangeCard(string[] str)
+        {
+            // The four waits total 1.1666667 s; the three face-up swaps are staggered 0.0833 s
+            // apart, and the final wait lets the "dipai" clip finish before the small row replaces
+            // the large one.
+            yield return new WaitForSeconds(0.1666667f);
+            Prog_ChangePokerimage(str, 0);
+            yield return new WaitForSeconds(0.08333333f);
+            Prog_ChangePokerimage(str, 1);
+            yield return new WaitForSeconds(0.08333333f);
+            Prog_ChangePokerimage(str, 2);
+            yield return new WaitForSeconds(0.7833333f);
+            try
+            {
+                for (int i = 0; i < 3; ++i)
+                {
+                    _dipaicardrealVriSuf[i].GetComponent<UISprite>().spriteName = "s" + str[i];
+                    _dipaicardrealVriSuf[i].GetComponent<UISprite>().MakePixelPerfect();
+                }
+                _dipairealVriSuf.SetActive(true);
+                _dipaiLargeVriSuf.SetActive(false);
+                ddzproxyVriSuf.IsShowDipaiVriSuf = true;
+                if (showDipaiFinishVriSuf != null)
+                    showDipaiFinishVriSuf();
+            }
+            catch (System.Exception e)
+            {
+
+            }
+        }
+        void Prog_ChangePokerimage(string[] str, int index)
+        {
+            if (_view != null)
+            {
+                var info = RALREVANPokerManager.instance;
+                // int.Parse throws on a non-numeric entry; the calling coroutine then stops before
+                // the later cards are flipped.
+                var num = int.Parse(str[index]);
+                _dipaicardVriSuf[index].GetComponent<UISprite>().enabled = false;
+                _dipaicardVriSuf[index].transform.Find("cardnomal").GetComponent<UITexture>().mainTexture =
+                    RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(info.Prog_GetPrefixTextureName() + "牌白底");
+                _dipaicardVriSuf[index].transform.Find("cardnomal").gameObject.SetActive(true);
+                _dipaicardVriSuf[index].transform.Find("cardnomal/num").GetComponent<UITexture>().mainTexture =
+                    RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(info.Prog_GetPokerPoint(num));
+
+                 var pointNode = _dipaicardVriSuf[index].transform.Find("cardnomal/num");
+
+                 // Cards numbered above 52 (the two jokers when ids run 1 to 54) get a lower point
+                 // texture at y 30 instead of 56.
+                 if (num > 52)
+                 {
+                     pointNode.localPosition = new Vector3(pointNode.localPosition.x, 30, 0);
+                 }
+                 else
+                 {
+                     pointNode.localPosition = new Vector3(pointNode.localPosition.x, 56, 0);
+                 }
+              
+                _dipaicardVriSuf[index].transform.Find("cardnomal/type").GetComponent<UITexture>().mainTexture =
+                    RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(info.Prog_GetPokerType(num));
+
+
+                info.Prog_SetPokerPointColor(_dipaicardVriSuf[index].transform.Find("cardnomal").gameObject, num);
+                _dipaicardVriSuf[index].transform.Find("cardnomal/num").GetComponent<UITexture>().MakePixelPerfect();
+                _dipaicardVriSuf[index].transform.Find("cardnomal/type").GetComponent<UITexture>().MakePixelPerfect();
+
+            }
+        }
+        //刷新并显示地牌面板
+        public void Prog_UpdateDipaiWithOutAnmition(string[] str)
+        {
+            _dipairealVriSuf.SetActive(true);
+            _dipaiLargeVriSuf.GetComponent<Animation>().GetComponent<Animation>().Stop("dipai");
+            _dipaiLargeVriSuf.SetActive(false);
+            for (int i = 0; i < 3; ++i)
+            {
+                // This loop runs before the length check below, so str must still hold three
+                // entries or it throws.
+                _dipaicardrealVriSuf[i].GetComponent<UISprite>().spriteName = "s" + str[i];
+                _dipaicardrealVriSuf[i].GetComponent<UISprite>().MakePixelPerfect();
+            }
+            ddzproxyVriSuf.IsShowDipaiVriSuf = true;
+            RALREVANPokerManager.instance.sDipaiVriSuf.Clear();
+            for (int i = 0; i < 3; ++i)
+            {
+                // Unlike the animated path, this skips empty or missing entries and keeps the
+                // rest, so the cached list can hold fewer than three values.
+                if (i < str.Length && !string.IsNullOrEmpty(str[i]))
+                {
+                    RALREVANPokerManager.instance.sDipaiVriSuf.Add(str[i]);
+                }
+            }
+
+        }
+
+        public virtual void Prog_ShowCard(PokerInfo pinfo)
+        {
+            var parent = Prog_GetPokerSendParent(pinfo.Nsite);
+            // Alpha is restored because the grid may have been faded by an earlier effect.
+            parent.GetComponent<UIWidget>().alpha = 1.0f;
+            var point = Vector3.zero;
+            // These start points match the reset positions in the clear methods; an unknown seat
+            // starts at the origin.
+            if (pinfo.Nsite == 0)
+            {
+                point = new Vector3(0, -180f, 0f);
+            }
+            else if (pinfo.Nsite == 1)
+            {
+                point = new Vector3(-106f, -152f, 0f);
+            }
+            else if (pinfo.Nsite == 2)
+            {
+                point = new Vector3(113f, -152f, 0f);
+            }
+            parent.transform.localPosition = point;
+            Prog_ShowSendCard(parent, pinfo.Nsite, pinfo.Data, pinfo.Hvalue);
+        }
+
+        /// <summary>
+        /// Returns null for seats other than 0 to 2, so callers that use the result directly throw.
+        /// </summary>
+        public virtual Transform Prog_GetPokerSendParent(int nsite)
+        {
+            if (nsite == 0)
+            {
+                return _anchorbtmVriSuf.Find("mysend").transform;
+            }
+            else if (nsite == 1)
+            {
+                return _anchorrtVriSuf.Find("card/gird").transform;
+            }
+            else if (nsite == 2)
+            {
+                return _anchorltVriSuf.Find("card/gird").transform;
+            }
+            return null;
+        }
+
+        protected float sendLendlength = 0;
+        public virtual Vector3 Prog_GetEndPoint(int nsite)
+        {
+            Vector3 point = Vector3.zero;
+            if (nsite == 0)
+            {
+                point = new Vector3(0, 5, 0);
+            }
+            else if (nsite == 1)
+            {
+                point = new Vector3(-223f, -174f, 0);
+            }
+            else if (nsite == 2)
+            {
+                point = new Vector3(228, -174f, 0);
+            }
+            return point;
+        }
+
+        /// <summary>
+        /// The lists live on the shared RALREVANPokerManager, so every view and clear method
+        /// changes the same per-seat collections.
+        /// </summary>
+        public virtual List<GameObject> Prog_GetCurParentPokerList(int site)
+        {
+            var info = RALREVANPokerManager.instance;
+            if (site == 0)
+            {
+                return info.lpokerMySendVriSuf;
+            }
+            else if (site == 1)
+            {
+                return info.lpokerp1sendVriSuf;
+            }
+            else if (site == 2)
+            {
+                return info.lpokerp2sendVriSuf;
+            }
+            return null;
+        }
+
+        protected void Prog_ChangePlayerCardDepthBySite(int site)
+        {
+            var parentList = Prog_GetCurParentPokerList(site);
+            var manager = RALREVANPokerManager.instance;
+            if (parentList != null && parentList.Count > 0)
+            {
+                for (int i = 0; i < parentList.Count; i++)
+                {
+                    var poker = parentList[i] as GameObject;
+                    // Depths from 1000 upward lift the seat's cards above the regular 0 to 150
+                    // range while the bomb clone animates.
+                    manager.Prog_SetPokerDepth(poker, 1000+i);
+                }
+            }
+        }
+
+
+        public virtual void Prog_ShowSendCard(Transform par, int nsite, string data, int hval)
+        {
+
+            try
+            {
+                var manager = RALREVANPokerManager.instance;
+                var parentList = Prog_GetCurParentPokerList(nsite);
+                // Clearing first destroys the seat's previous cards and resets the grid position;
+                // the tween then starts from that reset position.
+                Prog_ClearPokerBySite(nsite);
+
+                // Seat 0 draws from depth 50, seat 1 from 100 and seat 2 from 0, so when cards
+                // overlap seat 1 draws over seat 0, and seat 0 over seat 2.
+                var depth = 50;
+                if (nsite == 0)
+                {
+                    depth = 50;
+                }
+                else if (nsite == 1)
+                {
+                    depth = 100;
+                }
+                else
+                {
+                    depth = 0;
+                }
+                if (!string.IsNullOrEmpty(data))
+                {
+                    // Only the part before the first ';' is read as a comma-separated id list; ids
+                    // outside 1 to 54 are skipped, while a non-numeric id throws and the empty
+                    // catch drops the rest of the play.
+                    var splits = data.Split(';');
+                    var cardIds = splits[0].Split(',');
+                    for (int i = 0; i < cardIds.Length; i++)
+                    {
+                        var cardId = System.Convert.ToInt32(cardIds[i]);
+                        if (cardId > 0 && cardId < 55)
+                        {
+                            var poker = manager.Prog_CreatePokerById(cardId, par, _pokernomalVriSuf);
+                            poker.GetComponent<Collider>().enabled = false;
+                            manager.Prog_SetPokerDepth(poker, depth+i);
+                            manager.Prog_ShowDizhuPokerIcon(nsite, cardIds, i, poker);
+
+                            parentList.Add(poker);
+                        }
+                    }
+                    // The grid is laid out again on its next update, after all children are added.
+                    par.GetComponent<UIGrid>().repositionNow = true;
+                    // The tween runs as a coroutine on Main.instance, so it outlives this call and
+                    // touches go after a short delay.
+                    Main.instance.StartCoroutine(Prog_TweenPoker(par.gameObject, nsite, hval));
+                }
+            }
+            catch
+            {
+
+            }
+        }
+
+        public virtual IEnumerator Prog_TweenPoker(GameObject go, int nsite, int hval)
+        {
+            try
+            {
+                // Scale 0 hides the cards for the 0.01 s before they grow to 0.75 while moving to
+                // the seat's end point over 0.15 s.
+                go.transform.localScale = Vector3.zero;
+            }
+            catch (System.Exception e)
+            {
+
+            }
+            yield return new WaitForSeconds(0.01f);
+            try
+            {
+                var point = Prog_GetEndPoint(nsite);
+                TweenPosition.Begin(go, 0.15f, point);
+                TweenScale.Begin(go, 0.15f, new Vector3(0.75f, 0.75f, 0.75f));
+            }
+            catch (System.Exception e)
+            {
+
+            }
+            // 0.16 s is just past the 0.15 s tweens, so the end effect starts once the cards have
+            // settled.
+            yield return new WaitForSeconds(0.16f);
+            try
+            {
+                Prog_PlaySendPokerEndEffect(go, nsite, hval);
+            }
+            catch (System.Exception e)
+            {
+
+            }
+        }
+
+        public virtual void Prog_PlaySendPokerEndEffect(GameObject go, int nsite, int hval)
+        {
+            try
+            {
+                Main.instance.AnimationSample(go.GetComponent<Animation>(), "send", 0f);
+                go.GetComponent<Animation>().Play("send");
+                //当A是牌a的长度不一样，这步很重要
+                sendLendlength = go.GetComponent<Animation>()["send"].clip.length;
+                Prog_PlayZhaDanAnimition(new AnmitionInfo(nsite, hval));
+            }
+            catch
+            {
+
+            }
+        }
+        public virtual void Prog_ClearPokerBySite(int site)
+        {
+            switch (site)
+            {
+                case 0:
+                    Prog_ClearMySendPoker();
+                    break;
+                case 1:
+                    Prog_Clearp1SendPoker();
+                    break;
+                case 2:
+                    Prog_Clearp2SendPoker();
+                    break;
+            }
+        }
+
+        public virtual void Prog_ClearMySendPoker()
+        {
+            if (_view == null)
+            {
+                return;
+            }
+            var manager = RALREVANPokerManager.instance;
+            if (manager.lpokerMySendVriSuf != null && manager.lpokerMySendVriSuf.Count > 0)
+            {
+                foreach (var go in manager.lpokerMySendVriSuf)
+                {
+                    // NGUITools.Destroy removes the objects at the end of the frame; the list is
+                    // cleared at once, so it never keeps references to them.
+                    NGUITools.Destroy(go);
+                }
+                manager.lpokerMySendVriSuf.Clear();
+
+            }
+            // Restores seat 0's grid to the start point used by Prog_ShowCard.
+            _anchorbtmVriSuf.Find("mysend").localPosition = new Vector3(0, -180f, 0f);
+        }
+        public virtual void Prog_Clearp1SendPoker()
+        {
+            if (_view == null)
+            {
+                return;
+            }
+            var manager = RALREVANPokerManager.instance;
+            if (manager.lpokerp1sendVriSuf != null && manager.lpokerp1sendVriSuf.Count > 0)
+            {
+                foreach (var go in manager.lpokerp1sendVriSuf)
+                {
+                    NGUITools.Destroy(go);
+                }
+                manager.lpokerp1sendVriSuf.Clear();
+            }
+            _anchorrtVriSuf.Find("card/gird").localPosition = new Vector3(-106f, -152f, 0f);
+        }
+        public virtual void Prog_Clearp2SendPoker()
+        {
+            if (_view == null)
+            {
+                return;
+            }
+            var manager = RALREVANPokerManager.instance;
+            if (manager.lpokerp2sendVriSuf != null && manager.lpokerp2sendVriSuf.Count > 0)
+            {
+                foreach (var go in manager.lpokerp2sendVriSuf)
+                {
+                    NGUITools.Destroy(go);
+                }
+                manager.lpokerp2sendVriSuf.Clear();
+            }
+
+            _anchorltVriSuf.Find("card/gird").localPosition = new Vector3(113f, -152f, 0f);
+        }
+        public virtual void Prog_Clearp3SendPoker()
+        {
+
+        }
+        public virtual void Prog_Clearp4SendPoker()
+        {
+
+        }
+
+        //清除地牌
+        public virtual void Prog_ClearDipai()
+        {
+            if (_view != null)
+            {
+
+                _dipaiLargeVriSuf.SetActive(false);
+                _dipairealVriSuf.SetActive(false);
+            }
+        }
+        public void Prog_ShowLastCards(string cmd)
+        {
+            // Each ';' segment is one seat in order, so index i becomes the seat number; segments
+            // past seat 2 fall back to seat 0's parent and list.
+            if (!string.IsNullOrEmpty(cmd))
+            {
+                var splits = cmd.Split(';');
+                for (int i = 0; i < splits.Length; i++)
+                {
+                    Prog_ShowLastCardByData(i, splits[i]);
+
+                }
+            }
+        }
+        public virtual void Prog_ShowLastCardByData(int site, string data)
+        {
+            Transform par = _anchorbtmVriSuf.Find("mysend").transform;
+            var list = RALREVANPokerManager.instance.lpokerMySendVriSuf;
+            switch (site)
+            {
+                case 0:
+                    par = _anchorbtmVriSuf.Find("mysend").transform;
+                    // These positions equal the end points of Prog_GetEndPoint, because restored
+                    // cards are placed directly without the tween.
+                    par.transform.localPosition = new Vector3(0f, -180f, 0f);
+                    list = RALREVANPokerManager.instance.lpokerMySendVriSuf;
+                    break;
+                case 1:
+                    par = _anchorrtVriSuf.Find("card/gird").transform;
+                    par.transform.localPosition = new Vector3(-223f, -174f, 0f);
+                    list = RALREVANPokerManager.instance.lpokerp1sendVriSuf;
+                    break;
+                case 2:
+                    par = _anchorltVriSuf.Find("card/gird").transform;
+                    par.transform.localPosition = new Vector3(228f, -174f, 0f);
+                    list = RALREVANPokerManager.instance.lpokerp2sendVriSuf;
+                    break;
+
+            }
+            par.localScale = new Vector3(0.75f, 0.75f, 0.75f);
+            Prog_CreateLastCard(par, site, list, data);
+        }
+        public virtual void Prog_CreateLastCard(Transform par, int site, List<GameObject> list, string data)
+        {
+            var depth = 50;
+            if (site == 0)
+            {
+                depth = 50;
+            }
+            else if (site == 1)
+            {
+                depth = 100;
+            }
+            else
+            {
+                depth = 0;
+            }
+
+            par.GetComponent<UIWidget>().alpha = 1.0f;
+
+            if (!string.IsNullOrEmpty(data))
+            {
+                var splits = data.Split(';');
+                var cardIds = splits[0].Split(',');
+                for (int i = 0; i < cardIds.Length; i++)
+                {
+                    var cardId = System.Convert.ToInt32(cardIds[i]);
+                    if (cardId > 0 && cardId < 55)
+                    {
+                        var poker = RALREVANPokerManager.instance.Prog_CreatePokerById(cardId, par, _pokernomalVriSuf);
+                        poker.transform.Find("icon").gameObject.SetActive(false);
+                        poker.GetComponent<Collider>().enabled = false;
+                        // Steps of two plus an offset of 5 differ from the live-play depths, e.g.
+                        // seat 1, third card gets 100 + 4 + 5 = 109.
+                        RALREVANPokerManager.instance.Prog_SetPokerDepth(poker, depth + i*2+5);
+                        RALREVANPokerManager.instance.Prog_ShowDizhuPokerIcon(site, cardIds, i, poker);
+                        list.Add(poker);
+                    }
+                }
+            }
+            par.GetComponent<UIGrid>().repositionNow = true;
+        }
+        public virtual void Prog_SetTopDiPaiActive(bool active)
+        {
+            _dipairealVriSuf.SetActive(active);
+        }
+        public void Prog_PlayZhaDanAnimition(AnmitionInfo aninfo)
+        {
+            Main.instance.StartCoroutine(Prog_WaitZhadanfinish(aninfo.Nsite, aninfo.Ntype));
+        }
+        IEnumerator Prog_WaitZhadanfinish(int site, int type)
+        {
+            //播放炸弹火箭特效
+            try
+            {
+                _zhadanVriSuf.SetActive(false);
+                _roketVriSuf.SetActive(false);
+            }
+            catch(System.Exception e) 
+            { 
+            
+            }
+
+            // Waits for the length of the last "send" clip so the effect starts after the played
+            // cards land; it is 0 until a send effect has played once.
+            yield return new WaitForSeconds(sendLendlength);
+            float length = 0f;
+            var obj = _zhadanVriSuf;
+
+            try
+            {
+                // Types 4, 5 and 7 play the bomb effect and type 6 plays the rocket; any other
+                // type plays nothing, but obj stays the bomb object, so its animator length is
+                // still waited on.
+                if (type > 3 && type < 8 && type != 6)
+                {
+                    //创建爆炸特效
+                    _zhadanVriSuf.transform.parent = _zhadanparVriSuf[site].transform;
+                    _zhadanVriSuf.transform.localPosition = Vector3.zero;
+                    _zhadanVriSuf.transform.localScale = Vector3.one;
+                    _zhadanVriSuf.SetActive(true);
+                    obj = _zhadanVriSuf;
+                    RALREVANGameCamera.InstanceVriSuf.Prog_PlayUiCameraShake();
+                }
+                else if (type == 6)
+                {
+                    _roketVriSuf.transform.parent = _roketParVriSuf[site].transform;
+                    _roketVriSuf.transform.localPosition = Vector3.zero;
+                    _roketVriSuf.SetActive(true);
+                    obj = _roketVriSuf;
+                    RALREVANGameCamera.InstanceVriSuf.Prog_PlayUiCameraShake();
+                }
+            }
+            catch (System.Exception e)
+            {
+
+            }
+            // Waiting one frame lets the Animator enter its state after activation, so the
+            // reported state length is the clip just started.
+            yield return 0;
+            try
+            {
+
+                // If reading the length fails, length stays 0 and the effect hides on the next
+                // wait.
+                length = obj.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
+            }
+            catch (System.Exception e)
+            {
+
+            }
+            yield return new WaitForSeconds(length);
+            try
+            {
+                if (type == 6)
+                {
+                    _roketVriSuf.SetActive(false);
+                }
+                else
+                {
+                    _zhadanVriSuf.SetActive(false);
+                }
+
+            }
+            catch (System.Exception e)
+            {
+
+            }
+        }
+        public void Prog_PlayFeijiAnmition()
+        {
+            Main.instance.StartCoroutine(Prog_FeijiFinish());
+        }
+        IEnumerator Prog_FeijiFinish()
+        {
+            float  length = 0;
+            // Turning the object off and on again restarts its Animator from the start even when
+            // the previous plane effect is still running.
+            _feijiVriSuf.SetActive(false);
+            _feijiVriSuf.SetActive(true);
+            yield return 0;
+            try
+            {
+                length= _feijiVriSuf.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
+            }
+            catch (System.Exception e)
+            {
+
+            }
+            yield return new WaitForSeconds(length);
+            _feijiVriSuf.SetActive(false);
+        }
+
+        public GameObject bombCloneObjVriSuf;
+        public virtual void Prog_PlayGetBombPokerAnmition(string msg)
+        {
+            if (!string.IsNullOrEmpty(msg))
+            {
+                // msg is "index,site"; the clone plays the clip named site_index, e.g. "1,2" plays
+                // "2_1".
+                var split = msg.Split(',');
+                var index = int.Parse(split[0]);
+                var site = int.Parse(split[1]);
+                Prog_ChangePlayerCardDepthBySite(site);
+                var parentlist = pokergirdVriSuf[site];
+                // Only one clone exists at a time; a new bomb removes the previous one.
+                if (bombCloneObjVriSuf != null)
+                {
+                    NGUITools.Destroy(bombCloneObjVriSuf);
+                }
+                // The grid is cloned with its cards before the originals are cleared, so the
+                // animation shows copies while the real lists end up empty.
+                bombCloneObjVriSuf = NGUITools.AddChild(parentlist.parent.gameObject, parentlist.gameObject);
+                bombCloneObjVriSuf.transform.localPosition = parentlist.transform.localPosition;
+                bombCloneObjVriSuf.transform.localScale = parentlist.transform.localScale;
+                var animationEventName = site + "_" + index;
+                Main.instance.AnimationSample(bombCloneObjVriSuf.GetComponent<Animation>(), animationEventName, 0f);
+                bombCloneObjVriSuf.GetComponent<Animation>().Play(animationEventName);
+                Prog_ClearPokerBySite(site);
+            }
+        }
+
+        public virtual void Prog_ShowMingPai(PokerInfo pinfo)
+        {
+
+        }
+        public Transform threePeopleVriSuf;
+        public Transform fivePeopleVriSuf;
+        public Transform fourPeopleVriSuf;
+        public Transform fourPeople_WSVriSuf;
+        public Transform baseParentVriSuf;
+        public Transform commonVriSuf;
+
+
+        public virtual void Prog_ShowSeltFriendCardUI(string[] data)
+        {
+        }
+        public virtual void Prog_PlaySeltCard(string id)
+        {
+        }
+        public virtual void Prog_CloseSletCardUI()
+        {
+        }
+
+        public System.Action<string> seltTimeOverVriSuf;
+        public virtual void Prog_ShowHeiTao4Animition(int site)
+        {
+        }
+
+        public virtual void Prog_ShowFriendCardAnimition(RALREVANDeskInfo dinfo)
+        {
+        }
+        public virtual void Prog_ShowSeltFriendCard(RALREVANDeskInfo dinfo)
+        {
+        }
+        public virtual void Prog_ShowSeltFriendCardInTop(RALREVANDeskInfo dinfo)
+        {
+            
+        }
+        public System.Action<string> onSeltCardIdVriSuf;
+        public virtual void Prog_CancerSeltFriendCard(int cardid)
+        {
+        }
+
+        public virtual void Prog_ClearBombCloneObj()
+        {
+            if (_view != null)
+            {
+                if (bombCloneObjVriSuf != null)
+                {
+                    NGUITools.Destroy(bombCloneObjVriSuf);
+                }
+            }
+        }
+        public virtual void Prog_ShowSmallBackAanimation(string[] body,string site)
+        {
+        }
+        public virtual void Prog_ShowSmallBackANoanimation(string[] body, string site)
+        {
+
+        }
+        public virtual void Prog_ClearBackA(int site)
+        {
+        }
+
+        public virtual void Prog_ShowRedAAnimation(string site, string type)
+        {
+        }
+        public virtual void Prog_ClearRedA(string site)
+        {
+        }
+        public virtual void Prog_ShowRedANoAnimation(string site,string type)
+        {
+
+        }
+    }
+}

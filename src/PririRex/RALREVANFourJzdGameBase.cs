@@ -1,0 +1,421 @@
+using ElteNo.CBase;
+using ElteNo.GameHall;
+using LitJson;
+using DalroRia;
+using BririBex;
+using System;
+using UnityEngine;
+
+namespace PririRex
+{
+    public class RALREVANFourJzdGameBase : RALREVANFiveJzdGameBase
+    {
+        // Methods
+
+		public override void Prog_Restitution(string cmd)
+		{
+			bool flag = false;
+			string value = cmd.Substring(1);
+
+			string[] array = value.Split(new char[]
+			{
+				';'
+			});
+            GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip");
+
+			SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame");
+			SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+			SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 99);
+			// Ace markers are cleared first so that stale markers from before the disconnect do
+			// not outlive the state rebuilt below.
+			for (int i = 0; i < this.ddzproxyVriSuf.SiteCountVriSuf; i++)
+			{
+				SendNotification("JzdPokerMediatorhide_red_a", i);
+				SendNotification("JzdPokerMediatorhide_smallback_a", i);
+			}
+			int num = Convert.ToInt32(array[1]);
+			SendNotification("JzdMenuMediatorhidechupaibuttons");
+			SendNotification("JzdMenuMediatorhide chuai button");
+			SendNotification("JzdMenuMediatorhide fan chuai button");
+			SendNotification("JzdMenuMediatorhide jiaofen button");
+			SendNotification("JzdMenuMediatorHIDEYAOBUQIBTN");
+			ddzproxyVriSuf.NfitstKingPosiVriSuf = Convert.ToInt32(array[8]);
+			ddzproxyVriSuf.NsecondKingPosiVriSuf = Convert.ToInt32(array[9]);
+			ddzproxyVriSuf.seltfriendPokerIdVriSuf = Convert.ToInt32(array[10]);
+			ddzproxyVriSuf.NHeiTao4SiteVriSuf = Convert.ToInt32(array[11]);
+			ddzproxyVriSuf.NCallFriendSiteVriSuf = Convert.ToInt32(array[12]);
+			ddzproxyVriSuf.NCallSiteVriSuf = Convert.ToInt32(array[13]);
+			ddzproxyVriSuf.NmingpaiSiteVriSuf = Convert.ToInt32(array[14]);
+			ddzproxyVriSuf.NLiangWangSiteVriSuf = Convert.ToInt32(array[15]);
+			ddzproxyVriSuf.NJiuWangSiteVriSuf = Convert.ToInt32(array[16]);
+			ddzproxyVriSuf.NChuaiSiteVriSuf = Convert.ToInt32(array[17]);
+			ddzproxyVriSuf.NFanChuaiSiteVriSuf = Convert.ToInt32(array[18]);
+			ddzproxyVriSuf.bFengBtnVriSuf = false;
+			SendNotification("JzdPokerMediatorSHOWSELTFRIENDCARD", new RALREVANDeskInfo(-1, -1));
+			SendNotification("JzdSettlementMediatorshowspecialbgeffect", false);
+			SendNotification("JzdPokerMediatorshowmingpai");
+			if (array[1] == "1")
+			{
+				ddzproxyVriSuf.isShowSeltFriendCardUiVriSuf = false;
+			}
+            SendNotification("JzdPokerMediatorcancerseltfriendcard");
+			if (this.ddzproxyVriSuf.cardNum[0] == 0)
+			{
+				SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);
+			}
+			// Per-seat status fields start at index 4, so SiteCountVriSuf must not go past the
+			// packet's seat fields.
+			string[] array2 = new string[this.ddzproxyVriSuf.SiteCountVriSuf];
+			for (int j = 0; j < array2.Length; j++)
+			{
+				array2[j] = array[4 + j];
+			}
+			for (int k = 0; k < array2.Length; k++)
+			{
+				SendNotification("JzdMenuMediatorshowtimeclock", new TimeInfo(k, -1f, false));
+				// The call text is cleared unless the seat has no cards, the hand is running and
+				// not part-ended, and its status field is "-3"; only that case keeps its label.
+				if (this.ddzproxyVriSuf.cardNum[k] > 0 || GameClient.IsPartEnd() || !ddzproxyVriSuf.IsOnPlayingVriSuf || !(array2[k] == "-3"))
+				{
+					SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(k, string.Empty));
+				}
+				
+                SendNotification("JzdPokerMediatorclearsendpokerbysite", k);
+			
+				SendNotification("JzdDeskMediatorsetnomalhead", k);
+				SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(k, AnmiName.chipai));
+			}
+			Prog_PlayFriendCardAnimation();
+			if (this.ddzproxyVriSuf.NfitstKingPosiVriSuf != -1)
+			{
+				SendNotification("JzdDeskMediatorsetheroheadnoanmation", (int)ddzproxyVriSuf.NfitstKingPosiVriSuf);
+			}
+			if (this.ddzproxyVriSuf.NsecondKingPosiVriSuf != -1)
+			{
+				SendNotification("JzdDeskMediatorsetheroheadnoanmation", (int)ddzproxyVriSuf.NsecondKingPosiVriSuf);
+			}
+			if (this.ddzproxyVriSuf.NCallSiteVriSuf != -1)
+			{
+				// flag records that a special background is showing; it later stops the normal
+				// background music from starting over it.
+				flag = true;
+				SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
+			}
+			if (this.ddzproxyVriSuf.NLiangWangSiteVriSuf != -1)
+			{
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo((int)ddzproxyVriSuf.NLiangWangSiteVriSuf, EventIcon.Liang));
+			}
+			if (this.ddzproxyVriSuf.NJiuWangSiteVriSuf != -1)
+			{
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo((int)ddzproxyVriSuf.NJiuWangSiteVriSuf, EventIcon.Jiu));
+			}
+			if (this.ddzproxyVriSuf.NChuaiSiteVriSuf != -1)
+			{
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo((int)ddzproxyVriSuf.NChuaiSiteVriSuf, EventIcon.Chuai));
+			}
+			if (this.ddzproxyVriSuf.NFanChuaiSiteVriSuf != -1)
+			{
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo((int)ddzproxyVriSuf.NFanChuaiSiteVriSuf, EventIcon.FanChuai));
+			}
+			// Field 27 holds the comma-separated open cards and exists only in longer packets, so
+			// the length check guards the index.
+			if (this.ddzproxyVriSuf.NmingpaiSiteVriSuf != -1 && array.Length > 27)
+			{
+				string[] array3 = array[27].Split(new char[]
+				{
+                    ','
+				});
+				SendNotification("JzdPokerMediatorshowmingpai", new PokerInfo((int)ddzproxyVriSuf.NmingpaiSiteVriSuf, array3));	
+				SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
+				flag = true;
+			}
+			// One seat holding both aces sets the double-ace state with its effect already marked
+			// as played, so the delayed Y handler will not show the talk effect again on
+			// reconnect.
+			if (this.ddzproxyVriSuf.NfitstKingPosiVriSuf != -1 && this.ddzproxyVriSuf.NsecondKingPosiVriSuf != -1 && this.ddzproxyVriSuf.NfitstKingPosiVriSuf == this.ddzproxyVriSuf.NsecondKingPosiVriSuf)
+			{
+				ddzproxyVriSuf.NnianLiuSiteVriSuf = (int)ddzproxyVriSuf.NfitstKingPosiVriSuf;
+				ddzproxyVriSuf.IsPlayNianLiuEffectVriSuf = true;
+				SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
+				for (int l = 0; l < this.ddzproxyVriSuf.SiteCountVriSuf; l++)
+				{
+					SendNotification("JzdPokerMediatorhide_smallback_a", l);
+					SendNotification("JzdPokerMediatorhide_red_a", l);
+				}
+				flag = true;
+			}
+			string[] array4 = new string[]
+			{
+                array[19],
+                array[20],
+                array[21],
+                array[22]
+			};
+			for (int m = 0; m < array4.Length; m++)
+			{
+				int num2 = Convert.ToInt32(array4[m]);
+				int num3 = this.ddzproxyVriSuf.BackACountArray[m];
+				// On reconnect the small-back marker is drawn without animation, only for a
+				// positive gain over BackACountArray; a total of 0 clears both markers for that
+				// seat.
+				int num4 = num2 - num3;
+				// This keeps the same field order as the live K handler, with fields 24, 26, 23,
+				// 25 standing in for K fields 7, 9, 6, 8.
+				string[] array5 = new string[]
+				{
+                    num4.ToString(),
+                    array[24],
+                    array[26],
+                    array[23],
+                    array[25],
+                    num2.ToString()
+				};
+				if (num4 > 0)
+				{
+					SendNotification("JzdPokerMediatorshow_small_back_a_noanmiation", array5, m.ToString());
+				}
+				if (num2 == 0)
+				{
+					SendNotification("JzdPokerMediatorhide_smallback_a", m);
+					SendNotification("JzdPokerMediatorhide_red_a", m);
+				}
+			}
+			if (this.ddzproxyVriSuf.NfitstKingPosiVriSuf != -1 && this.ddzproxyVriSuf.NsecondKingPosiVriSuf != -1)
+			{
+				this.ddzproxyVriSuf.IsConfirmIdentityVriSuf = true;
+				ddzproxyVriSuf.IsConfirmIdentityVriSuf = true;
+			}
+			Prog_ShowUserTalk(array);
+			Prog_SetIcon(Convert.ToInt32(num) == 1);
+			if (this.ddzproxyVriSuf.IsOnPlayingVriSuf && !flag)
+			{
+				PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
+			}
+			this.ddzproxyVriSuf._isShowHeitao4VriSuf = ((num == 1) ? true : false);
+			SendNotification("JzdPokerMediatorshowheitao4animition", -1);
+			SendNotification("JzdMenuMediatorshowwaitting", string.Empty);
+			
+            // The feng button flag is reset only when the first-player seat has changed.
+            if (ddzproxyVriSuf.NpreFirstOnePosiVriSuf != ddzproxyVriSuf.NfirstOnePosiVriSuf)
+            {
+                Prog_SetFengButtonFlag((int)ddzproxyVriSuf.NfirstOnePosiVriSuf);
+            }
+			
+            // The loading lock taken above is released by Prog_WaitUnlock, so this must stay the
+            // last step.
+            Main.instance.StartCoroutine(Prog_WaitUnlock());
+		}
+
+		public override void Prog_DealCommandAtK(string cmd)
+		{
+			int num = -1;
+			int num2 = -1;
+			int num3 = 0;
+			string[] array = cmd.Split(new char[]
+			{
+                ','
+			});
+			
+			if (array != null)
+			{
+				num = Convert.ToInt32(array[0]);
+				num2 = Convert.ToInt32(array[1]);
+				this.ddzproxyVriSuf.IsPardEndVriSuf = ((array[10] == "1") ? true : false);
+				for (int i = 2; i < 6; i++)
+				{
+					int num4 = Convert.ToInt32(array[i]);
+					int num5 = this.ddzproxyVriSuf.BackACountArray[i - 2];
+					// Only the increase over the stored BackACountArray value is animated, so a
+					// repeated count of 3 after 3 gives 0 and shows nothing.
+					int num6 = num4 - num5;
+					int num7 = i - 2;
+					// A count of exactly 4 at a seat is recorded as the double-ace seat; num3
+					// carries this past the loop so markers are hidden and the Y command runs
+					// after the king positions are stored.
+					if (num4 == 4)
+					{
+						num3 = 4;
+						ddzproxyVriSuf.NnianLiuSiteVriSuf = num7;
+					}
+					// Field order is count delta, fields 7, 9, 6, 8, then the new total; the
+					// mediator reads them by position, so keep this order in step with
+					// Prog_Restitution.
+					string[] array3 = new string[]
+					{
+                        num6.ToString(),
+                        array[7],
+                        array[9],
+                        array[6],
+                        array[8],
+                        num4.ToString()
+					};
+					if ((num >= 0 && num2 >= 0 && num == num2) || ddzproxyVriSuf.IsPardEndVriSuf)
+					{
+						break;
+					}
+					
+					if (num6 > 0)
+					{
+						SendNotification("JzdPokerMediatorshow_small_back_a", array3, num7.ToString());
+					}
+				}
+				this.ddzproxyVriSuf.NfitstKingPosiVriSuf = num;
+				this.ddzproxyVriSuf.NsecondKingPosiVriSuf = num2;
+				// Identity is confirmed only once, and only while the hand is still running (field
+				// 10 is "0"), which stops the talk effect from replaying on every later K command.
+				if (num >= 0 && num2 >= 0 && !ddzproxyVriSuf.IsConfirmIdentityVriSuf && array[10] == "0")
+				{
+                    TableMessageEvent.SetMessageDelayTime(1f);
+					ddzproxyVriSuf.IsConfirmIdentityVriSuf = true;
+					SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(0, SpakeEffectType.CONFIRMIDENTITY, true));
+				}
+				Prog_SetIcon(true);
+				Prog_UpdateKing();
+				if (num3 == 4)
+				{
+					for (int j = 0; j < this.ddzproxyVriSuf.SiteCountVriSuf; j++)
+					{
+						SendNotification("JzdPokerMediatorhide_smallback_a", j);
+						SendNotification("JzdPokerMediatorhide_red_a", j);
+					}
+					Prog_DealCommandsAtY(ddzproxyVriSuf.NnianLiuSiteVriSuf.ToString());
+				}
+				if (num == 0 || num2 == 0)
+				{
+					SendNotification("JzdHandPokerMediatorRERFESHHANDPOKERS");
+				}
+				// If both seats are -1 they compare equal, so the outer check keeps the no-ace
+				// state from being handled as a double-ace seat.
+				if (num >= 0 || num2 >= 0)
+				{
+					if (num == num2)
+					{
+						this.ddzproxyVriSuf.NnianLiuSiteVriSuf = (int)ddzproxyVriSuf.NfitstKingPosiVriSuf;
+						Prog_DealCommandsAtY(ddzproxyVriSuf.NnianLiuSiteVriSuf.ToString());
+						for (int k = 0; k < this.ddzproxyVriSuf.SiteCountVriSuf; k++)
+						{
+							SendNotification("JzdPokerMediatorhide_smallback_a", k);
+							SendNotification("JzdPokerMediatorhide_red_a", k);
+						}
+						// The early return leaves out the red-ace reveal below, because one seat
+						// holding both aces has already been announced.
+						return;
+					}
+				}
+				// At hand end the small back markers give way to the red-ace reveal, and each seat
+				// string comes straight from fields 0 and 1.
+				if (array[10] == "1")
+				{
+					for (int l = 0; l < this.ddzproxyVriSuf.SiteCountVriSuf; l++)
+					{
+						SendNotification("JzdPokerMediatorhide_smallback_a", l);
+					}
+					if (num >= 0)
+					{
+						SendNotification("JzdPokerMediatorshow_red_a_animation", array[0], "红心A");
+					}
+					if (num2 >= 0)
+					{
+						SendNotification("JzdPokerMediatorshow_red_a_animation", array[1], "方片A");
+					}
+				}
+			}
+		}
+
+		public override void Prog_End()
+		{
+			base.Prog_End();
+			for (int i = 0; i < this.ddzproxyVriSuf.SiteCountVriSuf; i++)
+			{
+				SendNotification("JzdPokerMediatorhide_smallback_a", i);
+				SendNotification("JzdPokerMediatorhide_red_a", i);
+			}
+		}
+
+		public override void Prog_DaGuoDi(string cmd)
+		{
+			// The seat comes from the first character as a single digit, so it works only for
+			// seats 0 to 9; the rest of the string is the card id.
+			int index = cmd[0] - 48;
+			int num = Convert.ToInt32(cmd.Substring(1));
+			// Only 14 sets the first king position; 40 and every other value set the second one.
+			if (num == 14)
+			{
+				ddzproxyVriSuf.NfitstKingPosiVriSuf = index;
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(index, EventIcon.RedA));
+			}
+			else if (num == 40)
+			{
+				this.ddzproxyVriSuf.NsecondKingPosiVriSuf = index;
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(index, EventIcon.RedA));
+			}else{
+				this.ddzproxyVriSuf.NsecondKingPosiVriSuf = index;
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(index, EventIcon.RedA));
+			}
+			Prog_UpdateKing();
+		}
+
+		public override void Prog_SetIcon(bool isShow = true)
+		{
+			if (ddzproxyVriSuf.NCallSiteVriSuf != -1)
+			{
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NCallSiteVriSuf, EventIcon.Call));
+			}
+			else if (ddzproxyVriSuf.NmingpaiSiteVriSuf != -1)
+			{
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NmingpaiSiteVriSuf, EventIcon.Ming));
+			}
+			else if (ddzproxyVriSuf.NfitstKingPosiVriSuf >= 0 && ddzproxyVriSuf.NsecondKingPosiVriSuf >= 0 && ddzproxyVriSuf.NfitstKingPosiVriSuf == ddzproxyVriSuf.NsecondKingPosiVriSuf)
+			{
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NfitstKingPosiVriSuf, EventIcon.Liu));
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NChuaiSiteVriSuf, EventIcon.Chuai));
+			}
+			else
+			{
+				if (ddzproxyVriSuf.NfitstKingPosiVriSuf != -1 && isShow)
+				{
+					SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NfitstKingPosiVriSuf, EventIcon.RedA));
+				}
+				if (ddzproxyVriSuf.NsecondKingPosiVriSuf != -1 && isShow)
+				{
+					SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NsecondKingPosiVriSuf, EventIcon.RedA));
+				}
+			}
+		}
+
+		public override void Prog_Settlement(string str)
+		{
+			base.Prog_Settlement(str);
+			// Red-ace markers stay up through scoring; only the small back markers are cleared.
+			for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+			{
+				SendNotification("JzdPokerMediatorhide_smallback_a", i);
+			}
+		}
+
+		public override void Prog_DealCommandsAtY(string cmd)
+		{
+			base.Prog_DealCommandsAtY(cmd);
+			// The hand is refreshed after the base handler, since the double-ace result can change
+			// the local player's cards.
+			DalroRia.RALREVANPokerManager.instance.Prog_UpdateMyHandPokerByMySelf();
+		}
+
+		public override void Prog_DelayExcueCommandAtY(object cmd)
+		{
+			int num = Convert.ToInt32(cmd);
+			ddzproxyVriSuf.NnianLiuSiteVriSuf = num;
+			// IsPlayNianLiuEffectVriSuf makes the talk effect play at most once per double-ace
+			// event.
+			if (!ddzproxyVriSuf.IsPlayNianLiuEffectVriSuf)
+			{
+				SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(num, SpakeEffectType.NianLiu, true));
+				ddzproxyVriSuf.IsPlayNianLiuEffectVriSuf = true;
+			}
+			// The special background stays on only while the hand has not ended.
+			SendNotification("JzdSettlementMediatorshowspecialbgeffect", !ddzproxyVriSuf.IsPardEndVriSuf);
+			Prog_SetIcon(true);
+		}
+
+    }
+}

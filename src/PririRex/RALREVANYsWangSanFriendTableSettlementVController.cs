@@ -1,0 +1,457 @@
+using System.Collections.Generic;
+using ElteNo.CBase;
+using ElteNo.CBase.JsonClass;
+using BririBex;
+using UnityEngine;
+
+namespace PririRex
+{
+    /// <summary>
+    /// Friend-table variant of the settlement screen: shows each seat's round result, the room's
+    /// rules and cost, and the continue and leave-room buttons with a countdown.
+    /// </summary>
+    public class RALREVANYsWangSanFriendTableSettlementVController : RALREVANYsWangSanSettlementVController
+    {
+        private UILabel cancerRoomLableText;
+        public GameObject setttmentBtnTips;
+        private string cancerRoomText;
+
+        public RALREVANYsWangSanFriendTableSettlementVController(SSWYUIAsset asset) : base(asset)
+        {
+            cancerRoomText = string.Empty;
+        }
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+        }
+
+        public override void Prog_InitUI()
+        {
+            // Always uses the four-seat layout; seat lookups below assume children named "0" to
+            // "3" under the score panel.
+            baseParentVriSuf = fourPeople_WSVriSuf;
+            baseParentVriSuf.gameObject.SetActive(true);
+            settlementfTableVriSuf = baseParentVriSuf.transform.Find("settlemen_fTable").gameObject;
+
+            //分数面板
+            settlementParentVriSuf = settlementfTableVriSuf;
+            // Slots 0 to 3 are filled by index, so Prog_ShowScore must never loop past four seats
+            // or these arrays give null entries.
+            _failInfoVriSuf[0] = settlementParentVriSuf.transform.Find("0/scorefail").gameObject;
+            _failInfoVriSuf[1] = settlementParentVriSuf.transform.Find("1/scorefail").gameObject;
+            _failInfoVriSuf[2] = settlementParentVriSuf.transform.Find("2/scorefail").gameObject;
+            _failInfoVriSuf[3] = settlementParentVriSuf.transform.Find("3/scorefail").gameObject;
+
+            _sucessInfoVriSuf[0] = settlementParentVriSuf.transform.Find("0/scoresucess").gameObject;
+            _sucessInfoVriSuf[1] = settlementParentVriSuf.transform.Find("1/scoresucess").gameObject;
+            _sucessInfoVriSuf[2] = settlementParentVriSuf.transform.Find("2/scoresucess").gameObject;
+            _sucessInfoVriSuf[3] = settlementParentVriSuf.transform.Find("3/scoresucess").gameObject;
+
+            _youwinParVriSuf = settlementParentVriSuf.transform.Find("0/effect/youwin").gameObject;
+            _youwinParVriSuf.SetActive(false);
+
+            _youWinanmitionVriSuf = settlementParentVriSuf.transform.Find("0/effect/youwin/niyingle").gameObject;
+            _youWinanmitionVriSuf.SetActive(false);
+
+            _bgVriSuf = settlementParentVriSuf.transform.Find("background/deskbg").gameObject;
+            _bgVriSuf.SetActive(false);
+
+            //底面板
+            _deskBgsVriSuf = commonVriSuf.Find("deskbgpanel").gameObject;
+            _deskBgsVriSuf.SetActive(true);
+            // Six desk backgrounds; index 5 is the one Prog_ShowSpecialBgEffect reaches into, so
+            // its order must stay fixed.
+            _deskBgVriSuf[0] = _deskBgsVriSuf.transform.Find("xinshoubg").gameObject;
+            _deskBgVriSuf[1] = _deskBgsVriSuf.transform.Find("chujibg").gameObject;
+            _deskBgVriSuf[2] = _deskBgsVriSuf.transform.Find("zhongjibg").gameObject;
+            _deskBgVriSuf[3] = _deskBgsVriSuf.transform.Find("gaojibg").gameObject;
+            _deskBgVriSuf[4] = _deskBgsVriSuf.transform.Find("champinshigamebg").gameObject;
+            _deskBgVriSuf[5] = _deskBgsVriSuf.transform.Find("fivepeople").gameObject;
+            foreach (var bg in _deskBgVriSuf)
+            {
+                bg.SetActive(false);
+                // Removing before adding keeps one handler per background even when Prog_InitUI
+                // runs more than once.
+                UIEventListener.Get(bg).onClick -= Prog_OnClick;
+                UIEventListener.Get(bg).onClick += Prog_OnClick;
+            }
+
+            settlementBtnsVriSuf = baseParentVriSuf.transform.Find("fTablebuttons");
+            btnCancerRoomVriSuf = settlementBtnsVriSuf.Find("btnCancerRoom");
+            btnContinueVriSuf = settlementBtnsVriSuf.Find("btnContinue");
+            settlementBtnsVriSuf.gameObject.SetActive(false);
+
+            Prog_SeltDeskBg();
+
+            roomidVriSuf = commonVriSuf.transform.Find("Tips/Roomid").gameObject;
+            // Raises the tips panel's render queue so the room info draws above the settlement
+            // panel.
+            commonVriSuf.transform.Find("Tips").GetComponent<UIPanel>().startingRenderQueue = 1100;
+            commonVriSuf.transform.Find("Tips").transform.localPosition = new Vector3(0, 116, 0);
+            roomidVriSuf.GetComponent<UILabel>().text = string.Empty;
+            roomidVriSuf.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
+
+            roomidVriSuf.GetComponent<UILabel>().text  = string.Empty;
+            settlementfTableVriSuf.SetActive(false);
+            baseParentVriSuf.gameObject.SetActive(true);
+
+            settlmentEffectVriSuf =    settlementParentVriSuf.transform.Find("0/effect").gameObject;
+
+            //cancer room
+            setttmentBtnTips     = btnCancerRoomVriSuf.transform.Find("tips").gameObject;
+            setttmentBtnTips.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330008");
+            setttmentBtnTips.SetActive(false);
+
+            // Leave-room fires its callback when the press tween finishes; continue also hides
+            // itself afterwards through OnpressFinish.
+            EffectButtonEvent.Get(btnCancerRoomVriSuf.gameObject).SetTarget(btnCancerRoomVriSuf.gameObject, btnCancerRoomVriSuf.gameObject);
+            EffectButtonEvent.Get(btnCancerRoomVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(OnPressfTableSettleMentButtons);
+
+            EffectButtonEvent.Get(btnContinueVriSuf.gameObject).SetTarget(btnContinueVriSuf.gameObject, btnContinueVriSuf.gameObject);
+            EffectButtonEvent.Get(btnContinueVriSuf.gameObject).SetCallBackfinishWithObj(OnPressfTableSettleMentButtons, OnpressFinish);
+
+            if (null!= PririRexSettmentScript.Instance)
+            {
+                PririRexSettmentScript.Instance.SetPrarm(this);
+            }
+
+            cancerRoomLableText = btnCancerRoomVriSuf.transform.Find("Label").GetComponent<UILabel>();
+
+            _bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(false);
+
+            // The label text must be loaded before Prog_UpdateFTableContinueGameButton, which
+            // writes it into the leave-room button.
+            cancerRoomText = RALREVANTextManager.Instance.GetByID("330009");
+            Prog_UpdateFTableContinueGameButton();
+
+            SetGameName(true);
+        }
+
+        public void SetGameName(bool flag)
+        {
+            commonVriSuf.Find("gametype/Label_gametype").GetComponent<UILabel>().text = "盐山王三";
+            commonVriSuf.Find("gametype").gameObject.SetActive(true);
+        }
+
+        private void OnpressFinish(GameObject go)
+        {
+            go.SetActive(false);
+        }
+
+        public override void Prog_ShowSpecialTips()
+        {
+            SetGameName(true);
+
+            // Builds the rules text two play ways per line, then the cost, then the no-item rule.
+            // With three play ways A, B, C it reads "[A]  [B]  \n[C]  [cost]".
+            List<int> temList = FriendTable.GetSpePlayWays();
+            string[] temCostlabelTexts  = new[] { "340009", "340010", "340011" };
+
+            string tmpStr = string.Empty;
+            string tmpGameID = RALREVANConstant.GAMEID_WANGSAN;
+
+            if (null!= temList)
+            {
+                for (int i = 0; i < temList.Count; i++)
+                {
+                    int temrange = temList[i];
+                    // A line break goes before every even index after the first, so pairs share a
+                    // line.
+                    if (i > 0 && i% 2 == 0)
+                    {
+                        tmpStr += "\n";
+                    }
+                    tmpStr += "[" + createRoomProxy.GetPlayWayName(tmpGameID, temrange.ToString()) + "]  ";
+                }
+            }
+
+            // With exactly two play ways the cost starts a new line; with three it stays beside
+            // the third.
+            if (null != temList && temList.Count == 2)
+            {
+                tmpStr += "\n";
+            }
+
+            // Cost way indexes the three text IDs; any value of three or more drops the cost
+            // entry.
+            if (FriendTable.GetCurCostWay() < temCostlabelTexts.Length)
+            {
+                tmpStr += "[" + RALREVANTextManager.Instance.GetByID(temCostlabelTexts[FriendTable.GetCurCostWay()], FriendTable.GetCurRoomCost().ToString()) + "]";
+            }
+
+            if (!FriendTable.CanUseDaoJu())
+            {
+                // With three play ways the no-item rule moves to its own line so the third line
+                // does not run too long.
+                if (null != temList && temList.Count == 3)
+                {
+                    tmpStr += "\n";
+                }
+                tmpStr += "  [" + createRoomProxy.GetCommonPlayWayName(tmpGameID, "NoItem", CommonType.limit) + "]";
+            }
+
+            roomidVriSuf.transform.Find("specialLabel").GetComponent<UILabel>().text = tmpStr;
+            roomidVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310005", FriendTable.GetCurFriendTableId());
+
+            commonVriSuf.transform.Find("Tips").gameObject.SetActive(true);
+        }
+
+        public override void Prog_HideRoomInfo()
+        {
+            if (_view != null)
+            {
+                commonVriSuf.transform.Find("Tips").gameObject.SetActive(false);
+                commonVriSuf.Find("RoomClubInfo").gameObject.SetActive(false);
+            }
+        }
+
+
+        public override void Prog_UpdateFTableContinueGameButton()
+        {
+            // Seat 0 is the local player's display seat.
+            int Site = 0;
+            TableSite tmp = FriendTable.GetTableSiteByDSite(Site);
+            if (null != tmp)
+            {
+                // Before any round is played there is nothing to continue, so all settlement
+                // buttons stay hidden.
+                if (FriendTable.GetGameCount() == 0)
+                {
+                    settlementBtnsVriSuf.gameObject.SetActive(false);
+                }
+                else
+                {
+                    // A player already marked as continuing has no continue button; the leave-room
+                    // button stays in both cases.
+                    if (tmp.g_site_state == (int)DeskPlayerState.Continueing)
+                    {
+                        btnContinueVriSuf.gameObject.SetActive(false);
+                    }
+                    else
+                    {
+                        btnContinueVriSuf.gameObject.SetActive(true);
+                    }
+
+                    UpdateCancerRoomBtn(true);
+                }
+            }
+        }
+
+        private void OnPressfTableSettleMentButtons(GameObject go)
+        {
+            onPressfTableSettleMentButtonsVriSuf(go.name);
+        }
+
+        public override void Prog_ShowSettleMent(string[] score)
+        {
+            base.Prog_ShowSettleMent(score);
+            settlementParentVriSuf.SetActive(true);
+
+            // Buttons show unless a final score exists and the room state is 2 or higher, when the
+            // end-of-room summary takes over.
+            Prog_SetFTableButtonsActive(ElteNo.CBase.FriendTable.GetFriendEndScore() == null || ElteNo.CBase.FriendTable.GetFriendGameState() < 2);
+        }
+
+        public override void Prog_ShowScore(string[] score)
+        {
+            _bgVriSuf.SetActive(true);
+            _bgVriSuf.GetComponent<TweenAlpha>().enabled = true;
+            _bgVriSuf.GetComponent<TweenAlpha>().tweenFactor = 0.0f;
+            _bgVriSuf.GetComponent<TweenAlpha>().PlayForward();
+            Prog_CloseFTableSettlement();
+
+            PririRexDeskPController temProxy = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
+
+            _bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(false);
+
+            // Local seat 0's score carries a leading character that is stripped before parsing,
+            // e.g. "+12" gives 12. Other seats parse as is. A score that does not parse throws.
+            for (int i = 0; i < temProxy.SiteCountVriSuf; i++)
+            {
+                int sscore = 0;
+                if (i== 0)
+                {
+                    sscore = int.Parse(score[i].Substring(1));
+                }
+                else
+                {
+                    sscore = int.Parse(score[i]);
+                }
+
+                _sucessInfoVriSuf[i].SetActive(false);
+                _failInfoVriSuf[i].SetActive(false);
+                if (i == 0)
+                {
+                    // Only the local seat plays a sound: "04" for a gain, "05" for zero or a loss.
+                    if (sscore > 0)
+                    {
+                        PririRexSoundHelper.instance.Prog_PlayEffectSound("04");
+                    }
+                    else
+                    {
+                        PririRexSoundHelper.instance.Prog_PlayEffectSound("05");
+                    }
+                }
+
+                // A zero score shows neither the gain nor the loss label.
+                if (sscore > 0)
+                {
+                    Prog_SucessEffect(i, sscore);
+                }
+                else if (sscore < 0)
+                {
+                    Prog_FailEffect(i, sscore);
+                }
+            }
+
+            if (null != PririRexSettmentScript.Instance)
+            {
+                PririRexSettmentScript.Instance.Prog_PlayWangSanSettleMentEffect(score);
+            }
+        }
+
+        public override void Prog_SetFTableButtonsActive(bool flag)
+        {
+            settlementBtnsVriSuf.gameObject.SetActive(flag);
+
+            btnContinueVriSuf.gameObject.SetActive(flag);
+            UpdateCancerRoomBtn(flag);
+        }
+
+        private void UpdateCancerRoomBtn(bool flag)
+        {
+            // Also toggles the button parent, so this call alone can show or hide the whole button
+            // row.
+            settlementBtnsVriSuf.gameObject.SetActive(flag);
+            btnCancerRoomVriSuf.gameObject.SetActive(flag);
+
+            cancerRoomLableText.text = this.cancerRoomText;
+            // The countdown is ticked each frame only while the buttons show and the wait time is
+            // not negative. Removing first keeps one subscription.
+            if (flag && FriendTable.GetPartEndWaitTime() >= 0)
+            {
+                Main.updateEvent -= UpdateCancerRoomTime;
+                Main.updateEvent += UpdateCancerRoomTime;
+            }
+            else
+            {
+                Main.updateEvent -= UpdateCancerRoomTime;
+            }
+        }
+
+        private void UpdateCancerRoomTime()
+        {
+            cancerRoomLableText.text = cancerRoomText + " " + FriendTable.GetPartEndWaitTime();
+
+            // Once the wait reaches zero the label is pinned at 0 and the per-frame update
+            // unsubscribes itself.
+            if (FriendTable.GetPartEndWaitTime() <= 0)
+            {
+                cancerRoomLableText.text = cancerRoomText + " 0";
+                Main.updateEvent -= UpdateCancerRoomTime;
+            }
+        }
+
+        public override void Prog_CloseFTableSettlement()
+        {
+            base.Prog_CloseFTableSettlement();
+            settlementParentVriSuf.gameObject.SetActive(false);
+            // Effect children are hidden one by one so a later show starts with no leftover win
+            // effect active.
+            SetEffectChildHide();
+            settlmentEffectVriSuf.SetActive(false);
+        }
+
+        private void SetEffectChildHide()
+        {
+            for (int i = 0; i < settlmentEffectVriSuf.transform.childCount; i++)
+            {
+                settlmentEffectVriSuf.transform.GetChild(i).gameObject.SetActive(false);
+            }
+        }
+
+        public override void Prog_SetSettmentBtnTipsActive(bool flag)
+        {
+            setttmentBtnTips.SetActive(flag);
+        }
+
+        public override void Prog_ShowPingju()
+        {
+
+        }
+
+        public override void Prog_ShowSpecialBgEffect(bool flag)
+        {
+            // Background index 5 is the one with the special effect child.
+            _deskBgVriSuf[5].transform.Find("effect").gameObject.SetActive(flag);
+            if (flag)
+            {
+                PririRexSoundHelper.instance.Prog_PlayBgMusic(true);
+            }
+        }
+
+        public override void Prog_FailEffect(int i, int nscore)
+        {
+            _failInfoVriSuf[i].SetActive(true);
+            string tmpStr = "-";
+            // Any non-zero score drops the "-" prefix because the number already carries its own
+            // sign; only zero would get it.
+            if (nscore != 0)
+            {
+                tmpStr = string.Empty;
+            }
+
+            _failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text   = tmpStr + RALREVANUnitConvert.GetFloatString(nscore);
+            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = tmpStr + RALREVANUnitConvert.GetFloatString(nscore);
+
+            // Tweens restart from factor 0 so each round replays the full animation instead of
+            // resuming where the last one ended.
+            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor   = 0;
+            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0;
+            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor    = 0;
+
+            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor   = 0;
+            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0;
+            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor    = 0;
+
+            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+
+            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+
+            // The extra marker shows only when this seat's value in the TianChuai list is "1".
+            _failInfoVriSuf[i].transform.Find("tianchuai_fail").gameObject.SetActive(jProxyVriSuf.TianChuaiValueVriSuf[i] == "1");
+        }
+
+        public override void Prog_SucessEffect(int i, int nscore)
+        {
+            _sucessInfoVriSuf[i].SetActive(true);
+
+            // Gains are always shown with an explicit "+".
+            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text   = "+" +  RALREVANUnitConvert.GetFloatString(nscore);
+            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" +  RALREVANUnitConvert.GetFloatString(nscore);
+
+            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor   = 0;
+            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0;
+            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor    = 0;
+
+            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor   = 0;
+            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0;
+            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor    = 0;
+
+            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+
+            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+
+            _sucessInfoVriSuf[i].transform.Find("tianchuai_sucess").gameObject.SetActive(jProxyVriSuf.TianChuaiValueVriSuf[i] == "1");
+        }
+    }
+}

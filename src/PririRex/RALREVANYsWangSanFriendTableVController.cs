@@ -1,0 +1,65 @@
+using ElteNo.CBase;
+using ElteNo.CBase.JsonClass;
+
+using BririBex;
+
+using UnityEngine;
+
+using System;
+
+namespace PririRex
+{
+    /// <summary>
+    /// Friend-table controller for this game; it mostly defers to the base controller, except for
+    /// clearing items and closing the summary.
+    /// </summary>
+    public class RALREVANYsWangSanFriendTableVController : PririRexFriendTableBaseVController
+    {
+        public RALREVANYsWangSanFriendTableVController(SSWYUIAsset asset) : base(asset)
+        {
+        }
+
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+        }
+
+        protected override void Prog_InitUI()
+        {
+            base.Prog_InitUI();
+        }
+
+        private void OnPressfTableButtons(GameObject go)
+        {
+            if (onPressfTableButtonsVriSuf != null)
+            {
+                onPressfTableButtonsVriSuf(go.name);
+            }
+        }
+
+        public override void Prog_ShowfTableEndSettleMent()
+        {
+            base.Prog_ShowfTableEndSettleMent();
+        }
+
+        public override void Prog_ClearItemView()
+        {
+            // Items are destroyed right away instead of at frame end, then the list is emptied so
+            // its references do not outlive the objects.
+            if (itemViewVriSuf != null && itemViewVriSuf.Count > 0)
+            {
+                foreach (GameObject temObj in itemViewVriSuf)
+                {
+                    UnityEngine.Object.DestroyImmediate(temObj);
+                }
+                itemViewVriSuf.Clear();
+            }
+        }
+
+        public override void Prog_ClosefTableEndSettleMent()
+        {
+            // Only hides the summary panel; its item views stay until Prog_ClearItemView runs.
+            totalSetmentVriSuf.gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,1001 @@
+using DG.Tweening;
+using TordaTia;
+using DalroRia;
+using BririBex;
+using System;
+using UnityEngine;
+
+namespace PririRex
+{
+    public class RALREVANYsWangSanMenuVController : PririRexMenubaseVController
+    {
+        public GameObject ShowWaitingTips;
+        public GameObject fstrdBtns;
+        public GameObject secrdBtns;
+        public GameObject thdrdBtns;
+        public GameObject fourdBtns;
+        public GameObject fifrdBtns;
+        public GameObject firbTianYao;
+        public GameObject firbtnmeishi;
+        public GameObject secbtnmeishi;
+        public GameObject secbtnTianChuai;
+        public GameObject thrbtnbujiao;
+        public GameObject thrbtnone;
+        public GameObject thrbtntwo;
+        public GameObject thrbtnthree;
+        public GameObject foubtnchuai;
+        public GameObject foubtncmeishi;
+        public GameObject fifbtnfanchuai;
+        public GameObject fifbtnfmeishi;
+        public GameObject controlBtns;
+        public Transform[] speakEffect;
+        public GameObject btnGiveUp;
+        public GameObject btnCancerTouxiang;
+        public GameObject btnConfirmGiveUp;
+        private int preRound;
+
+        public RALREVANYsWangSanMenuVController(SSWYUIAsset asset) : base(asset)
+        {
+            _usertalkLabelVriSuf = new GameObject[4];
+            timeParentVriSuf = new Transform[4];
+            _talkVriSuf = new GameObject[4];
+            speakEffect = new Transform[4];
+        }
+        //初始化视图
+        protected override void Prog_InitView()
+        {
+            base.Prog_InitView();
+            baseParentVriSuf.gameObject.SetActive(true);
+        }
+
+        public override void Prog_InitUI()
+        {
+            baseParentVriSuf = fourPeople_WSVriSuf;
+            //托管
+
+            _tuoguanParVriSuf = baseParentVriSuf.Find("anchorbtm/tuoguan").gameObject;
+            _tuoguanVriSuf = _tuoguanParVriSuf;
+            _btnCancerTuoguanVriSuf = _tuoguanVriSuf.transform.Find("btnCanerTuoguan").gameObject;
+            var canbtncancertuoguan = ButtonEvent.Get(_btnCancerTuoguanVriSuf);
+            canbtncancertuoguan.SetPlayTweenFinishCallBack(Prog_OnfinishPressTuoguan);
+            canbtncancertuoguan.IsPressTruePlaySound = false;
+
+            _emptyTablemenusVriSuf = commonVriSuf.Find("emptytablemenu").gameObject;
+            _emptyTablemenusVriSuf.SetActive(false);
+            //邮天要 天踹，一点，两分，三分 
+            controlBtns = baseParentVriSuf.Find("0/controlbtns").gameObject;
+            controlBtns.SetActive(false);
+            fstrdBtns = controlBtns.transform.Find("firstround").gameObject;
+            secrdBtns = controlBtns.transform.Find("secondround").gameObject;
+            thdrdBtns = controlBtns.transform.Find("thirdround").gameObject;
+            fourdBtns = controlBtns.transform.Find("fouthround").gameObject;
+            fifrdBtns = controlBtns.transform.Find("fifthround").gameObject;
+            firbTianYao = fstrdBtns.transform.Find("btntianyao").gameObject;
+            firbtnmeishi = fstrdBtns.transform.Find("btnmeishi").gameObject;
+            secbtnmeishi = secrdBtns.transform.Find("btnmeishi").gameObject;
+            secbtnTianChuai = secrdBtns.transform.Find("btntianchuai").gameObject;
+            thrbtnbujiao = thdrdBtns.transform.Find("btnnocall").gameObject;
+            thrbtnone = thdrdBtns.transform.Find("btnone").gameObject;
+            thrbtntwo = thdrdBtns.transform.Find("btntwo").gameObject;
+            thrbtnthree = thdrdBtns.transform.Find("btnthree").gameObject;
+            foubtnchuai = fourdBtns.transform.Find("btnchuai").gameObject;
+            foubtncmeishi = fourdBtns.transform.Find("btncmeishi").gameObject;
+            fifbtnfanchuai = fifrdBtns.transform.Find("btnfanchuai").gameObject;
+            fifbtnfmeishi = fifrdBtns.transform.Find("btnfmeishi").gameObject;
+
+            EffectButtonEvent.Get(firbTianYao).SetTarget(firbTianYao, firbTianYao);
+            EffectButtonEvent.Get(firbTianYao).SetCallBackfinishWithObj(OnpressYsFstrdBtn, FinishPress);
+            EffectButtonEvent.Get(firbTianYao).IsPressTruePlaySound = false;
+
+            EffectButtonEvent.Get(firbtnmeishi).SetTarget(firbtnmeishi, firbtnmeishi);
+            EffectButtonEvent.Get(firbtnmeishi).SetCallBackfinishWithObj(OnpressYsFstrdBtn, FinishPress);
+            EffectButtonEvent.Get(firbtnmeishi).IsPressTruePlaySound = false;
+
+            EffectButtonEvent.Get(secbtnTianChuai).SetTarget(secbtnTianChuai, secbtnTianChuai);
+            EffectButtonEvent.Get(secbtnTianChuai).SetCallBackfinishWithObj(OnpressYsSecrdBtn, FinishPress);
+            EffectButtonEvent.Get(secbtnTianChuai).IsPressTruePlaySound = false;
+
+            EffectButtonEvent.Get(secbtnmeishi).SetTarget(secbtnmeishi, secbtnmeishi);
+            EffectButtonEvent.Get(secbtnmeishi).SetCallBackfinishWithObj(OnpressYsSecrdBtn, FinishPress);
+            EffectButtonEvent.Get(secbtnmeishi).IsPressTruePlaySound = false;
+
+            EffectButtonEvent.Get(thrbtnbujiao).SetTarget(thrbtnbujiao, thrbtnbujiao);
+            EffectButtonEvent.Get(thrbtnbujiao).SetCallBackfinishWithObj(OnpressYsThdrdBtn, FinishPress);
+            EffectButtonEvent.Get(thrbtnbujiao).IsPressTruePlaySound = false;
+
+            EffectButtonEvent.Get(thrbtnone).SetTarget(thrbtnone, thrbtnone);
+            EffectButtonEvent.Get(thrbtnone).SetCallBackfinishWithObj(OnpressYsThdrdBtn, FinishPress);
+            EffectButtonEvent.Get(thrbtnone).IsPressTruePlaySound = false;
+
+            EffectButtonEvent.Get(thrbtntwo).SetTarget(thrbtntwo, thrbtntwo);
+            EffectButtonEvent.Get(thrbtntwo).SetCallBackfinishWithObj(OnpressYsThdrdBtn, FinishPress);
+            EffectButtonEvent.Get(thrbtntwo).IsPressTruePlaySound = false;
+
+            EffectButtonEvent.Get(thrbtnthree).SetTarget(thrbtnthree, thrbtnthree);
+            EffectButtonEvent.Get(thrbtnthree).SetCallBackfinishWithObj(OnpressYsThdrdBtn, FinishPress);
+            EffectButtonEvent.Get(thrbtnthree).IsPressTruePlaySound = false;
+
+            EffectButtonEvent.Get(foubtnchuai).SetTarget(foubtnchuai, foubtnchuai);
+            EffectButtonEvent.Get(foubtnchuai).SetCallBackfinishWithObj(OnpressYsFouthrdBtn, FinishPress);
+            EffectButtonEvent.Get(foubtnchuai).IsPressTruePlaySound = false;
+
+            EffectButtonEvent.Get(foubtncmeishi).SetTarget(foubtncmeishi, foubtncmeishi);
+            EffectButtonEvent.Get(foubtncmeishi).SetCallBackfinishWithObj(OnpressYsFouthrdBtn, FinishPress);
+            EffectButtonEvent.Get(foubtncmeishi).IsPressTruePlaySound = false;
+
+            EffectButtonEvent.Get(fifbtnfanchuai).SetTarget(fifbtnfanchuai, fifbtnfanchuai);
+            EffectButtonEvent.Get(fifbtnfanchuai).SetCallBackfinishWithObj(OnpressYsFifthrdBtn, FinishPress);
+            EffectButtonEvent.Get(fifbtnfanchuai).IsPressTruePlaySound = false;
+
+            EffectButtonEvent.Get(fifbtnfmeishi).SetTarget(fifbtnfmeishi, fifbtnfmeishi);
+            EffectButtonEvent.Get(fifbtnfmeishi).SetCallBackfinishWithObj(OnpressYsFifthrdBtn, FinishPress);
+            EffectButtonEvent.Get(fifbtnfmeishi).IsPressTruePlaySound = false;
+            #region 出牌
+
+            _chupaiVriSuf = baseParentVriSuf.Find("0/controlbtns/chupai").gameObject;
+            _chupaiVriSuf.SetActive(false);
+
+            _btnBuchuVriSuf = _chupaiVriSuf.transform.Find("btnbuchu").gameObject;
+            _btnTishiVriSuf = _chupaiVriSuf.transform.Find("btntishi").gameObject;
+            _btnChupaiVriSuf = _chupaiVriSuf.transform.Find("btnchupai").gameObject;
+            _btnYaoibuqiVriSuf = _chupaiVriSuf.transform.Find("btnyaobuqi").gameObject;
+            EffectButtonEvent.Get(_btnBuchuVriSuf).SetTarget(_btnBuchuVriSuf, _btnBuchuVriSuf);
+            EffectButtonEvent.Get(_btnBuchuVriSuf).SetCallBackfinishWithObj(Prog_OnButtonPress, FinishPress);
+            EffectButtonEvent.Get(_btnBuchuVriSuf).IsPressTruePlaySound = false;
+
+            EffectButtonEvent.Get(_btnTishiVriSuf).SetTarget(_btnTishiVriSuf, _btnTishiVriSuf);
+            // The hint button has no finish callback, so pressing it leaves the play buttons and
+            // timer in place.
+            EffectButtonEvent.Get(_btnTishiVriSuf).SetCallBackfinishWithObj(Prog_OnButtonPress, null);
+            EffectButtonEvent.Get(_btnTishiVriSuf).IsPressTruePlaySound = false;
+
+            EffectButtonEvent.Get(_btnChupaiVriSuf).SetTarget(_btnChupaiVriSuf, _btnChupaiVriSuf);
+            EffectButtonEvent.Get(_btnChupaiVriSuf).SetCallBackfinishWithObj(Prog_OnButtonPress, FinishPress);
+            EffectButtonEvent.Get(_btnChupaiVriSuf).IsPressTruePlaySound = false;
+
+            EffectButtonEvent.Get(_btnYaoibuqiVriSuf).SetTarget(_btnYaoibuqiVriSuf, _btnYaoibuqiVriSuf);
+            EffectButtonEvent.Get(_btnYaoibuqiVriSuf).SetCallBackfinishWithObj(Prog_OnButtonPress, FinishPress);
+            EffectButtonEvent.Get(_btnYaoibuqiVriSuf).IsPressTruePlaySound = false;
+            #endregion
+
+            #region 聊天和语音
+            _usertalkLabelVriSuf[0] = baseParentVriSuf.Find("0/text/textlist").gameObject;
+            _usertalkLabelVriSuf[1] = baseParentVriSuf.Find("1/text/textlist").gameObject;
+            _usertalkLabelVriSuf[2] = baseParentVriSuf.Find("2/text/textlist").gameObject;
+            _usertalkLabelVriSuf[3] = baseParentVriSuf.Find("3/text/textlist").gameObject;
+            ShowWaitingTips = baseParentVriSuf.Find("0/text/waitlable").gameObject;
+            ShowWaitingTips.SetActive(false);
+            #endregion
+            _waittingVriSuf = baseParentVriSuf.Find("0/ddzloding").gameObject;
+            _waittingVriSuf.SetActive(false);
+            timeParentVriSuf[0] = baseParentVriSuf.Find("0/Time");
+            timeParentVriSuf[1] = baseParentVriSuf.Find("1/Time");
+            timeParentVriSuf[2] = baseParentVriSuf.Find("2/Time");
+            timeParentVriSuf[3] = baseParentVriSuf.Find("3/Time");
+
+            _talkVriSuf[0] = baseParentVriSuf.Find("0/talk").gameObject;
+            _talkVriSuf[1] = baseParentVriSuf.Find("1/talk").gameObject;
+            _talkVriSuf[2] = baseParentVriSuf.Find("2/talk").gameObject;
+            _talkVriSuf[3] = baseParentVriSuf.Find("3/talk").gameObject;
+
+            _timerVriSuf = commonVriSuf.Find("Progress Bar").gameObject;
+            _timerVriSuf.SetActive(false);
+            //两分 三分 等光效
+            speakEffect[0] = baseParentVriSuf.Find("0/eventEffet");
+            speakEffect[1] = baseParentVriSuf.Find("1/eventEffet");
+            speakEffect[2] = baseParentVriSuf.Find("2/eventEffet");
+            speakEffect[3] = baseParentVriSuf.Find("3/eventEffet");
+
+            _anchortopVriSuf = baseParentVriSuf.transform.Find("anthortop");
+            _difennumVriSuf = _anchortopVriSuf.Find("difenbeishu/difen/Label").GetComponent<UILabel>();
+            _beishunumVriSuf = _anchortopVriSuf.Find("difenbeishu/beishu/Label").GetComponent<UILabel>();
+            _anchortopVriSuf.Find("difenbeishu/beishu").gameObject.SetActive(true);
+            // The top bar starts hidden; it appears once a base score or multiplier arrives.
+            _anchortopVriSuf.gameObject.SetActive(false);
+            _timeVriSuf = _anchortopVriSuf.Find("bgtop/bgin/time").GetComponent<UILabel>();
+            // The clock is filled once here so it is not blank before the first update tick.
+            DateTime now = DateTime.Now;
+            string hourMin = now.ToString("HH:mm");
+            _timeVriSuf.text = hourMin;
+            _btnBginVriSuf = _anchortopVriSuf.Find("bgtop/bgin").gameObject;
+            _chargeVriSuf = _anchortopVriSuf.Find("bgtop/bgin/Progress Bar").GetComponent<UIProgressBar>();
+            _chargeVriSuf.gameObject.SetActive(false);
+            _timeVriSuf.transform.localPosition = new Vector3(-1.34f, 0, 0);
+
+            // Removing the handler before adding it keeps a second Prog_InitUI call from
+            // subscribing twice.
+            Main.updateEvent -= Prog_UpdateTime;
+            Main.updateEvent += Prog_UpdateTime;
+
+            UIEventListener.Get(_anchortopVriSuf.Find("bgtop/background").gameObject).onClick -= OnpressYsWangSanTopInfo;
+            UIEventListener.Get(_anchortopVriSuf.Find("bgtop/background").gameObject).onClick += OnpressYsWangSanTopInfo;
+            Main.updateEvent -= Prog_RefreshTime;
+            Main.updateEvent += Prog_RefreshTime;
+            //投降
+            btnGiveUp = _chupaiVriSuf.transform.Find("btntouxiang").gameObject;
+            btnCancerTouxiang = _chupaiVriSuf.transform.Find("btnquxiaotouxiang").gameObject;
+            btnConfirmGiveUp = _chupaiVriSuf.transform.Find("btnquerentouxiang").gameObject;
+            btnGiveUp.gameObject.SetActive(false);
+            btnCancerTouxiang.gameObject.SetActive(false);
+            btnConfirmGiveUp.gameObject.SetActive(false);
+
+            EffectButtonEvent.Get(btnGiveUp).SetTarget(btnGiveUp, btnGiveUp);
+            EffectButtonEvent.Get(btnGiveUp).SetCallBackfinishWithObj(OnPressGiceUp, FinishPress);
+            EffectButtonEvent.Get(btnGiveUp).IsPressTruePlaySound = false;
+
+            EffectButtonEvent.Get(btnCancerTouxiang).SetTarget(btnCancerTouxiang, btnCancerTouxiang);
+            EffectButtonEvent.Get(btnCancerTouxiang).SetCallBackfinishWithObj(OnPressGiceUp, FinishPress);
+            EffectButtonEvent.Get(btnCancerTouxiang).IsPressTruePlaySound = false;
+
+            EffectButtonEvent.Get(btnConfirmGiveUp).SetTarget(btnConfirmGiveUp, btnConfirmGiveUp);
+            EffectButtonEvent.Get(btnConfirmGiveUp).SetCallBackfinishWithObj(OnPressGiceUp, FinishPress);
+            EffectButtonEvent.Get(btnConfirmGiveUp).IsPressTruePlaySound = false;
+        }
+        /// <summary>
+        /// 显示各家脑子上的出牌文本
+        /// </summary>
+        /// <param name="info"></param>
+        public override void Prog_ShowUserTurnlabel(TextInfo info)
+        {
+            // Seats outside 0 to 3 are ignored, since the label array has four slots.
+            if (_view == null || info.Nsite < 0 || info.Nsite > 3)
+                return;
+            // Turning the panel off and on forces NGUI to rebuild it so the new sprite shows at
+            // once.
+            _view.GetComponent<UIPanel>().enabled = false;
+            _view.GetComponent<UIPanel>().enabled = true;
+            // An empty sprite name means clear the seat's label.
+            if (info.TextSpitename == string.Empty)
+            {
+                _usertalkLabelVriSuf[info.Nsite].SetActive(false);
+            }
+            else
+            {
+                _usertalkLabelVriSuf[info.Nsite].GetComponent<UISprite>().spriteName = info.TextSpitename;
+                _usertalkLabelVriSuf[info.Nsite].GetComponent<UISprite>().MakePixelPerfect();
+                _usertalkLabelVriSuf[info.Nsite].transform.parent.gameObject.SetActive(true);
+                _usertalkLabelVriSuf[info.Nsite].SetActive(true);
+                // The animation is rewound to frame 0 before playing, so each new label replays
+                // the scale-in from the start.
+                Main.instance.AnimationSample(_usertalkLabelVriSuf[info.Nsite].GetComponent<Animation>(), "ddzSuofang", 0);
+                _usertalkLabelVriSuf[info.Nsite].GetComponent<Animation>().GetComponent<Animation>().Play("ddzSuofang");
+            }
+        }
+        /// <summary>
+        /// 更新电量
+        /// </summary>
+        /// <param name="per"></param>
+        public override void Prog_UpdateBatterty(float per)
+        {
+            if (_view != null)
+            {
+                _chargeVriSuf.value = per;
+            }
+        }
+        /// <summary>
+        /// 隐藏所有用户聊天动画
+        /// </summary>
+        public override void Prog_HideAllUserTalkEffect()
+        {
+            for (int i = 0; i < 4; i++)
+            {
+                speakEffect[i].gameObject.SetActive(false);
+                // Children are also switched off so no effect stays active when its parent is
+                // shown again.
+                for (int j = 0; j < speakEffect[i].childCount; j++)
+                {
+                    speakEffect[i].GetChild(j).gameObject.SetActive(false);
+                }
+            }
+        }
+        /// <summary>
+        /// 受邀，1分的光效
+        /// </summary>
+        /// <param name="info"></param>
+        public override void Prog_ShowUserTalkEffect(SpeakEffectInfo info)
+        {
+            if (_view != null)
+            {
+                // The game-start effect on seat 0 is hidden on every call, whichever seat or type
+                // comes in, and the seat's call effect is reset before the switch.
+                speakEffect[0].transform.Find("gamestart").gameObject.SetActive(false);
+                speakEffect[info.Nsite].transform.Find("tianyao").gameObject.SetActive(false);
+                switch (info.stype)
+                {
+                    case SpakeEffectType.TIANYAO:
+                        Main.instance.AnimationSample(speakEffect[info.Nsite].transform.Find("tianyao").GetComponent<Animation>(), "eventEffect_call", 0);
+                        speakEffect[info.Nsite].transform.Find("tianyao").gameObject.SetActive(info.Avitve);
+                        break;
+                    case SpakeEffectType.GameStart:
+                        Main.instance.AnimationSample(speakEffect[info.Nsite].transform.Find("gamestart").GetComponent<Animation>(), "gamestart", 0);
+                        speakEffect[info.Nsite].transform.Find("gamestart").gameObject.SetActive(info.Avitve);
+                        break;
+                }
+                if (info.Avitve)
+                {
+                    PririRexSoundHelper.instance.Prog_PlayEffectSound("21");
+                }
+                // The sound plays and the seat's effect root is shown only when Avitve is true;
+                // other types than the two handled only toggle the root.
+                speakEffect[info.Nsite].gameObject.SetActive(info.Avitve);
+            }
+        }
+        public override void Prog_ShowOrHideTuoGuan(bool active)
+        {
+            if (active)
+            {
+                // The tween only starts when the panel is not already at the target height, so
+                // repeated calls do not restart it; -6 is on screen and -260 is off screen below.
+                if (_tuoguanVriSuf.transform.localPosition.y != -6f)
+                {
+                    TweenPosition.Begin(_tuoguanVriSuf, 0.15f, new Vector3(_tuoguanVriSuf.transform.localPosition.x, -6f, _tuoguanVriSuf.transform.localPosition.z));
+                }
+            }
+            else
+            {
+                if (_tuoguanVriSuf.transform.localPosition.y != -260.0f)
+                {
+                    // Hiding also resets x and z to 0, unlike showing, which keeps the current x
+                    // and z.
+                    TweenPosition.Begin(_tuoguanVriSuf, 0.15f, new Vector3(0, -260f, 0));
+                }
+            }
+        }
+        /// <summary>
+        /// 无用
+        /// </summary>
+        public override void Prog_ShowEmptyDeskBtn(bool active)
+        {
+        }
+        public override void Prog_ShowTimeBySite(TimeInfo tinfo)
+        {
+            if (tinfo.Nsite < 0)
+            {
+                return;
+            }
+            // Only one timer object exists; it is re-parented under the seat's Time node and its
+            // position and scale reset so it sits at that seat's anchor. Nsite above 3 would index
+            // past the four-slot array; only negative seats are rejected.
+            _timerVriSuf.transform.parent = timeParentVriSuf[tinfo.Nsite];
+            _timerVriSuf.transform.localPosition = Vector3.zero;
+            _timerVriSuf.transform.localScale = Vector3.one;
+            //断网需要关闭倒数时间
+            GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip", tinfo.Nsite);
+            if (!tinfo.Isactive)
+            {
+                if (_timerVriSuf.activeSelf)
+                {
+                    _timerVriSuf.SetActive(false);
+                }
+            }
+            else
+            {
+                _timerVriSuf.SetActive(true);
+            }
+            // Both remaining and total time start at the new duration and the elapsed-second
+            // counter is zeroed, so the countdown restarts from full.
+            dproxyVriSuf.ExpTimeVriSuf = tinfo.DutTime;
+            dproxyVriSuf.TotalTimeVriSuf = tinfo.DutTime;
+            currsecond = 0;
+        }
+        protected override void Prog_ShowNetWorkDelay(int va)
+        {
+            // -5 is treated as the disconnect signal; it is only acted on for seats above 0, so
+            // the local seat never gets this bubble and the seat-0 branch below is never reached
+            // from here.
+            if (va == -5 && dproxyVriSuf.NWhichtalkVriSuf > 0)
+            {
+                if (dproxyVriSuf.IsOnPlayingVriSuf)
+                {
+                    _timerVriSuf.SetActive(false);
+                    TipDirection qd = TipDirection.LeftBottom;
+                    BubbleType qt = BubbleType.Type2;
+                    if (dproxyVriSuf.NWhichtalkVriSuf == 0)
+                    {
+                        qd = TipDirection.LeftBottom;
+                    }
+                    else if (dproxyVriSuf.NWhichtalkVriSuf == 1)
+                    {
+                        qd = TipDirection.RightTop;
+                        qt = BubbleType.Type2;
+                    }
+                    else if (dproxyVriSuf.NWhichtalkVriSuf == 2)
+                    {
+                        qd = TipDirection.LeftTop;
+                        qt = BubbleType.Type2;
+                    }
+                    else if (dproxyVriSuf.NWhichtalkVriSuf == 3)
+                    {
+                        qd = TipDirection.LeftTop;
+                        qt = BubbleType.Type2;
+                    }
+                    // The bubble is anchored to the talking seat's talk node, with empty text and
+                    // 2000 as its last argument.
+                    GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(dproxyVriSuf.NWhichtalkVriSuf, qd, _talkVriSuf[dproxyVriSuf.NWhichtalkVriSuf].transform, string.Empty, qt, 2000));
+                }
+            }
+        }
+
+        public override void Prog_ShowInstertingTalk(HeroInfo hinfo)
+        {
+            // Nsite is used as an index with no range check, so it must be 0 to 3.
+            _talkVriSuf[hinfo.Nsite].SetActive(true);
+            TipDirection qd = TipDirection.LeftBottom;
+            BubbleType qt = BubbleType.Type2;
+            // Seats 2 and 3 both use LeftTop; only the direction changes per seat, the bubble type
+            // is Type2 in every case.
+            if (hinfo.Nsite == 0)
+            {
+                qd = TipDirection.LeftBottom;
+            }
+            else if (hinfo.Nsite == 1)
+            {
+                qd = TipDirection.RightTop;
+                qt = BubbleType.Type2;
+            }
+            else if (hinfo.Nsite == 2)
+            {
+                qd = TipDirection.LeftTop;
+                qt = BubbleType.Type2;
+            }
+            else if (hinfo.Nsite == 3)
+            {
+                qd = TipDirection.LeftTop;
+                qt = BubbleType.Type2;
+            }
+            GameFacade.Instance.SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(hinfo.Nsite, qd, _talkVriSuf[hinfo.Nsite].transform, hinfo.Instertingmsg, qt, 2000));
+        }
+        public override void Prog_SetChuaiOrFanchuailabel(int type)
+        {
+            // type 0 shows the wait-to-kick label, 1 the wait-to-counter-kick label, and any other
+            // value hides it while still showing its parent.
+            ShowWaitingTips.transform.parent.gameObject.SetActive(true);
+            ShowWaitingTips.SetActive(true);
+            if (type == 0)
+            {
+                ShowWaitingTips.GetComponent<UISprite>().spriteName = "等待踹";
+            }
+            else if (type == 1)
+            {
+                ShowWaitingTips.GetComponent<UISprite>().spriteName = "等待反踹";
+            }
+            else
+            {
+                ShowWaitingTips.SetActive(false);
+            }
+            ShowWaitingTips.GetComponent<UISprite>().MakePixelPerfect();
+        }
+        public override void Prog_ShowWaitingLabel(int round)
+        {
+            if (_view == null)
+            {
+                return;
+            }
+            ShowWaitingTips.transform.parent.gameObject.SetActive(true);
+            ShowWaitingTips.SetActive(true);
+            // Round 2 hides only the label and keeps its parent; any value outside 0 to 4 hides
+            // both and clears the sprite name.
+            switch (round)
+            {
+                case 0:
+                    ShowWaitingTips.GetComponent<UISprite>().spriteName = "等待-天要";
+                    break;
+                case 1:
+                    ShowWaitingTips.GetComponent<UISprite>().spriteName = "等待-天踹";
+                    break;
+                case 2:
+                    ShowWaitingTips.SetActive(false);
+                    break;
+                case 3:
+                    ShowWaitingTips.GetComponent<UISprite>().spriteName = "等待踹";
+                    break;
+                case 4:
+                    ShowWaitingTips.GetComponent<UISprite>().spriteName = "等待反踹";
+                    break;
+                default:
+                    ShowWaitingTips.transform.parent.gameObject.SetActive(false);
+                    ShowWaitingTips.SetActive(false);
+                    ShowWaitingTips.GetComponent<UISprite>().spriteName = string.Empty;
+                    break;
+            }
+            ShowWaitingTips.GetComponent<UISprite>().MakePixelPerfect();
+        }
+        /// <summary>
+        /// 显示或者更新跳牌和洗牌文本
+        /// </summary>
+        /// <param name="msg"></param>
+        public override void Prog_ShowWaiting(string msg)
+        {
+            // The proxy's waitingState follows the overlay: an empty or null message hides it and
+            // clears the flag. The proxy must be registered, since the result is used without a
+            // check.
+            var sgpc = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
+            if (!string.IsNullOrEmpty(msg))
+            {
+                _waittingVriSuf.SetActive(true);
+                _waittingVriSuf.transform.Find("Sprite/text").GetComponent<UILabel>().text = msg;
+                sgpc.waitingState = true;
+            }
+            else
+            {
+                _waittingVriSuf.SetActive(false);
+                sgpc.waitingState = false;
+            }
+
+        }
+
+        /// <summary>
+        /// 显示叫分按钮和要不起按钮
+        /// </summary>
+        /// <param name="data"></param>
+        public override void Prog_ShowJzdFiveCallButtons(string data)
+        {
+            // The same string is split twice; cspi[0] is handed to SetJiaoFenButtonState, which
+            // reads characters 2 to 5 of it, so the first field must be at least six characters
+            // long in round 2.
+            string[] cspi = data.Split(',');
+            string[] f = data.Split(',');
+            // The first field packs two digits: its first character is the round (0 to 4) and its
+            // second the seat whose turn it is; subtracting 48 turns an ASCII digit into its
+            // value, so "20,15" gives round 2, seat 0 and a countdown of 15. Both characters must
+            // be single digits or the values come out wrong.
+            int nRound = f[0][0] - 48;
+            int m_n = f[0][1] - 48;
+            // The second field is the countdown length; Convert.ToInt32 throws on a non-numeric
+            // field, so the server must always send two comma-separated fields.
+            float f_va = Convert.ToInt32(f[1]);
+            dproxyVriSuf.NWhichtalkVriSuf = m_n;
+            // The play buttons share the controlBtns container, so they are hidden before a
+            // bidding round is shown.
+            _chupaiVriSuf.SetActive(false);
+
+            Prog_ShowWaitingLabel(nRound);//在中间展示当前轮的提示
+            // The other seats' labels are cleared only when the round changes, and not while the
+            // stage is "2" or "3", so those stages keep earlier calls on screen.
+            if (dproxyVriSuf.NJiaoFenRoundVriSuf != nRound)
+            {
+                if (dproxyVriSuf.JiaoFenStageVriSuf != "3" && dproxyVriSuf.JiaoFenStageVriSuf != "2")
+                {
+                    //隐藏其余两家的文本显示
+                    for (int i = 0; i < 4; i++)
+                    {
+                        Prog_ShowUserTurnlabel(new TextInfo(i, string.Empty));
+                    }
+                }
+                // Storing the round here makes a repeated message for the same round leave the
+                // labels alone.
+                dproxyVriSuf.NJiaoFenRoundVriSuf = nRound;
+            }
+            // The countdown is always moved to the seat whose turn it is, even when that seat is
+            // not the local player.
+            Prog_ShowTimeBySite(new TimeInfo(m_n, f_va, true));//计时
+            Prog_ShowUserTurnlabel(new TextInfo(m_n, string.Empty));
+
+            switch (nRound)
+            {
+                case 0:
+                    secrdBtns.SetActive(false);
+                    thdrdBtns.SetActive(false);
+                    fourdBtns.SetActive(false);
+                    fifrdBtns.SetActive(false);
+                    // Seat 0 is the local player: only on their turn does the round's button group
+                    // appear; every other group is hidden first so at most one is ever shown.
+                    if (m_n == 0)
+                    {
+                        fstrdBtns.SetActive(true);
+                    }
+                    break;
+                case 1://受邀
+                    fstrdBtns.SetActive(false);
+                    thdrdBtns.SetActive(false);
+                    fourdBtns.SetActive(false);
+                    fifrdBtns.SetActive(false);
+                    if (m_n == 0)
+                    {
+                        secrdBtns.SetActive(true);
+                    }
+                    break;
+                case 2://受邀叫分
+                    fstrdBtns.SetActive(false);
+                    secrdBtns.SetActive(false);
+                    fourdBtns.SetActive(false);
+                    fifrdBtns.SetActive(false);
+                    if (m_n == 0)
+                    {
+                        thdrdBtns.SetActive(true);
+                        SetJiaoFenButtonState(cspi[0]);
+                    }
+                    break;
+                case 3:
+                    fstrdBtns.SetActive(false);
+                    secrdBtns.SetActive(false);
+                    thdrdBtns.SetActive(false);
+                    fifrdBtns.SetActive(false);
+                    if (m_n == 0)
+                    {
+                        fourdBtns.SetActive(true);
+                    }
+                    break;
+                case 4:
+                    fstrdBtns.SetActive(false);
+                    secrdBtns.SetActive(false);
+                    thdrdBtns.SetActive(false);
+                    fourdBtns.SetActive(false);
+                    if (m_n == 0)
+                    {
+                        fifrdBtns.SetActive(true);
+                    }
+                    break;
+            }
+            // The container is enabled last, so the group choice above is settled before anything
+            // becomes visible.
+            controlBtns.SetActive(true);
+        }
+        //设置叫分按钮的可用和不可用状态
+        private void SetJiaoFenButtonState(string cmd)
+        {
+            if (_view == null)
+            {
+                return;
+            }
+            Color32 visCol = new Color32(255, 255, 255, 255);
+            // Disabled buttons keep their colour but drop to alpha 150 of 255, so they look faded
+            // rather than hidden.
+            Color32 disCol = new Color32(255, 255, 255, 150);
+            thrbtnbujiao.gameObject.SetActive(true);
+            // Characters 2 to 5 of the first field are one flag per call button, in the order
+            // no-call, one, two, three; '1' enables the button and any other character disables
+            // it. Characters 0 and 1 carry the round and seat, which is why reading starts at
+            // index 2.
+            thrbtnbujiao.GetComponent<ButtonEvent>().DisableColor = cmd[2] == '1' ? visCol : disCol;
+            thrbtnbujiao.GetComponent<ButtonEvent>().isEnabled = cmd[2] == '1';
+            thrbtnbujiao.transform.Find("Label").GetComponent<UILabel>().color = cmd[2] == '1' ? visCol : disCol;
+            thrbtnone.gameObject.SetActive(true);
+            thrbtnone.GetComponent<ButtonEvent>().DisableColor = cmd[3] == '1' ? visCol : disCol;
+            thrbtnone.GetComponent<ButtonEvent>().isEnabled = cmd[3] == '1';
+            thrbtnone.transform.Find("Label").GetComponent<UILabel>().color = cmd[3] == '1' ? visCol : disCol;
+            thrbtntwo.gameObject.SetActive(true);
+            thrbtntwo.GetComponent<ButtonEvent>().DisableColor = cmd[4] == '1' ? visCol : disCol;
+            thrbtntwo.GetComponent<ButtonEvent>().isEnabled = cmd[4] == '1';
+            thrbtntwo.transform.Find("Label").GetComponent<UILabel>().color = cmd[4] == '1' ? visCol : disCol;
+            thrbtnthree.gameObject.SetActive(true);
+            thrbtnthree.GetComponent<ButtonEvent>().DisableColor = cmd[5] == '1' ? visCol : disCol;
+            thrbtnthree.GetComponent<ButtonEvent>().isEnabled = cmd[5] == '1';
+            thrbtnthree.transform.Find("Label").GetComponent<UILabel>().color = cmd[5] == '1' ? visCol : disCol;
+        }
+        //按下第一步按钮
+        private void OnpressYsFstrdBtn(GameObject go)
+        {
+            onpressYsFirstRoundButtonsVriSuf(go);
+        }
+        //按下第二步按钮
+        private void OnpressYsSecrdBtn(GameObject go)
+        {
+            onpressYsSecondRoundButtonsVriSuf(go);
+        }
+        //按下第叁步按钮
+        private void OnpressYsThdrdBtn(GameObject go)
+        {
+            onpressYsThirdRoundButtonsVriSuf(go);
+        }
+        //按下第四步按钮
+        private void OnpressYsFouthrdBtn(GameObject go)
+        {
+            onpressYsFouthRoundButtonsVriSuf(go);
+        }
+        //按下第五步按钮
+        private void OnpressYsFifthrdBtn(GameObject go)
+        {
+            onpressYsFifthRoundButtonsVriSuf(go);
+        }
+        private void FinishPress(GameObject go)
+        {
+            go.transform.parent.gameObject.SetActive(false);
+            // After any bidding or play press the group holding the button is hidden and the timer
+            // is stopped; seat 0 and the -10 duration only serve to pass the seat check.
+            Prog_ShowTimeBySite(new TimeInfo(0, -10, false));
+        }
+        /// <summary>
+        /// 点击按钮关闭叫分按钮
+        /// </summary>
+        /// <param name="nRound"></param>
+        public override void Prog_CloseCallScoreButtons(int nRound)
+        {
+            if (_view == null)
+            {
+                return;
+            }
+            // These rounds count from 1, while Prog_HideJiaoFenButtonsByRound and
+            // Prog_ShowJzdFiveCallButtons count from 0; other values only stop the timer.
+            switch (nRound)
+            {
+                case 1:
+                    fstrdBtns.SetActive(false);
+                    break;
+                case 2:
+                    secrdBtns.SetActive(false);
+                    break;
+                case 3:
+                    thdrdBtns.SetActive(false);
+                    break;
+                case 4:
+                    fourdBtns.SetActive(false);
+                    break;
+                case 5:
+                    fifrdBtns.SetActive(false);
+                    break;
+            }
+            Prog_ShowTimeBySite(new TimeInfo(0, -10, false));
+        }
+        /// <summary>
+        /// 隐藏叫分按钮
+        /// </summary>
+
+        public override void Prog_SetJiaofenButtonHide()
+        {
+            fstrdBtns.SetActive(false);
+            secrdBtns.SetActive(false);
+            thdrdBtns.SetActive(false);
+            fourdBtns.SetActive(false);
+            fifrdBtns.SetActive(false);
+        }
+        /// <summary>
+        /// 踹按钮显示
+        /// </summary>
+        public override void Prog_ShowchuaiButton()
+        {
+        }
+        /// <summary>
+        /// 踹按钮隐藏
+        /// </summary>
+        public override void Prog_SetChuaiButtonHide()
+        {
+        }
+        /// <summary>
+        /// 反踹按钮显示
+        /// </summary>
+        public override void Prog_ShowFanchuaiButton()
+        {
+        }
+        /// <summary>
+        /// 反踹按钮隐藏
+        /// </summary>
+        public override void Prog_SetFanChuaiButtonHide()
+        {
+        }
+        /// <summary>
+        /// 显示出牌按钮
+        /// </summary>
+        /// <param name="isnewturn"></param>
+        public override void Prog_ShowChupaiButton(bool isnewturn)
+        {
+            // Bidding groups are hidden first, since they share controlBtns with the play buttons.
+            Prog_SetJiaofenButtonHide();
+            controlBtns.SetActive(true);
+            _chupaiVriSuf.SetActive(true);
+            _btnYaoibuqiVriSuf.SetActive(false);
+            _btnTishiVriSuf.SetActive(true);
+            _btnChupaiVriSuf.SetActive(true);
+            // On a new turn the player must lead, so pass and hint are hidden; otherwise both are
+            // shown.
+            if (isnewturn)
+            {
+                _btnBuchuVriSuf.SetActive(false);
+                _btnTishiVriSuf.SetActive(false);
+            }
+            else
+            {
+                _btnBuchuVriSuf.SetActive(true);
+                _btnTishiVriSuf.SetActive(true);
+            }
+            Prog_UpdateBtnBuChu(_btnBuchuVriSuf, false);
+            // The play button's state follows whether the currently selected cards may be played.
+            var b = RALREVANPokerManager.instance.Prog_DidPokerCanSend();
+            Prog_SetBtnChupaiState(b);
+        }
+        /// <summary>
+        /// 点击不出按钮
+        /// 换成要不起 要风
+        /// </summary>
+        public override void Prog_UpdateBtnBuChu(GameObject go, bool isShowYaofeng)
+        {
+            string content = "不出";
+            if (isShowYaofeng)
+            {
+                content = "要风";
+            }
+            else
+            {
+                // The label is chosen by the GameObject's name, so renaming the button in the
+                // scene changes which text appears.
+                if (go.name == "btnbuchu")
+                {
+                    content = "不出";
+                }
+                else if (go.name == "btnyaobuqi")
+                {
+                    content = "要不起";
+                }
+            }
+            go.transform.Find("Label").GetComponent<UILabel>().text = content;
+        }
+        /// <summary>
+        /// 显示
+        /// </summary>
+        public override void Prog_ShowYaobuqiBtn()
+        {
+            Prog_SetJiaofenButtonHide();
+            controlBtns.SetActive(true);
+            _chupaiVriSuf.SetActive(true);
+            _btnChupaiVriSuf.SetActive(false);
+            _btnTishiVriSuf.SetActive(false);
+            _btnBuchuVriSuf.SetActive(false);
+            _btnYaoibuqiVriSuf.SetActive(true);
+            Prog_UpdateBtnBuChu(_btnYaoibuqiVriSuf, false);
+        }
+        /// <summary>
+        /// 确定身份
+        /// </summary>
+        public override void Prog_ConfirmIdentity()
+        {
+        }
+        /// <summary>
+        /// 幺叁邀玩法
+        /// </summary>
+        /// <param name="cmd"></param>
+        public override void Prog_ShowYsWangSanCallScoreButons(string cmd)
+        {
+        }
+        /// <summary>
+        /// 更新通知难度
+        /// </summary>
+        /// <param name="score"></param>
+        public override void Prog_UpdateDifen(string score)
+        {
+            if (string.IsNullOrEmpty(score))
+            {
+                _difennumVriSuf.text = string.Empty;
+            }
+            else
+            {
+                // A non-empty base score also reveals the top bar.
+                _difennumVriSuf.text = RALREVANUnitConvert.GetFloatString(score);
+                Debug.Log("UniProg_UpdateDifen_:" + score);
+                _anchortopVriSuf.gameObject.SetActive(true);
+            }
+        }
+        /// <summary>
+        /// 更新顶部通知倍数
+        /// </summary>
+        /// <param name="beishu"></param>
+        public override void Prog_Updatebeishu(string beishu)
+        {
+            if (string.IsNullOrEmpty(beishu))
+            {
+                _beishunumVriSuf.text = string.Empty;
+            }
+            else
+            {
+                _beishunumVriSuf.text = beishu;
+                _anchortopVriSuf.gameObject.SetActive(true);
+            }
+        }
+        /// <summary>
+        /// 全屏小报
+        /// </summary>
+        /// <param name="active"></param>
+        public override void Prog_SetTopInfoActive(bool active)
+        {
+            _btnBginVriSuf.SetActive(active);
+        }
+        public void OnpressYsWangSanTopInfo(GameObject go)
+        {
+            // Each click flips the flag: the info panel and the two bottom cards are shown
+            // alternately, never both.
+            dproxyVriSuf.IsClickBgTopVriSuf = !dproxyVriSuf.IsClickBgTopVriSuf;
+            Prog_SetTopInfoActive(dproxyVriSuf.IsClickBgTopVriSuf);
+            _anchortopVriSuf.Find("bgtop/dipai").gameObject.SetActive(!dproxyVriSuf.IsClickBgTopVriSuf);
+        }
+        /// <summary>
+        /// 底牌
+        /// </summary>
+        /// <param name="data"></param>
+        public override void Prog_UpdateTopInfo(string data)
+        {
+            if (_view != null)
+            {
+                if (string.IsNullOrEmpty(data))
+                {
+                    _anchortopVriSuf.gameObject.SetActive(false);
+                }
+                else
+                {
+                    // data must hold at least two comma-separated values; each becomes a sprite
+                    // name with an "s" prefix.
+                    string[] pokerArr = data.Split(',');
+                    //设置底牌
+                    _anchortopVriSuf.Find("bgtop/dipai/0").GetComponent<UISprite>().spriteName = "s" + pokerArr[0];
+                    _anchortopVriSuf.Find("bgtop/dipai/1").GetComponent<UISprite>().spriteName = "s" + pokerArr[1];
+                    Prog_SetTopInfoActive(false);
+                    //设置显示
+                    _anchortopVriSuf.Find("bgtop/dipai").gameObject.SetActive(true);
+                    // New bottom cards always open in the cards view, so the next click shows the
+                    // info panel.
+                    dproxyVriSuf.IsClickBgTopVriSuf = false;
+                }
+            }
+        }
+        /// <summary>
+        /// 投降显示
+        /// </summary>
+        /// <param name="active"></param>
+        public override void Prog_ShowGiveUpButtons(bool active)
+        {
+            if (active)
+            {
+                btnGiveUp.gameObject.SetActive(true);
+                btnCancerTouxiang.gameObject.SetActive(false);
+                btnConfirmGiveUp.gameObject.SetActive(false);
+            }
+            else
+            {
+                btnGiveUp.gameObject.SetActive(false);
+                btnCancerTouxiang.gameObject.SetActive(false);
+                btnConfirmGiveUp.gameObject.SetActive(false);
+            }
+        }
+        /// <summary>
+        /// 投降按钮点击事件
+        /// </summary>
+        /// <param name="go"></param>
+        private void OnPressGiceUp(GameObject go)
+        {
+            // The three surrender buttons are told apart by GameObject name: the first asks for
+            // confirmation, cancel restores it, and only confirm sends the surrender.
+            switch (go.name)
+            {
+                case "btntouxiang":
+                    btnGiveUp.gameObject.SetActive(false);
+                    btnCancerTouxiang.gameObject.SetActive(true);
+                    btnConfirmGiveUp.gameObject.SetActive(true);
+                    break;
+                case "btnquxiaotouxiang":
+                    btnGiveUp.gameObject.SetActive(true);
+                    btnCancerTouxiang.gameObject.SetActive(false);
+                    btnConfirmGiveUp.gameObject.SetActive(false);
+                    break;
+                case "btnquerentouxiang":
+                    onPressConfirmGiveUpVriSuf(go);
+                    break;
+            }
+        }
+        #region 比赛场
+
+        public override void Prog_HideJiaoFenButtonsByRound(int round)
+        {
+            if (_view != null)
+            {
+                // Rounds here count from 0, matching the round digit of the bidding message.
+                switch (round)
+                {
+                    case 0:
+                        fstrdBtns.SetActive(false);
+                        break;
+                    case 1:
+                        secrdBtns.SetActive(false);
+                        break;
+                    case 2:
+                        thdrdBtns.SetActive(false);
+                        break;
+                    case 3:
+                        fourdBtns.SetActive(false);
+                        break;
+                    case 4:
+                        fifrdBtns.SetActive(false);
+                        break;
+                }
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,84 @@
+using XLua;
+using System;
+using System.Collections;
+using LitJson;
+using UnityEngine;
+using System.Collections.Generic;
+using Ionic.Zlib;
+using TordaTia;
+using RALREVANUtils;
+using UnityEngine.Events;
+using BririBex;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using GameFramework;
+
+public class RALREVANLoadWebFiles
+{
+    class FileInfo
+    {
+        public string urlVriSuf;
+
+        public int versionVriSuf;
+
+        public string infoVriSuf;
+    }
+    private static  RALREVANLoadWebFiles _instanceVriSuf;
+
+    public static RALREVANLoadWebFiles InstanceVriSuf
+    {
+        get
+        {
+            if (_instanceVriSuf == null)
+                _instanceVriSuf = new RALREVANLoadWebFiles();
+            return _instanceVriSuf;
+        }
+    }
+
+    private WWW currentDownloader;
+
+    public  void LoadFile(string path, int version,Action<int, string> callback = null)
+    {
+        if (path.Equals(string.Empty))
+        {
+            return;
+        }
+
+        WWW www;
+
+        if (version == -1)
+        {
+            www = new WWW(path);
+        }
+        else
+        {
+            www = RALREVANCachingMng.LoadFromCacheOrDownload(path, version);
+        }
+
+       Main.instance.StartCoroutine( Load(www,version,path,callback));
+    }
+
+    IEnumerator Load(WWW www, int version, string path,Action<int,string> callback = null)
+    {
+        currentDownloader = www;
+        yield return www;
+        if (www.error == null)
+        {
+            RALREVANCachingMng.CacheFile(www.url, www.bytes, version, false);
+            FileInfo fileInfo = new FileInfo();
+            fileInfo.urlVriSuf = path;
+            fileInfo.versionVriSuf = version;
+            fileInfo.infoVriSuf = www.text;
+            if(callback!=null)
+            callback(1, fileInfo.infoVriSuf);
+           
+        }
+        else
+        {
+            if (callback != null)
+                callback(0, "download error:"+ www.error);
+        }
+    }
+
+}

@@ -1,0 +1,16 @@
+using TordaTia;
+using BririBex;
+
+/// <summary>
+/// Loads game info, then room config, into the room proxy.
+/// </summary>
+public class SSWYGameConfigCController : PureMVC.Patterns.SimpleCommand
+{
+    public override void Execute(PureMVC.Interfaces.INotification notification)
+    {
+        BririBex.SSWYRoomPController _roomPro = BririBex.GameFacade.Instance.RetrieveProxy("RoomProxy") as BririBex.SSWYRoomPController;
+        _roomPro.Prog_InitGameInfo();
+        // Runs after the game info is loaded.
+        _roomPro.Prog_InitRoomConfig();
+    }
+}

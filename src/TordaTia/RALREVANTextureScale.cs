@@ -1,0 +1,200 @@
+using UnityEngine;
+using System.Threading;
+
+namespace TordaTia
+{
+    /// <summary>
+    /// Rescales a Texture2D in place. All working state is static, so only one scale may run at a
+    /// time.
+    /// </summary>
+    public class RALREVANTextureScale
+    {
+        //a: x +(y-x)a
+
+        //纹理颜色
+        private static Color[] texColorsVriSuf;
+
+        //处理结果
+        private static Color[] newColorsVriSuf;
+
+        //线程
+        public class ThreadData
+        {
+            public int start;
+            public int end;
+
+            public ThreadData(int s, int e)
+            {
+                start = s;
+                end = e;
+            }
+        }
+
+        private static int w = 0;
+
+        private static float ratioXVriSuf = 0f;
+        private static float ratioYVriSuf = 0f;
+        private static int w2 = 0;
+        //完成的线程
+        private static int finishCountVriSuf = 0;
+
+        //多线程锁
+        private static Mutex mutexVriSuf;
+
+        //最近邻插值
+        public static void Prog_Point(Texture2D tex, int newWidth, int newHeight)
+        {
+            Prog_ThreadedScale(tex, newWidth, newHeight, false);
+        }
+
+        //双线性插值
+        public static void Prog_Bilinear(Texture2D tex, int newWidth, int newHeight)
+        {
+            Prog_ThreadedScale(tex, newWidth, newHeight, true);
+        }
+
+        /// <summary>
+        /// Rows are split across up to one thread per core. The calling thread does the last slice
+        /// and then waits.
+        /// </summary>
+        private static void Prog_ThreadedScale(Texture2D tex, int newWidth, int newHeight, bool useBilinear)
+        {
+            texColorsVriSuf = tex.GetPixels();
+            newColorsVriSuf = new Color[newWidth * newHeight];
+
+            if (useBilinear)
+            {
+                // Bilinear maps onto (width-1) source steps so x+1 stays inside the row. For
+                // example, 5 px to 9 px gives a ratio of 4/9.
+                ratioXVriSuf = 1.0f / ((float)newWidth / (tex.width - 1));
+                ratioYVriSuf = 1.0f / ((float)newHeight / (tex.height - 1));
+            }
+            else
+            {
+                // Nearest uses the plain size ratio. For example, 8 px to 4 px gives 2, so each
+                // output pixel takes every second source pixel.
+                ratioXVriSuf = ((float)tex.width) / newWidth;
+                ratioYVriSuf = ((float)tex.height) / newHeight;
+            }
+            w = tex.width;
+            w2 = newWidth;
+            // The core count is capped at newHeight so every thread gets at least one row. A
+            // newHeight of 0 gives a slice of 0 rows.
+            var cores = Mathf.Min(SystemInfo.processorCount, newHeight);
+            // The last slice absorbs the remainder. For example, 10 rows on 4 cores gives slices
+            // 2, 2, 2 and 4.
+            var slice = newHeight / cores;
+
+            finishCountVriSuf = 0;
+            if (mutexVriSuf == null)
+            {
+                mutexVriSuf = new Mutex(false);
+            }
+            if (cores > 1)
+            {
+                int i = 0;
+
+                for (i = 0; i < cores - 1; i++)
+                {
+                    ThreadData threadData = new ThreadData(slice * i, slice * (i + 1));
+
+                    ParameterizedThreadStart ts = useBilinear ?
+                                                   new ParameterizedThreadStart(Prog_BilinearScale) :
+                                                   new ParameterizedThreadStart(Prog_PointScale);
+                    Thread thread = new Thread(ts);
+
+                    thread.Start(threadData);
+                }
+                ThreadData data = new ThreadData(slice * i, newHeight);
+                if (useBilinear)
+                {
+                    Prog_BilinearScale(data);
+                }
+                else
+                {
+                    Prog_PointScale(data);
+                }
+
+                // Spins until every worker and the caller's own slice have counted in.
+                while (finishCountVriSuf < cores)
+                {
+                    Thread.Sleep(1);
+                }
+            }
+            else
+            {
+                ThreadData threadData = new ThreadData(0, newHeight);
+                if (useBilinear)
+                {
+                    Prog_BilinearScale(threadData);
+                }
+                else
+                {
+                    Prog_PointScale(threadData);
+                }
+            }
+
+            // Resize, SetPixels and Apply touch the Unity API, so they run on the calling thread
+            // once the workers are done.
+            tex.Resize(newWidth, newHeight);
+            tex.SetPixels(newColorsVriSuf);
+            tex.Apply();
+        }
+
+        public static void Prog_BilinearScale(System.Object obj)
+        {
+            ThreadData threadData = (ThreadData)obj;
+            for (int y = threadData.start; y < threadData.end; y++)
+            {
+                // Row yFloor+1 is read as well, which the (height-1) ratio keeps within the
+                // texture.
+                int yFloor = (int)Mathf.Floor(y * ratioYVriSuf);
+                var y1 = yFloor * w;
+                var y2 = (yFloor + 1) * w;
+                var yw = y * w2;
+
+                for (var x = 0; x < w2; x++)
+                {
+                    int xFloor = (int)Mathf.Floor(x * ratioXVriSuf);
+                    var xLerp = x * ratioXVriSuf - xFloor;
+                    newColorsVriSuf[yw + x] = Prog_ColorLerpUnclamped(Prog_ColorLerpUnclamped(texColorsVriSuf[y1 + xFloor], texColorsVriSuf[y1 + xFloor + 1], xLerp),
+                                                           Prog_ColorLerpUnclamped(texColorsVriSuf[y2 + xFloor], texColorsVriSuf[y2 + xFloor + 1], xLerp),
+                                                           y * ratioYVriSuf - yFloor);
+                }
+            }
+            // Finish counts are taken under the mutex because several threads increment the same
+            // counter.
+            mutexVriSuf.WaitOne();
+            finishCountVriSuf += 1;
+            mutexVriSuf.ReleaseMutex();
+        }
+
+        public static void Prog_PointScale(System.Object obj)
+        {
+            ThreadData threadData = (ThreadData)obj;
+            for (var y = threadData.start; y < threadData.end; y++)
+            {
+                var thisY = (int)(ratioYVriSuf * y) * w;
+                var yw = y * w2;
+                for (var x = 0; x < w2; x++)
+                {
+                    newColorsVriSuf[yw + x] = texColorsVriSuf[(int)(thisY + ratioXVriSuf * x)];
+                }
+            }
+            mutexVriSuf.WaitOne();
+            finishCountVriSuf += 1;
+            mutexVriSuf.ReleaseMutex();
+        }
+
+        /// <summary>
+        /// The factor is not clamped, so values outside 0..1 extrapolate.
+        /// </summary>
+        private static Color Prog_ColorLerpUnclamped(Color c1, Color c2, float value)
+        {
+            return new Color(c1.r + (c2.r - c1.r) * value,
+                              c1.g + (c2.g - c1.g) * value,
+                              c1.b + (c2.b - c1.b) * value,
+                              c1.a + (c2.a - c1.a) * value);
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using ElteNo.CBase;
+using Holdem;
+using PureMVC.Interfaces;
+using BririBex;
+using UnityEngine;
+
+namespace ZalvaFen
+{
+    /// <summary>
+    /// 推倒胡：只有庄家条
+    /// </summary>
+    public class PureTuiDaoHuFriendTableMediator : RALREVANFriendTableMController
+    {
+        /// <summary>
+        /// The view is built from the FriendTable UI asset.
+        /// </summary>
+        public override void Prog_InitViewComponent()
+        {
+            ViewComponent = new RALREVANTuiDaoHuFriendTableVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.FriendTable));
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+using BririBex;
+using PureMVC.Interfaces;
+using UnityEngine.Networking;
+using ElteNo.CBase;
+
+namespace ZalvaFen
+{
+	public class RALREVANHxSettlementMController : RALREVANSettlementMController
+	{
+        /// <summary>
+        /// The view field stored by the base class, cast to the Hx view type. The getter throws if
+        /// another view type was stored there.
+        /// </summary>
+        public RALREVANHxSettlementVController Hx_ViewComponent
+        {
+            get { return (RALREVANHxSettlementVController)m_viewComponent; }
+            set { m_viewComponent = value; }
+        }
+
+		public RALREVANHxSettlementMController() : base()
+		{
+		}
+
+		public override void Prog_InitViewComponent(Transform root)
+		{
+            // 普通场，比赛场的结算界面
+            this.ViewComponent = new RALREVANHxSettlementVController(root);
+
+            // 好友房,好友房，比赛场显示的结算界面
+            ElteNo.CBase.GameRoom room = ElteNo.CBase.GameClient.GetCurGameRoom();
+            // Room type 5 uses the friend settlement view, which has the countdown and separate
+            // fan animation. All other rooms, including when there is no current room, use the
+            // standard view.
+            if (room != null && room.room_Type == 5)
+            {
+                this.ViewComponent = new RALREVANHxSettlementFriendVController(root);
+            }
+            else
+            {
+                this.ViewComponent = new RALREVANHxSettlementVController(root);
+            }
+        }
+
+        public override void Prog_InitExtend()
+        {
+            base.Prog_InitExtend();
+        }
+
+        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        {
+            return base.Prog_ListNotificationInterestsExtend(list);
+        }
+
+        public override void HandleNotification(INotification notification)
+        {
+            base.HandleNotification(notification);
+        }
+    }
+}

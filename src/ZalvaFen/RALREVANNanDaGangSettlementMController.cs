@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using ElteNo.CBase;
+using UnityEngine;
+using PureMVC.Interfaces;
+using BririBex;
+
+
+namespace ZalvaFen
+{
+    public class  RALREVANNanDaGangSettlementMController : RALREVANSettlementMController
+    {
+        public override void Prog_InitViewComponent(Transform root)
+        {
+            // This first view is always replaced by one of the two branches below.
+            this.ViewComponent = new RALREVANYanShanSettlementVController(root);
+            var room = GameClient.GetCurGameRoom();
+            // Friend rooms (type 5) get the view with the draw handling and give-up controls.
+            if (room != null && room.room_Type == 5)
+            {
+                this.ViewComponent = new RALREVANNanDaGangSettlementFriendVController(root);
+            }
+            else
+            {
+                this.ViewComponent = new RALREVANNanDaGangSettlementVController(root);
+            }
+        }
+
+        public override void Prog_InitExtend()
+        {
+            base.Prog_InitExtend();
+        }
+
+        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        {
+            return base.Prog_ListNotificationInterestsExtend(list);
+        }
+
+        public override void HandleNotification(INotification notification)
+        {
+            base.HandleNotification(notification);
+        }
+
+        public new RALREVANNanDaGangSettlementVController Mc_ViewComponent
+        {
+            get
+            {
+                // This cast throws if the view is of an unrelated type. The friend view is safe
+                // here because it derives from this one.
+                return (RALREVANNanDaGangSettlementVController)this.m_viewComponent;
+            }
+            set
+            {
+                this.m_viewComponent = value;
+            }
+        }      
+	}
+}

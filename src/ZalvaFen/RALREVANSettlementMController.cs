@@ -1,0 +1,546 @@
+using ElteNo.CBase;
+using ElteNo.GameHall.XDataMessage;
+using LitJson;
+using PureMVC.Interfaces;
+using TordaTia;
+using BririBex;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+
+namespace ZalvaFen
+{
+    public class RALREVANSettlementMController : RALREVANMediatorLocalBase
+    {
+        #region A5~AZ=
+
+        public new const string NAME = "SettlementMediator";
+
+        public const string LOAD = NAME + "load";
+
+        public const string SHOW = NAME + "show";
+
+        public const string SHOW_LIUJU = NAME + "show liu ju";
+
+        public const string CLOSE = NAME + "close";
+
+        public const string HIDE = NAME + "hide";
+
+        public const string DESTROY = NAME + "destroy";
+
+        public const string UPDATE_BUTOTN_STATE = NAME + "update button state";
+
+        public const string CONTINUECURRENTGAME = NAME + "continuecurrentgame";
+
+        public const string SHARE_FINISH = NAME + "continue cur effect";
+
+        /// <summary>
+        /// 分享战绩
+        /// </summary>
+        public const string SHARE = NAME + "share match";
+
+        /// <summary>
+        /// 显示番
+        /// </summary>
+        public const string TOGGLEFENBG = NAME + "toggle fen bg";
+
+        /// <summary>
+        /// 按钮是否可点
+        /// </summary>
+        public const string BUTTON_ACTIVE = NAME + "button active";
+
+        public const string SETGIVEUPTIP = NAME + "set give up tip";
+
+        public event Action effectFinish;
+
+        #endregion A5~AZ=
+
+        protected bool _isEnd;
+
+        protected ZalvaFenGamePController gProxy;
+
+        protected RALREVANGamePController proxy;
+
+        public RALREVANSettlementMController()
+            : base(NAME)
+        {
+        }
+
+        #region Prog_LU
+
+        public event Action loadFinish;
+
+        /// <summary>
+        /// 创建Mediator的时候使用
+        /// </summary>
+        public override void OnRegister()
+        {
+            base.OnRegister();
+        }
+
+        /// <summary>
+        /// 注册了Meditor之后，紧接着实例化相关的资源。
+        /// </summary>
+        /// <param name="t"></param>
+        public void Prog_Init(UnityEngine.Transform t)
+        {
+            // gProxy is fetched before the view is built, because the UPDATE_BUTOTN_STATE handler
+            // reads IsStandUp from it.
+            gProxy = Facade.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
+            Prog_InitViewComponent(t);
+
+            // Every handler added here must be removed in OnRemove. A leftover subscription would
+            // keep this mediator alive and fire on a removed instance.
+            ViewComponent.goOn += Prog_Continue;
+            ViewComponent.backHall += Prog_BackHall;
+            ViewComponent.next += Prog_Next;
+            ViewComponent.shareFriend += Prog_ShareFriend;
+            ViewComponent.shareCircle += Prog_ShareCircle;
+            ViewComponent.save += Prog_SavePhoto;
+            ViewComponent.exit += Prog_QuitShare;
+            ViewComponent.showEnd += Prog_DestoryDeskModel;
+            ViewComponent.clickReady += Prog_ClickReady;
+            ViewComponent.clickGiveUp += Prog_GiveUpFriendTable;//弃桌
+            ViewComponent.showGiveUp += Prog_ShowGiveUpButton;
+            ViewComponent.Prog_InitView();
+        }
+
+        public override void Prog_InitViewComponent(UnityEngine.Transform root)
+        {
+            base.Prog_InitViewComponent(root);
+            GameRoom gameRoom = GameClient.GetCurGameRoom();
+            // Room type 5 is the friend table. It gets the friend view, which raises the ready and
+            // give-up events. Every other room gets the plain view.
+            if (gameRoom != null && gameRoom.room_Type == 5)
+            {
+                ViewComponent = new RALREVANSettlementFriendVController(root);//好友桌
+            }
+            else
+            {
+                ViewComponent = new RALREVANSettlementVController(root);//其他
+            }
+        }
+
+        /// <summary>
+        /// Mediator被删除掉的时候
+        /// </summary> 
+        public override void OnRemove()
+        {
+            ViewComponent.goOn -= Prog_Continue;
+            ViewComponent.backHall -= Prog_BackHall;
+            ViewComponent.next -= Prog_Next;
+            ViewComponent.shareFriend -= Prog_ShareFriend;
+            ViewComponent.shareCircle -= Prog_ShareCircle;
+            ViewComponent.save -= Prog_SavePhoto;
+            ViewComponent.exit -= Prog_QuitShare;
+            ViewComponent.showEnd -= Prog_DestoryDeskModel;
+            ViewComponent.clickReady -= Prog_ClickReady;
+            ViewComponent.clickGiveUp -= Prog_GiveUpFriendTable;
+            ViewComponent.showGiveUp -= Prog_ShowGiveUpButton;
+            Prog_OnRemoveExtend();
+            base.OnRemove();
+        }
+
+        /// <summary>
+        /// 关心的消息
+        /// </summary>
+        /// <returns></returns>
+        public override IList<string> ListNotificationInterests()
+        {
+            var ret = new List<string>
+            {
+                SHOW,
+                LOAD,
+                CLOSE,
+                HIDE,
+                DESTROY,
+                UPDATE_BUTOTN_STATE,
+                CONTINUECURRENTGAME,
+                SHARE_FINISH,
+                SHARE,
+                TOGGLEFENBG,
+                BUTTON_ACTIVE,
+                SHOW_LIUJU,
+                SETGIVEUPTIP
+            };
+            return Prog_ListNotificationInterestsExtend(ret);
+        }
+
+        public override void HandleNotification(INotification notification)
+        {
+            // Every notification except LOAD is dropped until LOAD has built the view, and again
+            // after DESTROY or CLOSE clears it. This guard is what keeps the switch cases below
+            // from touching a null view.
+            if (!notification.Name.Equals(RALREVANSettlementMController.LOAD) && this.ViewComponent == null)
+                return;
+            switch (notification.Name)
+            {
+                case RALREVANSettlementMController.LOAD:
+                    {
+                        UnityEngine.Transform transf = notification.Body as UnityEngine.Transform;
+                        Prog_Init(transf);
+                        // proxy is only assigned after Prog_Init. Prog_Next and Prog_ClickReady
+                        // use proxy without fetching it again, so they rely on LOAD having run
+                        // first.
+                        proxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
+                        break;
+                    }
+                case RALREVANSettlementMController.SHOW:
+                    // A body of false means the final summary rather than a round result. _isEnd
+                    // is set here so that a pending Prog_WaitForPlayFan will not replay the fan
+                    // animation over the summary. A null body, or a body of true, shows the normal
+                    // results UI.
+                    if (notification.Body != null && (bool)notification.Body == false)
+                    {
+                        _isEnd = true;
+                        ViewComponent.Prog_ShowEnd();
+                        return;
+                    }
+                    ViewComponent.Prog_ShowUI();
+                    break;
+                case RALREVANSettlementMController.CLOSE:
+                    Exit();
+                    break;
+                case RALREVANSettlementMController.HIDE:
+                    // The give-up update is stopped before hiding so it cannot keep running behind
+                    // a hidden panel.
+                    ViewComponent.Prog_StopGiveUpUpdate();
+                    ViewComponent.Prog_Hide();
+                    _isEnd = false;
+                    break;
+                case RALREVANSettlementMController.DESTROY:
+                    ViewComponent.Prog_StopGiveUpUpdate();
+                    ViewComponent.Prog_Hide();
+                    // The mediator is removed first, and OnRemove unsubscribes the view events
+                    // while ViewComponent is still set. Nulling the view before RemoveMediator
+                    // would make OnRemove fail on a null view.
+                    this.Facade.RemoveMediator(RALREVANSettlementMController.NAME);
+                    ViewComponent = null;
+                    break;
+                case RALREVANSettlementMController.UPDATE_BUTOTN_STATE:
+                    {
+                        if (null == ViewComponent) return;
+                        this.ViewComponent.Prog_InitFenButton((this.gProxy as ZalvaFenGamePController).IsStandUp);
+                    }
+                    break;
+                case RALREVANSettlementMController.CONTINUECURRENTGAME:
+                    this.Prog_ContinueCurrentGame();
+                    break;
+                case RALREVANSettlementMController.SHARE_FINISH:
+                    this.Prog_ShareFinish();
+                    break;
+                case RALREVANSettlementMController.SHARE:
+                    Prog_ShowShare();
+                    break;
+                case RALREVANSettlementMController.TOGGLEFENBG:
+                    ViewComponent.Prog_ToggleFenBg(Convert.ToBoolean(notification.Body));
+                    break;
+                case RALREVANSettlementMController.BUTTON_ACTIVE:
+                    bool b = (bool)notification.Body;
+                    ViewComponent.SetButtonAlpha(b);
+                    break;
+                case RALREVANSettlementMController.SHOW_LIUJU:
+                    ViewComponent.Prog_ShowLiuju();
+                    break;
+                case RALREVANSettlementMController.SETGIVEUPTIP:
+                    ViewComponent.SetGiveUpButtonTip(Convert.ToBoolean(notification.Body));
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        public RALREVANSettlementBaseVController ViewComponent
+        {
+            get
+            {
+                return (RALREVANSettlementBaseVController)this.m_viewComponent;
+            }
+            set
+            {
+                this.m_viewComponent = value;
+            }
+        }
+
+        private void Exit()
+        {
+            _isEnd = false;
+            this.ViewComponent = null;
+        }
+        #endregion Prog_LU
+
+        #region Prog_U
+        protected virtual void Prog_Continue()
+        {
+            this.SendNotification("continue", false);
+            this.ViewComponent.Prog_InitFenButton(false);
+            this.ViewComponent.Prog_Hide();
+            _isEnd = false;
+        }
+
+        protected void Prog_BackHall()
+        {
+            // In a match room the player cannot leave until the match has ended. Missing match
+            // info counts as not ended.
+            if (GameClient.GetCurGameRoom() != null && GameClient.GetCurGameRoom().IsMatchRoom())
+            {
+                // 不是终局就提示不能退出赛事
+                if (GameClient.GetCurMatchInfo() == null || !GameClient.GetCurMatchInfo().IsEnd)
+                {
+                    this.SendNotification("exit match wait");
+                    return;
+                }
+            }
+            // Loading and the input lock are shown before the lobby request, so nothing on the
+            // screen can be clicked while the client switches scenes.
+            SSWYUILoading.InstanceVriSuf.Prog_Show("back lobby");
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("back lobby", 99);
+            this.SendNotification("back lobby");
+            tblMessageEvent.BackToHall();
+        }
+
+        private void Prog_Next()
+        {
+            // Listeners of effectFinish run before the desk card data is reset and the view is
+            // hidden or the game ended.
+            if (this.effectFinish != null)
+            {
+                this.effectFinish();
+            }
+            Prog_DestoryDeskModel();
+            GameRoom room = GameClient.GetCurGameRoom();
+            // At a friend table the current game is ended outright. Other rooms only hide the
+            // panel.
+            if (room != null && room.room_Type == 5)
+            {
+                proxy.CurGame.Prog_End();
+            }
+            else
+            {
+                this.ViewComponent.Prog_Hide();
+            }
+            this.SendNotification("openluckybox", LuckyType.ToPlayEffect);
+        }
+
+        protected virtual void Prog_ContinueCurrentGame()
+        {
+            // Both proxies are fetched again here, because this can arrive by notification before
+            // LOAD has set them.
+            gProxy = Facade.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
+            gProxy.SettlementPlaying = false;
+            proxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
+            // A standing-up player in a match game has no next round to join, so the final summary
+            // is shown instead of sending "continue".
+            if (gProxy.IsStandUp && proxy.GameType == (int)GameType.Match)
+            {
+                ViewComponent.Prog_ShowEnd();
+            }
+            else
+            {
+                this.SendNotification("continue", true);
+            }
+            _isEnd = false;
+        }
+
+        void Prog_ShareFriend()
+        {
+            this.SendNotification("AlertMediatorhideautotweenalert");
+            this.SendNotification("open wechat share to friend");
+            proxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
+            // IsShareProc marks that a share or save is under way. Prog_ShareFinish only acts when
+            // it is set, and clears it afterwards.
+            proxy.IsShareProc = true;
+        }
+
+        void Prog_ShareCircle()
+        {
+            this.SendNotification("AlertMediatorhideautotweenalert");
+            this.SendNotification("open wechat share");
+            GameRoom room = GameClient.GetCurGameRoom();
+            if (room != null)
+            {
+                var pShare = GameFacade.Instance.RetrieveProxy("ShareProxy") as RALREVANSharePController;
+                // The room id is passed as a string. These share parameters are only set when a
+                // room exists.
+                pShare.SetShareParam(Shareobjective.NomalGameShare, 1, room.gameid, room.room_id.ToString(), "4", "~~");
+            }
+
+            proxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
+            proxy.IsShareProc = true;
+        }
+
+        void Prog_ShareFinish()
+        {
+            this.SendNotification("AlertMediatorset auto tween alert state", true);
+            proxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
+            // The auto-tween alert state is restored before this check, so it is reset even when
+            // no share was in progress or the view is gone.
+            if (ViewComponent == null || !proxy.IsShareProc)
+                return;
+            GameRoom gameRoom = GameClient.GetCurGameRoom();
+            if (gameRoom != null)
+            {
+                if (gameRoom.IsMatchRoom())
+                {
+                    this.SendNotification("ZLSMediatorshow continue", true);
+                    this.SendNotification("WheelToSignUpMediatorHide");
+                    this.ViewComponent.Prog_Hide();
+                }
+                else
+                {
+                    // After a partial end the fan animation plays instead of the panel being
+                    // hidden. It waits a frame in a coroutine.
+                    bool bPartEnd = GameClient.IsPartEnd();
+                    if (bPartEnd)
+                    {
+                        Main.instance.StartCoroutine(Prog_WaitForPlayFan());
+                    }
+                    else
+                    {
+                        ViewComponent.Prog_Hide();
+                    }
+                }
+            }
+            proxy.IsShareProc = false;
+        }
+
+        private IEnumerator Prog_WaitForPlayFan()
+        {
+            // This waits one frame, then skips the fan if SHOW switched to the final summary in
+            // the meantime.
+            yield return 0;
+            if (!_isEnd)
+            {
+                ViewComponent.Prog_PlayFen();
+            }
+        }
+
+        void Prog_ShowShare()
+        {
+            ViewComponent.Prog_ShareMatch();
+        }
+
+        void Prog_SavePhoto()
+        {
+            Main.instance.StartCoroutine(Prog_StartNext());
+        }
+
+        void Prog_QuitShare()
+        {
+            this.SendNotification("ZLSMediatorshow continue", true);
+            this.SendNotification("WheelToSignUpMediatorHide");
+            this.ViewComponent.Prog_Hide();
+        }
+
+        IEnumerator Prog_StartNext()
+        {
+            this.SendNotification("AlertMediatorhideautotweenalert");
+            // Waiting one frame after hiding the auto-tween alert keeps that alert out of the
+            // saved picture.
+            yield return null;
+            // The callback receives whether the save succeeded and picks the message text from
+            // that. It also runs Prog_ShareFinish, so IsShareProc is set just after this send and
+            // cleared again when the callback runs.
+            this.SendNotification("save picture to desktop", new PictureInfo(Prog_ShareFinishAlert, null));
+            proxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
+            proxy.IsShareProc = true;
+        }
+
+        protected virtual void Prog_DestoryDeskModel()
+        {
+            gProxy = Facade.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
+            gProxy.Prog_ResetCardData();
+        }
+
+        public virtual bool IsViewActive
+        {
+            get
+            {
+                // This returns false when the view has not been built yet or was already released.
+                return ViewComponent == null ? false : this.ViewComponent.GetActive();
+            }
+        }
+
+        void Prog_ShareFinishAlert(bool state)
+        {
+            Prog_ShareFinish();
+            if (state)
+            {
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(
+                RALREVANTextManager.Instance.GetByID("160016"),
+                RALREVANTextManager.Instance.GetByID("160017"),
+                RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertOk));
+            }
+            else
+            {
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(
+                RALREVANTextManager.Instance.GetByID("160016"),
+                RALREVANTextManager.Instance.GetByID("160034"),
+                RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertOk));
+            }
+        }
+
+        void ShareQQFinishAlert(bool state)
+        {
+            Prog_ShareFinish();
+            if (state)
+            {
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(
+                RALREVANTextManager.Instance.GetByID("160016"),
+                RALREVANTextManager.Instance.GetByID("160014"),
+                RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertOk));
+            }
+            else
+            {
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(
+                RALREVANTextManager.Instance.GetByID("160016"),
+                RALREVANTextManager.Instance.GetByID("160033"),
+                RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertOk));
+            }
+        }
+
+        void Prog_AlertOk()
+        {
+        }
+
+        protected void Prog_ClickReady()
+        {
+            Prog_DestoryDeskModel();
+            // Only friendship games react to Ready. Any other game type leaves the panel as it is,
+            // although the card data has already been reset.
+            if (proxy.GameType == (int)BririBex.GameType.Friendship)
+            {
+                // SettlementPlaying is cleared before the ready request, together with re-enabling
+                // chat, player info clicks and the lucky box button that the results screen had
+                // taken over.
+                gProxy.SettlementPlaying = false;
+                this.ViewComponent.Prog_Hide();
+                this.SendNotification("ready friend table", true);
+                this.SendNotification("ChatMediatorshow");
+                this.SendNotification("DeskPlayerInfoMediatorcan click");
+                this.SendNotification("LuckBoxMediatorsetbtnboxenable", true);
+            }
+        }
+
+        protected void Prog_GiveUpFriendTable()
+        {
+            this.SendNotification("give up friend table", true);
+        }
+
+        void Prog_ShowGiveUpButton(bool state)
+        {
+            this.SendNotification("GameMenuMediatorset give up button state", state);
+        }
+        #endregion Prog_U
+    }
+
+    public class RALREVANSettlementVController : RALREVANSettlementBaseVController
+    {
+        public RALREVANSettlementVController(UnityEngine.Transform root)
+            : base(root)
+        {
+        }
+
+    }
+}

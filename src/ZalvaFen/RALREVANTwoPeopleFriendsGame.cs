@@ -1,0 +1,21 @@
+using UnityEngine;
+using ElteNo.CBase;
+using ElteNo.GameHall;
+using PureMVC.Interfaces;
+using CSharpUILibrary;
+using ElteNo.CommonHall;
+using TordaTia;
+using BririBex;
+
+namespace ZalvaFen
+{
+	/// <summary>
+	/// Adds no members; all game behaviour comes from RALREVANTwoPeopleFriendsGameBase.
+	/// </summary>
+	public class RALREVANTwoPeopleFriendsGame : RALREVANTwoPeopleFriendsGameBase
+	{
+		public RALREVANTwoPeopleFriendsGame()
+		{
+		}
+	}
+}

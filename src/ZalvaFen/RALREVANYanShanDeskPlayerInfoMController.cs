@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using UnityEngine;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using BririBex;
+using TordaTia;
+
+namespace ZalvaFen
+{
+    /// <summary>
+    /// 桌面玩家头像信息控制器
+    /// </summary>
+    public class RALREVANYanShanDeskPlayerInfoMController : RALREVANDeskPlayerInfoMController
+    {
+        /// <summary>
+        /// These notification names must stay unique across the facade, because the base handler
+        /// also sees every notification this mediator receives.
+        /// </summary>
+        public const string SHOWLIANGINFO = "DeskPlayerInfoMediatorshow liang info";
+        public const string HIDELIANGINFO = "DeskPlayerInfoMediatorhide liang info";
+
+        public override void Prog_InitViewComponent(Transform root)
+        {
+            ViewComponent = new RALREVANYanShanDeskPlayerInfoVController(root);
+        }
+
+        /// <summary>
+        /// 初始化扩展
+        /// </summary>
+        public override void Prog_InitExtend()
+        {
+            
+            base.Prog_InitExtend();
+        }
+
+        /// <summary>
+        /// 移除扩展
+        /// </summary>
+        public override void Prog_OnRemoveExtend()
+        {
+            
+            base.Prog_OnRemoveExtend();
+        }
+
+        /// <summary>
+        /// Registers the two extra notifications, then lets the base add its own to the same list.
+        /// </summary>
+        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        {
+            list.Add(SHOWLIANGINFO);
+            list.Add(HIDELIANGINFO);
+            return base.Prog_ListNotificationInterestsExtend(list);
+        }
+
+        public override void HandleNotification(INotification notification)
+        {
+            // The base handles its own notifications first. The switch only adds behaviour for the
+            // two names registered here.
+            base.HandleNotification(notification);
+            switch (notification.Name)
+            {
+                case SHOWLIANGINFO:
+                    Ys_ViewComponent.SHowLiangInfo();
+                    break;
+                case HIDELIANGINFO:
+                    Ys_ViewComponent.HideLiangInfo();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// This cast assumes the view was created by Prog_InitViewComponent above. Assigning any
+        /// other view type makes this getter throw.
+        /// </summary>
+        public RALREVANYanShanDeskPlayerInfoVController Ys_ViewComponent
+        {
+            get
+            {
+                return (RALREVANYanShanDeskPlayerInfoVController)m_viewComponent;
+            }
+            set { m_viewComponent = value; }
+        }
+
+    }
+}

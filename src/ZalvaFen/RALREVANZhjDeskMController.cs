@@ -1,0 +1,60 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+
+namespace ZalvaFen
+{
+    public class RALREVANZhjDeskMController : RALREVANDeskMController
+    {
+        public override void Prog_InitViewComponent()
+        {
+            // The table view is built from the shared Desk UI asset; this variant differs only in
+            // its view controller type.
+            ViewComponent = new RALREVANZhjDeskVController(BririBex.RALREVANAssetsManager.Instance.GetUIAsset(BririBex.SSWYUILib.Desk));
+        }
+
+        public override void Prog_InitExtend()
+        {
+            base.Prog_InitExtend();
+        }
+
+        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        {
+            return base.Prog_ListNotificationInterestsExtend(list);
+        }
+
+        public override void HandleNotification(INotification notification)
+        {
+            base.HandleNotification(notification);
+        }
+
+        /// <summary>
+        /// The view component.
+        /// <para>{param:component.type}</para>
+        /// </summary>
+        public new RALREVANHxDeskVController Hx_ViewComponent
+        {
+            get { return (RALREVANHxDeskVController)m_viewComponent; }
+            set { m_viewComponent = value; }
+        }
+
+
+        /// <summary>
+        /// Each sub-panel mediator gets the same root transform so it can find its panel under the
+        /// table; they start loading in the order sent.
+        /// </summary>
+        override protected void Prog_InitFinish(Transform t)
+        {
+            // These names must match the notifications the mediators register for, or that panel
+            // never loads.
+            SendNotification("DeskPlayerInfoMediatorload", t);
+            SendNotification("HandCardMediatorload", t);
+            SendNotification("GameLoadingMediatorload", t);
+            SendNotification("SetBankerMediatorload", t);
+            SendNotification("SettlementMediatorload", t);
+            SendNotification("GameMenuMediatorload", t);
+        }
+    }
+}

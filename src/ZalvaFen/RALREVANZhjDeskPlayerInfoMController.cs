@@ -1,0 +1,62 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using BririBex;
+using Hotfix_Lib;
+
+namespace ZalvaFen
+{
+    public class RALREVANZhjDeskPlayerInfoMController : RALREVANDeskPlayerInfoMController
+    {
+        public override void Prog_InitViewComponent(Transform root)
+        {
+            // Passes the player-info root through unchanged; all layout comes from the base
+            // player-info view.
+            ViewComponent = new RALREVANZhjDeskPlayerInfoVController(root);
+        }
+
+        public override void Prog_InitExtend()
+        {
+            
+            base.Prog_InitExtend();
+        }
+
+        public override void Prog_OnRemoveExtend()
+        {
+
+            base.Prog_OnRemoveExtend();
+        }
+
+        /// <summary>
+        /// No extra notifications for this variant; the list is passed straight to the base.
+        /// </summary>
+        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        {
+
+            return base.Prog_ListNotificationInterestsExtend(list);
+        }
+
+        /// <summary>
+        /// The view component.
+        /// <para>{param:component.type}</para>
+        /// </summary>
+        public new RALREVANZhjDeskPlayerInfoVController Zhj_ViewComponent
+        {
+            get { return (RALREVANZhjDeskPlayerInfoVController)m_viewComponent; }
+            set { m_viewComponent = value; }
+        }
+    }
+
+    /// <summary>
+    /// Adds nothing to the base player-info view; it exists so this variant has its own type.
+    /// </summary>
+    public class RALREVANZhjDeskPlayerInfoVController : RALREVANDeskPlayerInfoBaseVController
+    {
+        public RALREVANZhjDeskPlayerInfoVController(Transform root) : base(root)
+        {
+
+        }
+    }
+}

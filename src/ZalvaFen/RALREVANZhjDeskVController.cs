@@ -1,0 +1,19 @@
+using UnityEngine;
+using BririBex;
+using TordaTia;
+using PureMVC.Patterns;
+using TableTop;
+
+namespace ZalvaFen
+{
+    /// <summary>
+    /// Adds nothing to the base table view; kept as a separate type for this variant.
+    /// </summary>
+    public class RALREVANZhjDeskVController : RALREVANDeskBaseVController
+    {
+        public RALREVANZhjDeskVController(SSWYUIAsset asset) : base(asset)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using ElteNo.CBase;
+using PureMVC.Interfaces;
+using UnityEngine;
+
+namespace ZalvaFen
+{
+	public class RALREVANZhjSettlementMController : RALREVANSettlementMController
+	{
+		/// <summary>
+		/// Typed access to the view. The cast throws if the stored view is not a Zhj settlement
+		/// view.
+		/// </summary>
+		public RALREVANZhjSettlementVController Zhj_ViewComponent
+		{
+			get
+			{
+				return (RALREVANZhjSettlementVController)base.m_viewComponent;
+			}
+			set
+			{
+				base.m_viewComponent = value;
+			}
+		}
+
+		public override void Prog_InitViewComponent(Transform root)
+		{
+			// A default view is created first and then always replaced below.
+			base.ViewComponent = new RALREVANZhjSettlementVController(root);
+			GameRoom curGameRoom = GameClient.GetCurGameRoom();
+			// Room type 5, a friend room, gets the friend settlement view.
+			if (curGameRoom != null && curGameRoom.room_Type == 5)
+			{
+				base.ViewComponent = new RALREVANZhjSettlementFriendVController(root);
+			}
+			else
+			{
+				base.ViewComponent = new RALREVANZhjSettlementVController(root);
+			}
+		}
+
+		public override void Prog_InitExtend()
+		{
+			base.Prog_InitExtend();
+		}
+
+		public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+		{
+			return base.Prog_ListNotificationInterestsExtend(list);
+		}
+
+		public override void HandleNotification(INotification notification)
+		{
+			base.HandleNotification(notification);
+		}
+	}
+}

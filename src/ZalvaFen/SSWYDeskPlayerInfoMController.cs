@@ -1,0 +1,367 @@
+using ElteNo.CBase;
+using ElteNo.Common;
+using System;
+using System.Collections.Generic;
+using ElteNo.GameHall;
+using PureMVC.Interfaces;
+using BririBex;
+using UnityEngine;
+
+namespace ZalvaFen
+{
+	/// <summary>
+	/// Mediator for the seat info panels, registered under NAME; the view exists only between LOAD
+	/// and DESTROY.
+	/// </summary>
+	public class SSWYDeskPlayerInfoMController : SSWYMediatorLocalBase
+	{
+		public const string NAME = "DeskPlayerInfoMediator";
+
+		public const string LOAD = "DeskPlayerInfoMediatorload";
+
+		public const string SHOW = "DeskPlayerInfoMediatorshow";
+
+		public const string CLOSE = "DeskPlayerInfoMediatorclose";
+
+		public const string HIDE = "DeskPlayerInfoMediatorhide";
+
+		public const string UPDATE_BANKERINFO = "DeskPlayerInfoMediatorupdate banker info";
+
+		public const string CAN_CLICK = "DeskPlayerInfoMediatorcan click";
+
+		public const string DESTROY = "DeskPlayerInfoMediatordestroy";
+
+		public const string UPDATE_ROLEINFO = "DeskPlayerInfoMediatorupdate role info";
+
+		public const string UPDATE_INDEX = "DeskPlayerInfoMediatorupdate index";
+
+		public const string SHOW_TWO_PEOPLE = "DeskPlayerInfoMediatorshow two people";
+
+		public const string STOP_UPDATE = "DeskPlayerInfoMediatorstop update";
+
+		public const string HIDE_INFO = "DeskPlayerInfoMediatorhide info";
+
+		public const string HIDE_OTHER_INFO = "DeskPlayerInfoMediatorhide other info";
+
+		public const string SHOW_TING = "DeskPlayerInfoMediatorshow ting";
+
+		public const string PLAY_EFFECT = "DeskPlayerInfoMediatorplay effect";
+
+		public const string SET_PLAY_EFFECT = "DeskPlayerInfoMediatorset play effect";
+
+		public const string SHOW_TIP = "DeskPlayerInfoMediatorshow tip";
+
+		public const string SHOW_OTHER_CARD = "DeskPlayerInfoMediatorshow other card";
+
+		public const string PLAT_VOICE = "DeskPlayerInfoMediatorplay voice";
+
+		public const string HIDE_READY_ICON = "DeskPlayerInfoMediatorhide ready icon";
+
+		public const string SETEMOJITRANSFORMARR = "DeskPlayerInfoMediatorsetemojitransformarr";
+
+		private bool isPlayEffect;
+
+		protected ZalvaFenGamePController gProxy;
+
+		private float currentTime = 0f;
+
+		public event Action aniFinish;
+
+		public SSWYDeskPlayerInfoMController()
+			: base(NAME)
+		{
+		}
+
+		public override void OnRegister()
+		{
+			base.OnRegister();
+		}
+
+		/// <summary>
+		/// Takes the proxy before building the view so handlers never see a null gProxy; view
+		/// events are wired before the view initialises so early callbacks are not lost.
+		/// </summary>
+		public void Prog_Init(Transform root)
+		{
+			gProxy = Facade.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
+			Prog_InitViewComponent(root);
+			ViewComponent._anifinish += Prog_AnimationFinish;
+			ViewComponent._invite += Prog_InviteFriend;
+			ViewComponent.showFriendCard += Prog_ShowFriendCard;
+			Prog_InitExtend();
+			ViewComponent.Prog_InitView();
+		}
+
+		public override void Prog_InitViewComponent(Transform root)
+		{
+			base.Prog_InitViewComponent(root);
+			ViewComponent = new SSWYDeskPlayerInfoVController(root);
+		}
+
+		/// <summary>
+		/// Unhooks the same three view events added in Prog_Init so a removed mediator no longer
+		/// receives them.
+		/// </summary>
+		public override void OnRemove()
+		{
+			ViewComponent._anifinish -= Prog_AnimationFinish;
+			ViewComponent._invite -= Prog_InviteFriend;
+			ViewComponent.showFriendCard -= Prog_ShowFriendCard;
+			Prog_OnRemoveExtend();
+			base.OnRemove();
+		}
+
+		/// <summary>
+		/// Clears the effect flag before calling listeners, so a listener that starts a new effect
+		/// sees the flag reset.
+		/// </summary>
+		private void Prog_AnimationFinish()
+		{
+			isPlayEffect = false;
+			if (aniFinish != null)
+			{
+				aniFinish();
+			}
+		}
+
+		public override IList<string> ListNotificationInterests()
+		{
+			List<string> tmp = new List<string>();
+			tmp.Add(SHOW);
+			tmp.Add(LOAD);
+			tmp.Add(CLOSE);
+			tmp.Add(HIDE);
+			tmp.Add(UPDATE_BANKERINFO);
+			tmp.Add(CAN_CLICK);
+			tmp.Add(DESTROY);
+			tmp.Add(UPDATE_ROLEINFO);
+			tmp.Add(UPDATE_INDEX);
+			tmp.Add(SHOW_TWO_PEOPLE);
+			tmp.Add(STOP_UPDATE);
+			tmp.Add(HIDE_INFO);
+			tmp.Add(SHOW_TING);
+			tmp.Add(HIDE_OTHER_INFO);
+			tmp.Add(PLAY_EFFECT);
+			tmp.Add(SET_PLAY_EFFECT);
+			tmp.Add(SHOW_TIP);
+			tmp.Add(SHOW_OTHER_CARD);
+			tmp.Add(PLAT_VOICE);
+			tmp.Add(HIDE_READY_ICON);
+			tmp.Add(SETEMOJITRANSFORMARR);
+			return Prog_ListNotificationInterestsExtend(tmp);
+		}
+
+		public override void HandleNotification(INotification notification)
+		{
+			// Every message except LOAD is dropped until LOAD has built the view, and again after
+			// DESTROY clears it.
+			if (notification.Name.Equals(LOAD) == false && ViewComponent == null)
+			{
+				return;
+			}
+			GameRoom currentGameRoom = GameClient.GetCurGameRoom();
+			switch (notification.Name)
+			{
+				case LOAD:
+					Transform container = notification.Body as Transform;
+					Prog_Init(container);
+					break;
+				case SHOW:
+					if (currentGameRoom != null && currentGameRoom.room_Type == (int)(RoomType.Friend))
+					{
+						ViewComponent.Prog_ShowFriendUI();
+					}
+					else
+					{
+						ViewComponent.Prog_ShowUI();
+					}
+					break;
+				case CLOSE:
+					break;
+				case HIDE:
+					ViewComponent.Prog_Hide();
+					break;
+				case UPDATE_BANKERINFO:
+					ViewComponent.Prog_UpdateBankerInfo();
+					break;
+				case CAN_CLICK:
+					// A null body means true, so CAN_CLICK sent without a body enables clicks.
+					bool b = true;
+					if (notification.Body != null)
+					{
+						b = (bool)notification.Body;
+					}
+
+					ViewComponent.Prog_CanClick(b);
+					break;
+				case DESTROY:
+					Prog_Exit();
+					break;
+				case UPDATE_ROLEINFO:
+					if (currentGameRoom != null && currentGameRoom.room_Type == (int)(RoomType.Friend))
+					{
+						ViewComponent.Prog_ShowFriendUI();
+					}
+					else
+					{
+						ViewComponent.Prog_UpdateRoleInfo();
+					}
+					break;
+				case UPDATE_INDEX:
+					SSWYPlayerSite site = (SSWYPlayerSite)notification.Body;
+					ViewComponent.Prog_UpdateIndex(site);
+					break;
+				case SHOW_TWO_PEOPLE:
+					ViewComponent.Prog_ShowTwoPeople();
+					break;
+				case STOP_UPDATE:
+					ViewComponent.Prog_StopUpdate();
+					break;
+				case HIDE_INFO:
+					ViewComponent.Prog_HideInfo();
+					break;
+				case SHOW_TING:
+					ViewComponent.Prog_CanTing();
+					break;
+				case HIDE_OTHER_INFO:
+					// The body must be a boxed int holding a seat index; any other type throws on
+					// unboxing.
+					int index = (int)notification.Body;
+					ViewComponent.Prog_HideInfo((SSWYPlayerSite)index);
+					break;
+				case PLAY_EFFECT:
+					ViewComponent.Prog_PlayEffect();
+					break;
+				case SET_PLAY_EFFECT:
+					ViewComponent.Prog_SetPlayerInfo();
+					break;
+				case SHOW_TIP:
+					string body = (string)notification.Body;
+					Prog_ShowTip(body);
+					break;
+				case SHOW_OTHER_CARD:
+					ViewComponent.Prog_ShowOtherCard();
+					break;
+				case PLAT_VOICE:
+					ViewComponent.Prog_ShowVoiceAlert((string)notification.Body);
+					break;
+				case HIDE_READY_ICON:
+					ViewComponent.Prog_HideReadyIcon();
+					break;
+				case SETEMOJITRANSFORMARR:
+					SetEmojiTransform();
+					break;
+			}
+		}
+
+		public SSWYDeskPlayerInfoBaseVController ViewComponent
+		{
+			get
+			{
+				return (SSWYDeskPlayerInfoBaseVController)m_viewComponent;
+			}
+			set
+			{
+				m_viewComponent = value;
+			}
+		}
+
+		/// <summary>
+		/// Hides before removal and nulls the view last, so later messages hit the null guard in
+		/// HandleNotification.
+		/// </summary>
+		private void Prog_Exit()
+		{
+			ViewComponent.Prog_Hide();
+			Facade.RemoveMediator(NAME);
+			ViewComponent = null;
+		}
+
+		/// <summary>
+		/// The first character is a seat digit and the rest is a text ID, e.g. "2abc" gives seat 2,
+		/// ID "abc". An empty string throws on msg[0].
+		/// </summary>
+		private void Prog_ShowTip(string msg)
+		{
+			int index = msg[0] - '0';
+			string textID = msg.Substring(1);
+			SSWYInterestingPController proxy = Facade.RetrieveProxy("InterestingProxy") as SSWYInterestingPController;
+			string message = proxy.GetTextByLastID(textID);
+			// Seats outside 0 to 3 show no bubble; each seat sets its own tip direction and arrow.
+			switch (index)
+			{
+				case 0:
+					SendNotification("BubbleMediatorshowtip", new SSWYBubbleMessage(index, TipDirection.LeftBottom, ViewComponent.Prog_GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type1, 2910));
+					break;
+				case 1:
+					SendNotification("BubbleMediatorshowtip", new SSWYBubbleMessage(index, TipDirection.RightBottom, ViewComponent.Prog_GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type3, 2910));
+					break;
+				case 2:
+					SendNotification("BubbleMediatorshowtip", new SSWYBubbleMessage(index, TipDirection.LeftTop, ViewComponent.Prog_GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type1, 2910));
+					break;
+				case 3:
+					SendNotification("BubbleMediatorshowtip", new SSWYBubbleMessage(index, TipDirection.LeftBottom, ViewComponent.Prog_GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type3, 2910));
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Seat change requests are limited to one per 1.5 seconds of real time and are ignored in
+		/// two-player games.
+		/// </summary>
+		private void Prog_InviteFriend(int index)
+		{
+			if (gProxy.isTwoPeople)
+			{
+				return;
+			}
+			// realtimeSinceStartup ignores time scale, so pausing the game does not shorten the
+			// wait. Clicks inside the window are dropped without resetting the timer.
+			if (Time.realtimeSinceStartup - currentTime > 1.5f)
+			{
+				currentTime = Time.realtimeSinceStartup;
+				bool state = false;
+				GameTable table = TableMessageEvent.m_gameTable;
+				if (table != null)
+				{
+					TableSite clientSite = table.GetTableSiteByDSite((int)(SSWYPlayerSite._2D_0));
+					if (clientSite != null)
+					{
+						bool isOnPlaying = GameClient.IsOnPlaying();
+						if (clientSite.g_site_state == (int)(SSWYGameState.GAME) && isOnPlaying == false)
+						{
+							state = true;
+						}
+					}
+				}
+
+				if (state)
+				{
+					XDataMessage.m_GameClient.ChangeToSite(index);
+				}
+				else
+				{
+					GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new SSWYAlertInfo(SSWYTextManager.Instance.GetByID("260008"), SSWYTextManager.Instance.GetByID("240009")));
+				}
+			}
+		}
+
+		private void Prog_ShowFriendCard(SSWYPlayerSite site)
+		{
+			SendNotification("PlayerCareMediatorshow", (int)site);
+		}
+
+		protected void Prog_AlertKnown()
+		{
+		}
+
+		public void SetEmojiTransform()
+		{
+			// Does nothing before LOAD or after DESTROY, when there is no view.
+			if (ViewComponent != null)
+			{
+				SendNotification("EmoJiMediatorsetparent", ViewComponent.emojiTrans);
+			}
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace ZalvaFen
+{
+	/// <summary>
+	/// Concrete view built by Prog_InitViewComponent; all behaviour comes from the base class.
+	/// </summary>
+	public class SSWYDeskPlayerInfoVController : SSWYDeskPlayerInfoBaseVController
+	{
+		public SSWYDeskPlayerInfoVController(Transform root)
+			: base(root)
+		{
+		}
+	}
+}

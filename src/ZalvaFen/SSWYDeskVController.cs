@@ -1,0 +1,18 @@
+using ElteNo.CBase;
+using ElteNo.GameHall;
+using BririBex;
+using UnityEngine;
+
+namespace ZalvaFen
+{
+	/// <summary>
+	/// Concrete desk view; all behaviour comes from the base class.
+	/// </summary>
+	public class SSWYDeskVController : SSWYDeskBaseVController
+	{
+		public SSWYDeskVController(SSWYUIAsset asset)
+			: base(asset)
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace ZalvaFen
+{
+	/// <summary>
+	/// Behaviour comes entirely from SSWYFourPeopleGameBase.
+	/// </summary>
+	public class SSWYFourPeopleGame : SSWYFourPeopleGameBase
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace ZalvaFen
+{
+	/// <summary>
+	/// Behaviour comes entirely from SSWYFriendsGameBase.
+	/// </summary>
+	public class SSWYFriendsGame : SSWYFriendsGameBase
+	{
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+using BririBex;
+using ElteNo.GameHall.GameClient;
+
+
+namespace ZalvaFen
+{
+	/// <summary>
+	/// Concrete game-menu view for this game. All behaviour comes from SSWYGameMenuBaseVController,
+	/// built over the given root transform.
+	/// </summary>
+	public class SSWYGameMenuVController: SSWYGameMenuBaseVController
+	{
+		public SSWYGameMenuVController (Transform root):base(root){
+			
+		}	
+
+	}
+
+}

@@ -1,0 +1,192 @@
+using ElteNo.CBase;
+
+namespace ZalvaFen
+{
+	/// <summary>
+	/// Converts outgoing actions to the server's per-variant integer codes, and back for values the
+	/// server echoes.
+	/// </summary>
+	public class SendPlayActionTypeConvert
+	{
+		public static int ToInt(SSWYSendPlayActionType type)
+		{
+			int result = 0;
+			// A variant missing from this switch sends 0, not the plain cast, so each new variant
+			// must be listed.
+			switch (GlobalVar.GetGameIdType(GlobalVar.GAME_ID))
+			{
+			case GameId_Type.SSWY:
+			case GameId_Type.ZJMaJiang:
+			case GameId_Type.WushiMj:
+			case GameId_Type.MaJiangV3:
+			case GameId_Type.Default:
+			case GameId_Type.DaPai:
+				result = (int)type;
+				break;
+			case GameId_Type.YanShanMaJia:
+			case GameId_Type.HongXingMJ:
+				result = YanShanToInt(type);
+				break;
+			case GameId_Type.TuiDaoHu:
+				result = TuiDaoHuToInt(type);
+				break;
+			case GameId_Type.ZJMajiangInfo:
+				result = ZhjToInt(type);
+				break;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// YanShanMaJia and HongXingMJ send MoFu as 7 and Baoting as 10. Only 7 is mapped back in
+		/// YanShanToType, so an incoming 10 is cast directly.
+		/// </summary>
+		private static int YanShanToInt(SSWYSendPlayActionType type)
+		{
+			int result = 0;
+			switch (type)
+			{
+			case SSWYSendPlayActionType.MoFu:
+				result = 7;
+				break;
+			case SSWYSendPlayActionType.Baoting:
+				result = 10;
+				break;
+			default:
+				result = (int)type;
+				break;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Outgoing TuiDaoHu chi codes are 4, 5, 6, but TuiDaoHuToType reads 12, 13, 14 back as
+		/// Chi, ChiLeft, ChiRight. The two directions do not share a numbering.
+		/// </summary>
+		private static int TuiDaoHuToInt(SSWYSendPlayActionType type)
+		{
+			int result = 0;
+			switch (type)
+			{
+			case SSWYSendPlayActionType.ChiLeft:
+				result = 4;
+				break;
+			case SSWYSendPlayActionType.Chi:
+				result = 5;
+				break;
+			case SSWYSendPlayActionType.ChiRight:
+				result = 6;
+				break;
+			default:
+				result = (int)type;
+				break;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// A variant missing from this switch yields Play rather than a cast of val.
+		/// </summary>
+		public static SSWYSendPlayActionType ToType(int val)
+		{
+			SSWYSendPlayActionType sSWYSendPlayActionType = SSWYSendPlayActionType.Play;
+			switch (GlobalVar.GetGameIdType(GlobalVar.GAME_ID))
+			{
+			case GameId_Type.SSWY:
+			case GameId_Type.ZJMaJiang:
+			case GameId_Type.WushiMj:
+			case GameId_Type.MaJiangV3:
+			case GameId_Type.Default:
+			case GameId_Type.DaPai:
+				sSWYSendPlayActionType = (SSWYSendPlayActionType)val;
+				break;
+			case GameId_Type.YanShanMaJia:
+			case GameId_Type.HongXingMJ:
+				sSWYSendPlayActionType = YanShanToType(val);
+				break;
+			case GameId_Type.TuiDaoHu:
+				sSWYSendPlayActionType = TuiDaoHuToType(val);
+				break;
+			case GameId_Type.ZJMajiangInfo:
+				sSWYSendPlayActionType = ZhjToType(val);
+				break;
+			}
+			return sSWYSendPlayActionType;
+		}
+
+		private static SSWYSendPlayActionType TuiDaoHuToType(int val)
+		{
+			SSWYSendPlayActionType result = SSWYSendPlayActionType.Play;
+			switch (val)
+			{
+			case 12:
+				result = SSWYSendPlayActionType.Chi;
+				break;
+			case 13:
+				result = SSWYSendPlayActionType.ChiLeft;
+				break;
+			case 14:
+				result = SSWYSendPlayActionType.ChiRight;
+				break;
+			default:
+				result = (SSWYSendPlayActionType)val;
+				break;
+			}
+			return result;
+		}
+
+		private static SSWYSendPlayActionType YanShanToType(int val)
+		{
+			SSWYSendPlayActionType result = SSWYSendPlayActionType.Play;
+			switch (val)
+			{
+			case 7:
+				result = SSWYSendPlayActionType.MoFu;
+				break;
+			default:
+				result = (SSWYSendPlayActionType)val;
+				break;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// KouZa goes out as 12 and KouGangZa as 13. ZhjToType reverses exactly these two codes.
+		/// </summary>
+		private static int ZhjToInt(SSWYSendPlayActionType type)
+		{
+			int result = 0;
+			switch (type)
+			{
+			case SSWYSendPlayActionType.KouZa:
+				result = 12;
+				break;
+			case SSWYSendPlayActionType.KouGangZa:
+				result = 13;
+				break;
+			default:
+				result = (int)type;
+				break;
+			}
+			return result;
+		}
+
+		private static SSWYSendPlayActionType ZhjToType(int val)
+		{
+			SSWYSendPlayActionType result = SSWYSendPlayActionType.Play;
+			switch (val)
+			{
+			case 12:
+				result = SSWYSendPlayActionType.KouZa;
+				break;
+			case 13:
+				result = SSWYSendPlayActionType.KouGangZa;
+				break;
+			default:
+				result = (SSWYSendPlayActionType)val;
+				break;
+			}
+			return result;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace ZalvaFen
+{
+	/// <summary>
+	/// Behaviour comes entirely from SSWYChampionshipGameBase.
+	/// </summary>
+	public class ZalvaFenChampionshipGame : SSWYChampionshipGameBase
+	{
+	}
+}
