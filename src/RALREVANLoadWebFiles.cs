@@ -7,11 +7,8 @@ using System.Collections.Generic;
 using Ionic.Zlib;
 using TordaTia;
 using RALREVANUtils;
-using UnityEngine.Events;
 using BririBex;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
 using GameFramework;
 
 public class RALREVANLoadWebFiles

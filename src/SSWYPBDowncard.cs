@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ElteNo.CBase;
-using LuaInterface;
-using ElteNo.ClientBase;
 
 /// <summary>
 /// 创建，初始化下面方按牌

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ElteNo.CBase;
-using LuaInterface;
 
 /// <summary>
 /// 成语麻将  key- hand_type1碰，2杠 3 轧 4杠轧 5钻 6扁

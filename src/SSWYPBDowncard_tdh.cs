@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LuaInterface;
 
 /// <summary>
 /// 推倒胡 key- hand_type1碰，2杠 3 轧 

@@ -1,5 +1,4 @@
 using ElteNo.CBase;
-using Ionic.Zlib.CF;
 using BririBex;
 using BririBexData;
 using UnityEngine;

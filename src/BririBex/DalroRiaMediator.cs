@@ -4,18 +4,9 @@ using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using ElteNo.CBase;
-using ElteNo.PbCommon;
-using ElteNo.Protocols.Common;
 using System;
-using ElteNo.CMessageProcess.Core;
-using ElteNo.CMessageProcess.StateDefine;
 using BririBex;
-using ElteNo.GameHall.stating;
-using ElteNo.CBase.GameSetting;
 using LitJson;
-using ElteNo.Log;
-using ElteNo.Protocols.Login;
-using ElteNo.Message.Login;
 
 namespace BririBex
 {

@@ -104,7 +104,7 @@ namespace BririBex {
             // notification each command sends next.
             RegisterCommand("load assets", typeof(RALREVANLoadAssetsCController));
             RegisterCommand("login", typeof(RALREVANLoginCController));
-            RegisterCommand("gameconfig", typeof(RALREVANGameConfigCController));
+            RegisterCommand("gameconfig", typeof(SSWYGameConfigCController));
             RegisterCommand("save player information", typeof(RALREVANSavePlayerInfoCController));
             RegisterCommand("elteno login", typeof(RALREVANElteNoLoginCController));
 			//用腾讯QQ登录
@@ -117,7 +117,7 @@ namespace BririBex {
             RegisterCommand("get password", typeof(RALREVANGetPasswordCController));
             RegisterCommand("confirm code", typeof(RALREVANConfirmCodeCController));
 			//大厅流程
-			RegisterCommand("enter lobby", typeof(RALREVANEnterLobbyCController));
+			RegisterCommand("enter lobby", typeof(SSWYEnterLobbyCController));
 			RegisterCommand("open_log", typeof(RALREVANOpenLogCController));
 			RegisterCommand("open msg", typeof(RALREVANOpenMsgCController));
 			RegisterCommand("open help", typeof(RALREVANOpenHelpCController));
@@ -125,7 +125,7 @@ namespace BririBex {
 			RegisterCommand("open gift", typeof(RALREVANOpenGiftCController));
             RegisterCommand("open recharge", typeof(RALREVANOpenRechargeCController));
 			RegisterCommand("open setting",typeof(RALREVANOpenSettingCController));
-			RegisterCommand("add gold", typeof(RALREVANBuyGoldCController));
+			RegisterCommand("add gold", typeof(SSWYBuyGoldCController));
 			RegisterCommand("task help", typeof(RALREVANTaskHelpCController));
 			RegisterCommand("quick start", typeof(RALREVANQuickStartCController));
 			RegisterCommand("open bag", typeof(RALREVANOpenBagCController));
@@ -154,12 +154,12 @@ namespace BririBex {
 			RegisterCommand("deal auto tween alert", typeof(RALREVANAlertTweenCController));
 			//游戏流程
 			RegisterCommand("enter game", typeof(RALREVANEnterGameCController));
-		    RegisterCommand("quick start waiting", typeof(RALREVANStartWaitingCController));
+		    RegisterCommand("quick start waiting", typeof(SSWYStartWaitingCController));
 			RegisterCommand("play card", typeof(RALREVANPlayCardCController));
 			RegisterCommand("get card", typeof(RALREVANGetCardCController));
 			RegisterCommand("card event", typeof(RALREVANCardEventCController));
             RegisterCommand("help ting", typeof(RALREVANHelpTingMsgCController));
-            RegisterCommand("update card", typeof(RALREVANUpdateCardCController));
+            RegisterCommand("update card", typeof(SSWYUpdateCardCController));
             RegisterCommand("show hu", typeof(RALREVANHuPaiCController));
             RegisterCommand("show score", typeof(RALREVANShowScoreCController));
             RegisterCommand("select game", typeof(RALREVANSelectGameCController));
@@ -175,15 +175,15 @@ namespace BririBex {
             RegisterCommand("InitWheelData", typeof(RALREVANInitWheelDataCController));
             RegisterCommand("exit match wait", typeof(RALREVANExitMatchCController));
             RegisterCommand("disconnect", typeof(RALREVANDisconnectCController));
-            RegisterCommand("start give cards", typeof(RALREVANStartEffectFinishCController));
-            RegisterCommand("update play time", typeof(RALREVANUpdatePlayTimeCController));
+            RegisterCommand("start give cards", typeof(SSWYStartEffectFinishCController));
+            RegisterCommand("update play time", typeof(SSWYUpdatePlayTimeCController));
             RegisterCommand("getandroidbattery", typeof(RALREVANGetbatteryCController));
             RegisterCommand("in app phurchase", typeof(RALREVANInAppPhurchaseCController));
             RegisterCommand("in app baba", typeof(RALREVANInAppBaBaCController));
             RegisterCommand("start match singup", typeof(Mahjong.RALREVANMatchSignUpCController));
             RegisterCommand("players join game", typeof(RALREVANPlayersJoinGameCController));
             RegisterCommand("close all ui except lobby", typeof(RALREVANHideAllUiCController));
-            RegisterCommand("exit application", typeof(RALREVANExitGameCController));
+            RegisterCommand("exit application", typeof(SSWYExitGameCController));
             RegisterCommand("open android scaner", typeof(RALREVANOpenScanerCController));
             RegisterCommand("open photo", typeof(RALREVANOpenPhotoCController));
             RegisterCommand("call Phone num", typeof(RALREVANCallPhoneCController));
@@ -233,12 +233,12 @@ namespace BririBex {
             RegisterCommand("top price match giveup mask", typeof(RALREVANTopPriceMatchGiveUpMaskCController));
             RegisterCommand("save picture to desktop", typeof(RALREVANSavePictureToDesktopCController));
             RegisterCommand("save picture to clipboard", typeof(RALREVANSavePictureToClipboardCController));
-            RegisterCommand("startupdategameassets", typeof(RALREVANUpdateGameAssetCController));
+            RegisterCommand("startupdategameassets", typeof(SSWYUpdateGameAssetCController));
             RegisterCommand("show share get award", typeof(RALREVANShareGetAwardCController));
             RegisterCommand("share request award", typeof(RALREVANShareRequestGetAwardCController));
             RegisterCommand("opencheckchallengtask", typeof(RALREVANOpenCheckChallengTaskCController));
             RegisterCommand("openmonthcard", typeof(RALREVANOpenMonthCardCController));
-            RegisterCommand("zhang mao alert", typeof(RALREVANZhangMaoCController));
+            RegisterCommand("zhang mao alert", typeof(SSWYZhangMaoCController));
             RegisterCommand("fastjoinfriendtable", typeof(RALREVANFastJoinFriendTableCController));
             RegisterCommand("connectchatserver", typeof(RALREVANConnectChatServerCController));
             RegisterCommand("disconnectchatservercmd", typeof(RALREVANDisConnectChatServerController));

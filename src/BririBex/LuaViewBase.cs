@@ -1,11 +1,7 @@
 using System;
 using UnityEngine;
-using ElteNo;
-using RALREVANTools;
 using XLua;
-using LuaInterface;
 using LitJson;
-using ElteNo.ClientBase;
 using ElteNo.CBase;
 
 namespace BririBex

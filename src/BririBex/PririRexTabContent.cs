@@ -1,7 +1,5 @@
-using ElteNo;
 using ElteNo.CBase;
 using XLua;
-using ElteNo.Net;
 using PureMVC.Patterns;
 using UnityEngine;
 

@@ -28,6 +28,12 @@ namespace BririBex
             _name = name;
         }
 
+        /// <summary>
+        /// A resource known by its kind rather than by an id of the config: the kind stands as the id.
+        /// </summary>
+        public RALREVANAbstractDownloadableResources( EDownloadType type, string name ) : this( (int)type, name ) {
+        }
+
         public int id {
             get { return _id; }
         }

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Security.Cryptography;
 using Ionic.Zlib;
-using RALREVAN.Lobby.Core;
 
 namespace BririBex
 {

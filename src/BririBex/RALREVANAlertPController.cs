@@ -4,13 +4,9 @@ using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
-
-
-using ElteNo.GameHall.Utility;
 using ElteNo.GameHall;
 using ElteNo.CBase;
 using System.Net.Security;
-using ElteNo.CBase.Utility;
 
 namespace BririBex
 {

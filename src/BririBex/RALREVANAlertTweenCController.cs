@@ -1,8 +1,6 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
-
-using ElteNo.GameHall.Utility;
 using ElteNo.GameHall;
 
 

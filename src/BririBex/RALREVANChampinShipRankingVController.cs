@@ -1,6 +1,5 @@
 using ElteNo.CBase;
 using ElteNo.GameHall;
-using ElteNo.ZJMJ;
 using UnityEngine;
 
 namespace BririBex {

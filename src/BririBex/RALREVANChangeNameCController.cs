@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using ElteNo;
 using ElteNo.CBase;
 using UnityEngine;
 using PureMVC.Patterns;
 using ElteNo.GameHall;
-using ElteNo.Inter;
 using PureMVC.Interfaces;
 namespace BririBex
 {

@@ -2,8 +2,6 @@ using ElteNo.GameHall;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ElteNo.GameHall.LobbyMessage;
-using ElteNo.Utils;
 using UnityEngine;
 
 namespace BririBex {

@@ -2,7 +2,6 @@ using ElteNo.CBase;
 using ElteNo.GameHall;
 using PureMVC.Patterns;
 using RALREVANUnity;
-using ElteNo.GameHall.LobbyMessage;
 using UnityEngine;
    
 namespace BririBex {

@@ -5,7 +5,6 @@ using RALREVANUtils;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
 
 namespace BririBex
 {

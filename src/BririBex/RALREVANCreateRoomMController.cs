@@ -6,7 +6,6 @@ using UnityEngine;
 using TordaTia;
 using ElteNo.GameHall;
 using ElteNo.CBase;
-using ElteNo.GameCardPlatform;
 using XLua;
 
 namespace BririBex

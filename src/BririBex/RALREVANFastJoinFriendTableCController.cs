@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using PureMVC.Interfaces; 
 using PureMVC.Patterns;
 using TordaTia;
-using Newtonsoft.Json;
 using ElteNo.CBase;
 using ElteNo.GameHall;
 using CC;

@@ -6,7 +6,6 @@ using ElteNo.CBase;
 using RALREVANPlatform;
 using System;
 using ElteNo.GameHall;
-using ElteNo.GameHall.SupportProtocol;
 
 namespace BririBex
 {

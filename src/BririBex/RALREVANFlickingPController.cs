@@ -2,7 +2,6 @@ using PureMVC.Patterns;
 using SSWYUI;
 using ElteNo.CBase;
 using ElteNo.GameHall;
-using ElteNo.GameHall.SupportProtocol;
 using System;
 using System.Collections.Generic;
 namespace BririBex

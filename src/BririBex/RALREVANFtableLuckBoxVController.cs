@@ -2,13 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UniRx;
-using ElteNo.Network;
-using MRequest = ElteNo.CBase.Request;
-using MResponse = ElteNo.CBase.Response;
 using MGlobalVar = ElteNo.CBase.GlobalVar;
 using MGameClient = ElteNo.CBase.GameClient;
-using MGame = ElteNo.CBase.Game;
-using MLogger = ElteNo.CBase.Logger;
 using LuckWheel = ElteNo.CBase.LuckWheel;
 using FrdTaskBoxItem = ElteNo.CBase.FrdTaskBoxItem;
 

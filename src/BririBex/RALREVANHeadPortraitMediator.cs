@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Object = UnityEngine.Object;
 using UnityEngine;
-using UnityEngine.UI;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 

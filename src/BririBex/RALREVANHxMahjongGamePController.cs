@@ -3,16 +3,8 @@ using ElteNo.CBase;
 using ZalvaFen;
 using RALREVANUtil;
 using System;
-using ElteNo.CAnimal;
-using ElteNo.CJzd;
-using ElteNo.Cjzdfive;
-using ElteNo.Wangsan;
 
 using UnityEngine;
-using ElteNo.CDdz;
-using ElteNo.CZjmj;
-using ElteNo.CSW3d;
-using ElteNo.CYsmj;
 
 namespace BririBex
 {

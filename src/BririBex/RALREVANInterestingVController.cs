@@ -1,21 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ElteNo.CNiuniu;
 using ElteNo.GameHall;
-using ElteNo.CZjmj;
 using ElteNo.CBase;
-using ElteNo.CJzd;
-using ElteNo.CJZDFive;
-using ElteNo.CJzdFour;
-using ElteNo.CWangsan;
-using ElteNo.CHhmj;
-using ElteNo.CYsmj;
-using ElteNo.CMcmj;
-using ElteNo.CTdhmj;
-using ElteNo.CHxmj;
-using ElteNo.CNdgmj;
-using ElteNo.CDdz;
 
 namespace BririBex
 {

@@ -1,8 +1,6 @@
 using Com.Yack.Network;
 using ElteNo.CBase;
 using ElteNo.GameHall;
-using ElteNo.Net.OutLet;
-using ElteNo.Utility;
 using PureMVC.Interfaces;
 using BririBex;
 using System;

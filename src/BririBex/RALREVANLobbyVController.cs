@@ -1,5 +1,4 @@
 using System;
-using ElteNo;
 using System.Collections;
 using ElteNo.CBase;
 using System.Collections.Generic;

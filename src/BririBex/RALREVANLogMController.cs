@@ -5,19 +5,7 @@ using System.Collections.Generic;
 using ElteNo.GameHall;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using ElteNo.CNiuniu;
 using ElteNo.CBase;
-using ElteNo.CJzd;
-using ElteNo.CJZDFive;
-using ElteNo.CJzdFour;
-using ElteNo.CWangsan;
-using ElteNo.CHhmj;
-using ElteNo.CYsmj;
-using ElteNo.CMcmj;
-using ElteNo.CTdhmj;
-using ElteNo.CHxmj;
-using ElteNo.CNdgmj;
-using ElteNo.CDdz;
 
 namespace BririBex
 {

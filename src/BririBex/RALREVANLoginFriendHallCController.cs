@@ -1,12 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ElteNo;
 using ElteNo.CBase;
 using UnityEngine;
 using PureMVC.Patterns;
 using ElteNo.GameHall;
-using ElteNo.Inter;
 using PureMVC.Interfaces;
 using System.Linq;
 namespace BririBex

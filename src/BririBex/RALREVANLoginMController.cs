@@ -2,8 +2,6 @@ namespace BririBex
 {
     using ElteNo.CBase;
     using ElteNo.GameHall;
-    using ElteNo.GameHall.net.chp.message;
-    using ElteNo.GameHall.Tools;
     using PureMVC.Interfaces;
     using System;
     using System.Collections.Generic;

@@ -3,13 +3,10 @@ namespace BririBex
 	using System;
 	using System.Text.RegularExpressions;
 	using System.Collections.Generic;
-	using ElteNo.CWinSockBase;
-	using ElteNo.CWinSock;
 	using ElteNo.CBase;
 	using UnityEngine;
 	using LitJson;
 	using System.Text;
-	using ElteNo.CMsgQueueReader;
 
 	public class RALREVANLoginVController : RALREVANViewBase
 	{

@@ -16,8 +16,8 @@ namespace BririBex
         LuaEnv luaenv = new LuaEnv();
         public RALREVANLuaRes(int id, string name, string uiname, string path, int version, string resourcepath) : base(id, name)
         {
-            esv = id;
-            esw = name;
+            _id = id;
+            _name = name;
             _uiname = uiname;
             _url_locVr = path;
             _version_locVr = version;
@@ -29,7 +29,7 @@ namespace BririBex
 
         protected override void Prog_Init()
         {
-            _downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, esw, _url_locVr, _version_locVr, ThreadPriority.Low, null);
+            _downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, _name, _url_locVr, _version_locVr, ThreadPriority.Low, null);
         }
             
         protected override void Prog_ReInit()
@@ -51,14 +51,14 @@ namespace BririBex
             // the finish callback.
             if (_text_locVr == null)
             {
-                _text_locVr = _downloader.GetAssetBundle().LoadAsset(esw) as TextAsset;
+                _text_locVr = _downloader.GetAssetBundle().LoadAsset(_name) as TextAsset;
             }
 
             // The finish callback receives the asset name, which the manager counts to tell when
             // all are loaded.
             if (_finish != null)
             {
-                _finish(esw);
+                _finish(_name);
             }
         }
 

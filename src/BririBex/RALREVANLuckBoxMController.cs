@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ElteNo;
 using UnityEngine;
 using ElteNo.CBase;
 using PureMVC.Interfaces;

@@ -1,7 +1,6 @@
 namespace BririBex
 {
     using Com.Proto;
-    using DG.Tweening;
     using RALREVANScene;
     using System;
     using System.Collections.Generic;

@@ -13,8 +13,8 @@ namespace BririBex
 
         public RALREVANPatchResource(int id, string name, string path, int version) : base(id, name)
         {
-            this.esv = id;
-            this.esw = name;
+            this._id = id;
+            this._name = name;
             this._url = path;
             this._version = version;
         }
@@ -23,7 +23,7 @@ namespace BririBex
 
             _downloader = RALREVANDownloadManager.instance.NewDownload(
                 RALREVANDownloadManager.Pipe.P0, 
-                esw, _url, _version,
+                _name, _url, _version,
                 ThreadPriority.Low, 
                 null);
         }
@@ -39,11 +39,11 @@ namespace BririBex
         {
             if (string.IsNullOrEmpty(_text))
             {
-                _text = (_downloader.GetAssetBundle().LoadAsset(esw)).ToString();
+                _text = (_downloader.GetAssetBundle().LoadAsset(_name)).ToString();
             }
             if (_finish != null)
             {
-                _finish(esw);
+                _finish(_name);
             }
         }
 

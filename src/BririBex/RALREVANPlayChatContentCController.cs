@@ -4,8 +4,6 @@ using Chat.Net;
 using UnityEngine;
 using ElteNo.CBase;
 using ElteNo.GameHall;
-using ElteNo.GameHall.Net.Event;
-using ElteNo.Entity.Dto;
 using TordaTia;
 using PureMVC.Interfaces;
 using Msg.ClientMessage;

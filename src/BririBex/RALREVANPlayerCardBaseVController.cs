@@ -1,5 +1,4 @@
 using ElteNo.CBase;
-using LuaFramework;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using TordaTia;
 using ElteNo.CBase;
 using UnityEngine;
-using UnityEngine.UI;
 using ElteNo.GameHall;
 
 namespace BririBex

@@ -5,7 +5,6 @@ using ElteNo.CBase;
 using ElteNo.GameHall;
 using TordaTia;
 using CC;
-using Newtonsoft.Json;
 
 namespace BririBex
 {

@@ -1,10 +1,8 @@
 using PureMVC.Patterns;
 using UnityEngine;
 using ElteNo.CBase;
-using ElteNo;
 using BririBex;
 using ElteNo.GameHall;
-using ElteNo.Inter;
 using PureMVC.Interfaces;
 namespace BririBex
 {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using PureMVC;
-using ElteNo.GameHall.PB.Binary;
 using ElteNo.GameHall;
 using ElteNo.CBase;
 using Ionic.Zlib;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using ElteNo.CBase;
 using ElteNo.GameHall;
-using ElteNo.GameHall.Net.Event;
-using ElteNo.Entity.Dto;
 using TordaTia;
 using PureMVC.Interfaces;
 using Msg.ClientMessage;

@@ -4,7 +4,6 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System;
 using UnityEngine;
-using ElteNo;
 
 namespace BririBex
 {

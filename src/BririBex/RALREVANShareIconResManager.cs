@@ -1,5 +1,4 @@
 using UnityEngine;
-using LuaFramework;
 using System;
 using System.Collections.Generic;
 using SSHotUpdateUnity;

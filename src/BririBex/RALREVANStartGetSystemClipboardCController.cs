@@ -1,8 +1,6 @@
 using PureMVC.Patterns;
 using UnityEngine;
-using ElteNo;
 using ElteNo.GameHall;
-using ElteNo.Inter;
 using PureMVC.Interfaces;
 using ElteNo.CBase;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ElteNo;
 using ElteNo.CBase;
-using ElteNo.Mahjong;
 using XLua;
 using System.Text;
 

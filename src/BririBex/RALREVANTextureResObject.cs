@@ -1,5 +1,4 @@
 using UnityEngine;
-using LuaFramework;
 using SSHotUpdateUnity;
 
 namespace BririBex

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ElteNo.AssetBundleLoader;
 using ElteNo.CBase;
 using XLua;
 using ElteNo.GameHall;

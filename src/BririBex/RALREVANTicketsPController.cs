@@ -1,4 +1,3 @@
-using ElteNo.AssetBundleLoader;
 using ElteNo.CBase;
 using ElteNo.GameHall;
 using PureMVC.Patterns;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using ElteNo.GameHall;
 using ElteNo.CBase;
-using ElteNo.CBase.PacketData;
 using LitJson;
 using PureMVC.Patterns;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using ElteNo.CBase;
-using ElteNo.Animal;
 
 namespace BririBex
 {

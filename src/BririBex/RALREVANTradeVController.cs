@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using PureMVC.Interfaces;
 using ElteNo.CBase;
-using ElteNo.Animal;
-using ElteNo.Animal.PListProject;
 
 
 namespace BririBex

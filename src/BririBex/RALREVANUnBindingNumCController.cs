@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using PureMVC;
-using ElteNo.GameHall.PB.Binary;
 using ElteNo.CBase;
 using ElteNo.GameHall;
 using Ionic.Zlib;

@@ -1,9 +1,7 @@
 using ElteNo.CBase;
-using ElteNo.CBase.PacketData;
 using ElteNo.GameHall;
 using PureMVC.Patterns;
 using System.Collections.Generic;
-using ElteNo.GameHall.Mahjong;
 
 
 namespace BririBex

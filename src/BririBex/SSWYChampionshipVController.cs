@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using ElteNo.GameHall;
 using ElteNo.CBase;
-using ElteNo.AppCommon;
 namespace BririBex {
 /// <summary>
 /// View controller for the championship screen. Its child panels (wait, stage, alert, message,

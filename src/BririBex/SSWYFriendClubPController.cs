@@ -8,7 +8,7 @@ using System;
 
 namespace BririBex
 {
-	public class SSWYFriendClubPController : Proxy
+	public class RALREVANFriendClubPController : Proxy
 	{
 		
 		public new const string NAME="FriendClubProxy";
@@ -34,7 +34,7 @@ namespace BririBex
 
 
 
-		public SSWYFriendClubPController(): base(NAME)
+		public RALREVANFriendClubPController(): base(NAME)
 		{
             currentPageRecord = 1;
             tempDay = -1;

@@ -1,9 +1,7 @@
 using PureMVC.Patterns;
 using UnityEngine;
 using ElteNo.CBase;
-using ElteNo;
 using ElteNo.GameHall;
-using ElteNo.Inter;
 using PureMVC.Interfaces;
 using BririBex;
 

@@ -7,7 +7,7 @@ namespace BririBex
     /// A sound effect delivered in an asset bundle. Streamed effects never load a clip, so
     /// PlaySound and StopSound return early for them.
     /// </summary>
-    public class SSWYResSoundEffect : SSWYAbstractDownloadableResources
+    public class SSWYResSoundEffect : RALREVANAbstractDownloadableResources
     {
         private AudioClip _audioClip = null;
         private bool _isStream = false;
@@ -43,7 +43,7 @@ namespace BririBex
                 // data is freed. Any exception is swallowed and leaves _audioClip null.
                 if (!_isStream)
                 {
-                    _audioClip = _downloader.GetAssetBundle().LoadAsset(this.esw) as AudioClip;
+                    _audioClip = _downloader.GetAssetBundle().LoadAsset(this._name) as AudioClip;
                     _downloader.Unload(false);
                 }
             }

@@ -1,4 +1,3 @@
-using ElteNo.AssetBundleLoader;
 using UnityEngine;
 using ElteNo.GameHall;
 using ElteNo.CBase;

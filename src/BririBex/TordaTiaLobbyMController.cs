@@ -4,7 +4,6 @@ using ElteNo.CBase;
 using System;
 using UnityEngine;
 using Proto;
-using ElteNo.Json;
 using SF.LZMA;
 using Chen;
 using RALREVANMotion;

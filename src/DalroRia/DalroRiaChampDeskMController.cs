@@ -1,20 +1,12 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using ElteNo.GameHall.DdzDemo.Gamemanager;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using BririBex;
-using ElteNo.Log;
 using BririBex.DdzDemo.Gamemanager;
-using ElteNo.CMessageProcess.Core;
-using ElteNo.CMessageProcess.StateDefine;
-using ElteNo.PbCommon;
-using ElteNo.CMessageProcess.Events;
-using ElteNo.GameHall.GameGlobal;
 using ElteNo.CBase;
 using BririBex.GameCore;
-using ElteNo.Protocols.Common;
 
 namespace DalroRia
 {

@@ -1,19 +1,11 @@
 using BririBex.DdzDemo.Gamemanager;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using ElteNo.GameHall.DdzDemo.Gamemanager;
-using ElteNo.GameHall.GameGlobal;
-using ElteNo.CRequestProcess.Core;
 using BririBex;
 using BririBex.GameCore;
-using ElteNo.GameHall.stating;
 using ElteNo.CBase;
 using UnityEngine;
-using ElteNo.CMessageProcess.Core;
-using ElteNo.CMessageProcess.StateDefine;
-using ElteNo.PbCommon;
 using UnityEngine.SceneManagement;
-using ElteNo.CBase.GameSetting;
 
 namespace DalroRia
 {

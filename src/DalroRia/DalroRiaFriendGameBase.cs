@@ -4,9 +4,7 @@ namespace DalroRia
     using ElteNo.CBase;
     using ElteNo.GameHall;
     using LitJson;
-    using Mediator;
     using Ping;
-    using Proxy;
     using TordaTia;
     using BririBex;
     using SwsrDps;

@@ -1,6 +1,7 @@
 namespace DaltaTia
 {
     using ElteNo.Animal;
+    using TableWin = ElteNo.Animal.TableWin;
     using ElteNo.CBase;
     using ElteNo.GameHall;
     using PureMVC.Interfaces;

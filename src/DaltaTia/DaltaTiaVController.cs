@@ -4,6 +4,7 @@ using UnityEngine;
 using BririBex;
 using ElteNo.CBase;
 using ElteNo.Animal;
+using TableWin = ElteNo.Animal.TableWin;
 
 namespace DaltaTia
 {

@@ -5,9 +5,7 @@ using BririBex;
 using PririRexData;
 using UnityEngine;
 using ElteNo.CBase;
-using UnityEngine.Rendering;
 using ElteNo.GameHall;
-using ElteNo.DataCenter;
 
 namespace PririRex
 {

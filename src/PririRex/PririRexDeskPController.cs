@@ -1,6 +1,5 @@
 using ElteNo.CBase;
 using ElteNo.GameHall;
-using ElteNo.ReplayInterface;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using DalroRia;

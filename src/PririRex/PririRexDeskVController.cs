@@ -1,6 +1,5 @@
 using ElteNo.CBase;
 using ElteNo.GameHall;
-using ElteNo.ReplayInterface;
 using DalroRia;
 using BririBex;
 using RALREVANPhoenix;

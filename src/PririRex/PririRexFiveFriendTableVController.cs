@@ -1,6 +1,5 @@
 namespace PririRex{
     using UnityEngine;
-    using ElteNo.Configuration;
     using ElteNo.CBase;  
     using System;
     using BririBex;

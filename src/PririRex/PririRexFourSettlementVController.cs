@@ -1,11 +1,6 @@
 namespace PririRex
 {
     using ElteNo.CBase;
-    using ElteNo.Dapai;
-    using ElteNo.GamePhoenixNetLib;
-    using ElteNo.Jzdfive;
-    using ElteNo.MJCommonLib;
-    using ElteNo.Poker;
     using Google.Protobuf.Collections;
     using LitJson;
     using DalroRia;

@@ -2,15 +2,10 @@ using System;
 using System.Collections.Generic;
 using XLua;
 using UnityEngine;
-using DG.Tweening;
 using ElteNo.CBase;
-using ElteNo.CBase.Service;
 using UnityEngine.SceneManagement;
-using Lang = ElteNo.CBase.Service.Language;
 using System.Security;
 using BririBex;
-using DG.Tweening.Plugins.Options;
-using ElteNo.CBase.RoomTable;
 
 namespace PririRex
 {

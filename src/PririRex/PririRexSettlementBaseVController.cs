@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using LuaInterface;
 using ElteNo.CBase;
-using ElteNo.Hall;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using XLua;

@@ -4,8 +4,6 @@ using System.Linq;
 using ElteNo.CBase;
 using TordaTia;
 using ElteNo.GameHall;
-using ElteNo.GameBase;
-using ElteNo.Common;
 using Random = UnityEngine.Random;
 using UnityEngine;
 using BririBex;

@@ -1,17 +1,7 @@
 namespace PririRex
 {
-	using ElteNo;
 	using ElteNo.CBase;
-	using ElteNo.CCards;
-	using ElteNo.CCards.PKCard;
-	using ElteNo.CCards.PKCard.AiLogic;
 	using ElteNo.GameHall;
-	using ElteNo.Login;
-	using ElteNo.NewGame;
-	using ElteNo.NewUI;
-	using ElteNo.NewUI.UIBubble;
-	using ElteNo.Toos;
-	using ElteNo.WeShareSpace;
 	using Roo;
 	using DalroRia;
 	using BririBex;

@@ -1,6 +1,5 @@
 using System;
 using ElteNo.CBase;
-using ElteNo.Core;
 using ElteNo.GameHall;
 using TordaTia;
 using DalroRia;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ElteNo.CBase;
-using ElteNo.CBase.JsonClass;
 using BririBex;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using ElteNo.CBase;
-using ElteNo.CBase.JsonClass;
 
 using BririBex;
 

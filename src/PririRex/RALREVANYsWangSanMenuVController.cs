@@ -1,4 +1,3 @@
-using DG.Tweening;
 using TordaTia;
 using DalroRia;
 using BririBex;

@@ -3,7 +3,6 @@ using LitJson;
 using ElteNo.CBase;
 using BririBex;
 using DalroRia;
-using Ionic.Zlib.CF;
 using UnityEngine;
 
 

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using BririBex;
-using UnityEngine.Events;
-using XLua.CSObjectWrap;
 using RALREVANUtils;
 using GameFramework;
 using UnityEngine;

@@ -97,6 +97,16 @@ namespace Tutorial
 		E1 = 0,
 		E2 = 1,
 	}
+
+	public class DrivenClass
+	{
+	}
+}
+public class CSCallLua
+{
+	public class DClass
+	{
+	}
 }
 namespace ZalvaFen{
 	/// <summary>

@@ -1,7 +1,6 @@
 using System;
 using PureMVC.Patterns;
 using UnityEngine;
-using UnityEngine.UI;
 using ElteNo.CBase;
 using BririBex;
 using TordaTia;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PureMVC.Patterns;
 using UnityEngine;
-using UnityEngine.UI;
 using ElteNo.CBase;
 using TordaTia;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PureMVC.Patterns;
 using UnityEngine;
-using UnityEngine.UI;
 using ElteNo.GameHall;
 using TordaTia;
 using BririBex;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using PureMVC.Observer;
 using BririBex;
 using ElteNo.CBase;
 using UnityEngine;

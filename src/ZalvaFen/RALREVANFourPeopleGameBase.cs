@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using BririBex;
-
-using ElteNo.Event;
 using ElteNo.GameHall;
 using System;
 using TordaTia;

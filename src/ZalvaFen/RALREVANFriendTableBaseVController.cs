@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using ElteNo.CBase;
-using ElteNo.GameHall.XDataMessage;
 using UnityEngine;
 
 namespace ZalvaFen

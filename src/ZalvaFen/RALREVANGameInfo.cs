@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CSharpUILibrary;
 using ElteNo.GameHall;
-using ElteNo.CommonHall;
 
 namespace ZalvaFen
 {

@@ -1,4 +1,3 @@
-using LuaFramework;
 using Notifications;
 using PureMVC.Interfaces;
 using BririBex;

@@ -5,7 +5,6 @@ using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using Notifications;
-using LuaFramework;
 
 
 namespace ZalvaFen

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using ElteNo.CBase;
 using BririBex;
-using UnityEngine.Networking;
 
 // 胡牌和番数分开动画
 namespace ZalvaFen

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using BririBex;
 using PureMVC.Interfaces;
-using UnityEngine.Networking;
 using ElteNo.CBase;
 
 namespace ZalvaFen

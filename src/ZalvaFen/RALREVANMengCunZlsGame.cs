@@ -2,7 +2,6 @@ using PureMVC.Interfaces;
 using TordaTia;
 using BririBex;
 using UnityEngine;
-using UnityEngine.UI;
 using System.Collections;
 
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using ElteNo.a7045Framework;
 using ElteNo.CBase;
 using ElteNo.GameHall;
 using System;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using ElteNo.CBase;
-using ElteNo.Zip;
-using ElteNo.Des;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using BririBex;

@@ -1,5 +1,4 @@
 using ElteNo.CBase;
-using ElteNo.GameHall.XDataMessage;
 using LitJson;
 using PureMVC.Interfaces;
 using TordaTia;

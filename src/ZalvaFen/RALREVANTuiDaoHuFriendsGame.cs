@@ -1,5 +1,4 @@
 using PureMVC.Interfaces;
-using PureMVC.Patterns.Proxy;
 using TordaTia;
 using BririBex;
 using System;
@@ -8,7 +7,6 @@ using System.Collections.Generic;
 using ElteNo.CBase;
 using ElteNo.GameHall;
 using UnityEngine;
-using ElteNo.GameHall.Entity;
 using Hashtable = System.Collections.Hashtable;
 
 namespace ZalvaFen

@@ -1,5 +1,4 @@
 using ElteNo.CBase;
-using ElteNo.CCommon;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,7 +3,6 @@ using ElteNo.CBase;
 using ElteNo.GameHall;
 using PureMVC.Interfaces;
 using CSharpUILibrary;
-using ElteNo.CommonHall;
 using TordaTia;
 using BririBex;
 

@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ElteNo.AudioEngine;
 using ElteNo.CBase;
 using ElteNo.GameHall;
-using ElteNo.GameHall.Table;
-using ElteNo.GameHall.Table.CBase;
 using TordaTia;
 using BririBex;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using CSharpUILibrary;
-using ElteNo.CommonHall;
 using PureMVC.Interfaces;
 using LitJson;
 using ElteNo.GameHall;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using ElteNo.CBase;
-using ElteNo.CBase.GameCBean;
 using ElteNo.GameHall;
 using TordaTia;
 using BririBex;

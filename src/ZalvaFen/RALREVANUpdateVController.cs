@@ -1,6 +1,5 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using PureMVC.Observer;
 using UnityEngine;
 using BririBex; 
 namespace ZalvaFen

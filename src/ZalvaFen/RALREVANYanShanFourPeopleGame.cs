@@ -1,6 +1,5 @@
 namespace ZalvaFen
 {
-    using ElteNo;
     using ElteNo.CBase;
     using ElteNo.GameHall;
     using System;

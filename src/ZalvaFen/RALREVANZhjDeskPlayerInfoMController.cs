@@ -4,7 +4,6 @@ using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using BririBex;
-using Hotfix_Lib;
 
 namespace ZalvaFen
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using TordaTia;
 using BririBex;
-using ElteNo;
 
 namespace ZalvaFen
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ElteNo.CBase;
 using MobilePackage;
-using Hotfix_Lib;
 using TordaTia;
 using RALREVANHttp;
 using RALREVANMe;

@@ -1,5 +1,4 @@
 using ElteNo.CBase;
-using ElteNo.Common;
 using System;
 using System.Collections.Generic;
 using ElteNo.GameHall;

@@ -1,7 +1,5 @@
 using UnityEngine;
-using UnityEngine.UI;
 using BririBex;
-using ElteNo.GameHall.GameClient;
 
 
 namespace ZalvaFen

@@ -1,8 +1,5 @@
 using UnityEngine;
-using UnityEngine.UI;
 using BririBex;
-using ElteNo.GameHall.GameClient;
-using ElteNo.Common.UIEffect;
 
 namespace ZalvaFen
 {

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using BririBex;
 using System;
-using ElteNo.GameHall.GameClient.Service;
 
 namespace ZalvaFen
 {

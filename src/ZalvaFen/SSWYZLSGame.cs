@@ -1,6 +1,5 @@
 using CSharpUILibrary;
 using ElteNo.CBase;
-using ElteNo.CommonHall;
 using UnityEngine;
 using TordaTia;
 using ElteNo.GameHall;

@@ -5,12 +5,10 @@ using System.Text;
 using PureMVC.Interfaces;
 using UnityEngine;
 using ElteNo.CBase.Mahjong;
-using ElteNo.CBase.Mahjong.Challenge;
 using ElteNo.CBase;
 using ElteNo.GameHall;
 using TordaTia;
 using BririBex;
-using ElteNo.CBase.Match;
 
 namespace ZalvaFen
 {

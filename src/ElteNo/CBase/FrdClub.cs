@@ -1,0 +1,214 @@
+using System.Collections.Generic;
+
+namespace ElteNo.CBase
+{
+    /// <summary>
+    /// The friend clubs of the user ("Svr_Club" lines) and the club requests.
+    /// </summary>
+    public class FrdClub
+    {
+        private static List<FrdClubObj> clubs = new List<FrdClubObj>();
+        private static int cur_club_id = 0;
+
+        public static List<FrdClubObj> GetClubList() { return clubs; }
+
+        public static FrdClubObj GetClubObj(int clubid)
+        {
+            return clubs.Find(c => c.club_id == clubid);
+        }
+
+        /// <summary>
+        /// "Svr_Club": club_id^club_name^is_owner^cur_ucount^cur_game_ucount^vstate (vstate -1 drops the club)
+        /// </summary>
+        public static void SetClub(string[] c)
+        {
+            int id = N(c, 0);
+            FrdClubObj club = GetClubObj(id);
+            if (N(c, 5) < 0)
+            {
+                clubs.Remove(club);
+                return;
+            }
+            if (club == null)
+            {
+                club = new FrdClubObj();
+                club.club_id = id;
+                clubs.Add(club);
+            }
+            club.club_name = c.Length > 4 ? c[4] : string.Empty;
+            club.isOwner = N(c, 2) == 1;
+            club.cur_ucount = N(c, 3);
+            club.cur_game_ucount = N(c, 4);
+            club.vstate = N(c, 5);
+        }
+
+        /// <summary>
+        /// "Svr_ClubRoom": club_id^room_num^gameid^gamestate^cur_game_count^game_count_max^user_count_max (gamestate -1 drops it)
+        /// </summary>
+        public static void SetClubRoom(string[] c)
+        {
+            FrdClubObj club = GetClubObj(N(c, 0));
+            if (club == null)
+                return;
+            string num = c.Length > 4 ? c[4] : string.Empty;
+            FrdClubRoom room = club.GetFrdClubRoom(num);
+            if (N(c, 3) < 0)
+            {
+                club.GetRoomList().Remove(room);
+                return;
+            }
+            if (room == null)
+            {
+                room = new FrdClubRoom();
+                room.club_id = club.club_id;
+                room.room_num = num;
+                club.GetRoomList().Add(room);
+            }
+            room.gameid = c.Length > 5 ? c[5] : string.Empty;
+            room.gamestate = N(c, 3);
+            room.cur_game_count = N(c, 4);
+            room.game_count_max = N(c, 5);
+            room.user_count_max = N(c, 6);
+            room.site_userid = new int[room.user_count_max];
+            room.site_username = new string[room.user_count_max];
+            room.site_userimg = new string[room.user_count_max];
+            room.site_score = new int[room.user_count_max];
+        }
+
+        private static int N(string[] c, int i) { int v; return c.Length > 3 + i && int.TryParse(c[3 + i], out v) ? v : 0; }
+
+        private static GameClient Client() { return GameClient.GetInstance(); }
+
+        public static void StartLoginClubHall() { Client()?.Send("ClubHall"); }
+        public static void LogOutClubHall(int quittype) { Client()?.Send("ClubHallOut", quittype); }
+
+        public static void StartChangeClubView(int clubid)
+        {
+            cur_club_id = clubid;
+            Client()?.Send("ClubView", clubid);
+        }
+
+        /// <summary>
+        /// 0 when the request went out, 1 without a connection.
+        /// </summary>
+        public static int StartLoginClubRoom(string roomnum)
+        {
+            GameClient client = Client();
+            return client != null && client.Send("ClubRoomLogin", roomnum ?? string.Empty) ? 0 : 1;
+        }
+
+        public static void StartCloseClubRoom(string roomnum) { Client()?.Send("ClubRoomClose", roomnum ?? string.Empty); }
+        public static void StartGetClubRoomScore(string roomnum) { Client()?.Send("ClubRoomScore", roomnum ?? string.Empty); }
+        public static void StartGetClubOnlineUserList(int clubid, int page) { Client()?.Send("ClubOnlineUsers", clubid, page); }
+        public static void StartGetClubGameRecList(int clubid, int cday, int page) { Client()?.Send("ClubGameRecList", clubid, cday, page); }
+        public static void ClickExitClub(int clubid) { Client()?.Send("ClubExit", clubid); }
+
+        public static void AddClubAutoPlaySet(int clubid, string gameid, int part_select, int di_select, int costway_select,
+            List<int> playway_select, bool disable_daoju, bool req_mobile, bool req_gps)
+        {
+            ModifyClubAutoPlaySet(clubid, 0, gameid, part_select, di_select, costway_select, playway_select, disable_daoju, req_mobile, req_gps);
+        }
+
+        /// <summary>
+        /// Sets an auto room rule of the club; autoplay id 0 adds a new one.
+        /// </summary>
+        public static void ModifyClubAutoPlaySet(int clubid, int autoplay_id, string gameid, int part_select, int di_select, int costway_select,
+            List<int> playway_select, bool disable_daoju, bool req_mobile, bool req_gps)
+        {
+            string ways = playway_select == null ? string.Empty : string.Join(",", playway_select.ConvertAll(x => x.ToString()).ToArray());
+            Client()?.Send("ClubAutoPlaySet", clubid, autoplay_id, gameid ?? string.Empty, part_select, di_select, costway_select, ways,
+                disable_daoju ? 1 : 0, req_mobile ? 1 : 0, req_gps ? 1 : 0);
+        }
+
+        public static void RemoveClubAutoPlaySet(int clubid, int autoplay_id) { Client()?.Send("ClubAutoPlayRemove", clubid, autoplay_id); }
+    }
+
+    /// <summary>
+    /// One friend club.
+    /// </summary>
+    public class FrdClubObj
+    {
+        public int club_id;
+        public int codeid;
+        public string club_name = string.Empty;
+        public string wx_id = string.Empty;
+        public int chat_platform;
+        public bool isOwner;
+        public int vstate;
+        public int cur_ucount;
+        public int cur_game_ucount;
+        public int[] club_set = new int[4];
+        public List<ClubRoomPlaySet> autoplaySetList = new List<ClubRoomPlaySet>();
+        private List<FrdClubRoom> rooms = new List<FrdClubRoom>();
+        private Dictionary<int, List<FrdClubOnlineUser>> online_pages = new Dictionary<int, List<FrdClubOnlineUser>>();
+
+        public List<FrdClubRoom> GetRoomList() { return rooms; }
+
+        public FrdClubRoom GetFrdClubRoom(string roomnum)
+        {
+            return rooms.Find(r => r.room_num == roomnum);
+        }
+
+        public ClubRoomPlaySet GetAutoPlaySet(int autoplay_id)
+        {
+            return autoplaySetList.Find(a => a.autoplay_id == autoplay_id);
+        }
+
+        public List<FrdClubOnlineUser> GetOnlineUserList(int page)
+        {
+            List<FrdClubOnlineUser> list;
+            return online_pages.TryGetValue(page, out list) ? list : new List<FrdClubOnlineUser>();
+        }
+
+        public void SetOnlineUserList(int page, List<FrdClubOnlineUser> list)
+        {
+            online_pages[page] = list;
+        }
+    }
+
+    /// <summary>
+    /// A room of a club.
+    /// </summary>
+    public class FrdClubRoom
+    {
+        public int club_id;
+        public int atID;
+        public string room_num = string.Empty;
+        public string gameid = string.Empty;
+        public int chat_platform;
+        public int gamestate;
+        public int cur_game_count;
+        public int game_count_max;
+        public int user_count_max;
+        public int owner_uid;
+        public bool is_tg_createroom;
+        public ClubRoomPlaySet roomPlaySet = new ClubRoomPlaySet();
+        public int[] site_userid = new int[0];
+        public string[] site_username = new string[0];
+        public string[] site_userimg = new string[0];
+        public int[] site_score = new int[0];
+    }
+
+    /// <summary>
+    /// The rules a club room is made with (also a club's auto room rule).
+    /// </summary>
+    public class ClubRoomPlaySet
+    {
+        public int club_id;
+        public int autoplay_id;
+        public string gameid = string.Empty;
+        public int part_select_index;
+        public int di_select_index;
+        public int cost_way;
+        public int[] room_options = new int[0];
+        public List<int> speplay_ways = new List<int>();
+    }
+
+    public class FrdClubOnlineUser
+    {
+        public int userid;
+        public string wx_name = string.Empty;
+        public string wx_img = string.Empty;
+        public int ustate;
+    }
+}

@@ -1,0 +1,578 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+namespace ElteNo.CBase
+{
+    /// <summary>
+    /// Hall client: one TCP connection to the game server, one text line per message in the form
+    /// "Name^count^flags^p0^p1…" both ways. Lines named "Svr_…" update the hall state kept here
+    /// (user, rooms, tables, seats); lines "#tableid#Name^…" go to that table's window; all other
+    /// lines go to m_clientMessage.On_ClientMsgEvent. The server address is a setting
+    /// (PlayerPrefs "GameServerHost" / "GameServerPort"), loopback by default.
+    /// </summary>
+    public class GameClient
+    {
+        public static ClientMessage m_clientMessage = null;
+        public static int autoexit_timer = 0;
+        public static int[] hall_userinfo = new int[16];
+        public static int[] score_para = null;
+        public static bool has_exchange_reco = false;
+        public static int tableId = 0;
+
+        public const string HostSetting = "GameServerHost";
+        public const string PortSetting = "GameServerPort";
+        public const int DefaultPort = 8587;
+
+        protected static GameClient instance = null;
+        private static GameRoom cur_room = null;
+        private static GameRoom pre_room = null;
+        private static MatchInfo cur_match_info = null;
+        private static LpRenWu lp_renwu = null;
+        private static LuckWheel luck_wheel = null;
+        private static VipMonthCard vip_month_card = null;
+        private static bool on_playing = false;
+        private static bool part_end = true;
+        private static bool exit_part_state = false;
+        private static int net_state = 0;
+        private static int hall_platform = 0;
+        private static int paidui_state = 0;
+        private static float play_time = 0;
+
+        public int isreconn_game = 0;
+        public MatchRoom curMatchRoom = new MatchRoom();
+
+        private Dictionary<int, GameTable> tables = new Dictionary<int, GameTable>();
+        private GameMember my_member = new GameMember();
+        private string my_md5psw = string.Empty;
+        private TcpClient tcp = null;
+        private StreamWriter writer = null;
+        private Thread reader = null;
+        private readonly object sendLock = new object();
+
+        public GameClient(string startinfo)
+        {
+            instance = this;
+        }
+
+        public static GameClient GetInstance()
+        {
+            return instance;
+        }
+
+        #region 子类重载
+        public virtual void showConfirmDlg(int dlg_id, string paramVal, string msg) { }
+        public virtual void closeConfirmDlg() { }
+        public virtual void printDebugMsg(string msg) { }
+        public virtual TableWin getNewTableWin(GameTable gtable) { return new TableWin(this, gtable); }
+        public virtual string GetNotifyText(string keyid) { return keyid; }
+        public virtual void SavePlayerPrefs(string skey, string svalue) { }
+        public virtual string GetPlayerPrefs(string skey) { return null; }
+
+        /// <summary>
+        /// Answer of a confirm dialog; 1 accepts and is passed on to the server.
+        /// </summary>
+        public void clickConfirmDlg(int dlg_id, string paramVal, int result)
+        {
+            Send("ConfirmDlg", dlg_id, paramVal ?? "-", result);
+        }
+        #endregion
+
+        #region 连接
+        /// <summary>
+        /// Sends one request line; the parameters become "Name^count^flags^p0…" with flag '0'
+        /// for an int and '1' for anything else. Returns false when there is no connection.
+        /// </summary>
+        public bool Send(string name, params object[] args)
+        {
+            return SendLine(MakeMessage(name, args));
+        }
+
+        public bool SendLine(string line)
+        {
+            lock (sendLock)
+            {
+                if (writer == null)
+                    return false;
+                try
+                {
+                    writer.Write(line + "\n");
+                    writer.Flush();
+                    return true;
+                }
+                catch (Exception)
+                {
+                    CloseConnection(true);
+                    return false;
+                }
+            }
+        }
+
+        public static string MakeMessage(string name, params object[] args)
+        {
+            StringBuilder flags = new StringBuilder();
+            StringBuilder sb = new StringBuilder(name).Append('^').Append(args.Length);
+            foreach (object a in args)
+                flags.Append(a is int ? '0' : '1');
+            if (args.Length > 0)
+                sb.Append('^').Append(flags);
+            foreach (object a in args)
+                sb.Append('^').Append(a == null ? string.Empty : a.ToString().Replace('^', ' ').Replace('\n', ' '));
+            return sb.ToString();
+        }
+
+        private bool Connect()
+        {
+            if (writer != null)
+                return true;
+            string host = UnityEngine.PlayerPrefs.GetString(HostSetting, "127.0.0.1");
+            int port = UnityEngine.PlayerPrefs.GetInt(PortSetting, DefaultPort);
+            try
+            {
+                TcpClient client = new TcpClient();
+                client.Connect(host, port);
+                NetworkStream ns = client.GetStream();
+                tcp = client;
+                writer = new StreamWriter(ns, new UTF8Encoding(false));
+                StreamReader sr = new StreamReader(ns, new UTF8Encoding(false));
+                reader = new Thread(() => ReadLoop(client, sr));
+                reader.IsBackground = true;
+                reader.Start();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                printDebugMsg("connect " + host + ":" + port + " " + ex.Message);
+                return false;
+            }
+        }
+
+        private void ReadLoop(TcpClient client, StreamReader sr)
+        {
+            try
+            {
+                string line;
+                while ((line = sr.ReadLine()) != null)
+                {
+                    if (line.Length > 0)
+                        OnServerLine(line);
+                }
+            }
+            catch (Exception)
+            {
+            }
+            if (tcp == client)
+            {
+                CloseConnection(false);
+                m_clientMessage?.On_ClientMsgEvent("On_ConnectClose^1^0^" + (cur_room != null ? 1 : 0));
+            }
+        }
+
+        private void CloseConnection(bool notify)
+        {
+            lock (sendLock)
+            {
+                TcpClient t = tcp;
+                tcp = null;
+                writer = null;
+                if (t != null)
+                    t.Close();
+            }
+        }
+
+        /// <summary>
+        /// Handles one line from the server; runs on the reading thread.
+        /// </summary>
+        public void OnServerLine(string line)
+        {
+            if (line.StartsWith("#"))
+            {
+                int p = line.IndexOf('#', 1);
+                int tid;
+                if (p < 0 || !int.TryParse(line.Substring(1, p - 1), out tid))
+                    return;
+                string msg = line.Substring(p + 1);
+                GameTable table = getGameTable(tid);
+                if (table != null && table.table_win != null)
+                    table.table_win.On_TableMessage(msg);
+                else
+                    m_clientMessage?.On_TableMsgEvent(tid, msg);
+                return;
+            }
+            if (line.StartsWith("Svr_"))
+            {
+                lock (this)
+                {
+                    DealStateMessage(line.Split('^'));
+                }
+                return;
+            }
+            m_clientMessage?.On_ClientMsgEvent(line);
+        }
+
+        private static int I(string[] c, int i) { int v; return (c.Length > 3 + i && int.TryParse(c[3 + i], out v)) ? v : 0; }
+        private static string S(string[] c, int i) { return c.Length > 3 + i ? c[3 + i] : string.Empty; }
+
+        /// <summary>
+        /// Hall state carried by "Svr_" lines; unknown names are ignored.
+        /// </summary>
+        private void DealStateMessage(string[] c)
+        {
+            switch (c[0])
+            {
+            case "Svr_UserInfo":   // userid^username^md5psw^money^diamond^reddiamond^vip^headimg
+                my_member.iUserID = I(c, 0);
+                my_member.username = S(c, 1);
+                my_md5psw = S(c, 2);
+                my_member.cur_money = I(c, 3);
+                my_member.diamond = I(c, 4);
+                my_member.red_diamond = I(c, 5);
+                my_member.vip_grade = I(c, 6);
+                my_member.head_img = S(c, 7);
+                MyTableInfo.m_gmember = my_member;
+                break;
+            case "Svr_HallInfo":   // index^value
+                int hi = I(c, 0);
+                if (hi >= 0 && hi < hall_userinfo.Length)
+                    hall_userinfo[hi] = I(c, 1);
+                break;
+            case "Svr_Room":       // gameid^roomid^name^type^site_count^min_input^grade^taifei
+                GameRoom room = new GameRoom();
+                room.gameid = S(c, 0);
+                room.room_id = I(c, 1);
+                room.room_name = S(c, 2);
+                room.room_Type = I(c, 3);
+                room.site_count = I(c, 4);
+                room.min_input_value = I(c, 5);
+                room.room_grade = I(c, 6);
+                room.taifei = I(c, 7);
+                GameRoomList.AddRoom(room);
+                break;
+            case "Svr_EnterRoom":  // gameid^roomid (roomid 0 leaves the room)
+                if (cur_room != null)
+                    pre_room = cur_room;
+                cur_room = GameRoomList.GetRoomById(S(c, 0), I(c, 1));
+                if (cur_room != null)
+                {
+                    pre_room = cur_room;
+                    GlobalVar.GAME_ID = cur_room.gameid;
+                }
+                break;
+            case "Svr_Table":      // tableid^site_count^dila_id (site_count 0 drops the table)
+                int tid = I(c, 0);
+                if (I(c, 1) <= 0)
+                {
+                    tables.Remove(tid);
+                    break;
+                }
+                GameTable t = getGameTable(tid);
+                if (t == null || t.site_count != I(c, 1))
+                {
+                    t = new GameTable(tid, I(c, 1));
+                    tables[tid] = t;
+                }
+                t.dila_id = I(c, 2);
+                break;
+            case "Svr_Site":       // tableid^rsite^userid^username^money^state^headimg^ip
+                GameTable st = getGameTable(I(c, 0));
+                if (st == null)
+                    break;
+                GameMember m = null;
+                if (I(c, 2) > 0)
+                {
+                    m = new GameMember();
+                    m.iUserID = I(c, 2);
+                    m.username = S(c, 3);
+                    m.cur_money = I(c, 4);
+                    m.head_img = S(c, 6);
+                    m.ip_value = S(c, 7);
+                }
+                st.SetSite(I(c, 1), m, I(c, 5));
+                if (m != null && m.iUserID == my_member.iUserID)
+                {
+                    st.my_rsite = I(c, 1);
+                    tableId = st.tableId;
+                    if (st.table_win == null)
+                    {
+                        st.table_win = getNewTableWin(st);
+                        m_clientMessage?.Init_TableMsgEvent(st.tableId);
+                    }
+                }
+                else if (m == null && st.my_rsite == I(c, 1))
+                {
+                    st.my_rsite = -1;
+                    st.table_win = null;
+                }
+                break;
+            case "Svr_Playing":    // 1 while a hand is played, 0 when the part ends
+                on_playing = I(c, 0) == 1;
+                part_end = !on_playing;
+                if (on_playing)
+                    play_time = 0;
+                break;
+            case "Svr_ScorePara":  // v0^v1…
+                int n = c.Length - 3;
+                score_para = new int[n < 0 ? 0 : n];
+                for (int i = 0; i < score_para.Length; i++)
+                    score_para[i] = I(c, i);
+                break;
+            case "Svr_Match":      // cur_gamecount^cur_difen^last_paiming^is_end
+                if (cur_match_info == null)
+                    cur_match_info = new MatchInfo();
+                cur_match_info.cur_gamecount = I(c, 0);
+                cur_match_info.cur_difen = I(c, 1);
+                cur_match_info.last_paiming = I(c, 2);
+                cur_match_info.IsEnd = I(c, 3) == 1;
+                cur_match_info.cur_game_room = cur_room;
+                break;
+            case "Svr_Wealth":     // goldegg^diamond_box^lp_ticket
+                my_member.goldegg = I(c, 0);
+                my_member.diamond_box = I(c, 1);
+                my_member.lp_ticket = I(c, 2);
+                break;
+            case "Svr_WxShared":
+                MyTableInfo.SetWxShared();
+                break;
+            case "Svr_GameResult": // game_name^room_name^then one "name,headimg,win" a seat
+                PreGameResult gr = new PreGameResult();
+                gr.game_name = S(c, 0);
+                gr.room_name = S(c, 1);
+                gr.site_count = c.Length - 5 < 0 ? 0 : c.Length - 5;
+                gr.user_name = new string[gr.site_count];
+                gr.head_img = new string[gr.site_count];
+                gr.win_money = new int[gr.site_count];
+                for (int i = 0; i < gr.site_count; i++)
+                {
+                    string[] u = S(c, 2 + i).Split(',');
+                    gr.user_name[i] = u[0];
+                    gr.head_img[i] = u.Length > 1 ? u[1] : string.Empty;
+                    int w;
+                    gr.win_money[i] = u.Length > 2 && int.TryParse(u[2], out w) ? w : 0;
+                }
+                MyTableInfo.SetPreGameResult(gr);
+                break;
+            case "Svr_MatchResult": // ranking^win_money
+                PreMatchResult mr = new PreMatchResult();
+                mr.LastRanking = I(c, 0);
+                mr.win_money = I(c, 1);
+                MatchInfo.SetPreMatchResult(mr);
+                break;
+            case "Svr_Paidui":
+                paidui_state = I(c, 0);
+                break;
+            case "Svr_FriendTable":
+                FriendTable.SetFriendTable(c);
+                break;
+            case "Svr_FriendGame":
+                FriendTable.SetFriendGame(c);
+                break;
+            case "Svr_Club":
+                FrdClub.SetClub(c);
+                break;
+            case "Svr_ClubRoom":
+                FrdClub.SetClubRoom(c);
+                break;
+            case "Svr_FriendEnd":
+                FriendTable.SetFriendEndScore(c);
+                break;
+            }
+        }
+
+        #endregion
+
+        #region 大厅
+        public void startLoginHall(LoginData logindata)
+        {
+            if (logindata == null)
+                return;
+            isreconn_game = 0;
+            if (!Connect())
+            {
+                m_clientMessage?.On_ClientMsgEvent("On_LoginFail^2^01^1^" + GetNotifyText("connect fail"));
+                return;
+            }
+            Send("Login", logindata.login_type, logindata.username ?? string.Empty, logindata.userpsw ?? string.Empty,
+                logindata.machinecode ?? string.Empty, logindata.os_type, logindata.device_type, logindata.openid ?? string.Empty,
+                logindata.login_friend_roomnum ?? string.Empty);
+        }
+
+        public void LogoutHall()
+        {
+            Send("LogoutHall");
+            CloseConnection(false);
+            cur_room = null;
+            tables.Clear();
+            on_playing = false;
+        }
+
+        public void exitGameApp()
+        {
+            LogoutHall();
+        }
+
+        public void startLoginGameRoom(string gameid, int roomid)
+        {
+            GlobalVar.GAME_ID = gameid;
+            Send("LoginRoom", gameid, roomid);
+        }
+
+        public void LogoutGameRoom()
+        {
+            Send("LogoutRoom");
+            if (cur_room != null)
+                pre_room = cur_room;
+            cur_room = null;
+            on_playing = false;
+            part_end = true;
+            tables.Clear();
+        }
+
+        public void ReLoginGameServer(int relogin, int value)
+        {
+            isreconn_game = 1;
+            if (Connect())
+                Send("ReLogin", my_member.iUserID, my_md5psw, relogin, value);
+        }
+
+        public static bool IsConnectionOk()
+        {
+            return instance != null && instance.writer != null;
+        }
+
+        public string GetMyUserName() { return string.IsNullOrEmpty(my_member.username) ? null : my_member.username; }
+        public string GetMyUserId() { return my_member.iUserID.ToString(); }
+        public string GetMyMd5UserPsw() { return my_md5psw; }
+
+        /// <summary>
+        /// "userid,username,money,headimg"; the first field is my user id.
+        /// </summary>
+        public string getMyUserInfo()
+        {
+            return my_member.iUserID + "," + my_member.username + "," + my_member.cur_money + "," + my_member.head_img;
+        }
+
+        public static GameMember GetMyMember() { return instance != null ? instance.my_member : null; }
+        public static int GetMyCurMoney() { return instance != null ? instance.my_member.cur_money : 0; }
+        public static int GetMyMoney() { return GetMyCurMoney(); }
+        public static int GetMyDiamond() { return instance != null ? instance.my_member.diamond : 0; }
+        public static int GetMyRedDiamond() { return instance != null ? instance.my_member.red_diamond : 0; }
+        public static int GetMyVipGrade() { return instance != null ? instance.my_member.vip_grade : 0; }
+        public static int GetMyGoldegg() { return instance != null ? instance.my_member.goldegg : 0; }
+        public static int GetMyDiamondBox() { return instance != null ? instance.my_member.diamond_box : 0; }
+        public static int GetMyLpTicketA() { return instance != null ? instance.my_member.lp_ticket : 0; }
+        public static string GetMyHeadImage() { return instance != null ? instance.my_member.head_img : string.Empty; }
+
+        public static GameRoom GetCurGameRoom() { return cur_room; }
+        public static GameRoom GetPreGameRoom() { return pre_room; }
+        public static MatchInfo GetCurMatchInfo() { return cur_match_info; }
+        public static LpRenWu GetLpRenWu() { return lp_renwu; }
+        public static void ReSetLpRenWu() { lp_renwu = null; }
+        public static LuckWheel GetLuckWheel() { return luck_wheel; }
+        public static VipMonthCard GetVipMonthCard() { return vip_month_card; }
+
+        public static int GetRoomMinInput() { return cur_room != null ? cur_room.min_input_value : 0; }
+        public static int GetGameTaiFei() { return cur_room != null ? cur_room.taifei : 0; }
+
+        public static void SetNetWorkState(int state) { net_state = state; }
+        public static int GetNetWorkState() { return net_state; }
+        public static int GetCurSysTime() { return (int)(DateTime.Now.Ticks / TimeSpan.TicksPerSecond); }
+        public static void SetLoginHallToPlatform(int platform) { hall_platform = platform; }
+        public static void ChangeHallToPlatform(int platform)
+        {
+            hall_platform = platform;
+            instance?.Send("ChangeHall", platform);
+        }
+        public static void SetToBackGround(bool val) { instance?.Send("BackGround", val ? 1 : 0); }
+        public static void SetCurUiInterFace(int cur_interface) { }
+        #endregion
+
+        #region 桌子
+        public GameTable getGameTable(int tableid)
+        {
+            GameTable t;
+            lock (tables)
+            {
+                return tables.TryGetValue(tableid, out t) ? t : null;
+            }
+        }
+
+        public static GameTable GetCurGameTable()
+        {
+            return instance != null ? instance.getGameTable(tableId) : null;
+        }
+
+        public static TableSite getMyPlaySite()
+        {
+            GameTable t = GetCurGameTable();
+            return t != null ? t.GetTableSiteByDSite(0) : null;
+        }
+
+        public void site_down(int tableid, int site, string invite_code)
+        {
+            Send("SiteDown", tableid, site, invite_code ?? string.Empty);
+        }
+
+        public void stand_up_table(int tableid, int flag)
+        {
+            Send("StandUp", tableid, flag);
+        }
+
+        public void sendPlayAction(int tableid, string msg)
+        {
+            Send("PlayAction", tableid, msg);
+        }
+
+        public void ReGetTableWinData()
+        {
+            Send("GetTableData", tableId);
+        }
+
+        public bool tableWinIsShow()
+        {
+            GameTable t = getGameTable(tableId);
+            return t != null && t.table_win != null;
+        }
+
+        public static bool IsOnPlaying() { return on_playing; }
+        public static bool IsPartEnd() { return part_end; }
+        public static void SetExitPartState(bool exit) { exit_part_state = exit; }
+        public static bool GetExitPartState() { return exit_part_state; }
+        public static float GetCurrentPlayTime() { return play_time; }
+        public static bool CanInitToBankTable() { return !on_playing; }
+        public static bool IsBankTableState() { return !on_playing && part_end; }
+        public static bool IsOnLiangfenStep() { return false; }
+        /// <summary>
+        /// The kept part and match results were shown; they are dropped.
+        /// </summary>
+        public static void SetViewPreResultOk()
+        {
+            MyTableInfo.SetPreGameResult(null);
+            MatchInfo.SetPreMatchResult(null);
+        }
+        public static void ReturnToGameStart() { instance?.Send("PlayAction", tableId, "C0"); }
+        public static void SetCanStartNextPart() { instance?.Send("PlayAction", tableId, "H0"); }
+        #endregion
+
+        #region 比赛
+        public void StartMatchPaidui() { Send("MatchPaidui"); }
+        public int GetCurPaiduiState() { return paidui_state; }
+        public static void ClickQuitMatch() { instance?.Send("MatchQuit"); }
+        public static void ClickGiveUpMatch() { instance?.Send("MatchGiveUp"); }
+        public static bool IsLpRenWuShowing() { return lp_renwu != null; }
+        public static void ClickLpRenWu(int act, int select_item) { instance?.Send("LpRenWu", act, select_item); }
+        #endregion
+
+        public static bool CheckUserPswIsMd5(string psw)
+        {
+            if (psw == null || psw.Length != 32)
+                return false;
+            foreach (char ch in psw)
+                if (!Uri.IsHexDigit(ch))
+                    return false;
+            return true;
+        }
+    }
+}

@@ -1,0 +1,163 @@
+using System.Collections.Generic;
+
+namespace ElteNo.CBase
+{
+    /// <summary>
+    /// A room of a game, as the room list config and the server describe it.
+    /// </summary>
+    public class GameRoom
+    {
+        public int room_id;
+        public int index;
+        public string gameid = string.Empty;
+        public string room_name = string.Empty;
+        public int room_Type;
+        public int site_count;
+        public int min_input_value;
+        public int max_lose_win;
+        public int room_grade;
+        public int taifei;
+        public int match_award_type;
+        public int match_award_max;
+        public int match_join_cost;
+
+        public enum ROOM_TYPE
+        {
+            GR_NORMAL = 0,
+            CHAIPSHIP = 4,
+            GR_FRIEND = 5,
+            FRIENDTABLE = 5,
+            GR_FRIEND_MATCH = 6,
+        }
+
+        /// <summary>
+        /// Room type 4 is a match room.
+        /// </summary>
+        public bool IsMatchRoom()
+        {
+            return room_Type == (int)room_type.Match;
+        }
+    }
+
+    public enum room_type
+    {
+        Normal = 0,
+        Match = 4,
+        Friend = 5,
+    }
+
+    /// <summary>
+    /// The rooms of the games, kept by game id.
+    /// </summary>
+    public class GameRoomList
+    {
+        public static bool show_online_count = false;
+        private static List<GameRoom> rooms = new List<GameRoom>();
+        private static string game_server_ip = string.Empty;
+
+        /// <summary>
+        /// roomlist holds one room a line (or ';'): "roomid,name,room_type,site_count,min_input,grade,taifei";
+        /// the rooms of gameid are replaced by them.
+        /// </summary>
+        public static void InitRoomList(string roomlist, string gameid)
+        {
+            rooms.RemoveAll(r => r.gameid == gameid);
+            if (string.IsNullOrEmpty(roomlist))
+                return;
+            foreach (string line in roomlist.Split(new char[] { '\n', ';' }, System.StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] c = line.Trim().Split(',');
+                int id;
+                if (c.Length < 4 || !int.TryParse(c[0], out id))
+                    continue;
+                GameRoom room = new GameRoom();
+                room.room_id = id;
+                room.gameid = gameid;
+                room.room_name = c[1];
+                room.room_Type = ToInt(c, 2);
+                room.site_count = ToInt(c, 3);
+                room.min_input_value = ToInt(c, 4);
+                room.room_grade = ToInt(c, 5);
+                room.taifei = ToInt(c, 6);
+                AddRoom(room);
+            }
+        }
+
+        private static int ToInt(string[] c, int i)
+        {
+            int v;
+            return c.Length > i && int.TryParse(c[i], out v) ? v : 0;
+        }
+
+        public static void AddRoom(GameRoom room)
+        {
+            GameRoom old = GetRoomById(room.gameid, room.room_id);
+            if (old != null)
+                rooms.Remove(old);
+            room.index = rooms.Count;
+            rooms.Add(room);
+        }
+
+        public static void InitGameServerIp(string iplist)
+        {
+            game_server_ip = iplist ?? string.Empty;
+        }
+
+        public static GameRoom GetRoomById(string gameid, int roomid)
+        {
+            return rooms.Find(r => r.gameid == gameid && r.room_id == roomid);
+        }
+
+        public static GameRoom GetRoomById(int roomid)
+        {
+            return rooms.Find(r => r.room_id == roomid);
+        }
+
+        public static GameRoom GetRoomByIndex(int index)
+        {
+            return rooms.Find(r => r.index == index);
+        }
+
+        /// <summary>
+        /// Rooms of the current game with that room type and seat count.
+        /// </summary>
+        public static List<GameRoom> GetGameRoomList(int roomtype, int sitecount)
+        {
+            return rooms.FindAll(r => r.gameid == GlobalVar.GAME_ID && r.room_Type == roomtype && r.site_count == sitecount);
+        }
+
+        public static List<GameRoom> GetGameRoomList(string gameid, int roomtype)
+        {
+            return rooms.FindAll(r => r.gameid == gameid && r.room_Type == roomtype);
+        }
+
+        /// <summary>
+        /// One room of each room type and seat count of the current game, in list order.
+        /// </summary>
+        public static List<GameRoom> GetRoomTypeList()
+        {
+            List<GameRoom> list = new List<GameRoom>();
+            foreach (GameRoom r in rooms)
+            {
+                if (r.gameid == GlobalVar.GAME_ID && !list.Exists(x => x.room_Type == r.room_Type && x.site_count == r.site_count))
+                    list.Add(r);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// The room of that type whose minimum stake the user can pay, the highest such; 0 if none.
+        /// </summary>
+        public static int GetRecommendRoomId(string gameid, int roomtype)
+        {
+            int money = GameClient.GetMyCurMoney();
+            GameRoom best = null;
+            foreach (GameRoom r in GetGameRoomList(gameid, roomtype))
+            {
+                if (r.min_input_value <= money && (best == null || r.min_input_value > best.min_input_value))
+                    best = r;
+            }
+            return best != null ? best.room_id : 0;
+        }
+    }
+}

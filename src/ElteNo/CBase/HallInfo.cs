@@ -1,0 +1,214 @@
+using System.Collections.Generic;
+
+namespace ElteNo.CBase
+{
+    public enum USER_STATE
+    {
+        NONE = 0,
+        SITDOWN = 1,
+        PLAYING = 2,
+        READY = 6,
+    }
+
+    public enum HallType
+    {
+        Hall = 0,
+        FriendTableIn = 1,
+    }
+
+    /// <summary>
+    /// The user's promoter codes and binding.
+    /// </summary>
+    public class FriendYhCode
+    {
+        public static string yh_code = null;
+        public static string tg_code = null;
+        public static int tgcode_state;
+        public static string tg_weixin_id = string.Empty;
+        public static int tg_grade;
+        public static int b_yh_lv;
+        public static string mobile = string.Empty;
+        public static bool IsRealName;
+        public static int no_exbang_day;
+        public static int to_noexbang_time;
+        public static int to_canexbang_day;
+    }
+
+    /// <summary>
+    /// The WeChat share task of the hall.
+    /// </summary>
+    public class ShareGift
+    {
+        public static int cur_share_id;
+        public static int comefrom_type;
+        public static int share_state;
+        public static string wxshare_url = string.Empty;
+        public static int view_count;
+        public static int view_max = 1;
+        public static int end_leave_time;
+        public static int award_type;
+        public static int award_value;
+    }
+
+    /// <summary>
+    /// The money-for-goods exchange offer.
+    /// </summary>
+    public class MoneyExGoods_State
+    {
+        public static int show_state;
+        public static string end_time = string.Empty;
+        public static int pic_version;
+        public static List<string> goodsList = new List<string>();
+    }
+
+    /// <summary>
+    /// The recall-old-users task: awards by count of recalled users.
+    /// </summary>
+    public class UserReCall
+    {
+        public static int recall_ucount;
+        public static int award_type;
+        public static int[] aword_value = new int[0];
+        public static int[] aword_ucount = new int[0];
+        public static int[] get_aword_state = new int[0];
+    }
+
+    /// <summary>
+    /// The accounts bound to the WeChat identity of the last login.
+    /// </summary>
+    public class WxLoginAccount
+    {
+        public static int login_type;
+        public static List<string> accountList = new List<string>();
+    }
+
+    /// <summary>
+    /// The recharge offer the hall shows now.
+    /// </summary>
+    public class RechargeItem_Yh
+    {
+        public static bool pup_window;
+        public static int cz_yhid;
+        public static int cz_type;
+        public static int cz_price;
+        public static string cz_title = string.Empty;
+        public static int next_step;
+        public static int img_vesion;
+    }
+
+    public class RechargeItem
+    {
+        public int pay_value;
+        public int get_money;
+        public int send_money;
+    }
+
+    /// <summary>
+    /// The recharge choices.
+    /// </summary>
+    public class RechargeItemList
+    {
+        public static bool Is_IOS_Cz = false;
+        public static bool can_cz_diamond = false;
+        public static bool req_realname_identify = false;
+        public static int next_vipgrade_cznum;
+        public static List<RechargeItem> rechargeItemList = new List<RechargeItem>();
+        public static List<RechargeItem> diamond_rechargeItemList = new List<RechargeItem>();
+
+        /// <summary>
+        /// Index of the cheapest choice that pays at least num, else of the dearest one.
+        /// </summary>
+        public static int GetCurRecommendIndex(int num)
+        {
+            int best = -1;
+            for (int i = 0; i < rechargeItemList.Count; i++)
+            {
+                if (rechargeItemList[i].pay_value >= num && (best < 0 || rechargeItemList[i].pay_value < rechargeItemList[best].pay_value))
+                    best = i;
+            }
+            return best >= 0 ? best : rechargeItemList.Count - 1;
+        }
+    }
+
+    /// <summary>
+    /// Awards won (matches, shares) that the user can fetch.
+    /// </summary>
+    public class AwardList
+    {
+        public static string expack_url = string.Empty;
+        public static int share_award_money;
+        private static List<AwardItem> awards = new List<AwardItem>();
+
+        /// <summary>
+        /// Awards of one kind (award_type); all of them for a negative kind.
+        /// </summary>
+        public static List<AwardItem> GetAwardList(int award_type)
+        {
+            return award_type < 0 ? awards : awards.FindAll(a => a.award_type == award_type);
+        }
+
+        public static void SetAwardList(List<AwardItem> list)
+        {
+            awards = list;
+        }
+    }
+
+    public class AwardItem
+    {
+        public int award_id;
+        public int award_type;
+        public string award_title = string.Empty;
+        public int award_icon_type;
+        public int award_icon_id;
+        public int award_icon_vesion;
+        public int goods_id;
+        public int shop_id;
+        public int ex_time;
+        public int ex_pack_count;
+        public int ex_pack_count_max;
+        public int req_mobile;
+        public string get_time = string.Empty;
+        public string match_name = string.Empty;
+        public string match_start_time = string.Empty;
+        public int match_ranking;
+    }
+
+    /// <summary>
+    /// The match tickets of the user.
+    /// </summary>
+    public class MatchTicketList
+    {
+        private static List<MatchTicket> tickets = new List<MatchTicket>();
+
+        /// <summary>
+        /// Sort type 0 keeps the server's order, 1 puts the soonest to expire first.
+        /// </summary>
+        public static List<MatchTicket> GetMatchTicketList(int sort_type)
+        {
+            List<MatchTicket> list = new List<MatchTicket>(tickets);
+            if (sort_type == 1)
+                list.Sort((a, b) => a.ex_time.CompareTo(b.ex_time));
+            return list;
+        }
+
+        public static void SetMatchTicketList(List<MatchTicket> list)
+        {
+            tickets = list;
+        }
+    }
+
+    public class MatchTicket
+    {
+        public int ticket_id;
+        public string ticket_title = string.Empty;
+        public string gameid = string.Empty;
+        public int room_id;
+        public int award_type;
+        public int award_top;
+        public string match_req;
+        public string match_time = string.Empty;
+        public int can_rebuy;
+        public int match_close;
+        public int ex_time;
+    }
+}

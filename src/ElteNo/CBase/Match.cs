@@ -1,0 +1,250 @@
+using System.Collections.Generic;
+
+namespace ElteNo.CBase
+{
+    /// <summary>
+    /// The match the user plays in now (from "Svr_Match").
+    /// </summary>
+    public class MatchInfo
+    {
+        public bool IsEnd;
+        public int cur_gamecount;
+        public int cur_difen;
+        public int last_paiming;
+        public int last_win_money;
+        public int last_win_pxie;
+        public int award_value;
+        public int award_mult;
+        public int award_mult_base;
+        public string champion_windata = string.Empty;
+        public GameRoom cur_game_room;
+        private static PreMatchResult pre_match_result = null;
+
+        /// <summary>
+        /// The result of the last match, kept until it is shown.
+        /// </summary>
+        public static PreMatchResult GetPreMatchResult()
+        {
+            return pre_match_result;
+        }
+
+        public static void SetPreMatchResult(PreMatchResult res)
+        {
+            pre_match_result = res;
+        }
+    }
+
+    /// <summary>
+    /// The champion matches of the hall.
+    /// </summary>
+    public class MatchRoom
+    {
+        private List<ChampMatchObj> matches = new List<ChampMatchObj>();
+        private int cur_match_id = 0;
+
+        public List<ChampMatchObj> GetChampMatchList()
+        {
+            return matches;
+        }
+
+        public ChampMatchObj GetMatchObj(int match_id)
+        {
+            return matches.Find(m => m.match_id == match_id);
+        }
+
+        public ChampMatchObj GetCurChampMatchObj()
+        {
+            return GetMatchObj(cur_match_id);
+        }
+
+        public string GetCurGameId()
+        {
+            ChampMatchObj m = GetCurChampMatchObj();
+            return m != null ? m.gameid : GlobalVar.GAME_ID;
+        }
+
+        public void UpdateChampMatchList()
+        {
+            GameClient.GetInstance()?.Send("ChampMatchList");
+        }
+
+        public void ViewChampMatch(int match_id)
+        {
+            GameClient.GetInstance()?.Send("ChampMatchView", match_id);
+        }
+
+        public void ClickMatchSignUp(int match_id)
+        {
+            GameClient.GetInstance()?.Send("ChampMatchSignUp", match_id);
+        }
+
+        public void ClickMatchQuit(int match_id)
+        {
+            GameClient.GetInstance()?.Send("ChampMatchQuit", match_id);
+        }
+
+        public void ClickMatchGiveUp(int match_id)
+        {
+            GameClient.GetInstance()?.Send("ChampMatchGiveUp", match_id);
+        }
+
+        public void LoginMatch(int match_id)
+        {
+            cur_match_id = match_id;
+            GameClient.GetInstance()?.Send("ChampMatchLogin", match_id);
+        }
+    }
+
+    /// <summary>
+    /// One champion match. Times are seconds (minutes for the sign-up start), counted by the server.
+    /// </summary>
+    public class ChampMatchObj
+    {
+        public int match_id;
+        public string match_name = string.Empty;
+        public string gameid = string.Empty;
+        public ChampMatch_State match_state;
+        public UserChMatch_State user_mstate;
+        public int bm_type;
+        public int bm_value;
+        public int bm_state;
+        public int bm_user_count;
+        public string bm_notify = string.Empty;
+        public int[][] rule_set = new int[0][];
+        public string award_desc = string.Empty;
+        public string adbann_setting = string.Empty;
+        public int set_to_top;
+        public bool can_show_award_ranking;
+        public string match_start_time = string.Empty;
+        public int start_leave_time;
+        public int signup_leave_time;
+        public int start_signup_time;
+        public int part_start_time;
+        public int match_time_long;
+        public ChampMatch_Ranking champmatch_Ranking = new ChampMatch_Ranking();
+        public List<Match_Award_Item> awarditemList = new List<Match_Award_Item>();
+
+        public int GetStartLeaveTime() { return start_leave_time; }
+        public int GetSignUpLeaveTime() { return signup_leave_time; }
+        public int GetStartSignUpTime() { return start_signup_time; }
+        public int GetGamePartStartTime() { return part_start_time; }
+        public int GetMatchTimeLong() { return match_time_long; }
+    }
+
+    /// <summary>
+    /// My place in a running match.
+    /// </summary>
+    public class ChampMatch_Ranking
+    {
+        public int cur_part_round;
+        public int cur_round_gamecount;
+        public int left_tablecount;
+        public int live_count;
+        public int my_ranking;
+        public int my_score;
+        public int cur_difen;
+        public int[] table_ranking = new int[0];
+    }
+
+    /// <summary>
+    /// The award of the places mc_start to mc_end.
+    /// </summary>
+    public class Match_Award_Item
+    {
+        public int mc_start;
+        public int mc_end;
+        public int aw_type;
+        public int aw_value;
+        public string aw_desc = string.Empty;
+    }
+
+    public enum ChampMatch_State
+    {
+        Match_Init, ALERTED, PLAYNOTIFIED, TRYPLAY, Champ_running, Champ_MATCH_STATE_PAY, Champ_MATCH_STATE_RANKING,
+        Champ_MATCH_STATE_SETTLEMENT, SETTLEMEDIA, LOWERRANK, LsitR, LsitR_1, LsitR_2, LsitR_3, Match_III_Start, Match_III_End,
+        TYPE_MATCH_UPCOMING, TYPE_MATCH_OVER_ROUND, TYPE_MATCH_OVER, Wait_W, Wait_X, Wait_Y, Wait_Z, END,
+    }
+
+    public enum UserChMatch_State
+    {
+        CM_USRSTATE_INVALID, CM_USRSTATE_LOBBY, CM_USRSTATE_IN, CM_USRSTATE_OUT, CM_USRSTATE_ERROO, ChMATCH_SetOut,
+        Not_Start, UnStart, NOTICED, READYED, STARTED, TRYPLAY, OnPlay, InGame, Traced, FREEZE, GRADE, STOPEP, OUTED, Kickout,
+        Finish, End, END, ULTIMATESTAGE, NOCHAMPIONS, Max_Matchs, MENOJION, ALREADYJION,
+        TYPE_USER_IN, TYPE_USER_WAITE, TYPE_USER_POSITION, TYPE_USER_OUT_ROUND, TYPE_USER_OUT,
+        USER_CM_STATE_WAIT_IN, USER_CM_STATE_GAMING, USER_CM_STATE_WAIT_TO_BASE, USER_CM_STATE_WAIT_OUT, USER_CM_STATE_RANKING,
+    }
+
+    /// <summary>
+    /// The challenge task offered at the end of a part: items to choose (name, cost, awards by step).
+    /// </summary>
+    public class LpRenWu
+    {
+        public string rw_name = string.Empty;
+        public int[] rw_cost = new int[0];
+        public int[][] rw_award = new int[0][];
+        public int[] rw_award_type = new int[0];
+        public int rw_state;
+        public int rw_curvalue;
+        public int rw_gamecount;
+        public int cur_gamecount;
+        public int cur_item_selected;
+        public int cur_award;
+        public int cur_award_type;
+        public int req_lpticket;
+        private int part_end_award;
+
+        /// <summary>
+        /// The award the last part gave, 0 when none; taken once.
+        /// </summary>
+        public int GetPartEndAward()
+        {
+            int a = part_end_award;
+            part_end_award = 0;
+            return a;
+        }
+
+        public void SetPartEndAward(int award)
+        {
+            part_end_award = award;
+        }
+
+        public void ReSetLpResult()
+        {
+            rw_curvalue = 0;
+            cur_gamecount = 0;
+            cur_award = 0;
+        }
+    }
+
+    /// <summary>
+    /// The lucky wheel, turned by played parts, and its task boxes.
+    /// </summary>
+    public class LuckWheel
+    {
+        public int wh_type;
+        public int cur_value;
+        public int gamecount;
+        public int award_type;
+        public bool can_show;
+        public int final_award = -1;
+        private List<FrdTaskBoxItem> box_items = new List<FrdTaskBoxItem>();
+
+        public int GetFinalAward() { return final_award; }
+        public List<FrdTaskBoxItem> GetFrdTaskBoxItemList() { return box_items; }
+    }
+
+    public class FrdTaskBoxItem
+    {
+        public int aw_type;
+        public int aw_num;
+        public int aw_odds;
+        public int aw_goodsid;
+        public string aw_name = string.Empty;
+        public string aw_image = string.Empty;
+        public int img_version;
+    }
+
+    public class VipMonthCard
+    {
+    }
+}

@@ -1,0 +1,52 @@
+namespace ElteNo.CBase
+{
+    /// <summary>
+    /// The window of one game table. The per-game namespaces derive from it; the base passes the
+    /// table's messages on to the client message queue unchanged.
+    /// </summary>
+    public class TableWin
+    {
+        private static bool ui_auto_play = false;
+
+        protected GameClient game_client;
+        protected GameTable game_table;
+
+        public TableWin(GameClient gclient, GameTable gtable)
+        {
+            game_client = gclient;
+            game_table = gtable;
+        }
+
+        public GameTable GetGameTable()
+        {
+            return game_table;
+        }
+
+        /// <summary>
+        /// One table message from the server; runs on the client's reading thread.
+        /// </summary>
+        public virtual void On_TableMessage(string msg)
+        {
+            if (GameClient.m_clientMessage != null)
+                GameClient.m_clientMessage.On_TableMsgEvent(game_table.tableId, msg);
+        }
+
+        public void SendPlayAction(string msg)
+        {
+            game_client.sendPlayAction(game_table.tableId, msg);
+        }
+
+        /// <summary>
+        /// Auto play as the UI shows it; the server plays for the user while it is on.
+        /// </summary>
+        public static void SetUiAutoPlay(bool autoplay)
+        {
+            ui_auto_play = autoplay;
+        }
+
+        public static bool GetUiAutoPlay()
+        {
+            return ui_auto_play;
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using ElteNo.CBase;
+using ElteNo.CBase.Mahjong;
+
+namespace ElteNo.Mcmj
+{
+    public class GlobalVar
+    {
+        /// <summary>
+        /// Makes this game the current one; type is the kind (0 mcmj, 1 MCMJ_36).
+        /// </summary>
+        public static void InitGameID(int type)
+        {
+            ElteNo.CBase.GlobalVar.GAME_ID = type == 0 ? "mcmj" : "MCMJ_36";
+        }
+    }
+
+    public class TableWin : MahjongTableWin
+    {
+        public TableWin(ElteNo.CBase.GameClient gclient, GameTable gtable)
+            : base(gclient, gtable)
+        {
+        }
+    }
+}

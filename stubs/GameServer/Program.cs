@@ -1,0 +1,316 @@
+// Stand-in for the game's hall/table server: listens on 127.0.0.1 and talks the client's line protocol
+// (one "Name^count^flags^p0^p1…" message a line, "#tableid#Name^…" for a table's messages). It keeps the
+// users, the seats of each table and who sits where; the rest of what it sends comes from the scenario file.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+
+namespace GameServer
+{
+    /// <summary>
+    /// The answers of a scenario: "on NAME [PREFIX]" starts a rule for requests named NAME (whose last
+    /// parameter starts with PREFIX); each indented line under it is sent back. A line starting with
+    /// "table:" goes to everyone at the requester's table. {0}, {1}… are the request's parameters, {uid},
+    /// {name}, {table} and {site} the requester's user id, name, table and seat.
+    /// </summary>
+    public class Scenario
+    {
+        public class Rule
+        {
+            public string name;
+            public string prefix;
+            public List<string> lines = new List<string>();
+        }
+
+        public List<Rule> rules = new List<Rule>();
+
+        public static Scenario Load(string path)
+        {
+            Scenario s = new Scenario();
+            Rule cur = null;
+            foreach (string raw in File.ReadAllLines(path))
+            {
+                string line = raw.TrimEnd();
+                if (line.Trim().Length == 0 || line.TrimStart().StartsWith("//"))
+                    continue;
+                if (line.StartsWith("on "))
+                {
+                    string[] p = line.Substring(3).Trim().Split(new[] { ' ' }, 2);
+                    cur = new Rule { name = p[0], prefix = p.Length > 1 ? p[1] : string.Empty };
+                    s.rules.Add(cur);
+                }
+                else if (cur != null && char.IsWhiteSpace(line[0]))
+                    cur.lines.Add(line.Trim());
+            }
+            return s;
+        }
+
+        /// <summary>
+        /// The first rule for the request; a rule with a prefix wins over one without.
+        /// </summary>
+        public Rule Find(string name, string[] args)
+        {
+            string last = args.Length > 0 ? args[args.Length - 1] : string.Empty;
+            Rule plain = null;
+            foreach (Rule r in rules)
+            {
+                if (r.name != name)
+                    continue;
+                if (r.prefix.Length > 0 && last.StartsWith(r.prefix))
+                    return r;
+                if (r.prefix.Length == 0 && plain == null)
+                    plain = r;
+            }
+            return plain;
+        }
+    }
+
+    public class Session
+    {
+        public int uid;
+        public string name = string.Empty;
+        public int table = -1;
+        public int site = -1;
+        public StreamWriter writer;
+
+        public void Send(string line)
+        {
+            lock (this)
+            {
+                try
+                {
+                    writer.Write(line + "\n");
+                    writer.Flush();
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+    }
+
+    public class Server
+    {
+        public const int SiteCount = 4;
+        private readonly Scenario scenario;
+        private readonly TcpListener listener;
+        private readonly List<Session> sessions = new List<Session>();
+        private readonly Dictionary<int, Session[]> tables = new Dictionary<int, Session[]>();
+        private int next_uid = 10001;
+
+        public Server(Scenario scenario, int port)
+        {
+            this.scenario = scenario;
+            listener = new TcpListener(IPAddress.Loopback, port);
+        }
+
+        public int Start()
+        {
+            listener.Start();
+            Thread t = new Thread(AcceptLoop) { IsBackground = true };
+            t.Start();
+            return ((IPEndPoint)listener.LocalEndpoint).Port;
+        }
+
+        private void AcceptLoop()
+        {
+            while (true)
+            {
+                TcpClient c = listener.AcceptTcpClient();
+                Thread t = new Thread(() => Serve(c)) { IsBackground = true };
+                t.Start();
+            }
+        }
+
+        private void Serve(TcpClient c)
+        {
+            NetworkStream ns = c.GetStream();
+            Session s = new Session { writer = new StreamWriter(ns, new UTF8Encoding(false)) };
+            lock (sessions)
+                sessions.Add(s);
+            StreamReader sr = new StreamReader(ns, new UTF8Encoding(false));
+            try
+            {
+                string line;
+                while ((line = sr.ReadLine()) != null)
+                {
+                    if (line.Length > 0)
+                        Handle(s, line);
+                }
+            }
+            catch (IOException)
+            {
+            }
+            lock (sessions)
+            {
+                sessions.Remove(s);
+                StandUp(s);
+            }
+            c.Close();
+        }
+
+        /// <summary>
+        /// "Name^count^flags^p0…" into its name and parameters.
+        /// </summary>
+        public static string[] Parse(string line, out string name)
+        {
+            string[] c = line.Split('^');
+            name = c[0];
+            int n = c.Length > 1 ? int.Parse(c[1]) : 0;
+            string[] args = new string[n];
+            for (int i = 0; i < n; i++)
+                args[i] = c.Length > 3 + i ? c[3 + i] : string.Empty;
+            return args;
+        }
+
+        public void Handle(Session s, string line)
+        {
+            Console.WriteLine("<< " + line);
+            string name;
+            string[] args = Parse(line, out name);
+            lock (sessions)
+            {
+                switch (name)
+                {
+                case "Login":       // login_type^username^psw^…
+                    s.uid = next_uid++;
+                    s.name = args.Length > 1 && args[1].Length > 0 ? args[1] : "user" + s.uid;
+                    break;
+                case "SiteDown":    // tableid^site^invite
+                    SiteDown(s, int.Parse(args[0]), int.Parse(args[1]));
+                    break;
+                case "StandUp":
+                case "LogoutRoom":
+                    StandUp(s);
+                    break;
+                }
+                Scenario.Rule rule = scenario.Find(name, args);
+                if (rule == null)
+                    return;
+                foreach (string l in rule.lines)
+                {
+                    if (l.StartsWith("table:"))
+                        ToTable(s.table, Fill(l.Substring(6), s, args));
+                    else
+                        Send(s, Fill(l, s, args));
+                }
+            }
+        }
+
+        private void Send(Session s, string line)
+        {
+            Console.WriteLine(">> " + line);
+            s.Send(line);
+        }
+
+        private void ToTable(int table, string line)
+        {
+            Session[] seats;
+            if (!tables.TryGetValue(table, out seats))
+                return;
+            foreach (Session o in seats)
+            {
+                if (o != null)
+                    Send(o, line);
+            }
+        }
+
+        private static string Fill(string line, Session s, string[] args)
+        {
+            return Regex.Replace(line, @"\{(\w+)\}", m =>
+            {
+                int i;
+                switch (m.Groups[1].Value)
+                {
+                case "uid": return s.uid.ToString();
+                case "name": return s.name;
+                case "table": return s.table.ToString();
+                case "site": return s.site.ToString();
+                }
+                return int.TryParse(m.Groups[1].Value, out i) && i < args.Length ? args[i] : m.Value;
+            });
+        }
+
+        /// <summary>
+        /// Seats the user at the asked table (table 0 or below: table 1) and seat, or the first free one when it is taken or below 0, and
+        /// tells everyone at the table who sits where.
+        /// </summary>
+        private void SiteDown(Session s, int table, int site)
+        {
+            StandUp(s);
+            if (table <= 0)
+                table = 1;
+            Session[] seats;
+            if (!tables.TryGetValue(table, out seats))
+                tables[table] = seats = new Session[SiteCount];
+            if (site < 0 || site >= SiteCount || seats[site] != null)
+                site = Array.IndexOf(seats, null);
+            if (site < 0)
+            {
+                Send(s, "On_Site_Down^4^0001^" + table + "^-1^1^full");
+                return;
+            }
+            seats[site] = s;
+            s.table = table;
+            s.site = site;
+            Send(s, "Svr_Table^3^000^" + table + "^" + SiteCount + "^0");
+            for (int i = 0; i < SiteCount; i++)
+            {
+                if (seats[i] != null && seats[i] != s)
+                    Send(s, SiteLine(table, i, seats[i]));
+            }
+            ToTable(table, SiteLine(table, site, s));
+        }
+
+        private void StandUp(Session s)
+        {
+            Session[] seats;
+            if (s.table < 0 || !tables.TryGetValue(s.table, out seats))
+                return;
+            seats[s.site] = null;
+            ToTable(s.table, SiteLine(s.table, s.site, null));
+            Send(s, SiteLine(s.table, s.site, null));
+            s.table = -1;
+            s.site = -1;
+        }
+
+        private static string SiteLine(int table, int site, Session s)
+        {
+            return "Svr_Site^8^00101011^" + table + "^" + site + "^" + (s != null ? s.uid : 0) + "^" + (s != null ? s.name : "-")
+                + "^100000^1^-^127.0.0.1";
+        }
+    }
+
+    public static class Program
+    {
+        /// <summary>
+        /// GameServer.exe SCENARIO [PORT]: PORT 0 takes a free port; the port is printed on the first line.
+        /// </summary>
+        public static int Main(string[] args)
+        {
+            if (args.Length < 1)
+            {
+                Console.Error.WriteLine("usage: GameServer.exe SCENARIO [PORT]");
+                return 2;
+            }
+            int port = args.Length > 1 ? int.Parse(args[1]) : 8587;
+            Server server = new Server(Scenario.Load(args[0]), port);
+            Console.WriteLine("listening 127.0.0.1:" + server.Start());
+            Console.Out.Flush();
+            // Runs until it is ended, or "quit" comes on standard input.
+            string l;
+            while ((l = Console.ReadLine()) != null)
+            {
+                if (l.Trim() == "quit")
+                    return 0;
+            }
+            Thread.Sleep(Timeout.Infinite);
+            return 0;
+        }
+    }
+}
