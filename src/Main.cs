@@ -1,12 +1,9 @@
 using XLua;
 using ElteNo.CBase;
 using ElteNo.GameHall;
-using JsonDesign;
 using PureMVC.Patterns;
-using SmartGameHallV2;
 using TordaTia;
 using BririBex;
-using BririBex.DataProcess;
 using System;
 using System.Collections;
 using System.Collections.Generic;

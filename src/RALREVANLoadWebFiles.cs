@@ -6,10 +6,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using Ionic.Zlib;
 using TordaTia;
-using RALREVANUtils;
 using BririBex;
 using UnityEngine.SceneManagement;
-using GameFramework;
 
 public class RALREVANLoadWebFiles
 {

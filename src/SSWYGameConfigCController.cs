@@ -8,7 +8,7 @@ public class SSWYGameConfigCController : PureMVC.Patterns.SimpleCommand
 {
     public override void Execute(PureMVC.Interfaces.INotification notification)
     {
-        BririBex.SSWYRoomPController _roomPro = BririBex.GameFacade.Instance.RetrieveProxy("RoomProxy") as BririBex.SSWYRoomPController;
+        BririBex.RALREVANRoomPController _roomPro = BririBex.GameFacade.Instance.RetrieveProxy("RoomProxy") as BririBex.RALREVANRoomPController;
         _roomPro.Prog_InitGameInfo();
         // Runs after the game info is loaded.
         _roomPro.Prog_InitRoomConfig();

@@ -1,6 +1,5 @@
 using ElteNo.CBase;
 using BririBex;
-using BririBexData;
 using UnityEngine;
 
 /// <summary>
@@ -166,13 +165,13 @@ public class SSWYPBPlayer
         {
             green.SetActive(true);
             Score = green.GetComponent<UILabel>();
-            Score.text = "+" + RALREVANUnitConvert.GetPlayBackFloatString(score);
+            Score.text = "+" + SSWYUnitConvert.GetPlayBackFloatString(score);
         }
         else
         {
             red.SetActive(true);
             Score = red.GetComponent<UILabel>();
-            Score.text = RALREVANUnitConvert.GetPlayBackFloatString(score);
+            Score.text = SSWYUnitConvert.GetPlayBackFloatString(score);
         }
         GameObject icon = playerObject.transform.Find("icon").gameObject;
         RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(icon, headIconUrl);
@@ -236,19 +235,19 @@ public class SSWYPBPlayer
         {
             green.SetActive(true);
             Score = green.GetComponent<UILabel>();
-            Score.text = RALREVANUnitConvert.GetPlayBackFloatString(score);
+            Score.text = SSWYUnitConvert.GetPlayBackFloatString(score);
         }
         else if (score > 0)
         {
             green.SetActive(true);
             Score = green.GetComponent<UILabel>();
-            Score.text = "+" + RALREVANUnitConvert.GetPlayBackFloatString(score);
+            Score.text = "+" + SSWYUnitConvert.GetPlayBackFloatString(score);
         }
         else
         {
             red.SetActive(true);
             Score = red.GetComponent<UILabel>();
-            Score.text = RALREVANUnitConvert.GetPlayBackFloatString(score);
+            Score.text = SSWYUnitConvert.GetPlayBackFloatString(score);
         }
 
     }

@@ -166,11 +166,11 @@ public class SSWYPBSettlement_tdh : SSWYPBSettlement
         // converter unchanged, so the final return never runs.
         if (score == 0 || score<0)
         {
-			return RALREVANUnitConvert.GetPlayBackFloatString(score);
+			return SSWYUnitConvert.GetPlayBackFloatString(score);
         }
         else if (score >0)
         {
-			return "+" + RALREVANUnitConvert.GetPlayBackFloatString(score);
+			return "+" + SSWYUnitConvert.GetPlayBackFloatString(score);
         }
 		return score.ToString ();
     }

@@ -8,7 +8,8 @@ namespace BririBex{
 namespace BririBex{
 	public enum MsgType {
 		Nomal,
-		BroadCast
+		BroadCast,
+		UPDATE
 	}
 }
 namespace BririBex{

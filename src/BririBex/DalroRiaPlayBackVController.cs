@@ -155,7 +155,7 @@ namespace BririBex
                             }
 
                             //底分倍数
-                            menuTopVriSuf.Find("roomInfo/3people/difen").GetComponent<UILabel>().text = "底分:" + RALREVANUnitConvert.GetPlayBackFloatString(ibase_scoreVriSuf * icallBase_scoreVriSuf) + "   倍数:" + ibase_beishuVriSuf;
+                            menuTopVriSuf.Find("roomInfo/3people/difen").GetComponent<UILabel>().text = "底分:" + SSWYUnitConvert.GetPlayBackFloatString(ibase_scoreVriSuf * icallBase_scoreVriSuf) + "   倍数:" + ibase_beishuVriSuf;
 
                             menuTopVriSuf.Find("roomInfo/3people").gameObject.SetActive(true);
 
@@ -201,7 +201,7 @@ namespace BririBex
                             }
 
                             //底分倍数
-                            menuTopVriSuf.Find("roomInfo/3people/difen").GetComponent<UILabel>().text = "底分:" + RALREVANUnitConvert.GetPlayBackFloatString(ibase_scoreVriSuf * icallBase_scoreVriSuf) + "   倍数:" + ibase_beishuVriSuf;
+                            menuTopVriSuf.Find("roomInfo/3people/difen").GetComponent<UILabel>().text = "底分:" + SSWYUnitConvert.GetPlayBackFloatString(ibase_scoreVriSuf * icallBase_scoreVriSuf) + "   倍数:" + ibase_beishuVriSuf;
                             menuTopVriSuf.Find("roomInfo/3people").gameObject.SetActive(true);
                         }
                         else if (step < 0)

@@ -94,6 +94,9 @@ namespace BririBex
             m_kScriptEnv.Get("Init", out m_actluaInit);
             m_kScriptEnv.Get("Update", out m_actluaUpdate);
             m_kScriptEnv.Get("Destroy", out m_actluaDestroy);
+            // From here on Main's frame update drives the script's Update, until Destroy.
+            Main.updateEvent -= UpdateEachFrame;
+            Main.updateEvent += UpdateEachFrame;
 
             if (m_actluaInit != null)
             {
@@ -125,6 +128,11 @@ namespace BririBex
             }
         }
 
+        void UpdateEachFrame()
+        {
+            Update(Time.deltaTime);
+        }
+
         public void ShutDown()
         {
             if (m_actluaDestroy != null)
@@ -137,6 +145,7 @@ namespace BririBex
         {
             // Destroy callback runs first, while the script table is still alive.
             ShutDown();
+            Main.updateEvent -= UpdateEachFrame;
 
             m_actluaDestroy = null;
             m_actluaUpdate = null;

@@ -1,6 +1,5 @@
 using ElteNo.CBase;
 using PureMVC.Patterns;
-using RALREVANNetMsg;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -315,7 +314,7 @@ namespace BririBex {
 			if (gameRecordPart.part_video.game_init_data != null && gameRecordPart.part_video.game_init_data.Length > 3) {
 				// The base score is the fourth init value. The first init value is the dealer's
 				// seat, and seat i's player data starts at index 4 + i*2.
-				this.lbDiFen.text = RALREVANUnitConvert.GetPlayBackFloatString(gameRecordPart.part_video.game_init_data[3]) + "底分";
+				this.lbDiFen.text = SSWYUnitConvert.GetPlayBackFloatString(gameRecordPart.part_video.game_init_data[3]) + "底分";
 			}
 
 			DateTime currGameTime = Convert.ToDateTime(gameRecordPart.part_video.game_time);

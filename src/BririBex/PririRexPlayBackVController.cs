@@ -137,7 +137,7 @@ namespace BririBex
                             // The shown base score is the product of the two, for example 2 × 3 =
                             // 6, formatted by GetPlayBackFloatString. The multiplier is the
                             // current step's cur_beishu.
-                            menuTopVriSuf.Find("roomInfo/3people/difen").GetComponent<UILabel>().text = "底分:" + RALREVANUnitConvert.GetPlayBackFloatString(ibase_scoreVriSuf * icallBase_scoreVriSuf) + "   倍数:" + ibase_beishuVriSuf;
+                            menuTopVriSuf.Find("roomInfo/3people/difen").GetComponent<UILabel>().text = "底分:" + SSWYUnitConvert.GetPlayBackFloatString(ibase_scoreVriSuf * icallBase_scoreVriSuf) + "   倍数:" + ibase_beishuVriSuf;
                             menuTopVriSuf.Find("roomInfo/3people").gameObject.SetActive(true);
                         }
                     }
@@ -172,7 +172,7 @@ namespace BririBex
                                 icallBase_scoreVriSuf = partVideo.game_init_data[6];
                             }
 
-                            menuTopVriSuf.Find("roomInfo/3people/difen").GetComponent<UILabel>().text = "底分:" + RALREVANUnitConvert.GetPlayBackFloatString(ibase_scoreVriSuf * icallBase_scoreVriSuf) + "   倍数:" + ibase_beishuVriSuf;
+                            menuTopVriSuf.Find("roomInfo/3people/difen").GetComponent<UILabel>().text = "底分:" + SSWYUnitConvert.GetPlayBackFloatString(ibase_scoreVriSuf * icallBase_scoreVriSuf) + "   倍数:" + ibase_beishuVriSuf;
                             menuTopVriSuf.Find("roomInfo/3people").gameObject.SetActive(true);
                         }
                         else if (step < 0)

@@ -160,7 +160,7 @@ namespace BririBex
             }
         }
 
-        void ToGetChatAuth(ElteNo.GameHall.Sdk sdk)
+        void ToGetChatAuth(Sdk sdk)
         {
             RALREVANRoomPController.IschatAuthVriSuf = true;
             RALREVANSdkMgr.Instance.GetWxAuth("updateAngentWx");

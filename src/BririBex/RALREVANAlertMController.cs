@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using elteno_animal.ElteNo.Crab;
 using ElteNo.CBase;
 using ElteNo.GameHall;
 using PureMVC.Interfaces;

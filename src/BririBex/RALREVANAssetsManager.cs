@@ -1,12 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using RALREVAN;
-using RALREVAN.AB;
-using RALREVAN.Entity;
-using RALREVAN.Utility;
-using RALREVAN.Button;
-using RALREVAN.MVC;
 using ElteNo.GameHall;
 using System.Text;
 using TordaTia;
@@ -97,8 +91,8 @@ namespace BririBex
             string strConfigFileName = "tconfiglist.dp8";
             var strConfigUrl = RALREVANEntry.getConfigServer+"/speconfig/"+ strConfigFileName;
             _configDownLoader = RALREVANDownloadManager.instance.DownLoadAndCache<TextAsset>(RALREVANDownloadManager.Pipe.P1, strConfigFileName, strConfigUrl, 1, LoadFinish, true,true);
-            RALREVAN.Main.updateEvent -= ConfigListProgress;
-            RALREVAN.Main.updateEvent += ConfigListProgress;
+            Main.updateEvent -= ConfigListProgress;
+            Main.updateEvent += ConfigListProgress;
         }
 
         void ConfigListProgress()

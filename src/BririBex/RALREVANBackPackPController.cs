@@ -101,11 +101,11 @@ namespace BririBex
                 // beans are shown.
                 if (diamond > 0)
                 {
-                    gift = RALREVANUnitConvert.TransformTextUnit(diamond) + "钻石";
+                    gift = SSWYUnitConvert.TransformTextUnit(diamond) + "钻石";
                 }
                 if (money > 0)
                 {
-                    gift = RALREVANUnitConvert.TransformTextUnit(money) + "快乐豆";
+                    gift = SSWYUnitConvert.TransformTextUnit(money) + "快乐豆";
                 }
                 SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("100110",gift),CloseUseBoxPage));
             }

@@ -4,11 +4,9 @@ namespace BririBex
     using PureMVC.Patterns;
     using UnityEngine;
     using System.Collections.Generic;
-    using Whatever.Utility;
     using System;
     using PureMVC.Interfaces;
     using LitJson;
-    using pb;
 
     /// <summary>
     /// 大厅断线提示

@@ -1,6 +1,5 @@
 namespace BririBex
 {
-    using RALREVANProtocol;
     /// <summary>
     /// 泡泡提示消息
     /// </summary>

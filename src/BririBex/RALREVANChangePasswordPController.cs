@@ -1,7 +1,6 @@
 using ElteNo.CBase;
 using ElteNo.GameHall;
 using PureMVC.Patterns;
-using RALREVANUnity;
 using UnityEngine;
    
 namespace BririBex {

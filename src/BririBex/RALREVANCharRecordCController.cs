@@ -2,6 +2,7 @@ using Chat.Net;
 using Chat.Voice;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
+using NSpeex;
 using UnityEngine;
 using XLua;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections;
 using ElteNo.CBase;
-using SF.LZMA;
 
 namespace BririBex
 {

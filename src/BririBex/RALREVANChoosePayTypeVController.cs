@@ -1,7 +1,5 @@
 using UnityEngine;
-using RALREVANMotion;
 using ElteNo.CBase;
-using Proto;
 
 namespace BririBex
 {

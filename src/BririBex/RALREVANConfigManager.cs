@@ -1,7 +1,5 @@
-using GameFramework;
 using PureMVC.Patterns;
 using BririBex;
-using RALREVANUtils;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

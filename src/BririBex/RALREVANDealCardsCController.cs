@@ -33,11 +33,11 @@ namespace BririBex
             gameProxy.SetMajongAutoPlay();
             // The table wait and stage wind views are closed only after the deal has been applied.
             gameProxy.CurGame.Prog_DealCards(cardStrGroup);
-            SendNotification(ChampionshipMediator.NAME + RALREVANGameCommand.CS_SET_TABLE_WAIT, false);
-            SendNotification(ChampionshipMediator.NAME + RALREVANGameCommand.CS_SHOW_STAGE_WIND, false);
-            SendNotification(ChallengTaskMediator.NAME + RALREVANGameCommand.ClOSECHALLENGTTIPS);
+            SendNotification(RALREVANChampionshipMController.SET_TABLE_WAIT, false);
+            SendNotification(RALREVANChampionshipMController.SHOW_STAGE_INFO, false);
+            SendNotification(RALREVANChallengTaskMController.CLOSECHALLENGTIPS);
             //开始游戏时关闭挑战赛任务条
-            SendNotification(ChallengTaskMediator.NAME + RALREVANGameCommand.ClOSETASKBAR);
+            SendNotification(RALREVANChallengTaskMController.CLOSETASKBAR);
 
             // The room may be null; both branches check for it, so outside a room only the shared
             // notifications above go out.
@@ -47,9 +47,9 @@ namespace BririBex
             {
                 // In room type 5, GPS lights, the share panel and the ready tip are hidden once
                 // tiles are dealt.
-                SendNotification(GPSMediator.NAME + RALREVANGameCommand.OFF_ALL_LIGHT);
-                SendNotification(ShareMediator.NAME + RALREVANGameCommand.CS_CLOSE_SHAREUI);
-                SendNotification(AlertMediator.NAME + RALREVANGameCommand.HIDE_READY_TIP);
+                SendNotification(SSWYGPSMController.OFF_ALL_LIGHT);
+                SendNotification(RALREVANShareMController.CLOSESHAREUI);
+                SendNotification(RALREVANAlertMController.HIDEREADYTIP);
             }
             else if (curRoom != null && curRoom.room_Type == 4)
             {//如果是比赛场，发牌后移除等待界面
@@ -98,7 +98,7 @@ namespace BririBex
             if (gameProxy.CurGame != null)
             {
                 gameProxy.CurGame.Prog_DisConnect();
-                SendNotification(AlertMediator.NAME + RALREVANGameCommand.AUTOHIDEWAITROOM);
+                SendNotification(RALREVANAlertMController.NAME + "auto hide wait room");
             }
         }
     }
@@ -208,14 +208,14 @@ namespace BririBex
                 TordaTia.RALREVANGamePController.IsOpenClubRoom = true;
             else
                 TordaTia.RALREVANGamePController.IsOpenClubRoom = false;
-            SendNotification(ChallengTaskMediator.NAME + RALREVANGameCommand.HIDEBEGINCHALLENGTASK);
-            SendNotification(ChallengTaskMediator.NAME + RALREVANGameCommand.UPDATETASKBAR);
+            SendNotification(RALREVANChallengTaskMController.HIDECHALLENGTASKBEGIN);
+            SendNotification(RALREVANChallengTaskMController.UPDATETASKBAR);
             RALREVANChallengTaskPController challengProxy = GameFacade.Instance.RetrieveProxy(RALREVANChallengTaskPController.NAME) as RALREVANChallengTaskPController;
             ElteNo.CBase.GameRoom curRoom = ElteNo.CBase.GameClient.GetCurGameRoom();
             
-            SendNotification(PlayerCareMediator.NAME + RALREVANGameCommand.CS_KILLPLAYERCAREEFFECT);
+            SendNotification(RALREVANPlayerCardMController.DESTORYEFFECT);
             // The payload is true only when no challenge task is active and the room is type 0.
-            SendNotification(LuckBoxMediator.NAME + RALREVANGameCommand.CS_ACTIVEDUIHUANHUAFEI, challengProxy.LpChallengReWu == null && curRoom != null && curRoom.room_Type == 0);
+            SendNotification(RALREVANLuckBoxMController.SETDUIHUANHUAFEIACTIVE, challengProxy.LpChallengReWu == null && curRoom != null && curRoom.room_Type == 0);
             
             //私人房竞技赛，初始化场景后打开GPS和分享面板
             if (curRoom != null && curRoom.room_Type == 5)
@@ -229,7 +229,7 @@ namespace BririBex
                 catch { }
                 if (gameStatus == 0)
                 {//房间内玩家点击准备后不打开自动提示界面
-                    SendNotification(AlertMediator.NAME + RALREVANGameCommand.SHOW_READY_TIP);
+                    SendNotification(RALREVANAlertMController.SHOWREADYTIP);
                 }
                 // Chat state is initialised before the connect request is sent.
                 chatproxy.Prog_Init();

@@ -6,7 +6,6 @@ using PureMVC.Patterns;
 using TordaTia;
 using ElteNo.CBase;
 using ElteNo.GameHall;
-using CC;
 
 namespace BririBex
 {

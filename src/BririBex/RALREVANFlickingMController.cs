@@ -1,9 +1,7 @@
 using UnityEngine;
 using PureMVC.Interfaces;
 using System.Collections.Generic;
-using SSWYUI;
 using ElteNo.CBase;
-using RALREVANPlatform;
 using System;
 using ElteNo.GameHall;
 

@@ -1,5 +1,4 @@
 using PureMVC.Patterns;
-using SSWYUI;
 using ElteNo.CBase;
 using ElteNo.GameHall;
 using System;

@@ -1,6 +1,3 @@
-using com.tencent.pandora;
-using TordaTiaModule.Common;
-using BririBex.SOO;
 using System.Collections.Generic;
 using UnityEngine;
 

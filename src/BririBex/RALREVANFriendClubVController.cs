@@ -666,7 +666,7 @@ namespace BririBex
                         // Positive scores show green with a plus sign, negative scores show red,
                         // and zero keeps the default colour.
                         int curscore = room.site_score[i];
-                        string scorestr = RALREVANUnitConvert.GetPlayBackFloatString(curscore);
+                        string scorestr = SSWYUnitConvert.GetPlayBackFloatString(curscore);
                         if (curscore > 0)
                         {
                             scorestr = "[6EF047]+" + scorestr;
@@ -919,8 +919,8 @@ namespace BririBex
             onLinePlayerScrollview.onDragFinished = OnDragEndScrollEnd;
             // Removing before adding keeps repeated refreshes from registering the per-frame
             // listener more than once.
-            RALREVAN.Scripts.Main.updateEvent -= OnLinePlayerListener;
-            RALREVAN.Scripts.Main.updateEvent += OnLinePlayerListener;
+            Main.updateEvent -= OnLinePlayerListener;
+            Main.updateEvent += OnLinePlayerListener;
         }
 
         public void OpenOnLineList()
@@ -963,7 +963,7 @@ namespace BririBex
             OnLinePlayerScrollBar.value = 0;
             onLinePlayerMorTips.gameObject.SetActive(false);
             // The per-frame listener is removed once the list has finished closing.
-            RALREVAN.Scripts.Main.updateEvent -= OnLinePlayerListener;
+            Main.updateEvent -= OnLinePlayerListener;
         }
 
         public void CloseOnLineList()
@@ -1053,7 +1053,7 @@ namespace BririBex
 
         public void RemovenLinePlayerListener()
         {
-            RALREVAN.Scripts.Main.updateEvent -= OnLinePlayerListener;
+            Main.updateEvent -= OnLinePlayerListener;
         }
 
         public void OnLinePlayerListener()

@@ -581,7 +581,7 @@ namespace BririBex
                 }
                 pw += _createRoomProxy.GetCommonPlayWayShareName(friendroom.gameid, friendroom.cost_way.ToString(), CommonType.Pay);
 
-                string ct = RALREVANTextManager.Instance.GetByID("340013", friendroom.game_count_max.ToString(), RALREVANUnitConvert.GetPlayBackFloatString(friendroom.di_fen)) + pw;
+                string ct = RALREVANTextManager.Instance.GetByID("340013", friendroom.game_count_max.ToString(), SSWYUnitConvert.GetPlayBackFloatString(friendroom.di_fen)) + pw;
 
                 sharen.titleVriSuf = RALREVANTextManager.Instance.GetByID("330042", surpluscount.ToString());
 

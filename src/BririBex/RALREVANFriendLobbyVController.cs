@@ -1265,12 +1265,12 @@ namespace BririBex
                             if (friendRoomByRoomNum.site_score[i] >= 0)
                             {
                                 obj4.gameObject.SetActive(true);
-                                obj4.GetComponent<UILabel>().text = RALREVANUnitConvert.GetPlayBackFloatString(friendRoomByRoomNum.site_score[i]);
+                                obj4.GetComponent<UILabel>().text = SSWYUnitConvert.GetPlayBackFloatString(friendRoomByRoomNum.site_score[i]);
                             }
                             else
                             {
                                 obj5.gameObject.SetActive(true);
-                                obj5.GetComponent<UILabel>().text = RALREVANUnitConvert.GetPlayBackFloatString(friendRoomByRoomNum.site_score[i]);
+                                obj5.GetComponent<UILabel>().text = SSWYUnitConvert.GetPlayBackFloatString(friendRoomByRoomNum.site_score[i]);
                             }
                         }
                         else

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UniRx;
 using MGlobalVar = ElteNo.CBase.GlobalVar;
 using MGameClient = ElteNo.CBase.GameClient;
 using LuckWheel = ElteNo.CBase.LuckWheel;

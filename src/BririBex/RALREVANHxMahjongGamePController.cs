@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ElteNo.CBase;
 using ZalvaFen;
-using RALREVANUtil;
 using System;
 
 using UnityEngine;

@@ -35,7 +35,7 @@ namespace BririBex
 						{
 							this.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("110028", new object[]
 							{
-								RALREVANUnitConvert.TransformTextUnit(txt)
+								SSWYUnitConvert.TransformTextUnit(txt)
 							}), RALREVANTextManager.Instance.GetByID("260007"), new Action(this.Confirm)));
 							ElteNo.CBase.MyTableInfo.setAllMoney(gold);
 						}
@@ -43,7 +43,7 @@ namespace BririBex
 						{
 							this.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("111028", new object[]
 							{
-								RALREVANUnitConvert.TransformTextUnit(txt)
+								SSWYUnitConvert.TransformTextUnit(txt)
 							}), RALREVANTextManager.Instance.GetByID("260007"), new Action(this.Confirm)));
 							ElteNo.CBase.MyTableInfo.setDiamond(gold);
 						}

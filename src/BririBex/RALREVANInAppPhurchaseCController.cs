@@ -150,16 +150,16 @@ namespace BririBex
                         {
                             if (giftsName.Count == 1)
                             {
-                                message = RALREVANTextManager.Instance.GetByID("110106", RALREVANUnitConvert.TransformTextUnit(txt), typeName, giftsCount[0], giftsName[0]);
+                                message = RALREVANTextManager.Instance.GetByID("110106", SSWYUnitConvert.TransformTextUnit(txt), typeName, giftsCount[0], giftsName[0]);
                             }
                             else if (giftsName.Count >= 2)
                             {
-                                message = RALREVANTextManager.Instance.GetByID("110107", RALREVANUnitConvert.TransformTextUnit(txt), typeName, giftsCount[0], giftsName[0], giftsCount[1], giftsName[1]);
+                                message = RALREVANTextManager.Instance.GetByID("110107", SSWYUnitConvert.TransformTextUnit(txt), typeName, giftsCount[0], giftsName[0], giftsCount[1], giftsName[1]);
                             }
                         }
                         else
                         {
-                            message = RALREVANTextManager.Instance.GetByID("110113", RALREVANUnitConvert.TransformTextUnit(txt), typeName);
+                            message = RALREVANTextManager.Instance.GetByID("110113", SSWYUnitConvert.TransformTextUnit(txt), typeName);
                         }
 
                         SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), message, RALREVANTextManager.Instance.GetByID("260007"), new Action(Close)));

@@ -1,4 +1,3 @@
-using Tencent;
 using UnityEngine;
 
 namespace BririBex

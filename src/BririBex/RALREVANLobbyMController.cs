@@ -1,4 +1,3 @@
-using Com.Yack.Network;
 using ElteNo.CBase;
 using ElteNo.GameHall;
 using PureMVC.Interfaces;

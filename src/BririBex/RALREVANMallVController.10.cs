@@ -2,13 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using JYGameHelper;
 using System.Text.RegularExpressions;
-using pureQon.Counter;
-using bbproto;
-using BririBex.Mng;
-using ProtoCSharp;
-using FairyGUI;
 using BririBex;
 using LitJson;
 

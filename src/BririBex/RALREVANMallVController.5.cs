@@ -490,7 +490,7 @@ namespace BririBex
                     go.transform.Find("BG_dou").gameObject.SetActive(true);
                     go.transform.Find("Price_dou").gameObject.SetActive(true);
                     // Bracketed hex values are NGUI inline colour tags.
-                    go.transform.Find("Price_dou/text").GetComponent<UILabel>().text = "[208014]" + RALREVANUnitConvert.TransformTextUnit(Convert.ToInt32(goods.PrizeValue)) + goodsmoney;
+                    go.transform.Find("Price_dou/text").GetComponent<UILabel>().text = "[208014]" + SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(goods.PrizeValue)) + goodsmoney;
 
                     
 
@@ -508,13 +508,13 @@ namespace BririBex
                         Main.instance.StartCoroutine(Prog_SnapIcon(go.transform.Find("RecommendedIcon")));
 
                         go.transform.Find("ActivityPrice").gameObject.SetActive(true);
-                        go.transform.Find("ActivityPrice/text").GetComponent<UILabel>().text = RALREVANUnitConvert.TransformTextUnit(Convert.ToInt32(goods.SalesValue)) + RALREVANTextManager.Instance.GetByID("260009");
+                        go.transform.Find("ActivityPrice/text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(goods.SalesValue)) + RALREVANTextManager.Instance.GetByID("260009");
                        
                     }
                     else
                     {
                         go.transform.Find("Price").gameObject.SetActive(true);
-                        go.transform.Find("Price/text").GetComponent<UILabel>().text = "[e74442]" + RALREVANUnitConvert.TransformTextUnit(Convert.ToInt32(goods.PrizeValue)) + goodsmoney;
+                        go.transform.Find("Price/text").GetComponent<UILabel>().text = "[e74442]" + SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(goods.PrizeValue)) + goodsmoney;
                        
                     }
                     

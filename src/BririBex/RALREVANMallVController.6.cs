@@ -34,7 +34,7 @@ namespace BririBex
 
             //物品价格，分为有优惠价格和无优惠价格两种显示方式
 
-            Second_PriceVriSuf.Find("text").GetComponent<UILabel>().text = "[dd4400]" + RALREVANUnitConvert.TransformTextUnit(Convert.ToInt32(msg.PrizeValue));
+            Second_PriceVriSuf.Find("text").GetComponent<UILabel>().text = "[dd4400]" + SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(msg.PrizeValue));
             // The currency label falls back to the "260009" text unless PrizeVirtual is "8" or
             // forceGoldPay is set.
             string ybstr = RALREVANTextManager.Instance.GetByID("260009");
@@ -324,8 +324,8 @@ namespace BririBex
                         double prepost = double.Parse(msg.PrizeValue);
 
                         Second_PreferentialInfoVriSuf.gameObject.SetActive(true);
-                        Second_PreferentialInfoVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANUnitConvert.TransformTextUnit(Convert.ToInt32(post));
-                        Second_PreferentialInfoVriSuf.Find("text1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120021", "[s][333333]" + RALREVANUnitConvert.TransformTextUnit(Convert.ToInt32(prepost)) + RALREVANTextManager.Instance.GetByID("120018"));
+                        Second_PreferentialInfoVriSuf.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(post));
+                        Second_PreferentialInfoVriSuf.Find("text1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120021", "[s][333333]" + SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(prepost)) + RALREVANTextManager.Instance.GetByID("120018"));
                         Second_PriceVriSuf.gameObject.SetActive(false);
                         //折扣数计算
                         Second_SalesIconVriSuf.Find("text").GetComponent<UILabel>().text = ((post / prepost) * 10).ToString("0.0");

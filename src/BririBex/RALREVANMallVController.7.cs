@@ -388,9 +388,9 @@ namespace BririBex
             {
                 OrderConfirm_originalpriceVriSuf.gameObject.SetActive(false);
                 OrderConfirm_priceVriSuf.gameObject.SetActive(true);
-                OrderConfirm_priceVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANUnitConvert.TransformTextUnit(Convert.ToInt32(_currdetailVriSuf.PrizeValue));
+                OrderConfirm_priceVriSuf.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(_currdetailVriSuf.PrizeValue));
                 OrderConfirm_salesVriSuf.gameObject.SetActive(true);
-                OrderConfirm_salesVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANUnitConvert.TransformTextUnit(Convert.ToInt32(_currdetailVriSuf.SalesValue));
+                OrderConfirm_salesVriSuf.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(_currdetailVriSuf.SalesValue));
             }
             else
             {
@@ -402,7 +402,7 @@ namespace BririBex
                 {
                     OrderConfirm_originalpriceVriSuf.gameObject.SetActive(true);
                 }
-                OrderConfirm_originalpriceVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANUnitConvert.TransformTextUnit(Convert.ToInt32(_currdetailVriSuf.PrizeValue));
+                OrderConfirm_originalpriceVriSuf.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(_currdetailVriSuf.PrizeValue));
                 OrderConfirm_priceVriSuf.gameObject.SetActive(false);
                 OrderConfirm_salesVriSuf.gameObject.SetActive(false);
             }

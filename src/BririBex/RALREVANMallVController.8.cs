@@ -1,7 +1,5 @@
 namespace BririBex
 {
-    using Com.Proto;
-    using RALREVANScene;
     using System;
     using System.Collections.Generic;
     using UnityEngine;
@@ -178,7 +176,7 @@ namespace BririBex
                     this.Order_SalesVriSuf.gameObject.SetActive(true);
                     this.Order_SalesVriSuf.Find("text").GetComponent<UILabel>().text = this._currdetailVriSuf.SalesValue;
                     this.Order_OriginalpriceVriSuf.gameObject.SetActive(false);
-                    this.Order_OriginalpriceVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANUnitConvert.TransformTextUnit(Convert.ToInt32(this._currdetailVriSuf.PrizeValue));
+                    this.Order_OriginalpriceVriSuf.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(this._currdetailVriSuf.PrizeValue));
                 }
                 else
                 {
@@ -196,7 +194,7 @@ namespace BririBex
                         this.Order_OriginalpriceVriSuf.gameObject.SetActive(true);
                         this.OrderPanelVriSuf.Find("Information/SettlementInfo/num").gameObject.SetActive(true);
                     }
-                    this.Order_OriginalpriceVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANUnitConvert.TransformTextUnit(Convert.ToInt32(this._currdetailVriSuf.PrizeValue));
+                    this.Order_OriginalpriceVriSuf.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(this._currdetailVriSuf.PrizeValue));
                     // The original-price unit text is the literal "快乐豆" for gold exchanges or
                     // style "8", and text 260009 for everything else.
                     if (RALREVANMallMController.IsByGoldExchange)

@@ -1,5 +1,3 @@
-using RALREVANAndSelfComponent.Remote.RemoteMallLogic;
-using RALREVANAndSelfComponent.Remote.RemotePlayerLogic;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -18,7 +18,7 @@ namespace BririBex
                 {
                     gameProxy.CurGame.Prog_ShowEmptyDesk();
                 }
-                SendNotification(ChallengTaskMediator.NAME + RALREVANGameCommand.CS_SHOWBEGINCHALLENGTASK, lpTask);
+                SendNotification(RALREVANChallengTaskMController.SHOWCHALLENGTASKBEGIN, lpTask);
             }
         }
     }

@@ -9,8 +9,8 @@ namespace BririBex
         public override void Execute(INotification notification)
         {
             // The loading view is shown before the config is requested.
-            SendNotification(InterestingMediator.NAME + RALREVANGameCommand.LOADING);
-            SendNotification(InterestingMediator.NAME + RALREVANGameCommand.CS_GET_CONFIG);
+            SendNotification(RALREVANInterestingMController.LOAD);
+            SendNotification(RALREVANInterestingMController.GETCONFIG);
         }
     }
 }

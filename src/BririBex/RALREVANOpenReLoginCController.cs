@@ -16,25 +16,25 @@ namespace BririBex
                 // The toggle list is cleared before the hall views are destroyed.
                 UIToggle.list.Clear();
                 #region cs
-                SendNotification(TopPriceMatchMediator.NAME + RALREVANGameCommand.TOPPRICEMATCHCANCLETIMER);
-                SendNotification(RALREVANGameCommand.CS_CLOSE_ALL_UI_EXCEPT_LOBBY);
+                SendNotification(RALREVANTopPriceMatchMController.CANCLECOUNTDOWN);
+                SendNotification("close all ui except lobby");
 
-                SendNotification(AlertMediator.NAME + RALREVANGameCommand.CS_DESTORY);
+                SendNotification(RALREVANAlertMController.DESTROY);
 
-                SendNotification(RoomMediator.NAME + RALREVANGameCommand.CS_DESTROY);
-                SendNotification(FriendLobbyMediator.NAME + RALREVANGameCommand.CS_DESTROY);
-                SendNotification(CreateRoomMediator.NAME + RALREVANGameCommand.CS_DESTROY);
-                SendNotification(AgentCodeMediator.NAME + RALREVANGameCommand.CS_DESTROY);
+                SendNotification(RALREVANRoomMController.DESTROY);
+                SendNotification(RALREVANFriendLobbyMController.DESTROY);
+                SendNotification(RALREVANCreateRoomMController.DESTROY);
+                SendNotification(RALREVANAgentCodeMController.DESTROY);
 
-                SendNotification(CommonLobbyMediator.NAME + RALREVANGameCommand.CS_DESTROY);
-                SendNotification(LobbyMediator.NAME + RALREVANGameCommand.CS_DESTROY);
-                SendNotification(LoginMediator.NAME + RALREVANGameCommand.CS_DESTROY);
-                SendNotification(FriendClubMediator.NAME + RALREVANGameCommand.CS_DESTROY);
+                SendNotification(TordaTiaLobbyMController.DESTROY);
+                SendNotification(RALREVANLobbyMController.DESTROY);
+                SendNotification(RALREVANLoginMController.DESTROY);
+                SendNotification(RALREVANFriendClubMController.DESTROY);
 
                 // Scenes are unloaded after every hall mediator has been told to destroy itself.
                 RALREVANHallSceneManager.InstanceVriSuf.Prog_UnLoadScenes();
 
-                SendNotification(RALREVANHallLogicSCSControl.ConstantDestoryGameResource);
+                SendNotification("destorygamereresource");
 
                 // Queued messages and alerts are dropped so that nothing from the old session is
                 // shown after re-login.
@@ -42,7 +42,7 @@ namespace BririBex
                 RALREVANAlertPController alertProxy = GameFacade.Instance.RetrieveProxy(RALREVANAlertPController.NAME) as RALREVANAlertPController;
                 alertProxy.ClearQuenevent();
 
-                SendNotification(AlertMediator.NAME + RALREVANGameCommand.HIDE_EXITALERT);
+                SendNotification(RALREVANAlertMController.EXITALERT);
 
                 RALREVANAudioClipManager.Instance.StopBKSound();
                 SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(255);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using sswyframwork;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using LitJson;

@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
-using sswyframwork;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using ElteNo.CBase;
-using ZXing;
 
 namespace BririBex
 {

@@ -1,5 +1,4 @@
 using System;
-using sswyframwork;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using ElteNo.GameHall;

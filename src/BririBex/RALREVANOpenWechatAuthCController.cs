@@ -1,4 +1,3 @@
-using sswyframwork;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using ElteNo.GameHall;

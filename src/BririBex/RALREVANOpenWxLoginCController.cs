@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LitJson;
-using sswyframwork;
 using PureMVC.Patterns;
 using ElteNo.GameHall;
 using ElteNo.CBase;
@@ -235,9 +234,9 @@ namespace BririBex
 				LoginData loginData = new LoginData ();
 				loginData.server_ip = GameSdkConfig.LoginSvr_Ip;
 				loginData.server_port = GameSdkConfig.LoginSvr_Port;
-				loginData.machinecode = sswyframwork.RALREVANEntry.DeviceID;
-				loginData.os_type = sswyframwork.RALREVANEntry.SystemType;
-				loginData.device_type = (int)sswyframwork.RALREVANEntry.MobileType;
+				loginData.machinecode = RALREVANEntry.DeviceID;
+				loginData.os_type = RALREVANEntry.SystemType;
+				loginData.device_type = (int)RALREVANEntry.MobileType;
 				loginData.login_type = 4;
 				loginData.openid = openid;
 				loginData.wx_nickname = nick;

@@ -23,7 +23,7 @@ namespace BririBex
                 // granting an award.
                 if (str[0].Equals("0"))
                 {
-                    this.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(ElteNo.GameHall.RALREVANTextManager.Instance.GetByID("120143"), 3f, MsgType.Nomal));
+                    this.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("120143"), 3f, MsgType.Nomal));
                     // Only the circle targets grant an award; the friend targets show the success
                     // message only.
                     if (str[1].Equals("Friend"))

@@ -1,12 +1,12 @@
 using System.Collections;
 using System.Collections.Generic;
 using Chat.Net;
+using NSpeex;
 using UnityEngine;
 using ElteNo.CBase;
 using ElteNo.GameHall;
 using TordaTia;
 using PureMVC.Interfaces;
-using Msg.ClientMessage;
 using System;
 using Chat.Voice;
 using PureMVC.Patterns;

@@ -4,10 +4,8 @@ using System.Linq;
 using System.Text;
 using UnityEngine;
 using ElteNo.CBase;
-using QFrame;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using RALREVAN.UIEvent;
 using DalroRia;
 using XLua;
 namespace BririBex {
@@ -880,7 +878,7 @@ namespace BririBex {
 								_scoreStr = "[fddab6]本局:[-][5d9633]";
 							}
 						}
-						userInfoVriSuf[i].Find("curscore").GetComponent<UILabel>().text = _scoreStr + RALREVANUnitConvert.GetPlayBackFloatString(_parts[i]);
+						userInfoVriSuf[i].Find("curscore").GetComponent<UILabel>().text = _scoreStr + SSWYUnitConvert.GetPlayBackFloatString(_parts[i]);
 					}
 				}
 			}

@@ -4,7 +4,6 @@ using PureMVC.Patterns;
 using ElteNo.CBase;
 using ElteNo.GameHall;
 using TordaTia;
-using CC;
 
 namespace BririBex
 {

@@ -281,15 +281,15 @@ namespace BririBex
 					// green tag and a plus sign, zero gets white, and a negative score gets red.
 					if (obj5.player_score[num6] > 0)
 					{
-						obj2.transform.Find("Player" + num6 + "/Lab_Score").GetComponent<UILabel>().text = "[6EF047]+" + RALREVANUnitConvert.GetPlayBackFloatString(obj5.player_score[num6]);
+						obj2.transform.Find("Player" + num6 + "/Lab_Score").GetComponent<UILabel>().text = "[6EF047]+" + SSWYUnitConvert.GetPlayBackFloatString(obj5.player_score[num6]);
 					}
 					else if (obj5.player_score[num6] == 0)
 					{
-						obj2.transform.Find("Player" + num6 + "/Lab_Score").GetComponent<UILabel>().text = "[FFFFFF]" + RALREVANUnitConvert.GetPlayBackFloatString(obj5.player_score[num6]);
+						obj2.transform.Find("Player" + num6 + "/Lab_Score").GetComponent<UILabel>().text = "[FFFFFF]" + SSWYUnitConvert.GetPlayBackFloatString(obj5.player_score[num6]);
 					}
 					else
 					{
-						obj2.transform.Find("Player" + num6 + "/Lab_Score").GetComponent<UILabel>().text = "[FF8E8E]" + RALREVANUnitConvert.GetPlayBackFloatString(obj5.player_score[num6]);
+						obj2.transform.Find("Player" + num6 + "/Lab_Score").GetComponent<UILabel>().text = "[FF8E8E]" + SSWYUnitConvert.GetPlayBackFloatString(obj5.player_score[num6]);
 					}
 					num6++;
 				}
@@ -641,17 +641,17 @@ namespace BririBex
 					if (item.part_score[num5] > 0)
 					{
 						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").gameObject.SetActive(true);
-						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").GetComponent<UILabel>().text = "[6EF047]+" + RALREVANUnitConvert.GetPlayBackFloatString(item.part_score[num5]);
+						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").GetComponent<UILabel>().text = "[6EF047]+" + SSWYUnitConvert.GetPlayBackFloatString(item.part_score[num5]);
 					}
 					else if (item.part_score[num5] == 0)
 					{
 						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").gameObject.SetActive(true);
-						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").GetComponent<UILabel>().text = "[FFFFFF]" + RALREVANUnitConvert.GetPlayBackFloatString(item.part_score[num5]);
+						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").GetComponent<UILabel>().text = "[FFFFFF]" + SSWYUnitConvert.GetPlayBackFloatString(item.part_score[num5]);
 					}
 					else
 					{
 						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").gameObject.SetActive(true);
-						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").GetComponent<UILabel>().text = "[FF8E8E]" + RALREVANUnitConvert.GetPlayBackFloatString(item.part_score[num5]);
+						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").GetComponent<UILabel>().text = "[FF8E8E]" + SSWYUnitConvert.GetPlayBackFloatString(item.part_score[num5]);
 					}
 					num5++;
 				}

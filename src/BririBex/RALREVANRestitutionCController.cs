@@ -24,7 +24,7 @@ namespace BririBex
                 {
                     // The share panel is closed only when the game was still being played at the
                     // time of reconnecting.
-                    SendNotification(ShareMediator.NAME + RALREVANGameCommand.CS_CLOSE_SHAREUI);
+                    SendNotification(RALREVANShareMController.CLOSESHAREUI);
                 }
                 int gameStatus = 0;
                 try
@@ -34,12 +34,12 @@ namespace BririBex
                 catch
                 {
                 }
-                SendNotification(GPSMediator.NAME + RALREVANGameCommand.OFF_ALL_LIGHT);
+                SendNotification(SSWYGPSMController.OFF_ALL_LIGHT);
             }
             RALREVANPlayerPController pProxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // The player is marked as in game again after the restored game is applied.
             pProxy.MyInfo.StateVriSuf = RALREVANPlayerState.Game;
-            SendNotification(ChallengTaskMediator.NAME + RALREVANGameCommand.ClOSECHALLENGTTIPS);
+            SendNotification(RALREVANChallengTaskMController.CLOSECHALLENGTIPS);
         }
     }
 }

@@ -6,8 +6,6 @@ using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using UnityEngine;
 using TordaTia;
-using XYXGame.RALREVANNetWorkDLL;
-using RALREVANRollingBall;
 
 namespace BririBex
 {

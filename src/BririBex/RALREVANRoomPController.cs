@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using ElteNo.GameHall;
 using ElteNo.CBase;
-using GPSFuncLibrary;
-using RALREVANHall;
-using RALREVANAssetsManagerName;
-using BririBex.FriendClub;
 
 namespace BririBex
 {

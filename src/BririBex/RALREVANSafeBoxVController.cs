@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using puremvc.patterns.mediator;
 using System;
 using System.Text.RegularExpressions;
 

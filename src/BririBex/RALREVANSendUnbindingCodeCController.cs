@@ -8,7 +8,6 @@ using PureMVC;
 using ElteNo.GameHall;
 using ElteNo.CBase;
 using Ionic.Zlib;
-using RALREVAN.Lobby.Core;
 
 namespace BririBex
 {

@@ -7,7 +7,6 @@ using PureMVC;
 using ElteNo.CBase;
 using ElteNo.GameHall;
 using Ionic.Zlib;
-using RALREVAN.Lobby.Core;
 
 namespace BririBex
 {

@@ -21,10 +21,10 @@ namespace BririBex
             // achievements read it.
             gameProxy.SetMajongAutoPlay();
             gameProxy.CurGame.Prog_Settlement(resultData);
-            SendNotification(AlertMediator.NAME + RALREVANGameCommand.HIDEEXITALERTPUBLIC);
+            SendNotification(RALREVANAlertMController.EXITALERTPUBLIC);
             // The task bar is disabled once the score sheet is shown.
-            SendNotification(ChallengTaskMediator.NAME + RALREVANGameCommand.SETTASKBARENABLE, false);
-            SendNotification(EmoJiMediator.NAME + RALREVANGameCommand.ACTIVE_BOUNCE);
+            SendNotification(RALREVANChallengTaskMController.SETTASKBARENABLE, false);
+            SendNotification(RALREVANEmoJiMController.BOUNCEPAGE);
         }
     }
 }

@@ -559,7 +559,7 @@ namespace BririBex {
 					genDouLabel.text = RALREVANTextManager.Instance.GetByID("110004", Prog_TarnsFormNum(item.NetCountVriSuf));
 					if (item.NetGiveVriSuf > 0) {
 						percent_duih.gameObject.SetActive(true);
-						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", RALREVANUnitConvert.TransformTextUnit(item.NetGiveVriSuf));
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", SSWYUnitConvert.TransformTextUnit(item.NetGiveVriSuf));
 						go.transform.Find("Label2").gameObject.SetActive(true);
 						go.transform.Find("Label2").GetComponent<UILabel>().text = item.AwardTypeVriSuf;
 						string num = item.AwardTypeVriSuf == "挑战券" ? RALREVANTextManager.Instance.GetByID("260024"):string.Empty;
@@ -593,7 +593,7 @@ namespace BririBex {
 						// DivideByZeroException.
 						int dh = (item.NetCountVriSuf + item.NetGiveVriSuf) / item.NetPriceVriSuf;
 						dh = dh - dh % 100;
-						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", RALREVANUnitConvert.TransformTextUnit(dh));
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", SSWYUnitConvert.TransformTextUnit(dh));
 						go.transform.Find("fire/fireIcon").gameObject.SetActive(item.NetPreferential_infoVriSuf != null && !item.NetPreferential_infoVriSuf.Equals("0"));
 						go.transform.Find("fire/lable").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110007", item.NetPreferential_infoVriSuf);
 						go.transform.Find("fire/fireIcon").GetComponent<UISprite>().MakePixelPerfect();
@@ -624,7 +624,7 @@ namespace BririBex {
 					go.transform.Find("Spr_zengsong").gameObject.SetActive(false);
 					if (item.NetGiveVriSuf > 0) {
 						percent_duih.gameObject.SetActive(true);
-						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("111006", RALREVANUnitConvert.TransformTextUnit(item.NetGiveVriSuf));
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("111006", SSWYUnitConvert.TransformTextUnit(item.NetGiveVriSuf));
 						go.transform.Find("Label2").gameObject.SetActive(true);
 						go.transform.Find("Label_zengsong").gameObject.SetActive(true);
 						go.transform.Find("Label2").GetComponent<UILabel>().text = item.AwardTypeVriSuf;
@@ -726,7 +726,7 @@ namespace BririBex {
 				if (type == 0) {
 					if (item.NetGiveVriSuf > 0) {
 						percent_duih.gameObject.SetActive(true);
-						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", RALREVANUnitConvert.TransformTextUnit(item.NetGiveVriSuf));
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", SSWYUnitConvert.TransformTextUnit(item.NetGiveVriSuf));
 						go.transform.Find("Label2").gameObject.SetActive(true);
 						go.transform.Find("Label2").GetComponent<UILabel>().text = item.AwardTypeVriSuf;
 						string num = item.AwardTypeVriSuf == "挑战券" ? RALREVANTextManager.Instance.GetByID("260024") : string.Empty;
@@ -757,7 +757,7 @@ namespace BririBex {
 						// 10775, which becomes 10700.
 						int dh = (item.NetCountVriSuf + item.NetGiveVriSuf) / item.NetPriceVriSuf;
 						dh = dh - dh % 100;
-						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", RALREVANUnitConvert.TransformTextUnit(dh));
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", SSWYUnitConvert.TransformTextUnit(dh));
 						go.transform.Find("fire/fireIcon").gameObject.SetActive(!item.NetPreferential_infoVriSuf.Equals("0"));
 						go.transform.Find("fire/lable").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110007", item.NetPreferential_infoVriSuf);
 
@@ -770,7 +770,7 @@ namespace BririBex {
 						// With no recommendation, the bonus is left out of the rate. Example:
 						// 10050 / 1 = 10050, which becomes 10000.
 						int dh = item.NetCountVriSuf / item.NetPriceVriSuf; dh = dh - dh % 100;
-						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", RALREVANUnitConvert.TransformTextUnit(dh));
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", SSWYUnitConvert.TransformTextUnit(dh));
 						go.transform.Find("fire/lable").GetComponent<UILabel>().text = string.Empty;
 						go.transform.Find("fire/fireIcon").gameObject.SetActive(false);
 					}
@@ -782,12 +782,12 @@ namespace BririBex {
 					go.transform.Find("fire/lable").GetComponent<UILabel>().text = string.Empty;
 					go.transform.Find("fire/fireIcon").gameObject.SetActive(false);
 					int dh = (item.NetCountVriSuf + item.NetGiveVriSuf) / item.NetPriceVriSuf;
-					percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("111006", RALREVANUnitConvert.TransformTextUnit(dh));
+					percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("111006", SSWYUnitConvert.TransformTextUnit(dh));
 					percentDuiHuanLB.gameObject.SetActive(false);
 					go.transform.Find("Spr_zengsong").gameObject.SetActive(false);
 					if (item.NetGiveVriSuf > 0) {
 						percent_duih.gameObject.SetActive(true);
-						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", RALREVANUnitConvert.TransformTextUnit(item.NetGiveVriSuf));
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", SSWYUnitConvert.TransformTextUnit(item.NetGiveVriSuf));
 
 						go.transform.Find("Label2").gameObject.SetActive(true);
 						go.transform.Find("Label_zengsong").gameObject.SetActive(true);

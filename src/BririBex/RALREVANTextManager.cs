@@ -113,6 +113,14 @@ namespace BririBex
             return GetByID(key, new List<string> { val1, val2, val3, val4, val5,val6,val7 });
         }
 
+        public string GetByID(string key, object[] values)
+        {
+            List<string> list = new List<string>();
+            foreach (object v in values)
+                list.Add(System.Convert.ToString(v));
+            return GetByID(key, list);
+        }
+
         //解决马来语替换区不对称问题
         string GetByID(string key, List<string> replaceList)
         {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SSHotUpdateUnity;
 
 namespace BririBex
 {

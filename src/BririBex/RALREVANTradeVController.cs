@@ -73,7 +73,7 @@ namespace BririBex
 
 		public void RefreshGold()
 		{
-			lbGold.text = RALREVANUnitConvert.TransformTextUnit(pProxy.MyInfo.MyBeanVriSuf);
+			lbGold.text = SSWYUnitConvert.TransformTextUnit(pProxy.MyInfo.MyBeanVriSuf);
 		}
 
 		/// <summary>
@@ -97,7 +97,7 @@ namespace BririBex
 				trans = grid.Find("item" + i);
 				icon = trans.Find("ItemIcon").gameObject;
 				cost = trans.Find("cost").GetComponent<UILabel>();
-				cost.text = RALREVANUnitConvert.TransformTextUnit(Convert.ToInt32(info.price));
+				cost.text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(info.price));
 				RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(icon, info.pic, info.picVersion, null);
 				btn = trans.Find("Btn_change").gameObject;
 				EffectButtonEvent.SetButtonCallBack(btn, false, ToChange);

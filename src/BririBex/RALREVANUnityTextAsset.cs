@@ -1,4 +1,3 @@
-using GameFramework;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using BririBex;

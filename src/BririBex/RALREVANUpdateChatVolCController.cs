@@ -3,7 +3,6 @@ using ElteNo.CBase;
 using ElteNo.GameHall;
 using TordaTia;
 using PureMVC.Interfaces;
-using Msg.ClientMessage;
 using PureMVC.Patterns;
 
 namespace BririBex

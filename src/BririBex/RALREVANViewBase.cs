@@ -147,6 +147,8 @@ public class RALREVANViewBase : LuaViewBase
 	}
 	public virtual void Prog_Destroy()
 	{
+        // The view's script says goodbye first, while its objects still stand.
+        Destroy();
         if (_view != null)
         {
             UnityEngine.Object.DestroyImmediate(_view, true);

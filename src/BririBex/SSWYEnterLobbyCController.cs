@@ -11,22 +11,22 @@ namespace BririBex
     /// </summary>
     public class SSWYEnterLobbyCController : PureMVC.Patterns.SimpleCommand
     {
-        private SSWYLoadingMController loadingMediator;
+        private RALREVANLoadingMController loadingMediator;
         private string message = string.Empty;
 
         public override void Execute(PureMVC.Interfaces.INotification notification)
         {
-            PureSingleton<TordaTia.SSWYUtilityTools>.Instance.ClearFlagSecure();
+            PureSingleton<TordaTia.RALREVANUtilityTools>.Instance.ClearFlagSecure();
 
             // With no body, message keeps its previous value.
             if (notification.Body != null) message = notification.Body.ToString();
-            SSWYRoomPController _roomPro = (SSWYRoomPController)GameFacade.Instance.RetrieveProxy("RoomProxy");
+            RALREVANRoomPController _roomPro = (RALREVANRoomPController)GameFacade.Instance.RetrieveProxy("RoomProxy");
 
             // For these two messages the hall scene is always reloaded in full.
             if (message != "back lobby" && message != "login hall")
             {
-                var roomMediator = (SSWYRoomMController)Facade.RetrieveMediator("RoomMediator");
-                var friendHallMediator = (SSWYFriendLobbyMController)Facade.RetrieveMediator("FriendLobbyMediator");
+                var roomMediator = (RALREVANRoomMController)Facade.RetrieveMediator("RoomMediator");
+                var friendHallMediator = (RALREVANFriendLobbyMController)Facade.RetrieveMediator("FriendLobbyMediator");
                 // The room UI already exists, so the lobby can switch without reloading the scene.
                 if (!roomMediator.isNull)
                 {
@@ -78,8 +78,8 @@ namespace BririBex
             SSWYUILoading.InstanceVriSuf.Prog_Hide("newwork");
             SSWYUIMask.InstanceVriSuf.Prog_UnLock("newwork");
 
-            loadingMediator = (SSWYLoadingMController)GameFacade.Instance.RetrieveMediator("LoadingMediator");
-            SSWYInputMng.instance.Start();
+            loadingMediator = (RALREVANLoadingMController)GameFacade.Instance.RetrieveMediator("LoadingMediator");
+            RALREVANInputMng.instance.Start();
 
             if (loadingMediator.ViewComponent != null)
             {
@@ -89,7 +89,7 @@ namespace BririBex
 
             Main.instance.StartCoroutine(SetProgress());
 
-            var packageGiftMediator = (SSWYPackageGiftMController)GameFacade.Instance.RetrieveMediator("PackageGiftMediator");
+            var packageGiftMediator = (RALREVANPackageGiftMController)GameFacade.Instance.RetrieveMediator("PackageGiftMediator");
             // Removed before adding, so the handler is never registered twice.
             packageGiftMediator.loadFinishWithName -= OnLoadFinish;
             packageGiftMediator.loadFinishWithName += OnLoadFinish;
@@ -98,12 +98,12 @@ namespace BririBex
 
         private void OnLoadFinish(string msg)
         {
-            var packageGiftMediator = (SSWYPackageGiftMController)GameFacade.Instance.RetrieveMediator("PackageGiftMediator");
+            var packageGiftMediator = (RALREVANPackageGiftMController)GameFacade.Instance.RetrieveMediator("PackageGiftMediator");
             packageGiftMediator.loadFinishWithName -= OnLoadFinish;
 
             SSWYUILoading.InstanceVriSuf.Prog_Show("LoadHallScene");
             SSWYUIMask.InstanceVriSuf.Prog_Lock("LoadHallScene", 99);
-            SSWYHallSceneManager.InstanceVriSuf.Prog_LoadCurrentScene(SceneLoadFinish); //进入大厅
+            RALREVANHallSceneManager.InstanceVriSuf.Prog_LoadCurrentScene(SceneLoadFinish); //进入大厅
         }
 
         private IEnumerator SetProgress()
@@ -136,13 +136,13 @@ namespace BririBex
         /// </summary>
         private void EnterLobby()
         {
-            SSWYRoomPController _roomPro = (SSWYRoomPController)GameFacade.Instance.RetrieveProxy("RoomProxy");
+            RALREVANRoomPController _roomPro = (RALREVANRoomPController)GameFacade.Instance.RetrieveProxy("RoomProxy");
             _roomPro.IsToFriendAuthVriSuf = false;
 
             // On return from a game, the mode saved in the game proxy decides the lobby.
             if (message == "back lobby")
             {
-                TordaTia.SSWYGamePController _gamePro = (TordaTia.SSWYGamePController)Facade.RetrieveProxy("GameProxy");
+                TordaTia.RALREVANGamePController _gamePro = (TordaTia.RALREVANGamePController)Facade.RetrieveProxy("GameProxy");
                 if (_gamePro.LoginHallModeVriSuf == "login to hall")
                 {
                     NormalHall();
@@ -174,24 +174,24 @@ namespace BririBex
                 InHall();
             }
 
-            var area = SSWYConfigManager.instance.Get(SSWYConfigManager.ConfigLib.area);
+            var area = RALREVANConfigManager.instance.Get(RALREVANConfigManager.ConfigLib.area);
 
-            var addressProx = Facade.RetrieveProxy("AddressProxy") as SSWYAddressPController;
+            var addressProx = Facade.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
             addressProx.InitData(area);
 
             var gpsProx = Facade.RetrieveProxy("GPS_proxy") as GPS_proxy;
             gpsProx.InitData();
 
             // Restores saved audio settings; music and effects default to full, vibration to off.
-            SSWYAudioClipManager.Instance.SetBKSoundVal(PlayerPrefs.GetFloat("SetVoiceMediatorbg", 1));
-            SSWYAudioClipManager.Instance.SetSoundVal(PlayerPrefs.GetFloat("SetVoiceMediatoreffect", 1));
-            SSWYAudioClipManager.Instance.SetVibrateVal(PlayerPrefs.GetFloat("SetVoiceMediatorvibration", 0) > 0 ? true : false);
-            SSWYAudioClipManager.Instance.PlayBKSoundStart(49000001u, true);
+            RALREVANAudioClipManager.Instance.SetBKSoundVal(PlayerPrefs.GetFloat("SetVoiceMediatorbg", 1));
+            RALREVANAudioClipManager.Instance.SetSoundVal(PlayerPrefs.GetFloat("SetVoiceMediatoreffect", 1));
+            RALREVANAudioClipManager.Instance.SetVibrateVal(PlayerPrefs.GetFloat("SetVoiceMediatorvibration", 0) > 0 ? true : false);
+            RALREVANAudioClipManager.Instance.PlayBKSoundStart(49000001u, true);
         }
 
         private void InHall()
         {
-            SSWYRoomPController _roomPro = (SSWYRoomPController)GameFacade.Instance.RetrieveProxy("RoomProxy");
+            RALREVANRoomPController _roomPro = (RALREVANRoomPController)GameFacade.Instance.RetrieveProxy("RoomProxy");
             string loginModel = _roomPro.Prog_GetLoginHallMode();
             if (loginModel == "login to hall")
             {
@@ -221,7 +221,7 @@ namespace BririBex
             // Waits one frame so the lobby mediators shown above are in place first.
             yield return new WaitForEndOfFrame();
 
-            SSWYAlertPController _alertPro = (SSWYAlertPController)GameFacade.Instance.RetrieveProxy("AlertProxy");
+            RALREVANAlertPController _alertPro = (RALREVANAlertPController)GameFacade.Instance.RetrieveProxy("AlertProxy");
 
             TableMessageEvent.ClearMessage();
             ClientMessageEvent.InitComplete = true;
@@ -233,7 +233,7 @@ namespace BririBex
             SSWYUIMask.InstanceVriSuf.Prog_UnLock("enter lobby lock");
 
             SendNotification("update role info");
-            var _roomPro = (SSWYRoomPController)GameFacade.Instance.RetrieveProxy("RoomProxy");
+            var _roomPro = (RALREVANRoomPController)GameFacade.Instance.RetrieveProxy("RoomProxy");
 
             // A hall logout cancels the forced switch to the friend lobby.
             if (_alertPro.IsHallLogOut)
@@ -253,7 +253,7 @@ namespace BririBex
             }
             else //普通大厅重新进重播码则从重播码开始玩
             {
-                var _playbackPro = (SSWYPlayBackPController)GameFacade.Instance.RetrieveProxy("PlayBackProxy");
+                var _playbackPro = (RALREVANPlayBackPController)GameFacade.Instance.RetrieveProxy("PlayBackProxy");
                 // A pending replay code starts playback at once.
                 if (!string.IsNullOrEmpty(_playbackPro.extern_video_code))
                 {
@@ -262,7 +262,7 @@ namespace BririBex
             }
 
             _alertPro.bCanPushToMessageQueneVriSuf = true;
-            SSWYInputMng.instance.Start();
+            RALREVANInputMng.instance.Start();
             SendNotification("LoadingMediatordestroy");
         }
 

@@ -1,4 +1,3 @@
-using Protocal4399;
 using System.Collections.Generic;
 using UnityEngine;
 using PureMVC.Patterns;
@@ -88,10 +87,10 @@ namespace BririBex
                             DisConnectSever();
                             break;
                         case (int)CLubErrorCode.ClubNotExist:
-                            PopNomalErrorTips(SSWYTextManager.Instance.GetByID("130002"));							
+                            PopNomalErrorTips(RALREVANTextManager.Instance.GetByID("130002"));							
 							break;
                         case (int)CLubErrorCode.ClubAlreadyExist:
-                            PopNomalErrorTips(SSWYTextManager.Instance.GetByID("1302180"));
+                            PopNomalErrorTips(RALREVANTextManager.Instance.GetByID("1302180"));
                             break;
                     }
                 }
@@ -147,17 +146,17 @@ namespace BririBex
                             DisConnectSever();
                             break;
                         case (int)CLubErrorCode.ClubNotExist:
-                            PopNomalErrorTips(SSWYTextManager.Instance.GetByID("130002"));
+                            PopNomalErrorTips(RALREVANTextManager.Instance.GetByID("130002"));
                             break;
                         case (int)CLubErrorCode.ClubAlreadyExist:
-                            PopNomalErrorTips(SSWYTextManager.Instance.GetByID("1302180"));
+                            PopNomalErrorTips(RALREVANTextManager.Instance.GetByID("1302180"));
                             break;
                     }
                 }
                 else
                 {
                     GameFacade.Instance.SendNotification("AlertMediatorshow_message_public",
-                        new SSWYAlertInfo(SSWYTextManager.Instance.GetByID("260008"), SSWYTextManager.Instance.GetByID("1302181")));
+                        new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("1302181")));
                     GameFacade.Instance.SendNotification("FriendClubMediatorhide");
                 }
             }
@@ -213,14 +212,14 @@ namespace BririBex
 					DisConnectSever();
 					break;
 				case (int)FrdClubRoomScoreErrorCode.clubIsNotMyClub:
-					PopErrorWithReConnect(SSWYTextManager.Instance.GetByID("1302182"));						
+					PopErrorWithReConnect(RALREVANTextManager.Instance.GetByID("1302182"));						
 					break;
 				case (int)FrdClubRoomScoreErrorCode.roomNotExist:
-                    PopNomalErrorTips(SSWYTextManager.Instance.GetByID("1302183"));
+                    PopNomalErrorTips(RALREVANTextManager.Instance.GetByID("1302183"));
 					
 					break;
 				case (int)FrdClubRoomScoreErrorCode.roomHasClose:
-                    PopNomalErrorTips(SSWYTextManager.Instance.GetByID("1302184"));
+                    PopNomalErrorTips(RALREVANTextManager.Instance.GetByID("1302184"));
 					break;
 				}
             }
@@ -238,7 +237,7 @@ namespace BririBex
             if(err_code == 0)
             {
                 GameFacade.Instance.SendNotification ("AlertMediatorshow_message_public", 
-					new SSWYAlertInfo (SSWYTextManager.Instance.GetByID("280060"), SSWYTextManager.Instance.GetByID("280061")));
+					new RALREVANAlertInfo (RALREVANTextManager.Instance.GetByID("280060"), RALREVANTextManager.Instance.GetByID("280061")));
                 GameFacade.Instance.SendNotification("FriendClubMediatorforceupdatecurrentclubroomlist");
             }
             else
@@ -250,21 +249,21 @@ namespace BririBex
 					
 					break;
 				case (int)FrdClubRoomCancelErrorCode.clubIsNotMyClub:
-					PopErrorWithReConnect(SSWYTextManager.Instance.GetByID("1302182"));	 					
+					PopErrorWithReConnect(RALREVANTextManager.Instance.GetByID("1302182"));	 					
 					break;
 				case (int)FrdClubRoomCancelErrorCode.roomNotExist:
-                    PopNomalErrorTips(SSWYTextManager.Instance.GetByID("1302183"));				
+                    PopNomalErrorTips(RALREVANTextManager.Instance.GetByID("1302183"));				
 					break;
 				case (int)FrdClubRoomCancelErrorCode.isNotRoomCreator:
-                    PopNomalErrorTips(SSWYTextManager.Instance.GetByID("1302185"));
+                    PopNomalErrorTips(RALREVANTextManager.Instance.GetByID("1302185"));
 
 					break;
 				case (int)FrdClubRoomCancelErrorCode.roomHasClose:
-                    PopNomalErrorTips(SSWYTextManager.Instance.GetByID("1302186"));
+                    PopNomalErrorTips(RALREVANTextManager.Instance.GetByID("1302186"));
 				
 					break;
 				case (int)FrdClubRoomCancelErrorCode.roomHasStart:
-                    PopNomalErrorTips(SSWYTextManager.Instance.GetByID("1302187"));
+                    PopNomalErrorTips(RALREVANTextManager.Instance.GetByID("1302187"));
 					break;
 				}
 			
@@ -331,7 +330,7 @@ namespace BririBex
 
         void networkTryAgain()
         {
-            SSWYRoomPController roomProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as SSWYRoomPController;
+            RALREVANRoomPController roomProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
             roomProxy.Prog_LoginFriendRoomHall();
         }
        
@@ -342,7 +341,7 @@ namespace BririBex
 
         public void PopNomalErrorTips(string msg)
         {
-            SendNotification("AlertMediatorshow_message_public", new SSWYAlertInfo("提示", msg));
+            SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo("提示", msg));
         }
 
         /// <summary>
@@ -351,7 +350,7 @@ namespace BririBex
         public void PopErrorWithReConnect( string msg)
         {
             SendNotification("AlertMediatorshow_message_public",
-                              new SSWYAlertInfo(SSWYTextManager.Instance.GetByID("260008"), msg, 
+                              new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg, 
                                "重试", ReconnectFriendClub, true));
         }
 
@@ -366,7 +365,7 @@ namespace BririBex
         public void PopError( string msg)
         {
             SendNotification("AlertMediatorshow_message_public",
-                new SSWYAlertInfo(SSWYTextManager.Instance.GetByID("260008"), msg,
+                new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg,
                 "返回大厅", "重试", BackToFrdLobby, ReconnectFriendClub, BtnColor.red, BtnColor.green, true));
         }
 
@@ -391,7 +390,7 @@ namespace BririBex
                 tempDay = currentDay;
                 currentPageRecord = 1; 
             }
-            if(SSWYRoomPController.bPersistentConnectionVriSuf)
+            if(RALREVANRoomPController.bPersistentConnectionVriSuf)
             {
                 // The mask and spinner are raised only when the request was started (return 0).
                 // The reply handler releases them under the same "FriendClubMediator" key, so the
@@ -407,13 +406,13 @@ namespace BririBex
                     // The reconnect state is recorded before the reconnect so that the friend-hall
                     // login can tell what was being fetched. A successful record-list reply resets
                     // it to -1.
-                    SSWYRoomPController.iReconnectFriendHallStateVriSuf = Convert.ToInt32(PureFriendHallNetWorkState.GetClubGameRecPartInfo);
+                    RALREVANRoomPController.iReconnectFriendHallStateVriSuf = Convert.ToInt32(PureFriendHallNetWorkState.GetClubGameRecPartInfo);
                     DisConnectSever();
                 }
             }
             else
             {
-                SSWYRoomPController.iReconnectFriendHallStateVriSuf = Convert.ToInt32(PureFriendHallNetWorkState.GetClubGameRecPartInfo);
+                RALREVANRoomPController.iReconnectFriendHallStateVriSuf = Convert.ToInt32(PureFriendHallNetWorkState.GetClubGameRecPartInfo);
                 DisConnectSever();
             }
         }
@@ -424,7 +423,7 @@ namespace BririBex
             SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediator");
             // The pending-reconnect marker is cleared on every reply, before the scene check, so a
             // reply that arrives in-game still ends the pending state.
-            SSWYRoomPController.iReconnectFriendHallStateVriSuf = -1;
+            RALREVANRoomPController.iReconnectFriendHallStateVriSuf = -1;
             // Mask and spinner are released before this check, so the UI is unlocked even when the
             // reply is ignored while a game scene is open or game resources are loading.
             if (Main.instance.scene != null || Main.instance.IsLoadIngGameResouse) return;

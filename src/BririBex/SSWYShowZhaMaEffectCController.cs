@@ -10,8 +10,8 @@ namespace BririBex
         {
             // The body must be a string; any other type throws on this cast.
             string zhaMaData = (string)notification.Body;
-            SSWYGamePController _gamePro = Facade.RetrieveProxy("GameProxy") as SSWYGamePController;
-            SSWYPlayerPController _playerPro = Facade.RetrieveProxy("PlayerProxy") as SSWYPlayerPController;
+            RALREVANGamePController _gamePro = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
+            RALREVANPlayerPController _playerPro = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // Assumes a game is current; a missing proxy or game throws here.
             _gamePro.CurGame.Prog_ShowZhaMaEffect(zhaMaData);
         }

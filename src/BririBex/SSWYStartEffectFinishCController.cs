@@ -8,7 +8,7 @@ namespace BririBex
         public override void Execute(PureMVC.Interfaces.INotification notification)
         {
             // Sent once the start effect has played.
-            SSWYGamePController _gamePro = Facade.RetrieveProxy("GameProxy") as SSWYGamePController;
+            RALREVANGamePController _gamePro = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
 
             // Dealing waits until the start effect is finished.
             _gamePro.CurGame.Prog_GiveCards();

@@ -1,7 +1,5 @@
 using UnityEngine;
 using ElteNo.CBase;
-using mj.cbase;
-using mj;
 
 namespace BririBex
 {

@@ -9,7 +9,7 @@ namespace BririBex
         {
             // The body must be the card data as a string.
             string data = (string)notification.Body;
-            SSWYGamePController _gamePro = Facade.RetrieveProxy("GameProxy") as SSWYGamePController;
+            RALREVANGamePController _gamePro = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
             // No null check: a current game must exist.
             _gamePro.CurGame.Prog_UpdateCards(data);
         }

@@ -13,7 +13,7 @@ namespace BririBex
     {
         private UpdateAssetsInfo upAsset;
         private Action callBack;
-        private SSWYLoadingMController _loading;
+        private RALREVANLoadingMController _loading;
         private int _sizeSum;
 
         public override void Execute(PureMVC.Interfaces.INotification notification)
@@ -27,7 +27,7 @@ namespace BririBex
             // caller.
             callBack = upAsset.noUpdateOrUpdateFinish;
 
-            SSWYAssetsManager.Instance.CheckUpdateList(CheckAssetsCallBack);
+            RALREVANAssetsManager.Instance.CheckUpdateList(CheckAssetsCallBack);
         }
 
         private void CheckAssetsCallBack(bool isUpdate, int sizeSum)
@@ -40,7 +40,7 @@ namespace BririBex
                 // Records whether the loading view already existed, so UpdateAsset is subscribed
                 // exactly once.
                 var b = false;
-                _loading = GameFacade.Instance.RetrieveMediator("LoadingMediator") as SSWYLoadingMController;
+                _loading = GameFacade.Instance.RetrieveMediator("LoadingMediator") as RALREVANLoadingMController;
                 if (_loading.ViewComponent != null)
                 {
                     b = true;
@@ -49,7 +49,7 @@ namespace BririBex
                 // Showing the mediator may create its view, so it is fetched again below before
                 // subscribing.
                 GameFacade.Instance.SendNotification("LoadingMediatorshow");
-                _loading = GameFacade.Instance.RetrieveMediator("LoadingMediator") as SSWYLoadingMController;
+                _loading = GameFacade.Instance.RetrieveMediator("LoadingMediator") as RALREVANLoadingMController;
                 if (!b)
                 {
                     _loading.ViewComponent.initFinishVriSuf += UpdateAsset;
@@ -85,7 +85,7 @@ namespace BririBex
                 if (sizeM > 2.5)
                 {
                     var msg = "发现新的版本(" + sizeM.ToString("0.0") + "M)立即更新?";
-                    GameFacade.Instance.SendNotification("AlertMediatorshow message", new SSWYAlertInfo("获取更新", msg, "退出游戏", "更新", ExitGame_CallBack,
+                    GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo("获取更新", msg, "退出游戏", "更新", ExitGame_CallBack,
                         Download_CallBack, BtnColor.red, BtnColor.green, false));
                 }
                 else
@@ -107,7 +107,7 @@ namespace BririBex
             SSWYUILoading.InstanceVriSuf.Prog_ForceHide();
             SetProgress();
 
-            SSWYAssetsManager.Instance.StartUpdate(UpdateFinish, SetProgress);
+            RALREVANAssetsManager.Instance.StartUpdate(UpdateFinish, SetProgress);
             // Removed before adding, so repeated downloads never register the frame handler twice.
             Main.updateEvent -= UpdateProgress;
             Main.updateEvent += UpdateProgress;
@@ -115,12 +115,12 @@ namespace BririBex
 
         private void UpdateProgress()
         {
-            _loading.ViewComponent.SetProgressValue(SSWYAssetsManager.Instance.curUpdateProgress, false); //每一帧更新下载文件的进度
+            _loading.ViewComponent.SetProgressValue(RALREVANAssetsManager.Instance.curUpdateProgress, false); //每一帧更新下载文件的进度
         }
 
         private void SetProgress()
         {
-            _loading.ViewComponent.SetProgress(SSWYAssetsManager.Instance.curUpdateIndex, SSWYAssetsManager.Instance.totalUpdateCount);
+            _loading.ViewComponent.SetProgress(RALREVANAssetsManager.Instance.curUpdateIndex, RALREVANAssetsManager.Instance.totalUpdateCount);
         }
 
         private void UpdateFinish()

@@ -9,7 +9,7 @@ namespace BririBex
         {
             // The body must be a boxed float; another type throws here.
             float playTimeVal = (float)notification.Body;
-            SSWYGamePController _gamePro = GameFacade.Instance.RetrieveProxy("GameProxy") as SSWYGamePController;
+            RALREVANGamePController _gamePro = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
             // A play time update can arrive when no game exists, so it is ignored then.
             if (_gamePro!= null && _gamePro.CurGame != null) {
                 _gamePro.CurGame.Prog_UpdatePlayTime(playTimeVal);

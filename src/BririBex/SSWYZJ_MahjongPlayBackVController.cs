@@ -1,6 +1,4 @@
 using ElteNo.CBase;
-using mj;
-using mj.cbase;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -7,7 +7,7 @@ namespace BririBex
     {
         public override void Execute(PureMVC.Interfaces.INotification notification)
         {
-            SSWYGamePController _gamePro = Facade.RetrieveProxy("GameProxy") as SSWYGamePController;
+            RALREVANGamePController _gamePro = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
 
             // Assumes the game proxy and a current game both exist.
             _gamePro.CurGame.Prog_ZhangMao();

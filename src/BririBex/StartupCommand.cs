@@ -1,7 +1,6 @@
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using ElteNo.GameHall;
-using Common;
 using ElteNo.CBase;
 using UnityEngine;
 

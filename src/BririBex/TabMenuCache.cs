@@ -1,4 +1,3 @@
-using Protocol;
 using PureMVC.Patterns;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,10 +3,6 @@ using System.Collections;
 using ElteNo.CBase;
 using System;
 using UnityEngine;
-using Proto;
-using SF.LZMA;
-using Chen;
-using RALREVANMotion;
 
 namespace BririBex
 {
@@ -210,7 +206,7 @@ namespace BririBex
                 case "btn_Clear":
                     // The alert's callbacks are Prog_Cancle, which does nothing, and
                     // Prog_CleanCacheAndRetainLoginInfo.
-                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("130204"), RALREVANTextManager.Instance.GetByID("130205"), RALREVANTextManager.Instance.GetByID("130207"), RALREVANTextManager.Instance.GetByID("130206"), Prog_Cancle, Prog_CleanCacheAndRetainLoginInfo, effect_btn.BtnColor.red, effect_btn.BtnColor.green, false));
+                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("130204"), RALREVANTextManager.Instance.GetByID("130205"), RALREVANTextManager.Instance.GetByID("130207"), RALREVANTextManager.Instance.GetByID("130206"), Prog_Cancle, Prog_CleanCacheAndRetainLoginInfo, BtnColor.red, BtnColor.green, false));
                     break;
 
                 case "btn_sound":

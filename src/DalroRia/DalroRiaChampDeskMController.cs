@@ -4,9 +4,7 @@ using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using BririBex;
-using BririBex.DdzDemo.Gamemanager;
 using ElteNo.CBase;
-using BririBex.GameCore;
 
 namespace DalroRia
 {

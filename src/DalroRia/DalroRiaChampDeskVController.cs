@@ -1,8 +1,6 @@
-using BririBex.DdzDemo.Gamemanager;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using BririBex;
-using BririBex.GameCore;
 using ElteNo.CBase;
 using UnityEngine;
 using UnityEngine.SceneManagement;

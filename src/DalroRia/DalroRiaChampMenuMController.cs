@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using ElteNo.CBase;
 using ElteNo.GameHall;
 using PureMVC.Interfaces;
-using TordaTia.ddz;
 using BririBex;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System;
 using ElteNo.CBase;
 using ElteNo.GameHall;
-using TordaTia.ddz;
 using BririBex;
 using UnityEngine;
 

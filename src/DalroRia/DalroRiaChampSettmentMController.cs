@@ -1,5 +1,4 @@
 using PureMVC.Interfaces;
-using TordaTia.ddz;
 
 namespace DalroRia
 {

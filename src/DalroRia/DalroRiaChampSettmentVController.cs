@@ -1,5 +1,4 @@
 using ElteNo.CBase;
-using TordaTia.ddz;
 using BririBex;
 using UnityEngine;
 

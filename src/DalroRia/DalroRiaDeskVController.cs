@@ -210,7 +210,7 @@ namespace DalroRia
             };
             for (int i = 0; i < 3; i++)
             {
-                var anim = _headVriSuf[i].AddComponent<RALREVANHeadAnimation>();
+                var anim = _headVriSuf[i].AddComponent<SSWYHeadAnimation>();
                 anim.Init(i, _headVriSuf[i], (float[])rotateinfo[i]);
             }
 
@@ -780,7 +780,7 @@ namespace DalroRia
             }
             // Nsite is used unchecked as an index. It must be 0..2 and the head must carry the
             // animation component added in Prog_InitUI.
-            _headVriSuf[hinfo.Nsite].GetComponent<RALREVANHeadAnimation>().Play(hinfo.Targetsite);
+            _headVriSuf[hinfo.Nsite].GetComponent<SSWYHeadAnimation>().Play(hinfo.Targetsite);
         }
 
         /// <summary>

@@ -1,13 +1,10 @@
 namespace DalroRia
 {
-    using com.nucleus.idl.game;
     using ElteNo.CBase;
     using ElteNo.GameHall;
     using LitJson;
-    using Ping;
     using TordaTia;
     using BririBex;
-    using SwsrDps;
     using System;
     using System.Runtime.CompilerServices;
     using UnityEngine;

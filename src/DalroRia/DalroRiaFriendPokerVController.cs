@@ -1,4 +1,3 @@
-using TordaTia.ddz;
 using BririBex;
 using UnityEngine;
 namespace DalroRia

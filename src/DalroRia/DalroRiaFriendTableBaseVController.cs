@@ -158,12 +158,12 @@ namespace DalroRia
 				gameObject.transform.Find ("score/lose").gameObject.SetActive (num < 0);
 				gameObject.transform.Find ("score/win").gameObject.SetActive (num >= 0);
 				if (num > 0) {
-					gameObject.transform.Find ("score/win").GetComponent<UILabel> ().text = "+" + RALREVANUnitConvert.GetFloatString (cls.score [i]);
+					gameObject.transform.Find ("score/win").GetComponent<UILabel> ().text = "+" + SSWYUnitConvert.GetFloatString (cls.score [i]);
 				} else {
 					if (num < 0) {
-						gameObject.transform.Find ("score/lose").GetComponent<UILabel> ().text = RALREVANUnitConvert.GetFloatString (cls.score [i]);
+						gameObject.transform.Find ("score/lose").GetComponent<UILabel> ().text = SSWYUnitConvert.GetFloatString (cls.score [i]);
 					} else {
-						gameObject.transform.Find ("score/win").GetComponent<UILabel> ().text = RALREVANUnitConvert.GetFloatString (cls.score [i]);
+						gameObject.transform.Find ("score/win").GetComponent<UILabel> ().text = SSWYUnitConvert.GetFloatString (cls.score [i]);
 					}
 				}
 				bool active2 = cls.last_ranking [i] == 1;

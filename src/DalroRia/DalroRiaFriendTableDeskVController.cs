@@ -74,14 +74,14 @@ namespace DalroRia
 			this._headAnimitationVriSuf[0] = this._anchorleftbottomVriSuf.Find("chair/man/headobj").gameObject;
 			this._headAnimitationVriSuf[1] = this._anchorrtVriSuf.Find("chair/man/headobj").gameObject;
 			this._headAnimitationVriSuf[2] = this._anchorltVriSuf.Find("chair/man/headobj").gameObject;
-            // The head Animator is switched off before RALREVANHeadAnimation is added, so the two
+            // The head Animator is switched off before SSWYHeadAnimation is added, so the two
             // do not both drive the head.
             foreach (var item in _headVriSuf)
             {
                 item.GetComponent<Animator>().enabled = false;
             }
 
-			// These are per-seat settings for RALREVANHeadAnimation. Seat i gets the array at
+			// These are per-seat settings for SSWYHeadAnimation. Seat i gets the array at
 			// index i, so seat 0 gets p0, seat 1 gets p1 and seat 2 gets p2.
 			float[] p0 = {0f,0f,30f};
 			float[] p1= {0f,-30f,0f};
@@ -89,7 +89,7 @@ namespace DalroRia
 			for (int i = 0; i < 3; i++)
 			{
 
-				RALREVANHeadAnimation anim = _headVriSuf[i].AddComponent<RALREVANHeadAnimation>();
+				SSWYHeadAnimation anim = _headVriSuf[i].AddComponent<SSWYHeadAnimation>();
 				object[] parmAs =new object[] {p0,p1,p2};
 				anim.Init(i,_headVriSuf[i],(float[])parmAs[i]);
 			}
@@ -269,7 +269,7 @@ namespace DalroRia
 				item.gameObject.SetActive(false);
 			}
 			_ftableJushuVriSuf.transform.Find("difen").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
-			_ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text = RALREVANUnitConvert.GetFloatString( RALREVANGamePController.GetCurDiFenByFriend());
+			_ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString( RALREVANGamePController.GetCurDiFenByFriend());
 			baseParentVriSuf.Find("Object/Label").GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
 
 
@@ -327,7 +327,7 @@ namespace DalroRia
 					else {
 						da =  string.Empty;
 					}
-					this._usernameVriSuf[i].transform.Find ("uid").GetComponent<UILabel> ().text = da +  RALREVANUnitConvert.GetFloatString(site.getCurMoney());
+					this._usernameVriSuf[i].transform.Find ("uid").GetComponent<UILabel> ().text = da +  SSWYUnitConvert.GetFloatString(site.getCurMoney());
 				} else {
 					this._usernameVriSuf[i].transform.Find ("uid").GetComponent<UILabel> ().text = string.Empty;
 				}
@@ -443,7 +443,7 @@ namespace DalroRia
 				this.baseParentVriSuf.Find("Object/Label").GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
 			
 				this._ftableJushuVriSuf.transform.Find("difen").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
-				this._ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text =  RALREVANUnitConvert.GetFloatString( FriendTable.GetCurDifen().ToString() );
+				this._ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text =  SSWYUnitConvert.GetFloatString( FriendTable.GetCurDifen().ToString() );
 
 			}
 			FriendEndScore endScore = FriendTable.GetFriendEndScore ();

@@ -176,7 +176,7 @@ namespace DalroRia
                 int maxGameCount = ElteNo.CBase.FriendTable.GetMaxGameCount();
                 // The content text is the template filled with the maximum game count and the base
                 // score, with the play-way description appended after it.
-                string content = instance.GetByID(str5, maxGameCount.ToString(), RALREVANUnitConvert.GetFloatString(ElteNo.CBase.FriendTable.GetCurDifen())) + description;
+                string content = instance.GetByID(str5, maxGameCount.ToString(), SSWYUnitConvert.GetFloatString(ElteNo.CBase.FriendTable.GetCurDifen())) + description;
                 string gameName = this.createRoomProxy.GetGameShareName(gameid);
                 BririBex.RALREVANSharePController controller = BririBex.GameFacade.Instance.RetrieveProxy("ShareProxy") as BririBex.RALREVANSharePController;
                 // The share proxy is filled before the share page is shown so that

@@ -279,7 +279,7 @@ namespace DalroRia
             }
             else
             {
-                this._difennumVriSuf.text = RALREVANUnitConvert.GetFloatString(score);
+                this._difennumVriSuf.text = SSWYUnitConvert.GetFloatString(score);
                 // The top bar, hidden at init, is shown only once a stake arrives.
                 this._anchortopVriSuf.gameObject.SetActive(true);
             }

@@ -324,8 +324,8 @@ namespace DalroRia
 			{
 				stringScore = String.Empty;
 			}
-			_failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = stringScore + RALREVANUnitConvert.GetFloatString(nscore);
-			_failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = stringScore + RALREVANUnitConvert.GetFloatString(nscore);
+			_failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = stringScore + SSWYUnitConvert.GetFloatString(nscore);
+			_failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = stringScore + SSWYUnitConvert.GetFloatString(nscore);
 			_failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
 			_failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
 			_failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
@@ -345,8 +345,8 @@ namespace DalroRia
 		public virtual void Prog_SucessEffect( int i, int nscore )
 		{
 			_sucessInfoVriSuf[i].SetActive( true );
-			_sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + RALREVANUnitConvert.GetFloatString(nscore);
-			_sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + RALREVANUnitConvert.GetFloatString(nscore);
+			_sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
+			_sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
 			_sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
 			_sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
 			_sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;

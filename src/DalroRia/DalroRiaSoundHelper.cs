@@ -183,7 +183,7 @@ namespace DalroRia
         /// <param name="site"></param>
         /// <param name="index"></param>
         /// <param name="haction"></param>
-        public float Prog_PlayHeroSoundEffect(int site, string index, HeroAction haction)
+        public float Prog_PlayHeroSoundEffect(int site, string index, PririRex.HeroAction haction)
         {
             float times = 0.00f;
             int soundIndex = 0;
@@ -307,7 +307,7 @@ namespace DalroRia
             }
             if (gcparty)
             {
-                Prog_PlayHeroSoundEffect(usite, "19", HeroAction.GuanPai);
+                Prog_PlayHeroSoundEffect(usite, "19", PririRex.HeroAction.GuanPai);
             }
             else
             {
@@ -326,48 +326,48 @@ namespace DalroRia
                 }
                 else if (hvalue == 3)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "12", HeroAction.Deauflt);
+                    length1 = Prog_PlayHeroSoundEffect(usite, "12", PririRex.HeroAction.Deauflt);
                 }
                 else if (hvalue == 4)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "13", HeroAction.Deauflt);
+                    length1 = Prog_PlayHeroSoundEffect(usite, "13", PririRex.HeroAction.Deauflt);
                 }
                 else if (hvalue == 5)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "09", HeroAction.Shunzi);
+                    length1 = Prog_PlayHeroSoundEffect(usite, "09", PririRex.HeroAction.Shunzi);
                 }
 
                 else if (hvalue == 6)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "23", HeroAction.Deauflt);
+                    length1 = Prog_PlayHeroSoundEffect(usite, "23", PririRex.HeroAction.Deauflt);
                 }
                 else if (hvalue == 7)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "10", HeroAction.Deauflt);
+                    length1 = Prog_PlayHeroSoundEffect(usite, "10", PririRex.HeroAction.Deauflt);
                 }
                 else if (hvalue == 8)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "10", HeroAction.Deauflt);
+                    length1 = Prog_PlayHeroSoundEffect(usite, "10", PririRex.HeroAction.Deauflt);
                 }
                 else if (hvalue == 9)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "14", HeroAction.Deauflt);
+                    length1 = Prog_PlayHeroSoundEffect(usite, "14", PririRex.HeroAction.Deauflt);
                 }
                 else if (hvalue == 10)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "15", HeroAction.Deauflt);
+                    length1 = Prog_PlayHeroSoundEffect(usite, "15", PririRex.HeroAction.Deauflt);
                 }
                 else if (hvalue == 11)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "17", HeroAction.Zhadan);
+                    length1 = Prog_PlayHeroSoundEffect(usite, "17", PririRex.HeroAction.Zhadan);
                 }
                 else if (hvalue == 12)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "16", HeroAction.Wangzha);
+                    length1 = Prog_PlayHeroSoundEffect(usite, "16", PririRex.HeroAction.Wangzha);
                 }
                 else if (hvalue == 13)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "18", HeroAction.Buyao);
+                    length1 = Prog_PlayHeroSoundEffect(usite, "18", PririRex.HeroAction.Buyao);
                 }
                 else
                 {
@@ -534,7 +534,7 @@ namespace DalroRia
                     index = 20;
                 }
                 string teststr = "就剩" + csize + "张了";
-                Prog_PlayHeroSoundEffect(usite, index.ToString(), HeroAction.Baojing);
+                Prog_PlayHeroSoundEffect(usite, index.ToString(), PririRex.HeroAction.Baojing);
                 GameFacade.Instance.SendNotification("DdzDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(usite, true));
                 GameFacade.Instance.SendNotification("DdzMenuMediatorshowintertinglabel", new HeroInfo(usite, teststr));
             }

@@ -561,7 +561,7 @@ namespace DalroRia
                         // The choice digit indexes the label tables directly. For example, "002"
                         // shows jiaofen[2] for seat 0 and plays sound "02".
                         SendNotification("DdzMenuMediatorshowusercalltextlabel", new TextInfo(nSite, TextInfo.jiaofen[jiao]));
-                        DalroRiaSoundHelper.instance.Prog_PlayHeroSoundEffect(nSite, "0" + jiao, HeroAction.Jiaofen);
+                        DalroRiaSoundHelper.instance.Prog_PlayHeroSoundEffect(nSite, "0" + jiao, PririRex.HeroAction.Jiaofen);
                         break;
                     case 1://闯
                         SendNotification("DdzMenuMediatorshowusercalltextlabel", new TextInfo(nSite, TextInfo.chuai[jiao]));
@@ -575,11 +575,11 @@ namespace DalroRia
                         }
                         if (jiao == 1)
                         {
-                            DalroRiaSoundHelper.instance.Prog_PlayHeroSoundEffect(nSite, "07", HeroAction.Chuai);
+                            DalroRiaSoundHelper.instance.Prog_PlayHeroSoundEffect(nSite, "07", PririRex.HeroAction.Chuai);
                         }
                         else
                         {
-                            DalroRiaSoundHelper.instance.Prog_PlayHeroSoundEffect(nSite, "04", HeroAction.Meishi);
+                            DalroRiaSoundHelper.instance.Prog_PlayHeroSoundEffect(nSite, "04", PririRex.HeroAction.Meishi);
                         }
                         if (nSite == 0)
                         {
@@ -597,11 +597,11 @@ namespace DalroRia
                         }
                         if (jiao == 1)
                         {
-                            DalroRiaSoundHelper.instance.Prog_PlayHeroSoundEffect(nSite, "08", HeroAction.Fanchuai);
+                            DalroRiaSoundHelper.instance.Prog_PlayHeroSoundEffect(nSite, "08", PririRex.HeroAction.Fanchuai);
                         }
                         else
                         {
-                            DalroRiaSoundHelper.instance.Prog_PlayHeroSoundEffect(nSite, "04", HeroAction.Meishi);
+                            DalroRiaSoundHelper.instance.Prog_PlayHeroSoundEffect(nSite, "04", PririRex.HeroAction.Meishi);
                         }
                         if (nSite == 0)
                         {

@@ -1136,7 +1136,7 @@ namespace DaltaTia
                 {
                     return;
                 }
-                GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("300014", RALREVANUnitConvert.TransformTextUnit(jetonsetVriSuf[5])), 2, MsgType.Nomal));
+                GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("300014", SSWYUnitConvert.TransformTextUnit(jetonsetVriSuf[5])), 2, MsgType.Nomal));
                 return;
             }
             if (iSurplusVriSuf < jetonsetVriSuf[1])
@@ -1149,7 +1149,7 @@ namespace DaltaTia
                 {
                     return;
                 }
-                GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("290009", RALREVANUnitConvert.TransformTextUnit(jetonsetVriSuf[1])), 2, MsgType.Nomal));
+                GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("290009", SSWYUnitConvert.TransformTextUnit(jetonsetVriSuf[1])), 2, MsgType.Nomal));
                 RALREVANAudioClipManager.Instance.PlaySoundStart(26401000);
                 return;
             }
@@ -1163,7 +1163,7 @@ namespace DaltaTia
                 {
                     return;
                 }
-                GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("290009", RALREVANUnitConvert.TransformTextUnit(jetonsetVriSuf[1])), 2, MsgType.Nomal));
+                GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("290009", SSWYUnitConvert.TransformTextUnit(jetonsetVriSuf[1])), 2, MsgType.Nomal));
                 RALREVANAudioClipManager.Instance.PlaySoundStart(26401000);
                 return;
             }
@@ -1197,7 +1197,7 @@ namespace DaltaTia
                 {
                     return;
                 }
-                GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("300014", RALREVANUnitConvert.TransformTextUnit(jetonsetVriSuf[5])), 2, MsgType.Nomal));
+                GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("300014", SSWYUnitConvert.TransformTextUnit(jetonsetVriSuf[5])), 2, MsgType.Nomal));
                 return;
             }
             // The first chip of a round notifies the lucky box progress with 1.
@@ -1627,7 +1627,7 @@ namespace DaltaTia
             {
                 if (iGoldVriSuf < jetonsetVriSuf[1])
                 {
-                    GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("290009", RALREVANUnitConvert.TransformTextUnit(jetonsetVriSuf[1])), 2, MsgType.Nomal));//额度不足
+                    GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("290009", SSWYUnitConvert.TransformTextUnit(jetonsetVriSuf[1])), 2, MsgType.Nomal));//额度不足
                     Prog_ClickClean(null);
                 }
                 else if (iGoldVriSuf < iBetReadyVriSuf)

@@ -1,8 +1,6 @@
 using TordaTia;
 using DalroRia;
-using RALREVANGame;
 using BririBex;
-using PririRexData;
 using UnityEngine;
 using ElteNo.CBase;
 using ElteNo.GameHall;

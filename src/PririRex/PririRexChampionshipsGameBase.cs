@@ -1,6 +1,5 @@
 using DalroRia;
 using UnityEngine;
-using LKL.Utilities;
 using BririBex;
 using ElteNo.GameHall;
 using ElteNo.CBase;

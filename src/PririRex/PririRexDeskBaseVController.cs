@@ -173,7 +173,7 @@ namespace PririRex
             object[] obj = new object[3] { c1, c2, c3 };
             for (int i = 0; i < 3; i++)
             {
-                AltaNex.RALREVANHeadAnimation red = _headVriSuf[i].AddComponent<AltaNex.RALREVANHeadAnimation>();
+                AltaNex.SSWYHeadAnimation red = _headVriSuf[i].AddComponent<AltaNex.SSWYHeadAnimation>();
                 red.Init(i, _headVriSuf[i], (float[])obj[i]);
             }
 
@@ -706,7 +706,7 @@ namespace PririRex
 
         public virtual void Prog_PlayLookAnimation(HeroInfo hinfo)
         {
-            _headVriSuf[hinfo.Nsite].GetComponent<AltaNex.RALREVANHeadAnimation>().Play(hinfo.Targetsite);
+            _headVriSuf[hinfo.Nsite].GetComponent<AltaNex.SSWYHeadAnimation>().Play(hinfo.Targetsite);
         }
 
         public void Prog_PlayHeroYaotou(HeroInfo hinfo)

@@ -2,7 +2,6 @@ using ElteNo.CBase;
 using ElteNo.GameHall;
 using DalroRia;
 using BririBex;
-using RALREVANPhoenix;
 using UnityEngine;
 
 namespace PririRex

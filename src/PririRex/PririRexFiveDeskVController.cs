@@ -5,10 +5,6 @@ using System.Linq;
 using UnityEngine;
 using BririBex;
 using DalroRia;
-using PririRexPC;
-using RALREVANProto;
-using AssemblyCSharp;
-using RadicalFramework;
 
 namespace PririRex
 {
@@ -136,7 +132,7 @@ namespace PririRex
             // second copy. Prog_PlayLookAnimation's GetComponent then returns only one of them.
             for (int i = 0; i < 5; i++)
             {
-                AltaNex.RALREVANHeadAnimation head = _headVriSuf[i].AddComponent<AltaNex.RALREVANHeadAnimation>();
+                AltaNex.SSWYHeadAnimation head = _headVriSuf[i].AddComponent<AltaNex.SSWYHeadAnimation>();
                 head.Init(i, _headVriSuf[i], (float[])_t0t4[i]);
             }
 
@@ -347,7 +343,7 @@ namespace PririRex
         /// </summary>
         public override void Prog_PlayLookAnimation(HeroInfo hinfo)
         {
-            _headVriSuf[hinfo.Nsite].GetComponent<AltaNex.RALREVANHeadAnimation>().Play(hinfo.Targetsite);
+            _headVriSuf[hinfo.Nsite].GetComponent<AltaNex.SSWYHeadAnimation>().Play(hinfo.Targetsite);
         }
 
         public override void Prog_SetNongminHead(int site)

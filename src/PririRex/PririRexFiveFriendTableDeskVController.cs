@@ -6,7 +6,6 @@ using BririBex;
 using DalroRia;
 using ElteNo.CBase;
 using ElteNo.GameHall;
-using RALREVANMessage;
 using TordaTia;
 
 namespace PririRex

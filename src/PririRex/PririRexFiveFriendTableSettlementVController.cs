@@ -395,8 +395,8 @@ namespace PririRex
         public override void Prog_SucessEffect(int i, int nscore)
         {
             _sucessInfoVriSuf[i].SetActive(true);
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + RALREVANUnitConvert.GetFloatString(nscore);
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + RALREVANUnitConvert.GetFloatString(nscore);
+            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
+            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
             _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0;
             _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0;
             _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0;
@@ -421,8 +421,8 @@ namespace PririRex
             string sign = "-";
             if(nscore != 0)  
                 sign = "";
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = sign + RALREVANUnitConvert.GetFloatString(nscore);
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = sign + RALREVANUnitConvert.GetFloatString(nscore);
+            _failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = sign + SSWYUnitConvert.GetFloatString(nscore);
+            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = sign + SSWYUnitConvert.GetFloatString(nscore);
             _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0;
             _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0;
             _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0;

@@ -83,7 +83,7 @@ namespace PririRex
 
             for (int m = 0; m < 4; m++)
             {
-                AltaNex.RALREVANHeadAnimation hat = _headVriSuf[m].AddComponent<AltaNex.RALREVANHeadAnimation>();
+                AltaNex.SSWYHeadAnimation hat = _headVriSuf[m].AddComponent<AltaNex.SSWYHeadAnimation>();
                 hat.Init(m, _headVriSuf[m], (float[])posilist[m]);
             }
             for (int k = 0; k < _manVriSuf.Length; k++)
@@ -229,7 +229,7 @@ namespace PririRex
         public override void Prog_PlayLookAnimation(HeroInfo hinfo)
         {
             // Nsite picks the head that plays; Targetsite is passed to that head's animation.
-            _headVriSuf[hinfo.Nsite].GetComponent<AltaNex.RALREVANHeadAnimation>().Play(hinfo.Targetsite);
+            _headVriSuf[hinfo.Nsite].GetComponent<AltaNex.SSWYHeadAnimation>().Play(hinfo.Targetsite);
         }
 
         /// <summary>

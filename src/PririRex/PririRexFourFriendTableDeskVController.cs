@@ -78,7 +78,7 @@ namespace PririRex
 				chatTipsVriSuf [i].gameObject.SetActive (false);
 			}
 			_ftableJushuVriSuf.transform.Find ("difen").GetComponent<UILabel> ().text = RALREVANTextManager.Instance.GetByID ("310020");
-			_ftableJushuVriSuf.transform.Find ("difennum").GetComponent<UILabel> ().text = RALREVANUnitConvert.GetFloatString((FriendTable.GetCurDifen ()).ToString());
+			_ftableJushuVriSuf.transform.Find ("difennum").GetComponent<UILabel> ().text = SSWYUnitConvert.GetFloatString((FriendTable.GetCurDifen ()).ToString());
 			baseParentVriSuf.Find ("Object/Label").GetComponent<UILabel> ().text = FriendTable.GetCurFriendTableId ();
 		}
 
@@ -192,9 +192,9 @@ namespace PririRex
 						sc = string.Empty;
 					}
 					
-					// The score is formatted by RALREVANUnitConvert, so the sign chosen above does
+					// The score is formatted by SSWYUnitConvert, so the sign chosen above does
 					// not reach the label.
-					_usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = RALREVANUnitConvert.GetFloatString (site.getCurMoney ());
+					_usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString (site.getCurMoney ());
 				}
 				else
 				{
@@ -239,7 +239,7 @@ namespace PririRex
 			{
 				baseParentVriSuf.Find("Object/Label").GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
 				_ftableJushuVriSuf.transform.Find("difen").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
-				_ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text = RALREVANUnitConvert.GetFloatString((FriendTable.GetCurDifen()).ToString());
+				_ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString((FriendTable.GetCurDifen()).ToString());
 			}
 		}
 	}

@@ -1,5 +1,4 @@
 using BririBex;
-using RALREVANWangsan.Core;
 using ElteNo.CBase;
 using System;
 using DalroRia;

@@ -408,8 +408,8 @@ namespace PririRex
             this._sucessInfoVriSuf[i].SetActive(true);
             // The label and its background copy get the same text so they stay in step during the
             // tweens.
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + RALREVANUnitConvert.GetFloatString(nscore);
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + RALREVANUnitConvert.GetFloatString(nscore);
+            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
+            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
             // Every tween factor is reset to 0 before the tweens play, so each win label starts
             // its animation from the beginning each time.
             this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
@@ -436,8 +436,8 @@ namespace PririRex
             {
                 text = string.Empty;
             }
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = text + RALREVANUnitConvert.GetFloatString(nscore);
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = text + RALREVANUnitConvert.GetFloatString(nscore);
+            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = text + SSWYUnitConvert.GetFloatString(nscore);
+            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = text + SSWYUnitConvert.GetFloatString(nscore);
             // Every tween factor is reset to 0 before the tweens play, so each loss label starts
             // its animation from the beginning each time.
             this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;

@@ -1,6 +1,5 @@
 using LitJson;
 using BririBex;
-using RALREVANLib;
 using UnityEngine;
 
 namespace PririRex

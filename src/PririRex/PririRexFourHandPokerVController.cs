@@ -1,5 +1,4 @@
 using BririBex;
-using RALREVANLib;
 using DalroRia;
 using ElteNo.JzdFour;
 using System;

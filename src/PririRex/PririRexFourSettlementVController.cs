@@ -1,7 +1,6 @@
 namespace PririRex
 {
     using ElteNo.CBase;
-    using Google.Protobuf.Collections;
     using LitJson;
     using DalroRia;
     using BririBex;

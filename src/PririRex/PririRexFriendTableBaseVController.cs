@@ -177,15 +177,15 @@ namespace PririRex
                 // sign.
                 if (score > 0)
                 {
-                    goItem.transform.Find("score/win").GetComponent<UILabel>().text = "+" + RALREVANUnitConvert.GetFloatString(endSro.score[buddy]);
+                    goItem.transform.Find("score/win").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(endSro.score[buddy]);
                 }
                 else if (score < 0)
                 {
-                    goItem.transform.Find("score/lose").GetComponent<UILabel>().text = RALREVANUnitConvert.GetFloatString(endSro.score[buddy]);
+                    goItem.transform.Find("score/lose").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(endSro.score[buddy]);
                 }
                 else
                 {
-                    goItem.transform.Find("score/win").GetComponent<UILabel>().text = RALREVANUnitConvert.GetFloatString(endSro.score[buddy]);
+                    goItem.transform.Find("score/win").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(endSro.score[buddy]);
                 }
 
                 // A last_ranking of 1 marks the big winner, and more than one seat can be marked

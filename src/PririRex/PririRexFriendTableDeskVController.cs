@@ -107,7 +107,7 @@ namespace PririRex
 			};
 			for (int i = 0; i < 3; i++)
 			{
-				RALREVANHeadAnimation ralreVanHeadAnimation = _headVriSuf[i].AddComponent<RALREVANHeadAnimation>();
+				SSWYHeadAnimation ralreVanHeadAnimation = _headVriSuf[i].AddComponent<SSWYHeadAnimation>();
 				ralreVanHeadAnimation.Init(i, _headVriSuf[i], (float[])array[i]);
 			}
 			// Only the local seat's figure starts visible. The other two stay hidden until a
@@ -250,8 +250,8 @@ namespace PririRex
 			}
 			((Component)baseParentVriSuf).gameObject.SetActive(value: true);
 			((Component)_ftableJushuVriSuf.transform.Find("difen")).GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
-			((Component)_ftableJushuVriSuf.transform.Find("difennum")).GetComponent<UILabel>().text = RALREVANUnitConvert.GetFloatString(FriendTable.GetCurDifen());
-			((Component)baseParentVriSuf.Find("Object/Label")).GetComponent<UILabel>().text = RALREVANUnitConvert.GetFloatString(FriendTable.GetCurDifen());
+			((Component)_ftableJushuVriSuf.transform.Find("difennum")).GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen());
+			((Component)baseParentVriSuf.Find("Object/Label")).GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen());
 			lastCardBaojingVriSuf = ((Component)commonVriSuf.Find("shengyupaishu_effect")).gameObject;
 			lastCardBaojingVriSuf.gameObject.SetActive(value: false);
 			// The "last" warning child is added only if it is not already there, so running this
@@ -452,7 +452,7 @@ namespace PririRex
 					{
 						str = string.Empty;
 					}
-					((Component)_usernameVriSuf[i].transform.Find("uid")).GetComponent<UILabel>().text = str + RALREVANUnitConvert.GetFloatString(tableSiteByDSite.getCurMoney());
+					((Component)_usernameVriSuf[i].transform.Find("uid")).GetComponent<UILabel>().text = str + SSWYUnitConvert.GetFloatString(tableSiteByDSite.getCurMoney());
 				}
 				else
 				{
@@ -468,7 +468,7 @@ namespace PririRex
 			{
 				((Component)baseParentVriSuf.Find("Object/Label")).GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
 				((Component)_ftableJushuVriSuf.transform.Find("difen")).GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
-				((Component)_ftableJushuVriSuf.transform.Find("difennum")).GetComponent<UILabel>().text = RALREVANUnitConvert.GetFloatString(FriendTable.GetCurDifen().ToString());
+				((Component)_ftableJushuVriSuf.transform.Find("difennum")).GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen().ToString());
 			}
 		}
 

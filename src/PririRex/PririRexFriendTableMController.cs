@@ -9,7 +9,6 @@ using ElteNo.CBase;
 
 using BririBex;
 using TordaTia;
-using ResUpdate;
 namespace PririRex
 {
     /// <summary>

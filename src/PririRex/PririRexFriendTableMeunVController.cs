@@ -295,7 +295,7 @@ namespace PririRex
                 _difennumVriSuf.text = string.Empty;
                 return;
             }
-            _difennumVriSuf.text = RALREVANUnitConvert.GetFloatString(score);
+            _difennumVriSuf.text = SSWYUnitConvert.GetFloatString(score);
             Debug.Log("UniProg_UpdateDifen_:" + score);
             // The top anchor hidden in Prog_InitView is shown again only once a non-empty base
             // score arrives.

@@ -387,8 +387,8 @@ namespace PririRex
             {
                 zhengfu = string.Empty;
             }
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = zhengfu + RALREVANUnitConvert.GetFloatString(nscore);
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = zhengfu + RALREVANUnitConvert.GetFloatString(nscore);
+            _failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = zhengfu + SSWYUnitConvert.GetFloatString(nscore);
+            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = zhengfu + SSWYUnitConvert.GetFloatString(nscore);
 
             // All six tweens are rewound to their start before playing, otherwise a panel shown
             // again would resume from its finished state.
@@ -411,8 +411,8 @@ namespace PririRex
         {
             _sucessInfoVriSuf[i].SetActive(true);
              
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + RALREVANUnitConvert.GetFloatString(nscore);
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + RALREVANUnitConvert.GetFloatString(nscore);
+            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
+            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
 
             _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
             _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;

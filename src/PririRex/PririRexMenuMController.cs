@@ -361,7 +361,7 @@ namespace PririRex
                 // mobile-registration limits.
                 playWayText = playWayText + this.createRoomProxy.GetCommonPlayWayShareName(gameId, costWay.ToString(), CommonType.Pay);
                 int maxGameCount = FriendTable.GetMaxGameCount();
-                string content = RALREVANTextManager.Instance.GetByID("280042", maxGameCount.ToString(), RALREVANUnitConvert.GetFloatString(FriendTable.GetCurDifen())) + playWayText;
+                string content = RALREVANTextManager.Instance.GetByID("280042", maxGameCount.ToString(), SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen())) + playWayText;
                 string gameName = this.createRoomProxy.GetGameShareName(gameId);
                 RALREVANSharePController shareProxy = GameFacade.Instance.RetrieveProxy("ShareProxy") as RALREVANSharePController;
                 shareProxy.copyTypeVriSuf = 2;
@@ -474,7 +474,7 @@ namespace PririRex
             int costWay = FriendTable.GetCurCostWay();
             playWayText = playWayText + this.createRoomProxy.GetCommonPlayWayShareName(gameId, costWay.ToString(), CommonType.Pay);
             int maxGameCount = FriendTable.GetMaxGameCount();
-            string content = RALREVANTextManager.Instance.GetByID("280042", maxGameCount.ToString(), RALREVANUnitConvert.GetFloatString(FriendTable.GetCurDifen())) + playWayText;
+            string content = RALREVANTextManager.Instance.GetByID("280042", maxGameCount.ToString(), SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen())) + playWayText;
             // This assumes "ShareProxy" is registered. It is not null-checked.
             RALREVANSharePController shareProxy = GameFacade.Instance.RetrieveProxy("ShareProxy") as RALREVANSharePController;
             shareProxy.copyTypeVriSuf = 2;

@@ -5,7 +5,6 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using XLua;
 using BririBex;
-using BririBexRes;
 namespace PririRex
 {
     //结算view

@@ -2,7 +2,6 @@ namespace PririRex
 {
 	using ElteNo.CBase;
 	using ElteNo.GameHall;
-	using Roo;
 	using DalroRia;
 	using BririBex;
 	using System;
@@ -10,7 +9,6 @@ namespace PririRex
 	using System.Collections.Generic;
 	using System.Diagnostics;
 	using System.Media;
-	using tvt;
 	using UnityEngine;
 
 	public class RALREVANFiveJzdGameBase : PririRexBarGameBase
@@ -636,7 +634,7 @@ namespace PririRex
 			RALREVANPokerManager pm = RALREVANPokerManager.instance;
 			for (int i = 0; i < indexAry.Length; i++)
 			{
-				List<Poker> tempList = pm.Prog_GetCurParentPokerList(indexAry[index]);
+				List<GameObject> tempList = pm.Prog_GetCurParentPokerList(indexAry[index]);
 				if (tempList.Count > 0)
 				{
 					break;

@@ -91,7 +91,7 @@ namespace PririRex
             // match, because uiArray is read by seat.
             for (int i = 0; i < 4; i++)
             {
-                AltaNex.RALREVANHeadAnimation headAnimation = _headVriSuf[i].AddComponent<AltaNex.RALREVANHeadAnimation>();
+                AltaNex.SSWYHeadAnimation headAnimation = _headVriSuf[i].AddComponent<AltaNex.SSWYHeadAnimation>();
                 headAnimation.Init(i, _headVriSuf[i], (float[])uiArray[i]);
             }
 
@@ -263,7 +263,7 @@ namespace PririRex
 
         public override void Prog_PlayLookAnimation(HeroInfo hinfo)
         {
-            _headVriSuf[hinfo.Nsite].GetComponent<AltaNex.RALREVANHeadAnimation>().Play(hinfo.Targetsite);
+            _headVriSuf[hinfo.Nsite].GetComponent<AltaNex.SSWYHeadAnimation>().Play(hinfo.Targetsite);
         }
 
         public override void Prog_SetNongminHead(int site)

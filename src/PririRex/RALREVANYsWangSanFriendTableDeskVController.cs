@@ -88,7 +88,7 @@ namespace PririRex
                 chatTips[i].gameObject.SetActive(false);
 
             _ftableJushuVriSuf.transform.Find("difen").GetComponent<UILabel>().text = BririBex.RALREVANTextManager.Instance.GetByID("310020");
-            _ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text = RALREVANUnitConvert.GetFloatString(ElteNo.CBase.FriendTable.GetCurDifen().ToString());
+            _ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(ElteNo.CBase.FriendTable.GetCurDifen().ToString());
             baseParentVriSuf.Find("Object/Label").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetCurFriendTableId();
         }
         void OnPressUserHead1(GameObject go, bool pressed)
@@ -193,7 +193,7 @@ namespace PririRex
                         strPre = "+";
                      else
                         strPre = String.Empty;
-                    _usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = strPre + RALREVANUnitConvert.GetFloatString(ts.getCurMoney()) ;
+                    _usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = strPre + SSWYUnitConvert.GetFloatString(ts.getCurMoney()) ;
 
                 }
                 else
@@ -245,7 +245,7 @@ namespace PririRex
                 // Repeats the base-stake setup from init, so a room change also refreshes the
                 // stake.
                 _ftableJushuVriSuf.transform.Find("difen").GetComponent<UILabel>().text = BririBex.RALREVANTextManager.Instance.GetByID("310020");
-                _ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text = RALREVANUnitConvert.GetFloatString(ElteNo.CBase.FriendTable.GetCurDifen().ToString());            
+                _ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(ElteNo.CBase.FriendTable.GetCurDifen().ToString());            
             }
         }
     }

@@ -3,7 +3,6 @@ using BririBex;
 using DalroRia;
 using TordaTia;
 using ElteNo.CBase;
-using WeldaNix;
 
 namespace PririRex
 {

@@ -401,8 +401,8 @@ namespace PririRex
                 tmpStr = string.Empty;
             }
 
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text   = tmpStr + RALREVANUnitConvert.GetFloatString(nscore);
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = tmpStr + RALREVANUnitConvert.GetFloatString(nscore);
+            _failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text   = tmpStr + SSWYUnitConvert.GetFloatString(nscore);
+            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = tmpStr + SSWYUnitConvert.GetFloatString(nscore);
 
             // Tweens restart from factor 0 so each round replays the full animation instead of
             // resuming where the last one ended.
@@ -431,8 +431,8 @@ namespace PririRex
             _sucessInfoVriSuf[i].SetActive(true);
 
             // Gains are always shown with an explicit "+".
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text   = "+" +  RALREVANUnitConvert.GetFloatString(nscore);
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" +  RALREVANUnitConvert.GetFloatString(nscore);
+            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text   = "+" +  SSWYUnitConvert.GetFloatString(nscore);
+            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" +  SSWYUnitConvert.GetFloatString(nscore);
 
             _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor   = 0;
             _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0;

@@ -858,7 +858,7 @@ namespace PririRex
             else
             {
                 // A non-empty base score also reveals the top bar.
-                _difennumVriSuf.text = RALREVANUnitConvert.GetFloatString(score);
+                _difennumVriSuf.text = SSWYUnitConvert.GetFloatString(score);
                 Debug.Log("UniProg_UpdateDifen_:" + score);
                 _anchortopVriSuf.gameObject.SetActive(true);
             }

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using BririBex;
-using RALREVANUtils;
-using GameFramework;
 using UnityEngine;
 using System.Collections;
 

@@ -6,7 +6,6 @@ using UnityEngine;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 
-using BririBex.Lua;
 using BririBex;
 
 namespace TordaTia

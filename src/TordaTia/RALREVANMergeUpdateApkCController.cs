@@ -2,7 +2,6 @@ using System;
 using System.Security.Cryptography;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using BririBex.Lua;
 using UnityEngine;
 
 using BririBex;

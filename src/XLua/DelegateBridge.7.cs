@@ -556,9 +556,9 @@ namespace XLua
         }
         
         /// <summary>
-        /// Reads the single result as a RALREVANHandCardBaseVController.
+        /// Reads the single result as a SSWYHandCardBaseVController.
         /// </summary>
-        public ZalvaFen.RALREVANHandCardBaseVController __Gen_Delegate_Imp773(object p0)
+        public ZalvaFen.SSWYHandCardBaseVController __Gen_Delegate_Imp773(object p0)
         {
             lock (luaEnv.luaEnvLock)
             {
@@ -568,7 +568,7 @@ namespace XLua
                 translator.PushAny(_L, p0);
                 
                 PCall(_L, 1, 1, errFunc);
-                ZalvaFen.RALREVANHandCardBaseVController __gen_ret = (ZalvaFen.RALREVANHandCardBaseVController)translator.GetObject(_L, errFunc + 1, typeof(ZalvaFen.RALREVANHandCardBaseVController));
+                ZalvaFen.SSWYHandCardBaseVController __gen_ret = (ZalvaFen.SSWYHandCardBaseVController)translator.GetObject(_L, errFunc + 1, typeof(ZalvaFen.SSWYHandCardBaseVController));
                 LuaAPI.lua_settop(_L, errFunc - 1);
                 return __gen_ret;
             }

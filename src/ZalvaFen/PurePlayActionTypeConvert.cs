@@ -3,14 +3,14 @@ using ElteNo.CBase;
 namespace ZalvaFen
 {
 	/// <summary>
-	/// Maps action codes received from the server into the client's SSWYPlayActionType, using the
+	/// Maps action codes received from the server into the client's RALREVANPlayActionType, using the
 	/// numbering of the current game variant.
 	/// </summary>
 	public class PurePlayActionTypeConvert
 	{
-		public static SSWYPlayActionType ToType(int val)
+		public static RALREVANPlayActionType ToType(int val)
 		{
-			SSWYPlayActionType sSWYPlayActionType = (SSWYPlayActionType)val;
+			RALREVANPlayActionType sSWYPlayActionType = (RALREVANPlayActionType)val;
 			// Variants not listed fall to the default branch and are cast directly, so any new
 			// variant with its own numbering must be added here.
 			switch (GlobalVar.GetGameIdType(GlobalVar.GAME_ID))
@@ -23,7 +23,7 @@ namespace ZalvaFen
 			case GameId_Type.MaJiangV3:
 			case GameId_Type.Default:
 			case GameId_Type.DaPai:
-				sSWYPlayActionType = (SSWYPlayActionType)val;
+				sSWYPlayActionType = (RALREVANPlayActionType)val;
 				break;
 			case GameId_Type.TuiDaoHu:
 				sSWYPlayActionType = TuiDaoHuToInt(val);
@@ -32,7 +32,7 @@ namespace ZalvaFen
 				sSWYPlayActionType = ZhjToInt(val);
 				break;
 			default:
-				sSWYPlayActionType = (SSWYPlayActionType)val;
+				sSWYPlayActionType = (RALREVANPlayActionType)val;
 				break;
 			}
 			return sSWYPlayActionType;
@@ -42,22 +42,22 @@ namespace ZalvaFen
 		/// TuiDaoHu numbers the three chi directions 4, 5, 6 (left, middle, right); every other
 		/// code is cast unchanged.
 		/// </summary>
-		private static SSWYPlayActionType TuiDaoHuToInt(int val)
+		private static RALREVANPlayActionType TuiDaoHuToInt(int val)
 		{
-			SSWYPlayActionType result = SSWYPlayActionType.Chi;
+			RALREVANPlayActionType result = RALREVANPlayActionType.Chi;
 			switch (val)
 			{
 			case 4:
-				result = SSWYPlayActionType.ChiLeft;
+				result = RALREVANPlayActionType.ChiLeft;
 				break;
 			case 5:
-				result = SSWYPlayActionType.Chi;
+				result = RALREVANPlayActionType.Chi;
 				break;
 			case 6:
-				result = SSWYPlayActionType.ChiRight;
+				result = RALREVANPlayActionType.ChiRight;
 				break;
 			default:
-				result = (SSWYPlayActionType)val;
+				result = (RALREVANPlayActionType)val;
 				break;
 			}
 			return result;
@@ -67,16 +67,16 @@ namespace ZalvaFen
 		/// For ZJMajiangInfo only code 14 is remapped, to KOUZA; all other codes pass through as a
 		/// direct cast.
 		/// </summary>
-		private static SSWYPlayActionType ZhjToInt(int val)
+		private static RALREVANPlayActionType ZhjToInt(int val)
 		{
-			SSWYPlayActionType result = SSWYPlayActionType.Za;
+			RALREVANPlayActionType result = RALREVANPlayActionType.Za;
 			switch (val)
 			{
 			case 14:
-				result = SSWYPlayActionType.KOUZA;
+				result = RALREVANPlayActionType.KOUZA;
 				break;
 			default:
-				result = (SSWYPlayActionType)val;
+				result = (RALREVANPlayActionType)val;
 				break;
 			}
 			return result;

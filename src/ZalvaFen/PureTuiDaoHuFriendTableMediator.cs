@@ -1,5 +1,4 @@
 using ElteNo.CBase;
-using Holdem;
 using PureMVC.Interfaces;
 using BririBex;
 using UnityEngine;

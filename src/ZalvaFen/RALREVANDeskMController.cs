@@ -68,7 +68,7 @@ namespace ZalvaFen
         {
             
             base.Prog_InitViewComponent();
-            ViewComponent = new RALREVANDeskVController(BririBex.RALREVANAssetsManager.Instance.GetUIAsset(BririBex.SSWYUILib.Desk));
+            ViewComponent = new SSWYDeskVController(BririBex.RALREVANAssetsManager.Instance.GetUIAsset(BririBex.SSWYUILib.Desk));
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using ElteNo.CBase;
 using ElteNo.GameHall;
 using TordaTia;
 using BririBex;
-using BririBex.AccountManager;
 using ZalvaFen;
 using UnityEngine;
 
@@ -1079,12 +1078,12 @@ namespace ZalvaFen
                     if (current_money >= 0)
                     {
                         lb_green.gameObject.SetActive(true);
-                        lb_green.text = (current_money > 0 ? "+" + RALREVANUnitConvert.GetFloatString(current_money) : RALREVANUnitConvert.GetFloatString(current_money));
+                        lb_green.text = (current_money > 0 ? "+" + SSWYUnitConvert.GetFloatString(current_money) : SSWYUnitConvert.GetFloatString(current_money));
                     }
                     else
                     {
                         lb_red.gameObject.SetActive(true);
-                        lb_red.text = RALREVANUnitConvert.GetFloatString(current_money);
+                        lb_red.text = SSWYUnitConvert.GetFloatString(current_money);
                     }
                 }
                 else

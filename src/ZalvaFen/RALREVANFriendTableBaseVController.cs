@@ -373,7 +373,7 @@ namespace ZalvaFen
 				if (friendEndScore.score[i] < 0)
 				{
 					transform4.Find("Red").gameObject.SetActive(value: true);
-					transform4.Find("Red").GetComponent<UILabel>().text = RALREVANUnitConvert.GetFloatString(friendEndScore.score[i]);
+					transform4.Find("Red").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(friendEndScore.score[i]);
 					transform4.Find("Green").gameObject.SetActive(value: false);
 					transform4.Find("Grey").gameObject.SetActive(value: false);
 				}
@@ -388,7 +388,7 @@ namespace ZalvaFen
 				{
 					transform4.Find("Grey").gameObject.SetActive(value: false);
 					transform4.Find("Green").gameObject.SetActive(value: true);
-					transform4.Find("Green").GetComponent<UILabel>().text = "+" + RALREVANUnitConvert.GetFloatString(friendEndScore.score[i]);
+					transform4.Find("Green").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(friendEndScore.score[i]);
 					transform4.Find("Red").gameObject.SetActive(value: false);
 				}
 			}
@@ -398,7 +398,7 @@ namespace ZalvaFen
 			DateTime dateTime = Convert.ToDateTime(friendEndScore.room_ex_time);
 			dateLabel.text = dateTime.ToString("yyyy-MM-dd HH:mm");
 			gamecountLabel.text = FriendTable.GetGameCount() + " / " + FriendTable.GetMaxGameCount();
-			baseCountLabel.text = RALREVANUnitConvert.GetFloatString(FriendTable.GetCurDifen());
+			baseCountLabel.text = SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen());
 		}
 
 		/// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CSharpUILibrary;
 using ElteNo.GameHall;
 
 namespace ZalvaFen

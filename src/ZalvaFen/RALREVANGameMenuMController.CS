@@ -115,7 +115,7 @@ namespace ZalvaFen
         public override void Prog_InitViewComponent(Transform root)
         {
             base.Prog_InitViewComponent(root);
-            ViewComponent = new RALREVANGameMenuVController(root);
+            ViewComponent = new SSWYGameMenuVController(root);
         }
 
         public override void OnRemove()

@@ -1,12 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 using BririBex;
-using RALREVANUtil;
 
 namespace ZalvaFen
 {
     //游戏中胡洗桌子玩家信息，包括头像，时钟
-    public class RALREVANHxDeskPlayerInfoMController : RALREVANDeskPlayerInfoMController
+    public class RALREVANHxDeskPlayerInfoMController : SSWYDeskPlayerInfoMController
     {
         /// <summary>
         /// This cast throws unless Prog_InitViewComponent created the view.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using BririBex;
-using RALREVANUtil;
 
 namespace ZalvaFen
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using ElteNo.CBase;
 using PureMVC.Interfaces;
 using UnityEngine;
-using RALREVANUtil;
 
 namespace ZalvaFen
 {

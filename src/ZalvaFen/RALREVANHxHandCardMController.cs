@@ -6,7 +6,7 @@ namespace ZalvaFen
     /// <summary>
     /// 河南环南宁手牌操作视图中介类
     /// </summary>
-    public class RALREVANHxHandCardMController : RALREVANHandCardMController
+    public class RALREVANHxHandCardMController : SSWYHandCardMController
     {
         /// <summary>
         /// 构造

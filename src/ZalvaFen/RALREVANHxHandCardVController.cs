@@ -5,7 +5,6 @@ using UnityEngine;
 using BririBex;
 using PureMVC.Interfaces;
 using LitJson;
-using ZalvaFen.RALREVANHuCheckMahjong;
 using ElteNo.CBase;
 
 
@@ -14,7 +13,7 @@ namespace ZalvaFen
     /// <summary>
     /// 河南环南宁GameObject视图类
     /// </summary>
-    public class RALREVANHxHandCardVController : RALREVANHandCardBaseVController
+    public class RALREVANHxHandCardVController : SSWYHandCardBaseVController
     {
         private RALREVANHxMahjongGamePController mcProxy;
 

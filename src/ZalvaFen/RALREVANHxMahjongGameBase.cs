@@ -1,4 +1,3 @@
-using Notifications;
 using PureMVC.Interfaces;
 using BririBex;
 using System;
@@ -18,7 +17,7 @@ namespace ZalvaFen
             Facade.RegisterMediator(new RALREVANGameLoadingMController());
             Facade.RegisterMediator(new RALREVANHxGameMenuMController());
             Facade.RegisterMediator(new RALREVANHxDeskPlayerInfoMController());
-            Facade.RegisterMediator(new RALREVANSetBankerMController());
+            Facade.RegisterMediator(new SSWYSetBankerMController());
             Facade.RegisterMediator(new RALREVANHxHandCardMController());
             Facade.RegisterMediator(new RALREVANHxSettlementMController());
             Facade.RegisterMediator(new RALREVANUpdateMController());

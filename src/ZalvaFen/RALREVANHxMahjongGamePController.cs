@@ -4,7 +4,6 @@ using BririBex;
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using Notifications;
 
 
 namespace ZalvaFen

@@ -503,11 +503,11 @@ namespace ZalvaFen
                 int score = Convert.ToInt32(gProxy.Scores[(int)site]);
                 if (score > 0)
                 {
-                    lScore.text = "+" + RALREVANUnitConvert.GetFloatString(score);
+                    lScore.text = "+" + SSWYUnitConvert.GetFloatString(score);
                 }
                 else
                 {
-                    lScore.text = RALREVANUnitConvert.GetFloatString(score);
+                    lScore.text = SSWYUnitConvert.GetFloatString(score);
                 }
             }
         }

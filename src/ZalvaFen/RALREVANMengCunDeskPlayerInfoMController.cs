@@ -10,7 +10,7 @@ namespace ZalvaFen
     /// Player info mediator for this variant. The hooks only forward to the base class; it differs
     /// only in the view it creates.
     /// </summary>
-    public class RALREVANMengCunDeskPlayerInfoMController : RALREVANDeskPlayerInfoMController
+    public class RALREVANMengCunDeskPlayerInfoMController : SSWYDeskPlayerInfoMController
     {
         public RALREVANMengCunDeskPlayerInfoMController()
             : base()

@@ -3,8 +3,6 @@ using UnityEngine;
 using BririBex;
 using ElteNo.CBase;
 using TordaTia;
-using BririBex.RALREVANSvrComponent;
-using RALREVANPush;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
@@ -127,7 +125,7 @@ namespace ZalvaFen
     /// <summary>
     /// Hand-card controller that swaps in the variant view.
     /// </summary>
-    public class RALREVANMengCunHandCardMController : RALREVANHandCardMController
+    public class RALREVANMengCunHandCardMController : SSWYHandCardMController
     {
         public override void Prog_InitViewComponent(Transform root)
         {
@@ -151,7 +149,7 @@ namespace ZalvaFen
     /// Hand-card view that draws exposed melds, including face-down cards, and builds action
     /// buttons for this variant.
     /// </summary>
-    public class RALREVANMengCunHandCardVController : RALREVANHandCardBaseVController
+    public class RALREVANMengCunHandCardVController : SSWYHandCardBaseVController
     {
         private RALREVANMengCunMahjongGamePController mcProxy;
             

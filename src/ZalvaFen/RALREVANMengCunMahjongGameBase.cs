@@ -13,7 +13,7 @@ namespace ZalvaFen
 			Facade.RegisterMediator(new RALREVANGameLoadingMController());
 			Facade.RegisterMediator(new RALREVANMengCunGameMenuMController());
 			Facade.RegisterMediator(new RALREVANMengCunDeskPlayerInfoMController());
-			Facade.RegisterMediator(new RALREVANSetBankerMController());
+			Facade.RegisterMediator(new SSWYSetBankerMController());
 			Facade.RegisterMediator(new RALREVANMengCunHandCardMController());
 			Facade.RegisterMediator(new RALREVANMengCunSettlementMController());
 			Facade.RegisterMediator(new RALREVANUpdateMController());

@@ -438,11 +438,11 @@ namespace ZalvaFen
                 // formatted.
                 if (score2 > 0)
                 {
-                    Label_score.text = "+" + RALREVANUnitConvert.GetFloatString(score2);
+                    Label_score.text = "+" + SSWYUnitConvert.GetFloatString(score2);
                 }
                 else
                 {
-                    Label_score.text = RALREVANUnitConvert.GetFloatString(score2); ;
+                    Label_score.text = SSWYUnitConvert.GetFloatString(score2); ;
                 }
             }
         }

@@ -38,7 +38,7 @@ namespace ZalvaFen
 			Facade.RegisterMediator(new RALREVANGameLoadingMController());
 			Facade.RegisterMediator(new RALREVANGameMenuMController());
 			Facade.RegisterMediator(new RALREVANMengCunDeskPlayerInfoMController());
-			Facade.RegisterMediator(new RALREVANSetBankerMController());
+			Facade.RegisterMediator(new SSWYSetBankerMController());
 			Facade.RegisterMediator(new RALREVANMengCunHandCardMController());
 			Facade.RegisterMediator(new RALREVANMengCunSettlementMController());
 			Facade.RegisterMediator(new RALREVANUpdateMController());

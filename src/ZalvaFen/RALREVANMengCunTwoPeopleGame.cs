@@ -936,7 +936,7 @@ namespace ZalvaFen
 
         public override void Prog_UsedProps(int siteFrom, int siteTo, int type, int count)
         {
-            RALREVANDeskPlayerInfoMController MC = Facade.RetrieveMediator("DeskPlayerInfoMediator") as RALREVANDeskPlayerInfoMController;
+            SSWYDeskPlayerInfoMController MC = Facade.RetrieveMediator("DeskPlayerInfoMediator") as SSWYDeskPlayerInfoMController;
             List<Transform> positions = MC.ViewComponent.FriendCardsPosition;
             SendNotification("PlayerCareMediatorset effect position", positions);
 

@@ -7,7 +7,7 @@ using BririBex;
 
 namespace ZalvaFen
 {
-    public class RALREVANNanDaGangDeskPlayerInfoMController : RALREVANDeskPlayerInfoMController
+    public class RALREVANNanDaGangDeskPlayerInfoMController : SSWYDeskPlayerInfoMController
     {
         public RALREVANNanDaGangDeskPlayerInfoMController()
         {

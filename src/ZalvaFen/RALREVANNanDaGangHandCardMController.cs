@@ -6,7 +6,7 @@ namespace ZalvaFen {
     /// Binds the variant-specific hand view to the shared hand-card controller, so the base drives
     /// layout through the overridden view methods.
     /// </summary>
-    public class RALREVANNanDaGangHandCardMController : RALREVANHandCardMController {
+    public class RALREVANNanDaGangHandCardMController : SSWYHandCardMController {
         public RALREVANNanDaGangHandCardVController Mc_ViewComponent {
             get { return (RALREVANNanDaGangHandCardVController)m_viewComponent; }
             set { m_viewComponent = value; }

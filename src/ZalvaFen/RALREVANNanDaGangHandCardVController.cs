@@ -6,7 +6,7 @@ namespace ZalvaFen {
     /// <summary>
     /// Draws this variant's exposed melds and claim buttons on top of the shared hand view.
     /// </summary>
-    public class RALREVANNanDaGangHandCardVController : RALREVANHandCardBaseVController {
+    public class RALREVANNanDaGangHandCardVController : SSWYHandCardBaseVController {
         private RALREVANNanDaGangMahjongGamePController mcProxy;
 
         public RALREVANNanDaGangHandCardVController(Transform root) : base(root) {

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using PureMVC.Interfaces;
 using BririBex;
-using KSFramework;
-using ProtoBuf;
-using RALREVANNetLib;
-using RALREVANNetMessage;
 
 namespace ZalvaFen
 {
@@ -28,7 +24,7 @@ namespace ZalvaFen
             Facade.RegisterMediator(new RALREVANGameLoadingMController());
             Facade.RegisterMediator(new RALREVANNanDaGangGameMenuMController());
             Facade.RegisterMediator(new RALREVANNanDaGangDeskPlayerInfoMController());
-            Facade.RegisterMediator(new RALREVANSetBankerMController());
+            Facade.RegisterMediator(new SSWYSetBankerMController());
             Facade.RegisterMediator(new RALREVANNanDaGangHandCardMController());
             Facade.RegisterMediator(new RALREVANNanDaGangSettlementMController());
             Facade.RegisterMediator(new RALREVANUpdateMController());

@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using PureMVC.Interfaces;
 using BririBex;
-using RALREVANNetLib;
-using RALREVANNetMessage;
 
 namespace ZalvaFen
 {

@@ -452,11 +452,11 @@ namespace ZalvaFen
 				int value = Convert.ToInt32 (gProxy.Scores [(int)site]);
 				if (value > 0)
 				{
-					label1.text = "+" +RALREVANUnitConvert.GetFloatString(value);
+					label1.text = "+" +SSWYUnitConvert.GetFloatString(value);
 				}
 				else
 				{
-                    label1.text = RALREVANUnitConvert.GetFloatString(value);
+                    label1.text = SSWYUnitConvert.GetFloatString(value);
 				}
 			}
 		}

@@ -8,8 +8,6 @@ using System.Collections.Generic;
 using ElteNo.CBase;
 using BririBex;
 using TordaTia;
-using RALREVANBasePlatformLib;
-using ZalvaFenLib;
 
 namespace ZalvaFen
 {

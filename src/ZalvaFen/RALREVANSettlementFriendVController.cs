@@ -374,9 +374,9 @@ namespace ZalvaFen
         int num = Convert.ToInt32(gProxy.Scores[(int)index]);
         // Positive changes get an explicit "+"; zero and losses are shown as formatted.
         if (num > 0)
-          component.text = "+" + RALREVANUnitConvert.GetFloatString(num);
+          component.text = "+" + SSWYUnitConvert.GetFloatString(num);
         else
-          component.text = RALREVANUnitConvert.GetFloatString(num);
+          component.text = SSWYUnitConvert.GetFloatString(num);
       }
     }
 

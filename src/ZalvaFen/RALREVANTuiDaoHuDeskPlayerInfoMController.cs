@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace ZalvaFen
 {
-    public class RALREVANTuiDaoHuDeskPlayerInfoMController : RALREVANDeskPlayerInfoMController
+    public class RALREVANTuiDaoHuDeskPlayerInfoMController : SSWYDeskPlayerInfoMController
     {
         /// <summary>
         /// The notification body must be an int[] indexed by server seat.

@@ -34,12 +34,12 @@ namespace ZalvaFen
                 if (allcoin>=0)
                 {
                     score.gameObject.SetActive(true);
-                    score.text = allcoin > 0 ? "+" + RALREVANUnitConvert.GetFloatString(allcoin) : RALREVANUnitConvert.GetFloatString(allcoin);
+                    score.text = allcoin > 0 ? "+" + SSWYUnitConvert.GetFloatString(allcoin) : SSWYUnitConvert.GetFloatString(allcoin);
                 }
                 else
                 {
                     scorel0.gameObject.SetActive(true);
-                    scorel0.text = RALREVANUnitConvert.GetFloatString(allcoin);
+                    scorel0.text = SSWYUnitConvert.GetFloatString(allcoin);
                 }
             }
         }

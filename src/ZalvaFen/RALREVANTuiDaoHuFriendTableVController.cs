@@ -269,7 +269,7 @@ namespace ZalvaFen
                 if (endScore.score[site] < 0)
                 {
                     buttomTransform.Find("Red").gameObject.SetActive(true);
-                    buttomTransform.Find("Red").GetComponent<UILabel>().text = RALREVANUnitConvert.GetFloatString(endScore.score[site]);
+                    buttomTransform.Find("Red").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(endScore.score[site]);
                     buttomTransform.Find("Green").gameObject.SetActive(false);
                 }
                 else
@@ -277,7 +277,7 @@ namespace ZalvaFen
                     buttomTransform.Find("Green").gameObject.SetActive(true);
                     // Positive scores get a "+" and go through GetFloatString; zero prints as a
                     // plain "0".
-                    buttomTransform.Find("Green").GetComponent<UILabel>().text = endScore.score[site] > 0 ? "+" + RALREVANUnitConvert.GetFloatString(endScore.score[site]) : endScore.score[site].ToString();
+                    buttomTransform.Find("Green").GetComponent<UILabel>().text = endScore.score[site] > 0 ? "+" + SSWYUnitConvert.GetFloatString(endScore.score[site]) : endScore.score[site].ToString();
                     buttomTransform.Find("Red").gameObject.SetActive(false);
                 }
 
@@ -288,7 +288,7 @@ namespace ZalvaFen
             var date = Convert.ToDateTime(endScore.room_ex_time);
             dateLabel.text = date.ToString("yyyy-MM-dd HH:mm");
             gamecountLabel.text = FriendTable.GetGameCount() + " / " + FriendTable.GetMaxGameCount();
-            baseCountLabel.text = RALREVANUnitConvert.GetFloatString(FriendTable.GetCurDifen());
+            baseCountLabel.text = SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen());
         }
         #endregion
     }

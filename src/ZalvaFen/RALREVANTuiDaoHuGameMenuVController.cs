@@ -120,12 +120,12 @@ namespace ZalvaFen
                 if (score > 0)
                 {
                     eventWins[i].SetActive(true);
-                    eventWins[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + RALREVANUnitConvert.GetFloatString(score);
+                    eventWins[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(score);
                 }
                 if (score < 0)
                 {
                     eventLoses[i].SetActive(true);
-                    eventLoses[i].transform.Find("Label").GetComponent<UILabel>().text = RALREVANUnitConvert.GetFloatString(score);
+                    eventLoses[i].transform.Find("Label").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(score);
                 }
             }
         }

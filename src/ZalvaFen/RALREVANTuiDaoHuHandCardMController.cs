@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace ZalvaFen
 {
-    public class RALREVANTuiDaoHuHandCardMController : RALREVANHandCardMController
+    public class RALREVANTuiDaoHuHandCardMController : SSWYHandCardMController
     {      
         /// <summary>
         /// Creates this variant's hand-card view so the base mediator drives it.

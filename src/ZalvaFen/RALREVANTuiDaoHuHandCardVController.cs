@@ -9,7 +9,7 @@ namespace ZalvaFen
 	/// Hand-card view for this rule set: adds the three chow variants to the base alerts, buttons
 	/// and exposed-meld templates, and lays out the action buttons.
 	/// </summary>
-	public class RALREVANTuiDaoHuHandCardVController : RALREVANHandCardBaseVController
+	public class RALREVANTuiDaoHuHandCardVController : SSWYHandCardBaseVController
 	{
 		public RALREVANTuiDaoHuHandCardVController(Transform root) : base(root)
 		{

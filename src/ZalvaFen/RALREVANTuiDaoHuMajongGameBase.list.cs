@@ -7,7 +7,6 @@ namespace ZalvaFen
 	using Ionic.Zlib;
 	using BririBex;
 	using UnityEngine;
-	using zboy.loader;
 	/// <summary>
 	/// 退到胡麻将游戏基类  
 	/// </summary>
@@ -26,7 +25,7 @@ namespace ZalvaFen
 			Facade.RegisterMediator(new RALREVANGameLoadingMController());
 			Facade.RegisterMediator(new RALREVANTuiDaoHuGameMenuMController());
 			Facade.RegisterMediator(new RALREVANTuiDaoHuDeskPlayerInfoMController());
-			Facade.RegisterMediator(new RALREVANSetBankerMController());
+			Facade.RegisterMediator(new SSWYSetBankerMController());
 			Facade.RegisterMediator(new RALREVANTuiDaoHuHandCardMController());
 			Facade.RegisterMediator(new RALREVANTuiDaoHuSettlementMController());
 			Facade.RegisterMediator(new RALREVANUpdateMController());

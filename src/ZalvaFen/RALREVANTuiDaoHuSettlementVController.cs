@@ -3,8 +3,6 @@ using UnityEngine;
 using ElteNo.CBase;
 using BririBex;
 using TordaTia;
-using BririBex.Notification;
-using BririBex.Sys;
 using PureMVC.Interfaces;
 
 namespace ZalvaFen
@@ -273,10 +271,10 @@ namespace ZalvaFen
 
                     // Positive values get an explicit "+"; zero and negatives are shown as
                     // formatted, so a negative keeps its own minus sign.
-                    panelData.transform.Find("hu").GetComponent<UILabel>().text = "胡：" + (hu > 0 ? "+" + RALREVANUnitConvert.GetFloatString(hu) : RALREVANUnitConvert.GetFloatString(hu));
-                    panelData.transform.Find("gang").GetComponent<UILabel>().text = "杠：" + (gang > 0 ? "+" + RALREVANUnitConvert.GetFloatString(gang) : RALREVANUnitConvert.GetFloatString(gang));
-                    panelData.transform.Find("peng").GetComponent<UILabel>().text = "碰：" + (peng > 0 ? "+" + RALREVANUnitConvert.GetFloatString(peng) : RALREVANUnitConvert.GetFloatString(peng));
-                    panelData.transform.Find("chi").GetComponent<UILabel>().text = "吃：" + (chi > 0 ? "+" + RALREVANUnitConvert.GetFloatString(chi) : RALREVANUnitConvert.GetFloatString(chi));
+                    panelData.transform.Find("hu").GetComponent<UILabel>().text = "胡：" + (hu > 0 ? "+" + SSWYUnitConvert.GetFloatString(hu) : SSWYUnitConvert.GetFloatString(hu));
+                    panelData.transform.Find("gang").GetComponent<UILabel>().text = "杠：" + (gang > 0 ? "+" + SSWYUnitConvert.GetFloatString(gang) : SSWYUnitConvert.GetFloatString(gang));
+                    panelData.transform.Find("peng").GetComponent<UILabel>().text = "碰：" + (peng > 0 ? "+" + SSWYUnitConvert.GetFloatString(peng) : SSWYUnitConvert.GetFloatString(peng));
+                    panelData.transform.Find("chi").GetComponent<UILabel>().text = "吃：" + (chi > 0 ? "+" + SSWYUnitConvert.GetFloatString(chi) : SSWYUnitConvert.GetFloatString(chi));
 
                     GameObject Spr_green = panelData.transform.Find("Label_fen_green").gameObject;
                     GameObject Spr_red = panelData.transform.Find("Label_fen_red").gameObject;
@@ -286,7 +284,7 @@ namespace ZalvaFen
                     {
                         BG_Win_Prefab.SetActive(true);
                         Spr_green.SetActive(true);
-                        Spr_green.GetComponent<UILabel>().text = total > 0 ? "+" + RALREVANUnitConvert.GetFloatString(total) : RALREVANUnitConvert.GetFloatString(total);
+                        Spr_green.GetComponent<UILabel>().text = total > 0 ? "+" + SSWYUnitConvert.GetFloatString(total) : SSWYUnitConvert.GetFloatString(total);
                     }
                     else
                     {
@@ -294,7 +292,7 @@ namespace ZalvaFen
                         Spr_red.SetActive(true);
                         // This branch only runs for negative totals, so the "+" case never applies
                         // here.
-                        Spr_red.GetComponent<UILabel>().text = total > 0 ? "+" + RALREVANUnitConvert.GetFloatString(total) : RALREVANUnitConvert.GetFloatString(total);
+                        Spr_red.GetComponent<UILabel>().text = total > 0 ? "+" + SSWYUnitConvert.GetFloatString(total) : SSWYUnitConvert.GetFloatString(total);
 
                     }
                 }

@@ -2,7 +2,6 @@ using UnityEngine;
 using ElteNo.CBase;
 using ElteNo.GameHall;
 using PureMVC.Interfaces;
-using CSharpUILibrary;
 using TordaTia;
 using BririBex;
 

@@ -6,7 +6,6 @@ using ElteNo.GameHall;
 using TordaTia;
 using BririBex;
 using UnityEngine;
-using Cfg;
 
 namespace ZalvaFen
 {

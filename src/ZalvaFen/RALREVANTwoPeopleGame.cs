@@ -1,4 +1,3 @@
-using CSharpUILibrary;
 using PureMVC.Interfaces;
 using LitJson;
 using ElteNo.GameHall;

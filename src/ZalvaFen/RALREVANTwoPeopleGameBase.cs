@@ -947,7 +947,7 @@ namespace ZalvaFen
         public override void Prog_UsedProps(int siteFrom, int siteTo, int type, int count)
         {
             //控制玩家交互表情的刷新
-            var friendCards = (Facade.RetrieveMediator("DeskPlayerInfoMediator") as RALREVANDeskPlayerInfoMController).ViewComponent.FriendCardsPosition;
+            var friendCards = (Facade.RetrieveMediator("DeskPlayerInfoMediator") as SSWYDeskPlayerInfoMController).ViewComponent.FriendCardsPosition;
             SendNotification("PlayerCareMediatorset effect position", friendCards);
 
             // Server seat 1 is mapped to Opposite; the other values are used as they are.

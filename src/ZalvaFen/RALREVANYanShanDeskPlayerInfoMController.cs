@@ -10,7 +10,7 @@ namespace ZalvaFen
     /// <summary>
     /// 桌面玩家头像信息控制器
     /// </summary>
-    public class RALREVANYanShanDeskPlayerInfoMController : RALREVANDeskPlayerInfoMController
+    public class RALREVANYanShanDeskPlayerInfoMController : SSWYDeskPlayerInfoMController
     {
         /// <summary>
         /// These notification names must stay unique across the facade, because the base handler

@@ -3,7 +3,6 @@ using BririBex;
 
 using PureMVC.Interfaces;
 using UnityEngine;
-using RALREVANWeChat;
 
 
 

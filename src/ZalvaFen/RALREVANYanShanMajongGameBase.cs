@@ -57,7 +57,7 @@ namespace ZalvaFen
             Facade.RegisterMediator(new RALREVANGameLoadingMController());
             Facade.RegisterMediator(new RALREVANYanShanGameMenuMController());
             Facade.RegisterMediator(new RALREVANYanShanDeskPlayerInfoMController());
-            Facade.RegisterMediator(new RALREVANSetBankerMController());
+            Facade.RegisterMediator(new SSWYSetBankerMController());
             Facade.RegisterMediator(new RALREVANYanshanHandCardMController());
             Facade.RegisterMediator(new RALREVANYanShanSettlementMController());
             Facade.RegisterProxy(new RALREVANYanShanMajongPController());

@@ -1,10 +1,7 @@
-using GameHall;
 using UnityEngine;
 using System.Collections.Generic;
-using Assets.Scripts.MyFrame;
 using ElteNo.CBase;
 using ElteNo.GameHall;
-using Assets.Scripts.UI;
 using LitJson;
 using BririBex;
 

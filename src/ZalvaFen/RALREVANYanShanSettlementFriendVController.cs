@@ -450,9 +450,9 @@ namespace ZalvaFen {
                 // seat in Players.
                 var tipNum = Convert.ToInt32(this.gProxy.Scores[(int) index]);
                 if (tipNum > 0) {
-                    tip.text = "+" + RALREVANUnitConvert.GetFloatString(tipNum);
+                    tip.text = "+" + SSWYUnitConvert.GetFloatString(tipNum);
                 } else {
-                    tip.text = RALREVANUnitConvert.GetFloatString(tipNum);
+                    tip.text = SSWYUnitConvert.GetFloatString(tipNum);
                 }
             }
         }

@@ -206,7 +206,7 @@ namespace ZalvaFen
         /// </summary>
         public override void Prog_UsedProps(int siteFrom, int siteTo, int type, int count)
         {
-            RALREVANDeskPlayerInfoMController tmpMed = Facade.RetrieveMediator("DeskPlayerInfoMediator") as RALREVANDeskPlayerInfoMController;
+            SSWYDeskPlayerInfoMController tmpMed = Facade.RetrieveMediator("DeskPlayerInfoMediator") as SSWYDeskPlayerInfoMController;
             List<Transform> positons = tmpMed.ViewComponent.FriendCardsPosition;
             SendNotification("PlayerCareMediatorset effect position", positons);
             // Seat 1 on the wire becomes slot 2 for both target and sender, matching the local

@@ -2,16 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using ElteNo.GameHall;
-using RALREVANModelBase;
 using BririBex;
 using TordaTia;
-using RALREVANCardShape;
-using RALREVANPlayCard;
-using RALREVANWangSanMa;
-using Defines;
-using cn.sharesdk.unity3d;
 using ElteNo.CBase;
-using RALREVANNetWork;
 using ZalvaFen;
 using UnityEngine;
 

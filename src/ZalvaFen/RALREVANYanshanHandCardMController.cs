@@ -12,7 +12,7 @@ namespace ZalvaFen
 	/// Hand-card mediator for this variant: wires face-down declare and discard events from the
 	/// view to the mahjong proxy, and maps this variant's notifications to view calls.
 	/// </summary>
-	public class RALREVANYanshanHandCardMController : RALREVANHandCardMController
+	public class RALREVANYanshanHandCardMController : SSWYHandCardMController
 	{
 		public RALREVANYanShanMajongPController _ysproxy;
 

@@ -7,7 +7,7 @@ using BririBex;
 
 namespace ZalvaFen
 {
-    public class RALREVANZhjDeskPlayerInfoMController : RALREVANDeskPlayerInfoMController
+    public class RALREVANZhjDeskPlayerInfoMController : SSWYDeskPlayerInfoMController
     {
         public override void Prog_InitViewComponent(Transform root)
         {

@@ -2,7 +2,6 @@ using UnityEngine;
 using BririBex;
 using TordaTia;
 using PureMVC.Patterns;
-using TableTop;
 
 namespace ZalvaFen
 {

@@ -7,7 +7,7 @@ using PureMVC.Patterns;
 
 namespace ZalvaFen
 {
-    public class RALREVANZhjHandCardMController : RALREVANHandCardMController
+    public class RALREVANZhjHandCardMController : SSWYHandCardMController
     {
 
         public override void Prog_InitViewComponent(Transform root)

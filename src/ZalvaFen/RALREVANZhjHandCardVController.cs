@@ -7,7 +7,7 @@ namespace ZalvaFen
 {
     [Hotfix]
     [LuaCallCSharp]
-    public class RALREVANZhjHandCardVController : RALREVANHandCardBaseVController
+    public class RALREVANZhjHandCardVController : SSWYHandCardBaseVController
     {
         #region 变量
 

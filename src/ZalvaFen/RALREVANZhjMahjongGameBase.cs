@@ -21,7 +21,7 @@ namespace ZalvaFen
             Facade.RegisterMediator(new RALREVANGameLoadingMController());
             Facade.RegisterMediator(new RALREVANZhjGameMenuMController());
             Facade.RegisterMediator(new RALREVANZhjDeskPlayerInfoMController());
-            Facade.RegisterMediator(new RALREVANSetBankerMController());
+            Facade.RegisterMediator(new SSWYSetBankerMController());
             Facade.RegisterMediator(new RALREVANZhjHandCardMController());
             Facade.RegisterMediator(new RALREVANZhjSettlementMController());
             Facade.RegisterMediator(new RALREVANUpdateMController());

@@ -398,11 +398,11 @@ namespace ZalvaFen
 				// converted.
 				if (num > 0)
 				{
-					component.text = "+" + RALREVANUnitConvert.GetFloatString(num);
+					component.text = "+" + SSWYUnitConvert.GetFloatString(num);
 				}
 				else
 				{
-					component.text = RALREVANUnitConvert.GetFloatString(num);
+					component.text = SSWYUnitConvert.GetFloatString(num);
 				}
 			}
 		}

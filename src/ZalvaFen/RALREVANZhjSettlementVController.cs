@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
 using ElteNo.CBase;
-using MobilePackage;
 using TordaTia;
-using RALREVANHttp;
-using RALREVANMe;
-using RALREVANPay;
 using UnityEngine;
-using RALREVANMessage;
-using RALREVANMall;
 using BririBex;
 
 

@@ -12,7 +12,7 @@ namespace ZalvaFen
 	/// Mediator for the seat info panels, registered under NAME; the view exists only between LOAD
 	/// and DESTROY.
 	/// </summary>
-	public class SSWYDeskPlayerInfoMController : SSWYMediatorLocalBase
+	public class SSWYDeskPlayerInfoMController : RALREVANMediatorLocalBase
 	{
 		public const string NAME = "DeskPlayerInfoMediator";
 
@@ -207,7 +207,7 @@ namespace ZalvaFen
 					}
 					break;
 				case UPDATE_INDEX:
-					SSWYPlayerSite site = (SSWYPlayerSite)notification.Body;
+					RALREVANPlayerSite site = (RALREVANPlayerSite)notification.Body;
 					ViewComponent.Prog_UpdateIndex(site);
 					break;
 				case SHOW_TWO_PEOPLE:
@@ -226,7 +226,7 @@ namespace ZalvaFen
 					// The body must be a boxed int holding a seat index; any other type throws on
 					// unboxing.
 					int index = (int)notification.Body;
-					ViewComponent.Prog_HideInfo((SSWYPlayerSite)index);
+					ViewComponent.Prog_HideInfo((RALREVANPlayerSite)index);
 					break;
 				case PLAY_EFFECT:
 					ViewComponent.Prog_PlayEffect();
@@ -253,11 +253,11 @@ namespace ZalvaFen
 			}
 		}
 
-		public SSWYDeskPlayerInfoBaseVController ViewComponent
+		public RALREVANDeskPlayerInfoBaseVController ViewComponent
 		{
 			get
 			{
-				return (SSWYDeskPlayerInfoBaseVController)m_viewComponent;
+				return (RALREVANDeskPlayerInfoBaseVController)m_viewComponent;
 			}
 			set
 			{
@@ -284,22 +284,22 @@ namespace ZalvaFen
 		{
 			int index = msg[0] - '0';
 			string textID = msg.Substring(1);
-			SSWYInterestingPController proxy = Facade.RetrieveProxy("InterestingProxy") as SSWYInterestingPController;
+			RALREVANInterestingPController proxy = Facade.RetrieveProxy("InterestingProxy") as RALREVANInterestingPController;
 			string message = proxy.GetTextByLastID(textID);
 			// Seats outside 0 to 3 show no bubble; each seat sets its own tip direction and arrow.
 			switch (index)
 			{
 				case 0:
-					SendNotification("BubbleMediatorshowtip", new SSWYBubbleMessage(index, TipDirection.LeftBottom, ViewComponent.Prog_GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type1, 2910));
+					SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(index, TipDirection.LeftBottom, ViewComponent.Prog_GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type1, 2910));
 					break;
 				case 1:
-					SendNotification("BubbleMediatorshowtip", new SSWYBubbleMessage(index, TipDirection.RightBottom, ViewComponent.Prog_GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type3, 2910));
+					SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(index, TipDirection.RightBottom, ViewComponent.Prog_GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type3, 2910));
 					break;
 				case 2:
-					SendNotification("BubbleMediatorshowtip", new SSWYBubbleMessage(index, TipDirection.LeftTop, ViewComponent.Prog_GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type1, 2910));
+					SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(index, TipDirection.LeftTop, ViewComponent.Prog_GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type1, 2910));
 					break;
 				case 3:
-					SendNotification("BubbleMediatorshowtip", new SSWYBubbleMessage(index, TipDirection.LeftBottom, ViewComponent.Prog_GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type3, 2910));
+					SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(index, TipDirection.LeftBottom, ViewComponent.Prog_GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type3, 2910));
 					break;
 			}
 		}
@@ -323,7 +323,7 @@ namespace ZalvaFen
 				GameTable table = TableMessageEvent.m_gameTable;
 				if (table != null)
 				{
-					TableSite clientSite = table.GetTableSiteByDSite((int)(SSWYPlayerSite._2D_0));
+					TableSite clientSite = table.GetTableSiteByDSite((int)(RALREVANPlayerSite._2D_0));
 					if (clientSite != null)
 					{
 						bool isOnPlaying = GameClient.IsOnPlaying();
@@ -345,7 +345,7 @@ namespace ZalvaFen
 			}
 		}
 
-		private void Prog_ShowFriendCard(SSWYPlayerSite site)
+		private void Prog_ShowFriendCard(RALREVANPlayerSite site)
 		{
 			SendNotification("PlayerCareMediatorshow", (int)site);
 		}

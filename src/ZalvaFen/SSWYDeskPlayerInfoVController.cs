@@ -5,7 +5,7 @@ namespace ZalvaFen
 	/// <summary>
 	/// Concrete view built by Prog_InitViewComponent; all behaviour comes from the base class.
 	/// </summary>
-	public class SSWYDeskPlayerInfoVController : SSWYDeskPlayerInfoBaseVController
+	public class SSWYDeskPlayerInfoVController : RALREVANDeskPlayerInfoBaseVController
 	{
 		public SSWYDeskPlayerInfoVController(Transform root)
 			: base(root)

@@ -8,7 +8,7 @@ namespace ZalvaFen
 	/// <summary>
 	/// Concrete desk view; all behaviour comes from the base class.
 	/// </summary>
-	public class SSWYDeskVController : SSWYDeskBaseVController
+	public class SSWYDeskVController : RALREVANDeskBaseVController
 	{
 		public SSWYDeskVController(SSWYUIAsset asset)
 			: base(asset)

@@ -1,9 +1,9 @@
 namespace ZalvaFen
 {
 	/// <summary>
-	/// Behaviour comes entirely from SSWYFourPeopleGameBase.
+	/// Behaviour comes entirely from RALREVANFourPeopleGameBase.
 	/// </summary>
-	public class SSWYFourPeopleGame : SSWYFourPeopleGameBase
+	public class SSWYFourPeopleGame : RALREVANFourPeopleGameBase
 	{
 	}
 }

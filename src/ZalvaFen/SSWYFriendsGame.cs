@@ -1,9 +1,9 @@
 namespace ZalvaFen
 {
 	/// <summary>
-	/// Behaviour comes entirely from SSWYFriendsGameBase.
+	/// Behaviour comes entirely from RALREVANFriendsGameBase.
 	/// </summary>
-	public class SSWYFriendsGame : SSWYFriendsGameBase
+	public class SSWYFriendsGame : RALREVANFriendsGameBase
 	{
 	}
 }

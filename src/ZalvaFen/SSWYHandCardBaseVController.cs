@@ -23,7 +23,7 @@ namespace ZalvaFen
         /// <summary>
         /// 发送玩法
         /// </summary>
-        public Action<SSWYSendPlayActionType, string> sendAction;
+        public Action<RALREVANSendPlayActionType, string> sendAction;
 
         /// <summary>
         /// 取消自动
@@ -68,7 +68,7 @@ namespace ZalvaFen
         /// <summary>
         /// 玩家代理
         /// </summary>
-        protected SSWYPlayerPController pProxy;
+        protected RALREVANPlayerPController pProxy;
 
         /// <summary>
         /// 手牌背景列表
@@ -113,22 +113,22 @@ namespace ZalvaFen
         /// <summary>
         /// 按钮列表
         /// </summary>
-        protected Dictionary<SSWYSendPlayActionType, Transform> _btns;
+        protected Dictionary<RALREVANSendPlayActionType, Transform> _btns;
 
         /// <summary>
         /// 落牌
         /// </summary>
-        protected Dictionary<SSWYShowCardType, Transform> _downcards;
+        protected Dictionary<RALREVANShowCardType, Transform> _downcards;
 
         /// <summary>
         /// 落牌动画列表
         /// </summary>
-        protected Dictionary<SSWYPlayActionType, Transform> _alerts;
+        protected Dictionary<RALREVANPlayActionType, Transform> _alerts;
 
         /// <summary>
         /// 出牌动画位置列表
         /// </summary>
-        protected Dictionary<SSWYPlayerSite, Transform> _sites;
+        protected Dictionary<RALREVANPlayerSite, Transform> _sites;
 
         /// <summary>
         /// 玩家时间显示
@@ -183,7 +183,7 @@ namespace ZalvaFen
         /// <summary>
         /// 当前操作列表
         /// </summary>
-        protected List<SSWYSendPlayActionType> _curlist;
+        protected List<RALREVANSendPlayActionType> _curlist;
 
         /// <summary>
         /// 听牌提示物体列表
@@ -418,7 +418,7 @@ namespace ZalvaFen
             _grid.Add(_btn.Find("Grid/grid1").GetComponent<UIGrid>());
             _grid.Add(_btn.Find("Grid/grid2").GetComponent<UIGrid>());
             _grid.Add(_btn.Find("Grid/grid3").GetComponent<UIGrid>());
-            _btns = new Dictionary<SSWYSendPlayActionType, Transform>();
+            _btns = new Dictionary<RALREVANSendPlayActionType, Transform>();
             _auto = _view.transform.Find("Panel_cancel").gameObject;
             _cancelTing = _view.transform.Find("Panel_cancelting");
             _cancelTing.gameObject.SetActive(false);
@@ -432,14 +432,14 @@ namespace ZalvaFen
             GameObject go = _auto.transform.Find("Container/btn_auto").gameObject;
 
             EffectButtonEvent.SetButtonCallBack(go.gameObject, true, CancleAutoBtnComplete, false);
-            _btns.Add(SSWYSendPlayActionType.Hu, _btn.Find("btn_hu"));
-            _btns.Add(SSWYSendPlayActionType.Peng, _btn.Find("btn_peng"));
-            _btns.Add(SSWYSendPlayActionType.Gang, _btn.Find("btn_gang"));
-            _btns.Add(SSWYSendPlayActionType.Zuan, _btn.Find("btn_zuan"));
-            _btns.Add(SSWYSendPlayActionType.Bian, _btn.Find("btn_bian"));
-            _btns.Add(SSWYSendPlayActionType.Za, _btn.Find("btn_za"));
-            _btns.Add(SSWYSendPlayActionType.GangZa, _btn.Find("btn_gangza"));
-            _btns.Add(SSWYSendPlayActionType.Ting, _btn.Find("btn_ting"));
+            _btns.Add(RALREVANSendPlayActionType.Hu, _btn.Find("btn_hu"));
+            _btns.Add(RALREVANSendPlayActionType.Peng, _btn.Find("btn_peng"));
+            _btns.Add(RALREVANSendPlayActionType.Gang, _btn.Find("btn_gang"));
+            _btns.Add(RALREVANSendPlayActionType.Zuan, _btn.Find("btn_zuan"));
+            _btns.Add(RALREVANSendPlayActionType.Bian, _btn.Find("btn_bian"));
+            _btns.Add(RALREVANSendPlayActionType.Za, _btn.Find("btn_za"));
+            _btns.Add(RALREVANSendPlayActionType.GangZa, _btn.Find("btn_gangza"));
+            _btns.Add(RALREVANSendPlayActionType.Ting, _btn.Find("btn_ting"));
             Transform t = _btn.Find("btn_guo");
             // The pass button's collider turns on only after 0.6 seconds, so a click meant for
             // something else does not pass by accident. The component is added only once, even if
@@ -450,36 +450,36 @@ namespace ZalvaFen
                 bb.delaytime = 0.6f;
                 bb.startActive = false;
             }
-            _btns.Add(SSWYSendPlayActionType.Cancel,t);
-            _downcards = new Dictionary<SSWYShowCardType, Transform>();
-            _downcards.Add(SSWYShowCardType.PENG, _down.Find("peng"));
-            _downcards.Add(SSWYShowCardType.ANGANG, _down.Find("angang"));
-            _downcards.Add(SSWYShowCardType.MINGGANG, _down.Find("gang"));
-            _downcards.Add(SSWYShowCardType.ZUAN, _down.Find("zuan"));
-            _downcards.Add(SSWYShowCardType.BIAN, _down.Find("bian"));
-            _downcards.Add(SSWYShowCardType.ZA, _down.Find("za"));
-            _downcards.Add(SSWYShowCardType.ZAGANG, _down.Find("gangza"));
-            _downcards.Add(SSWYShowCardType.ZAANGANG, _down.Find("angangza"));
-            _alerts = new Dictionary<SSWYPlayActionType, Transform>();
-            _alerts.Add(SSWYPlayActionType.Minggang, _alert.Find("gang"));
+            _btns.Add(RALREVANSendPlayActionType.Cancel,t);
+            _downcards = new Dictionary<RALREVANShowCardType, Transform>();
+            _downcards.Add(RALREVANShowCardType.PENG, _down.Find("peng"));
+            _downcards.Add(RALREVANShowCardType.ANGANG, _down.Find("angang"));
+            _downcards.Add(RALREVANShowCardType.MINGGANG, _down.Find("gang"));
+            _downcards.Add(RALREVANShowCardType.ZUAN, _down.Find("zuan"));
+            _downcards.Add(RALREVANShowCardType.BIAN, _down.Find("bian"));
+            _downcards.Add(RALREVANShowCardType.ZA, _down.Find("za"));
+            _downcards.Add(RALREVANShowCardType.ZAGANG, _down.Find("gangza"));
+            _downcards.Add(RALREVANShowCardType.ZAANGANG, _down.Find("angangza"));
+            _alerts = new Dictionary<RALREVANPlayActionType, Transform>();
+            _alerts.Add(RALREVANPlayActionType.Minggang, _alert.Find("gang"));
             // Open and concealed kong share one animation, as do the two za-kong kinds.
-            _alerts.Add(SSWYPlayActionType.Angang, _alert.Find("gang"));
-            _alerts.Add(SSWYPlayActionType.MingGangZa, _alert.Find("zagang"));
-            _alerts.Add(SSWYPlayActionType.AnGangZa, _alert.Find("zagang"));
-            _alerts.Add(SSWYPlayActionType.Za, _alert.Find("za"));
-            _alerts.Add(SSWYPlayActionType.Hu, _alert.Find("hu"));
-            _alerts.Add(SSWYPlayActionType.Bian, _alert.Find("bian"));
-            _alerts.Add(SSWYPlayActionType.Zuan, _alert.Find("zuan"));
-            _alerts.Add(SSWYPlayActionType.Peng, _alert.Find("peng"));
-            _alerts.Add(SSWYPlayActionType.ZiMo, _alert.Find("zimo"));
-            _alerts.Add(SSWYPlayActionType.QiangGangHu, _alert.Find("qiangganghu"));
+            _alerts.Add(RALREVANPlayActionType.Angang, _alert.Find("gang"));
+            _alerts.Add(RALREVANPlayActionType.MingGangZa, _alert.Find("zagang"));
+            _alerts.Add(RALREVANPlayActionType.AnGangZa, _alert.Find("zagang"));
+            _alerts.Add(RALREVANPlayActionType.Za, _alert.Find("za"));
+            _alerts.Add(RALREVANPlayActionType.Hu, _alert.Find("hu"));
+            _alerts.Add(RALREVANPlayActionType.Bian, _alert.Find("bian"));
+            _alerts.Add(RALREVANPlayActionType.Zuan, _alert.Find("zuan"));
+            _alerts.Add(RALREVANPlayActionType.Peng, _alert.Find("peng"));
+            _alerts.Add(RALREVANPlayActionType.ZiMo, _alert.Find("zimo"));
+            _alerts.Add(RALREVANPlayActionType.QiangGangHu, _alert.Find("qiangganghu"));
 
             foreach (Transform t2 in _alerts.Values)
             {
                 t2.gameObject.SetActive(false);
             }
-            _sites = new Dictionary<SSWYPlayerSite, Transform>();
-            foreach (SSWYPlayerSite s in Enum.GetValues(typeof (SSWYPlayerSite)))
+            _sites = new Dictionary<RALREVANPlayerSite, Transform>();
+            foreach (RALREVANPlayerSite s in Enum.GetValues(typeof (RALREVANPlayerSite)))
             {
                 // Each seat has an animation anchor child named by its enum number.
                 _sites.Add(s, _alert.Find(((int) s).ToString()));
@@ -489,7 +489,7 @@ namespace ZalvaFen
             _spritefgs = new Dictionary<string, UISprite>();
             pProxy =
                 GameFacade.Instance.RetrieveProxy("PlayerProxy") as
-                    SSWYPlayerPController;
+                    RALREVANPlayerPController;
             _cardToggles = new Dictionary<GameObject, UIToggle>();
             // Hand slot children are named "1".."MAXCOUNT"; the rest of the class looks sprites up
             // by those names, so renaming them breaks every lookup.
@@ -647,7 +647,7 @@ namespace ZalvaFen
             Prog_InitCard();
             if (!_isUpdateCard)
             {
-                string[] cards = _gproxy.PlayerModels[SSWYPlayerSite.MySite].HandCards;
+                string[] cards = _gproxy.PlayerModels[RALREVANPlayerSite.MySite].HandCards;
                 // Shuffled order is used so the hand appears unsorted while the deal animation
                 // runs; WaitForEffect later shows the real sorted order.
                 List<int> index = RandomIndex(cards.Length);
@@ -687,7 +687,7 @@ namespace ZalvaFen
             {
                 _curCard.Clear();
             }
-            for (int i = 0; i < SSWYConstant.MAXCOUNT; i++)
+            for (int i = 0; i < RALREVANConstant.MAXCOUNT; i++)
             {
 
                 // Runs over slots "1".."MAXCOUNT" and removes any leftover fade so every tile
@@ -742,7 +742,7 @@ namespace ZalvaFen
             int i = 0;
             foreach (Transform t in (_card))
             {
-                if (i < 4 && i < _gproxy.PlayerModels[SSWYPlayerSite.MySite].HandCards.Length)
+                if (i < 4 && i < _gproxy.PlayerModels[RALREVANPlayerSite.MySite].HandCards.Length)
                 {
                     i++;
                     t.gameObject.SetActive(true);
@@ -760,12 +760,12 @@ namespace ZalvaFen
             {
                 yield break;
             }
-            if (_gproxy.PlayerModels.ContainsKey(SSWYPlayerSite.MySite))
+            if (_gproxy.PlayerModels.ContainsKey(RALREVANPlayerSite.MySite))
             {
                 i = 0;
                 foreach (Transform t in (_card))
                 {
-                    if (i < 8 && i < _gproxy.PlayerModels[SSWYPlayerSite.MySite].HandCards.Length)
+                    if (i < 8 && i < _gproxy.PlayerModels[RALREVANPlayerSite.MySite].HandCards.Length)
                     {
                         i++;
                         t.gameObject.SetActive(true);
@@ -782,12 +782,12 @@ namespace ZalvaFen
                 {
                     yield break;
                 }
-                if (_gproxy.PlayerModels.ContainsKey(SSWYPlayerSite.MySite))
+                if (_gproxy.PlayerModels.ContainsKey(RALREVANPlayerSite.MySite))
                 {
                     i = 0;
                     foreach (Transform t in (_card))
                     {
-                        if (i < 12 && i < _gproxy.PlayerModels[SSWYPlayerSite.MySite].HandCards.Length)
+                        if (i < 12 && i < _gproxy.PlayerModels[RALREVANPlayerSite.MySite].HandCards.Length)
                         {
                             i++;
                             t.gameObject.SetActive(true);
@@ -804,12 +804,12 @@ namespace ZalvaFen
                     {
                         yield break;
                     }
-                    if (_gproxy.PlayerModels.ContainsKey(SSWYPlayerSite.MySite))
+                    if (_gproxy.PlayerModels.ContainsKey(RALREVANPlayerSite.MySite))
                     {
                         i = 0;
                         foreach (Transform t in (_card))
                         {
-                            if (i < SSWYConstant.MAXCOUNT && i < _gproxy.PlayerModels[SSWYPlayerSite.MySite].HandCards.Length)
+                            if (i < RALREVANConstant.MAXCOUNT && i < _gproxy.PlayerModels[RALREVANPlayerSite.MySite].HandCards.Length)
                             {
                                 i++;
                                 t.gameObject.SetActive(true);
@@ -825,10 +825,10 @@ namespace ZalvaFen
                         {
                             yield break;
                         }
-                        if (_gproxy.PlayerModels.ContainsKey(SSWYPlayerSite.MySite))
+                        if (_gproxy.PlayerModels.ContainsKey(RALREVANPlayerSite.MySite))
                         {
                             i = 0;
-                            int count = _gproxy.PlayerModels[SSWYPlayerSite.MySite].HandCards.Length;
+                            int count = _gproxy.PlayerModels[RALREVANPlayerSite.MySite].HandCards.Length;
                             foreach (Transform t in (_card))
                             {
                                 if (i < count)
@@ -849,11 +849,11 @@ namespace ZalvaFen
                             {
                                 yield break;
                             }
-                            if (_gproxy.PlayerModels.ContainsKey(SSWYPlayerSite.MySite) == false)
+                            if (_gproxy.PlayerModels.ContainsKey(RALREVANPlayerSite.MySite) == false)
                             {
                                 yield break;
                             }
-                            string[] cards = _gproxy.PlayerModels[SSWYPlayerSite.MySite].HandCards;
+                            string[] cards = _gproxy.PlayerModels[RALREVANPlayerSite.MySite].HandCards;
                             if (cards != null)
                             {
                                 i = 0;
@@ -935,13 +935,13 @@ namespace ZalvaFen
             getcard = null;
             pProxy =
                 GameFacade.Instance.RetrieveProxy("PlayerProxy") as
-                    SSWYPlayerPController;
+                    RALREVANPlayerPController;
             string card = _gproxy.CurCard;
             // The drawn tile always goes to the last slot, MAXCOUNT.
-            UISprite go = _spritebgs[SSWYConstant.MAXCOUNT.ToString()];
+            UISprite go = _spritebgs[RALREVANConstant.MAXCOUNT.ToString()];
             PlayGetCardAnimation(go.gameObject);
             go.gameObject.SetActive(true);
-            UISprite fg = _spritefgs[SSWYConstant.MAXCOUNT.ToString()];
+            UISprite fg = _spritefgs[RALREVANConstant.MAXCOUNT.ToString()];
             fg.enabled = true;
             fg.spriteName = card;
             fg.gameObject.SetActive(true);
@@ -976,17 +976,17 @@ namespace ZalvaFen
             int index = 0;
             pProxy =
                 GameFacade.Instance.RetrieveProxy("PlayerProxy") as
-                    SSWYPlayerPController;
-            string[] cards = _gproxy.PlayerModels[SSWYPlayerSite.MySite].HandCards;
+                    RALREVANPlayerPController;
+            string[] cards = _gproxy.PlayerModels[RALREVANPlayerSite.MySite].HandCards;
             bool isDi = cards.Length % 3 == 2;
             Prog_DiEffectActive(isDi);
             _card.gameObject.SetActive(false);
-            if (_gproxy.PlayerModels[SSWYPlayerSite.MySite].DownCards.Count != 0)
+            if (_gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards.Count != 0)
             {
                 // Every set laid down occupies three leading slots, so hand tiles start at index
                 // DownCards.Count * 3; e.g. two sets means slots 1 to 6 stay hidden and cards[0]
                 // goes into slot 7.
-                index = _gproxy.PlayerModels[SSWYPlayerSite.MySite].DownCards.Count*3;
+                index = _gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards.Count*3;
             }
             if (cards != null)
             {
@@ -1009,10 +1009,10 @@ namespace ZalvaFen
                 // With no owed discard but the last slot still showing, the drawn tile is faded
                 // out and then hidden by AutoSendCardCallBack, instead of vanishing at once.
                 if (!isDi &&
-                        _spritebgs[SSWYConstant.MAXCOUNT.ToString()].gameObject.activeSelf)
+                        _spritebgs[RALREVANConstant.MAXCOUNT.ToString()].gameObject.activeSelf)
                 {
                     TweenAlpha tween =
-                        GetTweenAlpha(_spritebgs[SSWYConstant.MAXCOUNT.ToString()].gameObject);
+                        GetTweenAlpha(_spritebgs[RALREVANConstant.MAXCOUNT.ToString()].gameObject);
                     tween.tweenFactor = 0;
                     EventDelegate.Add(tween.onFinished, AutoSendCardCallBack, true);
                     tween.PlayForward();
@@ -1021,20 +1021,20 @@ namespace ZalvaFen
                 {
                     if (isDi)
                     {
-                        var tp = GetTweenAlpha(_spritebgs[SSWYConstant.MAXCOUNT.ToString()].gameObject);
+                        var tp = GetTweenAlpha(_spritebgs[RALREVANConstant.MAXCOUNT.ToString()].gameObject);
                         if (tp != null)
                         {
                             UnityEngine.Object.DestroyImmediate(tp);
                         }
                         // Any grey left on the last slot from the not-playable marking is reset
                         // before the new drawn tile is shown.
-                        _spritebgs[SSWYConstant.MAXCOUNT.ToString()].color = new Color(1, 1, 1);
+                        _spritebgs[RALREVANConstant.MAXCOUNT.ToString()].color = new Color(1, 1, 1);
                     }
-                    _spritebgs[SSWYConstant.MAXCOUNT.ToString()].gameObject.SetActive(isDi);
+                    _spritebgs[RALREVANConstant.MAXCOUNT.ToString()].gameObject.SetActive(isDi);
 
                 }
 
-                for (int j = 0; j < SSWYConstant.MAXCOUNT; j++)
+                for (int j = 0; j < RALREVANConstant.MAXCOUNT; j++)
                 {
                     UISprite go = _spritebgs[(j + 1).ToString()];
                     UISprite fg = _spritefgs[(j + 1).ToString()];
@@ -1104,7 +1104,7 @@ namespace ZalvaFen
             if (_selectGo != null)
             {
                 Ray ray =
-                    SSWYGameCamera.InstanceVriSuf.UICameraVriSuf
+                    RALREVANGameCamera.InstanceVriSuf.UICameraVriSuf
                         .GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit))
@@ -1120,7 +1120,7 @@ namespace ZalvaFen
         }
         protected void AutoSendCardCallBack()
         {
-            _spritebgs[SSWYConstant.MAXCOUNT.ToString()].gameObject.SetActive(false);
+            _spritebgs[RALREVANConstant.MAXCOUNT.ToString()].gameObject.SetActive(false);
         }
 
         /// <summary>
@@ -1136,10 +1136,10 @@ namespace ZalvaFen
                 bool isDi = _gproxy.GetHandCardCount % 3 == 2;
                 if (!isDi && !_notPlayEffect)
                 {
-                    string from = _spritefgs[SSWYConstant.MAXCOUNT.ToString()].spriteName;
+                    string from = _spritefgs[RALREVANConstant.MAXCOUNT.ToString()].spriteName;
                     // When the discarded tile was the drawn one in the last slot, no tile moved
                     // inside the hand, so no slide effect is needed.
-                    if (!_curCard[0].Equals(SSWYConstant.MAXCOUNT.ToString()))
+                    if (!_curCard[0].Equals(RALREVANConstant.MAXCOUNT.ToString()))
                     {
                         foreach (UISprite s in _spritefgs.Values)
                         {
@@ -1177,19 +1177,19 @@ namespace ZalvaFen
         {
             // Each laid-down set gets slot "i+1" under _down; its x is the running sum of offsets
             // from Prog_DownCardOffset, so the first set keeps its editor position.
-            if (_gproxy.PlayerModels[SSWYPlayerSite.MySite].DownCards.Count != 0)
+            if (_gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards.Count != 0)
             {
-                int count = _gproxy.PlayerModels[SSWYPlayerSite.MySite].DownCards.Count;
+                int count = _gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards.Count;
                 int offset = 0;
                 for (int i = 0; i < count; i++)
                 {
-                    SSWYShowCardInfo sCard = _gproxy.PlayerModels[SSWYPlayerSite.MySite].DownCards[i];
+                    RALREVANShowCardInfo sCard = _gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards[i];
                     Transform tDown = _down.Find(("" + (i + 1)));
                     if (i > 0)
                     {
                         int offtemp =
                             Prog_DownCardOffset(
-                                _gproxy.PlayerModels[SSWYPlayerSite.MySite].DownCards[i - 1].Type,
+                                _gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards[i - 1].Type,
                                 sCard.Type);
                         offset += offtemp;
                         tDown.localPosition = new Vector3(offset, tDown.localPosition.y, tDown.localPosition.z);
@@ -1201,11 +1201,11 @@ namespace ZalvaFen
                         UnityEngine.Object.DestroyImmediate(tDown.GetChild(0).gameObject);
                     }
                     GameObject c = NGUITools.AddChild(tDown.gameObject, _downcards[sCard.Type].gameObject);
-                    if (sCard.Type == SSWYShowCardType.ZAANGANG)
+                    if (sCard.Type == RALREVANShowCardType.ZAANGANG)
                     {
                         AnGangZa(c, sCard.Cards);
                     }
-                    else if (sCard.Type == SSWYShowCardType.ANGANG)
+                    else if (sCard.Type == RALREVANShowCardType.ANGANG)
                     {
                         AnGang(c, sCard.Cards);
                     }
@@ -1276,7 +1276,7 @@ namespace ZalvaFen
         /// <param name="type"></param>
         /// <param name="myType"></param>
         /// <returns></returns>
-        protected virtual int Prog_DownCardOffset(SSWYShowCardType type, SSWYShowCardType myType)
+        protected virtual int Prog_DownCardOffset(RALREVANShowCardType type, RALREVANShowCardType myType)
         {
 
             // Gap after the previous set of kind 'type' before the next set of kind 'myType'. Base
@@ -1286,30 +1286,30 @@ namespace ZalvaFen
             int off = 200;
             switch (type)
             {
-                case SSWYShowCardType.Chi:
-                case SSWYShowCardType.ChiLeft:
-                case SSWYShowCardType.ChiRight:
-                case SSWYShowCardType.PENG:
-                    if (myType != SSWYShowCardType.PENG && myType != SSWYShowCardType.MINGGANG && myType != SSWYShowCardType.ANGANG)
+                case RALREVANShowCardType.Chi:
+                case RALREVANShowCardType.ChiLeft:
+                case RALREVANShowCardType.ChiRight:
+                case RALREVANShowCardType.PENG:
+                    if (myType != RALREVANShowCardType.PENG && myType != RALREVANShowCardType.MINGGANG && myType != RALREVANShowCardType.ANGANG)
                     {
                         off -= 14;
                     }
                     break;
-                case SSWYShowCardType.BIAN:
-                case SSWYShowCardType.ZA:
-                case SSWYShowCardType.ZAANGANG:
-                case SSWYShowCardType.ZAGANG:
-                case SSWYShowCardType.ZUAN:
+                case RALREVANShowCardType.BIAN:
+                case RALREVANShowCardType.ZA:
+                case RALREVANShowCardType.ZAANGANG:
+                case RALREVANShowCardType.ZAGANG:
+                case RALREVANShowCardType.ZUAN:
                     off -= 42;
-                    if (myType != SSWYShowCardType.PENG && myType != SSWYShowCardType.MINGGANG && myType != SSWYShowCardType.ANGANG)
+                    if (myType != RALREVANShowCardType.PENG && myType != RALREVANShowCardType.MINGGANG && myType != RALREVANShowCardType.ANGANG)
                     {
                         off -= 14;
                     }
                     break;
-                case SSWYShowCardType.ANGANG:
-                case SSWYShowCardType.MINGGANG:
+                case RALREVANShowCardType.ANGANG:
+                case RALREVANShowCardType.MINGGANG:
                     off -= 27;
-                    if (myType != SSWYShowCardType.PENG && myType != SSWYShowCardType.MINGGANG && myType != SSWYShowCardType.ANGANG)
+                    if (myType != RALREVANShowCardType.PENG && myType != RALREVANShowCardType.MINGGANG && myType != RALREVANShowCardType.ANGANG)
                     {
                         off -= 14;
                     }
@@ -1741,7 +1741,7 @@ namespace ZalvaFen
         /// </summary>
         void Prog_PlayTingAlert()
         {
-            if (_view != null && pProxy.MyInfo.StateVriSuf == SSWYPlayerState.Game)
+            if (_view != null && pProxy.MyInfo.StateVriSuf == RALREVANPlayerState.Game)
             {
                 // Loops to remove any earlier tingalert copy, so only one runs at a time.
                 foreach (Transform t in _alert)
@@ -1763,10 +1763,10 @@ namespace ZalvaFen
                 tw.to = new Vector3((Screen.width / 2)-56, -57, 0);
                 EventDelegate.Add(tw.onFinished, Prog_TingAlertTweenFinish, true);
                 ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.EventAnimation);
-                int temp = _gproxy.Players[SSWYPlayerSite.MySite].userSex;
+                int temp = _gproxy.Players[RALREVANPlayerSite.MySite].userSex;
                 // userSex 1 maps to PersonSex value 0 and any other value to 1.
                 PersonSex sex = (PersonSex)((temp==1)?0:1);
-                string soundNum = _gproxy.Prog_GetSoundNumber(SSWYPlayerSite.MySite);
+                string soundNum = _gproxy.Prog_GetSoundNumber(RALREVANPlayerSite.MySite);
                 ZalvaFenSoundPlay.Instance.PlayEventSound("09",sex,soundNum);
                 CoroutineManager.Instance.Play(2.0f,EffectSound);
             }
@@ -1859,7 +1859,7 @@ namespace ZalvaFen
             // every slot, that one too, is lowered and loses its drop tween.
             if (!notContainLastCard)
             {
-                UISprite sp = _spritebgs[SSWYConstant.MAXCOUNT.ToString()];
+                UISprite sp = _spritebgs[RALREVANConstant.MAXCOUNT.ToString()];
                 if (go.name == sp.name)
                 {
                     return;
@@ -1884,7 +1884,7 @@ namespace ZalvaFen
         /// <param name="go"></param>
         protected void Prog_ResetLastCard(GameObject go)
         {
-            UISprite lsp = _spritebgs[SSWYConstant.MAXCOUNT.ToString()];
+            UISprite lsp = _spritebgs[RALREVANConstant.MAXCOUNT.ToString()];
             // During a draw the last slot's raised place is kept so the drop animation is not cut.
             if (go.name == lsp.name && !_isGetCard)
             {
@@ -1896,7 +1896,7 @@ namespace ZalvaFen
 
         private void PlayGetCardAnimation(GameObject go)
         {
-            UISprite lsp = _spritebgs[SSWYConstant.MAXCOUNT.ToString()];
+            UISprite lsp = _spritebgs[RALREVANConstant.MAXCOUNT.ToString()];
             TweenAlpha lta = GetTweenAlpha(lsp.gameObject);
             if (lta != null)
             {
@@ -1935,7 +1935,7 @@ namespace ZalvaFen
         }
         private void GetCardAnimationComplete()
         {
-            UISprite tsp = _spritebgs[SSWYConstant.MAXCOUNT.ToString()];
+            UISprite tsp = _spritebgs[RALREVANConstant.MAXCOUNT.ToString()];
             tsp.gameObject.SetActive(false);
             tsp.gameObject.SetActive(true);
             Prog_ReSetOnHover();
@@ -1999,7 +1999,7 @@ namespace ZalvaFen
             // Moves faces one slot left from 'name' to 14 and hides slot MAXCOUNT.
             for (int i = Convert.ToInt32(name); i < 15; i++)
             {
-                if (i == SSWYConstant.MAXCOUNT)
+                if (i == RALREVANConstant.MAXCOUNT)
                 {
                     _spritebgs[i.ToString()].gameObject.SetActive(false);
                 }
@@ -2016,7 +2016,7 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="site"></param>
         /// <param name="type"></param>
-        public virtual void Prog_CardEvent(SSWYPlayerSite site, SSWYPlayActionType type)
+        public virtual void Prog_CardEvent(RALREVANPlayerSite site, RALREVANPlayActionType type)
         {
             if (waitForDel == null)
             {
@@ -2030,12 +2030,12 @@ namespace ZalvaFen
                 g.SetActive(true);
                 waitForDel.Add(g);
                 Main.instance.StartCoroutine(WaitForDelete(g));
-                if (site == SSWYPlayerSite.MySite)
+                if (site == RALREVANPlayerSite.MySite)
                 {
-                    if (type == SSWYPlayActionType.Peng
-                        || type == SSWYPlayActionType.Za
-                        || type == SSWYPlayActionType.Bian
-                        || type == SSWYPlayActionType.Zuan)
+                    if (type == RALREVANPlayActionType.Peng
+                        || type == RALREVANPlayActionType.Za
+                        || type == RALREVANPlayActionType.Bian
+                        || type == RALREVANPlayActionType.Zuan)
                     {
                         // Claims that take a discard change the hand layout, so the next discard
                         // slide effect is skipped.
@@ -2061,17 +2061,17 @@ namespace ZalvaFen
         /// 更新按钮
         /// </summary>
         /// <param name="myList"></param>
-        public virtual void Prog_UpdateButtons(List<SSWYSendPlayActionType> myList)
+        public virtual void Prog_UpdateButtons(List<RALREVANSendPlayActionType> myList)
         {
             CancleClickCount = 0;
             // A copy is made because the Ting reorder below changes the list.
-            List<SSWYSendPlayActionType> list = new List<SSWYSendPlayActionType>(myList);
+            List<RALREVANSendPlayActionType> list = new List<RALREVANSendPlayActionType>(myList);
             _cancelTing.Find("item").gameObject.SetActive(false);
-            if (list.Contains(SSWYSendPlayActionType.Ting))
+            if (list.Contains(RALREVANSendPlayActionType.Ting))
             {
                 if (_curlist == null)
                 {
-                    _curlist = new List<SSWYSendPlayActionType>();
+                    _curlist = new List<RALREVANSendPlayActionType>();
                 }
                 else
                 {
@@ -2081,9 +2081,9 @@ namespace ZalvaFen
                 // Ting is kept only while a discard is owed, and is then placed first.
                 if (isDi)
                 {
-                    _curlist.Add(SSWYSendPlayActionType.Ting);
+                    _curlist.Add(RALREVANSendPlayActionType.Ting);
                 }
-                list.Remove(SSWYSendPlayActionType.Ting);
+                list.Remove(RALREVANSendPlayActionType.Ting);
                 _curlist.AddRange(list);
                 list = _curlist;
             }
@@ -2107,9 +2107,9 @@ namespace ZalvaFen
                 // each added by InitGangCard.
                 if (_gproxy.OtherCurCard.Count == 1)
                 {
-                    foreach (SSWYSendPlayActionType s in list)
+                    foreach (RALREVANSendPlayActionType s in list)
                     {
-                        if (s == SSWYSendPlayActionType.Ting)
+                        if (s == RALREVANSendPlayActionType.Ting)
                         {
                             Prog_InitButtonCard(s, "0");
                         }
@@ -2125,22 +2125,22 @@ namespace ZalvaFen
                     // is reached.
                     if (_gproxy.OtherCurCard == null)
                     {
-                        foreach (SSWYSendPlayActionType s in list)
+                        foreach (RALREVANSendPlayActionType s in list)
                         {
                             Prog_InitButtonCard(s, "0");
                         }
                     }
                     else
                     {
-                        foreach (SSWYSendPlayActionType s in list)
+                        foreach (RALREVANSendPlayActionType s in list)
                         {
-                            if (s != SSWYSendPlayActionType.Gang && s != SSWYSendPlayActionType.GangZa)
+                            if (s != RALREVANSendPlayActionType.Gang && s != RALREVANSendPlayActionType.GangZa)
                             {
-                                if (s == SSWYSendPlayActionType.Ting)
+                                if (s == RALREVANSendPlayActionType.Ting)
                                 {
                                     Prog_InitButtonCard(s, "0");
                                 }
-                                else if (s == SSWYSendPlayActionType.Cancel && list.Contains(SSWYSendPlayActionType.Ting))
+                                else if (s == RALREVANSendPlayActionType.Cancel && list.Contains(RALREVANSendPlayActionType.Ting))
                                 {
                                     Prog_InitButtonCard(s,_gproxy.OtherCurCard.Count==0?"0": _gproxy.OtherCurCard[0]);
                                 }else
@@ -2176,14 +2176,14 @@ namespace ZalvaFen
                     }
                 }
             }
-            if (list.Contains(SSWYSendPlayActionType.Ting) && _grid[0].transform.childCount > 0)
+            if (list.Contains(RALREVANSendPlayActionType.Ting) && _grid[0].transform.childCount > 0)
             {
                 // Ting was placed first for grid filling but is moved last for display.
                 Transform tting = _grid[0].transform.GetChild(0);
                 tting.SetSiblingIndex(_grid[0].transform.childCount - 1);
                 _grid[0].Reposition();
             }
-            if (list.Contains(SSWYSendPlayActionType.Hu))
+            if (list.Contains(RALREVANSendPlayActionType.Hu))
             {
                 _btn.Find("Grid").gameObject.SetActive(false);
                 _view.transform.Find("Panel/tingpai_effect").gameObject.SetActive(false);
@@ -2200,7 +2200,7 @@ namespace ZalvaFen
         /// <param name="card"></param>
         public virtual void InitGangCard(string card)
         {
-            if (_curlist.Contains(SSWYSendPlayActionType.Gang))
+            if (_curlist.Contains(RALREVANSendPlayActionType.Gang))
             {
                 foreach (UIGrid t in (_grid))
                 {
@@ -2208,28 +2208,28 @@ namespace ZalvaFen
                     // full it is not added.
                     if (t.transform.childCount < 3)
                     {
-                        GameObject gGang = NGUITools.AddChild(t.gameObject, _btns[SSWYSendPlayActionType.Gang].gameObject);
+                        GameObject gGang = NGUITools.AddChild(t.gameObject, _btns[RALREVANSendPlayActionType.Gang].gameObject);
                         EffectButtonEvent.SetButtonCallBack(gGang.gameObject, true, ClickAction, false);
                         gGang.SetActive(true);
                         SetName(gGang.transform, card);
-                        gGang.name = SendPlayActionTypeConvert.ToInt(SSWYSendPlayActionType.Gang) + "_" + card;
+                        gGang.name = SendPlayActionTypeConvert.ToInt(RALREVANSendPlayActionType.Gang) + "_" + card;
                         _gangs.Add(gGang);
                         break;
                     }
                 }
             }
-            if (_curlist.Contains(SSWYSendPlayActionType.GangZa))
+            if (_curlist.Contains(RALREVANSendPlayActionType.GangZa))
             {
                 foreach (UIGrid t in (_grid))
                 {
                     if (t.transform.childCount < 3)
                     {
                         GameObject gGang = NGUITools.AddChild(t.gameObject,
-                            _btns[SSWYSendPlayActionType.GangZa].gameObject);
+                            _btns[RALREVANSendPlayActionType.GangZa].gameObject);
                         EffectButtonEvent.SetButtonCallBack(gGang.gameObject, true, ClickAction, false);
                         gGang.SetActive(true);
                         SetName(gGang.transform, card);
-                        gGang.name = SendPlayActionTypeConvert.ToInt(SSWYSendPlayActionType.GangZa) + "_" + card;
+                        gGang.name = SendPlayActionTypeConvert.ToInt(RALREVANSendPlayActionType.GangZa) + "_" + card;
                         _gangs.Add(gGang);
                         break;
                     }
@@ -2253,29 +2253,29 @@ namespace ZalvaFen
         /// <summary>
         /// 初始化按钮牌
         /// </summary>
-        protected virtual void Prog_InitButtonCard(SSWYSendPlayActionType type, string card)
+        protected virtual void Prog_InitButtonCard(RALREVANSendPlayActionType type, string card)
         {
             // Button name "type_card" is parsed back in ClickAction to find the action and tile.
             _btns[type].name = ((int)type) + "_" + card;
             switch (type)
             {
-                case SSWYSendPlayActionType.Gang:
-                case SSWYSendPlayActionType.GangZa:
+                case RALREVANSendPlayActionType.Gang:
+                case RALREVANSendPlayActionType.GangZa:
                     for (int i = 1; i <= 4; i++)
                     {
                         UISprite s = _btns[type].Find(i + "/Sprite").GetComponent<UISprite>();
                         s.spriteName = card;
                     }
                     break;
-                case SSWYSendPlayActionType.Peng:
-                case SSWYSendPlayActionType.Za:
+                case RALREVANSendPlayActionType.Peng:
+                case RALREVANSendPlayActionType.Za:
                     for (int i = 1; i <= 3; i++)
                     {
                         UISprite s = _btns[type].Find(i + "/Sprite").GetComponent<UISprite>();
                         s.spriteName = card;
                     }
                     break;
-                case SSWYSendPlayActionType.Zuan:
+                case RALREVANSendPlayActionType.Zuan:
                     int zi = Convert.ToInt32(card);
                     UISprite s1 = _btns[type].Find("1/Sprite").GetComponent<UISprite>();
                     UISprite s2 = _btns[type].Find("2/Sprite").GetComponent<UISprite>();
@@ -2286,7 +2286,7 @@ namespace ZalvaFen
                     s2.spriteName = zi.ToString().PadLeft(2, '0');
                     s3.spriteName = (zi + 1).ToString().PadLeft(2, '0');
                     break;
-                case SSWYSendPlayActionType.Bian:
+                case RALREVANSendPlayActionType.Bian:
                     int bian = Convert.ToInt32(card);
                     UISprite b1 = _btns[type].Find("1/Sprite").GetComponent<UISprite>();
                     UISprite b2 = _btns[type].Find("2/Sprite").GetComponent<UISprite>();
@@ -2307,7 +2307,7 @@ namespace ZalvaFen
                     }
                     break;
             }
-            if (type != SSWYSendPlayActionType.Cancel && type != SSWYSendPlayActionType.Hu)
+            if (type != RALREVANSendPlayActionType.Cancel && type != RALREVANSendPlayActionType.Hu)
             {
                 foreach (UIGrid t in (_grid))
                 {
@@ -2327,7 +2327,7 @@ namespace ZalvaFen
                 GameObject temp = NGUITools.AddChild(_btn.gameObject, _btns[type].gameObject);
                 temp.name = _btns[type].name;
 
-                if (type == SSWYSendPlayActionType.Cancel)
+                if (type == RALREVANSendPlayActionType.Cancel)
                 {
                     temp.transform.parent = _btn.transform.Find("btn_guo_position/btn_guo");
                     temp.transform.localPosition = Vector3.zero;
@@ -2340,7 +2340,7 @@ namespace ZalvaFen
                 EffectButtonEvent.SetButtonCallBack(temp.gameObject, true, ClickAction, false);
                 _gangs.Add(temp);
                 temp.SetActive(true);
-                if (type == SSWYSendPlayActionType.Hu)
+                if (type == RALREVANSendPlayActionType.Hu)
                 {
                     bool zimo = _gproxy.GetHandCardCount % 3 == 2;
                     GameObject tempzimo = temp.transform.Find("zimo_effect").gameObject;
@@ -2380,10 +2380,10 @@ namespace ZalvaFen
         {
             GameId_Type gameId = GlobalVar.GetGameIdType(GlobalVar.GAME_ID);
             string[] str = go.name.Split('_');
-            SSWYSendPlayActionType type = SendPlayActionTypeConvert.ToType(Convert.ToInt32(str[0]));
+            RALREVANSendPlayActionType type = SendPlayActionTypeConvert.ToType(Convert.ToInt32(str[0]));
             bool isDiFan = _gproxy.GetHandCardCount % 3 == 2;
             // Passing on a discard win needs two clicks; the first only shows a warning.
-            if ((!isDiFan) && _curlist.Contains(SSWYSendPlayActionType.Hu) && type == SSWYSendPlayActionType.Cancel)
+            if ((!isDiFan) && _curlist.Contains(RALREVANSendPlayActionType.Hu) && type == RALREVANSendPlayActionType.Cancel)
             {
                 if (CancleClickCount == 0)
                 {
@@ -2405,8 +2405,8 @@ namespace ZalvaFen
         private void ClickActionExecute(GameObject go)
         {
             string[] str = go.name.Split('_');
-            SSWYSendPlayActionType type = SendPlayActionTypeConvert.ToType(Convert.ToInt32(str[0]));
-            if (type == SSWYSendPlayActionType.Ting)
+            RALREVANSendPlayActionType type = SendPlayActionTypeConvert.ToType(Convert.ToInt32(str[0]));
+            if (type == RALREVANSendPlayActionType.Ting)
             {
                 _cancelTing.gameObject.SetActive(false);
                 Prog_TingCard();
@@ -2414,7 +2414,7 @@ namespace ZalvaFen
                 _isTing = true;
                 return;
             }
-            if (type == SSWYSendPlayActionType.Hu)
+            if (type == RALREVANSendPlayActionType.Hu)
             {
                 _guanghuan.gameObject.SetActive(false);
                 _guanghuan.gameObject.SetActive(true);
@@ -2425,30 +2425,30 @@ namespace ZalvaFen
             bool otherValue = false;
             if (_curlist != null)
             {
-                foreach (SSWYSendPlayActionType s in _curlist)
+                foreach (RALREVANSendPlayActionType s in _curlist)
                 {
-                    if (s != SSWYSendPlayActionType.Gang && s != SSWYSendPlayActionType.Hu &&
-                        s != SSWYSendPlayActionType.Cancel)
+                    if (s != RALREVANSendPlayActionType.Gang && s != RALREVANSendPlayActionType.Hu &&
+                        s != RALREVANSendPlayActionType.Cancel)
                     {
                         otherValue = true;
                         break;
                     }
                 }
             }
-            if (_curlist.Contains(SSWYSendPlayActionType.Hu) && type == SSWYSendPlayActionType.Cancel && _zimo.activeInHierarchy)
+            if (_curlist.Contains(RALREVANSendPlayActionType.Hu) && type == RALREVANSendPlayActionType.Cancel && _zimo.activeInHierarchy)
             {
                 ZalvaFenSoundPlay.Instance.StopZiMoEffectSound();
             }
             // With other claims still open, passing the win only hides the win button and keeps
             // the others.
-            if (_curlist.Contains(SSWYSendPlayActionType.Hu) && type == SSWYSendPlayActionType.Cancel && otherValue)
+            if (_curlist.Contains(RALREVANSendPlayActionType.Hu) && type == RALREVANSendPlayActionType.Cancel && otherValue)
             {
-                _btns[SSWYSendPlayActionType.Hu].gameObject.SetActive(false);
+                _btns[RALREVANSendPlayActionType.Hu].gameObject.SetActive(false);
                 _zimo.gameObject.SetActive(false);
                 _btn.Find("Grid").gameObject.SetActive(true);
                 foreach (GameObject t in (_gangs))
                 {
-                    if (t.name.Equals(_btns[SSWYSendPlayActionType.Hu].name))
+                    if (t.name.Equals(_btns[RALREVANSendPlayActionType.Hu].name))
                     {
                         t.SetActive(false);
                     }
@@ -2456,7 +2456,7 @@ namespace ZalvaFen
                 _gproxy.Prog_HideHuEffect();
                 if (sendAction != null)
                 {
-                    sendAction(SSWYSendPlayActionType.HuCancel, str[1]);
+                    sendAction(RALREVANSendPlayActionType.HuCancel, str[1]);
                 }
                 _gproxy.Prog_DealHuJCmd(_progressFire != null ? _progressFire.UseTime : 0);
             }
@@ -2467,37 +2467,37 @@ namespace ZalvaFen
                     bool isDi0 = _gproxy.GetHandCardCount % 3 == 2;
                     // Timers stop on pass only when no discard is owed; with a discard owed the
                     // turn timer keeps running.
-                    if (type == SSWYSendPlayActionType.Cancel && isDi0 == false)
+                    if (type == RALREVANSendPlayActionType.Cancel && isDi0 == false)
                     {
                         Prog_StopTime();
                         Prog_StopStoreTime();
                     }
-                    if (type != SSWYSendPlayActionType.Cancel || isDi0 == false)
+                    if (type != RALREVANSendPlayActionType.Cancel || isDi0 == false)
                     {
                         Prog_StopTime();
                         Prog_StopStoreTime();
                         sendAction(type, str[1]);
-                        if (type != SSWYSendPlayActionType.Hu)
+                        if (type != RALREVANSendPlayActionType.Hu)
                         {
                             Prog_ShowLookTing();
                         }
                     }
-                    else if (isDi0 == true && type == SSWYSendPlayActionType.Cancel)
+                    else if (isDi0 == true && type == RALREVANSendPlayActionType.Cancel)
                     {
-                        if (_curlist.Contains(SSWYSendPlayActionType.Hu))
+                        if (_curlist.Contains(RALREVANSendPlayActionType.Hu))
                         {
                             sendAction(type, str[1]);
                             _gproxy.Prog_DealHuJCmd(_progressFire != null ? _progressFire.UseTime : 0);
                         }
                         else
                         {
-                            if (_curlist.Contains(SSWYSendPlayActionType.Gang) || _curlist.Contains(SSWYSendPlayActionType.GangZa))
+                            if (_curlist.Contains(RALREVANSendPlayActionType.Gang) || _curlist.Contains(RALREVANSendPlayActionType.GangZa))
                             {
                                 // Passing a kong on one's own draw moves straight to the discard
                                 // step.
                                 _gproxy.DealSendCard();
                             }
-                            if (_curlist.Contains(SSWYSendPlayActionType.Bian) || _curlist.Contains(SSWYSendPlayActionType.Zuan))
+                            if (_curlist.Contains(RALREVANSendPlayActionType.Bian) || _curlist.Contains(RALREVANSendPlayActionType.Zuan))
                             {
                                 recieveTing = true;
                             }
@@ -2525,7 +2525,7 @@ namespace ZalvaFen
 
             _btn.gameObject.SetActive(false);
             _btn.Find("Grid").gameObject.SetActive(false);
-            foreach (SSWYSendPlayActionType s in _btns.Keys)
+            foreach (RALREVANSendPlayActionType s in _btns.Keys)
             {
                 _btns[s].gameObject.SetActive(false);
             }
@@ -2538,7 +2538,7 @@ namespace ZalvaFen
             }
             _effect.SetActive(false);
             _zimo.SetActive(false);
-            _btns[SSWYSendPlayActionType.Hu].Find("zimo_effect").gameObject.SetActive(false);
+            _btns[RALREVANSendPlayActionType.Hu].Find("zimo_effect").gameObject.SetActive(false);
         }
 
         /// <summary>
@@ -2770,10 +2770,10 @@ namespace ZalvaFen
                                 int index = Convert.ToInt32(t.parent.name) + 1;
                                 // A tile is greyed when the next slot or the drawn slot holds the
                                 // same face, so only one copy is marked.
-                                if (index <= SSWYConstant.MAXCOUNT)
+                                if (index <= RALREVANConstant.MAXCOUNT)
                                 {
                                     if (_spritefgs[index.ToString()].spriteName.Equals(t.spriteName)
-                                        || _spritefgs[SSWYConstant.MAXCOUNT.ToString()].spriteName.Equals(t.spriteName))
+                                        || _spritefgs[RALREVANConstant.MAXCOUNT.ToString()].spriteName.Equals(t.spriteName))
                                     {
                                         t.color = _notClick;
                                         _spritebgs[t.transform.parent.name].color = _notClick;
@@ -3094,7 +3094,7 @@ namespace ZalvaFen
                         huLabel.text = "胡" + _huCount[name] + "张";
                     }
                     int index = Convert.ToInt32(t.parent.name) + 1;
-                    if (index <= SSWYConstant.MAXCOUNT && _spritefgs[index.ToString()].spriteName.Equals(t.spriteName))
+                    if (index <= RALREVANConstant.MAXCOUNT && _spritefgs[index.ToString()].spriteName.Equals(t.spriteName))
                     {
                         t.color = _notClick;
                         _spritebgs[t.transform.parent.name].color = _notClick;
@@ -3484,19 +3484,19 @@ namespace ZalvaFen
             Vector3 tt = Vector3.zero;
             if (winSite != -1)
             {
-                if (!_gproxy.PlayerModels.ContainsKey((SSWYPlayerSite)winSite))
+                if (!_gproxy.PlayerModels.ContainsKey((RALREVANPlayerSite)winSite))
                 {
                     return;
                 }
                 // Position of the winner's drawn tile slot, projected from scene to UI camera for
                 // the effect.
-                tt = _gproxy.PlayerModels[(SSWYPlayerSite)winSite].Prog_CardPosition(SSWYConstant.MAXCOUNT);
+                tt = _gproxy.PlayerModels[(RALREVANPlayerSite)winSite].Prog_CardPosition(RALREVANConstant.MAXCOUNT);
             }
-            tt = SSWYGameCamera.InstanceVriSuf.SceneCameraVriSuf.GetComponent<Camera>().WorldToScreenPoint(tt);
+            tt = RALREVANGameCamera.InstanceVriSuf.SceneCameraVriSuf.GetComponent<Camera>().WorldToScreenPoint(tt);
             tt.z = 0;
             if (UICamera.currentCamera == null)
             {
-                UICamera.currentCamera = SSWYGameCamera.InstanceVriSuf.UICameraVriSuf.GetComponent<Camera>();
+                UICamera.currentCamera = RALREVANGameCamera.InstanceVriSuf.UICameraVriSuf.GetComponent<Camera>();
             }
             Vector3 newPosition = UICamera.currentCamera.ScreenToWorldPoint(tt);
             Transform eff = _view.transform.Find("pai_effect");
@@ -3516,7 +3516,7 @@ namespace ZalvaFen
         /// </summary>
         public void Prog_PlayLastCard()
         {
-            GameObject gos = _spritebgs[SSWYConstant.MAXCOUNT.ToString()].gameObject;
+            GameObject gos = _spritebgs[RALREVANConstant.MAXCOUNT.ToString()].gameObject;
             if (_gproxy.LocalAutoPlay)
             {
                 if (gos.activeInHierarchy)
@@ -3572,7 +3572,7 @@ namespace ZalvaFen
 
         private void Prog_HideHuButton()
         {
-            if (_curlist.Contains(SSWYSendPlayActionType.Hu))
+            if (_curlist.Contains(RALREVANSendPlayActionType.Hu))
             {
                 Prog_HideButtons();
             }

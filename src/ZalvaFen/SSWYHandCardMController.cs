@@ -11,7 +11,7 @@ namespace ZalvaFen
 	/// Mediator for the local player's hand. It routes PureMVC notifications to the hand view and
 	/// forwards discards and play actions from the view to the game proxy.
 	/// </summary>
-	public class SSWYHandCardMController : BririBex.SSWYMediatorLocalBase
+	public class SSWYHandCardMController : BririBex.RALREVANMediatorLocalBase
 	{
 		public event Action loadFinish;
 
@@ -66,9 +66,9 @@ namespace ZalvaFen
 		{
 		};
 
-		public SSWYPlayerPController pProxy;
+		public RALREVANPlayerPController pProxy;
 		private ZalvaFenGamePController _gproxy;
-		protected List<SSWYSendPlayActionType> actions;
+		protected List<RALREVANSendPlayActionType> actions;
 
 		public SSWYHandCardMController ()
 			: base (NAME)
@@ -89,7 +89,7 @@ namespace ZalvaFen
 			// be made on a null ViewComponent.
 			this.Prog_InitViewComponent (t);
 			this.ViewComponent.sendCard+=new Action<string>(this.Prog_SendPlayCard);
-			this.ViewComponent.sendAction+=new Action<SSWYSendPlayActionType,string>(this.Prog_SendPlayAction);
+			this.ViewComponent.sendAction+=new Action<RALREVANSendPlayActionType,string>(this.Prog_SendPlayAction);
 			this.ViewComponent.cancelAuto+=new Action(this.Prog_AutoCancelClick);
 			this.ViewComponent.canStartPlay+=new Action(this.Prog_CanStartPlay);
 			this.ViewComponent.tingAlert+=new Action(this.Prog_TingAlertFinished);
@@ -97,7 +97,7 @@ namespace ZalvaFen
 			this.ViewComponent.fenzhangEffect+=new Action(this.Prog_DeskFenZhang);
 			// Proxies are looked up after wiring. They may be null if the proxies are not
 			// registered yet, and a later SHOW refetches pProxy.
-			this.pProxy = Facade.RetrieveProxy ("PlayerProxy") as SSWYPlayerPController;
+			this.pProxy = Facade.RetrieveProxy ("PlayerProxy") as RALREVANPlayerPController;
 			this._gproxy = Facade.RetrieveProxy ("MahjongGameProxy") as ZalvaFenGamePController;
 			this.Prog_InitExtend();
 			// The view is initialised last, so any event it raises during init already reaches the
@@ -123,7 +123,7 @@ namespace ZalvaFen
 			// Each unsubscribe must mirror a subscribe in Init. A handler left attached keeps this
 			// mediator reachable from the view.
 			this.ViewComponent.sendCard-=new Action<string>(this.Prog_SendPlayCard);
-			this.ViewComponent.sendAction-=new Action<SSWYSendPlayActionType,string>(this.Prog_SendPlayAction);
+			this.ViewComponent.sendAction-=new Action<RALREVANSendPlayActionType,string>(this.Prog_SendPlayAction);
 			this.ViewComponent.cancelAuto-=new Action(this.Prog_AutoCancelClick);
 			this.ViewComponent.canStartPlay-=new Action(this.Prog_CanStartPlay);
 			this.ViewComponent.tingAlert-=new Action(this.Prog_TingAlertFinished);
@@ -206,7 +206,7 @@ namespace ZalvaFen
 						return;
 					}
 					this.pProxy =
-						Facade.RetrieveProxy ("PlayerProxy") as SSWYPlayerPController;
+						Facade.RetrieveProxy ("PlayerProxy") as RALREVANPlayerPController;
 					this.ViewComponent.Prog_ShowUI ();
 				}
 				break;
@@ -243,9 +243,9 @@ namespace ZalvaFen
 					// index 1 is converted to an action type. A shorter list throws.
 					List<int> body =
 						(List<int>)notification.Body;
-					BririBex.SSWYPlayerSite site =
-						(BririBex.SSWYPlayerSite)body [0];
-					SSWYPlayActionType type =
+					BririBex.RALREVANPlayerSite site =
+						(BririBex.RALREVANPlayerSite)body [0];
+					RALREVANPlayActionType type =
 						PurePlayActionTypeConvert.ToType (body [1]);
 					this.ViewComponent.Prog_CardEvent (site, type);
 				}
@@ -256,10 +256,10 @@ namespace ZalvaFen
 					// which may itself be null, reaches Prog_UpdateButton.
 					if (this.actions == null) {
 						this.actions =
-							new List<SSWYSendPlayActionType> ();
+							new List<RALREVANSendPlayActionType> ();
 					}
 					this.actions =
-						(List<SSWYSendPlayActionType>)notification.Body;
+						(List<RALREVANSendPlayActionType>)notification.Body;
 					this.Prog_UpdateButton ();
 				}
 				break;
@@ -446,7 +446,7 @@ namespace ZalvaFen
 		}
 
 		//操作点击请求
-		private void Prog_SendPlayAction(SSWYSendPlayActionType type,string msg){
+		private void Prog_SendPlayAction(RALREVANSendPlayActionType type,string msg){
 			this._gproxy.Prog_SendPlayAction (type,msg);
 		}
 
@@ -459,7 +459,7 @@ namespace ZalvaFen
 		protected virtual void Prog_CanStartPlay(){
 			// The local player's hand is read from the game proxy's model for MySite.
 			string[] cards =
-				this._gproxy.PlayerModels[BririBex.SSWYPlayerSite.MySite].HandCards;
+				this._gproxy.PlayerModels[BririBex.RALREVANPlayerSite.MySite].HandCards;
 			// A hand of 3n+2 tiles is the count right after drawing. For example, 14 % 3 == 2
 			// means the player must discard. Any other count triggers the ting notification on the
 			// desk player info.

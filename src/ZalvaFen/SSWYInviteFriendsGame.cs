@@ -32,7 +32,7 @@ namespace ZalvaFen
 			base.InitLoadCallBack();
 			// The callback is registered before the load notification is sent, so LoadFinish is in
 			// place when the panel finishes loading.
-			SSWYMediatorBase.Prog_SetMediatorCallBack("ZLSMediator", LoadFinish);
+			RALREVANMediatorBase.Prog_SetMediatorCallBack("ZLSMediator", LoadFinish);
 			SendNotification("ZLSMediatorload");
 		}
 
@@ -41,10 +41,10 @@ namespace ZalvaFen
 			base.Prog_InitPlayerInfo();
 			// Display seats are filled from table seats 0, 3, 2, 1. Self is seat 0, and the others
 			// run counterclockwise from the right.
-			_players.Add(SSWYPlayerSite.MySite, _curTalbe.GetTableSiteByDSite(0).m_player);
-			_players.Add(SSWYPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player);
-			_players.Add(SSWYPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player);
-			_players.Add(SSWYPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player);
+			_players.Add(RALREVANPlayerSite.MySite, _curTalbe.GetTableSiteByDSite(0).m_player);
+			_players.Add(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player);
+			_players.Add(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player);
+			_players.Add(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player);
 			PlayPlayerEffect();
 		}
 
@@ -140,7 +140,7 @@ namespace ZalvaFen
 		public override void InitBanker(string cmd)
 		{
 			base.InitBanker(cmd);
-			SSWYBankerPController sSWYBankerPController = Facade.RetrieveProxy("BankerProxy") as SSWYBankerPController;
+			RALREVANBankerPController sSWYBankerPController = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
 			sSWYBankerPController.Prog_InitBanker(cmd);
 		}
 

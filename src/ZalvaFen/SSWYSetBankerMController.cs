@@ -11,7 +11,7 @@ namespace ZalvaFen
 	/// Mediator for the pre-deal stake window. It sends the player's chosen options to the banker
 	/// proxy and shows or hides the window on notifications.
 	/// </summary>
-	public class SSWYSetBankerMController : BririBex.SSWYMediatorLocalBase
+	public class SSWYSetBankerMController : BririBex.RALREVANMediatorLocalBase
 	{
 
 		public event Action loadFinish;
@@ -34,7 +34,7 @@ namespace ZalvaFen
 		private static Dictionary<string, int> __fieldMap=new Dictionary<string, int>
 		{
 		};
-		private SSWYBankerPController _bProxy;
+		private RALREVANBankerPController _bProxy;
 
 		public SSWYSetBankerMController ()
 			: base (NAME)
@@ -68,7 +68,7 @@ namespace ZalvaFen
 		public override void Prog_InitViewComponent (Transform root)
 		{
 			base.Prog_InitViewComponent (root);
-			this.ViewComponent = new SSWYSetBankerVController (root);
+			this.ViewComponent = new RALREVANSetBankerVController (root);
 		}
 
 		//移除监听
@@ -89,7 +89,7 @@ namespace ZalvaFen
 		private void Prog_SetBanker (List<int> msg)
 		{
 			this._bProxy =
-				Facade.RetrieveProxy ("BankerProxy") as SSWYBankerPController;
+				Facade.RetrieveProxy ("BankerProxy") as RALREVANBankerPController;
 			// The selection is stored on the proxy before SendBankInfo, which sends the stored
 			// value.
 			this._bProxy.CurSelect = msg;
@@ -145,7 +145,7 @@ namespace ZalvaFen
 			case SSWYSetBankerMController.SHOW:
 				{
 					this._bProxy =
-						Facade.RetrieveProxy ("BankerProxy") as SSWYBankerPController;
+						Facade.RetrieveProxy ("BankerProxy") as RALREVANBankerPController;
 					this.ViewComponent.Prog_ShowUI ();
 					// Showing the window always plays its opening sound effect.
 					ZalvaFenSoundPlay.Instance.PlayGameEffectSound (ZalvaFenSoundPlay.EffectType.OpenZuoPaoTiWindow);
@@ -209,9 +209,9 @@ namespace ZalvaFen
 		/// <summary>
 		/// Typed access to the base view field. The cast throws if it holds another view type.
 		/// </summary>
-		public SSWYSetBankerVController ViewComponent {
+		public RALREVANSetBankerVController ViewComponent {
 			get {
-				return (SSWYSetBankerVController)m_viewComponent;
+				return (RALREVANSetBankerVController)m_viewComponent;
 			}
 			set {
 				m_viewComponent = value;

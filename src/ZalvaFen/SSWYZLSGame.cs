@@ -1,4 +1,3 @@
-using CSharpUILibrary;
 using ElteNo.CBase;
 using UnityEngine;
 using TordaTia;

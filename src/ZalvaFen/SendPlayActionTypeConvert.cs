@@ -8,7 +8,7 @@ namespace ZalvaFen
 	/// </summary>
 	public class SendPlayActionTypeConvert
 	{
-		public static int ToInt(SSWYSendPlayActionType type)
+		public static int ToInt(RALREVANSendPlayActionType type)
 		{
 			int result = 0;
 			// A variant missing from this switch sends 0, not the plain cast, so each new variant
@@ -41,15 +41,15 @@ namespace ZalvaFen
 		/// YanShanMaJia and HongXingMJ send MoFu as 7 and Baoting as 10. Only 7 is mapped back in
 		/// YanShanToType, so an incoming 10 is cast directly.
 		/// </summary>
-		private static int YanShanToInt(SSWYSendPlayActionType type)
+		private static int YanShanToInt(RALREVANSendPlayActionType type)
 		{
 			int result = 0;
 			switch (type)
 			{
-			case SSWYSendPlayActionType.MoFu:
+			case RALREVANSendPlayActionType.MoFu:
 				result = 7;
 				break;
-			case SSWYSendPlayActionType.Baoting:
+			case RALREVANSendPlayActionType.Baoting:
 				result = 10;
 				break;
 			default:
@@ -63,18 +63,18 @@ namespace ZalvaFen
 		/// Outgoing TuiDaoHu chi codes are 4, 5, 6, but TuiDaoHuToType reads 12, 13, 14 back as
 		/// Chi, ChiLeft, ChiRight. The two directions do not share a numbering.
 		/// </summary>
-		private static int TuiDaoHuToInt(SSWYSendPlayActionType type)
+		private static int TuiDaoHuToInt(RALREVANSendPlayActionType type)
 		{
 			int result = 0;
 			switch (type)
 			{
-			case SSWYSendPlayActionType.ChiLeft:
+			case RALREVANSendPlayActionType.ChiLeft:
 				result = 4;
 				break;
-			case SSWYSendPlayActionType.Chi:
+			case RALREVANSendPlayActionType.Chi:
 				result = 5;
 				break;
-			case SSWYSendPlayActionType.ChiRight:
+			case RALREVANSendPlayActionType.ChiRight:
 				result = 6;
 				break;
 			default:
@@ -87,9 +87,9 @@ namespace ZalvaFen
 		/// <summary>
 		/// A variant missing from this switch yields Play rather than a cast of val.
 		/// </summary>
-		public static SSWYSendPlayActionType ToType(int val)
+		public static RALREVANSendPlayActionType ToType(int val)
 		{
-			SSWYSendPlayActionType sSWYSendPlayActionType = SSWYSendPlayActionType.Play;
+			RALREVANSendPlayActionType sSWYSendPlayActionType = RALREVANSendPlayActionType.Play;
 			switch (GlobalVar.GetGameIdType(GlobalVar.GAME_ID))
 			{
 			case GameId_Type.SSWY:
@@ -98,7 +98,7 @@ namespace ZalvaFen
 			case GameId_Type.MaJiangV3:
 			case GameId_Type.Default:
 			case GameId_Type.DaPai:
-				sSWYSendPlayActionType = (SSWYSendPlayActionType)val;
+				sSWYSendPlayActionType = (RALREVANSendPlayActionType)val;
 				break;
 			case GameId_Type.YanShanMaJia:
 			case GameId_Type.HongXingMJ:
@@ -114,37 +114,37 @@ namespace ZalvaFen
 			return sSWYSendPlayActionType;
 		}
 
-		private static SSWYSendPlayActionType TuiDaoHuToType(int val)
+		private static RALREVANSendPlayActionType TuiDaoHuToType(int val)
 		{
-			SSWYSendPlayActionType result = SSWYSendPlayActionType.Play;
+			RALREVANSendPlayActionType result = RALREVANSendPlayActionType.Play;
 			switch (val)
 			{
 			case 12:
-				result = SSWYSendPlayActionType.Chi;
+				result = RALREVANSendPlayActionType.Chi;
 				break;
 			case 13:
-				result = SSWYSendPlayActionType.ChiLeft;
+				result = RALREVANSendPlayActionType.ChiLeft;
 				break;
 			case 14:
-				result = SSWYSendPlayActionType.ChiRight;
+				result = RALREVANSendPlayActionType.ChiRight;
 				break;
 			default:
-				result = (SSWYSendPlayActionType)val;
+				result = (RALREVANSendPlayActionType)val;
 				break;
 			}
 			return result;
 		}
 
-		private static SSWYSendPlayActionType YanShanToType(int val)
+		private static RALREVANSendPlayActionType YanShanToType(int val)
 		{
-			SSWYSendPlayActionType result = SSWYSendPlayActionType.Play;
+			RALREVANSendPlayActionType result = RALREVANSendPlayActionType.Play;
 			switch (val)
 			{
 			case 7:
-				result = SSWYSendPlayActionType.MoFu;
+				result = RALREVANSendPlayActionType.MoFu;
 				break;
 			default:
-				result = (SSWYSendPlayActionType)val;
+				result = (RALREVANSendPlayActionType)val;
 				break;
 			}
 			return result;
@@ -153,15 +153,15 @@ namespace ZalvaFen
 		/// <summary>
 		/// KouZa goes out as 12 and KouGangZa as 13. ZhjToType reverses exactly these two codes.
 		/// </summary>
-		private static int ZhjToInt(SSWYSendPlayActionType type)
+		private static int ZhjToInt(RALREVANSendPlayActionType type)
 		{
 			int result = 0;
 			switch (type)
 			{
-			case SSWYSendPlayActionType.KouZa:
+			case RALREVANSendPlayActionType.KouZa:
 				result = 12;
 				break;
-			case SSWYSendPlayActionType.KouGangZa:
+			case RALREVANSendPlayActionType.KouGangZa:
 				result = 13;
 				break;
 			default:
@@ -171,19 +171,19 @@ namespace ZalvaFen
 			return result;
 		}
 
-		private static SSWYSendPlayActionType ZhjToType(int val)
+		private static RALREVANSendPlayActionType ZhjToType(int val)
 		{
-			SSWYSendPlayActionType result = SSWYSendPlayActionType.Play;
+			RALREVANSendPlayActionType result = RALREVANSendPlayActionType.Play;
 			switch (val)
 			{
 			case 12:
-				result = SSWYSendPlayActionType.KouZa;
+				result = RALREVANSendPlayActionType.KouZa;
 				break;
 			case 13:
-				result = SSWYSendPlayActionType.KouGangZa;
+				result = RALREVANSendPlayActionType.KouGangZa;
 				break;
 			default:
-				result = (SSWYSendPlayActionType)val;
+				result = (RALREVANSendPlayActionType)val;
 				break;
 			}
 			return result;

@@ -1,27 +1,27 @@
 namespace ZalvaFen
 {
 	/// <summary>
-	/// Maps the server's meld codes to SSWYShowCardType for variants whose numbering differs from
+	/// Maps the server's meld codes to RALREVANShowCardType for variants whose numbering differs from
 	/// the client's.
 	/// </summary>
 	public static class ShowCardTypeConvert
 	{
-		public static SSWYShowCardType TuiDaoHuToType(int val)
+		public static RALREVANShowCardType TuiDaoHuToType(int val)
 		{
-			SSWYShowCardType result = SSWYShowCardType.PENG;
+			RALREVANShowCardType result = RALREVANShowCardType.PENG;
 			switch (val)
 			{
 			case 4:
-				result = SSWYShowCardType.ChiLeft;
+				result = RALREVANShowCardType.ChiLeft;
 				break;
 			case 5:
-				result = SSWYShowCardType.Chi;
+				result = RALREVANShowCardType.Chi;
 				break;
 			case 6:
-				result = SSWYShowCardType.ChiRight;
+				result = RALREVANShowCardType.ChiRight;
 				break;
 			default:
-				result = (SSWYShowCardType)val;
+				result = (RALREVANShowCardType)val;
 				break;
 			}
 			return result;
@@ -30,23 +30,23 @@ namespace ZalvaFen
 		/// <summary>
 		/// Codes 8 and 17 both become KOUZA, so this mapping cannot be reversed one-to-one.
 		/// </summary>
-		public static SSWYShowCardType ZhjToType(int val)
+		public static RALREVANShowCardType ZhjToType(int val)
 		{
-			SSWYShowCardType result = SSWYShowCardType.PENG;
+			RALREVANShowCardType result = RALREVANShowCardType.PENG;
 			switch (val)
 			{
 			case 8:
 			case 17:
-				result = SSWYShowCardType.KOUZA;
+				result = RALREVANShowCardType.KOUZA;
 				break;
 			case 5:
-				result = SSWYShowCardType.ZAANGANG;
+				result = RALREVANShowCardType.ZAANGANG;
 				break;
 			case 18:
-				result = SSWYShowCardType.KOUGANGZA;
+				result = RALREVANShowCardType.KOUGANGZA;
 				break;
 			default:
-				result = (SSWYShowCardType)val;
+				result = (RALREVANShowCardType)val;
 				break;
 			}
 			return result;

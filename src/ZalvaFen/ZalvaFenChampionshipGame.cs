@@ -1,9 +1,9 @@
 namespace ZalvaFen
 {
 	/// <summary>
-	/// Behaviour comes entirely from SSWYChampionshipGameBase.
+	/// Behaviour comes entirely from RALREVANChampionshipGameBase.
 	/// </summary>
-	public class ZalvaFenChampionshipGame : SSWYChampionshipGameBase
+	public class ZalvaFenChampionshipGame : RALREVANChampionshipGameBase
 	{
 	}
 }

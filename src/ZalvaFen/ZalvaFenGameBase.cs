@@ -115,9 +115,9 @@ namespace ZalvaFen
 			Facade.RegisterProxy (new ZalvaFenGamePController ());
 			Facade.RegisterMediator (new RALREVANGameLoadingMController ());
 			Facade.RegisterMediator (new RALREVANGameMenuMController ());
-			Facade.RegisterMediator (new RALREVANDeskPlayerInfoMController ());
-			Facade.RegisterMediator (new RALREVANSetBankerMController ());
-			Facade.RegisterMediator (new RALREVANHandCardMController ());
+			Facade.RegisterMediator (new SSWYDeskPlayerInfoMController ());
+			Facade.RegisterMediator (new SSWYSetBankerMController ());
+			Facade.RegisterMediator (new SSWYHandCardMController ());
 			Facade.RegisterMediator (new RALREVANSettlementMController ());
 		}
 
@@ -447,7 +447,7 @@ namespace ZalvaFen
 
 		public void PlayPlayerEffect ()
 		{
-			var info = Facade.RetrieveMediator ("DeskPlayerInfoMediator") as RALREVANDeskPlayerInfoMController;  
+			var info = Facade.RetrieveMediator ("DeskPlayerInfoMediator") as SSWYDeskPlayerInfoMController;  
 			// StartShowAnimation unhooks itself, so this subscription fires once per
 			// PlayPlayerEffect call.
 			info.aniFinish += StartShowAnimation;
@@ -465,7 +465,7 @@ namespace ZalvaFen
 		//动画播放开始
 		private void StartShowAnimation ()
 		{
-			var info = Facade.RetrieveMediator ("DeskPlayerInfoMediator") as RALREVANDeskPlayerInfoMController;     
+			var info = Facade.RetrieveMediator ("DeskPlayerInfoMediator") as SSWYDeskPlayerInfoMController;     
 			// The request to continue the table is skipped after the server has reported an empty
 			// table.
 			if (!_gproxy.EmptyTableMessage) {
@@ -2638,7 +2638,7 @@ namespace ZalvaFen
 
 	// 使用道具特效处理。
 	public override void Prog_UsedProps(int siteFrom, int siteTo, int type,int count){
-		var info = Facade.RetrieveMediator ("DeskPlayerInfoMediator") as RALREVANDeskPlayerInfoMController;
+		var info = Facade.RetrieveMediator ("DeskPlayerInfoMediator") as SSWYDeskPlayerInfoMController;
 		List<Transform> sitePies = info.ViewComponent.FriendCardsPosition;
 		SendNotification ("PlayerCareMediatorset effect position",sitePies);
 		RALREVANPropVo vo = new RALREVANPropVo (siteFrom,siteTo,type,count,true);

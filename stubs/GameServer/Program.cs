@@ -13,8 +13,8 @@ using System.Threading;
 namespace GameServer
 {
     /// <summary>
-    /// The answers of a scenario: "on NAME [PREFIX]" starts a rule for requests named NAME (whose last
-    /// parameter starts with PREFIX); each indented line under it is sent back. A line starting with
+    /// The answers of a scenario: "on NAME [PREFIX]" starts a rule for requests named NAME (one of whose
+    /// parameters starts with PREFIX); each indented line under it is sent back. A line starting with
     /// "table:" goes to everyone at the requester's table. {0}, {1}… are the request's parameters, {uid},
     /// {name}, {table} and {site} the requester's user id, name, table and seat.
     /// </summary>
@@ -55,13 +55,12 @@ namespace GameServer
         /// </summary>
         public Rule Find(string name, string[] args)
         {
-            string last = args.Length > 0 ? args[args.Length - 1] : string.Empty;
             Rule plain = null;
             foreach (Rule r in rules)
             {
                 if (r.name != name)
                     continue;
-                if (r.prefix.Length > 0 && last.StartsWith(r.prefix))
+                if (r.prefix.Length > 0 && Array.Exists(args, a => a.StartsWith(r.prefix)))
                     return r;
                 if (r.prefix.Length == 0 && plain == null)
                     plain = r;
@@ -139,8 +138,16 @@ namespace GameServer
                 string line;
                 while ((line = sr.ReadLine()) != null)
                 {
-                    if (line.Length > 0)
-                        Handle(s, line);
+                    try
+                    {
+                        if (line.Length > 0)
+                            Handle(s, line);
+                    }
+                    catch (Exception ex) when (!(ex is IOException))
+                    {
+                        // A malformed request is dropped; the connection stays.
+                        Console.WriteLine("!! " + line + ": " + ex.Message);
+                    }
                 }
             }
             catch (IOException)
@@ -180,6 +187,9 @@ namespace GameServer
                 case "Login":       // login_type^username^psw^…
                     s.uid = next_uid++;
                     s.name = args.Length > 1 && args[1].Length > 0 ? args[1] : "user" + s.uid;
+                    break;
+                case "ReLogin":     // userid^md5psw^…: the same user again on a new connection
+                    s.uid = int.Parse(args[0]);
                     break;
                 case "SiteDown":    // tableid^site^invite
                     SiteDown(s, int.Parse(args[0]), int.Parse(args[1]));

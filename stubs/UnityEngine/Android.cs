@@ -1,15 +1,14 @@
 // Stands in for the Unity engine: the Java bridge of an Android player. This is a desktop player with no Java VM, so, as
 // in the engine off Android, making a Java object fails.
-using System;
-
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
-        public AndroidJavaObject(string className, params object[] args) { throw new UnityException("AndroidJavaObject: no Java VM on this platform (" + className + ")"); }
+        internal AndroidJavaObject(string className) { throw new UnityException("AndroidJavaObject: no Java VM on this platform (" + className + ")"); }
         public void Call(string methodName, params object[] args) { }
+        public T Call<T>(string methodName, params object[] args) { return default(T); }
+        public void CallStatic(string methodName, params object[] args) { }
         public T GetStatic<T>(string fieldName) { return default(T); }
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

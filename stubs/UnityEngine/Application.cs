@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: Application (paths as folders under the working folder, Quit ends the frame loop),
-// PlayerPrefs kept in a file under persistentDataPath, Screen, SystemInfo and the player's settings, headless.
+// and PlayerPrefs kept in a file under persistentDataPath.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -28,21 +28,15 @@ namespace UnityEngine
             return path.Replace('\\', '/');
         }
 
-        // the game's data folder, and the folders Unity keeps beside and inside it
+        // the game's data folder and the player's own folder, under the working folder
         public static string dataPath { get { return Under("Game_Data"); } }
-        public static string streamingAssetsPath { get { return Under("Game_Data/StreamingAssets"); } }
         public static string persistentDataPath { get { return Under("persistent"); } }
-        public static string temporaryCachePath { get { return Under("temp"); } }
 
         // the client is a Windows standalone build
         public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return false; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static string version { get { return "1.0"; } }
 
         public static void Quit() { PlayerPrefs.Save(); PlayerLoop.quitRequested = true; }
 
@@ -120,7 +114,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) { Values[key] = value ?? ""; }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { object v; return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0); }
         public static float GetFloat(string key, float defaultValue) { object v; return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { object v; return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }

@@ -25,9 +25,7 @@ namespace UnityEngine
         Color32[] pixels;
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) { Resize(width, height); this.format = format; }
-
-        public TextureFormat format { get; private set; }
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap) { Resize(width, height); }
 
         public bool Resize(int width, int height)
         {
@@ -36,20 +34,16 @@ namespace UnityEngine
             return true;
         }
 
-        public Color GetPixel(int x, int y) { x = Mathf.Clamp(x, 0, width - 1); y = Mathf.Clamp(y, 0, height - 1); return pixels.Length == 0 ? Color.clear : (Color)pixels[y * width + x]; }
-        public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color; }
         public Color[] GetPixels() { return Array.ConvertAll(pixels, p => (Color)p); }
         public void SetPixels(Color[] colors) { for (int i = 0; i < pixels.Length && i < colors.Length; i++) pixels[i] = colors[i]; }
-        public Color32[] GetPixels32() { return (Color32[])pixels.Clone(); }
         public void SetPixels32(Color32[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
 
         // reads the screen: there is no renderer, so the region reads as black
         public void ReadPixels(Rect source, int destX, int destY)
         {
-            for (int y = 0; y < (int)source.height; y++)
-                for (int x = 0; x < (int)source.width; x++) SetPixel(destX + x, destY + y, Color.black);
+            for (int y = destY; y < destY + (int)source.height && y < height; y++)
+                for (int x = destX; x < destX + (int)source.width && x < width; x++) pixels[y * width + x] = new Color32(0, 0, 0, 255);
         }
 
         // takes the size from a PNG or JPEG header; the picture itself is not decoded (blank)
@@ -106,7 +100,6 @@ namespace UnityEngine
 
         // no JPEG encoder here: the picture is written as PNG, which every reader of these bytes also takes
         public byte[] EncodeToJPG() { return EncodeToPNG(); }
-        public byte[] EncodeToJPG(int quality) { return EncodeToPNG(); }
 
         static void WriteBE(Stream s, uint v) { s.WriteByte((byte)(v >> 24)); s.WriteByte((byte)(v >> 16)); s.WriteByte((byte)(v >> 8)); s.WriteByte((byte)v); }
 
@@ -133,8 +126,6 @@ namespace UnityEngine
     {
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
         public static RenderTexture active { get; set; }
-        public bool Create() { return true; }
-        public void Release() { }
     }
 
     public sealed class Shader : Object
@@ -145,11 +136,6 @@ namespace UnityEngine
     public class Material : Object
     {
         public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source)
-        {
-            shader = source.shader; mainTexture = source.mainTexture; renderQueue = source.renderQueue;
-            foreach (KeyValuePair<string, object> p in source.properties) properties[p.Key] = p.Value;
-        }
         public Shader shader { get; set; }
         public Texture mainTexture { get; set; }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
@@ -168,20 +154,13 @@ namespace UnityEngine
         public int vertexCount { get { return vertices.Length; } }
     }
 
-    public sealed class Sprite : Object
-    {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
-    }
+    public sealed class Sprite : Object { }
 
     public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
     public sealed class Font : Object
     {
-        public Font() { }
-        public Font(string name) { this.name = name; }
-        public Material material { get; set; }
+        internal Font(string name) { this.name = name; }
         // glyphs are not rasterised headless
         public void RequestCharactersInTexture(string characters) { }
     }
@@ -190,41 +169,20 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] content;
-        public TextAsset() : this(new byte[0]) { }
         internal TextAsset(byte[] content) { this.content = content; }
         public string text { get { return Encoding.UTF8.GetString(content); } }
         public byte[] bytes { get { return content; } }
-        public override string ToString() { return text; }
     }
 
     public enum AudioType { UNKNOWN = 0, ACC = 1, AIFF = 2, IT = 10, MOD = 12, MPEG = 13, OGGVORBIS = 14, S3M = 17, WAV = 20, XM = 21, XMA = 22, VAG = 23, AUDIOQUEUE = 24 }
 
-    // a blank clip standing in for a sound that is not shipped; Create and SetData keep real samples
+    // a blank clip standing in for a sound that is not shipped: no samples, silence
     public sealed class AudioClip : Object
     {
-        float[] data = new float[0];
-        public int samples { get; private set; }
-        public int channels { get; private set; } = 1;
-        public int frequency { get; private set; } = 44100;
-        public float length { get { return frequency > 0 ? (float)samples / frequency : 0; } }
-
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-        {
-            return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, data = new float[lengthSamples * channels] };
-        }
-
-        public bool GetData(float[] output, int offsetSamples)
-        {
-            for (int i = 0; i < output.Length; i++) { int j = offsetSamples * channels + i; output[i] = j < data.Length ? data[j] : 0; }
-            return true;
-        }
-
-        public bool SetData(float[] input, int offsetSamples)
-        {
-            for (int i = 0; i < input.Length; i++) { int j = offsetSamples * channels + i; if (j < data.Length) data[j] = input[i]; }
-            return true;
-        }
-
-        internal static AudioClip Blank(string name) { return Create(name, 0, 1, 44100, false); }
+        public int samples { get { return 0; } }
+        public int channels { get { return 1; } }
+        public float length { get { return 0; } }
+        public bool GetData(float[] output, int offsetSamples) { Array.Clear(output, 0, output.Length); return true; }
+        internal static AudioClip Blank(string name) { return new AudioClip { name = name }; }
     }
 }

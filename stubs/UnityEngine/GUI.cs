@@ -7,7 +7,6 @@ namespace UnityEngine
     public class GUIStyleState
     {
         public Color textColor { get; set; } = Color.black;
-        public Texture2D background { get; set; }
     }
 
     public sealed class GUIStyle
@@ -15,31 +14,17 @@ namespace UnityEngine
         public GUIStyle() { }
         public GUIStyle(GUIStyle other)
         {
-            font = other.font; fontSize = other.fontSize; alignment = other.alignment; wordWrap = other.wordWrap;
-            normal = new GUIStyleState { textColor = other.normal.textColor, background = other.normal.background };
+            font = other.font; fontSize = other.fontSize; alignment = other.alignment;
+            normal = new GUIStyleState { textColor = other.normal.textColor };
         }
         public Font font { get; set; }
         public int fontSize { get; set; }
         public TextAnchor alignment { get; set; }
-        public bool wordWrap { get; set; }
         public GUIStyleState normal { get; set; } = new GUIStyleState();
-
-        // a fixed-width estimate: no font is rasterised here
-        public Vector2 CalcSize(GUIContent content)
-        {
-            float size = fontSize > 0 ? fontSize : 12;
-            return new Vector2((content.text ?? "").Length * size * 0.6f, size * 1.25f);
-        }
-        public float CalcHeight(GUIContent content, float width)
-        {
-            Vector2 one = CalcSize(content);
-            return wordWrap && width > 0 ? Mathf.Max(1, Mathf.Ceil(one.x / width)) * one.y : one.y;
-        }
     }
 
     public class GUIContent
     {
-        public GUIContent() { }
         public GUIContent(string text) { this.text = text; }
         public string text { get; set; }
     }
@@ -49,7 +34,6 @@ namespace UnityEngine
         public GUIStyle box { get; set; } = new GUIStyle();
         public GUIStyle button { get; set; } = new GUIStyle();
         public GUIStyle label { get; set; } = new GUIStyle();
-        public GUIStyle textField { get; set; } = new GUIStyle();
         public GUIStyle horizontalSlider { get; set; } = new GUIStyle();
         public GUIStyle verticalSlider { get; set; } = new GUIStyle();
     }
@@ -57,21 +41,14 @@ namespace UnityEngine
     public static class GUI
     {
         public static GUISkin skin { get; set; } = new GUISkin();
-        public static Color color { get; set; } = Color.white;
-        public static bool enabled { get; set; } = true;
-        public static bool Button(Rect position, string text) { return false; }
         public static bool Button(Rect position, string text, GUIStyle style) { return false; }
-        public static void Label(Rect position, string text) { }
         public static void Label(Rect position, string text, GUIStyle style) { }
-        public static void Label(Rect position, GUIContent content, GUIStyle style) { }
-        public static void Box(Rect position, string text) { }
         public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return text; }
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }
         public static void EndScrollView() { }
         public static void BeginGroup(Rect position) { }
         public static void EndGroup() { }
         public static void DragWindow() { }
-        public static void DragWindow(Rect position) { }
     }
 
     // the text editor behind a text field, used for its copy to the clipboard
@@ -96,7 +73,5 @@ namespace UnityEngine
         public static Event current { get; internal set; } = new Event();
         public EventType type { get; set; } = EventType.Repaint;
         public KeyCode keyCode { get; set; }
-        public Vector2 mousePosition { get; set; }
-        public void Use() { type = EventType.Used; }
     }
 }

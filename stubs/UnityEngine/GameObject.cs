@@ -32,7 +32,7 @@ namespace UnityEngine
         }
 
         // a blank object standing in for a prefab whose art is not shipped
-        public static GameObject Placeholder(string name)
+        internal static GameObject Placeholder(string name)
         {
             GameObject go = new GameObject(name);
             go.placeholder = true;
@@ -43,11 +43,8 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public int layer { get; set; }
         public string tag { get { return tagName; } set { tagName = value ?? "Untagged"; } }
-        public bool CompareTag(string tag) { return tagName == tag; }
         public bool activeSelf { get { return selfActive; } }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
         public bool activeInHierarchy { get { return selfActive && !destroyed && !asset && (trans.parentTransform == null || trans.parentTransform.gameObject.activeInHierarchy); } }
-        public bool isStatic { get; set; }
 
         public void SetActive(bool value)
         {
@@ -61,7 +58,8 @@ namespace UnityEngine
         {
             foreach (Component c in components.ToArray())
             {
-                if (activeInHierarchy != nowActive || c.destroyed) return;
+                if (activeInHierarchy != nowActive) return;
+                if (c.destroyed) continue;
                 if (nowActive) c.OnActivate(); else c.OnDeactivate();
             }
             foreach (Transform child in trans.children.ToArray())
@@ -70,12 +68,11 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-        public Component AddComponent(Type componentType)
+        internal Component AddComponent(Type componentType)
         {
             if (componentType == typeof(Transform)) return trans;
             foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (need != null && GetComponent(need) == null) AddComponent(need);
+                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             Component c = NewComponent(componentType);
             if (activeInHierarchy) c.OnActivate();
             return c;
@@ -89,9 +86,10 @@ namespace UnityEngine
             return c;
         }
 
-        Component Found(Type type, Component c)
+        // what a placeholder is asked for and lacks is added blank; another object has none
+        Component Blank(Type type)
         {
-            if (c != null || !placeholder || type.IsAbstract || type.IsInterface || !typeof(Component).IsAssignableFrom(type)) return c;
+            if (!placeholder || type.IsAbstract || type.IsInterface || !typeof(Component).IsAssignableFrom(type)) return null;
             return AddComponent(type);
         }
 
@@ -99,95 +97,43 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
-            return Found(type, null);
+            return Blank(type);
         }
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components) if (c.GetType().Name == type || c.GetType().FullName == type) return c;
-            return null;
-        }
-        public T[] GetComponents<T>() { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c); }
-        public Component[] GetComponents(Type type) { return components.FindAll(type.IsInstanceOfType).ToArray(); }
+        public T[] GetComponents<T>() { return components.FindAll(c => c is T).ConvertAll(c => (T)(object)c).ToArray(); }
 
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-        public Component GetComponentInChildren(Type type, bool includeInactive)
+        public T GetComponentInChildren<T>()
         {
             foreach (Transform t in trans.SelfAndDescendants())
-            {
-                if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
-                foreach (Component c in t.gameObject.components) if (type.IsInstanceOfType(c)) return c;
-            }
-            return Found(type, null);
+                if (t.gameObject.activeInHierarchy)
+                    foreach (Component c in t.gameObject.components) if (c is T) return (T)(object)c;
+            return (T)(object)Blank(typeof(T));
         }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c); }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { result.Clear(); result.AddRange(GetComponentsInChildren<T>(includeInactive)); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            List<Component> found = new List<Component>();
-            foreach (Transform t in trans.SelfAndDescendants())
-                if (includeInactive || t.gameObject.activeInHierarchy)
-                    foreach (Component c in t.gameObject.components) if (type.IsInstanceOfType(c)) found.Add(c);
-            return found.ToArray();
-        }
-
-        public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-        public Component GetComponentInParent(Type type)
-        {
-            for (Transform t = trans; t != null; t = t.parentTransform)
-                if (t.gameObject.activeInHierarchy)
-                    foreach (Component c in t.gameObject.components) if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-        public T[] GetComponentsInParent<T>(bool includeInactive)
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> found = new List<T>();
-            for (Transform t = trans; t != null; t = t.parentTransform)
+            foreach (Transform t in trans.SelfAndDescendants())
                 if (includeInactive || t.gameObject.activeInHierarchy)
                     foreach (Component c in t.gameObject.components) if (c is T) found.Add((T)(object)c);
             return found.ToArray();
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+
+        // calls the method on every script of the object that has it, as the engine does
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
-            if (!Send(methodName, value) && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
             bool any = false;
-            for (Transform t = trans; t != null; t = t.parentTransform) any |= t.gameObject.Send(methodName, value);
+            if (activeInHierarchy)
+                foreach (Component c in components.ToArray())
+                    if (c is MonoBehaviour && !c.destroyed)
+                        any |= value == null ? Messages.Call(c, methodName) : Messages.Call(c, methodName, value);
             if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            bool any = false;
-            foreach (Transform t in trans.SelfAndDescendants()) any |= t.gameObject.Send(methodName, parameter);
-            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-
-        bool Send(string methodName, object value)
-        {
-            if (!activeInHierarchy) return false;
-            bool any = false;
-            foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour && !c.destroyed)
-                    any |= value == null ? Messages.Call(c, methodName) : Messages.Call(c, methodName, value);
-            return any;
-        }
-
+        // "a/b/c" from a root, or the first active object of that name
         public static GameObject Find(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;
@@ -209,24 +155,13 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindWithTag(string tag) { GameObject[] all = FindGameObjectsWithTag(tag); return all.Length > 0 ? all[0] : null; }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> found = new List<GameObject>();
-            foreach (GameObject root in SceneRoots.All())
-                foreach (Transform t in root.trans.SelfAndDescendants())
-                    if (t.gameObject.tagName == tag && t.gameObject.activeInHierarchy) found.Add(t.gameObject);
-            return found.ToArray();
-        }
-
         internal override void DestroyNow()
         {
             if (destroyed) return;
             if (activeInHierarchy) Deactivate(this);
             foreach (Transform t in trans.SelfAndDescendants())
                 foreach (Component c in t.gameObject.components.ToArray())
-                    if (c is MonoBehaviour && ((MonoBehaviour)c).awoken) { ((MonoBehaviour)c).StopAllCoroutines(); ((MonoBehaviour)c).CancelInvoke(); Messages.Call(c, "OnDestroy"); PlayerLoop.Unregister((MonoBehaviour)c); }
+                    if (c is MonoBehaviour && ((MonoBehaviour)c).awoken) { ((MonoBehaviour)c).StopAllCoroutines(); PlayerLoop.CancelInvoke((MonoBehaviour)c, null); Messages.Call(c, "OnDestroy"); PlayerLoop.Unregister((MonoBehaviour)c); }
             List<Transform> all = trans.SelfAndDescendants();
             trans.Detach();
             SceneRoots.Remove(this);
@@ -244,16 +179,13 @@ namespace UnityEngine
         }
 
         // Instantiate: copies the tree with its components and their serialized fields, then wakes the copy
-        internal GameObject CloneTree(Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
+        internal GameObject CloneTree()
         {
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject clone = CopyNode(this, map);
             clone.name = name + "(Clone)";
             foreach (KeyValuePair<Object, Object> pair in map)
                 if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, pair.Key.GetType(), map, 0);
-            if (parent != null) clone.trans.SetParentQuiet(parent);
-            if (position.HasValue) { clone.trans.position = position.Value; clone.trans.rotation = rotation.Value; }
-            else if (parent != null && worldStays) { clone.trans.position = trans.position; clone.trans.rotation = trans.rotation; }
             if (clone.activeInHierarchy) clone.Propagate(true);
             return clone;
         }
@@ -291,7 +223,7 @@ namespace UnityEngine
                 {
                     if (f.IsNotSerialized || f.IsInitOnly || f.IsLiteral) continue;
                     bool engine = t.Assembly == typeof(Object).Assembly;
-                    if (!engine && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+                    if (!engine && !f.IsPublic) continue;
                     f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
                 }
         }
@@ -335,7 +267,6 @@ namespace UnityEngine
         public Vector3 localPosition { get; set; }
         public Quaternion localRotation { get; set; } = Quaternion.identity;
         public Vector3 localScale { get; set; } = Vector3.one;
-        public bool hasChanged { get; set; }
 
         protected internal Transform() { }
 
@@ -362,57 +293,19 @@ namespace UnityEngine
         public Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-
         public Vector3 TransformPoint(Vector3 p)
         {
             Vector3 v = localRotation * Vector3.Scale(localScale, p) + localPosition;
             return parentTransform == null ? v : parentTransform.TransformPoint(v);
         }
-        public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             if (parentTransform != null) p = parentTransform.InverseTransformPoint(p);
             Vector3 v = Quaternion.Inverse(localRotation) * (p - localPosition);
             return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
         }
-        public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-        public Vector3 TransformVector(Vector3 v) { return TransformPoint(v) - TransformPoint(Vector3.zero); }
-        public Vector3 InverseTransformVector(Vector3 v) { return InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero); }
         static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-        public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.World ? translation : TransformDirection(translation); }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-        public void Translate(Vector3 translation, Transform relativeTo) { position += relativeTo != null ? relativeTo.TransformDirection(translation) : translation; }
-        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
-        }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
-        public void LookAt(Transform target) { LookAt(target.position); }
-        public void LookAt(Vector3 worldPosition)
-        {
-            Vector3 d = (worldPosition - position).normalized;
-            if (d == Vector3.zero) return;
-            float yaw = Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg, pitch = -Mathf.Asin(d.y) * Mathf.Rad2Deg;
-            rotation = Quaternion.Euler(pitch, yaw, 0);
-        }
-
-        public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == parentTransform) return;
@@ -444,19 +337,12 @@ namespace UnityEngine
             parentTransform = null;
         }
 
-        public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null); }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentTransform) if (t == p) return true; return false; }
-        List<Transform> Siblings { get { return parentTransform != null ? parentTransform.children : SceneRoots.Transforms(); } }
-        public int GetSiblingIndex() { return Siblings.IndexOf(this); }
         public void SetSiblingIndex(int index)
         {
             if (parentTransform == null) return;
-            children.Remove(this);
             parentTransform.children.Remove(this);
-            parentTransform.children.Insert(Mathf.Clamp(index, 0, parentTransform.children.Count), this);
+            parentTransform.children.Insert(Math.Max(0, Math.Min(index, parentTransform.children.Count)), this);
         }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
         // path of child names, "a/b/c"; a placeholder prefab makes what it is asked for
         public Transform Find(string n)
@@ -490,11 +376,8 @@ namespace UnityEngine
         }
     }
 
-    public enum Space { World, Self }
-
     public class UnityException : Exception
     {
-        public UnityException() { }
         public UnityException(string message) : base(message) { }
     }
 
@@ -505,6 +388,5 @@ namespace UnityEngine
         public static void Add(GameObject go) { if (!roots.Contains(go)) roots.Add(go); }
         public static void Remove(GameObject go) { roots.Remove(go); }
         public static GameObject[] All() { return roots.ToArray(); }
-        public static List<Transform> Transforms() { return roots.ConvertAll(g => g.transform); }
     }
 }

@@ -20,50 +20,41 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
-    // the state the Player sets before a frame; "down" and "up" last one frame
+    // the state the Player sets between frames; a press reads as "down" during the next frame
     public static class Input
     {
-        static readonly HashSet<int> held = new HashSet<int>(), down = new HashSet<int>(), up = new HashSet<int>();
-        static int downFrame, upFrame;
+        static readonly HashSet<int> held = new HashSet<int>(), down = new HashSet<int>();
+        static int downFrame;
 
         public static Vector3 mousePosition { get; set; }
         public static bool multiTouchEnabled { get; set; }
         public static Vector3 acceleration { get { return Vector3.zero; } }
         public static Touch[] touches { get { return new Touch[0]; } }
         public static int touchCount { get { return 0; } }
-        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-        public static string inputString { get; set; } = "";
-        public static bool anyKey { get { return held.Count > 0; } }
-        public static bool anyKeyDown { get { return Fresh(down, downFrame).Count > 0; } }
-
-        static HashSet<int> Fresh(HashSet<int> set, int frame) { if (frame != Time.frameCount) set.Clear(); return set; }
 
         // the Player program presses and releases keys and mouse buttons (mouse button n is KeyCode.Mouse0 + n)
-        public static void Press(KeyCode key) { held.Add((int)key); Fresh(down, downFrame).Add((int)key); downFrame = Time.frameCount; }
-        public static void Release(KeyCode key) { held.Remove((int)key); Fresh(up, upFrame).Add((int)key); upFrame = Time.frameCount; }
+        public static void Press(KeyCode key)
+        {
+            if (downFrame != Time.frameCount + 1) down.Clear();
+            downFrame = Time.frameCount + 1;
+            held.Add((int)key);
+            down.Add((int)key);
+        }
+        public static void Release(KeyCode key) { held.Remove((int)key); }
 
-        public static bool GetKey(KeyCode key) { return held.Contains((int)key); }
-        public static bool GetKeyDown(KeyCode key) { return Fresh(down, downFrame).Contains((int)key); }
-        public static bool GetKeyUp(KeyCode key) { return Fresh(up, upFrame).Contains((int)key); }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
+        public static bool GetKeyDown(KeyCode key) { return downFrame == Time.frameCount && down.Contains((int)key); }
+        public static bool GetMouseButton(int button) { return held.Contains((int)KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-        public static float GetAxis(string axisName) { return 0; }
     }
 
     public struct Resolution
     {
         public int width { get; set; }
         public int height { get; set; }
-        public int refreshRate { get; set; }
-        public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
     }
 
     public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
@@ -73,27 +64,21 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
-        public static bool fullScreen { get; set; }
-        public static float dpi { get { return 96; } }
-        public static Resolution currentResolution { get { return new Resolution { width = 1920, height = 1080, refreshRate = 60 }; } }
-        public static Resolution[] resolutions { get { return new[] { currentResolution }; } }
+        public static Resolution currentResolution { get { return new Resolution { width = 1920, height = 1080 }; } }
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Landscape;
         public static bool autorotateToLandscapeLeft { get; set; }
         public static bool autorotateToLandscapeRight { get; set; }
-        public static int sleepTimeout { get; set; }
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
-            Screen.width = width; Screen.height = height; fullScreen = fullscreen;
+            Screen.width = width; Screen.height = height;
         }
-        public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate) { SetResolution(width, height, fullscreen); }
     }
 
     public enum CursorMode { Auto, ForceSoftware }
 
     public static class Cursor
     {
-        public static bool visible { get; set; } = true;
         public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
     }
 

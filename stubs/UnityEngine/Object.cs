@@ -6,20 +6,16 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
-
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class Object
     {
         static int lastId;
-        [NonSerialized] readonly int instanceId = ++lastId;
+        [NonSerialized] int instanceId = ++lastId;
         [NonSerialized] internal bool destroyed;
         [NonSerialized] string objectName;
 
         public virtual string name { get { return objectName ?? ""; } set { objectName = value; } }
-        public HideFlags hideFlags { get; set; }
-        public int GetInstanceID() { return instanceId; }
         public override int GetHashCode() { return instanceId; }
         public override bool Equals(object other) { return other is Object ? this == (Object)other : other == null && destroyed; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
@@ -30,10 +26,9 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public static implicit operator bool(Object o) { return !IsNull(o); }
 
-        public static void Destroy(Object obj) { Destroy(obj, 0); }
-        public static void Destroy(Object obj, float t) { if (!IsNull(obj)) PlayerLoop.DestroyLater(obj, t); }
-        public static void DestroyObject(Object obj) { Destroy(obj, 0); }
-        public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
+        // takes effect at the end of the frame
+        public static void Destroy(Object obj) { if (!IsNull(obj)) PlayerLoop.DestroyLater(obj); }
+        public static void DestroyObject(Object obj) { Destroy(obj); }
         public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) obj.DestroyNow(); }
         public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
         public static void DontDestroyOnLoad(Object target)
@@ -45,17 +40,9 @@ namespace UnityEngine
         internal virtual void DestroyNow() { destroyed = true; }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return Instantiate(original, parent, false); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
-        public static Object Instantiate(Object original) { return Clone(original, null, false, null, null); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, null, null); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone(original, parent, instantiateInWorldSpace, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, false, position, rotation); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, parent, false, position, rotation); }
 
-        static Object Clone(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
+        // a GameObject is copied with its tree and components, a component with its GameObject, another asset as it is
+        public static Object Instantiate(Object original)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject go = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
@@ -63,19 +50,17 @@ namespace UnityEngine
             {
                 Object copy = (Object)original.MemberwiseClone();
                 copy.destroyed = false;
-                typeof(Object).GetField("instanceId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(copy, ++lastId);
+                copy.instanceId = ++lastId;
                 copy.name = original.name + "(Clone)";
                 return copy;
             }
-            GameObject clone = go.CloneTree(parent, worldStays, position, rotation);
+            GameObject clone = go.CloneTree();
             if (original is GameObject) return clone;
             int index = go.components.IndexOf((Component)original);
             return clone.components[index];
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object FindObjectOfType(Type type) { Object[] all = FindObjectsOfType(type); return all.Length > 0 ? all[0] : null; }
-        public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
+        // the active objects of the scene of the type, in an array of that type
         public static Object[] FindObjectsOfType(Type type)
         {
             List<Object> found = new List<Object>();
@@ -101,34 +86,15 @@ namespace UnityEngine
         public Transform transform { get { return owner.transform; } }
         public override string name { get { return owner != null ? owner.name : base.name; } set { if (owner != null) owner.name = value; else base.name = value; } }
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
-        public bool CompareTag(string tag) { return owner.CompareTag(tag); }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
-        public Component GetComponent(string type) { return owner.GetComponent(type); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-        public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
         public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
-        public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
-        public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { owner.GetComponentsInChildren(includeInactive, result); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return owner.GetComponentsInChildren(type, includeInactive); }
-        public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-        public Component GetComponentInParent(Type type) { return owner.GetComponentInParent(type); }
-        public T[] GetComponentsInParent<T>() { return owner.GetComponentsInParent<T>(); }
-        public T[] GetComponentsInParent<T>(bool includeInactive) { return owner.GetComponentsInParent<T>(includeInactive); }
 
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
         public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessageUpwards(methodName, value, options); }
-        public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, object parameter) { owner.BroadcastMessage(methodName, parameter); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { owner.BroadcastMessage(methodName, parameter, options); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { owner.BroadcastMessage(methodName, options); }
 
         internal override void DestroyNow()
         {
@@ -163,7 +129,7 @@ namespace UnityEngine
 
         internal bool enabledQuiet { set { disabled = !value; } }
 
-        public bool isActiveAndEnabled { get { return !disabled && owner != null && owner.activeInHierarchy && awoken; } }
+        internal bool isActiveAndEnabled { get { return !disabled && owner != null && owner.activeInHierarchy && awoken; } }
 
         internal virtual void Awoken() { }
         internal virtual void Enabled() { }
@@ -183,7 +149,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         [NonSerialized] internal bool started;
-        public bool useGUILayout { get; set; }
 
         internal override void Awoken() { PlayerLoop.Register(this); Messages.Call(this, "Awake"); }
         internal override void Enabled() { Messages.Call(this, "OnEnable"); }
@@ -194,7 +159,7 @@ namespace UnityEngine
         {
             base.OnRemove();
             StopAllCoroutines();
-            CancelInvoke();
+            PlayerLoop.CancelInvoke(this, null);
             if (awoken) Messages.Call(this, "OnDestroy");
             PlayerLoop.Unregister(this);
         }
@@ -204,7 +169,7 @@ namespace UnityEngine
             if (routine == null) throw new NullReferenceException("routine is null");
             if (owner == null || !owner.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
                 return null;
             }
             return PlayerLoop.Start(this, routine, null);
@@ -217,24 +182,16 @@ namespace UnityEngine
             object result = value == null ? Messages.Invoke(this, methodName) : Messages.Invoke(this, methodName, value);
             IEnumerator routine = result as IEnumerator;
             if (routine == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            if (owner == null || !owner.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!"); return null; }
+            if (owner == null || !owner.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!"); return null; }
             return PlayerLoop.Start(this, routine, methodName);
         }
 
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-        public void StopCoroutine(IEnumerator routine) { PlayerLoop.Stop(this, c => c.Runs(routine)); }
-        public void StopCoroutine(Coroutine routine) { PlayerLoop.Stop(this, c => c == routine); }
         public void StopCoroutine(string methodName) { PlayerLoop.Stop(this, c => c.methodName == methodName); }
         public void StopAllCoroutines() { PlayerLoop.Stop(this, c => true); }
 
         public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { PlayerLoop.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
-        public bool IsInvoking() { return PlayerLoop.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     // Calls a script's messages by name, public or private, as the engine does.
@@ -255,8 +212,6 @@ namespace UnityEngine
                     if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length <= 1) list.Add(m);
             return byName[name] = list.ToArray();
         }
-
-        public static bool Has(object target, string name) { return Find(target.GetType(), name).Length > 0; }
 
         // calls the method if the script has it; true if it had one
         public static bool Call(Component target, string name)

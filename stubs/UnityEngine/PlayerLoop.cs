@@ -12,7 +12,7 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> running = new List<Coroutine>();
         static readonly List<Invocation> invokes = new List<Invocation>();
-        static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
+        static readonly List<Object> destroys = new List<Object>();
         static readonly List<Action> endOfFrame = new List<Action>();
 
         // seconds of game time a frame lasts
@@ -26,7 +26,6 @@ namespace UnityEngine
             Time.Advance(frameStep);
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (!mb.started && !mb.destroyed && mb.isActiveAndEnabled) { mb.started = true; Messages.Call(mb, "Start"); }
-            Each("FixedUpdate");
             Each("Update");
             RunInvokes();
             Resume(false);
@@ -48,7 +47,7 @@ namespace UnityEngine
         public static void Wait(float seconds) { float end = Time.time + seconds; while (Time.time < end && !quitRequested) Frame(); }
 
         // the application is about to end: OnApplicationQuit to every script
-        public static void Quit() { Broadcast("OnApplicationQuit", null); }
+        public static void Quit() { Broadcast("OnApplicationQuit", null); PlayerPrefs.Save(); }
         public static void Focus(bool focus) { Broadcast("OnApplicationFocus", focus); }
         public static void Pause(bool pause) { Broadcast("OnApplicationPause", pause); }
 
@@ -67,15 +66,13 @@ namespace UnityEngine
         internal static void Register(MonoBehaviour mb) { if (!behaviours.Contains(mb)) behaviours.Add(mb); }
         internal static void Unregister(MonoBehaviour mb) { behaviours.Remove(mb); }
 
-        internal static void DestroyLater(Object obj, float t)
-        {
-            if (!destroys.Exists(d => ReferenceEquals(d.Key, obj))) destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
-        }
+        internal static void DestroyLater(Object obj) { if (!destroys.Contains(obj)) destroys.Add(obj); }
 
         static void RunDestroys()
         {
-            foreach (KeyValuePair<Object, float> d in destroys.ToArray())
-                if (d.Value <= Time.time) { destroys.Remove(d); if (!d.Key.destroyed) d.Key.DestroyNow(); }
+            Object[] due = destroys.ToArray();
+            destroys.Clear();
+            foreach (Object o in due) if (!o.destroyed) o.DestroyNow();
         }
 
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
@@ -112,11 +109,6 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Exists(i => i.owner == (object)owner && (method == null || i.method == method));
-        }
-
         static void RunInvokes()
         {
             foreach (Invocation i in invokes.ToArray())
@@ -137,7 +129,6 @@ namespace UnityEngine
     {
         internal readonly MonoBehaviour owner;
         internal readonly string methodName;
-        readonly IEnumerator root;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         object waiting;
@@ -146,17 +137,15 @@ namespace UnityEngine
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
-            this.owner = owner; this.methodName = methodName; root = routine;
+            this.owner = owner; this.methodName = methodName;
             stack.Push(routine);
         }
-
-        internal bool Runs(IEnumerator routine) { return root == routine; }
 
         internal bool Ready(bool endOfFrame)
         {
             if (waiting is WaitForEndOfFrame) return endOfFrame;
             if (endOfFrame) return false;
-            if (waiting is WaitForSeconds) return Time.time >= until;
+            if (waiting is WaitForSeconds) return Time.time >= until - 1e-4f;
             if (waiting is Coroutine) return ((Coroutine)waiting).done;
             if (waiting is AsyncOperation) return ((AsyncOperation)waiting).isDone;
             return Time.frameCount > yieldFrame;
@@ -198,8 +187,6 @@ namespace UnityEngine
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -215,50 +202,27 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !predicate(); } }
     }
 
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
-    }
-
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float end;
-        public WaitForSecondsRealtime(float time) { end = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < end; } }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         public virtual bool isDone { get { return true; } }
-        public virtual float progress { get { return isDone ? 1 : 0; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 
     public static class Time
     {
         static readonly Stopwatch clock = Stopwatch.StartNew();
         static float scale = 1;
-        public static float time { get; private set; }
+        static double elapsed;
+        public static float time { get { return (float)elapsed; } }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-        internal static float levelLoadTime;
         public static int frameCount { get; private set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get { return scale; } set { scale = Math.Max(0, value); } }
         public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
 
         internal static void Advance(float step)
         {
             frameCount++;
-            unscaledDeltaTime = step;
-            unscaledTime += step;
             deltaTime = step * scale;
-            time += deltaTime;
+            elapsed += deltaTime;
         }
     }
 }

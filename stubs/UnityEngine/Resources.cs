@@ -15,7 +15,18 @@ namespace UnityEngine
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
-        public static Object Load(string path, Type systemTypeInstance)
+        // the engine hands out one instance of an asset
+        static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+
+        static Object Load(string path, Type systemTypeInstance)
+        {
+            Object asset;
+            string key = path + "|" + systemTypeInstance.FullName;
+            if (!loaded.TryGetValue(key, out asset) || asset == null) loaded[key] = asset = Find(path, systemTypeInstance);
+            return asset;
+        }
+
+        static Object Find(string path, Type systemTypeInstance)
         {
             string folder = Path.Combine(Application.dataPath, "Resources");
             string dir = Path.GetDirectoryName(Path.Combine(folder, path)), file = Path.GetFileName(path);
@@ -28,17 +39,7 @@ namespace UnityEngine
             return Assets.Placeholder(file, systemTypeInstance);
         }
 
-        public static ResourceRequest LoadAsync(string path) { return new ResourceRequest(Load(path)); }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest(Load<T>(path)); }
-
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-        public static void UnloadAsset(Object assetToUnload) { }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        internal ResourceRequest(Object asset) { this.asset = asset; }
-        public Object asset { get; private set; }
     }
 
     static class Assets
@@ -83,7 +84,6 @@ namespace UnityEngine
             if (type == typeof(AnimationClip)) return new AnimationClip { name = name };
             if (type == typeof(Material)) return new Material(Shader.Find("Unlit/Transparent Colored")) { name = name };
             if (type == typeof(Font)) return new Font(name);
-            if (type == typeof(Sprite)) return Sprite.Create(Texture2D.Blank(name), new Rect(0, 0, 2, 2), Vector2.zero);
             if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return Prefab(name).GetComponent(type);
             if (type == typeof(GameObject) || type == typeof(Object)) return Prefab(name);
             return null;
@@ -103,6 +103,7 @@ namespace UnityEngine
     {
         readonly Dictionary<string, KeyValuePair<string, byte[]>> files = new Dictionary<string, KeyValuePair<string, byte[]>>(StringComparer.OrdinalIgnoreCase);
         readonly List<string> order = new List<string>();
+        readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
         // a bundle's bytes are a zip archive of named files; other bytes give an empty bundle whose assets are all placeholders
         internal static AssetBundle FromBytes(byte[] bytes)
@@ -126,26 +127,21 @@ namespace UnityEngine
         }
 
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { return new AssetBundleCreateRequest(FromBytes(binary)); }
-        public static AssetBundle LoadFromMemory(byte[] binary) { return FromBytes(binary); }
 
         public Object mainAsset { get { return order.Count > 0 ? LoadAsset(order[0]) : LoadAsset(name, typeof(GameObject)); } }
 
         public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
-        public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
         public Object LoadAsset(string name, Type type)
         {
-            KeyValuePair<string, byte[]> file;
             string key = Path.GetFileNameWithoutExtension(name ?? "");
-            if (files.TryGetValue(key, out file))
-            {
-                Object asset = Assets.FromFile(key, file.Key, file.Value, type);
-                if (asset != null) return asset;
-            }
-            return Assets.Placeholder(key, type);
+            Object asset;
+            if (loaded.TryGetValue(key + "|" + type.FullName, out asset) && asset != null) return asset;
+            KeyValuePair<string, byte[]> file;
+            if (files.TryGetValue(key, out file)) asset = Assets.FromFile(key, file.Key, file.Value, type);
+            return loaded[key + "|" + type.FullName] = asset ?? Assets.Placeholder(key, type);
         }
 
-        public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest(LoadAsset(name, type), null); }
-        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return LoadAssetAsync(name, typeof(T)); }
+        public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest(LoadAsset(name, type)); }
 
         public Object[] LoadAllAssets(Type type)
         {
@@ -157,23 +153,19 @@ namespace UnityEngine
             }
             return all.ToArray();
         }
-        public Object[] LoadAllAssets() { return LoadAllAssets(typeof(Object)); }
-        public string[] GetAllAssetNames() { return order.ToArray(); }
-        public bool Contains(string name) { return files.ContainsKey(Path.GetFileNameWithoutExtension(name)); }
 
-        public void Unload(bool unloadAllLoadedObjects) { files.Clear(); order.Clear(); }
+        public void Unload(bool unloadAllLoadedObjects) { files.Clear(); order.Clear(); loaded.Clear(); }
     }
 
     public class AssetBundleCreateRequest : AsyncOperation
     {
-        internal AssetBundleCreateRequest(AssetBundle bundle) { assetBundle = bundle; }
-        public AssetBundle assetBundle { get; private set; }
+        internal readonly AssetBundle bundle;
+        internal AssetBundleCreateRequest(AssetBundle bundle) { this.bundle = bundle; }
     }
 
     public class AssetBundleRequest : AsyncOperation
     {
-        internal AssetBundleRequest(Object asset, Object[] all) { this.asset = asset; allAssets = all ?? new[] { asset }; }
+        internal AssetBundleRequest(Object asset) { this.asset = asset; }
         public Object asset { get; private set; }
-        public Object[] allAssets { get; private set; }
     }
 }

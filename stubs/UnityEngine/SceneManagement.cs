@@ -8,17 +8,15 @@ namespace UnityEngine.SceneManagement
 
     public struct Scene
     {
+        readonly string name;
         internal Scene(string name) { this.name = name; }
-        public string name { get; private set; }
         public bool isLoaded { get { return name != null && SceneManager.loaded.Contains(name); } }
-        public bool IsValid() { return name != null; }
     }
 
     public static class SceneManager
     {
         internal static readonly List<string> loaded = new List<string> { "Main" };
 
-        public static Scene GetActiveScene() { return new Scene(loaded[0]); }
         public static Scene GetSceneByName(string name) { return loaded.Contains(name) ? new Scene(name) : new Scene(); }
 
         // the load takes effect at the end of the frame, as the engine's does
@@ -33,7 +31,6 @@ namespace UnityEngine.SceneManagement
                 {
                     foreach (GameObject root in SceneRoots.All()) if (!root.keepOnLoad) root.DestroyNow();
                     loaded.Clear();
-                    Time.levelLoadTime = Time.time;
                 }
                 if (!loaded.Contains(sceneName)) loaded.Add(sceneName);
                 op.done = true;

@@ -11,49 +11,43 @@ namespace UnityEngine
 {
     public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
 
+    // form fields, sent url-encoded, or as multipart/form-data once a file is added
     public sealed class WWWForm
     {
         readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-        readonly List<KeyValuePair<string, KeyValuePair<string, byte[]>>> files = new List<KeyValuePair<string, KeyValuePair<string, byte[]>>>();
+        readonly List<string[]> fileHeads = new List<string[]>();
+        readonly List<byte[]> fileData = new List<byte[]>();
         readonly string boundary = "----UnityBoundary" + DateTime.Now.Ticks.ToString("x");
 
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
         public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-        public void AddBinaryData(string fieldName, byte[] contents) { AddBinaryData(fieldName, contents, fieldName + ".dat"); }
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName)
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
         {
-            files.Add(new KeyValuePair<string, KeyValuePair<string, byte[]>>(fieldName, new KeyValuePair<string, byte[]>(fileName, contents)));
+            fileHeads.Add(new[] { fieldName, fileName, mimeType ?? "application/octet-stream" });
+            fileData.Add(contents);
         }
 
-        public Dictionary<string, string> headers
+        internal string contentType { get { return fileData.Count > 0 ? "multipart/form-data; boundary=" + boundary : "application/x-www-form-urlencoded"; } }
+
+        internal byte[] data
         {
             get
             {
-                Dictionary<string, string> h = new Dictionary<string, string>();
-                h["Content-Type"] = files.Count > 0 ? "multipart/form-data; boundary=\"" + boundary + "\"" : "application/x-www-form-urlencoded";
-                return h;
-            }
-        }
-
-        public byte[] data
-        {
-            get
-            {
-                if (files.Count == 0)
+                StringBuilder sb = new StringBuilder();
+                if (fileData.Count == 0)
                 {
-                    StringBuilder sb = new StringBuilder();
                     foreach (KeyValuePair<string, string> f in fields)
                         sb.Append(sb.Length > 0 ? "&" : "").Append(WWW.EscapeURL(f.Key)).Append('=').Append(WWW.EscapeURL(f.Value));
                     return Encoding.UTF8.GetBytes(sb.ToString());
                 }
                 MemoryStream ms = new MemoryStream();
-                Action<string> write = s => { byte[] b = Encoding.UTF8.GetBytes(s); ms.Write(b, 0, b.Length); };
+                Action<string> write = text => { byte[] b = Encoding.UTF8.GetBytes(text); ms.Write(b, 0, b.Length); };
                 foreach (KeyValuePair<string, string> f in fields)
-                    write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\nContent-Type: text/plain; charset=\"utf-8\"\r\n\r\n" + f.Value + "\r\n");
-                foreach (KeyValuePair<string, KeyValuePair<string, byte[]>> f in files)
+                    write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
+                for (int i = 0; i < fileData.Count; i++)
                 {
-                    write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"; filename=\"" + f.Value.Key + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
-                    ms.Write(f.Value.Value, 0, f.Value.Value.Length);
+                    write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fileHeads[i][0] + "\"; filename=\"" + fileHeads[i][1] + "\"\r\nContent-Type: " + fileHeads[i][2] + "\r\n\r\n");
+                    ms.Write(fileData[i], 0, fileData[i].Length);
                     write("\r\n");
                 }
                 write("--" + boundary + "--\r\n");
@@ -73,13 +67,12 @@ namespace UnityEngine
         AssetBundle bundle;
 
         public WWW(string url) : this(url, null, null) { }
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
+        public WWW(string url, WWWForm form) : this(url, form.data, form.contentType) { }
 
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        WWW(string url, byte[] postData, string contentType)
         {
             this.url = url;
-            Thread worker = new Thread(() => Fetch(postData, headers)) { IsBackground = true, Name = "WWW" };
+            Thread worker = new Thread(() => Fetch(postData, contentType)) { IsBackground = true, Name = "WWW" };
             worker.Start();
         }
 
@@ -89,7 +82,6 @@ namespace UnityEngine
         public float progress { get { return done ? 1 : 0.5f; } }
         public int bytesDownloaded { get { return received; } }
         public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
-        public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
 
         // reading a result waits for the download, as it would have failed before it was done
         public string error { get { Wait(); return failure; } }
@@ -126,7 +118,7 @@ namespace UnityEngine
 
         void Wait() { finished.WaitOne(); }
 
-        void Fetch(byte[] postData, Dictionary<string, string> headers)
+        void Fetch(byte[] postData, string contentType)
         {
             try
             {
@@ -139,7 +131,7 @@ namespace UnityEngine
                 }
                 else if (uri.Scheme != "http" && uri.Scheme != "https") failure = "<url> malformed";
                 else if (!uri.IsLoopback) failure = "Cannot resolve destination host";
-                else Http(uri, postData, headers);
+                else Http(uri, postData, contentType);
             }
             catch (Exception e) { failure = e.Message; }
             received = result.Length;
@@ -147,17 +139,14 @@ namespace UnityEngine
             finished.Set();
         }
 
-        void Http(Uri uri, byte[] postData, Dictionary<string, string> headers)
+        void Http(Uri uri, byte[] postData, string contentType)
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
             request.Proxy = null;
-            if (headers != null)
-                foreach (KeyValuePair<string, string> h in headers)
-                    if (h.Key.Equals("Content-Type", StringComparison.OrdinalIgnoreCase)) request.ContentType = h.Value;
-                    else request.Headers[h.Key] = h.Value;
             if (postData != null)
             {
                 request.Method = "POST";
+                request.ContentType = contentType;
                 request.ContentLength = postData.Length;
                 using (Stream s = request.GetRequestStream()) s.Write(postData, 0, postData.Length);
             }
@@ -170,7 +159,6 @@ namespace UnityEngine
             }
             using (response)
             {
-                foreach (string key in response.Headers.AllKeys) responseHeaders[key.ToUpperInvariant()] = response.Headers[key];
                 MemoryStream ms = new MemoryStream();
                 using (Stream s = response.GetResponseStream())
                 {
@@ -187,12 +175,11 @@ namespace UnityEngine
         public void Dispose() { }
 
         // form encoding: letters, digits and -_.* stay, a space is '+', other bytes of the UTF-8 form are %XX
-        public static string EscapeURL(string s) { return EscapeURL(s, Encoding.UTF8); }
-        public static string EscapeURL(string s, Encoding e)
+        public static string EscapeURL(string s)
         {
             if (s == null) return null;
             StringBuilder sb = new StringBuilder();
-            foreach (byte b in e.GetBytes(s))
+            foreach (byte b in Encoding.UTF8.GetBytes(s))
             {
                 char c = (char)b;
                 if (c >= 'a' && c <= 'z' || c >= 'A' && c <= 'Z' || c >= '0' && c <= '9' || c == '-' || c == '_' || c == '.' || c == '*') sb.Append(c);
@@ -202,8 +189,7 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        public static string UnEscapeURL(string s) { return UnEscapeURL(s, Encoding.UTF8); }
-        public static string UnEscapeURL(string s, Encoding e)
+        public static string UnEscapeURL(string s)
         {
             if (s == null) return null;
             List<byte> bytes = new List<byte>();
@@ -211,9 +197,9 @@ namespace UnityEngine
             {
                 if (s[i] == '+') bytes.Add((byte)' ');
                 else if (s[i] == '%' && i + 2 < s.Length && Uri.IsHexDigit(s[i + 1]) && Uri.IsHexDigit(s[i + 2])) { bytes.Add(Convert.ToByte(s.Substring(i + 1, 2), 16)); i += 2; }
-                else bytes.AddRange(e.GetBytes(s[i].ToString()));
+                else bytes.AddRange(Encoding.UTF8.GetBytes(s[i].ToString()));
             }
-            return e.GetString(bytes.ToArray());
+            return Encoding.UTF8.GetString(bytes.ToArray());
         }
     }
 }

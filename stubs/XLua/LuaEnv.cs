@@ -6,7 +6,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
 using KeraState = global::KeraLua.Lua;
 using KeraRegistry = global::KeraLua.LuaRegistry;
@@ -82,6 +84,18 @@ return function(e) return debug.traceback(tostring(e), 2) end,
     function(t, k) return t[k] end,
     function(t, k, v) t[k] = v end
 ";
+
+        // A host that runs shadow copies of the assemblies (as the test runner does) looks for the native Lua beside
+        // the copies; loading it first from beside the original KeraLua.dll lets every later lookup find it loaded.
+        static LuaEnv()
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix) return;
+            string path = Path.Combine(Path.GetDirectoryName(new Uri(typeof(KeraState).Assembly.CodeBase).LocalPath), "liblua54.so");
+            if (File.Exists(path)) dlopen(path, 2 | 0x100);
+        }
+
+        [DllImport("libdl.so.2")]
+        static extern IntPtr dlopen(string file, int mode);
 
         public LuaEnv()
         {

@@ -77,50 +77,43 @@ namespace ElteNo.CBase
 
         private static int N(string[] c, int i) { int v; return c.Length > 3 + i && int.TryParse(c[3 + i], out v) ? v : 0; }
 
-        private static GameClient Client() { return GameClient.GetInstance(); }
-
-        public static void StartLoginClubHall() { Client()?.Send("ClubHall"); }
-        public static void LogOutClubHall(int quittype) { Client()?.Send("ClubHallOut", quittype); }
-
-        public static void StartChangeClubView(int clubid)
-        {
-            cur_club_id = clubid;
-            Client()?.Send("ClubView", clubid);
-        }
+        public static int StartLoginClubHall() { return GameClient.Request("ClubHall"); }
+        public static void LogOutClubHall(int quittype) { GameClient.Request("ClubHallOut", quittype); }
 
         /// <summary>
-        /// 0 when the request went out, 1 without a connection.
+        /// The club requests answer 0 when the request went out, 1 without a connection.
         /// </summary>
-        public static int StartLoginClubRoom(string roomnum)
+        public static int StartChangeClubView(int clubid)
         {
-            GameClient client = Client();
-            return client != null && client.Send("ClubRoomLogin", roomnum ?? string.Empty) ? 0 : 1;
+            cur_club_id = clubid;
+            return GameClient.Request("ClubView", clubid);
         }
 
-        public static void StartCloseClubRoom(string roomnum) { Client()?.Send("ClubRoomClose", roomnum ?? string.Empty); }
-        public static void StartGetClubRoomScore(string roomnum) { Client()?.Send("ClubRoomScore", roomnum ?? string.Empty); }
-        public static void StartGetClubOnlineUserList(int clubid, int page) { Client()?.Send("ClubOnlineUsers", clubid, page); }
-        public static void StartGetClubGameRecList(int clubid, int cday, int page) { Client()?.Send("ClubGameRecList", clubid, cday, page); }
-        public static void ClickExitClub(int clubid) { Client()?.Send("ClubExit", clubid); }
+        public static int StartLoginClubRoom(string roomnum) { return GameClient.Request("ClubRoomLogin", roomnum ?? string.Empty); }
+        public static int StartCloseClubRoom(string roomnum) { return GameClient.Request("ClubRoomClose", roomnum ?? string.Empty); }
+        public static int StartGetClubRoomScore(string roomnum) { return GameClient.Request("ClubRoomScore", roomnum ?? string.Empty); }
+        public static int StartGetClubOnlineUserList(int clubid, int page) { return GameClient.Request("ClubOnlineUsers", clubid, page); }
+        public static int StartGetClubGameRecList(int clubid, int cday, int page) { return GameClient.Request("ClubGameRecList", clubid, cday, page); }
+        public static int ClickExitClub(int clubid) { return GameClient.Request("ClubExit", clubid); }
 
-        public static void AddClubAutoPlaySet(int clubid, string gameid, int part_select, int di_select, int costway_select,
+        public static int AddClubAutoPlaySet(int clubid, string gameid, int part_select, int di_select, int costway_select,
             List<int> playway_select, bool disable_daoju, bool req_mobile, bool req_gps)
         {
-            ModifyClubAutoPlaySet(clubid, 0, gameid, part_select, di_select, costway_select, playway_select, disable_daoju, req_mobile, req_gps);
+            return ModifyClubAutoPlaySet(clubid, 0, gameid, part_select, di_select, costway_select, playway_select, disable_daoju, req_mobile, req_gps);
         }
 
         /// <summary>
         /// Sets an auto room rule of the club; autoplay id 0 adds a new one.
         /// </summary>
-        public static void ModifyClubAutoPlaySet(int clubid, int autoplay_id, string gameid, int part_select, int di_select, int costway_select,
+        public static int ModifyClubAutoPlaySet(int clubid, int autoplay_id, string gameid, int part_select, int di_select, int costway_select,
             List<int> playway_select, bool disable_daoju, bool req_mobile, bool req_gps)
         {
             string ways = playway_select == null ? string.Empty : string.Join(",", playway_select.ConvertAll(x => x.ToString()).ToArray());
-            Client()?.Send("ClubAutoPlaySet", clubid, autoplay_id, gameid ?? string.Empty, part_select, di_select, costway_select, ways,
+            return GameClient.Request("ClubAutoPlaySet", clubid, autoplay_id, gameid ?? string.Empty, part_select, di_select, costway_select, ways,
                 disable_daoju ? 1 : 0, req_mobile ? 1 : 0, req_gps ? 1 : 0);
         }
 
-        public static void RemoveClubAutoPlaySet(int clubid, int autoplay_id) { Client()?.Send("ClubAutoPlayRemove", clubid, autoplay_id); }
+        public static int RemoveClubAutoPlaySet(int clubid, int autoplay_id) { return GameClient.Request("ClubAutoPlayRemove", clubid, autoplay_id); }
     }
 
     /// <summary>

@@ -13,11 +13,12 @@ namespace ElteNo.CBase
         private static Dictionary<string, int> club_page_count = new Dictionary<string, int>();
         private static Dictionary<string, FrdGameRecPartItem> part_items = new Dictionary<string, FrdGameRecPartItem>();
 
-        private static GameClient Client() { return GameClient.GetInstance(); }
-
-        public static void StartGetGameRecList() { Client()?.Send("GameRecList"); }
-        public static void StartGetGameRecPartInfo(int recid) { Client()?.Send("GameRecPartInfo", recid); }
-        public static void StartGetGameRecPartVideo(string video_code) { Client()?.Send("GameRecPartVideo", video_code ?? string.Empty); }
+        /// <summary>
+        /// The requests answer 0 when they went out, 1 without a connection.
+        /// </summary>
+        public static int StartGetGameRecList() { return GameClient.Request("GameRecList"); }
+        public static int StartGetGameRecPartInfo(int recid) { return GameClient.Request("GameRecPartInfo", recid); }
+        public static int StartGetGameRecPartVideo(string video_code) { return GameClient.Request("GameRecPartVideo", video_code ?? string.Empty); }
 
         public static List<FrdGameRecObj> GetFrdGameRecList() { return rec_list; }
 

@@ -105,7 +105,7 @@ namespace ElteNo.CBase
         }
 
         /// <summary>
-        /// "Svr_FriendEnd": end score of the room, one user a parameter as "name,image,score".
+        /// "Svr_FriendEnd": end score of the room, one user a parameter as "name,image,score,ranking,proxy_code".
         /// </summary>
         public static void SetFriendEndScore(string[] c)
         {
@@ -115,12 +115,21 @@ namespace ElteNo.CBase
             es.user_name = new string[es.end_score_count];
             es.user_image = new string[es.end_score_count];
             es.score = new int[es.end_score_count];
+            es.last_ranking = new int[es.end_score_count];
+            es.proxy_code = new string[es.end_score_count];
+            es.cost_diamond = new int[es.end_score_count];
+            es.cost_reddiamond = new int[es.end_score_count];
+            es.award_value = new int[es.end_score_count];
+            es.cost_way = cost_way;
+            es.room_ex_time = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             for (int i = 0; i < es.end_score_count; i++)
             {
                 string[] u = c[3 + i].Split(',');
                 es.user_name[i] = u[0];
                 es.user_image[i] = u.Length > 1 ? u[1] : string.Empty;
                 es.score[i] = u.Length > 2 ? int.Parse(u[2]) : 0;
+                es.last_ranking[i] = u.Length > 3 ? int.Parse(u[3]) : 0;
+                es.proxy_code[i] = u.Length > 4 ? u[4] : string.Empty;
             }
             end_score = es;
             ended_rooms.Add(room_num);
@@ -277,9 +286,12 @@ namespace ElteNo.CBase
             return 0;
         }
 
-        public static void LoginFriendRoom(string roomnum, bool relogin = false)
+        /// <summary>
+        /// 0 when the request went out, 1 without a connection.
+        /// </summary>
+        public static int LoginFriendRoom(string roomnum, bool relogin = false)
         {
-            GameClient.GetInstance()?.Send("LoginFriendRoom", roomnum, relogin ? 1 : 0);
+            return GameClient.Request("LoginFriendRoom", roomnum ?? string.Empty, relogin ? 1 : 0);
         }
 
         public static void ClickReadyOk(bool ready)
@@ -328,6 +340,8 @@ namespace ElteNo.CBase
         public int server_id;
         public int[] part_num_select = new int[0];
         public int[][] part_num_diamond = new int[0][];
+        public string chatsvr_ip = string.Empty;
+        public int chatsvr_port;
     }
 
     /// <summary>
@@ -350,18 +364,18 @@ namespace ElteNo.CBase
     /// </summary>
     public class FriendEndScore
     {
+        public int end_score_count;
         public int[] score = new int[0];
         public string[] user_name = new string[0];
         public string[] user_image = new string[0];
-        public string proxy_code = string.Empty;
-        public int last_ranking;
+        public string[] proxy_code = new string[0];
+        public int[] last_ranking = new int[0];
+        public int[] cost_diamond = new int[0];
+        public int[] cost_reddiamond = new int[0];
+        public int[] award_value = new int[0];
         public int cost_way;
-        public int cost_diamond;
-        public int cost_reddiamond;
         public int award_type;
-        public int award_value;
-        public string award_obj = string.Empty;
-        public int room_ex_time;
-        public int end_score_count;
+        public int award_obj;
+        public string room_ex_time = string.Empty;
     }
 }

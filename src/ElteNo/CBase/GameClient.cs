@@ -21,7 +21,6 @@ namespace ElteNo.CBase
         public static int[] hall_userinfo = new int[16];
         public static int[] score_para = null;
         public static bool has_exchange_reco = false;
-        public static int tableId = 0;
 
         public const string HostSetting = "GameServerHost";
         public const string PortSetting = "GameServerPort";
@@ -41,8 +40,11 @@ namespace ElteNo.CBase
         private static int hall_platform = 0;
         private static int paidui_state = 0;
         private static float play_time = 0;
+        private static int cur_table_id = 0;
+        private static bool recover_game = false;
 
         public int isreconn_game = 0;
+        public int onebase_score = 0;
         public MatchRoom curMatchRoom = new MatchRoom();
 
         private Dictionary<int, GameTable> tables = new Dictionary<int, GameTable>();
@@ -91,6 +93,14 @@ namespace ElteNo.CBase
             return SendLine(MakeMessage(name, args));
         }
 
+        /// <summary>
+        /// Sends a request of the running client: 0 when it went out, 1 without a connection.
+        /// </summary>
+        public static int Request(string name, params object[] args)
+        {
+            return instance != null && instance.Send(name, args) ? 0 : 1;
+        }
+
         public bool SendLine(string line)
         {
             lock (sendLock)
@@ -105,7 +115,7 @@ namespace ElteNo.CBase
                 }
                 catch (Exception)
                 {
-                    CloseConnection(true);
+                    CloseConnection();
                     return false;
                 }
             }
@@ -166,12 +176,12 @@ namespace ElteNo.CBase
             }
             if (tcp == client)
             {
-                CloseConnection(false);
+                CloseConnection();
                 m_clientMessage?.On_ClientMsgEvent("On_ConnectClose^1^0^" + (cur_room != null ? 1 : 0));
             }
         }
 
-        private void CloseConnection(bool notify)
+        private void CloseConnection()
         {
             lock (sendLock)
             {
@@ -204,7 +214,7 @@ namespace ElteNo.CBase
             }
             if (line.StartsWith("Svr_"))
             {
-                lock (this)
+                lock (tables)
                 {
                     DealStateMessage(line.Split('^'));
                 }
@@ -214,6 +224,16 @@ namespace ElteNo.CBase
         }
 
         private static int I(string[] c, int i) { int v; return (c.Length > 3 + i && int.TryParse(c[3 + i], out v)) ? v : 0; }
+        private static int[] Ints(string s)
+        {
+            List<int> l = new List<int>();
+            int v;
+            foreach (string w in s.Split(','))
+                if (int.TryParse(w, out v))
+                    l.Add(v);
+            return l.ToArray();
+        }
+
         private static string S(string[] c, int i) { return c.Length > 3 + i ? c[3 + i] : string.Empty; }
 
         /// <summary>
@@ -294,7 +314,7 @@ namespace ElteNo.CBase
                 if (m != null && m.iUserID == my_member.iUserID)
                 {
                     st.my_rsite = I(c, 1);
-                    tableId = st.tableId;
+                    cur_table_id = st.tableId;
                     if (st.table_win == null)
                     {
                         st.table_win = getNewTableWin(st);
@@ -307,8 +327,11 @@ namespace ElteNo.CBase
                     st.table_win = null;
                 }
                 break;
-            case "Svr_Playing":    // 1 while a hand is played, 0 when the part ends
+            case "Svr_Playing":    // 1 while a hand is played, 0 when the part ends; base score
                 on_playing = I(c, 0) == 1;
+                recover_game = on_playing && isreconn_game == 1;
+                if (c.Length > 4)
+                    onebase_score = I(c, 1);
                 part_end = !on_playing;
                 if (on_playing)
                     play_time = 0;
@@ -360,6 +383,44 @@ namespace ElteNo.CBase
                 mr.win_money = I(c, 1);
                 MatchInfo.SetPreMatchResult(mr);
                 break;
+            case "Svr_LuckWheel":  // wh_type^cur_value^gamecount^can_show^award_type^final_award
+                if (luck_wheel == null)
+                    luck_wheel = new LuckWheel();
+                luck_wheel.wh_type = I(c, 0);
+                luck_wheel.cur_value = I(c, 1);
+                luck_wheel.gamecount = I(c, 2);
+                luck_wheel.can_show = I(c, 3) == 1;
+                luck_wheel.award_type = I(c, 4);
+                luck_wheel.final_award = I(c, 5);
+                break;
+            case "Svr_LpRenWu":    // rw_state^rw_name^costs(a,b)^award_types(a,b)^awards(a,b;c,d) (state 0 ends it)
+                if (I(c, 0) == 0)
+                {
+                    lp_renwu = null;
+                    break;
+                }
+                if (lp_renwu == null)
+                    lp_renwu = new LpRenWu();
+                lp_renwu.rw_state = I(c, 0);
+                lp_renwu.rw_name = S(c, 1);
+                lp_renwu.rw_cost = Ints(S(c, 2));
+                lp_renwu.rw_award_type = Ints(S(c, 3));
+                List<int[]> rows = new List<int[]>();
+                foreach (string row in S(c, 4).Split(';'))
+                    rows.Add(Ints(row));
+                lp_renwu.rw_award = rows.ToArray();
+                break;
+            case "Svr_VipMonthCard":
+                VipMonthCard card = new VipMonthCard();
+                card.left_day = I(c, 0);
+                card.vip_days = I(c, 1);
+                card.buy_price = I(c, 2);
+                card.first_money = I(c, 3);
+                card.day_money = I(c, 4);
+                card.today_money = I(c, 5);
+                card.all_money = I(c, 6);
+                vip_month_card = card;
+                break;
             case "Svr_Paidui":
                 paidui_state = I(c, 0);
                 break;
@@ -368,6 +429,9 @@ namespace ElteNo.CBase
                 break;
             case "Svr_FriendGame":
                 FriendTable.SetFriendGame(c);
+                break;
+            case "Svr_FriendRoom":
+                FrdCenterClient.SetFriendRoom(c);
                 break;
             case "Svr_Club":
                 FrdClub.SetClub(c);
@@ -402,9 +466,10 @@ namespace ElteNo.CBase
         public void LogoutHall()
         {
             Send("LogoutHall");
-            CloseConnection(false);
+            CloseConnection();
             cur_room = null;
-            tables.Clear();
+            lock (tables)
+                tables.Clear();
             on_playing = false;
         }
 
@@ -427,7 +492,8 @@ namespace ElteNo.CBase
             cur_room = null;
             on_playing = false;
             part_end = true;
-            tables.Clear();
+            lock (tables)
+                tables.Clear();
         }
 
         public void ReLoginGameServer(int relogin, int value)
@@ -501,7 +567,7 @@ namespace ElteNo.CBase
 
         public static GameTable GetCurGameTable()
         {
-            return instance != null ? instance.getGameTable(tableId) : null;
+            return instance != null ? instance.getGameTable(cur_table_id) : null;
         }
 
         public static TableSite getMyPlaySite()
@@ -527,12 +593,12 @@ namespace ElteNo.CBase
 
         public void ReGetTableWinData()
         {
-            Send("GetTableData", tableId);
+            Send("GetTableData", cur_table_id);
         }
 
         public bool tableWinIsShow()
         {
-            GameTable t = getGameTable(tableId);
+            GameTable t = getGameTable(cur_table_id);
             return t != null && t.table_win != null;
         }
 
@@ -552,12 +618,40 @@ namespace ElteNo.CBase
             MyTableInfo.SetPreGameResult(null);
             MatchInfo.SetPreMatchResult(null);
         }
-        public static void ReturnToGameStart() { instance?.Send("PlayAction", tableId, "C0"); }
-        public static void SetCanStartNextPart() { instance?.Send("PlayAction", tableId, "H0"); }
+        public static void ReturnToGameStart() { instance?.Send("PlayAction", cur_table_id, "C0"); }
+        public static void SetCanStartNextPart() { instance?.Send("PlayAction", cur_table_id, "H0"); }
+
+        /// <summary>
+        /// True when the server said a hand of mine is still running (a reconnect can recover it).
+        /// </summary>
+        public bool CanRecoveryGame() { return recover_game; }
+
+        /// <summary>
+        /// Moves to another seat (display numbering) of my table.
+        /// </summary>
+        public void ChangeToSite(int dsite)
+        {
+            GameTable t = getGameTable(cur_table_id);
+            if (t != null)
+                Send("ChangeSite", cur_table_id, t.GetRSite(dsite));
+        }
+
+        public void ReStartLoginGameRoom()
+        {
+            if (pre_room != null)
+                startLoginGameRoom(pre_room.gameid, pre_room.room_id);
+        }
         #endregion
 
         #region 比赛
         public void StartMatchPaidui() { Send("MatchPaidui"); }
+
+        /// <summary>
+        /// Signs up for the quick match of a room (its sign-up index).
+        /// </summary>
+        public void ClickMatchSignUp(int signup_index) { Send("MatchSignUp", signup_index); }
+        public void CloseChampMatchRoom() { Send("ChampMatchClose"); }
+        public void ExeChampMatchCmd(string cmd) { Send("ChampMatchCmd", cmd ?? string.Empty); }
         public int GetCurPaiduiState() { return paidui_state; }
         public static void ClickQuitMatch() { instance?.Send("MatchQuit"); }
         public static void ClickGiveUpMatch() { instance?.Send("MatchGiveUp"); }

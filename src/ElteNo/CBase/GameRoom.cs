@@ -39,6 +39,15 @@ namespace ElteNo.CBase
         }
     }
 
+    /// <summary>
+    /// A kind of room of a game: room type and seat count.
+    /// </summary>
+    public class GameRoomType
+    {
+        public int room_type;
+        public int site_count;
+    }
+
     public enum room_type
     {
         Normal = 0,
@@ -132,15 +141,15 @@ namespace ElteNo.CBase
         }
 
         /// <summary>
-        /// One room of each room type and seat count of the current game, in list order.
+        /// The room types and seat counts of the current game's rooms, each once, in list order.
         /// </summary>
-        public static List<GameRoom> GetRoomTypeList()
+        public static List<GameRoomType> GetRoomTypeList()
         {
-            List<GameRoom> list = new List<GameRoom>();
+            List<GameRoomType> list = new List<GameRoomType>();
             foreach (GameRoom r in rooms)
             {
-                if (r.gameid == GlobalVar.GAME_ID && !list.Exists(x => x.room_Type == r.room_Type && x.site_count == r.site_count))
-                    list.Add(r);
+                if (r.gameid == GlobalVar.GAME_ID && !list.Exists(x => x.room_type == r.room_Type && x.site_count == r.site_count))
+                    list.Add(new GameRoomType { room_type = r.room_Type, site_count = r.site_count });
             }
             return list;
         }

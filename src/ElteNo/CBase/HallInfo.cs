@@ -211,4 +211,43 @@ namespace ElteNo.CBase
         public int match_close;
         public int ex_time;
     }
+
+    /// <summary>
+    /// The recharge-match task of the money box (sent with the lobby's phone-bill match notice).
+    /// </summary>
+    public class Recharge_Match_Task
+    {
+    }
+
+    /// <summary>
+    /// The lucky card draw: its cards and the card won.
+    /// </summary>
+    public class LuckCard
+    {
+        private static List<LuckCardItem> items = new List<LuckCardItem>();
+
+        public static List<LuckCardItem> GetLuckCardItemList() { return items; }
+
+        public static LuckCardItem GetLuckCardItemById(int id)
+        {
+            return items.Find(i => i.item_id == id);
+        }
+
+        public static void SetLuckCardItemList(List<LuckCardItem> list) { items = list; }
+
+        /// <summary>
+        /// The won card was shown; the server credits it.
+        /// </summary>
+        public static void OnGetLuckCardOk()
+        {
+            GameClient.GetInstance()?.Send("LuckCardOk");
+        }
+    }
+
+    public class LuckCardItem
+    {
+        public int item_id;
+        public int item_type;
+        public int item_value;
+    }
 }

@@ -73,9 +73,12 @@ namespace ElteNo.CBase
             GameClient.GetInstance()?.Send("ChampMatchView", match_id);
         }
 
-        public void ClickMatchSignUp(int match_id)
+        /// <summary>
+        /// Signs up for a match, paying with the tickets given ("-" for none).
+        /// </summary>
+        public void ClickMatchSignUp(int match_id, string tickets)
         {
-            GameClient.GetInstance()?.Send("ChampMatchSignUp", match_id);
+            GameClient.GetInstance()?.Send("ChampMatchSignUp", match_id, string.IsNullOrEmpty(tickets) ? "-" : tickets);
         }
 
         public void ClickMatchQuit(int match_id)
@@ -142,6 +145,8 @@ namespace ElteNo.CBase
         public int live_count;
         public int my_ranking;
         public int my_score;
+        public int rise_ranking;
+        public int rise_score;
         public int cur_difen;
         public int[] table_ranking = new int[0];
     }
@@ -244,7 +249,17 @@ namespace ElteNo.CBase
         public int img_version;
     }
 
+    /// <summary>
+    /// The VIP month card ("Svr_VipMonthCard": left_day^vip_days^buy_price^first_money^day_money^today_money^all_money).
+    /// </summary>
     public class VipMonthCard
     {
+        public int left_day;
+        public int vip_days;
+        public int buy_price;
+        public int first_money;
+        public int day_money;
+        public int today_money;
+        public int all_money;
     }
 }

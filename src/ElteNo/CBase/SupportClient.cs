@@ -60,7 +60,7 @@ namespace ElteNo.CBase
         /// <summary>
         /// Keeps a feedback text and image for the next feedback save request; null means accepted.
         /// </summary>
-        public static string SetUploadData(string url, string msg, int imagetype, byte[] data)
+        public static string SetUploadData(string url, string msg, string imagetype, byte[] data)
         {
             upload_msg = msg;
             upload_data = data;

@@ -17,11 +17,6 @@ namespace ElteNo.CBase
             game_table = gtable;
         }
 
-        public GameTable GetGameTable()
-        {
-            return game_table;
-        }
-
         /// <summary>
         /// One table message from the server; runs on the client's reading thread.
         /// </summary>

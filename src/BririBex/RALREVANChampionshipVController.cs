@@ -11,7 +11,7 @@ namespace BririBex {
 /// leaving, exiting and sharing are passed out through the public Action fields, which the owner
 /// assigns.
 /// </summary>
-public class SSWYChampionshipVController : SSWYViewBase{
+public class RALREVANChampionshipVController : RALREVANViewBase{
     Transform _waitVriSuf;                              
     Transform _stageVriSuf;                             
     Transform _alertVriSuf;                             
@@ -20,16 +20,16 @@ public class SSWYChampionshipVController : SSWYViewBase{
     Transform _shareVriSuf;
     Transform _waitTableVriSuf;                         
     bool _isCounting = true;                             
-    TordaTia.SSWYGamePController _proxyVriSuf;             
+    TordaTia.RALREVANGamePController _proxyVriSuf;             
     public Action backVriSuf;                        
     public Action exitVriSuf;                        
     public Action shareFriendVriSuf;                 
     public Action shareCircleVriSuf;                 
     public Action saveVriSuf;                        
     public Action shareQQVriSuf;                     
-    SSWYPlayerPController _pProxyVriSuf;     
+    RALREVANPlayerPController _pProxyVriSuf;     
     Texture2D _codeVriSuf;                          
-    public SSWYChampionshipVController(SSWYUIAsset asset):base(asset){}
+    public RALREVANChampionshipVController(SSWYUIAsset asset):base(asset){}
     protected override void Prog_InitView() {
         base.Prog_InitView();
         _waitVriSuf = _view.transform.Find("Panel_wait");
@@ -39,8 +39,8 @@ public class SSWYChampionshipVController : SSWYViewBase{
         _settlementVriSuf = _view.transform.Find("Panel_settlement");
         _shareVriSuf = _view.transform.Find("Panel_share");
         _waitTableVriSuf = _view.transform.Find("Panel_wait_table");
-        _proxyVriSuf = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.SSWYGamePController;
-        _pProxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as SSWYPlayerPController;
+        _proxyVriSuf = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
+        _pProxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
         GameObject back = _settlementVriSuf.Find("btn_back").gameObject;
         EffectButtonEvent.SetButtonCallBack(back, true, Prog_BackLobby, false );
         GameObject share = _settlementVriSuf.Find("btn_share").gameObject;
@@ -119,7 +119,7 @@ public class SSWYChampionshipVController : SSWYViewBase{
         UIEventListener.Get(toggle_award.gameObject).onActivate += Prog_OnTogleActive;
         // The QR texture is built from a server config URL and assigned to the camera panel only
         // when generation returned a texture.
-        _codeVriSuf = Main.instance.Texture2dQrCode(SSWYAssetsManager.Instance.SvrConfig[100100025].url);
+        _codeVriSuf = Main.instance.Texture2dQrCode(RALREVANAssetsManager.Instance.SvrConfig[100100025].url);
         if(_codeVriSuf!=null)
         {
             UITexture code = _view.transform.Find("Panel_camera/Container/share").GetComponent<UITexture>();
@@ -148,7 +148,7 @@ public class SSWYChampionshipVController : SSWYViewBase{
         _shareVriSuf.gameObject.SetActive(true);
         _shareVriSuf.Find("Container_btn").gameObject.SetActive(true);
         GameObject go_return = _shareVriSuf.Find("Container_btn/btn_return").gameObject;
-        SSWYInputMng.instance.Add(go_return, Prog_ExitShare);
+        RALREVANInputMng.instance.Add(go_return, Prog_ExitShare);
     }
     void Prog_ExitShare(GameObject go)
     {
@@ -229,7 +229,7 @@ public class SSWYChampionshipVController : SSWYViewBase{
         {
             tmp = second.ToString() + "秒";
         }
-        label_time.text = SSWYTextManager.Instance.GetByID("250048") + "：" + tmp;
+        label_time.text = RALREVANTextManager.Instance.GetByID("250048") + "：" + tmp;
     }
     public void Prog_ShowStageAlert()
     {
@@ -250,16 +250,16 @@ public class SSWYChampionshipVController : SSWYViewBase{
             switch (state)
             {
                 case ChampMatch_State.Wait_X:
-                    title.text = SSWYTextManager.Instance.GetByID("250049");
+                    title.text = RALREVANTextManager.Instance.GetByID("250049");
                     break;
                 case ChampMatch_State.Wait_Y:
-                    title.text = SSWYTextManager.Instance.GetByID("250050");
+                    title.text = RALREVANTextManager.Instance.GetByID("250050");
                     break;
                 case ChampMatch_State.Wait_Z:
-                    title.text = SSWYTextManager.Instance.GetByID("250051");
+                    title.text = RALREVANTextManager.Instance.GetByID("250051");
                     break;
                 case ChampMatch_State.Wait_W:
-                    title.text = SSWYTextManager.Instance.GetByID("250052");
+                    title.text = RALREVANTextManager.Instance.GetByID("250052");
                     break;
             }
             // This maps the match state to a row of rule_set. It must agree with Prog_ShowALert,
@@ -272,13 +272,13 @@ public class SSWYChampionshipVController : SSWYViewBase{
             // and 3. Any other value leaves the description empty.
             if(match_obj.rule_set[index][0]==0) 
             {
-                label_desc.text = SSWYTextManager.Instance.GetByID("250053", match_obj.rule_set[index][7].ToString(), match_obj.rule_set[index][6].ToString());//剩余16人，前8名晋级
+                label_desc.text = RALREVANTextManager.Instance.GetByID("250053", match_obj.rule_set[index][7].ToString(), match_obj.rule_set[index][6].ToString());//剩余16人，前8名晋级
             }
             else if(match_obj.rule_set[index][0]==1)
             {
                 int round1 = match_obj.rule_set[index][2];
                 int round2 = match_obj.rule_set[index][3];
-                label_desc.text = SSWYTextManager.Instance.GetByID("250054", match_obj.champmatch_Ranking.cur_part_round.ToString(), round1.ToString(), match_obj.champmatch_Ranking.cur_round_gamecount.ToString(), round2.ToString());//第一轮已完成0/3局，需进行3局才晋级
+                label_desc.text = RALREVANTextManager.Instance.GetByID("250054", match_obj.champmatch_Ranking.cur_part_round.ToString(), round1.ToString(), match_obj.champmatch_Ranking.cur_round_gamecount.ToString(), round2.ToString());//第一轮已完成0/3局，需进行3局才晋级
             }
             // The two timers are staggered. The wait table is offered 2 seconds in, and the stage
             // banner is hidden at 4 seconds, so the two briefly overlap.
@@ -301,7 +301,7 @@ public class SSWYChampionshipVController : SSWYViewBase{
         _waitTableVriSuf.gameObject.SetActive(flag);
         // While the match is in any Wait_X..Wait_W state and the player is in a game, the wait
         // table stays hidden whatever flag was passed.
-        if (matchObj.match_state >= ChampMatch_State.Wait_X && matchObj.match_state <= ChampMatch_State.Wait_W && _pProxyVriSuf.MyInfo.StateVriSuf == SSWYPlayerState.Game)
+        if (matchObj.match_state >= ChampMatch_State.Wait_X && matchObj.match_state <= ChampMatch_State.Wait_W && _pProxyVriSuf.MyInfo.StateVriSuf == RALREVANPlayerState.Game)
         {
             _waitTableVriSuf.gameObject.SetActive(false);
         }
@@ -345,7 +345,7 @@ public class SSWYChampionshipVController : SSWYViewBase{
                 UILabel label_time = _waitVriSuf.Find("root/Label").GetComponent<UILabel>();
                 MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
                 ChampMatchObj matchObj = room.GetMatchObj(_proxyVriSuf.MatchID);
-                label_time.text = SSWYTextManager.Instance.GetByID("250090", matchObj.match_name);//正在等待 冠军赛 其他玩家开始...
+                label_time.text = RALREVANTextManager.Instance.GetByID("250090", matchObj.match_name);//正在等待 冠军赛 其他玩家开始...
                 Main.lateUpdateEvent -= Prog_UpdateWaitTime;
                 Main.lateUpdateEvent += Prog_UpdateWaitTime;
             }
@@ -370,19 +370,19 @@ public class SSWYChampionshipVController : SSWYViewBase{
             switch (state)
             {
                 case ChampMatch_State.Wait_X:
-                    stageName = SSWYTextManager.Instance.GetByID("250055");
+                    stageName = RALREVANTextManager.Instance.GetByID("250055");
                     Prog_ShowAlert(match_obj.rule_set[0],stageName);
                     break;
                 case ChampMatch_State.Wait_Y:
-                    stageName = SSWYTextManager.Instance.GetByID("250056");
+                    stageName = RALREVANTextManager.Instance.GetByID("250056");
                     Prog_ShowAlert(match_obj.rule_set[1],stageName);
                     break;
                 case ChampMatch_State.Wait_Z:
-                    stageName = SSWYTextManager.Instance.GetByID("250057");
+                    stageName = RALREVANTextManager.Instance.GetByID("250057");
                     Prog_ShowAlert(match_obj.rule_set[2],stageName);
                     break;
                 case ChampMatch_State.Wait_W:
-                    stageName = SSWYTextManager.Instance.GetByID("250058");
+                    stageName = RALREVANTextManager.Instance.GetByID("250058");
                     Prog_ShowAlert(match_obj.rule_set[3],stageName);
                     break;
             }
@@ -403,8 +403,8 @@ public class SSWYChampionshipVController : SSWYViewBase{
            // with count 1, nothing is shown.
            if(match_obj.champmatch_Ranking.cur_round_gamecount!=1)
            {
-                label_desc.text = stageName + SSWYTextManager.Instance.GetByID("250059", match_obj.champmatch_Ranking.cur_part_round.ToString(), match_obj.champmatch_Ranking.cur_round_gamecount.ToString());
-                label_rule_desc.text = SSWYTextManager.Instance.GetByID("250060", rule[2].ToString(), rule[3].ToString());
+                label_desc.text = stageName + RALREVANTextManager.Instance.GetByID("250059", match_obj.champmatch_Ranking.cur_part_round.ToString(), match_obj.champmatch_Ranking.cur_round_gamecount.ToString());
+                label_rule_desc.text = RALREVANTextManager.Instance.GetByID("250060", rule[2].ToString(), rule[3].ToString());
                 Prog_ShowPanel(_alertVriSuf);
                 _alertVriSuf.Find("root").GetComponent<Animation>().Play();
                 CoroutineManager.Instance.Play(2.3f, Prog_HideAlert);
@@ -466,18 +466,18 @@ public class SSWYChampionshipVController : SSWYViewBase{
         if (index > 3 || index < 0) return;
         if (matchObj.rule_set[index][0] == 0)
         {
-            label_title.text = SSWYTextManager.Instance.GetByID("250061");
+            label_title.text = RALREVANTextManager.Instance.GetByID("250061");
         }
         else if (matchObj.rule_set[index][0] == 1)
         {
             UserChMatch_State state1 = matchObj.user_mstate;
             if (state1 == UserChMatch_State.InGame)
             {
-                label_title.text = SSWYTextManager.Instance.GetByID("250062");
+                label_title.text = RALREVANTextManager.Instance.GetByID("250062");
             }
             else if (state1 == UserChMatch_State.Traced)
             {
-                label_title.text = SSWYTextManager.Instance.GetByID("250063");
+                label_title.text = RALREVANTextManager.Instance.GetByID("250063");
             }
         }
         UILabel label_rank = content.Find("Label_rank").GetComponent<UILabel>();
@@ -506,7 +506,7 @@ public class SSWYChampionshipVController : SSWYViewBase{
         UILabel label_count = content.Find("Label_count").GetComponent<UILabel>();
         label_count.text = matchObj.champmatch_Ranking.left_tablecount.ToString();
         UILabel label_desc = _messageVriSuf.Find("Panel_progress/Label_desc").GetComponent<UILabel>();
-        label_desc.text = SSWYTextManager.Instance.GetByID("250074");
+        label_desc.text = RALREVANTextManager.Instance.GetByID("250074");
         UILabel label_num = _messageVriSuf.Find("Panel_progress/step1/Label_num").GetComponent<UILabel>();
         label_num.text = matchObj.bm_user_count.ToString()+"人";
         Transform step2 = _messageVriSuf.Find("Panel_progress/step2");
@@ -623,9 +623,9 @@ public class SSWYChampionshipVController : SSWYViewBase{
         // and the camera panel used for the shared picture. Any change must be kept in step across
         // all three.
         UILabel label_name = trans.Find("Label_name").GetComponent<UILabel>();
-        label_name.text = SSWYTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
+        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
         UILabel label_desc = trans.Find("Label_desc").GetComponent<UILabel>(); 
-        label_desc.text = SSWYTextManager.Instance.GetByID("250064", SSWYTextManager.Instance.GameTypeString, matchObj.match_name, matchObj.bm_user_count.ToString());//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
+        label_desc.text = RALREVANTextManager.Instance.GetByID("250064", RALREVANTextManager.Instance.GameTypeString, matchObj.match_name, matchObj.bm_user_count.ToString());//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
         UILabel label_rank = trans.Find("Label_rank").GetComponent<UILabel>();                                                                                                                                 //名次：暂无
         label_rank.GetComponent<Animation>().Play();
         label_rank.text = matchObj.champmatch_Ranking.my_ranking.ToString();
@@ -636,9 +636,9 @@ public class SSWYChampionshipVController : SSWYViewBase{
         label_time.text = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
         trans = _shareVriSuf.Find("Container");
         label_name = trans.Find("Label_name").GetComponent<UILabel>();
-        label_name.text = SSWYTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
+        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
         label_desc = trans.Find("Label_desc").GetComponent<UILabel>();
-        label_desc.text = SSWYTextManager.Instance.GetByID("250064", SSWYTextManager.Instance.GameTypeString, matchObj.match_name, matchObj.bm_user_count.ToString());//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
+        label_desc.text = RALREVANTextManager.Instance.GetByID("250064", RALREVANTextManager.Instance.GameTypeString, matchObj.match_name, matchObj.bm_user_count.ToString());//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
         label_rank = trans.Find("Label_rank").GetComponent<UILabel>();                                                                                                                                 //名次：暂无
         label_rank.text = matchObj.champmatch_Ranking.my_ranking.ToString();
         label_award = trans.Find("Label_award").GetComponent<UILabel>();                                                                 //奖品：暂无
@@ -647,9 +647,9 @@ public class SSWYChampionshipVController : SSWYViewBase{
         label_time.text = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
         trans = _view.transform.Find("Panel_camera/Container");
         label_name = trans.Find("Label_name").GetComponent<UILabel>();
-        label_name.text = SSWYTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
+        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
         label_desc = trans.Find("Label_desc").GetComponent<UILabel>();
-        label_desc.text = SSWYTextManager.Instance.GetByID("250064", SSWYTextManager.Instance.GameTypeString, matchObj.match_name, matchObj.bm_user_count.ToString());//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
+        label_desc.text = RALREVANTextManager.Instance.GetByID("250064", RALREVANTextManager.Instance.GameTypeString, matchObj.match_name, matchObj.bm_user_count.ToString());//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
         label_rank = trans.Find("Label_rank").GetComponent<UILabel>();                                                                                                                                 //名次：暂无
         label_rank.text = matchObj.champmatch_Ranking.my_ranking.ToString();
         label_award = trans.Find("Label_award").GetComponent<UILabel>();                                                                 //奖品：暂无
@@ -672,9 +672,9 @@ public class SSWYChampionshipVController : SSWYViewBase{
         string[] msgs = msg.Split(',');
         Transform trans = _settlementVriSuf;
         UILabel label_name = trans.Find("Label_name").GetComponent<UILabel>();
-        label_name.text = SSWYTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
+        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
         UILabel label_desc = trans.Find("Label_desc").GetComponent<UILabel>();
-        label_desc.text = SSWYTextManager.Instance.GetByID("250064", SSWYTextManager.Instance.GameTypeString, msgs[1], msgs[2]);//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
+        label_desc.text = RALREVANTextManager.Instance.GetByID("250064", RALREVANTextManager.Instance.GameTypeString, msgs[1], msgs[2]);//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
         UILabel label_rank = trans.Find("Label_rank").GetComponent<UILabel>();                                                                                                                                 //名次：暂无
         label_rank.text = msgs[3];
         label_rank.GetComponent<Animation>().Play();
@@ -686,9 +686,9 @@ public class SSWYChampionshipVController : SSWYViewBase{
         label_time.text = msgs[4];
         trans = _shareVriSuf.Find("Container");
         label_name = trans.Find("Label_name").GetComponent<UILabel>();
-        label_name.text = SSWYTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
+        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
         label_desc = trans.Find("Label_desc").GetComponent<UILabel>();
-        label_desc.text = SSWYTextManager.Instance.GetByID("250064", SSWYTextManager.Instance.GameTypeString, msgs[1], msgs[2]);//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
+        label_desc.text = RALREVANTextManager.Instance.GetByID("250064", RALREVANTextManager.Instance.GameTypeString, msgs[1], msgs[2]);//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
         label_rank = trans.Find("Label_rank").GetComponent<UILabel>();                                                                                                                                 //名次：暂无
         label_rank.text = msgs[3];
         label_award = trans.Find("Label_award").GetComponent<UILabel>();                                                                 //奖品：暂无
@@ -697,9 +697,9 @@ public class SSWYChampionshipVController : SSWYViewBase{
         label_time.text = msgs[4];
         trans = _view.transform.Find("Panel_camera/Container");
         label_name = trans.Find("Label_name").GetComponent<UILabel>();
-        label_name.text = SSWYTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
+        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
         label_desc = trans.Find("Label_desc").GetComponent<UILabel>();
-        label_desc.text = SSWYTextManager.Instance.GetByID("250064", SSWYTextManager.Instance.GameTypeString, msgs[1], msgs[2]);//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
+        label_desc.text = RALREVANTextManager.Instance.GetByID("250064", RALREVANTextManager.Instance.GameTypeString, msgs[1], msgs[2]);//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
         label_rank = trans.Find("Label_rank").GetComponent<UILabel>();                                                                                                                                 //名次：暂无
         label_rank.text = msgs[3];
         label_award = trans.Find("Label_award").GetComponent<UILabel>();                                                                 //奖品：暂无
@@ -729,7 +729,7 @@ public class SSWYChampionshipVController : SSWYViewBase{
                 }
                 else if (item.aw_type == 2)
                 {
-                    ret = item.aw_value.ToString() + SSWYTextManager.Instance.GetByID("260009");
+                    ret = item.aw_value.ToString() + RALREVANTextManager.Instance.GetByID("260009");
                 }
                 break;
             }

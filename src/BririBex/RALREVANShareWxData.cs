@@ -4,7 +4,7 @@ namespace BririBex
     /// Content for a share message. The constructors set the string fields to empty so that unset
     /// ones are never null. The icon has no default and stays null unless one is given.
     /// </summary>
-    public class SSWYShareWxData
+    public class RALREVANShareWxData
     {
         string urlVriSuf;
         string titleVriSuf;
@@ -52,7 +52,7 @@ namespace BririBex
         }
 
         #endregion
-        public SSWYShareWxData()
+        public RALREVANShareWxData()
         {
             urlVriSuf = string.Empty;
             titleVriSuf = string.Empty;
@@ -60,7 +60,7 @@ namespace BririBex
             id = string.Empty;
             _token = string.Empty;
         }
-        public SSWYShareWxData(string title, string url, string description, byte[] arr)
+        public RALREVANShareWxData(string title, string url, string description, byte[] arr)
         {
             urlVriSuf = string.Empty;
             titleVriSuf = string.Empty;
@@ -74,7 +74,7 @@ namespace BririBex
             iconarrVriSuf = arr;
 
         }
-        public SSWYShareWxData(string id, string title, string url, string description, byte[] arr)
+        public RALREVANShareWxData(string id, string title, string url, string description, byte[] arr)
         {
             urlVriSuf = string.Empty;
             titleVriSuf = string.Empty;
@@ -92,7 +92,7 @@ namespace BririBex
         /// <summary>
         /// plat sets ChatPlatForm. The other constructors leave it at 0.
         /// </summary>
-        public SSWYShareWxData(string id, int plat, string title, string url, string description, byte[] arr)
+        public RALREVANShareWxData(string id, int plat, string title, string url, string description, byte[] arr)
         {
             urlVriSuf = string.Empty;
             titleVriSuf = string.Empty;

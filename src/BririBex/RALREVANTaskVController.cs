@@ -11,7 +11,7 @@ using UnityEngine;
 namespace BririBex
 {
     // PRQA S 3053 ++
-    public class SSWYTaskVController : SSWYViewBase
+    public class RALREVANTaskVController : RALREVANViewBase
     {
         #region Fields
 
@@ -49,7 +49,7 @@ namespace BririBex
 
         #endregion
 
-        public SSWYTaskVController(SSWYUIAsset asset) : base(asset)
+        public RALREVANTaskVController(SSWYUIAsset asset) : base(asset)
         {
         }
 
@@ -72,7 +72,7 @@ namespace BririBex
 
             TableVriSuf = _panelVriSuf.Find("TaskPanel/Panel/SelectTaskScroll/Table");
             loadingVriSuf = Resources.Load("load/loading") as Texture2D;
-            SSWYInputMng.instance.Add(CloseBtnVriSuf.gameObject, Prog_Close);
+            RALREVANInputMng.instance.Add(CloseBtnVriSuf.gameObject, Prog_Close);
 
             // ShowUI may be called before the view exists; the flag it set is applied here once
             // the view is built.
@@ -133,11 +133,11 @@ namespace BririBex
                 {
                     // Type 0 icons are keyed by goods id; other types by icon id plus version in
                     // the file name.
-                    SSWYLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(go.transform.Find("Icon").gameObject, SSWYEntry.getIconPath + "/jpImg/" + task_list[i].goods_id + "/taskicon.png", task_list[i].task_icon_vesion, null, null);
+                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(go.transform.Find("Icon").gameObject, RALREVANEntry.getIconPath + "/jpImg/" + task_list[i].goods_id + "/taskicon.png", task_list[i].task_icon_vesion, null, null);
                 }
                 else
                 {
-                    SSWYLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(go.transform.Find("Icon").gameObject, SSWYEntry.getIconPath + "/taskImg/" + task_list[i].task_icon_id + "_" + task_list[i].task_icon_vesion + ".png", task_list[i].task_icon_vesion, null, null);
+                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(go.transform.Find("Icon").gameObject, RALREVANEntry.getIconPath + "/taskImg/" + task_list[i].task_icon_id + "_" + task_list[i].task_icon_vesion + ".png", task_list[i].task_icon_vesion, null, null);
                 }
                 // These hidden labels carry the task's ids on the row itself; the click handlers
                 // later read them through go.transform.parent, so the buttons must stay direct

@@ -1,0 +1,9 @@
+namespace BririBex
+{
+    public enum BubbleType
+    {
+        Type1,
+        Type2,
+        Type3,
+    }
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+namespace BririBex
+{
+    /// <summary>
+    /// One cell of a UITableData row: the child named uiName in the row's copy of the element, and
+    /// whether it is shown. The kinds below also fill the child in.
+    /// </summary>
+    public class DefaultResource
+    {
+        public string uiName = string.Empty;
+        public bool active;
+
+        /// <summary>
+        /// Shows or hides the child and, when shown, fills it; a child the row does not have is skipped.
+        /// </summary>
+        public void Prog_Bind(Transform row)
+        {
+            Transform child = row.Find(uiName);
+            if (child == null)
+                return;
+            child.gameObject.SetActive(active);
+            if (active)
+                Prog_Fill(child.gameObject);
+        }
+
+        protected virtual void Prog_Fill(GameObject go)
+        {
+        }
+    }
+}

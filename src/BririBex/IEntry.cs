@@ -1,0 +1,9 @@
+namespace BririBex
+{
+    /// <summary>
+    /// The program's entry, as RALREVANEntry is.
+    /// </summary>
+    public interface IEntry
+    {
+    }
+}

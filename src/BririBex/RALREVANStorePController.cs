@@ -1,0 +1,6 @@
+namespace BririBex
+{
+    public class RALREVANStorePController
+    {
+    }
+}

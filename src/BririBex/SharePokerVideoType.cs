@@ -1,0 +1,10 @@
+namespace BririBex
+{
+    /// <summary>
+    /// RALREVANSharePController.copyTypeVriSuf: what the share view shares; 1 a replay code.
+    /// </summary>
+    public enum SharePokerVideoType
+    {
+        Btn_CopyText = 1,
+    }
+}

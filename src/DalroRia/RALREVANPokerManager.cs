@@ -1,0 +1,417 @@
+using System.Collections.Generic;
+using BririBex;
+using UnityEngine;
+
+namespace DalroRia
+{
+	/// <summary>
+	/// The card tables' card objects: my hand, the cards each seat has on the table, the bottom
+	/// cards, and how a card id is drawn. Card ids 1 to 52 run by suit, thirteen points each
+	/// (spade, heart, club, diamond, A to K); 53 is the small king and 54 the big king. A card
+	/// object is named by its id and raised (local y above 0) while it is selected.
+	/// </summary>
+	public class RALREVANPokerManager
+	{
+		public static RALREVANPokerManager instance = new RALREVANPokerManager();
+
+		private static readonly string[] sSuitNameVriSuf = new string[] { "黑桃", "红桃", "梅花", "方块" };
+
+		private static readonly string[] sPointNameVriSuf = new string[] { "A", "2", "3", "4", "5", "6", "7", "8", "9", "10", "J", "Q", "K" };
+
+		/// <summary>
+		/// Widest step between two hand cards, and the width the whole hand may take.
+		/// </summary>
+		private const float MAXCELLWIDTH = 60f;
+
+		private const float MAXHANDWIDTH = 1000f;
+
+		public List<GameObject> lMyPokerVriSuf = new List<GameObject>();
+
+		public List<GameObject> lpokerMySendVriSuf = new List<GameObject>();
+
+		public List<GameObject> lpokerp1sendVriSuf = new List<GameObject>();
+
+		public List<GameObject> lpokerp2sendVriSuf = new List<GameObject>();
+
+		public List<GameObject> lpokerp3sendVriSuf = new List<GameObject>();
+
+		public List<GameObject> lpokerp4sendVriSuf = new List<GameObject>();
+
+		/// <summary>
+		/// Bottom card ids, as text.
+		/// </summary>
+		public List<string> sDipaiVriSuf = new List<string>();
+
+		/// <summary>
+		/// Ids of the cards just added to my hand.
+		/// </summary>
+		public List<string> lAddPokersVriSuf = new List<string>();
+
+		/// <summary>
+		/// Mediators a game still waits for while it loads.
+		/// </summary>
+		public List<string> bundleNameVriSuf = new List<string>();
+
+		/// <summary>
+		/// Cards left to the other seats (seat 1 at index 0).
+		/// </summary>
+		public int[] playerLastCardCount = new int[4];
+
+		/// <summary>
+		/// Bids made in the current calling round.
+		/// </summary>
+		public int jCountVriSuf;
+
+		/// <summary>
+		/// True while my hand is being dealt, and isSendOverVriSuf false until the deal is done.
+		/// </summary>
+		public bool isSendPokerVriSuf;
+
+		public bool isSendOverVriSuf = true;
+
+		/// <summary>
+		/// The card recorder counts only once the calling is over.
+		/// </summary>
+		public bool CanUseCardRecoder
+		{
+			get
+			{
+				DalroRiaDeskPController desk = GameFacade.Instance.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
+				return desk != null && desk.IsCallFinish;
+			}
+		}
+
+		/// <summary>
+		/// True while a championship game is played.
+		/// </summary>
+		public bool Prog_ChampinShipGameed
+		{
+			get
+			{
+				TordaTia.RALREVANGamePController game = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
+				return game != null && game.isChampionship;
+			}
+		}
+
+		/// <summary>
+		/// A deal, update or recovery that skipped the deal animation leaves the deal flags as a
+		/// finished deal does.
+		/// </summary>
+		public void SetCommonPokerFlagSecure()
+		{
+			this.isSendPokerVriSuf = false;
+			this.isSendOverVriSuf = true;
+		}
+
+		public string Prog_GetPrefixTextureName()
+		{
+			return string.Empty;
+		}
+
+		/// <summary>
+		/// 0 to 3 by suit, -1 for the kings.
+		/// </summary>
+		public static int Prog_GetSuit(int id)
+		{
+			if (id < 1 || id > 52)
+			{
+				return -1;
+			}
+			return (id - 1) / 13;
+		}
+
+		/// <summary>
+		/// Hearts, diamonds and the big king are red.
+		/// </summary>
+		public static bool Prog_IsRed(int id)
+		{
+			int suit = Prog_GetSuit(id);
+			return suit == 1 || suit == 3 || id == 54;
+		}
+
+		/// <summary>
+		/// Texture name of the card's point: colour and point, or the king.
+		/// </summary>
+		public string Prog_GetPokerPoint(int id)
+		{
+			if (id == 53)
+			{
+				return Prog_GetPrefixTextureName() + "小王";
+			}
+			if (id == 54)
+			{
+				return Prog_GetPrefixTextureName() + "大王";
+			}
+			if (id < 1 || id > 52)
+			{
+				return string.Empty;
+			}
+			return Prog_GetPrefixTextureName() + (Prog_IsRed(id) ? "红" : "黑") + sPointNameVriSuf[(id - 1) % 13];
+		}
+
+		/// <summary>
+		/// Texture name of the card's suit, or of the king's picture.
+		/// </summary>
+		public string Prog_GetPokerType(int id)
+		{
+			if (id == 53)
+			{
+				return Prog_GetPrefixTextureName() + "小王花";
+			}
+			if (id == 54)
+			{
+				return Prog_GetPrefixTextureName() + "大王花";
+			}
+			if (id < 1 || id > 52)
+			{
+				return string.Empty;
+			}
+			return Prog_GetPrefixTextureName() + sSuitNameVriSuf[Prog_GetSuit(id)];
+		}
+
+		public void Prog_SetPokerPointColor(GameObject go, int id)
+		{
+			Transform num = go.transform.Find("num");
+			if (num == null)
+			{
+				num = go.transform.Find("cardnomal/num");
+			}
+			if (num != null && num.GetComponent<UITexture>() != null)
+			{
+				num.GetComponent<UITexture>().color = Prog_IsRed(id) ? Color.red : Color.black;
+			}
+		}
+
+		/// <summary>
+		/// Draws the card face of an id on a card object and names it by the id.
+		/// </summary>
+		public void Prog_UpdatePokerById(GameObject go, int id)
+		{
+			go.name = id.ToString();
+			Transform face = go.transform.Find("cardnomal");
+			if (face == null)
+			{
+				return;
+			}
+			RALREVANPokerResManager res = RALREVANPokerResManager.InstanceVriSuf;
+			face.GetComponent<UITexture>().mainTexture = res.Prog_GetCurTextureByName(Prog_GetPrefixTextureName() + "牌白底");
+			face.Find("num").GetComponent<UITexture>().mainTexture = res.Prog_GetCurTextureByName(Prog_GetPokerPoint(id));
+			face.Find("type").GetComponent<UITexture>().mainTexture = res.Prog_GetCurTextureByName(Prog_GetPokerType(id));
+			Prog_SetPokerPointColor(face.gameObject, id);
+		}
+
+		public GameObject Prog_CreatePokerById(int id, Transform parent, GameObject prefab)
+		{
+			GameObject go = NGUITools.AddChild(parent.gameObject, prefab);
+			Prog_UpdatePokerById(go, id);
+			Prog_SetPokerColor(go, false);
+			go.SetActive(true);
+			return go;
+		}
+
+		/// <summary>
+		/// The four-seat game draws its cards as the normal ones.
+		/// </summary>
+		public GameObject Prog_CreateYsWangSanPokerById(int id, Transform parent, GameObject prefab)
+		{
+			return Prog_CreatePokerById(id, parent, prefab);
+		}
+
+		/// <summary>
+		/// The five-seat game's small played card is one sprite, "s" and the id.
+		/// </summary>
+		public GameObject Prog_CreateJzdFiveSendPokerById(int id, Transform parent, GameObject prefab)
+		{
+			GameObject go = NGUITools.AddChild(parent.gameObject, prefab);
+			go.name = id.ToString();
+			go.transform.Find("pokers").GetComponent<UISprite>().spriteName = "s" + id;
+			go.SetActive(true);
+			return go;
+		}
+
+		/// <summary>
+		/// A card takes two depths: its face at depth and what lies on the face one above.
+		/// </summary>
+		public void Prog_SetPokerDepth(GameObject go, int depth)
+		{
+			foreach (UIWidget widget in go.GetComponentsInChildren<UIWidget>(true))
+			{
+				bool face = widget.gameObject == go || widget.gameObject.name == "cardnomal";
+				widget.depth = face ? depth : depth + 1;
+			}
+		}
+
+		/// <summary>
+		/// Shows the pressed mark of a card while a finger is on it or drags over it.
+		/// </summary>
+		public void Prog_SetPokerColor(GameObject go, bool press)
+		{
+			Transform mark = go.transform.Find("press");
+			if (mark != null)
+			{
+				mark.gameObject.SetActive(press);
+			}
+		}
+
+		public bool Prog_IsPokerPressIconShow(Transform poker)
+		{
+			Transform mark = poker.Find("press");
+			return mark != null && mark.gameObject.activeSelf;
+		}
+
+		/// <summary>
+		/// Marks the landlord's cards: the last card a landlord seat shows carries the landlord
+		/// icon.
+		/// </summary>
+		public void Prog_ShowDizhuPokerIcon(int site, string[] cards, int index, GameObject go)
+		{
+			Transform icon = go.transform.Find("icon");
+			if (icon == null)
+			{
+				return;
+			}
+			icon.gameObject.SetActive(site == Prog_GetDizhuSite() && index == cards.Length - 1);
+		}
+
+		private int Prog_GetDizhuSite()
+		{
+			TordaTia.RALREVANGamePController game = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
+			if (game != null && game.CurGame is DalroRiabarGamebase)
+			{
+				DalroRiaDeskPController desk = GameFacade.Instance.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
+				return desk != null ? desk.NDizhuSite : -1;
+			}
+			PririRex.PririRexDeskPController jzd = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRex.PririRexDeskPController;
+			return jzd != null ? jzd.NDizhuSiteVriSuf : -1;
+		}
+
+		/// <summary>
+		/// Step between hand cards: the widest step while the hand fits, narrower for long hands.
+		/// </summary>
+		public float Prog_UpdateCellwidthByPokercount(int count)
+		{
+			if (count <= 0)
+			{
+				return MAXCELLWIDTH;
+			}
+			return System.Math.Min(MAXCELLWIDTH, MAXHANDWIDTH / count);
+		}
+
+		/// <summary>
+		/// Position of a card id in a list of ids, -1 when it is not there.
+		/// </summary>
+		public int Prog_GetCardPosi(string[] data, int id)
+		{
+			for (int i = 0; i < data.Length; i++)
+			{
+				int value;
+				if (int.TryParse(data[i], out value) && value == id)
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
+
+		/// <summary>
+		/// Ids of my raised cards, in hand order.
+		/// </summary>
+		public List<string> Prog_GetSendPokes()
+		{
+			List<string> list = new List<string>();
+			for (int i = 0; i < this.lMyPokerVriSuf.Count; i++)
+			{
+				GameObject go = this.lMyPokerVriSuf[i];
+				if (go != null && go.transform.localPosition.y > 0f)
+				{
+					list.Add(go.name);
+				}
+			}
+			return list;
+		}
+
+		/// <summary>
+		/// My raised cards, comma separated.
+		/// </summary>
+		public string Prog_GetSeltPokers()
+		{
+			return string.Join(",", Prog_GetSendPokes().ToArray());
+		}
+
+		public bool Prog_DidPokerCanSend()
+		{
+			return Prog_GetSendPokes().Count > 0;
+		}
+
+		/// <summary>
+		/// The cards a seat has on the table, seat 0 being mine.
+		/// </summary>
+		public List<GameObject> Prog_GetCurParentPokerList(int site)
+		{
+			switch (site)
+			{
+				case 0:
+					return this.lpokerMySendVriSuf;
+				case 1:
+					return this.lpokerp1sendVriSuf;
+				case 2:
+					return this.lpokerp2sendVriSuf;
+				case 3:
+					return this.lpokerp3sendVriSuf;
+				case 4:
+					return this.lpokerp4sendVriSuf;
+			}
+			return new List<GameObject>();
+		}
+
+		/// <summary>
+		/// Takes the cards I have on the table out of my hand and closes the hand up.
+		/// </summary>
+		public void Prog_UpdateMyHandPokerByMySelf()
+		{
+			List<string> played = new List<string>();
+			foreach (GameObject go in this.lMyPokerVriSuf)
+			{
+				if (go != null && go.transform.localPosition.y > 0f)
+				{
+					played.Add(go.name);
+				}
+			}
+			foreach (GameObject go in this.lpokerMySendVriSuf)
+			{
+				if (go != null)
+				{
+					played.Add(go.name);
+				}
+			}
+			for (int i = this.lMyPokerVriSuf.Count - 1; i >= 0; i--)
+			{
+				GameObject go = this.lMyPokerVriSuf[i];
+				if (go == null || played.Remove(go.name))
+				{
+					if (go != null)
+					{
+						Object.Destroy(go);
+					}
+					this.lMyPokerVriSuf.RemoveAt(i);
+				}
+			}
+			float size = Prog_UpdateCellwidthByPokercount(this.lMyPokerVriSuf.Count);
+			for (int j = 0; j < this.lMyPokerVriSuf.Count; j++)
+			{
+				GameObject go = this.lMyPokerVriSuf[j];
+				go.transform.localPosition = new Vector3(size * j - size * this.lMyPokerVriSuf.Count / 2f + size / 2f, 0f, 0f);
+				Prog_SetPokerDepth(go, j * 2 + 1);
+			}
+		}
+
+		/// <summary>
+		/// Voice of a seat among the voices of one sex: neighbouring seats speak with different
+		/// voices.
+		/// </summary>
+		public string Prog_GetSiteSoundBySex(int sex, int site)
+		{
+			return (site % 2).ToString();
+		}
+	}
+}

@@ -1,0 +1,127 @@
+using System.Collections.Generic;
+
+namespace ElteNo.CBase
+{
+    /// <summary>
+    /// The friend-room hall: the user's friend rooms ("Svr_FriendRoom" lines) and its requests.
+    /// </summary>
+    public class FrdCenterClient
+    {
+        public enum FriendRoomInfo_GetType
+        {
+            FriendRoomInfo_UserList = 0,
+            FriendRoomInfo_Score = 1,
+        }
+
+        private static List<FriendRoomObj> rooms = new List<FriendRoomObj>();
+        private static Friend_Pup_Adban pup_adban = null;
+        private static int hidden_grade = 0;
+
+        private static GameClient Client() { return GameClient.GetInstance(); }
+
+        public static void LoginFriendRoomHall(int act) { Client()?.Send("FriendHall", act); }
+        public static void LogoutFriendRoomHall() { Client()?.Send("FriendHallOut"); }
+
+        public static void GetFriendRoomInfo(string roomnum, FriendRoomInfo_GetType gtype)
+        {
+            Client()?.Send("FriendRoomInfo", roomnum ?? string.Empty, (int)gtype);
+        }
+
+        public static List<FriendRoomObj> GetCurFriendRoomList() { return rooms; }
+
+        public static FriendRoomObj GetFriendRoomByRoomNum(string roomnum)
+        {
+            return rooms.Find(r => r.room_num == roomnum);
+        }
+
+        public static void ReMoveFriendRoom(string roomnum)
+        {
+            rooms.RemoveAll(r => r.room_num == roomnum);
+            Client()?.Send("FriendRoomRemove", roomnum ?? string.Empty);
+        }
+
+        /// <summary>
+        /// "Svr_FriendRoom": room_num^gameid^gamestate^cur_game_count^game_count_max^cur_user_count^user_count_max^owner_uid^owner_uname
+        /// (gamestate -1 drops the room).
+        /// </summary>
+        public static void SetFriendRoom(string[] c)
+        {
+            string num = c.Length > 3 ? c[3] : string.Empty;
+            FriendRoomObj r = GetFriendRoomByRoomNum(num);
+            if (N(c, 2) < 0)
+            {
+                rooms.Remove(r);
+                return;
+            }
+            if (r == null)
+            {
+                r = new FriendRoomObj();
+                r.room_num = num;
+                rooms.Add(r);
+            }
+            r.gameid = c.Length > 4 ? c[4] : string.Empty;
+            r.gamestate = N(c, 2);
+            r.cur_game_count = N(c, 3);
+            r.game_count_max = N(c, 4);
+            r.cur_user_count = N(c, 5);
+            r.user_count_max = N(c, 6);
+            r.owner_uid = N(c, 7);
+            r.owner_uname = c.Length > 11 ? c[11] : string.Empty;
+            r.myIsRoomOwner = GameClient.GetMyMember() != null && r.owner_uid == GameClient.GetMyMember().iUserID;
+        }
+
+        private static int N(string[] c, int i) { int v; return c.Length > 3 + i && int.TryParse(c[3 + i], out v) ? v : 0; }
+
+        public static Friend_Pup_Adban GetPupAdBanner() { return pup_adban; }
+        public static void SetPupAdBanner(Friend_Pup_Adban banner) { pup_adban = banner; }
+        public static void ClearPupAdBanner() { pup_adban = null; }
+
+        /// <summary>
+        /// Above 0 the hall hides the games the user's grade may not see.
+        /// </summary>
+        public static int GetGameHiddenGrade() { return hidden_grade; }
+        public static void SetGameHiddenGrade(int grade) { hidden_grade = grade; }
+    }
+
+    /// <summary>
+    /// A friend room of the user, as the friend-room hall lists it.
+    /// </summary>
+    public class FriendRoomObj
+    {
+        public string room_num = string.Empty;
+        public string gameid = string.Empty;
+        public int gamestate;
+        public int info_step;
+        public int cur_game_count;
+        public int game_count_max;
+        public int cur_user_count;
+        public int user_count_max;
+        public int owner_uid;
+        public string owner_uname = string.Empty;
+        public bool myIsRoomOwner;
+        public int cost_way;
+        public int createroom_cost;
+        public int di_fen;
+        public int disable_daoju;
+        public int req_regmobile;
+        public int chat_platform;
+        public int club_id;
+        public string end_time = string.Empty;
+        public int winner_site = -1;
+        public string winner_username = string.Empty;
+        public List<int> speplay_ways = new List<int>();
+        public int[] site_userid = new int[0];
+        public string[] site_username = new string[0];
+        public string[] site_userimg = new string[0];
+        public int[] site_score = new int[0];
+    }
+
+    /// <summary>
+    /// The advert the friend hall pops up.
+    /// </summary>
+    public class Friend_Pup_Adban
+    {
+        public string link_url = string.Empty;
+        public int pic_vesion;
+    }
+}
