@@ -1,6 +1,7 @@
 using XLua;
 using ElteNo.CBase;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using PureMVC.Patterns;
 using TordaTia;
 using BririBex;

@@ -109,7 +109,7 @@ public class SSWYPBPlayerManager
     {
     }
 
-    public virtual void RefreshHandCard(int seat, FrdGamePartVideoStep step)
+    public virtual void RefreshHandCard(int seat, ElteNo.CBase.FrdGamePartVideoStep step)
     {
         if (players.ContainsKey(seat))
         {
@@ -145,7 +145,7 @@ public class SSWYPBPlayerManager
     /// 显示玩家最近一次出牌信息
     /// </summary>
     /// <param name="step"></param>
-    public void ShowLastPlayCard(FrdGamePartVideoStep step)
+    public void ShowLastPlayCard(ElteNo.CBase.FrdGamePartVideoStep step)
     {
         // Unlike RefreshHandCard, this does not check the seat key, so cur_play_site must be a
         // seat that was added.

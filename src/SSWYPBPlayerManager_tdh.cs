@@ -49,7 +49,7 @@ public class SSWYPBPlayerManager_tdh : SSWYPBPlayerManager
     /// <summary>
     /// Runs the base refresh first, then updates the running score from the same step.
     /// </summary>
-    public override void RefreshHandCard(int seat, FrdGamePartVideoStep step)
+    public override void RefreshHandCard(int seat, ElteNo.CBase.FrdGamePartVideoStep step)
     {
         base.RefreshHandCard(seat, step);
 

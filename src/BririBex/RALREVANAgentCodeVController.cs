@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 
 using ElteNo.CBase;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using TordaTia;
 using UnityEngine;
 

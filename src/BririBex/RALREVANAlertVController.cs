@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System;
 using ElteNo.CBase;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using LitJson;
 
 namespace BririBex

@@ -7,6 +7,7 @@ using UnityEngine;
 using PureMVC.Patterns;
 
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using ElteNo.CBase;
 
 namespace BririBex

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using ElteNo.CBase;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using PureMVC.Interfaces;
 using TordaTia;
 using UnityEngine;

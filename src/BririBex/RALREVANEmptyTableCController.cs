@@ -2,6 +2,7 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using ElteNo.CBase;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using TordaTia;
 
 namespace BririBex

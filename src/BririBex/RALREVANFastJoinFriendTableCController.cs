@@ -6,6 +6,7 @@ using PureMVC.Patterns;
 using TordaTia;
 using ElteNo.CBase;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 
 namespace BririBex
 {

@@ -72,7 +72,7 @@ namespace BririBex
 					if (chatProxy.CanplayVoiceVriSuf[uid])
 					{
 						sd.Play();
-						RALREVANCurGame ssp = gameproxy.CurGame;
+						RALREVANGameBase ssp = gameproxy.CurGame;
 						ssp.Prog_PlayVoice(uid.ToString(), dut);
 						
 						Main.instance.StartCoroutine(Prog_ResetOtherVoice(dut));
@@ -81,7 +81,7 @@ namespace BririBex
 				else
 				{
 					sd.Play();
-					RALREVANCurGame ssp = gameproxy.CurGame;
+					RALREVANGameBase ssp = gameproxy.CurGame;
 					ssp.Prog_PlayVoice(uid.ToString(), dut);
 					
 					Main.instance.StartCoroutine(Prog_ResetOtherVoice(dut));

@@ -4,6 +4,7 @@ using BririBex;
 using ElteNo.CBase;
 using PureMVC.Patterns;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 namespace BririBex
 {
     /// <summary>

@@ -3,6 +3,7 @@ using ElteNo.CBase;
 using UnityEngine;
 using System.Collections.Generic;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using System;
 
 namespace BririBex

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using ElteNo.CBase;
 
 namespace BririBex

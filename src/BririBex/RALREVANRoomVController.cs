@@ -5,6 +5,7 @@ using System.Diagnostics;
 using UnityEngine;
 using ElteNo.CBase;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using LitJson;
 
 namespace BririBex

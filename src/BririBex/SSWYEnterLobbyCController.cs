@@ -1,5 +1,6 @@
 using ElteNo.CBase;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using System.Collections;
 using UnityEngine;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ElteNo.CBase;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using TordaTia;
 using UnityEngine;
 

@@ -6,6 +6,7 @@ using UnityEngine;
 using BririBex;
 using ElteNo.CBase;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using AltaNex;
 
 namespace DalroRia

@@ -185,11 +185,11 @@ namespace PririRex
             var asset = RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.DdzDesk);
             if (gameid == GameId_Type.JZD)
             {
-                if (gameRoom.room_Type == (int) ROOM_TYPE.FRIENDTABLE)
+                if (gameRoom.room_Type == (int)GameRoom.ROOM_TYPE.FRIENDTABLE)
                 {
                     ViewComponent = new PririRexFriendTableDeskVController(asset);
                 }
-                else if (gameRoom.room_Type == (int) ROOM_TYPE.CHAIPSHIP)
+                else if (gameRoom.room_Type == (int)GameRoom.ROOM_TYPE.CHAIPSHIP)
                 {
                     ViewComponent = new PririRexChampDeskVController(asset);
                 }
@@ -201,7 +201,7 @@ namespace PririRex
 
             else if (gameid == GameId_Type.JZDWUREN)
             {
-                if (gameRoom.room_Type == (int)ROOM_TYPE.FRIENDTABLE)
+                if (gameRoom.room_Type == (int)GameRoom.ROOM_TYPE.FRIENDTABLE)
                 {
                     ViewComponent = new PririRexFiveFriendTableDeskVController(asset);
                 }
@@ -212,7 +212,7 @@ namespace PririRex
             }
             else if (gameid == GameId_Type.JZDSIREN)
             {
-                if (gameRoom.room_Type == (int)ROOM_TYPE.FRIENDTABLE)
+                if (gameRoom.room_Type == (int)GameRoom.ROOM_TYPE.FRIENDTABLE)
                 {
                     ViewComponent = new PririRexFourFriendTableDeskVController(asset);
                 }
@@ -223,7 +223,7 @@ namespace PririRex
             }
             else if (gameid == GameId_Type.YSWANGSAN)
             {
-                if (gameRoom.room_Type == (int)ROOM_TYPE.FRIENDTABLE)
+                if (gameRoom.room_Type == (int)GameRoom.ROOM_TYPE.FRIENDTABLE)
                 {
                     ViewComponent = new RALREVANYsWangSanFriendTableDeskVController(asset);
                 }

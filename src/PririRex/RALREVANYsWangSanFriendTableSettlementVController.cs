@@ -223,7 +223,7 @@ namespace PririRex
                 {
                     // A player already marked as continuing has no continue button; the leave-room
                     // button stays in both cases.
-                    if (tmp.g_site_state == (int)DeskPlayerState.Continueing)
+                    if (tmp.g_site_state == (int)ElteNo.CBase.USER_STATE.READY)
                     {
                         btnContinueVriSuf.gameObject.SetActive(false);
                     }

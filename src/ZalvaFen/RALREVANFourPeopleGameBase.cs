@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using BririBex;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using System;
 using TordaTia;
 using XLua;

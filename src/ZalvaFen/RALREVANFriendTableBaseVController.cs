@@ -460,7 +460,7 @@ namespace ZalvaFen
 			// twice.
 			BririBex.SSWYUIMask.InstanceVriSuf.Prog_Lock("back lobby", 99);
 			BririBex.GameFacade.Instance.SendNotification("back lobby");
-			tblMessageEvent.BackToHall();
+			ElteNo.GameHall.XDataMessage.tblMessageEvent.BackToHall();
 		}
 
 		public void Prog_ShowSettlement()

@@ -405,14 +405,14 @@ namespace ZalvaFen
 
         private void ChangeBackground()
         {
-            SendNotification(RALREVANDeskMediator.SET_TABLE_BACKGROUND);
+            SendNotification(RALREVANDeskMController.SETTABLEBACKGROUND);
         }
 
         private void Prog_ButtonEvent(string name)
         {
             if (name.Equals("btn_funny"))
             {
-                SendNotification(RALREVANInterestingMediator.POPPAGE);
+                SendNotification(RALREVANInterestingMController.POPPAGE);
             }
         }
 
@@ -487,7 +487,7 @@ namespace ZalvaFen
         /// </summary>
         private void Prog_ShowExitAlert()
         {
-            SendNotification(RALREVANAlertMediator.SHOW_MESSAGE_PUBLIC, new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("2301113"),
+            SendNotification(RALREVANAlertMController.SHOW_MESSAGE_PUBLIC, new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("2301113"),
                 RALREVANTextManager.Instance.GetByID("2301118"), RALREVANTextManager.Instance.GetByID("2301117"), Prog_CancerExit, Prog_ConfirmExit, BtnColor.red, BtnColor.green, false));
         }
 
@@ -606,7 +606,7 @@ namespace ZalvaFen
                 int app = FriendTable.cur_chat_platform;
                 string url = Url + "room=" + app + FriendTable.GetCurFriendTableId();
 
-                SendNotification(RALREVANAlertMediator.SHOW_MESSAGE_PUBLIC, new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("280026")));
+                SendNotification(RALREVANAlertMController.SHOW_MESSAGE_PUBLIC, new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("280026")));
             }
             catch
             { }
@@ -648,7 +648,7 @@ namespace ZalvaFen
         /// </summary>
         public void OnPressEmoji()
         {
-            SendNotification(RALREVANEmoJiMediator.POPPAGE);
+            SendNotification(RALREVANEmoJiMController.POPPAGE);
         }
     }
 }

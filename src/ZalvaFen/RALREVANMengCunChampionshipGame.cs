@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using BririBex;
 using TordaTia;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using ElteNo.CBase;
 
 namespace ZalvaFen

@@ -296,7 +296,7 @@ namespace ZalvaFen
             SSWYUILoading.InstanceVriSuf.Prog_Show("back lobby");
             SSWYUIMask.InstanceVriSuf.Prog_Lock("back lobby", 99);
             this.SendNotification("back lobby");
-            tblMessageEvent.BackToHall();
+            ElteNo.GameHall.XDataMessage.tblMessageEvent.BackToHall();
         }
 
         private void Prog_Next()

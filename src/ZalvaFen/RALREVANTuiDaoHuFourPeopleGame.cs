@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using BririBex;
 using TordaTia;
-using Hashtable = TordaTia.Hashtable;
 using ElteNo.CBase;
 
 namespace ZalvaFen

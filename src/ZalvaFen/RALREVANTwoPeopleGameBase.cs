@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using ElteNo.CBase;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using TordaTia;
 using BririBex;
 using UnityEngine;

@@ -2,6 +2,7 @@ namespace ZalvaFen
 {
     using ElteNo.CBase;
     using ElteNo.GameHall;
+    using GameClient = ElteNo.GameHall.GameClient;
     using System;
     using System.Collections;
     using System.Diagnostics;

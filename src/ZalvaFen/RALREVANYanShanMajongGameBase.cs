@@ -7,6 +7,7 @@ using ElteNo.CBase;
 using BririBex;
 using ElteNo.CBase.Mahjong;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 
 namespace ZalvaFen
 {

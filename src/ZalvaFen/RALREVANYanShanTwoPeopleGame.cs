@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using ElteNo.CBase;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using TordaTia;
 using BririBex;
 

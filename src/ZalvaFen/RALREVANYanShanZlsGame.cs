@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using BririBex;
 using TordaTia;
 using ElteNo.CBase;

@@ -109,7 +109,7 @@ namespace ZalvaFen
 
             pProxy = GameFacade.Instance.RetrieveProxy(CProxy.PlayerProxy) as RALREVANPlayerPController;
             gProxy = GameFacade.Instance.RetrieveProxy(CProxy.MahjongGameProxy) as ZalvaFenGamePController;
-            proxy = GameFacade.Instance.RetrieveProxy(RALREVANGameProxys.GameProxy) as RALREVANGamePController;
+            proxy = GameFacade.Instance.RetrieveProxy(CProxy.GameProxy) as RALREVANGamePController;
 
             Prog_InitUI();
 

@@ -2,6 +2,7 @@ using ElteNo.CBase;
 using System;
 using System.Collections.Generic;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using PureMVC.Interfaces;
 using BririBex;
 using UnityEngine;
@@ -327,7 +328,7 @@ namespace ZalvaFen
 					if (clientSite != null)
 					{
 						bool isOnPlaying = GameClient.IsOnPlaying();
-						if (clientSite.g_site_state == (int)(SSWYGameState.GAME) && isOnPlaying == false)
+						if (clientSite.g_site_state == (int)(ElteNo.CBase.USER_STATE.PLAYING) && isOnPlaying == false)
 						{
 							state = true;
 						}
@@ -340,7 +341,7 @@ namespace ZalvaFen
 				}
 				else
 				{
-					GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new SSWYAlertInfo(SSWYTextManager.Instance.GetByID("260008"), SSWYTextManager.Instance.GetByID("240009")));
+					GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("240009")));
 				}
 			}
 		}

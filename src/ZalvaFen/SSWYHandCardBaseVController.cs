@@ -2387,7 +2387,7 @@ namespace ZalvaFen
             {
                 if (CancleClickCount == 0)
                 {
-                    GameFacade.Instance.SendNotification("deal auto tween alert",new SSWYAlertTweenInfo("再次点击【过】,将放弃胡牌",4.0f,MsgType.Nomal));
+                    GameFacade.Instance.SendNotification("deal auto tween alert",new RALREVANAlertTweenInfo("再次点击【过】,将放弃胡牌",4.0f,MsgType.Nomal));
                     CancleClickCount++;
                 }
                 else

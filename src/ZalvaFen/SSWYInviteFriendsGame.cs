@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using ElteNo.CBase;
 using ElteNo.GameHall;
+using GameClient = ElteNo.GameHall.GameClient;
 using TordaTia;
 using BririBex;
 using UnityEngine;
@@ -14,11 +15,11 @@ namespace ZalvaFen
 	/// </summary>
 	public class SSWYInviteFriendsGame : ZalvaFenGameBase
 	{
-		private SSWYGamePController _cProxy;
+		private RALREVANGamePController _cProxy;
 
 		public SSWYInviteFriendsGame()
 		{
-			_cProxy = Facade.RetrieveProxy("GameProxy") as SSWYGamePController;
+			_cProxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
 		}
 
 		public override void Prog_InitLoadList()

@@ -230,6 +230,16 @@ public class UIFont : MonoBehaviour
 {
 }
 
+/// <summary>The glyph data behind a bitmap font (named only by the Lua bridge).</summary>
+public class BMFont
+{
+}
+
+/// <summary>A symbol (emoticon) of a bitmap font (named only by the Lua bridge).</summary>
+public class BMSymbol
+{
+}
+
 /// <summary>Where a sprite sits in its atlas.</summary>
 public class UISpriteData
 {

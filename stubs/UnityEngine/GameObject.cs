@@ -221,11 +221,18 @@ namespace UnityEngine
             for (Type t = type; t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly || f.IsLiteral) continue;
-                    bool engine = t.Assembly == typeof(Object).Assembly;
-                    if (!engine && !f.IsPublic) continue;
+                    if (f.IsNotSerialized || f.IsInitOnly || f.IsLiteral || !Serialized(t, f)) continue;
                     f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
                 }
+        }
+
+        // what a prefab holds: the engine's own state, public fields, and public properties that keep their value in a field
+        static bool Serialized(Type owner, FieldInfo f)
+        {
+            if (owner.Assembly == typeof(Object).Assembly || f.IsPublic) return true;
+            if (!f.Name.StartsWith("<") || !f.Name.EndsWith(">k__BackingField")) return false;
+            PropertyInfo p = owner.GetProperty(f.Name.Substring(1, f.Name.Length - 17), BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
+            return p != null && p.GetSetMethod() != null;
         }
 
         static object CopyValue(object value, Dictionary<Object, Object> map, int depth)

@@ -20,7 +20,6 @@ namespace UnityEngine
         readonly string boundary = "----UnityBoundary" + DateTime.Now.Ticks.ToString("x");
 
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
         public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
         {
             fileHeads.Add(new[] { fieldName, fileName, mimeType ?? "application/octet-stream" });

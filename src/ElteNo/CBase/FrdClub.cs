@@ -144,7 +144,7 @@ namespace ElteNo.CBase
 
         public ClubRoomPlaySet GetAutoPlaySet(int autoplay_id)
         {
-            return autoplaySetList.Find(a => a.autoplay_id == autoplay_id);
+            return autoplaySetList.Find(a => a.atID == autoplay_id);
         }
 
         public List<FrdClubOnlineUser> GetOnlineUserList(int page)
@@ -188,7 +188,7 @@ namespace ElteNo.CBase
     public class ClubRoomPlaySet
     {
         public int club_id;
-        public int autoplay_id;
+        public int atID;
         public string gameid = string.Empty;
         public int part_select_index;
         public int di_select_index;

@@ -165,6 +165,7 @@ namespace ElteNo.CBase
         public int[] end_mingci_site = new int[0];
         public int[] cur_system_play = new int[0];
         public int[] wang_show_site = new int[0];
+        public int[] anA_show_count = new int[0];
     }
 
     /// <summary>

@@ -421,6 +421,10 @@ namespace ElteNo.CBase
                 card.all_money = I(c, 6);
                 vip_month_card = card;
                 break;
+            case "Svr_PupMsgCount": // messages^store^-^-^settings
+                for (int i = 0; i < MyTableInfo.pup_msgcount.Length; i++)
+                    MyTableInfo.pup_msgcount[i] = I(c, i);
+                break;
             case "Svr_Paidui":
                 paidui_state = I(c, 0);
                 break;

@@ -20,6 +20,13 @@ namespace ElteNo.CBase
         public int match_award_type;
         public int match_award_max;
         public int match_join_cost;
+        public string match_award_desc = string.Empty;
+        public int base_score;
+        public int user_count;
+        public bool IsShow = true;
+        public int open_lptask;
+        public int lp_award_type;
+        public string lp_room_name = string.Empty;
 
         public enum ROOM_TYPE
         {
@@ -46,6 +53,12 @@ namespace ElteNo.CBase
     {
         public int room_type;
         public int site_count;
+    }
+
+    public enum ROOM_TYPE
+    {
+        CHAIPSHIP = 4,
+        FRIENDTABLE = 5,
     }
 
     public enum room_type

@@ -112,6 +112,7 @@ namespace ElteNo.CBase
         public int g_end_action;
         public int g_next_action;
         public string action_value = string.Empty;
+        public string yh_code = string.Empty;
         private int rsite;
 
         public TableSite(int rsite)
@@ -158,6 +159,7 @@ namespace ElteNo.CBase
         public int goldegg;
         public int diamond_box;
         public int lp_ticket;
+        public int[] game_info = new int[4];
 
         public int getCurMoney()
         {

@@ -21,7 +21,7 @@ namespace ElteNo.CBase
             game_cn_names = new List<string>(gameCnNames.Split(','));
         }
 
-        public static string GetGameCnName(string gameid)
+        public static string GetGameName(string gameid)
         {
             int i = game_ids.IndexOf(gameid);
             return i >= 0 && i < game_cn_names.Count ? game_cn_names[i] : gameid;
@@ -30,6 +30,20 @@ namespace ElteNo.CBase
         public static string GetGameID()
         {
             return GAME_ID;
+        }
+
+        /// <summary>
+        /// The game id of a kind: its shortest name in lower case, e.g. "hhmj" for HHMJ_18.
+        /// </summary>
+        public static string GetGameID(GameId_Type gtype)
+        {
+            string id = null;
+            foreach (string name in Enum.GetNames(typeof(GameId_Type)))
+            {
+                if ((GameId_Type)Enum.Parse(typeof(GameId_Type), name) == gtype && (id == null || name.Length < id.Length))
+                    id = name;
+            }
+            return id == null ? string.Empty : id.ToLower();
         }
 
         /// <summary>
@@ -44,12 +58,13 @@ namespace ElteNo.CBase
         }
 
         /// <summary>
-        /// True when the address is an IPv6 one.
+        /// True when the game server's address (the GameServerHost setting) is an IPv6 one.
         /// </summary>
-        public static bool NetIsIpV6(string ip)
+        public static bool NetIsIpV6()
         {
             System.Net.IPAddress addr;
-            return System.Net.IPAddress.TryParse(ip, out addr) && addr.AddressFamily == System.Net.Sockets.AddressFamily.InterNetworkV6;
+            string host = UnityEngine.PlayerPrefs.GetString(GameClient.HostSetting, "127.0.0.1");
+            return System.Net.IPAddress.TryParse(host, out addr) && addr.AddressFamily == System.Net.Sockets.AddressFamily.InterNetworkV6;
         }
     }
 }

@@ -8,8 +8,8 @@ namespace ElteNo.CBase
         public static GameMember m_gmember = null;
         public static int input_money = 0;
         public static string reg_mobile = string.Empty;
-        public static string user_position = string.Empty;
-        public static int pup_msgcount = 0;
+        public static string[] user_position = new string[6];
+        public static int[] pup_msgcount = new int[5];
         private static string umeng_key = string.Empty;
         private static bool alms_state = false;
         private static bool first_wx_share = true;

@@ -54,7 +54,7 @@ namespace ElteNo.CBase
         {
             GameClient client = GameClient.GetInstance();
             if (client != null)
-                client.Send("UserPosition", MyTableInfo.user_position ?? string.Empty);
+                client.Send("UserPosition", string.Join(",", MyTableInfo.user_position ?? new string[0]));
         }
 
         /// <summary>

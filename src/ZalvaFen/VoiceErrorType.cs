@@ -1,0 +1,11 @@
+namespace ZalvaFen
+{
+	/// <summary>
+	/// Why a voice chat failed, as Prog_VoiceError gets it.
+	/// </summary>
+	public enum VoiceErrorType
+	{
+		RecordError = 0,
+		VoiceTooShort = 1,
+	}
+}
