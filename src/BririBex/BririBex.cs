@@ -68,7 +68,7 @@ namespace BririBex
         /// </summary>
         public enum Pipe
         {
-            P0, P1, P2, P3, scene, Singles
+            P0, P1, P2, P3, P5, scene, Singles
         }
 
         private RALREVANDownloadManager()

@@ -139,7 +139,8 @@ namespace BririBex{
 		Left,
 		Right,
 		Mahjong,
-		Other
+		Other,
+		UI
 	}
 }
 namespace BririBex{

@@ -470,12 +470,12 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         }
         else if (matchObj.rule_set[index][0] == 1)
         {
-            UserChMatch_State state1 = matchObj.user_mstate;
-            if (state1 == UserChMatch_State.InGame)
+            UserChMatch_State ustate1 = matchObj.user_mstate;
+            if (ustate1 == UserChMatch_State.InGame)
             {
                 label_title.text = RALREVANTextManager.Instance.GetByID("250062");
             }
-            else if (state1 == UserChMatch_State.Traced)
+            else if (ustate1 == UserChMatch_State.Traced)
             {
                 label_title.text = RALREVANTextManager.Instance.GetByID("250063");
             }

@@ -14,6 +14,7 @@ namespace BririBex
     public class RALREVANChatPController : Proxy
     {
         public new const string NAME = "Chatproxy";
+        public const string CONNECT = "connectchatserver";
         public static List<string> exceptionMsgsVriSuf = new List<string>();
         private static object lockObjectVriSuf = new object();
         private UnitySocket socketVriSuf;

@@ -261,7 +261,7 @@ namespace BririBex
                     {
                         RALREVANAssetsManager.Asset asset = assets[(uint)lib];
                         var configLoader = RALREVANDownloadManager.instance.DownLoadAndCache<TextAsset>(RALREVANDownloadManager.Pipe.P5,
-                                ((uint)lib).ToString(), asset.url, asset.version, LoadFinish);
+                                ((uint)lib).ToString(), asset.url, asset.version, LoadFinish, false);
                         _configLoader.Add(lib, configLoader);
                     }
 
@@ -358,7 +358,7 @@ namespace BririBex
                 {
                     RALREVANAssetsManager.Asset asset = configAsset.Value;
                     var configLoader = RALREVANDownloadManager.instance.DownLoadAndCache<TextAsset>(RALREVANDownloadManager.Pipe.P5,
-                            configAsset.Key.ToString(), asset.url, asset.version, LoadCurFinish);
+                            configAsset.Key.ToString(), asset.url, asset.version, LoadCurFinish, false);
                     _curConfigLoader.Add(configAsset.Key, configLoader);
                 }
             }

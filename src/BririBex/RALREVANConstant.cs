@@ -106,22 +106,22 @@ namespace BririBex
         /// Change all three together.
         /// </summary>
         public static string DEFAULTGAMEID = "hhmj";
-        public static string GAMEID_HHMJ = "hhmj";
+        public const string GAMEID_HHMJ = "hhmj";
 	    /// <summary>
-	    /// These ids are static but not readonly, so any code can reassign them at run time.
+	    /// The game ids, constant so that a switch can name them.
 	    /// </summary>
-	    public static string GAMEID_LRMJ    = "lrmj";
-	    public static string GAMEID_MCMJ    = "mcmj";
-	    public static string GAMEID_YSMJ    = "ysmj";
-	    public static string GAMEID_TDHMJ    = "tdhmj";
-        public static string GAMEID_JZD   = "jzd";
-        public static string GAMEID_JZDFOUR  = "jzdfour";
-        public static string GAMEID_JZDFIVE  = "jzdfive";
-        public static string GAMEID_DDZ   = "ddz";
-        public static string GAMEID_WANGSAN   = "wangsan";
-        public static string GAMEID_HXMJ    = "hxmj";
-	    public static string GAMEID_NDGMJ    = "ndgmj";
-	    public static string GAMEID_ZJMJ = "zjmj";
+	    public const string GAMEID_LRMJ    = "lrmj";
+	    public const string GAMEID_MCMJ    = "mcmj";
+	    public const string GAMEID_YSMJ    = "ysmj";
+	    public const string GAMEID_TDHMJ    = "tdhmj";
+        public const string GAMEID_JZD   = "jzd";
+        public const string GAMEID_JZDFOUR  = "jzdfour";
+        public const string GAMEID_JZDFIVE  = "jzdfive";
+        public const string GAMEID_DDZ   = "ddz";
+        public const string GAMEID_WANGSAN   = "wangsan";
+        public const string GAMEID_HXMJ    = "hxmj";
+	    public const string GAMEID_NDGMJ    = "ndgmj";
+	    public const string GAMEID_ZJMJ = "zjmj";
 
         public static int MAXCOUNT = 14;
         public static int HORIZONTAL = 9;

@@ -51,7 +51,7 @@ namespace BririBex
 
             // Closing the view destroys it and releases the input mask, so SHOW always rebuilds
             // it.
-            ViewComponent.closeVriSuf += Destroy;
+            ViewComponent.close += Destroy;
 
             base.Prog_Init();
         }

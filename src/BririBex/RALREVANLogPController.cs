@@ -85,8 +85,8 @@ namespace BririBex
         /// </summary>
         public void Send_Log_Reco_Message(LogType type)
         {
-            SSWYUIMask.instance.Prog_Lock(RALREVANLogPController.NAME, 99);
-            SSWYUILoading.instance.Prog_Show(RALREVANLogPController.NAME);
+            SSWYUIMask.InstanceVriSuf.Prog_Lock(RALREVANLogPController.NAME, 99);
+            SSWYUILoading.InstanceVriSuf.Prog_Show(RALREVANLogPController.NAME);
             currentid = (int)type;
             ReceivesMessageType(type);
         }
@@ -147,8 +147,8 @@ namespace BririBex
         /// </summary>
         public void SendBuYuDaoJuLog(string id)
         {
-            SSWYUIMask.instance.Prog_Lock(RALREVANLogPController.NAME, 99);
-            SSWYUILoading.instance.Prog_Show(RALREVANLogPController.NAME);
+            SSWYUIMask.InstanceVriSuf.Prog_Lock(RALREVANLogPController.NAME, 99);
+            SSWYUILoading.InstanceVriSuf.Prog_Show(RALREVANLogPController.NAME);
             //发送服交互
             List<string> pxie_param = new List<string>();
             pxie_param.Add("9");
@@ -164,8 +164,8 @@ namespace BririBex
         /// </summary>
         public void GetSendBackPack_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.instance.Prog_UnLock(RALREVANLogPController.NAME);
-            SSWYUILoading.instance.Prog_Hide(RALREVANLogPController.NAME);
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(RALREVANLogPController.NAME);
+            SSWYUILoading.InstanceVriSuf.Prog_Hide(RALREVANLogPController.NAME);
             // Cleared before the result check, so a reply other than '1' leaves an empty list and
             // sends no notification.
             backpackloglist.Clear();
@@ -204,8 +204,8 @@ namespace BririBex
         /// </summary>
         public void GetLogRechargeMsg_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.instance.Prog_UnLock(RALREVANLogPController.NAME);
-            SSWYUILoading.instance.Prog_Hide(RALREVANLogPController.NAME);
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(RALREVANLogPController.NAME);
+            SSWYUILoading.InstanceVriSuf.Prog_Hide(RALREVANLogPController.NAME);
             rechargelist.Clear();
             if (re_result == (char)'1')
             {
@@ -240,8 +240,8 @@ namespace BririBex
         /// </summary>
         public void GetLogGameMsg_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.instance.Prog_UnLock(RALREVANLogPController.NAME);
-            SSWYUILoading.instance.Prog_Hide(RALREVANLogPController.NAME);
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(RALREVANLogPController.NAME);
+            SSWYUILoading.InstanceVriSuf.Prog_Hide(RALREVANLogPController.NAME);
             backpackloglist.Clear();
             if (re_result == (char)'1')
             {
@@ -252,8 +252,8 @@ namespace BririBex
         }
         public void GetLogPhoneMsg_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.instance.Prog_UnLock(RALREVANLogPController.NAME);
-            SSWYUILoading.instance.Prog_Hide(RALREVANLogPController.NAME);
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(RALREVANLogPController.NAME);
+            SSWYUILoading.InstanceVriSuf.Prog_Hide(RALREVANLogPController.NAME);
 
             if (re_result == (char)'1')
             {

@@ -52,11 +52,11 @@ namespace BririBex
         /// <param name="go"></param>
         private void Prog_DeleteAddressEvent(UnityEngine.GameObject go)
         {
-            if(DeleteAddressVriSuf != null)
+            if(deleteaddressVriSuf != null)
             { 
-                // Deletion is handed to whoever subscribed to DeleteAddressVriSuf. The local list
+                // Deletion is handed to whoever subscribed to deleteaddressVriSuf. The local list
                 // is only changed later, through Prog_RefreshAddressList, with the same id.
-                DeleteAddressVriSuf(go.transform.parent.Find("id").GetComponent<UILabel>().text);
+                deleteaddressVriSuf(go.transform.parent.Find("id").GetComponent<UILabel>().text);
             }
         }
 
@@ -400,7 +400,7 @@ namespace BririBex
             // feed.
             jssdkmodel templetype1 = new jssdkmodel("BririBex.RALREVANFriendsVController", "RALREVANFriendsVController", "OpenPnael", "main");
             string jsonstr1 = JsonMapper.ToJson(templetype1);
-            Main.instance.OpenUrl(jsonstr1);
+            Main.instance.OpenPageUrl(jsonstr1);
         }
 
         /// <summary>分享到朋友圈
@@ -413,7 +413,7 @@ namespace BririBex
             yield return new WaitForEndOfFrame();
             jssdkmodel templetype1 = new jssdkmodel("BririBex.RALREVANFriendsVController", "RALREVANFriendsVController", "OpenPnael", "circle");
             string jsonstr1 = JsonMapper.ToJson(templetype1);
-            Main.instance.OpenUrl(jsonstr1);
+            Main.instance.OpenPageUrl(jsonstr1);
         }
 
 
@@ -425,7 +425,7 @@ namespace BririBex
         private void Prog_ShareFriendsBtn(UnityEngine.GameObject go)
         {
             // Sharing starts only when the coroutine field for this button is set.
-            if (sharefriendscoutineVriSuf != null)
+            if (sharefriendsVriSuf != null)
             {
                 ShowSharePageToWeiChatPanel();
                 Prog_CreatShareTexture();
@@ -442,7 +442,7 @@ namespace BririBex
         /// <returns></returns>
         private void Prog_ShareCircleBtn(UnityEngine.GameObject go)
         {
-            if (sharecirclecoutineVriSuf != null)
+            if (sharecircleVriSuf != null)
             {
                 ShowSharePageToWeiChatPanel();
                 Main.instance.StartCoroutine(Prog_Showsharecircle());
@@ -455,7 +455,7 @@ namespace BririBex
             yield return new WaitForEndOfFrame();
             jssdkmodel templetype1 = new jssdkmodel("BririBex.RALREVANFriendsVController", "RALREVANFriendsVController", "OpenPnael", "main");
             string jsonstr1 = JsonMapper.ToJson(templetype1);
-            Main.instance.OpenUrl(jsonstr1);
+            Main.instance.OpenPageUrl(jsonstr1);
         }
 
         private IEnumerator Prog_Showsharecircle()
@@ -464,7 +464,7 @@ namespace BririBex
             yield return new WaitForEndOfFrame();
             jssdkmodel templetype1 = new jssdkmodel("BririBex.RALREVANFriendsVController", "RALREVANFriendsVController", "OpenPnael", "circle");
             string jsonstr1 = JsonMapper.ToJson(templetype1);
-            Main.instance.OpenUrl(jsonstr1);
+            Main.instance.OpenPageUrl(jsonstr1);
         }
 
         /// <summary>相机截图

@@ -164,10 +164,10 @@ namespace BririBex
 
 
 
-            // gmq receives the page index as a string, which is already advanced by the caller.
-            if (gmq != null)
+            // sendmainpagerequestVriSuf receives the page index as a string, which is already advanced by the caller.
+            if (sendmainpagerequestVriSuf != null)
             {
-                gmq(currcategoryVriSuf, currsortingVriSuf,
+                sendmainpagerequestVriSuf(currcategoryVriSuf, currsortingVriSuf,
                        currmainpageindexVriSuf.ToString());
             }
         }
@@ -205,8 +205,8 @@ namespace BririBex
                 return;
             }
 
-            // The close request goes through gmm; nothing happens if it is unset.
-            if (gmm != null) gmm(true);
+            // The close request goes through closeVriSuf; nothing happens if it is unset.
+            if (closeVriSuf != null) closeVriSuf(true);
         }
 
         public void Prog_AddMallItem(List<Goods> goodslist)

@@ -526,7 +526,7 @@ namespace BririBex
             }
 
             //进度条动态赋值
-            GameFacade.Instance.Facade_UpdataEventHost.StartCoroutine(Prog_SnapIcon(Second_SalesIconVriSuf.Find("Icon1")));
+            Main.instance.StartCoroutine(Prog_SnapIcon(Second_SalesIconVriSuf.Find("Icon1")));
         }
 
         /// <summary>

@@ -445,7 +445,7 @@ namespace BririBex
                 go.GetComponent<UITexture>().mainTexture = t;
             }
             if(url != null && !url.Equals("-")){
-                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(go, url);
+                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(go, url, -1);
             }
         }
         /// <summary>

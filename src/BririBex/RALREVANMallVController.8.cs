@@ -354,9 +354,9 @@ namespace BririBex
         /// </summary>
         private void Prog_SetCategorySelectedEvent(GameObject go)
         {
-            if (this.OnSelectCategory != null)
+            if (this.setcategoryVriSuf != null)
             {
-                this.OnSelectCategory(go.name);
+                this.setcategoryVriSuf(go.name);
                 this.Main_LoadingVriSuf.gameObject.SetActive(true);
                 this.currcategoryVriSuf = go.name;
                 this.Prog_SelectCategoryBtnEvent(go);
@@ -365,9 +365,9 @@ namespace BririBex
 
         private void Prog_SetSortingSelectedEvent(GameObject go)
         {
-            if (this.OnSelectSorting != null)
+            if (this.setsortingVriSuf != null)
             {
-                this.OnSelectSorting(go.name);
+                this.setsortingVriSuf(go.name);
                 this.Main_LoadingVriSuf.gameObject.SetActive(true);
                 // UI input is locked under "MallMediator" with value 20 while the sorted list
                 // loads.
@@ -384,10 +384,10 @@ namespace BririBex
         /// </summary>
         private void Prog_BackOff_LobbyPanel(GameObject go)
         {
-            if (this.OnBackToLobby != null)
+            if (this.closeVriSuf != null)
             {
                 this.Prog_CloseBlackBGEvent(go);
-                this.OnBackToLobby(true);
+                this.closeVriSuf(true);
             }
         }
 
@@ -397,10 +397,10 @@ namespace BririBex
         /// </summary>
         private void Prog_ScanningBtnEvent(GameObject go)
         {
-            if (this.OnScanning != null)
+            if (this.scanningVriSuf != null)
             {
                 this.Prog_SetPanelShow(string.Empty);
-                this.OnScanning();
+                this.scanningVriSuf();
             }
         }
 
@@ -479,17 +479,17 @@ namespace BririBex
 
         private void Prog_OrderSubimtBtnEvent(GameObject go)
         {
-            if (this.OnOrderSubmit != null)
+            if (this.ordersubimtVriSuf != null)
             {
-                this.OnOrderSubmit();
+                this.ordersubimtVriSuf();
             }
         }
 
         private void Prog_GenerateOrdersBtnEvent(GameObject go)
         {
-            if (this.OnGenerateOrders != null)
+            if (this.generateorderseventVriSuf != null)
             {
-                this.OnGenerateOrders();
+                this.generateorderseventVriSuf();
             }
         }
 
@@ -507,37 +507,37 @@ namespace BririBex
         /// </summary>
         private void Prog_QQSubimtBtnEvent(GameObject go)
         {
-            if (this.OnVirtualGoodsSubmit != null)
+            if (this.qqsubimtVriSuf != null)
             {
                 RALREVANMallPController.goodsexchange.num = "1";
                 RALREVANMallPController.goodsexchange.inputvalues = this.QQInput_InputVriSuf.GetComponent<UIInput>().value;
-                this.OnVirtualGoodsSubmit();
+                this.qqsubimtVriSuf();
             }
         }
 
         private void Prog_PaySubimtBtnEvent(GameObject go)
         {
-            if (this.OnVirtualGoodsSubmit != null)
+            if (this.paysubimtVriSuf != null)
             {
                 RALREVANMallPController.goodsexchange.num = "1";
                 RALREVANMallPController.goodsexchange.inputvalues = this.PayInput_InputVriSuf.GetComponent<UIInput>().value;
-                this.OnVirtualGoodsSubmit();
+                this.paysubimtVriSuf();
             }
         }
 
         private void Prog_PhoneSubimtBtnEvent(GameObject go)
         {
-            if (this.OnVirtualGoodsSubmit != null)
+            if (this.phonesubimtVriSuf != null)
             {
                 RALREVANMallPController.goodsexchange.num = "1";
                 RALREVANMallPController.goodsexchange.inputvalues = this.PhoneInput_InputVriSuf.GetComponent<UIInput>().value;
-                this.OnVirtualGoodsSubmit();
+                this.phonesubimtVriSuf();
             }
         }
 
         private void Prog_SendNewAddress_SubmitBtnEvent(GameObject go)
         {
-            if (this.OnSendNewAddress != null)
+            if (this.newaddresssubmitVriSuf != null)
             {
                 // Type "0" is sent for every new address.
                 string type = "0";
@@ -556,7 +556,7 @@ namespace BririBex
                 // sent.
                 if (((((name != string.Empty) && (phone != string.Empty)) && ((provinces != string.Empty) && (city != string.Empty))) && (area != string.Empty)) && ((address != string.Empty) && (exec != string.Empty)))
                 {
-                    this.OnSendNewAddress(type, provinces, city, area, address, name, phone);
+                    this.newaddresssubmitVriSuf(type, provinces, city, area, address, name, phone);
                 }
                 else
                 {
@@ -575,7 +575,7 @@ namespace BririBex
         /// </summary>
         private void Prog_SendModifyAddress_SubmitBtnEvent(GameObject go)
         {
-            if (this.OnSendModifyAddress != null)
+            if (this.modifyaddresssubmitVriSuf != null)
             {
                 string id = this.ModifyAddress_IDVriSuf.GetComponent<UILabel>().text;
                 string name = this.ModifyAddress_NameInputVriSuf.GetComponent<UIInput>().value;
@@ -588,7 +588,7 @@ namespace BririBex
                 string exec = this.ModifyAddress_RegionInputVriSuf.GetComponent<UIInput>().value;
                 if (((((name != string.Empty) && (phone != string.Empty)) && ((provinces != string.Empty) && (city != string.Empty))) && (area != string.Empty)) && ((address != string.Empty) && (exec != string.Empty)))
                 {
-                    this.OnSendModifyAddress(id, provinces, city, area, address, name, phone);
+                    this.modifyaddresssubmitVriSuf(id, provinces, city, area, address, name, phone);
                 }
                 else
                 {

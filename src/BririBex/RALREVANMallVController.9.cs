@@ -99,10 +99,10 @@ namespace BririBex
         //选择地址按钮
         private void Prog_SelectAddressBtnEvent(GameObject go)
         {
-            if (null != SelectAddressEvent)
+            if (null != selectaddressVriSuf)
             {
                 // The address id is read from the "id" child label of the clicked row.
-                SelectAddressEvent(go.transform.Find("id").GetComponent<UILabel>().text);
+                selectaddressVriSuf(go.transform.Find("id").GetComponent<UILabel>().text);
             }
         }
         //分钟转天
@@ -169,16 +169,16 @@ namespace BririBex
         {
             string goodsname = go.transform.Find("Describing").GetComponent<UILabel>().text;
             // Two goods are matched by substrings of their displayed description rather than by
-            // ID, and they bypass SelectMallItemEvent. Renaming those goods changes which path is
+            // ID, and they bypass selectitemVriSuf. Renaming those goods changes which path is
             // taken.
             if (goodsname.Contains("螃蟹换钻")) {
-                CrabToDiamondEvent();
+                gni();
             }else if(goodsname.Contains("螃蟹换豆")){
-                CrabToBeanEvent();
+                gnh();
             }
-            else if (null != SelectMallItemEvent)
+            else if (null != selectitemVriSuf)
             {
-                SelectMallItemEvent(go.transform.Find("ID").GetComponent<UILabel>().text);
+                selectitemVriSuf(go.transform.Find("ID").GetComponent<UILabel>().text);
             }
             // Stored for every selection, including the two special goods, after the handler has
             // run.
@@ -187,15 +187,15 @@ namespace BririBex
         //选择订单
         private void Prog_SelectOrdersBtnEvent(GameObject go)
         {
-            if (null != SelectOrderEvent)
+            if (null != selectorderVriSuf)
             {
                 // The three labels are read from the button's parent row and stored before
-                // SelectOrderEvent fires, so its handler can already see them. They are not stored
+                // selectorderVriSuf fires, so its handler can already see them. They are not stored
                 // when no handler is subscribed.
                 RALREVANMallPController.expressinfo.PrizeName = go.transform.parent.Find("name").GetComponent<UILabel>().text;
                 RALREVANMallPController.expressinfo.PrizeValue = go.transform.parent.Find("amount").Find("text").GetComponent<UILabel>().text;
                 RALREVANMallPController.expressinfo.OrdersNumber = go.transform.parent.Find("ordernumber").Find("text").GetComponent<UILabel>().text;
-                SelectOrderEvent(go.transform.parent.Find("name").Find("id").GetComponent<UILabel>().text);
+                selectorderVriSuf(go.transform.parent.Find("name").Find("id").GetComponent<UILabel>().text);
             }
 
         }
@@ -560,9 +560,9 @@ namespace BririBex
         /// </summary>
         public void Prog_Second_SubmitBtnEvent(GameObject go)
         {
-            if (SecondSubmitEvent != null)
+            if (secondsubmitVriSuf != null)
             {
-                SecondSubmitEvent();
+                secondsubmitVriSuf();
             }
         }
         /// <summary>
@@ -717,9 +717,9 @@ namespace BririBex
         /// </summary>
         private void Prog_ShowNewAddressEvent(GameObject go)
         {
-            if (null != ShowNewAddressEvent)
+            if (null != shownewaddressVriSuf)
             {
-                ShowNewAddressEvent();
+                shownewaddressVriSuf();
             }
         }
 
@@ -730,7 +730,7 @@ namespace BririBex
         {
             // This checks for a subscriber but opens the panel directly, and it does not invoke
             // the event.
-            if (null != ShowConsigneeInfoEvent)
+            if (null != getaddresslistVriSuf)
             {
                 ShowConsigneeInfoPanel();
             }

@@ -83,6 +83,18 @@ namespace BririBex
                 _finish(_nameVriSuf);
         }
 
+        /// <summary>
+        /// Loads the model when it is not loaded yet and hands it to callback once it is there.
+        /// </summary>
+        public System.Collections.IEnumerator GetModel(System.Action<GameObject> callback)
+        {
+            bool finished = false;
+            StartDownload(delegate(string n) { finished = true; }, true);
+            while (!finished)
+                yield return null;
+            if (callback != null)
+                callback(_goVriSuf);
+        }
         public void Unload(bool force)
         {
             if (_downloader != null)

@@ -20,8 +20,8 @@ namespace BririBex
         public RALREVANResAudioClip(int id, string name, string path, int version)
             : base(id, name)
         {
-            this.ID = id;
-            this.Name = name;
+            this._id = id;
+            this._name = name;
             this._urlVriSuf = path;
             this._versionVriSuf = version;
             // The cache is checked against the full URL, built from the base path and the relative
@@ -30,7 +30,7 @@ namespace BririBex
         }
         protected override void Prog_Init()
         {
-            this._downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, this.Name, this._urlVriSuf, this._versionVriSuf, UnityEngine.ThreadPriority.Low, null);
+            this._downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, this.name, this._urlVriSuf, this._versionVriSuf, UnityEngine.ThreadPriority.Low, null);
         }
         protected override void Prog_ReInit()
         {
@@ -48,10 +48,10 @@ namespace BririBex
             {
                 if (this._audioClipVriSuf == null)
                 {
-                    this._audioClipVriSuf = this._downloader.GetAssetBundle().LoadAsset(this.ID.ToString()) as UnityEngine.AudioClip;
+                    this._audioClipVriSuf = this._downloader.GetAssetBundle().LoadAsset(this.id.ToString()) as UnityEngine.AudioClip;
                 }
                 if (this._finish != null)
-                    this._finish(this.Name);
+                    this._finish(this.name);
             }
             catch
             {

@@ -21,7 +21,7 @@ namespace BririBex
         {
             // Lock and loading share the key "SendUnbindingCodeCmd"; CallBack releases both with
             // the same key, so the strings must stay identical.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("SendUnbindingCodeCmd", 99f);
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("SendUnbindingCodeCmd", 99);
             SSWYUILoading.InstanceVriSuf.Prog_Show("SendUnbindingCodeCmd");
             var player = (RALREVANPlayerPController)GameFacade.Instance.RetrieveProxy("PlayerProxy");
             num = player.MyInfo.PhoneVriSuf;

@@ -1,6 +1,260 @@
+using System;
+using System.Collections.Generic;
+using ElteNo.CBase;
+using PureMVC.Patterns;
+using UnityEngine;
+
 namespace BririBex
 {
-    public class RALREVANStorePController
+    /// <summary>
+    /// Proxy "StoreProxy" of the recharge store: the offers (beans and diamonds, from the hall's
+    /// RechargeItemList), the pay channels and what the player chose. Paying hands the order to
+    /// the channel's pay service; none is on this machine, so every order answers unpaid through
+    /// the same path a cancelled payment takes, and only a recharge the hall reports (on_cz_ok)
+    /// adds anything.
+    /// </summary>
+    public class RALREVANStorePController : Proxy
     {
+        public const string NAME = "StoreProxy";
+
+        /// <summary>
+        /// Pay channels by id, as the store's pay buttons are named: 0 WeChat QR code, 1 Alipay,
+        /// 2 UnionPay, 3 App Store.
+        /// </summary>
+        public const int PAY_QE = 0;
+        public const int PAY_BABA = 1;
+        public const int PAY_UPMP = 2;
+        public const int PAY_APPSTORE = 3;
+
+        /// <summary>
+        /// Clicks closer together than this are taken as one.
+        /// </summary>
+        const float SUBMIT_INTERVAL = 0.5f;
+        static float lastSubmitTimeVriSuf = -SUBMIT_INTERVAL;
+
+        internal Dictionary<int, RALREVANItem> dItemVriSuf = new Dictionary<int, RALREVANItem>();
+        internal Dictionary<int, RALREVANItem> diaondmItemVriSuf = new Dictionary<int, RALREVANItem>();
+        internal Dictionary<int, RALREVANItemPayType> dItemTypeVriSuf = new Dictionary<int, RALREVANItemPayType>();
+        internal Dictionary<int, RALREVANCzCardType> dCardtypeVriSuf = new Dictionary<int, RALREVANCzCardType>();
+
+        /// <summary>
+        /// 0 beans, 1 diamonds.
+        /// </summary>
+        public int czTypeVriSuf;
+        public int idsVriSuf;
+        public int idTypeVriSuf;
+        public int idcardVriSuf;
+        public int iCurrentViewIndexVriSuf;
+        public bool isNeedUpdateDataVriSuf;
+        public bool isBuyVipMonthCardVriSuf;
+        public bool isRechargeFavourableVriSuf;
+        public Action<int> getDataCallBackVriSuf;
+        public string alipayUrlWindowsVriSuf = string.Empty;
+
+        public RALREVANStorePController() : base(NAME)
+        {
+        }
+
+        /// <summary>
+        /// False for a click that follows the last accepted one within SUBMIT_INTERVAL seconds, so a
+        /// double click opens one form.
+        /// </summary>
+        public static bool CanSumitForm()
+        {
+            float now = Time.realtimeSinceStartup;
+            if (now - lastSubmitTimeVriSuf < SUBMIT_INTERVAL)
+                return false;
+            lastSubmitTimeVriSuf = now;
+            return true;
+        }
+
+        /// <summary>
+        /// The pay channels; the App Store one is open only where the hall says iOS recharge is on.
+        /// </summary>
+        public void InitLib()
+        {
+            dItemTypeVriSuf.Clear();
+            dItemTypeVriSuf.Add(PAY_QE, new RALREVANItemPayType(PAY_QE, "微信支付-灰", 1, "微信支付", "微信支付", "wx"));
+            dItemTypeVriSuf.Add(PAY_BABA, new RALREVANItemPayType(PAY_BABA, "支付宝-灰", 1, "支付宝", "支付宝", "alipay"));
+            dItemTypeVriSuf.Add(PAY_UPMP, new RALREVANItemPayType(PAY_UPMP, "银联-灰", 1, "银联", "银联", "upmp"));
+            dItemTypeVriSuf.Add(PAY_APPSTORE, new RALREVANItemPayType(PAY_APPSTORE, "苹果支付-灰", RechargeItemList.Is_IOS_Cz ? 1 : 0, "苹果支付", "苹果支付", "appstore"));
+        }
+
+        /// <summary>
+        /// Builds the offers from the hall's lists, marking the cheapest bean offer that pays at
+        /// least dianshu as recommended (-1: no need), then calls back with the store type.
+        /// </summary>
+        public void OPenStore(int dianshu, Action<int> callback)
+        {
+            getDataCallBackVriSuf = callback;
+            int recommend = RechargeItemList.GetCurRecommendIndex(dianshu);
+            dItemVriSuf = Prog_BuildItems(RechargeItemList.rechargeItemList, 0, recommend);
+            diaondmItemVriSuf = Prog_BuildItems(RechargeItemList.diamond_rechargeItemList, 1, -1);
+            if (getDataCallBackVriSuf != null)
+                getDataCallBackVriSuf(czTypeVriSuf);
+        }
+
+        private Dictionary<int, RALREVANItem> Prog_BuildItems(List<RechargeItem> list, int cz_type, int recommend)
+        {
+            var items = new Dictionary<int, RALREVANItem>();
+            for (int i = 0; i < list.Count; i++)
+            {
+                RechargeItem r = list[i];
+                items.Add(i, new RALREVANItem(i, recommend, r.pay_value, r.get_money, r.send_money, string.Empty, cz_type, 0, 0, 0, string.Empty));
+            }
+            return items;
+        }
+
+        /// <summary>
+        /// The recharge offer the hall pushed: the store opens on its pay channels.
+        /// </summary>
+        public void OpenStoreByRechargeFavourable(Action<bool> callback)
+        {
+            isRechargeFavourableVriSuf = true;
+            czTypeVriSuf = RechargeItem_Yh.cz_type;
+            OPenStore(-1, null);
+            SendNotification("StoreMediatorshow", czTypeVriSuf);
+            if (callback != null)
+                callback(true);
+        }
+
+        /// <summary>
+        /// Buying the VIP month card: the store opens on its pay channels.
+        /// </summary>
+        public void OpenStoreWithMonthCard()
+        {
+            isBuyVipMonthCardVriSuf = true;
+            czTypeVriSuf = 0;
+            OPenStore(-1, null);
+            SendNotification("StoreMediatorshow", czTypeVriSuf);
+        }
+
+        /// <summary>
+        /// Shows the balance of the open tab again and lets the refresh button be pressed again.
+        /// </summary>
+        public void flushPlayerDou()
+        {
+            var player = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            SendNotification("update role info");
+            if (player != null)
+                SendNotification("StoreMediatorupdatestoredou", czTypeVriSuf == 0 ? player.MyInfo.MyBeanVriSuf : player.MyInfo.DiamonVriSuf);
+            SendNotification("StoreMediatorupdateflushbutton");
+        }
+
+        /// <summary>
+        /// A recharge the hall confirmed: "amount,balance,type" (type 0 beans, else diamonds),
+        /// leading empty fields ignored.
+        /// </summary>
+        public void UpdatePlayerInforCzSucess(string msg)
+        {
+            if (isBuyVipMonthCardVriSuf)
+            {
+                isBuyVipMonthCardVriSuf = false;
+                var mc = Facade.RetrieveProxy("MonthCardProxy") as RALREVANMonthCardPController;
+                if (mc != null)
+                    mc.OnMonthCardCzSucess();
+            }
+            else
+            {
+                isRechargeFavourableVriSuf = false;
+                string[] ret = msg.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                if (ret.Length >= 3)
+                {
+                    int amount = Convert.ToInt32(ret[0]);
+                    int balance = Convert.ToInt32(ret[1]);
+                    if (ret[2].Trim() == "0")
+                    {
+                        MyTableInfo.setAllMoney(balance);
+                        SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"),
+                            RALREVANTextManager.Instance.GetByID("110028", SSWYUnitConvert.TransformTextUnit(amount))));
+                    }
+                    else
+                    {
+                        MyTableInfo.setDiamond(balance);
+                        SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"),
+                            RALREVANTextManager.Instance.GetByID("111028", SSWYUnitConvert.TransformTextUnit(amount))));
+                    }
+                }
+                isNeedUpdateDataVriSuf = true;
+            }
+            SendNotification("update role info");
+            SendNotification("FriendLobbyMediatorupdatefriendpagediamonds");
+        }
+
+        /// <summary>
+        /// A payment that did not go through ("1" failed, "0" cancelled): the store goes back to its
+        /// offers, and a month card or recharge offer being bought is dropped.
+        /// </summary>
+        public void SendCzFailOrCancleToServer(string flag)
+        {
+            isBuyVipMonthCardVriSuf = false;
+            isRechargeFavourableVriSuf = false;
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SendNotification("StoreMediatorbacktonetpage");
+        }
+
+        /// <summary>
+        /// UnionPay's answer; "-" is unpaid and any other is a paid order's receipt for the hall.
+        /// </summary>
+        public void SuportToAddForUpmpPay(string result)
+        {
+            if (string.IsNullOrEmpty(result) || result == "-")
+                SendCzFailOrCancleToServer("0");
+            else
+                UpdatePlayerInforCzSucess(result);
+        }
+
+        //微信扫码支付
+        public void CZGetQeOrderInfo(int price)
+        {
+            Prog_PayUnpaid();
+        }
+
+        //支付宝
+        public void CZGetBabaOrderInfo(int price)
+        {
+            SendNotification("in app baba", "-");
+        }
+
+        //银联
+        public void CzGetUpmpOrderInfo(int price)
+        {
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("StoreProxyUpmpPaysdk", 99);
+            SSWYUILoading.InstanceVriSuf.Prog_Show("StoreProxyUpmpPaysdk");
+            Main.instance.GetUpmoPayResult("-");
+            SendCzFailOrCancleToServer("0");
+        }
+
+        public void GetAppStorePayInfo(int price, int type)
+        {
+            SendNotification("in app phurchase", "-");
+        }
+
+        /// <summary>
+        /// The player closed the QR code: paid (true) or not, the answer is asked of the pay service.
+        /// </summary>
+        public void DealQeQrCode(bool isPay)
+        {
+            Prog_PayUnpaid();
+        }
+
+        public void StartGetQeQrCodeResult()
+        {
+            Prog_PayUnpaid();
+        }
+
+        /// <summary>
+        /// A recharge card: card number and password go to the card service, which is not here.
+        /// </summary>
+        public void cz_request_card(List<string> card)
+        {
+            SendNotification("StoreMediatorcz_card_error", RALREVANTextManager.Instance.GetByID("260008"));
+        }
+
+        private void Prog_PayUnpaid()
+        {
+            SendCzFailOrCancleToServer("0");
+        }
     }
 }

@@ -12,8 +12,8 @@ namespace BririBex
         private int _versionVriSuf;
         public RALREVANTextureResObject(int id, string name, string path, int version) : base(id, name)
         {
-            this.iDVriSuf = id;
-            this.nameVriSuf = name;
+            this._id = id;
+            this._name = name;
             _urlVriSuf = path;
             _versionVriSuf = version;
         }
@@ -21,7 +21,7 @@ namespace BririBex
         protected override void Prog_Init()
         {
             // Queued on pipe P0 at low thread priority, keyed by name, URL and version.
-            _downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, nameVriSuf, _urlVriSuf, _versionVriSuf, ThreadPriority.Low, null);
+            _downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, name, _urlVriSuf, _versionVriSuf, ThreadPriority.Low, null);
         }
 
         protected override void Prog_ReInit()
@@ -41,11 +41,11 @@ namespace BririBex
             // Loads from the bundle only once. Later calls keep the cached texture.
             if (_textureVriSuf == null)
             {
-                _textureVriSuf = _downloader.GetAssetBundle().LoadAsset(nameVriSuf) as Texture;
+                _textureVriSuf = _downloader.GetAssetBundle().LoadAsset(name) as Texture;
             }
             if (_finish != null)
             {
-                _finish(nameVriSuf);
+                _finish(name);
             }
         }
 

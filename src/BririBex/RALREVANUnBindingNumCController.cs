@@ -24,7 +24,7 @@ namespace BririBex
             list.Add(info.Key);
             list.Add(info.Value);
             SupportConnect.SendToSupportServer(DataCommand.GETPHONEVCODE, list, CallBack);
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("unbinding num", 99f);
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("unbinding num", 99);
             SSWYUILoading.InstanceVriSuf.Prog_Show("unbinding num");
         }
 

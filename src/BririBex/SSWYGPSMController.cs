@@ -33,7 +33,7 @@ namespace BririBex
         {
             ViewComponent = new SSWYGPSVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.GPSAlert));
             ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.pressBtnWarningVriSuf += PressBtnWarning;//手指按住按钮报警事件回调
+            ViewComponent.pressBtnWarningDic += PressBtnWarning;//手指按住按钮报警事件回调
             ViewComponent.Prog_Show(false);
             base.Prog_Init();
         }
@@ -41,7 +41,7 @@ namespace BririBex
         public override void OnRemove()
         {
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.pressBtnWarningVriSuf -= PressBtnWarning;
+            ViewComponent.pressBtnWarningDic -= PressBtnWarning;
             base.OnRemove();
         }
 

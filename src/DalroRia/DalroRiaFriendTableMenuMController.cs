@@ -30,7 +30,7 @@ namespace DalroRia
             DalroRiaFriendTableMenuVController controller3 = this.ViewComponent;
             controller3.onPressfTableButtonsVriSuf = (Action<GameObject>) Delegate.Combine(controller3.onPressfTableButtonsVriSuf, new Action<GameObject>(this.Prog_OnPressfTableButtons));
             DalroRiaFriendTableMenuVController controller4 = this.ViewComponent;
-            controller4.bgfunctionnomalVriSuf = (Action<string, bool>) Delegate.Combine(controller4.bgfunctionnomalVriSuf, new Action<string, bool>(this.OnPressTopBg));
+            controller4.bgfunctionnomalVriSuf += new Action<string, bool>(this.OnPressTopBg);
         }
 
         public override void Prog_OnRemoveExtend()
@@ -43,7 +43,7 @@ namespace DalroRia
             DalroRiaFriendTableMenuVController controller3 = this.ViewComponent;
             controller3.onPressfTableButtonsVriSuf = (Action<GameObject>) Delegate.Remove(controller3.onPressfTableButtonsVriSuf, new Action<GameObject>(this.Prog_OnPressfTableButtons));
             DalroRiaFriendTableMenuVController controller4 = this.ViewComponent;
-            controller4.bgfunctionnomalVriSuf = (Action<string, bool>) Delegate.Remove(controller4.bgfunctionnomalVriSuf, new Action<string, bool>(this.OnPressTopBg));
+            controller4.bgfunctionnomalVriSuf -= new Action<string, bool>(this.OnPressTopBg);
         }
 
         private void Prog_OnPressfTableButtons(GameObject go)

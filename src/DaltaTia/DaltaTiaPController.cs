@@ -91,6 +91,7 @@ namespace DaltaTia
             base.Prog_SendExitGame();
         }
 
+        [Obsolete("calls the obsolete Prog_LuckBoxCallBack of the base")]
         private void BaseProg_LuckBoxCallBack()
         {
             base.Prog_LuckBoxCallBack();

@@ -127,7 +127,7 @@ namespace DaltaTia
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            DaltaTiaPController proxy = GameFacade.Instance.RetrieveProxy("AnimalRunProxy") as DaltaTiaPController;
+            BririBex.DaltaTiaPController proxy = GameFacade.Instance.RetrieveProxy("AnimalRunProxy") as BririBex.DaltaTiaPController;
             proxy.Prog_InitConfig(108000030);
             Prog_InitConfig(proxy.Prog_GetAnimalRunData());
             _view.SetActive(true);
@@ -338,7 +338,7 @@ namespace DaltaTia
 
             goLightPoiontVriSuf = _view.transform.Find("effect/lightPoit").gameObject;
 
-            DaltaTiaPController.isGameAnimationPlay = false;
+            BririBex.DaltaTiaPController.isGameAnimationPlay = false;
             _view.transform.Find("Main/Floor/Number/BackGround").GetComponent<UISprite>().color = new Color(1, 1, 1, 0.8f);
             _view.transform.Find("Main/Floor/Line/Number/BackGround").GetComponent<UISprite>().color = new Color(1, 1, 1, 0.8f);
 
@@ -387,7 +387,7 @@ namespace DaltaTia
 
         private void Prog_WinGold()
         {
-            if (DaltaTiaPController.bIsShowTip)
+            if (BririBex.DaltaTiaPController.bIsShowTip)
             {
                 return;
             }
@@ -831,7 +831,7 @@ namespace DaltaTia
             }
             else
             {
-                DaltaTiaPController.isGameWin = true;
+                BririBex.DaltaTiaPController.isGameWin = true;
                 if (iBigWinVriSuf == 0)
                 {
                     aWinVriSuf[iWinAnimalVriSuf].transform.Find("Label").GetComponent<UILabel>().text = "" + iArrayVriSuf[iWinAnimalVriSuf];
@@ -894,7 +894,7 @@ namespace DaltaTia
 
         private void Prog_WinLabelAndFinish()
         {
-            if (DaltaTiaPController.bIsShowTip)
+            if (BririBex.DaltaTiaPController.bIsShowTip)
             {
                 return;
             }
@@ -937,7 +937,7 @@ namespace DaltaTia
 
         private void Prog_BigWinAnimation()
         {
-            if (DaltaTiaPController.bIsShowTip)
+            if (BririBex.DaltaTiaPController.bIsShowTip)
             {
                 return;
             }
@@ -986,7 +986,7 @@ namespace DaltaTia
         //mouse clicked on the start button
         private void Prog_ClickStart(GameObject go)
         {
-            DaltaTiaPController.isGameAnimationPlay = false;
+            BririBex.DaltaTiaPController.isGameAnimationPlay = false;
             aWinBoardVriSuf["winboard_out"].normalizedTime = 0;
             aWinBoardVriSuf.Play("winboard_out");
             goReadyVriSuf.SetActive(true);
@@ -1045,8 +1045,8 @@ namespace DaltaTia
         /*离开按钮*/
         private void Prog_ClickExit(GameObject go)
         {
-            DaltaTiaPController.isGameWin = false;
-            DaltaTiaPController.bIsShowTip = false;
+            BririBex.DaltaTiaPController.isGameWin = false;
+            BririBex.DaltaTiaPController.bIsShowTip = false;
 
             // The screen is locked before the exit callback; exitVriSuf must be assigned or this
             // throws.
@@ -1277,7 +1277,7 @@ namespace DaltaTia
         private void Prog_ClickOneButton(GameObject go)
         {
             goSecondMenuVriSuf.SetActive(false);
-            DaltaTiaPController.bIsShowTip = false;
+            BririBex.DaltaTiaPController.bIsShowTip = false;
             // The one-button dialog exits when the kick-out limit is reached, retries the bet
             // state after a bet error, and leaves the screen after any data error.
             if(iKickOutVriSuf >= Convert.ToInt32(lConfigVriSuf[3]))
@@ -1333,7 +1333,7 @@ namespace DaltaTia
 
         public void Prog_StartBet(string sData)
         {
-            DaltaTiaPController.isGameAnimationPlay = true;
+            BririBex.DaltaTiaPController.isGameAnimationPlay = true;
             if (PlayerPrefs.HasKey("AnimalRun new player") && PlayerPrefs.GetInt("AnimalRun new player") != 0)
             {
                 _view.transform.Find("effect/tips").gameObject.SetActive(false);
@@ -1460,7 +1460,7 @@ namespace DaltaTia
 
         private void Prog_WaitToStart()
         {
-            if (DaltaTiaPController.bIsShowTip)
+            if (BririBex.DaltaTiaPController.bIsShowTip)
             {
                 return;
             }
@@ -1491,7 +1491,7 @@ namespace DaltaTia
         //setUpdateCurrentState
         private void Prog_CurrentState()
         {
-            if (DaltaTiaPController.bIsShowTip)
+            if (BririBex.DaltaTiaPController.bIsShowTip)
             {
                 return;
             }
@@ -1535,7 +1535,7 @@ namespace DaltaTia
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"),RALREVANTextManager.Instance.GetByID("300008"),RALREVANTextManager.Instance.GetByID("290011"), true));
                 return;
             }
-            DaltaTiaPController.isGameAnimationPlay = false;
+            BririBex.DaltaTiaPController.isGameAnimationPlay = false;
             if (GameClient.IsConnectionOk())
             {
                 try
@@ -1565,7 +1565,7 @@ namespace DaltaTia
         //大到小的重置事件
         private void Prog_Reset()
         {
-            DaltaTiaPController.isGameWin = false;
+            BririBex.DaltaTiaPController.isGameWin = false;
 
             isStartVriSuf = false;
             fCurrentDistanceVriSuf = 0.0m;
@@ -1685,7 +1685,7 @@ namespace DaltaTia
 
         private void Prog_LineMove()
         {
-            if (DaltaTiaPController.bIsShowTip)
+            if (BririBex.DaltaTiaPController.bIsShowTip)
             {
                 return;
             }
@@ -1715,7 +1715,7 @@ namespace DaltaTia
 
         private void Prog_FloorMove()
         {
-            if (DaltaTiaPController.bIsShowTip)
+            if (BririBex.DaltaTiaPController.bIsShowTip)
             {
                 return;
             }
@@ -1734,7 +1734,7 @@ namespace DaltaTia
 
         private void Prog_BackgroundMove()
         {
-            if (DaltaTiaPController.bIsShowTip)
+            if (BririBex.DaltaTiaPController.bIsShowTip)
             {
                 return;
             }
@@ -1770,7 +1770,7 @@ namespace DaltaTia
 
         private void Prog_AnimalRun()
         {
-            if (DaltaTiaPController.bIsShowTip)
+            if (BririBex.DaltaTiaPController.bIsShowTip)
             {
                 return;
             }
@@ -1918,7 +1918,7 @@ namespace DaltaTia
 
             // While this flag is set, every per-frame handler returns early, which pauses the race
             // and the counters until the dialog is closed.
-            DaltaTiaPController.bIsShowTip = true;
+            BririBex.DaltaTiaPController.bIsShowTip = true;
         }
 
         public override void Prog_Destroy()

@@ -84,7 +84,7 @@ namespace PririRex
             _ftableJushuVriSuf.transform.Find("difen").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
             // The stake is formatted from FriendTable here at setup. Prog_ShowFriendRoomId later
             // overwrites it with the value from RALREVANGamePController.
-            _ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text = FriendTable.GetCurDifen().ToString().GetFloatString();
+            _ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen().ToString());
 
             baseParentVriSuf.Find("Object/Label").GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
         }
@@ -200,7 +200,7 @@ namespace PririRex
                     {
                         _dd = string.Empty;
                     }
-                    _usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = _dd + (var.getCurMoney()).GetFloatString();
+                    _usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = _dd + SSWYUnitConvert.GetFloatString(var.getCurMoney());
                 }
                 else
                 {

@@ -88,7 +88,7 @@ namespace PririRex
             this.baseParentVriSuf.gameObject.SetActive(true);
             this.settlmentEffectVriSuf = this.settlementParentVriSuf.transform.Find("0/effect").gameObject;
             this.setttmentBtnTips = this.btnCancerRoomVriSuf.transform.Find("tips").gameObject;
-            this.setttmentBtnTips.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330008", null);
+            this.setttmentBtnTips.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330008");
             this.setttmentBtnTips.SetActive(false);
             EffectButtonEvent.Get(this.btnCancerRoomVriSuf.gameObject).SetTarget(this.btnCancerRoomVriSuf.gameObject, this.btnCancerRoomVriSuf.gameObject);
             EffectButtonEvent.Get(this.btnCancerRoomVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.OnPressfTableSettleMentButtons));
@@ -104,7 +104,7 @@ namespace PririRex
             this._bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(false);
             // The leave-room base text is cached here. The countdown appends the remaining time to
             // it rather than replacing it.
-            this.cancerRoomText = RALREVANTextManager.Instance.GetByID("330009", null);
+            this.cancerRoomText = RALREVANTextManager.Instance.GetByID("330009");
             this.Prog_UpdateFTableContinueGameButton();
             this.SetGameName(true);
         }

@@ -247,7 +247,7 @@ namespace PririRex
 			DateTime now = DateTime.Now;
 			string text = now.ToString ("HH:mm");
 			_timeVriSuf.text = text;
-			Main.updateEvent = (Action)Delegate.Combine (Main.updateEvent, new Action (Prog_UpdateTime));
+			Main.updateEvent += new Action (Prog_UpdateTime);
 			_chargeVriSuf = _anchortopVriSuf.Find ("bgtop/bgin/Progress Bar").GetComponent<UIProgressBar> ();
 			_chargeVriSuf.value = Main.instance.GetCurrentBattery ();
 			_chargeVriSuf.gameObject.SetActive (false);
@@ -355,7 +355,7 @@ namespace PririRex
 			_showChuailabelVriSuf.SetActive (false);
 			_timerVriSuf = commonVriSuf.Find("Progress Bar").gameObject;
 			_timerVriSuf.SetActive (false);
-			Main.updateEvent = (Action)Delegate.Combine (Main.updateEvent, new Action (Prog_RefreshTime));
+			Main.updateEvent += new Action (Prog_RefreshTime);
 			timeParentVriSuf [0] = _centerVriSuf.Find ("Time");
 			timeParentVriSuf [1] = _anchorrtVriSuf.Find ("Time");
 			timeParentVriSuf [2] = _anchorltVriSuf.Find ("Time");
@@ -440,7 +440,7 @@ namespace PririRex
 		/// </summary>
 		public void Prog_StopUpdateTime()
 		{
-			Main.updateEvent = (Action)Delegate.Remove (Main.updateEvent, new Action (Prog_UpdateTime));
+			Main.updateEvent -= new Action (Prog_UpdateTime);
 		}
 
 		public virtual void Prog_UpdateBatterty(float per)
@@ -1034,7 +1034,7 @@ namespace PririRex
 
 		public void StopUpdateClock()
 		{
-			Main.updateEvent = (Action)Delegate.Remove (Main.updateEvent, new Action (Prog_RefreshTime));
+			Main.updateEvent -= new Action (Prog_RefreshTime);
 		}
 
 		/// <summary>

@@ -35,6 +35,11 @@ namespace TordaTia
 
 		public bool IsMatchSignUp;
 
+		/// <summary>
+		/// Shows the wheel sign-up once the invited game's table is ready.
+		/// </summary>
+		public bool NeedShowSignUp;
+
 		public int MatchID;
 
 		public RALREVANGamePController() : base("GameProxy")

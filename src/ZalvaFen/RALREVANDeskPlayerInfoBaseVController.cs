@@ -247,11 +247,11 @@ namespace ZalvaFen
                         this._deskInfo.Find((int)tSite + "/icon").GetComponent<UITexture>().mainTexture =
                             RALREVANHeadPortraitVController.Prog_FindHeadIconToID(headId);
                     }
-                    this._deskInfo.Find((int)tSite).gameObject.SetActive(true);
+                    this._deskInfo.Find(((int)tSite).ToString()).gameObject.SetActive(true);
                     continue;
                 }
                 
-                this._deskInfo.Find((int)tSite).gameObject.SetActive(false);
+                this._deskInfo.Find(((int)tSite).ToString()).gameObject.SetActive(false);
             }
 
             // The panel is turned off while it is filled and turned on again only at the end, so a
@@ -802,7 +802,7 @@ namespace ZalvaFen
             string tmpUrl = FriendTable.GetWxUserImage();
             if (!string.IsNullOrEmpty(tmpUrl) && !tmpUrl.Equals("-"))
             {
-                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(myIcon.gameObject, tmpUrl);
+                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(myIcon.gameObject, tmpUrl, -1);
             }
 
             if (gproxy.isTwoPeople)
@@ -909,10 +909,10 @@ namespace ZalvaFen
 
                         icon.mainTexture = deftex.mainTexture;
 
-                        string tmpUrl = gproxy.Players[tSite].wx_userimg;
-                        if (!string.IsNullOrEmpty(tmpUrl) && !tmpUrl.Equals("-"))
+                        string playerUrl = gproxy.Players[tSite].wx_userimg;
+                        if (!string.IsNullOrEmpty(playerUrl) && !playerUrl.Equals("-"))
                         {
-                            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(icon.gameObject, tmpUrl);
+                            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(icon.gameObject, playerUrl, -1);
 						}
 
 						ready.SetActive(false);

@@ -119,10 +119,10 @@ namespace ZalvaFen
 			dateLabel = main.Find("info/date").GetComponent<UILabel>();
 			gamecountLabel = settlement.transform.Find("Title/gamecount").GetComponent<UILabel>();
 			baseCountLabel = settlement.transform.Find("Title/BaseScore").GetComponent<UILabel>();
-			EffectButtonEvent.SetButtonCallBack(gameObject3, isVibrate: true, Prog_Share);
-			EffectButtonEvent.SetButtonCallBack(gameObject, isVibrate: true, Prog_Save);
-			EffectButtonEvent.SetButtonCallBack(gameObject2, isVibrate: true, Prog_Save);
-			EffectButtonEvent.SetButtonCallBack(_btnPanel.Find("btn_back").gameObject, isVibrate: true, Prog_Back);
+			EffectButtonEvent.SetButtonCallBack(gameObject3, isHuXi: true, Prog_Share);
+			EffectButtonEvent.SetButtonCallBack(gameObject, isHuXi: true, Prog_Save);
+			EffectButtonEvent.SetButtonCallBack(gameObject2, isHuXi: true, Prog_Save);
+			EffectButtonEvent.SetButtonCallBack(_btnPanel.Find("btn_back").gameObject, isHuXi: true, Prog_Back);
 		}
 
 		public void Prog_InitGameScore()
@@ -258,7 +258,7 @@ namespace ZalvaFen
 				// kept.
 				if (!string.IsNullOrEmpty(text2) && !text2.Equals("-"))
 				{
-					RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(component.gameObject, friendEndScore.user_image[i]);
+					RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(component.gameObject, friendEndScore.user_image[i], -1);
 				}
 				Transform transform3 = transform.Find("info");
 				// Five stat rows per player; the titles are text IDs 280027 to 280031 in order,

@@ -176,7 +176,7 @@ namespace ZalvaFen
                             _players.Add(site, t.m_player);
                         }
                         // My own sound number is already set above from seat 0.
-                        if (site != RALREVANPlayerSite.PLAYER_MYSELF)
+                        if (site != RALREVANPlayerSite.MySite)
                         {
                             _gproxy.Prog_SetFriendSoundNumber(site, t.m_player.userSex);
                         }
@@ -543,7 +543,7 @@ namespace ZalvaFen
 
 
 
-                    if (FriendTable.GetGameCount() == 0 && site != RALREVANPlayerSite.PLAYER_MYSELF && !ElteNo.CBase.GameClient.IsOnPlaying())
+                    if (FriendTable.GetGameCount() == 0 && site != RALREVANPlayerSite.MySite && !ElteNo.CBase.GameClient.IsOnPlaying())
                     {
                         if (string.IsNullOrEmpty(allSites))
                         {
@@ -594,7 +594,7 @@ namespace ZalvaFen
 			// A player who is not the room owner and whose own seat stands up leaves the room. If
 			// kicked, the return to the lobby waits for the alert's confirm; otherwise it happens
 			// at once. The room owner falls through to the normal seat cleanup.
-			if (!FriendTable.MyIsRoomOwner() && usite == (int)RALREVANPlayerSite.PLAYER_MYSELF)
+			if (!FriendTable.MyIsRoomOwner() && usite == (int)RALREVANPlayerSite.MySite)
 			{
 				ElteNo.GameHall.XDataMessage.m_GameClient.LogoutGameRoom();
 				if (isKicked)
@@ -622,7 +622,7 @@ namespace ZalvaFen
             }
             // The display refreshes only for other seats; my own seat leaving is handled above or
             // by the room owner's view.
-            if (usite != (int)RALREVANPlayerSite.PLAYER_MYSELF) 
+            if (usite != (int)RALREVANPlayerSite.MySite) 
 			{
 				SendNotification("DeskPlayerInfoMediatorupdate role info");
 				SendNotification("GameMenuMediatorupdate friend button");
@@ -1004,7 +1004,7 @@ namespace ZalvaFen
             string[] coms = msg.Split(new char[] { ',' });
             int userSite = Convert.ToInt32(coms[0]);
 
-            if ((RALREVANPlayerSite)userSite == RALREVANPlayerSite.PLAYER_MYSELF)
+            if ((RALREVANPlayerSite)userSite == RALREVANPlayerSite.MySite)
             {
                 SendNotification("GameMenuMediatorhide friend info");
                 SendNotification("PlayerCareMediatorhide card");

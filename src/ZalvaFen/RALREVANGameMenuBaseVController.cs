@@ -1683,7 +1683,7 @@ namespace ZalvaFen
                 int readyCount = 0;
                 foreach (RALREVANPlayerSite item in Enum.GetValues(typeof(RALREVANPlayerSite)))
                 {
-                    if ((int)item == (int)RALREVANPlayerSite.Station0)
+                    if ((int)item == (int)RALREVANPlayerSite.MySite)
                     {
                         continue;
                     }

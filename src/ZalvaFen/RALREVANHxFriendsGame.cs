@@ -116,7 +116,7 @@ namespace ZalvaFen
                         _players[site] = tmpSite.m_player;
                     else
                         _players.Add(site, tmpSite.m_player);
-                    if (site != RALREVANPlayerSite.South)
+                    if (site != RALREVANPlayerSite.MySite)
                     {
                         _gproxy.Prog_SetFriendSoundNumber(site, tmpSite.m_player.userSex);
                     }
@@ -340,7 +340,7 @@ namespace ZalvaFen
 
                     // Only before the first game and while no round is playing, occupied non-South
                     // seats are collected into a comma list such as "1,3".
-                    if (ElteNo.CBase.FriendTable.GetGameCount() == 0 && site != RALREVANPlayerSite.South && !ElteNo.CBase.GameClient.IsOnPlaying())
+                    if (ElteNo.CBase.FriendTable.GetGameCount() == 0 && site != RALREVANPlayerSite.MySite && !ElteNo.CBase.GameClient.IsOnPlaying())
                     {
                         if (string.IsNullOrEmpty(sites))
                         {
@@ -355,7 +355,7 @@ namespace ZalvaFen
                 else
                 {
                     // Empty non-South seats are collected the same way into prepareSites.
-                    if (ElteNo.CBase.FriendTable.GetGameCount() == 0 && isite != (int)RALREVANPlayerSite.South && !ElteNo.CBase.GameClient.IsOnPlaying())
+                    if (ElteNo.CBase.FriendTable.GetGameCount() == 0 && isite != (int)RALREVANPlayerSite.MySite && !ElteNo.CBase.GameClient.IsOnPlaying())
                     {
                         if (string.IsNullOrEmpty(prepareSites))
                         {
@@ -655,7 +655,7 @@ namespace ZalvaFen
             RALREVANPlayerSite site = (RALREVANPlayerSite)Convert.ToInt32(datas[0]);
             // Only the local player's own card event closes the friend, card, table and help
             // panels.
-            if (site == RALREVANPlayerSite.South)
+            if (site == RALREVANPlayerSite.MySite)
             {
                 SendNotification("GameMenuMediatorhide friend info");
                 SendNotification("PlayerCareMediatorhide card");

@@ -133,7 +133,7 @@ namespace ZalvaFen
         protected override void PlayEventSound(RALREVANPlayerSite site, string act)
         {
             int sex = _gproxy.Players[site].userSex;
-            PersonSex psex = sex == 1 ? PersonSex.Man : PersonSex.Female;
+            PersonSex psex = sex == 1 ? PersonSex.Man : PersonSex.Women;
             string voice = _gproxy.Prog_GetSoundNumber(site);
 
             switch (act)

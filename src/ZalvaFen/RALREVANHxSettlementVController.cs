@@ -492,7 +492,7 @@ namespace ZalvaFen
 						url = gProxy.Players[byKj].wx_userimg;
 						if (!string.IsNullOrEmpty(url) && !url.Equals("-"))
 						{
-							RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(dTexture.gameObject, url);
+							RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(dTexture.gameObject, url, -1);
 						}
 					}
 				}

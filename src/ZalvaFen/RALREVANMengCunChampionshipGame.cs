@@ -82,7 +82,7 @@ namespace ZalvaFen
 			_gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right,_curTalbe.GetTableSiteByDSite(1).m_player.userSex);
 			
 			PlayPlayerEffect();
-			SendNotification("ChampionshipMediator" , "set table wait" , false);
+			SendNotification("ChampionshipMediatorset table wait", false);
 		
 		}
 
@@ -92,7 +92,7 @@ namespace ZalvaFen
 		public override void InitUI ()
 		{
 			base.InitUI ();
-            SendNotification("InterestingMediator", "set render queue", 3010);
+            SendNotification("InterestingMediatorset render queue", 3010);
 		}
 
 		/// <summary>
@@ -104,7 +104,7 @@ namespace ZalvaFen
 
             SendNotification("open funny view");
 
-			SendNotification("ChampionshipMediator","hide");
+			SendNotification("ChampionshipMediatorhide");
 			_gproxy.CurInfo.Prog_Reset();
 			RALREVANInputMng.instance.TouchStart();
 			
@@ -116,18 +116,18 @@ namespace ZalvaFen
 			SSWYUILoading.InstanceVriSuf.Prog_Hide("toppricematch");
 			SSWYUIMask.InstanceVriSuf.Prog_UnLock("toppricematch");
 
-			SendNotification("HandCardMediator","hide");
+			SendNotification("HandCardMediatorhide");
 
 			ElteNo.CBase.GameRoom room=GameClient.GetCurGameRoom();
-			SendNotification ("DeskMediator","setroominfo",room);
+			SendNotification("DeskMediatorsetroominfo", room);
 			
 			// The door animation plays only on a fresh entry. A table that is already in a game,
 			// or whose door has opened before, shows the desk and waits for players at once.
 			if (!_isOpenedDoor&&!_gproxy.IsGameing) {
 
 				_isOpenedDoor=true;
-				SendNotification("GameLoadingMediator","show");
-				SendNotification("GameLoadingMediator","play");
+				SendNotification("GameLoadingMediatorshow");
+				SendNotification("GameLoadingMediatorplay");
 				RALREVANGameCamera.InstanceVriSuf.Prog_PlayAnimation();
 				Main.instance.StartCoroutine(WaitforOpenDoorEffect());
 			} else {
@@ -138,8 +138,8 @@ namespace ZalvaFen
 
 			_gproxy.SettlementPlaying=false;
 			
-			SendNotification("GameMenuMediator","show waiting",false);
-			SendNotification("GameMenuMediator","show");
+			SendNotification("GameMenuMediatorshow waiting", false);
+			SendNotification("GameMenuMediatorshow");
 		}
 
 		IEnumerator WaitforOpenDoorEffect()
@@ -203,7 +203,7 @@ namespace ZalvaFen
 		/// </summary>
 		public override void UpdateScore()
 		{
-			SendNotification("GameMenuMediator","update info");
+			SendNotification("GameMenuMediatorupdate info");
 		}
 
 		#endregion
@@ -212,9 +212,9 @@ namespace ZalvaFen
 		{
 			base.Prog_Restitution (cmd);
 			
-			SendNotification("GameMenuMediator" , "show championship info");
-			SendNotification("GameMenuMediator","update info");
-			SendNotification("ChampionshipMediator" , "set table wait" , false);
+			SendNotification("GameMenuMediatorshow championship info");
+			SendNotification("GameMenuMediatorupdate info");
+			SendNotification("ChampionshipMediatorset table wait", false);
 		}
 
 		public override void Prog_DealCards (string msg)
@@ -234,9 +234,9 @@ namespace ZalvaFen
 
 		private void WaitforRank()
 		{
-			SendNotification("SettlementMediator","hide");
-			SendNotification("GameMenuMediator" , "show");
-			SendNotification("GameMenuMediator","update info");
+			SendNotification("SettlementMediatorhide");
+			SendNotification("GameMenuMediatorshow");
+			SendNotification("GameMenuMediatorupdate info");
 			MatchRoom matchRoom = ElteNo.GameHall.XDataMessage.m_GameClient.curMatchRoom;
 			if(matchRoom != null)
 			{
@@ -258,7 +258,7 @@ namespace ZalvaFen
 					}
 					else if((int)championship.match_state>=7)
 					{
-						SendNotification("ChampionshipMediator","show settlement");
+						SendNotification("ChampionshipMediatorshow settlement");
 					}
 					base.Prog_Continue (true);
 				}
@@ -302,7 +302,7 @@ namespace ZalvaFen
 			{
 				ElteNo.CBase.ChampMatchObj championship=matchRoom.GetMatchObj(_proxy.MatchID);
 			
-			SendNotification("ChampionshipMediator","show alert");
+			SendNotification("ChampionshipMediatorshow alert");
 			
 			// Cards are handed out three seconds after the championship alert, and only while a
 			// match room exists.
@@ -313,7 +313,7 @@ namespace ZalvaFen
 		public override void GameEndInitView ()
 		{
 			base.GameEndInitView ();
-			SendNotification("SettlementMediator","hide");
+			SendNotification("SettlementMediatorhide");
 		}
 
 		/// <summary>
@@ -342,14 +342,14 @@ namespace ZalvaFen
 			if (!_gproxy.SettlementPlaying) {
 				_gproxy.Prog_ResetCardData ();
 				_gproxy.CurInfo.Prog_Reset ();
-				SendNotification ("DeskPlayerInfoMediator", "show");
-				SendNotification ("GameMenuMediator", "show waiting", false);
-				SendNotification ("SettlementMediator", "hide");
-				SendNotification ("GameMenuMediator", "hide");
-				SendNotification ("DeskMediator", "stop update position");
-				SendNotification ("DeskPlayerInfoMediator", "stop update");
-				SendNotification ("HandCardMediator", "hide");
-				SendNotification("GameMenuMediator","show waiting",false);
+				SendNotification("DeskPlayerInfoMediatorshow");
+				SendNotification("GameMenuMediatorshow waiting", false);
+				SendNotification("SettlementMediatorhide");
+				SendNotification("GameMenuMediatorhide");
+				SendNotification("DeskMediatorstop update position");
+				SendNotification("DeskPlayerInfoMediatorstop update");
+				SendNotification("HandCardMediatorhide");
+				SendNotification("GameMenuMediatorshow waiting", false);
 			}
 		}
 
@@ -381,7 +381,7 @@ namespace ZalvaFen
 		{
 			 base.Prog_MatchStateChange();
 
-			SendNotification("GameMenuMediator","update info");
+			SendNotification("GameMenuMediatorupdate info");
 			
 			ElteNo.CBase.MatchRoom matchRoom = ElteNo.GameHall.XDataMessage.m_GameClient.curMatchRoom;
 			// matchRoom is not null-checked here, unlike the other lookups in this class.
@@ -399,7 +399,7 @@ namespace ZalvaFen
 						case ElteNo.CBase.UserChMatch_State.CM_USRSTATE_ERROO:
 						case ElteNo.CBase.UserChMatch_State.CM_USRSTATE_LOBBY:
 						case ElteNo.CBase.UserChMatch_State.CM_USRSTATE_INVALID:
-							SendNotification("DeskPlayerInfoMediator","show");
+							SendNotification("DeskPlayerInfoMediatorshow");
 							break;
 						case ElteNo.CBase.UserChMatch_State.CM_USRSTATE_OUT:
 						if(_pProxy.MyInfo.StateVriSuf!=RALREVANPlayerState.Game)
@@ -407,7 +407,7 @@ namespace ZalvaFen
 								
 							break;
 						case ElteNo.CBase.UserChMatch_State.CM_USRSTATE_IN:
-							SendNotification("GameMenuMediator","update info");
+							SendNotification("GameMenuMediatorupdate info");
 							break;
 					}
 					
@@ -419,7 +419,7 @@ namespace ZalvaFen
 		public override void Prog_Settlement (string msg)
 		{
 			base.Prog_Settlement (msg);
-			SendNotification("ChampinShipRankingMediator" , "closeranking");
+			SendNotification("ChampinShipRankingMediatorcloseranking");
 		}
 			
 		public override void Prog_ReInitPlayerInfo()
@@ -429,9 +429,9 @@ namespace ZalvaFen
 			if(_gproxy.SettlementPlaying){
 				CoroutineManager.Instance.Stop();
 				_gproxy.SettlementPlaying=false;
-				SendNotification("SettlementMediator" , "hide");
-				SendNotification ("HandCardMediator" , "hide");
-				SendNotification ("DeskPlayerInfoMediator" , "show" );
+				SendNotification("SettlementMediatorhide");
+				SendNotification("HandCardMediatorhide");
+				SendNotification("DeskPlayerInfoMediatorshow");
 				_gproxy.Prog_ResetCardData();
 			}
 
@@ -467,9 +467,9 @@ namespace ZalvaFen
 		public override void Prog_BackLoginUnLoad()
 		{
 			base.Prog_BackLoginUnLoad();
-			SendNotification("ChampionshipMediator","destroy");
-			SendNotification("ChampinShipRankingMediator","destroy");
-			SendNotification("TopPriceMatchMediator","destroy");
+			SendNotification("ChampionshipMediatordestroy");
+			SendNotification("ChampinShipRankingMediatordestroy");
+			SendNotification("TopPriceMatchMediatordestroy");
 		}
 
 		public override void ReconnectUnLock()
@@ -477,7 +477,7 @@ namespace ZalvaFen
 			base.ReconnectUnLock();
 			SSWYUILoading.InstanceVriSuf.Prog_Hide("newwork");
 			SSWYUIMask.InstanceVriSuf.Prog_UnLock("newwork");
-			SendNotification("GameMenuMediator","disconnect" , false);
+			SendNotification("GameMenuMediatordisconnect", false);
 		}
 
 		public override void Prog_CanInitToBankTable()

@@ -123,7 +123,7 @@ namespace ZalvaFen
 
                     // The local player's voice was already set from dealer seat 0 above, so only
                     // the other seats are set here.
-                    if (s0 != RALREVANPlayerSite.bottom)
+                    if (s0 != RALREVANPlayerSite.MySite)
                     {
                         _gproxy.Prog_SetFriendSoundNumber(s0,m_member.m_player.userSex);
                     }
@@ -375,7 +375,7 @@ namespace ZalvaFen
                     // Seat lists for the GPS panel are built only before the first game of the
                     // room starts and while nobody is playing; after that, seat changes only
                     // update player info.
-                    if (ElteNo.CBase.FriendTable.GetGameCount() == 0 && s0 != RALREVANPlayerSite.bottom && !ElteNo.CBase.GameClient.IsOnPlaying())
+                    if (ElteNo.CBase.FriendTable.GetGameCount() == 0 && s0 != RALREVANPlayerSite.MySite && !ElteNo.CBase.GameClient.IsOnPlaying())
                     {
                         if (string.IsNullOrEmpty(p_site_front))
                         {
@@ -729,7 +729,7 @@ namespace ZalvaFen
             // The first comma field is the seat; only the local player's own card events close the
             // info, card, table and help panels.
             RALREVANPlayerSite site = (RALREVANPlayerSite)(Convert.ToInt32(data[0]));
-            if (site == RALREVANPlayerSite.bottom)
+            if (site == RALREVANPlayerSite.MySite)
             {
                 SendNotification("GameMenuMediatorhide friend info");
                 SendNotification("PlayerCareMediatorhide card");

@@ -123,7 +123,7 @@ namespace ZalvaFen
 		protected override void PlayEventSound(RALREVANPlayerSite site, string act)
 		{
 			int userSex = _gproxy.Players[site].userSex;
-			PersonSex sex = (userSex == 1) ? PersonSex.Male : PersonSex.Female;
+			PersonSex sex = (userSex == 1) ? PersonSex.Man : PersonSex.Women;
 			string prog_GetSoundNumber = _gproxy.Prog_GetSoundNumber(site);
 			switch (act)
 			{

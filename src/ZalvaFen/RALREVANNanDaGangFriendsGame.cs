@@ -137,7 +137,7 @@ namespace ZalvaFen
                         _players.Add(index, curSite.m_player);
                     // The local seat's sound number was already set from display seat 0 above, so
                     // only the other seats are set here.
-                    if (index != RALREVANPlayerSite.DOWN)
+                    if (index != RALREVANPlayerSite.MySite)
                     {
                         _gproxy.Prog_SetFriendSoundNumber(index, curSite.m_player.userSex);
                     }
@@ -416,7 +416,7 @@ namespace ZalvaFen
                     _gproxy.Prog_SetFriendSoundNumber(index, curSite.m_player.userSex);
                     // Seat lists for GPS are built only before the first game starts and while no
                     // round is being played. The local seat is never included.
-                    if (FriendTable.GetGameCount() == 0 && index != RALREVANPlayerSite.DOWN && !ElteNo.CBase.GameClient.IsOnPlaying())
+                    if (FriendTable.GetGameCount() == 0 && index != RALREVANPlayerSite.MySite && !ElteNo.CBase.GameClient.IsOnPlaying())
                     {
                         if (string.IsNullOrEmpty(str_site))
                             str_site = curIdx.ToString();
@@ -426,7 +426,7 @@ namespace ZalvaFen
                 }
                 else
                 {
-                    if (FriendTable.GetGameCount() == 0 && curIdx != (int)RALREVANPlayerSite.DOWN && !ElteNo.CBase.GameClient.IsOnPlaying())
+                    if (FriendTable.GetGameCount() == 0 && curIdx != (int)RALREVANPlayerSite.MySite && !ElteNo.CBase.GameClient.IsOnPlaying())
                     {
                         if (string.IsNullOrEmpty(str_sitenoplay))
                             str_sitenoplay = curIdx.ToString();
@@ -472,12 +472,12 @@ namespace ZalvaFen
                 return;
             if (_players.ContainsKey((RALREVANPlayerSite)usite))
                 _players.Remove((RALREVANPlayerSite)usite);
-            if (usite != (int)RALREVANPlayerSite.DOWN)
+            if (usite != (int)RALREVANPlayerSite.MySite)
             {
                 SendNotification("DeskPlayerInfoMediatorupdate role info");
                 SendNotification("GameMenuMediatorupdate friend button");
             }
-            if (FriendTable.GetGameCount() == 0 && usite != (int)RALREVANPlayerSite.DOWN && !ElteNo.CBase.GameClient.IsOnPlaying())
+            if (FriendTable.GetGameCount() == 0 && usite != (int)RALREVANPlayerSite.MySite && !ElteNo.CBase.GameClient.IsOnPlaying())
             {
                 SendNotification("GPSMediatorset_site_down", usite, "0");
             }
@@ -765,7 +765,7 @@ namespace ZalvaFen
             // The first comma-separated field is the acting seat. The friend and help panels are
             // closed only when that seat is DOWN, the local player.
             RALREVANPlayerSite us = (RALREVANPlayerSite)Convert.ToInt32(data[0]);
-            if (us == RALREVANPlayerSite.DOWN)
+            if (us == RALREVANPlayerSite.MySite)
             {
                 SendNotification("GameMenuMediatorhide friend info");
                 SendNotification("PlayerCareMediatorhide card");

@@ -148,7 +148,7 @@ namespace ZalvaFen
         protected override void PlayEventSound(RALREVANPlayerSite site, string act)
         {
             int sex = _gproxy.Players[site].userSex;
-            BririBex.PersonSex type = sex == 1 ? PersonSex.Man : PersonSex.Woman;
+            BririBex.PersonSex type = sex == 1 ? PersonSex.Man : PersonSex.Women;
             string voice = _gproxy.Prog_GetSoundNumber(site);
             switch (act)
             {

@@ -567,7 +567,7 @@ namespace ZalvaFen
                     this.Prog_InitShareNormal();
                 }
             }
-            else if (gRoom.room_Type != (int)RALREVANGameRoomType.FRIEND)
+            else if (gRoom.room_Type != (int)RALREVANGameRoomType.Friend)
             {
                 ElteNo.CBase.MatchInfo mInfo = ElteNo.CBase.GameClient.GetCurMatchInfo();
                 // The match share panel is shown only when the match has ended and last_paiming[0]
@@ -842,7 +842,7 @@ namespace ZalvaFen
 
             string h = string.Empty;
             ElteNo.CBase.GameRoom room2 = ElteNo.CBase.GameClient.GetCurGameRoom();
-            if (room2 != null && room2.room_Type == (int)RALREVANGameRoomType.CHALLENGE)
+            if (room2 != null && room2.room_Type == (int)RALREVANGameRoomType.Speed)
             {
                 h = "挑战";
             }

@@ -233,7 +233,7 @@ namespace ZalvaFen
 
 						// The Bottom and Right seats use the right-facing back art; Top and Left
 						// use the left-facing one.
-						if (_site == RALREVANPlayerSite.Bottom || _site == RALREVANPlayerSite.Right)
+						if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
 						{
 							t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_r");
 						}
@@ -259,7 +259,7 @@ namespace ZalvaFen
 							t.transform.localRotation = rota;
 						}
 
-						if (_site == RALREVANPlayerSite.Bottom || _site == RALREVANPlayerSite.Right)
+						if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
 						{
 							t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_r");
 						}
@@ -283,7 +283,7 @@ namespace ZalvaFen
 					}
 					if (t.name.Contains("Bg"))
 					{
-						if (_site == RALREVANPlayerSite.Bottom || _site == RALREVANPlayerSite.Right)
+						if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
 						{
 							t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_r");
 						}

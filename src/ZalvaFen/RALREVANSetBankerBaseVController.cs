@@ -66,29 +66,29 @@ namespace ZalvaFen
             gameProxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
             _normal = _view.transform.Find("normal");
             _normal.gameObject.SetActive(value: false);
-            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_pao10").gameObject, isForce: true, Prog_ClickXian, isSort: false);
-            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_pao20").gameObject, isForce: true, Prog_ClickXian, isSort: false);
-            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_liang5").gameObject, isForce: true, Prog_ClickXian, isSort: false);
-            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_sa5").gameObject, isForce: true, Prog_ClickXian, isSort: false);
-            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_liang10").gameObject, isForce: true, Prog_ClickXian, isSort: false);
-            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_none").gameObject, isForce: true, Prog_ClickXian, isSort: false);
+            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_pao10").gameObject, isHuXi: true, Prog_ClickXian, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_pao20").gameObject, isHuXi: true, Prog_ClickXian, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_liang5").gameObject, isHuXi: true, Prog_ClickXian, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_sa5").gameObject, isHuXi: true, Prog_ClickXian, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_liang10").gameObject, isHuXi: true, Prog_ClickXian, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_none").gameObject, isHuXi: true, Prog_ClickXian, isPlayPressSound: false);
             _normalFriend = _view.transform.Find("normalfriend");
-            EffectButtonEvent.SetButtonCallBack(_normalFriend.Find("btn_none").gameObject, isForce: true, Prog_ClickXian, isSort: false);
+            EffectButtonEvent.SetButtonCallBack(_normalFriend.Find("btn_none").gameObject, isHuXi: true, Prog_ClickXian, isPlayPressSound: false);
             _banker = _view.transform.Find("banker");
             _banker.gameObject.SetActive(value: false);
-            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_zuo10").gameObject, isForce: true, Prog_ClickZhuang, isSort: false);
-            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_zuo20").gameObject, isForce: true, Prog_ClickZhuang, isSort: false);
-            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_zuo30").gameObject, isForce: true, Prog_ClickZhuang, isSort: false);
-            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_lia5").gameObject, isForce: true, Prog_ClickZhuang, isSort: false);
-            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_sa5").gameObject, isForce: true, Prog_ClickZhuang, isSort: false);
-            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_lia10").gameObject, isForce: true, Prog_ClickZhuang, isSort: false);
-            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_sa10").gameObject, isForce: true, Prog_ClickZhuang, isSort: false);
+            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_zuo10").gameObject, isHuXi: true, Prog_ClickZhuang, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_zuo20").gameObject, isHuXi: true, Prog_ClickZhuang, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_zuo30").gameObject, isHuXi: true, Prog_ClickZhuang, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_lia5").gameObject, isHuXi: true, Prog_ClickZhuang, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_sa5").gameObject, isHuXi: true, Prog_ClickZhuang, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_lia10").gameObject, isHuXi: true, Prog_ClickZhuang, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_sa10").gameObject, isHuXi: true, Prog_ClickZhuang, isPlayPressSound: false);
             _labanker = _view.transform.Find("labanker");
             _labanker.gameObject.SetActive(value: false);
-            EffectButtonEvent.SetButtonCallBack(_labanker.Find("btn_la18").gameObject, isForce: true, Prog_ClickLa, isSort: false);
-            EffectButtonEvent.SetButtonCallBack(_labanker.Find("btn_la64").gameObject, isForce: true, Prog_ClickLa, isSort: false);
-            EffectButtonEvent.SetButtonCallBack(_labanker.Find("btn_bula").gameObject, isForce: true, Prog_ClickLa, isSort: false);
-            EffectButtonEvent.SetButtonCallBack(_labanker.Find("btn_la128").gameObject, isForce: true, Prog_ClickLa, isSort: false);
+            EffectButtonEvent.SetButtonCallBack(_labanker.Find("btn_la18").gameObject, isHuXi: true, Prog_ClickLa, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_labanker.Find("btn_la64").gameObject, isHuXi: true, Prog_ClickLa, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_labanker.Find("btn_bula").gameObject, isHuXi: true, Prog_ClickLa, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_labanker.Find("btn_la128").gameObject, isHuXi: true, Prog_ClickLa, isPlayPressSound: false);
             _wait = _view.transform.Find("wait");
             _wait.gameObject.SetActive(value: false);
             _waiting = _view.transform.Find("waiting");
@@ -170,7 +170,7 @@ namespace ZalvaFen
                         Transform transform2 = _normalFriend.Find("btn_pao" + j);
                         transform2.gameObject.SetActive(value: true);
                         transform2.Find("Label").GetComponent<UILabel>().text = "跑" + getPaos[j];
-                        EffectButtonEvent.SetButtonCallBack(transform2.gameObject, isForce: true, Prog_ClickXian, isSort: false);
+                        EffectButtonEvent.SetButtonCallBack(transform2.gameObject, isHuXi: true, Prog_ClickXian, isPlayPressSound: false);
                     }
                 }
                 // Two timers run side by side: the coroutine drives the visible countdown, and
@@ -251,7 +251,7 @@ namespace ZalvaFen
                     transform.Find("Label").GetComponent<UILabel>().text = "跑" + array[i];
                 }
                 transform.GetComponent<UISprite>().spriteName = ((!isBanker) ? "绿" : "蓝");
-                EffectButtonEvent.SetButtonCallBack(transform.gameObject, isForce: true, CommonZupPaoClick, isSort: false);
+                EffectButtonEvent.SetButtonCallBack(transform.gameObject, isHuXi: true, CommonZupPaoClick, isPlayPressSound: false);
                 // The option value is stored on the button itself, so CommonZupPaoClick can send
                 // it without looking up the button name.
                 EffectButtonEvent.Get(transform.gameObject).parameter = array[i];

@@ -1045,7 +1045,7 @@ namespace ZalvaFen
                         String url = gProxy.Players[site].wx_userimg;
                         if (!string.IsNullOrEmpty(url) && !url.Equals("-"))
                         {
-                            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(icon.gameObject, url);
+                            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(icon.gameObject, url, -1);
                         }
                     }
                 }

@@ -164,7 +164,7 @@ namespace ZalvaFen
                     }
 
                     // 玩家对象的语音index
-                    if (site != BririBex.RALREVANPlayerSite.SITE_DOWN)
+                    if (site != BririBex.RALREVANPlayerSite.MySite)
                     {
                         _gproxy.Prog_SetFriendSoundNumber(site, curSite.m_player.userSex);
                     }
@@ -466,7 +466,7 @@ namespace ZalvaFen
                     // client, as a comma list such as "1,3".
                     if (ElteNo.CBase.FriendTable.GetGameCount() == 0)
                     {
-                        if (site != RALREVANPlayerSite.SITE_DOWN)
+                        if (site != RALREVANPlayerSite.MySite)
                         {
                             if (!ElteNo.CBase.GameClient.IsOnPlaying())
                             {
@@ -904,7 +904,7 @@ namespace ZalvaFen
             BririBex.RALREVANPlayerSite cind = (BririBex.RALREVANPlayerSite)(Convert.ToInt32(str[0]));
             // Only the local player's own discard hides the invite info, the care cards and the
             // friend-table panels.
-            if (cind == BririBex.RALREVANPlayerSite.SITE_DOWN)
+            if (cind == BririBex.RALREVANPlayerSite.MySite)
             {
                 SendNotification("GameMenuMediatorhide friend info");
                 SendNotification("PlayerCareMediatorhide card");

@@ -397,7 +397,7 @@ namespace ZalvaFen
 		protected override void PlayEventSound(RALREVANPlayerSite site, string act)
 		{
 			int sex = _gproxy.Players[site].userSex;
-			PersonSex sd = sex == 1 ? PersonSex.Boy : PersonSex.Girl;
+			PersonSex sd = sex == 1 ? PersonSex.Man : PersonSex.Women;
 			string sai = _gproxy.Prog_GetSoundNumber(site);
 			// The first switch adds the animation effect for 2-6. The second picks the voice clip.
 			// Code "1" plays its effect in the second switch.
@@ -475,7 +475,7 @@ namespace ZalvaFen
 				}
 			}
 			int sex = _gproxy.Players[site].userSex;
-			PersonSex sd = sex == 1 ? PersonSex.Boy : PersonSex.Girl;
+			PersonSex sd = sex == 1 ? PersonSex.Man : PersonSex.Women;
 			//播放吃碰杠的动作
 
 			PlayEventSound(site, jcmd[1]);

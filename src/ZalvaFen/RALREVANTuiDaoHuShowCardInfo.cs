@@ -115,7 +115,7 @@ namespace ZalvaFen
             {
                 int[] angle = null;
 
-                if (_site == RALREVANPlayerSite.Self)
+                if (_site == RALREVANPlayerSite.MySite)
                 {
                     angle = angle0;
                 }
@@ -176,7 +176,7 @@ namespace ZalvaFen
                 {
                     // Self and Right seats use the "_r" info background, and the other seats use
                     // "_l".
-                    if (_site == RALREVANPlayerSite.Self || _site == RALREVANPlayerSite.Right)
+                    if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
                     {
                         cardMJ.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_r");
                     }

@@ -558,7 +558,7 @@ namespace ZalvaFen
             _gproxy.PlayerModels[RALREVANPlayerSite.MySite].ShowCards(handcards);
             // The Lottery seat value makes both players reveal their hands with HuPai(4); the wait
             // afterwards is 6 seconds.
-            if (winsite == (int)RALREVANPlayerSite.Lottery)
+            if (winsite == 4)
             {
                 _gproxy.PlayerModels[RALREVANPlayerSite.MySite].actionFinish = null;
                 _gproxy.PlayerModels[RALREVANPlayerSite.MySite].HuPai(4);

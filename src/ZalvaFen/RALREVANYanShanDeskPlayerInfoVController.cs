@@ -17,7 +17,7 @@ namespace ZalvaFen
         public RALREVANYanShanDeskPlayerInfoVController(Transform root)
             : base(root)
         {
-            _ysProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as RALREVANYanShanMajongPController;
+            _ysProxy = BririBex.GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as RALREVANYanShanMajongPController;
         }
 
         /// <summary>

@@ -1557,7 +1557,7 @@ namespace ZalvaFen
                         for (int i = 0; i < _gproxy.PlayerModels[site].DownCards.Count; i++)
                         {
                             RALREVANShowCardInfo info = _gproxy.PlayerModels[site].DownCards[i];
-                            if (info.Type == RALREVANShowCardType.Peng || info.Type == RALREVANShowCardType.ZA)
+                            if (info.Type == RALREVANShowCardType.PENG || info.Type == RALREVANShowCardType.ZA)
                             {
                                 if (info.Cards[0].Equals(jcmd[2]))
                                 {

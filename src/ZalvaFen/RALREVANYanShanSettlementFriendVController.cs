@@ -542,7 +542,7 @@ namespace ZalvaFen {
                 var downLabel = this._tScore[index].Find("Label_down").GetComponent<UILabel>();
                 var str = string.Empty;
                 var bankerProxy = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-                str = bankerProxy.Prog_GetString((RALREVANPlayerSite)index, (int) index == this.gProxy.BankerPositiion);
+                str = bankerProxy.Prog_GetString((RALREVANPlayerSite)index, (RALREVANPlayerSite)index == this.gProxy.BankerPositiion);
                 // next is computed but never used.
                 var next = "\n";
                 if (str.Equals(string.Empty)) {
@@ -558,7 +558,7 @@ namespace ZalvaFen {
                 var url = this.gProxy.Players[index].wx_userimg;
                 // "-" is treated as no avatar, like an empty URL, and the default icon is kept.
                 if (!string.IsNullOrEmpty(url) && !url.Equals("-")) {
-                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(iconFriend.gameObject, url);
+                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(iconFriend.gameObject, url, -1);
                 }
 
                 // Each seat is moved back to its stored position in case an earlier animation

@@ -261,7 +261,7 @@ namespace ZalvaFen
                 {
                     // Bottom and Right seats use the "_r" background and the other seats use "_l";
                     // every background helper in this class applies the same split.
-                    if (_site == BririBex.RALREVANPlayerSite.Bottom || _site == BririBex.RALREVANPlayerSite.Right)
+                    if (_site == BririBex.RALREVANPlayerSite.MySite || _site == BririBex.RALREVANPlayerSite.Right)
                     {
 
                         ((tran as UnityEngine.Transform).GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
@@ -292,7 +292,7 @@ namespace ZalvaFen
                 {
                     if (index < _cards.Count)
                     {
-                        if (_site == BririBex.RALREVANPlayerSite.Bottom || _site == BririBex.RALREVANPlayerSite.Right)
+                        if (_site == BririBex.RALREVANPlayerSite.MySite || _site == BririBex.RALREVANPlayerSite.Right)
                         {
                             (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_blue_r");
                         }
@@ -320,7 +320,7 @@ namespace ZalvaFen
         /// </summary>
         public void SetKouPaiBg(UnityEngine.Transform t)
         {
-            if (_site == BririBex.RALREVANPlayerSite.Bottom || _site == BririBex.RALREVANPlayerSite.Right)
+            if (_site == BririBex.RALREVANPlayerSite.MySite || _site == BririBex.RALREVANPlayerSite.Right)
             {
                 (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_blue_r");
             }
@@ -729,7 +729,7 @@ namespace ZalvaFen
 
         private void SetMjBg(UnityEngine.Transform t)
         {
-            if (_site == BririBex.RALREVANPlayerSite.Bottom || _site == BririBex.RALREVANPlayerSite.Right)
+            if (_site == BririBex.RALREVANPlayerSite.MySite || _site == BririBex.RALREVANPlayerSite.Right)
             {
                 (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_r");
             }
@@ -741,7 +741,7 @@ namespace ZalvaFen
 
         private void SetMjBlueBg(UnityEngine.Transform t)
         {
-            if (_site == BririBex.RALREVANPlayerSite.Bottom || _site == BririBex.RALREVANPlayerSite.Right)
+            if (_site == BririBex.RALREVANPlayerSite.MySite || _site == BririBex.RALREVANPlayerSite.Right)
             {
                 (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_blue_r");
             }

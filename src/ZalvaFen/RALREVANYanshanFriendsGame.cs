@@ -157,7 +157,7 @@ namespace ZalvaFen
                     {
                         _players.Add(site, Table.m_player);
                     }
-                    if (site != RALREVANPlayerSite.My)
+                    if (site != RALREVANPlayerSite.MySite)
                     {
                         _gproxy.Prog_SetFriendSoundNumber(site, Table.m_player.userSex);
                     }
@@ -435,14 +435,14 @@ namespace ZalvaFen
 
                     // Unlike Prog_InitPlayerInfo, this also sets the sound number for the My seat.
                     _gproxy.Prog_SetFriendSoundNumber(site, Table.m_player.userSex);
-                    if (FriendTable.GetGameCount() == 0 && site != RALREVANPlayerSite.My && !GameClient.IsOnPlaying())
+                    if (FriendTable.GetGameCount() == 0 && site != RALREVANPlayerSite.MySite && !GameClient.IsOnPlaying())
                     {
                         if (string.IsNullOrEmpty(sitearr))
                             sitearr = intsite.ToString();
                         else sitearr += "," + intsite;
                     }
                 }
-                else if (FriendTable.GetGameCount() == 0 && site != RALREVANPlayerSite.My && !GameClient.IsOnPlaying())
+                else if (FriendTable.GetGameCount() == 0 && site != RALREVANPlayerSite.MySite && !GameClient.IsOnPlaying())
                 {
                     if (string.IsNullOrEmpty(sitearr1))
                         sitearr1 = intsite.ToString();
@@ -778,7 +778,7 @@ namespace ZalvaFen
             // The first comma field is the seat. Friend panels are hidden only when the local
             // player acts.
             RALREVANPlayerSite site = (RALREVANPlayerSite)Convert.ToInt32(arr[0]);
-            if (site == RALREVANPlayerSite.My)
+            if (site == RALREVANPlayerSite.MySite)
             {
                 SendNotification("GameMenuMediatorhide friend info");
                 SendNotification("PlayerCareMediatorhide card");

@@ -142,7 +142,7 @@ namespace ZalvaFen
                     }
                     // The Bottom seat already got its sound set from Prog_InitSoundNumber above,
                     // so only the other seats are set here.
-                    if (site != RALREVANPlayerSite.Bottom)
+                    if (site != RALREVANPlayerSite.MySite)
                         _gproxy.Prog_SetFriendSoundNumber (site, data.m_player.userSex);
                 }
             }
@@ -783,7 +783,7 @@ namespace ZalvaFen
             // The first comma field is the seat number. Only events for our own Bottom seat hide
             // the friend panels.
             RALREVANPlayerSite site = (RALREVANPlayerSite)Convert.ToInt32(str[0]);
-            if (site == RALREVANPlayerSite.Bottom)
+            if (site == RALREVANPlayerSite.MySite)
             {
                 SendNotification("GameMenuMediatorhide friend info");
                 SendNotification("PlayerCareMediatorhide card");

@@ -628,7 +628,7 @@ namespace ZalvaFen
                 case RALREVANShowCardType.KOUGANGZA:
                     if (myType != RALREVANShowCardType.BIAN &&
                         myType != RALREVANShowCardType.ZUAN &&
-                        myType != RALREVANShowCardType.CHI &&
+                        myType != RALREVANShowCardType.Chi &&
                         myType != RALREVANShowCardType.MINGGANG &&
                         myType != RALREVANShowCardType.ANGANG)
                     {
@@ -637,7 +637,7 @@ namespace ZalvaFen
                     break;
                 case RALREVANShowCardType.MINGGANG:
                 case RALREVANShowCardType.ANGANG:
-                    if (myType != RALREVANShowCardType.CHI &&
+                    if (myType != RALREVANShowCardType.Chi &&
                         myType != RALREVANShowCardType.MINGGANG &&
                         myType != RALREVANShowCardType.ANGANG)
                     {

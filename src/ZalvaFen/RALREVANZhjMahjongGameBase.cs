@@ -343,7 +343,7 @@ namespace ZalvaFen
         {
             foreach (RALREVANShowCardInfo info in _gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards)
             {
-                if ((((info.Type == RALREVANShowCardType.GANG) || (info.Type == RALREVANShowCardType.ZA)) || (info.Type == RALREVANShowCardType.KOUZA)) && info.Cards[0].Equals(_gproxy.PlayerModels[RALREVANPlayerSite.MySite].CurCardID))
+                if ((((info.Type == RALREVANShowCardType.PENG) || (info.Type == RALREVANShowCardType.ZA)) || (info.Type == RALREVANShowCardType.KOUZA)) && info.Cards[0].Equals(_gproxy.PlayerModels[RALREVANPlayerSite.MySite].CurCardID))
                 {
                     return true;
                 }
@@ -637,7 +637,7 @@ namespace ZalvaFen
 						if (downIndex < _gproxy.PlayerModels[site].DownCards.Count)
 						{
 							RALREVANShowCardInfo downInfo = _gproxy.PlayerModels[site].DownCards[downIndex];
-							if (((downInfo.Type == RALREVANShowCardType.GANG) || (downInfo.Type == RALREVANShowCardType.ZA)) || (downInfo.Type == RALREVANShowCardType.KOUZA))
+							if (((downInfo.Type == RALREVANShowCardType.PENG) || (downInfo.Type == RALREVANShowCardType.ZA)) || (downInfo.Type == RALREVANShowCardType.KOUZA))
 							{
 								downInfo.Prog_Destory();
 								string str = string.Empty;
@@ -673,7 +673,7 @@ namespace ZalvaFen
 						for (int downIndex = 0; downIndex < _gproxy.PlayerModels[site].DownCards.Count; downIndex++)
 						{
 							RALREVANShowCardInfo downInfo = _gproxy.PlayerModels[site].DownCards[downIndex];
-							if (((downInfo.Type == RALREVANShowCardType.GANG) || (downInfo.Type == RALREVANShowCardType.ZA)) || (downInfo.Type == RALREVANShowCardType.KOUZA))
+							if (((downInfo.Type == RALREVANShowCardType.PENG) || (downInfo.Type == RALREVANShowCardType.ZA)) || (downInfo.Type == RALREVANShowCardType.KOUZA))
 							{
 								if (downInfo.Cards[0].Equals(jcmd[2]))
 								{

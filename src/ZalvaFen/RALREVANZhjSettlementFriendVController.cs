@@ -56,7 +56,7 @@ namespace ZalvaFen
 			progress = btnBreak.transform.Find("progress").gameObject;
 			// The continue button and its progress ring start hidden. Prog_ShowUI shows them only
 			// when someone won.
-			EffectButtonEvent.SetButtonCallBack(btnBreak, isSingle: true, FanBgClick, isCrossIOS: false);
+			EffectButtonEvent.SetButtonCallBack(btnBreak, isHuXi: true, FanBgClick, isPlayPressSound: false);
 			btnBreak.SetActive(false);
 			progress.SetActive(false);
 			panelFanBg = _panelfan.Find("background").gameObject;
@@ -500,7 +500,7 @@ namespace ZalvaFen
 				// A "-" stands for no avatar, so the default icon is kept.
 				if (!string.IsNullOrEmpty(wx_userimg) && !wx_userimg.Equals("-"))
 				{
-					RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(component8.gameObject, wx_userimg);
+					RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(component8.gameObject, wx_userimg, -1);
 				}
 				_tScore[value].localPosition = _tPosition[value];
 				_tScore[value].gameObject.SetActive(true);

@@ -408,7 +408,7 @@ namespace ZalvaFen
             }
             else
             {
-                if (gRoom.room_Type != RALREVANGameRoomType.InteractionTimingMatch)
+                if (gRoom.room_Type != (int)RALREVANGameRoomType.Championship)
                 {
                     var champion = GameClient.GetCurMatchInfo();
                     if (champion.IsEnd && champion.last_paiming[0] == 1)
@@ -658,7 +658,7 @@ namespace ZalvaFen
             gProxy.SettlementPlaying = false;
 
             gRoom = GameClient.GetCurGameRoom();
-            if (gRoom != null && gRoom.room_Type == RALREVANGameRoomType.FriendChallenge)
+            if (gRoom != null && gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 Prog_ShowFriendLiuJu();
                 return;
@@ -706,7 +706,7 @@ namespace ZalvaFen
             var curRoom = GameClient.GetCurGameRoom();
             if (curRoom != null)
             {
-                if (curRoom.room_Type == RALREVANGameRoomType.Vanquish)
+                if (curRoom.room_Type == (int)RALREVANGameRoomType.Speed)
                 {
                     rooStr = "挑战";
                 }

@@ -324,7 +324,7 @@ namespace ZalvaFen
 				GameTable table = TableMessageEvent.m_gameTable;
 				if (table != null)
 				{
-					TableSite clientSite = table.GetTableSiteByDSite((int)(RALREVANPlayerSite._2D_0));
+					TableSite clientSite = table.GetTableSiteByDSite((int)(RALREVANPlayerSite.MySite));
 					if (clientSite != null)
 					{
 						bool isOnPlaying = GameClient.IsOnPlaying();

@@ -468,7 +468,7 @@ namespace ZalvaFen
 			}
 			// Sends action code "G2" directly through GameClient instead of through the game
 			// proxy.
-			GameClient.sendPlayAction ("G2");
+			ElteNo.GameHall.GameClient.sendPlayAction ("G2");
 			this.SendNotification ("openluckybox",
 				LuckyType.Open);
 		}

@@ -347,7 +347,7 @@ namespace ElteNo.CBase
                     cur_match_info = new MatchInfo();
                 cur_match_info.cur_gamecount = I(c, 0);
                 cur_match_info.cur_difen = I(c, 1);
-                cur_match_info.last_paiming = I(c, 2);
+                cur_match_info.last_paiming = new int[] { I(c, 2) };
                 cur_match_info.IsEnd = I(c, 3) == 1;
                 cur_match_info.cur_game_room = cur_room;
                 break;

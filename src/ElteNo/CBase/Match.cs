@@ -10,13 +10,13 @@ namespace ElteNo.CBase
         public bool IsEnd;
         public int cur_gamecount;
         public int cur_difen;
-        public int last_paiming;
-        public int last_win_money;
-        public int last_win_pxie;
+        public int[] last_paiming;
+        public int[] last_win_money;
+        public int[] last_win_pxie;
         public int award_value;
         public int award_mult;
-        public int award_mult_base;
-        public string champion_windata = string.Empty;
+        public int[] award_mult_base;
+        public string[] champion_windata;
         public GameRoom cur_game_room;
         private static PreMatchResult pre_match_result = null;
 

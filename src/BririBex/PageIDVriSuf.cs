@@ -1,0 +1,10 @@
+namespace BririBex
+{
+    /// <summary>
+    /// Mask depths of the hall's pages for SSWYUIMask.Prog_Lock.
+    /// </summary>
+    public static class PageIDVriSuf
+    {
+        public const int Award = 20;
+    }
+}
