@@ -179,10 +179,33 @@ namespace UnityEngine
     // a blank clip standing in for a sound that is not shipped: no samples, silence
     public sealed class AudioClip : Object
     {
-        public int samples { get { return 0; } }
-        public int channels { get { return 1; } }
-        public float length { get { return 0; } }
-        public bool GetData(float[] output, int offsetSamples) { Array.Clear(output, 0, output.Length); return true; }
+        // interleaved samples; a blank clip (art not shipped) has none
+        float[] data = new float[0];
+        int frequency = 44100;
+        public int samples { get { return data.Length / channels; } }
+        public int channels { get; private set; } = 1;
+        public float length { get { return samples / (float)frequency; } }
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream)
+        {
+            return new AudioClip { name = name, channels = channels, frequency = frequency, data = new float[lengthSamples * channels] };
+        }
+
+        public bool GetData(float[] output, int offsetSamples)
+        {
+            Array.Clear(output, 0, output.Length);
+            int from = offsetSamples * channels;
+            if (from < data.Length) Array.Copy(data, from, output, 0, Math.Min(output.Length, data.Length - from));
+            return true;
+        }
+
+        public bool SetData(float[] input, int offsetSamples)
+        {
+            int from = offsetSamples * channels;
+            if (from < data.Length) Array.Copy(input, 0, data, from, Math.Min(input.Length, data.Length - from));
+            return true;
+        }
+
         internal static AudioClip Blank(string name) { return new AudioClip { name = name }; }
     }
 }

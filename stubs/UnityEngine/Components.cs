@@ -41,21 +41,21 @@ namespace UnityEngine
     {
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         public RenderTexture targetTexture { get; set; }
-        public float pixelWidth { get { return Screen.width * rect.width; } }
-        public float pixelHeight { get { return Screen.height * rect.height; } }
+        public int pixelWidth { get { return (int)(Screen.width * rect.width); } }
+        public int pixelHeight { get { return (int)(Screen.height * rect.height); } }
         public void Render() { }
 
-        float unit { get { return 2 / Math.Max(pixelHeight, 1); } }
+        float unit { get { return 2f / Math.Max(pixelHeight, 1); } }
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
-            return transform.position + transform.rotation * new Vector3((p.x - pixelWidth / 2) * unit, (p.y - pixelHeight / 2) * unit, p.z);
+            return transform.position + transform.rotation * new Vector3((p.x - pixelWidth / 2f) * unit, (p.y - pixelHeight / 2f) * unit, p.z);
         }
 
         public Vector3 WorldToScreenPoint(Vector3 p)
         {
             Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
-            return new Vector3(local.x / unit + pixelWidth / 2, local.y / unit + pixelHeight / 2, local.z);
+            return new Vector3(local.x / unit + pixelWidth / 2f, local.y / unit + pixelHeight / 2f, local.z);
         }
 
         public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(p), transform.rotation * new Vector3(0, 0, 1)); }

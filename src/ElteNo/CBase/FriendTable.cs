@@ -105,24 +105,26 @@ namespace ElteNo.CBase
         }
 
         /// <summary>
-        /// "Svr_FriendEnd": end score of the room, one user a parameter as "name,image,score,ranking,proxy_code".
+        /// "Svr_FriendEnd": end score of the room, one user a parameter as "name,image,score,ranking,proxy_code,c0,c1,…"
+        /// (c0… the user's stat rows of the end panel).
         /// </summary>
         public static void SetFriendEndScore(string[] c)
         {
             FriendEndScore es = new FriendEndScore();
             int n = c.Length - 3;
-            es.end_score_count = n < 0 ? 0 : n;
-            es.user_name = new string[es.end_score_count];
-            es.user_image = new string[es.end_score_count];
-            es.score = new int[es.end_score_count];
-            es.last_ranking = new int[es.end_score_count];
-            es.proxy_code = new string[es.end_score_count];
-            es.cost_diamond = new int[es.end_score_count];
-            es.cost_reddiamond = new int[es.end_score_count];
-            es.award_value = new int[es.end_score_count];
+            if (n < 0) n = 0;
+            es.end_score_count = new int[n][];
+            es.user_name = new string[n];
+            es.user_image = new string[n];
+            es.score = new int[n];
+            es.last_ranking = new int[n];
+            es.proxy_code = new string[n];
+            es.cost_diamond = new int[n];
+            es.cost_reddiamond = new int[n];
+            es.award_value = new int[n];
             es.cost_way = cost_way;
             es.room_ex_time = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            for (int i = 0; i < es.end_score_count; i++)
+            for (int i = 0; i < n; i++)
             {
                 string[] u = c[3 + i].Split(',');
                 es.user_name[i] = u[0];
@@ -130,6 +132,9 @@ namespace ElteNo.CBase
                 es.score[i] = u.Length > 2 ? int.Parse(u[2]) : 0;
                 es.last_ranking[i] = u.Length > 3 ? int.Parse(u[3]) : 0;
                 es.proxy_code[i] = u.Length > 4 ? u[4] : string.Empty;
+                es.end_score_count[i] = new int[5];
+                for (int j = 0; j < 5 && 5 + j < u.Length; j++)
+                    int.TryParse(u[5 + j], out es.end_score_count[i][j]);
             }
             end_score = es;
             ended_rooms.Add(room_num);
@@ -364,7 +369,7 @@ namespace ElteNo.CBase
     /// </summary>
     public class FriendEndScore
     {
-        public int end_score_count;
+        public int[][] end_score_count = new int[0][];
         public int[] score = new int[0];
         public string[] user_name = new string[0];
         public string[] user_image = new string[0];

@@ -488,6 +488,24 @@ namespace ElteNo.CBase
             Send("LoginRoom", gameid, roomid);
         }
 
+        /// <summary>
+        /// Enters a match room, signed up for the match.
+        /// </summary>
+        public void startLoginGameRoom(string gameid, int roomid, int matchid)
+        {
+            GlobalVar.GAME_ID = gameid;
+            Send("LoginRoom", gameid, roomid, matchid);
+        }
+
+        /// <summary>
+        /// Enters a room of the given type with its code (type 5: a friend room).
+        /// </summary>
+        public void startLoginGameRoom(string gameid, int roomid, int roomtype, string code)
+        {
+            GlobalVar.GAME_ID = gameid;
+            Send("LoginRoom", gameid, roomid, roomtype, code);
+        }
+
         public void LogoutGameRoom()
         {
             Send("LogoutRoom");
