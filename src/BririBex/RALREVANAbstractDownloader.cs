@@ -131,8 +131,9 @@ namespace BririBex
         }
 
         /// <summary>
-        /// Waits for the WWW to finish. On error it raises the retry dialog; otherwise it loads the
-        /// bundle's main asset asynchronously and disposes the service afterwards.
+        /// Waits for the WWW to finish. On error it raises the retry dialog; otherwise the downloaded
+        /// bundle's main asset is the ciphered bundle, which AssetBundleService loads; the result is
+        /// this downloader's bundle, and then it is ready: PostProcess and the caller's callback run.
         /// </summary>
         private IEnumerator TryFinishDownload(Action<string> UserPostProcess, int nVersion)
         {
@@ -145,15 +146,17 @@ namespace BririBex
 
             if (string.IsNullOrEmpty(_downloader.error))
             {
-                servcie = _downloader.assetBundle.LoadAssetAsync(_downloader.assetBundle.mainAsset.name, _downloader.assetBundle.mainAsset.GetType());
+                servcie = new AssetBundleService();
                 try
                 {
-                    while (!servcie.IsDone())
+                    AssetBundleRequest request = _downloader.assetBundle.LoadAssetAsync(_downloader.assetBundle.mainAsset.name, _downloader.assetBundle.mainAsset.GetType());
+                    while (!request.isDone)
                     {
                         yield return null;
                     }
-                    func = ((AssetBundleService)servcie).GetAssetBundleCreateRequest();
+                    func = servcie.AsyncLoadFromAssetBundleText(_downloader.assetBundle);
                     yield return func;
+                    _assetBundle = func.assetBundle;
                 }
                 finally
                 {
@@ -161,6 +164,12 @@ namespace BririBex
                     {
                         ((IDisposable)servcie).Dispose();
                     }
+                }
+                _isReady = true;
+                PostProcess();
+                if (UserPostProcess != null)
+                {
+                    UserPostProcess(_sName);
                 }
             }
             else

@@ -322,7 +322,7 @@ namespace BririBex
 			}
 			// The first color pass runs manually. The flag then makes the next UpdateHandCard run
 			// one non-manual pass and clear it again.
-			InitHandCard_change_color(isManual: true);
+			InitHandCard_change_color(true);
 			_bColor_changeVriSuf = true;
 		}
 
@@ -337,7 +337,7 @@ namespace BririBex
 			base.UpdateHandCard(step);
 			if (_bColor_changeVriSuf)
 			{
-				InitHandCard_change_color(isManual: false);
+				InitHandCard_change_color(false);
 				_bColor_changeVriSuf = false;
 			}
 		}

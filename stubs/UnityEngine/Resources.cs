@@ -161,6 +161,7 @@ namespace UnityEngine
     {
         internal readonly AssetBundle bundle;
         internal AssetBundleCreateRequest(AssetBundle bundle) { this.bundle = bundle; }
+        public AssetBundle assetBundle { get { return bundle; } }
     }
 
     public class AssetBundleRequest : AsyncOperation

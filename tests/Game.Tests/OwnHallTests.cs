@@ -1,13 +1,14 @@
 using System.Collections.Generic;
 using BririBex;
+using Chat.Voice;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// The hall's own helpers written from their callers: the saved-address cipher and the table
-    /// binder of the award, match and recall lists.
+    /// The hall's own helpers written from their callers: the saved-address cipher, the table
+    /// binder of the award, match and recall lists, and the voice chat's sample conversion.
     /// </summary>
     public class OwnHallTests
     {
@@ -50,6 +51,21 @@ namespace Game.Tests
             Assert.True(rows[0].gameObject.activeSelf);
             Assert.Equal("c", rows[0].Find("Label_name").GetComponent<UILabel>().text);
             Assert.False(rows[1].gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void VoiceSamplesTakeTheGainAndAreClipped()
+        {
+            short[] shorts = AudioClipConverter.FloatsToShorts(new[] { 0.25f, -0.5f, 0.8f, -1.5f }, 2f);
+            Assert.Equal(new short[] { 16383, -32767, 32767, -32767 }, shorts);
+
+            AudioClip clip = AudioClipConverter.ShortsToAudioClip(new short[] { 16384, -16384, 0, 32767 }, 1, 8000, false, 1f);
+            Assert.Equal(4, clip.samples);
+            var back = new float[4];
+            clip.GetData(back, 0);
+            Assert.Equal(0.5f, back[0], 3);
+            Assert.Equal(-0.5f, back[1], 3);
+            Assert.Equal(1f, back[3], 3);
         }
     }
 }

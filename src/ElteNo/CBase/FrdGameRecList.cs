@@ -77,6 +77,25 @@ namespace ElteNo.CBase
         }
     }
 
+    public class FrdGameRecTools
+    {
+        /// <summary>
+        /// A mahjong seat's whole hand for the result: its hand cards with its set-aside cards (two
+        /// characters each) put back, in card order.
+        /// </summary>
+        public static List<string> GetMjHandCards(List<string> hand_cards, string koupai_cards)
+        {
+            List<string> cards = hand_cards != null ? new List<string>(hand_cards) : new List<string>();
+            if (!string.IsNullOrEmpty(koupai_cards))
+            {
+                for (int i = 0; i + 1 < koupai_cards.Length; i += 2)
+                    cards.Add(koupai_cards.Substring(i, 2));
+                cards.Sort(string.CompareOrdinal);
+            }
+            return cards;
+        }
+    }
+
     /// <summary>
     /// One finished friend room: its players (by real seat, and in view order from my seat) and parts.
     /// </summary>
@@ -97,7 +116,7 @@ namespace ElteNo.CBase
         public string[] player_image = new string[0];
         public int[] player_score = new int[0];
         public string[] view_player_uname = new string[0];
-        public int[] view_play_userid = new int[0];
+        public string[] view_play_userid = new string[0];
         public string[] view_player_image = new string[0];
         public int view_site = 0;
         private List<FrdGameRecPartItem> parts = new List<FrdGameRecPartItem>();
@@ -139,9 +158,9 @@ namespace ElteNo.CBase
         public int[] game_init_data = new int[0];
         public int[] init_score = new int[0];
         public string[] site_cards = new string[0];
-        public string kou_cards = string.Empty;
+        public string[] kou_cards = new string[0];
         public int[] game_end_data = new int[0];
-        public string game_end_exdata = string.Empty;
+        public string[] game_end_exdata = new string[0];
         public List<FrdGamePartVideoStep> step_list = new List<FrdGamePartVideoStep>();
     }
 
@@ -155,10 +174,10 @@ namespace ElteNo.CBase
         public string cur_card = string.Empty;
         public int cur_showhand_index = -1;
         public int cur_beishu;
-        public bool is_system_play;
+        public int is_system_play;
         public int hong4_bomb_site = -1;
         public List<string>[] hand_cards;
-        public List<string>[] putout_cards;
+        public string[] putout_cards;
         public List<MjVideoShowHand>[] showhand_cards;
         public string[] koupai_cards;
         public int[] site_cur_score = new int[0];

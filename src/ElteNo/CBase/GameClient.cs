@@ -251,7 +251,7 @@ namespace ElteNo.CBase
                 my_member.diamond = I(c, 4);
                 my_member.red_diamond = I(c, 5);
                 my_member.vip_grade = I(c, 6);
-                my_member.head_img = S(c, 7);
+                my_member.head_img = I(c, 7);
                 MyTableInfo.m_gmember = my_member;
                 break;
             case "Svr_HallInfo":   // index^value
@@ -307,7 +307,7 @@ namespace ElteNo.CBase
                     m.iUserID = I(c, 2);
                     m.username = S(c, 3);
                     m.cur_money = I(c, 4);
-                    m.head_img = S(c, 6);
+                    m.head_img = I(c, 6);
                     m.ip_value = S(c, 7);
                 }
                 st.SetSite(I(c, 1), m, I(c, 5));
@@ -365,14 +365,14 @@ namespace ElteNo.CBase
                 gr.room_name = S(c, 1);
                 gr.site_count = c.Length - 5 < 0 ? 0 : c.Length - 5;
                 gr.user_name = new string[gr.site_count];
-                gr.head_img = new string[gr.site_count];
+                gr.head_img = new int[gr.site_count];
                 gr.win_money = new int[gr.site_count];
                 for (int i = 0; i < gr.site_count; i++)
                 {
                     string[] u = S(c, 2 + i).Split(',');
                     gr.user_name[i] = u[0];
-                    gr.head_img[i] = u.Length > 1 ? u[1] : string.Empty;
                     int w;
+                    gr.head_img[i] = u.Length > 1 && int.TryParse(u[1], out w) ? w : 0;
                     gr.win_money[i] = u.Length > 2 && int.TryParse(u[2], out w) ? w : 0;
                 }
                 MyTableInfo.SetPreGameResult(gr);
@@ -393,7 +393,7 @@ namespace ElteNo.CBase
                 luck_wheel.award_type = I(c, 4);
                 luck_wheel.final_award = I(c, 5);
                 break;
-            case "Svr_LpRenWu":    // rw_state^rw_name^costs(a,b)^award_types(a,b)^awards(a,b;c,d) (state 0 ends it)
+            case "Svr_LpRenWu":    // rw_state^rw_name^costs(a,b)^award_types(a,b)^awards(a,b;c,d)^tickets(a,b) (state 0 ends it)
                 if (I(c, 0) == 0)
                 {
                     lp_renwu = null;
@@ -409,6 +409,7 @@ namespace ElteNo.CBase
                 foreach (string row in S(c, 4).Split(';'))
                     rows.Add(Ints(row));
                 lp_renwu.rw_award = rows.ToArray();
+                lp_renwu.req_lpticket = Ints(S(c, 5));
                 break;
             case "Svr_VipMonthCard":
                 VipMonthCard card = new VipMonthCard();
@@ -445,6 +446,24 @@ namespace ElteNo.CBase
                 break;
             case "Svr_FriendEnd":
                 FriendTable.SetFriendEndScore(c);
+                break;
+            case "Svr_TaskList":   // kind (empties that task list)
+                TaskList.ClearTaskList(c);
+                break;
+            case "Svr_Task":
+                TaskList.SetTask(c);
+                break;
+            case "Svr_UserBox":    // empties the bag
+                UserBox.ClearBox();
+                break;
+            case "Svr_BoxGoods":
+                UserBox.SetBoxGoods(c);
+                break;
+            case "Svr_PoolBallWheel":
+                PoolBall.SetLuckWheel(c);
+                break;
+            case "Svr_PlayTimeSetting":
+                GameBoard.SetPlayTimeSetting(c);
                 break;
             }
         }
@@ -551,7 +570,7 @@ namespace ElteNo.CBase
         public static int GetMyGoldegg() { return instance != null ? instance.my_member.goldegg : 0; }
         public static int GetMyDiamondBox() { return instance != null ? instance.my_member.diamond_box : 0; }
         public static int GetMyLpTicketA() { return instance != null ? instance.my_member.lp_ticket : 0; }
-        public static string GetMyHeadImage() { return instance != null ? instance.my_member.head_img : string.Empty; }
+        public static int GetMyHeadImage() { return instance != null ? instance.my_member.head_img : 0; }
 
         public static GameRoom GetCurGameRoom() { return cur_room; }
         public static GameRoom GetPreGameRoom() { return pre_room; }

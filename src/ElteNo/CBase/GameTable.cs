@@ -146,7 +146,7 @@ namespace ElteNo.CBase
     {
         public int iUserID;
         public string username = string.Empty;
-        public string head_img = string.Empty;
+        public int head_img;
         public string wx_userimg = string.Empty;
         public string ip_value = string.Empty;
         public string gps_info = string.Empty;

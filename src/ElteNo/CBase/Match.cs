@@ -195,7 +195,7 @@ namespace ElteNo.CBase
         public int cur_item_selected;
         public int cur_award;
         public int cur_award_type;
-        public int req_lpticket;
+        public int[] req_lpticket = new int[0];
         private int part_end_award;
 
         /// <summary>

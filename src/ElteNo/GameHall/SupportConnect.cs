@@ -7,6 +7,11 @@ namespace ElteNo.GameHall
 {
     public class SupportConnect
     {
+        /// <summary>
+        /// The pushed-message count request, the one the room proxy sends as COMMAND_SERVER_GAMESWITCH.
+        /// </summary>
+        public const DataCommand REQWAYmessageinfo_c48 = DataCommand.COMMAND_SERVER_GAMESWITCH;
+
         #region 方法实现区
         private static SupportConnCallBack[] callback_list = new SupportConnCallBack[100];
         //接收网络数据事件处理

@@ -751,7 +751,7 @@ namespace ElteNo.GameHall
                     anim_data.Add(animdata_sc[1]);
                 }
             }
-            BririBex.GameFacade.Instance.SendNotification("AnimalrunMediator", "start", anim_data);
+            BririBex.GameFacade.Instance.SendNotification("AnimalrunMediator", anim_data, "start");
         }
 
         //添加有人没有位置的通知
