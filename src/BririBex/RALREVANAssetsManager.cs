@@ -27,7 +27,7 @@ namespace BririBex
         }
 
         private RALREVANDownloaderT<TextAsset> _configDownLoader;
-        private Dictionary<SSWYUILib, SSWYUIAsset> _uiAssets;
+        private Dictionary<SSWYUILib, SSWYUIAsset> _uiAssets = new Dictionary<SSWYUILib, SSWYUIAsset>();
         private int _count;
         private int _total;
         private int _finished;

@@ -180,6 +180,13 @@ namespace PririRex
             // next Prog_Init.
             var gameid = GlobalVar.GetGameIdType(GlobalVar.GAME_ID);
             var gameRoom = GameClient.GetCurGameRoom();
+            // Outside a jzd game (the hall builds this mediator at start, before any UI asset is
+            // loaded) there is no desk view: the mediator stays waiting, and the game's LOAD
+            // builds the view.
+            if (gameid != GameId_Type.JZD && gameid != GameId_Type.JZDWUREN && gameid != GameId_Type.JZDSIREN && gameid != GameId_Type.YSWANGSAN)
+            {
+                return;
+            }
             // Every variant is built from the same DdzDesk UI asset; the view class alone decides
             // how it is laid out.
             var asset = RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.DdzDesk);

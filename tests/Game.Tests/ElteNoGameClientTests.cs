@@ -99,5 +99,66 @@ namespace Game.Tests
             Next(received.hall, "On_TableWinClose");
             Assert.Null(table.GetTableSiteByRSite(2).m_player);
         }
+
+        [Fact]
+        public void SupportAnswersComeAfterTheTaskListAndTheBagTheyFill()
+        {
+            Login();
+            SupportClient.SendDataToServer(DataCommand.GETTASKLIST, (int)DataCommand.GETTASKLIST, new System.Collections.Generic.List<string> { "hhmj" }, false);
+            Assert.Equal("On_SupportServerData^3^001^16^16^1-", Next(received.hall, "On_SupportServerData"));
+            var tasks = TaskList.GetTaskList(0);
+            Assert.Equal(2, tasks.Count);
+            Assert.Equal("玩5局麻将", tasks[0].task_title);
+            Assert.Equal(3, tasks[0].task_type);
+            Assert.Equal(2, tasks[0].cur_value);
+            Assert.Equal(5, tasks[0].max_value);
+
+            SupportClient.SendDataToServer(DataCommand.USERPACK_VIEW, (int)DataCommand.USERPACK_VIEW, null, false);
+            Next(received.hall, "On_SupportServerData^3^001^47");
+            var box = UserBox.GetBoxGoodsList();
+            Assert.Equal(new[] { 0, 1 }, box.ConvertAll(g => g.index).ToArray());
+            Assert.Equal(3, box[0].all_num);
+            Assert.Equal("2027-02-01", box[0].ex2_date);
+            Assert.Equal(20, box[1].buy_price_diamond);
+        }
+
+        [Fact]
+        public void RecordsAreSeenFromMySeatAndAReplayCodeBringsThePartsVideo()
+        {
+            Login();
+            FrdGameRecList.StartGetGameRecList();
+            Next(received.hall, "On_FriendRoom_GameReco^4^0001^0");
+            FrdGameRecObj rec = FrdGameRecList.GetFrdGameRecList()[0];
+            Assert.Equal(new[] { "alice", "carol", "dave", "bob" }, rec.view_player_uname);
+            Assert.Equal(client.GetMyUserId(), rec.view_play_userid[0]);
+            Assert.Equal(3, rec.GetRoomOwnerDSite());
+
+            FrdGameRecList.StartGetGameRecPartVideo("5010002");
+            Assert.Equal("On_FriendRoom_GameReco^4^0001^2^0^501^5010002", Next(received.hall, "On_FriendRoom_GameReco"));
+            FrdGameRecPartItem part = FrdGameRecList.GetFrdGamePartItem("5010002");
+            Assert.Same(part, FrdGameRecList.GetFrdGameRecObj(501).GetPartItemList()[0]);
+            Assert.Equal(new[] { -10, 0, -10, 20 }, part.view_part_score);
+            Assert.Equal(2, part.part_video.step_list.Count);
+            FrdGamePartVideoStep step = part.part_video.step_list[1];
+            Assert.Equal(new[] { "11", "41", "", "" }, step.putout_cards);
+            Assert.Equal(13, step.hand_cards[0].Count);
+            Assert.Equal(1, step.is_system_play);
+            Assert.Equal(26, part.part_video.site_cards[0].Length);
+        }
+
+        [Fact]
+        public void PoolBallLoginBringsEachBetsWheelAndABetLandsOnIt()
+        {
+            Login();
+            PoolBall.LoginGameServer("203.0.113.10", 9111);
+            Assert.Equal("On_PoolBall_Connect^3^001^0^0^-", Next(received.hall, "On_PoolBall_Connect"));
+            PoolBall.StartJeton(2, false);
+            string[] jeton = Next(received.hall, "On_PoolBall_Jeton").Split('^');
+            Assert.Equal("2", jeton[4]);
+            LuckWheelItem field = PoolBall.GetLuckWheelItemList(2)[int.Parse(jeton[6])];
+            Assert.Equal(1, field.aw_type);
+            Assert.Equal(200, field.aw_num);
+            Assert.Equal("200钻石", field.aw_name);
+        }
     }
 }

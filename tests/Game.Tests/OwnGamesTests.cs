@@ -1,3 +1,5 @@
+using BririBex;
+using DalroRia;
 using UnityEngine;
 using Xunit;
 using ZalvaFen;
@@ -5,10 +7,88 @@ using ZalvaFen;
 namespace Game.Tests
 {
     /// <summary>
-    /// The card and mahjong games' own classes written from their callers.
+    /// The card and mahjong games' own classes written from their callers: the game the hall
+    /// starts for a room, the card faces and the played hand, the mahjong seat message and gang
+    /// counts, and the award reel.
     /// </summary>
     public class OwnGamesTests
     {
+        [Fact]
+        public void HallStartsTheGameOfTheRoomsGameAndKind()
+        {
+            var game = new TordaTia.RALREVANGamePController();
+
+            game.Prog_InitGame("ddz", (int)RALREVANGameRoomType.Friend);
+            Assert.IsType<DalroRiaFriendGameBase>(game.CurGame);
+            Assert.True(game.IsFriendTable);
+            Assert.False(game.IsCurrengMahjongVriSuf);
+
+            game.Prog_InitGame("hhmj", (int)RALREVANGameRoomType.Normal);
+            Assert.IsType<SSWYFourPeopleGame>(game.CurGame);
+            Assert.True(game.IsCurrengMahjongVriSuf);
+            Assert.True(game.IsHhmj);
+
+            game.Prog_InitGame("ysmj", (int)RALREVANGameRoomType.Championship);
+            Assert.IsType<RALREVANYanShanChampionshipGame>(game.CurGame);
+            Assert.True(game.isChampionship);
+        }
+
+        [Fact]
+        public void CardIdsDrawBySuitAndPointWithTheKingsLast()
+        {
+            var pm = new RALREVANPokerManager();
+            Assert.Equal("黑A", pm.Prog_GetPokerPoint(1));
+            Assert.Equal("红A", pm.Prog_GetPokerPoint(14));
+            Assert.Equal("红K", pm.Prog_GetPokerPoint(52));
+            Assert.Equal("梅花", pm.Prog_GetPokerType(27));
+            Assert.Equal("小王", pm.Prog_GetPokerPoint(53));
+            Assert.Equal("大王花", pm.Prog_GetPokerType(54));
+            Assert.Equal(string.Empty, pm.Prog_GetPokerPoint(55));
+            Assert.Equal(60f, pm.Prog_UpdateCellwidthByPokercount(10));
+            Assert.Equal(50f, pm.Prog_UpdateCellwidthByPokercount(20));
+        }
+
+        [Fact]
+        public void PlayedCardsLeaveTheHandWhichClosesUp()
+        {
+            var pm = new RALREVANPokerManager();
+            var hand = new GameObject("hand");
+            var prefab = new GameObject("card");
+            foreach (int id in new[] { 3, 14, 27, 53 })
+                pm.lMyPokerVriSuf.Add(pm.Prog_CreatePokerById(id, hand.transform, prefab));
+            pm.lMyPokerVriSuf[1].transform.localPosition = new Vector3(0, 25, 0);
+            pm.lMyPokerVriSuf[3].transform.localPosition = new Vector3(0, 25, 0);
+            Assert.Equal("14,53", pm.Prog_GetSeltPokers());
+            Assert.True(pm.Prog_DidPokerCanSend());
+            Assert.Equal(1, pm.Prog_GetCardPosi(new[] { "3", "14" }, 14));
+
+            pm.Prog_UpdateMyHandPokerByMySelf();
+
+            Assert.Equal(new[] { "3", "27" }, pm.lMyPokerVriSuf.ConvertAll(g => g.name).ToArray());
+            Assert.Equal(-30f, pm.lMyPokerVriSuf[0].transform.localPosition.x);
+            Assert.Equal(30f, pm.lMyPokerVriSuf[1].transform.localPosition.x);
+            Assert.False(pm.Prog_DidPokerCanSend());
+            Object.Destroy(hand);
+            Object.Destroy(prefab);
+        }
+
+        [Fact]
+        public void MahjongSeatMessageSetsBankerOwnWindAndWall()
+        {
+            var gp = new ZalvaFenGamePController();
+            gp.Prog_InitPosition("0,1,2,南,西,北,东");
+            Assert.Equal(RALREVANPlayerSite.Right, gp.BankerPositiion);
+            Assert.Equal(2, gp.BankerCount);
+            Assert.Equal(RALREVANPlayerSite.Opposite, gp.MySite);
+            Assert.Equal(136 - 13 * 4 - 1, gp.Count);
+            Assert.Equal(3, gp.Prog_GetSeat(RALREVANPlayerSite.Left));
+            Assert.Equal(RALREVANPlayerSite.Opposite, gp.Prog_GetPlayerSite(2));
+
+            gp.Prog_SetGangCount("10", "02", "00", "11");
+            Assert.Equal(new[] { 1, 0, 0, 1 }, gp.MingGang.ToArray());
+            Assert.Equal(new[] { 0, 2, 0, 1 }, gp.AnGang.ToArray());
+        }
+
         [Fact]
         public void AwardReelTurnsThroughItsFramesAndStopsOnTheValue()
         {
@@ -21,7 +101,6 @@ namespace Game.Tests
             roll.InitRoll(new[] { "sz", "3", "sz1", "5" }, true, "8");
 
             PlayerLoop.Frames(3);
-            Assert.NotEqual("8", sprite.spriteName);
             Assert.Contains(sprite.spriteName, new[] { "sz", "3", "sz1", "5" });
 
             PlayerLoop.Wait(1.2f);

@@ -465,6 +465,32 @@ namespace ElteNo.CBase
             case "Svr_PlayTimeSetting":
                 GameBoard.SetPlayTimeSetting(c);
                 break;
+            case "Svr_RechargeList":
+            case "Svr_Recharge":
+                RechargeItemList.SetRecharge(c);
+                break;
+            case "Svr_ChampMatchList":
+            case "Svr_ChampMatch":
+            case "Svr_ChampAward":
+            case "Svr_ChampRanking":
+                curMatchRoom.SetChampMatch(c);
+                break;
+            case "Svr_GameRecList":
+            case "Svr_ClubGameRecPage":
+                FrdGameRecList.ClearGameRecList(c);
+                break;
+            case "Svr_GameRec":
+                FrdGameRecList.SetGameRec(c);
+                break;
+            case "Svr_GameRecPart":
+                FrdGameRecList.SetGameRecPart(c);
+                break;
+            case "Svr_GameRecVideo":
+                FrdGameRecList.SetGameRecVideo(c);
+                break;
+            case "Svr_GameRecStep":
+                FrdGameRecList.AddGameRecStep(c);
+                break;
             }
         }
 

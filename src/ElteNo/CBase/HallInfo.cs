@@ -116,6 +116,31 @@ namespace ElteNo.CBase
         public static List<RechargeItem> diamond_rechargeItemList = new List<RechargeItem>();
 
         /// <summary>
+        /// "Svr_RechargeList": can_cz_diamond^req_realname_identify^next_vipgrade_cznum empties both lists;
+        /// "Svr_Recharge": kind (0 money, 1 diamond)^pay_value^get_money^send_money adds a choice.
+        /// </summary>
+        public static void SetRecharge(string[] c)
+        {
+            int[] v = new int[4];
+            for (int i = 0; i < v.Length && 3 + i < c.Length; i++)
+                int.TryParse(c[3 + i], out v[i]);
+            if (c[0] == "Svr_RechargeList")
+            {
+                can_cz_diamond = v[0] == 1;
+                req_realname_identify = v[1] == 1;
+                next_vipgrade_cznum = v[2];
+                rechargeItemList = new List<RechargeItem>();
+                diamond_rechargeItemList = new List<RechargeItem>();
+                return;
+            }
+            RechargeItem item = new RechargeItem();
+            item.pay_value = v[1];
+            item.get_money = v[2];
+            item.send_money = v[3];
+            (v[0] == 1 ? diamond_rechargeItemList : rechargeItemList).Add(item);
+        }
+
+        /// <summary>
         /// Index of the cheapest choice that pays at least num, else of the dearest one.
         /// </summary>
         public static int GetCurRecommendIndex(int num)

@@ -96,6 +96,108 @@ namespace ElteNo.CBase
             cur_match_id = match_id;
             GameClient.GetInstance()?.Send("ChampMatchLogin", match_id);
         }
+
+        private static string S(string[] c, int i) { return c.Length > 3 + i ? c[3 + i] : string.Empty; }
+        private static int N(string[] c, int i) { int v; return int.TryParse(S(c, i), out v) ? v : 0; }
+        private static int[] Ints(string f)
+        {
+            List<int> l = new List<int>();
+            int v;
+            foreach (string w in f.Split(','))
+                if (int.TryParse(w, out v))
+                    l.Add(v);
+            return l.ToArray();
+        }
+
+        /// <summary>
+        /// The matches' "Svr_" lines. "Svr_ChampMatchList" empties the list. "Svr_ChampMatch": match_id^gameid^
+        /// match_name^match_state^user_mstate^bm_type^bm_value^bm_state^bm_user_count^match_start_time^start_leave_time^
+        /// signup_leave_time^start_signup_time^part_start_time^match_time_long^set_to_top^can_show_award_ranking^
+        /// rule_set (rows parted by ';')^award_desc^adbann_setting^bm_notify (match_state -1 drops the match).
+        /// "Svr_ChampAward": match_id^then "mc_start,mc_end,aw_type,aw_value,aw_desc" an award. "Svr_ChampRanking":
+        /// match_id^cur_part_round^cur_round_gamecount^left_tablecount^live_count^my_ranking^my_score^rise_ranking^
+        /// rise_score^cur_difen^table_ranking.
+        /// </summary>
+        public void SetChampMatch(string[] c)
+        {
+            lock (matches)
+            {
+                if (c[0] == "Svr_ChampMatchList")
+                {
+                    matches.Clear();
+                    return;
+                }
+                ChampMatchObj m = GetMatchObj(N(c, 0));
+                if (c[0] == "Svr_ChampMatch")
+                {
+                    if (N(c, 3) < 0)
+                    {
+                        matches.Remove(m);
+                        return;
+                    }
+                    if (m == null)
+                    {
+                        m = new ChampMatchObj();
+                        m.match_id = N(c, 0);
+                        matches.Add(m);
+                    }
+                    m.gameid = S(c, 1);
+                    m.match_name = S(c, 2);
+                    m.match_state = (ChampMatch_State)N(c, 3);
+                    m.user_mstate = (UserChMatch_State)N(c, 4);
+                    m.bm_type = N(c, 5);
+                    m.bm_value = N(c, 6);
+                    m.bm_state = N(c, 7);
+                    m.bm_user_count = N(c, 8);
+                    m.match_start_time = S(c, 9);
+                    m.start_leave_time = N(c, 10);
+                    m.signup_leave_time = N(c, 11);
+                    m.start_signup_time = N(c, 12);
+                    m.part_start_time = N(c, 13);
+                    m.match_time_long = N(c, 14);
+                    m.set_to_top = N(c, 15);
+                    m.can_show_award_ranking = N(c, 16) == 1;
+                    List<int[]> rows = new List<int[]>();
+                    foreach (string row in S(c, 17).Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries))
+                        rows.Add(Ints(row));
+                    m.rule_set = rows.ToArray();
+                    m.award_desc = S(c, 18);
+                    m.adbann_setting = S(c, 19);
+                    m.bm_notify = S(c, 20);
+                    return;
+                }
+                if (m == null)
+                    return;
+                if (c[0] == "Svr_ChampAward")
+                {
+                    m.awarditemList = new List<Match_Award_Item>();
+                    for (int i = 4; i < c.Length; i++)
+                    {
+                        string[] f = c[i].Split(new char[] { ',' }, 5);
+                        Match_Award_Item a = new Match_Award_Item();
+                        int[] v = Ints(string.Join(",", f, 0, f.Length < 4 ? f.Length : 4));
+                        a.mc_start = v.Length > 0 ? v[0] : 0;
+                        a.mc_end = v.Length > 1 ? v[1] : 0;
+                        a.aw_type = v.Length > 2 ? v[2] : 0;
+                        a.aw_value = v.Length > 3 ? v[3] : 0;
+                        a.aw_desc = f.Length > 4 ? f[4] : string.Empty;
+                        m.awarditemList.Add(a);
+                    }
+                    return;
+                }
+                ChampMatch_Ranking r = m.champmatch_Ranking;
+                r.cur_part_round = N(c, 1);
+                r.cur_round_gamecount = N(c, 2);
+                r.left_tablecount = N(c, 3);
+                r.live_count = N(c, 4);
+                r.my_ranking = N(c, 5);
+                r.my_score = N(c, 6);
+                r.rise_ranking = N(c, 7);
+                r.rise_score = N(c, 8);
+                r.cur_difen = N(c, 9);
+                r.table_ranking = Ints(S(c, 10));
+            }
+        }
     }
 
     /// <summary>
