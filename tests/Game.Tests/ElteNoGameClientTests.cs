@@ -147,6 +147,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LoginBringsTheStoreChoicesAndTheMatchListItsMatches()
+        {
+            Login();
+            Assert.Equal(new[] { 6, 30, 98 }, RechargeItemList.rechargeItemList.ConvertAll(r => r.pay_value).ToArray());
+            Assert.Equal(30, RechargeItemList.diamond_rechargeItemList[1].send_money);
+            Assert.True(RechargeItemList.can_cz_diamond);
+            Assert.Equal(1, RechargeItemList.GetCurRecommendIndex(10));
+
+            client.curMatchRoom.UpdateChampMatchList();
+            Next(received.hall, "On_ChampMatchList");
+            ChampMatchObj match = client.curMatchRoom.GetMatchObj(7);
+            Assert.Equal("麻将冠军赛", match.match_name);
+            Assert.Equal(3600, match.GetStartLeaveTime());
+            Assert.Equal(new[] { 1, 0, 3, 3, 0, 0, 4, 8 }, match.rule_set[1]);
+            Assert.Equal("亚军", match.awarditemList[1].aw_desc);
+            client.curMatchRoom.ClickMatchSignUp(7, null);
+            Assert.Equal("On_ChampMatchSignUp^3^000^7^0^0", Next(received.hall, "On_ChampMatchSignUp"));
+            Assert.Equal(13, match.bm_user_count);
+        }
+
+        [Fact]
         public void PoolBallLoginBringsEachBetsWheelAndABetLandsOnIt()
         {
             Login();
