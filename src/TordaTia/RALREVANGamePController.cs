@@ -108,13 +108,20 @@ namespace TordaTia
 		}
 
 		/// <summary>
-		/// Seats of the current room; 4 before a room is known.
+		/// Seats of the current room, or before it is entered of the room the room proxy enters; 4
+		/// before a room is known.
 		/// </summary>
 		public int SeatCount
 		{
 			get
 			{
 				GameRoom room = GameClient.GetCurGameRoom();
+				BririBex.RALREVANRoomPController roomProxy = base.Facade.RetrieveProxy("RoomProxy") as BririBex.RALREVANRoomPController;
+				int roomid;
+				if (room == null && roomProxy != null && int.TryParse(roomProxy.roomidVriSuf, out roomid))
+				{
+					room = GameRoomList.GetRoomById(roomProxy.gameidVriSuf, roomid);
+				}
 				return room != null ? room.site_count : 4;
 			}
 		}

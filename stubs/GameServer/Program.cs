@@ -14,7 +14,7 @@ namespace GameServer
 {
     /// <summary>
     /// The answers of a scenario: "on NAME [PREFIX]" starts a rule for requests named NAME (one of whose
-    /// parameters starts with PREFIX); each indented line under it is sent back. A line starting with
+    /// parameters starts with PREFIX, or is VALUE for a PREFIX "=VALUE"); each indented line under it is sent back. A line starting with
     /// "table:" goes to everyone at the requester's table. {0}, {1}… are the request's parameters, {uid},
     /// {name}, {table} and {site} the requester's user id, name, table and seat.
     /// </summary>
@@ -60,7 +60,9 @@ namespace GameServer
             {
                 if (r.name != name)
                     continue;
-                if (r.prefix.Length > 0 && Array.Exists(args, a => a.StartsWith(r.prefix)))
+                if (r.prefix.StartsWith("=") && Array.Exists(args, a => a == r.prefix.Substring(1)))
+                    return r;
+                if (r.prefix.Length > 0 && !r.prefix.StartsWith("=") && Array.Exists(args, a => a.StartsWith(r.prefix)))
                     return r;
                 if (r.prefix.Length == 0 && plain == null)
                     plain = r;
@@ -291,8 +293,8 @@ namespace GameServer
 
         private static string SiteLine(int table, int site, Session s)
         {
-            return "Svr_Site^8^00101011^" + table + "^" + site + "^" + (s != null ? s.uid : 0) + "^" + (s != null ? s.name : "-")
-                + "^100000^1^-^127.0.0.1";
+            return "Svr_Site^9^001010111^" + table + "^" + site + "^" + (s != null ? s.uid : 0) + "^" + (s != null ? s.name : "-")
+                + "^100000^1^-^127.0.0.1^1,0,0,0";
         }
     }
 

@@ -10,7 +10,17 @@ namespace UnityEngine
         public static void Log(object message) { Write(LogType.Log, message, null); }
         public static void LogWarning(object message) { Write(LogType.Warning, message, null); }
         public static void LogError(object message) { Write(LogType.Error, message, null); }
-        public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? ""); }
+        // the exception, then each inner exception that caused it, as Unity's console lists them
+        public static void LogException(Exception exception)
+        {
+            string message = exception.GetType().Name + ": " + exception.Message, stack = exception.StackTrace ?? "";
+            for (Exception inner = exception.InnerException; inner != null; inner = inner.InnerException)
+            {
+                message += "\n ---> " + inner.GetType().Name + ": " + inner.Message;
+                stack = (inner.StackTrace ?? "") + "\n  --- rethrown as " + exception.GetType().Name + " ---\n" + stack;
+            }
+            Write(LogType.Exception, message, stack);
+        }
 
         static void Write(LogType type, object message, string stack)
         {

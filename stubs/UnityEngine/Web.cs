@@ -61,6 +61,8 @@ namespace UnityEngine
         byte[] result = new byte[0];
         string failure;
         volatile bool done;
+        // the frame in which the download ended: the engine shows it as done from the next frame on
+        volatile int doneFrame;
         volatile int received;
         Texture2D tex;
         AssetBundle bundle;
@@ -76,9 +78,9 @@ namespace UnityEngine
         }
 
         public string url { get; private set; }
-        public bool isDone { get { return done; } }
-        public override bool keepWaiting { get { return !done; } }
-        public float progress { get { return done ? 1 : 0.5f; } }
+        public bool isDone { get { return done && Time.frameCount > doneFrame; } }
+        public override bool keepWaiting { get { return !isDone; } }
+        public float progress { get { return isDone ? 1 : 0.5f; } }
         public int bytesDownloaded { get { return received; } }
         public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
 
@@ -134,6 +136,7 @@ namespace UnityEngine
             }
             catch (Exception e) { failure = e.Message; }
             received = result.Length;
+            doneFrame = Time.frameCount;
             done = true;
             finished.Set();
         }

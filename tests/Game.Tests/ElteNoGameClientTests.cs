@@ -168,6 +168,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ClubRoomsTakeTheirRulesFromTheClubsAutoRoomRules()
+        {
+            Login();
+            FrdClub.StartLoginClubHall();
+            Next(received.hall, "On_FriendRoom_Club");
+            FrdClubObj club = FrdClub.GetClubObj(301);
+            Assert.Equal(new[] { 1, 0, 1, 0 }, club.club_set);
+            FrdClubRoom room = club.GetFrdClubRoom("654321");
+            Assert.Same(club.GetAutoPlaySet(1), room.roomPlaySet);
+            Assert.Equal(new System.Collections.Generic.List<int> { 2, 5 }, room.roomPlaySet.speplay_ways);
+
+            FrdClub.AddClubAutoPlaySet(301, "ddz", 1, 0, 1, new System.Collections.Generic.List<int> { 3 }, false, false, false);
+            Assert.Equal("On_FriendClub_AutoPlaySet^4^0000^0^0^301^2", Next(received.hall, "On_FriendClub_AutoPlaySet"));
+            Assert.Equal("ddz", club.GetAutoPlaySet(2).gameid);
+            Assert.Equal(new System.Collections.Generic.List<int> { 3 }, club.GetAutoPlaySet(2).speplay_ways);
+        }
+
+        [Fact]
         public void PoolBallLoginBringsEachBetsWheelAndABetLandsOnIt()
         {
             Login();

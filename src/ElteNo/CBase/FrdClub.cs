@@ -18,7 +18,8 @@ namespace ElteNo.CBase
         }
 
         /// <summary>
-        /// "Svr_Club": club_id^club_name^is_owner^cur_ucount^cur_game_ucount^vstate (vstate -1 drops the club)
+        /// "Svr_Club": club_id^club_name^is_owner^cur_ucount^cur_game_ucount^vstate^codeid^wx_id^club_set(a,b,c,d)
+        /// (vstate -1 drops the club)
         /// </summary>
         public static void SetClub(string[] c)
         {
@@ -40,10 +41,14 @@ namespace ElteNo.CBase
             club.cur_ucount = N(c, 3);
             club.cur_game_ucount = N(c, 4);
             club.vstate = N(c, 5);
+            club.codeid = N(c, 6);
+            club.wx_id = S(c, 7);
+            club.club_set = Ints(S(c, 8), 4);
         }
 
         /// <summary>
-        /// "Svr_ClubRoom": club_id^room_num^gameid^gamestate^cur_game_count^game_count_max^user_count_max (gamestate -1 drops it)
+        /// "Svr_ClubRoom": club_id^room_num^gameid^gamestate^cur_game_count^game_count_max^user_count_max^atID^is_tg_createroom
+        /// (gamestate -1 drops it); the room is made by the club's auto room rule atID.
         /// </summary>
         public static void SetClubRoom(string[] c)
         {
@@ -73,6 +78,73 @@ namespace ElteNo.CBase
             room.site_username = new string[room.user_count_max];
             room.site_userimg = new string[room.user_count_max];
             room.site_score = new int[room.user_count_max];
+            room.atID = N(c, 7);
+            room.is_tg_createroom = N(c, 8) == 1;
+            room.roomPlaySet = club.GetAutoPlaySet(room.atID) ?? new ClubRoomPlaySet();
+        }
+
+        /// <summary>
+        /// "Svr_ClubAutoPlay": club_id^atID^gameid^part_select_index^di_select_index^cost_way^room_options(a,b)^
+        /// speplay_ways(a,b): a club's auto room rule (an empty gameid drops it).
+        /// </summary>
+        public static void SetClubAutoPlay(string[] c)
+        {
+            FrdClubObj club = GetClubObj(N(c, 0));
+            if (club == null)
+                return;
+            club.autoplaySetList.RemoveAll(a => a.atID == N(c, 1));
+            if (S(c, 2).Length == 0)
+                return;
+            ClubRoomPlaySet set = new ClubRoomPlaySet();
+            set.club_id = club.club_id;
+            set.atID = N(c, 1);
+            set.gameid = S(c, 2);
+            set.part_select_index = N(c, 3);
+            set.di_select_index = N(c, 4);
+            set.cost_way = N(c, 5);
+            set.room_options = Ints(S(c, 6), 0);
+            set.speplay_ways = new List<int>(Ints(S(c, 7), 0));
+            club.autoplaySetList.Add(set);
+        }
+
+        /// <summary>
+        /// "Svr_ClubOnlineUsers": club_id^page^then "userid,ustate,wx_name,wx_img" a user.
+        /// </summary>
+        public static void SetClubOnlineUsers(string[] c)
+        {
+            FrdClubObj club = GetClubObj(N(c, 0));
+            if (club == null)
+                return;
+            List<FrdClubOnlineUser> list = new List<FrdClubOnlineUser>();
+            for (int i = 5; i < c.Length; i++)
+            {
+                string[] f = c[i].Split(new char[] { ',' }, 4);
+                FrdClubOnlineUser u = new FrdClubOnlineUser();
+                int.TryParse(f[0], out u.userid);
+                if (f.Length > 1)
+                    int.TryParse(f[1], out u.ustate);
+                u.wx_name = f.Length > 2 ? f[2] : string.Empty;
+                u.wx_img = f.Length > 3 ? f[3] : string.Empty;
+                list.Add(u);
+            }
+            club.SetOnlineUserList(N(c, 1), list);
+        }
+
+        private static string S(string[] c, int i) { return c.Length > 3 + i ? c[3 + i] : string.Empty; }
+
+        /// <summary>
+        /// The ints of "a,b,…", at least min of them.
+        /// </summary>
+        private static int[] Ints(string f, int min)
+        {
+            List<int> l = new List<int>();
+            int v;
+            foreach (string w in f.Split(','))
+                if (int.TryParse(w, out v))
+                    l.Add(v);
+            while (l.Count < min)
+                l.Add(0);
+            return l.ToArray();
         }
 
         private static int N(string[] c, int i) { int v; return c.Length > 3 + i && int.TryParse(c[3 + i], out v) ? v : 0; }

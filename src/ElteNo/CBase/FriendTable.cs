@@ -85,7 +85,7 @@ namespace ElteNo.CBase
         }
 
         /// <summary>
-        /// "Svr_FriendGame": gameid^server_id^part_nums(a,b)^diamonds(row;row of a,b)
+        /// "Svr_FriendGame": gameid^server_id^part_nums(a,b)^diamonds(row;row of a,b)^chatsvr_ip^chatsvr_port
         /// </summary>
         public static void SetFriendGame(string[] c)
         {
@@ -102,6 +102,8 @@ namespace ElteNo.CBase
             foreach (string row in P(c, 3).Split(';'))
                 rows.Add(Ints(row));
             info.part_num_diamond = rows.ToArray();
+            info.chatsvr_ip = P(c, 4);
+            info.chatsvr_port = N(c, 5);
         }
 
         /// <summary>
@@ -194,6 +196,29 @@ namespace ElteNo.CBase
         {
             List<FriendGameReco> list;
             return game_reco.TryGetValue(gameid, out list) ? list : new List<FriendGameReco>();
+        }
+
+        /// <summary>
+        /// "Svr_FriendGameRecoList": gameid empties that game's finished rooms; "Svr_FriendGameReco": gameid^room_num^
+        /// room_info^game_time^room_owner_site^winner_site^users (parted by '|')^scores adds one.
+        /// </summary>
+        public static void SetFriendGameReco(string[] c)
+        {
+            if (c[0] == "Svr_FriendGameRecoList")
+            {
+                game_reco[P(c, 0)] = new List<FriendGameReco>();
+                return;
+            }
+            FriendGameReco r = new FriendGameReco();
+            r.gameid = P(c, 0);
+            r.room_num = P(c, 1);
+            r.room_info = P(c, 2);
+            r.game_time = P(c, 3);
+            r.room_owner_site = N(c, 4);
+            r.winner_site = N(c, 5);
+            r.game_user = new List<string>(P(c, 6).Split('|'));
+            r.game_score = new List<int>(Ints(P(c, 7)));
+            AddFriendGameReco(r);
         }
 
         public static void AddFriendGameReco(FriendGameReco reco)

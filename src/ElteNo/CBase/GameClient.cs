@@ -259,7 +259,8 @@ namespace ElteNo.CBase
                 if (hi >= 0 && hi < hall_userinfo.Length)
                     hall_userinfo[hi] = I(c, 1);
                 break;
-            case "Svr_Room":       // gameid^roomid^name^type^site_count^min_input^grade^taifei
+            case "Svr_Room":       // gameid^roomid^name^type^site_count^min_input^grade^taifei^base_score^user_count^max_lose_win^
+                                   // match_award_type^match_award_max^match_join_cost^match_award_desc^open_lptask^lp_award_type^lp_room_name
                 GameRoom room = new GameRoom();
                 room.gameid = S(c, 0);
                 room.room_id = I(c, 1);
@@ -269,6 +270,16 @@ namespace ElteNo.CBase
                 room.min_input_value = I(c, 5);
                 room.room_grade = I(c, 6);
                 room.taifei = I(c, 7);
+                room.base_score = I(c, 8);
+                room.user_count = I(c, 9);
+                room.max_lose_win = I(c, 10);
+                room.match_award_type = I(c, 11);
+                room.match_award_max = I(c, 12);
+                room.match_join_cost = I(c, 13);
+                room.match_award_desc = S(c, 14);
+                room.open_lptask = I(c, 15);
+                room.lp_award_type = I(c, 16);
+                room.lp_room_name = S(c, 17);
                 GameRoomList.AddRoom(room);
                 break;
             case "Svr_EnterRoom":  // gameid^roomid (roomid 0 leaves the room)
@@ -296,7 +307,7 @@ namespace ElteNo.CBase
                 }
                 t.dila_id = I(c, 2);
                 break;
-            case "Svr_Site":       // tableid^rsite^userid^username^money^state^headimg^ip
+            case "Svr_Site":       // tableid^rsite^userid^username^money^state^headimg^ip^game_info(a,b,c,d)
                 GameTable st = getGameTable(I(c, 0));
                 if (st == null)
                     break;
@@ -309,6 +320,9 @@ namespace ElteNo.CBase
                     m.cur_money = I(c, 4);
                     m.head_img = I(c, 6);
                     m.ip_value = S(c, 7);
+                    int[] gi = Ints(S(c, 8));
+                    for (int i = 0; i < gi.Length && i < m.game_info.Length; i++)
+                        m.game_info[i] = gi[i];
                 }
                 st.SetSite(I(c, 1), m, I(c, 5));
                 if (m != null && m.iUserID == my_member.iUserID)
@@ -342,13 +356,20 @@ namespace ElteNo.CBase
                 for (int i = 0; i < score_para.Length; i++)
                     score_para[i] = I(c, i);
                 break;
-            case "Svr_Match":      // cur_gamecount^cur_difen^last_paiming^is_end
+            case "Svr_Match":      // cur_gamecount^cur_difen^last_paiming^is_end^last_win_money(a,b)^last_win_pxie(a,b)^
+                                   // award_value^award_mult^award_mult_base(a,b)^champion_windata(a|b)
                 if (cur_match_info == null)
                     cur_match_info = new MatchInfo();
                 cur_match_info.cur_gamecount = I(c, 0);
                 cur_match_info.cur_difen = I(c, 1);
                 cur_match_info.last_paiming = new int[] { I(c, 2) };
                 cur_match_info.IsEnd = I(c, 3) == 1;
+                cur_match_info.last_win_money = Ints(S(c, 4));
+                cur_match_info.last_win_pxie = Ints(S(c, 5));
+                cur_match_info.award_value = I(c, 6);
+                cur_match_info.award_mult = I(c, 7);
+                cur_match_info.award_mult_base = Ints(S(c, 8));
+                cur_match_info.champion_windata = S(c, 9).Length > 0 ? S(c, 9).Split('|') : new string[0];
                 cur_match_info.cur_game_room = cur_room;
                 break;
             case "Svr_Wealth":     // goldegg^diamond_box^lp_ticket
@@ -444,6 +465,12 @@ namespace ElteNo.CBase
             case "Svr_ClubRoom":
                 FrdClub.SetClubRoom(c);
                 break;
+            case "Svr_ClubAutoPlay":
+                FrdClub.SetClubAutoPlay(c);
+                break;
+            case "Svr_ClubOnlineUsers":
+                FrdClub.SetClubOnlineUsers(c);
+                break;
             case "Svr_FriendEnd":
                 FriendTable.SetFriendEndScore(c);
                 break;
@@ -474,6 +501,10 @@ namespace ElteNo.CBase
             case "Svr_ChampAward":
             case "Svr_ChampRanking":
                 curMatchRoom.SetChampMatch(c);
+                break;
+            case "Svr_FriendGameRecoList":
+            case "Svr_FriendGameReco":
+                FriendTable.SetFriendGameReco(c);
                 break;
             case "Svr_GameRecList":
             case "Svr_ClubGameRecPage":
