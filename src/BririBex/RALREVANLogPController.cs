@@ -8,13 +8,12 @@ namespace BririBex
 {
     /// <summary>
     /// Proxy that asks the support server for log pages and turns the replies into lists for the
-    /// log view. rechargelist and backpackloglist are cleared by the reply handlers, so both must
-    /// be assigned before any reply arrives; the constructor does not assign them.
+    /// log view. rechargelist and backpackloglist are cleared and refilled by the reply handlers.
     /// </summary>
     public class RALREVANLogPController : Proxy
     {
-        public List<RechargeData> rechargelist;
-        public List<BackPackLogData> backpackloglist;
+        public List<RechargeData> rechargelist = new List<RechargeData>();
+        public List<BackPackLogData> backpackloglist = new List<BackPackLogData>();
         /// <summary>
         /// Type of the last request sent through Send_Log_Reco_Message, stored as its numeric enum
         /// value. It is static, so it is shared by every instance.

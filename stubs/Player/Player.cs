@@ -7,6 +7,7 @@
 //   wait SECONDS      ticks the frames that SECONDS last
 //   dump [PATH]       prints the active objects with their labels' text, sprites and toggles: the screen
 //   quit              Application.Quit: OnApplicationQuit, then the end (so does the end of input)
+// "-config URL" after the launcher's arguments points the game at the config/update server stand-in (stubs/ConfigServer).
 // PATH is a GameObject path from a root, "GameWorld/Windows(Clone)/RightTop/Btn_close". A frame lasts 1/30 s of real time;
 // between commands time stands still.
 namespace UnityPlayer
@@ -28,6 +29,7 @@ namespace UnityPlayer
 
         static int Main(string[] args)
         {
+            PointServers(args);
             LoadScene();
             Tick(1);
             // the player's window has the focus from the start
@@ -60,6 +62,17 @@ namespace UnityPlayer
             System.Console.Out.Flush();
             Environment.Exit(0);
             return 0;
+        }
+
+        // "-config URL" after the launcher's arguments: the config/update server stand-in's address, saved (as the game
+        // saves a server head) where the game reads its config, backup config and update server heads
+        static void PointServers(string[] args)
+        {
+            int at = Array.IndexOf(args, "-config");
+            if (at < 0 || at + 1 >= args.Length) return;
+            string head = BririBex.RALREVANDesEncrypt.Encrypt(args[at + 1].TrimEnd('/'));
+            foreach (string key in new[] { "configServerHeadNew", "_backUpConfigServerHead", "updateServerHeadNew" }) PlayerPrefs.SetString(key, head);
+            PlayerPrefs.Save();
         }
 
         // The scene: "common" holds the cameras and the chat's audio sources, "GameWorld" holds Main, the background music

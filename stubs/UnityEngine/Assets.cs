@@ -172,6 +172,7 @@ namespace UnityEngine
         internal TextAsset(byte[] content) { this.content = content; }
         public string text { get { return Encoding.UTF8.GetString(content); } }
         public byte[] bytes { get { return content; } }
+        public override string ToString() { return text; }
     }
 
     public enum AudioType { UNKNOWN = 0, ACC = 1, AIFF = 2, IT = 10, MOD = 12, MPEG = 13, OGGVORBIS = 14, S3M = 17, WAV = 20, XM = 21, XMA = 22, VAG = 23, AUDIOQUEUE = 24 }

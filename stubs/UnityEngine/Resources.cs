@@ -128,7 +128,9 @@ namespace UnityEngine
 
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { return new AssetBundleCreateRequest(FromBytes(binary)); }
 
-        public Object mainAsset { get { return order.Count > 0 ? LoadAsset(order[0]) : LoadAsset(name, typeof(GameObject)); } }
+        // the first file; a blank bundle (art not shipped) has a blank main asset: an empty text
+        public Object mainAsset { get { return order.Count > 0 ? LoadAsset(order[0]) : blankMain ?? (blankMain = new TextAsset(new byte[0]) { name = name }); } }
+        Object blankMain;
 
         public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
         public Object LoadAsset(string name, Type type)

@@ -128,6 +128,8 @@ namespace UnityEngine
                 else if (uri.IsFile)
                 {
                     if (File.Exists(uri.LocalPath)) result = File.ReadAllBytes(uri.LocalPath);
+                    // the art is not shipped: a missing bundle under streamingassets reads as a blank one
+                    else if (Blank(uri.LocalPath)) result = new byte[0];
                     else failure = "Couldn't open file " + uri.LocalPath;
                 }
                 else if (uri.Scheme != "http" && uri.Scheme != "https") failure = "<url> malformed";
@@ -139,6 +141,12 @@ namespace UnityEngine
             doneFrame = Time.frameCount;
             done = true;
             finished.Set();
+        }
+
+        static bool Blank(string path)
+        {
+            string art = Path.GetFullPath(Path.Combine(Application.dataPath, "streamingassets")) + Path.DirectorySeparatorChar;
+            return Path.GetFullPath(path).StartsWith(art, StringComparison.OrdinalIgnoreCase);
         }
 
         void Http(Uri uri, byte[] postData, string contentType)

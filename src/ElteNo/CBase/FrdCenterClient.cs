@@ -41,7 +41,9 @@ namespace ElteNo.CBase
         }
 
         /// <summary>
-        /// "Svr_FriendRoom": room_num^gameid^gamestate^cur_game_count^game_count_max^cur_user_count^user_count_max^owner_uid^owner_uname
+        /// "Svr_FriendRoom": room_num^gameid^gamestate^cur_game_count^game_count_max^cur_user_count^user_count_max^owner_uid^owner_uname^
+        /// info_step^createroom_cost^di_fen^req_regmobile^cost_way^disable_daoju^chat_platform^club_id^end_time^winner_site^
+        /// winner_username^speplay_ways(a,b)^site_userid(a,b)^site_username(a|b)^site_userimg(a|b)^site_score(a,b)
         /// (gamestate -1 drops the room).
         /// </summary>
         public static void SetFriendRoom(string[] c)
@@ -68,9 +70,36 @@ namespace ElteNo.CBase
             r.owner_uid = N(c, 7);
             r.owner_uname = c.Length > 11 ? c[11] : string.Empty;
             r.myIsRoomOwner = GameClient.GetMyMember() != null && r.owner_uid == GameClient.GetMyMember().iUserID;
+            r.info_step = N(c, 9);
+            r.createroom_cost = N(c, 10);
+            r.di_fen = N(c, 11);
+            r.req_regmobile = N(c, 12);
+            r.cost_way = N(c, 13);
+            r.disable_daoju = N(c, 14);
+            r.chat_platform = N(c, 15);
+            r.club_id = N(c, 16);
+            r.end_time = c.Length > 20 ? c[20] : string.Empty;
+            r.winner_site = c.Length > 21 ? N(c, 18) : -1;
+            r.winner_username = c.Length > 22 ? c[22] : string.Empty;
+            r.speplay_ways = new List<int>(Ints(c, 20));
+            r.site_userid = Ints(c, 21);
+            r.site_username = c.Length > 25 && c[25].Length > 0 ? c[25].Split('|') : new string[0];
+            r.site_userimg = c.Length > 26 && c[26].Length > 0 ? c[26].Split('|') : new string[0];
+            r.site_score = Ints(c, 24);
         }
 
         private static int N(string[] c, int i) { int v; return c.Length > 3 + i && int.TryParse(c[3 + i], out v) ? v : 0; }
+
+        private static int[] Ints(string[] c, int i)
+        {
+            List<int> l = new List<int>();
+            int v;
+            if (c.Length > 3 + i)
+                foreach (string w in c[3 + i].Split(','))
+                    if (int.TryParse(w, out v))
+                        l.Add(v);
+            return l.ToArray();
+        }
 
         public static Friend_Pup_Adban GetPupAdBanner() { return pup_adban; }
         public static void SetPupAdBanner(Friend_Pup_Adban banner) { pup_adban = banner; }

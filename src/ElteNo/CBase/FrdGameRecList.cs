@@ -160,7 +160,7 @@ namespace ElteNo.CBase
             FrdGameRecObj r = GetFrdGameRecObj(N(c, 0));
             if (r == null)
                 return;
-            FrdGameRecPartItem item = GetFrdGamePartItem(S(c, 1));
+            FrdGameRecPartItem item = r.GetPartItemList().Find(x => x.part_reconum == S(c, 1));
             if (item == null)
             {
                 item = new FrdGameRecPartItem();
@@ -199,7 +199,8 @@ namespace ElteNo.CBase
         /// <summary>
         /// "Svr_GameRecStep": part_reconum^cur_action^cur_play_site^cur_card^cur_showhand_index^cur_beishu^is_system_play^
         /// hong4_bomb_site^hand_cards (a seat's cards parted by ',')^putout_cards^showhand_cards (a seat's melds parted by
-        /// ';', a meld "cards/hand_type/is_hidden/is_jiagang/from_site" with its cards parted by ' ')^koupai_cards^
+        /// ';', a meld "cards/hand_type/is_hidden/is_jiagang/from_site/biancard_site/koucard_state" with its cards parted by
+        /// ' ' and its koucard_state by ',')^koupai_cards^
         /// site_cur_score^end_mingci_site^cur_system_play^wang_show_site^anA_show_count.
         /// </summary>
         public static void AddGameRecStep(string[] c)
@@ -235,6 +236,8 @@ namespace ElteNo.CBase
                     h.is_hidden = f.Length > 2 && f[2] == "1";
                     h.is_jiagang = f.Length > 3 && f[3] == "1";
                     h.from_site = f.Length > 4 && int.TryParse(f[4], out x) ? x : -1;
+                    h.biancard_site = f.Length > 5 && int.TryParse(f[5], out x) ? x : -1;
+                    h.koucard_state = f.Length > 6 ? Ints(f[6]) : new int[0];
                     st.showhand_cards[i].Add(h);
                 }
             }

@@ -51,7 +51,7 @@ namespace ElteNo.CBase
         private static string wx_user_name = null;
         private static string wx_user_image = string.Empty;
         private static List<int> spe_play_ways = new List<int>();
-        private static int[] daoju_price = new int[0];
+        private static int[] daoju_price = new int[4];   // the four props of the player card, price 0 until the server gives one
         private static FriendEndScore end_score = null;
         private static List<FriendTableSvrInfo> svr_list = new List<FriendTableSvrInfo>();
         private static Dictionary<string, List<FriendGameReco>> game_reco = new Dictionary<string, List<FriendGameReco>>();

@@ -243,7 +243,7 @@ namespace ElteNo.CBase
         {
             switch (c[0])
             {
-            case "Svr_UserInfo":   // userid^username^md5psw^money^diamond^reddiamond^vip^headimg
+            case "Svr_UserInfo":   // userid^username^md5psw^money^diamond^reddiamond^vip^headimg^reg_mobile^has_exchange_reco
                 my_member.iUserID = I(c, 0);
                 my_member.username = S(c, 1);
                 my_md5psw = S(c, 2);
@@ -253,6 +253,8 @@ namespace ElteNo.CBase
                 my_member.vip_grade = I(c, 6);
                 my_member.head_img = I(c, 7);
                 MyTableInfo.m_gmember = my_member;
+                MyTableInfo.reg_mobile = S(c, 8);
+                has_exchange_reco = I(c, 9) == 1;
                 break;
             case "Svr_HallInfo":   // index^value
                 int hi = I(c, 0);
@@ -328,6 +330,7 @@ namespace ElteNo.CBase
                 if (m != null && m.iUserID == my_member.iUserID)
                 {
                     st.my_rsite = I(c, 1);
+                    MyTableInfo.input_money = m.cur_money;
                     cur_table_id = st.tableId;
                     if (st.table_win == null)
                     {
@@ -404,7 +407,7 @@ namespace ElteNo.CBase
                 mr.win_money = I(c, 1);
                 MatchInfo.SetPreMatchResult(mr);
                 break;
-            case "Svr_LuckWheel":  // wh_type^cur_value^gamecount^can_show^award_type^final_award
+            case "Svr_LuckWheel":  // wh_type^cur_value^gamecount^can_show^award_type^final_award^then a box item a parameter
                 if (luck_wheel == null)
                     luck_wheel = new LuckWheel();
                 luck_wheel.wh_type = I(c, 0);
@@ -413,8 +416,10 @@ namespace ElteNo.CBase
                 luck_wheel.can_show = I(c, 3) == 1;
                 luck_wheel.award_type = I(c, 4);
                 luck_wheel.final_award = I(c, 5);
+                luck_wheel.SetBoxItems(c, 9);
                 break;
-            case "Svr_LpRenWu":    // rw_state^rw_name^costs(a,b)^award_types(a,b)^awards(a,b;c,d)^tickets(a,b) (state 0 ends it)
+            case "Svr_LpRenWu":    // rw_state^rw_name^costs(a,b)^award_types(a,b)^awards(a,b;c,d)^tickets(a,b)^rw_curvalue^
+                                   // rw_gamecount^cur_gamecount^cur_item_selected^cur_award^cur_award_type (state 0 ends it)
                 if (I(c, 0) == 0)
                 {
                     lp_renwu = null;
@@ -431,6 +436,12 @@ namespace ElteNo.CBase
                     rows.Add(Ints(row));
                 lp_renwu.rw_award = rows.ToArray();
                 lp_renwu.req_lpticket = Ints(S(c, 5));
+                lp_renwu.rw_curvalue = I(c, 6);
+                lp_renwu.rw_gamecount = I(c, 7);
+                lp_renwu.cur_gamecount = I(c, 8);
+                lp_renwu.cur_item_selected = I(c, 9);
+                lp_renwu.cur_award = I(c, 10);
+                lp_renwu.cur_award_type = I(c, 11);
                 break;
             case "Svr_VipMonthCard":
                 VipMonthCard card = new VipMonthCard();
@@ -505,6 +516,38 @@ namespace ElteNo.CBase
             case "Svr_FriendGameRecoList":
             case "Svr_FriendGameReco":
                 FriendTable.SetFriendGameReco(c);
+                break;
+            case "Svr_AwardList":
+            case "Svr_Award":
+                AwardList.SetAward(c);
+                break;
+            case "Svr_TicketList":
+            case "Svr_Ticket":
+                MatchTicketList.SetTicket(c);
+                break;
+            case "Svr_LuckCard":
+                LuckCard.SetLuckCard(c);
+                break;
+            case "Svr_YhCode":
+                FriendYhCode.Set(c);
+                break;
+            case "Svr_ShareGift":
+                ShareGift.Set(c);
+                break;
+            case "Svr_MoneyExGoods":
+                MoneyExGoods_State.Set(c);
+                break;
+            case "Svr_UserReCall":
+                UserReCall.Set(c);
+                break;
+            case "Svr_RechargeYh":
+                RechargeItem_Yh.Set(c);
+                break;
+            case "Svr_PupAdban":   // link_url^pic_vesion
+                Friend_Pup_Adban ad = new Friend_Pup_Adban();
+                ad.link_url = S(c, 0);
+                ad.pic_vesion = I(c, 1);
+                FrdCenterClient.SetPupAdBanner(ad);
                 break;
             case "Svr_GameRecList":
             case "Svr_ClubGameRecPage":

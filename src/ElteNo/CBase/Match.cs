@@ -338,6 +338,31 @@ namespace ElteNo.CBase
 
         public int GetFinalAward() { return final_award; }
         public List<FrdTaskBoxItem> GetFrdTaskBoxItemList() { return box_items; }
+
+        /// <summary>
+        /// The task boxes from parameter "from" on, one "aw_type,aw_num,aw_odds,aw_goodsid,img_version,aw_image,aw_name" each.
+        /// </summary>
+        public void SetBoxItems(string[] c, int from)
+        {
+            List<FrdTaskBoxItem> list = new List<FrdTaskBoxItem>();
+            for (int i = from; i < c.Length; i++)
+            {
+                string[] f = c[i].Split(new char[] { ',' }, 7);
+                FrdTaskBoxItem item = new FrdTaskBoxItem();
+                int[] v = new int[5];
+                for (int k = 0; k < 5 && k < f.Length; k++)
+                    int.TryParse(f[k], out v[k]);
+                item.aw_type = v[0];
+                item.aw_num = v[1];
+                item.aw_odds = v[2];
+                item.aw_goodsid = v[3];
+                item.img_version = v[4];
+                item.aw_image = f.Length > 5 ? f[5] : string.Empty;
+                item.aw_name = f.Length > 6 ? f[6] : string.Empty;
+                list.Add(item);
+            }
+            box_items = list;
+        }
     }
 
     public class FrdTaskBoxItem
