@@ -123,6 +123,9 @@ namespace BririBex
             int index;
             if (int.TryParse(go.name, out index))
                 selectIndexVriSuf = index;
+            // the chosen item's details: name, lots, dates and description
+            if (selectItemVriSuf != null)
+                ViewComponent.Prog_RefreshData(selectItemVriSuf);
         }
 
         private void Prog_ButtonEvent(RALREVANBackPackVController.BtnEvent btnEvent)

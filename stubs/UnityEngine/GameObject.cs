@@ -140,19 +140,23 @@ namespace UnityEngine
             if (name.IndexOf('/') >= 0)
             {
                 string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
+                bool rooted = false;
                 foreach (GameObject root in SceneRoots.All())
                 {
                     if (root.name != parts[0] || !root.activeInHierarchy) continue;
+                    rooted = true;
                     if (parts.Length == 1) return root;
                     Transform t = root.trans.Find(parts[1]);
                     if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
                 }
-                return null;
+                GameObject made = rooted ? null : SceneManagement.SceneManager.PlaceholderRoot(parts[0]);
+                return made == null || parts.Length == 1 ? made : made.trans.Find(parts[1]).gameObject;
             }
             foreach (GameObject root in SceneRoots.All())
                 foreach (Transform t in root.trans.SelfAndDescendants())
                     if (t.name == name && t.gameObject.activeInHierarchy) return t.gameObject;
-            return null;
+            // not in the scene: a loaded placeholder scene holds it
+            return SceneManagement.SceneManager.PlaceholderRoot(name);
         }
 
         internal override void DestroyNow()
@@ -280,8 +284,10 @@ namespace UnityEngine
         public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
         public Transform root { get { Transform t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
         public int childCount { get { return children.Count; } }
+        // a placeholder prefab holds the child asked for by index too (blank, named by its index)
         public Transform GetChild(int index)
         {
+            while (index >= children.Count && gameObject.placeholder) Find(children.Count.ToString());
             if (index < 0 || index >= children.Count) throw new UnityException("Transform child out of bounds");
             return children[index];
         }

@@ -1,5 +1,7 @@
 // Stands in for the Unity engine: UnityEngine.SceneManagement. No engine scenes are written (their content is art that is
-// not shipped): a scene is loaded by name as an empty one; a single load clears the objects not kept by DontDestroyOnLoad.
+// not shipped): a scene is loaded by name as a blank placeholder one, whose objects GameObject.Find makes blank as they are
+// looked up (as the missing scene would have held them); a single load clears the objects not kept by DontDestroyOnLoad,
+// and unloading a scene destroys the objects made for it.
 using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
@@ -16,6 +18,18 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         internal static readonly List<string> loaded = new List<string> { "Main" };
+        static readonly Dictionary<string, List<GameObject>> made = new Dictionary<string, List<GameObject>>();
+
+        // a root object of the last loaded placeholder scene (any but the start scene "Main"), made blank; null while none is loaded
+        internal static GameObject PlaceholderRoot(string name)
+        {
+            string scene = loaded.FindLast(s => s != "Main");
+            if (scene == null) return null;
+            GameObject go = GameObject.Placeholder(name);
+            if (!made.ContainsKey(scene)) made[scene] = new List<GameObject>();
+            made[scene].Add(go);
+            return go;
+        }
 
         public static Scene GetSceneByName(string name) { return loaded.Contains(name) ? new Scene(name) : new Scene(); }
 
@@ -31,6 +45,7 @@ namespace UnityEngine.SceneManagement
                 {
                     foreach (GameObject root in SceneRoots.All()) if (!root.keepOnLoad) root.DestroyNow();
                     loaded.Clear();
+                    made.Clear();
                 }
                 if (!loaded.Contains(sceneName)) loaded.Add(sceneName);
                 op.done = true;
@@ -38,7 +53,14 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
-        public static bool UnloadScene(string sceneName) { return loaded.Count > 1 && loaded.Remove(sceneName); }
+        public static bool UnloadScene(string sceneName)
+        {
+            if (loaded.Count <= 1 || !loaded.Remove(sceneName)) return false;
+            List<GameObject> objects;
+            if (made.TryGetValue(sceneName, out objects)) foreach (GameObject go in objects) Object.Destroy(go);
+            made.Remove(sceneName);
+            return true;
+        }
 
         class SceneLoad : AsyncOperation
         {

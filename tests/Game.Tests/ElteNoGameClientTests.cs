@@ -183,6 +183,12 @@ namespace Game.Tests
             Assert.Equal("On_FriendClub_AutoPlaySet^4^0000^0^0^301^2", Next(received.hall, "On_FriendClub_AutoPlaySet"));
             Assert.Equal("ddz", club.GetAutoPlaySet(2).gameid);
             Assert.Equal(new System.Collections.Generic.List<int> { 3 }, club.GetAutoPlaySet(2).speplay_ways);
+
+            FrdClub.StartGetClubGameRecList(301, 0, 1);
+            Next(received.hall, "On_FriendRoom_Club_RecoList");
+            Assert.Equal(1, FrdGameRecList.GetGetClubGameRecPageCount(301, 0));
+            Assert.Equal(502, FrdGameRecList.GetClubGameRecList(301, 0, 1)[0].recid);
+            Assert.Null(FrdGameRecList.GetFrdGameRecList().Find(r => r.recid == 502));
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace ElteNo.CBase
@@ -88,6 +89,33 @@ namespace ElteNo.CBase
             r.site_score = Ints(c, 24);
         }
 
+        /// <summary>
+        /// "Svr_FriendRoomInfo": room_num^gtype^uids(a,b)^names(a|b)^images(a|b), the seats' users (gtype 0); gtype 1 adds
+        /// ^scores(a,b)^cost_way^createroom_cost^di_fen^end_time^winner_site. info_step then tells what is known: 1 the users, 2 the scores.
+        /// </summary>
+        public static void SetFriendRoomInfo(string[] c)
+        {
+            FriendRoomObj r = GetFriendRoomByRoomNum(c.Length > 3 ? c[3] : string.Empty);
+            if (r == null)
+                return;
+            int gtype = N(c, 1);
+            r.site_userid = Array.ConvertAll(S(c, 2).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries), int.Parse);
+            r.site_username = S(c, 3).Split('|');
+            r.site_userimg = S(c, 4).Split('|');
+            if (gtype == (int)FriendRoomInfo_GetType.FriendRoomInfo_Score)
+            {
+                r.site_score = Array.ConvertAll(S(c, 5).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries), int.Parse);
+                r.cost_way = N(c, 6);
+                r.createroom_cost = N(c, 7);
+                r.di_fen = N(c, 8);
+                r.end_time = S(c, 9);
+                r.winner_site = N(c, 10);
+                r.winner_username = r.winner_site >= 0 && r.winner_site < r.site_username.Length ? r.site_username[r.winner_site] : string.Empty;
+            }
+            r.info_step = Math.Max(r.info_step, gtype + 1);
+        }
+
+        private static string S(string[] c, int i) { return c.Length > 3 + i ? c[3 + i] : string.Empty; }
         private static int N(string[] c, int i) { int v; return c.Length > 3 + i && int.TryParse(c[3 + i], out v) ? v : 0; }
 
         private static int[] Ints(string[] c, int i)

@@ -470,6 +470,9 @@ namespace ElteNo.CBase
             case "Svr_FriendRoom":
                 FrdCenterClient.SetFriendRoom(c);
                 break;
+            case "Svr_FriendRoomInfo":
+                FrdCenterClient.SetFriendRoomInfo(c);
+                break;
             case "Svr_Club":
                 FrdClub.SetClub(c);
                 break;
@@ -548,6 +551,22 @@ namespace ElteNo.CBase
                 ad.link_url = S(c, 0);
                 ad.pic_vesion = I(c, 1);
                 FrdCenterClient.SetPupAdBanner(ad);
+                break;
+            case "Svr_MatchTicket": // gameid^roomid^count
+                MyTableInfo.SetMatchTicket(S(c, 0), I(c, 1), I(c, 2));
+                break;
+            case "Svr_Alms":       // 1 while alms money is offered
+                MyTableInfo.SetAlmsMoneyState(I(c, 0) == 1);
+                break;
+            case "Svr_HiddenGrade":
+                FrdCenterClient.SetGameHiddenGrade(I(c, 0));
+                break;
+            case "Svr_LpAward":    // the award the last part gave the challenge task
+                if (lp_renwu != null)
+                    lp_renwu.SetPartEndAward(I(c, 0));
+                break;
+            case "Svr_WxUserInfo": // name^image
+                FriendTable.SetWxUserInfo(S(c, 0), S(c, 1));
                 break;
             case "Svr_GameRecList":
             case "Svr_ClubGameRecPage":

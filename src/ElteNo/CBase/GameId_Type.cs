@@ -2,7 +2,7 @@ namespace ElteNo.CBase
 {
     /// <summary>
     /// Game ids. GlobalVar.GetGameIdType maps a game id string to the member of that name, case
-    /// aside; the hall's short ids (hhmj, ddz, jzdfour …) stand for their default variant.
+    /// aside; the hall's short ids (hhmj, ddz, jzdfour, dwkp …) stand for their default variant.
     /// </summary>
     public enum GameId_Type
     {
@@ -24,7 +24,6 @@ namespace ElteNo.CBase
         DDZ_WUREN,
         DFHMJ,
         DRAW,
-        DWKP,
         DaPai,
         Default,
         FRIEND_TABLE,
@@ -257,5 +256,6 @@ namespace ElteNo.CBase
         JZDFIVE = JZD_5,
         JZDFOUR = POLLBALL_16,
         WANGSAN = WANGSAN_18,
+        DWKP = ANIMAL_24,
     }
 }
