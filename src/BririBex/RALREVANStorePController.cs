@@ -82,7 +82,9 @@ namespace BririBex
 
         /// <summary>
         /// Builds the offers from the hall's lists, marking the cheapest bean offer that pays at
-        /// least dianshu as recommended (-1: no need), then calls back with the store type.
+        /// least dianshu as recommended (-1: no need), then calls back with the store type. A store
+        /// not open yet opens first, so the call back fills its list (the view lays out a new list
+        /// on its second pass).
         /// </summary>
         public void OPenStore(int dianshu, Action<int> callback)
         {
@@ -90,6 +92,9 @@ namespace BririBex
             int recommend = RechargeItemList.GetCurRecommendIndex(dianshu);
             dItemVriSuf = Prog_BuildItems(RechargeItemList.rechargeItemList, 0, recommend);
             diaondmItemVriSuf = Prog_BuildItems(RechargeItemList.diamond_rechargeItemList, 1, -1);
+            RALREVANMediatorBase store = Facade.RetrieveMediator("StoreMediator") as RALREVANMediatorBase;
+            if (callback != null && store != null && store.isNull)
+                SendNotification("StoreMediatorshow", czTypeVriSuf);
             if (getDataCallBackVriSuf != null)
                 getDataCallBackVriSuf(czTypeVriSuf);
         }

@@ -9,6 +9,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using Ionic.Zip;
 
 namespace ConfigServer
@@ -19,8 +20,24 @@ namespace ConfigServer
         public static int Main(string[] args)
         {
             if (args.Length < 1) { Console.Error.WriteLine("usage: ConfigServer.exe FOLDER [PORT]"); return 2; }
-            string folder = args[0];
-            int port = args.Length > 1 ? int.Parse(args[1]) : 8588;
+            Server server = new Server(args[0], args.Length > 1 ? int.Parse(args[1]) : 8588);
+            Console.WriteLine(server.Start());
+            Console.Out.Flush();
+            Thread.Sleep(Timeout.Infinite);
+            return 0;
+        }
+    }
+
+    public class Server
+    {
+        readonly string folder;
+        int port;
+
+        public Server(string folder, int port) { this.folder = folder; this.port = port; }
+
+        // listens on a background thread; gives the port
+        public int Start()
+        {
             if (port == 0)
             {
                 TcpListener free = new TcpListener(IPAddress.Loopback, 0);
@@ -31,14 +48,16 @@ namespace ConfigServer
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
-            Console.WriteLine(port);
-            Console.Out.Flush();
-            while (true)
+            new Thread(() =>
             {
-                HttpListenerContext context = listener.GetContext();
-                try { Answer(folder, "http://127.0.0.1:" + port, context); }
-                catch (Exception e) { Console.Error.WriteLine(context.Request.Url + ": " + e.Message); }
-            }
+                while (true)
+                {
+                    HttpListenerContext context = listener.GetContext();
+                    try { Answer(folder, "http://127.0.0.1:" + port, context); }
+                    catch (Exception e) { Console.Error.WriteLine(context.Request.Url + ": " + e.Message); }
+                }
+            }) { IsBackground = true, Name = "ConfigServer" }.Start();
+            return port;
         }
 
         static void Answer(string folder, string server, HttpListenerContext context)
@@ -55,7 +74,7 @@ namespace ConfigServer
 
         // the file or folder that the path's longest tail names in the folder: a list NAME.dp8 is NAME.txt ciphered, a
         // folder is a bundle of its files
-        public static byte[] Content(string folder, string server, string path)
+        static byte[] Content(string folder, string server, string path)
         {
             string[] parts = path.Trim('/').Split('/');
             for (int i = 0; i < parts.Length; i++)
