@@ -152,12 +152,24 @@ namespace ChatServer
             return ((IPEndPoint)listener.LocalEndpoint).Port;
         }
 
+        public void Stop()
+        {
+            listener.Stop();
+        }
+
         void AcceptLoop()
         {
-            while (true)
+            try
             {
-                Socket s = listener.AcceptSocket();
-                new Thread(() => Serve(s)) { IsBackground = true }.Start();
+                while (true)
+                {
+                    Socket s = listener.AcceptSocket();
+                    new Thread(() => Serve(s)) { IsBackground = true }.Start();
+                }
+            }
+            catch (Exception)
+            {
+                // stopped
             }
         }
 
@@ -269,13 +281,18 @@ namespace ChatServer
         public static int Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 8589;
-            Console.WriteLine("listening 127.0.0.1:" + new Server(port).Start());
+            Server server = new Server(port);
+            Console.WriteLine("listening 127.0.0.1:" + server.Start());
             Console.Out.Flush();
+            // Runs until it is ended, or "quit" comes on standard input.
             string l;
             while ((l = Console.ReadLine()) != null)
             {
                 if (l.Trim() == "quit")
+                {
+                    server.Stop();
                     return 0;
+                }
             }
             Thread.Sleep(Timeout.Infinite);
             return 0;

@@ -149,7 +149,14 @@ namespace ElteNo.CBase
 
         private static int N(string[] c, int i) { int v; return c.Length > 3 + i && int.TryParse(c[3 + i], out v) ? v : 0; }
 
-        public static int StartLoginClubHall() { return GameClient.Request("ClubHall"); }
+        /// <summary>
+        /// The club hall's answer lists every club of the user, so the clubs known before (another user's, or ones left since) go.
+        /// </summary>
+        public static int StartLoginClubHall()
+        {
+            clubs.Clear();
+            return GameClient.Request("ClubHall");
+        }
         public static void LogOutClubHall(int quittype) { GameClient.Request("ClubHallOut", quittype); }
 
         /// <summary>
