@@ -20,7 +20,14 @@ namespace ElteNo.CBase
 
         private static GameClient Client() { return GameClient.GetInstance(); }
 
-        public static void LoginFriendRoomHall(int act) { Client()?.Send("FriendHall", act); }
+        /// <summary>
+        /// The friend hall's answer lists every room of the user, so the rooms known before (another user's) go.
+        /// </summary>
+        public static void LoginFriendRoomHall(int act)
+        {
+            rooms.Clear();
+            Client()?.Send("FriendHall", act);
+        }
         public static void LogoutFriendRoomHall() { Client()?.Send("FriendHallOut"); }
 
         public static void GetFriendRoomInfo(string roomnum, FriendRoomInfo_GetType gtype)
