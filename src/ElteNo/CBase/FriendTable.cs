@@ -62,6 +62,9 @@ namespace ElteNo.CBase
         /// </summary>
         public static void SetFriendTable(string[] c)
         {
+            // an end score belongs to its room: another room starts without one
+            if (P(c, 0) != room_num)
+                end_score = null;
             room_num = P(c, 0);
             friend_gameid = P(c, 1);
             game_count = N(c, 2);
