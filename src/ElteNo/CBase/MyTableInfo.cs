@@ -33,6 +33,7 @@ namespace ElteNo.CBase
         {
             if (m_gmember != null)
                 m_gmember.cur_money = money;
+            GameClient.hall_userinfo[6] = money;
         }
 
         public static void setDiamond(int diamond)
