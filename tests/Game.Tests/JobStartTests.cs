@@ -75,6 +75,18 @@ namespace Game.Tests
 
             Assert.NotNull(login.ViewComponent);
             Assert.NotNull(login.ViewComponent._view);
+
+            // the hall login's "gameconfig" fills the room proxy's game list from the loaded game_list: each hall game
+            // with a table is there under its type's name, with the numeric room config id that a room login reads, and a
+            // click on it (RALREVANRoomVController.Prog_SetConfig) gives back the hall's id of the game
+            GameFacade.Instance.SendNotification("gameconfig");
+            foreach (string gameid in "hhmj,ddz,jzd,jzdfive,dwkp,ysmj,mcmj,tdhmj,jzdfour,wangsan,ndgmj,zjmj,hxmj".Split(','))
+            {
+                string type = ElteNo.CBase.GlobalVar.GetGameIdType(gameid).ToString();
+                Assert.True(RALREVANRoomPController.gameroomListVriSuf.ContainsKey(type), gameid);
+                uint.Parse(RALREVANRoomPController.gameroomListVriSuf[type].game_csv);
+                Assert.Equal(gameid, ElteNo.CBase.GlobalVar.GetGameID((ElteNo.CBase.GameId_Type)Enum.Parse(typeof(ElteNo.CBase.GameId_Type), type)));
+            }
         }
     }
 }

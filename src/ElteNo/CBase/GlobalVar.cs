@@ -33,10 +33,14 @@ namespace ElteNo.CBase
         }
 
         /// <summary>
-        /// The game id of a kind: its shortest name in lower case, e.g. "hhmj" for HHMJ_18.
+        /// The game id of a kind: the hall's game of that kind ("wangsan" for WANGSAN_18, not its alias WSDDZ), else
+        /// its shortest name in lower case, e.g. "hhmj" for HHMJ_18.
         /// </summary>
         public static string GetGameID(GameId_Type gtype)
         {
+            foreach (string gid in game_ids)
+                if (gtype != GameId_Type.GAMEID_NONE && GetGameIdType(gid) == gtype)
+                    return gid;
             string id = null;
             foreach (string name in Enum.GetNames(typeof(GameId_Type)))
             {
