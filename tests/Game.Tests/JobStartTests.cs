@@ -87,6 +87,24 @@ namespace Game.Tests
                 uint.Parse(RALREVANRoomPController.gameroomListVriSuf[type].game_csv);
                 Assert.Equal(gameid, ElteNo.CBase.GlobalVar.GetGameID((ElteNo.CBase.GameId_Type)Enum.Parse(typeof(ElteNo.CBase.GameId_Type), type)));
             }
+
+            // a room login's update check (startupdategameassets' CheckUpdateList) loads the game's own configs, the
+            // room list among them under the game's room config id, which its room login then lists
+            string gameId = ElteNo.CBase.GlobalVar.GAME_ID;
+            ElteNo.CBase.GlobalVar.GAME_ID = "hhmj";
+            bool listChecked = false;
+            RALREVANAssetsManager.Instance.CheckUpdateList((isUpdate, sizeSum) => listChecked = true);
+            for (int i = 0; i < 600 && !listChecked; i++)
+            {
+                Thread.Sleep(5);
+                PlayerLoop.Frame();
+            }
+            ElteNo.CBase.GlobalVar.GAME_ID = gameId;
+            ElteNo.GameHall.ClientMessageEvent.InitComplete = initComplete;
+            Assert.True(listChecked);
+            uint roomConfig = uint.Parse(RALREVANRoomPController.gameroomListVriSuf[ElteNo.CBase.GlobalVar.GetGameIdType("hhmj").ToString()].game_csv);
+            ElteNo.CBase.GameRoomList.InitRoomList(RALREVANConfigManager.instance.GetCur(roomConfig), "hhmj");
+            Assert.Equal(4, ElteNo.CBase.GameRoomList.GetRoomById("hhmj", 1).site_count);
         }
     }
 }
