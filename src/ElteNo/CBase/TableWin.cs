@@ -7,6 +7,7 @@ namespace ElteNo.CBase
     public class TableWin
     {
         private static bool ui_auto_play = false;
+        private const string CLIENT_MSG = "On_MessageFromClient^1^1^";
 
         protected GameClient game_client;
         protected GameTable game_table;
@@ -22,8 +23,18 @@ namespace ElteNo.CBase
         /// </summary>
         public virtual void On_TableMessage(string msg)
         {
+            if (msg != null && msg.StartsWith(CLIENT_MSG) && msg.Length > CLIENT_MSG.Length)
+                On_ClientMessage(msg[CLIENT_MSG.Length], msg.Substring(CLIENT_MSG.Length + 1));
             if (GameClient.m_clientMessage != null)
                 GameClient.m_clientMessage.On_TableMsgEvent(game_table.tableId, msg);
+        }
+
+        /// <summary>
+        /// A game message of the table ("On_MessageFromClient^1^1^" code data), seen on its way to
+        /// the client queue; the games that follow the play override it.
+        /// </summary>
+        protected virtual void On_ClientMessage(char code, string data)
+        {
         }
 
         public void SendPlayAction(string msg)

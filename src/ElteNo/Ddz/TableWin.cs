@@ -22,7 +22,6 @@ namespace ElteNo.Ddz
     /// </summary>
     public class TableWin : ElteNo.CBase.TableWin
     {
-        private const string CLIENT_MSG = "On_MessageFromClient^1^1^";
         private static readonly object sync = new object();
         private static List<int> hand = new List<int>();
         private static List<int> last_play = new List<int>();
@@ -39,16 +38,12 @@ namespace ElteNo.Ddz
             }
         }
 
-        public override void On_TableMessage(string msg)
+        protected override void On_ClientMessage(char code, string data)
         {
-            if (msg != null && msg.StartsWith(CLIENT_MSG) && msg.Length > CLIENT_MSG.Length)
+            lock (sync)
             {
-                lock (sync)
-                {
-                    DealClientMessage(msg[CLIENT_MSG.Length], msg.Substring(CLIENT_MSG.Length + 1));
-                }
+                DealClientMessage(code, data);
             }
-            base.On_TableMessage(msg);
         }
 
         private static void NewPart()

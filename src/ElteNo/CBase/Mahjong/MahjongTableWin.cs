@@ -12,7 +12,6 @@ namespace ElteNo.CBase.Mahjong
     /// </summary>
     public class MahjongTableWin : TableWin
     {
-        private const string CLIENT_MSG = "On_MessageFromClient^1^1^";
         protected static readonly object sync = new object();
         protected static List<int> hand = new List<int>();
         private static int[] seen = new int[40];
@@ -26,16 +25,12 @@ namespace ElteNo.CBase.Mahjong
             }
         }
 
-        public override void On_TableMessage(string msg)
+        protected override void On_ClientMessage(char code, string data)
         {
-            if (msg != null && msg.StartsWith(CLIENT_MSG) && msg.Length > CLIENT_MSG.Length)
+            lock (sync)
             {
-                lock (sync)
-                {
-                    DealClientMessage(msg[CLIENT_MSG.Length], msg.Substring(CLIENT_MSG.Length + 1));
-                }
+                DealClientMessage(code, data);
             }
-            base.On_TableMessage(msg);
         }
 
         private static void NewPart()
