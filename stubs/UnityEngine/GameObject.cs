@@ -1,6 +1,7 @@
 // Stands in for the Unity engine: the scene's object tree (GameObject, Transform), components, active state, Find by path and
 // messages. Objects that come from a blank placeholder prefab (the art that is not shipped) answer Transform.Find and
-// GetComponent with the child or component looked up, made blank, as the missing prefab would have held it.
+// GetComponent with the child or component looked up, made blank, as the missing prefab would have held it; a shipped
+// layout (Layout.cs) gives a view the objects that its code enumerates.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -86,10 +87,12 @@ namespace UnityEngine
             return c;
         }
 
-        // what a placeholder is asked for and lacks is added blank; another object has none
+        // what a placeholder is asked for and lacks is added blank; another object has none, nor does a placeholder have
+        // one of the game's own scripts (the Game assembly's): the code adds those, or the view's layout holds them
         Component Blank(Type type)
         {
             if (!placeholder || type.IsAbstract || type.IsInterface || !typeof(Component).IsAssignableFrom(type)) return null;
+            if (typeof(MonoBehaviour).IsAssignableFrom(type) && type.Assembly.GetName().Name == "Game") return null;
             return AddComponent(type);
         }
 

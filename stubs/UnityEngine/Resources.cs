@@ -95,6 +95,7 @@ namespace UnityEngine
             GameObject go = GameObject.Placeholder(name);
             go.transform.Detach();
             go.asset = true;
+            Layout.Build(go);
             return go;
         }
     }

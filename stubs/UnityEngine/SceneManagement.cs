@@ -28,6 +28,7 @@ namespace UnityEngine.SceneManagement
             GameObject go = GameObject.Placeholder(name);
             if (!made.ContainsKey(scene)) made[scene] = new List<GameObject>();
             made[scene].Add(go);
+            Layout.Build(go);
             return go;
         }
 
