@@ -1,6 +1,6 @@
 // Stand-in for the game's config and update servers: listens on 127.0.0.1 and serves a folder of plain text files,
-// whatever head the address has (the longest tail of the path that the folder holds). A list NAME.dp8 is NAME.txt
-// ciphered as the client's RALREVANDesEncrypt reads it, with {server} standing for this server's own address; a folder
+// whatever head the address has (the longest tail of the path that the folder holds), with {server} in a file standing
+// for this server's own address. A list NAME.dp8 is NAME.txt ciphered as the client's RALREVANDesEncrypt reads it; a folder
 // is a bundle holding each of its files as a text asset named after the file, packed as the client's downloader reads a
 // bundle: an outer bundle whose main asset is the inner bundle's bytes. Bundles here are zip archives, as the engine
 // stand-in reads them. What else is asked for is not found (404).
@@ -82,16 +82,17 @@ namespace ConfigServer
                 string local = Path.Combine(folder, string.Join(Path.DirectorySeparatorChar.ToString(), parts, i, parts.Length - i));
                 if (local.EndsWith(".dp8") && File.Exists(Path.ChangeExtension(local, ".txt")))
                     return Encoding.UTF8.GetBytes(BririBex.RALREVANDesEncrypt.Encrypt(File.ReadAllText(Path.ChangeExtension(local, ".txt"), Encoding.UTF8).Replace("{server}", server)));
-                if (Directory.Exists(local)) return Bundle(local);
+                if (Directory.Exists(local)) return Bundle(local, server);
             }
             return null;
         }
 
         // the inner bundle holds every file by its name; the outer one holds the inner one's bytes as its main asset
-        static byte[] Bundle(string dir)
+        static byte[] Bundle(string dir, string server)
         {
             ZipFile inner = new ZipFile(Encoding.UTF8);
-            foreach (string file in Directory.GetFiles(dir)) inner.AddEntry(Path.GetFileName(file), File.ReadAllBytes(file));
+            foreach (string file in Directory.GetFiles(dir))
+                inner.AddEntry(Path.GetFileName(file), Encoding.UTF8.GetBytes(File.ReadAllText(file, Encoding.UTF8).Replace("{server}", server)));
             ZipFile outer = new ZipFile(Encoding.UTF8);
             outer.AddEntry(Path.GetFileName(dir) + ".bytes", Zip(inner));
             return Zip(outer);
