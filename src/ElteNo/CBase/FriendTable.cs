@@ -180,12 +180,16 @@ namespace ElteNo.CBase
         }
 
         /// <summary>
-        /// The game of a room number: the current room's game, else the game of the record of that room.
+        /// The game of a room number: the current room's game, else the game of that room in the friend hall's list or
+        /// in the records.
         /// </summary>
         public static string GetFriendGameId(string roomnum)
         {
             if (roomnum == room_num)
                 return friend_gameid;
+            FriendRoomObj listed = FrdCenterClient.GetFriendRoomByRoomNum(roomnum);
+            if (listed != null)
+                return listed.gameid;
             foreach (List<FriendGameReco> list in game_reco.Values)
             {
                 FriendGameReco r = list.Find(x => x.room_num == roomnum);
