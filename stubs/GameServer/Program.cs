@@ -15,8 +15,9 @@ namespace GameServer
     /// <summary>
     /// The answers of a scenario: "on NAME [PREFIX]" starts a rule for requests named NAME (one of whose
     /// parameters starts with PREFIX, or is VALUE for a PREFIX "=VALUE"); each indented line under it is sent back. A line starting with
-    /// "table:" goes to everyone at the requester's table. {0}, {1}… are the request's parameters, {uid},
-    /// {name}, {table} and {site} the requester's user id, name, table and seat.
+    /// "table:" goes to everyone at the requester's table. {0}, {1}… are the request's parameters ({2.0}, {2.1}… the
+    /// tab-separated values of parameter 2, as a support request carries them), {uid}, {name}, {table} and {site} the
+    /// requester's user id, name, table and seat, {md5psw} the MD5 of the password it logged in with.
     /// </summary>
     public class Scenario
     {
@@ -75,6 +76,7 @@ namespace GameServer
     {
         public int uid;
         public string name = string.Empty;
+        public string md5psw = string.Empty;
         public int table = -1;
         public int site = -1;
         public StreamWriter writer;
@@ -189,6 +191,7 @@ namespace GameServer
                 case "Login":       // login_type^username^psw^…
                     s.uid = next_uid++;
                     s.name = args.Length > 1 && args[1].Length > 0 ? args[1] : "user" + s.uid;
+                    s.md5psw = Md5(args.Length > 2 ? args[2] : string.Empty);
                     break;
                 case "ReLogin":     // userid^md5psw^…: the same user again on a new connection
                     s.uid = int.Parse(args[0]);
@@ -234,18 +237,36 @@ namespace GameServer
 
         private static string Fill(string line, Session s, string[] args)
         {
-            return Regex.Replace(line, @"\{(\w+)\}", m =>
+            return Regex.Replace(line, @"\{(\w+)(?:\.(\d+))?\}", m =>
             {
                 int i;
                 switch (m.Groups[1].Value)
                 {
                 case "uid": return s.uid.ToString();
                 case "name": return s.name;
+                case "md5psw": return s.md5psw;
                 case "table": return s.table.ToString();
                 case "site": return s.site.ToString();
                 }
-                return int.TryParse(m.Groups[1].Value, out i) && i < args.Length ? args[i] : m.Value;
+                if (!int.TryParse(m.Groups[1].Value, out i) || i >= args.Length)
+                    return m.Value;
+                if (!m.Groups[2].Success)
+                    return args[i];
+                string[] values = args[i].Split('\t');
+                int v = int.Parse(m.Groups[2].Value);
+                return v < values.Length ? values[v] : string.Empty;
             });
+        }
+
+        /// <summary>
+        /// The password as the client keeps it: 32 hex digits of its MD5; a client that logs in with the kept MD5 gets it back.
+        /// </summary>
+        private static string Md5(string psw)
+        {
+            if (Regex.IsMatch(psw, "^[0-9a-fA-F]{32}$"))
+                return psw;
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+                return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(psw))).Replace("-", string.Empty).ToLowerInvariant();
         }
 
         /// <summary>
