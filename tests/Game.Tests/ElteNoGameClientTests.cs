@@ -65,7 +65,8 @@ namespace Game.Tests
             string save = Next(received.hall, "SaveLoginUserInfo");
             Assert.Equal("On_LoginHallOk^1^1^-", Next(received.hall, "On_LoginHallOk"));
             Assert.Equal("alice", client.GetMyUserName());
-            Assert.Equal("SaveLoginUserInfo^4^1011^alice^" + client.GetMyUserId() + "^-^-", save);
+            // the password as the client keeps it: its MD5
+            Assert.Equal("SaveLoginUserInfo^4^1011^alice^" + client.GetMyUserId() + "^-^8fe4c11451281c094a6578e6ddbf5eed", save);
             Assert.Equal(100000, GameClient.GetMyCurMoney());
             Assert.StartsWith(client.GetMyUserId() + ",alice,", client.getMyUserInfo());
             Assert.Equal(4, GameRoomList.GetRoomById("hhmj", 1).site_count);
