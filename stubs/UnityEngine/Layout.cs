@@ -6,7 +6,7 @@
 // PATH is the object's path from the view's root ("." is the root itself), a leading "-" makes it inactive; each Type is a
 // component the object carries (engine, NGUI or the game's own, by class name); Type.member=value sets a field or property
 // of that component: a path (or "a,b,c" for an array or list) for an object reference, else the value itself, with "\s"
-// for a space. Lines starting with "//" are comments. The objects built are placeholders still: what is not listed is made
+// for a space (in PATH too). Lines starting with "//" are comments. The objects built are placeholders still: what is not listed is made
 // blank when looked up.
 using System;
 using System.Collections;
@@ -35,7 +35,7 @@ namespace UnityEngine
                 if (line.Length == 0 || line.StartsWith("//")) continue;
                 string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 bool inactive = words[0].StartsWith("-");
-                GameObject go = Node(root, words[0].TrimStart('-'));
+                GameObject go = Node(root, words[0].TrimStart('-').Replace("\\s", " "));
                 if (inactive) go.SetActive(false);
                 for (int i = 1; i < words.Length; i++)
                 {
