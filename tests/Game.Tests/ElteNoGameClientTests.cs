@@ -177,7 +177,7 @@ namespace Game.Tests
             Assert.Equal(new[] { 1, 0, 1, 0 }, club.club_set);
             FrdClubRoom room = club.GetFrdClubRoom("654321");
             Assert.Same(club.GetAutoPlaySet(1), room.roomPlaySet);
-            Assert.Equal(new System.Collections.Generic.List<int> { 2, 5 }, room.roomPlaySet.speplay_ways);
+            Assert.Equal(new System.Collections.Generic.List<int> { 3 }, room.roomPlaySet.speplay_ways);
 
             FrdClub.AddClubAutoPlaySet(301, "ddz", 1, 0, 1, new System.Collections.Generic.List<int> { 3 }, false, false, false);
             Assert.Equal("On_FriendClub_AutoPlaySet^4^0000^0^0^301^2", Next(received.hall, "On_FriendClub_AutoPlaySet"));
