@@ -6,6 +6,8 @@
 //   frames N          ticks N frames
 //   wait SECONDS      ticks the frames that SECONDS last
 //   dump [PATH]       prints the active objects with their labels' text, sprites and toggles: the screen
+//   clipboard TEXT    another program puts TEXT on the clipboard while the game's window is in the background, then the
+//                     window comes back (OnApplicationFocus and OnApplicationPause, as the player sends them)
 //   quit              Application.Quit: OnApplicationQuit, then the end (so does the end of input)
 // "-config URL" after the launcher's arguments points the game at the config/update server stand-in (stubs/ConfigServer).
 // PATH is a GameObject path from a root, "GameWorld/Windows(Clone)/RightTop/Btn_close". A frame lasts 1/30 s of real time;
@@ -50,6 +52,7 @@ namespace UnityPlayer
                         case "frames": Tick(int.Parse(rest, CultureInfo.InvariantCulture)); break;
                         case "wait": Wait(float.Parse(rest, CultureInfo.InvariantCulture)); break;
                         case "dump": Dump(rest); break;
+                        case "clipboard": Clipboard(rest); break;
                         case "quit": Application.Quit(); break;
                         default: Fail("unknown command: " + line); break;
                     }
@@ -151,6 +154,16 @@ namespace UnityPlayer
             go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
             go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
             go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Tick(1);
+        }
+
+        static void Clipboard(string text)
+        {
+            PlayerLoop.Focus(false);
+            PlayerLoop.Pause(true);
+            GUIUtility.systemCopyBuffer = text;
+            PlayerLoop.Pause(false);
+            PlayerLoop.Focus(true);
             Tick(1);
         }
 
