@@ -12,7 +12,8 @@ namespace BririBex
         public bool active;
 
         /// <summary>
-        /// Shows or hides the child and, when shown, fills it; a child the row does not have is skipped.
+        /// Shows or hides the child and fills it (a hidden label keeps a row's id); a child the row does not have is
+        /// skipped.
         /// </summary>
         public void Prog_Bind(Transform row)
         {
@@ -20,8 +21,7 @@ namespace BririBex
             if (child == null)
                 return;
             child.gameObject.SetActive(active);
-            if (active)
-                Prog_Fill(child.gameObject);
+            Prog_Fill(child.gameObject);
         }
 
         protected virtual void Prog_Fill(GameObject go)
