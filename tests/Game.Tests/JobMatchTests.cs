@@ -1,0 +1,54 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Matches from the start (tests/Game.Tests/Start.cs, the start's own scenario): the mahjong game's championship
+    /// room lists its matches, a match's awards, signing up and giving up.
+    /// </summary>
+    public class JobMatchTests : IClassFixture<JobMatchTests.Run>
+    {
+        const string Page = "GameWorld/TopPriceMatchSignUp/";
+
+        public class Run
+        {
+            public readonly string list, awards, signedUp, gaveUp, log;
+
+            public Run()
+            {
+                using (var start = new Start())
+                {
+                    list = start.Do(JobFriendTests.Login + "click GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/Table/1/game_icon\n" +
+                        "frames 100\nclick GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/1\nframes 100\ndump " + Page + "signUpList");
+                    awards = start.Do("click " + Page + "signUpList/list/panel/table/element0/BtnDetails\nframes 60\ndump " + Page + "signUp");
+                    signedUp = start.Do("click " + Page + "signUp/right/BtnSignUp\nframes 60\ndump GameWorld/Alert\ndump " + Page + "signUp/right");
+                    gaveUp = start.Do("click GameWorld/Alert/base/btn_center\nframes 60\nclick " + Page + "signUp/right/BtnSignUp\nframes 30\n" +
+                        "click GameWorld/Alert/type0/btn_right\nframes 60\ndump GameWorld/Alert");
+                    log = start.Log();
+                }
+            }
+        }
+
+        readonly Run run;
+        public JobMatchTests(Run run) { this.run = run; }
+
+        [Fact]
+        public void TheChampionshipRoomListsItsMatchesAndAMatchItsAwards()
+        {
+            Assert.Contains("<< LoginRoom^2^10^hhmj^9", run.log);
+            Assert.Contains("lb_title  text=\"麻将冠军赛\"", run.list);
+            Assert.Contains("lb_reward  text=\"亚军\"", run.awards);
+            Assert.Contains("Label_time  text=\"90分钟\"", run.awards);
+        }
+
+        [Fact]
+        public void AMatchIsSignedUpForThenGivenUp()
+        {
+            Assert.Contains("<< ChampMatchSignUp^2^01^7^-", run.log);
+            Assert.Contains("Label_msg  text=\"报名成功，比赛将在", run.signedUp);
+            Assert.Contains("Label_count  text=\"[3a9a2c]13[-]\"", run.signedUp);
+            Assert.Contains("<< ChampMatchQuit^1^0^7", run.log);
+            Assert.Contains("Label_msg  text=\"已退赛\"", run.gaveUp);
+        }
+    }
+}
