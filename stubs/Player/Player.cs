@@ -9,7 +9,9 @@
 //   clipboard TEXT    another program puts TEXT on the clipboard while the game's window is in the background, then the
 //                     window comes back (OnApplicationFocus and OnApplicationPause, as the player sends them)
 //   quit              Application.Quit: OnApplicationQuit, then the end (so does the end of input)
-// "-config URL" after the launcher's arguments points the game at the config/update server stand-in (stubs/ConfigServer).
+// "-config URL" after the launcher's arguments points the game at the config/update server stand-in (stubs/ConfigServer);
+// "-url PARAM" is the link the game was started from (a table's share link), handed to the scene as the native side hands
+// a started app's link to it (GetUrlSchemesResult).
 // PATH is a GameObject path from a root, "GameWorld/Windows(Clone)/RightTop/Btn_close". A frame lasts 1/30 s of real time;
 // between commands time stands still.
 namespace UnityPlayer
@@ -36,6 +38,7 @@ namespace UnityPlayer
             Tick(1);
             // the player's window has the focus from the start
             if (!PlayerLoop.quitRequested) PlayerLoop.Focus(true);
+            StartUrl(args);
             string line;
             while (!PlayerLoop.quitRequested && (line = System.Console.In.ReadLine()) != null)
             {
@@ -76,6 +79,14 @@ namespace UnityPlayer
             string head = BririBex.RALREVANDesEncrypt.Encrypt(args[at + 1].TrimEnd('/'));
             foreach (string key in new[] { "configServerHeadNew", "_backUpConfigServerHead", "updateServerHeadNew" }) PlayerPrefs.SetString(key, head);
             PlayerPrefs.Save();
+        }
+
+        static void StartUrl(string[] args)
+        {
+            int at = Array.IndexOf(args, "-url");
+            if (at < 0 || at + 1 >= args.Length || PlayerLoop.quitRequested) return;
+            GameObject.Find("GameWorld").SendMessage("GetUrlSchemesResult", args[at + 1], SendMessageOptions.DontRequireReceiver);
+            Tick(1);
         }
 
         // The scene: "common" holds the cameras and the chat's audio sources, "GameWorld" holds Main, the background music
