@@ -19,6 +19,7 @@ namespace Game.Tests
                 start.Do("frames 300\ntype GameWorld/Login/Panel_win/input_name player1\ntype GameWorld/Login/Panel_win/input_pwd secret12\n" +
                          "click GameWorld/Login/Panel_win/btn_login\nframes 200");
                 rooms = start.Do("click GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/Table/1/game_icon\nframes 100\n" +
+                                 "click GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0\nframes 100\n" +
                                  "dump GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid");
                 start.Do("click GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0\nframes 50");
                 server = start.Log("game");
@@ -33,7 +34,7 @@ namespace Game.Tests
         [Fact]
         public void TheFirstGamesClickListsItsRoomsFromTheRoomListConfig()
         {
-            // hhmj's room list (spegame/HHMJ 101000017): room 1, under its room type's slot (roomtype_list)
+            // hhmj's room list (spegame/HHMJ 101000017): room 1, under its first room type's slot (roomtype_list)
             Assert.Contains("gameid  text=\"hhmj\"", run.rooms);
             Assert.Contains("roomid  text=\"1\"", run.rooms);
         }
