@@ -95,6 +95,18 @@ namespace Game.Tests
         /// <summary>The screen under PATH (or the whole screen), as the Player's dump prints it.</summary>
         public string Dump(string path = "") { return Do("dump " + path); }
 
+        /// <summary>Ticks frames, a few at a time, until the object at PATH is active; gives its screen then.</summary>
+        public string Shown(string path, int tries = 60)
+        {
+            string screen = Dump(path);
+            for (int i = 0; i < tries && screen.Contains("Player: no active object at " + path); i++)
+            {
+                Do("frames 10");
+                screen = Dump(path);
+            }
+            return screen;
+        }
+
         /// <summary>Stops the game server stand-in and starts it again on the same port and scenario.</summary>
         public void RestartServer()
         {
