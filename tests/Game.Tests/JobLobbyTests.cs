@@ -18,13 +18,16 @@ namespace Game.Tests
 
             public Run()
             {
-                start.Do("frames 300\ntype GameWorld/Login/Panel_win/input_name lobbyist\ntype GameWorld/Login/Panel_win/input_pwd secret12\n" +
-                         "click GameWorld/Login/Panel_win/btn_login\nframes 200");
-                player = start.Dump("GameWorld/LobbyUIResource/bottomleft");
+                start.Shown("GameWorld/Login/Panel_win");
+                start.Do("type GameWorld/Login/Panel_win/input_name lobbyist\ntype GameWorld/Login/Panel_win/input_pwd secret12\n" +
+                         "click GameWorld/Login/Panel_win/btn_login");
+                player = start.Shown("GameWorld/LobbyUIResource/bottomleft");
                 minimise = start.Do("click GameWorld/Windows(Clone)/RightTop/Btn_min\nframes 2");
-                bug = start.Do("click GameWorld/CommonLobbyUIResource/center/Panel/menu/btn_bug\nframes 50\n" +
-                               "type GameWorld/QA/FeedbackPage/FeedbackInput too short\nclick GameWorld/QA/FeedbackPage/Submit_Btn\nframes 30\n" +
-                               "dump GameWorld/QA/FeedbackPage");
+                start.Do("click GameWorld/CommonLobbyUIResource/center/Panel/menu/btn_bug");
+                start.Shown("GameWorld/QA/FeedbackPage/FeedbackInput");
+                start.Do("type GameWorld/QA/FeedbackPage/FeedbackInput too short\nclick GameWorld/QA/FeedbackPage/Submit_Btn");
+                start.Shown("GameWorld/QA/FeedbackPage/Errorbox");
+                bug = start.Dump("GameWorld/QA/FeedbackPage");
             }
 
             public void Dispose() { start.Dispose(); }
@@ -54,7 +57,6 @@ namespace Game.Tests
             string message = Regex.Match(texts, "<Key>190009</Key><Value>([^<]*)</Value>").Groups[1].Value;
             Assert.NotEqual("", message);
             Assert.Contains("InputLabel  text=\"" + message + "\"", run.bug);
-            Assert.Contains("Errorbox", run.bug);
             Assert.DoesNotContain("Exception", run.bug);
         }
     }

@@ -4,23 +4,29 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The start as README says: login, the lobby's first game, its room list, a room, and the room login on the
-    /// game server stand-in (one run of the program, shared by the facts).
+    /// The start as README says: login, the lobby's first game, its room types, a type's room list, a room, and the
+    /// room login on the game server stand-in (one run of the program, shared by the facts).
     /// </summary>
     public class JobStartTests : IClassFixture<JobStartTests.Run>
     {
         public class Run : IDisposable
         {
             public readonly Start start = new Start();
-            public readonly string rooms, server;
+            public readonly string types, rooms, server;
 
             public Run()
             {
-                start.Do("frames 300\ntype GameWorld/Login/Panel_win/input_name player1\ntype GameWorld/Login/Panel_win/input_pwd secret12\n" +
-                         "click GameWorld/Login/Panel_win/btn_login\nframes 200");
-                rooms = start.Do("click GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/Table/1/game_icon\nframes 100\n" +
-                                 "dump GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid");
-                start.Do("click GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0\nframes 50");
+                start.Shown("GameWorld/Login/Panel_win");
+                start.Do("type GameWorld/Login/Panel_win/input_name player1\ntype GameWorld/Login/Panel_win/input_pwd secret12\n" +
+                         "click GameWorld/Login/Panel_win/btn_login");
+                start.Shown("GameWorld/LobbyUIResource/bottomleft/player");
+                start.Do("click GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/Table/1/game_icon");
+                types = start.Shown("GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table");
+                start.Do("click GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0");
+                rooms = start.Shown("GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid");
+                start.Do("click GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
+                for (int i = 0; i < 30 && !start.Log("game").Contains(">> Svr_EnterRoom"); i++)
+                    start.Do("frames 10");
                 server = start.Log("game");
             }
 
@@ -31,9 +37,12 @@ namespace Game.Tests
         public JobStartTests(Run run) { this.run = run; }
 
         [Fact]
-        public void TheFirstGamesClickListsItsRoomsFromTheRoomListConfig()
+        public void TheFirstGamesClickShowsItsRoomTypesAndATypesClickItsRooms()
         {
-            // hhmj's room list (spegame/HHMJ 101000017): room 1, under its room type's slot (roomtype_list)
+            // hhmj's room list (spegame/HHMJ 101000017) has two types, each in the slot roomtype_list gives it
+            Assert.Contains("text  text=\"普通场\"", run.types);
+            Assert.Contains("text  text=\"冠军赛\"", run.types);
+            // the plain type's room 1
             Assert.Contains("gameid  text=\"hhmj\"", run.rooms);
             Assert.Contains("roomid  text=\"1\"", run.rooms);
         }
