@@ -23,6 +23,8 @@ namespace Game.Tests
                          "click GameWorld/Login/Panel_win/btn_login");
                 player = start.Shown("GameWorld/LobbyUIResource/bottomleft");
                 minimise = start.Do("click GameWorld/Windows(Clone)/RightTop/Btn_min\nframes 2");
+                start.Do("click GameWorld/LobbyUIResource/topright/btn_set");
+                start.Shown("GameWorld/CommonLobbyUIResource/center/Panel/menu");
                 start.Do("click GameWorld/CommonLobbyUIResource/center/Panel/menu/btn_bug");
                 start.Shown("GameWorld/QA/FeedbackPage/FeedbackInput");
                 start.Do("type GameWorld/QA/FeedbackPage/FeedbackInput too short\nclick GameWorld/QA/FeedbackPage/Submit_Btn");
