@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Matches from the start (tests/Game.Tests/Start.cs, the start's own scenario): the push-down mahjong game's championship
+    /// Matches from the start (tests/Game.Tests/Start.cs, the start's own scenario): the mahjong game's championship
     /// room lists its matches, a match's awards, signing up and giving up.
     /// </summary>
     public class JobMatchTests : IClassFixture<JobMatchTests.Run>
@@ -18,7 +18,7 @@ namespace Game.Tests
             {
                 using (var start = new Start())
                 {
-                    list = start.Do(JobFriendTests.Login + "click GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/Table/9/game_icon\n" +
+                    list = start.Do(JobFriendTests.Login + "click GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/Table/1/game_icon\n" +
                         "frames 100\nclick GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/1\nframes 100\ndump " + Page + "signUpList");
                     awards = start.Do("click " + Page + "signUpList/list/panel/table/element0/BtnDetails\nframes 60\ndump " + Page + "signUp");
                     signedUp = start.Do("click " + Page + "signUp/right/BtnSignUp\nframes 60\ndump GameWorld/Alert\ndump " + Page + "signUp/right");
@@ -35,7 +35,7 @@ namespace Game.Tests
         [Fact]
         public void TheChampionshipRoomListsItsMatchesAndAMatchItsAwards()
         {
-            Assert.Contains("<< LoginRoom^2^10^tdhmj^9", run.log);
+            Assert.Contains("<< LoginRoom^2^10^hhmj^9", run.log);
             Assert.Contains("lb_title  text=\"麻将冠军赛\"", run.list);
             Assert.Contains("lb_reward  text=\"亚军\"", run.awards);
             Assert.Contains("Label_time  text=\"90分钟\"", run.awards);
