@@ -9,11 +9,25 @@ namespace Game.Tests
     /// </summary>
     public class JobFriendTests : IClassFixture<JobFriendTests.Runs>
     {
-        public const string Login = "frames 300\ntype GameWorld/Login/Panel_win/input_name player1\n" +
-            "type GameWorld/Login/Panel_win/input_pwd secret12\nclick GameWorld/Login/Panel_win/btn_login\nframes 300\n";
         const string Hall = "GameWorld/FriendLobbyUIResource/FriendPage/";
-        public const string FriendHall = Login + "click GameWorld/RoomUIResource/RoomPanel/Friend\nframes 60\n";
         const string Panel = "GameWorld/CreateTable/CreatTable/";
+
+        /// <summary>Logs in as README's example does and waits for the lobby.</summary>
+        public static void Login(Start start)
+        {
+            start.Shown("GameWorld/Login/Panel_win");
+            start.Do("type GameWorld/Login/Panel_win/input_name player1\ntype GameWorld/Login/Panel_win/input_pwd secret12\n" +
+                "click GameWorld/Login/Panel_win/btn_login");
+            start.Shown("GameWorld/LobbyUIResource/bottomleft/player");
+        }
+
+        /// <summary>The lobby's friend table button: the friend hall, its screen once its list is in.</summary>
+        static string FriendHall(Start start)
+        {
+            Login(start);
+            start.Do("click GameWorld/RoomUIResource/RoomPanel/Friend");
+            return start.Shown(Hall + "GameRoomList/ScrollViewList/Grid/123456");
+        }
 
         /// <summary>The codes typed on the friend hall's keypad.</summary>
         public static string Keypad(string code)
@@ -35,7 +49,7 @@ namespace Game.Tests
             {
                 using (var hall = new Start())
                 {
-                    list = hall.Do(FriendHall + "dump " + Hall + "GameRoomList");
+                    list = FriendHall(hall);
                     refused = hall.Do(Keypad("999999") + "dump GameWorld/Alert\nclick GameWorld/Alert/type0/btn_center\nframes 60");
                     panel = hall.Do("click " + Hall + "MainBK/CreateRoom\nframes 60\ndump " + Panel + "tab\n" +
                         "click " + Panel + "Detail/Items/hhmj/playway/3/MultipleSelection\nclick " + Panel + "Detail/Items/hhmj/difen/DiFen/AddBtn\n" +
@@ -45,9 +59,12 @@ namespace Game.Tests
                 }
                 using (var club = new Start())
                 {
-                    rules = club.Do(FriendHall + "click " + Hall + "MainBK/Btn_Club\nframes 100\n" +
-                        "click GameWorld/FriendClub/BgPanel/GameTable/Panel/Grid/654321/joinbg\nframes 10\n" +
-                        "dump GameWorld/FriendClub/RuleShowWnd\nclick GameWorld/FriendClub/RuleShowWnd/Btn_JoinGame\nframes 120");
+                    FriendHall(club);
+                    club.Do("click " + Hall + "MainBK/Btn_Club");
+                    club.Shown("GameWorld/FriendClub/BgPanel/GameTable/Panel/Grid/654321");
+                    club.Do("click GameWorld/FriendClub/BgPanel/GameTable/Panel/Grid/654321/joinbg");
+                    rules = club.Shown("GameWorld/FriendClub/RuleShowWnd");
+                    club.Do("click GameWorld/FriendClub/RuleShowWnd/Btn_JoinGame\nframes 120");
                     clubLog = club.Log();
                 }
             }

@@ -18,8 +18,11 @@ namespace Game.Tests
             {
                 using (var start = new Start())
                 {
-                    list = start.Do(JobFriendTests.Login + "click GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/Table/1/game_icon\n" +
-                        "frames 100\nclick GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/1\nframes 100\ndump " + Page + "signUpList");
+                    JobFriendTests.Login(start);
+                    start.Do("click GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/Table/1/game_icon");
+                    start.Shown("GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/1");
+                    start.Do("click GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/1");
+                    list = start.Shown(Page + "signUpList");
                     awards = start.Do("click " + Page + "signUpList/list/panel/table/element0/BtnDetails\nframes 60\ndump " + Page + "signUp");
                     signedUp = start.Do("click " + Page + "signUp/right/BtnSignUp\nframes 60\ndump GameWorld/Alert\ndump " + Page + "signUp/right");
                     gaveUp = start.Do("click GameWorld/Alert/base/btn_center\nframes 60\nclick " + Page + "signUp/right/BtnSignUp\nframes 30\n" +
