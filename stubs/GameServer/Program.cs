@@ -15,8 +15,9 @@ namespace GameServer
     /// <summary>
     /// The answers of a scenario: "on NAME [PREFIX]" starts a rule for requests named NAME (one of whose
     /// parameters starts with PREFIX, or is VALUE for a PREFIX "=VALUE"); each indented line under it is sent back. A line starting with
-    /// "table:" goes to everyone at the requester's table. {0}, {1}… are the request's parameters, {uid},
-    /// {name}, {table} and {site} the requester's user id, name, table and seat.
+    /// "table:" goes to everyone at the requester's table. {0}, {1}… are the request's parameters, {*} the one that PREFIX matched
+    /// less PREFIX, {uid}, {name}, {table} and {site} the requester's user id, name, table and seat. "on GAME:NAME …" answers only
+    /// in a room of that game.
     /// </summary>
     public class Scenario
     {
@@ -24,6 +25,7 @@ namespace GameServer
         {
             public string name;
             public string prefix;
+            public string game;
             public List<string> lines = new List<string>();
         }
 
@@ -41,7 +43,8 @@ namespace GameServer
                 if (line.StartsWith("on "))
                 {
                     string[] p = line.Substring(3).Trim().Split(new[] { ' ' }, 2);
-                    cur = new Rule { name = p[0], prefix = p.Length > 1 ? p[1] : string.Empty };
+                    string[] g = p[0].Split(':');
+                    cur = new Rule { name = g[g.Length - 1], prefix = p.Length > 1 ? p[1] : string.Empty, game = g.Length > 1 ? g[0] : null };
                     s.rules.Add(cur);
                 }
                 else if (cur != null && char.IsWhiteSpace(line[0]))
@@ -51,23 +54,28 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The first rule for the request; a rule with a prefix wins over one without.
+        /// The first rule for the request in a room of that game; a rule of the game wins over one for any game, and a rule
+        /// with a prefix over one without.
         /// </summary>
-        public Rule Find(string name, string[] args)
+        public Rule Find(string name, string[] args, string game = null)
         {
-            Rule plain = null;
+            Rule best = null;
+            int bestRank = -1;
             foreach (Rule r in rules)
             {
-                if (r.name != name)
+                if (r.name != name || (r.game != null && r.game != game))
                     continue;
-                if (r.prefix.StartsWith("=") && Array.Exists(args, a => a == r.prefix.Substring(1)))
-                    return r;
-                if (r.prefix.Length > 0 && !r.prefix.StartsWith("=") && Array.Exists(args, a => a.StartsWith(r.prefix)))
-                    return r;
-                if (r.prefix.Length == 0 && plain == null)
-                    plain = r;
+                bool prefixed = r.prefix.Length > 0;
+                if (prefixed && !Array.Exists(args, a => r.prefix.StartsWith("=") ? a == r.prefix.Substring(1) : a.StartsWith(r.prefix)))
+                    continue;
+                int rank = (r.game != null ? 2 : 0) + (prefixed ? 1 : 0);
+                if (rank > bestRank)
+                {
+                    best = r;
+                    bestRank = rank;
+                }
             }
-            return plain;
+            return best;
         }
     }
 
@@ -77,6 +85,7 @@ namespace GameServer
         public string name = string.Empty;
         public int table = -1;
         public int site = -1;
+        public string room = string.Empty;    // "gameid/roomid" of the room logged in
         public StreamWriter writer;
 
         public void Send(string line)
@@ -102,6 +111,8 @@ namespace GameServer
         private readonly TcpListener listener;
         private readonly List<Session> sessions = new List<Session>();
         private readonly Dictionary<int, Session[]> tables = new Dictionary<int, Session[]>();
+        // the seat count of each room ("gameid/roomid") that a Svr_Room line named
+        private readonly Dictionary<string, int> rooms = new Dictionary<string, int>();
         private int next_uid = 10001;
 
         public Server(Scenario scenario, int port)
@@ -196,26 +207,32 @@ namespace GameServer
                 case "SiteDown":    // tableid^site^invite
                     SiteDown(s, int.Parse(args[0]), int.Parse(args[1]));
                     break;
+                case "LoginRoom":   // gameid^roomid^…
+                    s.room = args[0] + "/" + args[1];
+                    break;
                 case "StandUp":
                 case "LogoutRoom":
                     StandUp(s);
                     break;
                 }
-                Scenario.Rule rule = scenario.Find(name, args);
+                Scenario.Rule rule = scenario.Find(name, args, s.room.Split('/')[0]);
                 if (rule == null)
                     return;
                 foreach (string l in rule.lines)
                 {
                     if (l.StartsWith("table:"))
-                        ToTable(s.table, Fill(l.Substring(6), s, args));
+                        ToTable(s.table, Fill(l.Substring(6), s, args, rule.prefix));
                     else
-                        Send(s, Fill(l, s, args));
+                        Send(s, Fill(l, s, args, rule.prefix));
                 }
             }
         }
 
         private void Send(Session s, string line)
         {
+            string[] c = line.Split('^');
+            if (c[0] == "Svr_Room" && c.Length > 7)    // gameid^roomid^name^type^site_count^…
+                rooms[c[3] + "/" + c[4]] = int.Parse(c[7]);
             Console.WriteLine(">> " + line);
             s.Send(line);
         }
@@ -232,8 +249,10 @@ namespace GameServer
             }
         }
 
-        private static string Fill(string line, Session s, string[] args)
+        private static string Fill(string line, Session s, string[] args, string prefix)
         {
+            string matched = prefix.Length > 0 ? Array.Find(args, a => prefix.StartsWith("=") ? a == prefix.Substring(1) : a.StartsWith(prefix)) : null;
+            line = line.Replace("{*}", matched != null && !prefix.StartsWith("=") ? matched.Substring(prefix.Length) : string.Empty);
             return Regex.Replace(line, @"\{(\w+)\}", m =>
             {
                 int i;
@@ -249,8 +268,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Seats the user at the asked table (table 0 or below: table 1) and seat, or the first free one when it is taken or below 0, and
-        /// tells everyone at the table who sits where.
+        /// Seats the user at the asked table (table 0 or below: table 1) and seat, or the first free one when it is taken or
+        /// below 0, and tells everyone at the table who sits where. A new table has the seat count of the user's room (SiteCount if no
+        /// Svr_Room line named it).
         /// </summary>
         private void SiteDown(Session s, int table, int site)
         {
@@ -258,9 +278,13 @@ namespace GameServer
             if (table <= 0)
                 table = 1;
             Session[] seats;
+            int count;
+            if (!rooms.TryGetValue(s.room, out count))
+                count = SiteCount;
             if (!tables.TryGetValue(table, out seats))
-                tables[table] = seats = new Session[SiteCount];
-            if (site < 0 || site >= SiteCount || seats[site] != null)
+                tables[table] = seats = new Session[count];
+            count = seats.Length;
+            if (site < 0 || site >= count || seats[site] != null)
                 site = Array.IndexOf(seats, null);
             if (site < 0)
             {
@@ -270,8 +294,8 @@ namespace GameServer
             seats[site] = s;
             s.table = table;
             s.site = site;
-            Send(s, "Svr_Table^3^000^" + table + "^" + SiteCount + "^0");
-            for (int i = 0; i < SiteCount; i++)
+            Send(s, "Svr_Table^3^000^" + table + "^" + count + "^0");
+            for (int i = 0; i < count; i++)
             {
                 if (seats[i] != null && seats[i] != s)
                     Send(s, SiteLine(table, i, seats[i]));
