@@ -65,7 +65,8 @@ namespace Game.Tests
             string save = Next(received.hall, "SaveLoginUserInfo");
             Assert.Equal("On_LoginHallOk^1^1^-", Next(received.hall, "On_LoginHallOk"));
             Assert.Equal("alice", client.GetMyUserName());
-            Assert.Equal("SaveLoginUserInfo^4^1011^alice^" + client.GetMyUserId() + "^-^-", save);
+            // the password as the client keeps it: its MD5
+            Assert.Equal("SaveLoginUserInfo^4^1011^alice^" + client.GetMyUserId() + "^-^8fe4c11451281c094a6578e6ddbf5eed", save);
             Assert.Equal(100000, GameClient.GetMyCurMoney());
             Assert.StartsWith(client.GetMyUserId() + ",alice,", client.getMyUserInfo());
             Assert.Equal(4, GameRoomList.GetRoomById("hhmj", 1).site_count);
@@ -177,7 +178,7 @@ namespace Game.Tests
             Assert.Equal(new[] { 1, 0, 1, 0 }, club.club_set);
             FrdClubRoom room = club.GetFrdClubRoom("654321");
             Assert.Same(club.GetAutoPlaySet(1), room.roomPlaySet);
-            Assert.Equal(new System.Collections.Generic.List<int> { 2, 5 }, room.roomPlaySet.speplay_ways);
+            Assert.Equal(new System.Collections.Generic.List<int> { 3 }, room.roomPlaySet.speplay_ways);
 
             FrdClub.AddClubAutoPlaySet(301, "ddz", 1, 0, 1, new System.Collections.Generic.List<int> { 3 }, false, false, false);
             Assert.Equal("On_FriendClub_AutoPlaySet^4^0000^0^0^301^2", Next(received.hall, "On_FriendClub_AutoPlaySet"));
