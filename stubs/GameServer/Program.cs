@@ -14,11 +14,12 @@ namespace GameServer
 {
     /// <summary>
     /// The answers of a scenario: "on NAME [PREFIX]" starts a rule for requests named NAME (one of whose
-    /// parameters starts with PREFIX, or is VALUE for a PREFIX "=VALUE"); each indented line under it is sent back. A line starting with
-    /// "table:" goes to everyone at the requester's table. {0}, {1}… are the request's parameters ({2.0}, {2.1}… the
-    /// tab-separated values of parameter 2, as a support request carries them), {*} the one that PREFIX matched less PREFIX,
-    /// {uid}, {name}, {table} and {site} the requester's user id, name, table and seat, {md5psw} the MD5 of the password it
-    /// logged in with. "on GAME:NAME …" answers only in a room of that game.
+    /// parameters starts with PREFIX, or is VALUE or holds it as a tab-separated value, for a PREFIX "=VALUE"); each
+    /// indented line under it is sent back. A line starting with "table:" goes to everyone at the requester's table. {0},
+    /// {1}… are the request's parameters ({2.0}, {2.1}… the tab-separated values of parameter 2, as a support request
+    /// carries them), {*} the one that PREFIX matched less PREFIX, {uid}, {name}, {table} and {site} the requester's user
+    /// id, name, table and seat, {md5psw} the MD5 of the password it logged in with. "on GAME:NAME …" answers only in a
+    /// room of that game.
     /// </summary>
     public class Scenario
     {
@@ -67,7 +68,7 @@ namespace GameServer
                 if (r.name != name || (r.game != null && r.game != game))
                     continue;
                 bool prefixed = r.prefix.Length > 0;
-                if (prefixed && !Array.Exists(args, a => r.prefix.StartsWith("=") ? a == r.prefix.Substring(1) : a.StartsWith(r.prefix)))
+                if (prefixed && !Array.Exists(args, a => r.prefix.StartsWith("=") ? Array.IndexOf(a.Split('\t'), r.prefix.Substring(1)) >= 0 : a.StartsWith(r.prefix)))
                     continue;
                 int rank = (r.game != null ? 2 : 0) + (prefixed ? 1 : 0);
                 if (rank > bestRank)
@@ -206,6 +207,15 @@ namespace GameServer
                     break;
                 case "ReLogin":     // userid^md5psw^…: the same user again on a new connection
                     s.uid = int.Parse(args[0]);
+                    break;
+                case "Support":     // command^callback^params^userid: answered as that hall user
+                    Session user = sessions.Find(o => o != s && o.uid > 0 && o.uid.ToString() == args[args.Length - 1]);
+                    if (user != null)
+                    {
+                        s.uid = user.uid;
+                        s.name = user.name;
+                        s.md5psw = user.md5psw;
+                    }
                     break;
                 case "SiteDown":    // tableid^site^invite
                     SiteDown(s, int.Parse(args[0]), int.Parse(args[1]));
