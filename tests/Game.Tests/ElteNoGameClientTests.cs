@@ -32,6 +32,8 @@ namespace Game.Tests
             int port = new GameServer.Server(GameServer.Scenario.Load(scenario), 0).Start();
             UnityEngine.PlayerPrefs.SetString(GameClient.HostSetting, "127.0.0.1");
             UnityEngine.PlayerPrefs.SetInt(GameClient.PortSetting, port);
+            // the support server's address, as the config list gives it: the same stand-in
+            SupportClient.InitNetSetting("127.0.0.1", port, 1);
             client = new GameClient(null);
             GameClient.m_clientMessage = received;
         }

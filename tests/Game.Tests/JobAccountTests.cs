@@ -111,7 +111,7 @@ namespace Game.Tests
         public void HeadPickerListsTheHeadsAndTheChosenOneReachesTheServer()
         {
             Assert.Equal(4, Regex.Matches(run.HeadList, "headid  text=\"0110\\d{5}\"").Count);
-            Assert.Contains("<< Support^3^001^37^37^011001110", run.Game);
+            Assert.Contains("<< Support^4^0011^37^37^011001110^", run.Game);
         }
 
         [Fact]

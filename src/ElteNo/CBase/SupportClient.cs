@@ -1,10 +1,17 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 
 namespace ElteNo.CBase
 {
     /// <summary>
-    /// Support requests (accounts, shop, tasks …). They go over the game client's connection as
-    /// "Support^3^001^command^callback^p0\tp1…"; the server answers with On_SupportServerData.
+    /// Support requests (accounts, shop, tasks …). They go to the support server whose address the config list gives
+    /// (InitNetSetting: its host, first port and how many ports it listens on), over a connection of their own, as
+    /// "Support^4^0011^command^callback^p0\tp1…^userid" (userid: the hall user they are for, 0 before a login). What the
+    /// server sends back is read as the hall's lines are; it answers with On_SupportServerData.
     /// </summary>
     public class SupportClient
     {
@@ -12,10 +19,22 @@ namespace ElteNo.CBase
         private static string last_request = null;
         private static string upload_msg = null;
         private static byte[] upload_data = null;
+        private static string host = null;
+        private static int first_port = 0;
+        private static int port_count = 1;
+        private static TcpClient tcp = null;
+        private static StreamWriter writer = null;
+        private static readonly object sendLock = new object();
 
         public static void InitNetSetting(string ip, int port, int portcount)
         {
-            // The support requests share the game client's connection, whose address is a setting.
+            lock (sendLock)
+            {
+                Close(tcp);
+                host = ip;
+                first_port = port;
+                port_count = Math.Max(1, portcount);
+            }
         }
 
         public static void SetKValue(string kvalue)
@@ -26,7 +45,8 @@ namespace ElteNo.CBase
         public static void SendDataToServer(DataCommand datacommand, int callbackId, List<string> param, bool to_background)
         {
             string body = param == null ? string.Empty : string.Join("\t", param.ToArray());
-            last_request = GameClient.MakeMessage("Support", (int)datacommand, callbackId, body);
+            GameClient client = GameClient.GetInstance();
+            last_request = GameClient.MakeMessage("Support", (int)datacommand, callbackId, body, client != null ? client.GetMyUserId() : "0");
             Resend();
         }
 
@@ -38,16 +58,86 @@ namespace ElteNo.CBase
             Resend();
         }
 
+        /// <summary>
+        /// Sends the last request, over a new connection when there is none or the old one fails; when no port of the
+        /// support server takes it, the request times out.
+        /// </summary>
         private static void Resend()
         {
-            GameClient client = GameClient.GetInstance();
-            if (last_request == null || client == null)
+            if (last_request == null)
                 return;
-            if (!client.SendLine(last_request) && GameClient.m_clientMessage != null)
+            lock (sendLock)
             {
-                string[] c = last_request.Split('^');
-                GameClient.m_clientMessage.On_ClientMsgEvent("On_SupportConnectTimeOut^2^01^" + c[3] + "^-");
+                for (int i = 0; i < 2; i++)
+                {
+                    if (writer == null && !Connect())
+                        break;
+                    try
+                    {
+                        writer.Write(last_request + "\n");
+                        writer.Flush();
+                        return;
+                    }
+                    catch (Exception)
+                    {
+                        Close(tcp);
+                    }
+                }
             }
+            if (GameClient.m_clientMessage != null)
+                GameClient.m_clientMessage.On_ClientMsgEvent("On_SupportConnectTimeOut^2^01^" + last_request.Split('^')[3] + "^-");
+        }
+
+        private static bool Connect()
+        {
+            for (int i = 0; host != null && i < port_count; i++)
+            {
+                try
+                {
+                    TcpClient client = new TcpClient();
+                    client.Connect(host, first_port + i);
+                    tcp = client;
+                    writer = new StreamWriter(client.GetStream(), new UTF8Encoding(false));
+                    StreamReader reader = new StreamReader(client.GetStream(), new UTF8Encoding(false));
+                    new Thread(() => ReadLoop(client, reader)) { IsBackground = true }.Start();
+                    return true;
+                }
+                catch (Exception)
+                {
+                }
+            }
+            return false;
+        }
+
+        private static void ReadLoop(TcpClient client, StreamReader reader)
+        {
+            try
+            {
+                string line;
+                while ((line = reader.ReadLine()) != null)
+                {
+                    GameClient game = GameClient.GetInstance();
+                    if (line.Length > 0 && game != null)
+                        game.OnServerLine(line);
+                }
+            }
+            catch (Exception)
+            {
+            }
+            lock (sendLock)
+                Close(client);
+        }
+
+        private static void Close(TcpClient client)
+        {
+            if (client == null)
+                return;
+            if (client == tcp)
+            {
+                tcp = null;
+                writer = null;
+            }
+            client.Close();
         }
 
         public static void SaveUserPosition()
