@@ -71,14 +71,17 @@ namespace UnityPlayer
         }
 
         // "-config URL" after the launcher's arguments: the config/update server stand-in's address, saved (as the game
-        // saves a server head) where the game reads its config, backup config and update server heads
+        // saves a server head) where the game reads its config, backup config and update server heads, and set there again
+        // when the game deletes its settings (its "clear cache")
         static void PointServers(string[] args)
         {
             int at = Array.IndexOf(args, "-config");
             if (at < 0 || at + 1 >= args.Length) return;
             string head = BririBex.RALREVANDesEncrypt.Encrypt(args[at + 1].TrimEnd('/'));
-            foreach (string key in new[] { "configServerHeadNew", "_backUpConfigServerHead", "updateServerHeadNew" }) PlayerPrefs.SetString(key, head);
+            Action point = () => { foreach (string key in new[] { "configServerHeadNew", "_backUpConfigServerHead", "updateServerHeadNew" }) PlayerPrefs.SetString(key, head); };
+            point();
             PlayerPrefs.Save();
+            PlayerPrefs.deleted += point;
         }
 
         static void StartUrl(string[] args)

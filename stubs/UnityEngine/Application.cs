@@ -108,7 +108,10 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { Values.Remove(key); }
-        public static void DeleteAll() { Values.Clear(); }
+        public static void DeleteAll() { Values.Clear(); if (deleted != null) deleted(); }
+
+        // stand-in only: what the player sets again after DeleteAll (the start's server addresses)
+        public static event System.Action deleted;
         public static void SetInt(string key, int value) { Values[key] = value; }
         public static void SetFloat(string key, float value) { Values[key] = value; }
         public static void SetString(string key, string value) { Values[key] = value ?? ""; }
