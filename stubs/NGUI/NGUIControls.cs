@@ -11,6 +11,9 @@ public class UIToggle : MonoBehaviour
     public bool startsActive;
     public bool optionCanBeNone;
     public List<EventDelegate> onChange = new List<EventDelegate>();
+    // the older notice: the state sent to the receiver's functionName as well
+    public GameObject eventReceiver;
+    public string functionName = "OnActivate";
 
     bool mIsActive;
     bool mStarted;
@@ -49,7 +52,9 @@ public class UIToggle : MonoBehaviour
                 if (t != null && t != this && t.group == group && t.mIsActive) t.Set(false, notify);
         }
         mIsActive = state;
-        if (notify) EventDelegate.Execute(onChange);
+        if (!notify) return;
+        EventDelegate.Execute(onChange);
+        if (eventReceiver != null && !string.IsNullOrEmpty(functionName)) eventReceiver.SendMessage(functionName, state, SendMessageOptions.DontRequireReceiver);
     }
 }
 
