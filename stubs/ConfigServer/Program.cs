@@ -3,7 +3,8 @@
 // for this server's own address. A list NAME.dp8 is NAME.txt ciphered as the client's RALREVANDesEncrypt reads it; a folder
 // is a bundle holding each of its files as a text asset named after the file, packed as the client's downloader reads a
 // bundle: an outer bundle whose main asset is the inner bundle's bytes. Bundles here are zip archives, as the engine
-// stand-in reads them. What else is asked for is not found (404).
+// stand-in reads them. Another file (a picture of the icon server's img_res/) is served as it is; what else is asked for
+// is not found (404).
 using System;
 using System.IO;
 using System.Net;
@@ -73,7 +74,7 @@ namespace ConfigServer
         }
 
         // the file or folder that the path's longest tail names in the folder: a list NAME.dp8 is NAME.txt ciphered, a
-        // folder is a bundle of its files
+        // folder is a bundle of its files, another file is served as it is
         static byte[] Content(string folder, string server, string path)
         {
             string[] parts = path.Trim('/').Split('/');
@@ -83,6 +84,7 @@ namespace ConfigServer
                 if (local.EndsWith(".dp8") && File.Exists(Path.ChangeExtension(local, ".txt")))
                     return Encoding.UTF8.GetBytes(BririBex.RALREVANDesEncrypt.Encrypt(File.ReadAllText(Path.ChangeExtension(local, ".txt"), Encoding.UTF8).Replace("{server}", server)));
                 if (Directory.Exists(local)) return Bundle(local, server);
+                if (File.Exists(local)) return File.ReadAllBytes(local);
             }
             return null;
         }
