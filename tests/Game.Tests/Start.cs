@@ -28,7 +28,9 @@ namespace Game.Tests
 
         /// <param name="scenario">the game server's scenario, a path from the repo root; the start's own by default</param>
         /// <param name="folder">the working folder of an earlier run, to start again with what it saved</param>
-        public Start(string scenario = "stubs/GameServer/scenario.txt", string folder = null, string args = "launcher open")
+        /// <param name="config">the config server's folder, a path from the repo root</param>
+        public Start(string scenario = "stubs/GameServer/scenario.txt", string folder = null, string args = "launcher open",
+            string config = "stubs/ConfigServer/config")
         {
             this.scenario = Path.Combine(Root, scenario);
             Folder = folder ?? Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));
@@ -38,7 +40,7 @@ namespace Game.Tests
                 if (Path.GetFileName(entry) != "Cache" && !File.Exists(Path.Combine(data, Path.GetFileName(entry))) && !Directory.Exists(Path.Combine(data, Path.GetFileName(entry))))
                     Exec("ln", "-s " + entry + " " + Path.Combine(data, Path.GetFileName(entry)));
             Server("game", "stubs/GameServer/bin/Debug/net48/GameServer.exe", this.scenario);
-            Server("config", "stubs/ConfigServer/bin/Debug/net48/ConfigServer.exe", Path.Combine(Root, "stubs/ConfigServer/config"));
+            Server("config", "stubs/ConfigServer/bin/Debug/net48/ConfigServer.exe", Path.Combine(Root, config));
             Server("chat", "stubs/ChatServer/bin/Debug/net48/ChatServer.exe", "");
             player = Mono("stubs/Player/bin/Debug/net48/Player.exe", args + " -config http://127.0.0.1:8588", Folder, output);
         }
@@ -107,11 +109,16 @@ namespace Game.Tests
             return screen;
         }
 
-        /// <summary>Stops the game server stand-in and starts it again on the same port and scenario.</summary>
-        public void RestartServer()
+        /// <summary>
+        /// Stops the game server stand-in and starts it again on the same port and scenario; the commands typed while it
+        /// is down give what the Player printed meanwhile.
+        /// </summary>
+        public string RestartServer(string whileDown = "frames 1")
         {
             Stop(servers["game"]);
+            string said = Do(whileDown);
             Server("game", "stubs/GameServer/bin/Debug/net48/GameServer.exe", scenario);
+            return said;
         }
 
         static void Stop(Process p)
