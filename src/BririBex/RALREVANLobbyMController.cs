@@ -296,6 +296,9 @@ namespace BririBex
                 case "btn_ticket":
                     SendNotification("open ticket");
                     break;
+                case "Label_address":
+                    SendNotification("open set city");
+                    break;
                 case "btn_share":
                     SendNotification("CommonLobbyMediatoropen share");
                     break;

@@ -161,6 +161,10 @@ namespace BririBex
             EffectButtonEvent.Get(_bottomCenterVriSuf.Find("btn_store").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
             EffectButtonEvent.Get(_bottomCenterVriSuf.Find("btn_rank").gameObject).SetTarget(_bottomCenterVriSuf.Find("btn_rank").gameObject);
             EffectButtonEvent.Get(_bottomCenterVriSuf.Find("btn_rank").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_bottomCenterVriSuf.Find("btn_task").gameObject).SetTarget(_bottomCenterVriSuf.Find("btn_task").gameObject);
+            EffectButtonEvent.Get(_bottomCenterVriSuf.Find("btn_task").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_bottomCenterVriSuf.Find("btn_ticket").gameObject).SetTarget(_bottomCenterVriSuf.Find("btn_ticket").gameObject);
+            EffectButtonEvent.Get(_bottomCenterVriSuf.Find("btn_ticket").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
             #endregion
             #region 大礼包2013.07.16  
             var btnPackageGift = _view.transform.Find("PackageGift/btn_PackageGift");
@@ -229,6 +233,7 @@ namespace BririBex
                 
             }
             lableAddress = _bottomLeftVriSuf.Find("Label_address");
+            UIEventListener.Get(lableAddress.gameObject).onClick += onPress;
             Prog_ShowAddress();
 
             Prog_Receive_StartBtnState();

@@ -8,10 +8,11 @@ namespace BririBex
     public class RALREVANOpenSetAddressCController : SimpleCommand
     {
         /// <summary>
-        /// Has no effect when run.
+        /// Opens the address view, where the player sets the city.
         /// </summary>
         public override void Execute(INotification notification)
         {
+            SendNotification(RALREVANSetAddressMController.SHOW);
         }
     }
 }

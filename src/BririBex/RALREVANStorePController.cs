@@ -69,10 +69,17 @@ namespace BririBex
         }
 
         /// <summary>
-        /// The pay channels; the App Store one is open only where the hall says iOS recharge is on.
+        /// The pay channels, the App Store one open only where the hall says iOS recharge is on; and the recharge card
+        /// types of the cz_card config (id,name,open,sprite,closed sprite,card type).
         /// </summary>
         public void InitLib()
         {
+            dCardtypeVriSuf.Clear();
+            foreach (string line in RALREVANConfigManager.instance.Parse(RALREVANConfigManager.ConfigLib.cz_card))
+            {
+                string[] c = line.Trim().Split(',');
+                dCardtypeVriSuf.Add(int.Parse(c[0]), new RALREVANCzCardType(int.Parse(c[0]), c[1], int.Parse(c[2]), c[3], c[4], int.Parse(c[5])));
+            }
             dItemTypeVriSuf.Clear();
             dItemTypeVriSuf.Add(PAY_QE, new RALREVANItemPayType(PAY_QE, "微信支付-灰", 1, "微信支付", "微信支付", "wx"));
             dItemTypeVriSuf.Add(PAY_BABA, new RALREVANItemPayType(PAY_BABA, "支付宝-灰", 1, "支付宝", "支付宝", "alipay"));
@@ -105,7 +112,8 @@ namespace BririBex
             for (int i = 0; i < list.Count; i++)
             {
                 RechargeItem r = list[i];
-                items.Add(i, new RALREVANItem(i, recommend, r.pay_value, r.get_money, r.send_money, string.Empty, cz_type, 0, 0, 0, string.Empty));
+                int precent = r.get_money > 0 ? r.send_money * 100 / r.get_money : 0;
+                items.Add(i, new RALREVANItem(i, recommend, r.pay_value, r.get_money, r.send_money, precent, string.Empty, cz_type, 0, 0, 0, string.Empty, string.Empty));
             }
             return items;
         }

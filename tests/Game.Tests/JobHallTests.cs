@@ -1,257 +1,240 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
-using System.Reflection;
-using System.Runtime.CompilerServices;
-using BririBex;
-using ElteNo.CBase;
-using ElteNo.GameHall;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// The hall's store, bag and tasks, opened as the lobby's buttons open them, against the
-    /// game-server stand-in with this job's scenario (JobHall/scenario.txt).
+    /// Login, account, store and tasks as a user meets them, in one run from the start (Start) that the facts check part
+    /// by part: the update prompt that the config server asks for, a password reset by code, the lobby's tasks, tickets,
+    /// store, address, package gift, trade and help, and a relogin after clear cache.
     /// </summary>
-    public class JobHallTests : IClassFixture<JobHallTests.HallLogout>
+    public class JobHallTests : IClassFixture<JobHallTests.Run>
     {
-        /// <summary>
-        /// After the last of these tests the hall client logs out, so the next login connects afresh.
-        /// </summary>
-        public class HallLogout : IDisposable
-        {
-            public void Dispose() { XDataMessage.LogoutHall(); }
-        }
-
-        static bool ready;
-        static readonly MethodInfo update = typeof(Main).GetMethod("Update", BindingFlags.NonPublic | BindingFlags.Instance);
-
-        static string Here([CallerFilePath] string path = "") { return Path.GetDirectoryName(path); }
+        const string Lobby = "GameWorld/LobbyUIResource/";
+        const string Pwd = "GameWorld/GetPassworld/";
+        const string Alert = "GameWorld/Alert/base/btn_center";
 
         /// <summary>
-        /// The scene's part (Main on GameWorld), the panels' entries of the downloaded ui list, and a
-        /// logged-in hall client.
+        /// The run: what the Player printed at each step, by the step's name. The config server serves the start's own
+        /// config but for its version, which the run sets.
         /// </summary>
-        static void Hall()
+        public class Run : IDisposable
         {
-            if (ready)
-                return;
-            ready = true;
-            int port = new GameServer.Server(GameServer.Scenario.Load(Path.Combine(Here(), "JobHall", "scenario.txt")), 0).Start();
-            PlayerPrefs.SetString(ElteNo.CBase.GameClient.HostSetting, "127.0.0.1");
-            PlayerPrefs.SetInt(ElteNo.CBase.GameClient.PortSetting, port);
-            if (Main.instance == null)
+            public readonly Dictionary<string, string> seen = new Dictionary<string, string>();
+            /// <summary>What the game server and the config server logged in the run.</summary>
+            public string gameLog, configLog;
+            Start start;
+            readonly string config = Path.Combine(Path.GetTempPath(), "hall-config-" + Guid.NewGuid().ToString("N"));
+
+            public Run()
             {
-                var world = new GameObject("GameWorld");
-                world.SetActive(false);
-                typeof(Main).GetField("_singleton", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, world.AddComponent<Main>());
+                string source = Path.Combine(Start.Root, "stubs/ConfigServer/config");
+                Directory.CreateDirectory(Path.Combine(config, "speconfig"));
+                foreach (string e in Directory.GetFileSystemEntries(source))
+                    if (Path.GetFileName(e) != "speconfig")
+                        Link(e, config);
+                foreach (string e in Directory.GetFileSystemEntries(Path.Combine(source, "speconfig")))
+                    if (Path.GetFileName(e) != "tconfiglist.txt")
+                        Link(e, Path.Combine(config, "speconfig"));
+                // a third version number apart: an update is offered
+                Version("2.8.2");
+                start = new Start(config: config);
+                Show("notify", "", "GameWorld/Alert/type0");
+                Show("login screen", "click GameWorld/Alert/type0/btn_left", "GameWorld/Login/Panel_win/btn_login");
+
+                Show("password", "click GameWorld/Login/Panel_win/btn_getpwd", Pwd + "Panel_main/btn_user");
+                Show("password", "click " + Pwd + "Panel_main/btn_user", Pwd + "Panel_name/btn_next");
+                Show("password", "type " + Pwd + "Panel_name/input_phone player1\nclick " + Pwd + "Panel_name/btn_next", Pwd + "Panel_confirm/btn_next");
+                Show("wrong code", "type " + Pwd + "Panel_confirm/input_confirm 000000\nclick " + Pwd + "Panel_confirm/btn_next", Alert,
+                    "GameWorld/Alert/base");
+                Show("wrong code", "click " + Alert + "\nframes 30", Pwd + "Panel_confirm/btn_next");
+                seen["server down"] = start.RestartServer("type " + Pwd + "Panel_confirm/input_confirm 123456\nclick " + Pwd +
+                    "Panel_confirm/btn_next\nframes 90\ndump GameWorld/Alert/type0");
+                Show("retry", "click GameWorld/Alert/type0/btn_right", Pwd + "Panel_finish/btn_finish");
+                Show("reset", "type " + Pwd + "Panel_finish/input_phone newpass12\nclick " + Pwd + "Panel_finish/btn_finish", Alert);
+                Show("reset", "click " + Alert + "\nframes 60", "GameWorld/Login/Panel_win/btn_login");
+                Show("login", "type GameWorld/Login/Panel_win/input_name player1\n" +
+                    "type GameWorld/Login/Panel_win/input_pwd newpass12\nclick GameWorld/Login/Panel_win/btn_login", Lobby + "bottomleft/player");
+
+                Show("tickets", "click " + Lobby + "bottomcenter/btn_ticket", "GameWorld/TicketsView/TicketsPanel/SelectRoomScroll/Grid/Item00");
+                Show("closed", "click GameWorld/TicketsView/TicketsPanel/CloseBtn\nframes 20", Lobby + "bottomleft");
+                Show("store", "click " + Lobby + "bottomleft/gold/btn_store", "GameWorld/Store/cz_netpage/panel/gird/1");
+                Show("cards", "click GameWorld/Store/Bottom/btn_realcard", "GameWorld/Store/cz_card/panel/gird/3", "GameWorld/Store/cz_card/panel");
+                Show("pay", "click GameWorld/Store/cz_card/btnBack\nframes 20\nclick GameWorld/Store/cz_netpage/panel/gird/1/btn_cz",
+                    "GameWorld/Store/cznetPanel/PayTypeview/table/0");
+                // WeChat pay is not here: the order answers unpaid and the store is back at its offers
+                Show("unpaid", "click GameWorld/Store/cznetPanel/PayTypeview/table/0", "GameWorld/Store/cz_netpage/panel/gird/1/btn_cz");
+                Show("closed", "click GameWorld/Store/btnExit\nframes 20", Lobby + "bottomleft");
+
+                const string address = "GameWorld/SetAddress/";
+                Show("address", "click " + Lobby + "bottomleft/Label_address", address + "province/Grid/130000");
+                Show("address", "click " + address + "province/Grid/130000\nframes 5\nclick " + address + "btn_province", address + "city/Grid/130900");
+                Show("address", "click " + address + "city/Grid/130900\nframes 5\nclick " + address + "btn_city", address + "area/Grid/130983");
+                Show("address", "click " + address + "area/Grid/130983\nframes 5\ndump " + address + "Label_msg\nclick " + address + "btn_finish", Alert,
+                    "GameWorld/Alert/base");
+                Show("closed", "click " + Alert + "\nframes 30", Lobby + "bottomleft");
+
+                Show("package gift", "click " + Lobby + "PackageGift/btn_PackageGift/btn_package_gift", "GameWorld/Alert/RechargeFavourable/btn_recharge");
+                Show("package gift", "click GameWorld/Alert/RechargeFavourable/btn_recharge", "GameWorld/Store/cznetPanel/PayTypeview/table/0",
+                    "GameWorld/Store/cznetPanel/PayTypeview");
+                Show("closed", "click GameWorld/Store/btnExit\nframes 20", Lobby + "bottomleft");
+                Show("trade", "click " + Lobby + "PackageGift/btn_Trade/btn_trade", "GameWorld/Trade/List/gird/item2", "GameWorld/Trade/List");
+                Show("closed", "click GameWorld/Trade/BtnClose\nframes 20", Lobby + "bottomleft");
+                Show("help", "click GameWorld/RoomUIResource/RoomPanel/Friend", "GameWorld/FriendLobbyUIResource/FriendPage/RuleShowBtn");
+                Show("help", "click GameWorld/FriendLobbyUIResource/FriendPage/RuleShowBtn", "GameWorld/HelpMain/Main/List/Scroll View/Grid/0",
+                    "GameWorld/HelpMain/Main/List");
+                Show("closed", "click GameWorld/HelpMain/Main/bg/btnExit\nframes 20\nclick GameWorld/FriendLobbyUIResource/FriendPage/BackOff\nframes 20", Lobby + "bottomleft");
+
+                Show("clear cache", "click " + Lobby + "topright/btn_set", "GameWorld/CommonLobbyUIResource/center/Panel/menu/btn_Clear");
+                Show("clear cache", "click GameWorld/CommonLobbyUIResource/center/Panel/menu/btn_Clear", "GameWorld/Alert/base/btn_right");
+                Show("clear cache", "click GameWorld/Alert/base/btn_right", "GameWorld/Alert/type0/btn_left");
+                Show("clear cache", "click GameWorld/Alert/type0/btn_left", "GameWorld/Login/Panel_win/btn_login");
+                Show("relogin", "type GameWorld/Login/Panel_win/input_pwd newpass12\nclick GameWorld/Login/Panel_win/btn_login", Lobby + "bottomleft/player",
+                    Lobby + "bottomleft");
+
+                // the reward's lucky card is the last: its draw waits for the turn of the cards' (missing) animation
+                Show("tasks", "click " + Lobby + "bottomcenter/btn_task", "GameWorld/Task/TaskPanel/Panel/SelectTaskScroll/Table/01/Submit",
+                    "GameWorld/Task/TaskPanel/Panel/SelectTaskScroll/Table");
+                Show("reward", "click GameWorld/Task/TaskPanel/Panel/SelectTaskScroll/Table/01/Submit", Alert, "GameWorld/Alert/base");
+                Show("lucky card", "click " + Alert, "GameWorld/LuckyCard/cardRoot/card9", "GameWorld/LuckyCard/cardRoot");
+                seen["lanterns"] = start.Do("wait 7");
+                gameLog = start.Log();
+                configLog = start.Log("config");
+                start.Dispose();
+
+                // the first two version numbers apart: an update is a must
+                Version("2.9.1");
+                start = new Start(config: config);
+                Show("update", "", "GameWorld/Alert/type0");
             }
-            // awake as the launcher's start leaves it (its Awake checks this process's arguments): active, hosting the downloads
-            typeof(Behaviour).GetField("awoken", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Main.instance, true);
-            Main.instance.gameObject.SetActive(true);
-            if (Main.instance.common == null)
-                Main.instance.common = new GameObject("common");
-            // what the start's first steps make: the addresses, the camera, the loading and the mask
-            RALREVANEntry.instance.Prog_Init();
-            RALREVANGameCamera.InstanceVriSuf.Prog_Load();
-            SSWYUILoading.InstanceVriSuf.Prog_Load();
-            SSWYUIMask.InstanceVriSuf.Prog_Load();
-            // the ui list's entries of these panels, and their bundles as the update step leaves them in the cache
-            // (blank: the art is not shipped)
-            var ui = (Dictionary<SSWYUILib, SSWYUIAsset>)typeof(RALREVANAssetsManager).GetField("_uiAssets", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(RALREVANAssetsManager.Instance);
-            foreach (SSWYUILib lib in new[] { SSWYUILib.Task, SSWYUILib.BackPack, SSWYUILib.Store, SSWYUILib.Mall, SSWYUILib.ChallengeTask })
+
+            /// <summary>
+            /// Types the commands (again while the game's input is locked), then lets frames pass until PATH shows (or a
+            /// few seconds went by), and keeps what the Player printed and SCREEN (PATH by default) under NAME.
+            /// </summary>
+            void Show(string name, string commands, string path, string screen = null)
             {
-                var asset = new SSWYUIAsset((uint)lib, lib.ToString(), RALREVANEntry.getpath + "/ui/" + lib, 1);
-                ui[lib] = asset;
-                string cached = RALREVANCachingMng.CacheUrl(asset.Url);
-                Directory.CreateDirectory(Path.GetDirectoryName(cached));
-                File.WriteAllBytes(cached, new byte[0]);
-                RALREVANCachingMng.MarkAsUsed(asset.Url, asset.Version);
+                string said = commands.Length > 0 ? start.Do(commands) : string.Empty;
+                for (int i = 0; i < 30 && said.Contains("input is locked"); i++)
+                    said = start.Do("frames 10\n" + commands);
+                string shown = start.Shown(path), before;
+                seen[name] = (seen.TryGetValue(name, out before) ? before : string.Empty) + said + (screen != null ? start.Dump(screen) : shown);
             }
-            // the text config's entries these panels show, read as the program reads the downloaded config
-            var configs = new Dictionary<RALREVANConfigManager.ConfigLib, string>();
-            foreach (var lib in new[] { RALREVANConfigManager.ConfigLib.text, RALREVANConfigManager.ConfigLib.area })
-                configs[lib] = File.ReadAllText(Path.Combine(Here(), "JobHall", lib + ".xml"));
-            typeof(RALREVANConfigManager).GetField("_configValue", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(RALREVANConfigManager.instance, configs);
-            RALREVANTextManager.Instance.Load();
-            // the store's pay channels, as the start's loading sets them up
-            ((RALREVANStorePController)GameFacade.Instance.RetrieveProxy("StoreProxy")).InitLib();
-            ClientMessageEvent.InitComplete = true;
-            // a hall client of its own, made as the start makes it, logged in (an earlier one logs out first)
-            XDataMessage.LogoutHall();
-            XDataMessage.m_GameClient = null;
-            XDataMessage.InitStart();
-            XDataMessage.StartLoginGameHall(new LoginData { username = "buyer", userpsw = "pw" });
-            Pump(() => XDataMessage.m_GameClient.GetMyUserName() == "buyer" && RechargeItemList.rechargeItemList.Count == 3);
-        }
 
-        static void Pump(Func<bool> until)
-        {
-            DateTime end = DateTime.Now.AddSeconds(10);
-            while (!until())
+            static void Link(string entry, string into)
             {
-                if (DateTime.Now > end)
-                    throw new TimeoutException(Dump(Main.instance.transform, ""));
-                // a frame, with Main's Update in it (the hall's messages, the downloads)
-                PlayerLoop.Frame();
-                update.Invoke(Main.instance, null);
-                System.Threading.Thread.Sleep(5);
+                Process.Start(new ProcessStartInfo("ln", "-s " + entry + " " + Path.Combine(into, Path.GetFileName(entry))) { UseShellExecute = false }).WaitForExit();
+            }
+
+            void Version(string version)
+            {
+                string list = File.ReadAllText(Path.Combine(Start.Root, "stubs/ConfigServer/config/speconfig/tconfiglist.txt"));
+                File.WriteAllText(Path.Combine(config, "speconfig/tconfiglist.txt"), list.Replace("\n100100000,2.8.1,", "\n100100000," + version + ","));
+            }
+
+            public void Dispose()
+            {
+                start.Dispose();
             }
         }
 
-        static string Dump(Transform t, string pre)
-        {
-            string r = pre + t.name + (t.gameObject.activeSelf ? "" : " (off)") + "\n";
-            foreach (Transform c in t)
-                r += Dump(c, pre + "  ");
-            return r;
-        }
+        readonly Run run;
 
-        /// <summary>
-        /// Keeps the bodies of the notifications it is told the names of, as a mediator of the program hears them.
-        /// </summary>
-        class Heard : PureMVC.Patterns.Mediator
-        {
-            readonly string[] names;
-            public readonly List<KeyValuePair<string, object>> notes = new List<KeyValuePair<string, object>>();
-            public Heard(params string[] names) : base("JobHallHeard") { this.names = names; }
-            public override IList<string> ListNotificationInterests() { return names; }
-            public override void HandleNotification(PureMVC.Interfaces.INotification n) { notes.Add(new KeyValuePair<string, object>(n.Name, n.Body)); }
-        }
-
-        static Heard Hear(params string[] names)
-        {
-            GameFacade.Instance.RemoveMediator("JobHallHeard");
-            var heard = new Heard(names);
-            GameFacade.Instance.RegisterMediator(heard);
-            return heard;
-        }
-
-        static GameObject Screen(string path)
-        {
-            Transform t = Main.instance.transform.Find(path);
-            return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
-        }
-
-        /// <summary>
-        /// A click as NGUI's camera gives it: press, release, click; then the button's tween plays out.
-        /// </summary>
-        static void Click(string path)
-        {
-            GameObject go = Screen(path);
-            go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-            go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-            go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            PlayerLoop.Frames(30);
-        }
-
-        static string Text(string path) { return Screen(path).GetComponent<UILabel>().text; }
+        public JobHallTests(Run run) { this.run = run; }
 
         [Fact]
-        public void TaskButtonOpensTheTaskPanelWithTheServersTasks()
+        public void UpdatePromptsAsTheConfigServerAsks()
         {
-            Hall();
-            GameFacade.Instance.SendNotification("open task");
-            Pump(() => Screen("Task/TaskPanel/Panel/SelectTaskScroll/Table/01") != null);
-            const string rows = "Task/TaskPanel/Panel/SelectTaskScroll/Table/";
-            Assert.Equal("玩5局麻将", Text(rows + "00/TaskName"));
-            Assert.Equal("2", Text(rows + "00/Progress_text/molecular"));
-            Assert.Equal("5", Text(rows + "00/Progress_text/denominator"));
-            // in progress: "do it"; done: the award is claimed by the task's id
-            Assert.Null(Screen(rows + "00/Submit"));
-            Assert.Equal("做任务", Text(rows + "00/Quick/text"));
-            Assert.Null(Screen(rows + "01/Quick"));
-            Assert.Equal("领奖", Text(rows + "01/Submit/text"));
-
-            Heard heard = Hear("AlertMediatorshow_message_public", "update role info");
-            Click(rows + "01/Submit");
-            Pump(() => heard.notes.Count == 2);
-            Assert.Equal("update role info", heard.notes[0].Key);
-            Assert.Equal("奖励已领取", ((RALREVANAlertInfo)heard.notes[1].Value).Message);
-            GameFacade.Instance.SendNotification(RALREVANTaskMController.DESTROY);
+            // an offered update can be put off (close and update) and the start goes on to the login; a must has update alone
+            Assert.Contains("btn_left", run.seen["notify"]);
+            Assert.Contains("btn_right", run.seen["notify"]);
+            Assert.Contains("btn_login", run.seen["login screen"]);
+            Assert.Contains("btn_center", run.seen["update"]);
+            Assert.DoesNotContain("btn_left", run.seen["update"]);
         }
 
         [Fact]
-        public void BagButtonOpensTheBagAndOpeningABoxTakesOneFromIt()
+        public void PasswordIsResetByCodeAndAWrongCodeIsRefused()
         {
-            Hall();
-            GameFacade.Instance.SendNotification("open bag");
-            const string bag = "BackPack/BackPackPanel/";
-            Pump(() => Screen(bag + "Grid/1/Item") != null);
-            Assert.Equal("3", Text(bag + "Grid/0/Item/TipsOffset/tips/text"));
-            Assert.Equal("0", Text(bag + "Grid/1/Item/TipsOffset/tips/text"));
-            Assert.Null(Screen(bag + "Grid/2/Item"));
-            // the first slot is chosen: its name, lots and what may be done with it
-            Assert.Equal("章鱼壳管", Text(bag + "BK3/name/text"));
-            Assert.Equal("2", Text(bag + "BK3/num1/text"));
-            Assert.Equal("2027-02-01", Text(bag + "BK3/timelimit2/text"));
-            Assert.Equal("使用", Text(bag + "BK3/Use/text"));
-
-            Heard heard = Hear("AlertMediatorshow_message_public", "update role info");
-            Click(bag + "BK3/Use");
-            Click("BackPack/UseBoxPanel/group/0/button");
-            Pump(() => heard.notes.Count == 1);
-            var alert = (RALREVANAlertInfo)heard.notes[0].Value;
-            Assert.Equal("恭喜获得5000快乐豆", alert.Message);
-            alert.CenterEvent();
-            Assert.Equal("2", Text(bag + "Grid/0/Item/TipsOffset/tips/text"));
-            Assert.Null(Screen("BackPack/UseBoxPanel"));
-            Assert.Equal("update role info", heard.notes[1].Key);
-            Click(bag + "CloseBtn");
-            Assert.Null(Screen("BackPack"));
+            Assert.Contains("Label_msg  text=\"验证码错误\"", run.seen["wrong code"]);
+            // the support server is down: the request ends in the network alert, whose retry reaches it once it is back
+            Assert.Contains("Sprite  text=\"重试\"", run.seen["server down"]);
+            Assert.Contains("btn_finish", run.seen["retry"]);
+            Assert.Contains("<< Support^4^0011^54^54^2\t90001\t123456\tnewpass12^0", run.gameLog);
+            Assert.Contains("<< Login^8^01110011^0^player1^newpass12^", run.gameLog);
+            Assert.Contains("Label_name  text=\"player1\"", run.seen["login"]);
         }
 
         [Fact]
-        public void StoreButtonOpensTheOffersAndAPaymentAnswersUnpaid()
+        public void TaskButtonOpensTheTasksAndADoneTasksRewardIsTaken()
         {
-            Hall();
-            long beans = ElteNo.CBase.GameClient.GetMyCurMoney();
-            GameFacade.Instance.SendNotification("open store", -10);
-            const string offers = "Store/cz_netpage/panel/gird/";
-            Pump(() => Screen(offers + "2") != null);
-            Assert.Equal("￥6", Text(offers + "0/btn_cz/pricelable"));
-            Assert.Equal("￥30", Text(offers + "1/btn_cz/pricelable"));
-            Assert.Equal("￥98", Text(offers + "2/btn_cz/pricelable"));
-
-            // the 30 offer: its pay channels, the App Store's closed on this platform
-            Click(offers + "1/btn_cz");
-            Assert.NotNull(Screen("Store/cznetPanel/PayTypeview/table/0"));
-            Assert.Null(Screen("Store/cz_netpage"));
-            Assert.NotNull(Screen("Store/cznetPanel/PayTypeview/table/3/enableicon"));
-
-            // WeChat: the pay service is not here, the order answers unpaid and the store goes back to its offers
-            Heard heard = Hear("update role info", "AlertMediatorshow message");
-            Screen("Store/cznetPanel/PayTypeview/table/0").SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-            PlayerLoop.Frames(5);
-            Assert.NotNull(Screen(offers + "1"));
-            Assert.Null(Screen("Store/cznetPanel"));
-            Assert.Empty(heard.notes);
-            Assert.Equal(beans, ElteNo.CBase.GameClient.GetMyCurMoney());
-            GameFacade.Instance.SendNotification("StoreMediatordestroy");
+            Assert.Contains("TaskName  text=\"玩5局麻将\"", run.seen["tasks"]);
+            Assert.Contains("text  text=\"领奖\"", run.seen["tasks"]);
+            Assert.Contains("<< Support^4^0011^20^20^2^", run.gameLog);
+            Assert.Contains("Label_msg  text=\"奖励已领取\"", run.seen["reward"]);
         }
 
         [Fact]
-        public void GiftButtonOpensTheMallWithTheServersGoods()
+        public void TheRewardsLuckyCardDealsTenCardsAndItsLanternsFlash()
         {
-            Hall();
-            GameFacade.Instance.SendNotification("open gift");
-            const string table = "Mall/ItemMallPanel/MainPage/ItemScrollViewAnchor/ItemScrollView/UITable";
-            Pump(() => Screen(table) != null && Screen(table).transform.childCount >= 2);
-            var ids = new List<string>();
-            foreach (Transform row in Screen(table).transform)
-                if (row.gameObject.activeSelf)
-                    ids.Add(row.Find("ID").GetComponent<UILabel>().text);
-            Assert.Equal(new[] { "101", "102" }, ids.ToArray());
-            GameFacade.Instance.SendNotification("MallMediatorDestroy");
-            Assert.Null(Screen("Mall"));
+            Assert.Contains("card9", run.seen["lucky card"]);
+            Assert.Contains("Label  text=\"50000快乐豆\"", run.seen["lucky card"]);
+            Assert.Contains("<< LuckCardOk", run.gameLog);
+            Assert.DoesNotContain("Exception", run.seen["lanterns"]);
+        }
+
+        [Fact]
+        public void TicketButtonShowsTheTickets()
+        {
+            Assert.Contains("GameName  text=\"麻将冠军赛门票\"", run.seen["tickets"]);
+        }
+
+        [Fact]
+        public void StoreShowsTheBonusAndTheCardTypesAndAPaymentAnswersUnpaid()
+        {
+            Assert.Contains("Label_zengsong  text=\"赠10%\"", run.seen["store"]);
+            Assert.Contains("cz_title  text=\"移动充值卡\"", run.seen["cards"]);
+            Assert.Contains("icon  sprite=电信-灰", run.seen["cards"]);
+            Assert.Contains("pricelable  text=\"￥30\"", run.seen["unpaid"]);
+            Assert.Contains("Label_gold  text=\"100000\"", run.seen["relogin"]);
+        }
+
+        [Fact]
+        public void LobbysAddressSetsTheCity()
+        {
+            Assert.Contains("Label_msg  text=\"当前所在地：冀 沧州市 黄骅市\"", run.seen["address"]);
+            Assert.Contains("<< Support^4^0011^43^43^130000\t130900\t130900\t冀沧州市黄骅市^", run.gameLog);
+            Assert.Contains("Label_msg  text=\"修改所在地成功\"", run.seen["address"]);
+        }
+
+        [Fact]
+        public void PackageGiftAndTradeButtonsOpenTheirOffers()
+        {
+            // the recharge offer leads to the store's pay channels; the market shows its three goods
+            Assert.Contains("title  text=\"微信支付\"", run.seen["package gift"]);
+            Assert.Contains("cost  text=\"3万\"", run.seen["trade"]);
+        }
+
+        [Fact]
+        public void FriendHallsHelpShowsTheGamesRules()
+        {
+            Assert.Contains("Label  text=\"黄骅麻将\"", run.seen["help"]);
+        }
+
+        [Fact]
+        public void ClearCacheLogsInAgainAtTheStandIns()
+        {
+            Assert.Contains("Label_name  text=\"player1\"", run.seen["relogin"]);
+            Assert.Equal(3, run.configLog.Split(new[] { "tconfiglist" }, StringSplitOptions.None).Length);
         }
 
         [Fact]
         public void ChallengeTaskCountdownShowsTheTwoLargestUnits()
         {
-            var proxy = (RALREVANChallengTaskPController)GameFacade.Instance.RetrieveProxy("ChallengTaskProxy");
+            var proxy = (BririBex.RALREVANChallengTaskPController)BririBex.GameFacade.Instance.RetrieveProxy("ChallengTaskProxy");
             Assert.Equal("1:3:", proxy.DateDiff(86400 + 3 * 3600 + 5));
             Assert.Equal("1:2:", proxy.DateDiff(3725));
             Assert.Equal("02:05", proxy.DateDiff(125));

@@ -6,8 +6,8 @@ namespace ElteNo.CBase
     public enum MessageBoxType
     {
         Tishi = 0,
-        NEWVERSION_NOTIFY = 1,
-        NEWVERSION_UPDATE = 2,
+        NEWVERSION_UPDATE = 1,
+        NEWVERSION_NOTIFY = 2,
         NOTICEANDCLOSE = 3,
         HALLTOCLOSE = 4,
         OTHERLOGIN = 5,
