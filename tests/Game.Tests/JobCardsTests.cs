@@ -13,10 +13,11 @@ namespace Game.Tests
         internal const string Lobby = "GameWorld/RoomUIResource/RoomPanel/";
         const string Menu = "GameWorld/Ddzmenu/ThreePeople/";
         const string Hand = "GameWorld/Handpoker/ThreePeople/anchorbtmpc/mypoker/";
+        const string Run = "GameWorld/Animalrun/UIPart/";
 
         public class CardsRun
         {
-            public readonly string Game, Ddz, Jzd;
+            public readonly string Game, Ddz, Jzd, Bets;
 
             public CardsRun()
             {
@@ -25,6 +26,13 @@ namespace Game.Tests
                     Login(start);
                     Ddz = PlayHand(start, 2, "L1-300,600,-300");
                     Jzd = PlayHand(start, 3, "L1-200,400,-200");
+                    // the animal run: two chips on the cat, one on animal 4, then the bets go at once
+                    Click(start, Lobby + "GamePage/SelectGameScroll/Table/5/game_icon", "^FX1,20");
+                    start.Do("frames 30");
+                    foreach (int animal in new[] { 2, 2, 4 })
+                        Click(start, Run + "Bottom/Button/AnimalGroup/Animal" + animal);
+                    Bets = start.Do("dump " + Run + "Bottom/Number");
+                    Click(start, Run + "Center/BeforeStart/StartNow", "^V1,");
                     Game = start.Log();
                 }
             }
@@ -119,6 +127,16 @@ namespace Game.Tests
             Assert.Contains(">> Svr_Table^3^000^1^3^0", hand);
             PlaysTheClickedCards(hand);
             Assert.Matches("scoresucess\\s+Label  text=\"\\+400\"", run.Jzd);
+        }
+
+        [Fact]
+        public void AnimalRunTakesMyBetsAndGetsThePartsResult()
+        {
+            // chips of 10: 20 on the cat, 10 on animal 4
+            Assert.Matches("Number2\\s+Label  text=\"20\"\\s+Number3\\s+Label  text=\"0\"\\s+Number4\\s+Label  text=\"10\"", run.Bets);
+            // the bets as one count an animal, the part's run, its result (the cat won, my bets won 60) and my gold
+            Assert.Contains("<< PlayAction^2^01^1^A0,0,20,0,10,0\n>> #1#On_AnimalRun_Start^2^00^1^2\n>> #1#On_MessageFromClient^1^1^V1,2,0,60\n" +
+                ">> Svr_Site^9^001010111^1^0^10001^player1^100030", run.Game);
         }
     }
 }
