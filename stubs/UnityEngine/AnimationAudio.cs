@@ -39,7 +39,18 @@ namespace UnityEngine
 
     public sealed class AnimationClip : Object
     {
+        readonly List<AnimationEvent> calls = new List<AnimationEvent>();
         public float length { get; set; }
+        public AnimationEvent[] events { get { return calls.ToArray(); } set { calls.Clear(); if (value != null) calls.AddRange(value); } }
+        public void AddEvent(AnimationEvent evt) { calls.Add(evt); }
+    }
+
+    // a clip's call of a method of its object's scripts
+    public sealed class AnimationEvent
+    {
+        public string functionName;
+        public int intParameter;
+        public float time;
     }
 
     public sealed class AnimationState
@@ -80,7 +91,7 @@ namespace UnityEngine
         public bool IsPlaying(string name) { AnimationState s = State(name); return s != null && s.Running; }
 
         // the state of a clip that the (missing) art would have held is made blank on demand
-        public AnimationState this[string name] { get { return State(name) ?? AddState(new AnimationClip { name = name }, name); } }
+        public AnimationState this[string name] { get { return State(name) ?? AddState(defaultClip != null && defaultClip.name == name ? defaultClip : new AnimationClip { name = name }, name); } }
         public AnimationClip GetClip(string name) { AnimationState s = State(name); return s != null ? s.clip : null; }
 
         AnimationState State(string name) { return states.Find(s => s.name == name); }
@@ -100,6 +111,14 @@ namespace UnityEngine
             if (target.wrapMode == WrapMode.Default) target.wrapMode = wrapMode;
             target.playing = true;
             target.started = Time.time;
+            // a blank clip is over at once: its events (the missing art's calls) come at the end of the frame
+            if (target.clip != null && target.clip.events.Length > 0)
+                PlayerLoop.AtEndOfFrame(() =>
+                {
+                    if (!gameObject.activeInHierarchy) return;
+                    foreach (AnimationEvent e in target.clip.events)
+                        gameObject.SendMessage(e.functionName, e.intParameter, SendMessageOptions.DontRequireReceiver);
+                });
             return true;
         }
         public void CrossFade(string animation, float fadeLength) { Play(animation); }
@@ -120,6 +139,18 @@ namespace UnityEngine
     // with no controller art every state is over as soon as it starts
     public class Animator : Behaviour
     {
+        // the first state's clip (art, set by a layout): as it is blank, its events come at the end of the frame it starts
+        AnimationClip clip;
+        internal override void Enabled()
+        {
+            if (clip != null)
+                PlayerLoop.AtEndOfFrame(() =>
+                {
+                    if (!isActiveAndEnabled) return;
+                    foreach (AnimationEvent e in clip.events)
+                        gameObject.SendMessage(e.functionName, e.intParameter, SendMessageOptions.DontRequireReceiver);
+                });
+        }
         public AnimatorUpdateMode updateMode { get; set; }
         public void Play(int stateNameHash) { }
         public float speed { get; set; } = 1;

@@ -236,8 +236,9 @@ namespace UnityEngine
             MethodInfo[] methods = Find(target.GetType(), name);
             if (methods.Length == 0) return false;
             MethodInfo m = methods[0];
+            // of overloads, the one whose parameter takes the argument
             foreach (MethodInfo c in methods)
-                if (c.GetParameters().Length == (hasArg ? 1 : 0)) { m = c; break; }
+                if (c.GetParameters().Length == (hasArg ? 1 : 0) && (arg == null || c.GetParameters()[0].ParameterType.IsInstanceOfType(arg))) { m = c; break; }
             ParameterInfo[] ps = m.GetParameters();
             object[] args = ps.Length == 0 ? null : new object[] { hasArg ? arg : (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) };
             try
