@@ -16,8 +16,11 @@ namespace GameServer
     /// The answers of a scenario: "on NAME [PREFIX]" starts a rule for requests named NAME (one of whose
     /// parameters starts with PREFIX, or is VALUE for a PREFIX "=VALUE"); each indented line under it is sent back. A line starting with
     /// "table:" goes to everyone at the requester's table. {0}, {1}… are the request's parameters ({2.0}, {2.1}… the
-    /// tab-separated values of parameter 2, as a support request carries them), {uid}, {name}, {table} and {site} the
-    /// requester's user id, name, table and seat, {md5psw} the MD5 of the password it logged in with.
+    /// tab-separated values of parameter 2, as a support request carries them; {1:1} parameter 1 from its second character
+    /// on), {uid}, {name}, {table} and {site} the requester's user id, name, table and seat, {md5psw} the MD5 of the
+    /// password it logged in with. A line "rooms GAME,ROOM …" makes the rules below it answer only users in one of those
+    /// rooms (as LoginRoom named it, or GAME,ROOM,relogin as ReLogin named it; such a rule wins over one for everyone), up
+    /// to the next "rooms" line; "rooms" alone ends it.
     /// </summary>
     public class Scenario
     {
@@ -25,6 +28,7 @@ namespace GameServer
         {
             public string name;
             public string prefix;
+            public string[] rooms = new string[0];
             public List<string> lines = new List<string>();
         }
 
@@ -34,15 +38,18 @@ namespace GameServer
         {
             Scenario s = new Scenario();
             Rule cur = null;
+            string[] rooms = new string[0];
             foreach (string raw in File.ReadAllLines(path))
             {
                 string line = raw.TrimEnd();
                 if (line.Trim().Length == 0 || line.TrimStart().StartsWith("//"))
                     continue;
-                if (line.StartsWith("on "))
+                if (line == "rooms" || line.StartsWith("rooms "))
+                    rooms = line.Substring(5).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                else if (line.StartsWith("on "))
                 {
                     string[] p = line.Substring(3).Trim().Split(new[] { ' ' }, 2);
-                    cur = new Rule { name = p[0], prefix = p.Length > 1 ? p[1] : string.Empty };
+                    cur = new Rule { name = p[0], prefix = p.Length > 1 ? p[1] : string.Empty, rooms = rooms };
                     s.rules.Add(cur);
                 }
                 else if (cur != null && char.IsWhiteSpace(line[0]))
@@ -52,23 +59,27 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The first rule for the request; a rule with a prefix wins over one without.
+        /// The first rule for the request of a user in the room; a rule for the room wins over one for everyone, and then a
+        /// rule with a prefix over one without, and a longer prefix over a shorter one.
         /// </summary>
-        public Rule Find(string name, string[] args)
+        public Rule Find(string name, string[] args, string room)
         {
-            Rule plain = null;
+            Rule found = null;
+            int best = -1;
             foreach (Rule r in rules)
             {
-                if (r.name != name)
+                if (r.name != name || r.rooms.Length > 0 && Array.IndexOf(r.rooms, room) < 0)
                     continue;
-                if (r.prefix.StartsWith("=") && Array.Exists(args, a => a == r.prefix.Substring(1)))
-                    return r;
-                if (r.prefix.Length > 0 && !r.prefix.StartsWith("=") && Array.Exists(args, a => a.StartsWith(r.prefix)))
-                    return r;
-                if (r.prefix.Length == 0 && plain == null)
-                    plain = r;
+                bool matched = r.prefix.Length == 0 || (r.prefix.StartsWith("=") ? Array.Exists(args, a => a == r.prefix.Substring(1))
+                    : Array.Exists(args, a => a.StartsWith(r.prefix)));
+                int rank = (r.rooms.Length > 0 ? 2 : 0) + (r.prefix.Length > 0 ? 1 : 0);
+                if (matched && (rank > best || rank == best && r.prefix.Length > found.prefix.Length))
+                {
+                    found = r;
+                    best = rank;
+                }
             }
-            return plain;
+            return found;
         }
     }
 
@@ -79,6 +90,7 @@ namespace GameServer
         public string md5psw = string.Empty;
         public int table = -1;
         public int site = -1;
+        public string room = string.Empty;
         public StreamWriter writer;
 
         public void Send(string line)
@@ -193,18 +205,31 @@ namespace GameServer
                     s.name = args.Length > 1 && args[1].Length > 0 ? args[1] : "user" + s.uid;
                     s.md5psw = Md5(args.Length > 2 ? args[2] : string.Empty);
                     break;
-                case "ReLogin":     // userid^md5psw^…: the same user again on a new connection
+                case "ReLogin":     // userid^md5psw^relogin^value[^gameid^roomid]: the same user again on a new connection, back in its room
                     s.uid = int.Parse(args[0]);
+                    if (args.Length > 5)
+                        s.room = args[4] + "," + args[5] + ",relogin";
+                    break;
+                case "PlayAction":  // tableid^action: after the server started again, the user is back at that table
+                    int at;
+                    if (s.table < 0 && int.TryParse(args[0], out at))
+                        Rejoin(s, at);
                     break;
                 case "SiteDown":    // tableid^site^invite
                     SiteDown(s, int.Parse(args[0]), int.Parse(args[1]));
                     break;
-                case "StandUp":
+                case "LoginRoom":   // gameid^roomid[^…]
+                    s.room = string.Join(",", args);
+                    break;
                 case "LogoutRoom":
+                    s.room = string.Empty;
+                    StandUp(s);
+                    break;
+                case "StandUp":
                     StandUp(s);
                     break;
                 }
-                Scenario.Rule rule = scenario.Find(name, args);
+                Scenario.Rule rule = scenario.Find(name, args, s.room);
                 if (rule == null)
                     return;
                 foreach (string l in rule.lines)
@@ -237,7 +262,7 @@ namespace GameServer
 
         private static string Fill(string line, Session s, string[] args)
         {
-            return Regex.Replace(line, @"\{(\w+)(?:\.(\d+))?\}", m =>
+            return Regex.Replace(line, @"\{(\w+)(?:([.:])(\d+))?\}", m =>
             {
                 int i;
                 switch (m.Groups[1].Value)
@@ -252,8 +277,10 @@ namespace GameServer
                     return m.Value;
                 if (!m.Groups[2].Success)
                     return args[i];
+                int v = int.Parse(m.Groups[3].Value);
+                if (m.Groups[2].Value == ":")
+                    return v < args[i].Length ? args[i].Substring(v) : string.Empty;
                 string[] values = args[i].Split('\t');
-                int v = int.Parse(m.Groups[2].Value);
                 return v < values.Length ? values[v] : string.Empty;
             });
         }
@@ -298,6 +325,20 @@ namespace GameServer
                     Send(s, SiteLine(table, i, seats[i]));
             }
             ToTable(table, SiteLine(table, site, s));
+        }
+
+        // takes a free seat at the table quietly, as the user's seat before the server started again
+        private void Rejoin(Session s, int table)
+        {
+            Session[] seats;
+            if (!tables.TryGetValue(table, out seats))
+                tables[table] = seats = new Session[SiteCount];
+            int site = Array.IndexOf(seats, null);
+            if (site < 0)
+                return;
+            seats[site] = s;
+            s.table = table;
+            s.site = site;
         }
 
         private void StandUp(Session s)
