@@ -54,6 +54,7 @@ namespace ElteNo.CBase
         private StreamWriter writer = null;
         private Thread reader = null;
         private readonly object sendLock = new object();
+        private Timer retry = null;
 
         public GameClient(string startinfo)
         {
@@ -657,11 +658,22 @@ namespace ElteNo.CBase
                 tables.Clear();
         }
 
+        /// <summary>
+        /// Logs in again on a new connection, naming the room I was in; while the server cannot be reached, the try is
+        /// reported as a closed connection again a second later.
+        /// </summary>
         public void ReLoginGameServer(int relogin, int value)
         {
             isreconn_game = 1;
             if (Connect())
-                Send("ReLogin", my_member.iUserID, my_md5psw, relogin, value);
+            {
+                if (cur_room != null)
+                    Send("ReLogin", my_member.iUserID, my_md5psw, relogin, value, cur_room.gameid, cur_room.room_id);
+                else
+                    Send("ReLogin", my_member.iUserID, my_md5psw, relogin, value);
+            }
+            else
+                retry = new Timer(o => m_clientMessage?.On_ClientMsgEvent("On_ConnectClose^1^0^" + (cur_room != null ? 1 : 0)), null, 1000, Timeout.Infinite);
         }
 
         public static bool IsConnectionOk()
@@ -783,9 +795,15 @@ namespace ElteNo.CBase
         public static void SetCanStartNextPart() { instance?.Send("PlayAction", cur_table_id, "H0"); }
 
         /// <summary>
-        /// True when the server said a hand of mine is still running (a reconnect can recover it).
+        /// The table is ready again after a reconnect: a hand of mine that the server said is still running is recovered
+        /// (the client asks the server for it, as on the server's On_StartRecoverGame). True when there is one.
         /// </summary>
-        public bool CanRecoveryGame() { return recover_game; }
+        public bool CanRecoveryGame()
+        {
+            if (recover_game)
+                m_clientMessage?.On_ClientMsgEvent("On_StartRecoverGame^0");
+            return recover_game;
+        }
 
         /// <summary>
         /// Moves to another seat (display numbering) of my table.
