@@ -26,9 +26,11 @@ namespace ZalvaFen
 				sSWYPlayActionType = (RALREVANPlayActionType)val;
 				break;
 			case GameId_Type.TuiDaoHu:
+			case GameId_Type.TDHMJ:
 				sSWYPlayActionType = TuiDaoHuToInt(val);
 				break;
 			case GameId_Type.ZJMajiangInfo:
+			case GameId_Type.ZJMJ:
 				sSWYPlayActionType = ZhjToInt(val);
 				break;
 			default:

@@ -39,28 +39,28 @@ namespace ZalvaFen
 			// Game types not listed here leave the list empty and add nothing.
 			switch (GlobalVar.GetGameIdType(GlobalVar.GAME_ID))
 			{
-			case (GameId_Type)0:
-			case (GameId_Type)1:
+			case GameId_Type.GAME_BHT:
+			case GameId_Type.GAME_BHT_TEST:
 				list = BririBex.RALREVANConfigManager.instance.ParseCur(101000016U);
 				break;
-			case (GameId_Type)10:
-			case (GameId_Type)18:
+			case GameId_Type.GAME_YSMJ:
+			case GameId_Type.GAME_YSMJ_TEST:
 				list = BririBex.RALREVANConfigManager.instance.ParseCur(111000016U);
 				break;
-			case (GameId_Type)11:
-			case (GameId_Type)19:
+			case GameId_Type.GAME_MCMJ:
+			case GameId_Type.GAME_MCMJ_TEST:
 				list = BririBex.RALREVANConfigManager.instance.ParseCur(112000016U);
 				break;
-			case (GameId_Type)12:
+			case GameId_Type.GAME_TDHMJ:
 				list = BririBex.RALREVANConfigManager.instance.ParseCur(114000016U);
 				break;
-			case (GameId_Type)17:
+			case GameId_Type.GAME_HHMJ:
 				list = BririBex.RALREVANConfigManager.instance.ParseCur(116000016U);
 				break;
-			case (GameId_Type)15:
+			case GameId_Type.GAME_HXMJ:
 				list = BririBex.RALREVANConfigManager.instance.ParseCur(117000016U);
 				break;
-			case (GameId_Type)16:
+			case GameId_Type.GAME_NDGMJ:
 				list = BririBex.RALREVANConfigManager.instance.ParseCur(118000016U);
 				break;
 			}

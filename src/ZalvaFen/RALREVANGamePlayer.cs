@@ -15,9 +15,9 @@ namespace ZalvaFen
 	/// </summary>
 	public class RALREVANGamePlayer
 	{
-		private const int YanShanGameIdType = 10;
+		private const GameId_Type YanShanGameIdType = GameId_Type.GAME_YSMJ;
 
-		private const int YanShanOtherGameIdType = 18;
+		private const GameId_Type YanShanOtherGameIdType = GameId_Type.GAME_YSMJ_TEST;
 
 		protected Transform _root;
 
@@ -178,13 +178,13 @@ namespace ZalvaFen
 		}
 
 		/// <summary>
-		/// Factory keyed on the game id type: ids 10 and 18 get the YanShan subclass, every other
+		/// Factory keyed on the game id type: GAME_YSMJ and GAME_YSMJ_TEST get the YanShan subclass, every other
 		/// id the base player.
 		/// </summary>
 		public static RALREVANGamePlayer Prog_GetPlayerInfo(Transform root, GameObject left, GameObject right, GameObject mj, GameObject dis, int[] alist)
 		{
 			RALREVANGamePlayer result = null;
-			switch ((int)GlobalVar.GetGameIdType(GlobalVar.GAME_ID))
+			switch (GlobalVar.GetGameIdType(GlobalVar.GAME_ID))
 			{
 			case YanShanGameIdType:
 			case YanShanOtherGameIdType:

@@ -21,16 +21,23 @@ namespace ZalvaFen
 			case GameId_Type.MaJiangV3:
 			case GameId_Type.Default:
 			case GameId_Type.DaPai:
+			case GameId_Type.HHMJ:
+			case GameId_Type.MCMJ:
+			case GameId_Type.NDGMJ:
+			case GameId_Type.HXMJ:
 				result = (int)type;
 				break;
 			case GameId_Type.YanShanMaJia:
 			case GameId_Type.HongXingMJ:
+			case GameId_Type.YSMJ:
 				result = YanShanToInt(type);
 				break;
 			case GameId_Type.TuiDaoHu:
+			case GameId_Type.TDHMJ:
 				result = TuiDaoHuToInt(type);
 				break;
 			case GameId_Type.ZJMajiangInfo:
+			case GameId_Type.ZJMJ:
 				result = ZhjToInt(type);
 				break;
 			}
@@ -98,16 +105,23 @@ namespace ZalvaFen
 			case GameId_Type.MaJiangV3:
 			case GameId_Type.Default:
 			case GameId_Type.DaPai:
+			case GameId_Type.HHMJ:
+			case GameId_Type.MCMJ:
+			case GameId_Type.NDGMJ:
+			case GameId_Type.HXMJ:
 				sSWYSendPlayActionType = (RALREVANSendPlayActionType)val;
 				break;
 			case GameId_Type.YanShanMaJia:
 			case GameId_Type.HongXingMJ:
+			case GameId_Type.YSMJ:
 				sSWYSendPlayActionType = YanShanToType(val);
 				break;
 			case GameId_Type.TuiDaoHu:
+			case GameId_Type.TDHMJ:
 				sSWYSendPlayActionType = TuiDaoHuToType(val);
 				break;
 			case GameId_Type.ZJMajiangInfo:
+			case GameId_Type.ZJMJ:
 				sSWYSendPlayActionType = ZhjToType(val);
 				break;
 			}

@@ -94,7 +94,13 @@ namespace ZalvaFen
 
 		public bool SettlementPlaying;
 
-		public bool IsGameing;
+		/// <summary>
+		/// A hand is being played at the table (as the server said): a table entered or loaded again then is recovered.
+		/// </summary>
+		public bool IsGameing
+		{
+			get { return ElteNo.CBase.GameClient.IsOnPlaying(); }
+		}
 
 		public bool IsGameFinish;
 
@@ -142,6 +148,9 @@ namespace ZalvaFen
 			this.MoFuDatas = new List<string>();
 			this.CardEventMsg = string.Empty;
 			this.CurCard = string.Empty;
+			// no hand's result yet: the game's reset and the settlement views read it from the start
+			this.CurInfo = new RALREVANGameInfo(-2, -2, string.Empty);
+			this.CurInfo.Prog_Reset();
 			this.pproxy = base.Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 		}
 

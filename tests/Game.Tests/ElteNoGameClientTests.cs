@@ -76,10 +76,10 @@ namespace Game.Tests
         public void SittingDownSeatsMeAtDisplaySeatZeroAndTableMessagesReachTheTable()
         {
             Login();
-            client.startLoginGameRoom("hhmj", 1);
+            client.startLoginGameRoom("ddz", 2);
             Next(received.hall, "On_LoginOk");
-            Assert.Equal(1, GameClient.GetCurGameRoom().room_id);
-            Assert.Equal(GameId_Type.HHMJ_18, GlobalVar.GetGameIdType(GlobalVar.GAME_ID));
+            Assert.Equal(2, GameClient.GetCurGameRoom().room_id);
+            Assert.Equal(GameId_Type.DDZ_20, GlobalVar.GetGameIdType(GlobalVar.GAME_ID));
 
             client.site_down(0, 2, null);
             Assert.Equal("On_TableWinShow^1^0^1", Next(received.hall, "On_TableWinShow"));

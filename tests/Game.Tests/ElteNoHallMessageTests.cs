@@ -39,7 +39,7 @@ namespace Game.Tests
                 client.startLoginHall(new LoginData { username = "alice", userpsw = "pw" });
                 Assert.True(WaitFor(() => hall.Contains("On_LoginHallOk^1^1^-")));
 
-                client.startLoginGameRoom("hhmj", 1);
+                client.startLoginGameRoom("ddz", 2);
                 client.site_down(0, -1, null);
                 Assert.True(WaitFor(() => client.tableWinIsShow()));
                 Assert.False(TableMessageEvent.CheckHasPlayMessage());

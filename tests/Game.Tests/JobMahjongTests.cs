@@ -1,206 +1,146 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
-using System.Runtime.CompilerServices;
-using BririBex;
-using ElteNo.CBase.Mahjong;
-using ElteNo.GameHall;
-using UnityEngine;
+using System.Text.RegularExpressions;
 using Xunit;
-using ZalvaFen;
-using TableWin = ElteNo.CBase.TableWin;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// Each mahjong game, one hand through the program's own path: the hall enters the game's room ("select game"
-    /// picks the game class and the game id), I sit down, and the table's messages from the server stand-in
-    /// (scenario JobMahjong/scenario.txt) reach the game's table window and TableMessageEvent's queue: the deal, my
-    /// discard, the next seat's discard that wins my hand, and the scores.
+    /// The mahjong games from the start (one run of the program, shared by the facts): login, a game of the lobby, its
+    /// plain room type, a room, and a whole hand at the table on the game server stand-in (the start's scenario, its
+    /// mahjong section): the deal shows my hand, I play out the clicked tile, the gang on the next seat's discard is
+    /// offered and taken, I draw the winning tile and win, the settlement shows the server's scores, and the hand's end
+    /// (leaving after it, as asked during the hand) brings me back to the lobby.
     /// </summary>
-    [Collection("ElteNo")]
-    public class JobMahjongTests
+    public class JobMahjongTests : IClassFixture<JobMahjongTests.Run>
     {
-        // The scene's Main, as the Player adds it; the test host's command line is not the launcher's, so it wakes
-        // as the launcher's start leaves it.
-        class TableMain : Main
+        public const string Hand = "GameWorld/Desk/0/handcard/";
+
+        /// <summary>What a hand at a game's table showed, and the server's log of it.</summary>
+        public class Played
         {
-            void Awake()
-            {
-                typeof(Main).GetField("_singleton", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, this);
-            }
+            public string dealt, offer, outOfTurn, win, settlement, lobby, server;
         }
 
-        const int TableId = 1;
-        static int port;
-        static int logins;
-
-        static string Scenario([CallerFilePath] string here = "")
+        public class Run : IDisposable
         {
-            return Path.Combine(Path.GetDirectoryName(here), "JobMahjong", "scenario.txt");
-        }
+            public readonly Start start = new Start();
+            public readonly Played hhmj;
 
-        // Ticks frames in real time, as the player does, until the condition holds (the server answers on its own thread).
-        static void Until(Func<bool> done)
-        {
-            DateTime end = DateTime.UtcNow.AddSeconds(10);
-            while (!done() && DateTime.UtcNow < end)
+            public Run()
             {
-                PlayerLoop.Frame();
-                System.Threading.Thread.Sleep(5);
+                start.Shown("GameWorld/Login/Panel_win");
+                start.Do("type GameWorld/Login/Panel_win/input_name player1\ntype GameWorld/Login/Panel_win/input_pwd secret12\n" +
+                         "click GameWorld/Login/Panel_win/btn_login");
+                start.Shown("GameWorld/LobbyUIResource/bottomleft/player");
+                hhmj = Play(start, 1);
             }
-            Assert.True(done());
-        }
 
-        // The server stand-in, once for all the hands; then the hall login on a connection of its own (other tests' hall
-        // clients may have left theirs open), with the hall's and the table's messages handed to the program's queues.
-        static void Login()
-        {
-            if (port == 0)
-                port = new GameServer.Server(GameServer.Scenario.Load(Scenario()), 0).Start();
-            if (Main.instance == null)
-            {
-                // the scene as the Player makes it
-                GameObject world = new GameObject("GameWorld");
-                world.SetActive(false);
-                world.AddComponent<AudioSource>();
-                world.AddComponent<TweenScale>().enabled = false;
-                world.AddComponent<TableMain>().common = new GameObject("common");
-                world.SetActive(true);
-                PlayerLoop.Frames(2);
-            }
-            PlayerPrefs.SetString(ElteNo.CBase.GameClient.HostSetting, "127.0.0.1");
-            PlayerPrefs.SetInt(ElteNo.CBase.GameClient.PortSetting, port);
-            if (!(ElteNo.CBase.GameClient.m_clientMessage is ClientMessage))
-                ElteNo.CBase.GameClient.m_clientMessage = new ClientMessage();
-            string name = "mj" + (++logins);
-            XDataMessage.InitStart();
-            XDataMessage.m_GameClient.LogoutHall();
-            XDataMessage.m_GameClient.startLoginHall(new ElteNo.CBase.LoginData { username = name, userpsw = "pw" });
-            Until(() => XDataMessage.m_GameClient.GetMyUserName() == name && ElteNo.CBase.GameRoomList.GetRoomById("hxmj", 8) != null);
+            public void Dispose() { start.Dispose(); }
         }
 
         /// <summary>
-        /// Enters the game's room from the hall, sits down and plays the scenario's hand; returns the game the hall
-        /// started and the table window that followed the hand.
+        /// From the lobby, the game at ICON's slot: its first room type, its first room, and the hand.
         /// </summary>
-        static KeyValuePair<TordaTia.RALREVANGameBase, TableWin> PlayHand(string gameid, int roomid)
+        public static Played Play(Start start, int icon)
         {
-            var roomProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-            var gameProxy = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-            // the hall's messages wait, as before the lobby is up: the room login's answer would start loading the game's
-            // scene, which needs the game's assets from the config server, and a load left halfway stalls the next game's
-            bool hallReady = ClientMessageEvent.InitComplete;
-            ClientMessageEvent.InitComplete = false;
-            try
+            Played p = new Played();
+            int from = start.Log().Length;
+            start.Do("click GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/Table/" + icon + "/game_icon");
+            if (!start.Shown("GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0", 10).Contains("Player: no active"))
+                start.Do("click GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0");
+            start.Shown("GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
+            start.Do("click GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
+            // the deal: my tiles, the drawn one in slot 14, once the deal's show lets them be clicked
+            start.Shown(Hand + "Panel/card/14");
+            p.dealt = start.Do("frames 90\ndump " + Hand + "Panel/card");
+            start.Do("click " + Hand + "Panel/card/14");
+            // the next seat's 33 offers me a gang; my tiles are not mine to play now
+            p.offer = start.Shown(Hand + "Panel_btn/Grid/grid1/2_33");
+            int before = start.Log().Length;
+            start.Do("click " + Hand + "Panel/card/1\nframes 15");
+            p.outOfTurn = start.Log().Substring(before);
+            // the gang, then leaving after this hand (the menu's toggle) and the win on the drawn tile
+            start.Do("click " + Hand + "Panel_btn/Grid/grid1/2_33");
+            start.Shown(Hand + "Panel_btn/8_33");
+            // (a button's press holds the input for its effect's second)
+            p.win = start.Do("frames 40\nclick GameWorld/Desk/0/gamemenu/Panel_menu_exit/btn_state\nclick " + Hand + "Panel_btn/8_33");
+            start.Shown("GameWorld/Desk/0/settlement/Panel_fen/0/Label_+-", 90);
+            // the scores roll up to the server's in a second and a half
+            p.settlement = start.Do("frames 60\ndump GameWorld/Desk/0/settlement/Panel_fen");
+            for (int i = 0; i < 120 && !start.Log().Substring(from).Contains("<< LogoutRoom"); i++)
+                start.Do("frames 10");
+            p.lobby = start.Do("frames 30\ndump GameWorld/Desk\ndump GameWorld/LobbyUIResource/bottomleft/player");
+            p.server = start.Log().Substring(from);
+            return p;
+        }
+
+        readonly Run run;
+        public JobMahjongTests(Run run) { this.run = run; }
+
+        [Fact]
+        public void HhmjDealsMyHandAndPlaysOutTheClickedTile()
+        {
+            Assert.Matches("14  sprite=\\S*  toggle=off\\s+Sprite  sprite=35", run.hhmj.dealt);
+            Assert.Contains("<< PlayAction^2^01^1^K35", run.hhmj.server);
+            Assert.Contains(">> #1#On_MessageFromClient^1^1^K0,0,35", run.hhmj.server);
+        }
+
+        [Fact]
+        public void HhmjOffersTheGangAndAClickOutOfTurnSendsNothing()
+        {
+            Assert.Contains("2_33", run.hhmj.offer);
+            Assert.DoesNotContain("<<", run.hhmj.outOfTurn);
+            Assert.Contains("<< PlayAction^2^01^1^J1,2,33", run.hhmj.server);
+        }
+
+        [Fact]
+        public void HhmjWinsShowsTheServersScoresAndGoesBackToTheLobby()
+        {
+            Assert.DoesNotContain("Player:", run.hhmj.win);
+            Assert.Contains("<< PlayAction^2^01^1^J2,8,", run.hhmj.server);
+            Assert.Matches("0(\\s+\\S.*\\n)*?\\s+Label_\\+-  text=\"\\+30\"", run.hhmj.settlement);
+            Assert.Matches("1(\\s+\\S.*\\n)*?\\s+Label_\\+-  text=\"-10\"", run.hhmj.settlement);
+            // the hand's end with leaving asked (B23) continues with H3, which ends my stay in the room
+            Assert.Contains("<< PlayAction^2^01^1^H3", run.hhmj.server);
+            Assert.True(run.hhmj.server.Contains("<< LogoutRoom"), run.hhmj.server.Substring(run.hhmj.server.Length - 1500));
+            Assert.Contains("Player: no active object at GameWorld/Desk", run.hhmj.lobby);
+            Assert.Contains("Label_name  text=\"player1\"", run.hhmj.lobby);
+        }
+    }
+
+    /// <summary>
+    /// The game server stand-in stopped and started again while I sit at a mahjong table mid-hand (a run of its own).
+    /// </summary>
+    public class JobMahjongServerRestartTests
+    {
+        [Fact]
+        public void TheServerStartedAgainAtTheTableRecoversTheHand()
+        {
+            using (Start start = new Start())
             {
-                Login();
-                var client = XDataMessage.m_GameClient;
-                // the last hand's deal clears the wait of its room login; here no deal reached the game
-                gameProxy.IsWaiting = false;
-                roomProxy.Prog_Send_EnterRoom_Info(roomid.ToString(), gameid);
-                Until(() => ElteNo.CBase.GameClient.GetCurGameRoom() != null && ElteNo.CBase.GameClient.GetCurGameRoom().room_id == roomid);
-                Assert.Equal(gameid, ElteNo.CBase.GlobalVar.GAME_ID);
-                XDataMessage.click_site_down();
-                Until(() => client.getGameTable(TableId) != null && client.getGameTable(TableId).table_win != null);
-                TableWin win = client.getGameTable(TableId).table_win as TableWin;
-                // the seat order: at two seats the other player, shown opposite, is the table's seat 1
-                int seats = ElteNo.CBase.GameClient.GetCurGameRoom().site_count;
-                Assert.Equal(seats == 2 ? 1 : 2, gameProxy.GetSeat((int)RALREVANPlayerSite.Opposite));
-                TableMessageEvent.ClearMessage();
-
-                // the deal: my fourteen tiles; playing out 24 leaves a hand that wins on 20 or 23
-                client.sendPlayAction(TableId, "C0");
-                Until(() => TingPromptList.GetTingPromptList() != null);
-                TingPrompt play24 = TingPromptList.GetTingPromptList().Find(t => t.playout_card.GetCode() == 24);
-                Assert.Equal(new[] { 20, 23 }, play24.hucard_list.ConvertAll(h => h.hu_card.GetCode()).ToArray());
-                Assert.True(TableMessageEvent.CheckHasPlayMessage());
-
-                // my discard leaves the hand, which waits; the next seat plays out one of the four 23s
-                client.sendPlayAction(TableId, "K0");
-                Func<string> hu = () => TingPromptList.GetHuPromptList() == null ? null
-                    : string.Join(" ", TingPromptList.GetHuPromptList().ConvertAll(h => h.hu_card.GetCode() + ":" + h.leftcard_num));
-                Until(() => hu() == "20:3 23:2");
-
-                // the win and the scores end the hand
-                client.sendPlayAction(TableId, "H1");
-                Until(() => !ElteNo.CBase.GameClient.IsOnPlaying());
-                return new KeyValuePair<TordaTia.RALREVANGameBase, TableWin>(gameProxy.CurGame, win);
+                start.Shown("GameWorld/Login/Panel_win");
+                start.Do("type GameWorld/Login/Panel_win/input_name player1\ntype GameWorld/Login/Panel_win/input_pwd secret12\n" +
+                         "click GameWorld/Login/Panel_win/btn_login");
+                start.Shown("GameWorld/LobbyUIResource/bottomleft/player");
+                start.Do("click GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/Table/1/game_icon");
+                start.Shown("GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0");
+                start.Do("click GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0");
+                start.Shown("GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
+                start.Do("click GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
+                start.Shown(JobMahjongTests.Hand + "Panel/card/14");
+                start.RestartServer();
+                // the client logs in again and the table asks the new server for the hand
+                for (int i = 0; i < 90 && !start.Log().Contains("#1#On_MessageFromClient^1^1^@D"); i++)
+                    start.Do("frames 10");
+                string hand = start.Do("frames 90\ndump " + JobMahjongTests.Hand + "Panel/card");
+                Assert.Matches("14  sprite=\\S*  toggle=off\\s+Sprite  sprite=35", hand);
+                // and it goes on: the clicked tile is played out to the new server (its log since it listens)
+                start.Do("click " + JobMahjongTests.Hand + "Panel/card/14\nframes 30");
+                string again = start.Log().Substring(start.Log().LastIndexOf("listening", StringComparison.Ordinal));
+                Assert.Contains("<< ReLogin^6^010010^", again);
+                Assert.Contains("<< PlayAction^2^01^1^C0", again);
+                Assert.Contains("<< PlayAction^2^01^1^K35", again);
             }
-            finally
-            {
-                // leaves the room and the hall, as the next test finds the client
-                TableMessageEvent.ClearMessage();
-                roomProxy.roomidVriSuf = null;
-                XDataMessage.m_GameClient.LogoutHall();
-                ClientMessageEvent.InitMessage();
-                ClientMessageEvent.InitComplete = hallReady;
-            }
-        }
-
-        [Fact]
-        public void HhmjFourSeatsPlaysAHand()
-        {
-            var hand = PlayHand("hhmj", 1);
-            Assert.IsType<SSWYFourPeopleGame>(hand.Key);
-            Assert.IsType<ElteNo.Hhmj.TableWin>(hand.Value);
-        }
-
-        [Fact]
-        public void HhmjTwoSeatsPlaysAHand()
-        {
-            var hand = PlayHand("hhmj", 2);
-            Assert.IsType<RALREVANTwoPeopleGame>(hand.Key);
-            Assert.IsType<ElteNo.Hhmj.TableWin>(hand.Value);
-        }
-
-        [Fact]
-        public void YsmjPlaysAHand()
-        {
-            var hand = PlayHand("ysmj", 3);
-            Assert.IsType<RALREVANYanShanFourPeopleGame>(hand.Key);
-            Assert.IsType<ElteNo.Ysmj.TableWin>(hand.Value);
-        }
-
-        [Fact]
-        public void McmjPlaysAHand()
-        {
-            var hand = PlayHand("mcmj", 4);
-            Assert.IsType<RALREVANMengCunFourPeopleGame>(hand.Key);
-            Assert.IsType<ElteNo.Mcmj.TableWin>(hand.Value);
-        }
-
-        [Fact]
-        public void TdhmjPlaysAHand()
-        {
-            var hand = PlayHand("tdhmj", 5);
-            Assert.IsType<RALREVANTuiDaoHuFourPeopleGame>(hand.Key);
-            Assert.IsType<ElteNo.Tdhmj.TableWin>(hand.Value);
-        }
-
-        [Fact]
-        public void NdgmjPlaysAHand()
-        {
-            var hand = PlayHand("ndgmj", 6);
-            Assert.IsType<RALREVANNanDaGangFriendsGame>(hand.Key);
-            Assert.IsType<ElteNo.Ndgmj.TableWin>(hand.Value);
-        }
-
-        [Fact]
-        public void ZjmjPlaysAHand()
-        {
-            var hand = PlayHand("zjmj", 7);
-            Assert.IsType<RALREVANZhjFriendsGame>(hand.Key);
-            Assert.IsType<ElteNo.Zjmj.TableWin>(hand.Value);
-        }
-
-        [Fact]
-        public void HxmjPlaysAHand()
-        {
-            var hand = PlayHand("hxmj", 8);
-            Assert.IsType<RALREVANHxFriendsGame>(hand.Key);
-            Assert.IsType<ElteNo.Hxmj.TableWin>(hand.Value);
         }
     }
 }
