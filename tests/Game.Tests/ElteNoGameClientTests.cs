@@ -83,24 +83,25 @@ namespace Game.Tests
             Assert.Equal(2, GameClient.GetCurGameRoom().room_id);
             Assert.Equal(GameId_Type.DDZ_20, GlobalVar.GetGameIdType(GlobalVar.GAME_ID));
 
-            client.site_down(0, 2, null);
+            client.site_down(0, 0, null);
             Assert.Equal("On_TableWinShow^1^0^1", Next(received.hall, "On_TableWinShow"));
             Assert.Equal("1:init", Next(received.table, "1:init"));
             Assert.Equal("1:On_Flush_TableUserInfo^1^0^1", Next(received.table, "1:On_Flush"));
             GameTable table = client.getGameTable(1);
-            Assert.Equal(2, table.my_rsite);
+            Assert.Equal(0, table.my_rsite);
             Assert.Equal("alice", table.GetTableSiteByDSite(0).m_player.username);
+            Assert.Equal("bob", table.GetTableSiteByRSite(1).m_player.username);
             Assert.Equal(0, table.getUserDSiteByUID(int.Parse(client.GetMyUserId())));
 
             client.sendPlayAction(1, "C0");
             Assert.StartsWith("1:On_MessageFromClient^1^1^F", Next(received.table, "1:On_MessageFromClient"));
             Assert.True(GameClient.IsOnPlaying());
-            client.sendPlayAction(1, "K13");
-            Assert.Equal("1:On_MessageFromClient^1^1^K2,K13", Next(received.table, "1:On_MessageFromClient"));
+            client.sendPlayAction(1, "K18,5");
+            Assert.Equal("1:On_MessageFromClient^1^1^K018,5;1;5;0", Next(received.table, "1:On_MessageFromClient^1^1^K"));
 
             client.stand_up_table(1, 0);
             Next(received.hall, "On_TableWinClose");
-            Assert.Null(table.GetTableSiteByRSite(2).m_player);
+            Assert.Null(table.GetTableSiteByRSite(0).m_player);
         }
 
         [Fact]
