@@ -18,7 +18,7 @@ namespace GameServer
     /// "table:" goes to everyone at the requester's table. {0}, {1}… are the request's parameters ({2.0}, {2.1}… the
     /// tab-separated values of parameter 2, as a support request carries them), {*} the one that PREFIX matched less PREFIX,
     /// {uid}, {name}, {table} and {site} the requester's user id, name, table and seat, {md5psw} the MD5 of the password it
-    /// logged in with. "on GAME:NAME …" answers only in a room of that game.
+    /// logged in with. "on GAME:NAME …" answers only in a room of that game, "on GAME/ROOM:NAME …" only in that room.
     /// </summary>
     public class Scenario
     {
@@ -55,21 +55,22 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The first rule for the request in a room of that game; a rule of the game wins over one for any game, and a rule
-        /// with a prefix over one without.
+        /// The first rule for the request in that room ("gameid/roomid"); a rule of the room wins over one of its game, that
+        /// over one for any game, and a rule with a prefix over one without.
         /// </summary>
-        public Rule Find(string name, string[] args, string game = null)
+        public Rule Find(string name, string[] args, string room = "")
         {
+            string game = room.Split('/')[0];
             Rule best = null;
             int bestRank = -1;
             foreach (Rule r in rules)
             {
-                if (r.name != name || (r.game != null && r.game != game))
+                if (r.name != name || (r.game != null && r.game != game && r.game != room))
                     continue;
                 bool prefixed = r.prefix.Length > 0;
                 if (prefixed && !Array.Exists(args, a => r.prefix.StartsWith("=") ? a == r.prefix.Substring(1) : a.StartsWith(r.prefix)))
                     continue;
-                int rank = (r.game != null ? 2 : 0) + (prefixed ? 1 : 0);
+                int rank = (r.game == null ? 0 : r.game == room ? 4 : 2) + (prefixed ? 1 : 0);
                 if (rank > bestRank)
                 {
                     best = r;
@@ -218,7 +219,7 @@ namespace GameServer
                     StandUp(s);
                     break;
                 }
-                Scenario.Rule rule = scenario.Find(name, args, s.room.Split('/')[0]);
+                Scenario.Rule rule = scenario.Find(name, args, s.room);
                 if (rule == null)
                     return;
                 foreach (string l in rule.lines)
@@ -236,6 +237,8 @@ namespace GameServer
             string[] c = line.Split('^');
             if (c[0] == "Svr_Room" && c.Length > 7)    // gameid^roomid^name^type^site_count^…
                 rooms[c[3] + "/" + c[4]] = int.Parse(c[7]);
+            if (c[0] == "Svr_EnterRoom" && c.Length > 4)    // gameid^roomid: the room the server puts the user in (a friend table's)
+                s.room = c[3] + "/" + c[4];
             Console.WriteLine(">> " + line);
             s.Send(line);
         }
