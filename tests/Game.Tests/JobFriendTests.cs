@@ -1,16 +1,22 @@
-using System;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// Friend tables and clubs from the start (tests/Game.Tests/Start.cs, the start's own scenario): the friend hall and
-    /// its list, a code typed on the keypad, the create panel's games and rules, the club and its tables.
+    /// Friend tables and clubs from the start (tests/Game.Tests/Start.cs, the start's own scenario): the friend hall and its
+    /// list, a table created with the create panel's rules and one joined by the code typed on the keypad, each played from
+    /// the ready to the dealt hand and the room's end scores (dou di zhu: the hand's clicks as JobCardsTests makes them), a
+    /// code on the clipboard in the friend hall, the club and its tables.
     /// </summary>
     public class JobFriendTests : IClassFixture<JobFriendTests.Runs>
     {
-        const string Hall = "GameWorld/FriendLobbyUIResource/FriendPage/";
+        public const string Hall = "GameWorld/FriendLobbyUIResource/FriendPage/";
         const string Panel = "GameWorld/CreateTable/CreatTable/";
+        public const string Table = "GameWorld/DdzDesk/ThreePeopleFriendTable/";
+        const string Menu = "GameWorld/Ddzmenu/ThreePeople/";
+        const string Cards = "GameWorld/Handpoker/ThreePeople/anchorbtmpc/mypoker/";
+        const string Settlement = "GameWorld/DdzSettlement/ThreePeople/fTablebuttons/";
+        const string End = "GameWorld/DdzFriendTable/totalSettment";
 
         /// <summary>Logs in as README's example does and waits for the lobby.</summary>
         public static void Login(Start start)
@@ -22,50 +28,98 @@ namespace Game.Tests
         }
 
         /// <summary>The lobby's friend table button: the friend hall, its screen once its list is in.</summary>
-        static string FriendHall(Start start)
+        public static string FriendHall(Start start)
         {
-            Login(start);
             start.Do("click GameWorld/RoomUIResource/RoomPanel/Friend");
             return start.Shown(Hall + "GameRoomList/ScrollViewList/Grid/123456");
         }
 
-        /// <summary>The codes typed on the friend hall's keypad.</summary>
-        public static string Keypad(string code)
+        /// <summary>A code typed on the friend hall's keypad.</summary>
+        public static string Keypad(Start start, string code)
         {
             string keys = "click " + Hall + "MainBK/JoinGame\nframes 30\n";
             foreach (char c in code)
                 keys += "click " + Hall + "KeyCode/keyboard/" + c + "\n";
-            return keys + "frames 120\n";
+            return start.Do(keys + "frames 60");
         }
 
         /// <summary>
-        /// One run in the friend hall (its list, a wrong code, a new table with chosen rules), then one in the club.
+        /// I am ready; the hand is dealt (gives the screen of my cards), I bid 1, follow with my pair of 5s, try a 3 (refused)
+        /// and pass: bob goes out and the part's scores come.
+        /// </summary>
+        static string ReadyAndPlay(Start start, string ready)
+        {
+            JobCardsTests.Click(start, ready, "On_MessageFromClient^1^1^H001111");
+            start.Shown(Cards + "5");
+            string dealt = start.Dump(Cards);
+            JobCardsTests.Click(start, Menu + "anchorcenterpc/jiaofen/btnone");
+            JobCardsTests.Click(start, Cards + "5");
+            JobCardsTests.Click(start, Menu + "anchorcenterpc/chupai/btnchupai", "^J20-");
+            JobCardsTests.Click(start, Cards + "3");
+            JobCardsTests.Click(start, Menu + "anchorcenterpc/chupai/btnchupai", "^J20-");
+            JobCardsTests.Click(start, Cards + "3");
+            JobCardsTests.Click(start, Menu + "anchorcenterpc/chupai/btnbuchu", "L1-300,600,-300");
+            return dealt;
+        }
+
+        /// <summary>
+        /// One run creates a table (the hall's list and a wrong code first) and plays it to its dissolving; one joins a
+        /// table by its code and plays its one part; one joins a table from the clipboard, leaves it, and joins a club's.
         /// </summary>
         public class Runs
         {
-            public readonly string list, refused, panel, hallLog, rules, clubLog;
+            public readonly string list, refused, panel, created, ownerDealt, continued, vote, ownerEnd, ownerLog;
+            public readonly string joined, guestDealt, guestEnd, guestLog, rules, clipboardLog;
 
             public Runs()
             {
-                using (var hall = new Start())
+                using (var owner = new Start())
                 {
-                    list = FriendHall(hall);
-                    refused = hall.Do(Keypad("999999") + "dump GameWorld/Alert\nclick GameWorld/Alert/type0/btn_center\nframes 60");
-                    panel = hall.Do("click " + Hall + "MainBK/CreateRoom\nframes 60\ndump " + Panel + "tab\n" +
-                        "click " + Panel + "Detail/Items/hhmj/playway/3/MultipleSelection\nclick " + Panel + "Detail/Items/hhmj/difen/DiFen/AddBtn\n" +
-                        "click " + Panel + "Detail/common/turn/1/TurnSelection\nclick " + Panel + "Detail/common/pay/0/Toggle\n" +
-                        "click " + Panel + "CreatBtn\nframes 120");
-                    hallLog = hall.Log();
+                    Login(owner);
+                    list = FriendHall(owner);
+                    refused = Keypad(owner, "999999") + owner.Shown("GameWorld/Alert");
+                    JobCardsTests.Click(owner, "GameWorld/Alert/type0/btn_center");
+                    JobCardsTests.Click(owner, Hall + "MainBK/CreateRoom");
+                    panel = owner.Shown(Panel + "tab");
+                    // dou di zhu, the second base score
+                    owner.Do("click " + Panel + "tab/Grid/1/Toggle\nclick " + Panel + "Detail/Items/ddz/difen/DiFen/AddBtn\nclick " + Panel + "CreatBtn");
+                    created = owner.Shown(Table + "Object");
+                    ownerDealt = ReadyAndPlay(owner, "GameWorld/Ddzmenu/common/friendtablebuttons/btnready");
+                    continued = ReadyAndPlay(owner, Settlement + "btnContinue");
+                    // dissolving after a part is a vote
+                    JobCardsTests.Click(owner, Settlement + "btnCancerRoom");
+                    JobCardsTests.Click(owner, "GameWorld/Alert/base/btn_right", "On_Exit_FriendRoom^3^000^2^0^9");
+                    vote = owner.Shown("GameWorld/Alert/type0");
+                    JobCardsTests.Click(owner, "GameWorld/Alert/type0/btn_center");
+                    ownerEnd = owner.Shown(End);
+                    ownerLog = owner.Log();
                 }
-                using (var club = new Start())
+                using (var guest = new Start())
                 {
-                    FriendHall(club);
-                    club.Do("click " + Hall + "MainBK/Btn_Club");
-                    club.Shown("GameWorld/FriendClub/BgPanel/GameTable/Panel/Grid/654321");
-                    club.Do("click GameWorld/FriendClub/BgPanel/GameTable/Panel/Grid/654321/joinbg");
-                    rules = club.Shown("GameWorld/FriendClub/RuleShowWnd");
-                    club.Do("click GameWorld/FriendClub/RuleShowWnd/Btn_JoinGame\nframes 120");
-                    clubLog = club.Log();
+                    Login(guest);
+                    FriendHall(guest);
+                    Keypad(guest, "123456");
+                    joined = guest.Shown(Table + "Object");
+                    guestDealt = ReadyAndPlay(guest, "GameWorld/Ddzmenu/common/friendtablebuttons/btnready");
+                    guestEnd = guest.Shown(End);
+                    guestLog = guest.Log();
+                }
+                using (var start = new Start())
+                {
+                    Login(start);
+                    FriendHall(start);
+                    // another program's copy of a table's invitation: its code (of chat platform 0, "微信") joins that table
+                    start.Do("clipboard 打牌吧 微信房号[123456] 自动入桌");
+                    start.Shown(Table + "Object");
+                    JobCardsTests.Click(start, "GameWorld/Ddzmenu/common/friendtablebuttons/btnback");
+                    start.Shown("GameWorld/RoomUIResource/RoomPanel/Friend");
+                    FriendHall(start);
+                    start.Do("click " + Hall + "MainBK/Btn_Club");
+                    start.Shown("GameWorld/FriendClub/BgPanel/GameTable/Panel/Grid/654321");
+                    start.Do("click GameWorld/FriendClub/BgPanel/GameTable/Panel/Grid/654321/joinbg");
+                    rules = start.Shown("GameWorld/FriendClub/RuleShowWnd");
+                    JobCardsTests.Click(start, "GameWorld/FriendClub/RuleShowWnd/Btn_JoinGame", "On_FriendTable_Act");
+                    clipboardLog = start.Log();
                 }
             }
         }
@@ -77,13 +131,13 @@ namespace Game.Tests
         public void TheFriendHallListsMyRoomsWithTheirGame()
         {
             Assert.Contains("num  text=\"123456\"", runs.list);
-            Assert.Contains("GameType  text=\"四人麻将\"", runs.list);
+            Assert.Contains("GameType  text=\"斗地主\"", runs.list);
         }
 
         [Fact]
         public void AWrongTableCodeIsRefused()
         {
-            Assert.Contains("<< LoginFriendRoom^2^10^999999^0", runs.hallLog);
+            Assert.Contains("<< LoginFriendRoom^2^10^999999^0", runs.ownerLog);
             Assert.Contains("Label_msg  text=\"房间不存在\"", runs.refused);
         }
 
@@ -91,17 +145,52 @@ namespace Game.Tests
         public void ATableIsCreatedWithTheRulesChosenOnThePanel()
         {
             Assert.Contains("Label  text=\"推倒胡麻将\"", runs.panel);
-            // 16 parts, the second base score, the owner pays, 坐拉跑 (play way 3), in the server's first game's room
-            Assert.Contains("<< CreateFriendRoom^9^000010000^101^1^1^0^3^0^0^0^0", runs.hallLog);
-            Assert.Contains(">> On_FriendTable_Act^4^0011^0^0^246810^-", runs.hallLog);
+            // dou di zhu's server, 8 parts, the second base score, AA (the panel's default), no play ways, props allowed
+            Assert.Contains("<< CreateFriendRoom^9^000010000^103^0^1^2^^0^0^0^0", runs.ownerLog);
+            Assert.Contains("Label  text=\"135790\"", runs.created);
+        }
+
+        [Fact]
+        public void TheOwnersTableDealsOnReadyContinuesAndEndsByAVote()
+        {
+            Assert.Contains("<< FriendReady^1^0^1", runs.ownerLog);
+            Assert.Equal(17, System.Text.RegularExpressions.Regex.Matches(runs.ownerDealt, "cardnomal").Count);
+            // after the first part's scores, continuing is a ready again: the second part is dealt
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(runs.ownerLog, ">> #1#On_MessageFromClient\\^1\\^1\\^L1-300").Count);
+            Assert.Equal(17, System.Text.RegularExpressions.Regex.Matches(runs.continued, "cardnomal").Count);
+            // my ask to close the room, the others' consent, the room dissolved
+            Assert.Contains("<< ExitFriendRoom^1^0^1", runs.ownerLog);
+            Assert.Contains("Label_msg  text=\"房间已解散\"", runs.vote);
+            Assert.Contains("name  text=\"player1\"", runs.ownerEnd);
+            Assert.Contains("win  text=\"+2\"", runs.ownerEnd);
+            Assert.Contains("roomid  text=\"房号：135790\"", runs.ownerEnd);
+        }
+
+        [Fact]
+        public void ATableJoinedByItsTypedCodeIsPlayedToItsEndScores()
+        {
+            Assert.Contains("<< LoginFriendRoom^2^10^123456^0", runs.guestLog);
+            Assert.Contains("Label  text=\"123456\"", runs.joined);
+            Assert.Equal(17, System.Text.RegularExpressions.Regex.Matches(runs.guestDealt, "cardnomal").Count);
+            // its one part over: bob, the owner, won the room
+            Assert.Contains(">> On_Exit_FriendRoom^3^000^0^0^8", runs.guestLog);
+            Assert.Contains("win  text=\"+6\"", runs.guestEnd);
+            Assert.Contains("roomid  text=\"房号：123456\"", runs.guestEnd);
+        }
+
+        [Fact]
+        public void ACodeOnTheClipboardJoinsItsTable()
+        {
+            int clipboard = runs.clipboardLog.IndexOf("<< LoginFriendRoom^2^10^123456^0");
+            Assert.True(clipboard > 0 && clipboard < runs.clipboardLog.IndexOf("<< ClubHall^"));
         }
 
         [Fact]
         public void AClubTableIsJoinedFromItsRules()
         {
             Assert.Contains("Label (1)  text=\"坐拉跑\"", runs.rules);
-            Assert.Contains("<< ClubRoomLogin^1^1^654321", runs.clubLog);
-            Assert.Contains(">> On_FriendTable_Act^4^0011^1^0^654321^-", runs.clubLog);
+            Assert.Contains("<< ClubRoomLogin^1^1^654321", runs.clipboardLog);
+            Assert.Contains(">> On_FriendTable_Act^4^0011^1^0^654321^-", runs.clipboardLog);
         }
     }
 }
