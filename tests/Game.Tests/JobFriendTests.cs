@@ -5,7 +5,7 @@ namespace Game.Tests
     /// <summary>
     /// Friend tables and clubs from the start (tests/Game.Tests/Start.cs, the start's own scenario): the friend hall and its
     /// list, a table created with the create panel's rules and one joined by the code typed on the keypad, each played from
-    /// the ready to the dealt hand and the room's end scores (dou di zhu: the hand's clicks as JobCardsTests makes them), a
+    /// the ready to the dealt hand and the room's end scores, a table's location warning (dou di zhu: the hand's clicks as JobCardsTests makes them), a
     /// code on the clipboard in the friend hall, the club and its tables.
     /// </summary>
     public class JobFriendTests : IClassFixture<JobFriendTests.Runs>
@@ -37,10 +37,10 @@ namespace Game.Tests
         /// <summary>A code typed on the friend hall's keypad.</summary>
         public static string Keypad(Start start, string code)
         {
-            string keys = "click " + Hall + "MainBK/JoinGame\nframes 30\n";
+            JobCardsTests.Click(start, Hall + "MainBK/JoinGame");
             foreach (char c in code)
-                keys += "click " + Hall + "KeyCode/keyboard/" + c + "\n";
-            return start.Do(keys + "frames 60");
+                JobCardsTests.Click(start, Hall + "KeyCode/keyboard/" + c);
+            return start.Do("frames 60");
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace Game.Tests
         /// </summary>
         public class Runs
         {
-            public readonly string list, refused, panel, created, ownerDealt, continued, vote, ownerEnd, ownerLog;
+            public readonly string list, refused, gps, panel, created, ownerDealt, continued, vote, ownerEnd, ownerLog;
             public readonly string joined, guestDealt, guestEnd, guestLog, rules, clipboardLog;
 
             public Runs()
@@ -79,6 +79,8 @@ namespace Game.Tests
                     list = FriendHall(owner);
                     refused = Keypad(owner, "999999") + owner.Shown("GameWorld/Alert");
                     JobCardsTests.Click(owner, "GameWorld/Alert/type0/btn_center");
+                    gps = Keypad(owner, "222222") + owner.Shown("GameWorld/Alert/type0");
+                    JobCardsTests.Click(owner, "GameWorld/Alert/type0/btn_left");
                     JobCardsTests.Click(owner, Hall + "MainBK/CreateRoom");
                     panel = owner.Shown(Panel + "tab");
                     // dou di zhu, the second base score
@@ -139,6 +141,13 @@ namespace Game.Tests
         {
             Assert.Contains("<< LoginFriendRoom^2^10^999999^0", runs.ownerLog);
             Assert.Contains("Label_msg  text=\"房间不存在\"", runs.refused);
+        }
+
+        [Fact]
+        public void ATableThatWantsTheLocationWarnsToTurnItOn()
+        {
+            Assert.Contains(">> On_FriendTable_Act^4^0011^1^8^222222^-", runs.ownerLog);
+            Assert.Contains("Label_msg  text=\"请开启定位后再进入房间\"", runs.gps);
         }
 
         [Fact]
