@@ -19,7 +19,8 @@ namespace GameServer
     /// {1}… are the request's parameters ({2.0}, {2.1}… the tab-separated values of parameter 2, as a support request
     /// carries them), {*} the one that PREFIX matched less PREFIX, {uid}, {name}, {table} and {site} the requester's user
     /// id, name, table and seat, {md5psw} the MD5 of the password it logged in with. "on GAME:NAME …" answers only in a
-    /// room of that game, "on GAME/ROOM:NAME …" only in that room.
+    /// room of that game, "on GAME/ROOM:NAME …" only in that room. "also NAME [PREFIX]" starts a rule whose lines are sent
+    /// after those of the rule that answers the request.
     /// </summary>
     public class Scenario
     {
@@ -28,6 +29,7 @@ namespace GameServer
             public string name;
             public string prefix;
             public string game;
+            public bool also;
             public List<string> lines = new List<string>();
         }
 
@@ -42,11 +44,12 @@ namespace GameServer
                 string line = raw.TrimEnd();
                 if (line.Trim().Length == 0 || line.TrimStart().StartsWith("//"))
                     continue;
-                if (line.StartsWith("on "))
+                if (line.StartsWith("on ") || line.StartsWith("also "))
                 {
-                    string[] p = line.Substring(3).Trim().Split(new[] { ' ' }, 2);
+                    string[] p = line.Substring(line.IndexOf(' ')).Trim().Split(new[] { ' ' }, 2);
                     string[] g = p[0].Split(':');
-                    cur = new Rule { name = g[g.Length - 1], prefix = p.Length > 1 ? p[1] : string.Empty, game = g.Length > 1 ? g[0] : null };
+                    cur = new Rule { name = g[g.Length - 1], prefix = p.Length > 1 ? p[1] : string.Empty, game = g.Length > 1 ? g[0] : null,
+                        also = line.StartsWith("also ") };
                     s.rules.Add(cur);
                 }
                 else if (cur != null && char.IsWhiteSpace(line[0]))
@@ -59,14 +62,14 @@ namespace GameServer
         /// The first rule for the request in that room ("gameid/roomid"); a rule of the room wins over one of its game, that
         /// over one for any game, and a rule with a prefix over one without.
         /// </summary>
-        public Rule Find(string name, string[] args, string room = "")
+        public Rule Find(string name, string[] args, string room = "", bool also = false)
         {
             string game = room.Split('/')[0];
             Rule best = null;
             int bestRank = -1;
             foreach (Rule r in rules)
             {
-                if (r.name != name || (r.game != null && r.game != game && r.game != room))
+                if (r.name != name || r.also != also || (r.game != null && r.game != game && r.game != room))
                     continue;
                 bool prefixed = r.prefix.Length > 0;
                 if (prefixed && !Array.Exists(args, a => r.prefix.StartsWith("=") ? Array.IndexOf(a.Split('\t'), r.prefix.Substring(1)) >= 0 : a.StartsWith(r.prefix)))
@@ -229,15 +232,17 @@ namespace GameServer
                     StandUp(s);
                     break;
                 }
-                Scenario.Rule rule = scenario.Find(name, args, s.room);
-                if (rule == null)
-                    return;
-                foreach (string l in rule.lines)
+                foreach (Scenario.Rule rule in new[] { scenario.Find(name, args, s.room), scenario.Find(name, args, s.room, true) })
                 {
-                    if (l.StartsWith("table:"))
-                        ToTable(s.table, Fill(l.Substring(6), s, args, rule.prefix));
-                    else
-                        Send(s, Fill(l, s, args, rule.prefix));
+                    if (rule == null)
+                        continue;
+                    foreach (string l in rule.lines)
+                    {
+                        if (l.StartsWith("table:"))
+                            ToTable(s.table, Fill(l.Substring(6), s, args, rule.prefix));
+                        else
+                            Send(s, Fill(l, s, args, rule.prefix));
+                    }
                 }
             }
         }
