@@ -10,7 +10,7 @@ namespace Game.Tests
     /// The table chat from the start: the game started from a table's share link (the Player's -url) joins that friend
     /// table, connects to the chat server stand-in at the address the hall's Svr_FriendGame gives and joins the table's
     /// room. Another member of the room (a plain chat client here, in bob's seat) hears it join; its voice plays at bob's
-    /// seat; and it hears the game leave with the table.
+    /// seat; switched off from bob's player card, its next voice does not; and it hears the game leave with the table.
     /// </summary>
     public class JobChatTests : IClassFixture<JobChatTests.Run>
     {
@@ -75,7 +75,7 @@ namespace Game.Tests
         public class Run
         {
             public readonly List<int> joined, left;
-            public readonly string played, chat, game;
+            public readonly string played, muted, chat, game;
 
             public Run()
             {
@@ -96,6 +96,13 @@ namespace Game.Tests
                         joined = Member.Members(join);
                         bob.Speak();
                         played = start.Shown(Tip + "/time");
+                        // bob's player card: his voice off; his next voice does not play
+                        JobCardsTests.Click(start, JobFriendTests.Table + "anchorrt/chair/man/headobj/head");
+                        JobCardsTests.Click(start, "GameWorld/PlayerCard/Panel_playerinfo_card/1/btn_banned");
+                        for (int i = 0; i < 30 && !start.Dump(Tip).Contains("no active object"); i++)
+                            start.Do("frames 10");
+                        bob.Speak();
+                        muted = start.Do("frames 30\ndump " + Tip);
                         // frames go on only as the Player is told: until the game has left the table's room
                         JobCardsTests.Click(start, "GameWorld/Ddzmenu/common/friendtablebuttons/btnback", "Svr_EnterRoom^2^10^-^0");
                         left = Member.Members(bob.Next(ChatServer.Server.LeaveRoom));
@@ -130,6 +137,13 @@ namespace Game.Tests
         {
             Assert.Contains("<< voice 20001", run.chat);
             Assert.Contains("time  text=\"1\"", run.played);
+        }
+
+        [Fact]
+        public void AVoiceSwitchedOffFromThePlayerCardDoesNotPlay()
+        {
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.chat, "<< voice 20001").Count);
+            Assert.Contains("Player: no active object at " + Tip, run.muted);
         }
 
         [Fact]
