@@ -19,9 +19,11 @@ namespace GameServer
     /// {1}… are the request's parameters ({2.0}, {2.1}… the tab-separated values of parameter 2, as a support request
     /// carries them; {1:1} parameter 1 from its second character on), {*} the one that PREFIX matched less PREFIX, {uid},
     /// {name}, {table} and {site} the requester's user id, name, table and seat, {md5psw} the MD5 of the password it logged
-    /// in with. "on GAME:NAME …" answers only in a room of that game. A line "rooms GAME,ROOM …" makes the rules below it
-    /// answer only users in one of those rooms (as LoginRoom named it, or GAME,ROOM,relogin as ReLogin named it), up to the
-    /// next "rooms" line; "rooms" alone ends it. A rule for a game or rooms wins over one for everyone.
+    /// in with. "on GAME:NAME …" answers only in a room of that game, "on GAME/ROOM:NAME …" only in that room. A line
+    /// "rooms GAME,ROOM …" makes the rules below it answer only users in one of those rooms (as LoginRoom named it, or
+    /// GAME,ROOM,relogin as ReLogin named it), up to the next "rooms" line; "rooms" alone ends it. A rule of the room wins
+    /// over one of its game, that over one for everyone. "also NAME [PREFIX]" starts a rule whose lines are sent after those
+    /// of the rule that answers the request.
     /// </summary>
     public class Scenario
     {
@@ -31,6 +33,7 @@ namespace GameServer
             public string prefix;
             public string game;
             public string[] rooms = new string[0];
+            public bool also;
             public List<string> lines = new List<string>();
         }
 
@@ -48,11 +51,12 @@ namespace GameServer
                     continue;
                 if (line == "rooms" || line.StartsWith("rooms "))
                     rooms = line.Substring(5).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                else if (line.StartsWith("on "))
+                else if (line.StartsWith("on ") || line.StartsWith("also "))
                 {
-                    string[] p = line.Substring(3).Trim().Split(new[] { ' ' }, 2);
+                    string[] p = line.Substring(line.IndexOf(' ')).Trim().Split(new[] { ' ' }, 2);
                     string[] g = p[0].Split(':');
-                    cur = new Rule { name = g[g.Length - 1], prefix = p.Length > 1 ? p[1] : string.Empty, game = g.Length > 1 ? g[0] : null, rooms = rooms };
+                    cur = new Rule { name = g[g.Length - 1], prefix = p.Length > 1 ? p[1] : string.Empty, game = g.Length > 1 ? g[0].Replace('/', ',') : null,
+                        rooms = rooms, also = line.StartsWith("also ") };
                     s.rules.Add(cur);
                 }
                 else if (cur != null && char.IsWhiteSpace(line[0]))
@@ -62,19 +66,21 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The first rule for the request of a user in the room ("GAME,ROOM[,relogin]"); a rule for the room or its game wins
-        /// over one for everyone, and then a rule with a prefix over one without, and a longer prefix over a shorter one.
+        /// The first rule for the request of a user in the room ("GAME,ROOM[,relogin]"); a rule of the room wins over one of
+        /// its game, that over one for everyone, and then a rule with a prefix over one without, and a longer prefix over a
+        /// shorter one.
         /// </summary>
-        public Rule Find(string name, string[] args, string room)
+        public Rule Find(string name, string[] args, string room, bool also = false)
         {
+            string game = room.Split(',')[0];
             Rule found = null;
             int best = -1;
             foreach (Rule r in rules)
             {
-                if (r.name != name || r.rooms.Length > 0 && Array.IndexOf(r.rooms, room) < 0 || r.game != null && r.game != room.Split(',')[0])
+                if (r.name != name || r.also != also || r.rooms.Length > 0 && Array.IndexOf(r.rooms, room) < 0 || r.game != null && r.game != game && r.game != room)
                     continue;
                 bool matched = r.prefix.Length == 0 || Array.Exists(args, a => r.prefix.StartsWith("=") ? Array.IndexOf(a.Split('\t'), r.prefix.Substring(1)) >= 0 : a.StartsWith(r.prefix));
-                int rank = (r.rooms.Length > 0 || r.game != null ? 2 : 0) + (r.prefix.Length > 0 ? 1 : 0);
+                int rank = (r.rooms.Length > 0 || r.game == room ? 4 : r.game != null ? 2 : 0) + (r.prefix.Length > 0 ? 1 : 0);
                 if (matched && (rank > best || rank == best && r.prefix.Length > found.prefix.Length))
                 {
                     found = r;
@@ -242,15 +248,17 @@ namespace GameServer
                     StandUp(s);
                     break;
                 }
-                Scenario.Rule rule = scenario.Find(name, args, s.room);
-                if (rule == null)
-                    return;
-                foreach (string l in rule.lines)
+                foreach (Scenario.Rule rule in new[] { scenario.Find(name, args, s.room), scenario.Find(name, args, s.room, true) })
                 {
-                    if (l.StartsWith("table:"))
-                        ToTable(s.table, Fill(l.Substring(6), s, args, rule.prefix));
-                    else
-                        Send(s, Fill(l, s, args, rule.prefix));
+                    if (rule == null)
+                        continue;
+                    foreach (string l in rule.lines)
+                    {
+                        if (l.StartsWith("table:"))
+                            ToTable(s.table, Fill(l.Substring(6), s, args, rule.prefix));
+                        else
+                            Send(s, Fill(l, s, args, rule.prefix));
+                    }
                 }
             }
         }
@@ -260,6 +268,8 @@ namespace GameServer
             string[] c = line.Split('^');
             if (c[0] == "Svr_Room" && c.Length > 7)    // gameid^roomid^name^type^site_count^…
                 rooms[c[3] + "," + c[4]] = int.Parse(c[7]);
+            if (c[0] == "Svr_EnterRoom" && c.Length > 4)    // gameid^roomid: the room the server puts the user in (a friend table's)
+                s.room = c[3] + "," + c[4];
             Console.WriteLine(">> " + line);
             s.Send(line);
         }
