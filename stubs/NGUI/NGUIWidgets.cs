@@ -154,7 +154,7 @@ public class UILabel : UIWidget
     public enum Effect { None, Shadow, Outline, Outline8 }
     public enum Modifier { None, ToUppercase, ToLowercase, Custom }
 
-    string mText = "";
+    [SerializeField] string mText = "";
     public int fontSize = 16;
     public UIFont bitmapFont;
     public Font trueTypeFont;

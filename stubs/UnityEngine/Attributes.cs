@@ -1,5 +1,6 @@
 // Stands in for the Unity engine: the script attributes the game's classes carry. The editor reads most of them; the
-// engine acts on RequireComponent (AddComponent adds the required component first).
+// engine acts on RequireComponent (AddComponent adds the required component first) and SerializeField (a private field that a
+// prefab holds, copied with it).
 using System;
 
 namespace UnityEngine
@@ -18,6 +19,8 @@ namespace UnityEngine
     {
         public AddComponentMenu(string menuName) { }
     }
+
+    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class RangeAttribute : Attribute

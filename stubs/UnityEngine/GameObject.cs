@@ -233,10 +233,11 @@ namespace UnityEngine
                 }
         }
 
-        // what a prefab holds: the engine's own state, public fields, and public properties that keep their value in a field
+        // what a prefab holds: the engine's own state, public and [SerializeField] fields, and public properties that keep their
+        // value in a field
         static bool Serialized(Type owner, FieldInfo f)
         {
-            if (owner.Assembly == typeof(Object).Assembly || f.IsPublic) return true;
+            if (owner.Assembly == typeof(Object).Assembly || f.IsPublic || f.IsDefined(typeof(SerializeField), false)) return true;
             if (!f.Name.StartsWith("<") || !f.Name.EndsWith(">k__BackingField")) return false;
             PropertyInfo p = owner.GetProperty(f.Name.Substring(1, f.Name.Length - 17), BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
             return p != null && p.GetSetMethod() != null;
