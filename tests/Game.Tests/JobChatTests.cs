@@ -9,8 +9,9 @@ namespace Game.Tests
     /// <summary>
     /// The table chat from the start: the game started from a table's share link (the Player's -url) joins that friend
     /// table, connects to the chat server stand-in at the address the hall's Svr_FriendGame gives and joins the table's
-    /// room. Another member of the room (a plain chat client here, in bob's seat) hears it join; its voice plays at bob's
-    /// seat; switched off from bob's player card, its next voice does not; and it hears the game leave with the table.
+    /// room. An emote from the table's list goes to the table (bob answers with his). Another member of the chat room (a
+    /// plain chat client here, in bob's seat) hears the game join; its voice plays at bob's seat; switched off from bob's
+    /// player card, its next voice does not; and it hears the game leave with the table.
     /// </summary>
     public class JobChatTests : IClassFixture<JobChatTests.Run>
     {
@@ -75,7 +76,7 @@ namespace Game.Tests
         public class Run
         {
             public readonly List<int> joined, left;
-            public readonly string played, muted, chat, game;
+            public readonly string emote, played, muted, chat, game;
 
             public Run()
             {
@@ -88,6 +89,10 @@ namespace Game.Tests
                     start.Shown(JobFriendTests.Table + "Object");
                     for (int i = 0; i < 30 && !start.Log("chat").Contains("<< join 10001"); i++)
                         start.Do("frames 10");
+                    // an emote from the table's list goes to the table; bob answers with the same
+                    JobCardsTests.Click(start, "GameWorld/Ddzmenu/ThreePeople/anchorlb/btnEmoji");
+                    JobCardsTests.Click(start, "GameWorld/Emoji/ListPanel/anchor/BK/CollectionText/1/btn", "@J12");
+                    emote = start.Do("frames 10\ndump GameWorld/Ddzmenu/ThreePeople/anchorrt/Emoji/1");
                     using (var bob = new Member(20001, 123456, "ddz", 3))
                     {
                         // my join's answer: I came, the game's user was there
@@ -123,6 +128,13 @@ namespace Game.Tests
             Assert.Contains("<< Login^8^01110011^0^player1^secret12^", run.game);
             Assert.Contains("^0^3^^123456\n", run.game);
             Assert.Contains("<< LoginFriendRoom^2^10^123456^0", run.game);
+        }
+
+        [Fact]
+        public void AnEmoteGoesToTheTableAndAnotherSeatsShowsThere()
+        {
+            Assert.Contains("<< PlayAction^2^01^1^F2", run.game);
+            Assert.Contains("item2", run.emote);
         }
 
         [Fact]
