@@ -38,22 +38,28 @@ namespace ZalvaFen
 
                 case GameId_Type.MCZM:
                 case GameId_Type.HNMC:
+                case GameId_Type.MCMJ:
                     result = new RALREVANMengCunShowCardInfo(msg, site);
                     break;
                 case GameId_Type.YWZM:
                 case GameId_Type.HNYZ:
+                case GameId_Type.YSMJ:
                     result = new RALREVANYanShanShowCardInfo(msg, site);
                     break;
                 case GameId_Type.TDHZM:
+                case GameId_Type.TDHMJ:
                     result = new RALREVANTuiDaoHuShowCardInfo(msg, site);
                     break;
                 case GameId_Type.HXZM:
+                case GameId_Type.HXMJ:
                     result = new RALREVANHxShowCardInfo(msg, site);
                     break;
                 case GameId_Type.HNNDG:
+                case GameId_Type.NDGMJ:
                     result = new RALREVANNanDaGangShowCardInfo(msg, site);
                     break;
                 case GameId_Type.HNZHZM:
+                case GameId_Type.ZJMJ:
                     result = new RALREVANZhjShowCardInfo(msg, site);
                     break;
                 default:
