@@ -64,7 +64,8 @@ namespace Game.Tests
 
         /// <summary>
         /// One run creates a table (the hall's list and a wrong code first) and plays it to its dissolving; one joins a
-        /// table by its code and plays its one part; one joins a table from the clipboard, leaves it, and joins a club's.
+        /// table by its code and plays its one part; one joins a table from the clipboard and leaves it, creates one in the
+        /// club and dissolves it, and joins the club's table.
         /// </summary>
         public class Runs
         {
@@ -115,6 +116,17 @@ namespace Game.Tests
                     start.Shown(Table + "Object");
                     JobCardsTests.Click(start, "GameWorld/Ddzmenu/common/friendtablebuttons/btnback");
                     start.Shown("GameWorld/RoomUIResource/RoomPanel/Friend");
+                    // the club: a table of my own in it (dou di zhu), dissolved before it begins
+                    FriendHall(start);
+                    JobCardsTests.Click(start, Hall + "MainBK/Btn_Club");
+                    JobCardsTests.Click(start, "GameWorld/FriendClub/BgPanel/Btn_CustomTable");
+                    JobCardsTests.Click(start, Panel + "tab/Grid/1/Toggle");
+                    JobCardsTests.Click(start, Panel + "CustomTableBtn", "On_FriendTable_Act");
+                    start.Shown(Table + "Object");
+                    JobCardsTests.Click(start, "GameWorld/Ddzmenu/common/friendtablebuttons/btncancerroom");
+                    JobCardsTests.Click(start, "GameWorld/Alert/base/btn_right");
+                    start.Shown("GameWorld/RoomUIResource/RoomPanel/Friend");
+                    // then its table
                     FriendHall(start);
                     start.Do("click " + Hall + "MainBK/Btn_Club");
                     start.Shown("GameWorld/FriendClub/BgPanel/GameTable/Panel/Grid/654321");
@@ -192,6 +204,12 @@ namespace Game.Tests
         {
             int clipboard = runs.clipboardLog.IndexOf("<< LoginFriendRoom^2^10^123456^0");
             Assert.True(clipboard > 0 && clipboard < runs.clipboardLog.IndexOf("<< ClubHall^"));
+        }
+
+        [Fact]
+        public void AClubsOwnTableIsCreatedFromTheClub()
+        {
+            Assert.Contains("<< CreateFriendRoom^9^000010000^103^0^0^2^^0^0^0^301", runs.clipboardLog);
         }
 
         [Fact]
