@@ -17,10 +17,13 @@ namespace GameServer
     /// parameters starts with PREFIX, or is VALUE or holds it as a tab-separated value, for a PREFIX "=VALUE"); each
     /// indented line under it is sent back. A line starting with "table:" goes to everyone at the requester's table. {0},
     /// {1}… are the request's parameters ({2.0}, {2.1}… the tab-separated values of parameter 2, as a support request
-    /// carries them), {*} the one that PREFIX matched less PREFIX, {uid}, {name}, {table} and {site} the requester's user
-    /// id, name, table and seat, {md5psw} the MD5 of the password it logged in with. "on GAME:NAME …" answers only in a
-    /// room of that game, "on GAME/ROOM:NAME …" only in that room. "also NAME [PREFIX]" starts a rule whose lines are sent
-    /// after those of the rule that answers the request.
+    /// carries them; {1:1} parameter 1 from its second character on), {*} the one that PREFIX matched less PREFIX, {uid},
+    /// {name}, {table} and {site} the requester's user id, name, table and seat, {md5psw} the MD5 of the password it logged
+    /// in with. "on GAME:NAME …" answers only in a room of that game, "on GAME/ROOM:NAME …" only in that room. A line
+    /// "rooms GAME,ROOM …" makes the rules below it answer only users in one of those rooms (as LoginRoom named it, or
+    /// GAME,ROOM,relogin as ReLogin named it), up to the next "rooms" line; "rooms" alone ends it. A rule of the room wins
+    /// over one of its game, that over one for everyone. "also NAME [PREFIX]" starts a rule whose lines are sent after those
+    /// of the rule that answers the request.
     /// </summary>
     public class Scenario
     {
@@ -29,6 +32,7 @@ namespace GameServer
             public string name;
             public string prefix;
             public string game;
+            public string[] rooms = new string[0];
             public bool also;
             public List<string> lines = new List<string>();
         }
@@ -39,17 +43,20 @@ namespace GameServer
         {
             Scenario s = new Scenario();
             Rule cur = null;
+            string[] rooms = new string[0];
             foreach (string raw in File.ReadAllLines(path))
             {
                 string line = raw.TrimEnd();
                 if (line.Trim().Length == 0 || line.TrimStart().StartsWith("//"))
                     continue;
-                if (line.StartsWith("on ") || line.StartsWith("also "))
+                if (line == "rooms" || line.StartsWith("rooms "))
+                    rooms = line.Substring(5).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                else if (line.StartsWith("on ") || line.StartsWith("also "))
                 {
                     string[] p = line.Substring(line.IndexOf(' ')).Trim().Split(new[] { ' ' }, 2);
                     string[] g = p[0].Split(':');
-                    cur = new Rule { name = g[g.Length - 1], prefix = p.Length > 1 ? p[1] : string.Empty, game = g.Length > 1 ? g[0] : null,
-                        also = line.StartsWith("also ") };
+                    cur = new Rule { name = g[g.Length - 1], prefix = p.Length > 1 ? p[1] : string.Empty, game = g.Length > 1 ? g[0].Replace('/', ',') : null,
+                        rooms = rooms, also = line.StartsWith("also ") };
                     s.rules.Add(cur);
                 }
                 else if (cur != null && char.IsWhiteSpace(line[0]))
@@ -59,29 +66,28 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The first rule for the request in that room ("gameid/roomid"); a rule of the room wins over one of its game, that
-        /// over one for any game, and a rule with a prefix over one without.
+        /// The first rule for the request of a user in the room ("GAME,ROOM[,relogin]"); a rule of the room wins over one of
+        /// its game, that over one for everyone, and then a rule with a prefix over one without, and a longer prefix over a
+        /// shorter one.
         /// </summary>
-        public Rule Find(string name, string[] args, string room = "", bool also = false)
+        public Rule Find(string name, string[] args, string room, bool also = false)
         {
-            string game = room.Split('/')[0];
-            Rule best = null;
-            int bestRank = -1;
+            string game = room.Split(',')[0];
+            Rule found = null;
+            int best = -1;
             foreach (Rule r in rules)
             {
-                if (r.name != name || r.also != also || (r.game != null && r.game != game && r.game != room))
+                if (r.name != name || r.also != also || r.rooms.Length > 0 && Array.IndexOf(r.rooms, room) < 0 || r.game != null && r.game != game && r.game != room)
                     continue;
-                bool prefixed = r.prefix.Length > 0;
-                if (prefixed && !Array.Exists(args, a => r.prefix.StartsWith("=") ? Array.IndexOf(a.Split('\t'), r.prefix.Substring(1)) >= 0 : a.StartsWith(r.prefix)))
-                    continue;
-                int rank = (r.game == null ? 0 : r.game == room ? 4 : 2) + (prefixed ? 1 : 0);
-                if (rank > bestRank)
+                bool matched = r.prefix.Length == 0 || Array.Exists(args, a => r.prefix.StartsWith("=") ? Array.IndexOf(a.Split('\t'), r.prefix.Substring(1)) >= 0 : a.StartsWith(r.prefix));
+                int rank = (r.rooms.Length > 0 || r.game == room ? 4 : r.game != null ? 2 : 0) + (r.prefix.Length > 0 ? 1 : 0);
+                if (matched && (rank > best || rank == best && r.prefix.Length > found.prefix.Length))
                 {
-                    best = r;
-                    bestRank = rank;
+                    found = r;
+                    best = rank;
                 }
             }
-            return best;
+            return found;
         }
     }
 
@@ -92,7 +98,7 @@ namespace GameServer
         public string md5psw = string.Empty;
         public int table = -1;
         public int site = -1;
-        public string room = string.Empty;    // "gameid/roomid" of the room logged in
+        public string room = string.Empty;    // "gameid,roomid" of the room logged in
         public StreamWriter writer;
 
         public void Send(string line)
@@ -118,7 +124,7 @@ namespace GameServer
         private readonly TcpListener listener;
         private readonly List<Session> sessions = new List<Session>();
         private readonly Dictionary<int, Session[]> tables = new Dictionary<int, Session[]>();
-        // the seat count of each room ("gameid/roomid") that a Svr_Room line named
+        // the seat count of each room ("gameid,roomid") that a Svr_Room line named
         private readonly Dictionary<string, int> rooms = new Dictionary<string, int>();
         private int next_uid = 10001;
 
@@ -209,8 +215,15 @@ namespace GameServer
                     s.name = args.Length > 1 && args[1].Length > 0 ? args[1] : "user" + s.uid;
                     s.md5psw = Md5(args.Length > 2 ? args[2] : string.Empty);
                     break;
-                case "ReLogin":     // userid^md5psw^…: the same user again on a new connection
+                case "ReLogin":     // userid^md5psw^relogin^value[^gameid^roomid]: the same user again on a new connection, back in its room
                     s.uid = int.Parse(args[0]);
+                    if (args.Length > 5)
+                        s.room = args[4] + "," + args[5] + ",relogin";
+                    break;
+                case "PlayAction":  // tableid^action: after the server started again, the user is back at that table
+                    int at;
+                    if (s.table < 0 && int.TryParse(args[0], out at))
+                        Rejoin(s, at);
                     break;
                 case "Support":     // command^callback^params^userid: answered as that hall user
                     Session user = sessions.Find(o => o != s && o.uid > 0 && o.uid.ToString() == args[args.Length - 1]);
@@ -224,11 +237,14 @@ namespace GameServer
                 case "SiteDown":    // tableid^site^invite
                     SiteDown(s, int.Parse(args[0]), int.Parse(args[1]));
                     break;
-                case "LoginRoom":   // gameid^roomid^…
-                    s.room = args[0] + "/" + args[1];
+                case "LoginRoom":   // gameid^roomid[^…]
+                    s.room = string.Join(",", args);
+                    break;
+                case "LogoutRoom":
+                    s.room = string.Empty;
+                    StandUp(s);
                     break;
                 case "StandUp":
-                case "LogoutRoom":
                     StandUp(s);
                     break;
                 }
@@ -251,9 +267,9 @@ namespace GameServer
         {
             string[] c = line.Split('^');
             if (c[0] == "Svr_Room" && c.Length > 7)    // gameid^roomid^name^type^site_count^…
-                rooms[c[3] + "/" + c[4]] = int.Parse(c[7]);
+                rooms[c[3] + "," + c[4]] = int.Parse(c[7]);
             if (c[0] == "Svr_EnterRoom" && c.Length > 4)    // gameid^roomid: the room the server puts the user in (a friend table's)
-                s.room = c[3] + "/" + c[4];
+                s.room = c[3] + "," + c[4];
             Console.WriteLine(">> " + line);
             s.Send(line);
         }
@@ -274,7 +290,7 @@ namespace GameServer
         {
             string matched = prefix.Length > 0 ? Array.Find(args, a => prefix.StartsWith("=") ? a == prefix.Substring(1) : a.StartsWith(prefix)) : null;
             line = line.Replace("{*}", matched != null && !prefix.StartsWith("=") ? matched.Substring(prefix.Length) : string.Empty);
-            return Regex.Replace(line, @"\{(\w+)(?:\.(\d+))?\}", m =>
+            return Regex.Replace(line, @"\{(\w+)(?:([.:])(\d+))?\}", m =>
             {
                 int i;
                 switch (m.Groups[1].Value)
@@ -289,8 +305,10 @@ namespace GameServer
                     return m.Value;
                 if (!m.Groups[2].Success)
                     return args[i];
+                int v = int.Parse(m.Groups[3].Value);
+                if (m.Groups[2].Value == ":")
+                    return v < args[i].Length ? args[i].Substring(v) : string.Empty;
                 string[] values = args[i].Split('\t');
-                int v = int.Parse(m.Groups[2].Value);
                 return v < values.Length ? values[v] : string.Empty;
             });
         }
@@ -318,7 +336,7 @@ namespace GameServer
                 table = 1;
             Session[] seats;
             int count;
-            if (!rooms.TryGetValue(s.room, out count))
+            if (!rooms.TryGetValue(s.room.Replace(",relogin", string.Empty), out count))
                 count = SiteCount;
             if (!tables.TryGetValue(table, out seats))
                 tables[table] = seats = new Session[count];
@@ -340,6 +358,20 @@ namespace GameServer
                     Send(s, SiteLine(table, i, seats[i]));
             }
             ToTable(table, SiteLine(table, site, s));
+        }
+
+        // takes a free seat at the table quietly, as the user's seat before the server started again
+        private void Rejoin(Session s, int table)
+        {
+            Session[] seats;
+            if (!tables.TryGetValue(table, out seats))
+                tables[table] = seats = new Session[SiteCount];
+            int site = Array.IndexOf(seats, null);
+            if (site < 0)
+                return;
+            seats[site] = s;
+            s.table = table;
+            s.site = site;
         }
 
         private void StandUp(Session s)
