@@ -19,7 +19,7 @@ namespace GameServer
     /// {1}… are the request's parameters ({2.0}, {2.1}… the tab-separated values of parameter 2, as a support request
     /// carries them; {1:1} parameter 1 from its second character on), {*} the one that PREFIX matched less PREFIX, {uid},
     /// {name}, {table} and {site} the requester's user id, name, table and seat, {md5psw} the MD5 of the password it logged
-    /// in with. "on GAME:NAME …" answers only in a room of that game, "on GAME/ROOM:NAME …" only in that room. A line
+    /// in with. "on GAME:NAME …" answers only in a room of that game, "on GAME,ROOM:NAME …" only in that room. A line
     /// "rooms GAME,ROOM …" makes the rules below it answer only users in one of those rooms (as LoginRoom named it, or
     /// GAME,ROOM,relogin as ReLogin named it), up to the next "rooms" line; "rooms" alone ends it. A rule of the room wins
     /// over one of its game, that over one for everyone. "also NAME [PREFIX]" starts a rule whose lines are sent after those
