@@ -70,7 +70,7 @@ namespace Game.Tests
         public class Runs
         {
             public readonly string list, refused, gps, panel, created, ownerDealt, continued, vote, ownerEnd, ownerLog;
-            public readonly string joined, guestDealt, guestEnd, guestLog, rules, clipboardLog;
+            public readonly string joined, guestDealt, guestEnd, guestLog, rules, clubHand, clipboardLog;
 
             public Runs()
             {
@@ -133,6 +133,8 @@ namespace Game.Tests
                     start.Do("click GameWorld/FriendClub/BgPanel/GameTable/Panel/Grid/654321/joinbg");
                     rules = start.Shown("GameWorld/FriendClub/RuleShowWnd");
                     JobCardsTests.Click(start, "GameWorld/FriendClub/RuleShowWnd/Btn_JoinGame", "On_FriendTable_Act");
+                    start.Shown(JobMahjongTests.Hand + "Panel/card/14");
+                    clubHand = start.Do("frames 90\ndump " + JobMahjongTests.Hand + "Panel/card");
                     clipboardLog = start.Log();
                 }
             }
@@ -213,11 +215,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AClubTableIsJoinedFromItsRules()
+        public void AClubTableIsJoinedFromItsRulesAndDeals()
         {
             Assert.Contains("Label (1)  text=\"坐拉跑\"", runs.rules);
             Assert.Contains("<< ClubRoomLogin^1^1^654321", runs.clipboardLog);
             Assert.Contains(">> On_FriendTable_Act^4^0011^1^0^654321^-", runs.clipboardLog);
+            // its mahjong hand dealt: my fourteen tiles
+            Assert.Equal(14, System.Text.RegularExpressions.Regex.Matches(runs.clubHand, "sprite=big").Count);
         }
     }
 }
