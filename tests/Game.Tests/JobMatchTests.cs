@@ -4,7 +4,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// Matches from the start (tests/Game.Tests/Start.cs, the start's own scenario): the mahjong game's championship
-    /// room lists its matches, a match's awards, signing up and giving up.
+    /// room lists its matches, a match's awards, signing up and giving up, and a match that starts as I sign up: its table
+    /// waits for the part.
     /// </summary>
     public class JobMatchTests : IClassFixture<JobMatchTests.Run>
     {
@@ -12,7 +13,7 @@ namespace Game.Tests
 
         public class Run
         {
-            public readonly string list, awards, signedUp, gaveUp, log;
+            public readonly string list, awards, signedUp, gaveUp, started, log;
 
             public Run()
             {
@@ -27,6 +28,12 @@ namespace Game.Tests
                     signedUp = start.Do("click " + Page + "signUp/right/BtnSignUp\nframes 60\ndump GameWorld/Alert\ndump " + Page + "signUp/right");
                     gaveUp = start.Do("click GameWorld/Alert/base/btn_center\nframes 60\nclick " + Page + "signUp/right/BtnSignUp\nframes 30\n" +
                         "click GameWorld/Alert/type0/btn_right\nframes 60\ndump GameWorld/Alert");
+                    // the quick match, which starts as I sign up: its table waits for the first part
+                    JobCardsTests.Click(start, "GameWorld/Alert/base/btn_center");
+                    JobCardsTests.Click(start, Page + "signUp/background_head/leftTop/Btnback");
+                    JobCardsTests.Click(start, Page + "signUpList/list/panel/table/element1/BtnDetails");
+                    JobCardsTests.Click(start, Page + "signUp/right/BtnSignUp", "On_ChampMatchLoginOk");
+                    started = start.Shown("GameWorld/ChampinShipUI/Panel_wait");
                     log = start.Log();
                 }
             }
@@ -52,6 +59,14 @@ namespace Game.Tests
             Assert.Contains("Label_count  text=\"[3a9a2c]13[-]\"", run.signedUp);
             Assert.Contains("<< ChampMatchQuit^1^0^7", run.log);
             Assert.Contains("Label_msg  text=\"已退赛\"", run.gaveUp);
+        }
+
+        [Fact]
+        public void AMatchThatStartsIsLoggedIntoAndItsTableWaitsForThePart()
+        {
+            Assert.Contains("<< ChampMatchLogin^1^0^8", run.log);
+            Assert.Contains("Label  text=\"正在等待麻将快赛其他玩家开始\"", run.started);
+            Assert.Contains("Label_time  text=\"开赛时间：30秒\"", run.started);
         }
     }
 }
