@@ -326,8 +326,8 @@ namespace GameServer
 
         /// <summary>
         /// Seats the user at the asked table (table 0 or below: table 1) and seat, or the first free one when it is taken or
-        /// below 0, and tells everyone at the table who sits where. A new table has the seat count of the user's room (SiteCount if no
-        /// Svr_Room line named it).
+        /// below 0, and tells everyone at the table who sits where. A new (or empty) table has the seat count of the user's room
+        /// (SiteCount if no Svr_Room line named it).
         /// </summary>
         private void SiteDown(Session s, int table, int site)
         {
@@ -338,7 +338,7 @@ namespace GameServer
             int count;
             if (!rooms.TryGetValue(s.room.Replace(",relogin", string.Empty), out count))
                 count = SiteCount;
-            if (!tables.TryGetValue(table, out seats))
+            if (!tables.TryGetValue(table, out seats) || Array.TrueForAll(seats, o => o == null))
                 tables[table] = seats = new Session[count];
             count = seats.Length;
             if (site < 0 || site >= count || seats[site] != null)
