@@ -17,7 +17,7 @@ namespace Game.Tests
 
         public class CardsRun
         {
-            public readonly string Game, Ddz, Jzd, Bets;
+            public readonly string Game, Ddz, Jzd, Five, Four, Wangsan, Bets;
 
             public CardsRun()
             {
@@ -26,6 +26,10 @@ namespace Game.Tests
                     Login(start);
                     Ddz = PlayHand(start, 2, "L1-300,600,-300");
                     Jzd = PlayHand(start, 3, "L1-200,400,-200");
+                    Five = PlayFriendHand(start, "jzd", "top/0", "FivePeople/anchorcenter/controlbtns/", "FivePeople", "firstround/btnmeishi");
+                    Four = PlayFriendHand(start, "jzd", "top/1", "FourPeople/0/controlbtns/", "FourPeople", "firstround/btnmeishi");
+                    Wangsan = PlayFriendHand(start, "wangsan", null, "FourPeople_WS/0/controlbtns/", "FourPeople_WS", "firstround/btnmeishi",
+                        "thirdround/btnone");
                     // the animal run: two chips on the cat, one on animal 4, then the bets go at once
                     Click(start, Lobby + "GamePage/SelectGameScroll/Table/5/game_icon", "^FX1,20");
                     start.Do("frames 30");
@@ -56,6 +60,34 @@ namespace Game.Tests
                 Until(start, Lobby + "GamePage/SelectGameScroll/Table/1/game_icon");
                 return settlement;
             }
+        }
+
+        // a friend table of a game (its tab on the create panel, the game in the tab's group, shown under the group's chosen
+        // game), created from the friend lobby; my calls (nothing to call, or nothing and then a bid of 1), my pair of 5s after
+        // bob's pair, a pass after his bomb; bob goes out. Gives the settlement's screen; then the room is dissolved, back to the lobby
+        static string PlayFriendHand(Start start, string tab, string game, string menu, string seats, params string[] calls)
+        {
+            const string Panel = "GameWorld/CreateTable/CreatTable/";
+            Click(start, Lobby + "Friend");
+            Click(start, "GameWorld/FriendLobbyUIResource/FriendPage/MainBK/CreateRoom");
+            // the tabs stand the last game's first
+            string tabs = Until(start, Panel + "tab/Grid", "id  text");
+            Click(start, Panel + "tab/Grid/" + Regex.Match(tabs, "(\\d+)\\s+Toggle[^\\n]*\\s+id  text=\"" + tab + "\"").Groups[1].Value + "/Toggle");
+            if (game != null)
+                Click(start, Panel + "Detail/Items/" + Regex.Match(start.Do("dump " + Panel + "Detail/Items"), "Items\\s+(\\w+)").Groups[1].Value +
+                    "/" + game + "/Toggle");
+            Click(start, Panel + "CreatBtn");
+            foreach (string call in calls)
+                Click(start, "GameWorld/Ddzmenu/" + menu + call);
+            // wang san's hand is drawn on the four seats' layout
+            Click(start, "GameWorld/Handpoker/" + seats.Replace("_WS", string.Empty) + "/anchorbtm/mypoker/5");
+            Click(start, "GameWorld/Ddzmenu/" + menu + "chupai/btnchupai", "^J20-");
+            Click(start, "GameWorld/Ddzmenu/" + menu + "chupai/btnbuchu", "^L");
+            string settlement = Until(start, "GameWorld/DdzSettlement/" + seats, "scoresucess");
+            Click(start, "GameWorld/DdzSettlement/" + seats + "/fTablebuttons/btnCancerRoom");
+            Click(start, "GameWorld/Alert/base/btn_right");
+            Until(start, Lobby + "GamePage/SelectGameScroll/Table/1/game_icon");
+            return settlement;
         }
 
         internal static void Login(Start start)
@@ -127,6 +159,28 @@ namespace Game.Tests
             Assert.Contains(">> Svr_Table^3^000^1^3^0", hand);
             PlaysTheClickedCards(hand);
             Assert.Matches("scoresucess\\s+Label  text=\"\\+400\"", run.Jzd);
+        }
+
+        [Fact]
+        public void TheFriendTablesCardGamesGoFromTheLobbyToTheirSettlementAndBack()
+        {
+            foreach (string game in new[] { "jzdfive", "jzdfour", "wangsan" })
+            {
+                int from = run.Game.IndexOf("^" + game + "^0^8^");
+                string hand = run.Game.Substring(from, run.Game.IndexOf("<< LogoutRoom", from) - from);
+                // the friend table of the game's seats, my pair of 5s as clicked, the pass, the server's scores, then the room dissolved
+                Assert.Contains(">> Svr_Table^3^000^1^" + (game == "jzdfive" ? 5 : 4) + "^0", hand);
+                Assert.Contains("<< PlayAction^2^01^1^K18,5\n>> #1#On_MessageFromClient^1^1^K018,5;", hand);
+                Assert.Contains("<< PlayAction^2^01^1^K\n>> #1#On_MessageFromClient^1^1^K0", hand);
+            }
+            // bob called to play alone and won: his +40 (a tenth of the server's 400) and my -10
+            Assert.Matches("scorefail\\s+Label  text=\"-10\"", run.Five);
+            Assert.Matches("scoresucess\\s+Label  text=\"\\+40\"", run.Five);
+            Assert.Matches("scoresucess\\s+Label  text=\"\\+30\"", run.Four);
+            Assert.Matches("scoresucess\\s+Label  text=\"\\+30\"", run.Wangsan);
+            // wang san's calls: nothing in the first round, a bid of 1
+            Assert.Contains("<< PlayAction^2^01^1^I00\n", run.Game);
+            Assert.Contains("<< PlayAction^2^01^1^I21\n", run.Game);
         }
 
         [Fact]

@@ -5,7 +5,8 @@ namespace ElteNo.CBase
     /// aside; the hall's short ids (hhmj, ddz, jzdfour, dwkp …) stand for their default variant.
     /// A game of the hall goes by several names: its game_list type, its hall id, the names its table parts use and the
     /// game asset update's GAME_* case (which loads the configs of its game's id prefix: RALREVANConfigManager's DdzBar 103,
-    /// JzdBar 105, JzdFiveBar 110, FourJzd 113, YsWangSan 115, Animalrun 108, the one without a scene). Enum.ToString must
+    /// JzdBar 105, JzdFiveBar 110, FourJzd 113, YsWangSan 115, Animalrun 108, the one without a scene; the friend tables'
+    /// settlement names the five- and four-seat games JZD_WUJUSANSHENG and JZD_LIQUAN, wang san JZD_FOUR). Enum.ToString must
     /// give the game_list type (the lobby's game list and the game's config folder are found by it): each alias stands right
     /// after the member it names, so that the values stand in order and are not sorted anew, and in each group the game_list
     /// type stands where ToString's binary search meets the group.
@@ -128,9 +129,7 @@ namespace ElteNo.CBase
         JZD_5 = JZDFIVE,
         ralrevan_jzd_wdd = JZDFIVE,
         GAME_DDZ = JZDFIVE,
-        JZD_FOUR,
-        JZD_LIQUAN,
-        JZD_WUJUSANSHENG,
+        JZD_WUJUSANSHENG = JZDFIVE,
         LOBBY,
         LYGMJ,
         MAHJONG,
@@ -172,9 +171,9 @@ namespace ElteNo.CBase
         MaJiangV3,
         NANDAGANG,
         NDG,
-        NDGMJ_18,
-        NDGMJ = NDGMJ_18,
-        GAME_NDGMJ = NDGMJ_18,
+        NDGMJ,
+        GAME_NDGMJ = NDGMJ,
+        NDGMJ_18 = NDGMJ,
         NGMJ,
         NNZM,
         NiuNiu,
@@ -182,17 +181,18 @@ namespace ElteNo.CBase
         PDK,
         POLLBALL_16,
         JZDSIREN = POLLBALL_16,
+        JZDFOUR = POLLBALL_16,
         ralrevan_jzd_zgx = POLLBALL_16,
         GAME_GDMJ = POLLBALL_16,
-        JZDFOUR = POLLBALL_16,
+        JZD_LIQUAN = POLLBALL_16,
         RALREVAN,
         RANDOM_TABLE,
         SIGN_POINT_CHAMP,
         SSWY,
         TDH,
         TDHMJ_24,
-        GAME_TDHMJ = TDHMJ_24,
         TDHMJ = TDHMJ_24,
+        GAME_TDHMJ = TDHMJ_24,
         TDHZM,
         TIANDIANHUMAJIANG,
         TIANJIANJIUZHOUFOUR,
@@ -200,11 +200,12 @@ namespace ElteNo.CBase
         TWO_PEOPLE,
         TuiDaoHu,
         WANGSAN,
-        WANGSAN_18 = WANGSAN,
         YSWANGSAN = WANGSAN,
+        WANGSAN_18 = WANGSAN,
         WSDDZ = WANGSAN,
         ralrevan_jzd_red = WANGSAN,
         GAME_JZDFIVE = WANGSAN,
+        JZD_FOUR = WANGSAN,
         WANGSAN_TYPE_ZHIYONGDUIJUE,
         WS,
         WSZ_E,
