@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using ElteNo.CBase;
@@ -229,5 +230,19 @@ public class ElteNoGamesTests
         {
             ElteNo.CBase.GlobalVar.GAME_ID = keep;
         }
+    }
+
+    [Fact]
+    public void EachListedGameNamesItsGameListTypeAndTheRoomTypesMatchTheRooms()
+    {
+        string list = System.IO.File.ReadAllText(System.IO.Path.Combine(Game.Tests.Start.Root, "stubs/ConfigServer/config/speconfig/config/game_list.txt"));
+        foreach (string line in list.Split('\n').Skip(1).Where(l => l.Trim() != ""))
+        {
+            string type = line.Split(',')[0];    // the ball game (poolball) is no GameId_Type
+            if (GlobalVar.GetGameIdType(type) != GameId_Type.GAMEID_NONE)
+                Assert.Equal(type, GlobalVar.GetGameIdType(type).ToString());
+        }
+        Assert.Equal((int)BririBex.RoomType.FriendRoom, (int)GameId_Type.FRIEND_TABLE);
+        Assert.Equal((int)BririBex.RoomType.ChampionRoom, (int)GameId_Type.SIGN_POINT_CHAMP);
     }
 }
