@@ -839,6 +839,7 @@ namespace BririBex
                     #endregion
                     break;
                 case GameId_Type.GAME_HXMJ:
+                case GameId_Type.ZJMJ:
                     #region HXMJ---COMMON 
                     list = RALREVANAudioClipManager.Instance.InitCur(117000004);
                     total += GetUpdateResSize(list);

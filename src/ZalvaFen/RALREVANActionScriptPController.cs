@@ -58,6 +58,7 @@ namespace ZalvaFen
 				list = BririBex.RALREVANConfigManager.instance.ParseCur(116000016U);
 				break;
 			case GameId_Type.GAME_HXMJ:
+			case GameId_Type.ZJMJ:
 				list = BririBex.RALREVANConfigManager.instance.ParseCur(117000016U);
 				break;
 			case GameId_Type.GAME_NDGMJ:
