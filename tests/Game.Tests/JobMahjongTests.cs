@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -9,7 +10,9 @@ namespace Game.Tests
     /// plain room type, a room, and a whole hand at the table on the game server stand-in (the start's scenario, its
     /// mahjong section): the deal shows my hand, I play out the clicked tile, the gang on the next seat's discard is
     /// offered and taken, I draw the winning tile and win, the settlement shows the server's scores, and the hand's end
-    /// (leaving after it, as asked during the hand) brings me back to the lobby.
+    /// (leaving after it, as asked during the hand) brings me back to the lobby, for the next game. At hhmj's table the
+    /// game server stand-in is stopped and started again once my hand is dealt. ndgmj goes last: its table, as its friend
+    /// tables, goes on to wait for the next hand.
     /// </summary>
     public class JobMahjongTests : IClassFixture<JobMahjongTests.Run>
     {
@@ -18,40 +21,68 @@ namespace Game.Tests
         /// <summary>What a hand at a game's table showed, and the server's log of it.</summary>
         public class Played
         {
-            public string dealt, offer, outOfTurn, win, settlement, lobby, server;
+            public string dealt, offer, outOfTurn, win, settlement, lobby, server, again;
         }
+
+        /// <summary>A game's slot in the lobby, the win's button, and where its settlement shows my score.</summary>
+        public static readonly Dictionary<string, string[]> Games = new Dictionary<string, string[]>
+        {
+            { "hhmj", new[] { "1", "8_33", "Panel_fen/0/Label_+-" } },
+            { "ysmj", new[] { "7", "8_33", "Panel_fen/0/Label_+-" } },
+            { "mcmj", new[] { "8", "8_33", "Panel_fen/0/Label_+-" } },
+            { "tdhmj", new[] { "9", "8_33", "Panel_jiesuan/0/Data_win/Label_fen_green" } },
+            { "ndgmj", new[] { "12", "8_33", "Panel_fen/0/Label_+-" } },
+            { "zjmj", new[] { "13", "8_06", "Panel_fen/0/Label_+-" } },
+            { "hxmj", new[] { "14", "8_33", "Panel_fen/0/Label_+-" } },
+        };
 
         public class Run : IDisposable
         {
             public readonly Start start = new Start();
-            public readonly Played hhmj;
+            public readonly Dictionary<string, Played> played = new Dictionary<string, Played>();
 
             public Run()
             {
-                start.Shown("GameWorld/Login/Panel_win");
-                start.Do("type GameWorld/Login/Panel_win/input_name player1\ntype GameWorld/Login/Panel_win/input_pwd secret12\n" +
-                         "click GameWorld/Login/Panel_win/btn_login");
-                start.Shown("GameWorld/LobbyUIResource/bottomleft/player");
-                hhmj = Play(start, 1);
+                Login(start);
+                foreach (string game in new[] { "hhmj", "ysmj", "mcmj", "tdhmj", "ndgmj" })
+                    played[game] = Play(start, game, game == "hhmj");
             }
 
             public void Dispose() { start.Dispose(); }
         }
 
-        /// <summary>
-        /// From the lobby, the game at ICON's slot: its first room type, its first room, and the hand.
-        /// </summary>
-        public static Played Play(Start start, int icon)
+        public static void Login(Start start)
         {
+            start.Shown("GameWorld/Login/Panel_win");
+            start.Do("type GameWorld/Login/Panel_win/input_name player1\ntype GameWorld/Login/Panel_win/input_pwd secret12\n" +
+                     "click GameWorld/Login/Panel_win/btn_login");
+            start.Shown("GameWorld/LobbyUIResource/bottomleft/player");
+        }
+
+        /// <summary>
+        /// From the lobby, the GAME's slot: its first room type, its first room, and the hand (the server started again
+        /// once it is dealt, if RESTART).
+        /// </summary>
+        public static Played Play(Start start, string game, bool restart = false)
+        {
+            string[] g = Games[game];
+            bool leaves = game != "ndgmj" && game != "zjmj" && game != "hxmj";
             Played p = new Played();
             int from = start.Log().Length;
-            start.Do("click GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/Table/" + icon + "/game_icon");
+            start.Do("click GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/Table/" + g[0] + "/game_icon");
             if (!start.Shown("GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0", 10).Contains("Player: no active"))
                 start.Do("click GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0");
             start.Shown("GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
             start.Do("click GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
             // the deal: my tiles, the drawn one in slot 14, once the deal's show lets them be clicked
             start.Shown(Hand + "Panel/card/14");
+            if (restart)
+            {
+                start.RestartServer();
+                // the client logs in again and the table asks the new server for the hand
+                for (int i = 0; i < 90 && !start.Log().Substring(from).Contains("#1#On_MessageFromClient^1^1^@D"); i++)
+                    start.Do("frames 10");
+            }
             p.dealt = start.Do("frames 90\ndump " + Hand + "Panel/card");
             start.Do("click " + Hand + "Panel/card/14");
             // the next seat's 33 offers me a gang; my tiles are not mine to play now
@@ -59,87 +90,92 @@ namespace Game.Tests
             int before = start.Log().Length;
             start.Do("click " + Hand + "Panel/card/1\nframes 15");
             p.outOfTurn = start.Log().Substring(before);
-            // the gang, then leaving after this hand (the menu's toggle) and the win on the drawn tile
+            // the gang, then leaving after this hand (the menu's toggle, where the table offers it) and the win
             start.Do("click " + Hand + "Panel_btn/Grid/grid1/2_33");
-            start.Shown(Hand + "Panel_btn/8_33");
+            start.Shown(Hand + "Panel_btn/" + g[1]);
             // (a button's press holds the input for its effect's second)
-            p.win = start.Do("frames 40\nclick GameWorld/Desk/0/gamemenu/Panel_menu_exit/btn_state\nclick " + Hand + "Panel_btn/8_33");
-            start.Shown("GameWorld/Desk/0/settlement/Panel_fen/0/Label_+-", 90);
+            p.win = start.Do("frames 40\n" + (leaves ? "click GameWorld/Desk/0/gamemenu/Panel_menu_exit/btn_state\n" : "") +
+                             "click " + Hand + "Panel_btn/" + g[1]);
+            start.Shown("GameWorld/Desk/0/settlement/" + g[2], 90);
             // the scores roll up to the server's in a second and a half
-            p.settlement = start.Do("frames 60\ndump GameWorld/Desk/0/settlement/Panel_fen");
-            for (int i = 0; i < 120 && !start.Log().Substring(from).Contains("<< LogoutRoom"); i++)
+            p.settlement = start.Do("frames 60\ndump GameWorld/Desk/0/settlement/" + g[2]);
+            string end = leaves ? "<< LogoutRoom" : "<< PlayAction^2^01^1^H0";
+            for (int i = 0; i < 120 && !start.Log().Substring(from).Contains(end); i++)
                 start.Do("frames 10");
             p.lobby = start.Do("frames 30\ndump GameWorld/Desk\ndump GameWorld/LobbyUIResource/bottomleft/player");
             p.server = start.Log().Substring(from);
+            p.again = p.server.Substring(Math.Max(0, p.server.LastIndexOf("listening", StringComparison.Ordinal)));
             return p;
         }
 
         readonly Run run;
         public JobMahjongTests(Run run) { this.run = run; }
 
-        [Fact]
-        public void HhmjDealsMyHandAndPlaysOutTheClickedTile()
+        /// <summary>The hand's requests carry the tiles clicked, and the settlement shows the server's scores.</summary>
+        public static void CheckHand(Played p, string game, string score)
         {
-            Assert.Matches("14  sprite=\\S*  toggle=off\\s+Sprite  sprite=35", run.hhmj.dealt);
-            Assert.Contains("<< PlayAction^2^01^1^K35", run.hhmj.server);
-            Assert.Contains(">> #1#On_MessageFromClient^1^1^K0,0,35", run.hhmj.server);
+            Assert.Matches("14  sprite=\\S*  toggle=off\\s+Sprite  sprite=35", p.dealt);
+            Assert.Contains("<< PlayAction^2^01^1^K35", p.server);
+            Assert.Contains(">> #1#On_MessageFromClient^1^1^K0,0,35", p.server);
+            Assert.Contains("2_33", p.offer);
+            Assert.DoesNotContain("<<", p.outOfTurn);
+            Assert.Contains("<< PlayAction^2^01^1^J1,2,33", p.server);
+            Assert.Contains("<< PlayAction^2^01^1^J2,8," + Games[game][1].Substring(2), p.server);
+            Assert.Contains("text=\"" + score + "\"", p.settlement);
         }
 
-        [Fact]
-        public void HhmjOffersTheGangAndAClickOutOfTurnSendsNothing()
+        [Theory]
+        [InlineData("hhmj", "+30")]
+        [InlineData("ysmj", "+30")]
+        [InlineData("mcmj", "+30")]
+        [InlineData("tdhmj", "+33")]
+        public void AHandPlaysOutTheClickedTilesShowsTheServersScoresAndGoesBackToTheLobby(string game, string score)
         {
-            Assert.Contains("2_33", run.hhmj.offer);
-            Assert.DoesNotContain("<<", run.hhmj.outOfTurn);
-            Assert.Contains("<< PlayAction^2^01^1^J1,2,33", run.hhmj.server);
-        }
-
-        [Fact]
-        public void HhmjWinsShowsTheServersScoresAndGoesBackToTheLobby()
-        {
-            Assert.DoesNotContain("Player:", run.hhmj.win);
-            Assert.Contains("<< PlayAction^2^01^1^J2,8,", run.hhmj.server);
-            Assert.Matches("0(\\s+\\S.*\\n)*?\\s+Label_\\+-  text=\"\\+30\"", run.hhmj.settlement);
-            Assert.Matches("1(\\s+\\S.*\\n)*?\\s+Label_\\+-  text=\"-10\"", run.hhmj.settlement);
+            Played p = run.played[game];
+            CheckHand(p, game, score);
+            Assert.DoesNotContain("Player:", p.win);
             // the hand's end with leaving asked (B23) continues with H3, which ends my stay in the room
-            Assert.Contains("<< PlayAction^2^01^1^H3", run.hhmj.server);
-            Assert.True(run.hhmj.server.Contains("<< LogoutRoom"), run.hhmj.server.Substring(run.hhmj.server.Length - 1500));
-            Assert.Contains("Player: no active object at GameWorld/Desk", run.hhmj.lobby);
-            Assert.Contains("Label_name  text=\"player1\"", run.hhmj.lobby);
+            Assert.Contains("<< PlayAction^2^01^1^B23", p.server);
+            Assert.Contains("<< PlayAction^2^01^1^H3", p.server);
+            Assert.True(p.server.Contains("<< LogoutRoom"), p.server.Substring(p.server.Length - 1500));
+            Assert.Contains("Player: no active object at GameWorld/Desk", p.lobby);
+            Assert.Contains("Label_name  text=\"player1\"", p.lobby);
+        }
+
+        [Fact]
+        public void TheServerStartedAgainAtTheTableRecoversTheHandThatGoesOn()
+        {
+            // the hand shown again, and the clicked tile played out to the new server (its log since it listens)
+            Assert.Contains("<< ReLogin^6^010010^", run.played["hhmj"].again);
+            Assert.Contains("<< PlayAction^2^01^1^C0", run.played["hhmj"].again);
+            Assert.Contains("<< PlayAction^2^01^1^K35", run.played["hhmj"].again);
+            Assert.Contains("<< PlayAction^2^01^1^J2,8,33", run.played["hhmj"].again);
+        }
+
+        [Fact]
+        public void NdgmjPlaysAHandAndContinuesToTheNext()
+        {
+            CheckHand(run.played["ndgmj"], "ndgmj", "+30");
+            Assert.Contains("<< PlayAction^2^01^1^H0", run.played["ndgmj"].server);
         }
     }
 
     /// <summary>
-    /// The game server stand-in stopped and started again while I sit at a mahjong table mid-hand (a run of its own).
+    /// zjmj and hxmj, whose tables (as their friend tables) wait for the next hand after one: a run each.
     /// </summary>
-    public class JobMahjongServerRestartTests
+    public class JobMahjongFriendStyleTests
     {
-        [Fact]
-        public void TheServerStartedAgainAtTheTableRecoversTheHand()
+        [Theory]
+        [InlineData("zjmj")]
+        [InlineData("hxmj")]
+        public void AHandPlaysOutTheClickedTilesShowsTheServersScoresAndContinues(string game)
         {
             using (Start start = new Start())
             {
-                start.Shown("GameWorld/Login/Panel_win");
-                start.Do("type GameWorld/Login/Panel_win/input_name player1\ntype GameWorld/Login/Panel_win/input_pwd secret12\n" +
-                         "click GameWorld/Login/Panel_win/btn_login");
-                start.Shown("GameWorld/LobbyUIResource/bottomleft/player");
-                start.Do("click GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/Table/1/game_icon");
-                start.Shown("GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0");
-                start.Do("click GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0");
-                start.Shown("GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
-                start.Do("click GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
-                start.Shown(JobMahjongTests.Hand + "Panel/card/14");
-                start.RestartServer();
-                // the client logs in again and the table asks the new server for the hand
-                for (int i = 0; i < 90 && !start.Log().Contains("#1#On_MessageFromClient^1^1^@D"); i++)
-                    start.Do("frames 10");
-                string hand = start.Do("frames 90\ndump " + JobMahjongTests.Hand + "Panel/card");
-                Assert.Matches("14  sprite=\\S*  toggle=off\\s+Sprite  sprite=35", hand);
-                // and it goes on: the clicked tile is played out to the new server (its log since it listens)
-                start.Do("click " + JobMahjongTests.Hand + "Panel/card/14\nframes 30");
-                string again = start.Log().Substring(start.Log().LastIndexOf("listening", StringComparison.Ordinal));
-                Assert.Contains("<< ReLogin^6^010010^", again);
-                Assert.Contains("<< PlayAction^2^01^1^C0", again);
-                Assert.Contains("<< PlayAction^2^01^1^K35", again);
+                JobMahjongTests.Login(start);
+                JobMahjongTests.Played p = JobMahjongTests.Play(start, game);
+                JobMahjongTests.CheckHand(p, game, "+30");
+                Assert.Contains("<< PlayAction^2^01^1^H0", p.server);
             }
         }
     }
