@@ -171,14 +171,23 @@ namespace UnityEngine
         public void Pause() { paused = true; }
     }
 
-    // no recording device here: there is none to list
+    // one recording device: Start gives a clip of silence that fills, on the frame clock, from Start till End
     public static class Microphone
     {
-        public static string[] devices { get { return new string[0]; } }
-        public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency) { return null; }
-        public static void End(string deviceName) { }
-        public static bool IsRecording(string deviceName) { return false; }
-        public static int GetPosition(string deviceName) { return 0; }
+        static AudioClip recording;
+        static float started;
+        public static string[] devices { get { return new[] { "Microphone" }; } }
+        public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
+        {
+            started = Time.time;
+            return recording = AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false, false);
+        }
+        public static void End(string deviceName) { recording = null; }
+        public static bool IsRecording(string deviceName) { return recording != null; }
+        public static int GetPosition(string deviceName)
+        {
+            return recording == null ? 0 : Math.Min(recording.samples, (int)((Time.time - started) * recording.frequency));
+        }
         public static void GetDeviceCaps(string deviceName, out int minFreq, out int maxFreq) { minFreq = 0; maxFreq = 0; }
     }
 }

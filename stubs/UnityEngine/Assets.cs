@@ -182,7 +182,7 @@ namespace UnityEngine
     {
         // interleaved samples; a blank clip (art not shipped) has none
         float[] data = new float[0];
-        int frequency = 44100;
+        public int frequency { get; private set; } = 44100;
         public int samples { get { return data.Length / channels; } }
         public int channels { get; private set; } = 1;
         public float length { get { return samples / (float)frequency; } }
