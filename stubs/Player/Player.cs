@@ -2,6 +2,8 @@
 // ticks frames through the engine stand-in, and takes typed commands on standard input, one a line, in place of the mouse,
 // the keyboard and the screen:
 //   click PATH        OnPress(true), OnPress(false), OnClick to the object, as NGUI's camera sends them
+//   press PATH        OnPress(true) to the object: the mouse button held down on it
+//   release PATH      OnPress(false) to the object: the held button let go over it
 //   type PATH TEXT    sets the object's UIInput value and submits it
 //   frames N          ticks N frames
 //   wait SECONDS      ticks the frames that SECONDS last
@@ -51,6 +53,8 @@ namespace UnityPlayer
                     switch (parts[0])
                     {
                         case "click": Click(rest); break;
+                        case "press": Press(rest, true); break;
+                        case "release": Press(rest, false); break;
                         case "type": Type(rest); break;
                         case "frames": Tick(int.Parse(rest, CultureInfo.InvariantCulture)); break;
                         case "wait": Wait(float.Parse(rest, CultureInfo.InvariantCulture)); break;
@@ -168,6 +172,15 @@ namespace UnityPlayer
             go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
             go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
             go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Tick(1);
+        }
+
+        static void Press(string path, bool down)
+        {
+            GameObject go = Find(path);
+            if (go == null) { Fail("no active object at " + path); return; }
+            if (Locked(go)) { Fail("input is locked: press on " + path + " ignored"); return; }
+            go.SendMessage("OnPress", down, SendMessageOptions.DontRequireReceiver);
             Tick(1);
         }
 
