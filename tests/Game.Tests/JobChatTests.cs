@@ -11,7 +11,8 @@ namespace Game.Tests
     /// table, connects to the chat server stand-in at the address the hall's Svr_FriendGame gives and joins the table's
     /// room. An emote from the table's list goes to the table (bob answers with his). Another member of the chat room (a
     /// plain chat client here, in bob's seat) hears the game join; its voice plays at bob's seat; switched off from bob's
-    /// player card, its next voice does not; and it hears the game leave with the table.
+    /// player card, its next voice does not; the game's own voice, recorded while the table's mic button is held, reaches
+    /// it; and it hears the game leave with the table.
     /// </summary>
     public class JobChatTests : IClassFixture<JobChatTests.Run>
     {
@@ -72,10 +73,12 @@ namespace Game.Tests
         }
 
         const string Tip = JobFriendTests.Table + "anchorrt/chattips";
+        const string Mic = "GameWorld/Ddzmenu/ThreePeople/anchorright/btnmicpc/btnmic";
 
         public class Run
         {
             public readonly List<int> joined, left;
+            public readonly int speaker, samples;
             public readonly string emote, played, muted, chat, game;
 
             public Run()
@@ -108,6 +111,12 @@ namespace Game.Tests
                             start.Do("frames 10");
                         bob.Speak();
                         muted = start.Do("frames 30\ndump " + Tip);
+                        // the mic button held for two seconds: the game records and sends its voice to the room
+                        start.Do("press " + Mic + "\nwait 2\nrelease " + Mic);
+                        ChatServer.Packet voice = bob.Next(ChatServer.Server.Voice);
+                        voice.ReadShort();
+                        speaker = voice.ReadInt();
+                        samples = voice.ReadInt();
                         // frames go on only as the Player is told: until the game has left the table's room
                         JobCardsTests.Click(start, "GameWorld/Ddzmenu/common/friendtablebuttons/btnback", "Svr_EnterRoom^2^10^-^0");
                         left = Member.Members(bob.Next(ChatServer.Server.LeaveRoom));
@@ -156,6 +165,14 @@ namespace Game.Tests
         {
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.chat, "<< voice 20001").Count);
             Assert.Contains("Player: no active object at " + Tip, run.muted);
+        }
+
+        [Fact]
+        public void AVoiceRecordedAtTheTableReachesTheOtherMember()
+        {
+            Assert.Contains("<< voice 10001", run.chat);
+            Assert.Equal(10001, run.speaker);
+            Assert.InRange(run.samples, 8000, 60 * 8000);
         }
 
         [Fact]
