@@ -64,7 +64,8 @@ namespace Game.Tests
 
         // a friend table of a game (its tab on the create panel, the game in the tab's group, shown under the group's chosen
         // game), created from the friend lobby; my calls (nothing to call, or nothing and then a bid of 1), my pair of 5s after
-        // bob's pair, a pass after his bomb; bob goes out. Gives the settlement's screen; then the room is dissolved, back to the lobby
+        // bob's pair, a pass after his bomb; bob goes out. Gives the head at the top right seat after the calls and the
+        // settlement's screen; then the room is dissolved, back to the lobby
         static string PlayFriendHand(Start start, string tab, string game, string menu, string seats, params string[] calls)
         {
             const string Panel = "GameWorld/CreateTable/CreatTable/";
@@ -77,8 +78,9 @@ namespace Game.Tests
                 Click(start, Panel + "Detail/Items/" + Regex.Match(start.Do("dump " + Panel + "Detail/Items"), "Items\\s+(\\w+)").Groups[1].Value +
                     "/" + game + "/Toggle");
             Click(start, Panel + "CreatBtn");
-            foreach (string call in calls)
-                Click(start, "GameWorld/Ddzmenu/" + menu + call);
+            for (int i = 0; i < calls.Length; i++)
+                Click(start, "GameWorld/Ddzmenu/" + menu + calls[i], i == calls.Length - 1 ? "^J20-" : null);
+            string desk = start.Do("frames 100\ndump GameWorld/DdzDesk/" + seats + "/anchorrt/chair/man/headobj");
             // wang san's hand is drawn on the four seats' layout
             Click(start, "GameWorld/Handpoker/" + seats.Replace("_WS", string.Empty) + "/anchorbtm/mypoker/5");
             Click(start, "GameWorld/Ddzmenu/" + menu + "chupai/btnchupai", "^J20-");
@@ -87,7 +89,7 @@ namespace Game.Tests
             Click(start, "GameWorld/DdzSettlement/" + seats + "/fTablebuttons/btnCancerRoom");
             Click(start, "GameWorld/Alert/base/btn_right");
             Until(start, Lobby + "GamePage/SelectGameScroll/Table/1/game_icon");
-            return settlement;
+            return desk + settlement;
         }
 
         internal static void Login(Start start)
@@ -176,6 +178,9 @@ namespace Game.Tests
             // bob called to play alone and won: his +40 (a tenth of the server's 400) and my -10
             Assert.Matches("scorefail\\s+Label  text=\"-10\"", run.Five);
             Assert.Matches("scoresucess\\s+Label  text=\"\\+40\"", run.Five);
+            // carol, at the top right, shows the big king she holds (daguodi): her head turns to its holder's
+            Assert.Contains("head  sprite=ddz-513", run.Five);
+            Assert.DoesNotContain("head  sprite=ddz-513", run.Four);
             Assert.Matches("scoresucess\\s+Label  text=\"\\+30\"", run.Four);
             Assert.Matches("scoresucess\\s+Label  text=\"\\+30\"", run.Wangsan);
             // wang san's calls: nothing in the first round, a bid of 1
