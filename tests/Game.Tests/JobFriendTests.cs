@@ -64,12 +64,13 @@ namespace Game.Tests
 
         /// <summary>
         /// One run creates a table (the hall's list and a wrong code first) and plays it to its dissolving; one joins a
-        /// table by its code and plays its one part; one joins a table from the clipboard, leaves it, and joins a club's.
+        /// table by its code and plays its one part; one joins a table from the clipboard and leaves it, creates one in the
+        /// club and dissolves it, and joins the club's table.
         /// </summary>
         public class Runs
         {
             public readonly string list, refused, gps, panel, created, ownerDealt, continued, vote, ownerEnd, ownerLog;
-            public readonly string joined, guestDealt, guestEnd, guestLog, rules, clipboardLog;
+            public readonly string joined, guestDealt, guestEnd, guestLog, rules, clubHand, clipboardLog;
 
             public Runs()
             {
@@ -115,12 +116,25 @@ namespace Game.Tests
                     start.Shown(Table + "Object");
                     JobCardsTests.Click(start, "GameWorld/Ddzmenu/common/friendtablebuttons/btnback");
                     start.Shown("GameWorld/RoomUIResource/RoomPanel/Friend");
+                    // the club: a table of my own in it (dou di zhu), dissolved before it begins
+                    FriendHall(start);
+                    JobCardsTests.Click(start, Hall + "MainBK/Btn_Club");
+                    JobCardsTests.Click(start, "GameWorld/FriendClub/BgPanel/Btn_CustomTable");
+                    JobCardsTests.Click(start, Panel + "tab/Grid/1/Toggle");
+                    JobCardsTests.Click(start, Panel + "CustomTableBtn", "On_FriendTable_Act");
+                    start.Shown(Table + "Object");
+                    JobCardsTests.Click(start, "GameWorld/Ddzmenu/common/friendtablebuttons/btncancerroom");
+                    JobCardsTests.Click(start, "GameWorld/Alert/base/btn_right");
+                    start.Shown("GameWorld/RoomUIResource/RoomPanel/Friend");
+                    // then its table
                     FriendHall(start);
                     start.Do("click " + Hall + "MainBK/Btn_Club");
                     start.Shown("GameWorld/FriendClub/BgPanel/GameTable/Panel/Grid/654321");
                     start.Do("click GameWorld/FriendClub/BgPanel/GameTable/Panel/Grid/654321/joinbg");
                     rules = start.Shown("GameWorld/FriendClub/RuleShowWnd");
                     JobCardsTests.Click(start, "GameWorld/FriendClub/RuleShowWnd/Btn_JoinGame", "On_FriendTable_Act");
+                    start.Shown(JobMahjongTests.Hand + "Panel/card/14");
+                    clubHand = start.Do("frames 90\ndump " + JobMahjongTests.Hand + "Panel/card");
                     clipboardLog = start.Log();
                 }
             }
@@ -195,11 +209,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AClubTableIsJoinedFromItsRules()
+        public void AClubsOwnTableIsCreatedFromTheClub()
+        {
+            Assert.Contains("<< CreateFriendRoom^9^000010000^103^0^0^2^^0^0^0^301", runs.clipboardLog);
+        }
+
+        [Fact]
+        public void AClubTableIsJoinedFromItsRulesAndDeals()
         {
             Assert.Contains("Label (1)  text=\"坐拉跑\"", runs.rules);
             Assert.Contains("<< ClubRoomLogin^1^1^654321", runs.clipboardLog);
             Assert.Contains(">> On_FriendTable_Act^4^0011^1^0^654321^-", runs.clipboardLog);
+            // its mahjong hand dealt: my fourteen tiles
+            Assert.Equal(14, System.Text.RegularExpressions.Regex.Matches(runs.clubHand, "sprite=big").Count);
         }
     }
 }
