@@ -6,7 +6,7 @@ namespace Game.Tests
     /// <summary>
     /// The card games from the start (Start): a hand of each from the lobby's game and room to its settlement and back to the
     /// lobby, as the user clicks it (the bid, the cards, the play and pass buttons, leaving after the hand), against the start's
-    /// scenario. One run plays them all (CardsRun); each fact checks a game's part.
+    /// scenario; a bet of the ball game and of the animal run. One run plays them all (CardsRun); each fact checks a game's part.
     /// </summary>
     public class JobCardsTests : IClassFixture<JobCardsTests.CardsRun>
     {
@@ -17,7 +17,7 @@ namespace Game.Tests
 
         public class CardsRun
         {
-            public readonly string Game, Ddz, Jzd, Five, Four, Wangsan, Bets;
+            public readonly string Game, Ddz, Jzd, Five, Four, Wangsan, Ball, Bets;
 
             public CardsRun()
             {
@@ -30,6 +30,12 @@ namespace Game.Tests
                     Four = PlayFriendHand(start, "jzd", "top/1", "FourPeople/0/controlbtns/", "FourPeople", "firstround/btnmeishi");
                     Wangsan = PlayFriendHand(start, "wangsan", null, "FourPeople_WS/0/controlbtns/", "FourPeople_WS", "firstround/btnmeishi",
                         "thirdround/btnone");
+                    // the ball game: the second wheel's bet, its result, then back to the lobby
+                    Click(start, Lobby + "GamePage/SelectGameScroll/Table/6/game_icon", "On_PoolBall_Connect");
+                    Click(start, "GameWorld/PoolBall/Bet/1", "On_PoolBall_Jeton");
+                    Ball = Until(start, "GameWorld/PoolBall", "Award");
+                    Click(start, "GameWorld/PoolBall/Exit");
+                    Until(start, Lobby + "GamePage/SelectGameScroll/Table/1/game_icon");
                     // the animal run: two chips on the cat, one on animal 4, then the bets go at once
                     Click(start, Lobby + "GamePage/SelectGameScroll/Table/5/game_icon", "^FX1,20");
                     start.Do("frames 30");
@@ -186,6 +192,16 @@ namespace Game.Tests
             // wang san's calls: nothing in the first round, a bid of 1
             Assert.Contains("<< PlayAction^2^01^1^I00\n", run.Game);
             Assert.Contains("<< PlayAction^2^01^1^I21\n", run.Game);
+        }
+
+        [Fact]
+        public void BallGameShowsItsWheelsTakesABetAndShowsItsAward()
+        {
+            // the server's wheels, the bet on the second, where the ball landed and the field of its wheel that it won
+            Assert.Matches("1\\s+0  text=\"5000金币\"\\s+1  text=\"50钻石\"\\s+2  text=\"2金蛋\"", run.Ball);
+            Assert.Contains("<< PoolBallJeton^2^00^1^0\n>> On_PoolBall_Jeton^6^000000^0^1^0^1^0^10", run.Game);
+            Assert.Matches("Field  text=\"0\"\\s+Award  text=\"50钻石\"", run.Ball);
+            Assert.Contains("<< PoolBallLogout", run.Game);
         }
 
         [Fact]
