@@ -5,7 +5,7 @@ namespace Game.Tests
     /// <summary>
     /// Matches from the start (tests/Game.Tests/Start.cs, the start's own scenario): the mahjong game's championship
     /// room lists its matches, a match's awards, signing up and giving up, and a match that starts as I sign up: its table
-    /// waits for the part.
+    /// waits for the part; given up there, the game goes back to the lobby.
     /// </summary>
     public class JobMatchTests : IClassFixture<JobMatchTests.Run>
     {
@@ -13,7 +13,7 @@ namespace Game.Tests
 
         public class Run
         {
-            public readonly string list, awards, signedUp, gaveUp, started, log;
+            public readonly string list, awards, signedUp, gaveUp, started, asked, log;
 
             public Run()
             {
@@ -34,6 +34,10 @@ namespace Game.Tests
                     JobCardsTests.Click(start, Page + "signUpList/list/panel/table/element1/BtnDetails");
                     JobCardsTests.Click(start, Page + "signUp/right/BtnSignUp", "On_ChampMatchLoginOk");
                     started = start.Shown("GameWorld/ChampinShipUI/Panel_wait");
+                    // given up at its table: asked first, then the match is given up and the game leaves its room
+                    JobCardsTests.Click(start, "GameWorld/Desk/0/gamemenu/Panel_menu_exit/btn_exit");
+                    asked = start.Shown("GameWorld/Alert/base/Label_msg");
+                    JobCardsTests.Click(start, "GameWorld/Alert/base/btn_right", "On_ExitGameRoom");
                     log = start.Log();
                 }
             }
@@ -67,6 +71,13 @@ namespace Game.Tests
             Assert.Contains("<< ChampMatchLogin^1^0^8", run.log);
             Assert.Contains("Label  text=\"正在等待麻将快赛其他玩家开始\"", run.started);
             Assert.Contains("Label_time  text=\"开赛时间：30秒\"", run.started);
+        }
+
+        [Fact]
+        public void AMatchGivenUpAtItsTableGoesBackToTheLobby()
+        {
+            Assert.Contains("Label_msg  text=\"确定退出比赛吗？\"", run.asked);
+            Assert.Contains("<< ChampMatchGiveUp^1^0^8\n>> On_ChampMatchGiveUp^2^00^8^0\n<< LogoutRoom^0", run.log);
         }
     }
 }
