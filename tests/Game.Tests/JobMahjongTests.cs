@@ -11,8 +11,8 @@ namespace Game.Tests
     /// mahjong section): the deal shows my hand, I play out the clicked tile, the gang on the next seat's discard is
     /// offered and taken, I draw the winning tile and win, the settlement shows the server's scores, and the hand's end
     /// (leaving after it, as asked during the hand) brings me back to the lobby, for the next game. At hhmj's table the
-    /// game server stand-in is stopped and started again once my hand is dealt. ndgmj goes last: its table, as its friend
-    /// tables, goes on to wait for the next hand.
+    /// game server stand-in is stopped and started again once my hand is dealt; ysmj's shows the network delay notice.
+    /// ndgmj goes last: its table, as its friend tables, goes on to wait for the next hand.
     /// </summary>
     public class JobMahjongTests : IClassFixture<JobMahjongTests.Run>
     {
@@ -21,7 +21,7 @@ namespace Game.Tests
         /// <summary>What a hand at a game's table showed, and the server's log of it.</summary>
         public class Played
         {
-            public string dealt, offer, outOfTurn, win, settlement, lobby, server, again;
+            public string dealt, notice, help, offer, outOfTurn, win, settlement, lobby, server, again;
         }
 
         /// <summary>A game's slot in the lobby, the win's button, and where its settlement shows my score.</summary>
@@ -83,7 +83,17 @@ namespace Game.Tests
                 for (int i = 0; i < 90 && !start.Log().Substring(from).Contains("#1#On_MessageFromClient^1^1^@D"); i++)
                     start.Do("frames 10");
             }
+            // the server finds the network slow as ysmj's hand is shown
+            if (game == "ysmj")
+                p.notice = start.Shown("GameWorld/Alert/TweenBox/anchor/tween/Sprite/text");
             p.dealt = start.Do("frames 90\ndump " + Hand + "Panel/card");
+            // the game's help from the menu of zjmj's table (as its friend tables'), and closed again
+            if (game == "zjmj")
+            {
+                start.Do("click GameWorld/Desk/0/gamemenu/Panel_friend/btn_help_friend");
+                p.help = start.Shown("GameWorld/Help/Help_FanXing");
+                start.Do("click GameWorld/Help/Help_FanXing/BG/btnExit\nframes 30");
+            }
             start.Do("click " + Hand + "Panel/card/14");
             // the next seat's 33 offers me a gang; my tiles are not mine to play now
             p.offer = start.Shown(Hand + "Panel_btn/Grid/grid1/2_33");
@@ -133,6 +143,8 @@ namespace Game.Tests
         {
             Played p = run.played[game];
             CheckHand(p, game, score);
+            if (game == "ysmj")
+                Assert.Contains("text=\"网络不稳定，正在重新连接\"", p.notice);
             Assert.DoesNotContain("Player:", p.win);
             // the hand's end with leaving asked (B23) continues with H3, which ends my stay in the room
             Assert.Contains("<< PlayAction^2^01^1^B23", p.server);
@@ -161,7 +173,8 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// zjmj and hxmj, whose tables (as their friend tables) wait for the next hand after one: a run each.
+    /// zjmj and hxmj, whose tables (as their friend tables) wait for the next hand after one: a run each; zjmj's table
+    /// menu opens the game's help.
     /// </summary>
     public class JobMahjongFriendStyleTests
     {
@@ -175,6 +188,8 @@ namespace Game.Tests
                 JobMahjongTests.Login(start);
                 JobMahjongTests.Played p = JobMahjongTests.Play(start, game);
                 JobMahjongTests.CheckHand(p, game, "+30");
+                if (game == "zjmj")
+                    Assert.Matches("Toggle1  toggle=on\\s+Background\\s+Label  text=\"基本玩法\"", p.help);
                 Assert.Contains("<< PlayAction^2^01^1^H0", p.server);
             }
         }
