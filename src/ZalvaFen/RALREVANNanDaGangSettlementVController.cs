@@ -84,7 +84,7 @@ namespace ZalvaFen
             pProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             gProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
             proxy = (GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController);
-            base.Prog_InitUI();
+            Prog_InitUI();
             //初始化牌型UI
             _panelLiu = _view.transform.Find("Panel_liu");
             _panelNormal = _view.transform.Find("Panel_share_normal");

@@ -12,7 +12,7 @@ namespace Game.Tests
     /// offered and taken, I draw the winning tile and win, the settlement shows the server's scores, and the hand's end
     /// (leaving after it, as asked during the hand) brings me back to the lobby, for the next game. At hhmj's table the
     /// game server stand-in is stopped and started again once my hand is dealt; ysmj's shows the network delay notice.
-    /// ndgmj goes last: its table, as its friend tables, goes on to wait for the next hand.
+    /// ndgmj goes last, at a friend table of one part created from the lobby: the part's end brings me back to the lobby.
     /// </summary>
     public class JobMahjongTests : IClassFixture<JobMahjongTests.Run>
     {
@@ -31,7 +31,7 @@ namespace Game.Tests
             { "ysmj", new[] { "7", "8_33", "Panel_fen/0/Label_+-" } },
             { "mcmj", new[] { "8", "8_33", "Panel_fen/0/Label_+-" } },
             { "tdhmj", new[] { "9", "8_33", "Panel_jiesuan/0/Data_win/Label_fen_green" } },
-            { "ndgmj", new[] { "12", "8_33", "Panel_fen/0/Label_+-" } },
+            { "ndgmj", new[] { "hhmj/top/4", "8_33", "simpleSettlement/Panel_fen/0/Label_+-" } },
             { "zjmj", new[] { "13", "8_06", "Panel_fen/0/Label_+-" } },
             { "hxmj", new[] { "14", "8_33", "Panel_fen/0/Label_+-" } },
         };
@@ -66,14 +66,25 @@ namespace Game.Tests
         public static Played Play(Start start, string game, bool restart = false)
         {
             string[] g = Games[game];
-            bool leaves = game != "ndgmj" && game != "zjmj" && game != "hxmj";
+            bool friend = g[0].Contains("/"), leaves = !friend && game != "zjmj" && game != "hxmj";
             Played p = new Played();
             int from = start.Log().Length;
-            start.Do("click GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/Table/" + g[0] + "/game_icon");
-            if (!start.Shown("GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0", 10).Contains("Player: no active"))
-                start.Do("click GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0");
-            start.Shown("GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
-            start.Do("click GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
+            if (friend)
+            {
+                // a friend table of the game, from the create panel's game (its tab, the game in the tab's group)
+                JobFriendTests.FriendHall(start);
+                JobCardsTests.Click(start, JobFriendTests.Hall + "MainBK/CreateRoom");
+                JobCardsTests.Click(start, "GameWorld/CreateTable/CreatTable/Detail/Items/" + g[0] + "/Toggle");
+                JobCardsTests.Click(start, "GameWorld/CreateTable/CreatTable/CreatBtn");
+            }
+            else
+            {
+                start.Do("click GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/Table/" + g[0] + "/game_icon");
+                if (!start.Shown("GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0", 10).Contains("Player: no active"))
+                    start.Do("click GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0");
+                start.Shown("GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
+                start.Do("click GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
+            }
             // the deal: my tiles, the drawn one in slot 14, once the deal's show lets them be clicked
             start.Shown(Hand + "Panel/card/14");
             if (restart)
@@ -109,7 +120,10 @@ namespace Game.Tests
             start.Shown("GameWorld/Desk/0/settlement/" + g[2], 90);
             // the scores roll up to the server's in a second and a half
             p.settlement = start.Do("frames 60\ndump GameWorld/Desk/0/settlement/" + g[2]);
-            string end = leaves ? "<< LogoutRoom" : "<< PlayAction^2^01^1^H0";
+            // at a friend table, ready for the next part: the room's last part is over, its end brings me back to the lobby
+            if (friend)
+                start.Do("click GameWorld/Desk/0/settlement/simpleSettlement/Panel_fen/Container_friend/btn_ready");
+            string end = leaves || friend ? "<< LogoutRoom" : "<< PlayAction^2^01^1^H0";
             for (int i = 0; i < 120 && !start.Log().Substring(from).Contains(end); i++)
                 start.Do("frames 10");
             p.lobby = start.Do("frames 30\ndump GameWorld/Desk\ndump GameWorld/LobbyUIResource/bottomleft/player");
@@ -165,10 +179,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void NdgmjPlaysAHandAndContinuesToTheNext()
+        public void NdgmjsFriendTablePlaysItsPartAndEndsBackInTheLobby()
         {
-            CheckHand(run.played["ndgmj"], "ndgmj", "+30");
-            Assert.Contains("<< PlayAction^2^01^1^H0", run.played["ndgmj"].server);
+            Played p = run.played["ndgmj"];
+            // the friend table's settlement shows the part's points that the scores send (3 of my 30)
+            CheckHand(p, "ndgmj", "+3");
+            Assert.Contains("<< CreateFriendRoom^9^000010000^117^", p.server);
+            Assert.Contains("<< FriendReady^1^0^1", p.server);
+            Assert.Contains("<< LogoutRoom", p.server);
+            Assert.Contains("Player: no active object at GameWorld/Desk", p.lobby);
+            Assert.Contains("Label_name  text=\"player1\"", p.lobby);
         }
     }
 
