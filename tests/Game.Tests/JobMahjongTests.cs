@@ -12,7 +12,8 @@ namespace Game.Tests
     /// offered and taken, I draw the winning tile and win, the settlement shows the server's scores, and the hand's end
     /// (leaving after it, as asked during the hand) brings me back to the lobby, for the next game. At hhmj's table the
     /// game server stand-in is stopped and started again once my hand is dealt; ysmj's shows the network delay notice.
-    /// ndgmj goes last, at a friend table of one part created from the lobby: the part's end brings me back to the lobby.
+    /// ndgmj and then zjmj go last, each at a friend table of one part created from the lobby (zjmj chosen beside ndgmj, the
+    /// create panel's last game): the part's end brings me back to the lobby.
     /// </summary>
     public class JobMahjongTests : IClassFixture<JobMahjongTests.Run>
     {
@@ -32,7 +33,7 @@ namespace Game.Tests
             { "mcmj", new[] { "8", "8_33", "Panel_fen/0/Label_+-" } },
             { "tdhmj", new[] { "9", "8_33", "Panel_jiesuan/0/Data_win/Label_fen_green" } },
             { "ndgmj", new[] { "hhmj/top/4", "8_33", "simpleSettlement/Panel_fen/0/Label_+-" } },
-            { "zjmj", new[] { "13", "8_06", "Panel_fen/0/Label_+-" } },
+            { "zjmj", new[] { "ndgmj/top/3", "8_06", "simpleSettlement/Panel_fen/0/Label_+-" } },
             { "hxmj", new[] { "14", "8_33", "Panel_fen/0/Label_+-" } },
         };
 
@@ -44,7 +45,7 @@ namespace Game.Tests
             public Run()
             {
                 Login(start);
-                foreach (string game in new[] { "hhmj", "ysmj", "mcmj", "tdhmj", "ndgmj" })
+                foreach (string game in new[] { "hhmj", "ysmj", "mcmj", "tdhmj", "ndgmj", "zjmj" })
                     played[game] = Play(start, game, game == "hhmj");
             }
 
@@ -178,13 +179,17 @@ namespace Game.Tests
             Assert.Contains("<< PlayAction^2^01^1^J2,8,33", run.played["hhmj"].again);
         }
 
-        [Fact]
-        public void NdgmjsFriendTablePlaysItsPartAndEndsBackInTheLobby()
+        [Theory]
+        [InlineData("ndgmj", "117")]
+        [InlineData("zjmj", "116")]
+        public void AFriendTablesPartPlaysAndEndsBackInTheLobby(string game, string server)
         {
-            Played p = run.played["ndgmj"];
+            Played p = run.played[game];
             // the friend table's settlement shows the part's points that the scores send (3 of my 30)
-            CheckHand(p, "ndgmj", "+3");
-            Assert.Contains("<< CreateFriendRoom^9^000010000^117^", p.server);
+            CheckHand(p, game, "+3");
+            if (game == "zjmj")
+                Assert.Matches("Toggle1  toggle=on\\s+Background\\s+Label  text=\"基本玩法\"", p.help);
+            Assert.Contains("<< CreateFriendRoom^9^000010000^" + server + "^", p.server);
             Assert.Contains("<< FriendReady^1^0^1", p.server);
             Assert.Contains("<< LogoutRoom", p.server);
             Assert.Contains("Player: no active object at GameWorld/Desk", p.lobby);
@@ -193,13 +198,11 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// zjmj and hxmj, whose tables (as their friend tables) wait for the next hand after one: a run each; zjmj's table
-    /// menu opens the game's help.
+    /// hxmj, whose table (as its friend tables) waits for the next hand after one.
     /// </summary>
     public class JobMahjongFriendStyleTests
     {
         [Theory]
-        [InlineData("zjmj")]
         [InlineData("hxmj")]
         public void AHandPlaysOutTheClickedTilesShowsTheServersScoresAndContinues(string game)
         {
@@ -208,8 +211,6 @@ namespace Game.Tests
                 JobMahjongTests.Login(start);
                 JobMahjongTests.Played p = JobMahjongTests.Play(start, game);
                 JobMahjongTests.CheckHand(p, game, "+30");
-                if (game == "zjmj")
-                    Assert.Matches("Toggle1  toggle=on\\s+Background\\s+Label  text=\"基本玩法\"", p.help);
                 Assert.Contains("<< PlayAction^2^01^1^H0", p.server);
             }
         }
