@@ -12,8 +12,8 @@ namespace Game.Tests
     /// offered and taken, I draw the winning tile and win, the settlement shows the server's scores, and the hand's end
     /// (leaving after it, as asked during the hand) brings me back to the lobby, for the next game. At hhmj's table the
     /// game server stand-in is stopped and started again once my hand is dealt; ysmj's shows the network delay notice.
-    /// ndgmj and then zjmj go last, each at a friend table of one part created from the lobby (zjmj chosen beside ndgmj, the
-    /// create panel's last game): the part's end brings me back to the lobby.
+    /// ndgmj, zjmj and hxmj go last, each at a friend table of one part created from the lobby (zjmj chosen beside ndgmj, the
+    /// create panel's last game, hxmj by its tab): the part's end brings me back to the lobby.
     /// </summary>
     public class JobMahjongTests : IClassFixture<JobMahjongTests.Run>
     {
@@ -32,9 +32,9 @@ namespace Game.Tests
             { "ysmj", new[] { "7", "8_33", "Panel_fen/0/Label_+-" } },
             { "mcmj", new[] { "8", "8_33", "Panel_fen/0/Label_+-" } },
             { "tdhmj", new[] { "9", "8_33", "Panel_jiesuan/0/Data_win/Label_fen_green" } },
-            { "ndgmj", new[] { "hhmj/top/4", "8_33", "simpleSettlement/Panel_fen/0/Label_+-" } },
-            { "zjmj", new[] { "ndgmj/top/3", "8_06", "simpleSettlement/Panel_fen/0/Label_+-" } },
-            { "hxmj", new[] { "14", "8_33", "Panel_fen/0/Label_+-" } },
+            { "ndgmj", new[] { "Detail/Items/hhmj/top/4", "8_33", "simpleSettlement/Panel_fen/0/Label_+-" } },
+            { "zjmj", new[] { "Detail/Items/ndgmj/top/3", "8_06", "simpleSettlement/Panel_fen/0/Label_+-" } },
+            { "hxmj", new[] { "tab/Grid/7", "8_33", "simpleSettlement/Panel_fen/0/Label_+-" } },
         };
 
         public class Run : IDisposable
@@ -45,7 +45,7 @@ namespace Game.Tests
             public Run()
             {
                 Login(start);
-                foreach (string game in new[] { "hhmj", "ysmj", "mcmj", "tdhmj", "ndgmj", "zjmj" })
+                foreach (string game in new[] { "hhmj", "ysmj", "mcmj", "tdhmj", "ndgmj", "zjmj", "hxmj" })
                     played[game] = Play(start, game, game == "hhmj");
             }
 
@@ -67,7 +67,7 @@ namespace Game.Tests
         public static Played Play(Start start, string game, bool restart = false)
         {
             string[] g = Games[game];
-            bool friend = g[0].Contains("/"), leaves = !friend && game != "zjmj" && game != "hxmj";
+            bool friend = g[0].Contains("/"), leaves = !friend;
             Played p = new Played();
             int from = start.Log().Length;
             if (friend)
@@ -75,7 +75,7 @@ namespace Game.Tests
                 // a friend table of the game, from the create panel's game (its tab, the game in the tab's group)
                 JobFriendTests.FriendHall(start);
                 JobCardsTests.Click(start, JobFriendTests.Hall + "MainBK/CreateRoom");
-                JobCardsTests.Click(start, "GameWorld/CreateTable/CreatTable/Detail/Items/" + g[0] + "/Toggle");
+                JobCardsTests.Click(start, "GameWorld/CreateTable/CreatTable/" + g[0] + "/Toggle");
                 JobCardsTests.Click(start, "GameWorld/CreateTable/CreatTable/CreatBtn");
             }
             else
@@ -124,7 +124,7 @@ namespace Game.Tests
             // at a friend table, ready for the next part: the room's last part is over, its end brings me back to the lobby
             if (friend)
                 start.Do("click GameWorld/Desk/0/settlement/simpleSettlement/Panel_fen/Container_friend/btn_ready");
-            string end = leaves || friend ? "<< LogoutRoom" : "<< PlayAction^2^01^1^H0";
+            string end = "<< LogoutRoom";
             for (int i = 0; i < 120 && !start.Log().Substring(from).Contains(end); i++)
                 start.Do("frames 10");
             p.lobby = start.Do("frames 30\ndump GameWorld/Desk\ndump GameWorld/LobbyUIResource/bottomleft/player");
@@ -182,6 +182,7 @@ namespace Game.Tests
         [Theory]
         [InlineData("ndgmj", "117")]
         [InlineData("zjmj", "116")]
+        [InlineData("hxmj", "118")]
         public void AFriendTablesPartPlaysAndEndsBackInTheLobby(string game, string server)
         {
             Played p = run.played[game];
@@ -194,25 +195,6 @@ namespace Game.Tests
             Assert.Contains("<< LogoutRoom", p.server);
             Assert.Contains("Player: no active object at GameWorld/Desk", p.lobby);
             Assert.Contains("Label_name  text=\"player1\"", p.lobby);
-        }
-    }
-
-    /// <summary>
-    /// hxmj, whose table (as its friend tables) waits for the next hand after one.
-    /// </summary>
-    public class JobMahjongFriendStyleTests
-    {
-        [Theory]
-        [InlineData("hxmj")]
-        public void AHandPlaysOutTheClickedTilesShowsTheServersScoresAndContinues(string game)
-        {
-            using (Start start = new Start())
-            {
-                JobMahjongTests.Login(start);
-                JobMahjongTests.Played p = JobMahjongTests.Play(start, game);
-                JobMahjongTests.CheckHand(p, game, "+30");
-                Assert.Contains("<< PlayAction^2^01^1^H0", p.server);
-            }
         }
     }
 }
