@@ -83,6 +83,8 @@ namespace UnityEngine
     {
         readonly List<AnimationState> states = new List<AnimationState>();
         AnimationClip defaultClip;
+        // the other clips that the (missing) art holds, by name (a layout gives them)
+        AnimationClip[] clips = new AnimationClip[0];
 
         public AnimationClip clip { get { return defaultClip; } set { defaultClip = value; if (value != null && State(value.name) == null) AddState(value, value.name); } }
         public bool playAutomatically { get; set; } = true;
@@ -91,8 +93,13 @@ namespace UnityEngine
         public bool IsPlaying(string name) { AnimationState s = State(name); return s != null && s.Running; }
 
         // the state of a clip that the (missing) art would have held is made blank on demand
-        public AnimationState this[string name] { get { return State(name) ?? AddState(defaultClip != null && defaultClip.name == name ? defaultClip : new AnimationClip { name = name }, name); } }
-        public AnimationClip GetClip(string name) { AnimationState s = State(name); return s != null ? s.clip : null; }
+        public AnimationState this[string name] { get { return State(name) ?? AddState(Clip(name) ?? new AnimationClip { name = name }, name); } }
+        public AnimationClip GetClip(string name) { AnimationState s = State(name); return s != null ? s.clip : Clip(name); }
+
+        AnimationClip Clip(string name)
+        {
+            return defaultClip != null && defaultClip.name == name ? defaultClip : Array.Find(clips, c => c != null && c.name == name);
+        }
 
         AnimationState State(string name) { return states.Find(s => s.name == name); }
         AnimationState AddState(AnimationClip clip, string name)

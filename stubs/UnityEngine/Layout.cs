@@ -6,7 +6,8 @@
 // PATH is the object's path from the view's root ("." is the root itself), a leading "-" makes it inactive; each Type is a
 // component the object carries (engine, NGUI or the game's own, by class name); Type.member=value sets a field or property
 // of that component: a path (or "a,b,c" for an array or list) for an object reference, else the value itself, with "\s"
-// for a space (in PATH too); an AnimationClip is a blank one whose calls are given, e.g. Animation.clip=AnimationFinish:0+Finish.
+// for a space (in PATH too); an AnimationClip is a blank one whose calls are given, e.g. Animation.clip=AnimationFinish:0+Finish,
+// or NAME=calls for a clip of that name (Animation.clips=turncard=onTurnHalf+onTurnFinish,idle= names the clips a view plays).
 // Lines starting with "//" are comments. The objects built are placeholders still: what is not listed is made
 // blank when looked up.
 using System;
@@ -117,10 +118,12 @@ namespace UnityEngine
             }
             if (type == typeof(AnimationClip))
             {
-                // a blank clip that calls FUNCTION or FUNCTION:INT ('+' between calls) as it ends
-                AnimationClip clip = new AnimationClip { name = text };
-                foreach (string call in text.Split('+'))
+                // a blank clip [NAME=] that calls FUNCTION or FUNCTION:INT ('+' between calls) as it ends
+                int named = text.IndexOf('=');
+                AnimationClip clip = new AnimationClip { name = named >= 0 ? text.Substring(0, named) : text };
+                foreach (string call in text.Substring(named + 1).Split('+'))
                 {
+                    if (call.Length == 0) continue;
                     string[] f = call.Split(':');
                     clip.AddEvent(new AnimationEvent { functionName = f[0], intParameter = f.Length > 1 ? int.Parse(f[1]) : 0 });
                 }
