@@ -23,7 +23,7 @@ namespace GameServer
     /// "rooms GAME,ROOM …" makes the rules below it answer only users in one of those rooms (as LoginRoom named it, or
     /// GAME,ROOM,relogin as ReLogin named it), up to the next "rooms" line; "rooms" alone ends it. A rule of the room wins
     /// over one of its game, that over one for everyone. "also NAME [PREFIX]" starts a rule whose lines are sent after those
-    /// of the rule that answers the request.
+    /// of the rule that answers the request. A line "after SECONDS LINE" sends LINE that many seconds after the rule fired.
     /// </summary>
     public class Scenario
     {
@@ -253,14 +253,29 @@ namespace GameServer
                     if (rule == null)
                         continue;
                     foreach (string l in rule.lines)
-                    {
-                        if (l.StartsWith("table:"))
-                            ToTable(s.table, Fill(l.Substring(6), s, args, rule.prefix));
-                        else
-                            Send(s, Fill(l, s, args, rule.prefix));
-                    }
+                        Answer(s, l, args, rule.prefix);
                 }
             }
+        }
+
+        // one line of a rule; "after SECONDS LINE" sends LINE that long after the rule fired (a push of the server's own)
+        private void Answer(Session s, string l, string[] args, string prefix)
+        {
+            if (l.StartsWith("after "))
+            {
+                string[] p = l.Split(new[] { ' ' }, 3);
+                int ms = (int)(double.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture) * 1000);
+                new Thread(() =>
+                {
+                    Thread.Sleep(ms);
+                    lock (sessions)
+                        Answer(s, p[2], args, prefix);
+                }) { IsBackground = true }.Start();
+            }
+            else if (l.StartsWith("table:"))
+                ToTable(s.table, Fill(l.Substring(6), s, args, prefix));
+            else
+                Send(s, Fill(l, s, args, prefix));
         }
 
         private void Send(Session s, string line)
