@@ -58,6 +58,7 @@ namespace UnityEngine
         internal readonly string name;
         internal float started;
         internal bool playing;
+        internal int plays;
         internal AnimationState(AnimationClip clip, string name) { this.clip = clip; this.name = name; }
         public AnimationClip clip { get; private set; }
         public float speed { get; set; } = 1;
@@ -118,11 +119,13 @@ namespace UnityEngine
             if (target.wrapMode == WrapMode.Default) target.wrapMode = wrapMode;
             target.playing = true;
             target.started = Time.time;
-            // a blank clip is over at once: its events (the missing art's calls) come at the end of the frame
+            // a blank clip is over at once: its events (the missing art's calls) come at the end of the frame, once for
+            // the last play of the frame (a clip played again restarts)
+            int play = ++target.plays;
             if (target.clip != null && target.clip.events.Length > 0)
                 PlayerLoop.AtEndOfFrame(() =>
                 {
-                    if (!gameObject.activeInHierarchy) return;
+                    if (!gameObject.activeInHierarchy || play != target.plays) return;
                     foreach (AnimationEvent e in target.clip.events)
                         gameObject.SendMessage(e.functionName, e.intParameter, SendMessageOptions.DontRequireReceiver);
                 });

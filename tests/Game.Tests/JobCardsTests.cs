@@ -17,7 +17,7 @@ namespace Game.Tests
 
         public class CardsRun
         {
-            public readonly string Game, Ddz, Jzd, Five, Four, Wangsan, Ball, Bets;
+            public readonly string Game, Ddz, Jzd, Five, Four, Wangsan, Ball, Bets, Race, Win, Gold;
 
             public CardsRun()
             {
@@ -43,6 +43,11 @@ namespace Game.Tests
                         Click(start, Run + "Bottom/Button/AnimalGroup/Animal" + animal);
                     Bets = start.Do("dump " + Run + "Bottom/Number");
                     Click(start, Run + "Center/BeforeStart/StartNow", "^V1,");
+                    // the run, the winner's number counting up to what my bets won, and my gold growing by it
+                    Race = Until(start, "GameWorld/Animalrun/Main/Animal", "Move") + start.Dump(Run + "Top/Gold");
+                    start.Do("wait 9");
+                    Win = Until(start, Run + "Bottom/Number/Number2/Panel", "num  text=\"100\"");
+                    Gold = Until(start, Run + "Top/Gold", "100070");
                     Game = start.Log();
                 }
             }
@@ -205,13 +210,18 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnimalRunTakesMyBetsAndGetsThePartsResult()
+        public void AnimalRunTakesMyBetsRunsThePartAndPaysTheWin()
         {
             // chips of 10: 20 on the cat, 10 on animal 4
             Assert.Matches("Number2\\s+Label  text=\"20\"\\s+Number3\\s+Label  text=\"0\"\\s+Number4\\s+Label  text=\"10\"", run.Bets);
-            // the bets as one count an animal, the part's run, its result (the cat won, my bets won 60) and my gold
-            Assert.Contains("<< PlayAction^2^01^1^A0,0,20,0,10,0\n>> #1#On_AnimalRun_Start^2^00^1^2\n>> #1#On_MessageFromClient^1^1^V1,2,0,60\n" +
-                ">> Svr_Site^9^001010111^1^0^10001^player1^100030", run.Game);
+            // the bets as one count an animal, the part's run, its result (the cat won, my bets won 100) and my gold
+            Assert.Contains("<< PlayAction^2^01^1^A0,0,20,0,10,0\n>> #1#On_AnimalRun_Start^2^00^1^2\n>> #1#On_MessageFromClient^1^1^V1,2,0,100\n" +
+                ">> Svr_Site^9^001010111^1^0^10001^player1^100070", run.Game);
+            // the six run, my gold less my bets; the cat's number shows my 20 and what it won; my gold grows by the win
+            Assert.Equal(6, Regex.Matches(run.Race, "Animal\\dMove").Count);
+            Assert.Contains("Label  text=\"99970\"", run.Race);
+            Assert.Matches("Label  text=\"20\"\\s+num  text=\"100\"", run.Win);
+            Assert.Contains("Label  text=\"100070\"", run.Gold);
         }
     }
 }
