@@ -141,12 +141,14 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        public float length { get { return 0; } }
+        readonly float seconds;
+        internal AnimatorStateInfo(float seconds) { this.seconds = seconds; }
+        public float length { get { return seconds; } }
     }
 
     public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
 
-    // with no controller art every state is over as soon as it starts
+    // with no controller art a state's calls come as soon as it starts; it lasts as long as its clip (a layout gives it)
     public class Animator : Behaviour
     {
         // the first state's clip (art, set by a layout): as it is blank, its events come at the end of the frame it starts
@@ -164,7 +166,8 @@ namespace UnityEngine
         public AnimatorUpdateMode updateMode { get; set; }
         public void Play(int stateNameHash) { }
         public float speed { get; set; } = 1;
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
+        // the first state's is the current one
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(clip != null ? clip.length : 0); }
     }
 
     // keeps the clip and whether it is playing, for the clip's length on the frame clock

@@ -7,7 +7,8 @@
 // component the object carries (engine, NGUI or the game's own, by class name); Type.member=value sets a field or property
 // of that component: a path (or "a,b,c" for an array or list) for an object reference, else the value itself, with "\s"
 // for a space (in PATH too); an AnimationClip is a blank one whose calls are given, e.g. Animation.clip=AnimationFinish:0+Finish,
-// or NAME=calls for a clip of that name (Animation.clips=turncard=onTurnHalf+onTurnFinish,idle= names the clips a view plays).
+// or NAME=calls for a clip of that name (Animation.clips=turncard=onTurnHalf+onTurnFinish,idle= names the clips a view plays),
+// NAME@SECONDS=calls for one as long as the art's (Animator.clip=open@2= : the state lasts 2 s; the calls still come at once).
 // Lines starting with "//" are comments. The objects built are placeholders still: what is not listed is made
 // blank when looked up.
 using System;
@@ -118,9 +119,11 @@ namespace UnityEngine
             }
             if (type == typeof(AnimationClip))
             {
-                // a blank clip [NAME=] that calls FUNCTION or FUNCTION:INT ('+' between calls) as it ends
+                // a blank clip [NAME[@SECONDS]=] that calls FUNCTION or FUNCTION:INT ('+' between calls) as it ends
                 int named = text.IndexOf('=');
-                AnimationClip clip = new AnimationClip { name = named >= 0 ? text.Substring(0, named) : text };
+                string[] head = (named >= 0 ? text.Substring(0, named) : text).Split('@');
+                AnimationClip clip = new AnimationClip { name = head[0] };
+                if (head.Length > 1) clip.length = float.Parse(head[1], System.Globalization.CultureInfo.InvariantCulture);
                 foreach (string call in text.Substring(named + 1).Split('+'))
                 {
                     if (call.Length == 0) continue;

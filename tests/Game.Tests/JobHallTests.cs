@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
@@ -95,12 +96,18 @@ namespace Game.Tests
                 Show("relogin", "type GameWorld/Login/Panel_win/input_pwd newpass12\nclick GameWorld/Login/Panel_win/btn_login", Lobby + "bottomleft/player",
                     Lobby + "bottomleft");
 
-                // the reward's lucky card is the last: its draw waits for the turn of the cards' (missing) animation
+                // the reward's lucky card is the last: ten cards dealt face up turn and shuffle; I pick one, it turns to the
+                // card won, the others follow, the award's chest opens, and the draw lets go of the screen
                 Show("tasks", "click " + Lobby + "bottomcenter/btn_task", "GameWorld/Task/TaskPanel/Panel/SelectTaskScroll/Table/01/Submit",
                     "GameWorld/Task/TaskPanel/Panel/SelectTaskScroll/Table");
                 Show("reward", "click GameWorld/Task/TaskPanel/Panel/SelectTaskScroll/Table/01/Submit", Alert, "GameWorld/Alert/base");
                 Show("lucky card", "click " + Alert, "GameWorld/LuckyCard/cardRoot/card9", "GameWorld/LuckyCard/cardRoot");
-                seen["lanterns"] = start.Do("wait 7");
+                Show("shuffled", "", "GameWorld/LuckyCard/msg/msgTexture", "GameWorld/LuckyCard");
+                Show("picked", "click GameWorld/LuckyCard/cardRoot/card3/card3", "GameWorld/LuckyCard/cardRoot/card3");
+                Show("result", "wait 1", "GameWorld/LuckyCard/cardRoot");
+                Show("award", "", "GameWorld/Alert/CrabEffect");
+                seen["unlocked"] = start.Do("wait 3\ndump GameWorld/LuckyCard\nclick GameWorld/Task/TaskPanel/CloseBtn\nframes 30\ndump common\ndump " +
+                    Lobby + "bottomleft/gold");
                 gameLog = start.Log();
                 configLog = start.Log("config");
                 start.Dispose();
@@ -178,12 +185,25 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheRewardsLuckyCardDealsTenCardsAndItsLanternsFlash()
+        public void TheRewardsLuckyCardTurnsThePickedCardToItsAwardAndPaysIt()
         {
             Assert.Contains("card9", run.seen["lucky card"]);
             Assert.Contains("Label  text=\"50000快乐豆\"", run.seen["lucky card"]);
             Assert.Contains("<< LuckCardOk", run.gameLog);
-            Assert.DoesNotContain("Exception", run.seen["lanterns"]);
+            // turned and shuffled: every card shows its back, the lanterns flash and the clock counts down to a pick
+            Assert.Equal(10, Regex.Matches(run.seen["shuffled"], "\n {10}back").Count);
+            Assert.DoesNotContain("快乐豆", run.seen["shuffled"]);
+            Assert.Matches("lantern0\\s+(on|off)\\s+lantern1\\s+(on|off)", run.seen["shuffled"]);
+            Assert.Matches("timer  text=\"\\d\"", run.seen["shuffled"]);
+            // the card picked turns to the card won (6: 20000 beans), then the others to theirs
+            Assert.Matches("kuailedou\\s+icon\\d\\s+Label  text=\"20000快乐豆\"\\s+bg\\s+front", run.seen["picked"]);
+            Assert.Equal(10, Regex.Matches(run.seen["result"], "\n {6}bg\\s+front").Count);
+            Assert.Contains("Label  text=\"50元 话费\"", run.seen["result"]);
+            // the award's chest, then the draw is gone, the tasks close to an unmasked lobby, and my gold holds the award
+            Assert.Matches("Reward\\s+coin\\s+count  text=\"x20,000\"", run.seen["award"]);
+            Assert.Contains("Player: no active object at GameWorld/LuckyCard", run.seen["unlocked"]);
+            Assert.DoesNotContain("Res_mas_k", run.seen["unlocked"]);
+            Assert.Contains("Label_gold  text=\"120000\"", run.seen["unlocked"]);
         }
 
         [Fact]
