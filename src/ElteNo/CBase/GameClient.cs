@@ -178,7 +178,7 @@ namespace ElteNo.CBase
             if (tcp == client)
             {
                 CloseConnection();
-                m_clientMessage?.On_ClientMsgEvent("On_ConnectClose^1^0^" + (cur_room != null ? 1 : 0));
+                m_clientMessage?.On_ClientMsgEvent("On_ConnectClose^1^0^" + (cur_room != null ? 1 : 2));
             }
         }
 
@@ -673,7 +673,7 @@ namespace ElteNo.CBase
                     Send("ReLogin", my_member.iUserID, my_md5psw, relogin, value);
             }
             else
-                retry = new Timer(o => m_clientMessage?.On_ClientMsgEvent("On_ConnectClose^1^0^" + (cur_room != null ? 1 : 0)), null, 1000, Timeout.Infinite);
+                retry = new Timer(o => m_clientMessage?.On_ClientMsgEvent("On_ConnectClose^1^0^" + (cur_room != null ? 1 : 2)), null, 1000, Timeout.Infinite);
         }
 
         public static bool IsConnectionOk()

@@ -60,7 +60,7 @@ namespace ElteNo.CBase
 
         /// <summary>
         /// Sends the last request, over a new connection when there is none or the old one fails; when no port of the
-        /// support server takes it, the request times out.
+        /// support server takes it, the request times out with the connect-fail text.
         /// </summary>
         private static void Resend()
         {
@@ -85,7 +85,8 @@ namespace ElteNo.CBase
                 }
             }
             if (GameClient.m_clientMessage != null)
-                GameClient.m_clientMessage.On_ClientMsgEvent("On_SupportConnectTimeOut^2^01^" + last_request.Split('^')[3] + "^-");
+                GameClient.m_clientMessage.On_ClientMsgEvent("On_SupportConnectTimeOut^2^01^" + last_request.Split('^')[3] + "^" +
+                    GameClient.GetInstance().GetNotifyText("connect fail"));
         }
 
         private static bool Connect()
