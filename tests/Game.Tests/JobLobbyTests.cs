@@ -30,7 +30,24 @@ namespace Game.Tests
                 start.Do("type GameWorld/QA/FeedbackPage/FeedbackInput too short\nclick GameWorld/QA/FeedbackPage/Submit_Btn");
                 start.Shown("GameWorld/QA/FeedbackPage/Errorbox");
                 bug = start.Dump("GameWorld/QA/FeedbackPage");
+
+                // the hall server stopped and started again while the lobby shows: the network notice, then a room is entered
+                start.Do("click GameWorld/QA/QA_Back");
+                start.Shown(Games + "Table/1/game_icon");
+                down = start.RestartServer("wait 1\ndump common/Res_loadin_g(Clone)");
+                for (int i = 0; i < 60 && !start.Dump("common/Res_loadin_g(Clone)/Texture").Contains("no active object"); i++)
+                    start.Do("frames 10");
+                start.Do("click " + Games + "Table/1/game_icon");
+                start.Shown("GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0");
+                start.Do("click GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0");
+                start.Shown("GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
+                start.Do("click GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
+                back = start.Shown("GameWorld/Desk/0/gameinfo/Panel_playerinfo/1");
+                hall = start.Log();
             }
+
+            const string Games = "GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/";
+            public readonly string down, back, hall;
 
             public void Dispose() { start.Dispose(); }
         }
@@ -60,6 +77,17 @@ namespace Game.Tests
             Assert.NotEqual("", message);
             Assert.Contains("InputLabel  text=\"" + message + "\"", run.bug);
             Assert.DoesNotContain("Exception", run.bug);
+        }
+
+        [Fact]
+        public void TheLobbyLogsInAgainWhenTheHallServerIsBackAndARoomIsEntered()
+        {
+            string texts = File.ReadAllText(Path.Combine(Start.Root, "stubs/ConfigServer/config/speconfig/config/text.txt"));
+            string notice = Regex.Match(texts, "<Key>230003</Key><Value>([^<]*)</Value>").Groups[1].Value;
+            Assert.Contains("Label  text=\"" + notice + "\"", run.down);
+            Assert.Contains("<< ReLogin^4^0100^", run.hall);
+            Assert.Contains("<< LoginRoom^2^10^hhmj^1", run.hall.Substring(run.hall.IndexOf("<< ReLogin^")));
+            Assert.Contains("Label_name  text=\"bob\"", run.back);
         }
     }
 }
