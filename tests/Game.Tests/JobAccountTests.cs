@@ -37,12 +37,23 @@ namespace Game.Tests
                     Open(first, "click " + Heads + "NextBtn", Lobby + "bottomleft/player/bg_photo", "sprite=0");
                     Game = first.Log();
                     folder = first.Folder;
+
+                    // the sound settings: the effects switch set off, then the settings opened again
+                    Open(first, "click " + Lobby + "topright/btn_set", Menu + "btn_sound");
+                    Open(first, "click " + Menu + "btn_sound", Voice + "/effect_btn", "toggle=on");
+                    Act(first, "click " + Voice + "/effect_btn");
+                    Act(first, "click " + Voice + "/btn_exit");
+                    Open(first, "click " + Lobby + "topright/btn_set", Menu + "btn_sound");
+                    SoundReopened = Open(first, "click " + Menu + "btn_sound", Voice, "effect_btn");
                 }
                 using (var again = new Start(folder: folder))
                 {
                     Until(again, Login + "input_pwd", "text=\"8b2f");
                     Restart = Open(again, "click " + Login + "btn_login", Lobby + "bottomleft/player/Label_name", "player1");
                     RestartGame = again.Log();
+
+                    Open(again, "click " + Lobby + "topright/btn_set", Menu + "btn_sound");
+                    SoundRestarted = Open(again, "click " + Menu + "btn_sound", Voice, "effect_btn");
                 }
             }
 
@@ -77,6 +88,9 @@ namespace Game.Tests
                 }
                 return dump;
             }
+
+            const string Menu = "GameWorld/CommonLobbyUIResource/center/Panel/menu/", Voice = "GameWorld/SetVoice";
+            public readonly string SoundReopened, SoundRestarted;
         }
 
         readonly AccountRun run;
@@ -121,6 +135,14 @@ namespace Game.Tests
             Assert.Contains("SaveLoginUserInfo^4^1011^player1^10001^-^8b2fee48cd255fddee9a662b55da4fd4", run.Game);
             Assert.Contains("<< Login^8^01110011^0^player1^8b2fee48cd255fddee9a662b55da4fd4^", run.RestartGame);
             Assert.Contains("Label_name  text=\"player1\"", run.Restart);
+        }
+
+        [Fact]
+        public void ASoundSwitchSetOffStaysOffWhenReopenedAndAfterARestart()
+        {
+            Assert.Contains("effect_btn  toggle=off", run.SoundReopened);
+            Assert.Contains("music_btn  toggle=on", run.SoundReopened);
+            Assert.Contains("effect_btn  toggle=off", run.SoundRestarted);
         }
     }
 }
