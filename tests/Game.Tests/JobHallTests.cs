@@ -162,6 +162,7 @@ namespace Game.Tests
             Assert.Contains("Label_msg  text=\"验证码错误\"", run.seen["wrong code"]);
             // the support server is down: the request ends in the network alert, whose retry reaches it once it is back
             Assert.Contains("Sprite  text=\"重试\"", run.seen["server down"]);
+            Assert.Contains("Label_msg  text=\"连接服务器失败\"", run.seen["server down"]);
             Assert.Contains("btn_finish", run.seen["retry"]);
             Assert.Contains("<< Support^4^0011^54^54^2\t90001\t123456\tnewpass12^0", run.gameLog);
             Assert.Contains("<< Login^8^01110011^0^player1^newpass12^", run.gameLog);
