@@ -17,6 +17,7 @@ namespace Game.Tests
         public class AccountRun
         {
             public readonly string EmptyPassword, Bag, Vip, HeadList, Game, Restart, RestartGame;
+            public string EmptyName, ShortRealName;
 
             public AccountRun()
             {
@@ -35,6 +36,7 @@ namespace Game.Tests
                     HeadList = Open(first, "click GameWorld/UserInfo/btn_changeHead", Heads + "SelectRoomScroll/UiTable", "03");
                     Act(first, "click " + Heads + "SelectRoomScroll/UiTable/02");
                     Open(first, "click " + Heads + "NextBtn", Lobby + "bottomleft/player/bg_photo", "sprite=0");
+                    Names(first);
                     Game = first.Log();
                     folder = first.Folder;
                 }
@@ -44,6 +46,19 @@ namespace Game.Tests
                     Restart = Open(again, "click " + Login + "btn_login", Lobby + "bottomleft/player/Label_name", "player1");
                     RestartGame = again.Log();
                 }
+            }
+
+            // the account's name checks: an emptied new name, then a one-character real name
+            void Names(Start first)
+            {
+                Open(first, "click " + Lobby + "bottomleft/player/bg_photo", "GameWorld/UserInfo/btn_changename");
+                Open(first, "click GameWorld/UserInfo/btn_changename", "GameWorld/ChangeName/input_name", "快乐玩家");
+                Act(first, "type GameWorld/ChangeName/input_name");
+                EmptyName = Open(first, "click GameWorld/ChangeName/btn_ok", "GameWorld/ChangeName/error");
+                Act(first, "click GameWorld/ChangeName/btn_exit");
+                Open(first, "click GameWorld/UserInfo/btn_binding_idcard", "GameWorld/IDVerification/btn_finish");
+                Act(first, "type GameWorld/IDVerification/input_name 王");
+                ShortRealName = Open(first, "click GameWorld/IDVerification/btn_finish", "GameWorld/IDVerification/input_name/error");
             }
 
             // one typed command, again after some frames while its object is not up yet or the game's input is locked
@@ -112,6 +127,14 @@ namespace Game.Tests
         {
             Assert.Equal(4, Regex.Matches(run.HeadList, "headid  text=\"0110\\d{5}\"").Count);
             Assert.Contains("<< Support^4^0011^37^37^011001110^", run.Game);
+        }
+
+        [Fact]
+        public void NameChecksShowTheirErrorsAndSendNothing()
+        {
+            Assert.Contains("Label  text=\"昵称不能为空\"", run.EmptyName);
+            Assert.Contains("Label  text=\"请输入至少2个字的姓名\"", run.ShortRealName);
+            Assert.DoesNotContain("<< Support^4^0011^13^", run.Game);
         }
 
         [Fact]

@@ -65,8 +65,10 @@ namespace Game.Tests
                 Show("cards", "click GameWorld/Store/Bottom/btn_realcard", "GameWorld/Store/cz_card/panel/gird/3", "GameWorld/Store/cz_card/panel");
                 Show("pay", "click GameWorld/Store/cz_card/btnBack\nframes 20\nclick GameWorld/Store/cz_netpage/panel/gird/1/btn_cz",
                     "GameWorld/Store/cznetPanel/PayTypeview/table/0");
+                seen["store texts"] = start.Dump("GameWorld/Store/cznetPanel/tips");
                 // WeChat pay is not here: the order answers unpaid and the store is back at its offers
                 Show("unpaid", "click GameWorld/Store/cznetPanel/PayTypeview/table/0", "GameWorld/Store/cz_netpage/panel/gird/1/btn_cz");
+                Show("store texts", "click GameWorld/Store/tableBox/tab1", "GameWorld/Store/cz_diamondspage/panel/gird/1");
                 Show("closed", "click GameWorld/Store/btnExit\nframes 20", Lobby + "bottomleft");
 
                 const string address = "GameWorld/SetAddress/";
@@ -200,6 +202,14 @@ namespace Game.Tests
             Assert.Contains("icon  sprite=电信-灰", run.seen["cards"]);
             Assert.Contains("pricelable  text=\"￥30\"", run.seen["unpaid"]);
             Assert.Contains("Label_gold  text=\"100000\"", run.seen["relogin"]);
+        }
+
+        [Fact]
+        public void StoreNamesTheRateTheDiamondBonusAndThePaysTotal()
+        {
+            Assert.Contains("percent_duihuan  text=\"1元=1.1万金豆\"", run.seen["store"]);
+            Assert.Contains("percent_duihuan  text=\"赠送30钻石\"", run.seen["store texts"]);
+            Assert.Contains("buy  text=\"购买33万金豆\"", run.seen["store texts"]);
         }
 
         [Fact]
