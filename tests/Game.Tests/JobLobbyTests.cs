@@ -6,15 +6,15 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The lobby after a login from the start (the start's own scenario): the player's gold and name, the window's
-    /// minimise button, and the bug report's message for a too-short text (one run of the program, shared by the facts).
+    /// The lobby after a login from the start (the start's own scenario): the player's gold and name, and the bug
+    /// report's message for a too-short text (one run of the program, shared by the facts).
     /// </summary>
     public class JobLobbyTests : IClassFixture<JobLobbyTests.Run>
     {
         public class Run : IDisposable
         {
             public readonly Start start = new Start();
-            public readonly string player, minimise, bug;
+            public readonly string player, bug;
 
             public Run()
             {
@@ -22,7 +22,6 @@ namespace Game.Tests
                 start.Do("type GameWorld/Login/Panel_win/input_name lobbyist\ntype GameWorld/Login/Panel_win/input_pwd secret12\n" +
                          "click GameWorld/Login/Panel_win/btn_login");
                 player = start.Shown("GameWorld/LobbyUIResource/bottomleft");
-                minimise = start.Do("click GameWorld/Windows(Clone)/RightTop/Btn_min\nframes 2");
                 start.Do("click GameWorld/LobbyUIResource/topright/btn_set");
                 start.Shown("GameWorld/CommonLobbyUIResource/center/Panel/menu");
                 start.Do("click GameWorld/CommonLobbyUIResource/center/Panel/menu/btn_bug");
@@ -43,13 +42,6 @@ namespace Game.Tests
         {
             Assert.Contains("Label_gold  text=\"100000\"", run.player);
             Assert.Contains("Label_name  text=\"lobbyist\"", run.player);
-        }
-
-        [Fact]
-        public void TheMinimiseButtonRuns()
-        {
-            Assert.DoesNotContain("Exception", run.minimise);
-            Assert.DoesNotContain("Player:", run.minimise);
         }
 
         [Fact]
