@@ -65,9 +65,12 @@ namespace Game.Tests
                 Show("cards", "click GameWorld/Store/Bottom/btn_realcard", "GameWorld/Store/cz_card/panel/gird/3", "GameWorld/Store/cz_card/panel");
                 Show("pay", "click GameWorld/Store/cz_card/btnBack\nframes 20\nclick GameWorld/Store/cz_netpage/panel/gird/1/btn_cz",
                     "GameWorld/Store/cznetPanel/PayTypeview/table/0");
-                seen["store texts"] = start.Dump("GameWorld/Store/cznetPanel/tips");
                 // WeChat pay is not here: the order answers unpaid and the store is back at its offers
                 Show("unpaid", "click GameWorld/Store/cznetPanel/PayTypeview/table/0", "GameWorld/Store/cz_netpage/panel/gird/1/btn_cz");
+                // the pay panel's total, then the diamond offers
+                Show("store texts", "click GameWorld/Store/cz_netpage/panel/gird/1/btn_cz", "GameWorld/Store/cznetPanel/tips/buyinfo/buy",
+                    "GameWorld/Store/cznetPanel/tips");
+                Show("store texts", "click GameWorld/Store/cznetPanel/btnBack", "GameWorld/Store/tableBox/tab1", "GameWorld/Store/tableBox");
                 Show("store texts", "click GameWorld/Store/tableBox/tab1", "GameWorld/Store/cz_diamondspage/panel/gird/1");
                 Show("closed", "click GameWorld/Store/btnExit\nframes 20", Lobby + "bottomleft");
 
