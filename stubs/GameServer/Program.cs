@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -252,27 +253,42 @@ namespace GameServer
                 {
                     if (rule == null)
                         continue;
+                    List<KeyValuePair<int, string>> later = new List<KeyValuePair<int, string>>();
                     foreach (string l in rule.lines)
-                        Answer(s, l, args, rule.prefix);
+                    {
+                        // "after SECONDS LINE": LINE is sent that long after the rule fired (a push of the server's own)
+                        string[] p = l.Split(new[] { ' ' }, 3);
+                        if (p[0] == "after")
+                            later.Add(new KeyValuePair<int, string>((int)(double.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture) * 1000), p[2]));
+                        else
+                            Answer(s, l, args, rule.prefix);
+                    }
+                    if (later.Count > 0)
+                        Push(s, later, args, rule.prefix);
                 }
             }
         }
 
-        // one line of a rule; "after SECONDS LINE" sends LINE that long after the rule fired (a push of the server's own)
+        // the rule's timed lines, in the order of their times and, at the same time, of the rule
+        private void Push(Session s, List<KeyValuePair<int, string>> later, string[] args, string prefix)
+        {
+            DateTime fired = DateTime.Now;
+            new Thread(() =>
+            {
+                foreach (KeyValuePair<int, string> l in later.OrderBy(l => l.Key))
+                {
+                    int wait = (int)(fired.AddMilliseconds(l.Key) - DateTime.Now).TotalMilliseconds;
+                    if (wait > 0)
+                        Thread.Sleep(wait);
+                    lock (sessions)
+                        Answer(s, l.Value, args, prefix);
+                }
+            }) { IsBackground = true }.Start();
+        }
+
         private void Answer(Session s, string l, string[] args, string prefix)
         {
-            if (l.StartsWith("after "))
-            {
-                string[] p = l.Split(new[] { ' ' }, 3);
-                int ms = (int)(double.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture) * 1000);
-                new Thread(() =>
-                {
-                    Thread.Sleep(ms);
-                    lock (sessions)
-                        Answer(s, p[2], args, prefix);
-                }) { IsBackground = true }.Start();
-            }
-            else if (l.StartsWith("table:"))
+            if (l.StartsWith("table:"))
                 ToTable(s.table, Fill(l.Substring(6), s, args, prefix));
             else
                 Send(s, Fill(l, s, args, prefix));
