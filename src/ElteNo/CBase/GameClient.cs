@@ -361,13 +361,13 @@ namespace ElteNo.CBase
                 for (int i = 0; i < score_para.Length; i++)
                     score_para[i] = I(c, i);
                 break;
-            case "Svr_Match":      // cur_gamecount^cur_difen^last_paiming^is_end^last_win_money(a,b)^last_win_pxie(a,b)^
+            case "Svr_Match":      // cur_gamecount^cur_difen^last_paiming(each seat's rank, mine first)^is_end^last_win_money(a,b)^last_win_pxie(a,b)^
                                    // award_value^award_mult^award_mult_base(a,b)^champion_windata(a|b)
                 if (cur_match_info == null)
                     cur_match_info = new MatchInfo();
                 cur_match_info.cur_gamecount = I(c, 0);
                 cur_match_info.cur_difen = I(c, 1);
-                cur_match_info.last_paiming = new int[] { I(c, 2) };
+                cur_match_info.last_paiming = Ints(S(c, 2));
                 cur_match_info.IsEnd = I(c, 3) == 1;
                 cur_match_info.last_win_money = Ints(S(c, 4));
                 cur_match_info.last_win_pxie = Ints(S(c, 5));

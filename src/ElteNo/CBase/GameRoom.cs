@@ -38,11 +38,11 @@ namespace ElteNo.CBase
         }
 
         /// <summary>
-        /// Room type 4 is a match room.
+        /// The queue match (room type 2), the invited match (3) and the championship (4) are match rooms.
         /// </summary>
         public bool IsMatchRoom()
         {
-            return room_Type == (int)room_type.Match;
+            return room_Type == 2 || room_Type == 3 || room_Type == (int)room_type.Match;
         }
     }
 
@@ -78,8 +78,8 @@ namespace ElteNo.CBase
         private static string game_server_ip = string.Empty;
 
         /// <summary>
-        /// roomlist holds one room a line (or ';'): "roomid,name,room_type,site_count,min_input,grade,taifei";
-        /// the rooms of gameid are replaced by them.
+        /// roomlist holds one room a line (or ';'): "roomid,name,room_type,site_count,min_input,grade,taifei" and, for a
+        /// match room, ",match_award_type,match_award_max,match_join_cost"; the rooms of gameid are replaced by them.
         /// </summary>
         public static void InitRoomList(string roomlist, string gameid)
         {
@@ -101,6 +101,9 @@ namespace ElteNo.CBase
                 room.min_input_value = ToInt(c, 4);
                 room.room_grade = ToInt(c, 5);
                 room.taifei = ToInt(c, 6);
+                room.match_award_type = ToInt(c, 7);
+                room.match_award_max = ToInt(c, 8);
+                room.match_join_cost = ToInt(c, 9);
                 AddRoom(room);
             }
         }
