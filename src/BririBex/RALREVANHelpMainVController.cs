@@ -161,7 +161,7 @@ namespace BririBex
 
             // The chosen variant is stored as a static value before the rules page is shown, so
             // that page reads it when it opens; this list then hides itself.
-            RALREVANRoomPController.SelectGameTypeVriSuf = gameId_Type.ToString();
+            RALREVANRoomPController.SelectGameTypeVriSuf = ((int)gameId_Type).ToString();
             GameFacade.Instance.SendNotification("HelpMediatorshow", true);
             this._view.SetActive(false);
         }

@@ -1057,15 +1057,15 @@ namespace BririBex
             {
                 RALREVANRoomPController.SelectGameTypeVriSuf = "-1";
             }
-            else if (gametypeVriSuf.Equals("yanshan_mahjong"))
+            else if (gametypeVriSuf == GameId_Type.yanshan_mahjong.ToString())
             {
                 RALREVANRoomPController.SelectGameTypeVriSuf = "-15";
             }
-            else if (gametypeVriSuf.Equals("mengcun_mahjong"))
+            else if (gametypeVriSuf == GameId_Type.mengcun_mahjong.ToString())
             {
                 RALREVANRoomPController.SelectGameTypeVriSuf = "-17";
             }
-            else if (gametypeVriSuf.Equals("tdh_mahjong"))
+            else if (gametypeVriSuf == GameId_Type.tdh_mahjong.ToString())
             {
                 RALREVANRoomPController.SelectGameTypeVriSuf = "-20";
             }

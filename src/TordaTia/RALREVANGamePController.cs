@@ -242,7 +242,6 @@ namespace TordaTia
 				case GameId_Type.ZJMJ:
 					return new RALREVANZhjFriendsGame();
 				case GameId_Type.NDGMJ:
-				case GameId_Type.NGMJ:
 					return new RALREVANNanDaGangFriendsGame();
 				case GameId_Type.TDHMJ:
 					if (friend) return new RALREVANTuiDaoHuFriendsGame();

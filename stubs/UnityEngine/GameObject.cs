@@ -204,6 +204,7 @@ namespace UnityEngine
             map[src.trans] = go.trans;
             go.selfActive = src.selfActive;
             go.placeholder = src.placeholder;
+            go.trans.whole = src.trans.whole;
             go.tagName = src.tagName;
             go.layer = src.layer;
             go.trans.localPosition = src.trans.localPosition;
@@ -279,6 +280,8 @@ namespace UnityEngine
     {
         [NonSerialized] internal Transform parentTransform;
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
+        // a shipped layout that lists all of the object's children says so (Transform.whole=true): Find makes none
+        [NonSerialized] internal bool whole;
         public Vector3 localPosition { get; set; }
         public Quaternion localRotation { get; set; } = Quaternion.identity;
         public Vector3 localScale { get; set; } = Vector3.one;
@@ -370,7 +373,7 @@ namespace UnityEngine
             {
                 if (part.Length == 0) continue;
                 Transform next = t.children.Find(c => c.name == part);
-                if (next == null && t.gameObject.placeholder)
+                if (next == null && t.gameObject.placeholder && !t.whole)
                 {
                     GameObject child = GameObject.Placeholder(part);
                     child.layer = t.gameObject.layer;
