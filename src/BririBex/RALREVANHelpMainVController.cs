@@ -159,8 +159,9 @@ namespace BririBex
                     break;                
             }
 
-            // The chosen variant is stored as a static value before the rules page is shown, so
-            // that page reads it when it opens; this list then hides itself.
+            // The chosen variant's number (the page the rules view knows it by) is stored as a static
+            // value before the rules page is shown, so that page reads it when it opens; this list
+            // then hides itself.
             RALREVANRoomPController.SelectGameTypeVriSuf = ((int)gameId_Type).ToString();
             GameFacade.Instance.SendNotification("HelpMediatorshow", true);
             this._view.SetActive(false);
