@@ -208,6 +208,7 @@ namespace GameServer
             string[] args = Parse(line, out name);
             lock (sessions)
             {
+                string left = null;
                 switch (name)
                 {
                 case "Login":       // login_type^username^psw^…
@@ -240,7 +241,8 @@ namespace GameServer
                 case "LoginRoom":   // gameid^roomid[^…]
                     s.room = string.Join(",", args);
                     break;
-                case "LogoutRoom":
+                case "LogoutRoom":  // answered in the room it leaves
+                    left = s.room;
                     s.room = string.Empty;
                     StandUp(s);
                     break;
@@ -248,7 +250,7 @@ namespace GameServer
                     StandUp(s);
                     break;
                 }
-                foreach (Scenario.Rule rule in new[] { scenario.Find(name, args, s.room), scenario.Find(name, args, s.room, true) })
+                foreach (Scenario.Rule rule in new[] { scenario.Find(name, args, left ?? s.room), scenario.Find(name, args, left ?? s.room, true) })
                 {
                     if (rule == null)
                         continue;

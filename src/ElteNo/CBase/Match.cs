@@ -155,6 +155,7 @@ namespace ElteNo.CBase
                     m.start_signup_time = N(c, 12);
                     m.part_start_time = N(c, 13);
                     m.match_time_long = N(c, 14);
+                    m.counted = System.DateTime.Now;
                     m.set_to_top = N(c, 15);
                     m.can_show_award_ranking = N(c, 16) == 1;
                     List<int[]> rows = new List<int[]>();
@@ -201,7 +202,8 @@ namespace ElteNo.CBase
     }
 
     /// <summary>
-    /// One champion match. Times are seconds (minutes for the sign-up start), counted by the server.
+    /// One champion match. Times are seconds (minutes for the sign-up start), counted by the server; the seconds left
+    /// to the start, to the sign-up and to the part's start go on counting from then (the sign-up's down to 0).
     /// </summary>
     public class ChampMatchObj
     {
@@ -229,10 +231,13 @@ namespace ElteNo.CBase
         public ChampMatch_Ranking champmatch_Ranking = new ChampMatch_Ranking();
         public List<Match_Award_Item> awarditemList = new List<Match_Award_Item>();
 
-        public int GetStartLeaveTime() { return start_leave_time; }
-        public int GetSignUpLeaveTime() { return signup_leave_time; }
+        internal System.DateTime counted = System.DateTime.Now;
+
+        private int Passed() { return (int)(System.DateTime.Now - counted).TotalSeconds; }
+        public int GetStartLeaveTime() { return start_leave_time - Passed(); }
+        public int GetSignUpLeaveTime() { return System.Math.Max(0, signup_leave_time - Passed()); }
         public int GetStartSignUpTime() { return start_signup_time; }
-        public int GetGamePartStartTime() { return part_start_time; }
+        public int GetGamePartStartTime() { return part_start_time - Passed(); }
         public int GetMatchTimeLong() { return match_time_long; }
     }
 
