@@ -119,27 +119,40 @@ namespace BririBex
         }
 
         /// <summary>
-        /// The recharge offer the hall pushed: the store opens on its pay channels.
+        /// The recharge offer the hall pushed: the store opens on its pay channels, at the offer of its price.
         /// </summary>
         public void OpenStoreByRechargeFavourable(Action<bool> callback)
         {
             isRechargeFavourableVriSuf = true;
             czTypeVriSuf = RechargeItem_Yh.cz_type;
             OPenStore(-1, null);
+            Prog_ChooseOffer(RechargeItem_Yh.cz_price);
             SendNotification("StoreMediatorshow", czTypeVriSuf);
             if (callback != null)
                 callback(true);
         }
 
         /// <summary>
-        /// Buying the VIP month card: the store opens on its pay channels.
+        /// Buying the VIP month card: the store opens on its pay channels, at the offer of the card's price.
         /// </summary>
         public void OpenStoreWithMonthCard()
         {
             isBuyVipMonthCardVriSuf = true;
             czTypeVriSuf = 0;
             OPenStore(-1, null);
+            Prog_ChooseOffer(GameClient.GetVipMonthCard().buy_price);
             SendNotification("StoreMediatorshow", czTypeVriSuf);
+        }
+
+        /// <summary>
+        /// Chooses the offer of the open store type that costs price, as the pay type chooser does; with none such the
+        /// offer chosen before stays.
+        /// </summary>
+        private void Prog_ChooseOffer(int price)
+        {
+            int ids = (czTypeVriSuf == 0 ? RechargeItemList.rechargeItemList : RechargeItemList.diamond_rechargeItemList).FindIndex(r => r.pay_value == price);
+            if (ids >= 0)
+                idsVriSuf = ids;
         }
 
         /// <summary>

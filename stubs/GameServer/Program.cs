@@ -14,12 +14,13 @@ namespace GameServer
 {
     /// <summary>
     /// The answers of a scenario: "on NAME [PREFIX]" starts a rule for requests named NAME (one of whose
-    /// parameters starts with PREFIX, or is VALUE or holds it as a tab-separated value, for a PREFIX "=VALUE"); each
-    /// indented line under it is sent back. A line starting with "table:" goes to everyone at the requester's table. {0},
-    /// {1}… are the request's parameters ({2.0}, {2.1}… the tab-separated values of parameter 2, as a support request
-    /// carries them; {1:1} parameter 1 from its second character on), {*} the one that PREFIX matched less PREFIX, {uid},
-    /// {name}, {table} and {site} the requester's user id, name, table and seat, {md5psw} the MD5 of the password it logged
-    /// in with. "on GAME:NAME …" answers only in a room of that game, "on GAME,ROOM:NAME …" only in that room. A line
+    /// parameters starts with PREFIX, or is VALUE or holds it as a tab-separated value, for a PREFIX "=VALUE"; a PREFIX
+    /// of several words, as "=14 =1234", wants each); each indented line under it is sent back. A line starting with
+    /// "table:" goes to everyone at the requester's table. {0}, {1}… are the request's parameters ({2.0}, {2.1}… the
+    /// tab-separated values of parameter 2, as a support request carries them; {1:1} parameter 1 from its second
+    /// character on), {*} the one that PREFIX matched less PREFIX, {uid}, {name}, {table} and {site} the requester's user
+    /// id, name, table and seat, {md5psw} the MD5 of the password it logged in with. "on GAME:NAME …" answers only in a
+    /// room of that game, "on GAME,ROOM:NAME …" only in that room. A line
     /// "rooms GAME,ROOM …" makes the rules below it answer only users in one of those rooms (as LoginRoom named it, or
     /// GAME,ROOM,relogin as ReLogin named it), up to the next "rooms" line; "rooms" alone ends it. A rule of the room wins
     /// over one of its game, that over one for everyone. "also NAME [PREFIX]" starts a rule whose lines are sent after those
@@ -79,7 +80,8 @@ namespace GameServer
             {
                 if (r.name != name || r.also != also || r.rooms.Length > 0 && Array.IndexOf(r.rooms, room) < 0 || r.game != null && r.game != game && r.game != room)
                     continue;
-                bool matched = r.prefix.Length == 0 || Array.Exists(args, a => r.prefix.StartsWith("=") ? Array.IndexOf(a.Split('\t'), r.prefix.Substring(1)) >= 0 : a.StartsWith(r.prefix));
+                bool matched = Array.TrueForAll(r.prefix.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries),
+                    p => Array.Exists(args, a => p.StartsWith("=") ? Array.IndexOf(a.Split('\t'), p.Substring(1)) >= 0 : a.StartsWith(p)));
                 int rank = (r.rooms.Length > 0 || r.game == room ? 4 : r.game != null ? 2 : 0) + (r.prefix.Length > 0 ? 1 : 0);
                 if (matched && (rank > best || rank == best && r.prefix.Length > found.prefix.Length))
                 {
@@ -303,6 +305,7 @@ namespace GameServer
 
         private static string Fill(string line, Session s, string[] args, string prefix)
         {
+            prefix = prefix.Split(' ')[0];
             string matched = prefix.Length > 0 ? Array.Find(args, a => prefix.StartsWith("=") ? a == prefix.Substring(1) : a.StartsWith(prefix)) : null;
             line = line.Replace("{*}", matched != null && !prefix.StartsWith("=") ? matched.Substring(prefix.Length) : string.Empty);
             return Regex.Replace(line, @"\{(\w+)(?:([.:])(\d+))?\}", m =>

@@ -163,7 +163,7 @@ namespace Game.Tests
             // the support server is down: the request ends in the network alert, whose retry reaches it once it is back
             Assert.Contains("Sprite  text=\"重试\"", run.seen["server down"]);
             Assert.Contains("btn_finish", run.seen["retry"]);
-            Assert.Contains("<< Support^4^0011^54^54^2\t90001\t123456\tnewpass12^0", run.gameLog);
+            Assert.Contains("<< Support^4^0011^54^54^2\tplayer1\t123456\tnewpass12^0", run.gameLog);
             Assert.Contains("<< Login^8^01110011^0^player1^newpass12^", run.gameLog);
             Assert.Contains("Label_name  text=\"player1\"", run.seen["login"]);
         }
