@@ -13,18 +13,19 @@ using System.Threading;
 namespace GameServer
 {
     /// <summary>
-    /// The answers of a scenario: "on NAME [PREFIX]" starts a rule for requests named NAME (one of whose
-    /// parameters starts with PREFIX, or is VALUE or holds it as a tab-separated value, for a PREFIX "=VALUE"; a PREFIX
-    /// of several words, as "=14 =1234", wants each); each indented line under it is sent back. A line starting with
-    /// "table:" goes to everyone at the requester's table. {0}, {1}… are the request's parameters ({2.0}, {2.1}… the
-    /// tab-separated values of parameter 2, as a support request carries them; {1:1} parameter 1 from its second
-    /// character on), {*} the one that PREFIX matched less PREFIX, {uid}, {name}, {table} and {site} the requester's user
-    /// id, name, table and seat, {md5psw} the MD5 of the password it logged in with. "on GAME:NAME …" answers only in a
-    /// room of that game, "on GAME,ROOM:NAME …" only in that room. A line
-    /// "rooms GAME,ROOM …" makes the rules below it answer only users in one of those rooms (as LoginRoom named it, or
-    /// GAME,ROOM,relogin as ReLogin named it), up to the next "rooms" line; "rooms" alone ends it. A rule of the room wins
-    /// over one of its game, that over one for everyone. "also NAME [PREFIX]" starts a rule whose lines are sent after those
-    /// of the rule that answers the request. A line "after SECONDS LINE" sends LINE that many seconds after the rule fired.
+    /// The answers of a scenario: "on NAME [PREFIX]" starts a rule for requests named NAME (one of whose parameters
+    /// starts with PREFIX, or is VALUE or holds it as a tab-separated value, for a PREFIX "=VALUE", or whose
+    /// tab-separated value is VALUE for "{2.0}=VALUE"; a PREFIX of several words, as "=14 =1234", wants each); each
+    /// indented line under it is sent back. A line starting with "table:" goes to everyone at the requester's table.
+    /// {0}, {1}… are the request's parameters ({2.0}, {2.1}… the tab-separated values of parameter 2, as a support
+    /// request carries them; {1:1} parameter 1 from its second character on), {*} the one that PREFIX matched less
+    /// PREFIX, {uid}, {name}, {table} and {site} the requester's user id, name, table and seat, {md5psw} the MD5 of the
+    /// password it logged in with. "on GAME:NAME …" answers only in a room of that game, "on GAME,ROOM:NAME …" only in
+    /// that room. A line "rooms GAME,ROOM …" makes the rules below it answer only users in one of those rooms (as
+    /// LoginRoom named it, or GAME,ROOM,relogin as ReLogin named it), up to the next "rooms" line; "rooms" alone ends
+    /// it. A rule of the room wins over one of its game, that over one for everyone. "also NAME [PREFIX]" starts a rule
+    /// whose lines are sent after those of the rule that answers the request. A line "after SECONDS LINE" sends LINE
+    /// that many seconds after the rule fired.
     /// </summary>
     public class Scenario
     {
@@ -80,8 +81,7 @@ namespace GameServer
             {
                 if (r.name != name || r.also != also || r.rooms.Length > 0 && Array.IndexOf(r.rooms, room) < 0 || r.game != null && r.game != game && r.game != room)
                     continue;
-                bool matched = Array.TrueForAll(r.prefix.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries),
-                    p => Array.Exists(args, a => p.StartsWith("=") ? Array.IndexOf(a.Split('\t'), p.Substring(1)) >= 0 : a.StartsWith(p)));
+                bool matched = Array.TrueForAll(r.prefix.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), p => Matches(p, args));
                 int rank = (r.rooms.Length > 0 || r.game == room ? 4 : r.game != null ? 2 : 0) + (r.prefix.Length > 0 ? 1 : 0);
                 if (matched && (rank > best || rank == best && r.prefix.Length > found.prefix.Length))
                 {
@@ -90,6 +90,17 @@ namespace GameServer
                 }
             }
             return found;
+        }
+
+        // a word of a PREFIX: "=VALUE", "{2.0}=VALUE" or the start of a parameter
+        private static bool Matches(string p, string[] args)
+        {
+            Match m = Regex.Match(p, @"^\{(\d+)\.(\d+)\}=");
+            if (!m.Success)
+                return Array.Exists(args, a => p.StartsWith("=") ? Array.IndexOf(a.Split('\t'), p.Substring(1)) >= 0 : a.StartsWith(p));
+            int i = int.Parse(m.Groups[1].Value), v = int.Parse(m.Groups[2].Value);
+            string[] values = i < args.Length ? args[i].Split('\t') : new string[0];
+            return v < values.Length && values[v] == p.Substring(m.Length);
         }
     }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -5,8 +6,9 @@ namespace Game.Tests
 {
     /// <summary>
     /// The account's jobs from the start (Start): the login's check of an empty password, the bag, VIP's tiers, the head
-    /// picker, and a start again on the same folder that logs in with the login the first one saved. One run drives the
-    /// jobs and a second one the restart (AccountRun); each fact checks its part.
+    /// picker, and a start again on the same folder that logs in with the login the first one saved; there, the jobs on
+    /// the default scenario's answers (Jobs). One run drives the jobs and a second one the restart (AccountRun); each fact
+    /// checks its part.
     /// </summary>
     public class JobAccountTests : IClassFixture<JobAccountTests.AccountRun>
     {
@@ -43,7 +45,95 @@ namespace Game.Tests
                     Until(again, Login + "input_pwd", "text=\"8b2f");
                     Restart = Open(again, "click " + Login + "btn_login", Lobby + "bottomleft/player/Label_name", "player1");
                     RestartGame = again.Log();
+                    Jobs(again);
                 }
+            }
+
+            /// <summary>What the user saw of each job on the default scenario's answers, by the job's name.</summary>
+            public readonly Dictionary<string, string> Seen = new Dictionary<string, string>();
+
+            // the gift mall, the month card up to its pay screen, the agent code, a bug report; in the user info the ID, a new
+            // name, a phone bound and unbound by code (0000 is refused, 1234 does it) and bound again, and the password
+            // changed by code, which asks for a new login
+            void Jobs(Start start)
+            {
+                const string Info = "GameWorld/UserInfo/", Bind = "GameWorld/BindingNum/", Code = "GameWorld/AgentCodeResource/BindCode/";
+                Seen["gift"] = Open(start, "click " + Lobby + "topright/btn_gift", "GameWorld/Mall/ItemMallPanel/MainPage/ItemScrollViewAnchor", "话费卡");
+                // the lobby takes clicks again once the mall has closed
+                Act(start, "click GameWorld/Mall/ItemMallPanel/MainPage/TopBorder/CloseBtn\nframes 60");
+                Seen["month card"] = Open(start, "click " + Lobby + "bottomright/month_card", "GameWorld/MonthCard/MonthcardCz/buyInfo", "元");
+                Seen["month card pay"] = Open(start, "click GameWorld/MonthCard/MonthcardCz/btnCz", "GameWorld/Store/cznetPanel/tips", "月卡");
+                Act(start, "click GameWorld/Store/cznetPanel/PayTypeview/table/0");
+                Open(start, "click GameWorld/Store/btnExit", Lobby + "bottomleft/gold/btn_store");
+
+                Open(start, "click " + Lobby + "bottomleft/gold/btn_store", "GameWorld/Store/cz_netpage/panel/gird/1");
+                Open(start, "click GameWorld/Store/tableBox/tab1", "GameWorld/Store/Bottom/AgentCode/btn_BindingAgentCode");
+                Open(start, "click GameWorld/Store/Bottom/AgentCode/btn_BindingAgentCode", Code + "Binding_Code/Btn_Bind");
+                foreach (string code in new[] { "1111", "8888" })
+                {
+                    Act(start, "type " + Code + "Binding_Code/Input " + code);
+                    Open(start, "click " + Code + "Binding_Code/Btn_Bind", "GameWorld/Alert/base/btn_right");
+                    Add("agent code", Answer(start, "click GameWorld/Alert/base/btn_right"));
+                }
+                Add("agent code", Until(start, Code + "Unbind_Code", "8888"));
+                Act(start, "click " + Code + "BtnClose");
+
+                Open(start, "click " + Lobby + "topright/btn_set", "GameWorld/CommonLobbyUIResource/center/Panel/menu/btn_bug");
+                Open(start, "click GameWorld/CommonLobbyUIResource/center/Panel/menu/btn_bug", "GameWorld/QA/FeedbackPage/FeedbackInput");
+                Act(start, "type GameWorld/QA/FeedbackPage/FeedbackInput 登录后大厅的金豆数不对，请查看");
+                Seen["bug report"] = Answer(start, "click GameWorld/QA/FeedbackPage/Submit_Btn");
+                Act(start, "click GameWorld/QA/QA_Back");
+
+                Open(start, "click " + Lobby + "bottomleft/player/bg_photo", Info + "btn_binding_idcard");
+                Open(start, "click " + Info + "btn_binding_idcard", "GameWorld/IDVerification/input_id");
+                Act(start, "type GameWorld/IDVerification/input_name 张三\ntype GameWorld/IDVerification/input_id 130983199001011239");
+                Seen["id"] = Answer(start, "click GameWorld/IDVerification/btn_finish") + Until(start, Info + "Label_idcard", "1239");
+                Open(start, "click " + Info + "btn_changename", "GameWorld/ChangeName/input_name");
+                Act(start, "type GameWorld/ChangeName/input_name 新名字");
+                Seen["rename"] = Answer(start, "click GameWorld/ChangeName/btn_ok") + Until(start, Lobby + "bottomleft/player/Label_name", "新名字");
+
+                foreach (string job in new[] { "bind", "unbind", "bind again" })
+                {
+                    if (job == "unbind")
+                    {
+                        Open(start, "click " + Info + "btn_unbundling_phone", Bind + "UnbundlingHelp/ButtonNext");
+                        Open(start, "click " + Bind + "UnbundlingHelp/ButtonNext", Bind + "VerificationCode/ButtonSendVCodeT");
+                        Open(start, "click " + Bind + "VerificationCode/ButtonSendVCodeT", Bind + "VerificationCode/ButtonSendVCodeF");
+                    }
+                    else
+                    {
+                        Open(start, "click " + Info + "btn_bindling_phone", Bind + "Binding/Input");
+                        Act(start, "type " + Bind + "Binding/Input 13912345678");
+                        Open(start, "click " + Bind + "Binding/ButtonNext", Bind + "VerificationCode/LabelMsg", "139");
+                    }
+                    foreach (string code in job == "bind again" ? new[] { "1234" } : new[] { "0000", "1234" })
+                    {
+                        Act(start, "type " + Bind + "VerificationCode/Input " + code);
+                        Add(job, Answer(start, "click " + Bind + "VerificationCode/ButtonNext"));
+                    }
+                    Add(job, Until(start, Info + "Label_phone", job == "unbind" ? "未绑定" : "139"));
+                }
+                Open(start, "click " + Info + "btn_changepwd", "GameWorld/ChangePassword/btnGetCode");
+                Act(start, "click GameWorld/ChangePassword/btnGetCode");
+                Until(start, "GameWorld/ChangePassword/info", "139");
+                Act(start, "type GameWorld/ChangePassword/input_code 1234\ntype GameWorld/ChangePassword/input_pwd newpass12");
+                Seen["password"] = Answer(start, "click GameWorld/ChangePassword/btn_finish") + Until(start, Login + "btn_login");
+                Seen["game"] = start.Log();
+            }
+
+            void Add(string job, string seen)
+            {
+                Seen[job] = (Seen.ContainsKey(job) ? Seen[job] : string.Empty) + seen;
+            }
+
+            // the command, then the alert of one button it brings, which is closed; gives the alert
+            static string Answer(Start start, string command)
+            {
+                Act(start, command);
+                Until(start, "GameWorld/Alert/base/btn_center");
+                string alert = start.Dump("GameWorld/Alert");
+                Act(start, "click GameWorld/Alert/base/btn_center");
+                return alert;
             }
 
             // one typed command, again after some frames while its object is not up yet or the game's input is locked
@@ -121,6 +211,69 @@ namespace Game.Tests
             Assert.Contains("SaveLoginUserInfo^4^1011^player1^10001^-^8b2fee48cd255fddee9a662b55da4fd4", run.Game);
             Assert.Contains("<< Login^8^01110011^0^player1^8b2fee48cd255fddee9a662b55da4fd4^", run.RestartGame);
             Assert.Contains("Label_name  text=\"player1\"", run.Restart);
+        }
+
+        // the jobs on the default scenario's answers (AccountRun.Jobs)
+
+        [Fact]
+        public void GiftMallListsItsGoods()
+        {
+            Assert.Contains("Describing  text=\"[494949]话费卡\"", run.Seen["gift"]);
+            Assert.Contains("Praise  text=\"[333333]好评 98 %\"", run.Seen["gift"]);
+        }
+
+        [Fact]
+        public void MonthCardsPayScreenAsksForTheCardsPrice()
+        {
+            Assert.Contains("left  text=\"30元\"", run.Seen["month card"]);
+            Assert.Contains("buy  text=\"购买月卡\"", run.Seen["month card pay"]);
+            Assert.Contains("price  text=\"30元\"", run.Seen["month card pay"]);
+        }
+
+        [Fact]
+        public void AgentCodeUnknownToTheServerIsRefusedAndAnAgentsIsBound()
+        {
+            Assert.Contains("<< Support^4^0011^8^8^2\t1111^", run.Seen["game"]);
+            Assert.Contains("Label_msg  text=\"推广码不存在\"", run.Seen["agent code"]);
+            Assert.Contains("Label_msg  text=\"绑定成功\"", run.Seen["agent code"]);
+            Assert.Contains("BindingCode  text=\"已绑定推广码：8888\"", run.Seen["agent code"]);
+        }
+
+        [Fact]
+        public void BugReportIsSaved()
+        {
+            Assert.Contains("<< Support^4^0011^27^27^登录后大厅的金豆数不对，请查看^", run.Seen["game"]);
+            Assert.Contains("Label_msg  text=\"提交成功，感谢您的反馈\"", run.Seen["bug report"]);
+        }
+
+        [Fact]
+        public void IdVerifiedAndNewNameShowInTheUserInfoAndTheLobby()
+        {
+            Assert.Contains("Label_msg  text=\"实名认证成功\"", run.Seen["id"]);
+            Assert.Contains("Label_idcard  text=\"**************1239\"", run.Seen["id"]);
+            Assert.Contains("Label_msg  text=\"昵称修改成功\"", run.Seen["rename"]);
+            Assert.Contains("Label_name  text=\"新名字\"", run.Seen["rename"]);
+        }
+
+        [Fact]
+        public void PhoneIsBoundAndUnboundByItsCodeAndAnotherCodeIsRefused()
+        {
+            // the unbind's code request (its third value 123456) is the unbind's, not a password's by code
+            Assert.Contains(">> On_SupportServerData^3^001^14^14^1-\n", run.Seen["game"]);
+            foreach (string job in new[] { "bind", "unbind" })
+                Assert.Contains("Label_msg  text=\"验证码错误\"", run.Seen[job]);
+            Assert.Contains("Label_msg  text=\"手机绑定成功\"", run.Seen["bind"]);
+            Assert.Contains("Label_phone  text=\"139******78\"", run.Seen["bind"]);
+            Assert.Contains("Label_msg  text=\"手机解绑成功\"", run.Seen["unbind"]);
+            Assert.Contains("Label_phone  text=\"未绑定\"", run.Seen["unbind"]);
+        }
+
+        [Fact]
+        public void PasswordChangedByCodeAsksForANewLogin()
+        {
+            Assert.Contains("<< Support^4^0011^53^53^1234\tnewpass12^", run.Seen["game"]);
+            Assert.Contains("Label_msg  text=\"密码修改成功，请重新登录\"", run.Seen["password"]);
+            Assert.Contains("btn_login", run.Seen["password"]);
         }
     }
 }

@@ -79,7 +79,7 @@ namespace Game.Tests
 
                 Show("package gift", "click " + Lobby + "PackageGift/btn_PackageGift/btn_package_gift", "GameWorld/Alert/RechargeFavourable/btn_recharge");
                 Show("package gift", "click GameWorld/Alert/RechargeFavourable/btn_recharge", "GameWorld/Store/cznetPanel/PayTypeview/table/0",
-                    "GameWorld/Store/cznetPanel/PayTypeview");
+                    "GameWorld/Store/cznetPanel");
                 Show("closed", "click GameWorld/Store/btnExit\nframes 20", Lobby + "bottomleft");
                 Show("trade", "click " + Lobby + "PackageGift/btn_Trade/btn_trade", "GameWorld/Trade/List/gird/item2", "GameWorld/Trade/List");
                 Show("closed", "click GameWorld/Trade/BtnClose\nframes 20", Lobby + "bottomleft");
@@ -213,8 +213,10 @@ namespace Game.Tests
         [Fact]
         public void PackageGiftAndTradeButtonsOpenTheirOffers()
         {
-            // the recharge offer leads to the store's pay channels; the market shows its three goods
+            // the recharge offer leads to the store's pay channels at its own price (6, after the store's 30); the market shows
+            // its three goods
             Assert.Contains("title  text=\"微信支付\"", run.seen["package gift"]);
+            Assert.Contains("price  text=\"6元\"", run.seen["package gift"]);
             Assert.Contains("cost  text=\"3万\"", run.seen["trade"]);
         }
 

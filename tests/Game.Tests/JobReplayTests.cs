@@ -4,8 +4,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// Playback from the start (Start): the friend lobby's records, then a replay code typed on the records' keypad plays that
-    /// part back, a mahjong part and a card game's part, with the server's replay records of the start's scenario. One run
-    /// plays both (ReplayRun).
+    /// part back, a mahjong part and a card game's part, with the server's replay records of the start's scenario, and a code
+    /// it does not list is refused. One run plays them all (ReplayRun).
     /// </summary>
     public class JobReplayTests : IClassFixture<JobReplayTests.ReplayRun>
     {
@@ -14,7 +14,7 @@ namespace Game.Tests
 
         public class ReplayRun
         {
-            public readonly string Game, Records, Mahjong, Cards, CardsNext;
+            public readonly string Game, Records, Mahjong, Cards, CardsNext, Unknown;
 
             public ReplayRun()
             {
@@ -26,6 +26,8 @@ namespace Game.Tests
                     Records = JobCardsTests.Until(start, "GameWorld/Record/RecordInfo", "Lab_RoomNum");
                     Mahjong = Replay(start, "5010002", "GameWorld/mahjongplayback", "lbWin");
                     JobCardsTests.Click(start, "GameWorld/mahjongplayback/righttop/btn/btnExit");
+                    Unknown = Replay(start, "1234567", "GameWorld/Alert/type0", "Label_msg");
+                    JobCardsTests.Click(start, "GameWorld/Alert/type0/btn_center");
                     Cards = Replay(start, "6010001", Poker + "Handpoker", "sprite=3");
                     JobCardsTests.Click(start, Poker + "Menu/center/stepProgress/btnNext");
                     CardsNext = start.Do("frames 40\ndump " + Poker + "Handpoker/ThreePeople/center");
@@ -75,6 +77,13 @@ namespace Game.Tests
             Assert.Contains("17  sprite=17", run.Cards);
             Assert.DoesNotContain("3  sprite=3", run.CardsNext);
             Assert.Contains("4  sprite=4", run.CardsNext);
+        }
+
+        [Fact]
+        public void AReplayCodeTheServerDoesNotListIsRefused()
+        {
+            Assert.Contains("<< GameRecPartVideo^1^1^1234567", run.Game);
+            Assert.Contains("Label_msg  text=\"回放码不存在\"", run.Unknown);
         }
     }
 }
