@@ -85,7 +85,7 @@ namespace Game.Tests
 
                 Show("package gift", "click " + Lobby + "PackageGift/btn_PackageGift/btn_package_gift", "GameWorld/Alert/RechargeFavourable/btn_recharge");
                 Show("package gift", "click GameWorld/Alert/RechargeFavourable/btn_recharge", "GameWorld/Store/cznetPanel/PayTypeview/table/0",
-                    "GameWorld/Store/cznetPanel/PayTypeview");
+                    "GameWorld/Store/cznetPanel");
                 Show("closed", "click GameWorld/Store/btnExit\nframes 20", Lobby + "bottomleft");
                 Show("trade", "click " + Lobby + "PackageGift/btn_Trade/btn_trade", "GameWorld/Trade/List/gird/item2", "GameWorld/Trade/List");
                 Show("closed", "click GameWorld/Trade/BtnClose\nframes 20", Lobby + "bottomleft");
@@ -176,7 +176,7 @@ namespace Game.Tests
             Assert.Contains("Sprite  text=\"重试\"", run.seen["server down"]);
             Assert.Contains("Label_msg  text=\"连接服务器失败\"", run.seen["server down"]);
             Assert.Contains("btn_finish", run.seen["retry"]);
-            Assert.Contains("<< Support^4^0011^54^54^2\t90001\t123456\tnewpass12^0", run.gameLog);
+            Assert.Contains("<< Support^4^0011^54^54^2\tplayer1\t123456\tnewpass12^0", run.gameLog);
             Assert.Contains("<< Login^8^01110011^0^player1^newpass12^", run.gameLog);
             Assert.Contains("Label_name  text=\"player1\"", run.seen["login"]);
         }
@@ -247,8 +247,10 @@ namespace Game.Tests
         [Fact]
         public void PackageGiftAndTradeButtonsOpenTheirOffers()
         {
-            // the recharge offer leads to the store's pay channels; the market shows its three goods
+            // the recharge offer leads to the store's pay channels at its own price (6, after the store's 30); the market shows
+            // its three goods
             Assert.Contains("title  text=\"微信支付\"", run.seen["package gift"]);
+            Assert.Contains("price  text=\"6元\"", run.seen["package gift"]);
             Assert.Contains("cost  text=\"3万\"", run.seen["trade"]);
         }
 
