@@ -113,8 +113,8 @@ public abstract class UIBasicSprite : UIWidget
 /// <summary>A sprite from an atlas, by name.</summary>
 public class UISprite : UIBasicSprite
 {
-    UIAtlas mAtlas;
-    string mSpriteName;
+    [SerializeField] UIAtlas mAtlas;
+    [SerializeField] string mSpriteName;
 
     public UIAtlas atlas { get { return mAtlas; } set { mAtlas = value; } }
     public string spriteName { get { return mSpriteName; } set { mSpriteName = value; } }
