@@ -240,15 +240,17 @@ namespace GameServer
                 case "LoginRoom":   // gameid^roomid[^…]
                     s.room = string.Join(",", args);
                     break;
-                case "LogoutRoom":
-                    s.room = string.Empty;
+                case "LogoutRoom":  // answered as in the room it leaves
                     StandUp(s);
                     break;
                 case "StandUp":
                     StandUp(s);
                     break;
                 }
-                foreach (Scenario.Rule rule in new[] { scenario.Find(name, args, s.room), scenario.Find(name, args, s.room, true) })
+                string room = s.room;
+                if (name == "LogoutRoom")
+                    s.room = string.Empty;
+                foreach (Scenario.Rule rule in new[] { scenario.Find(name, args, room), scenario.Find(name, args, room, true) })
                 {
                     if (rule == null)
                         continue;

@@ -35,6 +35,7 @@ namespace UnityPlayer
 
         static int Main(string[] args)
         {
+            MakeDesktop();
             PointServers(args);
             LoadScene();
             Tick(1);
@@ -86,6 +87,14 @@ namespace UnityPlayer
             point();
             PlayerPrefs.Save();
             PlayerPrefs.deleted += point;
+        }
+
+        // the Windows player's user always has a Desktop folder (the game saves its pictures there); a new machine's home
+        // may lack it
+        static void MakeDesktop()
+        {
+            string desktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
+            if (desktop.Length > 0) System.IO.Directory.CreateDirectory(desktop);
         }
 
         static void StartUrl(string[] args)
