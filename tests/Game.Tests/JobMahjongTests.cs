@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -11,18 +13,21 @@ namespace Game.Tests
     /// mahjong section): the deal shows my hand, I play out the clicked tile, the gang on the next seat's discard is
     /// offered and taken, I draw the winning tile and win, the settlement shows the server's scores, and the hand's end
     /// (leaving after it, as asked during the hand) brings me back to the lobby, for the next game. At hhmj's table the
-    /// game server stand-in is stopped and started again once my hand is dealt; ysmj's shows the network delay notice.
-    /// ndgmj, zjmj and hxmj go last, each at a friend table of one part created from the lobby (zjmj chosen beside ndgmj, the
-    /// create panel's last game, hxmj by its tab): the part's end brings me back to the lobby.
+    /// game server stand-in is stopped and started again once my hand is dealt, and the win counts 40 fans; ysmj's shows
+    /// the network delay notice. ndgmj, zjmj and hxmj go last, each at a friend table of one part created from the lobby
+    /// (zjmj chosen beside ndgmj, the create panel's last game, hxmj by its tab): the part's end shows the room's end
+    /// scores, which stay (ndgmj's saved as a picture) until their back button brings me back to the lobby.
     /// </summary>
     public class JobMahjongTests : IClassFixture<JobMahjongTests.Run>
     {
         public const string Hand = "GameWorld/Desk/0/handcard/";
+        const string FriendEnd = "GameWorld/FriendTable/Settlement";
 
         /// <summary>What a hand at a game's table showed, and the server's log of it.</summary>
         public class Played
         {
-            public string dealt, notice, help, offer, outOfTurn, win, settlement, lobby, server, again;
+            public string dealt, notice, help, offer, outOfTurn, win, fans, settlement, end, saved, lobby, server, again;
+            public byte[] picture;
         }
 
         /// <summary>A game's slot in the lobby, the win's button, and where its settlement shows my score.</summary>
@@ -118,6 +123,12 @@ namespace Game.Tests
             // (a button's press holds the input for its effect's second)
             p.win = start.Do("frames 40\n" + (leaves ? "click GameWorld/Desk/0/gamemenu/Panel_menu_exit/btn_state\n" : "") +
                              "click " + Hand + "Panel_btn/" + g[1]);
+            // a win of 40 fans or more may be saved as a picture before the scores show
+            if (game == "hhmj")
+            {
+                start.Shown("GameWorld/Desk/0/settlement/Panel_fan/Container_save", 60);
+                p.fans = start.Dump("GameWorld/Desk/0/settlement/Panel_fan");
+            }
             start.Shown("GameWorld/Desk/0/settlement/" + g[2], 90);
             // the scores roll up to the server's in a second and a half
             p.settlement = start.Do("frames 60\ndump GameWorld/Desk/0/settlement/" + g[2]);
@@ -127,6 +138,28 @@ namespace Game.Tests
             string end = "<< LogoutRoom";
             for (int i = 0; i < 120 && !start.Log().Substring(from).Contains(end); i++)
                 start.Do("frames 10");
+            if (friend)
+            {
+                // the room's end scores stay after its logout: saved as a picture, then their back button
+                p.end = start.Do("frames 30\ndump " + FriendEnd);
+                if (game == "ndgmj")
+                {
+                    // the picture goes to the Desktop folder
+                    string desktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
+                    DateTime clicked = DateTime.Now.AddSeconds(-1);
+                    JobCardsTests.Click(start, FriendEnd + "/Buttom/btn_save_pc");
+                    p.saved = start.Shown("GameWorld/Alert/base/Label_msg");
+                    foreach (string file in Directory.GetFiles(desktop, "photo*.png"))
+                        if (File.GetLastWriteTime(file) >= clicked)
+                        {
+                            p.picture = File.ReadAllBytes(file);
+                            File.Delete(file);
+                        }
+                    JobCardsTests.Click(start, "GameWorld/Alert/base/btn_center");
+                }
+                JobCardsTests.Click(start, FriendEnd + "/Buttom/btn_back");
+                start.Shown("GameWorld/LobbyUIResource/bottomleft/player");
+            }
             p.lobby = start.Do("frames 30\ndump GameWorld/Desk\ndump GameWorld/LobbyUIResource/bottomleft/player");
             p.server = start.Log().Substring(from);
             p.again = p.server.Substring(Math.Max(0, p.server.LastIndexOf("listening", StringComparison.Ordinal)));
@@ -142,7 +175,8 @@ namespace Game.Tests
             Assert.Matches("14  sprite=\\S*  toggle=off\\s+Sprite  sprite=35", p.dealt);
             Assert.Contains("<< PlayAction^2^01^1^K35", p.server);
             Assert.Contains(">> #1#On_MessageFromClient^1^1^K0,0,35", p.server);
-            Assert.Contains("2_33", p.offer);
+            // the offered gang shows its tiles
+            Assert.Matches("1  sprite=\\S*\\s+Sprite  sprite=33", p.offer);
             Assert.DoesNotContain("<<", p.outOfTurn);
             Assert.Contains("<< PlayAction^2^01^1^J1,2,33", p.server);
             Assert.Contains("<< PlayAction^2^01^1^J2,8," + Games[game][1].Substring(2), p.server);
@@ -161,6 +195,13 @@ namespace Game.Tests
             if (game == "ysmj")
                 Assert.Contains("text=\"网络不稳定，正在重新连接\"", p.notice);
             Assert.DoesNotContain("Player:", p.win);
+            if (game == "hhmj")
+            {
+                // the win on the tile drawn after the gang counts 40 fans: it may be saved before the scores show
+                Assert.Contains("Label_name  text=\"杠上开花\"", p.fans);
+                Assert.Contains("Label_totle  text=\"40\"", p.fans);
+                Assert.Contains("btn_savepc", p.fans);
+            }
             // the hand's end with leaving asked (B23) continues with H3, which ends my stay in the room
             Assert.Contains("<< PlayAction^2^01^1^B23", p.server);
             Assert.Contains("<< PlayAction^2^01^1^H3", p.server);
@@ -193,6 +234,18 @@ namespace Game.Tests
             Assert.Contains("<< CreateFriendRoom^9^000010000^" + server + "^", p.server);
             Assert.Contains("<< FriendReady^1^0^1", p.server);
             Assert.Contains("<< LogoutRoom", p.server);
+            // the room's end scores stay after its logout, till their back button
+            Assert.Contains("number  text=\"246810\"", p.end);
+            Assert.Contains("Green  text=\"+3\"", p.end);
+            Assert.Contains("btn_back", p.end);
+            if (game == "ndgmj")
+            {
+                // saved as a PNG picture, as the alert says (the text of a picture saved)
+                string saved = Regex.Match(File.ReadAllText(Path.Combine(Start.Root, "stubs/ConfigServer/config/speconfig/config/text.txt")),
+                    "<Key>160017</Key><Value>([^<]*)<").Groups[1].Value;
+                Assert.Contains("Label_msg  text=\"" + saved + "\"", p.saved);
+                Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, p.picture.Take(4));
+            }
             Assert.Contains("Player: no active object at GameWorld/Desk", p.lobby);
             Assert.Contains("Label_name  text=\"player1\"", p.lobby);
         }
