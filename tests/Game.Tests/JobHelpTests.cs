@@ -36,13 +36,13 @@ namespace Game.Tests
                 start.Do("click " + Rooms + "MainPage/BackOff\nframes 30");
                 nanDaGang = Game(12);
                 start.Do("click " + Rooms + "MainPage/BackOff\nframes 30");
-                // ysmj's one room type leads straight to its rooms
+                // ysmj's room types
                 Game(7);
                 button = start.Shown("GameWorld/LobbyUIResource/topright/btn_mahjong");
                 JobCardsTests.Click(start, "GameWorld/LobbyUIResource/topright/btn_mahjong");
                 lobbyHelp = start.Shown(Help + "BG/Title") + start.Shown("GameWorld/HelpPaiXing_YS/Pai/ScrollView");
                 JobCardsTests.Click(start, Help + "BG/btnExit");
-                JobCardsTests.Click(start, Rooms + "NormalPage/BackOff");
+                JobCardsTests.Click(start, Rooms + "MainPage/BackOff");
 
                 start.Shown(Rooms + "Friend");
                 JobFriendTests.FriendHall(start);

@@ -39,7 +39,7 @@ namespace Game.Tests
         [Fact]
         public void TheFirstGamesClickShowsItsRoomTypesAndATypesClickItsRooms()
         {
-            // hhmj's room list (spegame/HHMJ 101000017) has two types, each in the slot roomtype_list gives it
+            // hhmj's room list (spegame/HHMJ 101000017) has three types (普通场, 冠军赛, 转轮赛), each in the slot roomtype_list gives it
             Assert.Contains("text  text=\"普通场\"", run.types);
             Assert.Contains("text  text=\"冠军赛\"", run.types);
             // the plain type's room 1
