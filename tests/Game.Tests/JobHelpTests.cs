@@ -5,9 +5,9 @@ namespace Game.Tests
 {
     /// <summary>
     /// The games' help pages from the start, in one run: the lobby's games that are played at friend tables only (five-seat
-    /// jzd, nan da gang) list no room; ysmj's rooms show the lobby's help button, which opens its page; each item of the
-    /// friend hall's help list opens its game's page (title, rules and hands) and goes back to the list; last, the help
-    /// from the menu of a friend table of ndgmj.
+    /// jzd, nan da gang) list no room; ysmj's room types show the lobby's help button, which opens its page; each item of the
+    /// friend hall's help list opens its game's page (title, rules and hands) and goes back to the list, and 黄骅's second tab
+    /// opens its page of two players; last, the help from the menu of a friend table of ndgmj.
     /// </summary>
     public class JobHelpTests : IClassFixture<JobHelpTests.Run>
     {
@@ -26,7 +26,7 @@ namespace Game.Tests
         public class Run : System.IDisposable
         {
             public readonly Start start = new Start();
-            public readonly string five, nanDaGang, button, lobbyHelp, table, tableHelp;
+            public readonly string five, nanDaGang, button, lobbyHelp, table, tableHelp, tab;
             public readonly List<string> pages = new List<string>();
 
             public Run()
@@ -36,13 +36,13 @@ namespace Game.Tests
                 start.Do("click " + Rooms + "MainPage/BackOff\nframes 30");
                 nanDaGang = Game(12);
                 start.Do("click " + Rooms + "MainPage/BackOff\nframes 30");
-                // ysmj's one room type leads straight to its rooms
+                // ysmj's room types
                 Game(7);
                 button = start.Shown("GameWorld/LobbyUIResource/topright/btn_mahjong");
                 JobCardsTests.Click(start, "GameWorld/LobbyUIResource/topright/btn_mahjong");
                 lobbyHelp = start.Shown(Help + "BG/Title") + start.Shown("GameWorld/HelpPaiXing_YS/Pai/ScrollView");
                 JobCardsTests.Click(start, Help + "BG/btnExit");
-                JobCardsTests.Click(start, Rooms + "NormalPage/BackOff");
+                JobCardsTests.Click(start, Rooms + "MainPage/BackOff");
 
                 start.Shown(Rooms + "Friend");
                 JobFriendTests.FriendHall(start);
@@ -57,6 +57,12 @@ namespace Game.Tests
                     JobCardsTests.Click(start, Help + "BG/btnBack");
                     start.Shown(List + i);
                 }
+                // 黄骅's page: its second tab opens the page of two players
+                JobCardsTests.Click(start, List + "0");
+                JobCardsTests.Click(start, Help + "Toggles/Toggle2");
+                tab = start.Do("frames 30\ndump GameWorld/Help/Help_FanXing");
+                JobCardsTests.Click(start, Help + "BG/btnBack");
+                start.Shown(List + "0");
                 JobCardsTests.Click(start, "GameWorld/HelpMain/Main/bg/btnExit");
 
                 JobCardsTests.Click(start, JobFriendTests.Hall + "MainBK/CreateRoom");
@@ -111,6 +117,12 @@ namespace Game.Tests
                 else
                     Assert.Matches("Label  text=\"[^\"]*看下面的牌型\"\\s+\\w+\\s+0  sprite=11", run.pages[i]);
             }
+        }
+
+        [Fact]
+        public void AHelpPagesTabOpensItsPage()
+        {
+            Assert.Matches("Toggle2  toggle=on[\\s\\S]*Title  text=\"黄骅麻将\"\\s+FanXing\\s+ScrollView\\s+HuangHua_2people_friend\\s", run.tab);
         }
 
         [Fact]

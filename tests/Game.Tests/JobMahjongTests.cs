@@ -23,6 +23,7 @@ namespace Game.Tests
         public class Played
         {
             public string dealt, notice, help, offer, outOfTurn, win, settlement, lobby, server, again;
+            public string desk;    // the desk's game name (at hhmj's table)
         }
 
         /// <summary>A game's slot in the lobby, the win's button, and where its settlement shows my score.</summary>
@@ -99,6 +100,8 @@ namespace Game.Tests
             if (game == "ysmj")
                 p.notice = start.Shown("GameWorld/Alert/TweenBox/anchor/tween/Sprite/text");
             p.dealt = start.Do("frames 90\ndump " + Hand + "Panel/card");
+            if (game == "hhmj")
+                p.desk = start.Do("dump GameWorld/Desk/0/gameinfo/Panel_playerinfo/info");
             // the game's help from the menu of zjmj's table (as its friend tables'), and closed again
             if (game == "zjmj")
             {
@@ -167,6 +170,12 @@ namespace Game.Tests
             Assert.True(p.server.Contains("<< LogoutRoom"), p.server.Substring(p.server.Length - 1500));
             Assert.Contains("Player: no active object at GameWorld/Desk", p.lobby);
             Assert.Contains("Label_name  text=\"player1\"", p.lobby);
+        }
+
+        [Fact]
+        public void TheDeskNamesItsGame()
+        {
+            Assert.Contains("Label_type  text=\"黄骅麻将\"", run.played["hhmj"].desk);
         }
 
         [Fact]

@@ -125,6 +125,12 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMatchsEndNamesItsGame()
+        {
+            Assert.Contains("Label_desc  text=\"黄骅麻将\\n麻将快赛 共计4人比赛\"", run.ended);
+        }
+
+        [Fact]
         public void AMatchGivenUpAtItsTableGoesBackToTheLobby()
         {
             Assert.Contains("Label_msg  text=\"确定退出比赛吗？\"", run.asked);
