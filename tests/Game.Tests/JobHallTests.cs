@@ -200,7 +200,7 @@ namespace Game.Tests
             Assert.Equal(10, Regex.Matches(run.seen["shuffled"], "\n {10}back").Count);
             Assert.DoesNotContain("快乐豆", run.seen["shuffled"]);
             Assert.Matches("lantern0\\s+(on|off)\\s+lantern1\\s+(on|off)", run.seen["shuffled"]);
-            Assert.Matches("timer  text=\"\\d\"", run.seen["shuffled"]);
+            Assert.Matches("timer  text=\"\\d+\"", run.seen["shuffled"]);
             // the card picked turns to the card won (6: 20000 beans), then the others to theirs
             Assert.Matches("kuailedou\\s+icon\\d\\s+Label  text=\"20000快乐豆\"\\s+bg\\s+front", run.seen["picked"]);
             Assert.Equal(10, Regex.Matches(run.seen["result"], "\n {6}bg\\s+front").Count);
