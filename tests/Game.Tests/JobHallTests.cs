@@ -107,7 +107,9 @@ namespace Game.Tests
                     "GameWorld/Task/TaskPanel/Panel/SelectTaskScroll/Table");
                 Show("reward", "click GameWorld/Task/TaskPanel/Panel/SelectTaskScroll/Table/01/Submit", Alert, "GameWorld/Alert/base");
                 Show("lucky card", "click " + Alert, "GameWorld/LuckyCard/cardRoot/card9", "GameWorld/LuckyCard/cardRoot");
-                Show("shuffled", "", "GameWorld/LuckyCard/msg/msgTexture", "GameWorld/LuckyCard");
+                // a few frames after the cards have shuffled, the countdown to the pick shows its seconds
+                start.Shown("GameWorld/LuckyCard/msg/msgTexture");
+                seen["shuffled"] = start.Do("frames 5\ndump GameWorld/LuckyCard");
                 Show("picked", "click GameWorld/LuckyCard/cardRoot/card3/card3", "GameWorld/LuckyCard/cardRoot/card3");
                 Show("result", "wait 1", "GameWorld/LuckyCard/cardRoot");
                 Show("award", "", "GameWorld/Alert/CrabEffect");
@@ -200,7 +202,7 @@ namespace Game.Tests
             Assert.Equal(10, Regex.Matches(run.seen["shuffled"], "\n {10}back").Count);
             Assert.DoesNotContain("快乐豆", run.seen["shuffled"]);
             Assert.Matches("lantern0\\s+(on|off)\\s+lantern1\\s+(on|off)", run.seen["shuffled"]);
-            Assert.Matches("timer  text=\"\\d+\"", run.seen["shuffled"]);
+            Assert.Matches("timer  text=\"\\d\"", run.seen["shuffled"]);
             // the card picked turns to the card won (6: 20000 beans), then the others to theirs
             Assert.Matches("kuailedou\\s+icon\\d\\s+Label  text=\"20000快乐豆\"\\s+bg\\s+front", run.seen["picked"]);
             Assert.Equal(10, Regex.Matches(run.seen["result"], "\n {6}bg\\s+front").Count);
