@@ -48,14 +48,14 @@ namespace Game.Tests
 
                 Show("password", "click GameWorld/Login/Panel_win/btn_getpwd", Pwd + "Panel_main/btn_user");
                 Show("password", "click " + Pwd + "Panel_main/btn_user", Pwd + "Panel_name/btn_next");
-                Show("password", "type " + Pwd + "Panel_name/input_phone player1\nclick " + Pwd + "Panel_name/btn_next", Pwd + "Panel_confirm/btn_next");
+                Show("password", "type " + Pwd + "Panel_name/input_phone player2\nclick " + Pwd + "Panel_name/btn_next", Pwd + "Panel_confirm/btn_next");
                 Show("wrong code", "type " + Pwd + "Panel_confirm/input_confirm 000000\nclick " + Pwd + "Panel_confirm/btn_next", Alert,
                     "GameWorld/Alert/base");
                 Show("wrong code", "click " + Alert + "\nframes 30", Pwd + "Panel_confirm/btn_next");
                 seen["server down"] = start.RestartServer("type " + Pwd + "Panel_confirm/input_confirm 123456\nclick " + Pwd +
                     "Panel_confirm/btn_next\nframes 90\ndump GameWorld/Alert/type0");
                 Show("retry", "click GameWorld/Alert/type0/btn_right", Pwd + "Panel_finish/btn_finish");
-                Show("reset", "type " + Pwd + "Panel_finish/input_phone newpass12\nclick " + Pwd + "Panel_finish/btn_finish", Alert);
+                Show("reset", "type " + Pwd + "Panel_finish/input_phone newpass12\nclick " + Pwd + "Panel_finish/btn_finish", Alert, "GameWorld/Alert/base");
                 Show("reset", "click " + Alert + "\nframes 60", "GameWorld/Login/Panel_win/btn_login");
                 Show("login", "type GameWorld/Login/Panel_win/input_name player1\n" +
                     "type GameWorld/Login/Panel_win/input_pwd newpass12\nclick GameWorld/Login/Panel_win/btn_login", Lobby + "bottomleft/player");
@@ -178,7 +178,9 @@ namespace Game.Tests
             Assert.Contains("Sprite  text=\"重试\"", run.seen["server down"]);
             Assert.Contains("Label_msg  text=\"连接服务器失败\"", run.seen["server down"]);
             Assert.Contains("btn_finish", run.seen["retry"]);
-            Assert.Contains("<< Support^4^0011^54^54^2\tplayer1\t123456\tnewpass12^0", run.gameLog);
+            // the account asked (another than the one logging in after) gets the new password
+            Assert.Contains("<< Support^4^0011^54^54^2\tplayer2\t123456\tnewpass12^0", run.gameLog);
+            Assert.Contains("Label_msg  text=\"账号player2的密码已重置，请用新密码登录\"", run.seen["reset"]);
             Assert.Contains("<< Login^8^01110011^0^player1^newpass12^", run.gameLog);
             Assert.Contains("Label_name  text=\"player1\"", run.seen["login"]);
         }

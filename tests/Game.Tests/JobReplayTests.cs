@@ -26,7 +26,8 @@ namespace Game.Tests
                     Records = JobCardsTests.Until(start, "GameWorld/Record/RecordInfo", "Lab_RoomNum");
                     Mahjong = Replay(start, "5010002", "GameWorld/mahjongplayback", "lbWin");
                     JobCardsTests.Click(start, "GameWorld/mahjongplayback/righttop/btn/btnExit");
-                    Unknown = Replay(start, "1234567", "GameWorld/Alert/type0", "Label_msg");
+                    // the part after the record's two, which the server does not list
+                    Unknown = Replay(start, "5010003", "GameWorld/Alert/type0", "Label_msg");
                     JobCardsTests.Click(start, "GameWorld/Alert/type0/btn_center");
                     Cards = Replay(start, "6010001", Poker + "Handpoker", "sprite=3");
                     JobCardsTests.Click(start, Poker + "Menu/center/stepProgress/btnNext");
@@ -82,7 +83,7 @@ namespace Game.Tests
         [Fact]
         public void AReplayCodeTheServerDoesNotListIsRefused()
         {
-            Assert.Contains("<< GameRecPartVideo^1^1^1234567", run.Game);
+            Assert.Contains("<< GameRecPartVideo^1^1^5010003", run.Game);
             Assert.Contains("Label_msg  text=\"回放码不存在\"", run.Unknown);
         }
     }
