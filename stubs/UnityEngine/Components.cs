@@ -18,7 +18,8 @@ namespace UnityEngine
         }
         public Material sharedMaterial { get { return material; } set { material = value; } }
         public Material[] materials { get { return mats; } set { mats = value ?? new Material[0]; } }
-        public Material[] sharedMaterials { get { return mats; } set { mats = value ?? new Material[0]; } }
+        // its one slot holds a material (a blank one), as the art's renderer holds one
+        public Material[] sharedMaterials { get { if (mats.Length == 1) mats[0] = material; return mats; } set { mats = value ?? new Material[0]; } }
     }
 
     public class MeshRenderer : Renderer { }

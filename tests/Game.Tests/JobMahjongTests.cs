@@ -15,8 +15,9 @@ namespace Game.Tests
     /// (leaving after it, as asked during the hand) brings me back to the lobby, for the next game. At hhmj's table the
     /// game server stand-in is stopped and started again once my hand is dealt, and the win counts 40 fans; ysmj's shows
     /// the network delay notice. ndgmj, zjmj and hxmj go last, each at a friend table of one part created from the lobby
-    /// (zjmj chosen beside ndgmj, the create panel's last game, hxmj by its tab): the part's end shows the room's end
-    /// scores, which stay (ndgmj's saved as a picture) until their back button brings me back to the lobby.
+    /// (zjmj chosen beside ndgmj, the create panel's last game, hxmj by its tab), then ysmj and mcmj at friend tables too:
+    /// the menu's help opens a page, the part's end shows the room's end scores under the game's name, which stay
+    /// (ndgmj's saved as a picture) until their back button brings me back to the lobby.
     /// </summary>
     public class JobMahjongTests : IClassFixture<JobMahjongTests.Run>
     {
@@ -40,7 +41,9 @@ namespace Game.Tests
             { "tdhmj", new[] { "9", "8_33", "Panel_jiesuan/0/Data_win/Label_fen_green" } },
             { "ndgmj", new[] { "Detail/Items/hhmj/top/4", "8_33", "simpleSettlement/Panel_fen/0/Label_+-" } },
             { "zjmj", new[] { "Detail/Items/ndgmj/top/3", "8_06", "simpleSettlement/Panel_fen/0/Label_+-" } },
-            { "hxmj", new[] { "tab/Grid/7", "8_33", "simpleSettlement/Panel_fen/0/Label_+-" } },
+            { "hxmj", new[] { "tab/hxmj", "8_33", "simpleSettlement/Panel_fen/0/Label_+-" } },
+            { "ysmj friend", new[] { "tab/ysmj", "8_33", "simpleSettlement/Panel_fen/0/Label_+-" } },
+            { "mcmj friend", new[] { "tab/mcmj", "8_33", "simpleSettlement/Panel_fen/0/Label_+-" } },
         };
 
         public class Run : IDisposable
@@ -51,7 +54,7 @@ namespace Game.Tests
             public Run()
             {
                 Login(start);
-                foreach (string game in new[] { "hhmj", "ysmj", "mcmj", "tdhmj", "ndgmj", "zjmj", "hxmj" })
+                foreach (string game in new[] { "hhmj", "ysmj", "mcmj", "tdhmj", "ndgmj", "zjmj", "hxmj", "ysmj friend", "mcmj friend" })
                     played[game] = Play(start, game, game == "hhmj");
             }
 
@@ -81,7 +84,12 @@ namespace Game.Tests
                 // a friend table of the game, from the create panel's game (its tab, the game in the tab's group)
                 JobFriendTests.FriendHall(start);
                 JobCardsTests.Click(start, JobFriendTests.Hall + "MainBK/CreateRoom");
-                JobCardsTests.Click(start, "GameWorld/CreateTable/CreatTable/" + g[0] + "/Toggle");
+                string item = g[0];
+                // a tab by its game's id (the last game chosen comes first)
+                if (item.StartsWith("tab/"))
+                    item = "tab/Grid/" + Regex.Match(start.Shown("GameWorld/CreateTable/CreatTable/tab/Grid"),
+                        "(\\d+)\\s+Toggle[^\\n]*\\s+id  text=\"" + item.Substring(4) + "\"").Groups[1].Value;
+                JobCardsTests.Click(start, "GameWorld/CreateTable/CreatTable/" + item + "/Toggle");
                 JobCardsTests.Click(start, "GameWorld/CreateTable/CreatTable/CreatBtn");
             }
             else
@@ -107,8 +115,8 @@ namespace Game.Tests
             p.dealt = start.Do("frames 90\ndump " + Hand + "Panel/card");
             if (game == "hhmj")
                 p.desk = start.Do("dump GameWorld/Desk/0/gameinfo/Panel_playerinfo/info");
-            // the game's help from the menu of zjmj's table (as its friend tables'), and closed again
-            if (game == "zjmj")
+            // the game's help from the menu of a friend table, and closed again
+            if (friend)
             {
                 start.Do("click GameWorld/Desk/0/gamemenu/Panel_friend/btn_help_friend");
                 p.help = start.Shown("GameWorld/Help/Help_FanXing");
@@ -230,20 +238,24 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData("ndgmj", "117")]
-        [InlineData("zjmj", "116")]
-        [InlineData("hxmj", "118")]
-        public void AFriendTablesPartPlaysAndEndsBackInTheLobby(string game, string server)
+        [InlineData("ndgmj", "117", "南大港麻将")]
+        [InlineData("zjmj", "116", "中捷麻将")]
+        [InlineData("hxmj", "118", "海兴麻将")]
+        [InlineData("ysmj friend", "111", "盐山麻将")]
+        [InlineData("mcmj friend", "112", "孟村麻将")]
+        public void AFriendTablesPartPlaysAndEndsBackInTheLobby(string game, string server, string title)
         {
             Played p = run.played[game];
             // the friend table's settlement shows the part's points that the scores send (3 of my 30)
             CheckHand(p, game, "+3");
-            if (game == "zjmj")
-                Assert.Matches("Toggle1  toggle=on\\s+Background\\s+Label  text=\"基本玩法\"", p.help);
+            // the menu's help opens a page with its title
+            Assert.Matches("Title  text=\"[^\"]+\"", p.help);
+            Assert.Matches("Toggle1  toggle=on\\s+Background\\s+Label  text=\"基本玩法\"", p.help);
             Assert.Contains("<< CreateFriendRoom^9^000010000^" + server + "^", p.server);
             Assert.Contains("<< FriendReady^1^0^1", p.server);
             Assert.Contains("<< LogoutRoom", p.server);
             // the room's end scores stay after its logout, till their back button
+            Assert.Contains("Title  text=\"" + title + "\"", p.end);
             Assert.Contains("number  text=\"246810\"", p.end);
             Assert.Contains("Green  text=\"+3\"", p.end);
             Assert.Contains("btn_back", p.end);
