@@ -580,8 +580,9 @@ namespace BririBex
                     break;
                 default: break;
             }
-            // The enum name is passed as the type string.
-            Prog_ShowUIDetail(t.ToString());
+            // A negative id is its page's number, and 盐山's and 孟村's second tabs are their yanshan_mahjong and
+            // mengcun_mahjong pages; the other tabs pass the enum name as the type string.
+            Prog_ShowUIDetail(str.StartsWith("-") ? str : str == "15" ? "yanshan_mahjong" : str == "17" ? "mengcun_mahjong" : t.ToString());
         }
 
         private void Prog_OnClick(GameObject go)

@@ -386,28 +386,26 @@ namespace ZalvaFen
                 switch (GlobalVar.GetGameIdType(GlobalVar.GAME_ID))
                 {
                     case GameId_Type.RALREVAN:
-                    case GameId_Type.TWO_PEOPLE:
+                    case GameId_Type.HHMJ:
                         vriSuf = "-1";
                         break;
-                    case GameId_Type.HHMJ:
-                    case GameId_Type.YSMJ:
+                    case GameId_Type.MCMJ:
                         vriSuf = "-17";
                         break;
-                    case GameId_Type.ZJMJ:
-                    case GameId_Type.TDHMJ:
+                    case GameId_Type.YSMJ:
                         vriSuf = "-15";
                         break;
-                    case GameId_Type.JINTANG:
+                    case GameId_Type.TDHMJ:
                         vriSuf = "-20";
                         break;
 
-                    case GameId_Type.HXMJ:
+                    case GameId_Type.ZJMJ:
                         vriSuf = "-21";
                         break;
-                    case GameId_Type.NGMJ:
+                    case GameId_Type.HXMJ:
                         vriSuf = "-22";
                         break;
-                    case GameId_Type.MCMJ:
+                    case GameId_Type.NGMJ:
                         vriSuf = "-23";
                         break;
                     default:
