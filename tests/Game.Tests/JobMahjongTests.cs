@@ -16,7 +16,7 @@ namespace Game.Tests
     /// game server stand-in is stopped and started again once my hand is dealt, and the win counts 40 fans; ysmj's shows
     /// the network delay notice. ndgmj, zjmj and hxmj go last, each at a friend table of one part created from the lobby
     /// (zjmj chosen beside ndgmj, the create panel's last game, hxmj by its tab), then ysmj and mcmj at friend tables too:
-    /// the menu's help opens a page, the part's end shows the room's end scores under the game's name, which stay
+    /// the menu's help opens the game's own page, the part's end shows the room's end scores under the game's name, which stay
     /// (ndgmj's saved as a picture) until their back button brings me back to the lobby.
     /// </summary>
     public class JobMahjongTests : IClassFixture<JobMahjongTests.Run>
@@ -32,18 +32,18 @@ namespace Game.Tests
             public string desk;    // the desk's game name (at hhmj's table)
         }
 
-        /// <summary>A game's slot in the lobby, the win's button, and where its settlement shows my score.</summary>
+        /// <summary>A game's slot in the lobby, the win's button, where its settlement shows my score, and at a friend table the view of its help's hands.</summary>
         public static readonly Dictionary<string, string[]> Games = new Dictionary<string, string[]>
         {
             { "hhmj", new[] { "1", "8_33", "Panel_fen/0/Label_+-" } },
             { "ysmj", new[] { "7", "8_33", "Panel_fen/0/Label_+-" } },
             { "mcmj", new[] { "8", "8_33", "Panel_fen/0/Label_+-" } },
             { "tdhmj", new[] { "9", "8_33", "Panel_jiesuan/0/Data_win/Label_fen_green" } },
-            { "ndgmj", new[] { "Detail/Items/hhmj/top/4", "8_33", "simpleSettlement/Panel_fen/0/Label_+-" } },
-            { "zjmj", new[] { "Detail/Items/ndgmj/top/3", "8_06", "simpleSettlement/Panel_fen/0/Label_+-" } },
-            { "hxmj", new[] { "tab/hxmj", "8_33", "simpleSettlement/Panel_fen/0/Label_+-" } },
-            { "ysmj friend", new[] { "tab/ysmj", "8_33", "simpleSettlement/Panel_fen/0/Label_+-" } },
-            { "mcmj friend", new[] { "tab/mcmj", "8_33", "simpleSettlement/Panel_fen/0/Label_+-" } },
+            { "ndgmj", new[] { "Detail/Items/hhmj/top/4", "8_33", "simpleSettlement/Panel_fen/0/Label_+-", "NDG" } },
+            { "zjmj", new[] { "Detail/Items/ndgmj/top/3", "8_06", "simpleSettlement/Panel_fen/0/Label_+-", "ZJ" } },
+            { "hxmj", new[] { "tab/hxmj", "8_33", "simpleSettlement/Panel_fen/0/Label_+-", "HX" } },
+            { "ysmj friend", new[] { "tab/ysmj", "8_33", "simpleSettlement/Panel_fen/0/Label_+-", "YS" } },
+            { "mcmj friend", new[] { "tab/mcmj", "8_33", "simpleSettlement/Panel_fen/0/Label_+-", "MC" } },
         };
 
         public class Run : IDisposable
@@ -119,7 +119,7 @@ namespace Game.Tests
             if (friend)
             {
                 start.Do("click GameWorld/Desk/0/gamemenu/Panel_friend/btn_help_friend");
-                p.help = start.Shown("GameWorld/Help/Help_FanXing");
+                p.help = start.Shown("GameWorld/Help/Help_FanXing") + start.Shown("GameWorld/HelpPaiXing_" + g[3] + "/Pai/ScrollView");
                 start.Do("click GameWorld/Help/Help_FanXing/BG/btnExit\nframes 30");
             }
             start.Do("click " + Hand + "Panel/card/14");
@@ -248,8 +248,9 @@ namespace Game.Tests
             Played p = run.played[game];
             // the friend table's settlement shows the part's points that the scores send (3 of my 30)
             CheckHand(p, game, "+3");
-            // the menu's help opens a page with its title
-            Assert.Matches("Title  text=\"[^\"]+\"", p.help);
+            // the menu's help opens the game's own page: its title and rules
+            Assert.Contains("Title  text=\"" + title + "\"", p.help);
+            Assert.Contains("Label  text=\"" + title + "：可以吃碰杠，胡牌看下面的牌型\"", p.help);
             Assert.Matches("Toggle1  toggle=on\\s+Background\\s+Label  text=\"基本玩法\"", p.help);
             Assert.Contains("<< CreateFriendRoom^9^000010000^" + server + "^", p.server);
             Assert.Contains("<< FriendReady^1^0^1", p.server);
