@@ -209,15 +209,20 @@ namespace BririBex
 
         /// <summary>
         /// A payment that did not go through ("1" failed, "0" cancelled): the store goes back to its
-        /// offers, and a month card or recharge offer being bought is dropped.
+        /// offers, and a month card or recharge offer being bought is dropped. A store that opened on
+        /// that offer's pay channels lays out a new list there, which shows on its second pass, as
+        /// the call back of an open gives it.
         /// </summary>
         public void SendCzFailOrCancleToServer(string flag)
         {
+            bool onPayChannels = isBuyVipMonthCardVriSuf || isRechargeFavourableVriSuf;
             isBuyVipMonthCardVriSuf = false;
             isRechargeFavourableVriSuf = false;
             SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
             SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
             SendNotification("StoreMediatorbacktonetpage");
+            if (onPayChannels)
+                SendNotification("StoreMediatorcz_netlist", czTypeVriSuf);
         }
 
         /// <summary>

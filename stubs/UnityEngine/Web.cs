@@ -124,7 +124,8 @@ namespace UnityEngine
             try
             {
                 Uri uri;
-                if (!Uri.TryCreate(url, UriKind.Absolute, out uri)) failure = "<url> malformed";
+                // "file:///" before an absolute path (a cached file) names that path, as the engine reads it
+                if (!Uri.TryCreate(url.StartsWith("file:////") ? "file:///" + url.Substring(8).TrimStart('/') : url, UriKind.Absolute, out uri)) failure = "<url> malformed";
                 else if (uri.IsFile)
                 {
                     if (File.Exists(uri.LocalPath)) result = File.ReadAllBytes(uri.LocalPath);
