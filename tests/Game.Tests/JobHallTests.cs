@@ -86,6 +86,9 @@ namespace Game.Tests
                 Show("package gift", "click " + Lobby + "PackageGift/btn_PackageGift/btn_package_gift", "GameWorld/Alert/RechargeFavourable/btn_recharge");
                 Show("package gift", "click GameWorld/Alert/RechargeFavourable/btn_recharge", "GameWorld/Store/cznetPanel/PayTypeview/table/0",
                     "GameWorld/Store/cznetPanel");
+                // unpaid, the store that opened on the gift's pay channels is back at its offers
+                Show("gift unpaid", "click GameWorld/Store/cznetPanel/PayTypeview/table/0", "GameWorld/Store/cz_netpage/panel/gird/2/btn_cz",
+                    "GameWorld/Store/cz_netpage/panel/gird");
                 Show("closed", "click GameWorld/Store/btnExit\nframes 20", Lobby + "bottomleft");
                 Show("trade", "click " + Lobby + "PackageGift/btn_Trade/btn_trade", "GameWorld/Trade/List/gird/item2", "GameWorld/Trade/List");
                 Show("closed", "click GameWorld/Trade/BtnClose\nframes 20", Lobby + "bottomleft");
@@ -251,10 +254,12 @@ namespace Game.Tests
         [Fact]
         public void PackageGiftAndTradeButtonsOpenTheirOffers()
         {
-            // the recharge offer leads to the store's pay channels at its own price (6, after the store's 30); the market shows
-            // its three goods
+            // after a store visit, the recharge offer shows its pay button and leads to the store's pay channels at its own
+            // price (6, after the store's 30), its payment answers unpaid and the store shows its offers; the market shows its
+            // three goods
             Assert.Contains("title  text=\"微信支付\"", run.seen["package gift"]);
             Assert.Contains("price  text=\"6元\"", run.seen["package gift"]);
+            Assert.Contains("pricelable  text=\"￥98\"", run.seen["gift unpaid"]);
             Assert.Contains("cost  text=\"3万\"", run.seen["trade"]);
         }
 
