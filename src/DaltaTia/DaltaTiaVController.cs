@@ -396,10 +396,9 @@ namespace DaltaTia
                 return;
             }
 
-            // Counts gold up by random steps of up to 1/25 of the win each frame, clamps at the
-            // final total and then schedules the restart. A win under 25 gives a step range of
-            // zero, so the value jumps straight to the end.
-            iRandomVriSuf = randomVriSuf.Next(iRandomVriSuf, iRandomVriSuf + iWinCountVriSuf / 25);
+            // Counts gold up by random steps of 1 up to 1/25 of the win each frame (a win under 50
+            // steps by 1), clamps at the final total and then schedules the restart.
+            iRandomVriSuf = randomVriSuf.Next(iRandomVriSuf + 1, iRandomVriSuf + iWinCountVriSuf / 25 + 1);
             if (iRandomVriSuf >= iRandomMaxVriSuf)
             {
                 iRandomVriSuf = iRandomMaxVriSuf;
@@ -902,9 +901,9 @@ namespace DaltaTia
             {
                 return;
             }
-            // Same count-up with steps of up to 1/49 of the win. The target here is the win
+            // Same count-up with steps of 1 up to 1/49 of the win. The target here is the win
             // itself, not gold plus win.
-            iRandomVriSuf = randomVriSuf.Next(iRandomVriSuf, iRandomVriSuf + iWinCountVriSuf / 49);
+            iRandomVriSuf = randomVriSuf.Next(iRandomVriSuf + 1, iRandomVriSuf + iWinCountVriSuf / 49 + 1);
             if (iRandomVriSuf >= iWinCountVriSuf)
             {
                 iRandomVriSuf = iWinCountVriSuf;
@@ -946,7 +945,7 @@ namespace DaltaTia
                 return;
             }
 
-            iRandomVriSuf = randomVriSuf.Next(iRandomVriSuf, iRandomVriSuf + iWinCountVriSuf / 49);
+            iRandomVriSuf = randomVriSuf.Next(iRandomVriSuf + 1, iRandomVriSuf + iWinCountVriSuf / 49 + 1);
             if (iRandomVriSuf >= iWinCountVriSuf)
             {
                 iRandomVriSuf = iWinCountVriSuf;
