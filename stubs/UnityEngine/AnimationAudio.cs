@@ -1,5 +1,6 @@
 // Stands in for the Unity engine: Animation, Animator, AudioSource and Microphone, headless. A clip plays for its length
-// on the frame clock (a blank clip, standing in for art that is not shipped, is over at once); nothing is drawn or heard.
+// on the frame clock (a blank clip, standing in for art that is not shipped, is over at once), its calls at their times;
+// nothing is drawn or heard.
 using System;
 using System.Collections.Generic;
 
@@ -40,6 +41,9 @@ namespace UnityEngine
     public sealed class AnimationClip : Object
     {
         readonly List<AnimationEvent> calls = new List<AnimationEvent>();
+        // the objects under the animated one (by path) that the clip keys active or inactive from its start (the art's
+        // GameObject m_IsActive curves)
+        internal readonly Dictionary<string, bool> actives = new Dictionary<string, bool>();
         public float length { get; set; }
         public AnimationEvent[] events { get { return calls.ToArray(); } set { calls.Clear(); if (value != null) calls.AddRange(value); } }
         public void AddEvent(AnimationEvent evt) { calls.Add(evt); }
@@ -56,7 +60,7 @@ namespace UnityEngine
     public sealed class AnimationState
     {
         internal readonly string name;
-        internal float started;
+        internal float started, from;
         internal bool playing;
         internal int plays;
         internal AnimationState(AnimationClip clip, string name) { this.clip = clip; this.name = name; }
@@ -65,7 +69,8 @@ namespace UnityEngine
         public bool enabled { get { return playing; } set { playing = value; } }
         public WrapMode wrapMode { get; set; }
         public float length { get { return clip != null ? clip.length : 0; } }
-        public float time { get { return playing ? (Time.time - started) * speed : 0; } set { started = Time.time - (speed != 0 ? value / speed : 0); } }
+        // a time set while stopped is where the next play starts (0 once a play has begun)
+        public float time { get { return playing ? (Time.time - started) * speed : from; } set { if (playing) started = Time.time - (speed != 0 ? value / speed : 0); else from = value; } }
         public float normalizedTime { get { return length > 0 ? time / length : 1; } set { time = value * length; } }
 
         // a looping state plays until stopped; another ends after its length
@@ -117,18 +122,29 @@ namespace UnityEngine
             AnimationState target = this[animation];
             foreach (AnimationState s in states) if (s != target) s.playing = false;
             if (target.wrapMode == WrapMode.Default) target.wrapMode = wrapMode;
+            float from = target.from;
+            target.started = Time.time - (target.speed != 0 ? from / target.speed : 0);
+            target.from = 0;
             target.playing = true;
-            target.started = Time.time;
-            // a blank clip is over at once: its events (the missing art's calls) come at the end of the frame, once for
-            // the last play of the frame (a clip played again restarts)
+            if (target.clip == null) return true;
+            foreach (KeyValuePair<string, bool> a in target.clip.actives) transform.Find(a.Key).gameObject.SetActive(a.Value);
+            // its events (the missing art's calls) from where it starts come at the end of the frame that reaches their time
+            // (a blank clip's at once), unless it is stopped or played again first (a clip played again restarts)
             int play = ++target.plays;
-            if (target.clip != null && target.clip.events.Length > 0)
-                PlayerLoop.AtEndOfFrame(() =>
+            List<AnimationEvent> due = new List<AnimationEvent>(Array.FindAll(target.clip.events, e => e.time >= from));
+            Action next = null;
+            next = () =>
+            {
+                float at = (Time.time - target.started) * target.speed;
+                if (!gameObject.activeInHierarchy || play != target.plays || !target.playing && at < target.length) return;
+                foreach (AnimationEvent e in due.FindAll(c => c.time <= at))
                 {
-                    if (!gameObject.activeInHierarchy || play != target.plays) return;
-                    foreach (AnimationEvent e in target.clip.events)
-                        gameObject.SendMessage(e.functionName, e.intParameter, SendMessageOptions.DontRequireReceiver);
-                });
+                    due.Remove(e);
+                    gameObject.SendMessage(e.functionName, e.intParameter, SendMessageOptions.DontRequireReceiver);
+                }
+                if (due.Count > 0) PlayerLoop.AtEndOfFrame(next);
+            };
+            if (due.Count > 0) PlayerLoop.AtEndOfFrame(next);
             return true;
         }
         public void CrossFade(string animation, float fadeLength) { Play(animation); }

@@ -8,7 +8,9 @@
 // of that component: a path (or "a,b,c" for an array or list) for an object reference, else the value itself, with "\s"
 // for a space (in PATH too); an AnimationClip is a blank one whose calls are given, e.g. Animation.clip=AnimationFinish:0+Finish,
 // or NAME=calls for a clip of that name (Animation.clips=turncard=onTurnHalf+onTurnFinish,idle= names the clips a view plays),
-// NAME@SECONDS=calls for one as long as the art's (Animator.clip=open@2= : the state lasts 2 s; the calls still come at once).
+// NAME@SECONDS=calls for one as long as the art's (Animator.clip=open@2= : the state lasts 2 s; an Animator's calls still
+// come at once, an Animation's at the clip's end); a call PATH.m_IsActive:1 (or :0) is the clip's key that shows (hides)
+// the object at PATH under the animated one as it plays.
 // Lines starting with "//" are comments. The objects built are placeholders still: what is not listed is made
 // blank when looked up.
 using System;
@@ -128,7 +130,8 @@ namespace UnityEngine
                 {
                     if (call.Length == 0) continue;
                     string[] f = call.Split(':');
-                    clip.AddEvent(new AnimationEvent { functionName = f[0], intParameter = f.Length > 1 ? int.Parse(f[1]) : 0 });
+                    if (f[0].EndsWith(".m_IsActive")) clip.actives[f[0].Substring(0, f[0].Length - 11)] = f[1] != "0";
+                    else clip.AddEvent(new AnimationEvent { functionName = f[0], intParameter = f.Length > 1 ? int.Parse(f[1]) : 0, time = clip.length });
                 }
                 return clip;
             }
