@@ -121,7 +121,8 @@ namespace UnityEngine
             }
             if (type == typeof(AnimationClip))
             {
-                // a blank clip [NAME[@SECONDS]=] that calls FUNCTION or FUNCTION:INT ('+' between calls) as it ends
+                // a blank clip [NAME[@SECONDS]=] that calls FUNCTION or FUNCTION:INT ('+' between calls) as it ends, and keys
+                // the objects PATH.m_IsActive:1 (or :0) names
                 int named = text.IndexOf('=');
                 string[] head = (named >= 0 ? text.Substring(0, named) : text).Split('@');
                 AnimationClip clip = new AnimationClip { name = head[0] };
