@@ -7,8 +7,9 @@ namespace Game.Tests
     /// The card games from the start (Start): a hand of each from the lobby's game and room to its settlement and back to the
     /// lobby, as the user clicks it (the bid, the cards, the play and pass buttons, leaving after the hand), against the start's
     /// scenario; a bet of the ball game and of the animal run. One run plays them all (CardsRun); each fact checks a game's part.
+    /// The animal run's small win and its next parts play against a scenario of their own (AnimalRun).
     /// </summary>
-    public class JobCardsTests : IClassFixture<JobCardsTests.CardsRun>
+    public class JobCardsTests : IClassFixture<JobCardsTests.CardsRun>, IClassFixture<JobCardsTests.AnimalRun>
     {
         internal const string Lobby = "GameWorld/RoomUIResource/RoomPanel/";
         const string Menu = "GameWorld/Ddzmenu/ThreePeople/";
@@ -73,6 +74,38 @@ namespace Game.Tests
             }
         }
 
+        // the animal run against a scenario of its own: a small win, then two more parts, by the button and by the countdown
+        public class AnimalRun
+        {
+            public readonly string Win, Gold, Second, Third, Game;
+
+            public AnimalRun()
+            {
+                using (var start = new Start(scenario: "tests/Game.Tests/AnimalRunScenario.txt"))
+                {
+                    Login(start);
+                    Click(start, Lobby + "GamePage/SelectGameScroll/Table/5/game_icon", "^FX1,20");
+                    // 10 on animal 0, started by the button: the win counts up, then my gold
+                    Click(start, Run + "Bottom/Button/AnimalGroup/Animal0");
+                    Click(start, Run + "Center/BeforeStart/StartNow", "^V1,");
+                    start.Shown(Run + "Bottom/Number/Number0/Panel");
+                    Win = Until(start, Run + "Bottom/Number/Number0/Panel", "num  text=\"20\"");
+                    Gold = Until(start, Run + "Top/Gold", "100010");
+                    // the second part's countdown shows the start button once a bet is made: 10 on animal 1, started by the button
+                    start.Shown(Run + "Center/BeforeStart", 120);
+                    Click(start, Run + "Bottom/Button/AnimalGroup/Animal1");
+                    Second = start.Dump(Run + "Center") + start.Dump(Run + "Bottom/Number/Number1");
+                    Click(start, Run + "Center/BeforeStart/StartNow", "^V2,");
+                    // the third part: 10 on animal 3 and no click; the countdown's end starts it
+                    start.Shown(Run + "Center/BeforeStart", 120);
+                    Click(start, Run + "Bottom/Button/AnimalGroup/Animal3");
+                    start.Do("wait 20");
+                    Third = Until(start, "GameWorld/Animalrun/Main/Animal", "Move");
+                    Game = start.Log();
+                }
+            }
+        }
+
         // a friend table of a game (its tab on the create panel, the game in the tab's group, shown under the group's chosen
         // game), created from the friend lobby; my calls (nothing to call, or nothing and then a bid of 1), my pair of 5s after
         // bob's pair, a pass after his bomb; bob goes out. Gives the head at the top right seat after the calls and the
@@ -131,8 +164,9 @@ namespace Game.Tests
         }
 
         readonly CardsRun run;
+        readonly AnimalRun animal;
 
-        public JobCardsTests(CardsRun run) { this.run = run; }
+        public JobCardsTests(CardsRun run, AnimalRun animal) { this.run = run; this.animal = animal; }
 
         // the hand of that game's room as the server logged it: the requests my clicks made and what came back
         string Logged(string game)
@@ -222,6 +256,23 @@ namespace Game.Tests
             Assert.Contains("Label  text=\"99970\"", run.Race);
             Assert.Matches("Label  text=\"20\"\\s+num  text=\"100\"", run.Win);
             Assert.Contains("Label  text=\"100070\"", run.Gold);
+        }
+
+        [Fact]
+        public void AnimalRunCountsASmallWinAndStartsItsNextParts()
+        {
+            // 10 on animal 0 (odds 2) won 20: the winner's number counts up to it, my gold to the server's
+            Assert.Contains("<< PlayAction^2^01^1^A10,0,0,0,0,0\n>> #1#On_AnimalRun_Start^2^00^1^0\n>> #1#On_MessageFromClient^1^1^V1,0,0,20\n" +
+                ">> Svr_Site^9^001010111^1^0^10001^player1^100010", animal.Game);
+            Assert.Contains("num  text=\"20\"", animal.Win);
+            Assert.Contains("Label  text=\"100010\"", animal.Gold);
+            // the second part: the countdown's start button, my bet, sent by the button
+            Assert.Matches("BeforeStart\\s+StartNow", animal.Second);
+            Assert.Contains("Label  text=\"10\"", animal.Second);
+            Assert.Contains("<< PlayAction^2^01^1^A0,10,0,0,0,0\n", animal.Game);
+            // the third part, sent by the countdown's end, runs
+            Assert.Contains("<< PlayAction^2^01^1^A0,0,0,10,0,0\n", animal.Game);
+            Assert.Equal(6, Regex.Matches(animal.Third, "Animal\\dMove").Count);
         }
     }
 }
