@@ -857,6 +857,7 @@ namespace BririBex
             if (!string.IsNullOrEmpty(Prog_FriendTableRoomId))
             {
                 iret = FriendTable.LoginFriendRoom(Prog_FriendTableRoomId);
+                joinedRoomNum = Prog_FriendTableRoomId;
             }
             Prog_FriendTableRoomId = string.Empty;
             switch (iret)
@@ -864,6 +865,8 @@ namespace BririBex
                 case 0:
                     TordaTia.RALREVANGamePController gameController = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
                     gameController.Prog_InitGame(ftablesvrinfoVriSuf.game_id, ElteNo.SurpportServers.Core.Order.EnterGameModeFriendTable);
+                    Main.updateEvent -= Prog_WaitJoinedRoomGame;
+                    Main.updateEvent += Prog_WaitJoinedRoomGame;
                     break;
                 case 2:
                     SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("280058"), RALREVANTextManager.Instance.GetByID("280059"), Prog_JoinInFriendCallBack));
@@ -872,6 +875,31 @@ namespace BririBex
                     SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("280005"), RALREVANTextManager.Instance.GetByID("260007"), Prog_JoinInFriendCallBack));
                     break;
             }
+        }
+        private string joinedRoomNum = string.Empty;
+
+        /// <summary>
+        /// The server's answer to the join (Svr_FriendTable) names the room and its game before the room's login ends; a room
+        /// that no list held gets its own game started in place of the one the join guessed.
+        /// </summary>
+        private void Prog_WaitJoinedRoomGame()
+        {
+            if (FriendTable.GetCurFriendTableId() != joinedRoomNum)
+                return;
+            Main.updateEvent -= Prog_WaitJoinedRoomGame;
+            string gameid = FriendTable.GetFriendGameId(joinedRoomNum);
+            if (gameid == ftablesvrinfoVriSuf.game_id)
+                return;
+            // the rest of the room's login (On_LoginOk) waits in the queue until that game's assets are checked
+            ClientMessageEvent.InitComplete = false;
+            ftablesvrinfoVriSuf.game_id = gameid;
+            XDataMessage.InitGameID(gameid);
+            SendNotification("startupdategameassets", new UpdateAssetsInfo(Prog_JoinedRoomGameUpdateFinish));
+        }
+        private void Prog_JoinedRoomGameUpdateFinish()
+        {
+            TordaTia.RALREVANGamePController gameController = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
+            gameController.Prog_InitGame(ftablesvrinfoVriSuf.game_id, ElteNo.SurpportServers.Core.Order.EnterGameModeFriendTable);
         }
         void Prog_JoinInFriendCallBack()
         {
