@@ -17,6 +17,8 @@ namespace Game.Tests
         const string Cards = "GameWorld/Handpoker/ThreePeople/anchorbtmpc/mypoker/";
         const string Settlement = "GameWorld/DdzSettlement/ThreePeople/fTablebuttons/";
         const string End = "GameWorld/DdzFriendTable/totalSettment";
+        const string FriendEnd = "GameWorld/FriendTable/Settlement";
+        const string Lobby = "GameWorld/LobbyUIResource/bottomleft/player";
 
         /// <summary>Logs in as README's example does and waits for the lobby.</summary>
         public static void Login(Start start)
@@ -64,13 +66,15 @@ namespace Game.Tests
 
         /// <summary>
         /// One run creates a table (the hall's list and a wrong code first) and plays it to its dissolving; one joins a
-        /// table by its code and plays its one part; one joins a table from the clipboard and leaves it, creates one in the
-        /// club and dissolves it, and joins the club's table.
+        /// table by its code and plays its one part, whose end scores' back button leaves for the lobby; one plays tdhmj's
+        /// table to its end scores, ready clicked at once; one pastes the code of a table no list holds in the lobby; one
+        /// joins a table from the clipboard and leaves it, creates one in the club and dissolves it, and joins the club's table.
         /// </summary>
         public class Runs
         {
             public readonly string list, refused, gps, panel, created, ownerDealt, continued, vote, ownerEnd, ownerLog;
-            public readonly string joined, guestDealt, guestEnd, guestLog, rules, clubHand, clipboardLog;
+            public readonly string joined, guestDealt, guestEnd, guestLobby, guestLog, rules, clubHand, clipboardLog, pasted;
+            public readonly string tdhEnd, tdhLater, tdhLobby;
 
             public Runs()
             {
@@ -105,7 +109,39 @@ namespace Game.Tests
                     joined = guest.Shown(Table + "Object");
                     guestDealt = ReadyAndPlay(guest, "GameWorld/Ddzmenu/common/friendtablebuttons/btnready");
                     guestEnd = guest.Shown(End);
+                    JobCardsTests.Click(guest, End + "/buttons/btnback");
+                    guestLobby = guest.Shown(Lobby);
                     guestLog = guest.Log();
+                }
+                // tdhmj's table of one part, created and played to its win; ready clicked as its settlement shows ends the room
+                using (var start = new Start())
+                {
+                    Login(start);
+                    string hand = JobMahjongTests.Hand, settlement = "GameWorld/Desk/0/settlement/Panel_jiesuan/";
+                    FriendHall(start);
+                    JobCardsTests.Click(start, Hall + "MainBK/CreateRoom");
+                    string tab = System.Text.RegularExpressions.Regex.Match(start.Shown(Panel + "tab/Grid"), "(\\d+)\\s+Toggle[^\\n]*\\s+id  text=\"tdhmj\"").Groups[1].Value;
+                    JobCardsTests.Click(start, Panel + "tab/Grid/" + tab + "/Toggle");
+                    JobCardsTests.Click(start, Panel + "CreatBtn");
+                    start.Shown(hand + "Panel/card/14");
+                    start.Do("frames 90\nclick " + hand + "Panel/card/14");
+                    JobCardsTests.Click(start, hand + "Panel_btn/Grid/grid1/2_33");
+                    start.Shown(hand + "Panel_btn/8_33");
+                    start.Do("frames 40\nclick " + hand + "Panel_btn/8_33");
+                    start.Shown(settlement + "Container_friend/btn_ready", 90);
+                    JobCardsTests.Click(start, settlement + "Container_friend/btn_ready", "On_Exit_FriendRoom");
+                    tdhEnd = start.Shown(FriendEnd);
+                    // past the settlement's 3.5 s, when its lucky box opens
+                    tdhLater = start.Do("wait 5\nframes 30\ndump " + FriendEnd);
+                    JobCardsTests.Click(start, FriendEnd + "/Buttom/btn_back");
+                    tdhLobby = start.Shown(Lobby);
+                }
+                // another program's copy of a table's invitation in the lobby, of a table the friend hall never listed
+                using (var start = new Start("tests/Game.Tests/FriendCodeScenario.txt"))
+                {
+                    Login(start);
+                    start.Do("clipboard 打牌吧 微信房号[531975] 自动入桌");
+                    pasted = start.Shown(Table + "Object");
                 }
                 using (var start = new Start())
                 {
@@ -199,6 +235,23 @@ namespace Game.Tests
             Assert.Contains(">> On_Exit_FriendRoom^3^000^0^0^8", runs.guestLog);
             Assert.Contains("win  text=\"+6\"", runs.guestEnd);
             Assert.Contains("roomid  text=\"房号：123456\"", runs.guestEnd);
+            // its back button leaves it for the lobby
+            Assert.Contains("Label_name  text=\"player1\"", runs.guestLobby);
+        }
+
+        [Fact]
+        public void ATdhmjTableReadyAtOnceKeepsItsEndScoresUntilTheirBackButton()
+        {
+            Assert.Contains("gamecount  text=\"1 / 1\"", runs.tdhEnd);
+            Assert.Contains("Title  text=\"推倒胡\"", runs.tdhLater);
+            Assert.Contains("number  text=\"246810\"", runs.tdhLater);
+            Assert.Contains("Label_name  text=\"player1\"", runs.tdhLobby);
+        }
+
+        [Fact]
+        public void ACodeOnTheClipboardInTheLobbyOpensItsRoomsGame()
+        {
+            Assert.Contains("Label  text=\"531975\"", runs.pasted);
         }
 
         [Fact]

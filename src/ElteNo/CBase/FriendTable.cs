@@ -275,12 +275,12 @@ namespace ElteNo.CBase
             return ret;
         }
 
+        /// <summary>
+        /// The room's end scores show: the room stays the current one, with its number, state and count, for the end view and
+        /// what it starts (the lucky box's end); its back button leaves the room (the game's Prog_BackLobby).
+        /// </summary>
         public static void GameOverToCloseConnect()
         {
-            room_num = string.Empty;
-            game_state = 0;
-            game_count = 0;
-            GameClient.GetInstance()?.LogoutGameRoom();
         }
 
         public static string GetLastChatPlat()
