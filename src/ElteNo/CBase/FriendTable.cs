@@ -62,13 +62,12 @@ namespace ElteNo.CBase
         /// </summary>
         public static void SetFriendTable(string[] c)
         {
-            // an end score belongs to its room: another room, or one not over (a new room of an ended one's number), starts
-            // without one
+            // an end score belongs to its room: another room starts without one, and so does a room not over (a new room of an
+            // ended one's number)
             if (P(c, 0) != room_num || N(c, 6) < 2)
-            {
                 end_score = null;
+            if (N(c, 6) < 2)
                 ended_rooms.Remove(P(c, 0));
-            }
             room_num = P(c, 0);
             friend_gameid = P(c, 1);
             game_count = N(c, 2);
