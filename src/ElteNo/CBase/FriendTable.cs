@@ -62,9 +62,12 @@ namespace ElteNo.CBase
         /// </summary>
         public static void SetFriendTable(string[] c)
         {
-            // an end score belongs to its room: another room starts without one
-            if (P(c, 0) != room_num)
+            // an end score belongs to its room: another room starts without one, and so does a room not over (a new room of an
+            // ended one's number)
+            if (P(c, 0) != room_num || N(c, 6) < 2)
                 end_score = null;
+            if (N(c, 6) < 2)
+                ended_rooms.Remove(P(c, 0));
             room_num = P(c, 0);
             friend_gameid = P(c, 1);
             game_count = N(c, 2);
@@ -275,12 +278,12 @@ namespace ElteNo.CBase
             return ret;
         }
 
+        /// <summary>
+        /// The room's end scores show: the room stays the current one, with its number, state and count, for the end view and
+        /// what it starts (the lucky box's end); its back button leaves the room (the game's Prog_BackLobby).
+        /// </summary>
         public static void GameOverToCloseConnect()
         {
-            room_num = string.Empty;
-            game_state = 0;
-            game_count = 0;
-            GameClient.GetInstance()?.LogoutGameRoom();
         }
 
         public static string GetLastChatPlat()
