@@ -146,12 +146,12 @@ namespace Game.Tests
             // at a friend table, ready for the next part: the room's last part is over, its end brings me back to the lobby
             if (friend)
                 start.Do("click GameWorld/Desk/0/settlement/simpleSettlement/Panel_fen/Container_friend/btn_ready");
-            string end = "<< LogoutRoom";
+            string end = friend ? ">> On_Exit_FriendRoom" : "<< LogoutRoom";
             for (int i = 0; i < 120 && !start.Log().Substring(from).Contains(end); i++)
                 start.Do("frames 10");
             if (friend)
             {
-                // the room's end scores stay after its logout: saved as a picture, then their back button
+                // the room's end scores stay until their back button, which leaves the room: saved as a picture, then that button
                 p.end = start.Do("frames 30\ndump " + FriendEnd);
                 if (game == "ndgmj")
                 {

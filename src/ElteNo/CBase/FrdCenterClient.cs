@@ -25,7 +25,8 @@ namespace ElteNo.CBase
         /// </summary>
         public static void LoginFriendRoomHall(int act)
         {
-            rooms.Clear();
+            lock (rooms)
+                rooms.Clear();
             Client()?.Send("FriendHall", act);
         }
         public static void LogoutFriendRoomHall() { Client()?.Send("FriendHallOut"); }
@@ -35,16 +36,21 @@ namespace ElteNo.CBase
             Client()?.Send("FriendRoomInfo", roomnum ?? string.Empty, (int)gtype);
         }
 
-        public static List<FriendRoomObj> GetCurFriendRoomList() { return rooms; }
+        /// <summary>
+        /// The rooms as they stand: "Svr_FriendRoom" lines change the list on the connection's reading thread.
+        /// </summary>
+        public static List<FriendRoomObj> GetCurFriendRoomList() { lock (rooms) return new List<FriendRoomObj>(rooms); }
 
         public static FriendRoomObj GetFriendRoomByRoomNum(string roomnum)
         {
-            return rooms.Find(r => r.room_num == roomnum);
+            lock (rooms)
+                return rooms.Find(r => r.room_num == roomnum);
         }
 
         public static void ReMoveFriendRoom(string roomnum)
         {
-            rooms.RemoveAll(r => r.room_num == roomnum);
+            lock (rooms)
+                rooms.RemoveAll(r => r.room_num == roomnum);
             Client()?.Send("FriendRoomRemove", roomnum ?? string.Empty);
         }
 
@@ -60,14 +66,16 @@ namespace ElteNo.CBase
             FriendRoomObj r = GetFriendRoomByRoomNum(num);
             if (N(c, 2) < 0)
             {
-                rooms.Remove(r);
+                lock (rooms)
+                    rooms.Remove(r);
                 return;
             }
             if (r == null)
             {
                 r = new FriendRoomObj();
                 r.room_num = num;
-                rooms.Add(r);
+                lock (rooms)
+                    rooms.Add(r);
             }
             r.gameid = c.Length > 4 ? c[4] : string.Empty;
             r.gamestate = N(c, 2);
