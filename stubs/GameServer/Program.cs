@@ -1,6 +1,8 @@
 // Stand-in for the game's hall/table server: listens on 127.0.0.1 and talks the client's line protocol
 // (one "Name^count^flags^p0^p1…" message a line, "#tableid#Name^…" for a table's messages). It keeps the
-// users, the seats of each table and who sits where; the rest of what it sends comes from the scenario file.
+// users, the seats of each table and who sits where; the rest of what it sends comes from the scenario file. Each
+// account keeps its user id, its name and what the scenario set for it in a users file, across its sessions and the
+// server's restart.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,7 +28,8 @@ namespace GameServer
     /// LoginRoom named it, or GAME,ROOM,relogin as ReLogin named it), up to the next "rooms" line; "rooms" alone ends
     /// it. A rule of the room wins over one of its game, that over one for everyone. "also NAME [PREFIX]" starts a rule
     /// whose lines are sent after those of the rule that answers the request. A line "after SECONDS LINE" sends LINE
-    /// that many seconds after the rule fired.
+    /// that many seconds after the rule fired. A line "set KEY VALUE" keeps VALUE as the requester's KEY ("name" renames it),
+    /// which "{KEY|DEFAULT}" gives back, DEFAULT while it is not set.
     /// </summary>
     public class Scenario
     {
@@ -113,6 +116,7 @@ namespace GameServer
         public int table = -1;
         public int site = -1;
         public string room = string.Empty;    // "gameid,roomid" of the room logged in
+        public Dictionary<string, string> values = new Dictionary<string, string>();    // what the scenario set for the user
         public StreamWriter writer;
 
         public void Send(string line)
@@ -131,6 +135,43 @@ namespace GameServer
         }
     }
 
+    /// <summary>
+    /// The accounts, kept in a file of lines "uid\tKEY=VALUE\t…" (KEY "account" the login name, "name" the user's name, the
+    /// rest what the scenario set); no file keeps them only while the server runs.
+    /// </summary>
+    public class Users
+    {
+        private readonly string file;
+        public readonly Dictionary<int, Dictionary<string, string>> all = new Dictionary<int, Dictionary<string, string>>();
+
+        public Users(string file)
+        {
+            this.file = file;
+            if (file == null || !File.Exists(file))
+                return;
+            foreach (string line in File.ReadAllLines(file, Encoding.UTF8))
+            {
+                string[] p = line.Split('\t');
+                all[int.Parse(p[0])] = p.Skip(1).Select(v => v.Split(new[] { '=' }, 2)).ToDictionary(v => v[0], v => v[1]);
+            }
+        }
+
+        /// <summary>The values of the user, kept from now on.</summary>
+        public Dictionary<string, string> Of(int uid)
+        {
+            Dictionary<string, string> v;
+            if (!all.TryGetValue(uid, out v))
+                all[uid] = v = new Dictionary<string, string>();
+            return v;
+        }
+
+        public void Save()
+        {
+            if (file != null)
+                File.WriteAllLines(file, all.Select(u => u.Key + string.Concat(u.Value.Select(v => "\t" + v.Key + "=" + v.Value))), new UTF8Encoding(false));
+        }
+    }
+
     public class Server
     {
         public const int SiteCount = 4;
@@ -140,12 +181,17 @@ namespace GameServer
         private readonly Dictionary<int, Session[]> tables = new Dictionary<int, Session[]>();
         // the seat count of each room ("gameid,roomid") that a Svr_Room line named
         private readonly Dictionary<string, int> rooms = new Dictionary<string, int>();
+        private readonly Users users;
         private int next_uid = 10001;
 
-        public Server(Scenario scenario, int port)
+        /// <param name="usersFile">the file that keeps the accounts; null keeps them only while the server runs</param>
+        public Server(Scenario scenario, int port, string usersFile = null)
         {
             this.scenario = scenario;
             listener = new TcpListener(IPAddress.Loopback, port);
+            users = new Users(usersFile);
+            if (users.all.Count > 0)
+                next_uid = Math.Max(next_uid, users.all.Keys.Max() + 1);
         }
 
         public int Start()
@@ -225,13 +271,22 @@ namespace GameServer
                 string left = null;
                 switch (name)
                 {
-                case "Login":       // login_type^username^psw^…
-                    s.uid = next_uid++;
-                    s.name = args.Length > 1 && args[1].Length > 0 ? args[1] : "user" + s.uid;
+                case "Login":       // login_type^username^psw^…: an account's user id and name stay
+                    string account = args.Length > 1 ? args[1] : string.Empty;
+                    s.uid = account.Length > 0 ? users.all.FirstOrDefault(u => u.Value.ContainsKey("account") && u.Value["account"] == account).Key : 0;
+                    if (s.uid == 0)
+                    {
+                        s.uid = next_uid++;
+                        users.Of(s.uid)["account"] = account;
+                        users.Of(s.uid)["name"] = account.Length > 0 ? account : "user" + s.uid;
+                        users.Save();
+                    }
+                    User(s, s.uid);
                     s.md5psw = Md5(args.Length > 2 ? args[2] : string.Empty);
                     break;
                 case "ReLogin":     // userid^md5psw^relogin^value[^gameid^roomid]: the same user again on a new connection, back in its room
-                    s.uid = int.Parse(args[0]);
+                    User(s, int.Parse(args[0]));
+                    s.md5psw = args[1];
                     if (args.Length > 5)
                         s.room = args[4] + "," + args[5] + ",relogin";
                     break;
@@ -241,12 +296,12 @@ namespace GameServer
                         Rejoin(s, at);
                     break;
                 case "Support":     // command^callback^params^userid: answered as that hall user
-                    Session user = sessions.Find(o => o != s && o.uid > 0 && o.uid.ToString() == args[args.Length - 1]);
-                    if (user != null)
+                    int id;
+                    if (int.TryParse(args[args.Length - 1], out id) && users.all.ContainsKey(id))
                     {
-                        s.uid = user.uid;
-                        s.name = user.name;
-                        s.md5psw = user.md5psw;
+                        Session user = sessions.Find(o => o != s && o.uid == id);
+                        User(s, id);
+                        s.md5psw = user != null ? user.md5psw : string.Empty;
                     }
                     break;
                 case "SiteDown":    // tableid^site^invite
@@ -275,6 +330,8 @@ namespace GameServer
                         string[] p = l.Split(new[] { ' ' }, 3);
                         if (p[0] == "after")
                             later.Add(new KeyValuePair<int, string>((int)(double.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture) * 1000), p[2]));
+                        else if (p[0] == "set")
+                            Set(s, Fill(p[1], s, args, rule.prefix), Fill(p.Length > 2 ? p[2] : string.Empty, s, args, rule.prefix));
                         else
                             Answer(s, l, args, rule.prefix);
                     }
@@ -282,6 +339,24 @@ namespace GameServer
                         Push(s, later, args, rule.prefix);
                 }
             }
+        }
+
+        // the session is the user's: its id, name and values
+        private void User(Session s, int uid)
+        {
+            s.uid = uid;
+            s.values = users.Of(uid);
+            string name;
+            s.name = s.values.TryGetValue("name", out name) ? name : "user" + uid;
+        }
+
+        // "set KEY VALUE": kept for the user; a new name is the name of each of its sessions
+        private void Set(Session s, string key, string value)
+        {
+            s.values[key] = value;
+            users.Save();
+            if (key == "name")
+                sessions.ForEach(o => { if (o.uid == s.uid) o.name = value; });
         }
 
         // the rule's timed lines, in the order of their times and, at the same time, of the rule
@@ -337,6 +412,7 @@ namespace GameServer
             prefix = prefix.Split(' ')[0];
             string matched = prefix.Length > 0 ? Array.Find(args, a => prefix.StartsWith("=") ? a == prefix.Substring(1) : a.StartsWith(prefix)) : null;
             line = line.Replace("{*}", matched != null && !prefix.StartsWith("=") ? matched.Substring(prefix.Length) : string.Empty);
+            line = Regex.Replace(line, @"\{(\w+)\|([^}]*)\}", m => s.values.ContainsKey(m.Groups[1].Value) ? s.values[m.Groups[1].Value] : m.Groups[2].Value);
             return Regex.Replace(line, @"\{(\w+)(?:([.:])(\d+))?\}", m =>
             {
                 int i;
@@ -363,7 +439,7 @@ namespace GameServer
         /// <summary>
         /// The password as the client keeps it: 32 hex digits of its MD5; a client that logs in with the kept MD5 gets it back.
         /// </summary>
-        private static string Md5(string psw)
+        public static string Md5(string psw)
         {
             if (Regex.IsMatch(psw, "^[0-9a-fA-F]{32}$"))
                 return psw;
@@ -443,7 +519,9 @@ namespace GameServer
     public static class Program
     {
         /// <summary>
-        /// GameServer.exe SCENARIO [PORT]: PORT 0 takes a free port; the port is printed on the first line.
+        /// GameServer.exe SCENARIO [PORT [USERS]]: PORT 0 takes a free port; the port is printed on the first line. USERS is
+        /// the file that keeps the accounts, by default one in the temp folder for the scenario and port, so the server
+        /// started again knows them.
         /// </summary>
         public static int Main(string[] args)
         {
@@ -453,7 +531,9 @@ namespace GameServer
                 return 2;
             }
             int port = args.Length > 1 ? int.Parse(args[1]) : 8587;
-            Server server = new Server(Scenario.Load(args[0]), port);
+            string users = args.Length > 2 ? args[2]
+                : Path.Combine(Path.GetTempPath(), "GameServer-" + Server.Md5(Path.GetFullPath(args[0])).Substring(0, 8) + "-" + port + ".users");
+            Server server = new Server(Scenario.Load(args[0]), port, users);
             Console.WriteLine("listening 127.0.0.1:" + server.Start());
             Console.Out.Flush();
             // Runs until it is ended, or "quit" comes on standard input.

@@ -25,13 +25,12 @@ namespace Game.Tests
 
         readonly Received received = new Received();
         readonly GameClient client;
+        readonly int port;
 
         public ElteNoGameClientTests()
         {
             string scenario = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "scenario.txt");
-            int port = new GameServer.Server(GameServer.Scenario.Load(scenario), 0).Start();
-            UnityEngine.PlayerPrefs.SetString(GameClient.HostSetting, "127.0.0.1");
-            UnityEngine.PlayerPrefs.SetInt(GameClient.PortSetting, port);
+            port = new GameServer.Server(GameServer.Scenario.Load(scenario), 0).Start();
             // the support server's address, as the config list gives it: the same stand-in
             SupportClient.InitNetSetting("127.0.0.1", port, 1);
             client = new GameClient(null);
@@ -56,14 +55,14 @@ namespace Game.Tests
 
         void Login()
         {
-            client.startLoginHall(new LoginData { username = "alice", userpsw = "pw" });
+            client.startLoginHall(new LoginData { server_ip = "127.0.0.1", server_port = port, username = "alice", userpsw = "pw" });
             Assert.Equal("On_LoginHallOk^1^1^-", Next(received.hall, "On_LoginHallOk"));
         }
 
         [Fact]
         public void LoginAnswerKeepsTheUserAndRoomsAndPassesTheHallMessagesOn()
         {
-            client.startLoginHall(new LoginData { username = "alice", userpsw = "pw" });
+            client.startLoginHall(new LoginData { server_ip = "127.0.0.1", server_port = port, username = "alice", userpsw = "pw" });
             string save = Next(received.hall, "SaveLoginUserInfo");
             Assert.Equal("On_LoginHallOk^1^1^-", Next(received.hall, "On_LoginHallOk"));
             Assert.Equal("alice", client.GetMyUserName());

@@ -29,14 +29,13 @@ namespace Game.Tests
         {
             string scenario = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "scenario.txt");
             int port = new GameServer.Server(GameServer.Scenario.Load(scenario), 0).Start();
-            UnityEngine.PlayerPrefs.SetInt(ElteNo.CBase.GameClient.PortSetting, port);
             ClientMessageEvent.ClearMessage();
             TableMessageEvent.ClearMessage();
             ElteNo.GameHall.GameClient client = new ElteNo.GameHall.GameClient(null);
             ArrayList hall = (ArrayList)typeof(ClientMessageEvent).GetField("dataMessages", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             try
             {
-                client.startLoginHall(new LoginData { username = "alice", userpsw = "pw" });
+                client.startLoginHall(new LoginData { server_ip = "127.0.0.1", server_port = port, username = "alice", userpsw = "pw" });
                 Assert.True(WaitFor(() => hall.Contains("On_LoginHallOk^1^1^-")));
 
                 client.startLoginGameRoom("ddz", 2);

@@ -11,8 +11,8 @@ namespace ElteNo.CBase
     /// Hall client: one TCP connection to the game server, one text line per message in the form
     /// "Name^count^flags^p0^p1…" both ways. Lines named "Svr_…" update the hall state kept here
     /// (user, rooms, tables, seats); lines "#tableid#Name^…" go to that table's window; all other
-    /// lines go to m_clientMessage.On_ClientMsgEvent. The server address is a setting
-    /// (PlayerPrefs "GameServerHost" / "GameServerPort"), loopback by default.
+    /// lines go to m_clientMessage.On_ClientMsgEvent. The server's address is the one the login hands on (LoginData's
+    /// server_ip and server_port, from the config list).
     /// </summary>
     public class GameClient
     {
@@ -22,9 +22,10 @@ namespace ElteNo.CBase
         public static int[] score_para = null;
         public static bool has_exchange_reco = false;
 
-        public const string HostSetting = "GameServerHost";
-        public const string PortSetting = "GameServerPort";
-        public const int DefaultPort = 8587;
+        // the hall server's address that the login handed on
+        private static string server_ip = string.Empty;
+        private static int server_port = 0;
+        internal static string ServerIp { get { return server_ip; } }
 
         protected static GameClient instance = null;
         private static GameRoom cur_room = null;
@@ -135,12 +136,15 @@ namespace ElteNo.CBase
             return sb.ToString();
         }
 
-        private bool Connect()
+        /// <summary>
+        /// Connects to the hall server at the address the login hands on; the relogin uses it again.
+        /// </summary>
+        private bool Connect(string host, int port)
         {
             if (writer != null)
                 return true;
-            string host = UnityEngine.PlayerPrefs.GetString(HostSetting, "127.0.0.1");
-            int port = UnityEngine.PlayerPrefs.GetInt(PortSetting, DefaultPort);
+            server_ip = host;
+            server_port = port;
             try
             {
                 TcpClient client = new TcpClient();
@@ -597,9 +601,12 @@ namespace ElteNo.CBase
             if (logindata == null)
                 return;
             isreconn_game = 0;
-            if (!Connect())
+            if (!Connect(logindata.server_ip, logindata.server_port))
             {
-                m_clientMessage?.On_ClientMsgEvent("On_LoginFail^2^01^1^" + GetNotifyText("connect fail"));
+                // the hall's login-fail box: the connect-fail text, and the login again on its button
+                m_clientMessage?.On_ClientMsgEvent("On_LoginFail^2^01^1^" + GetNotifyText("130001"));
+                m_clientMessage?.On_ClientMsgEvent(MakeMessage("On_MessageBox", (int)MessageBoxType.LOGIN_LOBBY_FAIL, 0, GetNotifyText("260008"),
+                    GetNotifyText("130001"), "-", "-"));
                 return;
             }
             Send("Login", logindata.login_type, logindata.username ?? string.Empty, logindata.userpsw ?? string.Empty,
@@ -665,7 +672,7 @@ namespace ElteNo.CBase
         public void ReLoginGameServer(int relogin, int value)
         {
             isreconn_game = 1;
-            if (Connect())
+            if (Connect(server_ip, server_port))
             {
                 if (cur_room != null)
                     Send("ReLogin", my_member.iUserID, my_md5psw, relogin, value, cur_room.gameid, cur_room.room_id);

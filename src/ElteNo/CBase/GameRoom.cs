@@ -38,11 +38,11 @@ namespace ElteNo.CBase
         }
 
         /// <summary>
-        /// The queue match (room type 2), the invited match (3) and the championship (4) are match rooms.
+        /// The queue match (room type 2) and the championship (4) are match rooms.
         /// </summary>
         public bool IsMatchRoom()
         {
-            return room_Type == 2 || room_Type == 3 || room_Type == (int)room_type.Match;
+            return room_Type == 2 || room_Type == (int)room_type.Match;
         }
     }
 

@@ -62,13 +62,12 @@ namespace ElteNo.CBase
         }
 
         /// <summary>
-        /// True when the game server's address (the GameServerHost setting) is an IPv6 one.
+        /// True when the hall server's address, the one the login handed on, is an IPv6 one.
         /// </summary>
         public static bool NetIsIpV6()
         {
             System.Net.IPAddress addr;
-            string host = UnityEngine.PlayerPrefs.GetString(GameClient.HostSetting, "127.0.0.1");
-            return System.Net.IPAddress.TryParse(host, out addr) && addr.AddressFamily == System.Net.Sockets.AddressFamily.InterNetworkV6;
+            return System.Net.IPAddress.TryParse(GameClient.ServerIp, out addr) && addr.AddressFamily == System.Net.Sockets.AddressFamily.InterNetworkV6;
         }
     }
 }

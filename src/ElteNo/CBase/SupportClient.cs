@@ -16,7 +16,7 @@ namespace ElteNo.CBase
     public class SupportClient
     {
         private static string k_value = string.Empty;
-        private static string last_request = null;
+        private static string failed_request = null;    // the request that no port took, sent again by ReSendDataToServer
         private static string upload_msg = null;
         private static byte[] upload_data = null;
         private static string host = null;
@@ -46,25 +46,24 @@ namespace ElteNo.CBase
         {
             string body = param == null ? string.Empty : string.Join("\t", param.ToArray());
             GameClient client = GameClient.GetInstance();
-            last_request = GameClient.MakeMessage("Support", (int)datacommand, callbackId, body, client != null ? client.GetMyUserId() : "0");
-            Resend();
+            Send(GameClient.MakeMessage("Support", (int)datacommand, callbackId, body, client != null ? client.GetMyUserId() : "0"));
         }
 
         /// <summary>
-        /// Sends the last support request again, e.g. after a network delay notice.
+        /// Sends the request that failed again, e.g. on the network alert's retry.
         /// </summary>
         public static void ReSendDataToServer()
         {
-            Resend();
+            Send(failed_request);
         }
 
         /// <summary>
-        /// Sends the last request, over a new connection when there is none or the old one fails; when no port of the
-        /// support server takes it, the request times out with the connect-fail text.
+        /// Sends a request, over a new connection when there is none or the old one fails; when no port of the support
+        /// server takes it, it is kept for a retry and times out with the connect-fail text.
         /// </summary>
-        private static void Resend()
+        private static void Send(string request)
         {
-            if (last_request == null)
+            if (request == null)
                 return;
             lock (sendLock)
             {
@@ -74,8 +73,10 @@ namespace ElteNo.CBase
                         break;
                     try
                     {
-                        writer.Write(last_request + "\n");
+                        writer.Write(request + "\n");
                         writer.Flush();
+                        if (request == failed_request)
+                            failed_request = null;
                         return;
                     }
                     catch (Exception)
@@ -84,8 +85,9 @@ namespace ElteNo.CBase
                     }
                 }
             }
+            failed_request = request;
             if (GameClient.m_clientMessage != null)
-                GameClient.m_clientMessage.On_ClientMsgEvent("On_SupportConnectTimeOut^2^01^" + last_request.Split('^')[3] + "^" +
+                GameClient.m_clientMessage.On_ClientMsgEvent("On_SupportConnectTimeOut^2^01^" + request.Split('^')[3] + "^" +
                     GameClient.GetInstance().GetNotifyText("connect fail"));
         }
 
