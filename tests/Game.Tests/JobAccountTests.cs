@@ -80,8 +80,8 @@ namespace Game.Tests
             public readonly Dictionary<string, string> Seen = new Dictionary<string, string>();
 
             // the gift mall, the month card up to its pay screen, the agent code, a bug report; in the user info the ID, a new
-            // name, a phone bound and unbound by code (0000 is refused, 1234 does it) and bound again, and the password
-            // changed by code, which asks for a new login
+            // name, a phone bound and unbound by code (0000 is refused, 1234 does it) and bound again, a head, the city, the
+            // server started again, the user info opened again, and the password changed by code, which asks for a new login
             void Jobs(Start start)
             {
                 const string Info = "GameWorld/UserInfo/", Bind = "GameWorld/BindingNum/", Code = "GameWorld/AgentCodeResource/BindCode/";
@@ -140,6 +140,22 @@ namespace Game.Tests
                     }
                     Add(job, Until(start, Info + "Label_phone", job == "unbind" ? "未绑定" : "139"));
                 }
+                Open(start, "click " + Info + "btn_changeHead", Heads + "SelectRoomScroll/UiTable", "03");
+                Act(start, "click " + Heads + "SelectRoomScroll/UiTable/03\nclick " + Heads + "NextBtn");
+                for (int i = 0; i < 30 && !start.Log().Contains(">> On_SupportServerData^3^001^37^"); i++)
+                    start.Do("frames 10");
+                Seen["head"] = Until(start, Lobby + "bottomleft/player/Label_name");
+                const string Address = "GameWorld/SetAddress/";
+                Open(start, "click " + Lobby + "bottomleft/Label_address", Address + "province/Grid/130000");
+                Act(start, "click " + Address + "province/Grid/130000\nclick " + Address + "btn_province");
+                Act(start, "click " + Address + "city/Grid/130900\nclick " + Address + "btn_city");
+                Act(start, "click " + Address + "area/Grid/130983");
+                Answer(start, "click " + Address + "btn_finish");
+                start.RestartServer();
+                for (int i = 0; i < 60 && !start.Dump("common/Res_loadin_g(Clone)/Texture").Contains("no active object"); i++)
+                    start.Do("frames 10");
+                Seen["restart"] = Until(start, Lobby + "bottomleft/player/Label_name");
+                Seen["reopened"] = Open(start, "click " + Lobby + "bottomleft/player/bg_photo", "GameWorld/UserInfo", "Label_phone");
                 Open(start, "click " + Info + "btn_changepwd", "GameWorld/ChangePassword/btnGetCode");
                 Act(start, "click GameWorld/ChangePassword/btnGetCode");
                 Until(start, "GameWorld/ChangePassword/info", "139");
@@ -312,6 +328,24 @@ namespace Game.Tests
             Assert.Contains("Label_phone  text=\"139******78\"", run.Seen["bind"]);
             Assert.Contains("Label_msg  text=\"手机解绑成功\"", run.Seen["unbind"]);
             Assert.Contains("Label_phone  text=\"未绑定\"", run.Seen["unbind"]);
+        }
+
+        [Fact]
+        public void TheNewNameStaysAfterAHeadIsPickedAndAfterTheServerStartsAgain()
+        {
+            Assert.Contains("<< Support^4^0011^37^", run.Seen["game"]);
+            Assert.Contains("Label_name  text=\"新名字\"", run.Seen["head"]);
+            Assert.Contains("Label_name  text=\"新名字\"", run.Seen["restart"]);
+        }
+
+        [Fact]
+        public void TheUserInfoOpenedAgainShowsThePhoneIdAndCitySet()
+        {
+            Assert.Contains("Label_phone  text=\"139******78\"", run.Seen["reopened"]);
+            Assert.Contains("Label_idcard  text=\"**************1239\"", run.Seen["reopened"]);
+            // renamed once: no rename button
+            Assert.DoesNotContain("btn_changename", run.Seen["reopened"]);
+            Assert.Contains(",冀沧州市黄骅市,13912345678,", run.Seen["game"].Substring(run.Seen["game"].LastIndexOf(">> On_SupportServerData^3^001^19^")));
         }
 
         [Fact]

@@ -6,8 +6,9 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The lobby after a login from the start (the start's own scenario): the player's gold and name, and the bug
-    /// report's message for a too-short text (one run of the program, shared by the facts).
+    /// The lobby after a login from the start (the start's own scenario), tried first with the hall server down: the
+    /// player's gold and name, the messages, the bug report's message for a too-short text, a report sent with the server
+    /// down, and the table after the server's restart (one run of the program, shared by the facts).
     /// </summary>
     public class JobLobbyTests : IClassFixture<JobLobbyTests.Run>
     {
@@ -19,34 +20,67 @@ namespace Game.Tests
             public Run()
             {
                 start.Shown("GameWorld/Login/Panel_win");
-                start.Do("type GameWorld/Login/Panel_win/input_name lobbyist\ntype GameWorld/Login/Panel_win/input_pwd secret12\n" +
-                         "click GameWorld/Login/Panel_win/btn_login");
-                player = start.Shown("GameWorld/LobbyUIResource/bottomleft");
-                start.Do("click GameWorld/LobbyUIResource/topright/btn_set");
-                start.Shown("GameWorld/CommonLobbyUIResource/center/Panel/menu");
-                start.Do("click GameWorld/CommonLobbyUIResource/center/Panel/menu/btn_bug");
-                start.Shown("GameWorld/QA/FeedbackPage/FeedbackInput");
+                loginDown = start.RestartServer("type " + Login + "input_name lobbyist\ntype " + Login + "input_pwd secret12\nclick " +
+                    Login + "btn_login\nframes 100\ndump GameWorld/Alert\nclick GameWorld/Alert/type0/btn_center\nframes 120\ndump " + Login);
+                start.Do("type " + Login + "input_pwd secret12\nclick " + Login + "btn_login");
+                start.Shown("GameWorld/LobbyUIResource/bottomleft/player/Label_name");
+                player = start.Dump("GameWorld/LobbyUIResource/bottomleft");
+
+                // the messages, and the first one read
+                Open("click GameWorld/LobbyUIResource/topright/btn_msg", Messages + "MsgList/Scroll View/Table/2");
+                messages = start.Dump(Messages + "MsgList");
+                message = Open("click " + Messages + "MsgList/Scroll View/Table/1/bg", Messages + "MsgBody/content");
+                start.Do("click " + Messages + "Sprite\nframes 30");
+
+                Open("click GameWorld/LobbyUIResource/topright/btn_set", "GameWorld/CommonLobbyUIResource/center/Panel/menu");
+                Open("click GameWorld/CommonLobbyUIResource/center/Panel/menu/btn_bug", "GameWorld/QA/FeedbackPage/FeedbackInput");
                 start.Do("type GameWorld/QA/FeedbackPage/FeedbackInput too short\nclick GameWorld/QA/FeedbackPage/Submit_Btn");
                 start.Shown("GameWorld/QA/FeedbackPage/Errorbox");
                 bug = start.Dump("GameWorld/QA/FeedbackPage");
 
-                // the hall server stopped and started again while the lobby shows: the network notice, then a room is entered
-                start.Do("click GameWorld/QA/QA_Back");
+                // the hall server stopped and started again while the lobby shows: the network notice; a report sent meanwhile
+                // gets the network alert, whose retry sends it once the hall is back; then a room is entered
+                down = start.RestartServer("wait 1\ndump common/Res_loadin_g(Clone)\ntype " + Report + "FeedbackInput " + Text + "\nclick " +
+                    Report + "Submit_Btn\nframes 60\ndump GameWorld/Alert");
+                for (int i = 0; i < 60 && !start.Log().Contains("<< ReLogin^"); i++)
+                    start.Do("frames 10");
+                start.Do("click GameWorld/Alert/type0/btn_right");
+                for (int i = 0; i < 60 && !(sent = start.Dump("GameWorld/Alert")).Contains("提交成功"); i++)
+                    start.Do("frames 10");
+                start.Do("click GameWorld/Alert/base/btn_center\nframes 30\nclick GameWorld/QA/QA_Back");
                 start.Shown(Games + "Table/1/game_icon");
-                down = start.RestartServer("wait 1\ndump common/Res_loadin_g(Clone)");
                 for (int i = 0; i < 60 && !start.Dump("common/Res_loadin_g(Clone)/Texture").Contains("no active object"); i++)
                     start.Do("frames 10");
-                start.Do("click " + Games + "Table/1/game_icon");
-                start.Shown("GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0");
-                start.Do("click GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0");
-                start.Shown("GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
-                start.Do("click GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
-                back = start.Shown("GameWorld/Desk/0/gameinfo/Panel_playerinfo/1");
+                const string Rooms = "GameWorld/RoomUIResource/RoomPanel/";
+                Open("click " + Games + "Table/1/game_icon", Rooms + "MainPage/SelectRoomScroll/Table/0");
+                Open("click " + Rooms + "MainPage/SelectRoomScroll/Table/0", Rooms + "NormalPage/SelectRoomScroll/UiGrid/0/0");
+                back = Open("click " + Rooms + "NormalPage/SelectRoomScroll/UiGrid/0/0", "GameWorld/Desk/0/gameinfo/Panel_playerinfo/1");
+
+                // the server started again in the hand: my seat keeps my name
+                int from = start.Log().Length;
+                start.RestartServer();
+                for (int i = 0; i < 90 && !start.Log().Substring(from).Contains("#1#On_MessageFromClient^1^1^@D"); i++)
+                    start.Do("frames 10");
+                table = start.Do("frames 30\ndump GameWorld/Desk/0/gameinfo/Panel_playerinfo/0");
                 hall = start.Log();
             }
 
-            const string Games = "GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/";
-            public readonly string down, back, hall;
+            // the click, again while what it opens is not up (the lobby takes no click for a moment after a view closes)
+            string Open(string click, string path)
+            {
+                string screen = string.Empty;
+                for (int i = 0; i < 5 && (i == 0 || screen.Contains("Player: no active object at " + path)); i++)
+                {
+                    start.Do(click);
+                    screen = start.Shown(path, 20);
+                }
+                return screen;
+            }
+
+            const string Games = "GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/", Login = "GameWorld/Login/Panel_win/",
+                Messages = "GameWorld/MsgActivity/", Report = "GameWorld/QA/FeedbackPage/";
+            public const string Text = "登录后大厅的金豆数不对，请查看";
+            public readonly string loginDown, messages, message, down, sent, back, table, hall;
 
             public void Dispose() { start.Dispose(); }
         }
@@ -55,10 +89,48 @@ namespace Game.Tests
         public JobLobbyTests(Run run) { this.run = run; }
 
         [Fact]
+        public void LoginWithTheHallServerDownShowsTheConnectFailTextAndTheLoginAgain()
+        {
+            Assert.Contains("Label_msg  text=\"" + Text("130001") + "\"", run.loginDown);
+            Assert.Contains("Sprite  text=\"" + Text("130056") + "\"", run.loginDown);
+            Assert.Contains("btn_login", run.loginDown.Substring(run.loginDown.IndexOf("Panel_win")));
+            Assert.Single(Regex.Matches(run.hall, "<< Login\\^"));
+        }
+
+        [Fact]
         public void LobbyShowsTheGoldAndNameTheServersUserInfoSends()
         {
             Assert.Contains("Label_gold  text=\"100000\"", run.player);
             Assert.Contains("Label_name  text=\"lobbyist\"", run.player);
+        }
+
+        [Fact]
+        public void TheMessagesListShowsAndAMessageReads()
+        {
+            Assert.Contains("title  text=\"欢迎来到游戏大厅\"", run.messages);
+            Assert.Contains("title  text=\"新手礼包\"", run.messages);
+            Assert.Contains("content  text=\"祝您游戏愉快\"", run.message);
+            Assert.Contains("<< Support^4^0011^18^18^1^", run.hall);
+        }
+
+        [Fact]
+        public void ABugReportSentWhileTheServerIsDownIsSentOnRetry()
+        {
+            Assert.Contains("btn_right", run.down.Substring(run.down.IndexOf("Alert")));
+            Assert.Contains("<< Support^4^0011^27^27^" + Run.Text + "^", run.hall.Substring(run.hall.IndexOf("<< ReLogin^")));
+            Assert.Contains("Label_msg  text=\"提交成功，感谢您的反馈\"", run.sent);
+        }
+
+        [Fact]
+        public void MySeatKeepsMyNameWhenTheServerStartsAgainInTheHand()
+        {
+            Assert.Contains("Label_name  text=\"lobbyist\"", run.table);
+        }
+
+        static string Text(string key)
+        {
+            string texts = File.ReadAllText(Path.Combine(Start.Root, "stubs/ConfigServer/config/speconfig/config/text.txt"));
+            return Regex.Match(texts, "<Key>" + key + "</Key><Value>([^<]*)</Value>").Groups[1].Value;
         }
 
         [Fact]

@@ -23,23 +23,25 @@ namespace Game.Tests
         readonly Dictionary<string, Process> servers = new Dictionary<string, Process>();
         readonly Dictionary<string, StringBuilder> logs = new Dictionary<string, StringBuilder>();
         readonly StringBuilder output = new StringBuilder();
-        readonly string scenario;
+        readonly string game;
         int marks;
 
         /// <param name="scenario">the game server's scenario, a path from the repo root; the start's own by default</param>
         /// <param name="folder">the working folder of an earlier run, to start again with what it saved</param>
         /// <param name="config">the config server's folder, a path from the repo root</param>
+        /// <param name="hall">the game server's port, the one the config list names</param>
         public Start(string scenario = "stubs/GameServer/scenario.txt", string folder = null, string args = "launcher open",
-            string config = "stubs/ConfigServer/config")
+            string config = "stubs/ConfigServer/config", int hall = 8587)
         {
-            this.scenario = Path.Combine(Root, scenario);
             Folder = folder ?? Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));
             string data = Path.Combine(Folder, "Game_Data");
             Directory.CreateDirectory(data);
             foreach (string entry in Directory.GetFileSystemEntries(Path.Combine(Root, "Game_Data")))
                 if (Path.GetFileName(entry) != "Cache" && !File.Exists(Path.Combine(data, Path.GetFileName(entry))) && !Directory.Exists(Path.Combine(data, Path.GetFileName(entry))))
                     Exec("ln", "-s " + entry + " " + Path.Combine(data, Path.GetFileName(entry)));
-            Server("game", "stubs/GameServer/bin/Debug/net48/GameServer.exe", this.scenario);
+            // the accounts the game server keeps are the working folder's
+            game = Path.Combine(Root, scenario) + " " + hall + " " + Path.Combine(Folder, "users.txt");
+            Server("game", "stubs/GameServer/bin/Debug/net48/GameServer.exe", game);
             Server("config", "stubs/ConfigServer/bin/Debug/net48/ConfigServer.exe", Path.Combine(Root, config));
             Server("chat", "stubs/ChatServer/bin/Debug/net48/ChatServer.exe", "");
             player = Mono("stubs/Player/bin/Debug/net48/Player.exe", args + " -config http://127.0.0.1:8588", Folder, output);
@@ -110,14 +112,14 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Stops the game server stand-in and starts it again on the same port and scenario; the commands typed while it
-        /// is down give what the Player printed meanwhile.
+        /// Stops the game server stand-in and starts it again on the same port, scenario and accounts; the commands typed
+        /// while it is down give what the Player printed meanwhile.
         /// </summary>
         public string RestartServer(string whileDown = "frames 1")
         {
             Stop(servers["game"]);
             string said = Do(whileDown);
-            Server("game", "stubs/GameServer/bin/Debug/net48/GameServer.exe", scenario);
+            Server("game", "stubs/GameServer/bin/Debug/net48/GameServer.exe", game);
             return said;
         }
 
