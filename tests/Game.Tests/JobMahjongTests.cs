@@ -255,7 +255,7 @@ namespace Game.Tests
             Assert.Contains("<< CreateFriendRoom^9^000010000^" + server + "^", p.server);
             Assert.Contains("<< FriendReady^1^0^1", p.server);
             Assert.Contains("<< LogoutRoom", p.server);
-            // the room's end scores stay after its logout, till their back button
+            // the room's end scores stay till their back button, which logs out of the room
             Assert.Contains("Title  text=\"" + title + "\"", p.end);
             Assert.Contains("number  text=\"246810\"", p.end);
             Assert.Contains("Green  text=\"+3\"", p.end);
