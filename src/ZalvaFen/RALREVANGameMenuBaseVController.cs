@@ -386,6 +386,7 @@ namespace ZalvaFen
                 switch (GlobalVar.GetGameIdType(GlobalVar.GAME_ID))
                 {
                     case GameId_Type.RALREVAN:
+                    case GameId_Type.TWO_PEOPLE:
                     case GameId_Type.HHMJ:
                         vriSuf = "-1";
                         break;
@@ -395,6 +396,7 @@ namespace ZalvaFen
                     case GameId_Type.YSMJ:
                         vriSuf = "-15";
                         break;
+                    case GameId_Type.JINTANG:
                     case GameId_Type.TDHMJ:
                         vriSuf = "-20";
                         break;
