@@ -67,13 +67,14 @@ namespace Game.Tests
         /// <summary>
         /// One run creates a table (the hall's list and a wrong code first) and plays it to its dissolving; one joins a
         /// table by its code and plays its one part, whose end scores' back button leaves for the lobby; one plays tdhmj's
-        /// table to its end scores, ready clicked at once; one pastes the code of a table no list holds in the lobby; one
-        /// joins a table from the clipboard and leaves it, creates one in the club and dissolves it, and joins the club's table.
+        /// table to its end scores, ready clicked at once; one pastes the code of a table no list holds in the lobby, leaves it and
+        /// pastes it again, another game's room now; one joins a table from the clipboard and leaves it, creates one in the
+        /// club and dissolves it, and joins the club's table.
         /// </summary>
         public class Runs
         {
             public readonly string list, refused, gps, panel, created, ownerDealt, continued, vote, ownerEnd, ownerLog;
-            public readonly string joined, guestDealt, guestEnd, guestLobby, guestLog, rules, clubHand, clipboardLog, pasted;
+            public readonly string joined, guestDealt, guestEnd, guestLobby, guestLog, rules, clubHand, clipboardLog, pasted, reused;
             public readonly string tdhEnd, tdhLater, tdhLobby;
 
             public Runs()
@@ -142,6 +143,11 @@ namespace Game.Tests
                     Login(start);
                     start.Do("clipboard 打牌吧 微信房号[531975] 自动入桌");
                     pasted = start.Shown(Table + "Object");
+                    // left, its number is a mahjong room's, whose answer comes late
+                    JobCardsTests.Click(start, "GameWorld/Ddzmenu/common/friendtablebuttons/btnback");
+                    start.Shown("GameWorld/RoomUIResource/RoomPanel/Friend");
+                    start.Do("clipboard 打牌吧 微信房号[531975] 自动入桌");
+                    reused = start.Shown("GameWorld/Desk/0/gameinfo/Panel_playerinfo_friend/info");
                 }
                 using (var start = new Start())
                 {
@@ -252,6 +258,12 @@ namespace Game.Tests
         public void ACodeOnTheClipboardInTheLobbyOpensItsRoomsGame()
         {
             Assert.Contains("Label  text=\"531975\"", runs.pasted);
+        }
+
+        [Fact]
+        public void ANumberItsLastTableHadOpensTheGameOfItsLateAnswer()
+        {
+            Assert.Contains("Label_type  text=\"黄骅麻将\"", runs.reused);
         }
 
         [Fact]

@@ -32,7 +32,7 @@ namespace ElteNo.CBase
         public static int cur_chat_platform = 0;
         public static int has_wx_user_info = 0;
 
-        private static string room_num = string.Empty;
+        private static volatile string room_num = string.Empty;
         private static string friend_gameid = string.Empty;
         private static int game_count = 0;
         private static int max_game_count = 0;
@@ -68,8 +68,9 @@ namespace ElteNo.CBase
                 end_score = null;
             if (N(c, 6) < 2)
                 ended_rooms.Remove(P(c, 0));
-            room_num = P(c, 0);
+            // the number last: the main thread that sees it (a join's wait) sees the room's game with it
             friend_gameid = P(c, 1);
+            room_num = P(c, 0);
             game_count = N(c, 2);
             max_game_count = N(c, 3);
             owner_site = N(c, 4);
@@ -327,10 +328,12 @@ namespace ElteNo.CBase
         }
 
         /// <summary>
-        /// 0 when the request went out, 1 without a connection.
+        /// 0 when the request went out, 1 without a connection. The last room's number is forgotten until the answer names
+        /// the room joined, which may have that number and another game.
         /// </summary>
         public static int LoginFriendRoom(string roomnum, bool relogin = false)
         {
+            room_num = string.Empty;
             return GameClient.Request("LoginFriendRoom", roomnum ?? string.Empty, relogin ? 1 : 0);
         }
 
