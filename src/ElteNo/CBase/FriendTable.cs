@@ -328,12 +328,13 @@ namespace ElteNo.CBase
         }
 
         /// <summary>
-        /// 0 when the request went out, 1 without a connection. The last room's number is forgotten until the answer names
-        /// the room joined, which may have that number and another game.
+        /// 0 when the request went out, 1 without a connection. A join forgets the last room's number until the answer names
+        /// the room joined, which may have that number and another game; a relogin goes back to the same room.
         /// </summary>
         public static int LoginFriendRoom(string roomnum, bool relogin = false)
         {
-            room_num = string.Empty;
+            if (!relogin)
+                room_num = string.Empty;
             return GameClient.Request("LoginFriendRoom", roomnum ?? string.Empty, relogin ? 1 : 0);
         }
 
