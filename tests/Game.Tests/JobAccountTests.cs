@@ -7,8 +7,8 @@ namespace Game.Tests
     /// <summary>
     /// The account's jobs from the start (Start): the login's check of an empty password, the bag, VIP's tiers, the head
     /// picker, and a start again on the same folder that logs in with the login the first one saved; there, the jobs on
-    /// the default scenario's answers (Jobs). One run drives the jobs and a second one the restart (AccountRun); each fact
-    /// checks its part.
+    /// the default scenario's answers (Jobs), and a third start after their rename. One run drives the jobs and later ones
+    /// the restarts (AccountRun); each fact checks its part.
     /// </summary>
     public class JobAccountTests : IClassFixture<JobAccountTests.AccountRun>
     {
@@ -18,7 +18,7 @@ namespace Game.Tests
 
         public class AccountRun
         {
-            public readonly string EmptyPassword, Bag, Vip, HeadList, Game, Restart, RestartGame;
+            public readonly string EmptyPassword, Bag, Vip, HeadList, Game, Restart, RestartGame, Renamed, RenamedGame;
             public string EmptyName, ShortRealName;
 
             public AccountRun()
@@ -60,6 +60,15 @@ namespace Game.Tests
                     SoundRestarted = Open(again, "click " + Menu + "btn_sound", Voice, "effect_btn");
                     Act(again, "click " + Voice + "/btn_exit");
                     Jobs(again);
+                }
+                // started again after the rename: the login it saved, the account's from then on, reaches the same account
+                using (var third = new Start(folder: folder))
+                {
+                    Renamed = Until(third, Login + "input_name", "新名字");
+                    Act(third, "type " + Login + "input_pwd newpass12");
+                    Open(third, "click " + Login + "btn_login", Lobby + "bottomleft/player/Label_name", "新名字");
+                    Renamed += Open(third, "click " + Lobby + "bottomleft/player/bg_photo", "GameWorld/UserInfo", "Label_phone");
+                    RenamedGame = third.Log();
                 }
             }
 
@@ -265,6 +274,16 @@ namespace Game.Tests
             Assert.Contains("SaveLoginUserInfo^4^1011^player1^10001^-^8b2fee48cd255fddee9a662b55da4fd4", run.Game);
             Assert.Contains("<< Login^8^01110011^0^player1^8b2fee48cd255fddee9a662b55da4fd4^", run.RestartGame);
             Assert.Contains("Label_name  text=\"player1\"", run.Restart);
+        }
+
+        [Fact]
+        public void AStartAfterTheRenameLogsInWithTheSavedLoginToTheSameAccount()
+        {
+            Assert.Contains("input_name  text=\"新名字\"", run.Renamed);
+            Assert.Contains("<< Login^8^01110011^0^新名字^", run.RenamedGame);
+            Assert.Contains("Label_playerid  text=\"10001\"", run.Renamed);
+            Assert.Contains("Label_name  text=\"[490500]新名字\"", run.Renamed);
+            Assert.Contains("Label_phone  text=\"139******78\"", run.Renamed);
         }
 
         [Fact]
