@@ -27,10 +27,12 @@ namespace Game.Tests
                     Login(start);
                     Ddz = PlayHand(start, 2, "L1-300,600,-300");
                     Jzd = PlayHand(start, 3, "L1-200,400,-200");
-                    Five = PlayFriendHand(start, "jzd", "top/0", "FivePeople/anchorcenter/controlbtns/", "FivePeople", "firstround/btnmeishi");
-                    Four = PlayFriendHand(start, "jzd", "top/1", "FourPeople/0/controlbtns/", "FourPeople", "firstround/btnmeishi");
-                    Wangsan = PlayFriendHand(start, "wangsan", null, "FourPeople_WS/0/controlbtns/", "FourPeople_WS", "firstround/btnmeishi",
-                        "thirdround/btnone");
+                    Five = PlayFriendHand(start, "jzd", "top/0", "FivePeople/anchorcenter/controlbtns/", "FivePeople",
+                        "DdzDesk/FivePeople/anchorrt/eventIcon", "firstround/btnmeishi");
+                    Four = PlayFriendHand(start, "jzd", "top/1", "FourPeople/0/controlbtns/", "FourPeople",
+                        "DdzDesk/FourPeople/2/eventIcon,DdzPoker/FourPeople/s_4/0/redA", "firstround/btnmeishi");
+                    Wangsan = PlayFriendHand(start, "wangsan", null, "FourPeople_WS/0/controlbtns/", "FourPeople_WS",
+                        "DdzDesk/FourPeople/3/eventIcon", "firstround/btnmeishi", "thirdround/btnone");
                     // the ball game: the second wheel's bet, its result, then back to the lobby
                     Click(start, Lobby + "GamePage/SelectGameScroll/Table/6/game_icon", "On_PoolBall_Connect");
                     Click(start, "GameWorld/PoolBall/Bet/1", "On_PoolBall_Jeton");
@@ -108,9 +110,10 @@ namespace Game.Tests
 
         // a friend table of a game (its tab on the create panel, the game in the tab's group, shown under the group's chosen
         // game), created from the friend lobby; my calls (nothing to call, or nothing and then a bid of 1), my pair of 5s after
-        // bob's pair, a pass after his bomb; bob goes out. Gives the head at the top right seat after the calls and the
-        // settlement's screen; then the room is dissolved, back to the lobby
-        static string PlayFriendHand(Start start, string tab, string game, string menu, string seats, params string[] calls)
+        // bob's pair, a pass after his bomb; bob goes out. Gives the head at the top right seat after the calls, the objects
+        // SHOWN names (under GameWorld, once they show a sprite) and the settlement's screen; then the room is dissolved, back
+        // to the lobby
+        static string PlayFriendHand(Start start, string tab, string game, string menu, string seats, string shown, params string[] calls)
         {
             const string Panel = "GameWorld/CreateTable/CreatTable/";
             Click(start, Lobby + "Friend");
@@ -125,6 +128,8 @@ namespace Game.Tests
             for (int i = 0; i < calls.Length; i++)
                 Click(start, "GameWorld/Ddzmenu/" + menu + calls[i], i == calls.Length - 1 ? "^J20-" : null);
             string desk = start.Do("frames 100\ndump GameWorld/DdzDesk/" + seats + "/anchorrt/chair/man/headobj");
+            foreach (string path in shown.Split(','))
+                desk += Until(start, "GameWorld/" + path, "sprite=");
             // wang san's hand is drawn on the four seats' layout
             Click(start, "GameWorld/Handpoker/" + seats.Replace("_WS", string.Empty) + "/anchorbtm/mypoker/5");
             Click(start, "GameWorld/Ddzmenu/" + menu + "chupai/btnchupai", "^J20-");
@@ -225,6 +230,12 @@ namespace Game.Tests
             Assert.Matches("scoresucess\\s+Label  text=\"\\+40\"", run.Five);
             // carol, at the top right, shows the big king she holds (daguodi): her head turns to its holder's
             Assert.Contains("head  sprite=ddz-513", run.Five);
+            // the event shown at each table, on the seat it names: carol's big king, carol's and dave's red aces
+            Assert.Matches("eventIcon\\s+event0  sprite=小图标-大王", run.Five);
+            Assert.Matches("eventIcon\\s+event0  sprite=红a", run.Four);
+            Assert.Matches("eventIcon\\s+event0  sprite=红a", run.Wangsan);
+            // jzdfour's red aces in the hand: their clip over, my heart ace's face in its slot
+            Assert.Matches("redA\\s+down\\s+0  sprite=s14", run.Four);
             Assert.DoesNotContain("head  sprite=ddz-513", run.Four);
             Assert.Matches("scoresucess\\s+Label  text=\"\\+30\"", run.Four);
             Assert.Matches("scoresucess\\s+Label  text=\"\\+30\"", run.Wangsan);
