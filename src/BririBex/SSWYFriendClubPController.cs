@@ -155,9 +155,10 @@ namespace BririBex
                 }
                 else
                 {
+                    // the club view's hide closes the public alert, so it goes first
+                    GameFacade.Instance.SendNotification("FriendClubMediatorhide");
                     GameFacade.Instance.SendNotification("AlertMediatorshow_message_public",
                         new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("1302181")));
-                    GameFacade.Instance.SendNotification("FriendClubMediatorhide");
                 }
             }
             else if (act == (int)CLubAc.frdclubupdate)
