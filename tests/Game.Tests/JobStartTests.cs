@@ -4,22 +4,26 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The start as README says: login, the lobby's first game, its room types, a type's room list, a room, and the
-    /// room login on the game server stand-in (one run of the program, shared by the facts).
+    /// The start: a new account registered from the login screen and logged in, the lobby's first game, its room types, a
+    /// type's room list, a room, and the room login on the game server stand-in (one run of the program, shared by the facts).
     /// </summary>
     public class JobStartTests : IClassFixture<JobStartTests.Run>
     {
         public class Run : IDisposable
         {
             public readonly Start start = new Start();
-            public readonly string types, rooms, server;
+            public readonly string registered, player, types, rooms, server;
 
             public Run()
             {
+                const string Reg = "GameWorld/Login/Panel_reg/";
                 start.Shown("GameWorld/Login/Panel_win");
-                start.Do("type GameWorld/Login/Panel_win/input_name player1\ntype GameWorld/Login/Panel_win/input_pwd secret12\n" +
-                         "click GameWorld/Login/Panel_win/btn_login");
-                start.Shown("GameWorld/LobbyUIResource/bottomleft/player");
+                start.Do("click GameWorld/Login/Panel_win/btn_reg\ntype " + Reg + "input_account newbie7\ntype " + Reg + "input_pwd secret123\n" +
+                         "type " + Reg + "input_cpwd secret123\ntype " + Reg + "input_name 张三\ntype " + Reg + "input_id 11010519491231002X\n" +
+                         "click " + Reg + "btn_register");
+                registered = start.Shown("GameWorld/Login/PanelRegFinish");
+                start.Do("click GameWorld/Login/PanelRegFinish/bg/btnStartGame");
+                player = start.Shown("GameWorld/LobbyUIResource/bottomleft/player");
                 start.Do("click GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/Table/1/game_icon");
                 types = start.Shown("GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table");
                 start.Do("click GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0");
@@ -35,6 +39,13 @@ namespace Game.Tests
 
         readonly Run run;
         public JobStartTests(Run run) { this.run = run; }
+
+        [Fact]
+        public void ANewAccountRegistersAndLogsIn()
+        {
+            Assert.Contains("title  text=\"注册成功\"", run.registered);
+            Assert.Contains("Label_name  text=\"newbie7\"", run.player);
+        }
 
         [Fact]
         public void TheFirstGamesClickShowsItsRoomTypesAndATypesClickItsRooms()
