@@ -29,7 +29,8 @@ namespace GameServer
     /// it. A rule of the room wins over one of its game, that over one for everyone. "also NAME [PREFIX]" starts a rule
     /// whose lines are sent after those of the rule that answers the request. A line "after SECONDS LINE" sends LINE
     /// that many seconds after the rule fired. A line "set KEY VALUE" keeps VALUE as the requester's KEY ("name" renames it),
-    /// which "{KEY|DEFAULT}" gives back, DEFAULT while it is not set.
+    /// which "{KEY|DEFAULT}" gives back, DEFAULT while it is not set; "add KEY|DEFAULT N" adds the number N to KEY's number.
+    /// A PREFIX word may hold "{KEY|DEFAULT}" too: "{2.1}={pwd|}" wants value 1 of parameter 2 to be what was set as pwd.
     /// </summary>
     public class Scenario
     {
@@ -76,7 +77,7 @@ namespace GameServer
         /// its game, that over one for everyone, and then a rule with a prefix over one without, and a longer prefix over a
         /// shorter one.
         /// </summary>
-        public Rule Find(string name, string[] args, string room, bool also = false)
+        public Rule Find(string name, string[] args, string room, bool also = false, Dictionary<string, string> values = null)
         {
             string game = room.Split(',')[0];
             Rule found = null;
@@ -85,7 +86,7 @@ namespace GameServer
             {
                 if (r.name != name || r.also != also || r.rooms.Length > 0 && Array.IndexOf(r.rooms, room) < 0 || r.game != null && r.game != game && r.game != room)
                     continue;
-                bool matched = Array.TrueForAll(r.prefix.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), p => Matches(p, args));
+                bool matched = Array.TrueForAll(r.prefix.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), p => Matches(Kept(p, values ?? new Dictionary<string, string>()), args));
                 int rank = (r.rooms.Length > 0 || r.game == room ? 4 : r.game != null ? 2 : 0) + (r.prefix.Length > 0 ? 1 : 0);
                 if (matched && (rank > best || rank == best && r.prefix.Length > found.prefix.Length))
                 {
@@ -94,6 +95,12 @@ namespace GameServer
                 }
             }
             return found;
+        }
+
+        /// <summary>The line with each "{KEY|DEFAULT}" the user's KEY, DEFAULT while it is not set.</summary>
+        public static string Kept(string line, Dictionary<string, string> values)
+        {
+            return Regex.Replace(line, @"\{(\w+)\|([^}]*)\}", m => values.ContainsKey(m.Groups[1].Value) ? values[m.Groups[1].Value] : m.Groups[2].Value);
         }
 
         // a word of a PREFIX: "=VALUE", "{2.0}=VALUE" or the start of a parameter
@@ -319,7 +326,7 @@ namespace GameServer
                     StandUp(s);
                     break;
                 }
-                foreach (Scenario.Rule rule in new[] { scenario.Find(name, args, left ?? s.room), scenario.Find(name, args, left ?? s.room, true) })
+                foreach (Scenario.Rule rule in new[] { scenario.Find(name, args, left ?? s.room, false, s.values), scenario.Find(name, args, left ?? s.room, true, s.values) })
                 {
                     if (rule == null)
                         continue;
@@ -332,6 +339,8 @@ namespace GameServer
                             later.Add(new KeyValuePair<int, string>((int)(double.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture) * 1000), p[2]));
                         else if (p[0] == "set")
                             Set(s, Fill(p[1], s, args, rule.prefix), Fill(p.Length > 2 ? p[2] : string.Empty, s, args, rule.prefix));
+                        else if (p[0] == "add")     // "add KEY|DEFAULT N": KEY's number (DEFAULT while not set) and N
+                            Set(s, p[1].Split('|')[0], (long.Parse(Scenario.Kept("{" + p[1] + "}", s.values)) + long.Parse(Fill(p[2], s, args, rule.prefix))).ToString());
                         else
                             Answer(s, l, args, rule.prefix);
                     }
@@ -412,7 +421,7 @@ namespace GameServer
             prefix = prefix.Split(' ')[0];
             string matched = prefix.Length > 0 ? Array.Find(args, a => prefix.StartsWith("=") ? a == prefix.Substring(1) : a.StartsWith(prefix)) : null;
             line = line.Replace("{*}", matched != null && !prefix.StartsWith("=") ? matched.Substring(prefix.Length) : string.Empty);
-            line = Regex.Replace(line, @"\{(\w+)\|([^}]*)\}", m => s.values.ContainsKey(m.Groups[1].Value) ? s.values[m.Groups[1].Value] : m.Groups[2].Value);
+            line = Scenario.Kept(line, s.values);
             return Regex.Replace(line, @"\{(\w+)(?:([.:])(\d+))?\}", m =>
             {
                 int i;

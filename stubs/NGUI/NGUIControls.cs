@@ -93,7 +93,7 @@ public class UIInput : MonoBehaviour
         set { if (value) selection = this; else if (selection == this) selection = null; }
     }
 
-    void OnClick() { isSelected = true; }
+    void OnSelect(bool selected) { isSelected = selected; }
 
     public void RemoveFocus() { isSelected = false; }
 

@@ -1,10 +1,11 @@
 // Stands in for the Unity player: loads the scene that holds Main (its root objects, with the fields the scene sets on Main),
 // ticks frames through the engine stand-in, and takes typed commands on standard input, one a line, in place of the mouse,
 // the keyboard and the screen:
-//   click PATH        OnPress(true), OnPress(false), OnClick to the object, as NGUI's camera sends them
-//   press PATH        OnPress(true) to the object: the mouse button held down on it
+//   click PATH        OnPress(true), OnPress(false), OnClick to the object, as NGUI's camera sends them; the press selects
+//                     it (UICamera.selectedObject: OnSelect(false) to the one selected before, OnSelect(true) to it)
+//   press PATH        OnPress(true) to the object: the mouse button held down on it, which selects it
 //   release PATH      OnPress(false) to the object: the held button let go over it
-//   type PATH TEXT    sets the object's UIInput value and submits it
+//   type PATH TEXT    selects the object, sets its UIInput value and submits it
 //   frames N          ticks N frames
 //   wait SECONDS      ticks the frames that SECONDS last
 //   dump [PATH]       prints the active objects with their labels' text, sprites and toggles: the screen
@@ -179,6 +180,7 @@ namespace UnityPlayer
             if (go == null) { Fail("no active object at " + path); return; }
             if (Locked(go)) { Fail("input is locked: click on " + path + " ignored"); return; }
             go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+            UICamera.selectedObject = go;
             go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
             go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Tick(1);
@@ -190,6 +192,7 @@ namespace UnityPlayer
             if (go == null) { Fail("no active object at " + path); return; }
             if (Locked(go)) { Fail("input is locked: press on " + path + " ignored"); return; }
             go.SendMessage("OnPress", down, SendMessageOptions.DontRequireReceiver);
+            if (down) UICamera.selectedObject = go;
             Tick(1);
         }
 
@@ -213,6 +216,7 @@ namespace UnityPlayer
                 UIInput input = go != null ? First<UIInput>(go) : null;
                 if (input == null) continue;
                 if (Locked(go)) { Fail("input is locked: typing into " + go.name + " ignored"); return; }
+                UICamera.selectedObject = go;
                 input.value = string.Join(" ", words, n, words.Length - n);
                 input.Submit();
                 Tick(1);

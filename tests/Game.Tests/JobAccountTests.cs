@@ -7,8 +7,8 @@ namespace Game.Tests
     /// <summary>
     /// The account's jobs from the start (Start): the login's check of an empty password, the bag, VIP's tiers, the head
     /// picker, and a start again on the same folder that logs in with the login the first one saved; there, the jobs on
-    /// the default scenario's answers (Jobs), and a third start after their rename. One run drives the jobs and later ones
-    /// the restarts (AccountRun); each fact checks its part.
+    /// the default scenario's answers (Jobs), and a third start after their rename, where the bag's safe box keeps coins. One
+    /// run drives the jobs and later ones the restarts (AccountRun); each fact checks its part.
     /// </summary>
     public class JobAccountTests : IClassFixture<JobAccountTests.AccountRun>
     {
@@ -18,7 +18,7 @@ namespace Game.Tests
 
         public class AccountRun
         {
-            public readonly string EmptyPassword, Bag, Vip, HeadList, Game, Restart, RestartGame, Renamed, RenamedGame;
+            public readonly string EmptyPassword, Bag, Vip, HeadList, Game, Restart, RestartGame, Renamed, RenamedGame, SafeBox;
             public string EmptyName, ShortRealName;
 
             public AccountRun()
@@ -68,6 +68,7 @@ namespace Game.Tests
                     Act(third, "type " + Login + "input_pwd newpass12");
                     Open(third, "click " + Login + "btn_login", Lobby + "bottomleft/player/Label_name", "新名字");
                     Renamed += Open(third, "click " + Lobby + "bottomleft/player/bg_photo", "GameWorld/UserInfo", "Label_phone");
+                    SafeBox = Safe(third);
                     RenamedGame = third.Log();
                 }
             }
@@ -83,6 +84,23 @@ namespace Game.Tests
                 Open(first, "click GameWorld/UserInfo/btn_binding_idcard", "GameWorld/IDVerification/btn_finish");
                 Act(first, "type GameWorld/IDVerification/input_name 王");
                 ShortRealName = Open(first, "click GameWorld/IDVerification/btn_finish", "GameWorld/IDVerification/input_name/error");
+            }
+
+            // the bag's safe box, the phone bound (the user info shown tells it): its password set (typed once), then the coins
+            // carried put in it; gives the deposit's message, the box opened again and the lobby's gold
+            static string Safe(Start start)
+            {
+                const string Box = "GameWorld/SafeBox/SafeBoxPanel/", SafeBoxBtn = "click GameWorld/BackPack/BackPackPanel/BK3/SafeBoxBtn";
+                Open(start, "click " + Lobby + "bottomcenter/btn_bag", "GameWorld/BackPack/BackPackPanel/BK3/SafeBoxBtn");
+                Open(start, SafeBoxBtn, Box + "SelectPenl/S_DouBtn");
+                Open(start, "click " + Box + "SelectPenl/S_DouBtn", Box + "SetSecurityPanel/SetSecurityPanelInput");
+                Act(start, "type " + Box + "SetSecurityPanel/SetSecurityPanelInput abc123");
+                Open(start, "click " + Box + "SetSecurityPanel/Determinebtn", Box + "SelectPenl/S_DouBtn");
+                Open(start, "click " + Box + "SelectPenl/S_DouBtn", Box + "ExtractStoragePenl/DepositPage/Addbtn");
+                Act(start, "press " + Box + "ExtractStoragePenl/DepositPage/Addbtn");
+                string seen = Answer(start, "click " + Box + "ExtractStoragePenl/DepositPage/Depositbtn");
+                Open(start, SafeBoxBtn, Box + "SelectPenl/S_DouBtn");
+                return seen + Open(start, "click " + Box + "SelectPenl/S_DouBtn", Box + "ExtractStoragePenl", "100,000") + Until(start, Lobby + "bottomleft/gold");
             }
 
             /// <summary>What the user saw of each job on the default scenario's answers, by the job's name.</summary>
@@ -242,6 +260,16 @@ namespace Game.Tests
             Assert.Contains("text=\"章鱼壳管\"", run.Bag);
             Assert.Contains("text=\"打开可得金豆或钻石\"", run.Bag);
             Assert.Matches("0  toggle=on\\s+Item\\s+TipsOffset\\s+tips  sprite=数字底\\s+text  text=\"3\"", run.Bag);
+        }
+
+        [Fact]
+        public void SafeBoxKeepsTheCoinsPutInItWithThePasswordSet()
+        {
+            Assert.Contains("<< Support^4^0011^30^30^abc123^", run.RenamedGame);
+            Assert.Contains("Label_msg  text=\"存入成功，存入100000\"", run.SafeBox);
+            Assert.Contains("Remind  text=\"随身携带：0\"", run.SafeBox);
+            Assert.Contains("Remind  text=\"[888888]保险箱里的 :[108801]100,000 快乐豆\"", run.SafeBox);
+            Assert.Contains("Label_gold  text=\"0\"", run.SafeBox);
         }
 
         [Fact]
