@@ -157,6 +157,8 @@ namespace ZalvaFen
                 }
             }
             grid.GetComponent<UIGrid>().Reposition();
+            _view.SetActive(true);
+            _sendCard.parent.gameObject.SetActive(true);
             _sendCard.gameObject.SetActive(true);
             UpdateSendCard();
         }
@@ -179,6 +181,15 @@ namespace ZalvaFen
                 Vector3 p = card.localPosition;
                 card.localPosition = new Vector3(p.x, up ? SELECTOFFSET : 0f, p.z);
             }
+        }
+
+        /// <summary>
+        /// The hand shown ends the kou phase: its dealt tiles go.
+        /// </summary>
+        public override void Prog_ShowUI()
+        {
+            HideSendCard();
+            base.Prog_ShowUI();
         }
 
         public void HideSendCard()
