@@ -17,12 +17,15 @@ namespace Game.Tests
     /// the network delay notice. ndgmj, zjmj and hxmj go last, each at a friend table of one part created from the lobby
     /// (zjmj chosen beside ndgmj, the create panel's last game, hxmj by its tab), then ysmj and mcmj at friend tables too:
     /// the menu's help opens the game's own page, the part's end shows the room's end scores under the game's name, which stay
-    /// (ndgmj's saved as a picture) until their back button brings me back to the lobby.
+    /// (ndgmj's saved as a picture) until their back button brings me back to the lobby. mcmj's gold room and the friend
+    /// tables (ndgmj's made with its 上庄 play way) ask for the pao choice before the deal; ysmj's gold room first has my tiles
+    /// withheld (扣牌).
     /// </summary>
     public class JobMahjongTests : IClassFixture<JobMahjongTests.Run>
     {
         public const string Hand = "GameWorld/Desk/0/handcard/";
         const string FriendEnd = "GameWorld/FriendTable/Settlement";
+        const string Banker = "GameWorld/Desk/0/setbanker/";
 
         /// <summary>What a hand at a game's table showed, and the server's log of it.</summary>
         public class Played
@@ -30,6 +33,7 @@ namespace Game.Tests
             public string dealt, notice, help, offer, outOfTurn, win, fans, settlement, end, saved, lobby, server, again;
             public byte[] picture;
             public string desk;    // the desk's game name (at hhmj's table)
+            public string offered, choices, withhold, withheld;    // the choice asked and the seats' choices; ysmj's withholding
         }
 
         /// <summary>A game's slot in the lobby, the win's button, where its settlement shows my score, and at a friend table the view of its help's hands.</summary>
@@ -90,6 +94,8 @@ namespace Game.Tests
                     item = "tab/Grid/" + Regex.Match(start.Shown("GameWorld/CreateTable/CreatTable/tab/Grid"),
                         "(\\d+)\\s+Toggle[^\\n]*\\s+id  text=\"" + item.Substring(4) + "\"").Groups[1].Value;
                 JobCardsTests.Click(start, "GameWorld/CreateTable/CreatTable/" + item + "/Toggle");
+                if (game == "ndgmj")
+                    JobCardsTests.Click(start, "GameWorld/CreateTable/CreatTable/Detail/Items/ndgmj/playway/9/MultipleSelection");
                 JobCardsTests.Click(start, "GameWorld/CreateTable/CreatTable/CreatBtn");
             }
             else
@@ -99,6 +105,28 @@ namespace Game.Tests
                     start.Do("click GameWorld/RoomUIResource/RoomPanel/MainPage/SelectRoomScroll/Table/0");
                 start.Shown("GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
                 start.Do("click GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
+            }
+            // the choice before the deal: mcmj's banker takes 座2, ndgmj's table offers the pao of 上庄5 (跑3 taken), the others none
+            bool pao = game == "mcmj" || game == "ndgmj";
+            if (friend || pao)
+            {
+                p.offered = start.Shown(Banker + "normalfriend");
+                JobCardsTests.Click(start, Banker + "normalfriend/btn_" + (pao ? "pao1" : "none"));
+                // each seat's choice shows once the last seat's comes
+                if (pao && start.Shown(Banker + "wait/3") != null)
+                    p.choices = start.Dump(Banker + "wait");
+            }
+            // ysmj's tiles withheld: 亮扣 (100), three 33s chosen, confirmed (101)
+            if (game == "ysmj")
+            {
+                string kou = Hand + "Panel_btn/Grid/grid1/10{0}_0001020611121324252633333335";
+                p.withhold = start.Shown(Hand + "Panel/sendcard") + start.Dump(Hand + "Panel_btn");
+                // (a button's press holds the input for its effect's second)
+                JobCardsTests.Click(start, string.Format(kou, 0));
+                start.Do("frames 40");
+                for (int i = 10; i < 13; i++)
+                    JobCardsTests.Click(start, Hand + "Panel/sendcard/grid/" + i + "_33");
+                JobCardsTests.Click(start, string.Format(kou, 1));
             }
             // the deal: my tiles, the drawn one in slot 14, once the deal's show lets them be clicked
             start.Shown(Hand + "Panel/card/14");
@@ -113,6 +141,8 @@ namespace Game.Tests
             if (game == "ysmj")
                 p.notice = start.Shown("GameWorld/Alert/TweenBox/anchor/tween/Sprite/text");
             p.dealt = start.Do("frames 90\ndump " + Hand + "Panel/card");
+            if (game == "ysmj")
+                p.withheld = start.Do("dump " + Hand + "Panel\ndump GameWorld/Desk/0/gameinfo/Panel_playerinfo/0/liang");
             if (game == "hhmj")
                 p.desk = start.Do("dump GameWorld/Desk/0/gameinfo/Panel_playerinfo/info");
             // the game's help from the menu of a friend table, and closed again
@@ -219,6 +249,31 @@ namespace Game.Tests
             Assert.True(p.server.Contains("<< LogoutRoom"), p.server.Substring(p.server.Length - 1500));
             Assert.Contains("Player: no active object at GameWorld/Desk", p.lobby);
             Assert.Contains("Label_name  text=\"player1\"", p.lobby);
+        }
+
+        [Theory]
+        [InlineData("mcmj", "I02", "座1|座2", "座 2|跑 2|没事|跑 1")]
+        [InlineData("ndgmj", "I13", "跑1|跑3|跑5", "跑 3|跑 1|没事|跑 5")]
+        public void TheTableAsksForTheChoiceBeforeTheDealAndShowsEachSeats(string game, string sent, string offered, string choices)
+        {
+            Played p = run.played[game];
+            Assert.Equal(offered.Split('|'), Regex.Matches(p.offered, "Label  text=\"(.*?)\"").Cast<Match>().Select(m => m.Groups[1].Value).Where(t => !t.EndsWith("秒")));
+            Assert.Contains("<< PlayAction^2^01^1^" + sent, p.server);
+            // seats 0 to 3 in turn: mine, then the others' as the server sends them
+            Assert.Equal(choices.Split('|'), Regex.Matches(p.choices, "Label_title  text=\"(.*?)\"").Cast<Match>().Select(m => m.Groups[1].Value));
+        }
+
+        [Fact]
+        public void YsmjWithholdsTheChosenTilesBeforeTheHand()
+        {
+            Played p = run.played["ysmj"];
+            // the prompt: my tiles and 亮扣 (100) or 取消扣牌 (103)
+            Assert.Matches("10_33\\s+Sprite  sprite=33\\s+11_33\\s+Sprite  sprite=33\\s+12_33\\s+Sprite  sprite=33\\s+13_35\\s+Sprite  sprite=35", p.withhold);
+            Assert.Matches("grid1\\s+100_\\d+\\s+103_", p.withhold);
+            Assert.Contains("<< PlayAction^2^01^1^U0,333333", p.server);
+            // the three shown as withheld (扣) beside my name, the prompt gone from the hand
+            Assert.Matches("liang\\s+Label  text=\"3\"\\s+kou", p.withheld);
+            Assert.DoesNotContain("sendcard", p.withheld);
         }
 
         [Fact]
