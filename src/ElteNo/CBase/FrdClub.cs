@@ -84,6 +84,21 @@ namespace ElteNo.CBase
         }
 
         /// <summary>
+        /// "Svr_ClubRoomInfo": club_id^room_num^uids(a,b)^names(a|b)^images(a|b)^scores(a,b), the seats' users and scores.
+        /// </summary>
+        public static void SetClubRoomInfo(string[] c)
+        {
+            FrdClubObj club = GetClubObj(N(c, 0));
+            FrdClubRoom room = club != null ? club.GetFrdClubRoom(S(c, 1)) : null;
+            if (room == null)
+                return;
+            room.site_userid = Ints(S(c, 2), 0);
+            room.site_username = S(c, 3).Split('|');
+            room.site_userimg = S(c, 4).Split('|');
+            room.site_score = Ints(S(c, 5), 0);
+        }
+
+        /// <summary>
         /// "Svr_ClubAutoPlay": club_id^atID^gameid^part_select_index^di_select_index^cost_way^room_options(a,b)^
         /// speplay_ways(a,b): a club's auto room rule (an empty gameid drops it).
         /// </summary>

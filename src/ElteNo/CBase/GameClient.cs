@@ -485,6 +485,9 @@ namespace ElteNo.CBase
             case "Svr_ClubRoom":
                 FrdClub.SetClubRoom(c);
                 break;
+            case "Svr_ClubRoomInfo":
+                FrdClub.SetClubRoomInfo(c);
+                break;
             case "Svr_ClubAutoPlay":
                 FrdClub.SetClubAutoPlay(c);
                 break;

@@ -75,6 +75,7 @@ namespace ElteNo.CBase
     {
         public static bool show_online_count = false;
         private static List<GameRoom> rooms = new List<GameRoom>();
+        private static Dictionary<string, int> indexes = new Dictionary<string, int>();    // each room's own index, kept as its game's list is loaded again
         private static string game_server_ip = string.Empty;
 
         /// <summary>
@@ -119,7 +120,8 @@ namespace ElteNo.CBase
             GameRoom old = GetRoomById(room.gameid, room.room_id);
             if (old != null)
                 rooms.Remove(old);
-            room.index = rooms.Count;
+            if (!indexes.TryGetValue(room.gameid + "," + room.room_id, out room.index))
+                indexes[room.gameid + "," + room.room_id] = room.index = indexes.Count;
             rooms.Add(room);
         }
 
