@@ -69,13 +69,13 @@ namespace Game.Tests
         /// table by its code and plays its one part, whose end scores' back button leaves for the lobby; one plays tdhmj's
         /// table to its end scores, ready clicked at once; one pastes the code of a table no list holds in the lobby, leaves it and
         /// pastes it again, another game's room now; one joins a table from the clipboard and leaves it, creates one in the
-        /// club and dissolves it, and joins the club's table.
+        /// club and dissolves it, shows a playing club table's scores and joins the club's table.
         /// </summary>
         public class Runs
         {
             public readonly string list, refused, gps, panel, created, ownerDealt, continued, vote, ownerEnd, ownerLog;
             public readonly string joined, guestDealt, guestEnd, guestLobby, guestLog, rules, clubHand, clipboardLog, pasted, reused;
-            public readonly string tdhEnd, tdhLater, tdhLobby;
+            public readonly string tdhEnd, tdhLater, tdhLobby, clubScore;
 
             public Runs()
             {
@@ -172,6 +172,10 @@ namespace Game.Tests
                     FriendHall(start);
                     start.Do("click " + Hall + "MainBK/Btn_Club");
                     start.Shown("GameWorld/FriendClub/BgPanel/GameTable/Panel/Grid/654321");
+                    // a table that is playing shows its players' scores
+                    JobCardsTests.Click(start, "GameWorld/FriendClub/BgPanel/GameTable/Panel/Grid/654322/joinbg", "On_FriendRoom_Club_Score");
+                    clubScore = start.Shown("GameWorld/FriendClub/GameRecordWnd");
+                    start.Do("click GameWorld/FriendClub/GameRecordWnd/Btn_Close\nframes 30");
                     start.Do("click GameWorld/FriendClub/BgPanel/GameTable/Panel/Grid/654321/joinbg");
                     rules = start.Shown("GameWorld/FriendClub/RuleShowWnd");
                     JobCardsTests.Click(start, "GameWorld/FriendClub/RuleShowWnd/Btn_JoinGame", "On_FriendTable_Act");
@@ -277,6 +281,15 @@ namespace Game.Tests
         public void AClubsOwnTableIsCreatedFromTheClub()
         {
             Assert.Contains("<< CreateFriendRoom^9^000010000^103^0^0^2^^0^0^0^301", runs.clipboardLog);
+        }
+
+        [Fact]
+        public void AClubTablesScoreListsItsPlayersWithTheirScores()
+        {
+            Assert.Contains("<< ClubRoomScore^1^1^654322", runs.clipboardLog);
+            Assert.Contains("TableNum  text=\"654322\"", runs.clubScore);
+            Assert.Matches("player0\\s+name  text=\"bob\"\\s+id  text=\"20001\"\\s+HeadIcon\\s+headimg\\s+score  text=\"\\[6EF047\\]\\+30\"", runs.clubScore);
+            Assert.Matches("player1\\s+name  text=\"player1\"[^\\n]*\\s+id  text=\"\\d+\"\\s+HeadIcon\\s+headimg\\s+score  text=\"\\[FF8E8E\\]-10\"", runs.clubScore);
         }
 
         [Fact]
