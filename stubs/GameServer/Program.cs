@@ -78,15 +78,15 @@ namespace GameServer
         /// </summary>
         public Rule Find(string name, string[] args, string room, bool also = false)
         {
-            string game = room.Split(',')[0];
+            string game = room.Split(',')[0], at = room.Replace(",relogin", string.Empty);    // logged in again, the user is in that room
             Rule found = null;
             int best = -1;
             foreach (Rule r in rules)
             {
-                if (r.name != name || r.also != also || r.rooms.Length > 0 && Array.IndexOf(r.rooms, room) < 0 || r.game != null && r.game != game && r.game != room)
+                if (r.name != name || r.also != also || r.rooms.Length > 0 && Array.IndexOf(r.rooms, room) < 0 || r.game != null && r.game != game && r.game != at)
                     continue;
                 bool matched = Array.TrueForAll(r.prefix.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), p => Matches(p, args));
-                int rank = (r.rooms.Length > 0 || r.game == room ? 4 : r.game != null ? 2 : 0) + (r.prefix.Length > 0 ? 1 : 0);
+                int rank = (r.rooms.Length > 0 || r.game == at ? 4 : r.game != null ? 2 : 0) + (r.prefix.Length > 0 ? 1 : 0);
                 if (matched && (rank > best || rank == best && r.prefix.Length > found.prefix.Length))
                 {
                     found = r;
@@ -413,6 +413,7 @@ namespace GameServer
             string matched = prefix.Length > 0 ? Array.Find(args, a => prefix.StartsWith("=") ? a == prefix.Substring(1) : a.StartsWith(prefix)) : null;
             line = line.Replace("{*}", matched != null && !prefix.StartsWith("=") ? matched.Substring(prefix.Length) : string.Empty);
             line = Regex.Replace(line, @"\{(\w+)\|([^}]*)\}", m => s.values.ContainsKey(m.Groups[1].Value) ? s.values[m.Groups[1].Value] : m.Groups[2].Value);
+            line = Regex.Replace(line, @"\{md5 (\{[^}]*\})\}", m => Md5(Fill(m.Groups[1].Value, s, args, prefix)));    // {md5 {…}}: its value's MD5
             return Regex.Replace(line, @"\{(\w+)(?:([.:])(\d+))?\}", m =>
             {
                 int i;
