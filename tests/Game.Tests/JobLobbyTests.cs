@@ -8,12 +8,46 @@ namespace Game.Tests
     /// <summary>
     /// The lobby after a login from the start (the start's own scenario), tried first with the hall server down: the
     /// player's gold and name, the messages, the bug report's message for a too-short text, a report sent with the server
-    /// down, and the table after the server's restart (one run of the program, shared by the facts).
+    /// down, and the table after the server's restart (one run of the program, shared by the facts); a dou di zhu hand that
+    /// the server's restart interrupts (a run of its own, first).
     /// </summary>
     public class JobLobbyTests : IClassFixture<JobLobbyTests.Run>
     {
+        /// <summary>
+        /// The dou di zhu room from the lobby, my bid; the game server stopped and started again at my turn: the table's
+        /// recovery shows my cards again (the view's own rebuilt from the answer), and my pair of 5s goes to the new server.
+        /// </summary>
+        public class CardTable
+        {
+            public readonly string hand, played;
+
+            public CardTable()
+            {
+                const string Room = "GameWorld/RoomUIResource/RoomPanel/", Menu = "GameWorld/Ddzmenu/ThreePeople/anchorcenterpc/";
+                using (var start = new Start())
+                {
+                    JobCardsTests.Login(start);
+                    JobCardsTests.Click(start, Room + "GamePage/SelectGameScroll/Table/2/game_icon");
+                    JobCardsTests.Click(start, Room + "NormalPage/SelectRoomScroll/UiGrid/0/0");
+                    JobCardsTests.Click(start, Menu + "jiaofen/btnone", "^J20-");
+                    int from = start.Log().Length;
+                    start.RestartServer();
+                    for (int i = 0; i < 90 && !start.Log().Substring(from).Contains("^1^1^J20-"); i++)
+                        start.Do("frames 10");
+                    hand = start.Do("frames 30\ndump " + Cards);
+                    JobCardsTests.Click(start, Cards + "/5");
+                    JobCardsTests.Click(start, Menu + "chupai/btnchupai", "K018,5");
+                    played = start.Log().Substring(from);
+                }
+            }
+
+            const string Cards = "GameWorld/Handpoker/ThreePeople/anchorbtmpc/mypoker";
+        }
+
         public class Run : IDisposable
         {
+            // the card table's run first, done before this one's start
+            public readonly CardTable cards = new CardTable();
             public readonly Start start = new Start();
             public readonly string player, bug;
 
@@ -87,6 +121,14 @@ namespace Game.Tests
 
         readonly Run run;
         public JobLobbyTests(Run run) { this.run = run; }
+
+        [Fact]
+        public void MyCardsComeBackWhenTheServerStartsAgainInACardHandThatGoesOn()
+        {
+            Assert.Equal(17, Regex.Matches(run.cards.hand, @"\n  \d+\n    cardnomal").Count);
+            Assert.Contains("<< PlayAction^2^01^1^C0", run.cards.played);
+            Assert.Contains("<< PlayAction^2^01^1^K18,5", run.cards.played);
+        }
 
         [Fact]
         public void LoginWithTheHallServerDownShowsTheConnectFailTextAndTheLoginAgain()
