@@ -79,15 +79,15 @@ namespace GameServer
         /// </summary>
         public Rule Find(string name, string[] args, string room, bool also = false, Dictionary<string, string> values = null)
         {
-            string game = room.Split(',')[0];
+            string game = room.Split(',')[0], at = room.Replace(",relogin", string.Empty);    // logged in again, the user is in that room
             Rule found = null;
             int best = -1;
             foreach (Rule r in rules)
             {
-                if (r.name != name || r.also != also || r.rooms.Length > 0 && Array.IndexOf(r.rooms, room) < 0 || r.game != null && r.game != game && r.game != room)
+                if (r.name != name || r.also != also || r.rooms.Length > 0 && Array.IndexOf(r.rooms, room) < 0 || r.game != null && r.game != game && r.game != at)
                     continue;
                 bool matched = Array.TrueForAll(r.prefix.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), p => Matches(Kept(p, values ?? new Dictionary<string, string>()), args));
-                int rank = (r.rooms.Length > 0 || r.game == room ? 4 : r.game != null ? 2 : 0) + (r.prefix.Length > 0 ? 1 : 0);
+                int rank = (r.rooms.Length > 0 || r.game == at ? 4 : r.game != null ? 2 : 0) + (r.prefix.Length > 0 ? 1 : 0);
                 if (matched && (rank > best || rank == best && r.prefix.Length > found.prefix.Length))
                 {
                     found = r;
@@ -422,6 +422,7 @@ namespace GameServer
             string matched = prefix.Length > 0 ? Array.Find(args, a => prefix.StartsWith("=") ? a == prefix.Substring(1) : a.StartsWith(prefix)) : null;
             line = line.Replace("{*}", matched != null && !prefix.StartsWith("=") ? matched.Substring(prefix.Length) : string.Empty);
             line = Scenario.Kept(line, s.values);
+            line = Regex.Replace(line, @"\{md5 (\{[^}]*\})\}", m => Md5(Fill(m.Groups[1].Value, s, args, prefix)));    // {md5 {…}}: its value's MD5
             return Regex.Replace(line, @"\{(\w+)(?:([.:])(\d+))?\}", m =>
             {
                 int i;
