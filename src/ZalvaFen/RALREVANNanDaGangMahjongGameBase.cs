@@ -54,6 +54,7 @@ namespace ZalvaFen
         /// </summary>
         public void LoadUpdateMediatorFinish(RALREVANMediatorBase mediatorbase)
         {
+            mediatorbase.loadFinishWithMediator -= LoadUpdateMediatorFinish;
             _loadList.Remove(mediatorbase.MediatorName);
             if (!_loadList.Contains("LoadGameScene"))
             {

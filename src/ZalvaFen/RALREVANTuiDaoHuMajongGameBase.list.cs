@@ -38,6 +38,7 @@ namespace ZalvaFen
 		{
 			// The update screen and the game scene load in parallel. Whichever finishes second
 			// starts the patch step, so it runs once, after both are ready.
+			mediatorbase.loadFinishWithMediator -= LoadUpdateMediatorFinish;
 			_loadList.Remove(mediatorbase.MediatorName);
 			if (!_loadList.Contains("LoadGameScene"))
 			{

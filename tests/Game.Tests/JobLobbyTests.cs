@@ -8,8 +8,8 @@ namespace Game.Tests
     /// <summary>
     /// The lobby after a login from the start (the start's own scenario), tried first with the hall server down: the
     /// player's gold and name, the messages, the bug report's message for a too-short text, a report sent with the server
-    /// down, and the table after the server's restart (one run of the program, shared by the facts); a dou di zhu hand that
-    /// the server's restart interrupts (a run of its own, first).
+    /// down, and the table after the server's restart (one run of the program, shared by the facts); a dou di zhu hand and a
+    /// tdhmj turn that the server's restart interrupts (runs of their own, first).
     /// </summary>
     public class JobLobbyTests : IClassFixture<JobLobbyTests.Run>
     {
@@ -44,10 +44,40 @@ namespace Game.Tests
             const string Cards = "GameWorld/Handpoker/ThreePeople/anchorbtmpc/mypoker";
         }
 
+        /// <summary>
+        /// tdhmj's gold room (its game's load joins the update view's end): the game server stopped and started again once my
+        /// hand is dealt, my turn's time let run out: the turn's bar goes, and my tile still goes to the new server.
+        /// </summary>
+        public class TimedOutTurn
+        {
+            public readonly string bar, played, output;
+
+            public TimedOutTurn()
+            {
+                const string Hand = JobMahjongTests.Hand;
+                using (var start = new Start())
+                {
+                    JobMahjongTests.Login(start);
+                    JobCardsTests.Click(start, "GameWorld/RoomUIResource/RoomPanel/GamePage/SelectGameScroll/Table/9/game_icon");
+                    JobCardsTests.Click(start, "GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
+                    start.Shown(Hand + "Panel/card/14");
+                    int from = start.Log().Length;
+                    start.RestartServer();
+                    for (int i = 0; i < 90 && !start.Log().Substring(from).Contains("#1#On_MessageFromClient^1^1^J0,30"); i++)
+                        start.Do("frames 10");
+                    bar = start.Do("wait 31\ndump " + Hand + "progress_fire");
+                    start.Do("click " + Hand + "Panel/card/14\nframes 30");
+                    played = start.Log().Substring(from);
+                    output = start.Output;
+                }
+            }
+        }
+
         public class Run : IDisposable
         {
-            // the card table's run first, done before this one's start
+            // the card table's and the mahjong turn's runs first, done before this one's start
             public readonly CardTable cards = new CardTable();
+            public readonly TimedOutTurn turn = new TimedOutTurn();
             public readonly Start start = new Start();
             public readonly string player, bug;
 
@@ -128,6 +158,14 @@ namespace Game.Tests
             Assert.Equal(17, Regex.Matches(run.cards.hand, @"\n  \d+\n    cardnomal").Count);
             Assert.Contains("<< PlayAction^2^01^1^C0", run.cards.played);
             Assert.Contains("<< PlayAction^2^01^1^K18,5", run.cards.played);
+        }
+
+        [Fact]
+        public void MyTurnsTimeRunsOutAfterTheServerStartsAgainAtAMahjongTableAndTheHandGoesOn()
+        {
+            Assert.Contains("Player: no active object at " + JobMahjongTests.Hand + "progress_fire", run.turn.bar);
+            Assert.DoesNotContain("Exception", run.turn.output);
+            Assert.Contains("<< PlayAction^2^01^1^K35", run.turn.played);
         }
 
         [Fact]
