@@ -55,7 +55,7 @@ namespace PureMVC.Core
 
     /// <summary>
     /// Keeps mediators by name and the observers of each notification name. A mediator's interests
-    /// are read once, when it registers; registering a name again replaces the first mediator.
+    /// are read once, when it registers; a name registered again keeps the first mediator.
     /// </summary>
     public class View : IView
     {
@@ -109,11 +109,7 @@ namespace PureMVC.Core
             IList<string> interests = mediator.ListNotificationInterests();
             lock (m_syncRoot)
             {
-                IMediator old;
-                if (m_mediatorMap.TryGetValue(mediator.MediatorName, out old))
-                {
-                    RemoveObservers(old);
-                }
+                if (m_mediatorMap.ContainsKey(mediator.MediatorName)) return;
                 m_mediatorMap[mediator.MediatorName] = mediator;
             }
             if (interests != null)

@@ -37,29 +37,30 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ANameRegisteredAgainReplacesTheFirstAndOnlyTheRegisteredMediatorHears()
+        public void ANameRegisteredAgainKeepsTheFirstMediatorWhichAloneHears()
         {
             GameFacade facade = GameFacade.Instance;
             var proxy = new RALREVANLogPController();
             facade.RegisterProxy(proxy);
             Assert.Same(proxy, facade.RetrieveProxy(RALREVANLogPController.NAME));
 
+            facade.RemoveMediator(RALREVANLogMController.NAME);
             var first = new LogMediatorProbe();
             var second = new LogMediatorProbe();
             facade.RegisterMediator(first);
             facade.RegisterMediator(second);
-            Assert.Same(second, facade.RetrieveMediator(RALREVANLogMController.NAME));
-            Assert.Equal(1, second.Registered);
+            Assert.Same(first, facade.RetrieveMediator(RALREVANLogMController.NAME));
+            Assert.Equal(0, second.Registered);
             facade.SendNotification(RALREVANLogMController.HIDE);   // not among its interests
             facade.SendNotification(RALREVANLogMController.DESTROY);
-            Assert.Empty(first.Heard);
-            Assert.Equal(new[] { RALREVANLogMController.DESTROY }, second.Heard);
+            Assert.Empty(second.Heard);
+            Assert.Equal(new[] { RALREVANLogMController.DESTROY }, first.Heard);
 
-            Assert.Same(second, facade.RemoveMediator(RALREVANLogMController.NAME));
-            Assert.Equal(1, second.Removed);
+            Assert.Same(first, facade.RemoveMediator(RALREVANLogMController.NAME));
+            Assert.Equal(1, first.Removed);
             Assert.False(facade.HasMediator(RALREVANLogMController.NAME));
             facade.SendNotification(RALREVANLogMController.DESTROY);
-            Assert.Single(second.Heard);
+            Assert.Single(first.Heard);
             facade.RegisterMediator(new RALREVANLogMController());
         }
 
