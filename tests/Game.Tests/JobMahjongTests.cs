@@ -17,9 +17,9 @@ namespace Game.Tests
     /// the network delay notice. ndgmj, zjmj and hxmj go last, each at a friend table of one part created from the lobby
     /// (zjmj chosen beside ndgmj, the create panel's last game, hxmj by its tab), then ysmj and mcmj at friend tables too:
     /// the menu's help opens the game's own page, the part's end shows the room's end scores under the game's name, which stay
-    /// (ndgmj's saved as a picture) until their back button brings me back to the lobby. mcmj's gold room and the friend
-    /// tables (ndgmj's made with its 上庄 play way) ask for the pao choice before the deal; ysmj's gold room first has my tiles
-    /// withheld (扣牌).
+    /// (ndgmj's saved as a picture) until their back button brings me back to the lobby; last, hhmj's friend table, to its first
+    /// part's scores. mcmj's gold room and the friend tables (ndgmj's and hhmj's made with the 上庄 play way) ask for the pao
+    /// choice before the deal; ysmj's gold room first has my tiles withheld (扣牌).
     /// </summary>
     public class JobMahjongTests : IClassFixture<JobMahjongTests.Run>
     {
@@ -48,6 +48,7 @@ namespace Game.Tests
             { "hxmj", new[] { "tab/hxmj", "8_33", "simpleSettlement/Panel_fen/0/Label_+-", "HX" } },
             { "ysmj friend", new[] { "tab/ysmj", "8_33", "simpleSettlement/Panel_fen/0/Label_+-", "YS" } },
             { "mcmj friend", new[] { "tab/mcmj", "8_33", "simpleSettlement/Panel_fen/0/Label_+-", "MC" } },
+            { "hhmj friend", new[] { "tab/hhmj Detail/Items/zjmj/top/0", "8_33", "simpleSettlement/Panel_fen/0/Label_+-" } },
         };
 
         public class Run : IDisposable
@@ -58,7 +59,7 @@ namespace Game.Tests
             public Run()
             {
                 Login(start);
-                foreach (string game in new[] { "hhmj", "ysmj", "mcmj", "tdhmj", "ndgmj", "zjmj", "hxmj", "ysmj friend", "mcmj friend" })
+                foreach (string game in new[] { "hhmj", "ysmj", "mcmj", "tdhmj", "ndgmj", "zjmj", "hxmj", "ysmj friend", "mcmj friend", "hhmj friend" })
                     played[game] = Play(start, game, game == "hhmj");
             }
 
@@ -81,6 +82,8 @@ namespace Game.Tests
         {
             string[] g = Games[game];
             bool friend = g[0].Contains("/"), leaves = !friend;
+            // the choice before the deal: mcmj's banker takes 座2, ndgmj's and hhmj's tables offer the pao of 上庄5 (跑3 taken), the others none
+            bool pao = game == "mcmj" || game == "ndgmj" || game == "hhmj friend";
             Played p = new Played();
             int from = start.Log().Length;
             if (friend)
@@ -88,14 +91,13 @@ namespace Game.Tests
                 // a friend table of the game, from the create panel's game (its tab, the game in the tab's group)
                 JobFriendTests.FriendHall(start);
                 JobCardsTests.Click(start, JobFriendTests.Hall + "MainBK/CreateRoom");
-                string item = g[0];
-                // a tab by its game's id (the last game chosen comes first)
-                if (item.StartsWith("tab/"))
-                    item = "tab/Grid/" + Regex.Match(start.Shown("GameWorld/CreateTable/CreatTable/tab/Grid"),
-                        "(\\d+)\\s+Toggle[^\\n]*\\s+id  text=\"" + item.Substring(4) + "\"").Groups[1].Value;
-                JobCardsTests.Click(start, "GameWorld/CreateTable/CreatTable/" + item + "/Toggle");
-                if (game == "ndgmj")
-                    JobCardsTests.Click(start, "GameWorld/CreateTable/CreatTable/Detail/Items/ndgmj/playway/9/MultipleSelection");
+                // a tab by its game's id (the last game chosen comes first), then maybe a game of its group
+                foreach (string item in g[0].Split(' '))
+                    JobCardsTests.Click(start, "GameWorld/CreateTable/CreatTable/" + (!item.StartsWith("tab/") ? item : "tab/Grid/" +
+                        Regex.Match(start.Shown("GameWorld/CreateTable/CreatTable/tab/Grid"), "(\\d+)\\s+Toggle[^\\n]*\\s+id  text=\"" +
+                        item.Substring(4) + "\"").Groups[1].Value) + "/Toggle");
+                if (pao)
+                    JobCardsTests.Click(start, "GameWorld/CreateTable/CreatTable/Detail/Items/" + game.Split(' ')[0] + "/playway/9/MultipleSelection");
                 JobCardsTests.Click(start, "GameWorld/CreateTable/CreatTable/CreatBtn");
             }
             else
@@ -106,8 +108,6 @@ namespace Game.Tests
                 start.Shown("GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
                 start.Do("click GameWorld/RoomUIResource/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/0/0");
             }
-            // the choice before the deal: mcmj's banker takes 座2, ndgmj's table offers the pao of 上庄5 (跑3 taken), the others none
-            bool pao = game == "mcmj" || game == "ndgmj";
             if (friend || pao)
             {
                 p.offered = start.Shown(Banker + "normalfriend");
@@ -146,7 +146,7 @@ namespace Game.Tests
             if (game == "hhmj")
                 p.desk = start.Do("dump GameWorld/Desk/0/gameinfo/Panel_playerinfo/info");
             // the game's help from the menu of a friend table, and closed again
-            if (friend)
+            if (g.Length > 3)
             {
                 start.Do("click GameWorld/Desk/0/gamemenu/Panel_friend/btn_help_friend");
                 p.help = start.Shown("GameWorld/Help/Help_FanXing") + start.Shown("GameWorld/HelpPaiXing_" + g[3] + "/Pai/ScrollView");
@@ -173,6 +173,10 @@ namespace Game.Tests
             start.Shown("GameWorld/Desk/0/settlement/" + g[2], 90);
             // the scores roll up to the server's in a second and a half
             p.settlement = start.Do("frames 60\ndump GameWorld/Desk/0/settlement/" + g[2]);
+            p.server = start.Log().Substring(from);
+            // hhmj's table, played last, has more parts: the run ends with its first
+            if (game == "hhmj friend")
+                return p;
             // at a friend table, ready for the next part: the room's last part is over, its end brings me back to the lobby
             if (friend)
                 start.Do("click GameWorld/Desk/0/settlement/simpleSettlement/Panel_fen/Container_friend/btn_ready");
@@ -254,9 +258,13 @@ namespace Game.Tests
         [Theory]
         [InlineData("mcmj", "I02", "座1|座2", "座 2|跑 2|没事|跑 1")]
         [InlineData("ndgmj", "I13", "跑1|跑3|跑5", "跑 3|跑 1|没事|跑 5")]
+        [InlineData("hhmj friend", "I13", "跑1|跑3|跑5", "跑 3|跑 1|没事|跑 5")]
         public void TheTableAsksForTheChoiceBeforeTheDealAndShowsEachSeats(string game, string sent, string offered, string choices)
         {
             Played p = run.played[game];
+            // hhmj's friend table then deals the hand, which plays as at the others
+            if (game == "hhmj friend")
+                CheckHand(p, game, "+3");
             Assert.Equal(offered.Split('|'), Regex.Matches(p.offered, "Label  text=\"(.*?)\"").Cast<Match>().Select(m => m.Groups[1].Value).Where(t => !t.EndsWith("秒")));
             Assert.Contains("<< PlayAction^2^01^1^" + sent, p.server);
             // seats 0 to 3 in turn: mine, then the others' as the server sends them
