@@ -77,7 +77,7 @@ namespace GameServer
         /// its game, that over one for everyone, and then a rule with a prefix over one without, and a longer prefix over a
         /// shorter one.
         /// </summary>
-        public Rule Find(string name, string[] args, string room, bool also = false, Dictionary<string, string> values = null)
+        public Rule Find(string name, string[] args, string room, bool also, Dictionary<string, string> values)
         {
             string game = room.Split(',')[0], at = room.Replace(",relogin", string.Empty);    // logged in again, the user is in that room
             Rule found = null;
@@ -86,7 +86,7 @@ namespace GameServer
             {
                 if (r.name != name || r.also != also || r.rooms.Length > 0 && Array.IndexOf(r.rooms, room) < 0 || r.game != null && r.game != game && r.game != at)
                     continue;
-                bool matched = Array.TrueForAll(r.prefix.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), p => Matches(Kept(p, values ?? new Dictionary<string, string>()), args));
+                bool matched = Array.TrueForAll(r.prefix.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), p => Matches(Kept(p, values), args));
                 int rank = (r.rooms.Length > 0 || r.game == at ? 4 : r.game != null ? 2 : 0) + (r.prefix.Length > 0 ? 1 : 0);
                 if (matched && (rank > best || rank == best && r.prefix.Length > found.prefix.Length))
                 {
