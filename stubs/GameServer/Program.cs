@@ -30,7 +30,8 @@ namespace GameServer
     /// whose lines are sent after those of the rule that answers the request. A line "after SECONDS LINE" sends LINE
     /// that many seconds after the rule fired. A line "set KEY VALUE" keeps VALUE as the requester's KEY ("name" renames it),
     /// which "{KEY|DEFAULT}" gives back, DEFAULT while it is not set; "add KEY|DEFAULT N" adds the number N to KEY's number.
-    /// A PREFIX word may hold "{KEY|DEFAULT}" too: "{2.1}={pwd|}" wants value 1 of parameter 2 to be what was set as pwd.
+    /// A PREFIX word may hold "{KEY|DEFAULT}" too: "{2.1}={pwd|}" wants value 1 of parameter 2 to be what was set as pwd;
+    /// "{2.3}=@user" wants it to be the user id of an account the server keeps.
     /// </summary>
     public class Scenario
     {
@@ -45,6 +46,7 @@ namespace GameServer
         }
 
         public List<Rule> rules = new List<Rule>();
+        public ICollection<int> userIds = new int[0];    // the accounts' user ids, for "@user"
 
         public static Scenario Load(string path)
         {
@@ -103,14 +105,17 @@ namespace GameServer
             return Regex.Replace(line, @"\{(\w+)\|([^}]*)\}", m => values.ContainsKey(m.Groups[1].Value) ? values[m.Groups[1].Value] : m.Groups[2].Value);
         }
 
-        // a word of a PREFIX: "=VALUE", "{2.0}=VALUE" or the start of a parameter
-        private static bool Matches(string p, string[] args)
+        // a word of a PREFIX: "=VALUE", "{2.0}=VALUE", "{2.0}=@user" or the start of a parameter
+        private bool Matches(string p, string[] args)
         {
             Match m = Regex.Match(p, @"^\{(\d+)\.(\d+)\}=");
             if (!m.Success)
                 return Array.Exists(args, a => p.StartsWith("=") ? Array.IndexOf(a.Split('\t'), p.Substring(1)) >= 0 : a.StartsWith(p));
             int i = int.Parse(m.Groups[1].Value), v = int.Parse(m.Groups[2].Value);
             string[] values = i < args.Length ? args[i].Split('\t') : new string[0];
+            int id;
+            if (p.Substring(m.Length) == "@user")
+                return v < values.Length && int.TryParse(values[v], out id) && userIds.Contains(id);
             return v < values.Length && values[v] == p.Substring(m.Length);
         }
     }
@@ -197,6 +202,7 @@ namespace GameServer
             this.scenario = scenario;
             listener = new TcpListener(IPAddress.Loopback, port);
             users = new Users(usersFile);
+            scenario.userIds = users.all.Keys;
             if (users.all.Count > 0)
                 next_uid = Math.Max(next_uid, users.all.Keys.Max() + 1);
         }

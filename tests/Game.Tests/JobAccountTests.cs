@@ -1,14 +1,17 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// The account's jobs from the start (Start): the login's check of an empty password, the bag, VIP's tiers, the head
-    /// picker, and a start again on the same folder that logs in with the login the first one saved; there, the jobs on
-    /// the default scenario's answers (Jobs), and a third start after their rename, where the bag's safe box keeps coins. One
-    /// run drives the jobs and later ones the restarts (AccountRun); each fact checks its part.
+    /// The account's jobs from the start (Start): the login's check of an empty password, the bag and its gift to a friend's
+    /// account (friend1, which the game server keeps), VIP's tiers, the head picker, and a start again on the same folder
+    /// that logs in with the login the first one saved; there, the jobs on the default scenario's answers (Jobs), and a third
+    /// start after their rename, where the bag's safe box keeps coins. One run drives the jobs and later ones the restarts
+    /// (AccountRun); each fact checks its part.
     /// </summary>
     public class JobAccountTests : IClassFixture<JobAccountTests.AccountRun>
     {
@@ -18,13 +21,15 @@ namespace Game.Tests
 
         public class AccountRun
         {
-            public readonly string EmptyPassword, Bag, Vip, HeadList, Game, Restart, RestartGame, Renamed, RenamedGame, SafeBox;
+            public readonly string EmptyPassword, Bag, Gift, Vip, HeadList, Game, Restart, RestartGame, Renamed, RenamedGame, SafeBox;
             public string EmptyName, ShortRealName;
 
             public AccountRun()
             {
-                string folder;
-                using (var first = new Start())
+                string folder = Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(folder);
+                File.WriteAllText(Path.Combine(folder, "users.txt"), "10000\taccount=friend1\tname=friend1\n");
+                using (var first = new Start(folder: folder))
                 {
                     Until(first, Login + "btn_login");
                     Act(first, "type " + Login + "input_name player1");
@@ -33,6 +38,7 @@ namespace Game.Tests
                     Act(first, "click " + Login + "btn_rem");
                     Open(first, "click " + Login + "btn_login", Lobby + "bottomleft/player/Label_name", "player1");
                     Bag = Open(first, "click " + Lobby + "bottomcenter/btn_bag", "GameWorld/BackPack/BackPackPanel");
+                    Gift = Give(first);
                     Vip = Open(first, "click " + Lobby + "bottomright/VIP", "GameWorld/RANK", "vip6");
                     Open(first, "click " + Lobby + "bottomleft/player/bg_photo", "GameWorld/UserInfo/btn_changeHead");
                     HeadList = Open(first, "click GameWorld/UserInfo/btn_changeHead", Heads + "SelectRoomScroll/UiTable", "03");
@@ -40,7 +46,6 @@ namespace Game.Tests
                     Open(first, "click " + Heads + "NextBtn", Lobby + "bottomleft/player/bg_photo", "sprite=0");
                     Names(first);
                     Game = first.Log();
-                    folder = first.Folder;
 
                     // the sound settings: the effects switch set off, then the settings opened again
                     Open(first, "click " + Lobby + "topright/btn_set", Menu + "btn_sound");
@@ -84,6 +89,21 @@ namespace Game.Tests
                 Open(first, "click GameWorld/UserInfo/btn_binding_idcard", "GameWorld/IDVerification/btn_finish");
                 Act(first, "type GameWorld/IDVerification/input_name 王");
                 ShortRealName = Open(first, "click GameWorld/IDVerification/btn_finish", "GameWorld/IDVerification/input_name/error");
+            }
+
+            // the bag's gift of a box: its check fills the give panel, a gift to friend1's user id is made and an unknown id is
+            // refused; gives the panel, the two alerts and the bag's box after them
+            static string Give(Start start)
+            {
+                const string Panel = "GameWorld/BackPack/GivePanel/", Send = "click GameWorld/BackPack/BackPackPanel/BK3/Send";
+                string seen = Open(start, Send, Panel + "num", "可赠送");
+                Act(start, "type " + Panel + "FriendsInput 10000");
+                seen += Answer(start, "click " + Panel + "NextBtn");
+                Open(start, Send, Panel + "num", "可赠送");
+                Act(start, "type " + Panel + "FriendsInput 99999");
+                seen += Answer(start, "click " + Panel + "NextBtn");
+                Act(start, "click " + Panel + "CloseBtn");
+                return seen + Until(start, "GameWorld/BackPack/BackPackPanel/Grid/0");
             }
 
             // the bag's safe box, the phone bound (the user info shown tells it): its password set (typed once), then the coins
@@ -260,6 +280,15 @@ namespace Game.Tests
             Assert.Contains("text=\"章鱼壳管\"", run.Bag);
             Assert.Contains("text=\"打开可得金豆或钻石\"", run.Bag);
             Assert.Matches("0  toggle=on\\s+Item\\s+TipsOffset\\s+tips  sprite=数字底\\s+text  text=\"3\"", run.Bag);
+        }
+
+        [Fact]
+        public void BagGivesABoxToAnAccountsUserIdAndRefusesAnUnknownId()
+        {
+            Assert.Contains("num  text=\"可赠送3个章鱼壳管\"", run.Gift);
+            Assert.Contains("Label_msg  text=\"已赠送1个章鱼壳管\"", run.Gift);
+            Assert.Contains("Label_msg  text=\"用户ID不存在\"", run.Gift);
+            Assert.Matches("tips  sprite=数字底\\s+text  text=\"2\"", run.Gift);
         }
 
         [Fact]
