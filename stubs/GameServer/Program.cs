@@ -30,7 +30,10 @@ namespace GameServer
     /// whose lines are sent after those of the rule that answers the request. A line "after SECONDS LINE" sends LINE
     /// that many seconds after the rule fired. A line "set KEY VALUE" keeps VALUE as the requester's KEY ("name" renames it),
     /// which "{KEY|DEFAULT}" gives back, DEFAULT while it is not set; "add KEY|DEFAULT N" adds the number N to KEY's number.
-    /// A PREFIX word may hold "{KEY|DEFAULT}" too: "{2.1}={pwd|}" wants value 1 of parameter 2 to be what was set as pwd.
+    /// A PREFIX word may hold "{KEY|DEFAULT}" too: "{2.1}={pwd|}" wants value 1 of parameter 2 to be what was set as pwd;
+    /// "A<=B" wants the number A at most B, each a number or a product ("{2.2}*{2.3}<={crabs|500}"), as N of "add" may be.
+    /// "put KEY|DEFAULT ID [ENTRY]" takes the entry ID (its first ','-separated value) out of KEY's ';'-separated list ("-"
+    /// when empty) and puts ENTRY first. {now} is the server's date and time.
     /// </summary>
     public class Scenario
     {
@@ -103,15 +106,31 @@ namespace GameServer
             return Regex.Replace(line, @"\{(\w+)\|([^}]*)\}", m => values.ContainsKey(m.Groups[1].Value) ? values[m.Groups[1].Value] : m.Groups[2].Value);
         }
 
-        // a word of a PREFIX: "=VALUE", "{2.0}=VALUE" or the start of a parameter
+        // a word of a PREFIX: "=VALUE", "{2.0}=VALUE", "A<=B" or the start of a parameter
         private static bool Matches(string p, string[] args)
         {
+            if (p.Contains("<="))
+            {
+                string[] sides = Regex.Replace(p, @"\{(\d+)\.(\d+)\}", v => Value(args, int.Parse(v.Groups[1].Value), int.Parse(v.Groups[2].Value)) ?? "-").Split(new[] { "<=" }, 2, StringSplitOptions.None);
+                return Array.TrueForAll(sides, n => Regex.IsMatch(n, @"^-?\d+(\*-?\d+)*$")) && Number(sides[0]) <= Number(sides[1]);
+            }
             Match m = Regex.Match(p, @"^\{(\d+)\.(\d+)\}=");
             if (!m.Success)
                 return Array.Exists(args, a => p.StartsWith("=") ? Array.IndexOf(a.Split('\t'), p.Substring(1)) >= 0 : a.StartsWith(p));
-            int i = int.Parse(m.Groups[1].Value), v = int.Parse(m.Groups[2].Value);
+            return Value(args, int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value)) == p.Substring(m.Length);
+        }
+
+        // value v of parameter i, null when there is none
+        private static string Value(string[] args, int i, int v)
+        {
             string[] values = i < args.Length ? args[i].Split('\t') : new string[0];
-            return v < values.Length && values[v] == p.Substring(m.Length);
+            return v < values.Length ? values[v] : null;
+        }
+
+        /// <summary>A number, or the product of numbers "A*B".</summary>
+        public static long Number(string n)
+        {
+            return n.Split('*').Aggregate(1L, (a, f) => a * long.Parse(f));
         }
     }
 
@@ -340,7 +359,16 @@ namespace GameServer
                         else if (p[0] == "set")
                             Set(s, Fill(p[1], s, args, rule.prefix), Fill(p.Length > 2 ? p[2] : string.Empty, s, args, rule.prefix));
                         else if (p[0] == "add")     // "add KEY|DEFAULT N": KEY's number (DEFAULT while not set) and N
-                            Set(s, p[1].Split('|')[0], (long.Parse(Scenario.Kept("{" + p[1] + "}", s.values)) + long.Parse(Fill(p[2], s, args, rule.prefix))).ToString());
+                            Set(s, p[1].Split('|')[0], (long.Parse(Scenario.Kept("{" + p[1] + "}", s.values)) + Scenario.Number(Fill(p[2], s, args, rule.prefix))).ToString());
+                        else if (p[0] == "put")     // "put KEY|DEFAULT ID [ENTRY]": the entry ID out of KEY's list, ENTRY first
+                        {
+                            string[] e = p[2].Split(new[] { ' ' }, 2);
+                            string id = Fill(e[0], s, args, rule.prefix);
+                            List<string> list = Scenario.Kept("{" + p[1] + "}", s.values).Split(';').Where(o => o != "-" && o.Split(',')[0] != id).ToList();
+                            if (e.Length > 1)
+                                list.Insert(0, Fill(e[1], s, args, rule.prefix));
+                            Set(s, p[1].Split('|')[0], list.Count > 0 ? string.Join(";", list) : "-");
+                        }
                         else
                             Answer(s, l, args, rule.prefix);
                     }
@@ -433,6 +461,7 @@ namespace GameServer
                 case "md5psw": return s.md5psw;
                 case "table": return s.table.ToString();
                 case "site": return s.site.ToString();
+                case "now": return DateTime.Now.ToString("yyyy-MM-dd HH:mm");
                 }
                 if (!int.TryParse(m.Groups[1].Value, out i) || i >= args.Length)
                     return m.Value;

@@ -7,7 +7,8 @@ namespace Game.Tests
     /// <summary>
     /// The account's jobs from the start (Start): the login's check of an empty password, the bag, VIP's tiers, the head
     /// picker, and a start again on the same folder that logs in with the login the first one saved; there, the jobs on
-    /// the default scenario's answers (Jobs), and a third start after their rename, where the bag's safe box keeps coins. One
+    /// the default scenario's answers (Jobs), and a third start after their rename, where the bag's safe box keeps coins and
+    /// the exchange shop exchanges crabs for goods (the phone bound in Jobs). One
     /// run drives the jobs and later ones the restarts (AccountRun); each fact checks its part.
     /// </summary>
     public class JobAccountTests : IClassFixture<JobAccountTests.AccountRun>
@@ -18,7 +19,7 @@ namespace Game.Tests
 
         public class AccountRun
         {
-            public readonly string EmptyPassword, Bag, Vip, HeadList, Game, Restart, RestartGame, Renamed, RenamedGame, SafeBox;
+            public readonly string EmptyPassword, Bag, Vip, HeadList, Game, Restart, RestartGame, Renamed, RenamedGame, SafeBox, Exchange;
             public string EmptyName, ShortRealName;
 
             public AccountRun()
@@ -69,6 +70,7 @@ namespace Game.Tests
                     Open(third, "click " + Login + "btn_login", Lobby + "bottomleft/player/Label_name", "新名字");
                     Renamed += Open(third, "click " + Lobby + "bottomleft/player/bg_photo", "GameWorld/UserInfo", "Label_phone");
                     SafeBox = Safe(third);
+                    Exchange = Exchanged(third);
                     RenamedGame = third.Log();
                 }
             }
@@ -101,6 +103,22 @@ namespace Game.Tests
                 string seen = Answer(start, "click " + Box + "ExtractStoragePenl/DepositPage/Depositbtn");
                 Open(start, SafeBoxBtn, Box + "SelectPenl/S_DouBtn");
                 return seen + Open(start, "click " + Box + "SelectPenl/S_DouBtn", Box + "ExtractStoragePenl", "100,000") + Until(start, Lobby + "bottomleft/gold");
+            }
+
+            // the exchange shop: the beans (快乐豆) exchanged for crabs, sent to the address kept; gives the goods' detail page,
+            // the order, the order list it leads to and the lobby's crabs
+            static string Exchanged(Start start)
+            {
+                const string Mall = "GameWorld/Mall/ItemMallPanel/";
+                Open(start, "click " + Lobby + "topright/btn_gift", Mall + "MainPage/ItemScrollViewAnchor", "快乐豆");
+                string seen = Open(start, "click " + Mall + "MainPage/ItemScrollViewAnchor/ItemScrollView/UITable/0001", Mall + "SecondPage", "快乐豆");
+                Act(start, "click " + Mall + "SecondPage/TopBorder/exchange/Normal/Submit");
+                seen += Until(start, Mall + "OrderPage", "张三");
+                Act(start, "click " + Mall + "OrderPage/Information/SettlementInfo/Submit");
+                Until(start, Mall + "GenerateOrdersPage", "快乐豆");
+                seen += Open(start, "click " + Mall + "GenerateOrdersPage/TopBorder/BackOff", Mall + "OrderListPage", "快乐豆");
+                Act(start, "click " + Mall + "OrderListPage/TopBorder/CloseBtn");
+                return seen + Until(start, Lobby + "bottomleft/bill", "Label_bill  text=\"200\"");
             }
 
             /// <summary>What the user saw of each job on the default scenario's answers, by the job's name.</summary>
@@ -270,6 +288,20 @@ namespace Game.Tests
             Assert.Contains("Remind  text=\"随身携带：0\"", run.SafeBox);
             Assert.Contains("Remind  text=\"[888888]保险箱里的 :[108801]100,000 快乐豆\"", run.SafeBox);
             Assert.Contains("Label_gold  text=\"0\"", run.SafeBox);
+        }
+
+        [Fact]
+        public void AnExchangeTakesTheGoodsPriceFromTheCrabsAndListsItsOrder()
+        {
+            Assert.Contains("Name  text=\"[333333]快乐豆\"", run.Exchange);
+            Assert.Contains("text  text=\"[dd4400]300\"", run.Exchange);
+            // the order goes to the address kept
+            Assert.Contains("address  text=\"河北省沧州市黄骅市新华路1号\"", run.Exchange);
+            Assert.Contains("<< Support^4^0011^59^59^102\t3\t300\t1\t1\t张三\t13000000000\t", run.RenamedGame);
+            Assert.Matches("name  text=\"快乐豆\"\\s+id  text=\"\\d+\"\\s+Icon\\s+amount\\s+text  text=\"300螃蟹币\"", run.Exchange);
+            Assert.Contains("text  text=\"待发货\"", run.Exchange);
+            Assert.Contains("text  text=\"200螃蟹币\"", run.Exchange);
+            Assert.Contains("Label_bill  text=\"200\"", run.Exchange);
         }
 
         [Fact]
