@@ -5,8 +5,9 @@ namespace Game.Tests
     /// <summary>
     /// Friend tables and clubs from the start (tests/Game.Tests/Start.cs, the start's own scenario): the friend hall and its
     /// list, a table created with the create panel's rules and one joined by the code typed on the keypad, each played from
-    /// the ready to the dealt hand and the room's end scores, a table's location warning (dou di zhu: the hand's clicks as JobCardsTests makes them), a
-    /// code on the clipboard in the friend hall, the club and its tables.
+    /// the ready to the dealt hand and the room's end scores, props thrown at a table's seats, a table's location warning
+    /// (dou di zhu: the hand's clicks as JobCardsTests makes them), a code on the clipboard in the friend hall, the club and
+    /// its tables.
     /// </summary>
     public class JobFriendTests : IClassFixture<JobFriendTests.Runs>
     {
@@ -19,6 +20,8 @@ namespace Game.Tests
         const string End = "GameWorld/DdzFriendTable/totalSettment";
         const string FriendEnd = "GameWorld/FriendTable/Settlement";
         const string Lobby = "GameWorld/LobbyUIResource/bottomleft/player";
+        const string Card = "GameWorld/PlayerCard/Panel_playerinfo_card/";
+        const string Props = "GameWorld/PlayerCard/common/props";
 
         /// <summary>Logs in as README's example does and waits for the lobby.</summary>
         public static void Login(Start start)
@@ -75,7 +78,7 @@ namespace Game.Tests
         {
             public readonly string list, refused, gps, panel, created, ownerDealt, continued, vote, ownerEnd, ownerLog;
             public readonly string joined, guestDealt, guestEnd, guestLobby, guestLog, rules, clubHand, clipboardLog, pasted, reused;
-            public readonly string tdhEnd, tdhLater, tdhLobby, clubScore;
+            public readonly string tdhEnd, tdhLater, tdhLobby, clubScore, propCard, propFlying, propsGone;
 
             public Runs()
             {
@@ -92,6 +95,16 @@ namespace Game.Tests
                     // dou di zhu, the second base score
                     owner.Do("click " + Panel + "tab/Grid/1/Toggle\nclick " + Panel + "Detail/Items/ddz/difen/DiFen/AddBtn\nclick " + Panel + "CreatBtn");
                     created = owner.Shown(Table + "Object");
+                    // a press on bob's head opens his card; a prop tapped there flies to him; one held 2 s on carol's throws ten
+                    owner.Shown(Table + "anchorrt/chair/man/headobj/head");
+                    owner.Do("press " + Table + "anchorrt/chair/man/headobj/head\nrelease " + Table + "anchorrt/chair/man/headobj/head");
+                    propCard = owner.Shown(Card + "1");
+                    JobCardsTests.Click(owner, Card + "1/below/Panel/Grid/0", "On_Use_Daoju");
+                    propFlying = JobCardsTests.Until(owner, Props, "effectplaying");
+                    owner.Do("press " + Table + "anchorlt/chair/man/headobj/head\nrelease " + Table + "anchorlt/chair/man/headobj/head");
+                    owner.Shown(Card + "2");
+                    owner.Do("press " + Card + "2/below/Panel/Grid/2\nwait 2\nrelease " + Card + "2/below/Panel/Grid/2");
+                    propsGone = owner.Do("wait 5\ndump " + Props);
                     ownerDealt = ReadyAndPlay(owner, "GameWorld/Ddzmenu/common/friendtablebuttons/btnready");
                     continued = ReadyAndPlay(owner, Settlement + "btnContinue");
                     // dissolving after a part is a vote
@@ -217,6 +230,19 @@ namespace Game.Tests
             // dou di zhu's server, 8 parts, the second base score, AA (the panel's default), no play ways, props allowed
             Assert.Contains("<< CreateFriendRoom^9^000010000^103^0^1^2^^0^0^0^0", runs.ownerLog);
             Assert.Contains("Label  text=\"135790\"", runs.created);
+        }
+
+        [Fact]
+        public void APropThrownAtASeatFliesThereAtThePriceTheServerGaveAndItsCopiesGo()
+        {
+            // each prop's price, as the server gave them
+            Assert.Matches("0\\s+icon\\s+type\\s+Label  text=\"1\"\\s+1\\s+icon\\s+type\\s+Label  text=\"2\"\\s+2\\s+icon\\s+type\\s+Label  text=\"3\"\\s+" +
+                "3\\s+icon\\s+type\\s+Label  text=\"5\"", runs.propCard);
+            Assert.Contains(">> #1#On_Use_Daoju^5^00000^0^1^0^1^0", runs.ownerLog);
+            Assert.Contains("effectplaying", runs.propFlying);
+            Assert.Contains(">> #1#On_Use_Daoju^5^00000^0^2^2^10^0", runs.ownerLog);
+            Assert.Contains("props", runs.propsGone);
+            Assert.DoesNotContain("effectplaying", runs.propsGone);
         }
 
         [Fact]

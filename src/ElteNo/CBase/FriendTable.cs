@@ -92,6 +92,15 @@ namespace ElteNo.CBase
         }
 
         /// <summary>
+        /// "Svr_DaojuPrice": the price of each of the player card's four props (price0^price1^price2^price3)
+        /// </summary>
+        public static void SetDaojuPrice(string[] c)
+        {
+            for (int i = 0; i < daoju_price.Length; i++)
+                daoju_price[i] = N(c, i);
+        }
+
+        /// <summary>
         /// "Svr_FriendGame": gameid^server_id^part_nums(a,b)^diamonds(row;row of a,b)^chatsvr_ip^chatsvr_port
         /// </summary>
         public static void SetFriendGame(string[] c)

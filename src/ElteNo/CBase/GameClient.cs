@@ -473,6 +473,9 @@ namespace ElteNo.CBase
             case "Svr_FriendGame":
                 FriendTable.SetFriendGame(c);
                 break;
+            case "Svr_DaojuPrice":
+                FriendTable.SetDaojuPrice(c);
+                break;
             case "Svr_FriendRoom":
                 FrdCenterClient.SetFriendRoom(c);
                 break;
