@@ -312,6 +312,7 @@ namespace GameServer
                     }
                     break;
                 case "SiteDown":    // tableid^site^invite
+                case "ChangeSite":  // tableid^site: my seat moves there
                     SiteDown(s, int.Parse(args[0]), int.Parse(args[1]));
                     break;
                 case "LoginRoom":   // gameid^roomid[^…]

@@ -45,7 +45,7 @@ namespace Game.Tests
 
             string before = table.GetTableInfo();
             client.OnServerLine("Svr_Site^8^00101011^9^0^0^-^0^0^-^-");
-            Assert.Null(table.GetTableSiteByDSite(1).m_player);
+            Assert.Null(table.GetTableSiteByDSite(1));
             Assert.Equal(1, table.getPlayerNum());
             Assert.NotEqual(before, table.GetTableInfo());
         }

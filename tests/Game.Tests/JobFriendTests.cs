@@ -6,7 +6,8 @@ namespace Game.Tests
     /// Friend tables and clubs from the start (tests/Game.Tests/Start.cs, the start's own scenario): the friend hall and its
     /// list, a table created with the create panel's rules and one joined by the code typed on the keypad, each played from
     /// the ready to the dealt hand and the room's end scores, a table's location warning (dou di zhu: the hand's clicks as JobCardsTests makes them), a
-    /// code on the clipboard in the friend hall, the club and its tables.
+    /// code on the clipboard in the friend hall, the club and its tables, another seat's ask to close a room, a kick and a
+    /// seat change.
     /// </summary>
     public class JobFriendTests : IClassFixture<JobFriendTests.Runs>
     {
@@ -19,6 +20,7 @@ namespace Game.Tests
         const string End = "GameWorld/DdzFriendTable/totalSettment";
         const string FriendEnd = "GameWorld/FriendTable/Settlement";
         const string Lobby = "GameWorld/LobbyUIResource/bottomleft/player";
+        const string Seats = "GameWorld/Desk/0/gameinfo/Panel_playerinfo_friend/";
 
         /// <summary>Logs in as README's example does and waits for the lobby.</summary>
         public static void Login(Start start)
@@ -69,13 +71,15 @@ namespace Game.Tests
         /// table by its code and plays its one part, whose end scores' back button leaves for the lobby; one plays tdhmj's
         /// table to its end scores, ready clicked at once; one pastes the code of a table no list holds in the lobby, leaves it and
         /// pastes it again, another game's room now; one joins a table from the clipboard and leaves it, creates one in the
-        /// club and dissolves it, shows a playing club table's scores and joins the club's table.
+        /// club and dissolves it, shows a playing club table's scores and joins the club's table; one joins a table where
+        /// another seat asks to close it, refused then agreed, and my waiting room, where the owner kicks a seat and moves.
         /// </summary>
         public class Runs
         {
             public readonly string list, refused, gps, panel, created, ownerDealt, continued, vote, ownerEnd, ownerLog;
             public readonly string joined, guestDealt, guestEnd, guestLobby, guestLog, rules, clubHand, clipboardLog, pasted, reused;
             public readonly string tdhEnd, tdhLater, tdhLobby, clubScore;
+            public readonly string closeAsked, closeRefused, closeEnd, closeLog, kicked, moved, kickLog;
 
             public Runs()
             {
@@ -182,6 +186,41 @@ namespace Game.Tests
                     start.Shown(JobMahjongTests.Hand + "Panel/card/14");
                     clubHand = start.Do("frames 90\ndump " + JobMahjongTests.Hand + "Panel/card");
                     clipboardLog = start.Log();
+                }
+                // bob's table joined by its code: carol asks to close it once I am ready; refused, the hand goes on to its
+                // scores; asked again after the next ready, agreed, the room ends with its end scores
+                using (var start = new Start())
+                {
+                    Login(start);
+                    FriendHall(start);
+                    Keypad(start, "627153");
+                    start.Shown(Table + "Object");
+                    JobCardsTests.Click(start, "GameWorld/Ddzmenu/common/friendtablebuttons/btnready", "On_Exit_FriendRoom^3^000^1^2^0");
+                    closeAsked = start.Shown("GameWorld/Alert/base");
+                    JobCardsTests.Click(start, "GameWorld/Alert/base/btn_left", "On_Exit_FriendRoom^3^000^1^0^1");
+                    JobCardsTests.Click(start, Menu + "anchorcenterpc/jiaofen/btnone", "^J20-");
+                    JobCardsTests.Click(start, Menu + "anchorcenterpc/chupai/btnbuchu", "L1-300,600,-300");
+                    closeRefused = start.Shown(Settlement + "btnContinue");
+                    JobCardsTests.Click(start, Settlement + "btnContinue", "On_Exit_FriendRoom^3^000^1^2^0");
+                    start.Shown("GameWorld/Alert/base/btn_right");
+                    JobCardsTests.Click(start, "GameWorld/Alert/base/btn_right", "On_Exit_FriendRoom^3^000^2^0^9");
+                    start.Shown("GameWorld/Alert/type0");
+                    JobCardsTests.Click(start, "GameWorld/Alert/type0/btn_center");
+                    closeEnd = start.Shown(End);
+                    JobCardsTests.Click(start, End + "/buttons/btnback");
+                    start.Shown(Lobby);
+                    closeLog = start.Log();
+                    // my waiting room, joined by its code: bob's player card kicks him, then I move to his seat
+                    FriendHall(start);
+                    Keypad(start, "518346");
+                    start.Shown(Seats + "3");
+                    JobCardsTests.Click(start, "GameWorld/Desk/0/gameinfo/boxcollider/1/bg_info");
+                    JobCardsTests.Click(start, "GameWorld/PlayerCard/Panel_playerinfo_card/1/btn_kickout");
+                    JobCardsTests.Click(start, "GameWorld/Alert/base/btn_right", "On_Kick_User");
+                    kicked = start.Do("frames 30\ndump " + Seats);
+                    JobCardsTests.Click(start, "GameWorld/Desk/0/gameinfo/invite_collider/1/bg_info", "On_ChangeSite");
+                    moved = start.Do("frames 30\ndump " + Seats);
+                    kickLog = start.Log();
                 }
             }
         }
@@ -300,6 +339,31 @@ namespace Game.Tests
             Assert.Contains(">> On_FriendTable_Act^4^0011^1^0^654321^-", runs.clipboardLog);
             // its mahjong hand dealt: my fourteen tiles
             Assert.Equal(14, System.Text.RegularExpressions.Regex.Matches(runs.clubHand, "sprite=big").Count);
+        }
+
+        [Fact]
+        public void AnotherSeatsAskToCloseTheRoomIsRefusedThenAgreedToItsEndScores()
+        {
+            Assert.Contains("Label_msg  text=\"carol申请解散房间，是否同意？\"", runs.closeAsked);
+            Assert.Contains("Sprite  text=\"拒绝\"", runs.closeAsked);
+            // refused, the hand goes on to its scores
+            Assert.Contains("<< FriendRoomClose^2^00^0^2", runs.closeLog);
+            Assert.Contains("btnContinue", runs.closeRefused);
+            // agreed when asked again: the room is dissolved and its end scores show
+            Assert.Contains("<< FriendRoomClose^2^00^1^2", runs.closeLog);
+            Assert.Contains("roomid  text=\"房号：627153\"", runs.closeEnd);
+        }
+
+        [Fact]
+        public void TheOwnerKicksASeatAndMovesToTheFreeSeat()
+        {
+            Assert.Contains("<< KickUser^1^0^1", runs.kickLog);
+            Assert.DoesNotContain("bob", runs.kicked);
+            Assert.Matches("\n  3\\s+Label_name  text=\"dave\"", runs.kicked);
+            // moved to bob's seat: carol on my right now, dave opposite
+            Assert.Contains("<< ChangeSite^2^00^1^1", runs.kickLog);
+            Assert.Matches("\n  1\\s+Label_name  text=\"carol\"", runs.moved);
+            Assert.Matches("\n  2\\s+Label_name  text=\"dave\"", runs.moved);
         }
     }
 }

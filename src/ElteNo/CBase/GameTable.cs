@@ -47,9 +47,10 @@ namespace ElteNo.CBase
             return (dsite + me) % site_count;
         }
 
+        /// <summary>The seat, null when nobody sits there.</summary>
         public TableSite GetTableSiteByDSite(int dsite)
         {
-            if (dsite < 0 || dsite >= site_count)
+            if (dsite < 0 || dsite >= site_count || sites[GetRSite(dsite)].m_player == null)
                 return null;
             return sites[GetRSite(dsite)];
         }
@@ -94,7 +95,7 @@ namespace ElteNo.CBase
             sb.Append(tableId);
             for (int d = 0; d < site_count; d++)
             {
-                TableSite s = GetTableSiteByDSite(d);
+                TableSite s = sites[GetRSite(d)];
                 sb.Append('|').Append(s.m_player != null ? s.m_player.iUserID : 0).Append(',').Append(s.g_site_state);
             }
             return sb.ToString();
