@@ -423,7 +423,7 @@ namespace GameServer
             line = line.Replace("{*}", matched != null && !prefix.StartsWith("=") ? matched.Substring(prefix.Length) : string.Empty);
             line = Scenario.Kept(line, s.values);
             line = Regex.Replace(line, @"\{md5 (\{[^}]*\})\}", m => Md5(Fill(m.Groups[1].Value, s, args, prefix)));    // {md5 {…}}: its value's MD5
-            return Regex.Replace(line, @"\{(\w+)(?:([.:])(\d+))?\}", m =>
+            line = Regex.Replace(line, @"\{(\w+)(?:([.:])(\d+))?\}", m =>
             {
                 int i;
                 switch (m.Groups[1].Value)
@@ -443,6 +443,14 @@ namespace GameServer
                     return v < args[i].Length ? args[i].Substring(v) : string.Empty;
                 string[] values = args[i].Split('\t');
                 return v < values.Length ? values[v] : string.Empty;
+            });
+            // {less TILES WITHHELD}: the tiles packed two digits each, less those withheld (each once)
+            return Regex.Replace(line, @"\{less (\w*) (\w*)\}", m =>
+            {
+                List<string> tiles = Regex.Matches(m.Groups[1].Value, "..").Cast<Match>().Select(t => t.Value).ToList();
+                foreach (Match t in Regex.Matches(m.Groups[2].Value, ".."))
+                    tiles.Remove(t.Value);
+                return string.Concat(tiles);
             });
         }
 

@@ -128,8 +128,10 @@ namespace Game.Tests
                     JobCardsTests.Click(start, Hand + "Panel/sendcard/grid/" + i + "_33");
                 JobCardsTests.Click(start, string.Format(kou, 1));
             }
-            // the deal: my tiles, the drawn one in slot 14, once the deal's show lets them be clicked
-            start.Shown(Hand + "Panel/card/14");
+            // the deal: my tiles, the drawn one in slot 14 (ysmj's in 11, the three withheld aside), once the deal's show lets
+            // them be clicked
+            string drawn = game == "ysmj" ? "11" : "14";
+            start.Shown(Hand + "Panel/card/" + drawn);
             if (restart)
             {
                 start.RestartServer();
@@ -152,7 +154,7 @@ namespace Game.Tests
                 p.help = start.Shown("GameWorld/Help/Help_FanXing") + start.Shown("GameWorld/HelpPaiXing_" + g[3] + "/Pai/ScrollView");
                 start.Do("click GameWorld/Help/Help_FanXing/BG/btnExit\nframes 30");
             }
-            start.Do("click " + Hand + "Panel/card/14");
+            start.Do("click " + Hand + "Panel/card/" + drawn);
             // the next seat's 33 offers me a gang; my tiles are not mine to play now
             p.offer = start.Shown(Hand + "Panel_btn/Grid/grid1/2_33");
             int before = start.Log().Length;
@@ -217,7 +219,7 @@ namespace Game.Tests
         /// <summary>The hand's requests carry the tiles clicked, and the settlement shows the server's scores.</summary>
         public static void CheckHand(Played p, string game, string score)
         {
-            Assert.Matches("14  sprite=\\S*  toggle=off\\s+Sprite  sprite=35", p.dealt);
+            Assert.Matches((game == "ysmj" ? "11" : "14") + "  sprite=\\S*  toggle=off\\s+Sprite  sprite=35", p.dealt);
             Assert.Contains("<< PlayAction^2^01^1^K35", p.server);
             Assert.Contains(">> #1#On_MessageFromClient^1^1^K0,0,35", p.server);
             // the offered gang shows its tiles
