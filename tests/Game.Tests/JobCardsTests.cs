@@ -111,8 +111,8 @@ namespace Game.Tests
         // a friend table of a game (its tab on the create panel, the game in the tab's group, shown under the group's chosen
         // game), created from the friend lobby; my calls (nothing to call, or nothing and then a bid of 1), my pair of 5s after
         // bob's pair, a pass after his bomb; bob goes out. Gives the head at the top right seat after the calls, the objects
-        // SHOWN names (under GameWorld, once they show a sprite) and the settlement's screen; then the room is dissolved, back
-        // to the lobby
+        // SHOWN names (under GameWorld, once they show a sprite), the settlement's screen and the desk's part counter;
+        // then the room is dissolved, its end scores, back to the lobby
         static string PlayFriendHand(Start start, string tab, string game, string menu, string seats, string shown, params string[] calls)
         {
             const string Panel = "GameWorld/CreateTable/CreatTable/";
@@ -130,13 +130,18 @@ namespace Game.Tests
             string desk = start.Do("frames 100\ndump GameWorld/DdzDesk/" + seats + "/anchorrt/chair/man/headobj");
             foreach (string path in shown.Split(','))
                 desk += Until(start, "GameWorld/" + path, "sprite=");
-            // wang san's hand is drawn on the four seats' layout
+            // wang san's hand and desk are drawn on the four seats' layout
             Click(start, "GameWorld/Handpoker/" + seats.Replace("_WS", string.Empty) + "/anchorbtm/mypoker/5");
             Click(start, "GameWorld/Ddzmenu/" + menu + "chupai/btnchupai", "^J20-");
             Click(start, "GameWorld/Ddzmenu/" + menu + "chupai/btnbuchu", "^L");
-            string settlement = Until(start, "GameWorld/DdzSettlement/" + seats, "scoresucess");
+            string settlement = Until(start, "GameWorld/DdzSettlement/" + seats, "scoresucess") +
+                Regex.Match(start.Dump("GameWorld/DdzDesk/" + seats.Replace("_WS", string.Empty)), "friendgamecount(\n +\\w+  text=\"[^\"]*\")*").Value;
+            // dissolving after the part is a vote: the room is dissolved, its end scores, back
             Click(start, "GameWorld/DdzSettlement/" + seats + "/fTablebuttons/btnCancerRoom");
-            Click(start, "GameWorld/Alert/base/btn_right");
+            Click(start, "GameWorld/Alert/base/btn_right", "On_Exit_FriendRoom^3^000^2^0^9");
+            Click(start, "GameWorld/Alert/type0/btn_center");
+            settlement += start.Shown("GameWorld/DdzFriendTable/totalSettment");
+            Click(start, "GameWorld/DdzFriendTable/totalSettment/buttons/btnback");
             Until(start, Lobby + "GamePage/SelectGameScroll/Table/1/game_icon");
             return desk + settlement;
         }
@@ -228,6 +233,11 @@ namespace Game.Tests
             // bob called to play alone and won: his +40 (a tenth of the server's 400) and my -10
             Assert.Matches("scorefail\\s+Label  text=\"-10\"", run.Five);
             Assert.Matches("scoresucess\\s+Label  text=\"\\+40\"", run.Five);
+            // the part counted from its deal (1 of 8), the room's end scores after the vote: bob's +40
+            foreach (string table in new[] { run.Five, run.Four, run.Wangsan })
+                Assert.Matches("friendgamecount(\\s+\\w+  text=\"[^\"]*\")*\\s+cur  text=\"1\"\\s+total  text=\"/8\"", table);
+            Assert.Matches("name  text=\"bob\"[^\\n]*\\s+uid  text=\"ID:20001\"\\s+score\\s+win  text=\"\\+40\"", run.Five);
+            Assert.Matches("name  text=\"bob\"[^\\n]*\\s+uid  text=\"ID:20001\"\\s+score\\s+win  text=\"\\+30\"", run.Wangsan);
             // carol, at the top right, shows the big king she holds (daguodi): her head turns to its holder's
             Assert.Contains("head  sprite=ddz-513", run.Five);
             // the event shown at each table, on the seat it names: carol's big king, carol's and dave's red aces

@@ -80,7 +80,7 @@ namespace Game.Tests
         {
             public readonly string list, refused, gps, panel, created, ownerDealt, continued, vote, ownerEnd, ownerLog;
             public readonly string joined, guestDealt, guestEnd, guestLobby, guestLog, rules, clubHand, clipboardLog, pasted, reused;
-            public readonly string tdhEnd, tdhLater, tdhLobby, clubScore, propCard, propFlying, propsGone;
+            public readonly string tdhEnd, tdhLater, tdhLobby, clubScore, propCard, propFlying, propsGone, propRefused;
             public readonly string closeAsked, closeRefused, closeEnd, closeLog, kicked, moved, kickLog;
 
             public Runs()
@@ -98,7 +98,8 @@ namespace Game.Tests
                     // dou di zhu, the second base score
                     owner.Do("click " + Panel + "tab/Grid/1/Toggle\nclick " + Panel + "Detail/Items/ddz/difen/DiFen/AddBtn\nclick " + Panel + "CreatBtn");
                     created = owner.Shown(Table + "Object");
-                    // a press on bob's head opens his card; a prop tapped there flies to him; one held 2 s on carol's throws ten
+                    // a press on bob's head opens his card; a prop tapped there flies to him; one held 2 s on carol's throws ten;
+                    // ten of the dearest are more than my diamonds left
                     owner.Shown(Table + "anchorrt/chair/man/headobj/head");
                     owner.Do("press " + Table + "anchorrt/chair/man/headobj/head\nrelease " + Table + "anchorrt/chair/man/headobj/head");
                     propCard = owner.Shown(Card + "1");
@@ -106,8 +107,13 @@ namespace Game.Tests
                     propFlying = JobCardsTests.Until(owner, Props, "effectplaying");
                     owner.Do("press " + Table + "anchorlt/chair/man/headobj/head\nrelease " + Table + "anchorlt/chair/man/headobj/head");
                     owner.Shown(Card + "2");
-                    owner.Do("press " + Card + "2/below/Panel/Grid/2\nwait 2\nrelease " + Card + "2/below/Panel/Grid/2");
+                    owner.Do("press " + Card + "2/below/Panel/Grid/0\nwait 2\nrelease " + Card + "2/below/Panel/Grid/0");
                     propsGone = owner.Do("wait 5\ndump " + Props);
+                    owner.Do("press " + Table + "anchorlt/chair/man/headobj/head\nrelease " + Table + "anchorlt/chair/man/headobj/head");
+                    owner.Shown(Card + "2");
+                    owner.Do("press " + Card + "2/below/Panel/Grid/3\nwait 2\nrelease " + Card + "2/below/Panel/Grid/3");
+                    propRefused = owner.Shown("GameWorld/Alert");
+                    JobCardsTests.Click(owner, "GameWorld/Alert/base/btn_center");
                     ownerDealt = ReadyAndPlay(owner, "GameWorld/Ddzmenu/common/friendtablebuttons/btnready");
                     continued = ReadyAndPlay(owner, Settlement + "btnContinue");
                     // dissolving after a part is a vote
@@ -278,9 +284,12 @@ namespace Game.Tests
                 "3\\s+icon\\s+type\\s+Label  text=\"5\"", runs.propCard);
             Assert.Contains(">> #1#On_Use_Daoju^5^00000^0^1^0^1^0", runs.ownerLog);
             Assert.Contains("effectplaying", runs.propFlying);
-            Assert.Contains(">> #1#On_Use_Daoju^5^00000^0^2^2^10^0", runs.ownerLog);
+            Assert.Contains(">> #1#On_Use_Daoju^5^00000^0^2^0^10^0", runs.ownerLog);
             Assert.Contains("props", runs.propsGone);
             Assert.DoesNotContain("effectplaying", runs.propsGone);
+            // 11 of my 20 diamonds paid: ten at 5 are refused at their price, and nothing is sent
+            Assert.Contains("使用道具需要5钻石", runs.propRefused);
+            Assert.DoesNotContain("<< UseDaoju^3^000^2^3^10", runs.ownerLog);
         }
 
         [Fact]

@@ -360,11 +360,11 @@ namespace ElteNo.CBase
         }
 
         /// <summary>
-        /// 0 when the prop is sent, 1 when props are off in this room, 2 without a table.
+        /// 0 when the prop is sent, 1 when my diamonds do not pay for it (its price times the count), 2 without a table.
         /// </summary>
         public static int use_daoju_for_site(int dsite, int item, int count)
         {
-            if (!use_daoju)
+            if (GameClient.GetMyDiamond() < daoju_price[item] * count)
                 return 1;
             GameTable t = GameClient.GetCurGameTable();
             if (t == null)
