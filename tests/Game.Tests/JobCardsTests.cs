@@ -131,11 +131,12 @@ namespace Game.Tests
             foreach (string path in shown.Split(','))
                 desk += Until(start, "GameWorld/" + path, "sprite=");
             // wang san's hand and desk are drawn on the four seats' layout
-            Click(start, "GameWorld/Handpoker/" + seats.Replace("_WS", string.Empty) + "/anchorbtm/mypoker/5");
+            string layout = seats.Replace("_WS", string.Empty);
+            Click(start, "GameWorld/Handpoker/" + layout + "/anchorbtm/mypoker/5");
             Click(start, "GameWorld/Ddzmenu/" + menu + "chupai/btnchupai", "^J20-");
             Click(start, "GameWorld/Ddzmenu/" + menu + "chupai/btnbuchu", "^L");
             string settlement = Until(start, "GameWorld/DdzSettlement/" + seats, "scoresucess") +
-                Regex.Match(start.Dump("GameWorld/DdzDesk/" + seats.Replace("_WS", string.Empty)), "friendgamecount(\n +\\w+  text=\"[^\"]*\")*").Value;
+                Regex.Match(start.Dump("GameWorld/DdzDesk/" + layout), "friendgamecount(\n +\\w+  text=\"[^\"]*\")*").Value;
             // dissolving after the part is a vote: the room is dissolved, its end scores, back
             Click(start, "GameWorld/DdzSettlement/" + seats + "/fTablebuttons/btnCancerRoom");
             Click(start, "GameWorld/Alert/base/btn_right", "On_Exit_FriendRoom^3^000^2^0^9");
