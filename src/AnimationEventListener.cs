@@ -139,7 +139,7 @@ public class AnimationEventListener :MonoBehaviour
             {
                 gab(list[index]);
             }
-            else if (paths != null && paths[index] != null && paths[index] != string.Empty)
+            else if (paths != null && index < paths.Count && paths[index] != null && paths[index] != string.Empty)
             {
                 if (paths[index] != string.Empty&&parents[index]!=null)
                 {
