@@ -11,6 +11,7 @@ using Object = UnityEngine.Object;
 using System.Text.RegularExpressions;
 using System.Text;
 using System.Linq;
+using System.Reflection;
 namespace BririBex
 {
     public class RALREVANAccount
@@ -210,7 +211,7 @@ namespace BririBex
             PlayerPrefs.SetInt("playerscount", keyIndex);
             PlayerPrefs.Save();
             // LoginData is a property returning the same object, so setting username updates
-            // _logindata. SaveOldData then makes _oldData refer to that same object.
+            // _logindata. SaveOldData then stores a separate copy of it in _oldData.
             var loginData = LoginData;
             loginData.username = username;
             SaveOldData();
@@ -250,17 +251,27 @@ namespace BririBex
         }
 
         /// <summary>
-        /// This copies the reference, not the contents, so after this call OldData and LoginData
-        /// are one object until _logindata is replaced.
+        /// This copies the field values into a new object, so later edits to LoginData do not
+        /// change OldData.
         /// </summary>
         public void SaveOldData()
         {
-            _oldData = _logindata;
+            _oldData = CopyLoginData(_logindata);
         }
 
         public void ResetLoginData()
         {
-            _logindata = _oldData;
+            _logindata = CopyLoginData(_oldData);
+        }
+
+        private static LoginData CopyLoginData(LoginData source)
+        {
+            var copy = new LoginData();
+            foreach (var field in typeof(LoginData).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                field.SetValue(copy, field.GetValue(source));
+            }
+            return copy;
         }
 
         public Dictionary<string, RALREVANAccount> Accounts
