@@ -273,9 +273,8 @@ namespace BririBex
             if (_assetPool.ContainsKey(url))
                 return _assetPool[url] as RALREVANDownloaderT<T>;
 
-            // The noCache argument is not passed to the downloader; it always gets false, false
-            // for the last two flags.
-            RALREVANDownloaderT<T> downloader = new RALREVANDownloaderT<T>(pipe, sName, url, nVersion, priority, UserPostProcess, false, false);
+            // The noCache argument is passed to the downloader as its disableCached flag.
+            RALREVANDownloaderT<T> downloader = new RALREVANDownloaderT<T>(pipe, sName, url, nVersion, priority, UserPostProcess, noCache, false);
 
             _downloadingItems[(int)pipe].Add(downloader);
             _assetPool.Add(url, downloader);
