@@ -64,6 +64,14 @@ namespace BririBex {
 			}
 		}
 
+		private IEnumerator ExecuteList(MsgBodyList obj) {
+			return Execute (obj);
+		}
+
+		private IEnumerator ExecuteAnimation(AnimationMsgBody obj) {
+			return Execute (obj);
+		}
+
 		public System.Action stopCallBack;
 
 		/// <summary>
@@ -74,6 +82,8 @@ namespace BririBex {
 			// which is how every task here is started; this stops all delayed, repeating and deal
 			// tasks at once.
 			StopCoroutine ("Execute");
+			StopCoroutine ("ExecuteList");
+			StopCoroutine ("ExecuteAnimation");
 			StopCoroutine ("ExecuteUpdate");
 			StopCoroutine ("RestitutionExecute");
 			if (stopCallBack != null) {
@@ -216,7 +226,7 @@ namespace BririBex {
 			msg.delayTime = time;
 			msg.callBack = ac;
 			msg.list = list;
-			StartCoroutine ("Execute", msg);
+			StartCoroutine ("ExecuteList", msg);
 		}
 
 		/// <summary>
@@ -244,7 +254,7 @@ namespace BririBex {
 			obj.delayTime = time;
 			obj.callBack = ac;
 			obj.animation = ani;
-			StartCoroutine ("Execute", obj);
+			StartCoroutine ("ExecuteAnimation", obj);
 		}
 	}
 }
