@@ -225,6 +225,7 @@ namespace BririBex
             StopCoroutine("CheckIsWin");
             StopCoroutine("CheckLuckyBox");
             StopCoroutine("PlayPingjuAnmition");
+            StopCoroutine("PlayChuntianAnmition");
 
             int i;
             // Clears all three seats even when _view is null.
