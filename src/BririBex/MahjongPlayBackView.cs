@@ -499,7 +499,7 @@ namespace BririBex {
 						}
 						ShowLastCard();
 						playerManager.ShowHu(zhuangda, action);
-						if (action == 0) {
+						if (action == 0 && _gameRecordPart.part_video.step_list.Count >= 2) {
 							// The step before the last is treated as the discard that was won on.
 							// It only exists when there are at least two recorded steps.
 							FrdGamePartVideoStep lastPlayCardStep = _gameRecordPart.part_video.step_list[_gameRecordPart.part_video.step_list.Count - 2];
