@@ -120,9 +120,10 @@ namespace BririBex
                         List<FrdGamePartVideoStep> stepList = partVideo.step_list;
                         if (stepList != null)
                         {
-                            // This reads element 0 without checking Count, so an empty step list
-                            // throws here. UpdateTableInfo checks Count before it indexes.
-                            FrdGamePartVideoStep step = stepList[0];
+                            // This reads element 0 only when the list has one, so an empty step
+                            // list keeps the previous multiplier. UpdateTableInfo checks Count
+                            // before it indexes.
+                            FrdGamePartVideoStep step = stepList.Count > 0 ? stepList[0] : null;
                             if (step != null)
                                 ibase_beishuVriSuf = step.cur_beishu;
 
