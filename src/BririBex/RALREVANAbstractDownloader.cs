@@ -71,6 +71,11 @@ namespace BririBex
             }
             _downloader.threadPriority = _priority;
 
+            // The stall check is attached first, as the coroutine detaches it at once when the
+            // download is already done.
+            _timeOutStart = Time.time;
+            _lastProgress = 0;
+            Wait();
             // A fresh component hosts the coroutine so Error can stop it by destroying that
             // component alone.
             _downloadScript = Main.instance.gameObject.AddComponent<RALREVANDownloadScript>();
@@ -143,6 +148,7 @@ namespace BririBex
             {
                 yield return null;
             }
+            Main.updateEvent -= TimeOut;
 
             if (string.IsNullOrEmpty(_downloader.error))
             {
@@ -300,7 +306,9 @@ namespace BririBex
         public void Unload(bool unloadAll)
         {
             // Assets are destroyed first when unloadAll is set, then the manager entry, the bundle
-            // and the WWW are released; exceptions are swallowed so unloading never throws.
+            // and the WWW are released; exceptions are swallowed so unloading never throws. The
+            // stall check of a request still running goes with it.
+            Main.updateEvent -= TimeOut;
             try
             {
                 if (unloadAll)
