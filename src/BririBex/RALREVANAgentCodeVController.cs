@@ -635,9 +635,10 @@ namespace BririBex
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350037"), RALREVANTextManager.Instance.GetByID("350038"), RALREVANTextManager.Instance.GetByID("350039"), Prog_AlertCancle)); 
 
-                // After an unbind, the cached-data flag stays true, so the next open rebuilds the
-                // view from the current FriendYhCode values without asking the server again.
+                // After an unbind, the cached-data flag is cleared, so the next open asks the
+                // server again instead of rebuilding from the stale FriendYhCode values.
                 codeVriSuf.gameObject.SetActive(false);
+                isAllreadyGetDataVriSuf = false;
             }
         }
         /// <summary>
