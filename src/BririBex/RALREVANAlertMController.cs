@@ -826,8 +826,8 @@ namespace BririBex
             if (cancerClick != null)
             {
                 cancerClick();
-                CloseDeaufltAlert();
             }
+            CloseDeaufltAlert();
         }
 
         /// <summary>
@@ -997,8 +997,8 @@ namespace BririBex
             }
 
             // When no event is supplied at all, the centre button is still shown so the dialog can
-            // be dismissed; cancerClick stays null here, and CenterConfirm only closes the alert
-            // when a callback is set.
+            // be dismissed; cancerClick stays null here, and CenterConfirm still closes the alert
+            // without a callback.
             if (btndata.CenterEvent == null && btndata.LeftEvent == null && btndata.RightEvent == null)
             {
                 btn_center.gameObject.SetActive(true);
@@ -1612,7 +1612,7 @@ namespace BririBex
             {
                 // An empty or "-" parameter skips the room lookup and falls through to the
                 // relief-fund alert instead.
-                if (ainfo != null && ainfo.SparamVriSuf != null && ainfo.SparamVriSuf != "-")
+                if (ainfo != null && !string.IsNullOrEmpty(ainfo.SparamVriSuf) && ainfo.SparamVriSuf != "-")
                 {
                     int iRoomID = int.Parse(ainfo.SparamVriSuf);
                     //列表中不存在的ID 列表服务器 /GameList服务器不同步
