@@ -615,7 +615,7 @@ namespace BririBex
             buttonEventLeft.SetPlayTweenFinishCallBackWithObj(Prog_LeftConfirmMiddleAlert);
             ButtonEvent buttonEventRight = ButtonEvent.Get(_btnRightMiddle.gameObject);
             buttonEventRight.SetPlayTweenFinishCallBackWithObj(Prog_RightConfirmMiddleAlert);
-            RALREVANInputMng.instance.Add(_btnLeftT0VriSuf, Prog_LeftConfirmMiddleAlert); //加了返回键关闭功能
+            RALREVANInputMng.instance.Add(_btnLeftMiddle.gameObject, Prog_LeftConfirmMiddleAlert); //加了返回键关闭功能
             if (msg.GetRefreshMsg != null)
             {
                 getRefreshText = msg.GetRefreshMsg;
@@ -1396,6 +1396,10 @@ namespace BririBex
                     string[] s_param = ainfo.SparamVriSuf.Split(new char[] { '_' });
                     RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(_icon, RALREVANEntry.getIconPath + "/hall_img/cz/" + s_param[0] + ".png", int.Parse(s_param[1]), LoadCzActivePicFinish);
                 }
+                else
+                {
+                    LoadCzActivePicFinish(0);
+                }
                 titleLable.text = RALREVANTextManager.Instance.GetByID("110038");
             }
             else
@@ -2097,7 +2101,7 @@ namespace BririBex
                 cancerspecialItemClick = null;
                 cancerspecialItemClick += msg.CenterEvent;
             }
-            RALREVANInputMng.instance.Add(_btnSpecialItemKnowVriSuf, Prog_CenterConfirm);
+            RALREVANInputMng.instance.Add(_btnSpecialItemKnowVriSuf, Prog_CancerpecialItemAlert);
         }
 
         private void LoadFriendPicFinish(int sucess)
