@@ -83,11 +83,14 @@ namespace BririBex
         void Prog_LoadAniFinish(string name)
         {
             _animLoadIndex++;
-            // When the last clip finishes with no all-done callback set, this falls to the else
-            // branch and indexes past the end of the list.
-            if (_animLoadIndex >= _animLoadList.Count && _animLoadAllFinish != null)
+            // When the last clip finishes, no further clip is started; the all-done callback
+            // runs only if one is set.
+            if (_animLoadIndex >= _animLoadList.Count)
             {
-                _animLoadAllFinish();
+                if (_animLoadAllFinish != null)
+                {
+                    _animLoadAllFinish();
+                }
             }
             else
             {
