@@ -762,6 +762,8 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     list = InitUIAsset(101000003);
+                    total += GetUpdateResSize(list);
+                    _updateList.AddRange(list);
 
                     list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(101000005);
                     total += GetUpdateResSize(list);
@@ -779,6 +781,8 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     list = InitUIAsset(111000003);
+                    total += GetUpdateResSize(list);
+                    _updateList.AddRange(list);
 
                     list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(111000005);
                     total += GetUpdateResSize(list);
@@ -796,6 +800,8 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     list = InitUIAsset(112000003);
+                    total += GetUpdateResSize(list);
+                    _updateList.AddRange(list);
 
                     list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(112000005);
                     total += GetUpdateResSize(list);
@@ -812,6 +818,8 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     list = InitUIAsset(114000003);
+                    total += GetUpdateResSize(list);
+                    _updateList.AddRange(list);
 
                     list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(114000005);
                     total += GetUpdateResSize(list);
@@ -828,6 +836,8 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     list = InitUIAsset(116000003);
+                    total += GetUpdateResSize(list);
+                    _updateList.AddRange(list);
 
                     list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(116000005);
                     total += GetUpdateResSize(list);
@@ -845,6 +855,8 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     list = InitUIAsset(117000003);
+                    total += GetUpdateResSize(list);
+                    _updateList.AddRange(list);
 
                     list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(117000005);
                     total += GetUpdateResSize(list);
@@ -861,6 +873,8 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     list = InitUIAsset(118000003);
+                    total += GetUpdateResSize(list);
+                    _updateList.AddRange(list);
 
                     list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(118000005);
                     total += GetUpdateResSize(list);
@@ -877,6 +891,8 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     list = InitUIAsset(103000003);
+                    total += GetUpdateResSize(list);
+                    _updateList.AddRange(list);
                     list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(103000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
@@ -888,6 +904,8 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     list = InitUIAsset(105000003);
+                    total += GetUpdateResSize(list);
+                    _updateList.AddRange(list);
                     list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(105000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
@@ -899,6 +917,8 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     list = InitUIAsset(110000003);
+                    total += GetUpdateResSize(list);
+                    _updateList.AddRange(list);
                     list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(110000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
@@ -910,6 +930,8 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     list = InitUIAsset(113000003);
+                    total += GetUpdateResSize(list);
+                    _updateList.AddRange(list);
                     list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(113000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
@@ -921,6 +943,8 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     list = InitUIAsset(115000003);
+                    total += GetUpdateResSize(list);
+                    _updateList.AddRange(list);
                     list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(115000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
