@@ -350,7 +350,10 @@ namespace BririBex
                             // below stores the same number it already holds.
                             num = (int) notification.Body;
                             CurTimeVriSuf = num;
-                            this.ViewComponent.Prog_UpdateTime(num);
+                            if (this.ViewComponent != null)
+                            {
+                                this.ViewComponent.Prog_UpdateTime(num);
+                            }
                             break;
 
                         case "BindingNumMediatorclose":
