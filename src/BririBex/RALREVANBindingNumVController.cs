@@ -130,7 +130,6 @@ namespace BririBex
             _buttonSendVCodeFVriSuf = _panelVerificationCodeVriSuf.Find("ButtonSendVCodeF");
             //注册按钮点击事件
             EffectButtonEvent.Get(_buttonSendVCodeTVriSuf.gameObject).SetTarget(_buttonSendVCodeTVriSuf.gameObject, _buttonSendVCodeTVriSuf.gameObject);
-            EffectButtonEvent.Get(_buttonSendVCodeTVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Send);
             //验证码Error
             VerificationCode_ErrorInputVriSuf = _panelVerificationCodeVriSuf.Find("Error");
           
