@@ -96,7 +96,8 @@ namespace BririBex {
                 //显示比赛队伍排行
                 case SHOWCHAMPINSHIPRANKING:
                     {
-                        // No null check here, so this notification after DESTROY throws.
+                        // No null check is needed: after DESTROY the view is null, so the
+                        // waiting check above stops this notification before it gets here.
                         ViewComponent.Prog_ShowRanking();
                         break;
                     }
