@@ -70,6 +70,7 @@ namespace BririBex {
         public void Prog_ShowMyRanking(ChampMatchObj matchObj) {
             _view.SetActive(true);
             _curTableRankingVriSuf.gameObject.SetActive(false);
+            finalVriSuf.gameObject.SetActive(false);
             _myRankingVriSuf.gameObject.SetActive(true);
             try {
                 ChampMatch_State state = matchObj.match_state;
