@@ -384,13 +384,21 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
         // Waits half a second so the share layout is drawn before capture.
         yield return new WaitForSeconds(0.5f);
 
+        if (ViewComponent == null)
+        {
+            SSWYUILoading.InstanceVriSuf.Prog_Hide("CaptureCamera");
+            SSWYUIMask.InstanceVriSuf.Prog_UnLock("CaptureCamera");
+            yield break;
+        }
+
         // Always captures a 712 by 496 area from the view's camera, starting at the bottom-left
         // corner.
         byte[] bytes = Prog_CaptureCamera(ViewComponent.Prog_GetCamera(), new Rect(0, 0, 712, 496));
 
         yield return 0;
 
-        ViewComponent.Prog_SetShareUI(false);
+        if (ViewComponent != null)
+            ViewComponent.Prog_SetShareUI(false);
 
         SSWYUILoading.InstanceVriSuf.Prog_Hide("CaptureCamera");
         SSWYUIMask.InstanceVriSuf.Prog_UnLock("CaptureCamera");
@@ -418,7 +426,8 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
 
         // The view is told the share finished here for every kind of share, apart from the
         // callbacks for clipboard and desktop.
-        ViewComponent.Prog_ShareFinish();
+        if (ViewComponent != null)
+            ViewComponent.Prog_ShareFinish();
     }
 
     /// <summary>
