@@ -210,10 +210,11 @@ namespace BririBex
             {
                 // Code goes in first and password second, so the listener reads the list by
                 // position.
+                _pwdVriSuf.Clear();
                 _pwdVriSuf.Add(_inputCodeVriSuf.value);
                 _pwdVriSuf.Add(_inputVriSuf.value);
-                // The same list instance is handed over each time. Prog_ShowUI empties it, so the
-                // list grows with every successful click until that runs.
+                // The same list instance is handed over each time. It is emptied before each
+                // submit, so it holds only the current code and password.
                 changePwdVriSuf(_pwdVriSuf);
             }
         }
