@@ -101,6 +101,8 @@ namespace BririBex
 						// The search for ']' starts at the first '['. "a]b[12]" therefore gives
 						// "12".
 						index2 = s.IndexOf ("]", index);
+						if (index2 < 0)
+							return;
 						sKeyCode = s.Substring (index + 1, index2 - index - 1);
 						if (CheckTextFormat (sKeyCode) == false)
 							return;
@@ -138,6 +140,8 @@ namespace BririBex
 					index = s.IndexOf ("[");
 					int index2;
 					index2 = s.IndexOf ("]", index);
+					if (index2 < 0)
+						return;
 					sKeyCode = s.Substring (index + 1, index2 - index - 1);
 					if (CheckTextFormat (sKeyCode) == false)
 						return;
