@@ -271,6 +271,12 @@ namespace BririBex
 
         private void LoadFinish(string name)
         {
+            // Configs that share a bundle share its one download and its one callback; configs of
+            // several bundles are read when the last of their downloads is done.
+            foreach (var loader in _configLoader.Values)
+            {
+                if (!loader.IsDone()) return;
+            }
 
             foreach (ConfigLib lib in Enum.GetValues(typeof(ConfigLib)))
             {
@@ -375,9 +381,15 @@ namespace BririBex
 
             try
             {
+                    // As in LoadFinish: each config is read from its own bundle once all are done.
+                    foreach (var curLoader in _curConfigLoader.Values)
+                    {
+                        if (!curLoader.IsDone()) return;
+                    }
+
                     foreach (var  curconfgLoader in _curConfigLoader.Keys)
                     {
-                        TextAsset configFile = _curConfigLoader[configkey].assetBundle.LoadAsset(curconfgLoader.ToString()) as TextAsset;
+                        TextAsset configFile = _curConfigLoader[curconfgLoader].assetBundle.LoadAsset(curconfgLoader.ToString()) as TextAsset;
 
                         //读取配置文件 字符串数据
                         string value = configFile.text;
@@ -389,8 +401,12 @@ namespace BririBex
                     _curConfigLoader.Clear();
                 if (_curAllFinish != null) _curAllFinish();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Debug.LogException(e);
+                if (_curConfigLoader.Count == 0) return;
+                _curConfigLoader.Clear();
+                if (_curAllFinish != null) _curAllFinish();
             }
         }
 
