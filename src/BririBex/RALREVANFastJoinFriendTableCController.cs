@@ -185,6 +185,7 @@ namespace BririBex
 			{
 				// Convert.ToInt32 throws if the prefix is not a digit.
 				var platform=System.Convert.ToInt32(tarRoomChatPlatForm);
+				tarRoomChatPlatForm =string.Empty;
 				var wxName=ElteNo.CBase.FriendTable.GetWxUserName(platform);
 				if(string.IsNullOrEmpty(wxName))
 				{
