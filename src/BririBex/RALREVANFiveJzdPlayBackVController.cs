@@ -370,9 +370,9 @@ namespace BririBex
                 if (playerBackStep != null)
                 {
                     int[] kingPos =  playerBackStep.wang_show_site;
-                    // Only a non-empty wang_show_site is handled, yet three entries are read from
-                    // it, so a step whose array holds one or two entries would throw on the index.
-                    if (kingPos != null && kingPos.Length > 0)
+                    // Only a wang_show_site holding at least three entries is handled, since three
+                    // entries are read from it.
+                    if (kingPos != null && kingPos.Length >= 3)
                     {
                         ifitstKingPosiVriSuf = kingPos[0];
                         isecondKingPosiVriSuf = kingPos[1];

@@ -369,11 +369,10 @@ namespace BririBex
                             if (oneData != null)
                             {
                                 int[] wang_show_site = oneData.wang_show_site;
-                                if (wang_show_site != null && wang_show_site.Length > 0)
+                                // Only a wang_show_site holding at least three entries is
+                                // handled, since indices 0 to 2 are read from it.
+                                if (wang_show_site != null && wang_show_site.Length >= 3)
                                 {
-                                    // Indices 0 to 2 are read after a check that only rules out an
-                                    // empty array, so a step's wang_show_site must have at least
-                                    // three entries.
                                     ifitstKingPosiVriSuf = wang_show_site[0];
                                     isecondKingPosiVriSuf = wang_show_site[1];
                                     iCallFriendSiteVriSuf = wang_show_site[2];
@@ -419,11 +418,10 @@ namespace BririBex
                                 }
 
                                 int[] wang_show_site = oneData.wang_show_site;
-                                if (wang_show_site != null && wang_show_site.Length > 0)
+                                // Only a wang_show_site holding at least two entries is read,
+                                // at indices 0 and 1.
+                                if (wang_show_site != null && wang_show_site.Length >= 2)
                                 {
-                                    // wang_show_site is read at indices 0 and 1 after checking
-                                    // only that the array is not empty. Records must therefore
-                                    // carry at least two entries.
                                     ifitstKingPosiVriSuf = wang_show_site[0];
                                     isecondKingPosiVriSuf = wang_show_site[1];
                               
