@@ -206,6 +206,11 @@ namespace BririBex
             F_GoodsVriSuf.Find("inventory").Find("text").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeInventory;
             F_GoodsVriSuf.Find("Change").Find("overdue").Find("text").GetComponent<UILabel>().text = Prog_ChangeTheMinutesToDay(RALREVANFlickingPController.supermarket.SalesTimer);
             F_GoodsVriSuf.Find("num").Find("text").GetComponent<UILabel>().text = "1";
+            F_numVriSuf.GetComponent<UILabel>().text = "1";
+            RALREVANFlickingPController.supermarket.BuyPrizeNum = "1";
+            F_GoodsVriSuf.Find("SuccessfulTip").gameObject.SetActive(false);
+            F_GoodsVriSuf.Find("Change").gameObject.SetActive(true);
+            F_SubmitVriSuf.gameObject.SetActive(true);
 
             // A remaining time above zero means the sale hasn't opened yet. In that case the
             // buttons are greyed, their colliders are turned off, and the tips line shows how long
@@ -284,8 +289,9 @@ namespace BririBex
         /// </summary>
         public void Prog_InitUIEndActivity()
         {
-            // Each call adds another click handler to the same button. Repeated calls make one
-            // click call backVriSuf several times.
+            // Removes and re-adds the click handler, so the button keeps exactly one and a click
+            // calls backVriSuf once.
+            UIEventListener.Get(E_BackOffVriSuf.gameObject).onClick -= Prog_BackOfFlickingCode;
             UIEventListener.Get(E_BackOffVriSuf.gameObject).onClick += Prog_BackOfFlickingCode;
             Prog_SetPanelShow("EndActivityPage");
             // These writes go to the labels of the receive page, not the end page. Only the page
