@@ -225,9 +225,9 @@ namespace BririBex
                 sceneAnimation.enabled = false;
             }
 
-            // Runs even when no Animation is found, and would then fail on the null reference.
-            sceneAnimation.transform.localPosition = new Vector3(0, 31.7f, -10.58f);
-            sceneAnimation.transform.rotation = Quaternion.Euler(70f, 0f, 0f);
+            // Runs even when no Animation is found, setting the pose on the camera object itself.
+            this._sceneCameraVriSuf.transform.localPosition = new Vector3(0, 31.7f, -10.58f);
+            this._sceneCameraVriSuf.transform.rotation = Quaternion.Euler(70f, 0f, 0f);
         }
     }
 
