@@ -66,8 +66,15 @@ namespace BririBex
 			_curPacket = packet;
 			
 			_curCall = new WWW(packet.UrlVriSuf);
+			WWW call = _curCall;
 			
 			yield return _curCall;
+
+			if (call != _curCall)
+			{
+				yield break;
+			}
+			Main.updateEvent -= TimeOut;
 			
 			try
 			{
@@ -83,9 +90,10 @@ namespace BririBex
 
                     if (_callQueue.Count > 0)
                     {
-                        // A queued packet is always sent as a GET here, whichever method queued
-                        // it.
-                        Main.instance.StartCoroutine(DoGetCall(_callQueue.Dequeue()));
+                        // A queued packet that carries form data is sent as a POST, otherwise as
+                        // a GET.
+                        RALREVANHttpPacket next = _callQueue.Dequeue();
+                        Main.instance.StartCoroutine(next.paramVriSuf != null ? DoPostCall(next) : DoGetCall(next));
                     }
                     else
                     {
@@ -118,8 +126,6 @@ namespace BririBex
 				// as a network error.
 				ErrorCall(packet, null);
 			}
-
-            Main.updateEvent -= TimeOut;
 		}
 
         private IEnumerator DoPostCall(RALREVANHttpPacket packet)
@@ -131,8 +137,15 @@ namespace BririBex
 
             // Passing a form makes WWW send a POST; a null form gives a GET.
             _curCall = new WWW(packet.UrlVriSuf, packet.paramVriSuf);
+            WWW call = _curCall;
 
             yield return _curCall;
+
+            if (call != _curCall)
+            {
+                yield break;
+            }
+            Main.updateEvent -= TimeOut;
 
             try
             {
@@ -177,8 +190,6 @@ namespace BririBex
             {
                 ErrorCall(packet, null);
             }
-
-            Main.updateEvent -= TimeOut;
 		}
         public static string NAME = "HttpProxy";
         /// <summary>
