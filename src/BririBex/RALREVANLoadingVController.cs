@@ -65,7 +65,7 @@ namespace BririBex
 
         /// <summary>
         /// Runs every frame only while subscribed to Main.updateEvent. SetProgress and a value of 0
-        /// or 1 unsubscribe it, and Nothing or view init subscribe it again.
+        /// or 1 unsubscribe it, and Nothing, view init or a new smoothed target subscribe it again.
         /// </summary>
         void UpdateProgress()
         {
@@ -125,7 +125,7 @@ namespace BririBex
 		public bool IsShow
 		{
 			get{
-				return _view.activeSelf;
+				return _view != null && _view.activeSelf;
 			}
 		}
 
@@ -194,6 +194,8 @@ namespace BririBex
                         // backward.
                         if (cur > _progressVriSuf.value)
                         {
+                            Main.updateEvent -= UpdateProgress;
+                            Main.updateEvent += UpdateProgress;
                             _smoothVriSuf = true;
                             _curTargetVriSuf = cur;
                         }
