@@ -117,6 +117,7 @@ namespace BririBex
         /// </summary>
         public void Prog_InitRecharegUIList(List<RALREVANLogPController.RechargeData> list)
         {
+            Prog_DectoryLogList();
             RALREVANInputMng.instance.Add(CloseBtn.gameObject, Prog_CloseLogPanel);
             if(list.Count <= 0)
             {
@@ -192,6 +193,7 @@ namespace BririBex
 
         public void Prog_InitBackPackLogUIList(List<RALREVANLogPController.BackPackLogData> list)
         {
+            Prog_DectoryLogList();
             RALREVANInputMng.instance.Add(CloseBtn.gameObject, Prog_CloseLogPanel);
             if (list.Count <= 0)
             {
