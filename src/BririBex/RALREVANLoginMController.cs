@@ -233,11 +233,17 @@ namespace BririBex
         }
 
         /// <summary>
-        /// ViewComponent may already be null here after Prog_ExitApp, in which case this throws.
+        /// ViewComponent may already be null here after Prog_ExitApp; the screen is then shown
+        /// afresh through SHOW, which builds the view and shows the accounts once it has loaded.
         /// </summary>
         private void Prog_OkClick()
         {
             RALREVANAccountPController controller = Facade.RetrieveProxy("AccountProxy") as RALREVANAccountPController;
+            if (this.ViewComponent == null)
+            {
+                this.SendNotification(SHOW);
+                return;
+            }
             this.ViewComponent.Prog_ShowUI(controller.Accounts);
         }
 
