@@ -13,7 +13,7 @@ namespace BririBex
         public string _url_locVr;
         int _version_locVr;
         string _uiname, _resourcepath;
-        LuaEnv luaenv = new LuaEnv();
+        LuaEnv luaenv;
         public RALREVANLuaRes(int id, string name, string uiname, string path, int version, string resourcepath) : base(id, name)
         {
             _id = id;
@@ -69,6 +69,10 @@ namespace BririBex
             string filepath = _url_locVr + "/" + path + ".txt";
             string requirepath = "require '" + filepath + "'" ;
             Debug.Log("a:" + requirepath);
+            if (luaenv == null)
+            {
+                luaenv = new LuaEnv();
+            }
             // Each call adds another loader to the same Lua environment.
             luaenv.AddLoader(CustomLoad);
             luaenv.DoString(requirepath);
@@ -80,6 +84,11 @@ namespace BririBex
         /// <param name="val">If set to <c>true</c> value.</param>
         public void UniProg_Unload(bool val)
         {
+            if (luaenv != null)
+            {
+                luaenv.Dispose();
+                luaenv = null;
+            }
             if (_downloader != null)
             {
                 // A finished download is unloaded; an unfinished one only has its assets
