@@ -129,7 +129,8 @@ namespace BririBex
                     if (i < ret)
                     {
                         Transform prefab = nearlist1VriSuf[i];
-                        UIEventListener.Get(prefab.gameObject).onClick += Prog_SelectShopArea;
+                        UIEventListener.Get(prefab.gameObject).onClick = function;
+                        prefab.gameObject.SetActive(true);
                         prefab.Find("near").GetComponent<UILabel>().text = strtemp[1];
                         prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
                     }
@@ -157,8 +158,7 @@ namespace BririBex
                             prefab.name = i.ToString();
                         }
 
-                        // Newly cloned rows use the handler passed in, while refilled rows use
-                        // Prog_SelectShopArea.
+                        // Newly cloned rows and refilled rows both use the handler passed in.
                         UIEventListener.Get(prefab.gameObject).onClick += function;
 
                         prefab.Find("near").GetComponent<UILabel>().text = strtemp[1];
@@ -212,7 +212,8 @@ namespace BririBex
                     if (i < ret)
                     {
                         Transform prefab = nearlist2VriSuf[i];
-                        UIEventListener.Get(prefab.gameObject).onClick += Prog_SelectShopArea;
+                        UIEventListener.Get(prefab.gameObject).onClick = Prog_SelectShopArea;
+                        prefab.gameObject.SetActive(true);
                         prefab.Find("near").GetComponent<UILabel>().text = strtemp[1];
                         prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
                     }
@@ -255,7 +256,7 @@ namespace BririBex
                     if (i < value.Count)
                     {
                         string[] strtemp = value[i].Split(',');
-                        UIEventListener.Get(prefab.gameObject).onClick += Prog_SelectShopArea;
+                        UIEventListener.Get(prefab.gameObject).onClick = Prog_SelectShopArea;
 
                         prefab.Find("near").GetComponent<UILabel>().text = strtemp[1];
                         prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
@@ -291,7 +292,8 @@ namespace BririBex
                     if (i < ret)
                     {
                         Transform prefab = landmark1VriSuf[i];
-                        UIEventListener.Get(prefab.gameObject).onClick += Prog_SelectLandMark;
+                        UIEventListener.Get(prefab.gameObject).onClick = Prog_SelectLandMark;
+                        prefab.gameObject.SetActive(true);
 
                         prefab.Find("name").GetComponent<UILabel>().text = strtemp[1];
                         prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
@@ -439,7 +441,7 @@ namespace BririBex
                         prefab.Find("tel").GetComponent<UILabel>().text = "[u]电话：" + strtemp[2];
 
                         GameObject im = prefab.transform.Find("tel").gameObject;
-                        UIEventListener.Get(im).onClick += Prog_CallPhone;
+                        UIEventListener.Get(im).onClick = Prog_CallPhone;
 
                         // The loading texture goes in first so the row shows a placeholder until
                         // the web texture replaces it.
@@ -545,7 +547,7 @@ namespace BririBex
                         prefab.Find("shopid").GetComponent<UILabel>().text = strtemp[0];
 
                         GameObject im = prefab.transform.Find("tel").gameObject;
-                        UIEventListener.Get(im).onClick += Prog_CallPhone;
+                        UIEventListener.Get(im).onClick = Prog_CallPhone;
 
                         prefab.Find("shopid").GetComponent<UILabel>().text = strtemp[0];
 
@@ -574,7 +576,7 @@ namespace BririBex
                             prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture = loadingVriSuf;
                         }
 
-                        UIEventListener.Get(prefab.transform.Find("Next").gameObject).onClick += Prog_SelectShop;
+                        UIEventListener.Get(prefab.transform.Find("Next").gameObject).onClick = Prog_SelectShop;
                         prefab.gameObject.SetActive(true);
                     }
                 }
