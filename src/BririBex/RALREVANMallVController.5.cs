@@ -269,10 +269,10 @@ namespace BririBex
             //关闭话费商城
             if (RALREVANTextManager.Instance.GetByID("260019").Equals("0"))
             {
-                int num = ItemUITableVriSuf.childCount;
+                int num = GoodsListInfoVriSuf.Count;
                 for (int i = 1; i < num; i++)
                 {
-                    ItemUITableVriSuf.GetChild(i).gameObject.SetActive(false);
+                    ((GameObject)GoodsListInfoVriSuf[i]).SetActive(false);
                 }
             }
             
