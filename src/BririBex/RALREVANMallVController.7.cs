@@ -84,6 +84,8 @@ namespace BririBex
                 // When the city changes, the area code defaults to the first area of that city. If
                 // the city has no areas, ids[0] throws.
                 ModifyAddress_AreaListVriSuf.transform.Find("id").GetComponent<UILabel>().text = ids[0];
+                ModifyAddress_AreaListVriSuf.GetComponent<UIPopupList>().items = show;
+                ModifyAddress_AreaListVriSuf.GetComponent<UIPopupList>().value = show[0];
             }
             
         }
@@ -113,6 +115,8 @@ namespace BririBex
                 // When the province changes, the city code defaults to the first city in the
                 // returned dictionary. If the province has no cities, ids[0] throws.
                 ModifyAddress_CityListVriSuf.transform.Find("id").GetComponent<UILabel>().text = ids[0];
+                ModifyAddress_CityListVriSuf.GetComponent<UIPopupList>().items = show;
+                ModifyAddress_CityListVriSuf.GetComponent<UIPopupList>().value = show[0];
             }
 
         }

@@ -498,7 +498,8 @@ namespace BririBex
                     cityid = info.IDVriSuf;
                 }
             }
-
+            // Changing the city reloads the areas, as on the new-address page.
+            Prog_SetModifyAddress_AreaList(ModifyAddress_CityListVriSuf.transform.Find("id").GetComponent<UILabel>().text);
         }
         /// <summary>
         /// 选中区执行的事件

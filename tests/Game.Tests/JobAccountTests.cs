@@ -74,6 +74,7 @@ namespace Game.Tests
                     Open(third, "click " + Login + "btn_login", Lobby + "bottomleft/player/Label_name", "新名字");
                     Renamed += Open(third, "click " + Lobby + "bottomleft/player/bg_photo", "GameWorld/UserInfo", "Label_phone");
                     SafeBox = Safe(third);
+                    Region = Regions(third);
                     Exchange = Exchanged(third);
                     RenamedGame = third.Log();
                 }
@@ -139,6 +140,26 @@ namespace Game.Tests
                 Act(start, "click " + Mall + "OrderListPage/TopBorder/CloseBtn");
                 return seen + Until(start, Lobby + "bottomleft/bill", "Label_bill  text=\"200\"");
             }
+
+            // the exchange shop's address kept, edited: another province chosen offers its cities and the first one's areas;
+            // gives the address's places, then the shop is closed
+            static string Regions(Start start)
+            {
+                const string Mall = "GameWorld/Mall/ItemMallPanel/", Places = Mall + "ModifyAddressPage/Information/";
+                Open(start, "click " + Lobby + "topright/btn_gift", Mall + "MainPage/ItemScrollViewAnchor", "快乐豆");
+                Open(start, "click " + Mall + "MainPage/ItemScrollViewAnchor/ItemScrollView/UITable/0001", Mall + "SecondPage", "快乐豆");
+                Open(start, "click " + Mall + "SecondPage/TopBorder/exchange/Normal/Submit", Mall + "OrderPage", "张三");
+                Open(start, "click " + Mall + "OrderPage/Information/ConsigneeInfo/NextBtn", Mall + "ConsigneeInfoPage/AddressScrollView/UITable/0/modify");
+                Open(start, "click " + Mall + "ConsigneeInfoPage/AddressScrollView/UITable/0/modify", Places + "ProvincesList");
+                Open(start, "click " + Places + "ProvincesList", Places + "ProvincesList/Drop-down List/北京市");
+                Act(start, "click " + Places + "ProvincesList/Drop-down List/北京市");
+                Act(start, "click " + Places + "CityList");
+                Act(start, "click " + Places + "AreaList");
+                string seen = Until(start, Places);
+                Open(start, "click " + Mall + "ModifyAddressPage/TopBorder/CloseBtn", Lobby + "topright/btn_gift");
+                return seen;
+            }
+            public string Region;
 
             /// <summary>What the user saw of each job on the default scenario's answers, by the job's name.</summary>
             public readonly Dictionary<string, string> Seen = new Dictionary<string, string>();
@@ -330,6 +351,13 @@ namespace Game.Tests
             Assert.Contains("text  text=\"待发货\"", run.Exchange);
             Assert.Contains("text  text=\"200螃蟹币\"", run.Exchange);
             Assert.Contains("Label_bill  text=\"200\"", run.Exchange);
+        }
+
+        [Fact]
+        public void AnAddressEditedInTheExchangeShopOffersTheCitiesAndAreasOfTheProvinceChosen()
+        {
+            Assert.Matches("CityList\\s+id  text=\"110100\"\\s+Drop-down List\\s+北京市  text=\"北京市\"", run.Region);
+            Assert.Matches("AreaList\\s+id  text=\"110101\"\\s+Drop-down List\\s+东城区  text=\"东城区\"", run.Region);
         }
 
         [Fact]
