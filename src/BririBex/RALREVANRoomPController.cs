@@ -384,7 +384,7 @@ namespace BririBex
         }
         /// <summary>
         /// Rebuilds roomconfiglistVriSuf from the roomtype_list config rows. The key is gameid
-        /// followed by csv_name. Adding a key that already exists throws.
+        /// followed by csv_name. Only the first row for each key is kept.
         /// </summary>
         public void Prog_InitRoomConfig()
         {
@@ -406,9 +406,7 @@ namespace BririBex
                 itemdata.game_ticp = txtdata[7].Trim();
                 itemdata.game_titel = txtdata[8].Trim();
                 itemdata.game_BK = txtdata[9].Trim();
-                // The skip test looks in gameroomListVriSuf, not in the room dictionary. Because
-                // of that, Prog_InitGameInfo must run first for it to have any effect.
-                if (!gameroomListVriSuf.ContainsKey(itemdata.gameid))
+                if (!roomconfiglistVriSuf.ContainsKey(itemdata.gameid + itemdata.csv_name))
                 {
                     roomconfiglistVriSuf.Add(itemdata.gameid + itemdata.csv_name, itemdata);
                 }
