@@ -1327,20 +1327,23 @@ namespace BririBex
 		public void Prog_InitNormalRoomListUI()
 		{
             int num = 0;
+            int showIndex = 0;
             for (int i = 0; i < gameroomlistVriSuf.Count; i++)
 			{
 				if (gameroomlistVriSuf[i].IsShow)
 				{
+                    if (num == 0)
+                        showIndex = i;
                     num++;
 				}
 			}
 
 			string bkname = RALREVANRoomPController.roomconfiglistVriSuf[suite_countVriSuf + room_typeVriSuf + gamecsvVriSuf].game_BK + "_bk";
             // A challenge room type ("挑战场") with exactly one visible room is entered directly. The
-            // first list entry is used, so that entry is assumed to be the visible one.
+            // visible entry is used.
             if (bkname.Contains("挑战场") && num==1)
             {
-                _enterroomEvtVriSuf(gameroomlistVriSuf[0].room_id.ToString(), gameroomlistVriSuf[0].gameid, string.Empty);
+                _enterroomEvtVriSuf(gameroomlistVriSuf[showIndex].room_id.ToString(), gameroomlistVriSuf[showIndex].gameid, string.Empty);
 
                 bkname= RALREVANRoomPController.roomconfiglistVriSuf[suite_countVriSuf + room_typeVriSuf + gamecsvVriSuf].game_ticp;
                 // The background name drops "挑战场" and appends "titel_bk"; for example "X挑战场" gives
@@ -1493,12 +1496,12 @@ namespace BririBex
 		}
 	
 		/// <summary>
-		/// Grows the pool by six copies whenever it holds fewer than num. Items are never removed
-		/// here.
+		/// Grows the pool six copies at a time while it holds fewer than num. Items are never
+		/// removed here.
 		/// </summary>
 		private void Prog_CreatItemRoom(int num)
 		{
-			if (_normalroomlistVriSuf.Count < num)
+			while (_normalroomlistVriSuf.Count < num)
 			{
 				for (int i = 0; i < 6; i++)
 				{
@@ -1514,7 +1517,7 @@ namespace BririBex
 
 		private void Prog_CreatFourNorRoom(int room)
 		{
-			Prog_CreatItemRoom(room);
+			Prog_CreatItemRoom(gameroomlistVriSuf.Count);
 			for (int i = 0; i < _normalroomlistVriSuf.Count; i++)
 			{
                 _normalroomlistVriSuf[i].SetActive(false);
