@@ -419,8 +419,8 @@ namespace BririBex
         private void Prog_BindingEvent()
         {
             // The safe box is destroyed before the binding screen is shown. The box only comes
-            // back through Prog_BindingResult, which sends SHOWSELECTPANEL to a view that DESTROY
-            // has set to null.
+            // back through Prog_BindingResult, which rebuilds the view before sending
+            // SHOWSELECTPANEL.
             SendNotification(RALREVANSafeBoxMController.DESTROY);
             SendNotification("BindingNumMediatorshow binding");
             RALREVANBindingNumMController dc = GameFacade.Instance.RetrieveMediator("BindingNumMediator")
@@ -450,6 +450,10 @@ namespace BririBex
         {
             if (success)
             {
+                if (ViewComponent == null)
+                {
+                    SendNotification(SHOW);
+                }
                 SendNotification(SHOWSELECTPANEL);
             }
         }

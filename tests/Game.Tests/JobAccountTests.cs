@@ -11,7 +11,8 @@ namespace Game.Tests
     /// account (friend1, which the game server keeps), VIP's tiers, the head picker, and a start again on the same folder
     /// that logs in with the login the first one saved; there, the jobs on the default scenario's answers (Jobs), and a third
     /// start after their rename, where the bag's safe box keeps coins and the exchange shop exchanges crabs for goods (the
-    /// phone bound in Jobs). One run drives the jobs and later ones the restarts (AccountRun); each fact checks its part.
+    /// phone bound in Jobs); last, a new account's safe box, the phone bound from it. One run drives the jobs and later ones
+    /// the restarts (AccountRun); each fact checks its part.
     /// </summary>
     public class JobAccountTests : IClassFixture<JobAccountTests.AccountRun>
     {
@@ -78,6 +79,15 @@ namespace Game.Tests
                     Exchange = Exchanged(third);
                     RenamedGame = third.Log();
                 }
+                // a new account, its phone not bound: its safe box asks for the binding
+                using (var fresh = new Start())
+                {
+                    Until(fresh, Login + "btn_login");
+                    Act(fresh, "type " + Login + "input_name player2");
+                    Act(fresh, "type " + Login + "input_pwd secret12");
+                    Open(fresh, "click " + Login + "btn_login", Lobby + "bottomleft/player/Label_name", "player2");
+                    BoundFromBox = BoundFromSafeBox(fresh);
+                }
             }
 
             // the account's name checks: an emptied new name, then a one-character real name
@@ -124,6 +134,22 @@ namespace Game.Tests
                 Open(start, SafeBoxBtn, Box + "SelectPenl/S_DouBtn");
                 return seen + Open(start, "click " + Box + "SelectPenl/S_DouBtn", Box + "ExtractStoragePenl", "100,000") + Until(start, Lobby + "bottomleft/gold");
             }
+
+            // the bag's safe box of an account whose phone is not bound: the binding it asks for, done by code; gives the screen
+            // once the binding's alert is closed
+            static string BoundFromSafeBox(Start start)
+            {
+                const string Bind = "GameWorld/BindingNum/";
+                Open(start, "click " + Lobby + "bottomcenter/btn_bag", "GameWorld/BackPack/BackPackPanel/BK3/SafeBoxBtn");
+                Open(start, "click GameWorld/BackPack/BackPackPanel/BK3/SafeBoxBtn", "GameWorld/SafeBox/SafeBoxPanel/BindingPenl/BindingBtn");
+                Open(start, "click GameWorld/SafeBox/SafeBoxPanel/BindingPenl/BindingBtn", Bind + "Binding/Input");
+                Act(start, "type " + Bind + "Binding/Input 13912345678");
+                Open(start, "click " + Bind + "Binding/ButtonNext", Bind + "VerificationCode/LabelMsg", "139");
+                Act(start, "type " + Bind + "VerificationCode/Input 1234");
+                Answer(start, "click " + Bind + "VerificationCode/ButtonNext");
+                return Until(start, "GameWorld/SafeBox", "S_DouBtn");
+            }
+            public string BoundFromBox;
 
             // the exchange shop: the beans (快乐豆) exchanged for crabs, sent to the address kept; gives the goods' detail page,
             // the order, the order list it leads to and the lobby's crabs
@@ -337,6 +363,12 @@ namespace Game.Tests
             Assert.Contains("Remind  text=\"随身携带：0\"", run.SafeBox);
             Assert.Contains("Remind  text=\"[888888]保险箱里的 :[108801]100,000 快乐豆\"", run.SafeBox);
             Assert.Contains("Label_gold  text=\"0\"", run.SafeBox);
+        }
+
+        [Fact]
+        public void APhoneBoundFromTheSafeBoxBringsTheBoxBack()
+        {
+            Assert.Matches("S_DouBtn\\s+text  text=\"金豆\"", run.BoundFromBox);
         }
 
         [Fact]
