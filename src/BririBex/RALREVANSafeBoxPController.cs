@@ -75,17 +75,15 @@ namespace BririBex
             SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
             SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
             // Splits the reply on commas before re_result is checked, so a failure reply is parsed
-            // too; the read of index 5 below needs at least six fields, or it throws out of range.
+            // too; the read of index 5 below is skipped when there are fewer than six fields.
             _bankinfo = ParsingData(msg);
             playerproxyVriSuf = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // Holds the player proxy registered as "PlayerProxy"; if none is registered, the cast
             // gives null and reading MyInfo throws.
             var myroleinfo = playerproxyVriSuf.MyInfo;
             //1	设置过密码0没有
-            if (_bankinfo[5] == "1")
-                myroleinfo.IsSetBoxPwdVriSuf = true;
-            else
-                myroleinfo.IsSetBoxPwdVriSuf = false;
+            if (_bankinfo.Count > 5)
+                myroleinfo.IsSetBoxPwdVriSuf = _bankinfo[5] == "1";
             // Sent on every reply, failure included, so the screens pick up the password flag set
             // just above.
             SendNotification("update role info");
