@@ -737,7 +737,7 @@ namespace BririBex
                 // carried. A carried balance below one unit moves nothing.
                 if (suishenVriSuf < suimoney)
                 {
-                    if (suishenVriSuf % (safetype == 1 ? 100 : 100000) > 0)
+                    if (suishenVriSuf % (safetype == 1 ? 100 : 100000) >= 0)
                     {
                         if (suishenVriSuf / (safetype == 1 ? 100 : 100000) > 0)
                         {
@@ -1310,6 +1310,11 @@ namespace BririBex
 		/// </summary>
 		void Prog_SetTime()
 		{
+			// Only counts while a requested countdown is showing.
+			if (!this.RP_GetverCodebtnFVriSuf.gameObject.activeSelf)
+			{
+				return;
+			}
 			if(timerVriSuf <= 60)
 			{
 				timerVriSuf += Time.deltaTime;
