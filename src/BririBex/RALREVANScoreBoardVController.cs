@@ -36,14 +36,16 @@ namespace BririBex
         public void Prog_ShowUI()
         {
             _view.SetActive(true);
+            _historyVriSuf.gameObject.SetActive(true);
+            _currentVriSuf.gameObject.SetActive(true);
         }
 
         private void Prog_OnClose(GameObject go)
         {
-            // Hides only the two panels; the root view stays active, so a later SHOW reactivates
-            // the root but not these panels.
+            // Hides the two panels and the root view; a later SHOW reactivates all of them.
             _historyVriSuf.gameObject.SetActive(false);
             _currentVriSuf.gameObject.SetActive(false);
+            _view.SetActive(false);
         }
 
         private void Prog_InitItem(Transform item)
