@@ -368,6 +368,10 @@ namespace BririBex
                 }
                 else
                 {
+                    _sAreaVriSuf = string.Empty;
+                    _sCityVriSuf = string.Empty;
+                    proxyVriSuf.CurArea = string.Empty;
+                    proxyVriSuf.CurCity = string.Empty;
                     _btnProvinceVriSuf.gameObject.SetActive(false);
                     _btnCityVriSuf.gameObject.SetActive(false);
                     _btnAreaVriSuf.gameObject.SetActive(true);
@@ -450,7 +454,7 @@ namespace BririBex
                     eArea(_sAreaVriSuf);
                 }
             }
-            else if (_areaVriSuf.Find("Grid").childCount == 0)
+            else if (!_areaVriSuf.gameObject.activeSelf || _areaVriSuf.Find("Grid").childCount == 0)
             {
                 // _sCityVriSuf may be empty here if the province had no cities. In that case an
                 // empty id is sent through eArea.
