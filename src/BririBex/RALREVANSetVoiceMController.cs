@@ -107,10 +107,11 @@ namespace BririBex
                     Prog_Exit();
                     break;
                 case DESTROY:
-                    // DESTROY tears down the view without releasing the mask lock, unlike HIDE,
-                    // which goes through Prog_Exit.
+                    // DESTROY releases the mask lock and tears down the view without hiding it,
+                    // unlike HIDE, which goes through Prog_Exit.
                     if (ViewComponent != null)
                     {
+                        SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
                         ViewComponent.Prog_Destroy();
                         ViewComponent = null;
                     }
