@@ -402,13 +402,12 @@ namespace BririBex {
 			} else {
 				i = 0;
 				foreach (RALREVANItem item in value) {
-					if (i < litemVriSuf.Count) {
-						Prog_updateItemList(value, page, poxy, type);
-					} else {
-						Prog_createItemList(value, page, poxy, type);
+					if (i >= litemVriSuf.Count) {
+						litemVriSuf.Add(GameObject.Instantiate(ItemNetVriSuf.gameObject));
 					}
 					i++;
 				}
+				Prog_updateItemList(value, page, poxy, type);
 			}
 			// The scroll view, grid and panel are reset after the pool changes, so that new and
 			// reused items are laid out again from the top.
@@ -470,13 +469,12 @@ namespace BririBex {
 			} else {
 				int i = 0;
 				foreach (RALREVANItem item in value) {
-					if (i < litemVriSuf.Count) {
-						Prog_updateItemList(value, page, poxy, type);
-					} else {
-						Prog_createItemList(value, page, poxy, type);
+					if (i >= litemVriSuf.Count) {
+						litemVriSuf.Add(GameObject.Instantiate(ItemNetVriSuf.gameObject));
 					}
 					i++;
 				}
+				Prog_updateItemList(value, page, poxy, type);
 			}
 			page.transform.parent.GetComponent<UIScrollView>().ResetPosition();
 			page.GetComponent<UIGrid>().repositionNow = true;
@@ -516,6 +514,7 @@ namespace BririBex {
 				UILabel priceLabel;
 				UISprite btnSpr;
 				go = litemVriSuf[i];
+				go.name = item.NetczIdVriSuf.ToString();
 				// The item is reparented because the pool may last have been shown on the other
 				// page's grid.
 				go.transform.parent = pageGird.transform;
@@ -693,8 +692,7 @@ namespace BririBex {
 
 		/// <summary>
 		/// This builds one item per package from the ItemNet template and adds it to litemVriSuf.
-		/// It is also called with the whole collection when the pool is smaller, so the pool may
-		/// grow past value.Count.
+		/// It is called only for an empty pool; a smaller pool is grown by the show methods.
 		/// </summary>
 		private void Prog_createItemList(Dictionary<int, RALREVANItem>.ValueCollection value, Transform pageGird, RALREVANStorePController poxy, int type) {
 			foreach (RALREVANItem item in value) {
@@ -823,9 +821,8 @@ namespace BririBex {
 					name = "store_l";
 				}
 				go.GetComponent<UISprite>().spriteName = name;
-				// New items are left inactive. The show methods turn them on through the update
-				// pass or the grid refresh.
-				go.gameObject.SetActive(false);
+				// New items are left active so that the grid lays them out.
+				go.gameObject.SetActive(true);
 				litemVriSuf.Add(go);
 			}
 		}
