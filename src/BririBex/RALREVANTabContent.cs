@@ -283,10 +283,13 @@ namespace BririBex
 
             // The saved index is applied only when it is inside the range; otherwise the label
             // keeps its current text, and the index is re-derived from the label below.
-            if(clubRoomSet.di_select_index<diFenRange.Length)
-                lbDifen.text = diFenRange[clubRoomSet.di_select_index];
+            if (diFenRange != null)
+            {
+                if(clubRoomSet.di_select_index<diFenRange.Length)
+                    lbDifen.text = diFenRange[clubRoomSet.di_select_index];
 
-            diFenIndex = GetIndex(lbDifen.text);
+                diFenIndex = GetIndex(lbDifen.text);
+            }
         }
 
         /// <summary>
@@ -369,8 +372,11 @@ namespace BririBex
                 }
             }
             // An unknown cached base score falls back to index 0 through GetIndex.
-            diFenIndex = GetIndex(tabContentCache.GetDiFen);
-            lbDifen.text = diFenRange[diFenIndex];
+            if (diFenRange != null)
+            {
+                diFenIndex = GetIndex(tabContentCache.GetDiFen);
+                lbDifen.text = diFenRange[diFenIndex];
+            }
 
         }
 
@@ -397,7 +403,7 @@ namespace BririBex
             }
             RALREVANRoomPController.ftablesvrinfoVriSuf.playway_select = playway_select;
             // The base score is sent as its index within diFenRange, not as the label text.
-            RALREVANRoomPController.ftablesvrinfoVriSuf.di_select = GetIndex(lbDifen.text);
+            RALREVANRoomPController.ftablesvrinfoVriSuf.di_select = lbDifen != null ? GetIndex(lbDifen.text) : 0;
         }
 
         /// <summary>
@@ -428,7 +434,7 @@ namespace BririBex
                         }
                     }
                 }
-                string diFen = _element.difen.transform.Find("Label").GetComponent<UILabel>().text;
+                string diFen = _element.difen != null ? _element.difen.transform.Find("Label").GetComponent<UILabel>().text : string.Empty;
                 tabContentCache.SaveCache(dataList, diFen);
             }
         }
