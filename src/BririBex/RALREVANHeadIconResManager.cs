@@ -51,6 +51,14 @@ namespace BririBex
         {
             this.finishVriSuf = callBack;
             this._iCurrtindexVriSuf = 0;
+            if (this._textureDicVriSuf.Count == 0)
+            {
+                if (this.finishVriSuf != null)
+                {
+                    this.finishVriSuf.Invoke(true);
+                }
+                return;
+            }
             RALREVANDownloadManager.instance.block = true;
             foreach (RALREVANTextureResObject textureObj in _textureDicVriSuf.Values)
             {
@@ -62,8 +70,7 @@ namespace BririBex
         private void Prog_TextureResLoadFinish(string name)
         {
             // The callback fires only when the count exactly equals the number of entries parsed
-            // in Prog_Init. If loading is started before Prog_Init has run, that count is 0, so it
-            // never fires.
+            // in Prog_Init; with no entries, Prog_StartLoading fires it at once.
             this._iCurrtindexVriSuf++;
             if (this._iCurrtindexVriSuf == this._staticCountVriSuf && this.finishVriSuf != null)
             {

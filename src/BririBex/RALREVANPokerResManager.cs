@@ -45,6 +45,14 @@ namespace BririBex
             // fires for this run.
             _finish = callBack;
             _iCurrtindexVriSuf = 0;
+            if (_textureDicVriSuf.Count == 0)
+            {
+                if (_finish != null)
+                {
+                    _finish(true);
+                }
+                return;
+            }
             // Downloads are queued with the download manager blocked and released together once
             // all entries are queued.
             RALREVANDownloadManager.instance.block = true;
@@ -58,9 +66,9 @@ namespace BririBex
         private void Prog_TextureResLoadFinish(string name)
         {
             _iCurrtindexVriSuf += 1;
-            // Completion is counted against the number of list lines from the last Prog_Init. With
-            // an empty list the callback never fires, and a second finish past the count never
-            // fires it again.
+            // Completion is counted against the number of list lines from the last Prog_Init; an
+            // empty list is reported finished by Prog_StartLoading. A second finish past the count
+            // never fires it again.
             if (_iCurrtindexVriSuf == _staticCountVriSuf && _finish != null)
             {
                 _finish(true);

@@ -43,6 +43,14 @@ namespace BririBex
             // Replaces any handler added through finishVriSuf for this run.
             _finish = callBack;
             _iCurrtindexVriSuf = 0;
+            if (_textureDicVriSuf.Count == 0)
+            {
+                if (_finish != null)
+                {
+                    _finish(true);
+                }
+                return;
+            }
             // Blocks the download manager while every entry is queued, then releases them
             // together.
             RALREVANDownloadManager.instance.block = true;
@@ -56,8 +64,8 @@ namespace BririBex
         private void Prog_TextureResLoadFinish(string name)
         {
             _iCurrtindexVriSuf += 1;
-            // The count is compared with the entries from the last Prog_Init. An empty list never
-            // reports completion.
+            // The count is compared with the entries from the last Prog_Init. An empty list is
+            // reported finished by Prog_StartLoading.
             if (_iCurrtindexVriSuf == _staticCountVriSuf && _finish != null)
             {
                 _finish(true);
