@@ -87,8 +87,9 @@ namespace BririBex
         }
         public void Prog_InitTicketsList(List<ElteNo.CBase.MatchTicket> ticketList)
         {
-            // An empty list only switches to the empty state and returns early, so rows from an
-            // earlier call are not destroyed.
+            // Rows from an earlier call are destroyed first; an empty list then only switches to
+            // the empty state and returns early.
+            Prog_DestroyItem();
             if (ticketList.Count == 0)
             {
                 Prog_SetNoTickets(false);
@@ -98,7 +99,6 @@ namespace BririBex
             {
                 Prog_SetNoTickets(true);
             }
-            Prog_DestroyItem(); 
             for (int i = 0; i < ticketList.Count; i++)
             {
                 GameObject temp = GameObject.Instantiate(ItemVriSuf);
