@@ -719,8 +719,8 @@ namespace BririBex
             SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(255);
             SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
             SSWYUILoading.InstanceVriSuf.Prog_Show("login match");
-            // The "login match" lock is released nowhere in this class; Prog_LoginMatch only
-            // unlocks the download and sign-up locks.
+            // The "login match" lock is released in this class only when preparing the join
+            // fails; Prog_LoginMatch only unlocks the download and sign-up locks.
             SSWYUIMask.InstanceVriSuf.Prog_Lock("login match", 99);
 
             RALREVANInputMng.instance.Start();
@@ -762,8 +762,12 @@ namespace BririBex
                 // Login to the match waits until the asset update calls back with Prog_LoginMatch.
                 SendNotification("startupdategameassets", new UpdateAssetsInfo(Prog_LoginMatch));
             }
-            catch
+            catch (Exception e)
             {
+                Debug.LogError(e);
+                isJoinMatchVriSuf = false;
+                SSWYUILoading.InstanceVriSuf.Prog_Hide("login match");
+                SSWYUIMask.InstanceVriSuf.Prog_UnLock("login match");
             }
             //-->> 结束                     
         }
