@@ -266,8 +266,9 @@ namespace BririBex
             else
             {
                 // On a failed load the banner stays hidden. Input stopped in
-                // Prog_BtnDetails_CallBack is only restarted by the countdown coroutine, which
+                // Prog_BtnDetails_CallBack is restarted here, since the countdown coroutine
                 // does not run on this path.
+                RALREVANInputMng.instance.Start();
                 this.advertisementVriSuf.SetActive(false);
             }
         }
@@ -430,7 +431,7 @@ namespace BririBex
             GameObject tip = this.signUpListVriSuf.transform.Find("list/lb_tip").gameObject;
             tip.SetActive(false);
             List<ChampMatchObj> matchList = room.GetChampMatchList();
-            if (matchList == null && matchList.Count == 0)
+            if (matchList == null || matchList.Count == 0)
             {
                 tip.SetActive(true);
             }
@@ -439,7 +440,7 @@ namespace BririBex
                 tip.SetActive(false);
             }
             List<DefaultResource[]> rows = new List<DefaultResource[]>();
-            for (int i = 0; i < matchList.Count; i++)
+            for (int i = 0; matchList != null && i < matchList.Count; i++)
             {
                 ChampMatchObj match = matchList[i];
                 // Matches whose start time has already passed are left out of the list entirely.
@@ -625,7 +626,7 @@ namespace BririBex
                         this.adPicVersionVriSuf = settings[2];
                         this.Prog_DownDescriptionPic(this.adPicTypeVriSuf, idLabel.text, this.adPicVersionVriSuf);
                         // Input is paused while the advert loads and shows. The countdown
-                        // coroutine restarts it.
+                        // coroutine, or a failed load, restarts it.
                         RALREVANInputMng.instance.Stop();
                     }
                 }
