@@ -406,7 +406,7 @@ namespace BririBex
 
             // Entries are separated by ';'. Within an entry the fields are split on a full-width
             // comma, name first and then time. An entry with fewer than two fields throws.
-            string[] userListStr = msg.Split(new char[] { ';' });
+            string[] userListStr = msg.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 
             List<DefaultResource[]> result = new List<DefaultResource[]>();
             for (int i = 0; i < userListStr.Length; i++)
