@@ -312,7 +312,10 @@ namespace BririBex
             else if (leng >= 5 && leng < 9)
             {
                 var = var / 10000f;
-                return var.ToString() + "万";
+                string _wan = var.ToString();
+                if (_wan.Length > 4)
+                    _wan = _wan.Substring(0, 4).TrimEnd('.');
+                return _wan + "万";
             }
             else
             {
