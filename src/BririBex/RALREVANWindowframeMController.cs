@@ -544,13 +544,13 @@ namespace BririBex
             {
 
                 // When flag is true the taskbar edge is worked out from its rectangle: top,
-                // bottom, left, then right. A top taskbar shifts the window up by the taskbar's
-                // height. Several of these branches can match, in which case SetWindowPos is
+                // bottom, left, then right. Each branch moves the window by the cursor change
+                // only. Several of these branches can match, in which case SetWindowPos is
                 // called more than once.
                 if (taskbar.Top <= 0 && taskbar.Left <= 0 && taskbar.Right >= Result)
                 {
                     yOffset = taskbar.Bottom - taskbar.Top;
-                    RALREVANWindowsOpeator.SetWindowPos(selfIntPtrVriSuf, 0, oldRect.Left + tmp.X, oldRect.Top + tmp.Y - yOffset, Screen.width, Screen.height, 0x0040);
+                    RALREVANWindowsOpeator.SetWindowPos(selfIntPtrVriSuf, 0, oldRect.Left + tmp.X, oldRect.Top + tmp.Y, Screen.width, Screen.height, 0x0040);
                 }
                 if (taskbar.Bottom >= Height && taskbar.Left <= 0 && taskbar.Right >= Result)
                 {
@@ -559,7 +559,7 @@ namespace BririBex
                 if (taskbar.Left <= 0 && taskbar.Bottom >= Height && taskbar.Top <= 0)
                 {
                     xOffset = taskbar.Right - taskbar.Left;
-                    RALREVANWindowsOpeator.SetWindowPos(selfIntPtrVriSuf, 0, oldRect.Left + tmp.X - xOffset, oldRect.Top + tmp.Y, Screen.width, Screen.height, 0x0040);
+                    RALREVANWindowsOpeator.SetWindowPos(selfIntPtrVriSuf, 0, oldRect.Left + tmp.X, oldRect.Top + tmp.Y, Screen.width, Screen.height, 0x0040);
                 }
 
                 if (taskbar.Top <= 0 && taskbar.Bottom >= Height && taskbar.Right >= Result)
