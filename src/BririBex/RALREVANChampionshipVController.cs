@@ -70,9 +70,9 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         GameObject btn = _messageVriSuf.Find("btn_exit").gameObject;
         EffectButtonEvent.SetButtonCallBack(btn, false, Prog_Exit, false);
         MatchRoom mr = XDataMessage.m_GameClient.curMatchRoom;
-        if (mr != null)
+        ChampMatchObj obj = mr == null ? null : mr.GetMatchObj(_proxyVriSuf.MatchID);
+        if (obj != null)
         {
-            ChampMatchObj obj = mr.GetMatchObj(_proxyVriSuf.MatchID);
             Transform grid = _messageVriSuf.Find("Panel_award/Panel/Grid");
             Transform item = _messageVriSuf.Find("Panel_award/item");
             Transform progress = _messageVriSuf.Find("Panel_award/Panel_progress");
@@ -680,7 +680,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         label_rank.GetComponent<Animation>().Play();
         UILabel label_award = trans.Find("Label_award").GetComponent<UILabel>();                                                                 //奖品：暂无
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
-        ChampMatchObj matchObj = room.GetMatchObj(_proxyVriSuf.MatchID);
+        ChampMatchObj matchObj = room == null ? null : room.GetMatchObj(_proxyVriSuf.MatchID);
         label_award.text = Prog_GetAward(Convert.ToInt32(msgs[3]),matchObj);
         UILabel label_time = trans.Find("Label_time").GetComponent<UILabel>();
         label_time.text = msgs[4];
@@ -715,6 +715,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
     string Prog_GetAward(int rank,ChampMatchObj matchObj)
     {
         string ret = string.Empty;
+        if (matchObj == null) return ret;
         foreach(Match_Award_Item item in matchObj.awarditemList)
         {
             if(rank>=item.mc_start && rank<=item.mc_end)
