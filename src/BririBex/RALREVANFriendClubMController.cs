@@ -409,8 +409,8 @@ namespace BririBex
                 else
                 {
                     preSelectClubId = clubid;
-                    SSWYUIMask.InstanceVriSuf.Prog_Lock("FriendClubM" + "changclub", 99);
-                    SSWYUILoading.InstanceVriSuf.Prog_Show("FriendClubM" + "changclub");
+                    SSWYUIMask.InstanceVriSuf.Prog_Lock("FriendClubMediator" + "changclub", 99);
+                    SSWYUILoading.InstanceVriSuf.Prog_Show("FriendClubMediator" + "changclub");
                 } 
             }
         }

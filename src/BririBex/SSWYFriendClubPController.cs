@@ -63,8 +63,25 @@ namespace BririBex
             SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediator");
             SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediator");
 
-            if (Main.instance.scene != null) return;
-            if (Main.instance.IsLoadIngGameResouse) return;
+            if (Main.instance.scene != null || Main.instance.IsLoadIngGameResouse)
+            {
+                if (act == (int)CLubAc.add)
+                {
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
+                    SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
+                }
+                else if (act == (int)CLubAc.change)
+                {
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediatorchangclub");
+                    SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediatorchangclub");
+                }
+                else if (act == (int)CLubAc.leave)
+                {
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediatorleave");
+                    SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediatorleave");
+                }
+                return;
+            }
 
 
             FrdClubObj frdClubObj = null;
