@@ -180,7 +180,7 @@ namespace BririBex
                 }
                 else if (_alert[0] == "1")
                 {
-                    string[] str = _alert[1].Split(',');
+                    string[] str = _alert;
                     RALREVANPlayerPController _playerPController = this.Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
                     // Stores the verified ID on the cached player info, then asks the user info
                     // view to refresh before the success alert is shown.
