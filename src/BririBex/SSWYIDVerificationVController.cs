@@ -233,6 +233,10 @@ namespace BririBex
                 labelName.text = RALREVANTextManager.Instance.GetByID("200074");
                 result = false;
             }
+            else
+            {
+                errorTF.gameObject.SetActive(false);
+            }
             return result;
         }
 
@@ -256,6 +260,10 @@ namespace BririBex
                 errorTF.gameObject.SetActive(true);
                 labelName.text = RALREVANTextManager.Instance.GetByID("200075");
                 result = false;               
+            }
+            else
+            {
+                errorTF.gameObject.SetActive(false);
             }
             return result;
         }

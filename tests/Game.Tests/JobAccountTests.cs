@@ -23,7 +23,7 @@ namespace Game.Tests
         public class AccountRun
         {
             public readonly string EmptyPassword, Bag, Gift, Vip, HeadList, Game, Restart, RestartGame, Renamed, RenamedGame, SafeBox, Exchange;
-            public string EmptyName, ShortRealName;
+            public string EmptyName, ShortRealName, CorrectedRealName;
 
             public AccountRun()
             {
@@ -90,7 +90,7 @@ namespace Game.Tests
                 }
             }
 
-            // the account's name checks: an emptied new name, then a one-character real name
+            // the account's name checks: an emptied new name, then a one-character real name, corrected before the ID field
             void Names(Start first)
             {
                 Open(first, "click " + Lobby + "bottomleft/player/bg_photo", "GameWorld/UserInfo/btn_changename");
@@ -101,6 +101,8 @@ namespace Game.Tests
                 Open(first, "click GameWorld/UserInfo/btn_binding_idcard", "GameWorld/IDVerification/btn_finish");
                 Act(first, "type GameWorld/IDVerification/input_name 王");
                 ShortRealName = Open(first, "click GameWorld/IDVerification/btn_finish", "GameWorld/IDVerification/input_name/error");
+                Act(first, "type GameWorld/IDVerification/input_name 王五\nclick GameWorld/IDVerification/input_id");
+                CorrectedRealName = Until(first, "GameWorld/IDVerification/input_name");
             }
 
             // the bag's gift of a box: its check fills the give panel, a gift to friend1's user id is made and an unknown id is
@@ -413,6 +415,13 @@ namespace Game.Tests
             Assert.Contains("Label  text=\"昵称不能为空\"", run.EmptyName);
             Assert.Contains("Label  text=\"请输入至少2个字的姓名\"", run.ShortRealName);
             Assert.DoesNotContain("<< Support^4^0011^13^", run.Game);
+        }
+
+        [Fact]
+        public void ARealNameCorrectedLosesItsError()
+        {
+            Assert.Contains("input_name  text=\"王五\"", run.CorrectedRealName);
+            Assert.DoesNotContain("请输入至少2个字的姓名", run.CorrectedRealName);
         }
 
         [Fact]
