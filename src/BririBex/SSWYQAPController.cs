@@ -74,10 +74,15 @@ namespace BririBex
                 byte[] bytess = www.bytes;
                 var result = ElteNo.CBase.SupportClient.SetUploadData("http://m.feedback-host.example/feedback/feedback_save.asp", msg, imagetype, bytess);
                 // The save request is only sent when SetUploadData returns null; for any other
-                // result the screen lock and loading indicator set above stay on.
+                // result the screen lock and loading indicator set above are released.
                 if (result == null)
                 {
                     SupportConnect.SendToSupportServer(DataCommand.MSG_FEEDBACK_SAVE_REQ, null, FeedImageBack_callback);
+                }
+                else
+                {
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
                 }
             }
             else
@@ -89,15 +94,17 @@ namespace BririBex
         }
 
         /// <summary>
-        /// This callback does not unlock the screen: code '1' is upload progress and can arrive
-        /// many times, and code '2' unlocks through SuccessAndjumpPage once the alert button runs
-        /// it.
+        /// This callback unlocks the screen only for code '0': code '1' is upload progress and can
+        /// arrive many times, and code '2' unlocks through SuccessAndjumpPage once the alert button
+        /// runs it.
         /// </summary>
         public void FeedImageBack_callback(char re_result, string msg)
         {
             switch (re_result)
             {
                 case '0':
+                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
                     SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
                     break;
                 case '1':
