@@ -110,6 +110,7 @@ namespace BririBex
                 Nothing_BKVriSuf.gameObject.SetActive(true);
                 return;
             }
+            Nothing_BKVriSuf.gameObject.SetActive(false);
             for (int i = 0; i < task_list.Count; i++)
             {
                 //创建item
@@ -210,6 +211,7 @@ namespace BririBex
                 go.transform.Find("Progress_text").Find("molecular").GetComponent<UILabel>().text = task_list[i].cur_value.ToString();
                 go.transform.Find("Progress_text").Find("denominator").GetComponent<UILabel>().text = task_list[i].max_value.ToString();
                 //计时器相关
+                go.transform.Find("Submit/timer/timer").GetComponent<UILabel>().text = task_list[i].ex_time.ToString();
                 if (task_list[i].ex_time <= 0)
                 {
                     go.transform.Find("timer").gameObject.SetActive(false);
@@ -336,7 +338,7 @@ namespace BririBex
                 int num = int.Parse(go.transform.Find("Submit/timer/timer").GetComponent<UILabel>().text);
                 num -= 1;
                 go.transform.Find("Submit/timer/timer").GetComponent<UILabel>().text = num.ToString();
-                go.transform.Find("Submit/timer/text").GetComponent<UILabel>().text = Prog_ConversionTime(num.ToString());
+                go.transform.Find("timer/text").GetComponent<UILabel>().text = Prog_ConversionTime(num.ToString());
             }
         }
 
