@@ -17,6 +17,7 @@ public class BubbleTip : MonoBehaviour
     {
         TweenAlpha.Begin(this.gameObject, 0.3f, 1);
         tweenScale=TweenScale.Begin(this.gameObject, 0.3f, Vector3.one);
+        tweenScale.onFinished.RemoveAll(d => d.target == this && d.methodName == "HideComplete");
         tweenScale.from = new Vector3(0.5f, 0.5f, 0.5f);
     }
     public void Play()
@@ -24,6 +25,7 @@ public class BubbleTip : MonoBehaviour
 
         TweenAlpha.Begin(this.gameObject, 0.3f, 1);
         tweenScale = TweenScale.Begin(this.gameObject, 0.3f, Vector3.one);
+        tweenScale.onFinished.RemoveAll(d => d.target == this && d.methodName == "HideComplete");
         tweenScale.from = new Vector3(0.5f, 0.5f, 0.5f);
         // After 3 seconds Hide runs, and the object is destroyed once that tween ends.
         Invoke("Hide", 3);
