@@ -129,7 +129,7 @@ public class ButtonEvent : MonoBehaviour
         {
             playTween.trigger = AnimationOrTween.Trigger.OnPressTrue;
         }                
-        if( trigger == Trigger.OnClick )
+        if( trigger == Trigger.OnClick && playTween != null )
         {
             playTween.trigger = AnimationOrTween.Trigger.OnClick;
         }
