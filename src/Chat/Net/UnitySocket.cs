@@ -93,6 +93,7 @@ namespace Chat.Net
                 socketObject = new StateObject();
                 currentSockerId++;
                 socketObject.sockerid = currentSockerId;
+                IsConnectionSuccessful = false;
                 if (ElteNo.CBase.GlobalVar.NetIsIpV6())
                 {
                     socketObject.workSocket = new Socket(AddressFamily.InterNetworkV6, SocketType.Stream, ProtocolType.Tcp);
