@@ -12,8 +12,9 @@ namespace Chat.Voice
     /// </summary>
     public class AudioClipCompressor:MonoBehaviour
     {
-        public static SpeexEncoder encoder = new SpeexEncoder(NSpeex.BandMode.Narrow);
-        public static SpeexDecoder decoder = new SpeexDecoder(NSpeex.BandMode.Narrow, true);
+        private static readonly BandMode codecMode = NSpeex.BandMode.Narrow;
+        public static SpeexEncoder encoder = new SpeexEncoder(codecMode);
+        public static SpeexDecoder decoder = new SpeexDecoder(codecMode, true);
 
         static List<byte> data = new List<byte>();
 
@@ -52,9 +53,9 @@ namespace Chat.Voice
 
         public static AudioClip DecompressAudioClip(byte[] data, int samples, int channels, bool threeD, BandMode mode, float gain)
         {
-            // The rate comes only from mode: 8000 Hz for narrow, 16000 Hz for wide.
+            // The rate follows the band of the shared codec: 8000 Hz for narrow, 16000 Hz for wide.
             int frequency = 8000;
-            if (mode == BandMode.Wide)
+            if (codecMode == BandMode.Wide)
             {
                 frequency = 16000;
             }
