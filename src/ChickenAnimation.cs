@@ -151,7 +151,7 @@ public class ChickenAnimation : MonoBehaviour
     public void XiaDan()
     {
         isReceiveServerInfo = true;
-        if (isCanXiaDan)
+        if (isCanXiaDan && !isPlay)
         {
             PlayXiaDan3();
         }
