@@ -82,7 +82,9 @@ public class ClockUIController : MonoBehaviour {
 				}
 			} else if (isNeedFrequency) {
 				// 220版本一秒给五帧，这种情况使用InvokeRepeating定时改变值
-				InvokeRepeating ("stillRotate", 0.001f, frequency);
+				if (!IsInvoking ("stillRotate")) {
+					InvokeRepeating ("stillRotate", 0.001f, frequency);
+				}
 			} else {
 				isRotatingInUpdate = true;
 			}

@@ -192,6 +192,7 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
+        public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
     }
 
     // Calls a script's messages by name, public or private, as the engine does.

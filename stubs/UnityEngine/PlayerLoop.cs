@@ -109,6 +109,11 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
         }
 
+        internal static bool IsInvoking(MonoBehaviour owner, string method)
+        {
+            return invokes.Exists(i => i.owner == (object)owner && i.method == method);
+        }
+
         static void RunInvokes()
         {
             foreach (Invocation i in invokes.ToArray())
