@@ -26,9 +26,13 @@ namespace DalroRia
             ElteNo.CBase.MatchRoom matchRoom = ElteNo.GameHall.XDataMessage.m_GameClient.curMatchRoom;
             if (matchRoom != null)
             {
-                // Unlike Prog_UpdateMyChampinShipInfo, no null checks here, so a missing match
-                // object or ranking throws.
+                // As in Prog_UpdateMyChampinShipInfo, a missing match object or ranking leaves
+                // the panel as it is.
                 ChampMatchObj matchObj = matchRoom.GetCurChampMatchObj();
+                if (matchObj == null || matchObj.champmatch_Ranking == null)
+                {
+                    return;
+                }
                 ChampMatch_Ranking chapminRanking = matchObj.champmatch_Ranking;
 
                 _champininfoVriSuf.SetActive(true);

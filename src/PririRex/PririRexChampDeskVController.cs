@@ -23,11 +23,11 @@ namespace PririRex
             UIEventListener.Get(_myHeadVriSuf).onPress += Prog_OnPressMyHead;
 
             MatchRoom matchRoom = XDataMessage.m_GameClient.curMatchRoom;
-            if (matchRoom != null)
+            // As in the update method below, a missing match object or ranking leaves the panel as
+            // it is.
+            ChampMatchObj match_info = matchRoom != null ? matchRoom.GetCurChampMatchObj() : null;
+            if (match_info != null && match_info.champmatch_Ranking != null)
             {
-                // Unlike the update method below, this path does not check the match object or its
-                // ranking for null, so both must exist whenever a match room does.
-                ChampMatchObj match_info = matchRoom.GetCurChampMatchObj();
                 ChampMatch_Ranking ranking = match_info.champmatch_Ranking;
                 _champininfoVriSuf.SetActive(true);
                 _anchorrbVriSuf.Find("scenelevel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250086", match_info.match_name);
