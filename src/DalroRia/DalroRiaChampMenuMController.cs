@@ -64,6 +64,8 @@ namespace DalroRia
             // ignored.
             switch (name) {
                 case "btnExitGame":
+                if (ispress)
+                    break;
                 SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(
                     RALREVANTextManager.Instance.GetByID("260008"),
                     RALREVANTextManager.Instance.GetByID("2301113"),
