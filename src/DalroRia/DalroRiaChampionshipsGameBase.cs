@@ -275,6 +275,7 @@ namespace DalroRia
         public override void Prog_BackLoginUnLoad()
         {
             base.Prog_BackLoginUnLoad();
+            Main.updateEvent -= UpdateChampinshiInfo;
             SendNotification("ChampinShipRankingMediatordestroy", null);
             SendNotification("ChampionshipMediatordestroy", null);
         }
