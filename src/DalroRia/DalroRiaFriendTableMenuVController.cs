@@ -77,9 +77,8 @@ namespace DalroRia
             // above, so the owner check wins.
             this._btnfTableCancerRoomVriSuf.SetActive(FriendTable.MyIsRoomOwner());
             this._btnLeaveRoomVriSuf.SetActive(this.CanShowLeaveRoomButton);
-            // Back uses the same rule as leave here, while the in-round refresh shows back only to
-            // non-owners.
-            this._btnftbleBackLobbyVriSuf.SetActive(this.CanShowLeaveRoomButton);
+            // Back is shown only to non-owners, the same rule as the in-round refresh.
+            this._btnftbleBackLobbyVriSuf.SetActive(!FriendTable.MyIsRoomOwner());
             EffectButtonEvent.Get(this._btnfTableCancerReadyVriSuf).SetTarget(this._btnfTableCancerReadyVriSuf, this._btnfTableCancerReadyVriSuf);
             EffectButtonEvent.Get(this._btnfTableCancerReadyVriSuf).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons));
             EffectButtonEvent.Get(this._btnfTableCancerRoomVriSuf).SetTarget(this._btnfTableCancerRoomVriSuf, this._btnfTableCancerRoomVriSuf);
