@@ -217,10 +217,12 @@ namespace DalroRia
 			instance.isSendPokerVriSuf = true;
 			float lSize = instance.Prog_UpdateCellwidthByPokercount(data0.Length);
 			// An empty desk stops the deal sound and ends the coroutine at once. The sending flags
-			// stay as set above, so isSendPokerVriSuf remains true.
+			// are restored first, so a waiting rebuild is released.
 			if (ddzproxyvar.IsEmptyDesk)
 			{
 				DalroRiaSoundHelper.instance.Prog_StopEffectSound("07");
+				instance.isSendOverVriSuf = true;
+				instance.isSendPokerVriSuf = false;
 				yield break;
 			}
 			try
@@ -233,7 +235,7 @@ namespace DalroRia
 					if (id > 0 && id < 55)
 					{
 						instance.lMyPokerVriSuf.Add(instance.Prog_CreatePokerById(id, _pokerparvar.transform, _pokernomalvar));
-						instance.lMyPokerVriSuf[i].gameObject.SetActive(false);
+						instance.lMyPokerVriSuf[instance.lMyPokerVriSuf.Count - 1].gameObject.SetActive(false);
 					}
 				}
 			}
