@@ -322,7 +322,7 @@ namespace DalroRia
                 }
                 else if (hvalue == 2)
                 {
-                    length1 = 0f;
+                    length1 = Prog_PlayThreeCardSound(usite, nFirstCardid);
                 }
                 else if (hvalue == 3)
                 {
