@@ -70,7 +70,7 @@ namespace ElteNo.GameHall
                 for (int i = 0; i < dataMessages.Count; i++)
                 {
                     string dstr = (string)dataMessages[i];
-                    if (dstr.StartsWith(MSG_MARK))
+                    if (dstr.StartsWith(MSG_MARK) && dstr.Length > mark_len)
                     {
                         char msg_codetype = dstr[mark_len];
                         // These four letters match the deal, event, play and chat cases of
