@@ -55,7 +55,7 @@ public class FontRollScript : MonoBehaviour
     _mLabel = label;
     _mPanel = panel;
     _vLabel = Vector3.zero;
-    _length = 0;
+    _length = size;
     // The label starts at the given point shifted right by the panel's clip width
     // (finalClipRegion.z), so the text enters from the right edge.
     _vLabel = vector + new Vector3(panel.finalClipRegion.z, 0, 0);
