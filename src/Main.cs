@@ -1227,7 +1227,7 @@ public class Main : MonoBehaviour
         }
         if (key.Contains("PlayBackCode_"))
         {
-            string[] code = param.Split('_');
+            string[] code = key.Split('_');
 
             RALREVANRoomPController.fromWhichChatplatform = 0;
             GameFacade.Instance.SendNotification("fast start playback", code[1]);

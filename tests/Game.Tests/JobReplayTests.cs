@@ -86,5 +86,21 @@ namespace Game.Tests
             Assert.Contains("<< GameRecPartVideo^1^1^5010003", run.Game);
             Assert.Contains("Label_msg  text=\"回放码不存在\"", run.Unknown);
         }
+
+        [Fact]
+        public void AReplayLinkTheGameStartedFromPlaysItsCode()
+        {
+            // the replay's share link (the Player's -url) carries more parameters after an '&': after the login its code
+            // is asked about, and played
+            using (var start = new Start(args: "launcher open -url 'PlayBackCode_5010002&from=wx'"))
+            {
+                start.Shown("GameWorld/Login/Panel_win");
+                start.Do("type GameWorld/Login/Panel_win/input_name player1\ntype GameWorld/Login/Panel_win/input_pwd secret12\n" +
+                         "click GameWorld/Login/Panel_win/btn_login");
+                Assert.Contains("Label_msg  text=\"是否观看回放码[5010002]的回放？\"", start.Shown("GameWorld/Alert/type0"));
+                JobCardsTests.Click(start, "GameWorld/Alert/type0/btn_right");
+                Assert.Contains("lbWin  text=\"player1\"", JobCardsTests.Until(start, "GameWorld/mahjongplayback", "lbWin"));
+            }
+        }
     }
 }
