@@ -199,6 +199,7 @@ namespace PririRex
         public override void Prog_BackLoginUnLoad()
         {
             base.Prog_BackLoginUnLoad();
+            Main.updateEvent -= Prog_UpdateChampinshiInfo;
             SendNotification("ChampinShipRankingMediatordestroy");
             SendNotification("ChampionshipMediatordestroy");
         }
