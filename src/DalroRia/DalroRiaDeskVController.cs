@@ -356,9 +356,8 @@ namespace DalroRia
             chuaiTransVriSuf[1] = chuaiPosi1VriSuf;
             chuaiTransVriSuf[2] = chuaiPosi2VriSuf;
 
-            // Only the heads at seats 1 and 2 report taps. Both press and release call back,
-            // because the pressed flag is not checked. onPressFTableHeadVriSuf must be assigned
-            // before a tap, or the call throws.
+            // Only the heads at seats 1 and 2 report taps, on press only (not again on release).
+            // onPressFTableHeadVriSuf must be assigned before a tap, or the call throws.
             UIEventListener.Get(_headVriSuf[1]).onPress += Prog_OnPressUserHead1;
             UIEventListener.Get(_headVriSuf[2]).onPress += Prog_OnPressUserHead2;
 
@@ -394,11 +393,11 @@ namespace DalroRia
 
         void Prog_OnPressUserHead1(GameObject go, bool pressed)
         {
-            onPressFTableHeadVriSuf(1);
+            if (pressed) onPressFTableHeadVriSuf(1);
         }
         void Prog_OnPressUserHead2(GameObject go, bool pressed)
         {
-            onPressFTableHeadVriSuf(2);
+            if (pressed) onPressFTableHeadVriSuf(2);
         }
         public virtual void Prog_UpdateMyChampinShipInfo()
         {
@@ -487,11 +486,11 @@ namespace DalroRia
             {
                 return;
             }
+            Prog_SetAllDizhuIconHide();
             if (dinfo.NsiteVriSuf == desk.NDizhuSite && dinfo.ActicveVriSuf)
             {
                 _dizhuIconVriSuf[dinfo.NsiteVriSuf].SetActive(true);
             }
-            Prog_SetAllDizhuIconHide();
         }
 
         /// <summary>
@@ -666,10 +665,9 @@ namespace DalroRia
             float curTime = 0.0f;
             try
             {
-                // The clip length is taken from the Animation's default clip, not from the clip
-                // just started by name. If the lookup throws, the wait is zero and idle starts on
-                // the next frame.
-                curTime = manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().clip.length;
+                // The clip length is taken from the clip just started by name. If the lookup
+                // throws, the wait is zero and idle starts on the next frame.
+                curTime = manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>()[sAnmiVriSuf[dinfo.NAnmitypeVriSuf]].length;
             }
             catch
             {

@@ -359,16 +359,16 @@ namespace PririRex
         }
 
         /// <summary>
-        /// The pressed flag is ignored, so the callback fires both on press and on release.
+        /// The callback fires on press only, not again on release.
         /// </summary>
         private void Prog_OnPressUserHead1(GameObject go, bool pressed)
         {
-            onPressFTableHeadVriSuf(1);
+            if (pressed) onPressFTableHeadVriSuf(1);
         }
 
         private void Prog_OnPressUserHead2(GameObject go, bool pressed)
         {
-            onPressFTableHeadVriSuf(2);
+            if (pressed) onPressFTableHeadVriSuf(2);
         }
 
         public virtual void Prog_UpdateMyChampinShipInfo()
@@ -430,13 +430,12 @@ namespace PririRex
             {
                 return;
             }
+            // All three icons are hidden first, so at most the landlord's icon is shown afterwards.
+            Prog_SetAllDizhuIconHide();
             if (dinfo.NsiteVriSuf == pririRexVProxy.NDizhuSiteVriSuf && dinfo.ActicveVriSuf)
             {
                 _dizhuIconVriSuf[dinfo.NsiteVriSuf].SetActive(true);
             }
-            // This runs after the show branch and hides all three icons, so every path through
-            // this method ends with no landlord icon visible.
-            Prog_SetAllDizhuIconHide();
         }
         public virtual void Prog_SetAllDizhuIconHide()
         {
@@ -504,8 +503,8 @@ namespace PririRex
                 return;
             }
             // A count of -1 clears the label instead of showing a number. The index is the site
-            // itself, so site 0 (self) lands in the right-top label and site 2 falls outside the
-            // two-entry array; callers are expected to pass only sites that fit the array.
+            // itself: the senders pass the opponent's seat less one, so site 0 is the right-top
+            // label and site 1 the left-top one.
             if (dinfo.PokernumVriSuf == -1)
             {
                 _pokernumVriSuf[dinfo.NsiteVriSuf].text = string.Empty;
@@ -586,7 +585,7 @@ namespace PririRex
                 // If the lookup fails, the delay stays 0 and idle is requested on the next frame.
                 // The empty catches keep a destroyed or missing object from stopping the
                 // coroutine.
-                fdelayTimeVriSuf = manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().clip.length;
+                fdelayTimeVriSuf = manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>()[sAnmiVriSuf[dinfo.NAnmitypeVriSuf]].length;
             }
             catch { }
 

@@ -526,11 +526,11 @@ namespace PririRex
         {
             //明踹的长度 反踹不存在
             float clipLength = 0;
-            // The wait uses the length of the Animation's default clip. If the lookup throws, the
+            // The wait uses the length of the clip just played. If the lookup throws, the
             // wait is 0 and type 0 plays on the next frame.
             try
             {
-                clipLength = manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().clip.length;
+                clipLength = manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>()[sAnmiVriSuf[dinfo.NAnmitypeVriSuf]].length;
             }
             catch
             {

@@ -425,9 +425,9 @@ namespace PririRex
             WaitForSeconds waitfor;
             try
             {
-                // Uses the length of the default clip on the Animation. If the lookup throws, the
+                // Uses the length of the clip just played. If the lookup throws, the
                 // wait is 0 and resumes on a later frame.
-                totalTime = manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().clip.length;
+                totalTime = manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>()[sAnmiVriSuf[dinfo.NAnmitypeVriSuf]].length;
             }
             catch
             {

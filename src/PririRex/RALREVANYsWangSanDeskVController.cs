@@ -446,7 +446,7 @@ namespace PririRex
             // Errors in both steps are swallowed.
             try
             {
-                tempTime = manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().clip.length;
+                tempTime = manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>()[sAnmiVriSuf[dinfo.NAnmitypeVriSuf]].length;
             }
             catch
             {

@@ -57,12 +57,14 @@ namespace Game.Tests
 
             // a game of the lobby (its slot on the game page), its first room; I bid 1, follow bob's pair with my pair of 5s
             // (a click on a card raises the cards of its rank that beat the table's), try my 3 against bob's next play (refused),
-            // take it back and pass; bob goes out. Gives the settlement's screen; then I leave after the hand
+            // take it back and pass; bob goes out. Gives the landlord's icon at bob's seat (top right) once he took the
+            // bottom cards, and the settlement's screen; then I leave after the hand
             static string PlayHand(Start start, int game, string scores)
             {
                 Click(start, Lobby + "GamePage/SelectGameScroll/Table/" + game + "/game_icon");
                 Click(start, Lobby + "NormalPage/SelectRoomScroll/UiGrid/0/0");
                 Click(start, Menu + "anchorcenterpc/jiaofen/btnone");
+                string landlord = Until(start, "GameWorld/DdzDesk/ThreePeople/anchorrt", "dizhupan\n    dizhu\n");
                 Click(start, Hand + "5");
                 Click(start, Menu + "anchorcenterpc/chupai/btnchupai", "^J20-");
                 Click(start, Hand + "3");
@@ -72,7 +74,7 @@ namespace Game.Tests
                 string settlement = Until(start, "GameWorld/DdzSettlement", "scoresucess");
                 Click(start, Menu + "anthortop/exitpannel/btnexittogol");
                 Until(start, Lobby + "GamePage/SelectGameScroll/Table/1/game_icon");
-                return settlement;
+                return landlord + settlement;
             }
         }
 
@@ -205,7 +207,8 @@ namespace Game.Tests
             // a table of the room's three seats
             Assert.Contains(">> Svr_Table^3^000^1^3^0", hand);
             PlaysTheClickedCards(hand);
-            // the server's scores: bob, the landlord, won; carol and I lost
+            // bob took the bottom cards: the landlord's icon at his seat; the server's scores: bob won, carol and I lost
+            Assert.Matches("dizhupan\\s+dizhu\n", run.Ddz);
             Assert.Matches("scorefail\\s+Label  text=\"-300\"", run.Ddz);
             Assert.Matches("scoresucess\\s+Label  text=\"\\+600\"", run.Ddz);
         }
@@ -216,6 +219,7 @@ namespace Game.Tests
             string hand = Logged("jzd");
             Assert.Contains(">> Svr_Table^3^000^1^3^0", hand);
             PlaysTheClickedCards(hand);
+            Assert.Matches("dizhupan\\s+dizhu\n", run.Jzd);
             Assert.Matches("scoresucess\\s+Label  text=\"\\+400\"", run.Jzd);
         }
 
