@@ -106,32 +106,41 @@ namespace PririRex
                 }
                 for (int i = 0; i < data0.Length; i++)
                 {
-                    int num = int.Parse(data0[i]);
+                    int num;
+                    if (!int.TryParse(data0[i], out num))
+                    {
+                        continue;
+                    }
                     // Only ids 1 to 54 are built; other values, such as 0, are passed over.
                     if (num > 0 && num < 55)
                     {
                         int isCreate = 0;
+                        GameObject card = null;
                         for(int j=0;j< instance.lMyPokerVriSuf.Count; j++)
                         {
                             int imagePos = int.Parse(instance.lMyPokerVriSuf[j].name);
                             if(imagePos == num)
                             {
                                 isCreate = 1;
+                                card = instance.lMyPokerVriSuf[j];
                                 break;
                             }
                         }
                         if(isCreate == 0)
                         {
-                            // Inserting at i keeps list order in line with data0 for new cards;
-                            // existing cards keep their current index.
-                            instance.lMyPokerVriSuf.Insert(i, instance.Prog_CreatePokerById(num, this._pokerparVriSuf.transform, this._pokernomalVriSuf));
+                            // Inserting at i, or at the list end when i is past it, keeps list
+                            // order in line with data0 for new cards; existing cards keep their
+                            // current index.
+                            card = instance.Prog_CreatePokerById(num, this._pokerparVriSuf.transform, this._pokernomalVriSuf);
+                            instance.lMyPokerVriSuf.Insert(Math.Min(i, instance.lMyPokerVriSuf.Count), card);
                         }
-                        instance.lMyPokerVriSuf[i].gameObject.SetActive(false);
+                        card.gameObject.SetActive(false);
                     }
                 }
             }
-            catch
+            catch (Exception e)
             {
+                Debug.LogException(e);
             }
 			Main.instance.StartCoroutine(this.Prog_PlayPokerSelf(data0, data1));
 		}

@@ -102,12 +102,13 @@ namespace PririRex
 						i--;
 					}
 				}
-				// Cards with id 0 or below are skipped; a missing card is inserted at its index in
-				// data0, so the list follows the dealt order.
+				// Cards with id 0 or below, or not a number, are skipped; a missing card is inserted
+				// after the cards placed so far, so the list follows the dealt order.
+				int placed = 0;
 				for (int i = 0; i < data0.Length; i++)//添加牌
 				{
-					int iPai = int.Parse(data0[i]);
-					if (iPai > 0)
+					int iPai;
+					if (int.TryParse(data0[i], out iPai) && iPai > 0)
 					{
 						int iBool = 0;
 						for (int j = 0; j < _instance.lMyPokerVriSuf.Count; j++)
@@ -120,9 +121,9 @@ namespace PririRex
 						}
 						if (iBool == 0)   //手里没有这张牌
 						{
-							_instance.lMyPokerVriSuf.Insert(i, _instance.Prog_CreatePokerById(iPai, _pokerparVriSuf.transform, _pokernomalVriSuf));
+							_instance.lMyPokerVriSuf.Insert(placed, _instance.Prog_CreatePokerById(iPai, _pokerparVriSuf.transform, _pokernomalVriSuf));
 						}
-						_instance.lMyPokerVriSuf[i].gameObject.SetActive(false);
+						_instance.lMyPokerVriSuf[placed++].gameObject.SetActive(false);
 					}
 				}
 			}
