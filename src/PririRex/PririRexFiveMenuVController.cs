@@ -607,8 +607,8 @@ namespace PririRex
             // Payload is comma-separated: [0] round (0..4), [1] seat to act next, [2] countdown
             // length, [3] optional round-specific data. For example "0,0,15,1" means round 0,
             // local seat 0 acts, a 15-unit timer, and call data "1". The timer and buttons show
-            // only when there are more than three fields, and round 0 reads strs[3] whenever seat
-            // 0 acts, so a three-field payload for seat 0 in round 0 throws.
+            // only when there are more than three fields, and round 0 reads strs[3] only when it
+            // is present.
             string[] strs = data.Split(',');
             int currRound = Convert.ToInt32(strs[0]);
             int nSite_Next = Convert.ToInt32(strs[1]);
@@ -656,7 +656,7 @@ namespace PririRex
                     thdrdBtnsVriSuf.SetActive(false);
                     fourdBtnsVriSuf.SetActive(false);
                     fifrdBtnsVriSuf.SetActive(false);
-                    if (nSite_Next == 0)
+                    if (nSite_Next == 0 && strs.Length > 3)
                     {
                         string strCall = strs[3];
                         fstrdBtnsVriSuf.SetActive(true);

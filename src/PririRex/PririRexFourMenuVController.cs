@@ -561,10 +561,9 @@ namespace PririRex
 				this.thdrdBtns.SetActive(false);
 				this.fourdBtns.SetActive(false);
 				this.fifrdBtns.SetActive(false);
-				if (num == 0)
+				if (num == 0 && array.Length > 3)
 				{
-					// Round 0 reads array[3] without a length check, so a round-0 message for seat
-					// 0 must have at least four fields.
+					// Round 0 reads array[3], so its buttons show only when the message has it.
 					string b = array[3];
 					this.fstrdBtns.SetActive(true);
 					// "0" in the fourth field shows the pass button and hides nianliu and
