@@ -478,7 +478,7 @@ namespace DalroRia
 
         public override void Prog_NetWork(string msg)
         {
-            if (!string.IsNullOrEmpty(msg) && (msg.Length >= 2))
+            if (!string.IsNullOrEmpty(msg) && (msg.Length >= 3))
             {
                 // Message layout: seat digit, flag digit, then a number of seconds. For example,
                 // "1015" means seat 1, flag 0, 15 seconds.

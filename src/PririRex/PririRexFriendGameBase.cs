@@ -568,9 +568,9 @@ namespace PririRex
 
         public override void Prog_NetWork(string msg)
         {
-            // Messages shorter than two characters are ignored, because both leading characters
-            // are read as digits.
-            if (string.IsNullOrEmpty(msg) || msg.Length < 2)
+            // Messages shorter than three characters are ignored, because both leading characters
+            // are read as digits and an integer must follow them.
+            if (string.IsNullOrEmpty(msg) || msg.Length < 3)
             {
                 return;
             }
@@ -579,8 +579,6 @@ namespace PririRex
             // the seat is 0, the state is 2 and the value is 15, so no timer starts.
             var num = msg[0] - '0';
             var num2 = msg[1] - '0';
-            // Substring(2) is empty when msg is exactly two characters long, and Convert.ToInt32
-            // throws on an empty string.
             var num3 = Convert.ToInt32(msg.Substring(2));
             // A timer bar with the given length starts only when the state digit is 0 and the
             // value is positive. The seat's clock is hidden first.

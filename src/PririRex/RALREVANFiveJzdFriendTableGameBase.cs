@@ -467,14 +467,13 @@ namespace PririRex
 
         public override void Prog_NetWork(string msg)
         {
-            if (string.IsNullOrEmpty(msg) || msg.Length < 2)
+            if (string.IsNullOrEmpty(msg) || msg.Length < 3)
             {
                 return;
             }
            // The message layout is one digit for the seat, one digit for the close flag, then the
            // remaining seconds, e.g. "2015" gives seat 2, close 0, 15 seconds. A non-numeric tail
-           // makes Convert.ToInt32 throw, and a bare two-character message gives an empty tail,
-           // which also throws.
+           // makes Convert.ToInt32 throw.
            int pos = msg[0] - '0';
            int close = msg[1] - '0';
            int timve = Convert.ToInt32(msg.Substring(2));

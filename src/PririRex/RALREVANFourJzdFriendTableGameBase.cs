@@ -521,17 +521,16 @@ namespace PririRex
         {
 
             // Guards the fixed layout used below: character 0 is the seat digit, character 1 the
-            // command digit, the rest the time. A message shorter than two characters is dropped
-            // silently.
-            if (string.IsNullOrEmpty(msg) || msg.Length < 2)
+            // command digit, the rest the time. A message shorter than three characters, with no
+            // time, is dropped silently.
+            if (string.IsNullOrEmpty(msg) || msg.Length < 3)
             {
                 return;
             }
             int posi = msg[0] - '0';
             int commandType = msg[1] - '0';
             // The tail after the two header characters must be a decimal integer. For example
-            // "1030" gives seat 1, command 0 and time 30. An empty tail, as in "10", makes
-            // Convert.ToInt32 throw.
+            // "1030" gives seat 1, command 0 and time 30.
             int time = Convert.ToInt32(msg.Substring(2));									//时间
             if (commandType == 0)
             {

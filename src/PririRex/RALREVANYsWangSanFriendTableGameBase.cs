@@ -435,7 +435,7 @@ namespace PririRex
 
 		public override void Prog_NetWork(string msg)
 		{
-			if (string.IsNullOrEmpty(msg) || msg.Length < 2)
+			if (string.IsNullOrEmpty(msg) || msg.Length < 3)
 			{
 				return;
 			}
