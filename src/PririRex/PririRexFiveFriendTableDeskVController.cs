@@ -90,22 +90,22 @@ namespace PririRex
         }
         private void Prog_OnPressUserHead1(GameObject go, bool pressed)
         {
-            onPressFTableHeadVriSuf(1);
+            if (pressed) onPressFTableHeadVriSuf(1);
         }
 
         private void Prog_OnPressUserHead2(GameObject go, bool pressed)
         {
-            onPressFTableHeadVriSuf(2);
+            if (pressed) onPressFTableHeadVriSuf(2);
         }
 
         private void Prog_OnPressUserHead3(GameObject go, bool pressed)
         {
-            onPressFTableHeadVriSuf(3);
+            if (pressed) onPressFTableHeadVriSuf(3);
         }
 
         private void Prog_OnPressUserHead4(GameObject go, bool pressed)
         {
-            onPressFTableHeadVriSuf(4);
+            if (pressed) onPressFTableHeadVriSuf(4);
         }
         public override void Prog_SetFtableJuShu()
         {

@@ -84,22 +84,22 @@ namespace PririRex
 
 		private void OnPressUserHead1(GameObject go,bool pressed)
 		{
-			onPressFTableHeadVriSuf (1);
+			if (pressed) onPressFTableHeadVriSuf (1);
 		}
 
 		private void OnPressUserHead2(GameObject go,bool pressed)
 		{
-			onPressFTableHeadVriSuf (2);
+			if (pressed) onPressFTableHeadVriSuf (2);
 		}
 
 		private void OnPressUserHead3(GameObject go,bool pressed)
 		{
-			onPressFTableHeadVriSuf (3);
+			if (pressed) onPressFTableHeadVriSuf (3);
 		}
 
 		private void OnPressUserHead4(GameObject go,bool pressed)
 		{
-			onPressFTableHeadVriSuf (4);
+			if (pressed) onPressFTableHeadVriSuf (4);
 		}
 		public override void Prog_SetFtableJuShu()
 		{

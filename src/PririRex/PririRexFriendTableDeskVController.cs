@@ -282,20 +282,25 @@ namespace PririRex
 		}
 
 		/// <summary>
-		/// Unlike Prog_OnPressUserHead0, this does not check pressed, so the callback fires on both
-		/// press and release.
+		/// Like Prog_OnPressUserHead0, this checks pressed, so the callback fires only on press.
 		/// </summary>
 		private void Prog_OnPressUserHead1(GameObject go, bool pressed)
 		{
-			onPressFTableHeadVriSuf(1);
+			if (pressed)
+			{
+				onPressFTableHeadVriSuf(1);
+			}
 		}
 
 		/// <summary>
-		/// Same as seat 1: it fires on both press and release.
+		/// Same as seat 1: it fires only on press.
 		/// </summary>
 		private void Prog_OnPressUserHead2(GameObject go, bool pressed)
 		{
-			onPressFTableHeadVriSuf(2);
+			if (pressed)
+			{
+				onPressFTableHeadVriSuf(2);
+			}
 		}
 
 		/// <summary>

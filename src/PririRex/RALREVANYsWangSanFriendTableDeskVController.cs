@@ -93,19 +93,19 @@ namespace PririRex
         }
         void OnPressUserHead1(GameObject go, bool pressed)
         {
-            onPressFTableHeadVriSuf(1);
+            if (pressed) onPressFTableHeadVriSuf(1);
         }
         void OnPressUserHead2(GameObject go, bool pressed)
         {
-            onPressFTableHeadVriSuf(2);
+            if (pressed) onPressFTableHeadVriSuf(2);
         }
         void OnPressUserHead3(GameObject go, bool pressed)
         {
-            onPressFTableHeadVriSuf(3);
+            if (pressed) onPressFTableHeadVriSuf(3);
         }
         void OnPressUserHead4(GameObject go, bool pressed)
         {
-            onPressFTableHeadVriSuf(4);
+            if (pressed) onPressFTableHeadVriSuf(4);
         }
         public override void Prog_SetFtableJuShu()
         {
