@@ -161,6 +161,8 @@ namespace PririRex
                 // dealing sound is stopped.
                 Prog_ClearMyHandPoker();
                 PririRexSoundHelper.instance.Prog_StopEffectSound("07");
+                pokerMgr.isSendOverVriSuf = true;
+                pokerMgr.isSendPokerVriSuf = false;
                 yield break;
             }
 
@@ -182,6 +184,7 @@ namespace PririRex
                     }
                 }
 
+                int placed = 0;
                 for (int i = 0; i < data0.Length; i++)
                 {
                     int _id = int.Parse(data0[i]);
@@ -203,15 +206,17 @@ namespace PririRex
                         //添加手牌中没有的牌
                         if (finded == 0)
                         {
-                            // Inserting at i keeps the list in the same order as data0. Later
+                            // Inserting after the cards placed so far keeps the list in the same
+                            // order as data0. Later
                             // indexes, depths and positions all depend on that order.
-                            pokerMgr.lMyPokerVriSuf.Insert(i, pokerMgr.Prog_CreatePokerById(_id, _pokerparVriSuf.transform, _pokernomalVriSuf));
+                            pokerMgr.lMyPokerVriSuf.Insert(placed, pokerMgr.Prog_CreatePokerById(_id, _pokerparVriSuf.transform, _pokernomalVriSuf));
                         }
 
                         // Every card is hidden here and shown again one at a time in the next
                         // loop, with a 0.03 s pause between cards, which produces the dealing
                         // animation.
-                        pokerMgr.lMyPokerVriSuf[i].gameObject.SetActive(false);
+                        pokerMgr.lMyPokerVriSuf[placed].gameObject.SetActive(false);
+                        placed++;
                     }
                 }
 
@@ -263,6 +268,8 @@ namespace PririRex
                 if (ddzproxyVriSuf.IsEmptyDeskVriSuf)
                 {
                     Prog_ClearMyHandPoker();
+                    pokerMgr.isSendOverVriSuf = true;
+                    pokerMgr.isSendPokerVriSuf = false;
                     yield break;
                 }
                 else
@@ -645,6 +652,7 @@ namespace PririRex
                                     i--;
                                 }
                             }
+                            int placed = 0;
                             for (int i = 0; i < datas.Length; i++)
                             {
                                 int _id = int.Parse(datas[i]);
@@ -675,8 +683,9 @@ namespace PririRex
                                 if (finded == 0)
                                 {
                                     pokerMgr.lAddPokersVriSuf.Add(_id.ToString());
-                                    pokerMgr.lMyPokerVriSuf.Insert(i, pokerMgr.Prog_CreatePokerById(_id, _pokerparVriSuf.transform, _pokernomalVriSuf));
+                                    pokerMgr.lMyPokerVriSuf.Insert(placed, pokerMgr.Prog_CreatePokerById(_id, _pokerparVriSuf.transform, _pokernomalVriSuf));
                                 }
+                                placed++;
                             }
                             float offsetx = pokerMgr.Prog_UpdateCellwidthByPokercount(pokerMgr.lMyPokerVriSuf.Count);
                             for (int i = 0; i < pokerMgr.lMyPokerVriSuf.Count; i++)
