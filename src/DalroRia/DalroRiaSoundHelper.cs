@@ -300,14 +300,15 @@ namespace DalroRia
             site = Prog_GetUserSexBySite(usite);
             bool gcparty = false;
             // If this seat follows another and hvalue is in 2..10, one generic "19" line replaces
-            // the hand-specific line, and no card-count warning is scheduled.
+            // the hand-specific line; the card-count warning follows it.
             if (hvalue > 1 && hvalue < 11 && !isfristsite)
             {
                 gcparty = true;
             }
             if (gcparty)
             {
-                Prog_PlayHeroSoundEffect(usite, "19", PririRex.HeroAction.GuanPai);
+                float length2 = Prog_PlayHeroSoundEffect(usite, "19", PririRex.HeroAction.GuanPai);
+                Main.instance.StartCoroutine(Prog_PlayCardSoundWarning(length2, usite));
             }
             else
             {

@@ -285,7 +285,8 @@ namespace PririRex
             }
             if (flag)
             {
-                Prog_PlayHeroSoundEffect(usite, "19", HeroAction.GuanPai);
+                float gLength = Prog_PlayHeroSoundEffect(usite, "19", HeroAction.GuanPai);
+                Main.instance.StartCoroutine(Prog_PlayCardSoundWarning(gLength, usite));
             }
             else
             {
