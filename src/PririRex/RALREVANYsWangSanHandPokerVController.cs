@@ -109,6 +109,7 @@ namespace PririRex
                     }
                 }
 
+                var slot = 0;
                 for (var i = 0; i < data0.Length; i++)
                 {
                     var y = int.Parse(data0[i]);
@@ -126,14 +127,15 @@ namespace PririRex
                         }
                         if (isHave == 0)
                         {
-                            // Inserting at i only keeps list order equal to data0 when every
-                            // earlier entry was a valid id.
-                            ins.lMyPokerVriSuf.Insert(i, ins.Prog_CreateYsWangSanPokerById(y, _pokerparVriSuf.transform,
+                            // Inserting at the count of earlier valid ids keeps list order equal
+                            // to data0.
+                            ins.lMyPokerVriSuf.Insert(slot, ins.Prog_CreateYsWangSanPokerById(y, _pokerparVriSuf.transform,
                                 _pokernomalVriSuf
                             ));
                         }
                         // New cards stay hidden until Prog_PlayPokerSelf reveals them one by one.
-                        ins.lMyPokerVriSuf[i].gameObject.SetActive(false);
+                        ins.lMyPokerVriSuf[slot].gameObject.SetActive(false);
+                        slot++;
                     }
                 }
             }
@@ -298,6 +300,7 @@ namespace PririRex
                     }
                 }
 
+                var slot = 0;
                 for (var i = 0; i < arr1.Length; i++)
                 {
                     var id = int.Parse(arr1[i]);
@@ -322,12 +325,13 @@ namespace PririRex
                     if (isOk == 0)
                     {
                         ins.lAddPokersVriSuf.Add(id.ToString());
-                        // New cards are inserted at their index in the sorted data, so the list
-                        // keeps the same order as arr1 as long as every earlier id was valid.
-                        ins.lMyPokerVriSuf.Insert(i,
+                        // New cards are inserted at the count of earlier valid ids, so the list
+                        // keeps the same order as arr1.
+                        ins.lMyPokerVriSuf.Insert(slot,
                             ins.Prog_CreateYsWangSanPokerById(id, _pokerparVriSuf.transform, _pokernomalVriSuf)
                         );
                     }
+                    slot++;
                 }
 
                 // Cell width depends on the final card count, so it is taken only after all
