@@ -61,7 +61,9 @@ public class PureSavePicture
     }
     MemoryStream _ms = new MemoryStream(bytes);
     _ms.Seek(0, SeekOrigin.Begin);
-    Bitmap _bmp = new Bitmap(_ms);
+    Bitmap _src = new Bitmap(_ms);
+    Bitmap _bmp = new Bitmap(_src);
+    _src.Dispose();
     _ms.Close();
     _ms = null;
     return _bmp;
@@ -106,6 +108,7 @@ public class PureSavePicture
     GameObject.Destroy(_rt);
 
     byte[] _bytes = _imgg.EncodeToPNG();
+    GameObject.Destroy(_imgg);
     return _bytes;
   }
 }
