@@ -14,6 +14,7 @@ public class RALREVANLoadWebTexture
     private System.Action<int> aCallbackVriSuf;
     private int distance;
     private System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<DownloadInfo>> downloadingRes;
+    private System.Collections.Generic.Dictionary<string, UnityEngine.WWW> activeRequests;
     private float currentTime;
     private UnityEngine.WWW www;
     /// <summary>
@@ -33,6 +34,7 @@ public class RALREVANLoadWebTexture
     {
         _dict = new System.Collections.Generic.Dictionary<string, TextureInfo>();
         this.downloadingRes = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<DownloadInfo>>();
+        this.activeRequests = new System.Collections.Generic.Dictionary<string, UnityEngine.WWW>();
     }
     /// <summary>
     /// Warms the texture cache without assigning the texture to any object. The callback gets 1 on
@@ -102,9 +104,11 @@ public class RALREVANLoadWebTexture
             return;
         if (_dict.ContainsKey(path) && _dict[path].versionVriSuf == version)
         {
-            // Assumes go already has a UITexture. The download paths add one when it is missing,
-            // but this cache-hit path does not.
-            go.GetComponent<UITexture>().mainTexture = _dict[path].textureVriSuf;
+            // Adds a UITexture when go has none, as the download paths do.
+            UITexture cachedTexture = go.GetComponent<UITexture>();
+            if (cachedTexture == null)
+                cachedTexture = go.AddComponent<UITexture>();
+            cachedTexture.mainTexture = _dict[path].textureVriSuf;
             if (callback != null)
                 callback(1);
             return;
@@ -134,6 +138,7 @@ public class RALREVANLoadWebTexture
         {
             request = BririBex.RALREVANCachingMng.LoadFromCacheOrDownload(path, path + "?time=" + System.DateTime.Now.ToString("yyyyMMddhhmmss"), version);
         }
+        this.activeRequests[path] = request;
         Main.instance.StartCoroutine(this.Prog_LoadTexture(request, go, version, path, callback, callBackGo));
         this.currentTime = UnityEngine.Time.time;
         // Removes the handler before adding it so that CheckTimeOut is subscribed only once,
@@ -175,6 +180,14 @@ public class RALREVANLoadWebTexture
             System.Collections.Generic.List<DownloadInfo> list = pending[i];
             if (list == null || list.Count <= 0)
                 continue;
+            UnityEngine.WWW old;
+            if (this.activeRequests.TryGetValue(list[0].path, out old))
+            {
+                if (this.currentDownloaderVriSuf == old)
+                    this.currentDownloaderVriSuf = null;
+                old.Dispose();
+                this.activeRequests.Remove(list[0].path);
+            }
             for (int j = 0; j < list.Count; j++)
             {
                 DownloadInfo info = list[j];
@@ -244,8 +257,16 @@ public class RALREVANLoadWebTexture
     }
     private System.Collections.IEnumerator Prog_LoadTexture(UnityEngine.GameObject go, int version, string path, System.Action<int> callback = null)
     {
-        this.currentDownloaderVriSuf = this.www;
-        yield return this.www;
+        UnityEngine.WWW request = this.www;
+        this.currentDownloaderVriSuf = request;
+        yield return request;
+        // A later special-item load has replaced this request, so its result is not applied here.
+        if (this.www != null && this.www != request)
+        {
+            if (callback != null)
+                callback(0);
+            yield break;
+        }
         // Any exception from the callback or the texture handling is swallowed here.
         try
         {
@@ -294,6 +315,10 @@ public class RALREVANLoadWebTexture
     {
         this.currentDownloaderVriSuf = www;
         yield return www;
+        UnityEngine.WWW active;
+        if (!this.activeRequests.TryGetValue(path, out active) || active != www)
+            yield break;
+        this.activeRequests.Remove(path);
         // The waiters are taken out of the map before the result is handled, so a request made
         // from inside a callback starts a fresh download.
         System.Collections.Generic.List<DownloadInfo> waiting = null;
