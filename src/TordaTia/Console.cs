@@ -611,8 +611,6 @@ namespace TordaTia
                         {
                             AutoSizeLabel(0, ref drawHeight, new GUIContent("[" + t + "]" + downloader.Identifier() + ":" + downloader.Progress()),
                              _consoleLogStyle[(int)LogLevel.NOTICE], _downloadListRect.width);
-                            // 假装换行
-                            drawHeight += drawHeight;
                         }
                     }
                 }
@@ -691,9 +689,9 @@ namespace TordaTia
         /// </summary>
         private void GetObjectStats(GameObject obj)
         {
-            // Every GameObject in the scene is visited and each one sums its children too. Nested
-            // meshes, lights and cameras are therefore counted once per ancestor.
-            MeshFilter[] meshs = obj.GetComponentsInChildren<MeshFilter>();
+            // Every GameObject in the scene is visited and each one sums only its own components,
+            // so nested meshes, lights and cameras are counted once.
+            MeshFilter[] meshs = obj.GetComponents<MeshFilter>();
 
             foreach (MeshFilter mesh in meshs)
             {
@@ -712,9 +710,9 @@ namespace TordaTia
                 vertices += skinRender.sharedMesh.vertexCount;
             }
 
-            lights += obj.GetComponentsInChildren<Light>().Length;
+            lights += obj.GetComponents<Light>().Length;
 
-            cameras += obj.GetComponentsInChildren<Camera>().Length;
+            cameras += obj.GetComponents<Camera>().Length;
 
             Animation anim = obj.GetComponent<Animation>();
 
@@ -1041,10 +1039,10 @@ namespace TordaTia
             int height = 0;
             bool isFullscreen = false;
 
-            // With three parts, the second one is not parsed, so height stays 0 and is derived
-            // from the width.
+            // With three parts, the second one is the height and the third the fullscreen flag.
             if (resolutions.Length == 3)
             {
+                int.TryParse(resolutions[1], out height);
                 bool.TryParse(resolutions[2], out isFullscreen);
             }
             else if (resolutions.Length == 2)
