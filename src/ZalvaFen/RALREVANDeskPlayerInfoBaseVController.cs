@@ -187,6 +187,11 @@ namespace ZalvaFen
                 }
                 else if (room != null && !room.IsMatchRoom())
                 {
+                    RALREVANBankerPController bankerProxy = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
+                    if (!bankerProxy.BankerInfos.ContainsKey(RALREVANPlayerSite.MySite))
+                    {
+                        return;
+                    }
                     if (flag)
                     {
                         Prog_UpdateBankerInfo();
@@ -547,10 +552,13 @@ namespace ZalvaFen
             }
 
             Transform oppoRoot = _bankInfo.Find("2");
-            RALREVANBankerInfo info1 = bankerProxy.BankerInfos[RALREVANPlayerSite.Opposite];
-            UILabel oppoLabel = oppoRoot.Find("Label_info").GetComponent<UILabel>();
-            string oInfo = Prog_GetStringInfo(info1);
-            oppoLabel.text = string.IsNullOrEmpty(oInfo) ? "没事" : oInfo;
+            if (bankerProxy.BankerInfos.ContainsKey(RALREVANPlayerSite.Opposite))
+            {
+                RALREVANBankerInfo info1 = bankerProxy.BankerInfos[RALREVANPlayerSite.Opposite];
+                UILabel oppoLabel = oppoRoot.Find("Label_info").GetComponent<UILabel>();
+                string oInfo = Prog_GetStringInfo(info1);
+                oppoLabel.text = string.IsNullOrEmpty(oInfo) ? "没事" : oInfo;
+            }
 
             Transform leftRoot = _bankInfo.Find("3");
             if (bankerProxy.BankerInfos.ContainsKey(RALREVANPlayerSite.Left))
