@@ -117,7 +117,7 @@ namespace ZalvaFen
 		/// </summary>
 		public override void Prog_InitPlayerInfo()
         {
-            // Any exception ends the setup without a message, and the notifications after the
+            // Any exception ends the setup and is logged, and the notifications after the
             // failing step are not sent.
             try
             {
@@ -195,8 +195,9 @@ namespace ZalvaFen
           
                 SendNotification("GameMenuMediatorsetemojibtn");
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Debug.LogException(e);
             }
 
 		}
