@@ -307,9 +307,9 @@ namespace ZalvaFen
 
             _gproxy.CurInfo.Cards = infos2[6];
             
-            // Unlike Prog_Settlement, this does not check for a drawn round before parsing fans.
-            // Only the length check applies.
-            if (infos2.Length > 10)
+            // As in Prog_Settlement, fans are parsed only when the message is long enough and the
+            // round was not drawn.
+            if (infos2.Length > 10 && infos2[0] != "-1")
             {
                 string[] fans = infos2[10].Split(',');
                 _gproxy.Fans.Clear();
