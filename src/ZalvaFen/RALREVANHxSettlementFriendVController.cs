@@ -90,6 +90,8 @@ namespace ZalvaFen
             // Stop the timed call started in Prog_FinishFan so Prog_PlayFanFirst does not run a
             // second time when the timer ends.
             BririBex.CoroutineManager.Instance.Stop();
+            // The countdown effect must not call FanClick again once the panel has moved on.
+            this.progress.transform.Find("force").GetComponent<CountdownEffect>().finish = delegate { };
             Prog_PlayFanFirst();
         }
 
