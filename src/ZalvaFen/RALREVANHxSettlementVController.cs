@@ -374,7 +374,7 @@ namespace ZalvaFen
 				tZimo.gameObject.SetActive(false);
 				_tScore[byKj].Find("bgWin").gameObject.SetActive((int)byKj == gProxy.CurInfo.WinSite);
 				_tScore[byKj].Find("bgNor").gameObject.SetActive((int)byKj != gProxy.CurInfo.WinSite);
-				if (gProxy.Players.ContainsKey(byKj) && gProxy.CurInfo.WinSite != -1)
+				if (gProxy.Players.ContainsKey(byKj))
 				{
 					tCName = Convert.ToInt32(gProxy.Scores[(int)byKj]);
 					pName = _tScore[byKj].Find("Label_name").GetComponent<UILabel>();

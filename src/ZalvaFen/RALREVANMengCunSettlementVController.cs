@@ -423,9 +423,8 @@ namespace ZalvaFen
                         }
                     }
                 }
-                // Rows are filled only for seats that have a player and only when there is a
-                // winner. In a drawn hand every row falls through to the hide at the end of the
-                // loop.
+                // Rows are filled for every seat that has a player, in a drawn hand too; the
+                // others fall through to the hide at the end of the loop.
                 foreach (RALREVANPlayerSite current in Enum.GetValues(typeof(RALREVANPlayerSite)))
                 {
                     this._tScore[current].gameObject.SetActive(true);
@@ -441,7 +440,7 @@ namespace ZalvaFen
                     transform3.gameObject.SetActive(false);
                     this._tScore[current].Find("bgWin").gameObject.SetActive((int) current == base.gProxy.CurInfo.WinSite);
                     this._tScore[current].Find("bgNor").gameObject.SetActive((int) current != base.gProxy.CurInfo.WinSite);
-                    if (base.gProxy.Players.ContainsKey(current) && (base.gProxy.CurInfo.WinSite != -1))
+                    if (base.gProxy.Players.ContainsKey(current))
                     {
                         int num2 = Convert.ToInt32(base.gProxy.Scores[(int) current]);
                         UILabel label2 = this._tScore[current].Find("Label_name").GetComponent<UILabel>();

@@ -902,9 +902,9 @@ namespace ZalvaFen
                 _tScore[site].Find("bgWin").gameObject.SetActive((int)site == gProxy.CurInfo.WinSite);
                 _tScore[site].Find("bgNor").gameObject.SetActive(!((int)site == gProxy.CurInfo.WinSite)); 
 
-                // Seats with no player, and every seat in a drawn hand, are hidden. The row data
-                // below is filled only for occupied seats in a hand with a winner.
-                if (gProxy.Players.ContainsKey(site) && gProxy.CurInfo.WinSite != -1)
+                // Seats with no player are hidden. The row data below is filled for every occupied
+                // seat, in a drawn hand too.
+                if (gProxy.Players.ContainsKey(site))
                 {
                     int firstValue = Convert.ToInt32(gProxy.Scores[(int)site]);
                     //name

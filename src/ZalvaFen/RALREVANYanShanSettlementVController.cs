@@ -461,7 +461,7 @@ namespace ZalvaFen
                 transform5.gameObject.SetActive(false);
                 current2.Value.Find("bgWin").gameObject.SetActive((int) current2.Key == this.gProxy.CurInfo.WinSite);
                 current2.Value.Find("bgNor").gameObject.SetActive((int) current2.Key != this.gProxy.CurInfo.WinSite);
-                if (this.gProxy.Players.ContainsKey(current2.Key) && (this.gProxy.CurInfo.WinSite != -1))
+                if (this.gProxy.Players.ContainsKey(current2.Key))
                 {
                     int num3 = Convert.ToInt32(this.gProxy.Scores[(int) current2.Key]);
                     UILabel label2 = current2.Value.Find("Label_name").GetComponent<UILabel>();
