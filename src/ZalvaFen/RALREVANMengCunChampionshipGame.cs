@@ -384,8 +384,8 @@ namespace ZalvaFen
 			SendNotification("GameMenuMediatorupdate info");
 			
 			ElteNo.CBase.MatchRoom matchRoom = ElteNo.GameHall.XDataMessage.m_GameClient.curMatchRoom;
-			// matchRoom is not null-checked here, unlike the other lookups in this class.
-			ElteNo.CBase.ChampMatchObj championship=matchRoom.GetMatchObj(_proxy.MatchID);
+			// With no current match room there is no championship to look up.
+			ElteNo.CBase.ChampMatchObj championship=matchRoom!=null?matchRoom.GetMatchObj(_proxy.MatchID):null;
 			if(championship!=null)
 			{
 				ElteNo.CBase.ChampMatch_State matchSate=championship.match_state;

@@ -547,7 +547,7 @@ namespace ZalvaFen
                 base.Prog_MatchStateChange();
                 base.SendNotification("GameMenuMediatorupdate info");
                 MatchRoom curMatchRoom = XDataMessage.m_GameClient.curMatchRoom;
-                ChampMatchObj matchObj = curMatchRoom.GetMatchObj(this._proxy.MatchID);
+                ChampMatchObj matchObj = curMatchRoom != null ? curMatchRoom.GetMatchObj(this._proxy.MatchID) : null;
                 if (matchObj != null)
                 {
                     ChampMatch_State match_state = matchObj.match_state;
