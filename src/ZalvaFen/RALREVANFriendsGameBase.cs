@@ -1098,9 +1098,8 @@ namespace ZalvaFen
 			// The message packs three fields with no separators: the seat as one digit, the choice
 			// state as one digit, then the countdown. For example, "3015" gives seat 3, state 0
 			// and 15, which starts the store timer of 15 for seat 3. Messages that are null or
-			// shorter than two characters are ignored. A message of exactly two characters leaves
-			// an empty time string, which Convert.ToInt32 rejects with a FormatException.
-			if (msg == null || msg.Length < 2)
+			// shorter than three characters, with no countdown, are ignored.
+			if (msg == null || msg.Length < 3)
 			{
 				return;
 			}

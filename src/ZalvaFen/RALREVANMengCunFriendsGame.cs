@@ -797,9 +797,8 @@ namespace ZalvaFen
 
         public override void Prog_NetWork(string msg)
         {
-            // Messages shorter than two characters are ignored, but a message of exactly two
-            // characters still reaches Convert.ToInt32 on an empty string.
-            if (msg == null || msg.Length < 2)
+            // Messages shorter than three characters are ignored, since they carry no time part.
+            if (msg == null || msg.Length < 3)
                 return;
             // Message layout: first character is a seat index digit, second is a type digit, and
             // the rest is a decimal time. For example, "1045" gives index 1, type 0, time 45.

@@ -852,7 +852,7 @@ namespace ZalvaFen
         /// </summary>
         public override void Prog_NetWork(string msg)
         {
-            if (msg == null || msg.Length < 2)
+            if (msg == null || msg.Length < 3)
             {
                 return;
             }

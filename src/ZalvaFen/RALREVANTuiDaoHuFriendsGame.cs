@@ -983,7 +983,7 @@ namespace ZalvaFen
             // Format is one digit for the site, one digit for the state, then the seconds. For
             // "1015", site is 1, state is 0 and time is 15. Any character that is not a digit
             // makes Convert throw.
-            if (msg == null || msg.Length < 2)
+            if (msg == null || msg.Length < 3)
                 return;
             char ch = msg[0];
             int site = Convert.ToInt32(ch.ToString());

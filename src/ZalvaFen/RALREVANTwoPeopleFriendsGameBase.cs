@@ -628,9 +628,9 @@ namespace ZalvaFen
 
 		public override void Prog_NetWork(string msg) {
 			// Message layout is seat digit, state digit, then a number of seconds; for "1015",
-			// seat 1, state 0, time 15. Anything shorter than two characters is ignored, but a
+			// seat 1, state 0, time 15. Anything shorter than three characters is ignored, but a
 			// non-numeric tail still throws in Convert.ToInt32.
-			if (msg == null || msg.Length < 2){
+			if (msg == null || msg.Length < 3){
 				return;
 			}
 			char premsg1 = msg[0];

@@ -850,9 +850,9 @@ namespace ZalvaFen
         /// </summary>
         public override void Prog_NetWork(string msg)
         {
-            // Null or one-character messages are ignored. A non-digit character, or a message of
-            // exactly two characters, still makes Convert.ToInt32 throw FormatException.
-            if (msg == null || msg.Length < 2)
+            // Null messages and those shorter than three characters, with no time, are ignored. A
+            // non-digit character still makes Convert.ToInt32 throw FormatException.
+            if (msg == null || msg.Length < 3)
                 return;
 
             char topTag = msg[0];

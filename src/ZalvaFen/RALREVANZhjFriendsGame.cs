@@ -866,9 +866,9 @@ namespace ZalvaFen
         /// </summary>
         public override void Prog_NetWork(string msg)
         {
-            // Messages shorter than two characters cannot hold a seat and a type, so they are
-            // dropped.
-            if(msg == null || msg.Length < 2)
+            // Messages shorter than three characters cannot hold a seat, a type and a time, so
+            // they are dropped.
+            if(msg == null || msg.Length < 3)
             {
                 return;
             }
