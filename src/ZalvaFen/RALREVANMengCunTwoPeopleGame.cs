@@ -496,7 +496,7 @@ namespace ZalvaFen
             {
                 // Field 8 is a list of id_value pairs, e.g. "54001_28" stores key 54001 with value
                 // 28.
-                string[] array2 = array[8].Split(',');
+                string[] array2 = array[8].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 _gproxy.Fans.Clear();
                 for (int i = 0; i < array2.Length; i++)
                 {
@@ -599,7 +599,7 @@ namespace ZalvaFen
             //番数结算
             if (array.Length > 8)
             {
-                string[] array2_ = array[8].Split(',');
+                string[] array2_ = array[8].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 _gproxy.Fans.Clear();
                 for (int i = 0; i < array2_.Length; i++)
                 {
