@@ -286,7 +286,7 @@ namespace ZalvaFen
             MatchInfo matchInfo = GameClient.GetCurMatchInfo();
             // Only the first game of a match waits for the opening effect; later games play the
             // pot effect straight away.
-            if (matchInfo.cur_gamecount != 0)
+            if (matchInfo == null || matchInfo.cur_gamecount != 0)
             {
                 SendNotification("GameMenuMediatorshow pot effect");
             }

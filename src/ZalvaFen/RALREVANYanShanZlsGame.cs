@@ -292,7 +292,7 @@ namespace ZalvaFen
 			MatchInfo matchInfo = GameClient.GetCurMatchInfo ();
 			// Only the first game of a match (cur_gamecount 0) waits for the opening effect; later
 			// games play the pot effect instead.
-			if (matchInfo.cur_gamecount != 0) {
+			if (matchInfo == null || matchInfo.cur_gamecount != 0) {
 				SendNotification ("GameMenuMediatorshow pot effect");
 			} else {
 				// Delays the first table message until the opening effect has run its full length.

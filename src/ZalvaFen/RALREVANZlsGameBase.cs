@@ -109,7 +109,7 @@ namespace ZalvaFen
             MatchInfo curMatchInfo = GameClient.GetCurMatchInfo();
             // Only the first game of a match waits for the opening effect. Later games show the
             // pot effect at once.
-            if (curMatchInfo.cur_gamecount == 0)
+            if (curMatchInfo != null && curMatchInfo.cur_gamecount == 0)
             {
                 // Seconds still left of the opening effect started in Prog_Start, so table
                 // messages wait until it ends. Example: started at 100.0, now 103.0, gives 8.4 -
