@@ -213,8 +213,8 @@ namespace ZalvaFen
             _gproxy.Scores.Add(strs[4]);
             _gproxy.Scores.Add(strs[5]);
 
-            // Unlike Scores, GangScores is not cleared first here, so these four values are
-            // appended to whatever the list already holds.
+            // Like Scores, GangScores is cleared first so it holds only these four values.
+            _gproxy.GangScores.Clear();
             _gproxy.GangScores.Add(strs[6]);
             _gproxy.GangScores.Add(strs[7]);
             _gproxy.GangScores.Add(strs[8]);

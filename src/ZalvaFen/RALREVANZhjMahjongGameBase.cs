@@ -874,6 +874,7 @@ namespace ZalvaFen
             _gproxy.Scores.Add(source[3]);
             _gproxy.Scores.Add(source[4]);
             _gproxy.Scores.Add(source[5]);
+            _gproxy.GangScores.Clear();
             _gproxy.GangScores.Add(source[6]);
             _gproxy.GangScores.Add(source[7]);
             _gproxy.GangScores.Add(source[8]);
