@@ -297,7 +297,7 @@ namespace ZalvaFen
                 _tScore[player].Find("bgWin").gameObject.SetActive((int)player == gProxy.CurInfo.WinSite);
                 _tScore[player].Find("bgNor").gameObject.SetActive(!((int)player == gProxy.CurInfo.WinSite));
 
-                if (gProxy.Players.ContainsKey(player) && gProxy.CurInfo.WinSite != -1)
+                if (gProxy.Players.ContainsKey(player))
                 {
                     int score = System.Convert.ToInt32(gProxy.Scores[(int)player]);
                     UILabel name = _tScore[player].Find("Label_name").GetComponent<UILabel>();
