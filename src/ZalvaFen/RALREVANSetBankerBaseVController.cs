@@ -542,7 +542,7 @@ namespace ZalvaFen
                     // Builds a message in the same "seat,type,..." form that ReceiveZuoLaPaoTiInfo
                     // gets, so Prog_ShowZuoLaPaoTiInfo can draw both kinds the same way.
                     string text = key + ",";
-                    if (ralreVanBankerInfo.La != string.Empty)
+                    if (ralreVanBankerInfo.La == "0")
                     {
                         // The type field is "0" when this seat is the banker and "1" otherwise,
                         // which picks the zuo or pao wording when the text is drawn.
@@ -552,7 +552,7 @@ namespace ZalvaFen
                     else
                     {
                         text += "2,";
-                        text += ralreVanBankerInfo.La;
+                        text = text + ralreVanBankerInfo.La + ",0,0";
                     }
                     Element element2 = waitings[key];
                     element2.bg.gameObject.SetActive(value: true);
