@@ -207,8 +207,8 @@ namespace PririRex
                         if (finded == 0)
                         {
                             // Inserting after the cards placed so far keeps the list in the same
-                            // order as data0. Later
-                            // indexes, depths and positions all depend on that order.
+                            // order as data0. Later indexes, depths and positions all depend on
+                            // that order.
                             pokerMgr.lMyPokerVriSuf.Insert(placed, pokerMgr.Prog_CreatePokerById(_id, _pokerparVriSuf.transform, _pokernomalVriSuf));
                         }
 

@@ -552,7 +552,7 @@ namespace ZalvaFen
                     else
                     {
                         text += "2,";
-                        text = text + ralreVanBankerInfo.La + ",0,0";
+                        text += ralreVanBankerInfo.La + ",0,0";
                     }
                     Element element2 = waitings[key];
                     element2.bg.gameObject.SetActive(value: true);

@@ -22,7 +22,7 @@ namespace Game.Tests
 
         public class AccountRun
         {
-            public readonly string EmptyPassword, Bag, Gift, Vip, HeadList, Game, Restart, RestartGame, Renamed, RenamedGame, SafeBox, Exchange;
+            public readonly string EmptyPassword, Bag, Gift, Vip, HeadList, Game, Restart, RestartGame, Renamed, RenamedGame, SafeBox, Region, Exchange, BoundFromBox;
             public string EmptyName, ShortRealName, CorrectedRealName;
 
             public AccountRun()
@@ -151,7 +151,6 @@ namespace Game.Tests
                 Answer(start, "click " + Bind + "VerificationCode/ButtonNext");
                 return Until(start, "GameWorld/SafeBox", "S_DouBtn");
             }
-            public string BoundFromBox;
 
             // the exchange shop: the beans (快乐豆) exchanged for crabs, sent to the address kept; gives the goods' detail page,
             // the order, the order list it leads to and the lobby's crabs
@@ -187,7 +186,6 @@ namespace Game.Tests
                 Open(start, "click " + Mall + "ModifyAddressPage/TopBorder/CloseBtn", Lobby + "topright/btn_gift");
                 return seen;
             }
-            public string Region;
 
             /// <summary>What the user saw of each job on the default scenario's answers, by the job's name.</summary>
             public readonly Dictionary<string, string> Seen = new Dictionary<string, string>();
