@@ -965,7 +965,7 @@ namespace ZalvaFen
                         String nl = "\n";
                         // The line break is used only when there is both banker text and at least
                         // one exposed or concealed kong to show under it.
-                        if (bankString.Equals(string.Empty) || (gProxy.MingGang[(int)site] == 0 && gProxy.AnGang[(int)site] == 0))
+                        if (bankString.Equals(string.Empty) || ((gProxy.MingGang.Count <= (int)site || gProxy.MingGang[(int)site] == 0) && (gProxy.AnGang.Count <= (int)site || gProxy.AnGang[(int)site] == 0)))
                         {
                             nl = string.Empty;
                         }
@@ -1448,8 +1448,9 @@ namespace ZalvaFen
                 rollNumber.cur = outScore;
                 rollNumber.offset = outScore;
 
-                // Negative scores keep whatever sStart the component already had from an earlier
+                // Negative scores use an empty sStart, so no prefix is left over from an earlier
                 // hand.
+                rollNumber.sStart = string.Empty;
                 if (!gProxy.Scores[(int)site].Contains("-"))
                 {
                     if (outScore > 0)
