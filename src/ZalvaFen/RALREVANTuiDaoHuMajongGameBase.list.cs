@@ -366,6 +366,10 @@ namespace ZalvaFen
 					_gproxy.TingButtonActive = false;
 					return;
 				}
+				if (jcmd.Length <= 10)
+				{
+					return;
+				}
 				SendNotification("HandCardMediatorhide button");
 				List<string> para = new List<string>();
 				para.Add(jcmd[2]);
