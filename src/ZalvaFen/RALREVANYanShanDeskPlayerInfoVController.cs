@@ -54,6 +54,8 @@ namespace ZalvaFen
 
                     // The friend-room panel mirrors the desk panel with the same count and
                     // markers, so both layouts stay in step.
+                    if (_friend == null)
+                        continue;
                     t = _friend.Find(seat + "/liang");
                     t.gameObject.SetActive(true);
                     t.Find("Label").GetComponent<UILabel>().text = count.ToString();
