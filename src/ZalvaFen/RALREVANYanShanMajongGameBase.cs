@@ -2110,7 +2110,7 @@ namespace ZalvaFen
 
             // The extra per-seat deduction exists only in the longer layout. Every seat gets "0"
             // except the discarder, who gets a positive value from field 15.
-            if (ixList.Length > 14)
+            if (ixList.Length > 15)
             {
                 RALREVANPlayerSite loseSite = (RALREVANPlayerSite)Convert.ToInt32(ixList[1]); // 放泡的人
                 int beilei = Convert.ToInt32(ixList[15]);
@@ -2207,7 +2207,7 @@ namespace ZalvaFen
                 _gproxy.AnGang.Clear();
 
                 _ysproxy.sifuLaoData.Clear();
-                if (jcmd.Length > 14)
+                if (jcmd.Length > 15)
                 {
                     RALREVANPlayerSite loseSite = (RALREVANPlayerSite)Convert.ToInt32(jcmd[1]);
                     int beilei = Convert.ToInt32(jcmd[15]);

@@ -514,8 +514,10 @@ namespace ZalvaFen
                         {
                             str2 = string.Empty;
                         }
-                        string siFuFaiData = this._yanShanProxy.sifuLaoData[current2.Key];
-                        // "0" or empty means no 四副落 bonus for that site.
+                        string siFuFaiData;
+                        this._yanShanProxy.sifuLaoData.TryGetValue(current2.Key, out siFuFaiData);
+                        // "0", empty or missing (a settlement without field 15) means no 四副落 bonus
+                        // for that site.
                         if (!string.IsNullOrEmpty(siFuFaiData) && (siFuFaiData != "0"))
                         {
                             label6.text = "[888890]" + str + str2 + "四副落 包吊" + siFuFaiData + "番" + "[-]";

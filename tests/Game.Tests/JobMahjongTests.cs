@@ -306,6 +306,7 @@ namespace Game.Tests
         [InlineData("ndgmj", "117", "南大港麻将")]
         [InlineData("zjmj", "116", "中捷麻将")]
         [InlineData("hxmj", "118", "海兴麻将")]
+        // (ysmj's scores there end with the seats' bankruptcy, with no discarder's extra after it)
         [InlineData("ysmj friend", "111", "盐山麻将")]
         [InlineData("mcmj friend", "112", "孟村麻将")]
         public void AFriendTablesPartPlaysAndEndsBackInTheLobby(string game, string server, string title)
