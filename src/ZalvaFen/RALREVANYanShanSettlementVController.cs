@@ -891,13 +891,18 @@ namespace ZalvaFen
                     }
                     num13 += 3;
                     num11 = num6;
+                    string[] tiles = new string[strArray2[1].Length / 2];
+                    for (int p = 0; p < tiles.Length; p++)
+                    {
+                        tiles[p] = strArray2[1].Substring(p * 2, 2);
+                    }
                     GameObject target = base._threeCard;
-                    if (strArray2.Length == 4)
+                    if (tiles.Length == 4)
                     {
                         target = base._fourCard;
                         num11 = num7;
                     }
-                    GameObject obj6 = this.Prog_CreateCard(target, strArray2, transform3);
+                    GameObject obj6 = this.Prog_CreateCard(target, tiles, transform3, strArray2[0]);
                     obj6.transform.localScale = target.transform.localScale;
                     if (num10 == 0)
                     {
