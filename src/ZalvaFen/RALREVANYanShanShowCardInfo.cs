@@ -348,9 +348,9 @@ namespace ZalvaFen
             {
                 if ((tran as UnityEngine.Transform).name.Contains("Mahjong"))
                 {
-                    // Assumes the model has no more "Mahjong" children than _cards has entries;
-                    // index follows _cards in order.
-                    if (_cards[index++] == curCard)
+                    // Slots beyond the number of cards are hidden and skipped; index follows
+                    // _cards in order.
+                    if (index < _cards.Count && _cards[index++] == curCard)
                     {
                         sameDowncards.Add((tran as UnityEngine.Transform).gameObject);
                     }
