@@ -271,7 +271,7 @@ namespace ZalvaFen
                 _gproxy.JCMD = msg;
                 // The hu effect plays only for a claim on a discard (field 3 is not "1") whose
                 // card is the last discard shown, _lastID.
-                if (!jcmd[3].Equals("1") && _gproxy.OtherCurCard[0].Equals(_lastID))
+                if (!jcmd[3].Equals("1") && (_gproxy.OtherCurCard.Count > 0) && _gproxy.OtherCurCard[0].Equals(_lastID))
                 {
                     _gproxy.Prog_ShowHuEffect();
                 }
