@@ -175,8 +175,9 @@ namespace ZalvaFen
 
         public override void InitPosition(string msg)
         {
-            // Match info is refreshed only after at least one game has been played in the match.
-            if (GameClient.GetCurMatchInfo().cur_gamecount > 0)
+            // Match info is refreshed only after at least one game has been played in the match,
+            // and only with match info, as in InitGame.
+            if (GameClient.GetCurMatchInfo() != null && GameClient.GetCurMatchInfo().cur_gamecount > 0)
             {
                 SendNotification("GameMenuMediatorupdate info");
             }

@@ -187,8 +187,9 @@ namespace ZalvaFen
 
 		public override void InitPosition (string msg)
 		{
-			// Score info is refreshed only after the first game of the match.
-			if (GameClient.GetCurMatchInfo ().cur_gamecount > 0) {
+			// Score info is refreshed only after the first game of the match, and only with match
+			// info, as in InitGame.
+			if (GameClient.GetCurMatchInfo () != null && GameClient.GetCurMatchInfo ().cur_gamecount > 0) {
 				SendNotification ("GameMenuMediatorupdate info");
 			}
 			base.InitPosition (msg);

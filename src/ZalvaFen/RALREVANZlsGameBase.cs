@@ -83,9 +83,9 @@ namespace ZalvaFen
 
         public override void InitPosition(string msg)
         {
-            // The match info is refreshed only after at least one game has been played. It is not
-            // null-checked, unlike in InitGame.
-            if (GameClient.GetCurMatchInfo().cur_gamecount > 0)
+            // The match info is refreshed only after at least one game has been played. It is
+            // null-checked, as in InitGame.
+            if ((GameClient.GetCurMatchInfo() != null) && (GameClient.GetCurMatchInfo().cur_gamecount > 0))
             {
                 base.SendNotification("GameMenuMediatorupdate info");
             }

@@ -128,9 +128,9 @@ namespace ZalvaFen
 
 		public override void InitPosition(string msg)
 		{
-			// Match info is refreshed only after the first game; on game zero there is nothing to
-			// update.
-			if (GameClient.GetCurMatchInfo().cur_gamecount > 0)
+			// Match info is refreshed only after the first game; on game zero, or with no match
+			// info, there is nothing to update.
+			if (GameClient.GetCurMatchInfo() != null && GameClient.GetCurMatchInfo().cur_gamecount > 0)
 			{
 				SendNotification("GameMenuMediatorupdate info");
 			}
