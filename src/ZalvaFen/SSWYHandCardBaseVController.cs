@@ -508,6 +508,12 @@ namespace ZalvaFen
                 t3.GetComponent<UIToggle>().value = false;
                 _cardToggles.Add(t3.gameObject, t3.GetComponent<UIToggle>());
             }
+            _di = _view.transform.Find("Panel/di").gameObject;
+            _di.SetActive(false);
+            _effect = _view.transform.Find("Panel/shangpai_effect").gameObject;
+            _zimo = _view.transform.Find("Panel/hupai_effect").gameObject;
+            _effect.SetActive(false);
+            _zimo.SetActive(false);
             // Draws or refreshes requested before the view was built are run now that the sprite
             // tables are filled.
             if (getcard != null)
@@ -518,12 +524,6 @@ namespace ZalvaFen
             {
                 updateCard();
             }
-            _di = _view.transform.Find("Panel/di").gameObject;
-            _di.SetActive(false);
-            _effect = _view.transform.Find("Panel/shangpai_effect").gameObject;
-            _zimo = _view.transform.Find("Panel/hupai_effect").gameObject;
-            _effect.SetActive(false);
-            _zimo.SetActive(false);
         }
 
         public void Prog_CancleToggles()
@@ -960,8 +960,8 @@ namespace ZalvaFen
         /// </summary>
         public virtual void Prog_UpdateCard()
         {
-            // Refreshes asked for before construction are queued and run from Prog_InitView.
-            if (_view == null)
+            // Refreshes asked for before Prog_InitView are queued and run from Prog_InitView.
+            if (_spritebgs == null)
             {
                 updateCard += Prog_UpdateCard;
                 return;
