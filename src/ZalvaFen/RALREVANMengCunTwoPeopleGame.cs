@@ -271,12 +271,11 @@ namespace ZalvaFen
                 SendNotification("ChallengTaskMediatorsettaskbarenable", false);
                 SendNotification("HelpMediatorHide");
 
-                if (_gproxy.AutoPlayState)
+                if (_gproxy.AutoPlayState && array.Length > 8)
                 {
                     // In auto-play the chi, peng, ting and pass choices (fields 4, 5, 7 and 8) are
                     // cleared, so ActionList offers none of them and DealAutoPlay handles the
-                    // turn. This path reads fields up to 8, so auto-play expects a full-length
-                    // prompt.
+                    // turn. A shorter prompt has no choices to clear.
                     if (array[4].Equals("1") || array[5].Equals("1") || array[7].Equals("1")||array[8].Equals("1"))
                     {
                         array[4] = "0";  //吃

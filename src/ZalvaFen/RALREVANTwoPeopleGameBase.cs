@@ -295,8 +295,8 @@ namespace ZalvaFen
                 SendNotification("HelpMediatorHide");
                 // In auto-play, if fields 4 or 5 are set, fields 4, 5, 7 and 8 are cleared so the
                 // action list offers no claims. Fields 6 and 9 and the hu flag are left as they
-                // are. Indices 7 and 8 are read without a length check here.
-                if (_gproxy.AutoPlayState)
+                // are. A shorter event has no claim flags to clear.
+                if (_gproxy.AutoPlayState && action.Length > 8)
                 {
                     if (action[4].Equals("1") || action[5].Equals("1"))
                     {

@@ -955,7 +955,7 @@ namespace ZalvaFen
                 SendNotification("HelpMediatorHide");
 
                 // 如果自动抓取状态打开，且操作可以调用杠、碰、吃或者胡的话，则暂时不要将ActionIndex清，保留在服务器调用的牌局状态，让玩家自己选择
-                if (_gproxy.AutoPlayState)
+                if (_gproxy.AutoPlayState && jcmd.Length > 8)
                 {
                     if (jcmd[4].Equals("1") || jcmd[5].Equals("1") || jcmd[7].Equals("1") || jcmd[8] == "1")
                     {
@@ -1087,7 +1087,7 @@ namespace ZalvaFen
         {
             // Auto-play acts only on own turn with the ting button active. Offers of bian, zuan,
             // gang or hu stop auto-play and leave the choice to the player.
-            if (_gproxy.AutoPlayState && _gproxy.IsMyTurn && _gproxy.TingButtonActive)
+            if (_gproxy.AutoPlayState && _gproxy.IsMyTurn && _gproxy.TingButtonActive && jcmd.Length > 10)
             {
                 if (ActionContainBianZuan() || actions.Contains(RALREVANSendPlayActionType.Gang) || actions.Contains(RALREVANSendPlayActionType.GangZa) || actions.Contains(RALREVANSendPlayActionType.Hu))
                 {

@@ -137,7 +137,7 @@ namespace ZalvaFen
                 SendNotification("HelpMediatorHide");
                 // During auto play, any offered za or peng is cleared, together with fields 7 and
                 // 8. This way ActionList and DealAutoPlay see no claim to offer.
-                if (_gproxy.AutoPlayState)
+                if (_gproxy.AutoPlayState && (jcmd.Length > 8))
                 {
                     if ((jcmd[4].Equals("1")) || (jcmd[5].Equals("1")))
                     {

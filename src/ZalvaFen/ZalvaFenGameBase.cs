@@ -630,7 +630,7 @@ namespace ZalvaFen
 				_gproxy.Count = bankeStepCount;
 				SendNotification ("DeskMediatorupdate num");
 				string[] data = messages [15].Split ('_');				cardmsg.Append (data[0] + ";");
-				int num = data[0].Length;
+				int num = data[0].Split (',').Length;
 				// A count that is 2 mod 3 (2, 5, 8, 11, 14) means this seat holds the extra drawn
 				// tile, so it is treated as the seat to act.
 				if (num % 3 == 2) {
@@ -1138,7 +1138,7 @@ namespace ZalvaFen
 				SendNotification ("LuckBoxMediatorsetbtnboxenable", false);
 				SendNotification ("LuckBoxMediatorsetbtnduihuanhuafeialpha", false);
 				SendNotification("HelpMediatorHide");
-				if (_gproxy.AutoPlayState) {
+				if (_gproxy.AutoPlayState && cardID.Length > 8) {
 					// Under auto-play, peng and za offers are refused by clearing those flags
 					// together with zuan and bian, so auto-play is not stopped for a claim.
 					if (cardID [4].Equals ("1") || cardID [5].Equals ("1")) {
@@ -1273,7 +1273,7 @@ namespace ZalvaFen
 
 		protected virtual void DealAutoPlay (string[] jcmd)
 		{
-			if (_gproxy.AutoPlayState && _gproxy.IsMyTurn && _gproxy.TingButtonActive) {
+			if (_gproxy.AutoPlayState && _gproxy.IsMyTurn && _gproxy.TingButtonActive && jcmd.Length > 10) {
 				// Bian/zuan, gang, gang-za or hu need a human choice, so auto-play is turned off
 				// instead of acting.
 				if (ActionContainBianZuan()||actions.Contains (RALREVANSendPlayActionType.Gang) || actions.Contains (RALREVANSendPlayActionType.GangZa) || actions.Contains (RALREVANSendPlayActionType.Hu)) {
