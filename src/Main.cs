@@ -1386,8 +1386,8 @@ public class Main : MonoBehaviour
     {
         Texture2D sourceTexture = new Texture2D(100, 100);
         sourceTexture.LoadImage(arr);
-        float ratio = (float)sourceTexture.width / (float)sourceTexture.height;
-        Texture2D thumbTexture = (Texture2D)Instantiate(sourceTexture);
+        float ratio = sourceTexture.width / (float)sourceTexture.height;
+        Texture2D thumbTexture = Instantiate(sourceTexture);
         RALREVANTextureScale.Prog_Bilinear(thumbTexture, thumbSize, (int)(thumbSize / ratio));
         byte[] result = thumbTexture.EncodeToJPG();
         Destroy(sourceTexture);

@@ -86,7 +86,7 @@ public class SSWYPBSettlement_zj : SSWYPBSettlement
 				gameObject.name = "down_" + i;
 				this.SetDownCardData(gameObject, mjVideoShowHand.cards, mjVideoShowHand);
 				Transform transform = gameObject.transform;
-				float x = (float)num4;
+				float x = num4;
 				Vector3 localPosition = gameObject.transform.localPosition;
 				float y = localPosition.y;
 				Vector3 localPosition2 = gameObject.transform.localPosition;
@@ -127,7 +127,7 @@ public class SSWYPBSettlement_zj : SSWYPBSettlement
 					num8 += 20;
 				}
 				Transform transform2 = gameObject2.transform;
-				float x2 = (float)num8;
+				float x2 = num8;
 				Vector3 localPosition3 = gameObject2.transform.localPosition;
 				float y2 = localPosition3.y;
 				Vector3 localPosition4 = gameObject2.transform.localPosition;

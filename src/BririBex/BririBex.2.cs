@@ -413,7 +413,7 @@ namespace BririBex
             // Only the first child node of listCountry is used. It is re-parsed from its text, so
             // the stored province elements belong to that new tree.
             var myProvList = XElement.Parse(myProvData.Element("listCountry").FirstNode.ToString()).Element("listProvince");
-            foreach (var target in myProvList.Descendants("Province").Select<XElement, XElement>((Func<XElement, XElement>)(target => target)))
+            foreach (var target in myProvList.Descendants("Province").Select<XElement, XElement>(target => target))
             {
                 var strIDVriSuf = target.Element("pAreaCode").Value;
                 var strNameVriSuf = target.Element("pName").Value;

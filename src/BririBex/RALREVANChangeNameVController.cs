@@ -149,7 +149,7 @@ namespace BririBex
 			string headIDVriSuf = ralreVanPlayerPController.MyInfo.HeadIDVriSuf;
 			// The character at index 7 of the head ID picks the frame: 0 gives one sprite, any
 			// other digit the other. IDs shorter than 8 characters throw.
-			int num = (int)(headIDVriSuf[7] - '0');
+			int num = headIDVriSuf[7] - '0';
 			if (num == 0)
 			{
 				component.spriteName = "男框";

@@ -354,7 +354,7 @@ namespace BririBex
                 sprite = this.micRecordVriSuf.transform.Find("voice").GetComponent<UISprite>();
                 // cur is treated as a percentage. For example, 45 gives a fill of 0.45. Values
                 // outside 0 to 100 are passed through unclamped.
-                sprite.fillAmount = ((float) cur) / 100f;
+                sprite.fillAmount = cur / 100f;
             }
         }
     }

@@ -552,11 +552,11 @@ namespace BririBex
 		{
 			float result;
 			if (pNode.Attributes [attribute] == null) {
-				result = (float)0;
+				result = 0;
 			} else {
 				// float.Parse uses the current culture, so a decimal point in the config must
 				// match that culture's separator.
-				result = float.Parse (((XmlAttribute)pNode.Attributes [attribute]).Value);
+				result = float.Parse (pNode.Attributes[attribute].Value);
 			}
 			return result;
 		}
@@ -567,7 +567,7 @@ namespace BririBex
 			if (pNode.Attributes [attribute] == null) {
 				result = string.Empty;
 			} else {
-				result = ((XmlAttribute)pNode.Attributes [attribute]).Value;
+				result = pNode.Attributes[attribute].Value;
 			}
 			return result;
 		}
@@ -578,7 +578,7 @@ namespace BririBex
 			if (pNode.Attributes [attribute] == null) {
 				result = 0;
 			} else {
-				result = System.Convert.ToInt32 (((XmlAttribute)pNode.Attributes [attribute]).Value);
+				result = System.Convert.ToInt32 (pNode.Attributes[attribute].Value);
 			}
 			return result;
 		}
@@ -591,7 +591,7 @@ namespace BririBex
 			} else {
 				// Convert.ToBoolean accepts only "True" or "False", in any case; anything else
 				// throws.
-				result =System.Convert.ToBoolean(((XmlAttribute)pNode.Attributes [attribute]).Value);
+				result =System.Convert.ToBoolean(pNode.Attributes[attribute].Value);
 			}
 			return result ;
 		}

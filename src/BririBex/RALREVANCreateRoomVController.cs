@@ -291,7 +291,7 @@ namespace BririBex
         private GameObject CreateToggle(UINode uinode, GameObject target, bool isTabItem = false) {
             GameObject temple;
 
-            temple = GameObject.Instantiate(target) as GameObject;
+            temple = GameObject.Instantiate(target);
             Transform obj = temple.transform;
             temple.transform.parent = _Root.Find(uinode.NodePath);
             temple.transform.localScale = Vector3.one;
@@ -319,7 +319,7 @@ namespace BririBex
         private GameObject CreateDiFen(UINode uinode, GameObject target) {
             GameObject temple;
 
-            temple = GameObject.Instantiate(target) as GameObject;
+            temple = GameObject.Instantiate(target);
             Transform obj = temple.transform;
             temple.transform.parent = _Root.Find(uinode.NodePath);
             temple.transform.localScale = Vector3.one;
@@ -340,7 +340,7 @@ namespace BririBex
         private GameObject CreateButton(UINode uinode, GameObject target) {
             GameObject temple;
 
-            temple = GameObject.Instantiate(target) as GameObject;
+            temple = GameObject.Instantiate(target);
             Transform obj = temple.transform;
             temple.transform.parent = _Root.Find(uinode.NodePath);
             temple.transform.localScale = Vector3.one;

@@ -281,7 +281,7 @@ namespace BririBex
             // Examples: 1024x768 is 1.33, so iPad; 1920x1080 is 1.78, so iPhone5_android; 960x640
             // is 1.5, so iPhone4. The first test wins, so 1.40 to 1.43 counts as iPad. A ratio
             // matching none, such as 2.0, leaves the type unchanged.
-            float ratio = (float)Screen.width / (float)Screen.height;
+            float ratio = Screen.width / (float)Screen.height;
             if (ratio < 1.43f)
             {
                 _mobileType = RALREVANMobileType.iPad;

@@ -93,7 +93,7 @@ namespace BririBex
                         item.transform.parent = this.goTemp_createVriSuf.transform;
                         int num3 = Convert.ToInt32(strArray2[1]);
                         int num4 = Convert.ToInt32(strArray2[2]);
-                        item.transform.localPosition = new Vector3((float) num3, (float) num4, 0f);
+                        item.transform.localPosition = new Vector3(num3, num4, 0f);
                         item.transform.localScale = Vector3.one;
                         // Children are named by their index in the list.
                         item.name = string.Empty + i;

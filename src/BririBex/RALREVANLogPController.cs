@@ -168,7 +168,7 @@ namespace BririBex
             // Cleared before the result check, so a reply other than '1' leaves an empty list and
             // sends no notification.
             backpackloglist.Clear();
-            if (re_result == (char)'1')
+            if (re_result == '1')
             {
                 string[] message = msg.Split(new char[] { ';' });
                 string type = message[0];
@@ -192,7 +192,7 @@ namespace BririBex
                 SendNotification("LogMediatorShowUI");
                 SendNotification("LogMediatorinit backpack data",backpackloglist);
             }
-            else if (re_result == (char)'0')
+            else if (re_result == '0')
             {
             }
         }
@@ -206,7 +206,7 @@ namespace BririBex
             SSWYUIMask.InstanceVriSuf.Prog_UnLock(RALREVANLogPController.NAME);
             SSWYUILoading.InstanceVriSuf.Prog_Hide(RALREVANLogPController.NAME);
             rechargelist.Clear();
-            if (re_result == (char)'1')
+            if (re_result == '1')
             {
                 string[] message = msg.Split(new char[] { ';' });
                 if (message[2]!="-")
@@ -229,7 +229,7 @@ namespace BririBex
                 SendNotification("LogMediatorShowUI");
                 SendNotification("LogMediatorinit recharge data",rechargelist);
             }
-            else if (re_result == (char)'0')
+            else if (re_result == '0')
             {
             }
         }
@@ -242,10 +242,10 @@ namespace BririBex
             SSWYUIMask.InstanceVriSuf.Prog_UnLock(RALREVANLogPController.NAME);
             SSWYUILoading.InstanceVriSuf.Prog_Hide(RALREVANLogPController.NAME);
             backpackloglist.Clear();
-            if (re_result == (char)'1')
+            if (re_result == '1')
             {
             }
-            else if (re_result == (char)'0')
+            else if (re_result == '0')
             {
             }
         }
@@ -254,10 +254,10 @@ namespace BririBex
             SSWYUIMask.InstanceVriSuf.Prog_UnLock(RALREVANLogPController.NAME);
             SSWYUILoading.InstanceVriSuf.Prog_Hide(RALREVANLogPController.NAME);
 
-            if (re_result == (char)'1')
+            if (re_result == '1')
             {
             }
-            else if (re_result == (char)'0')
+            else if (re_result == '0')
             {
             }
         }

@@ -27,7 +27,7 @@ namespace BririBex
 				int screenHeight = Screen.height;
 				Texture2D tex = new Texture2D (screenWidth, screenHeight, TextureFormat.RGB24, false);
 				yield return new WaitForEndOfFrame ();
-				tex.ReadPixels (new Rect (0f, 0f, (float)screenWidth, (float)screenHeight), 0, 0);
+				tex.ReadPixels (new Rect (0f, 0f, screenWidth, screenHeight), 0, 0);
 				tex.Apply ();
 				byte[] bytes = tex.EncodeToJPG ();
 				UnityEngine.Object.Destroy (tex);

@@ -39,7 +39,7 @@ namespace BririBex
             Texture2D tex = new Texture2D(width, height, TextureFormat.RGB24, false);
             // ReadPixels before end of frame would copy an incomplete back buffer.
             yield return new WaitForEndOfFrame();
-            tex.ReadPixels(new Rect(0f, 0f, (float)width, (float)height), 0, 0);
+            tex.ReadPixels(new Rect(0f, 0f, width, height), 0, 0);
             tex.Apply();
             byte[] data = tex.EncodeToJPG();
             // Texture is destroyed before sharing since only the encoded JPG bytes are needed

@@ -38,7 +38,7 @@ namespace BririBex
             // Waiting for end of frame makes sure the whole frame is rendered before pixels are
             // copied.
             yield return new WaitForEndOfFrame();
-            tex.ReadPixels(new Rect(0f, 0f, (float)width, (float)height), 0, 0);
+            tex.ReadPixels(new Rect(0f, 0f, width, height), 0, 0);
             tex.Apply();
             byte[] data = tex.EncodeToJPG();
             this.GotoShare(data);

@@ -1105,7 +1105,7 @@ namespace BririBex
                     // sizeSum is divided by 1024 and shown with an "M" suffix. Above 2.5 the
                     // player is asked first: for example, 3072 gives 3.0 and shows the prompt,
                     // while 2048 gives 2.0 and downloads directly.
-                    float size = (float)sizeSum / 1024f;
+                    float size = sizeSum / 1024f;
 
                     if (size > 2.5f)
                     {

@@ -149,7 +149,7 @@ namespace BririBex
 		float                                           lasttimerVriSuf;
 
 		public RALREVANSafeBoxVController(SSWYUIAsset asset) : 
-			base (asset as SSWYUIAsset)
+			base (asset)
 		{
 			_panelVriSuf                                            = new Dictionary<string, Transform> ();
 		}

@@ -334,7 +334,7 @@ namespace BririBex
                 // The share icon is encoded to JPG bytes here. The cast throws if the resource is
                 // not a Texture2D, and EncodeToJPG needs a readable texture.
                 RALREVANShareWxData vedioCodedata =
-                    new RALREVANShareWxData(spVriSuf.videoCodeVriSuf, title, urlString,description,  ((Texture2D) shareTexture).EncodeToJPG());
+                    new RALREVANShareWxData(spVriSuf.videoCodeVriSuf, title, urlString,description, shareTexture.EncodeToJPG());
                 
                 // Only the button named Btn_ShareToCN goes to Sdk.MO. Every other button,
                 // including Btn_ShareToSG, is sent as Sdk.WX.

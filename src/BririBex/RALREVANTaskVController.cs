@@ -280,8 +280,8 @@ namespace BririBex
             // The value is a count of minutes. Example: 1510 gives day 1, hour 1, min 10, shown as
             // day and hour only because the first matching pair wins, so the minutes are dropped.
             int i = int.Parse(str);
-            int day = (int)i / (24 * 60);
-            int hour = (int)(i - day * 24 * 60) / 60;
+            int day = i / (24 * 60);
+            int hour = (i - day * 24 * 60) / 60;
             int min = i - day * 24 * 60 - hour * 60;
             str = string.Empty;
             // At most two units are shown; zero units are skipped. A value of 0 (or any value that

@@ -310,7 +310,7 @@ namespace BririBex
         {
             if (minutes > 60)
             {
-                return (((float) minutes) / 60f) + "小时";
+                return (minutes / 60f) + "小时";
             }
             return (minutes + "分钟");
         }
@@ -584,7 +584,7 @@ namespace BririBex
             string str = string.Empty;
             if (number >= 10000)
             {
-                str = (((float) number) / 10000f) + "万";
+                str = (number / 10000f) + "万";
             }
             else
             {

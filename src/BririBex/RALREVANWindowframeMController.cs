@@ -122,7 +122,7 @@ namespace BririBex
             gamewordObjVriSuf = Main.instance.gameObject;
 
             var perfab = Resources.Load<GameObject>("windows/Windows");
-            var item = GameObject.Instantiate(perfab) as GameObject;
+            var item = GameObject.Instantiate(perfab);
             var Main2 = Main.instance.gameObject;
             item.transform.parent = Main2.transform;            // set this GameObject as a child to it's parent GameObject
             item.transform.localPosition = Vector3.zero;        // set the pref to it's parent GameObject's position
@@ -383,7 +383,7 @@ namespace BririBex
         [XLua.Hotfix]
         private void Prog_BtnLight(GameObject g)
         {
-            var hWindow = (int)0;
+            var hWindow = 0;
             var mySelf = RALREVANWindowsOpeator.GetForegroundWindow();
             var str = "on";
             if (flag)
@@ -537,8 +537,8 @@ namespace BririBex
             var Result = tmpRes.width;
             var tmpRes2 = Screen.currentResolution;
             var Height = tmpRes2.height;
-            var xOffset = (int)0;
-            var yOffset = (int)0;
+            var xOffset = 0;
+            var yOffset = 0;
 
             if (flag)
             {

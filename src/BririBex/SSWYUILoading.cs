@@ -159,7 +159,7 @@ namespace BririBex
         {
             if (loadingVriSuf == null)
             {
-                loadingVriSuf = GameObject.Instantiate(Resources.Load<GameObject>("loading/Res_loadin_g")) as GameObject;
+                loadingVriSuf = GameObject.Instantiate(Resources.Load<GameObject>("loading/Res_loadin_g"));
                 loadingVriSuf.transform.parent = Main.instance.common.transform;
                 Main.instance.ResetUIRoot(loadingVriSuf);
                 // The root stays active; visibility is driven by the texture child, the label and

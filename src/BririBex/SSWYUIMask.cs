@@ -121,7 +121,7 @@ namespace BririBex
             if (_maskVriSuf == null)
             {
                 // Must run before any lock call; the mask starts hidden and fully opaque.
-                _maskVriSuf = GameObject.Instantiate(Resources.Load<GameObject>("mask/Res_mas_k")) as GameObject;
+                _maskVriSuf = GameObject.Instantiate(Resources.Load<GameObject>("mask/Res_mas_k"));
                 _maskVriSuf.transform.parent = Main.instance.common.transform; 
                 _panelVriSuf = _maskVriSuf.GetComponent<UIPanel>();
                 _textureVriSuf = _maskVriSuf.transform.Find("Texture").GetComponent<UITexture>();

@@ -286,7 +286,7 @@ namespace DalroRia
             // cmd[1] is read as a single decimal digit; the string must hold at least two
             // characters or this throws. Any character other than '0' gives a non-zero value, so
             // it enables the ranking and leave-match buttons.
-            int num2 = (int)(cmd[1] - '0');
+            int num2 = cmd[1] - '0';
             SendNotification("DdzMenuMediatorsetbtnrankingstate", num2 != 0);
             SendNotification("DdzMenuMediatorsetbtnexitbisaienable", num2 != 0);
             if (num2 == 0)
@@ -328,7 +328,7 @@ namespace DalroRia
             string text = cmd;
             // Same one-digit flag as in Prog_DealCommandsH: zero disables the ranking and
             // leave-match buttons and closes any open ranking panel, anything else enables them.
-            int num = (int)(text[1] - '0');
+            int num = text[1] - '0';
             SendNotification("DdzMenuMediatorsetbtnrankingstate", num != 0);
             SendNotification("DdzMenuMediatorsetbtnexitbisaienable", num != 0);
             if (num == 0)

@@ -361,7 +361,7 @@ namespace DalroRia
 				if(chatTipsVriSuf[site].GetComponent<DelayHideTip>() == null){
 					chatTipsVriSuf[site].gameObject.AddComponent<DelayHideTip>();
 				}
-				chatTipsVriSuf[site].GetComponent<DelayHideTip>().delaytime = (int)length;
+				chatTipsVriSuf[site].GetComponent<DelayHideTip>().delaytime = length;
 				chatTipsVriSuf[site].gameObject.SetActive(true);
 			}
 		}

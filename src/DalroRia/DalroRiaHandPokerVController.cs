@@ -171,7 +171,7 @@ namespace DalroRia
 				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_arrSort;
 				if (xluaFunction != null)
 				{
-					return (string[])xluaFunction.__Gen_Delegate_Imp430(this, arr);
+					return xluaFunction.__Gen_Delegate_Imp430(this, arr);
 				}
 			}
 
@@ -200,7 +200,7 @@ namespace DalroRia
 				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_PlayPokerSelf;
 				if (xluaFunction != null)
 				{
-					return (IEnumerator)xluaFunction.__Gen_Delegate_Imp448(this, data0, data1);
+					return xluaFunction.__Gen_Delegate_Imp448(this, data0, data1);
 				}
 			}
 
@@ -250,7 +250,7 @@ namespace DalroRia
 					// Lays the cards out centred on x = 0, a step of lSize apart: x = lSize*j -
 					// lSize*n/2 + lSize/2. With lSize 40 and n = 3, the cards sit at -40, 0 and
 					// 40.
-					gameObject.transform.localPosition = new Vector3(lSize * (float)j - lSize * (float)data0.Length / 2f + lSize / 2f, 0f, 0f);
+					gameObject.transform.localPosition = new Vector3(lSize * j - lSize * data0.Length / 2f + lSize / 2f, 0f, 0f);
 					// The depth j*2+1 keeps later cards drawn above earlier ones, leaving a gap of
 					// one between neighbours.
 					instance.Prog_SetPokerDepth(gameObject, j * 2 + 1);
@@ -324,7 +324,7 @@ namespace DalroRia
 				go.name = data[i];
 				int id = int.Parse(go.name);
 				instance.Prog_UpdatePokerById(go, id);
-				go.transform.localPosition = new Vector3(num * (float)i - num * (float)data.Length / 2f + num / 2f, 0f);
+				go.transform.localPosition = new Vector3(num * i - num * data.Length / 2f + num / 2f, 0f);
 				instance.Prog_SetPokerColor(go, false);
 			}
 		}
@@ -775,7 +775,7 @@ namespace DalroRia
 				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_UpdateMypokers;
 				if (xluaFunction != null)
 				{
-					return (IEnumerator)xluaFunction.__Gen_Delegate_Imp442(this, data);
+					return xluaFunction.__Gen_Delegate_Imp442(this, data);
 				}
 			}
 
@@ -840,13 +840,13 @@ namespace DalroRia
 						}
 						if (j <= instance.lMyPokerVriSuf.Count / 2)
 						{
-							tweenPosition.from = new Vector3(lSize * (float)j - lSize * (float)array.Length / 2f + lSize / 2f - num, 0f, 0f);
+							tweenPosition.from = new Vector3(lSize * j - lSize * array.Length / 2f + lSize / 2f - num, 0f, 0f);
 						}
 						else
 						{
-							tweenPosition.from = new Vector3(lSize * (float)j - lSize * (float)array.Length / 2f + lSize / 2f + num, 0f, 0f);
+							tweenPosition.from = new Vector3(lSize * j - lSize * array.Length / 2f + lSize / 2f + num, 0f, 0f);
 						}
-						tweenPosition.to = new Vector3(lSize * (float)j - lSize * (float)array.Length / 2f + lSize / 2f, 0f, 0f);
+						tweenPosition.to = new Vector3(lSize * j - lSize * array.Length / 2f + lSize / 2f, 0f, 0f);
 						tweenPosition.duration = 0.30f;
 						instance.Prog_SetPokerColor(go, false);
 						instance.Prog_ShowDizhuPokerIcon(0, array, j, go);
@@ -878,7 +878,7 @@ namespace DalroRia
 				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_PlayInsertPokerAnmition;
 				if (xluaFunction != null)
 				{
-					return (IEnumerator)xluaFunction.__Gen_Delegate_Imp442(this, id);
+					return xluaFunction.__Gen_Delegate_Imp442(this, id);
 				}
 			}
 

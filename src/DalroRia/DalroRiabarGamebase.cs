@@ -1014,7 +1014,7 @@ namespace DalroRia
         public override void Prog_UpdateCards(string cmd)
         {
             SendNotification("DdzMenuMediatorsetrecorderdata");
-            string str = cmd as string;
+            string str = cmd;
             // Input without a ';' is ignored, but the common card flag below is still set.
             if (!string.IsNullOrEmpty(str) && str.Contains(";"))
             {

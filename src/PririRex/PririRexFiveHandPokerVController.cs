@@ -159,7 +159,7 @@ namespace PririRex
 					GameObject gameObject = instance.lMyPokerVriSuf[i];
 					// Centres the row on 0: with 10 cards and width 40, card 0 sits at -180 and
 					// card 9 at 180.
-					gameObject.transform.localPosition = new Vector3((float)i * diswidth - diswidth * (float)data0.Length / 2f + diswidth / 2f, 0f, 0f);
+					gameObject.transform.localPosition = new Vector3(i * diswidth - diswidth * data0.Length / 2f + diswidth / 2f, 0f, 0f);
 					// Odd depths 1, 3, 5 leave a gap between cards so later cards draw on top.
 					instance.Prog_SetPokerDepth(gameObject, i * 2 + 1);
 					instance.Prog_SetPokerColor(gameObject, false);

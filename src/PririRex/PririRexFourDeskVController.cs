@@ -241,7 +241,7 @@ namespace PririRex
             _headVriSuf[site].GetComponent<UISprite>().MakePixelPerfect();
             _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
             // Alpha 1 of 255 keeps the shine sprite active but almost invisible.
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().color = new Color32(255, 255, 255, (byte)1);
+            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().color = new Color32(255, 255, 255, 1);
             _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().MakePixelPerfect();
         }
 

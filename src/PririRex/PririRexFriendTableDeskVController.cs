@@ -62,7 +62,7 @@ namespace PririRex
 			((Component)anchorlbPcVriSuf).gameObject.SetActive(value: false);
 			_anchorleftbottomVriSuf = anchorlbPcVriSuf;
 			((Component)anchorlbPcVriSuf).gameObject.SetActive(value: true);
-			((Component)((Component)_anchorleftbottomVriSuf).transform.Find("pangxie/icon")).GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+			((Component)_anchorleftbottomVriSuf).transform.Find("pangxie/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
 			_manVriSuf[0] = ((Component)_anchorleftbottomVriSuf.Find("chair/man")).gameObject;
 			_manVriSuf[1] = ((Component)_anchorrtVriSuf.Find("chair/man")).gameObject;
 			_manVriSuf[2] = ((Component)_anchorltVriSuf.Find("chair/man")).gameObject;
@@ -77,7 +77,7 @@ namespace PririRex
 			_headAnimitationVriSuf[2] = ((Component)_anchorltVriSuf.Find("chair/man/headobj")).gameObject;
 			foreach (GameObject item in _headVriSuf)
 			{
-				((Behaviour)item.GetComponent<Animator>()).enabled = false;
+				item.GetComponent<Animator>().enabled = false;
 			}
 			// Each array goes to the head animation of the seat with the same index in the loop
 			// below. Changing the order of this array changes which seat gets which values.
@@ -150,7 +150,7 @@ namespace PririRex
 			foreach (UILabel item4 in _pokernumVriSuf)
 			{
 				item4.text = string.Empty;
-				((Component)((Component)item4).transform.parent).gameObject.SetActive(value: false);
+				item4.transform.parent.gameObject.SetActive(value: false);
 			}
 			_zuodianVriSuf[0] = ((Component)_anchorleftbottomVriSuf.Find("chair")).gameObject;
 			_zuodianVriSuf[1] = ((Component)_anchorrtVriSuf.Find("chair")).gameObject;
@@ -162,16 +162,16 @@ namespace PririRex
 			{
 				item5.SetActive(value: false);
 			}
-			((Component)((Component)_anchorleftbottomVriSuf).transform.Find("tips/crab")).GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
-			_tipsMymoneyInfoVriSuf = ((Component)((Component)_anchorleftbottomVriSuf).transform.Find("tips")).gameObject;
+			((Component)_anchorleftbottomVriSuf).transform.Find("tips/crab").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+			_tipsMymoneyInfoVriSuf = ((Component)_anchorleftbottomVriSuf).transform.Find("tips").gameObject;
 			_tipsMymoneyInfoVriSuf.SetActive(value: false);
-			_champininfoVriSuf = ((Component)((Component)_anchorleftbottomVriSuf).transform.Find("champininfo")).gameObject;
+			_champininfoVriSuf = ((Component)_anchorleftbottomVriSuf).transform.Find("champininfo").gameObject;
 			_champininfoVriSuf.SetActive(value: false);
 			_myGoldVriSuf = ((Component)_anchorleftbottomVriSuf.Find("gold/Label")).gameObject;
 			((Component)_myGoldVriSuf.transform.parent).gameObject.SetActive(value: false);
 			_mypangxieVriSuf = ((Component)_anchorleftbottomVriSuf.Find("pangxie/Label")).gameObject;
 			((Component)_mypangxieVriSuf.transform.parent).gameObject.SetActive(value: false);
-			_myHeadVriSuf = ((Component)((Component)_anchorleftbottomVriSuf).transform.Find("chair/man/headobj/head")).gameObject;
+			_myHeadVriSuf = ((Component)_anchorleftbottomVriSuf).transform.Find("chair/man/headobj/head").gameObject;
 			_btnIntertingVriSuf = ((Component)_anchorleftbottomVriSuf.Find("btninsterting")).gameObject;
 			ButtonEvent buttonEvent = ButtonEvent.Get(_btnIntertingVriSuf);
 			buttonEvent.SetPlayTweenFinishCallBack(Prog_Onpress);
@@ -191,7 +191,7 @@ namespace PririRex
 			((Behaviour)_view.GetComponent<UIPanel>()).enabled = true;
 			_ftableJushuVriSuf = ((Component)_anchorrbVriSuf.Find("totalprogress")).gameObject;
 			_ftableJushuVriSuf.SetActive(value: false);
-			_heitao4AnmitationVriSuf = ((Component)((Component)baseParentVriSuf).transform.Find("s_4")).gameObject;
+			_heitao4AnmitationVriSuf = ((Component)baseParentVriSuf).transform.Find("s_4").gameObject;
 			_heitao4AnmitationVriSuf.SetActive(value: false);
 			chuaiPosi0VriSuf = _anchorleftbottomVriSuf.Find("chair/chuaiPosi");
 			chuaiPosi1VriSuf = _anchorrtVriSuf.Find("chair/chuaiPosi");
@@ -211,15 +211,15 @@ namespace PririRex
 			for (int k = 0; k < _usernameVriSuf.Length; k++)
 			{
 				GameObject gameObject = _usernameVriSuf[k];
-				((Component)gameObject.transform.Find("name")).GetComponent<UILabel>().text = string.Empty;
-				((Component)gameObject.transform.Find("name")).gameObject.SetActive(value: false);
-				((Component)gameObject.transform.Find("uid")).GetComponent<UILabel>().text = string.Empty;
-				((Component)gameObject.transform.Find("uid")).gameObject.SetActive(value: false);
+				gameObject.transform.Find("name").GetComponent<UILabel>().text = string.Empty;
+				gameObject.transform.Find("name").gameObject.SetActive(value: false);
+				gameObject.transform.Find("uid").GetComponent<UILabel>().text = string.Empty;
+				gameObject.transform.Find("uid").gameObject.SetActive(value: false);
 				// Seat 0 keeps its avatar frame visible, while the other seats hide theirs until a
 				// user name arrives.
 				if (k > 0)
 				{
-					((Component)gameObject.transform.Find("wxImg")).gameObject.SetActive(value: false);
+					gameObject.transform.Find("wxImg").gameObject.SetActive(value: false);
 				}
 			}
 			((Component)_myGoldVriSuf.transform.parent).gameObject.SetActive(value: false);
@@ -246,7 +246,7 @@ namespace PririRex
 			Transform[] array2 = chatTipsVriSuf;
 			foreach (Transform val in array2)
 			{
-				((Component)val).gameObject.SetActive(value: false);
+				val.gameObject.SetActive(value: false);
 			}
 			((Component)baseParentVriSuf).gameObject.SetActive(value: true);
 			((Component)_ftableJushuVriSuf.transform.Find("difen")).GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
@@ -258,12 +258,12 @@ namespace PririRex
 			// init again does not stack duplicate warning effects.
 			if (((Component)_pokernumVriSuf[0]).transform.parent.Find("last") == null)
 			{
-				GameObject gameObject2 = NGUITools.AddChild(((Component)((Component)_pokernumVriSuf[0]).transform.parent).gameObject, lastCardBaojingVriSuf);
+				GameObject gameObject2 = NGUITools.AddChild(((Component)_pokernumVriSuf[0]).transform.parent.gameObject, lastCardBaojingVriSuf);
 				gameObject2.name = "last";
 			}
 			if (((Component)_pokernumVriSuf[1]).transform.parent.Find("last") == null)
 			{
-				GameObject gameObject3 = NGUITools.AddChild(((Component)((Component)_pokernumVriSuf[1]).transform.parent).gameObject, lastCardBaojingVriSuf);
+				GameObject gameObject3 = NGUITools.AddChild(((Component)_pokernumVriSuf[1]).transform.parent.gameObject, lastCardBaojingVriSuf);
 				gameObject3.name = "last";
 			}
 			if (PririRexChangeHeroScript.Instance != null)
@@ -312,8 +312,8 @@ namespace PririRex
 			Transform[] array = _chairVriSuf;
 			foreach (Transform obj in array)
 			{
-				((Component)obj).GetComponent<UISprite>().spriteName = "坐垫-04";
-				((Component)obj).GetComponent<UISprite>().MakePixelPerfect();
+				obj.GetComponent<UISprite>().spriteName = "坐垫-04";
+				obj.GetComponent<UISprite>().MakePixelPerfect();
 			}
 		}
 
@@ -348,7 +348,7 @@ namespace PririRex
 					((Component)_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg/Sprite")).gameObject.SetActive(value: false);
 				}
 				((Component)_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg")).gameObject.SetActive(value: true);
-				((Component)component).gameObject.SetActive(!string.IsNullOrEmpty(dinfo.UsernameVriSuf));
+				component.gameObject.SetActive(!string.IsNullOrEmpty(dinfo.UsernameVriSuf));
 				component.text = dinfo.UsernameVriSuf;
 				string text = component.text;
 				string outstr = string.Empty;
@@ -504,7 +504,7 @@ namespace PririRex
 			if (dinfo.PokernumVriSuf == -1)
 			{
 				_pokernumVriSuf[dinfo.NsiteVriSuf].text = string.Empty;
-				((Component)((Component)_pokernumVriSuf[dinfo.NsiteVriSuf]).transform.parent).gameObject.SetActive(value: false);
+				((Component)_pokernumVriSuf[dinfo.NsiteVriSuf]).transform.parent.gameObject.SetActive(value: false);
 			}
 			else
 			{
@@ -512,7 +512,7 @@ namespace PririRex
 				UILabel uILabel = _pokernumVriSuf[dinfo.NsiteVriSuf];
 				int num = dinfo.PokernumVriSuf;
 				uILabel.text = num.ToString();
-				((Component)((Component)_pokernumVriSuf[dinfo.NsiteVriSuf]).transform.parent).gameObject.SetActive(value: true);
+				((Component)_pokernumVriSuf[dinfo.NsiteVriSuf]).transform.parent.gameObject.SetActive(value: true);
 			}
 		}
 	}

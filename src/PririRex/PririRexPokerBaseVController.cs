@@ -345,7 +345,7 @@ namespace PririRex
             {
                 for (int i = 0; i < parentList.Count; i++)
                 {
-                    var poker = parentList[i] as GameObject;
+                    var poker = parentList[i];
                     // Depths from 1000 upward lift the seat's cards above the regular 0 to 150
                     // range while the bomb clone animates.
                     manager.Prog_SetPokerDepth(poker, 1000+i);

@@ -117,7 +117,7 @@ namespace PririRex
 			if (!cmd.Contains(","))
 			{
 				//位置
-				int p = (int)cmd[0] - 48;
+				int p = cmd[0] - 48;
 				this.SendNotification("JzdPokerMediatorclearsendpokerbysite", p);
 			}
 			else
@@ -434,7 +434,7 @@ namespace PririRex
 		{
 			// First character is the call round as a digit; round 9 may be followed by a card id
 			// to cancel in the friend-card picker.
-			this.nCallRound = (int)cmd[0] - 48;
+			this.nCallRound = cmd[0] - 48;
 			if (this.nCallRound > 0)
 			{
 				this.SendNotification("JzdMenuMediatorclosecallscorebuttons", 1);
@@ -877,8 +877,8 @@ namespace PririRex
 			string temp = cmd;
 			// The first digit is the turn type and the second the acting seat; the rest is the
 			// clock time, and a '-' in it changes how the local clock is started.
-			int typeInt = (int)temp[0] - 48;
-			int nSite = (int)temp[1] - 48;
+			int typeInt = temp[0] - 48;
+			int nSite = temp[1] - 48;
 			this.SendNotification("JzdMenuMediatorshowwaitting", string.Empty);
 			if (_isJiaofenOver || typeInt == 1)
 			{

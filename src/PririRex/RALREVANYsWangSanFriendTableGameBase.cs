@@ -383,7 +383,7 @@ namespace PririRex
 			// The seat is read from the second character as one digit, so only seats 0 to 9 can be
 			// addressed. For example, a command whose second character is '2' clears seat 2's
 			// clock.
-			int num = (int)(cmd[1] - '0');
+			int num = cmd[1] - '0';
 			base.SendNotification("JzdMenuMediatorstarttimeerbank", new TimeInfo(num, -1f, false));
 			base.Prog_CardEvent(cmd);
 			base.SendNotification("openluckybox", LuckyType.Update);
@@ -393,7 +393,7 @@ namespace PririRex
 		{
 			// Here the seat is the first character of the command, not the second as in
 			// Prog_CardEvent.
-			int num = (int)(cmd[0] - '0');
+			int num = cmd[0] - '0';
 			base.SendNotification("JzdMenuMediatorstarttimeerbank", new TimeInfo(num, -1f, false));
 			base.Prog_PlayCard(cmd);
 		}
@@ -439,8 +439,8 @@ namespace PririRex
 			{
 				return;
 			}
-			int num = (int)(msg[0] - '0');
-			int num2 = (int)(msg[1] - '0');
+			int num = msg[0] - '0';
+			int num2 = msg[1] - '0';
 			int num3 = Convert.ToInt32(msg.Substring(2));
 			// Only flag 0 with a positive time starts a clock. Any other combination leaves the
 			// timers as they are.
@@ -574,7 +574,7 @@ namespace PririRex
 		{
 			// A received emoji is one channel digit followed by its content. For example, "2abc"
 			// plays "abc" on channel 2.
-			int channelId = (int)(msg[0] - '0');
+			int channelId = msg[0] - '0';
 			string content = msg.Substring(1);
 			base.SendNotification("EmoJiMediatorplayeffect", channelId, content);
 		}

@@ -248,21 +248,21 @@ namespace TordaTia
 					if (champion) return new RALREVANTuiDaoHuChampionshipGameBase();
 					return new RALREVANTuiDaoHuFourPeopleGame();
 				case GameId_Type.MCMJ:
-					if (friend) return two ? (RALREVANGameBase)new RALREVANMengCunTwoPeopleFriendsGame() : new RALREVANMengCunFriendsGame();
+					if (friend) return two ? new RALREVANMengCunTwoPeopleFriendsGame() : new RALREVANMengCunFriendsGame();
 					if (champion) return new RALREVANMengCunChampionshipGame();
 					if (type == RALREVANGameRoomType.ZLS) return new RALREVANMengCunZlsGame();
-					return two ? (RALREVANGameBase)new RALREVANMengCunTwoPeopleGame() : new RALREVANMengCunFourPeopleGame();
+					return two ? new RALREVANMengCunTwoPeopleGame() : new RALREVANMengCunFourPeopleGame();
 				case GameId_Type.YSMJ:
-					if (friend) return two ? (RALREVANGameBase)new RALREVANYanShanTwoPeopleFriendsGame() : new RALREVANYanshanFriendsGame();
+					if (friend) return two ? new RALREVANYanShanTwoPeopleFriendsGame() : new RALREVANYanshanFriendsGame();
 					if (champion) return new RALREVANYanShanChampionshipGame();
 					if (type == RALREVANGameRoomType.ZLS) return new RALREVANYanShanZlsGame();
-					return two ? (RALREVANGameBase)new RALREVANYanShanTwoPeopleGame() : new RALREVANYanShanFourPeopleGame();
+					return two ? new RALREVANYanShanTwoPeopleGame() : new RALREVANYanShanFourPeopleGame();
 				default:
-					if (friend) return two ? (RALREVANGameBase)new RALREVANTwoPeopleFriendsGame() : new SSWYFriendsGame();
+					if (friend) return two ? new RALREVANTwoPeopleFriendsGame() : new SSWYFriendsGame();
 					if (champion) return new ZalvaFenChampionshipGame();
 					if (type == RALREVANGameRoomType.ZLS) return new SSWYZLSGame();
 					if (type == RALREVANGameRoomType.INVITEGAME) return new SSWYInviteFriendsGame();
-					return two ? (RALREVANGameBase)new RALREVANTwoPeopleGame() : new SSWYFourPeopleGame();
+					return two ? new RALREVANTwoPeopleGame() : new SSWYFourPeopleGame();
 			}
 		}
 	}

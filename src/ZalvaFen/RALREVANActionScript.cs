@@ -103,12 +103,12 @@ namespace ZalvaFen
 			int num4 = Convert.ToInt32(array[5]);
 			// Seconds per frame: a 2.0 s clip split into 40 frames gives 0.05, so start frame 10
 			// maps to 0.5 s.
-			float num5 = length / (float)num4;
-			this._start = num5 * (float)num2;
-			this._end = num5 * (float)num;
-			this._down = num5 * (float)num3;
+			float num5 = length / num4;
+			this._start = num5 * num2;
+			this._end = num5 * num;
+			this._down = num5 * num3;
 			// Equals End - Start; with frames 10 to 30 at 0.05 s it is 1.0 s.
-			this._during = (float)(num - num2) * num5;
+			this._during = (num - num2) * num5;
 		}
 	}
 }

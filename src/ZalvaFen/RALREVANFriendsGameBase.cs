@@ -356,7 +356,7 @@ namespace ZalvaFen
                 // and the trailing notifications are all skipped.
                 return;
             }
-            SendNotification("DeskMediatorsetroominfo", (object)gm);
+            SendNotification("DeskMediatorsetroominfo", gm);
 
             // The door animation runs only on the first entry into a room where no game is
             // running. _isOpenedDoor then sends later calls straight to the desk.

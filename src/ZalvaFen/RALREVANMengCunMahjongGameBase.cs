@@ -49,7 +49,7 @@ namespace ZalvaFen
 			_loadList.Remove(mediatorbase.MediatorName);
 			if (!_loadList.Contains("LoadGameScene"))
 			{
-				Debug.Log((object)"~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~LoadUpdateMediatorFinish");
+				Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~LoadUpdateMediatorFinish");
 				Prog_UpDatePatchReouse();
 			}
 		}
@@ -62,7 +62,7 @@ namespace ZalvaFen
 			// Prog_UpDatePatchReouse runs once when both loads are done.
 			if (!_loadList.Contains("UpdateMediator"))
 			{
-				Debug.Log((object)"~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~LoadSceneFinish");
+				Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~LoadSceneFinish");
 				Prog_UpDatePatchReouse();
 			}
 		}

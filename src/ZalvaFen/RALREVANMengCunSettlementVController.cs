@@ -724,7 +724,7 @@ namespace ZalvaFen
                 // Self-drawn wins double the summed fans. For example, 3 + 5 = 8 fans becomes 16.
                 if (base.gProxy.CurInfo.LoseSite == -1)
                 {
-                    num = (int) (num * 2);
+                    num = num * 2;
                 }
                 this._allFan = num;
                 Main.instance.StartCoroutine(this.Prog_PlayFamsSound(0.3f));
@@ -912,7 +912,7 @@ namespace ZalvaFen
                             // + 5 + 130 + 30 = 357.
                             if (num8 == 0)
                             {
-                                childObj.transform.localPosition = new Vector3((float) num, (float) num2, 0f);
+                                childObj.transform.localPosition = new Vector3(num, num2, 0f);
                                 if (strArray3.Length == 4)
                                 {
                                     num8 = (num + num21) + num7;
@@ -924,12 +924,12 @@ namespace ZalvaFen
                             }
                             else if (strArray3.Length == 4)
                             {
-                                childObj.transform.localPosition = new Vector3((float) ((num8 + num6) + num7), (float) num2, 0f);
+                                childObj.transform.localPosition = new Vector3((num8 + num6) + num7, num2, 0f);
                                 num8 = ((num8 + num6) + num21) + (num7 * 2);
                             }
                             else
                             {
-                                childObj.transform.localPosition = new Vector3((float) (num8 + num6), (float) num2, 0f);
+                                childObj.transform.localPosition = new Vector3(num8 + num6, num2, 0f);
                                 num8 = (num8 + num6) + num21;
                             }
                         }
@@ -941,7 +941,7 @@ namespace ZalvaFen
                             list.Remove(base.gProxy.CurInfo.CurCard);
                             for (num23 = 1; num23 <= list.Count; num23++)
                             {
-                                this._cards[Convert.ToString((int) (num11 + num23))].spriteName = list[num23 - 1];
+                                this._cards[Convert.ToString(num11 + num23)].spriteName = list[num23 - 1];
                             }
                         }
                         num15++;
@@ -965,7 +965,7 @@ namespace ZalvaFen
             {
                 return bridge.__Gen_Delegate_Imp427(this, target, spriteNames, parent, cardType);
             }
-            GameObject obj2 = UnityEngine.Object.Instantiate(target) as GameObject;
+            GameObject obj2 = UnityEngine.Object.Instantiate(target);
             obj2.transform.parent = parent;
             obj2.SetActive(true);
             int childCount = obj2.transform.childCount;
@@ -1245,7 +1245,7 @@ namespace ZalvaFen
                         childObj.transform.localScale = target.transform.localScale;
                         if (num7 == 0)
                         {
-                            childObj.transform.localPosition = new Vector3((float) num, (float) num2, 0f);
+                            childObj.transform.localPosition = new Vector3(num, num2, 0f);
                             if (strArray3.Length == 4)
                             {
                                 num7 = (num + num21) + num5;
@@ -1257,12 +1257,12 @@ namespace ZalvaFen
                         }
                         else if (strArray3.Length == 4)
                         {
-                            childObj.transform.localPosition = new Vector3((float) ((num7 + num6) + num5), (float) num2, 0f);
+                            childObj.transform.localPosition = new Vector3((num7 + num6) + num5, num2, 0f);
                             num7 = ((num7 + num6) + num21) + (num5 * 2);
                         }
                         else
                         {
-                            childObj.transform.localPosition = new Vector3((float) (num7 + num6), (float) num2, 0f);
+                            childObj.transform.localPosition = new Vector3(num7 + num6, num2, 0f);
                             num7 = (num7 + num6) + num21;
                         }
                     }
@@ -1272,7 +1272,7 @@ namespace ZalvaFen
                         list.Remove(base.gProxy.CurInfo.CurCard);
                         for (num24 = 1; num24 <= list.Count; num24++)
                         {
-                            dictionary[Convert.ToString((int) (num11 + num24))].spriteName = list[num24 - 1];
+                            dictionary[Convert.ToString(num11 + num24)].spriteName = list[num24 - 1];
                         }
                     }
                     num15++;
@@ -1624,7 +1624,7 @@ namespace ZalvaFen
                         childObj.transform.localScale = target.transform.localScale;
                         if (num12 == 0)
                         {
-                            childObj.transform.localPosition = new Vector3((float) num5, (float) num6, 0f);
+                            childObj.transform.localPosition = new Vector3(num5, num6, 0f);
                             if (strArray3.Length == 4)
                             {
                                 num12 = (num5 + num25) + num9;
@@ -1636,12 +1636,12 @@ namespace ZalvaFen
                         }
                         else if (strArray3.Length == 4)
                         {
-                            childObj.transform.localPosition = new Vector3((float) ((num12 + num10) + num9), (float) num6, 0f);
+                            childObj.transform.localPosition = new Vector3((num12 + num10) + num9, num6, 0f);
                             num12 = ((num12 + num10) + num25) + (num9 * 2);
                         }
                         else
                         {
-                            childObj.transform.localPosition = new Vector3((float) (num12 + num10), (float) num6, 0f);
+                            childObj.transform.localPosition = new Vector3(num12 + num10, num6, 0f);
                             num12 = (num12 + num10) + num25;
                         }
                     }
@@ -1653,7 +1653,7 @@ namespace ZalvaFen
                         list2.Remove(matchInfo.champion_windata[1]);
                         for (num26 = 1; num26 <= list2.Count; num26++)
                         {
-                            dictionary[Convert.ToString((int) (num15 + num26))].spriteName = list2[num26 - 1];
+                            dictionary[Convert.ToString(num15 + num26)].spriteName = list2[num26 - 1];
                         }
                     }
                     num19++;

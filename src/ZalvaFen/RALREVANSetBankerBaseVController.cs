@@ -915,12 +915,12 @@ namespace ZalvaFen
             {
                 int num2 = num / 2;
                 Vector3 localPosition2 = title.transform.localPosition;
-                localPosition2.x = localPosition.x - (float)num2;
+                localPosition2.x = localPosition.x - num2;
                 title.transform.localPosition = localPosition2;
                 if (msg.text != string.Empty)
                 {
                     Vector3 localPosition3 = msg.transform.localPosition;
-                    localPosition3.x = localPosition2.x + (float)title.width + 3f;
+                    localPosition3.x = localPosition2.x + title.width + 3f;
                     msg.transform.localPosition = localPosition3;
                 }
             }
@@ -932,7 +932,7 @@ namespace ZalvaFen
                 if (msg.text != string.Empty)
                 {
                     Vector3 localPosition5 = msg.transform.localPosition;
-                    localPosition5.x = localPosition4.x + (float)title.width + 3f;
+                    localPosition5.x = localPosition4.x + title.width + 3f;
                     msg.transform.localPosition = localPosition5;
                 }
             }
@@ -944,7 +944,7 @@ namespace ZalvaFen
                     localPosition6.x = localPosition.x;
                     msg.transform.localPosition = localPosition6;
                     Vector3 localPosition7 = title.transform.localPosition;
-                    localPosition7.x = localPosition6.x - (float)msg.width - 3f;
+                    localPosition7.x = localPosition6.x - msg.width - 3f;
                     title.transform.localPosition = localPosition7;
                 }
                 else

@@ -644,7 +644,7 @@ namespace ZalvaFen
         /// <param name="parent">添加道的父亲节点</param>
         protected virtual GameObject Prog_CreateCard(GameObject target, String[] spriteNames, Transform parent, String cardType)
         {
-            GameObject txt = GameObject.Instantiate(target) as GameObject;
+            GameObject txt = GameObject.Instantiate(target);
             txt.transform.parent = parent;
             txt.SetActive(true);
             int length = txt.transform.childCount;
@@ -673,7 +673,7 @@ namespace ZalvaFen
         /// <param name="parent">添加道的父亲节点</param>
         protected GameObject Prog_CreateCard(GameObject target, String[] spriteNames, Transform parent)
         {
-            GameObject txt = GameObject.Instantiate(target) as GameObject;
+            GameObject txt = GameObject.Instantiate(target);
             txt.transform.parent = parent;
             txt.SetActive(true);
             for (int i = 0; i < txt.transform.childCount; i++)
@@ -1062,7 +1062,7 @@ namespace ZalvaFen
                 UILabel lGold = _myInfo.Find("Label_gold").GetComponent<UILabel>();
                 // Site 0 is the local seat, so its score gives the personal money before this
                 // hand.
-                int firstValue = Convert.ToInt32(gProxy.Scores[(int)0]);
+                int firstValue = Convert.ToInt32(gProxy.Scores[0]);
                 lGold.text = (gProxy.Players[RALREVANPlayerSite.MySite].getCurMoney() - firstValue).ToString();
                 UILabel lHuafei = _myInfo.Find("Label_huafei").GetComponent<UILabel>();
                 lHuafei.text = gProxy.settlementFontCarb.ToString();
@@ -1495,7 +1495,7 @@ namespace ZalvaFen
                 }
                 // Money rolls by the hand's score up to the current money. For example, 4700 rises
                 // by 300 to 5000.
-                int firstValue = Convert.ToInt32(gProxy.Scores[(int)0]);
+                int firstValue = Convert.ToInt32(gProxy.Scores[0]);
                 lGold.text = (gProxy.Players[RALREVANPlayerSite.MySite].getCurMoney() - firstValue).ToString();
                 rollNumber.cur = gProxy.Players[RALREVANPlayerSite.MySite].getCurMoney();
                 rollNumber.offset = firstValue;

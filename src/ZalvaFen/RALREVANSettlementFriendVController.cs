@@ -201,7 +201,7 @@ namespace ZalvaFen
       foreach (string index in gProxy.Fans.Keys)
       {
         int num3 = num2 % 4;
-        int num4 = (int)Math.Truncate((double)num2 / 4.0);
+        int num4 = (int)Math.Truncate(num2 / 4.0);
         ++num2;
         GameObject gameObject2 = NGUITools.AddChild(_center.gameObject, _item);
         gameObject2.name = index;
@@ -214,7 +214,7 @@ namespace ZalvaFen
         num1 += num5;
         gameObject1 = gameObject2;
         gameObject2.SetActive(true);
-        gameObject2.transform.localPosition = new Vector3(localPosition.x * (float)num4, (float)num3 * localPosition.y * -1f, 0.0f);
+        gameObject2.transform.localPosition = new Vector3(localPosition.x * num4, num3 * localPosition.y * -1f, 0.0f);
       }
       UILabel component3 = _panelfan.Find("Label_totle").GetComponent<UILabel>();
       TweenScale component4 = component3.GetComponent<TweenScale>();

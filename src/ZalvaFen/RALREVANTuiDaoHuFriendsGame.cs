@@ -1009,7 +1009,7 @@ namespace ZalvaFen
         {
             // The first character is turned into a one-digit effect index ('3' gives 3) and the
             // rest is the effect content. Only a single digit fits, and an empty msg throws.
-            int index = (int)msg[0] - 48;
+            int index = msg[0] - 48;
             string content = msg.Substring(1);
             SendNotification("EmoJiMediatorplayeffect", index, content);
         }

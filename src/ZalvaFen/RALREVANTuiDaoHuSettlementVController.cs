@@ -53,8 +53,8 @@ namespace ZalvaFen
 
         public virtual void InitView()
         {
-            gProxy = (BririBex.GameFacade.Instance.RetrieveProxy((string)"MahjongGameProxy") as ZalvaFenGamePController);
-            proxy = (BririBex.GameFacade.Instance.RetrieveProxy((string)"GameProxy") as RALREVANGamePController);
+            gProxy = (BririBex.GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController);
+            proxy = (BririBex.GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController);
 
             panel_settlement = _view.transform.Find("Panel_jiesuan");
             _panelLiu = _view.transform.Find("Panel_liu");

@@ -224,7 +224,7 @@ namespace ZalvaFen
                         // 327+5+102+30=464.
                         if (x == 0)
                         {
-                            obj2.transform.localPosition = new Vector3((float) num, (float) num2, 0f);
+                            obj2.transform.localPosition = new Vector3(num, num2, 0f);
                             if (strArray2.Length == 4)
                             {
                                 x = (num + num8) + num6;
@@ -236,12 +236,12 @@ namespace ZalvaFen
                         }
                         else if (strArray2.Length == 4)
                         {
-                            obj2.transform.localPosition = new Vector3((float) ((x + num5) + num6), (float) num2, 0f);
+                            obj2.transform.localPosition = new Vector3((x + num5) + num6, num2, 0f);
                             x = ((x + num5) + num8) + (num6 * 2);
                         }
                         else
                         {
-                            obj2.transform.localPosition = new Vector3((float) (x + num5), (float) num2, 0f);
+                            obj2.transform.localPosition = new Vector3(x + num5, num2, 0f);
                             x = (x + num5) + num8;
                         }
                     }
@@ -254,7 +254,7 @@ namespace ZalvaFen
                         list2.Remove(this.gProxy.CurInfo.CurCard);
                         for (int n = 1; n <= list2.Count; n++)
                         {
-                            this._cards[Convert.ToString((int) (num10 + n))].spriteName = list2[n - 1];
+                            this._cards[Convert.ToString(num10 + n)].spriteName = list2[n - 1];
                         }
                     }
                 }
@@ -728,7 +728,7 @@ namespace ZalvaFen
                     obj4.transform.localScale = obj3.transform.localScale;
                     if (num12 == 0)
                     {
-                        obj4.transform.localPosition = new Vector3((float) x, (float) num7, 0f);
+                        obj4.transform.localPosition = new Vector3(x, num7, 0f);
                         if (strArray3.Length == 4)
                         {
                             num12 = (x + num13) + num11;
@@ -740,12 +740,12 @@ namespace ZalvaFen
                     }
                     else if (strArray3.Length == 4)
                     {
-                        obj4.transform.localPosition = new Vector3((float) ((num12 + num10) + num11), (float) num7, 0f);
+                        obj4.transform.localPosition = new Vector3((num12 + num10) + num11, num7, 0f);
                         num12 = ((num12 + num10) + num13) + (num11 * 2);
                     }
                     else
                     {
-                        obj4.transform.localPosition = new Vector3((float) (num12 + num10), (float) num7, 0f);
+                        obj4.transform.localPosition = new Vector3(num12 + num10, num7, 0f);
                         num12 = (num12 + num10) + num13;
                     }
                 }
@@ -755,7 +755,7 @@ namespace ZalvaFen
                     list2.Remove(curMatchInfo.champion_windata[1]);
                     for (int num19 = 1; num19 <= list2.Count; num19++)
                     {
-                        dictionary[Convert.ToString((int) (num15 + num19))].spriteName = list2[num19 - 1];
+                        dictionary[Convert.ToString(num15 + num19)].spriteName = list2[num19 - 1];
                     }
                 }
             }
@@ -906,7 +906,7 @@ namespace ZalvaFen
                     obj6.transform.localScale = target.transform.localScale;
                     if (num10 == 0)
                     {
-                        obj6.transform.localPosition = new Vector3((float) x, (float) num5, 0f);
+                        obj6.transform.localPosition = new Vector3(x, num5, 0f);
                         if (strArray2.Length == 4)
                         {
                             num10 = (x + num11) + num8;
@@ -918,12 +918,12 @@ namespace ZalvaFen
                     }
                     else if (strArray2.Length == 4)
                     {
-                        obj6.transform.localPosition = new Vector3((float) ((num10 + num9) + num8), (float) num5, 0f);
+                        obj6.transform.localPosition = new Vector3((num10 + num9) + num8, num5, 0f);
                         num10 = ((num10 + num9) + num11) + (num8 * 2);
                     }
                     else
                     {
-                        obj6.transform.localPosition = new Vector3((float) (num10 + num9), (float) num5, 0f);
+                        obj6.transform.localPosition = new Vector3(num10 + num9, num5, 0f);
                         num10 = (num10 + num9) + num11;
                     }
                 }
@@ -933,7 +933,7 @@ namespace ZalvaFen
                     list2.Remove(this.gProxy.CurInfo.CurCard);
                     for (int num16 = 1; num16 <= list2.Count; num16++)
                     {
-                        dictionary[Convert.ToString((int) (num13 + num16))].spriteName = list2[num16 - 1];
+                        dictionary[Convert.ToString(num13 + num16)].spriteName = list2[num16 - 1];
                     }
                 }
             }

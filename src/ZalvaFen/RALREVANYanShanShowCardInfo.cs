@@ -129,7 +129,7 @@ namespace ZalvaFen
             }
             // An unlisted type code leaves _go unassigned, and the lines after the switch depend
             // on it.
-            switch ((int)t)
+            switch (t)
             {
                 case 3:
                     _type = RALREVANShowCardType.ANGANG;
@@ -376,9 +376,9 @@ namespace ZalvaFen
                 if (tran.name.Contains("Mahjong"))
                 {
                     tran.gameObject.SetActive(true);
-                    var rotation = (tran as UnityEngine.Transform).localRotation;
+                    var rotation = tran.localRotation;
                     rotation.eulerAngles = new UnityEngine.Vector3(0, -90, 0);
-                    (tran as UnityEngine.Transform).localRotation = rotation;
+                    tran.localRotation = rotation;
                     if (_kouPaiInfo[m++] == '1')
                     {
                         SetMjBlueBg(tran);
@@ -440,9 +440,9 @@ namespace ZalvaFen
                         tran.gameObject.SetActive(true);
                         if (m == 1)
                         {
-                            var rotation = (tran as UnityEngine.Transform).localRotation;
+                            var rotation = tran.localRotation;
                             rotation.eulerAngles = new UnityEngine.Vector3(0, -90, 0);
-                            (tran as UnityEngine.Transform).localRotation = rotation;
+                            tran.localRotation = rotation;
                             SetMjBg(tran);
                             if (tran.childCount > 0)
                             {
@@ -515,9 +515,9 @@ namespace ZalvaFen
                         if (m == _cardCount - 1)
                         {
                             tran.gameObject.SetActive(true);
-                            var rotation = (tran as UnityEngine.Transform).localRotation;
+                            var rotation = tran.localRotation;
                             rotation.eulerAngles = new UnityEngine.Vector3(0, -90, 0);
-                            (tran as UnityEngine.Transform).localRotation = rotation;
+                            tran.localRotation = rotation;
                             SetMjBg(tran);
                             if (tran.childCount > 0)
                             {
@@ -618,7 +618,7 @@ namespace ZalvaFen
             int m = 0;
             foreach (UnityEngine.Transform tran in _go.transform)
             {
-                if ((tran as UnityEngine.Transform).name.Contains("Mahjong"))
+                if (tran.name.Contains("Mahjong"))
                 {
                     tran.gameObject.SetActive(true);
                     (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
@@ -643,15 +643,15 @@ namespace ZalvaFen
             int n = 0;
             foreach (UnityEngine.Transform tran in _go.transform)
             {
-                if ((tran as UnityEngine.Transform).name.Contains("Mahjong"))
+                if (tran.name.Contains("Mahjong"))
                 {
                     tran.gameObject.SetActive(true);
                     if (m == 0)
                     {
                         tran.gameObject.SetActive(true);
-                        var rotation = (tran as UnityEngine.Transform).localRotation;
+                        var rotation = tran.localRotation;
                         rotation.eulerAngles = new UnityEngine.Vector3(0, 0, 0);
-                        (tran as UnityEngine.Transform).localRotation = rotation;
+                        tran.localRotation = rotation;
                         SetMjBg(tran);
                     }
                     else

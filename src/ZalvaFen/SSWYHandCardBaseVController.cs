@@ -1551,7 +1551,7 @@ namespace ZalvaFen
                 isDragingFinish = false;
                 _dragRealGo = go;
                 _selectGo = go;
-                _dragGo = UnityEngine.Object.Instantiate(go) as GameObject;
+                _dragGo = UnityEngine.Object.Instantiate(go);
                 _dragGo.transform.Find("arrow_effect").gameObject.SetActive(false);
                 _dragGo.name = go.name;
                 // The offset places the copy relative to the loading overlay used as the drag

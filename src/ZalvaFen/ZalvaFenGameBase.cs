@@ -619,7 +619,7 @@ namespace ZalvaFen
 			// Only seats 0 to 3 update _lastSite. Any other value, such as -1, leaves the previous
 			// seat but is still stored in _lastCardPosition.
 			if (lastSite >= 0 && lastSite <= 3) {
-				_lastSite = (RALREVANPlayerSite)((int)lastSite);
+				_lastSite = (RALREVANPlayerSite)lastSite;
 			}
 			// By default the banker comes from the proxy. It is overridden below by whichever seat
 			// holds a hand count that is 2 mod 3, and the last such seat checked wins.
@@ -2153,7 +2153,7 @@ namespace ZalvaFen
 		string effectid = msg.Substring (1);
 		int leg = effectid.Length;
 		string type = effectid.Substring (0, 3);
-		RALREVANPlayerSite pos = (RALREVANPlayerSite)((int)i);
+		RALREVANPlayerSite pos = (RALREVANPlayerSite)i;
 		string sex = _gproxy.Players [pos].userSex == 1 ? "0" : "1";
 		string cname = _gproxy.Prog_GetSoundNumber(pos).ToString();
 		// The last three characters are kept, and the three-character type goes in front of the

@@ -267,7 +267,7 @@ namespace ElteNo.GameHall
         public static MobileType m_mobileType = MobileType.iPhone4;
         public static MobileType GetMobileType()
         {
-            float radio = (float)(Screen.width) / (float)(Screen.height);
+            float radio = Screen.width / (float)(Screen.height);
             if (radio < 1.43f)
             {
                 m_mobileType = MobileType.iPad;

@@ -209,28 +209,28 @@ namespace ElteNo.GameHall
             string[] cells = msg.Split('^');
             if (cells.Length < 2)
             {
-                System.Console.Out.WriteLine("exec null:" + (string)cells[0]);
+                System.Console.Out.WriteLine("exec null:" + cells[0]);
                 return;
             }
             // Handlers are looked up by name through reflection, so renaming or changing the
             // signature of any public On_ method silently turns its messages into "exec null" or
             // "exec args mismatch" drops rather than compile errors.
-            MethodInfo mi = this.GetType().GetMethod((string)cells[0],
+            MethodInfo mi = this.GetType().GetMethod(cells[0],
                 BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly);
             if (mi == null)
             {
-                System.Console.Out.WriteLine("exec null:" + (string)cells[0]);
+                System.Console.Out.WriteLine("exec null:" + cells[0]);
                 return;
             }
             // int.Parse throws on a non-numeric count; the exception reaches the catch in
             // DealMessage after the message has already been dequeued, so the message is dropped.
-            int cell_count = int.Parse((string)cells[1]);
+            int cell_count = int.Parse(cells[1]);
             ParameterInfo[] mparams = mi.GetParameters();
             // The declared count must equal the method's parameter count exactly; a negative or
             // different count is rejected before any argument is parsed.
             if (cell_count < 0 || cell_count != mparams.Length)
             {
-                System.Console.Out.WriteLine("exec args mismatch:" + (string)cells[0]);
+                System.Console.Out.WriteLine("exec args mismatch:" + cells[0]);
                 return;
             }
             if (cell_count == 0)
@@ -244,14 +244,14 @@ namespace ElteNo.GameHall
                 // count are ignored.
                 if (cells.Length < 3 + cell_count || cells[2].Length < cell_count)
                 {
-                    System.Console.Out.WriteLine("exec args mismatch:" + (string)cells[0]);
+                    System.Console.Out.WriteLine("exec args mismatch:" + cells[0]);
                     return;
                 }
-                string types = (string)cells[2];
+                string types = cells[2];
                 object[] args = new object[cell_count];
                 for (int i = 0; i < cell_count; i++)
                 {
-                    string cstr = (string)cells[3 + i];
+                    string cstr = cells[3 + i];
                     // Type '0' means the cell is parsed as int; any other character passes it as
                     // string. A parameter declared int with a non-'0' type character makes Invoke
                     // throw an argument exception.
