@@ -6,7 +6,7 @@ namespace BririBex
 {
     public partial class RALREVANMallVController : RALREVANViewBase
     {
-        // Handlers of the events whose add and remove are written out in RALREVANMallVController.3.cs.
+        // Handlers of the events whose add and remove are written out in RALREVANMallVController.Accessors.cs.
         private Action gnh;                       // beantocard
         private Action gni;                       // beantodiamond
         private SelectPXToDouEvent gnj;           // selectexpxtodou
