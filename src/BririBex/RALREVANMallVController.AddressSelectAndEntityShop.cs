@@ -516,7 +516,7 @@ namespace BririBex
 		{
             // The share page is shown and the texture created before the coroutine starts, so it
             // can use them.
-            if (gne != null)
+            if (sharepastqqHandler != null)
             {
                 ShowSharePageToWeiChatPanel();
                 Prog_CreatShareTexture();
@@ -532,7 +532,7 @@ namespace BririBex
 		/// <param name="go"></param>
 		public void Prog_ShareSavePhoto(GameObject go)
 		{
-            if (gng != null)
+            if (sharesavephotoHandler != null)
             {
 				ShowSharePageToWeiChatPanel();
 				Prog_CreatShareTexture();
@@ -545,7 +545,7 @@ namespace BririBex
         /// <param name="go"></param>
 		public void Prog_ShareSavePicture(GameObject go)
 		{
-            if (gnf != null)
+            if (sharesavepictureHandler != null)
             {
                 ShowSharePageToWeiChatPanel();
                 Prog_CreatShareTexture();

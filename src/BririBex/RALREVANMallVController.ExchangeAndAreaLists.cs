@@ -297,8 +297,8 @@ namespace BririBex
             // current balance rather than the one from when the panel was built.
             RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             playerVriSuf = playerProxy.MyInfo;
-            if (gnj != null)
-                gnj(go);
+            if (selectexpxtodouHandler != null)
+                selectexpxtodouHandler(go);
         }
         private void Prog_SelectEXPxToDiamond(GameObject go)
         {
@@ -306,8 +306,8 @@ namespace BririBex
             // diamond event is raised.
             RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             playerVriSuf = playerProxy.MyInfo;
-            if (gnk != null)
-                gnk(go);
+            if (selectexpxtodiamondHandler != null)
+                selectexpxtodiamondHandler(go);
         }
 
         #endregion

@@ -15,9 +15,9 @@ namespace BririBex
             if (msg.PrizeType == "4")
             {
                 if (msg.PrizeName == "螃蟹换钻")
-                    gni();
+                    beantodiamondHandler();
                 else if (msg.PrizeName == "螃蟹换豆")
-                    gnh();
+                    beantocardHandler();
 
                 return;
             }

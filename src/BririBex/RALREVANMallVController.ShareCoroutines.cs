@@ -6,15 +6,6 @@ namespace BririBex
 {
     public partial class RALREVANMallVController : RALREVANViewBase
     {
-        // Handlers of the events whose add and remove are written out in RALREVANMallVController.Accessors.cs.
-        private Action gnh;                       // beantocard
-        private Action gni;                       // beantodiamond
-        private SelectPXToDouEvent gnj;           // selectexpxtodou
-        private SelectPXToDouEvent gnk;           // selectexpxtodiamond
-        private SharePasteQQBtn gne;              // sharepastqqVriSuf
-        private ShareSavePictureBtn gnf;          // sharesavepictureVriSuf
-        private ShareSavePhotoBtn gng;            // sharesavephotoVriSuf
-
         /// <summary>
         /// The share picture as PNG bytes, taken once the frame that drew it has ended.
         /// </summary>
@@ -29,24 +20,24 @@ namespace BririBex
         private IEnumerator Prog_SharePasteQQXieCheng()
         {
             yield return new WaitForEndOfFrame();
-            if (gne != null)
-                gne(Prog_GetSharePng());
+            if (sharepastqqHandler != null)
+                sharepastqqHandler(Prog_GetSharePng());
         }
 
         //分享保存图片至手机相册
         private IEnumerator Prog_ShareSavePhotoXieCheng()
         {
             yield return new WaitForEndOfFrame();
-            if (gng != null)
-                gng(Prog_GetSharePng());
+            if (sharesavephotoHandler != null)
+                sharesavephotoHandler(Prog_GetSharePng());
         }
 
         //分享保存图片
         private IEnumerator Prog_ShareSavePictureXieCheng()
         {
             yield return new WaitForEndOfFrame();
-            if (gnf != null)
-                gnf(Prog_GetSharePng());
+            if (sharesavepictureHandler != null)
+                sharesavepictureHandler(Prog_GetSharePng());
         }
     }
 }

@@ -172,9 +172,9 @@ namespace BririBex
             // ID, and they bypass selectitemVriSuf. Renaming those goods changes which path is
             // taken.
             if (goodsname.Contains("螃蟹换钻")) {
-                gni();
+                beantodiamondHandler();
             }else if(goodsname.Contains("螃蟹换豆")){
-                gnh();
+                beantocardHandler();
             }
             else if (null != selectitemVriSuf)
             {
