@@ -1,18 +1,5 @@
 using UnityEngine;
 namespace PririRex{
-	public enum Sex
-	{
-		/// <summary>
-		/// 男
-		/// </summary>
-		Man=0,
-		/// <summary>
-		/// 女
-		/// </summary>
-		Women,
-	}
-}
-namespace PririRex{
 	/// <summary>
 	/// 玩家动作.
 	/// </summary>

@@ -227,12 +227,4 @@ namespace ZalvaFen
         public bool IsActive
         { get { return isActive; } set { isActive = value; } }
     }
-
-    public class SSWYZLSVController : SSWYZLSBaseVController
-    {
-        public SSWYZLSVController(SSWYUIAsset asset) : base(asset)
-        {
-
-        }
-    }
 }

@@ -1,0 +1,11 @@
+using BririBex;
+namespace ZalvaFen
+{
+    public class SSWYZLSVController : SSWYZLSBaseVController
+    {
+        public SSWYZLSVController(SSWYUIAsset asset) : base(asset)
+        {
+
+        }
+    }
+}
