@@ -723,8 +723,4 @@ namespace BririBex
             get { return _assetPool.Count; }
         }
     }
-
-
-    public class RALREVANDownloadScript : MonoBehaviour { }
-
 }

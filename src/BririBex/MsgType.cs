@@ -1,0 +1,7 @@
+namespace BririBex{
+	public enum MsgType {
+		Nomal,
+		BroadCast,
+		UPDATE
+	}
+}

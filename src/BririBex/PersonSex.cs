@@ -1,0 +1,6 @@
+namespace BririBex{
+	public enum PersonSex {
+		Man,
+		Women
+	}
+}

@@ -1,0 +1,9 @@
+namespace BririBex{
+	public enum RALREVANAwardType {
+		Bean,
+		Crab,
+		Score,
+		PhoneFees,
+		RealThing
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace BririBex
+{
+    public class RALREVANDownloadScript : MonoBehaviour { }
+}

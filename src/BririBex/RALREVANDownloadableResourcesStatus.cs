@@ -1,0 +1,9 @@
+namespace BririBex{
+	public enum RALREVANDownloadableResourcesStatus {
+		None,
+		Pause,
+		Downloading,
+		Done,
+		Instantiated
+	}
+}

@@ -1,0 +1,12 @@
+namespace BririBex{
+	public enum RALREVANGameRoomType {
+		Normal,
+		Speed,
+		ZLS,
+		INVITEGAME,
+		Championship,
+		Friend,
+		Computer,
+		Games
+	}
+}

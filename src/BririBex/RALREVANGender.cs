@@ -1,0 +1,7 @@
+namespace BririBex{
+	public enum RALREVANGender {
+		None,
+		Male,
+		Female
+	}
+}

@@ -1,0 +1,10 @@
+namespace BririBex{
+	public enum RALREVANModelType{
+		Hands,
+		Left,
+		Right,
+		Mahjong,
+		Other,
+		UI
+	}
+}

@@ -1,0 +1,7 @@
+namespace BririBex{
+	public enum RecordState {
+		Start,
+		End,
+		Cancer
+	}
+}

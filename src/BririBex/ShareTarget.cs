@@ -1,0 +1,8 @@
+namespace BririBex{
+	public enum ShareTarget
+	{
+		ShareInvite = 0,
+		ShareImage ,
+		SharePlayBack,
+	}
+}

@@ -1,0 +1,11 @@
+namespace BririBex{
+	public enum TipDirection
+	{
+		LeftTop,
+		LeftBottom,
+		MiddleTop,
+		MiddleBottom,
+		RightTop,
+		RightBottom,
+	}
+}
