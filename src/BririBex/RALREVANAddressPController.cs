@@ -210,14 +210,14 @@ namespace BririBex
             get
             {
                 var adress = string.Empty;
-                RALREVANAddressInfo rovince = null;
+                RALREVANAddressInfo province = null;
                 if (!string.IsNullOrEmpty(CurProvince) && _provinces.ContainsKey(CurProvince))
                 {
-                    rovince = _provinces[CurProvince];
+                    province = _provinces[CurProvince];
                 }
-                if (rovince != null)
+                if (province != null)
                 {
-                    adress += rovince.SmallNameVriSuf;
+                    adress += province.SmallNameVriSuf;
                 }
                 RALREVANAddressInfo city = null;
                 if (!string.IsNullOrEmpty(CurCity) && _citys.ContainsKey(CurCity))

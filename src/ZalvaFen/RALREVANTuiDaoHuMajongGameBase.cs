@@ -262,10 +262,10 @@ namespace ZalvaFen
 			// field 3 is "1".
 			if (jcmd.Length == 3 || jcmd[3].Equals("1"))
 			{
-				int albedo = Convert.ToInt32(jcmd[0]);
-				RALREVANPlayerSite whzs = (RALREVANPlayerSite)albedo;
-				SendNotification("DeskMediatorupdate index", whzs);
-				SendNotification("DeskPlayerInfoMediatorupdate index", whzs);
+				int seat = Convert.ToInt32(jcmd[0]);
+				RALREVANPlayerSite activeSite = (RALREVANPlayerSite)seat;
+				SendNotification("DeskMediatorupdate index", activeSite);
+				SendNotification("DeskPlayerInfoMediatorupdate index", activeSite);
 			}
 			// A 13-field message carries no claimable card list. Longer ones hold the claimable
 			// cards in field 13.
@@ -402,8 +402,8 @@ namespace ZalvaFen
 		protected override void PlayEventSound(RALREVANPlayerSite site, string act)
 		{
 			int sex = _gproxy.Players[site].userSex;
-			PersonSex sd = sex == 1 ? PersonSex.Man : PersonSex.Women;
-			string sai = _gproxy.Prog_GetSoundNumber(site);
+			PersonSex psex = sex == 1 ? PersonSex.Man : PersonSex.Women;
+			string voice = _gproxy.Prog_GetSoundNumber(site);
 			// The first switch adds the animation effect for 2-6. The second picks the voice clip.
 			// Code "1" plays its effect in the second switch.
 			switch (act)
@@ -419,32 +419,32 @@ namespace ZalvaFen
 			switch (act)
 			{
 				case "1":
-					ZalvaFenSoundPlay.Instance.PlayEventSound("00", sd, sai);
+					ZalvaFenSoundPlay.Instance.PlayEventSound("00", psex, voice);
 					ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.EventAnimation);
 					break;
 				case "4":
 				case "5":
 				case "6":
-					ZalvaFenSoundPlay.Instance.PlayEventSound("01", sd, sai);
+					ZalvaFenSoundPlay.Instance.PlayEventSound("01", psex, voice);
 					break;
 				case "2":
-					ZalvaFenSoundPlay.Instance.PlayEventSound("02", sd, sai);
+					ZalvaFenSoundPlay.Instance.PlayEventSound("02", psex, voice);
 					break;
 				case "3":
-					ZalvaFenSoundPlay.Instance.PlayEventSound("03", sd, sai);
+					ZalvaFenSoundPlay.Instance.PlayEventSound("03", psex, voice);
 					break;
 				case "9":
 				case "13":
 					ZalvaFenSoundPlay.Instance.StopBackgroundSound();
-					ZalvaFenSoundPlay.Instance.PlayEventSound("06", sd, sai);
+					ZalvaFenSoundPlay.Instance.PlayEventSound("06", psex, voice);
 					break;
 				case "10":
 					ZalvaFenSoundPlay.Instance.StopBackgroundSound();
-					ZalvaFenSoundPlay.Instance.PlayEventSound("08", sd, sai);
+					ZalvaFenSoundPlay.Instance.PlayEventSound("08", psex, voice);
 					break;
 				case "11":
 					ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.EventAnimation);
-					ZalvaFenSoundPlay.Instance.PlayEventSound("09", sd, sai);
+					ZalvaFenSoundPlay.Instance.PlayEventSound("09", psex, voice);
 					break;
 			}
 		}
@@ -480,7 +480,7 @@ namespace ZalvaFen
 				}
 			}
 			int sex = _gproxy.Players[site].userSex;
-			PersonSex sd = sex == 1 ? PersonSex.Man : PersonSex.Women;
+			PersonSex psex = sex == 1 ? PersonSex.Man : PersonSex.Women;
 			//播放吃碰杠的动作
 
 			PlayEventSound(site, jcmd[1]);
@@ -504,7 +504,7 @@ namespace ZalvaFen
 			{
 				_last = _gproxy.PlayerModels[site].Prog_PlayACard(jcmd[2]);
 				_gproxy.Prog_RefreshSameCardTip();
-				ZalvaFenSoundPlay.Instance.PlayCardSound(jcmd[2], sd, _gproxy.Prog_GetSoundNumber(site));
+				ZalvaFenSoundPlay.Instance.PlayCardSound(jcmd[2], psex, _gproxy.Prog_GetSoundNumber(site));
 				_gproxy.lastCard = _last;
 				_lastID = jcmd[2];
 				_lastSite = site;
@@ -575,8 +575,8 @@ namespace ZalvaFen
 			else
 			{
 				tempposAndOpra.Add((int)site);
-				int shuimen = Convert.ToInt32(jcmd[1]);
-				tempposAndOpra.Add(shuimen);
+				int action = Convert.ToInt32(jcmd[1]);
+				tempposAndOpra.Add(action);
 				SendNotification("HandCardMediatorcard event", tempposAndOpra);
 				RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
 
@@ -599,12 +599,12 @@ namespace ZalvaFen
 						// returns early, so the hand is not shortened by three.
 						for (int i = 0; i < _gproxy.PlayerModels[site].DownCards.Count; i++)
 						{
-							RALREVANShowCardInfo attachmah = _gproxy.PlayerModels[site].DownCards[i];
-							if ((int)attachmah.Type == 0 || attachmah.Type == RALREVANShowCardType.ZA)
+							RALREVANShowCardInfo cardInfo = _gproxy.PlayerModels[site].DownCards[i];
+							if (cardInfo.Type == RALREVANShowCardType.PENG || cardInfo.Type == RALREVANShowCardType.ZA)
 							{
-								if (attachmah.Cards[0].Equals(jcmd[2]))
+								if (cardInfo.Cards[0].Equals(jcmd[2]))
 								{
-									attachmah.Prog_Destory();
+									cardInfo.Prog_Destory();
 									string str = string.Empty;
 									if (jcmd[1].Equals("2"))
 									{
@@ -676,15 +676,15 @@ namespace ZalvaFen
 					}
 					if ((RALREVANPlayerSite)site != RALREVANPlayerSite.MySite)
 					{
-						RALREVANShowCardInfo sssw = RALREVANShowCardInfo.GetShowCardInfo(info, site);
-						_gproxy.PlayerModels[site].DownCards.Add(sssw);
+						RALREVANShowCardInfo cardInfo = RALREVANShowCardInfo.GetShowCardInfo(info, site);
+						_gproxy.PlayerModels[site].DownCards.Add(cardInfo);
 						// Only other seats play the meld-down effect here.
 						_gproxy.PlayerModels[site].PlayDownCardEffect = true;
 					}
 					else
 					{
-						RALREVANShowCardInfo sssww = RALREVANShowCardInfo.GetShowCardInfo(info, site);
-						_gproxy.PlayerModels[site].DownCards.Add(sssww);
+						RALREVANShowCardInfo cardInfo = RALREVANShowCardInfo.GetShowCardInfo(info, site);
+						_gproxy.PlayerModels[site].DownCards.Add(cardInfo);
 					}
 					if (jcmd[1].Equals("4") || jcmd[1].Equals("5") || jcmd[1].Equals("6"))
 					{
@@ -735,8 +735,8 @@ namespace ZalvaFen
 				{
 					if (resList[i] != null)
 					{
-						RALREVANShowCardInfo attachmah = RALREVANShowCardInfo.GetShowCardInfo(resList[i], RALREVANPlayerSite.MySite);
-						_gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards.Add(attachmah);
+						RALREVANShowCardInfo cardInfo = RALREVANShowCardInfo.GetShowCardInfo(resList[i], RALREVANPlayerSite.MySite);
+						_gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards.Add(cardInfo);
 					}
 				}
 				// The hand view is redrawn only after a card event has been seen since the game
@@ -761,8 +761,8 @@ namespace ZalvaFen
 				{
 					if (resList[i] != null)
 					{
-						RALREVANShowCardInfo attachmah = RALREVANShowCardInfo.GetShowCardInfo(resList[i], site);
-						_gproxy.PlayerModels[site].DownCards.Add(attachmah);
+						RALREVANShowCardInfo cardInfo = RALREVANShowCardInfo.GetShowCardInfo(resList[i], site);
+						_gproxy.PlayerModels[site].DownCards.Add(cardInfo);
 					}
 				}
 				_gproxy.PlayerModels[site].Prog_UpdateCards();
@@ -854,8 +854,8 @@ namespace ZalvaFen
 					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.MySite].DownCards.Clear();
 					for (int i = 0; i < upInfo.Length; i++)
 					{
-						RALREVANShowCardInfo attachmah = RALREVANShowCardInfo.GetShowCardInfo(upInfo[i], BririBex.RALREVANPlayerSite.MySite);
-						_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.MySite].DownCards.Add(attachmah);
+						RALREVANShowCardInfo cardInfo = RALREVANShowCardInfo.GetShowCardInfo(upInfo[i], BririBex.RALREVANPlayerSite.MySite);
+						_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.MySite].DownCards.Add(cardInfo);
 					}
 				}
 				if (!curInfo[2].Equals("0"))
@@ -884,8 +884,8 @@ namespace ZalvaFen
 					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Right].DownCards.Clear();
 					for (int i = 0; i < upInfo.Length; i++)
 					{
-						RALREVANShowCardInfo attachmah = RALREVANShowCardInfo.GetShowCardInfo(upInfo[i], BririBex.RALREVANPlayerSite.Right);
-						_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Right].DownCards.Add(attachmah);
+						RALREVANShowCardInfo cardInfo = RALREVANShowCardInfo.GetShowCardInfo(upInfo[i], BririBex.RALREVANPlayerSite.Right);
+						_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Right].DownCards.Add(cardInfo);
 					}
 					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Right].Prog_UpdateCards();
 				}
@@ -913,9 +913,9 @@ namespace ZalvaFen
 					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Opposite].DownCards.Clear();
 					for (int i = 0; i < upInfo.Length; i++)
 					{
-						RALREVANShowCardInfo attachmah = RALREVANShowCardInfo.GetShowCardInfo(upInfo[i],
+						RALREVANShowCardInfo cardInfo = RALREVANShowCardInfo.GetShowCardInfo(upInfo[i],
 												BririBex.RALREVANPlayerSite.Opposite);
-						_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Opposite].DownCards.Add(attachmah);
+						_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Opposite].DownCards.Add(cardInfo);
 					}
 					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Opposite].Prog_UpdateCards();
 				}
@@ -943,8 +943,8 @@ namespace ZalvaFen
 					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Left].DownCards.Clear();
 					for (int i = 0; i < upInfo.Length; i++)
 					{
-						RALREVANShowCardInfo attachmah = RALREVANShowCardInfo.GetShowCardInfo(upInfo[i], BririBex.RALREVANPlayerSite.Left);
-						_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Left].DownCards.Add(attachmah);
+						RALREVANShowCardInfo cardInfo = RALREVANShowCardInfo.GetShowCardInfo(upInfo[i], BririBex.RALREVANPlayerSite.Left);
+						_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Left].DownCards.Add(cardInfo);
 					}
 					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Left].Prog_UpdateCards();
 				}
