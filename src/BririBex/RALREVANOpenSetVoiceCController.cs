@@ -27,7 +27,7 @@ namespace BririBex
 			}
 			SendNotification ("SetVoiceMediatorshow");
 		}
-		private void eqf (PureMVC.Interfaces.INotification P0)
+		private void BaseExecute (PureMVC.Interfaces.INotification P0)
 		{
 			base.Execute (P0);
 		}

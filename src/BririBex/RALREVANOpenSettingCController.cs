@@ -35,7 +35,7 @@ namespace BririBex
 			TordaTia.RALREVANGamePController.IsOpenClubRoom = false;
 			SendNotification ("LoginMediatorshow");
 		}
-		private void eqg (PureMVC.Interfaces.INotification P0)
+		private void BaseExecute (PureMVC.Interfaces.INotification P0)
 		{
 			base.Execute (P0);
 		}

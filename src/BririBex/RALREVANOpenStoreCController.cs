@@ -68,7 +68,7 @@ namespace BririBex
 			else
 				SendNotification ("StoreMediatorcz_netlist", type);
 		}
-		private void eqh (PureMVC.Interfaces.INotification P0)
+		private void BaseExecute (PureMVC.Interfaces.INotification P0)
 		{
 			base.Execute (P0);
 		}

@@ -30,7 +30,7 @@ namespace BririBex
 			taskp = (RALREVANTaskPController)GameFacade.Instance.RetrieveProxy ("TaskProxy");
 			taskp.GetTaskList ();
 		}
-		private void eqi (PureMVC.Interfaces.INotification P0)
+		private void BaseExecute (PureMVC.Interfaces.INotification P0)
 		{
 			base.Execute (P0);
 		}

@@ -27,7 +27,7 @@ namespace BririBex
 			}
 			SendNotification ("TicketsMediatorshow");
 		}
-		private void eqj (PureMVC.Interfaces.INotification P0)
+		private void BaseExecute (PureMVC.Interfaces.INotification P0)
 		{
 			base.Execute (P0);
 		}

@@ -84,7 +84,7 @@ namespace BririBex
 				SendNotification ("UserInfoMediatorshow", fromname);
 			}
 		}
-		private void eqk (PureMVC.Interfaces.INotification P0)
+		private void BaseExecute (PureMVC.Interfaces.INotification P0)
 		{
 			base.Execute (P0);
 		}

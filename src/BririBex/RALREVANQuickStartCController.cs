@@ -90,7 +90,7 @@ namespace BririBex
 			} catch {
 			}
 		}
-		private void eql (PureMVC.Interfaces.INotification P0)
+		private void BaseExecute (PureMVC.Interfaces.INotification P0)
 		{
 			base.Execute (P0);
 		}

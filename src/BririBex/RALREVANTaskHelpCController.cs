@@ -25,7 +25,7 @@ namespace BririBex
 				return;
 			}
 		}
-		private void eqm (PureMVC.Interfaces.INotification P0)
+		private void BaseExecute (PureMVC.Interfaces.INotification P0)
 		{
 			base.Execute (P0);
 		}
