@@ -75,7 +75,7 @@ namespace BririBex
             GameRoom room = GameClient.GetCurGameRoom();
             if (FriendTable.GetGameCount() == 0 && !GameClient.IsOnPlaying())
             {
-                if (room != null && room.room_Type == 5)
+                if (room != null && room.room_Type == (int)RALREVANGameRoomType.Friend)
                 {
                     LuckWheel luckwheel = GameClient.GetLuckWheel();
                     if (luckwheel != null)
@@ -250,7 +250,7 @@ namespace BririBex
             GameRoom room = GameClient.GetCurGameRoom();
             // Room type 5 is the friend-table case handled by OpenFtaleLuckBox; there the callback
             // and progress refresh are not sent.
-            if (room != null && room.room_Type != 5)
+            if (room != null && room.room_Type != (int)RALREVANGameRoomType.Friend)
             {
                 SendNotification("luckboxcallback");
                 SendNotification("LuckBoxMediatorupdatehuafeiprogress");

@@ -9,7 +9,7 @@ namespace BririBex
 		public override void Execute(PureMVC.Interfaces.INotification notification)
 		{
 			GameRoom mRoom = ElteNo.CBase.GameClient.GetCurGameRoom();
-			if (mRoom != null && mRoom.room_Type == 5)
+			if (mRoom != null && mRoom.room_Type == (int)RALREVANGameRoomType.Friend)
 			{
 				return;
 			}

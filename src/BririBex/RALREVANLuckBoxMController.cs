@@ -62,7 +62,7 @@ namespace BririBex
 		{
 			GameRoom game_room = GameClient.GetCurGameRoom ();
 			// Room type 5 takes the friend-table box view ahead of any game-type choice.
-			if (game_room != null && game_room.room_Type == 5) {
+			if (game_room != null && game_room.room_Type == (int)RALREVANGameRoomType.Friend) {
 				//好友桌的宝箱
 				ViewComponent = new RALREVANFtableLuckBoxVController (RALREVANAssetsManager.Instance.GetUIAsset (SSWYUILib.LuckBox));
 			} else {

@@ -61,7 +61,7 @@ namespace BririBex
             GameRoom room = GameClient.GetCurGameRoom();
             // Room type 5 gets its own card view; every other room, and no current room at all,
             // falls back to the common card.
-            if (room != null && room.room_Type == 5)
+            if (room != null && room.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 this.ViewComponent = new RALREVANPlayerCardVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.PlayerCard));
             }

@@ -63,7 +63,7 @@ namespace BririBex
 						if (_GameRoom != null)
 						{
 							// Room type 4 clears the table instead of showing the hand-end result.
-							if (_GameRoom.room_Type != 4)
+							if (_GameRoom.room_Type != (int)RALREVANGameRoomType.Championship)
 							{
 								gamepro.CurGame.Prog_RecoveryGameAtEnd(array);
 
@@ -76,7 +76,7 @@ namespace BririBex
 								
 								// Room type 5 also reopens the lucky box, filling the final award
 								// only when a wheel exists.
-								if (_GameRoom.room_Type == 5)
+								if (_GameRoom.room_Type == (int)RALREVANGameRoomType.Friend)
 								{
 									var _LuckBoxProxy = GameFacade.Instance.RetrieveProxy("LuckBoxProxy") as RALREVANLuckBoxPController;
 									

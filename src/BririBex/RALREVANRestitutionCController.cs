@@ -17,7 +17,7 @@ namespace BririBex
             gameProxy.CurGame.Prog_Restitution(notification.Body.ToString());
             ElteNo.CBase.GameRoom curRoom = ElteNo.CBase.GameClient.GetCurGameRoom();
             //私人房竞技赛，断线重连恢复牌局后关闭GPS和分享面板
-            if (curRoom.room_Type == 5)
+            if (curRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 //正常游戏中重连
                 if (ElteNo.CBase.GameClient.IsOnPlaying())

@@ -294,7 +294,7 @@ namespace BririBex
 
 
                     GameRoom curGameRoom = GameClient.GetCurGameRoom();
-                    if (curGameRoom != null && curGameRoom.room_Type == 5)
+                    if (curGameRoom != null && curGameRoom.room_Type == (int)RALREVANGameRoomType.Friend)
                     {
                         GPS_proxy gps_Proxy = GameFacade.Instance.RetrieveProxy("GPS_proxy") as GPS_proxy;
                         if (gps_Proxy != null)
