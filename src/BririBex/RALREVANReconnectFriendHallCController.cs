@@ -32,7 +32,7 @@ namespace BririBex
 			// including the club reconnect at the end.
 			if (Main.instance.scene == null)
 			{
-				if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 1)
+				if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetGameRecList)
 				{
 					if (err_code==0)
 					{
@@ -42,7 +42,7 @@ namespace BririBex
 						showNetWorkErrorSign();
 					}
 				}
-				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 2)
+				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetGameRecPartInfo)
 				{
 					if (err_code == 0)
 					{
@@ -52,7 +52,7 @@ namespace BririBex
 						showNetWorkErrorSign();
 					}
 				}
-				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 8)
+				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetClubGameRecPartInfo)
 				{
 					if (err_code == 0)
 					{
@@ -64,7 +64,7 @@ namespace BririBex
 						showNetWorkErrorSign();
 					}
 				}
-				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 3)
+				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetGameRecPartVideo)
 				{
 					if (err_code == 0)
 					{
@@ -78,7 +78,7 @@ namespace BririBex
 						showNetWorkErrorSign();
 					}
 				}
-				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 4)
+				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.FastStartGetGameRecPartVideo)
 				{
 					if (err_code == 0)
 					{
@@ -96,7 +96,7 @@ namespace BririBex
 						showNetWorkErrorSign();
 					}
 				}
-				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 5)
+				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetCreateRoomClubList)
 				{
 					SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
 					SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
@@ -109,7 +109,7 @@ namespace BririBex
 						showNetWorkErrorSign();
 					}
 				}
-				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 6)
+				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.OpenClub)
 				{
 					SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
 					SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
@@ -124,7 +124,7 @@ namespace BririBex
 						SendNotification("open club");
 					}
 				}
-				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 7)
+				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.ExitClub)
 				{
 					SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
 					SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");

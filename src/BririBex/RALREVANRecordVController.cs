@@ -443,7 +443,7 @@ namespace BririBex
 			num = FrdGameRecList.StartGetGameRecPartInfo(this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].recid);
 			// State 2 goes with a record id, for opening per-round details.
 			// Prog_startGetGameRecordVideo uses state 3 with a replay code.
-			RALREVANRoomPController.iReconnectFriendHallStateVriSuf = 2;
+			RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.GetGameRecPartInfo;
 			RALREVANRoomPController.iGetRecordIDVriSuf = this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].recid;
 			if (num > 0)
 			{
@@ -842,7 +842,7 @@ namespace BririBex
 				num = FrdGameRecList.StartGetGameRecPartVideo(videoCode);
 				// State 3 goes with a replay code in sVideoCode. The login runs only when
 				// StartGetGameRecPartVideo returns a positive value.
-				RALREVANRoomPController.iReconnectFriendHallStateVriSuf = 3;
+				RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.GetGameRecPartVideo;
 				RALREVANRoomPController.sVideoCodeVriSuf = videoCode;
 				if (num > 0)
 				{

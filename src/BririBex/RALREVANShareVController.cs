@@ -413,7 +413,7 @@ namespace BririBex
             // room-hall login follows only when the result is positive.
             int iRet = ElteNo.CBase.FrdGameRecList.StartGetGameRecPartVideo(videoCode);
             // State 3 and the code are static, so they stay set after this object is gone.
-            RALREVANRoomPController.iReconnectFriendHallStateVriSuf = 3;
+            RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.GetGameRecPartVideo;
             RALREVANRoomPController.sVideoCodeVriSuf = videoCode;
 
             if (iRet > 0)
