@@ -112,7 +112,7 @@ namespace BririBex
 
         public static string EXPxToDouID;
 
-        private static Dictionary<string, int> gmh;
+        private static Dictionary<string, int> switchMap;
 
         #region hotfix
 

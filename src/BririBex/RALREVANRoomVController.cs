@@ -1022,7 +1022,7 @@ namespace BririBex
             if (_view != null)
                 GamePanelVriSuf.Find("xyx").gameObject.SetActive(false);
         }
-        private static Dictionary<string, int> gameMgr;
+        private static Dictionary<string, int> switchMap;
 
 		/// <summary>
 		///加载游戏
