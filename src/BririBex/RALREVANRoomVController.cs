@@ -807,13 +807,13 @@ namespace BririBex
 			go.transform.Find("game_icon/bkname").GetComponent<UILabel>().text = data.bk_name;
 
             //小喇叭
-            var satr = go.transform.Find("game_icon/Tip");
-            if (satr != null)
+            var tip = go.transform.Find("game_icon/Tip");
+            if (tip != null)
             {
-                satr.gameObject.SetActive(false);
+                tip.gameObject.SetActive(false);
                 if (!string.IsNullOrEmpty(data.Tips) && data.Tips != "-")
                 {
-                    satr.Find("Tip/Lab_Tip").GetComponent<UILabel>().text = data.Tips;
+                    tip.Find("Tip/Lab_Tip").GetComponent<UILabel>().text = data.Tips;
 
                     // Each time the button is filled while a tip exists, the stored budget is
                     // decremented. Starting from 3, the tip shows on three refreshes (3, 2, 1) and
@@ -821,7 +821,7 @@ namespace BririBex
                     // at 0.
                     int tipsCount = GetTipCountPrefer(data.game_type);
 
-                    satr.gameObject.SetActive(tipsCount > 0);
+                    tip.gameObject.SetActive(tipsCount > 0);
                     tipsCount--;
                     SetGameTipsCount(data.game_type, tipsCount, false);
                 }
@@ -1033,9 +1033,9 @@ namespace BririBex
 
 			if(gid_type.Length>4)
 			{
-				string caster=gid_type.Substring(gid_type.Length-4,4);
+				string specialtag=gid_type.Substring(gid_type.Length-4,4);
 
-				if(caster=="_djs")
+				if(specialtag=="_djs")
 				{
 					str=gid_type.Substring(0,gid_type.Length-4);
 				}

@@ -155,10 +155,10 @@ namespace BririBex
                 btnObjs[i] = btn.gameObject;
                 labelsVriSuf[i] = btn.GetComponentInChildren<UILabel>();  //获得里面的Label
                 labelsVriSuf[i].color = grey;
-                var Luis = UIEventListener.Get(btn.gameObject);
-                Luis.onClick = Prog_list_click;
+                var listener = UIEventListener.Get(btn.gameObject);
+                listener.onClick = Prog_list_click;
                 //绑定鼠标浮动事件
-                Luis.onHover = Prog_list_hover;
+                listener.onHover = Prog_list_hover;
                 var obj = sliderObj.Find(i.ToString());
                 btnPositionsVriSuf[i] = obj;
             }
