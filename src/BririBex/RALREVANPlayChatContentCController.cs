@@ -72,8 +72,7 @@ namespace BririBex
 					if (chatProxy.CanplayVoiceVriSuf[uid])
 					{
 						sd.Play();
-						RALREVANGameBase ssp = gameproxy.CurGame;
-						ssp.Prog_PlayVoice(uid.ToString(), dut);
+						gameproxy.CurGame.Prog_PlayVoice(uid.ToString(), dut);
 						
 						Main.instance.StartCoroutine(Prog_ResetOtherVoice(dut));
 					}
@@ -81,8 +80,7 @@ namespace BririBex
 				else
 				{
 					sd.Play();
-					RALREVANGameBase ssp = gameproxy.CurGame;
-					ssp.Prog_PlayVoice(uid.ToString(), dut);
+					gameproxy.CurGame.Prog_PlayVoice(uid.ToString(), dut);
 					
 					Main.instance.StartCoroutine(Prog_ResetOtherVoice(dut));
 				}
