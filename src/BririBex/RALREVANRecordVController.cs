@@ -477,7 +477,7 @@ namespace BririBex
 				}
 				num2++;
 			}
-			controller.copyTypeVriSuf = 1;
+			controller.copyTypeVriSuf = (int)SharePokerVideoType.Btn_CopyText;
 			controller.setData(this.lDetailRecordListVriSuf[this.iDetailRecordIndexVriSuf].part_reconum, this.createProxy.GetGameName(this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].gameid), this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].roomnum, this.Prog_changeTimeFormat(this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].game_time), str, this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].recid.ToString());
 			controller.InitShareVedioCode();
 		}

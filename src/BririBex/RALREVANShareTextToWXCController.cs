@@ -34,7 +34,7 @@ namespace BririBex
             string content = string.Empty;
             string message = string.Empty;
             RALREVANSharePController proxy = GameFacade.Instance.RetrieveProxy(RALREVANSharePController.NAME) as RALREVANSharePController;
-            if (proxy.copyTypeVriSuf == 1)
+            if (proxy.copyTypeVriSuf == (int)SharePokerVideoType.Btn_CopyText)
             {
                 content = RALREVANTextManager.Instance.GetByID("130203", proxy.videoCodeVriSuf, proxy.gameNameVriSuf, proxy.roomNumVriSuf, proxy.dateTimeVriSuf, proxy.playernameVriSuf);
                 UnityEngine.PlayerPrefs.SetString("replay code", content);

@@ -268,7 +268,7 @@ namespace BririBex
         {
             // Copy type 1 shares a replay code with a title, a link and a description. Copy type 2
             // shares a room id through a notification.
-            if (spVriSuf.copyTypeVriSuf == 1)
+            if (spVriSuf.copyTypeVriSuf == (int)SharePokerVideoType.Btn_CopyText)
             {
                 RALREVANAssetsManager.Asset val = RALREVANAssetsManager.Instance.SvrConfig[100100039u];
                 string url = val.url;
