@@ -4,14 +4,14 @@ namespace BririBex
 {
     public class RALREVANWangSanTabContent : RALREVANTabContent
     {
-        private GameObject go0;
-        private GameObject go1;
+        private GameObject go3;
+        private GameObject go4;
         private GameObject go5;
         private GameObject go6;
         private GameObject go7;
         private GameObject go8;
-        private UIToggle ut0;
-        private UIToggle ut1;
+        private UIToggle ut3;
+        private UIToggle ut4;
         private UIToggle ut5;
         private GameObject tableTip;
 
@@ -24,12 +24,12 @@ namespace BririBex
         {
             base.InitView();
             //独立互斥
-            go0 = _root.Find("playway/3/MultipleSelection").gameObject;
-            go1 = _root.Find("playway/4/MultipleSelection").gameObject;
-            ut0 = go0.GetComponent<UIToggle>();
-            ut1 = go1.GetComponent<UIToggle>();
-            UIEventListener.Get(go0).onClick = Go0OnClick;
-            UIEventListener.Get(go1).onClick = Go1OnClick;
+            go3 = _root.Find("playway/3/MultipleSelection").gameObject;
+            go4 = _root.Find("playway/4/MultipleSelection").gameObject;
+            ut3 = go3.GetComponent<UIToggle>();
+            ut4 = go4.GetComponent<UIToggle>();
+            UIEventListener.Get(go3).onClick = Go3OnClick;
+            UIEventListener.Get(go4).onClick = Go4OnClick;
 
             //五人斗地主
             go5 = _root.Find("playway/5/MultipleSelection").gameObject;
@@ -45,24 +45,24 @@ namespace BririBex
         /// <summary>
         /// 取消独立则同时取消必须独立
         /// </summary> 
-        private void Go0OnClick(GameObject go)
+        private void Go3OnClick(GameObject go)
         {
             // Turning 3 off also clears 4, so 4 can never stay on without 3.
-            if (!ut0.value)
+            if (!ut3.value)
             {
-                ut1.value = false;
+                ut4.value = false;
             }
         }
 
         /// <summary>
         /// 必须独立
         /// </summary> 
-        private void Go1OnClick(GameObject go)
+        private void Go4OnClick(GameObject go)
         {
             // Turning 4 on forces 3 on, which keeps the same rule from the other side.
-            if (ut1.value)
+            if (ut4.value)
             {
-                ut0.value = true;
+                ut3.value = true;
             }
         }
 
