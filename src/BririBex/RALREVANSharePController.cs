@@ -109,19 +109,19 @@ namespace BririBex
         {
             switch (nSharetObjectiveVriSuf)
             {
-                case 0:
+                case (int)Shareobjective.NomalGameShare:
                     GetGameShareAward();
                     break;
-                case 1:
+                case (int)Shareobjective.MallShare:
                     GetMallShareAward();
                     break;
-                case 3:
+                case (int)Shareobjective.EveryDayShare:
                     SendNotification("share request award", nshareTypeVriSuf);
                     break;
-                case 4:
+                case (int)Shareobjective.GetAwardShare:
                     GetAwardShare();
                     break;
-                case 2:
+                case (int)Shareobjective.ChampGameShare:
                     GetChampShipGameShareAward();
                     break;
                 default:
