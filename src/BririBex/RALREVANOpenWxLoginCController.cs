@@ -29,7 +29,7 @@ namespace BririBex
 						this.GetWechatToken (array [0]);
 					} else {
 						if (this._state == "login" || this._state == "enterhallorroom") {
-							if (RALREVANRoomPController.fromWhichChatplatform == 0) {
+							if (RALREVANRoomPController.fromWhichChatplatform == (int)Sdk.WX) {
                                        RALREVANRoomPController ralrevanRoomPController = GameFacade.Instance.RetrieveProxy ("RoomProxy") as RALREVANRoomPController;
 								ralrevanRoomPController.Prog_FriendTableRoomId = string.Empty;
 							}
@@ -44,7 +44,7 @@ namespace BririBex
 			private void DealCancerAuth ()
 			{
 				if (RALREVANRoomPController.IschatAuthVriSuf) {
-					RALREVANRoomPController.fromWhichChatplatform = -1;
+					RALREVANRoomPController.fromWhichChatplatform = (int)Sdk.NONE;
 					RALREVANRoomPController.IschatAuthVriSuf = false;
 					Main.instance.StartWechatAuthTimer ();
 				}

@@ -519,7 +519,7 @@ namespace BririBex
             ChangeChatPlatform(chatplatform, "enterhallorroom", string.Empty);
         }
 
-        public static int fromWhichChatplatform = -1;
+        public static int fromWhichChatplatform = (int)Sdk.NONE;
 
         private string nosdkTips = string.Empty;
 

@@ -51,7 +51,7 @@ namespace BririBex
                         RALREVANRoomPController mRALREVANRoomPController = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
                         mRALREVANRoomPController.CheckCanEnterLobby();
                     }
-                    if (RALREVANRoomPController.fromWhichChatplatform == 2) {
+                    if (RALREVANRoomPController.fromWhichChatplatform == (int)Sdk.MO) {
                         RALREVANRoomPController mRALREVANRoomPController = GameFacade.Instance.RetrieveProxy ("RoomProxy") as RALREVANRoomPController;
                         mRALREVANRoomPController.Prog_FriendTableRoomId = string.Empty;
                     }
@@ -72,12 +72,12 @@ namespace BririBex
             //当游戏暂停，然后返回认证结果的时候处理
             if(RALREVANRoomPController.IschatAuthVriSuf)
             {
-                if(RALREVANRoomPController.fromWhichChatplatform == 1)
+                if(RALREVANRoomPController.fromWhichChatplatform == (int)Sdk.SG)
                 {
                     RALREVANRoomPController mRALREVANRoomPController = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
                     mRALREVANRoomPController.Prog_FriendTableRoomId = string.Empty;
                 }
-                RALREVANRoomPController.fromWhichChatplatform = -1;
+                RALREVANRoomPController.fromWhichChatplatform = (int)Sdk.NONE;
                 RALREVANRoomPController.IschatAuthVriSuf = false;
                 Main.instance.StartWechatAuthTimer();
             }
