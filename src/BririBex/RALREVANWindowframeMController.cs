@@ -123,8 +123,7 @@ namespace BririBex
 
             var perfab = Resources.Load<GameObject>("windows/Windows");
             var item = GameObject.Instantiate(perfab);
-            var Main2 = Main.instance.gameObject;
-            item.transform.parent = Main2.transform;            // set this GameObject as a child to it's parent GameObject
+            item.transform.parent = Main.instance.gameObject.transform;            // set this GameObject as a child to it's parent GameObject
             item.transform.localPosition = Vector3.zero;        // set the pref to it's parent GameObject's position
             windowFrameSpriteVriSuf = item.transform.Find("LeftTop/Sprite").GetComponent<UISprite>();
 
