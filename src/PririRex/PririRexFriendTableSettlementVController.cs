@@ -433,67 +433,67 @@ namespace PririRex
         /// These wrappers only forward to the base implementations, giving access to the base
         /// methods that the overrides replace.
         /// </summary>
-        private void cic()
+        private void BaseInitView()
         {
             base.Prog_InitView();
         }
 
-        private void cie()
+        private void BaseShowSpecialTips()
         {
             base.Prog_ShowSpecialTips();
         }
 
-        private void cif()
+        private void BaseHideRoomInfo()
         {
             base.Prog_HideRoomInfo();
         }
 
-        private void cig()
+        private void BaseSeltDeskBg()
         {
             base.Prog_SeltDeskBg();
         }
 
-        private void cih(string[] P0)
+        private void BaseShowSettleMent(string[] P0)
         {
             base.Prog_ShowSettleMent(P0);
         }
 
-        private void cii(string[] P0)
+        private void BaseShowScore(string[] P0)
         {
             base.Prog_ShowScore(P0);
         }
 
-        private void cij()
+        private void BaseShowPingju()
         {
             base.Prog_ShowPingju();
         }
 
-        private void cik()
+        private void BaseCloseFTableSettlement()
         {
             base.Prog_CloseFTableSettlement();
         }
 
-        private void cil(bool P0)
+        private void BaseSetFTableButtonsActive(bool P0)
         {
             base.Prog_SetFTableButtonsActive(P0);
         }
 
-        private void cim()
+        private void BaseUpdateFTableContinueGameButton()
         {
             base.Prog_UpdateFTableContinueGameButton();
         }
 
-        private void cin(bool P0)
+        private void BaseSetSettmentBtnTipsActive(bool P0)
         {
             base.Prog_SetSettmentBtnTipsActive(P0);
         }
 
-        private void cio(int P0, int P1)
+        private void BaseFailEffect(int P0, int P1)
         {
             base.Prog_FailEffect(P0, P1);
         }
 
-        private void cip(int P0, int P1)
+        private void BaseSucessEffect(int P0, int P1)
         {
             base.Prog_SucessEffect(P0, P1);
         }

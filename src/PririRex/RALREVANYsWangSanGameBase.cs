@@ -418,84 +418,84 @@ return ;
     }
 
     [UnityEngine.Scripting.Preserve]
-    void bwx(string P0)
+    void BaseRestitution(string P0)
     {
 base.Prog_Restitution( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
-    void bwy(string[] P0)
+    void BaseShowUserTalk(string[] P0)
     {
 base.Prog_ShowUserTalk( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
-    void bwz(string[] P0, System.Boolean P1)
+    void BaseShowUserTalkInJiaofenState(string[] P0, System.Boolean P1)
     {
 base.Prog_ShowUserTalkInJiaofenState( P0, P1);
 
     }
 
     [UnityEngine.Scripting.Preserve]
-    void bxa(string P0)
+    void BaseDealCards(string P0)
     {
 base.Prog_DealCards( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
-    void bxb(string P0)
+    void BaseDealCommandsH(string P0)
     {
 base.Prog_DealCommandsH( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
-    void bxc(string P0)
+    void BaseDealCommandsI(string P0)
     {
 base.Prog_DealCommandsI( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
-    void bxd(string P0)
+    void BaseGetCard(string P0)
     {
 base.Prog_GetCard( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
-    void bxe(string P0)
+    void BaseDealCommandAtK(string P0)
     {
 base.Prog_DealCommandAtK( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
-    void bxf(System.Object P0)
+    void BaseDelayExcueCommandL(System.Object P0)
     {
 base.Prog_DelayExcueCommandL( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
-    void bxg(string P0)
+    void BaseDealCommandsY(string P0)
     {
 base.Prog_DealCommandsY( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
-    void bxh(string P0)
+    void BaseCardEvent(string P0)
     {
 base.Prog_CardEvent( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
-    void bxi(string P0)
+    void BaseUpdateCards(string P0)
     {
 base.Prog_UpdateCards( P0);
 
