@@ -379,13 +379,13 @@ namespace DalroRia
             // must not change.
             if (_pokernumVriSuf[0].transform.parent.Find("last") == null)
             {
-                GameObject dfa = NGUITools.AddChild(_pokernumVriSuf[0].transform.parent.gameObject, lastCardBaojingVriSuf);
-                dfa.name = "last";
+                GameObject go = NGUITools.AddChild(_pokernumVriSuf[0].transform.parent.gameObject, lastCardBaojingVriSuf);
+                go.name = "last";
             }
             if (_pokernumVriSuf[1].transform.parent.Find("last") == null)
             {
-                GameObject dfa = NGUITools.AddChild(_pokernumVriSuf[1].transform.parent.gameObject, lastCardBaojingVriSuf);
-                dfa.name = "last";
+                GameObject go = NGUITools.AddChild(_pokernumVriSuf[1].transform.parent.gameObject, lastCardBaojingVriSuf);
+                go.name = "last";
             }
 
             baseParentVriSuf.gameObject.SetActive(true);

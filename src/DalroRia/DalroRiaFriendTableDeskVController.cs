@@ -318,16 +318,16 @@ namespace DalroRia
 				TableSite site = FriendTable.GetTableSiteByDSite(i);
 				_usernameVriSuf[i].transform.Find("uid").gameObject.SetActive(true);
 				if (site != null) {
-					string da = "+";
+					string sign = "+";
 					// A "+" is added only for a positive score. For example, 5 shows as "+5", and
 					// 0 shows as "0" with no sign.
 					if (site.getCurMoney() > 0) {
-						da = "+";
+						sign = "+";
 					}
 					else {
-						da =  string.Empty;
+						sign =  string.Empty;
 					}
-					this._usernameVriSuf[i].transform.Find ("uid").GetComponent<UILabel> ().text = da +  SSWYUnitConvert.GetFloatString(site.getCurMoney());
+					this._usernameVriSuf[i].transform.Find ("uid").GetComponent<UILabel> ().text = sign +  SSWYUnitConvert.GetFloatString(site.getCurMoney());
 				} else {
 					this._usernameVriSuf[i].transform.Find ("uid").GetComponent<UILabel> ().text = string.Empty;
 				}
@@ -401,8 +401,8 @@ namespace DalroRia
                     // text then loses its last two characters and gets "..." added. For example, a
                     // fitted "ABCDEF" becomes "ABCD...". This needs at least two characters in
                     // newstr, or Substring throws.
-                    bool isvk = name.Wrap(leftstr, out newstr, name.height);
-                    if (!isvk)
+                    bool fits = name.Wrap(leftstr, out newstr, name.height);
+                    if (!fits)
                     {
                         newstr = newstr.Substring(0, newstr.Length - 2);
                         newstr += "...";

@@ -296,8 +296,8 @@ namespace DalroRia
         private IEnumerator Prog_PlayCardSoudSecond(int hvalue, int usite, int nFirstCardid, bool isfristsite, float length)
         {
             yield return new WaitForSeconds(length);
-            int site = 0;
-            site = Prog_GetUserSexBySite(usite);
+            int sex = 0;
+            sex = Prog_GetUserSexBySite(usite);
             bool gcparty = false;
             // If this seat follows another and hvalue is in 2..10, one generic "19" line replaces
             // the hand-specific line; the card-count warning follows it.
@@ -394,8 +394,8 @@ namespace DalroRia
             yield return new WaitForSeconds(len);
             // This cast assumes the proxy is registered under "DdzDeskProxy" and has the
             // DalroRiaDeskPController type.
-            DalroRiaDeskPController dpc = GameFacade.Instance.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
-            Prog_GetBaojingSound(dpc.cardNum[site], site);
+            DalroRiaDeskPController desk = GameFacade.Instance.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
+            Prog_GetBaojingSound(desk.cardNum[site], site);
         }
 
         /// <summary>

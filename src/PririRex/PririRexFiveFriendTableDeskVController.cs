@@ -188,19 +188,19 @@ namespace PririRex
                 _usernameVriSuf[i].transform.Find("uid").gameObject.SetActive(true);
                 if (var != null)
                 {
-                    string _dd = "+";
+                    string sign = "+";
                     // Only positive scores get a "+". Negative values carry their own minus sign,
                     // and zero shows with no sign, e.g. 5 shows "+5", -3 shows "-3" and 0 shows
                     // "0".
                     if (var.getCurMoney() > 0)
                     {
-                        _dd = "+";
+                        sign = "+";
                     }
                     else
                     {
-                        _dd = string.Empty;
+                        sign = string.Empty;
                     }
-                    _usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = _dd + SSWYUnitConvert.GetFloatString(var.getCurMoney());
+                    _usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = sign + SSWYUnitConvert.GetFloatString(var.getCurMoney());
                 }
                 else
                 {

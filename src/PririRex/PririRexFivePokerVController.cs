@@ -285,7 +285,7 @@ namespace PririRex
                 this.Prog_ClearPokerBySite(nsite);
                 // Each seat gets its own band of 50 depths. For example, seat 2 starts at 150, so
                 // its third card (i = 2) gets depth 152.
-                int de = 50 + nsite * 50;
+                int depth = 50 + nsite * 50;
                 if (!string.IsNullOrEmpty(data))
                 {
                     string[] list = data.Split(';');
@@ -308,7 +308,7 @@ namespace PririRex
                             }
                             // The colliders are turned off so that played cards cannot be clicked.
                             par2.GetComponent<Collider>().enabled = false;
-                            spm.Prog_SetPokerDepth(par2, de + i);
+                            spm.Prog_SetPokerDepth(par2, depth + i);
                             spm.Prog_ShowDizhuPokerIcon(nsite, cardList, i, par2);
                             parList.Add(par2);
                         }

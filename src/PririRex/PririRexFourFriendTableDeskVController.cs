@@ -182,14 +182,14 @@ namespace PririRex
 				_usernameVriSuf[i].transform.Find("uid").gameObject.SetActive (true);
 				if (site != null)
 				{
-					string sc = "+";
+					string sign = "+";
 					if (site.getCurMoney() > 0)
 					{
-						sc = "+";
+						sign = "+";
 					}
 					else
 					{
-						sc = string.Empty;
+						sign = string.Empty;
 					}
 					
 					// The score is formatted by SSWYUnitConvert, so the sign chosen above does

@@ -170,19 +170,19 @@ namespace PririRex
             {
                 if (dproxyVriSuf.IsOnPlayingVriSuf)
                 {
-                    TipDirection wayw = TipDirection.LeftBottom;
-                    BubbleType bubley = BubbleType.Type2;
+                    TipDirection direction = TipDirection.LeftBottom;
+                    BubbleType bubbleType = BubbleType.Type2;
                     // Seat 1 gets a right-bottom bubble and every other seat left-bottom; the
                     // bubble type is Type2 in every case.
                     if (dproxyVriSuf.NWhichtalkVriSuf == 1)
                     {
-                        wayw = TipDirection.RightBottom;
-                        bubley = BubbleType.Type2;
+                        direction = TipDirection.RightBottom;
+                        bubbleType = BubbleType.Type2;
                     }
                     else if (dproxyVriSuf.NWhichtalkVriSuf == 2)
                     {
-                        wayw = TipDirection.LeftBottom;
-                        bubley = BubbleType.Type2;
+                        direction = TipDirection.LeftBottom;
+                        bubbleType = BubbleType.Type2;
                     }
                    
                     // No disconnection bubble is shown while the time-bank bar is active under
@@ -191,7 +191,7 @@ namespace PririRex
                     {
                         GameFacade.Instance.SendNotification(
                             "BubbleMediatorshow disconnection tip",
-                            new RALREVANBubbleMessage(dproxyVriSuf.NWhichtalkVriSuf, wayw, _talkVriSuf[dproxyVriSuf.NWhichtalkVriSuf].transform, string.Empty, bubley, 2000)
+                            new RALREVANBubbleMessage(dproxyVriSuf.NWhichtalkVriSuf, direction, _talkVriSuf[dproxyVriSuf.NWhichtalkVriSuf].transform, string.Empty, bubbleType, 2000)
                         );
                     }
                 }

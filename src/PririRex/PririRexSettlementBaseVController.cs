@@ -231,12 +231,12 @@ namespace PririRex
 
             var proxy = BririBex.GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
 
-            var cgc = GameClient.GetCurGameRoom();
-            if (cgc != null)
+            var room = GameClient.GetCurGameRoom();
+            if (room != null)
             {
-                _bgVriSuf.transform.Find("fengdingLabel").GetComponent<UILabel>().text = "本房封顶：" + cgc.max_lose_win;
+                _bgVriSuf.transform.Find("fengdingLabel").GetComponent<UILabel>().text = "本房封顶：" + room.max_lose_win;
                 // A cap of 0 means the room has no cap, so the label is hidden.
-                _bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(cgc.max_lose_win != 0);
+                _bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(room.max_lose_win != 0);
 
             }
 

@@ -441,10 +441,10 @@ namespace PririRex
 
 				if (this.nCallRound == 9)
 				{
-					string snh = cmd.Substring(1);
-					if (!string.IsNullOrEmpty(snh))
+					string cardStr = cmd.Substring(1);
+					if (!string.IsNullOrEmpty(cardStr))
 					{
-						int cardID = Convert.ToInt32(snh.ToString());
+						int cardID = Convert.ToInt32(cardStr.ToString());
 						this.SendNotification("JzdPokerMediatorcancerseltfriendcard", cardID);
 					}
 					else
@@ -529,12 +529,12 @@ namespace PririRex
 			}
 			// Played-card format is "<seat><cards>;<type>;<pattern>;<hua>", with cards separated
 			// by commas, e.g. "212,13;1;0;0" is seat 2 playing cards 12 and 13.
-			string[] nh = cmd.Split(new char[] { ';' });
-			int type = int.Parse(nh[1]);
-			int paixingIndex = int.Parse(nh[2]);
+			string[] parts = cmd.Split(new char[] { ';' });
+			int type = int.Parse(parts[1]);
+			int paixingIndex = int.Parse(parts[2]);
 			//是否带花
-			int nHua = int.Parse(nh[3]);
-			string cards = nh[0].Substring(1);
+			int nHua = int.Parse(parts[3]);
+			string cards = parts[0].Substring(1);
 
 			this.SendNotification("JzdPokerMediatorshowsendpokers", new PokerInfo(site, cards, type));
 

@@ -128,16 +128,16 @@ namespace PririRex
 
 
 
-            TableSite tquajPhYre =
+            TableSite tableSite =
                     TableMessageEvent.m_gameTable.GetTableSiteByDSite(usite);
-            if (tquajPhYre != null)
+            if (tableSite != null)
             {
                 SendNotification("JzdDeskMediatorshow persion",
                     new RALREVANDeskInfo(usite, true));
                 SendNotification("JzdDeskMediatorshow other person name",
-                    new RALREVANDeskInfo(usite, tquajPhYre.m_player.username,
-                    tquajPhYre.m_player.iUserID.ToString(), tquajPhYre.m_player.wx_userimg,
-                    tquajPhYre.m_player.chat_platform));
+                    new RALREVANDeskInfo(usite, tableSite.m_player.username,
+                    tableSite.m_player.iUserID.ToString(), tableSite.m_player.wx_userimg,
+                    tableSite.m_player.chat_platform));
                 SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
 
                 // Location markers are only updated for other seats, before the first round, and
@@ -218,27 +218,27 @@ namespace PririRex
 
         public override void Prog_UpdateReadyState()
         {
-            string sttkxsh = string.Empty;
+            string readystate = string.Empty;
             int readyCount = 0;
             for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
             {
 
-                TableSite tquajPhYre = FriendTable.GetTableSiteByDSite(i);
-                if (tquajPhYre != null)
+                TableSite tableSite = FriendTable.GetTableSiteByDSite(i);
+                if (tableSite != null)
                 {
-                    if (tquajPhYre.g_site_state == 6)
-                        sttkxsh = TextInfo.ready;
+                    if (tableSite.g_site_state == 6)
+                        readystate = TextInfo.ready;
                     else
-                        sttkxsh = string.Empty;
+                        readystate = string.Empty;
 
-                    if (tquajPhYre.g_site_state == 6) { readyCount++; };
+                    if (tableSite.g_site_state == 6) { readyCount++; };
                 }
                 else
                 {
-                    sttkxsh = string.Empty;
+                    readystate = string.Empty;
                 }
                 SendNotification("JzdMenuMediatorshowusercalltextlabel",
-                    new TextInfo(i, sttkxsh));
+                    new TextInfo(i, readystate));
             }
             // Site state 6 counts as ready. When every seat is ready, the friend-table buttons are
             // hidden. With exactly SiteCount−1 ready, neither branch runs, so the buttons keep

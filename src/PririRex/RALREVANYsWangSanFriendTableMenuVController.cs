@@ -134,9 +134,9 @@ namespace PririRex
 		{
 			// The loading indicator is always hidden and the proxy's waiting flag is cleared,
 			// whatever msg holds.
-			RALREVANGamePController gpd = GameFacade.Instance.RetrieveProxy ("GameProxy") as RALREVANGamePController;
+			RALREVANGamePController gameProxy = GameFacade.Instance.RetrieveProxy ("GameProxy") as RALREVANGamePController;
 			_waittingVriSuf.SetActive (false);
-			gpd.waitingState = false;
+			gameProxy.waitingState = false;
 		}
 		//设置服务器按钮的状态,主要是为了屏蔽没有准备的情况下开启游戏
 		override public void Prog_UpdateReadyButton (bool isReady)

@@ -387,30 +387,30 @@ namespace PririRex
                 if (dproxyVriSuf.IsOnPlayingVriSuf)
                 {
                     _timerVriSuf.SetActive(false);
-                    TipDirection qd = TipDirection.LeftBottom;
-                    BubbleType qt = BubbleType.Type2;
+                    TipDirection direction = TipDirection.LeftBottom;
+                    BubbleType bubbleType = BubbleType.Type2;
                     if (dproxyVriSuf.NWhichtalkVriSuf == 0)
                     {
-                        qd = TipDirection.LeftBottom;
+                        direction = TipDirection.LeftBottom;
                     }
                     else if (dproxyVriSuf.NWhichtalkVriSuf == 1)
                     {
-                        qd = TipDirection.RightTop;
-                        qt = BubbleType.Type2;
+                        direction = TipDirection.RightTop;
+                        bubbleType = BubbleType.Type2;
                     }
                     else if (dproxyVriSuf.NWhichtalkVriSuf == 2)
                     {
-                        qd = TipDirection.LeftTop;
-                        qt = BubbleType.Type2;
+                        direction = TipDirection.LeftTop;
+                        bubbleType = BubbleType.Type2;
                     }
                     else if (dproxyVriSuf.NWhichtalkVriSuf == 3)
                     {
-                        qd = TipDirection.LeftTop;
-                        qt = BubbleType.Type2;
+                        direction = TipDirection.LeftTop;
+                        bubbleType = BubbleType.Type2;
                     }
                     // The bubble is anchored to the talking seat's talk node, with empty text and
                     // 2000 as its last argument.
-                    GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(dproxyVriSuf.NWhichtalkVriSuf, qd, _talkVriSuf[dproxyVriSuf.NWhichtalkVriSuf].transform, string.Empty, qt, 2000));
+                    GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(dproxyVriSuf.NWhichtalkVriSuf, direction, _talkVriSuf[dproxyVriSuf.NWhichtalkVriSuf].transform, string.Empty, bubbleType, 2000));
                 }
             }
         }
@@ -419,30 +419,30 @@ namespace PririRex
         {
             // Nsite is used as an index with no range check, so it must be 0 to 3.
             _talkVriSuf[hinfo.Nsite].SetActive(true);
-            TipDirection qd = TipDirection.LeftBottom;
-            BubbleType qt = BubbleType.Type2;
+            TipDirection direction = TipDirection.LeftBottom;
+            BubbleType bubbleType = BubbleType.Type2;
             // Seats 2 and 3 both use LeftTop; only the direction changes per seat, the bubble type
             // is Type2 in every case.
             if (hinfo.Nsite == 0)
             {
-                qd = TipDirection.LeftBottom;
+                direction = TipDirection.LeftBottom;
             }
             else if (hinfo.Nsite == 1)
             {
-                qd = TipDirection.RightTop;
-                qt = BubbleType.Type2;
+                direction = TipDirection.RightTop;
+                bubbleType = BubbleType.Type2;
             }
             else if (hinfo.Nsite == 2)
             {
-                qd = TipDirection.LeftTop;
-                qt = BubbleType.Type2;
+                direction = TipDirection.LeftTop;
+                bubbleType = BubbleType.Type2;
             }
             else if (hinfo.Nsite == 3)
             {
-                qd = TipDirection.LeftTop;
-                qt = BubbleType.Type2;
+                direction = TipDirection.LeftTop;
+                bubbleType = BubbleType.Type2;
             }
-            GameFacade.Instance.SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(hinfo.Nsite, qd, _talkVriSuf[hinfo.Nsite].transform, hinfo.Instertingmsg, qt, 2000));
+            GameFacade.Instance.SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(hinfo.Nsite, direction, _talkVriSuf[hinfo.Nsite].transform, hinfo.Instertingmsg, bubbleType, 2000));
         }
         public override void Prog_SetChuaiOrFanchuailabel(int type)
         {
