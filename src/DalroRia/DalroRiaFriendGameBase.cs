@@ -120,7 +120,7 @@ namespace DalroRia
                     // has started. Site state 6 is what this class treats as ready.
                     if ((FriendTable.GetFriendGameState() == 0) && (i == 0))
                     {
-                        base.SendNotification("DdzMenuMediatorupdate_readybutton", tableSiteByDSite.g_site_state == 6);
+                        base.SendNotification("DdzMenuMediatorupdate_readybutton", tableSiteByDSite.g_site_state == (int)USER_STATE.READY);
                     }
                     // Location lists are built only before the first game and while no hand is in
                     // play.
@@ -198,7 +198,7 @@ namespace DalroRia
                 TableSite tableSiteByDSite = FriendTable.GetTableSiteByDSite(i);
                 if (tableSiteByDSite != null)
                 {
-                    str = (tableSiteByDSite.g_site_state == 6) ? TextInfo.ready : string.Empty;
+                    str = (tableSiteByDSite.g_site_state == (int)USER_STATE.READY) ? TextInfo.ready : string.Empty;
                 }
                 else
                 {
@@ -211,7 +211,7 @@ namespace DalroRia
             for (int j = 0; j < 3; j++)
             {
                 TableSite site = FriendTable.GetTableSiteByDSite(j);
-                if ((site != null) && (site.g_site_state == 6))
+                if ((site != null) && (site.g_site_state == (int)USER_STATE.READY))
                 {
                     num2++;
                 }

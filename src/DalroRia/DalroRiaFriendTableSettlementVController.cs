@@ -179,7 +179,7 @@ namespace DalroRia
                 }
                 else
                 {
-                    if (tableSite.g_site_state == 6)
+                    if (tableSite.g_site_state == (int)USER_STATE.READY)
                     {
                         btnContinueVriSuf.gameObject.SetActive(false);
                     }

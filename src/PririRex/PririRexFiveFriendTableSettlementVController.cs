@@ -233,7 +233,7 @@ namespace PririRex
                 }
                 else
                 {
-                    if(siteInfo.g_site_state == 6)
+                    if(siteInfo.g_site_state == (int)USER_STATE.READY)
                     {
                         this.btnContinueVriSuf.gameObject.SetActive(false);
                     }

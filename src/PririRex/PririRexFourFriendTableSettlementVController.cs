@@ -225,7 +225,7 @@ namespace PririRex
                 {
                     // Seat state 6 hides only the continue button. The leave-room button is still
                     // refreshed.
-                    if (tableSiteByDSite.g_site_state == 6)
+                    if (tableSiteByDSite.g_site_state == (int)USER_STATE.READY)
                     {
                         this.btnContinueVriSuf.gameObject.SetActive(false);
                     }

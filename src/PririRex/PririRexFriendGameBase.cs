@@ -202,7 +202,7 @@ namespace PririRex
                 // Site state 6 counts as ready. Empty seats and seats in any other state get a
                 // blank label.
                 text = !(tableSiteByDSite is null)
-                    ? tableSiteByDSite.g_site_state == 6 ? TextInfo.ready : string.Empty
+                    ? tableSiteByDSite.g_site_state == (int)USER_STATE.READY ? TextInfo.ready : string.Empty
                     : string.Empty;
                 SendNotification(
                     "JzdMenuMediatorshowusercalltextlabel", new TextInfo(i, text));
@@ -213,7 +213,7 @@ namespace PririRex
             for (var j = 0; j < 3; j++)
             {
                 var tableSiteByDSite2 = FriendTable.GetTableSiteByDSite(j);
-                if (!(tableSiteByDSite2 is null) && tableSiteByDSite2.g_site_state == 6)
+                if (!(tableSiteByDSite2 is null) && tableSiteByDSite2.g_site_state == (int)USER_STATE.READY)
                 {
                     num++;
                 }
@@ -621,7 +621,7 @@ namespace PririRex
                     if (FriendTable.GetFriendGameState() == 0 && i == 0)
                     {
                         SendNotification("JzdMenuMediatorupdate_readybutton",
-                                         tableSiteByDSite.g_site_state == 6);
+                                         tableSiteByDSite.g_site_state == (int)USER_STATE.READY);
                     }
 
                     // Before the first game, occupied and empty non-local seats are gathered as

@@ -358,7 +358,7 @@ namespace PririRex
                 {
                     // Site state 6 for seat 0 hides only the continue button; the cancel button
                     // and its countdown are still refreshed.
-                    if ((int)tsl.g_site_state == 6)
+                    if (tsl.g_site_state == (int)USER_STATE.READY)
                     {
                         btnContinueVriSuf.gameObject.SetActive(false);
                     }

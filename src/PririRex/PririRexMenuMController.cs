@@ -113,11 +113,11 @@ namespace PririRex
             SSWYUIAsset asset = RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Ddzmenu);
             if (gameType == GameId_Type.JZD)
             {
-                if (room.room_Type == 5)
+                if (room.room_Type == (int)GameRoom.ROOM_TYPE.FRIENDTABLE)
                 {
                     this.ViewComponent = new PririRexFriendTableMeunVController(asset);
                 }
-                else if (room.room_Type == 4)
+                else if (room.room_Type == (int)GameRoom.ROOM_TYPE.CHAIPSHIP)
                 {
                     this.ViewComponent = new PririRexChampMenuVController(asset);
                 }
@@ -128,7 +128,7 @@ namespace PririRex
             }
             else if (gameType == GameId_Type.JZDFIVE)
             {
-                if (room.room_Type == 5)
+                if (room.room_Type == (int)GameRoom.ROOM_TYPE.FRIENDTABLE)
                 {
                     this.ViewComponent = new PririRexFiveFriendTableMenuVController(asset);
                 }
@@ -139,7 +139,7 @@ namespace PririRex
             }
             else if (gameType == GameId_Type.JZDFOUR)
             {
-                if (room.room_Type == 5)
+                if (room.room_Type == (int)GameRoom.ROOM_TYPE.FRIENDTABLE)
                 {
                     this.ViewComponent = new PririRexFourFriendTableMenuVController(asset);
                 }
@@ -150,7 +150,7 @@ namespace PririRex
             }
             else if (gameType == GameId_Type.WANGSAN)
             {
-                if (room.room_Type == 5)
+                if (room.room_Type == (int)GameRoom.ROOM_TYPE.FRIENDTABLE)
                 {
                     this.ViewComponent = new RALREVANYsWangSanFriendTableMenuVController(asset);
                 }

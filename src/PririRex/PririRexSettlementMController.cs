@@ -63,11 +63,11 @@ namespace PririRex
             // below then fail on it.
             if (gameidtype == GameId_Type.JZD)
             {
-                if (curRoom.room_Type == 5)
+                if (curRoom.room_Type == (int)GameRoom.ROOM_TYPE.FRIENDTABLE)
                 {
                     ViewComponent = new PririRexFriendTableSettlementVController(asset);
                 }
-                else if (curRoom.room_Type == 4)
+                else if (curRoom.room_Type == (int)GameRoom.ROOM_TYPE.CHAIPSHIP)
                 {
                     ViewComponent = new PririRexChampSettlementVController(asset);
                 }
@@ -78,7 +78,7 @@ namespace PririRex
             }
             else if (gameidtype == GameId_Type.JZDFIVE)
             {
-                if (curRoom.room_Type == 5)
+                if (curRoom.room_Type == (int)GameRoom.ROOM_TYPE.FRIENDTABLE)
                 {
                     ViewComponent = new PririRexFiveFriendTableSettlementVController(asset);
                 }
@@ -89,7 +89,7 @@ namespace PririRex
             }
             else if (gameidtype == GameId_Type.JZDFOUR)
             {
-                if (curRoom.room_Type == 5)
+                if (curRoom.room_Type == (int)GameRoom.ROOM_TYPE.FRIENDTABLE)
                 {
                     ViewComponent = new PririRexFourFriendTableSettlementVController(asset);
                 }
@@ -100,7 +100,7 @@ namespace PririRex
             }
             else if (gameidtype == GameId_Type.WANGSAN)
             {
-                if(curRoom.room_Type == 5)
+                if(curRoom.room_Type == (int)GameRoom.ROOM_TYPE.FRIENDTABLE)
                 {
                     ViewComponent = new RALREVANYsWangSanFriendTableSettlementVController(asset);
                 }

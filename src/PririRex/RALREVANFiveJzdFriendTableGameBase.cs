@@ -203,8 +203,8 @@ namespace PririRex
                 {
                     // Site state 6 is what this code treats as ready; both the label and the count
                     // depend on that one value.
-                    readystate = tableSite.g_site_state == 6 ? TextInfo.ready : string.Empty;
-                    if (tableSite.g_site_state == 6)
+                    readystate = tableSite.g_site_state == (int)USER_STATE.READY ? TextInfo.ready : string.Empty;
+                    if (tableSite.g_site_state == (int)USER_STATE.READY)
                         readycount++;
                 }
                 else
@@ -512,7 +512,7 @@ namespace PririRex
                     SendNotification("JzdDeskMediatorshow other person name", new RALREVANDeskInfo(i, site.m_player.username, site.m_player.iUserID.ToString(), site.m_player.wx_userimg, site.m_player.chat_platform));
                     if (ElteNo.CBase.FriendTable.GetFriendGameState() == 0 && i == 0)
                     {
-                        SendNotification("JzdMenuMediatorupdate_readybutton", site.g_site_state == 6);
+                        SendNotification("JzdMenuMediatorupdate_readybutton", site.g_site_state == (int)USER_STATE.READY);
                     }
 
                     if (FriendTable.GetGameCount() == 0 && i != 0 && !ElteNo.CBase.GameClient.IsOnPlaying())

@@ -226,12 +226,12 @@ namespace PririRex
                 TableSite tableSite = FriendTable.GetTableSiteByDSite(i);
                 if (tableSite != null)
                 {
-                    if (tableSite.g_site_state == 6)
+                    if (tableSite.g_site_state == (int)USER_STATE.READY)
                         readystate = TextInfo.ready;
                     else
                         readystate = string.Empty;
 
-                    if (tableSite.g_site_state == 6) { readyCount++; };
+                    if (tableSite.g_site_state == (int)USER_STATE.READY) { readyCount++; };
                 }
                 else
                 {
@@ -580,7 +580,7 @@ namespace PririRex
                     if (FriendTable.GetFriendGameState() == 0 && i == 0)
                     {
                         SendNotification("JzdMenuMediatorupdate_readybutton",
-                            tableSite.g_site_state == 6);
+                            tableSite.g_site_state == (int)USER_STATE.READY);
                     }
                     if (FriendTable.GetGameCount() == 0 && i != 0 && !GameClient.IsOnPlaying())
                     {

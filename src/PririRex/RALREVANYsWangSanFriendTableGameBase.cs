@@ -184,8 +184,8 @@ namespace PririRex
 				TableSite tableSiteByDSite = ElteNo.CBase.FriendTable.GetTableSiteByDSite(i);
 				if (tableSiteByDSite != null)
 				{
-					str = ((tableSiteByDSite.g_site_state != 6) ? string.Empty : TextInfo.ready);
-					if (tableSiteByDSite.g_site_state == 6)
+					str = ((tableSiteByDSite.g_site_state != (int)USER_STATE.READY) ? string.Empty : TextInfo.ready);
+					if (tableSiteByDSite.g_site_state == (int)USER_STATE.READY)
 					{
 						num++;
 					}
@@ -477,7 +477,7 @@ namespace PririRex
 					base.SendNotification("JzdDeskMediatorshow other person name", new RALREVANDeskInfo(i, tableSiteByDSite.m_player.username, tableSiteByDSite.m_player.iUserID.ToString(), tableSiteByDSite.m_player.wx_userimg, (int)tableSiteByDSite.m_player.chat_platform));
 					if (ElteNo.CBase.FriendTable.GetFriendGameState() == 0 && i == 0)
 					{
-						base.SendNotification("JzdMenuMediatorupdate_readybutton", tableSiteByDSite.g_site_state == 6);
+						base.SendNotification("JzdMenuMediatorupdate_readybutton", tableSiteByDSite.g_site_state == (int)USER_STATE.READY);
 					}
 					// Seat 0 is never listed. Before the first game and outside play, the other
 					// occupied seats are joined as "1,2" for the location panel. Empty seats are
