@@ -83,7 +83,7 @@ namespace DalroRia
 				return;
 			// A game state of 1 or lower means the room has not reached the end-of-game stage, so
 			// no results screen is built.
-			if (FriendTable.GetFriendGameState() <= 1)
+			if (FriendTable.GetFriendGameState() <= (int)PririRex.FriendTable_Step_Type.FINISH)
 				return;
 			var threePeopleGO = totalSetmentVriSuf.Find ("Panel_infolist/Grid_3");
 			var fourPeopleGO = totalSetmentVriSuf.Find ("Panel_infolist/Grid_4");

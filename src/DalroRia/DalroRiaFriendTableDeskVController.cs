@@ -450,7 +450,7 @@ namespace DalroRia
 			int gameState = FriendTable.GetFriendGameState ();
             // The total-settlement panel is closed only when no end score exists and the game
             // state is 1 or lower.
-            if (endScore == null && gameState <= 1)
+            if (endScore == null && gameState <= (int)PririRex.FriendTable_Step_Type.FINISH)
             {
 				GameFacade.Instance.SendNotification("DdzFriendTableMediatorclosetotalsettlement");
             }
