@@ -111,7 +111,7 @@ namespace DalroRia {
             }
         }
 
-        private static Dictionary<string, int> fed = null;
+        private static Dictionary<string, int> switchMap = null;
         /// <summary>
         /// Exposes the base view field as the friend-table view type. The getter casts, so the
         /// field must only ever hold this type or null.

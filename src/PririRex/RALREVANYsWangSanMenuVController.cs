@@ -529,10 +529,10 @@ namespace PririRex
         /// <param name="data"></param>
         public override void Prog_ShowJzdFiveCallButtons(string data)
         {
-            // The same string is split twice; cspi[0] is handed to SetJiaoFenButtonState, which
+            // The same string is split twice; strs[0] is handed to SetJiaoFenButtonState, which
             // reads characters 2 to 5 of it, so the first field must be at least six characters
             // long in round 2.
-            string[] cspi = data.Split(',');
+            string[] strs = data.Split(',');
             string[] f = data.Split(',');
             // The first field packs two digits: its first character is the round (0 to 4) and its
             // second the seat whose turn it is; subtracting 48 turns an ASCII digit into its
@@ -602,7 +602,7 @@ namespace PririRex
                     if (m_n == 0)
                     {
                         thdrdBtns.SetActive(true);
-                        SetJiaoFenButtonState(cspi[0]);
+                        SetJiaoFenButtonState(strs[0]);
                     }
                     break;
                 case 3:
