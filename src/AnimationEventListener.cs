@@ -7,7 +7,7 @@ using System.Collections.Generic;
 public class AnimationEventListener :MonoBehaviour
 {
     public delegate void GameObjectDelegate(GameObject go);
-    GameObjectDelegate gab;
+    GameObjectDelegate callBackDelegate;
     public event GameObjectDelegate callBack
     {
         // Lock-free add: retries the compare-and-swap until no other thread has replaced the
@@ -15,49 +15,49 @@ public class AnimationEventListener :MonoBehaviour
         add
         {
             GameObjectDelegate callback0;
-            GameObjectDelegate callback1 = this.gab;
+            GameObjectDelegate callback1 = this.callBackDelegate;
             do
             {
                 callback0 = callback1;
-                callback1 = System.Threading.Interlocked.CompareExchange<GameObjectDelegate>(ref this.gab, (GameObjectDelegate)System.Delegate.Combine(callback0, value),callback1);
+                callback1 = System.Threading.Interlocked.CompareExchange<GameObjectDelegate>(ref this.callBackDelegate, (GameObjectDelegate)System.Delegate.Combine(callback0, value),callback1);
             } while (callback1 != callback0);        
         }
 
         remove
         {
             GameObjectDelegate callback0;
-            GameObjectDelegate callback1 = this.gab;
+            GameObjectDelegate callback1 = this.callBackDelegate;
             do
             {
                 callback0 = callback1;
-                callback1 = System.Threading.Interlocked.CompareExchange<GameObjectDelegate>(ref this.gab, (GameObjectDelegate)System.Delegate.Remove(callback0, value),callback1);
+                callback1 = System.Threading.Interlocked.CompareExchange<GameObjectDelegate>(ref this.callBackDelegate, (GameObjectDelegate)System.Delegate.Remove(callback0, value),callback1);
             } while (callback1 != callback0);       
         }
     }
   
     public delegate void VoidDelegate();
-    VoidDelegate gac;
+    VoidDelegate finishDelegate;
     public event VoidDelegate finish
     {
         add
         {
             VoidDelegate callback0;
-            VoidDelegate callback1 = this.gac;
+            VoidDelegate callback1 = this.finishDelegate;
             do
             {
                 callback0 = callback1;
-                callback1 = System.Threading.Interlocked.CompareExchange<VoidDelegate>(ref this.gac, (VoidDelegate)System.Delegate.Combine(callback0, value), callback1);
+                callback1 = System.Threading.Interlocked.CompareExchange<VoidDelegate>(ref this.finishDelegate, (VoidDelegate)System.Delegate.Combine(callback0, value), callback1);
             } while (callback1 != callback0);
         }
 
         remove
         {
             VoidDelegate callback0;
-            VoidDelegate callback1 = this.gac;
+            VoidDelegate callback1 = this.finishDelegate;
             do
             {
                 callback0 = callback1;
-                callback1 = System.Threading.Interlocked.CompareExchange<VoidDelegate>(ref this.gac, (VoidDelegate)System.Delegate.Remove(callback0, value), callback1);
+                callback1 = System.Threading.Interlocked.CompareExchange<VoidDelegate>(ref this.finishDelegate, (VoidDelegate)System.Delegate.Remove(callback0, value), callback1);
             } while (callback1 != callback0);
         }
     }
@@ -133,11 +133,11 @@ public class AnimationEventListener :MonoBehaviour
     //当前动画播完后会调用这个函数
     void AnimationFinish(int index)
     {
-        if (gab != null)
+        if (callBackDelegate != null)
         {
             if (list != null && list[index] != null)
             {
-                gab(list[index]);
+                callBackDelegate(list[index]);
             }
             else if (paths != null && index < paths.Count && paths[index] != null && paths[index] != string.Empty)
             {
@@ -146,22 +146,22 @@ public class AnimationEventListener :MonoBehaviour
                    Transform go= parents[index].Find(paths[index]);
                    if (go != null)
                    {
-                       gab(go.gameObject);
+                       callBackDelegate(go.gameObject);
                    }
                 }
             }
             else
             {
                 //默认本身
-                gab(null);
+                callBackDelegate(null);
             }
         }            
     }
     void Finish()
     {
-        if (gac != null)
+        if (finishDelegate != null)
         {
-            gac();
+            finishDelegate();
         }
     }
     public static AnimationEventListener Get(GameObject go)
