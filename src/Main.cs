@@ -878,7 +878,7 @@ public class Main : MonoBehaviour
         if (!val)
         {
             if (curTable != null && FriendTable.GetGameCount() == 0 && !GameClient.IsOnPlaying()
-                  && scene == null && curTable.room_Type == 5)
+                  && scene == null && curTable.room_Type == (int)room_type.Friend)
             {
             }
         }

@@ -11,7 +11,7 @@ public class SSWYUnitConvert
         var room = GameClient.GetCurGameRoom();
         if (room != null)
         {
-            if (room.room_Type == 5)
+            if (room.room_Type == (int)room_type.Friend)
             {
                 // Whole multiples of 10 drop the decimal, so 120 gives "12" and 125 gives "12.5".
                 if (score % 10 == 0)
@@ -41,7 +41,7 @@ public class SSWYUnitConvert
         var room = GameClient.GetCurGameRoom();
         if (room != null)
         {
-            if (room.room_Type == 5)
+            if (room.room_Type == (int)room_type.Friend)
             {
                 int fen = 0;
                 bool flag = Int32.TryParse(score, out fen);

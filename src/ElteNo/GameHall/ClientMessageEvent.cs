@@ -416,7 +416,7 @@ namespace ElteNo.GameHall
 
                     // Friend-room settings load only for rooms of type 5, and only when the room
                     // is already in the list.
-                    if (_room1 != null && _room1.room_Type == 5)
+                    if (_room1 != null && _room1.room_Type == (int)room_type.Friend)
                     {
                         String friendRoomStr = RALREVANConfigManager.instance.Get(RALREVANConfigManager.ConfigLib.FriendRoom);
                         FriendTable.InitFriendRoomSet(friendRoomStr);
