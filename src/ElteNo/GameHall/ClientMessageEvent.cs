@@ -233,8 +233,10 @@ namespace ElteNo.GameHall
 
             // The flag is set before the notification below. PureMVC delivers notifications
             // synchronously, so the mediator already sees it.
-            if (mb_type == 1 || mb_type == 2 || mb_type == 5 || mb_type == 6
-                || mb_type == 7 || mb_type == 8 || mb_type == 9)
+            if (msgbox_type == MessageBoxType.NEWVERSION_UPDATE || msgbox_type == MessageBoxType.NEWVERSION_NOTIFY
+                || msgbox_type == MessageBoxType.OTHERLOGIN || msgbox_type == MessageBoxType.KickOut
+                || msgbox_type == MessageBoxType.LOGIN_ROOM_FAIL || msgbox_type == MessageBoxType.LOGIN_LOBBY_FAIL
+                || msgbox_type == MessageBoxType.ShowPopRecharge)
             {
                 AlertPxy.bCanPushToMessageQueneVriSuf = true;
             }
@@ -825,8 +827,8 @@ namespace ElteNo.GameHall
 
         /// <summary>
         /// Commands 29 to 39 are ignored while the mall view is absent and the mall timeout flag is
-        /// unset. 48 is always ignored. All other commands stop the timeout check and show the
-        /// network-delay dialog.
+        /// unset. 48 (USER_ADMIN_ITEMS) is always ignored. All other commands stop the timeout check and
+        /// show the network-delay dialog.
         /// </summary>
         public void On_SupportConnectTimeOut(int dcommand, string msg)
         {
@@ -842,7 +844,7 @@ namespace ElteNo.GameHall
                 }
             }
 
-            if (dcommand == 48)
+            if (dataCommand == DataCommand.USER_ADMIN_ITEMS)
             {
                 return;
             }
