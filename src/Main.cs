@@ -1254,14 +1254,14 @@ public class Main : MonoBehaviour
         }
         else if (key.Contains("UrlLogin_"))
         {
-            string[] pptt = key.Substring(9).Split('_');
-            if (pptt != null)
+            string[] cmdArgs = key.Substring(9).Split('_');
+            if (cmdArgs != null)
             {
-                if (pptt[0].Contains("code="))
+                if (cmdArgs[0].Contains("code="))
                 {
                     return;
                 }
-                GameFacade.Instance.SendNotification("startbyotherappcmd", pptt);
+                GameFacade.Instance.SendNotification("startbyotherappcmd", cmdArgs);
             }
         }
         else if (key.Contains("CNSdk_"))
@@ -1319,8 +1319,8 @@ public class Main : MonoBehaviour
     {
         if (string.IsNullOrEmpty(msg)) return;
 
-        string[] pptt = msg.Split('_');
-        GameFacade.Instance.SendNotification("startbyotherappcmd", pptt);
+        string[] cmdArgs = msg.Split('_');
+        GameFacade.Instance.SendNotification("startbyotherappcmd", cmdArgs);
     }
 
     private Color32[] Encode(string textForEncoding, int width, int height)
@@ -1364,8 +1364,8 @@ public class Main : MonoBehaviour
         string tstr = uilable.text;
         string resultstr = string.Empty;
 
-        bool isSh = uilable.Wrap(tstr, out resultstr, uilable.height);
-        if (!isSh)
+        bool fits = uilable.Wrap(tstr, out resultstr, uilable.height);
+        if (!fits)
         {
             if (indentLen < resultstr.Length)
             {
