@@ -150,9 +150,7 @@ namespace ElteNo.GameHall
 
         public static string GetDeviceId()
         {
-            string DeviceId =  SystemInfo.deviceUniqueIdentifier;
-
-            return DeviceId;
+            return SystemInfo.deviceUniqueIdentifier;
         }
 
         /// <summary>
