@@ -241,7 +241,7 @@ public class RALREVANOpenCNAuthCController : SimpleCommand
         data.os_type = RALREVANEntry.SystemType;
         data.device_type = (int)RALREVANEntry.MobileType;
         // login_type 5 together with chat_platform 3 marks this as a chat-platform login.
-        data.login_type = 5;
+        data.login_type = LoginType.GUEST_WXINFO;
         data.chat_platform = 3;
         data.openid = openid;
         data.wx_nickname = nick;
