@@ -39,7 +39,7 @@ namespace ElteNo.GameHall
         /// Config key chosen in On_LoginHallOk and read later by UpdateFinish. Together with gameid
         /// and roomid it carries the target room across the asset update.
         /// </summary>
-        private uint myEnumA;
+        private uint roomListConfigKey;
         private String roomnum = String.Empty;
         /// <summary>
         /// Realtime stamp of the last accepted FriendTableErrorAlertOK, used for its 2-second
@@ -410,10 +410,10 @@ namespace ElteNo.GameHall
                 {
                     GameId_Type currgameid_type = GlobalVar.GetGameIdType(_gameid);
 
-                    // myEnumA, gameid and roomid must all be assigned before the update
+                    // roomListConfigKey, gameid and roomid must all be assigned before the update
                     // notification. UpdateFinish reads them and may run as a callback of that
                     // notification.
-                    myEnumA = GetRoomListIndex(currgameid_type);
+                    roomListConfigKey = GetRoomListConfigKey(currgameid_type);
                     GameRoom _room1 = GameRoomList.GetRoomById(_gameid, _roomid);
 
                     // Friend-room settings load only for rooms of type 5, and only when the room
@@ -473,9 +473,9 @@ namespace ElteNo.GameHall
         /// without a lookup. A missing room-list entry throws KeyNotFoundException, and a
         /// non-numeric game_csv throws from uint.Parse.
         /// </summary>
-        private uint GetRoomListIndex(GameId_Type gameid_type)
+        private uint GetRoomListConfigKey(GameId_Type gameid_type)
         {
-            uint myEnum = 0;
+            uint configKey = 0;
 
             string newGameId = string.Empty;
             // Only the default case uses this value; every named case sets its own key.
@@ -495,39 +495,39 @@ namespace ElteNo.GameHall
                 case GameId_Type.LOBBY:
                 case GameId_Type.OTHER:
                     newGameId = GameId_Type.LOBBY.ToString();
-                    myEnum = uint.Parse(RALREVANRoomPController.gameroomListVriSuf[newGameId].game_csv);
+                    configKey = uint.Parse(RALREVANRoomPController.gameroomListVriSuf[newGameId].game_csv);
                     break;
                 case GameId_Type.GameId_Type_jzd:
                 case GameId_Type.GameId_Type_jzdfour:
                     newGameId = GameId_Type.GameId_Type_jzd.ToString();
-                    myEnum = uint.Parse(RALREVANRoomPController.gameroomListVriSuf[newGameId].game_csv);
+                    configKey = uint.Parse(RALREVANRoomPController.gameroomListVriSuf[newGameId].game_csv);
                     break;
                 case GameId_Type.GameId_Type_jzdfive:
                 case GameId_Type.GameId_Type_wangsan1:
                     newGameId = GameId_Type.GameId_Type_jzdfive.ToString();
-                    myEnum = uint.Parse(RALREVANRoomPController.gameroomListVriSuf[newGameId].game_csv);
+                    configKey = uint.Parse(RALREVANRoomPController.gameroomListVriSuf[newGameId].game_csv);
                     break;
                 case GameId_Type.GameId_Type_wangsan:
                     newGameId = GameId_Type.GameId_Type_wangsan.ToString();
-                    myEnum = uint.Parse(RALREVANRoomPController.gameroomListVriSuf[newGameId].game_csv);
+                    configKey = uint.Parse(RALREVANRoomPController.gameroomListVriSuf[newGameId].game_csv);
                     break;
                 case GameId_Type.GameId_Type_zjmj:
                     newGameId = GameId_Type.GameId_Type_zjmj.ToString();
-                    myEnum = 116000017u;
+                    configKey = 116000017u;
                     break;
                 case GameId_Type.GameId_Type_yzysmj:
-                    myEnum = 117000017u;
+                    configKey = 117000017u;
                     break;
                 case GameId_Type.GameId_Type_sfdmj:
-                    myEnum = 118000017u;
+                    configKey = 118000017u;
                     break;
 
                 default:
-                    myEnum = uint.Parse(RALREVANRoomPController.gameroomListVriSuf[newGameId].game_csv);
+                    configKey = uint.Parse(RALREVANRoomPController.gameroomListVriSuf[newGameId].game_csv);
                     break;
             }
 
-            return myEnum;
+            return configKey;
 
         }
 
@@ -555,7 +555,7 @@ namespace ElteNo.GameHall
             // Completes the room login deferred by On_LoginHallOk. The room list must be rebuilt
             // from config before GetRoomById, and the game must be initialised before
             // startLoginGameRoom. The room must exist in the rebuilt list.
-            string serverlist = RALREVANConfigManager.instance.GetCur(myEnumA);     
+            string serverlist = RALREVANConfigManager.instance.GetCur(roomListConfigKey);     
             GameRoomList.InitRoomList(serverlist, gameid);
             GameRoom _room = GameRoomList.GetRoomById(gameid, roomid);
 
