@@ -154,10 +154,10 @@ public class SSWYPBSettlement_tdh : SSWYPBSettlement
 
     private int GetEventScore(int site, int index, string[] Event_score)
     {
-        string[] aa = Event_score[site].Split(',');
+        string[] scores = Event_score[site].Split(',');
         // int.Parse throws on a non-numeric or missing field, so every seat entry must carry all
         // three scores.
-        return int.Parse(aa[index]);
+        return int.Parse(scores[index]);
     }
 
     private string Score_int_to_string(int score)
