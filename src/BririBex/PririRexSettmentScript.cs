@@ -6,7 +6,7 @@ namespace BririBex
 {
     /// <summary>
     /// Runs the results animations as coroutines on the DdzSettlement object; the private-table
-    /// subclass replaces it when room_Type is 5.
+    /// subclass replaces it in a Friend room.
     /// </summary>
     public class PririRexSettmentScript : MonoBehaviour
     {
@@ -30,7 +30,7 @@ namespace BririBex
                 if (temp != null)
                 {
                     var curRoom = GameClient.GetCurGameRoom();
-                    if (curRoom.room_Type != 5)
+                    if (curRoom.room_Type != (int)RALREVANGameRoomType.Friend)
                     {
                         _instanceVriSuf = temp.GetComponent<PririRexSettmentScript>();
                         if (_instanceVriSuf == null)

@@ -190,7 +190,7 @@ namespace BririBex
             //为空的话就创建一个资源
             if (uiAsset == null)
             {
-                uiAsset = new SSWYUIAsset(50000003, "alert", RALREVANEntry.getpath + "/ui/alert", -1);
+                uiAsset = new SSWYUIAsset((uint)SSWYUILib.Alert, "alert", RALREVANEntry.getpath + "/ui/alert", -1);
             }
             //初始化界面
             ViewComponent = new RALREVANAlertVController(uiAsset);

@@ -43,15 +43,15 @@ namespace BririBex
             // notifications above go out.
             ElteNo.CBase.GameRoom curRoom = ElteNo.CBase.GameClient.GetCurGameRoom();
             //私人房竞技赛，开始游戏时关闭GPS和分享面板
-            if (curRoom != null && curRoom.room_Type == 5)
+            if (curRoom != null && curRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
-                // In room type 5, GPS lights, the share panel and the ready tip are hidden once
+                // In a Friend room, GPS lights, the share panel and the ready tip are hidden once
                 // tiles are dealt.
                 SendNotification(SSWYGPSMController.OFF_ALL_LIGHT);
                 SendNotification(RALREVANShareMController.CLOSESHAREUI);
                 SendNotification(RALREVANAlertMController.HIDEREADYTIP);
             }
-            else if (curRoom != null && curRoom.room_Type == 4)
+            else if (curRoom != null && curRoom.room_Type == (int)RALREVANGameRoomType.Championship)
             {//如果是比赛场，发牌后移除等待界面
                 // This is a literal notification name, so it must match the name the championship
                 // mediator listens for exactly.
@@ -214,11 +214,11 @@ namespace BririBex
             ElteNo.CBase.GameRoom curRoom = ElteNo.CBase.GameClient.GetCurGameRoom();
             
             SendNotification(RALREVANPlayerCardMController.DESTORYEFFECT);
-            // The payload is true only when no challenge task is active and the room is type 0.
-            SendNotification(RALREVANLuckBoxMController.SETDUIHUANHUAFEIACTIVE, challengProxy.LpChallengReWu == null && curRoom != null && curRoom.room_Type == 0);
+            // The payload is true only when no challenge task is active and the room is Normal.
+            SendNotification(RALREVANLuckBoxMController.SETDUIHUANHUAFEIACTIVE, challengProxy.LpChallengReWu == null && curRoom != null && curRoom.room_Type == (int)RALREVANGameRoomType.Normal);
             
             //私人房竞技赛，初始化场景后打开GPS和分享面板
-            if (curRoom != null && curRoom.room_Type == 5)
+            if (curRoom != null && curRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 // Stays 0 if the state can't be read, and then the ready tip is shown.
                 int gameStatus = 0;

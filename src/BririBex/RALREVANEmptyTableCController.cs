@@ -21,8 +21,8 @@ namespace BririBex
             
             if (_gameProxy.CurGame != null)
             {
-                // Game type 5 keeps its table message state.
-                if (_gameProxy.GameType != 5)
+                // A Friend room keeps its table message state.
+                if (_gameProxy.GameType != (int)RALREVANGameRoomType.Friend)
                 {
                    TableMessageEvent.InitMessage();
                 }
