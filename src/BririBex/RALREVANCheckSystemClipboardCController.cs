@@ -16,7 +16,7 @@ namespace BririBex
 		/// </summary>
 		private string sKeyCode = string.Empty;
 		private RALREVANRoomPController rproxy;
-		private RALREVANPlayBackPController pbp;
+		private RALREVANPlayBackPController playBackProxy;
 		private RALREVANSharePController sp;
 		private static XLua.DelegateBridge _c__Hotfix0_ctor;
 		private static XLua.DelegateBridge __Hotfix0_Execute;
@@ -46,7 +46,7 @@ namespace BririBex
 			// already copied into s.
 			clearCilpBoard ();
 			sp = (RALREVANSharePController)GameFacade.Instance.RetrieveProxy ("ShareProxy");
-			pbp = (RALREVANPlayBackPController)GameFacade.Instance.RetrieveProxy ("PlayBackProxy");
+			playBackProxy = (RALREVANPlayBackPController)GameFacade.Instance.RetrieveProxy ("PlayBackProxy");
 			rproxy = (RALREVANRoomPController)GameFacade.Instance.RetrieveProxy ("RoomProxy");
 			ElteNo.CBase.GameRoom room;
 			room = ElteNo.CBase.GameClient.GetCurGameRoom ();
@@ -74,7 +74,7 @@ namespace BririBex
 				if (!string.IsNullOrEmpty (text)) {
 					// No replay starts when a replay code is already set or a replay screen is
 					// open.
-					if (!string.IsNullOrEmpty (pbp.extern_video_code))
+					if (!string.IsNullOrEmpty (playBackProxy.extern_video_code))
 						return;
 					if (GameFacade.Instance.HasMediator ("PokerPlayBackMediator")) {
 						RALREVANPokerPlayBackMController mediator;
