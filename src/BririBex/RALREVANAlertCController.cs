@@ -100,8 +100,8 @@ namespace BririBex
         {
             // A missing text or the text "0" turns the location notice off, and the tips are shown
             // directly.
-            string idyaw = RALREVANTextManager.Instance.GetByID("260051");
-            if (string.IsNullOrEmpty(idyaw) || idyaw == "0")
+            string locationText = RALREVANTextManager.Instance.GetByID("260051");
+            if (string.IsNullOrEmpty(locationText) || locationText == "0")
             {
                 ShowMallTips();
             }

@@ -719,7 +719,7 @@ namespace BririBex
         private void Prog_NewVersionUpdate(RALREVANAlertEventInfo ainfo)
         {
             MessageBoxType type = (MessageBoxType)ainfo.IdtypeVriSuf;
-            int xei = ainfo.IgradeVriSuf;
+            int igrade = ainfo.IgradeVriSuf;
             string stitle = ainfo.StitleVriSuf;
             string stext = ainfo.StextVriSuf;
             string icon_id = ainfo.Icon_idVriSuf;
@@ -745,7 +745,7 @@ namespace BririBex
         private void Prog_NewversionNotify(RALREVANAlertEventInfo ainfo)
         {
             MessageBoxType type = (MessageBoxType)ainfo.IdtypeVriSuf;
-            int xei = ainfo.IgradeVriSuf;
+            int igrade = ainfo.IgradeVriSuf;
             string stitle = ainfo.StitleVriSuf;
             string stext = ainfo.StextVriSuf;
             string icon_id = ainfo.Icon_idVriSuf;
@@ -1023,7 +1023,7 @@ namespace BririBex
             // run while an event is pending.
             RALREVANAlertEventInfo ainfo = apController.qeventInfo.Peek();
             MessageBoxType type = (MessageBoxType)ainfo.IdtypeVriSuf;
-            int xei = ainfo.IgradeVriSuf;
+            int igrade = ainfo.IgradeVriSuf;
             string stitle = ainfo.StitleVriSuf;
             string stext = ainfo.StextVriSuf;
             string icon_id = ainfo.Icon_idVriSuf;
