@@ -96,8 +96,8 @@ namespace BririBex
                 int gamecount = luckwheel.gamecount;
                 int cur_value = luckwheel.cur_value;
 
-                List<FrdTaskBoxItem> tist = luckwheel.GetFrdTaskBoxItemList();
-                if (tist != null)
+                List<FrdTaskBoxItem> itemList = luckwheel.GetFrdTaskBoxItemList();
+                if (itemList != null)
                 {
                     // Unlock first, so that opening the panel again does not stack a second lock
                     // under the same "FtableBox" key.
@@ -114,9 +114,9 @@ namespace BririBex
                     this.ftableBoxVriSuf.Find("parent/Topinfo/cishu").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270050");
                     this.ftableBoxVriSuf.Find("parent/center/right/title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270052");
                     this.ftableBoxVriSuf.Find("parent/center/right/tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270053");
-                    for (int i = 0; i < tist.Count; i++)
+                    for (int i = 0; i < itemList.Count; i++)
                     {
-                        FrdTaskBoxItem item = tist[i];
+                        FrdTaskBoxItem item = itemList[i];
                         if(i==0)
                         {
                             this.ftableBoxVriSuf.Find("parent/center/left/awardLable").GetComponent<UILabel>().text = item.aw_name;

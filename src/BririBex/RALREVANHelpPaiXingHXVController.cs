@@ -35,13 +35,13 @@ namespace BririBex
 
             _view.SetActive(true);
 
-            string vanme = "390016";
+            string captionKey = "390016";
             if(sType.Equals("friendtable"))
 			{
-				vanme = "390016";
+				captionKey = "390016";
 			}
 
-			string caption = RALREVANTextManager.Instance.GetByID(vanme);
+			string caption = RALREVANTextManager.Instance.GetByID(captionKey);
             _view.transform.Find("Pai/ScrollView/Label").GetComponent<UILabel>().text = caption;
 
             goVriSuf = _view.transform.Find("Pai/ScrollView/Object").gameObject;
@@ -60,12 +60,12 @@ namespace BririBex
             goTemp_createVriSuf.SetActive(true);
             goImageVriSuf = _view.transform.Find("Pai/ScrollView/SpriteItem").gameObject;
 
-            string vanmeStri = "390017";
+            string layoutKey = "390017";
 			if (sType.Equals("friendtable")) {
-				vanmeStri = "390017";
+				layoutKey = "390017";
 			}
 
-			string stri = RALREVANTextManager.Instance.GetByID(vanmeStri);
+			string stri = RALREVANTextManager.Instance.GetByID(layoutKey);
 
 			// Entries have the form "sprite,x,y" and are separated by ';'. For example,
 			// "a,10,-20;b,60,-20" places two sprites at (10,-20) and (60,-20). An entry with fewer

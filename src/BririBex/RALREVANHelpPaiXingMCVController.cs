@@ -36,13 +36,13 @@ namespace BririBex
             _view.SetActive(true);
 
             // "friendtable" selects its own caption. Every other type uses the default caption.
-            string vanme = "390006";
+            string captionKey = "390006";
             if(sType.Equals("friendtable"))
 			{
-				vanme = "390002";
+				captionKey = "390002";
 			}
 
-			string caption = RALREVANTextManager.Instance.GetByID(vanme);
+			string caption = RALREVANTextManager.Instance.GetByID(captionKey);
             _view.transform.Find("Pai/ScrollView/Label").GetComponent<UILabel>().text = caption;
 
             goVriSuf = _view.transform.Find("Pai/ScrollView/Object").gameObject;
@@ -60,12 +60,12 @@ namespace BririBex
             goTemp_createVriSuf.SetActive(true);
             goImageVriSuf = _view.transform.Find("Pai/ScrollView/SpriteItem").gameObject;
 
-            string vanmeStri = "390007";
+            string layoutKey = "390007";
 			if (sType.Equals("friendtable")) {
-				vanmeStri = "390003";
+				layoutKey = "390003";
 			}
 
-			string stri = RALREVANTextManager.Instance.GetByID(vanmeStri);
+			string stri = RALREVANTextManager.Instance.GetByID(layoutKey);
 
 			// Entries have the form "sprite,x,y" and are separated by ';'. For example,
 			// "a,10,-20;b,60,-20" places two sprites at (10,-20) and (60,-20). An entry with fewer
