@@ -222,7 +222,7 @@ namespace BririBex
         /// </summary>
         private void Prog_StartJoinRoom()
         {
-            SendNotification("joinchatroom", new RALREVANChatPack(chatplayer.uid, chatplayer.roomid, chatplayer.key, chatplayer.gid, chatplayer.sitounnt));
+            SendNotification("joinchatroom", new RALREVANChatPack(chatplayer.uid, chatplayer.roomid, chatplayer.gid, chatplayer.key, chatplayer.sitecount));
         }
         IEnumerator wait()
         {

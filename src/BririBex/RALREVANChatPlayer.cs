@@ -6,14 +6,14 @@ namespace BririBex
 		public int roomid;
 		public string key;
 		public string gid;
-		public short sitounnt;
-		public RALREVANChatPlayer(int _id,int _rid,string _key,string _gid,short _sitecount)
+		public short sitecount;
+		public RALREVANChatPlayer(int _id,int _rid,string _gid,string _key,short _sitecount)
 		{
 			uid = _id;
 			roomid = _rid;
 			key = _key;
 			gid = _gid;
-			sitounnt = _sitecount;
+			sitecount = _sitecount;
 		}
 	}
 }

@@ -41,7 +41,7 @@ namespace BririBex
             {
                 SendNotification("joinchatroom",
                     new RALREVANChatPack(chatProxy.chatplayer.uid, chatProxy.chatplayer.roomid,
-                        chatProxy.chatplayer.key, chatProxy.chatplayer.gid, chatProxy.chatplayer.sitounnt));
+                        chatProxy.chatplayer.gid, chatProxy.chatplayer.key, chatProxy.chatplayer.sitecount));
                 Main.updateEvent -= Prog_JoinRoom;
             }
         }
