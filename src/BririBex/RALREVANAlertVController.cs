@@ -1319,18 +1319,18 @@ namespace BririBex
                 int index = RechargeItemList.GetCurRecommendIndex(num);
                 if (index >= 0)
                 {
-                    RechargeItem nodenbm = rlist[index];
+                    RechargeItem recommendItem = rlist[index];
                     _down_active.SetActive(true);
-                    string textMsg01 = RALREVANTextManager.Instance.GetByID("110042", nodenbm.pay_value.ToString(), TarnsFormNum(nodenbm.get_money + nodenbm.send_money), nodenbm.pay_value.ToString(), TarnsFormNum(nodenbm.get_money));
+                    string textMsg01 = RALREVANTextManager.Instance.GetByID("110042", recommendItem.pay_value.ToString(), TarnsFormNum(recommendItem.get_money + recommendItem.send_money), recommendItem.pay_value.ToString(), TarnsFormNum(recommendItem.get_money));
                     _down_active.transform.Find("tips").GetComponent<UILabel>().text = textMsg01;
-                    _down_active.transform.Find("cztips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110033", nodenbm.pay_value.ToString());
-                    _down_active.transform.Find("zsLabel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110005", TarnsFormNum(nodenbm.send_money));
+                    _down_active.transform.Find("cztips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110033", recommendItem.pay_value.ToString());
+                    _down_active.transform.Find("zsLabel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110005", TarnsFormNum(recommendItem.send_money));
 
                     if (RechargeItemList.Is_IOS_Cz)
                     {
                         _iosdown.SetActive(true);
                         _down.SetActive(false);
-                        _iosdown.transform.Find("active/cztips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110077", nodenbm.pay_value.ToString(), nodenbm.get_money.ToString());
+                        _iosdown.transform.Find("active/cztips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110077", recommendItem.pay_value.ToString(), recommendItem.get_money.ToString());
                     }
                     else
                     {
