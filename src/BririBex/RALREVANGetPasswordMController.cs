@@ -236,16 +236,16 @@ namespace BririBex
             // receiver reads these by position.
             List<string> list = new List<string>();
             list.Add("2");
-            RALREVANPlayerPController tempPPourxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            RALREVANPlayerPController playerProxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // A user id of "0" or an empty client user name falls back to the temporary id;
             // otherwise the player's own id is sent.
-            if (tempPPourxy.MyInfo.UserIDVriSuf.Equals("0") || string.IsNullOrEmpty(XDataMessage.m_GameClient.GetMyUserName()))
+            if (playerProxy.MyInfo.UserIDVriSuf.Equals("0") || string.IsNullOrEmpty(XDataMessage.m_GameClient.GetMyUserName()))
             {
-                list.Add(tempPPourxy.tempUserId);
+                list.Add(playerProxy.tempUserId);
             }
             else
             {
-                list.Add(tempPPourxy.MyInfo.UserIDVriSuf);
+                list.Add(playerProxy.MyInfo.UserIDVriSuf);
             }      
             list.Add(_code);
             list.Add(pwd);
@@ -260,10 +260,10 @@ namespace BririBex
             _code = code;
             List<string> list = new List<string>();
             list.Add("1");
-            RALREVANPlayerPController tempPPourxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            RALREVANPlayerPController playerProxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // Confirmation always uses the temporary user id, unlike the reset request, which
             // prefers the logged-in id.
-            list.Add(tempPPourxy.tempUserId);
+            list.Add(playerProxy.tempUserId);
             list.Add(code);
             SendNotification("confirm code", list);
         }
