@@ -14,16 +14,16 @@ namespace BririBex
         /// </summary>
         public override void Execute(PureMVC.Interfaces.INotification notification)
         {
-            var alertPYawKin = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            var alertProxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
             //消息管理流程开始
-            if (!alertPYawKin.bCanPushToMessageQueneVriSuf)
+            if (!alertProxy.bCanPushToMessageQueneVriSuf)
             {
                 return;
             }
 
             if (notification.Body == null)
             {
-                if (alertPYawKin.qeventInfo.Count == 0)
+                if (alertProxy.qeventInfo.Count == 0)
                 {
                     Finish();
                 }
@@ -32,30 +32,30 @@ namespace BririBex
 
             // Marked incomplete before any message is handled; End sets it back to true once the
             // queue drains.
-            alertPYawKin.MessageQueueComplete = false;
-            var eventInfoYaw1465 = (RALREVANAlertEventInfo)notification.Body;
+            alertProxy.MessageQueueComplete = false;
+            var eventInfo = (RALREVANAlertEventInfo)notification.Body;
 
-            if (eventInfoYaw1465.IdtypeVriSuf == (int)MessageBoxType.CONNECT_FAST ||
-                eventInfoYaw1465.IdtypeVriSuf == (int)MessageBoxType.LOGIN_LOBBY_FAIL ||
-                eventInfoYaw1465.IdtypeVriSuf == (int)MessageBoxType.ROOM_LOST_CONNECT ||
-                eventInfoYaw1465.IdtypeVriSuf == (int)MessageBoxType.ROOM_KICK_OFF ||
-                eventInfoYaw1465.IdtypeVriSuf == (int)MessageBoxType.LOGIN_ROOM_FAIL ||
-                eventInfoYaw1465.IdtypeVriSuf == (int)MessageBoxType.NEWVERSION_UPDATE ||
-                eventInfoYaw1465.IdtypeVriSuf == (int)MessageBoxType.NEWVERSION_NOTIFY)
+            if (eventInfo.IdtypeVriSuf == (int)MessageBoxType.CONNECT_FAST ||
+                eventInfo.IdtypeVriSuf == (int)MessageBoxType.LOGIN_LOBBY_FAIL ||
+                eventInfo.IdtypeVriSuf == (int)MessageBoxType.ROOM_LOST_CONNECT ||
+                eventInfo.IdtypeVriSuf == (int)MessageBoxType.ROOM_KICK_OFF ||
+                eventInfo.IdtypeVriSuf == (int)MessageBoxType.LOGIN_ROOM_FAIL ||
+                eventInfo.IdtypeVriSuf == (int)MessageBoxType.NEWVERSION_UPDATE ||
+                eventInfo.IdtypeVriSuf == (int)MessageBoxType.NEWVERSION_NOTIFY)
             {
                 // Urgent messages drop every pending ordinary message and skip the queue, so a
                 // disconnect or update is never hidden behind older pop-ups.
-                if (alertPYawKin.qeventInfo.Count > 0)
+                if (alertProxy.qeventInfo.Count > 0)
                 {
-                    alertPYawKin.qeventInfo.Clear();
+                    alertProxy.qeventInfo.Clear();
                 }
-                PriorityMessage(eventInfoYaw1465);
+                PriorityMessage(eventInfo);
                 return;
             }
-            alertPYawKin.setEventInfo(eventInfoYaw1465);
+            alertProxy.setEventInfo(eventInfo);
             // Only the message that makes the queue non-empty starts the display chain; later ones
             // wait until CallBack dequeues the one ahead of them.
-            if (alertPYawKin.qeventInfo.Count == 1)
+            if (alertProxy.qeventInfo.Count == 1)
             {
                 DealLobbyMessage();
             }
@@ -64,8 +64,8 @@ namespace BririBex
         //开始处理队列消息
         void DealLobbyMessage()
         {
-            var alertMYaw = GameFacade.Instance.RetrieveMediator("AlertMediator") as RALREVANAlertMController;
-            alertMYaw.dealFinish = CallBack;
+            var alertMediator = GameFacade.Instance.RetrieveMediator("AlertMediator") as RALREVANAlertMController;
+            alertMediator.dealFinish = CallBack;
 
             SendNotification("AlertMediatordeallobbymessage");
         }
@@ -73,14 +73,14 @@ namespace BririBex
         //回调
         public void CallBack(bool flag)
         {
-            var alertPYawKin = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
-            if (alertPYawKin.qeventInfo.Count != 0)
+            var alertProxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
+            if (alertProxy.qeventInfo.Count != 0)
             {
                 // The head stays in the queue while it is on screen, so Count stays above zero and
                 // new messages only enqueue; it is removed here once the mediator reports it done.
-                var temp = alertPYawKin.qeventInfo.Dequeue();
+                var temp = alertProxy.qeventInfo.Dequeue();
             }
-            if (alertPYawKin.qeventInfo.Count != 0)
+            if (alertProxy.qeventInfo.Count != 0)
             {
                 DealLobbyMessage();
             }
