@@ -144,20 +144,20 @@ public class LuckyCardScript : MonoBehaviour
 
     private void playLuckBox(RALREVANLuckyCardAwardInfo awardInfo)
     {
-        AwardKinds awardKindsVri = AwardKinds.coin;
+        AwardKinds awardKind = AwardKinds.coin;
         if (awardInfo.typeVriSuf == RALREVANAwardType.Bean)
         {
-            awardKindsVri = AwardKinds.coin;
+            awardKind = AwardKinds.coin;
         }
         else if (awardInfo.typeVriSuf == RALREVANAwardType.Crab)
         {
-            awardKindsVri = AwardKinds.crab;
+            awardKind = AwardKinds.crab;
         }
         GameFacade.Instance.SendNotification(
             "AlertMediatorplaygetcrabeffect",
             (new RALREVANAward(
                 awardInfo.countVriSuf,
-                awardKindsVri,
+                awardKind,
                 new System.Action(executeOnAnimFinish),
                 true)
             ));
