@@ -198,15 +198,15 @@ namespace BririBex
                     
 					GameObject obj = CreateElement(ui);
 
-                    UIElement ctt = null;
+                    UIElement element = null;
                     //如果不包含该游戏
                     if (!dictGame.ContainsKey(gameid)) {
                         UIElement ui1 = new UIElement();
                         dictGame.Add(gameid, ui1);
-                        ctt = ui1;
+                        element = ui1;
                     }
                     else {
-                        ctt = dictGame[gameid];
+                        element = dictGame[gameid];
                     }
 
 					// Types 0, 1, 2 and 6 all become toggles, 3 is the single base-score control
@@ -216,16 +216,16 @@ namespace BririBex
 						case "0":
 						case "1":
 						case "2":
-							ctt.toggles.Add(obj);
+							element.toggles.Add(obj);
 							break;
 						case "3":
-							ctt.difen = obj;
+							element.difen = obj;
 							break;
 						case "4":
-							ctt.btns.Add(obj);
+							element.btns.Add(obj);
                             break;
                         case "6":
-                            ctt.toggles.Add(obj);
+                            element.toggles.Add(obj);
                             break;
 					}
 				}
