@@ -316,7 +316,7 @@ namespace BririBex
                     {
                         SSWYUIMask.InstanceVriSuf.Prog_Lock("FriendClubMediator", 99);
                         SSWYUILoading.InstanceVriSuf.Prog_Show("FriendClubMediator");
-                        RALREVANRoomPController.iReconnectFriendHallStateVriSuf = 9;
+                        RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.CreateCustomRoom;
                         base.SendNotification("login friendhall", 1, null);
                     }
                     break;

@@ -38,7 +38,7 @@ namespace BririBex
 			// even when the code is later cleared.
 			if (!string.IsNullOrEmpty(proxy.extern_video_code))
             {
-				RALREVANRoomPController.iReconnectFriendHallStateVriSuf = 4;
+				RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.FastStartGetGameRecPartVideo;
             }
 
 			if (!string.IsNullOrEmpty(video_code) && !string.IsNullOrEmpty(cur_playername))

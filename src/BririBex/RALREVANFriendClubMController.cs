@@ -401,7 +401,7 @@ namespace BririBex
             if (preSelectClubId != clubid)
             {
                 int errorCode = ElteNo.CBase.FrdClub.StartChangeClubView(clubid);
-                RALREVANRoomPController.iReconnectFriendHallStateVriSuf = 6;
+                RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.OpenClub;
                 if (errorCode > 0)
                 {
                     frdClubProxy.DisConnectSever();
@@ -534,7 +534,7 @@ namespace BririBex
             if (currentClub!=null)
             {
                 int errorCode = ElteNo.CBase.FrdClub.StartGetClubOnlineUserList(currentClub.club_id, onLinePage);
-                RALREVANRoomPController.iReconnectFriendHallStateVriSuf = 6;
+                RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.OpenClub;
                 if (errorCode == 0 && RALREVANRoomPController.bPersistentConnectionVriSuf)
                 {
                     ViewComponent.OpenOnLineList();
@@ -568,7 +568,7 @@ namespace BririBex
                     if (errorCode > 0)
                     {
                         ViewComponent.CloseOnLineList();
-                        RALREVANRoomPController.iReconnectFriendHallStateVriSuf = 6;
+                        RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.OpenClub;
                         frdClubProxy.DisConnectSever();
                     }
                 }
@@ -587,7 +587,7 @@ namespace BririBex
             else
             {
                 int errorCode = ElteNo.CBase.FrdClub.StartChangeClubView(frdClubProxy.currentClubID);
-                RALREVANRoomPController.iReconnectFriendHallStateVriSuf = 6;
+                RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.OpenClub;
 
                 SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
                 SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
@@ -670,7 +670,7 @@ namespace BririBex
                 int errorCode = ElteNo.CBase.FrdClub.StartGetClubRoomScore(room.room_num);
                 if(errorCode>0)
                 {
-                    RALREVANRoomPController.iReconnectFriendHallStateVriSuf = 6;
+                    RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.OpenClub;
                 }
                 switch (errorCode)
                 {
@@ -727,7 +727,7 @@ namespace BririBex
                 int errorCode = ElteNo.CBase.FrdClub.StartCloseClubRoom(tempRoomNum);
                 if (errorCode > 0)
                 {
-                    RALREVANRoomPController.iReconnectFriendHallStateVriSuf = 6;
+                    RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.OpenClub;
                 }
                 switch (errorCode)
                 {
@@ -799,7 +799,7 @@ namespace BririBex
                 if (errorCode > 0)
                 {
                     frdClubProxy.DisConnectSever();
-                    RALREVANRoomPController.iReconnectFriendHallStateVriSuf = 6;
+                    RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.OpenClub;
                 }
                 else
                 {

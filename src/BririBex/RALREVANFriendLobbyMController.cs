@@ -759,7 +759,7 @@ namespace BririBex
 
             // The reconnect state is set to 6 before the result is checked, so it is set even when
             // the login start fails.
-            RALREVANRoomPController.iReconnectFriendHallStateVriSuf = 6;
+            RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.OpenClub;
             if (res == 0)
             {
                 // The mask and loader are added only when the club proxy is not active yet. The

@@ -1168,7 +1168,7 @@ namespace BririBex
         private void Prog_ShowRecordList(GameObject go)
         {
             int num = ElteNo.CBase.FrdGameRecList.StartGetGameRecList();
-            RALREVANRoomPController.iReconnectFriendHallStateVriSuf = 1;
+            RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.GetGameRecList;
             SSWYUIMask.InstanceVriSuf.Prog_Lock("RecordMediatorget all record", 99);
             SSWYUILoading.InstanceVriSuf.Prog_Show("RecordMediatorget all record");
             if (num > 0)

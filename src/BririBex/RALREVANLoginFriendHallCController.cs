@@ -81,7 +81,7 @@ namespace BririBex
             {
                 // State 1 fetches the record list. 2 fetches one record's details, and 8 fetches
                 // the club recommendation list.
-                if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 1)
+                if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetGameRecList)
                 {
                     if (err_code == 0)
                     {
@@ -92,7 +92,7 @@ namespace BririBex
                         showNetWorkErrorSign();
                     }
                 }
-                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 2)
+                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetGameRecPartInfo)
                 {
                     if (err_code == 0)
                     {
@@ -103,7 +103,7 @@ namespace BririBex
                         showNetWorkErrorSign();
                     }
                 }
-                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 8)
+                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetClubGameRecPartInfo)
                 {
                     if (err_code == 0)
                     {
@@ -115,7 +115,7 @@ namespace BririBex
                         showNetWorkErrorSign();
                     }
                 }
-                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 3)
+                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetGameRecPartVideo)
                 {
                     // State 3 starts video playback only when a video code is set. An empty code
                     // does nothing, even on success.
@@ -131,7 +131,7 @@ namespace BririBex
                         showNetWorkErrorSign();
                     }
                 }
-                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 4)
+                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.FastStartGetGameRecPartVideo)
                 {
                     // State 4 plays a video code handed in from outside. It locks the playback
                     // mask before the request and closes public alerts.
@@ -152,7 +152,7 @@ namespace BririBex
                         showNetWorkErrorSign();
                     }
                 }
-                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 5)
+                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetCreateRoomClubList)
                 {
                     SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
                     SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
@@ -166,7 +166,7 @@ namespace BririBex
                         showNetWorkErrorSign();
                     }
                 }
-                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 6)
+                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.OpenClub)
                 {
                     SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
                     SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
@@ -182,7 +182,7 @@ namespace BririBex
                         SendNotification("open club");
                     }
                 }
-                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 7)
+                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.ExitClub)
                 {
                     SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
                     SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
@@ -200,7 +200,7 @@ namespace BririBex
                         showNetWorkErrorSign();
                     }
                 }
-                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == 9)
+                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.CreateCustomRoom)
                 {
                     if (err_code == 0)
                     {
