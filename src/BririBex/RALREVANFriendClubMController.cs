@@ -232,7 +232,7 @@ namespace BririBex
                 case "Btn_Back":
                     isClickExit = true;
                     HideUi();
-                    Main.instance.SetCurUiInterFace(2);
+                    Main.instance.SetCurUiInterFace((int)SSWYMainUIInterfaceState.FriendTableHall);
                     break;
                 case "Btn_AutoTableSetting":
                     CreateAutoRoom();

@@ -213,7 +213,7 @@ namespace BririBex
                     ViewComponent.Prog_ShowUI();
                     // 2 marks the friend hall as the current UI; Prog_LeaveFriendHall sets it back
                     // to 1.
-                    Main.instance.SetCurUiInterFace(2);
+                    Main.instance.SetCurUiInterFace((int)SSWYMainUIInterfaceState.FriendTableHall);
                     if (ViewComponent != null)
                     {
                         ViewComponent.Prog_ShowShareAward();   
@@ -465,7 +465,7 @@ namespace BririBex
             // Steps run in order: hide this view, mark UI state 1, log out of the friend room
             // hall, then show the room and lobby screens.
             Hide();
-            Main.instance.SetCurUiInterFace(1);
+            Main.instance.SetCurUiInterFace((int)SSWYMainUIInterfaceState.Hall);
             _roomproxyVriSuf = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
             _roomproxyVriSuf.Prog_LogoutFriendRoomHall();      
             SendNotification("RoomMediatorshow");
