@@ -25,30 +25,30 @@ namespace BririBex
                 if (_instanceVriSuf != null) return _instanceVriSuf;
                 // Throws if no "GameWorld" object exists; returns null only when it has no
                 // "DdzSettlement" child.
-                Transform tramTransformpa = GameObject.Find("GameWorld").transform.Find("DdzSettlement");
-                if (tramTransformpa != null)
+                Transform settlementTransform = GameObject.Find("GameWorld").transform.Find("DdzSettlement");
+                if (settlementTransform != null)
                 {
                     GameRoom gameRoom = GameClient.GetCurGameRoom();
 
                     // This lookup is overwritten by both branches below.
-                    _instanceVriSuf = tramTransformpa.GetComponent<DalroRiaSettmentScript>();
+                    _instanceVriSuf = settlementTransform.GetComponent<DalroRiaSettmentScript>();
 
                     // Friend rooms get the friend-table subclass so its overridden coroutines run;
                     // any other room type gets this base class. A missing room throws here.
                     if (gameRoom.room_Type == (byte)RoomType.FriendRoom)
                     {
-                        _instanceVriSuf = tramTransformpa.GetComponent<DalroRiaFriendTableSettmentScript>();
+                        _instanceVriSuf = settlementTransform.GetComponent<DalroRiaFriendTableSettmentScript>();
                         if (_instanceVriSuf == null)
                         {
-                            _instanceVriSuf = tramTransformpa.gameObject.AddComponent<DalroRiaFriendTableSettmentScript>();
+                            _instanceVriSuf = settlementTransform.gameObject.AddComponent<DalroRiaFriendTableSettmentScript>();
                         }
                     }
                     else
                     {
-                        _instanceVriSuf = tramTransformpa.GetComponent<DalroRiaSettmentScript>();
+                        _instanceVriSuf = settlementTransform.GetComponent<DalroRiaSettmentScript>();
                         if (_instanceVriSuf == null)
                         {
-                            _instanceVriSuf = tramTransformpa.gameObject.AddComponent<DalroRiaSettmentScript>();
+                            _instanceVriSuf = settlementTransform.gameObject.AddComponent<DalroRiaSettmentScript>();
                         }
                     }
                     return _instanceVriSuf;

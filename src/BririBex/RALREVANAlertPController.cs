@@ -244,7 +244,7 @@ namespace BririBex
             }
             else
             {
-                var playerPorxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+                var playerProxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
                 // On success msg must hold at least four comma-separated fields, the second being
                 // an integer, or Split/Parse throws. For example "12,500,gold,img" gives the
                 // reward amount 500 and the label "gold".

@@ -14,7 +14,7 @@ namespace BririBex
         /// </summary>
         public static Supermarket      supermarket = new Supermarket(); 
         public static string           orderid     = string.Empty;
-        RALREVANPlayerPController playeproxy;
+        RALREVANPlayerPController playerProxy;
         public RALREVANFlickingPController():base(NAME)
         { }
 

@@ -67,19 +67,19 @@ namespace BririBex
                 {
                     string[] item = allStr[i].Split(',');
 
-                    GameObject sup = GameObject.Instantiate(goImageVriSuf);
-                    sup.transform.parent = goTemp_createVriSuf.transform;
+                    GameObject obj = GameObject.Instantiate(goImageVriSuf);
+                    obj.transform.parent = goTemp_createVriSuf.transform;
                     int posX = System.Convert.ToInt32(item[1]);
                     int posY = System.Convert.ToInt32(item[2]);
-                    sup.transform.localPosition = new Vector3(posX, posY, 0);
-                    sup.transform.localScale = Vector3.one;
+                    obj.transform.localPosition = new Vector3(posX, posY, 0);
+                    obj.transform.localScale = Vector3.one;
                     // Children are named by their index: 0, 1, 2 and so on.
-                    sup.name = string.Empty + i;
-                    sup.GetComponent<UISprite>().spriteName = item[0];
+                    obj.name = string.Empty + i;
+                    obj.GetComponent<UISprite>().spriteName = item[0];
                     // Resize only after spriteName is set, so the widget takes the new sprite's
                     // native size.
-                    sup.transform.GetComponent<UISprite>().MakePixelPerfect();
-                    sup.SetActive(true);
+                    obj.transform.GetComponent<UISprite>().MakePixelPerfect();
+                    obj.SetActive(true);
                 }
             }
             else

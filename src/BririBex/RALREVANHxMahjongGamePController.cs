@@ -119,8 +119,8 @@ namespace BririBex
             // The clip id is "021610" + the two-digit code + "0". For example, 七对 gives
             // "021610090", which parses to 21610090 because uint.Parse drops the leading zero. A
             // name with no match leaves str empty, so the id becomes "0216100", or 216100.
-            string kk = "021610" + str + "0";
-            RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse(kk), false);
+            string soundId = "021610" + str + "0";
+            RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse(soundId), false);
         }
 
         static Dictionary<string, int> dicBaoFan = new Dictionary<string, int>() { 
