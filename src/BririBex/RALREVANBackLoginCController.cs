@@ -49,7 +49,7 @@ namespace BririBex
 			XDataMessage.LogoutHall ();
 			SendNotification ("openrelogin");
 		}
-		private void eqn (PureMVC.Interfaces.INotification P0)
+		private void BaseExecute (PureMVC.Interfaces.INotification P0)
 		{
 			base.Execute (P0);
 		}

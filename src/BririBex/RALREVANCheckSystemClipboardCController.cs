@@ -191,7 +191,7 @@ namespace BririBex
 			}
 			return true;
 		}
-		private void eqo (PureMVC.Interfaces.INotification P0)
+		private void BaseExecute (PureMVC.Interfaces.INotification P0)
 		{
 			base.Execute (P0);
 		}

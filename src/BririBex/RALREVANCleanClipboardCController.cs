@@ -27,7 +27,7 @@ namespace BririBex
 			}
 			GUIUtility.systemCopyBuffer = string.Empty;
 		}
-		private void eqp (PureMVC.Interfaces.INotification P0)
+		private void BaseExecute (PureMVC.Interfaces.INotification P0)
 		{
 			base.Execute (P0);
 		}

@@ -56,7 +56,7 @@ namespace BririBex
 			XDataMessage.StartLoginGameHall (login_data);
 			Main.instance.isServerOn = true;
 		}
-		private void eqq (PureMVC.Interfaces.INotification P0)
+		private void BaseExecute (PureMVC.Interfaces.INotification P0)
 		{
 			base.Execute (P0);
 		}

@@ -59,7 +59,7 @@ namespace BririBex
 			XDataMessage.StartLoginGameHall (logindata);
 			Main.instance.isServerOn = true;
 		}
-		private void eqr (PureMVC.Interfaces.INotification P0)
+		private void BaseExecute (PureMVC.Interfaces.INotification P0)
 		{
 			base.Execute (P0);
 		}

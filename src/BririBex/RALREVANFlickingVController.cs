@@ -585,7 +585,7 @@ namespace BririBex
             return _num.ToString();
         }
 
-        void ger()
+        void BaseInitView()
         {
             base.Prog_InitView();
         }

@@ -97,7 +97,7 @@ namespace BririBex
 			ElteNo.GameHall.ClientMessageEvent.InitComplete = true;
 			SendNotification ("fast_login");
 		}
-		private void eqs (PureMVC.Interfaces.INotification P0)
+		private void BaseExecute (PureMVC.Interfaces.INotification P0)
 		{
 			base.Execute (P0);
 		}
