@@ -16,7 +16,7 @@ namespace ZalvaFen
     /// </summary>
     public class RALREVANMengCunSettlementVController : RALREVANSettlementBaseVController
     {
-        protected RALREVANMengCunMahjongGamePController dld;
+        protected RALREVANMengCunMahjongGamePController _mengCunProxy;
         protected GameObject _zaCard;
 
         private static DelegateBridge __Hotfix0_Prog_InitCards;
@@ -167,9 +167,9 @@ namespace ZalvaFen
             }
             else
             {
-                // dld and gProxy come from the same "MahjongGameProxy" entry, cast to two
-                // different types. dld is used for its fan count and gProxy for everything else.
-                this.dld = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as RALREVANMengCunMahjongGamePController;
+                // _mengCunProxy and gProxy come from the same "MahjongGameProxy" entry, cast to two
+                // different types. _mengCunProxy is used for its fan count and gProxy for everything else.
+                this._mengCunProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as RALREVANMengCunMahjongGamePController;
                 this._tScore = new Dictionary<RALREVANPlayerSite, Transform>();
                 this._tPosition = new Dictionary<RALREVANPlayerSite, Vector3>();
                 this.pProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
@@ -635,7 +635,7 @@ namespace ZalvaFen
                 obj7 = obj3;
                 // The layout is picked by fan count: up to 12 uses center12, 13–15 center15, 16–18
                 // center18, and anything above that center21.
-                num3 = this.dld.Fans.Count;
+                num3 = this._mengCunProxy.Fans.Count;
                 if (num3 < 13)
                 {
                     this._center = this._center12;

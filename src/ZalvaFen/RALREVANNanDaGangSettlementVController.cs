@@ -6,7 +6,7 @@ namespace ZalvaFen
     public class RALREVANNanDaGangSettlementVController : RALREVANSettlementBaseVController
     {
         //api引用类
-        protected RALREVANNanDaGangMahjongGamePController dpk;
+        protected RALREVANNanDaGangMahjongGamePController _nanDaGangProxy;
         protected GameObject _zaCard;  //砸牌
         public RALREVANNanDaGangSettlementVController(Transform root):base    (root){ }
         //显示界面
@@ -76,9 +76,9 @@ namespace ZalvaFen
         //初始化界面
         public override void Prog_InitView()
         {
-            // dpk and gProxy come from the same "MahjongGameProxy" entry, cast to two types.
-            // Fan-count layout reads dpk.Fans, while the items are listed from gProxy.Fans.
-            dpk = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as RALREVANNanDaGangMahjongGamePController;
+            // _nanDaGangProxy and gProxy come from the same "MahjongGameProxy" entry, cast to two types.
+            // Fan-count layout reads _nanDaGangProxy.Fans, while the items are listed from gProxy.Fans.
+            _nanDaGangProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as RALREVANNanDaGangMahjongGamePController;
             _tScore = new System.Collections.Generic.Dictionary<RALREVANPlayerSite, Transform>();
             _tPosition = new System.Collections.Generic.Dictionary<RALREVANPlayerSite, Vector3>();
             pProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
@@ -457,18 +457,18 @@ namespace ZalvaFen
             // The layout is picked by Fans.Count. Up to 12 fans use center12, 13-15 use center15,
             // 16-18 use center18, and more use center21. Each center has a fixed number of item
             // slots, and any fans beyond those slots are dropped.
-            if (dpk.Fans.Count < 13)
+            if (_nanDaGangProxy.Fans.Count < 13)
             {
                 //3排
                 _center = _center12;
                 srcToUse = src;
             }
-            else if (dpk.Fans.Count > 12 && dpk.Fans.Count < 16)
+            else if (_nanDaGangProxy.Fans.Count > 12 && _nanDaGangProxy.Fans.Count < 16)
             {
                 _center = _center15;
                 srcToUse = src12; //4排
             }
-            else if (dpk.Fans.Count > 15 && dpk.Fans.Count < 19)
+            else if (_nanDaGangProxy.Fans.Count > 15 && _nanDaGangProxy.Fans.Count < 19)
             {
                 _center = _center18;
                 srcToUse = src15; //5排
