@@ -70,8 +70,8 @@ namespace ZalvaFen
         public override void Prog_InitPlayerInfo()
         {
             ElteNo.GameHall.GameClient.start_get_continueTable();
-            RALREVANBankerPController bpc =Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            bpc.BankerInfos.Clear();
+            RALREVANBankerPController bankerProxy =Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
+            bankerProxy.BankerInfos.Clear();
             _curTalbe = TableMessageEvent.m_gameTable;
             // The South voice is set from display seat 0. The loop below sets voices only for the
             // other seats.
@@ -91,8 +91,8 @@ namespace ZalvaFen
                 _gproxy.Prog_ResetCardData();
 
             }
-            RALREVANGamePController gcp = (Facade.RetrieveProxy("GameProxy") as RALREVANGamePController);
-            gcp.waitingState = false;
+            RALREVANGamePController gameProxy = (Facade.RetrieveProxy("GameProxy") as RALREVANGamePController);
+            gameProxy.waitingState = false;
             _players = _gproxy.Players;
             // The proxy's dictionary is reused and cleared when present, so other holders of
             // _gproxy.Players see the same refilled seats.
@@ -168,8 +168,8 @@ namespace ZalvaFen
         public override void InitBanker(string cmd)
         {
             base.InitBanker(cmd);
-            RALREVANBankerPController bpc = (GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController);
-            bpc.Prog_InitBanker(cmd);
+            RALREVANBankerPController bankerProxy = (GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController);
+            bankerProxy.Prog_InitBanker(cmd);
         }
 
         public override void Prog_DealCards(string msg)
@@ -525,8 +525,8 @@ namespace ZalvaFen
 
             // Banker records are cleared before the base unload so they do not carry into the next
             // room.
-            RALREVANBankerPController bpc = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            bpc.BankerInfos.Clear();
+            RALREVANBankerPController bankerProxy = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
+            bankerProxy.BankerInfos.Clear();
             base.Prog_BackLoginUnLoad();
         }
 

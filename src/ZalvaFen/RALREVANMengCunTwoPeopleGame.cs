@@ -104,8 +104,8 @@ namespace ZalvaFen
         {
             base.InitBanker(cmd);
 
-            RALREVANBankerPController bankerPJudge = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            bankerPJudge.Prog_InitBankerTwo(cmd);
+            RALREVANBankerPController bankerProxy = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
+            bankerProxy.Prog_InitBankerTwo(cmd);
         }
 
         /// <summary>
@@ -674,14 +674,14 @@ namespace ZalvaFen
             build1.Append("1");
             build1.Append(array[7] + ",");//骰子点数一
             build1.Append(array[8] + ",");//骰子点数二
-            RALREVANBankerPController bankerPJudge = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            bankerPJudge.Prog_InitBankerTwo(build1.ToString());
+            RALREVANBankerPController bankerProxy = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
+            bankerProxy.Prog_InitBankerTwo(build1.ToString());
 
             //是否选择摆放地方
-            bankerPJudge.SelectState.Clear();
+            bankerProxy.SelectState.Clear();
             string[] selectStatus = array[6].Split(',');
-            bankerPJudge.Prog_AddSelectState(RALREVANPlayerSite.MySite, selectStatus[0]);
-            bankerPJudge.Prog_AddSelectState(RALREVANPlayerSite.Opposite, selectStatus[1]);
+            bankerProxy.Prog_AddSelectState(RALREVANPlayerSite.MySite, selectStatus[0]);
+            bankerProxy.Prog_AddSelectState(RALREVANPlayerSite.Opposite, selectStatus[1]);
 
             //解析牌
             StringBuilder cardBuild = new StringBuilder();

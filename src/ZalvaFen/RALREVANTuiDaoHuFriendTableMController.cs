@@ -52,7 +52,7 @@ namespace ZalvaFen
             {
                 return;
             }
-            RALREVANBankerPController gproxy = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
+            RALREVANBankerPController bankerProxy = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
             RALREVANPlayerPController pproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 
             //自己的庄家条

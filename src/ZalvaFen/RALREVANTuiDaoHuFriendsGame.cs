@@ -104,8 +104,8 @@ namespace ZalvaFen
             ElteNo.GameHall.GameClient.start_get_continueTable();
 
             // 清空庄家头像
-            RALREVANBankerPController curbyper = (RALREVANBankerPController)Facade.RetrieveProxy("BankerProxy");
-            curbyper.BankerInfos.Clear();
+            RALREVANBankerPController bankerProxy = (RALREVANBankerPController)Facade.RetrieveProxy("BankerProxy");
+            bankerProxy.BankerInfos.Clear();
 
             // 获取当前桌子信息
             _curTalbe = ElteNo.GameHall.TableMessageEvent.m_gameTable;
@@ -701,8 +701,8 @@ namespace ZalvaFen
             SendNotification("GPSMediatordestroy");
 
             //清除庄家
-            var curbyper = (RALREVANBankerPController)Facade.RetrieveProxy("BankerProxy");
-            curbyper.BankerInfos.Clear();
+            var bankerProxy = (RALREVANBankerPController)Facade.RetrieveProxy("BankerProxy");
+            bankerProxy.BankerInfos.Clear();
 
             base.Prog_BackLoginUnLoad();
         }

@@ -611,8 +611,8 @@ namespace ZalvaFen
                     base.SendNotification("DeskPlayerInfoMediatorshow");
                     base._gproxy.Prog_ResetCardData();
                 }
-                RALREVANGamePController controllerNoCreatePeek = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
-                controllerNoCreatePeek.waitingState = false;
+                RALREVANGamePController gameProxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
+                gameProxy.waitingState = false;
                 // The proxy's player dictionary is reused and cleared rather than replaced, so the
                 // proxy and this game keep sharing one instance. Adding to it without clearing
                 // would throw on the duplicate seat keys.
