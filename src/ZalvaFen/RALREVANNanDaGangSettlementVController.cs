@@ -93,19 +93,19 @@ namespace ZalvaFen
             BtnGoon = _view.transform.Find("Panel_common/btn_goon").gameObject;
             UILabel label = BtnGoon.transform.Find("Label").GetComponent<UILabel>();
             label.SetAnchor(BtnGoon.transform);
-            EffectButtonEvent ct = EffectButtonEvent.Get(BtnGoon);
-            ct.IsPressTruePlaySound = false;
-            ct.SetTarget(BtnGoon, BtnGoon);
-            ct.SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_Continue));
+            EffectButtonEvent ebeGoon = EffectButtonEvent.Get(BtnGoon);
+            ebeGoon.IsPressTruePlaySound = false;
+            ebeGoon.SetTarget(BtnGoon, BtnGoon);
+            ebeGoon.SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_Continue));
             BtnGoon.SetActive(false);
 
             BtnReturn = _view.transform.Find("Panel_common/btn_return").gameObject;
             label = BtnReturn.transform.Find("Label").GetComponent<UILabel>();
             label.SetAnchor(BtnReturn.transform);
-            EffectButtonEvent cct = EffectButtonEvent.Get(BtnReturn);
-            cct.IsPressTruePlaySound = false;
-            cct.SetTarget(BtnReturn, BtnReturn);
-            cct.SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_BackHall));
+            EffectButtonEvent ebeReturn = EffectButtonEvent.Get(BtnReturn);
+            ebeReturn.IsPressTruePlaySound = false;
+            ebeReturn.SetTarget(BtnReturn, BtnReturn);
+            ebeReturn.SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_BackHall));
             BtnReturn.gameObject.SetActive(false);
 
             _cards = new System.Collections.Generic.Dictionary<string, UISprite>();
@@ -346,12 +346,12 @@ namespace ZalvaFen
 
                     if (gProxy.CurInfo.WinSite != -1)
                     {
-                        string mg = "\n";
+                        string lineBreak = "\n";
                         // The line break between the banker text and the kong counts is dropped
                         // when either one is empty.
                         if (bankerResult.Equals(string.Empty) || gProxy.MingGang.Count == 0)
                         {
-                            mg = string.Empty;
+                            lineBreak = string.Empty;
                         }
 
                         string mingGang = string.Empty;
@@ -367,7 +367,7 @@ namespace ZalvaFen
                             anGang = gProxy.AnGang[site] == 0 ? string.Empty :
                                 ((mingGang != string.Empty ? "    " : string.Empty) + "暗杠[9f8345] X " + gProxy.AnGang[site] + "[-]");
                         }
-                        down.text = "[888890]" + bankerResult + mg + mingGang + anGang + "[-]";
+                        down.text = "[888890]" + bankerResult + lineBreak + mingGang + anGang + "[-]";
                     }
                     else
                     {
@@ -987,54 +987,54 @@ namespace ZalvaFen
             _panelNormal.Find("Grid").gameObject.SetActive(false);
 
             int fancCount = gProxy.Fans.Count;
-            GameObject tttt3 = _panelNormal.Find("Grid3").gameObject;
-            GameObject tttt6 = _panelNormal.Find("Grid6").gameObject;
-            GameObject tttt9 = _panelNormal.Find("Grid9").gameObject;
-            GameObject tttt12 = _panelNormal.Find("Grid12").gameObject;
-            GameObject tttt15 = _panelNormal.Find("Grid15").gameObject;
-            GameObject tttt20 = _panelNormal.Find("Grid20").gameObject;
-            tttt3.SetActive(false);
-            tttt6.SetActive(false);
-            tttt9.SetActive(false);
-            tttt12.SetActive(false);
-            tttt15.SetActive(false);
-            tttt20.SetActive(false);
-            GameObject ii3 = _panelNormal.Find("item3_6").gameObject;
-            GameObject ii9 = _panelNormal.Find("item9").gameObject;
-            GameObject ii12 = _panelNormal.Find("item12").gameObject;
-            GameObject ii15 = _panelNormal.Find("item15").gameObject;
-            GameObject ii20 = _panelNormal.Find("item20").gameObject;
-            ii3.SetActive(false);
-            ii9.SetActive(false);
-            ii12.SetActive(false);
-            ii15.SetActive(false);
-            ii20.SetActive(false);
+            GameObject grid3 = _panelNormal.Find("Grid3").gameObject;
+            GameObject grid6 = _panelNormal.Find("Grid6").gameObject;
+            GameObject grid9 = _panelNormal.Find("Grid9").gameObject;
+            GameObject grid12 = _panelNormal.Find("Grid12").gameObject;
+            GameObject grid15 = _panelNormal.Find("Grid15").gameObject;
+            GameObject grid20 = _panelNormal.Find("Grid20").gameObject;
+            grid3.SetActive(false);
+            grid6.SetActive(false);
+            grid9.SetActive(false);
+            grid12.SetActive(false);
+            grid15.SetActive(false);
+            grid20.SetActive(false);
+            GameObject item3_6 = _panelNormal.Find("item3_6").gameObject;
+            GameObject item9 = _panelNormal.Find("item9").gameObject;
+            GameObject item12 = _panelNormal.Find("item12").gameObject;
+            GameObject item15 = _panelNormal.Find("item15").gameObject;
+            GameObject item20 = _panelNormal.Find("item20").gameObject;
+            item3_6.SetActive(false);
+            item9.SetActive(false);
+            item12.SetActive(false);
+            item15.SetActive(false);
+            item20.SetActive(false);
 
             // The share grid is sized by fan count in steps of three up to 15, and more fans use
             // Grid20. When the count is 0 Grid20 is used too.
             if (fancCount > 0 && fancCount < 4)
             {
-                SetShareFanData(tttt3, ii3);
+                SetShareFanData(grid3, item3_6);
             }
             else if (fancCount > 3 && fancCount < 7)
             {
-                SetShareFanData(tttt6, ii3);
+                SetShareFanData(grid6, item3_6);
             }
             else if (fancCount > 6 && fancCount < 10)
             {
-                SetShareFanData(tttt9, ii9);
+                SetShareFanData(grid9, item9);
             }
             else if (fancCount > 9 && fancCount < 13)
             {
-                SetShareFanData(tttt12, ii12);
+                SetShareFanData(grid12, item12);
             }
             else if (fancCount > 12 && fancCount < 16)
             {
-                SetShareFanData(tttt15, ii15);
+                SetShareFanData(grid15, item15);
             }
             else
             {
-                SetShareFanData(tttt20, ii20);
+                SetShareFanData(grid20, item20);
             }
             Prog_InitRoleInfo(_panelNormal.Find("Container_photo"));
         }
@@ -1051,17 +1051,17 @@ namespace ZalvaFen
                     return;
                 }
 
-                GameObject pp = NGUITools.AddChild(tgird.transform.Find("item").Find("item" + index).gameObject, gItem);
+                GameObject fanItem = NGUITools.AddChild(tgird.transform.Find("item").Find("item" + index).gameObject, gItem);
                 string[] s = fan.Split(' ');
-                pp.transform.Find("Label_name").GetComponent<UILabel>().text = s[0];
-                pp.transform.Find("Label_fan").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("160047", gProxy.Fans[fan]);
-                pp.transform.gameObject.SetActive(true);
+                fanItem.transform.Find("Label_name").GetComponent<UILabel>().text = s[0];
+                fanItem.transform.Find("Label_fan").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("160047", gProxy.Fans[fan]);
+                fanItem.transform.gameObject.SetActive(true);
                 index++;
             }
-            UILabel aw = this._panelNormal.Find("bg_right/Label").GetComponent<UILabel>();
-            UILabel ww = tgird.transform.Find("bg/bg_right/Label").GetComponent<UILabel>();
-            ww.bitmapFont = aw.bitmapFont;
-            ww.text = ("kld  " + gProxy.Scores[0]);
+            UILabel labelFen = this._panelNormal.Find("bg_right/Label").GetComponent<UILabel>();
+            UILabel gridLabel = tgird.transform.Find("bg/bg_right/Label").GetComponent<UILabel>();
+            gridLabel.bitmapFont = labelFen.bitmapFont;
+            gridLabel.text = ("kld  " + gProxy.Scores[0]);
             tgird.SetActive(true);
         }
         private void HideChild(Transform par)
