@@ -147,9 +147,9 @@ namespace ZalvaFen
         public void SetTableBackground()
         {
             GameRoom roomInfo = GameClient.GetCurGameRoom();
-            // Only room type 5 cycles through backgrounds. The index in use is saved before it is
+            // Only a friend room cycles through backgrounds. The index in use is saved before it is
             // moved on, so the next table picks the following one and wraps to 0 after the last.
-            if (roomInfo != null && roomInfo.room_Type == 5)
+            if (roomInfo != null && roomInfo.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 deskTexture.material = backgroundTextures[tableBgIndex].material;
                 PlayerPrefs.SetInt(TABLEBACKGROUNDINDEX, tableBgIndex);
@@ -164,13 +164,13 @@ namespace ZalvaFen
 
         public void Prog_SetRoomInfo(GameRoom gameRoom)
         {
-            // Room type 5 keeps the background chosen by SetTableBackground, and type 4 always
+            // A friend room keeps the background chosen by SetTableBackground, and a championship always
             // uses index 5.
-            if (gameRoom.room_Type == 5)
+            if (gameRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 return;
             }
-            if (gameRoom.room_Type == 4)
+            if (gameRoom.room_Type == (int)RALREVANGameRoomType.Championship)
             {
                 deskTexture.material = backgroundTextures[5].material;
             }

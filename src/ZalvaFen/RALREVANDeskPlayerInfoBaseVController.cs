@@ -99,14 +99,14 @@ namespace ZalvaFen
             pProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 
             var room = GameClient.GetCurGameRoom();
-            // Each seat's collider gets a handler that depends on the room. In room type 5 every
+            // Each seat's collider gets a handler that depends on the room. In a friend room every
             // seat shows the press tooltip. Elsewhere, only the local seat shows the tooltip, and
             // the other seats open the player's card on click.
             foreach (RALREVANPlayerSite tSite in (RALREVANPlayerSite[])Enum.GetValues(typeof(RALREVANPlayerSite)))
             {
                 this._startInfo.Find((int)tSite + "/Label_name").GetComponent<UILabel>().overflowMethod = UILabel.Overflow.ShrinkContent;
                 GameObject obj = this._collider.Find((int)tSite + "/bg_info").gameObject;
-                if (room.room_Type == 5)
+                if (room.room_Type == (int)RALREVANGameRoomType.Friend)
                 {
                     UIEventListener.Get(obj).onPress = Prog_OnToolTip;
                 }
@@ -163,14 +163,14 @@ namespace ZalvaFen
 
         /// <summary>
         /// This is bound as a press handler, so the info panel shows while the finger is down and
-        /// hides on release. In room type 5 nothing shows until the local player has banker info.
+        /// hides on release. In a friend room nothing shows until the local player has banker info.
         /// </summary>
         protected virtual void Prog_OnToolTip(GameObject go, bool flag)
         {
             if (_view != null)
             {
                 GameRoom room = GameClient.GetCurGameRoom();
-                if (room != null && room.room_Type == 5)
+                if (room != null && room.room_Type == (int)RALREVANGameRoomType.Friend)
                 {
                     RALREVANBankerPController bankerProxy = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
                     // Prog_UpdateBankerInfo reads the local player's banker entry directly, so the
@@ -198,7 +198,7 @@ namespace ZalvaFen
                     }
                     _bankInfo.gameObject.SetActive(flag);
                 }
-                else if (room != null && room.room_Type == 4)
+                else if (room != null && room.room_Type == (int)RALREVANGameRoomType.Championship)
                 {
                     Prog_UpdateMyInfo();
                     _myInfo.gameObject.SetActive(flag);
@@ -513,7 +513,7 @@ namespace ZalvaFen
             transform.Find("Label_gold").GetComponent<UILabel>().text = GameClient.GetMyCurMoney().ToString();
             GameRoom curRoom = GameClient.GetCurGameRoom();
             // 点击房卡场显示用豆数目
-            if (curRoom != null && curRoom.room_Type == 5)
+            if (curRoom != null && curRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 transform.Find("icon_gold").gameObject.SetActive(false);
                 transform.Find("Label_gold").gameObject.SetActive(false);
@@ -667,7 +667,7 @@ namespace ZalvaFen
         }
 
         /// <summary>
-        /// In room type 5 the ready-to-win sign lives on the friend panel. In other rooms it lives
+        /// In a friend room the ready-to-win sign lives on the friend panel. In other rooms it lives
         /// on the desk panel.
         /// </summary>
         public void Prog_HideInfo()
@@ -679,7 +679,7 @@ namespace ZalvaFen
                     this._bankInfo.gameObject.SetActive(false);
                 }
                 GameRoom curRoom = GameClient.GetCurGameRoom();
-                if (curRoom != null && curRoom.room_Type == 5)
+                if (curRoom != null && curRoom.room_Type == (int)RALREVANGameRoomType.Friend)
                 {
                     _friend.Find("0/img_ting").gameObject.SetActive(false);
                 }
@@ -699,7 +699,7 @@ namespace ZalvaFen
         {
             ZalvaFenGamePController gProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
             GameRoom curRoom = GameClient.GetCurGameRoom();
-            if (curRoom != null && curRoom.room_Type == 5)
+            if (curRoom != null && curRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 _friend.Find("0/img_ting").gameObject.SetActive(gProxy.IsRealTing);
             }
@@ -710,7 +710,7 @@ namespace ZalvaFen
         }
 
         /// <summary>
-        /// Outside room type 5 this hides the given seat's card as well as the sign. In room type 5
+        /// Outside a friend room this hides the given seat's card as well as the sign. In a friend room
         /// only the sign is hidden.
         /// </summary>
         public void Prog_HideInfo(RALREVANPlayerSite site)
@@ -718,7 +718,7 @@ namespace ZalvaFen
             if (this._view != null)
             {
                 GameRoom curRoom = GameClient.GetCurGameRoom();
-                if (curRoom != null && curRoom.room_Type == 5)
+                if (curRoom != null && curRoom.room_Type == (int)RALREVANGameRoomType.Friend)
                 {
                     _friend.Find("0/img_ting").gameObject.SetActive(false);
                 }

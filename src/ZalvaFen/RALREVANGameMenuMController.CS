@@ -443,7 +443,7 @@ namespace ZalvaFen
             {
                 if (flag)
                 {
-                    if (GameClient.GetCurGameRoom().room_Type == 4)
+                    if (GameClient.GetCurGameRoom().room_Type == (int)RALREVANGameRoomType.Championship)
                     {
                         SendNotification("ChampinShipRankingMediatorshowchampinshipranking");
                     }
@@ -454,7 +454,7 @@ namespace ZalvaFen
                 }
                 else
                 {
-                    if (GameClient.GetCurGameRoom().room_Type == 4)
+                    if (GameClient.GetCurGameRoom().room_Type == (int)RALREVANGameRoomType.Championship)
                     {
                         SendNotification("ChampinShipRankingMediatorcloseranking");
                     }

@@ -8,7 +8,7 @@ using BririBex;
 namespace ZalvaFen
 {
 	/// <summary>
-	/// Settlement view for room type 5. The fan panel shows first, then a countdown or a tap opens
+	/// Settlement view for friend rooms. The fan panel shows first, then a countdown or a tap opens
 	/// the score panel. Drawn hands skip the fan panel and go through Prog_ShowFriendLiuJu.
 	/// </summary>
 	public class RALREVANHxSettlementFriendVController : RALREVANHxSettlementVController 
@@ -340,8 +340,8 @@ namespace ZalvaFen
             Main.instance.StartCoroutine(Prog_PlayFamsSound(0.3f));
 
             this.gRoom = GameClient.GetCurGameRoom();
-            // Type-5 rooms have no sharing at this step and stop here.
-            if (this.gRoom == null || this.gRoom.room_Type == 5)
+            // Friend rooms have no sharing at this step and stop here.
+            if (this.gRoom == null || this.gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 return;
             }
@@ -357,7 +357,7 @@ namespace ZalvaFen
             else
             {
                 // 比赛场结束分享。
-                if (this.gRoom.room_Type != 4)
+                if (this.gRoom.room_Type != (int)RALREVANGameRoomType.Championship)
                 {
                     MatchInfo info = GameClient.GetCurMatchInfo();
                     // In a match, sharing is offered only when the match is over and
@@ -414,7 +414,7 @@ namespace ZalvaFen
             }
 
             // 好友房的特殊处理。
-            if (this.gRoom.room_Type == 5)
+            if (this.gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 FriendEndScore friendEnd = FriendTable.GetFriendEndScore();
                 if (friendEnd == null)
@@ -439,7 +439,7 @@ namespace ZalvaFen
             if (this.gRoom != null)
             {
 
-                if (this.gRoom.room_Type != 5)
+                if (this.gRoom.room_Type != (int)RALREVANGameRoomType.Friend)
                 {
                     // Sharing goes to WeChat only when it is installed and can take the share.
                     // Otherwise the save-to-PC button is offered instead.

@@ -30,10 +30,10 @@ namespace ZalvaFen
 
             // 好友房,好友房，比赛场显示的结算界面
             ElteNo.CBase.GameRoom room = ElteNo.CBase.GameClient.GetCurGameRoom();
-            // Room type 5 uses the friend settlement view, which has the countdown and separate
+            // A friend room uses the friend settlement view, which has the countdown and separate
             // fan animation. All other rooms, including when there is no current room, use the
             // standard view.
-            if (room != null && room.room_Type == 5)
+            if (room != null && room.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 this.ViewComponent = new RALREVANHxSettlementFriendVController(root);
             }

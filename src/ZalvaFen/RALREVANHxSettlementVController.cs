@@ -627,14 +627,14 @@ namespace ZalvaFen
 				return;
 			}
 			var roomType = gRoom.room_Type;
-			if (roomType == 5)
+			if (roomType == (int)RALREVANGameRoomType.Friend)
 			{
 				return;
 			}
 			if (!gRoom.IsMatchRoom())
 			{
 				// The ordinary share panel is shown only when the local player (site 0) wins and
-				// the total reaches MahjongShareLimit, outside match rooms and room type 5.
+				// the total reaches MahjongShareLimit, outside match rooms and friend rooms.
 				if (_allFan >= gProxy.MahjongShareLimit && gProxy.CurInfo.WinSite == 0)
 				{
 					Prog_InitShareNormal();
@@ -642,7 +642,7 @@ namespace ZalvaFen
 			}
 			else
 			{
-				if (gRoom.room_Type != 4)
+				if (gRoom.room_Type != (int)RALREVANGameRoomType.Championship)
 				{
 					MatchInfo matchInfo = GameClient.GetCurMatchInfo();
 					// The match share panel is shown only once the match has ended and the local
@@ -878,8 +878,8 @@ namespace ZalvaFen
 			_center21.gameObject.SetActive(false);
 			gProxy.SettlementPlaying = false;
 			gRoom = GameClient.GetCurGameRoom();
-			// Room type 5 shows the friend-room draw view and does not continue to the next step.
-			if (gRoom != null && gRoom.room_Type == 5)
+			// A friend room shows the friend-room draw view and does not continue to the next step.
+			if (gRoom != null && gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
 			{
 				Prog_ShowFriendLiuJu();
 				return;
@@ -959,7 +959,7 @@ namespace ZalvaFen
 			curRoom = GameClient.GetCurGameRoom();
 			if (curRoom != null)
 			{
-				if (curRoom.room_Type == 1)
+				if (curRoom.room_Type == (int)RALREVANGameRoomType.Speed)
 				{
 					setLabelBefore = "挑战";
 				}

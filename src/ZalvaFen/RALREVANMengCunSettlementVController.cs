@@ -729,10 +729,10 @@ namespace ZalvaFen
                 this._allFan = num;
                 Main.instance.StartCoroutine(this.Prog_PlayFamsSound(0.3f));
                 base.gRoom = GameClient.GetCurGameRoom();
-                // Room type 5 never prepares share cards. A non-match room shares only when the
+                // A friend room never prepares share cards. A non-match room shares only when the
                 // total reaches MahjongShareLimit and the winner is seat 0. A match room shares
-                // only when the match has ended with rank 1, and never in room type 4.
-                if ((base.gRoom != null) && (base.gRoom.room_Type != 5))
+                // only when the match has ended with rank 1, and never in a championship.
+                if ((base.gRoom != null) && (base.gRoom.room_Type != (int)RALREVANGameRoomType.Friend))
                 {
                     if (!base.gRoom.IsMatchRoom())
                     {
@@ -741,7 +741,7 @@ namespace ZalvaFen
                             this.Prog_InitShareNormal();
                         }
                     }
-                    else if (base.gRoom.room_Type != 4)
+                    else if (base.gRoom.room_Type != (int)RALREVANGameRoomType.Championship)
                     {
                         matchInfo = GameClient.GetCurMatchInfo();
                         if (matchInfo.IsEnd && (matchInfo.last_paiming[0] == 1))
@@ -1028,7 +1028,7 @@ namespace ZalvaFen
                 base.gProxy.SettlementPlaying = false;
                 base.gRoom = GameClient.GetCurGameRoom();
                 // Friend rooms (type 5) show their own drawn-hand view instead of calling next.
-                if ((base.gRoom != null) && (base.gRoom.room_Type == 5))
+                if ((base.gRoom != null) && (base.gRoom.room_Type == (int)RALREVANGameRoomType.Friend))
                 {
                     this.Prog_ShowFriendLiuJu();
                 }
@@ -1130,7 +1130,7 @@ namespace ZalvaFen
                 label2 = this._panelNormal.Find("logo/Label").GetComponent<UILabel>();
                 str = string.Empty;
                 gameRoom = GameClient.GetCurGameRoom();
-                if ((gameRoom != null) && (gameRoom.room_Type == 1))
+                if ((gameRoom != null) && (gameRoom.room_Type == (int)RALREVANGameRoomType.Speed))
                 {
                     str = "挑战";
                 }

@@ -304,7 +304,7 @@ namespace ZalvaFen
 
             this.gRoom = GameClient.GetCurGameRoom();
             // Friend rooms (type 5) end the method here, so the share setup below is skipped.
-            if (this.gRoom == null || gRoom.room_Type == 5)
+            if (this.gRoom == null || gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 return;
             }
@@ -321,12 +321,12 @@ namespace ZalvaFen
             }
             else
             {
-                if (gRoom.room_Type != 4)
+                if (gRoom.room_Type != (int)RALREVANGameRoomType.Championship)
                 {
 
                     MatchInfo pInfo = GameClient.GetCurMatchInfo();
                     // In a match room the share shows only at the match end with a first-place
-                    // finish. Type 4 rooms skip this.
+                    // finish. Championships skip this.
                     if (pInfo.IsEnd && pInfo.last_paiming[0] == 1)
                     {
                         Prog_InitShareMatch();
@@ -369,7 +369,7 @@ namespace ZalvaFen
             {
                 return;;
             }
-            if (gRoom.room_Type == 5)
+            if (gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 // Give-up controls appear only while no final friend-room score exists.
                 var endInfo = FriendTable.GetFriendEndScore();
@@ -392,7 +392,7 @@ namespace ZalvaFen
 		    this.gRoom = GameClient.GetCurGameRoom();
 		    // The share and save prompts apply only outside friend rooms. All paths still continue
 		    // to the wait.
-		    if (this.gRoom != null && gRoom.room_Type != 5)
+		    if (this.gRoom != null && gRoom.room_Type != (int)RALREVANGameRoomType.Friend)
 		    {
             // The share prompt needs WeChat installed and able to send. Otherwise a save button is
             // offered instead.

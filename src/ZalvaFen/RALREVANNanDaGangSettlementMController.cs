@@ -15,7 +15,7 @@ namespace ZalvaFen
             this.ViewComponent = new RALREVANYanShanSettlementVController(root);
             var room = GameClient.GetCurGameRoom();
             // Friend rooms (type 5) get the view with the draw handling and give-up controls.
-            if (room != null && room.room_Type == 5)
+            if (room != null && room.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 this.ViewComponent = new RALREVANNanDaGangSettlementFriendVController(root);
             }

@@ -772,9 +772,9 @@ namespace ZalvaFen
             Main.instance.StartCoroutine(Prog_PlayFamsSound(0.3f));
 
             gRoom = GameClient.GetCurGameRoom();
-            // Room type 5 and a missing room skip the share setup. The total fan is still stored
+            // A friend room and a missing room skip the share setup. The total fan is still stored
             // before this return.
-            if (gRoom == null || gRoom.room_Type == 5)
+            if (gRoom == null || gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 return;
             }
@@ -787,7 +787,7 @@ namespace ZalvaFen
                     Prog_InitShareNormal();
                 }
             }
-            else if (gRoom.room_Type != 4)
+            else if (gRoom.room_Type != (int)RALREVANGameRoomType.Championship)
             {
                 MatchInfo mInfo = GameClient.GetCurMatchInfo();
 
@@ -1085,7 +1085,7 @@ namespace ZalvaFen
             }
             gProxy.SettlementPlaying = false;
             gRoom = GameClient.GetCurGameRoom();
-            if (gRoom != null && gRoom.room_Type == 5)
+            if (gRoom != null && gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 Prog_ShowFriendLiuJu();
             }
@@ -1255,7 +1255,7 @@ namespace ZalvaFen
             }
 
             gRoom = GameClient.GetCurGameRoom();
-            if (gRoom != null && gRoom.room_Type != 5)
+            if (gRoom != null && gRoom.room_Type != (int)RALREVANGameRoomType.Friend)
             {
                 if (!gRoom.IsMatchRoom() && Main.instance.IsInstallWechat() && Main.instance.IsSuportSendToWechat())
                 {
@@ -1515,7 +1515,7 @@ namespace ZalvaFen
         {
             // Only friend rooms (type 5) act here: with an end score they wait the usual 3.5 s,
             // and without one they finish at once.
-            if (gRoom != null && gRoom.room_Type == 5)
+            if (gRoom != null && gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 var endScore = FriendTable.GetFriendEndScore();
                 if (endScore != null)
@@ -1540,7 +1540,7 @@ namespace ZalvaFen
             }
             // In friend rooms with no end score yet, the flow stops at the ready and give-up
             // buttons and does not call next.
-            if (gRoom.room_Type == 5)
+            if (gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 var endScore = FriendTable.GetFriendEndScore();
                 if (endScore == null)
@@ -1850,7 +1850,7 @@ namespace ZalvaFen
             UILabel lLv = _panelNormal.Find("logo/Label").GetComponent<UILabel>();
             String nextString = string.Empty;
             var curRoom = GameClient.GetCurGameRoom();
-            if (curRoom != null && curRoom.room_Type == 1)
+            if (curRoom != null && curRoom.room_Type == (int)RALREVANGameRoomType.Speed)
             {
                 nextString = "挑战";
             }

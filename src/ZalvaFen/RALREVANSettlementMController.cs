@@ -109,9 +109,9 @@ namespace ZalvaFen
         {
             base.Prog_InitViewComponent(root);
             GameRoom gameRoom = GameClient.GetCurGameRoom();
-            // Room type 5 is the friend table. It gets the friend view, which raises the ready and
+            // The friend table gets the friend view, which raises the ready and
             // give-up events. Every other room gets the plain view.
-            if (gameRoom != null && gameRoom.room_Type == 5)
+            if (gameRoom != null && gameRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 ViewComponent = new RALREVANSettlementFriendVController(root);//好友桌
             }
@@ -311,7 +311,7 @@ namespace ZalvaFen
             GameRoom room = GameClient.GetCurGameRoom();
             // At a friend table the current game is ended outright. Other rooms only hide the
             // panel.
-            if (room != null && room.room_Type == 5)
+            if (room != null && room.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 proxy.CurGame.Prog_End();
             }

@@ -47,8 +47,8 @@ namespace ZalvaFen
         public override void Prog_UpdateBankerInfo()
         {
             GameRoom room = ElteNo.CBase.GameClient.GetCurGameRoom();
-            // Room type 5 leaves the dealer bars untouched.
-            if (room != null && room.room_Type == 5)
+            // A friend room leaves the dealer bars untouched.
+            if (room != null && room.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 return;
             }

@@ -139,13 +139,13 @@ namespace ZalvaFen
 
 		private void Next()
 		{
-			// The desk models are destroyed before any lucky-box effect. Room type 5 then also
+			// The desk models are destroyed before any lucky-box effect. A friend room then also
 			// plays the effect and ends the current game.
 			Prog_DestoryDeskModel();
 
             var room = GameClient.GetCurGameRoom();
 
-            if (room != null && room.room_Type == 5)
+            if (room != null && room.room_Type == (int)BririBex.RALREVANGameRoomType.Friend)
             {
                 BririBex.GameFacade.Instance.SendNotification("openluckybox", BririBex.LuckyType.ToPlayEffect);
                 proxy.CurGame.Prog_End();

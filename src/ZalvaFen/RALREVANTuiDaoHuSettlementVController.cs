@@ -214,9 +214,9 @@ namespace ZalvaFen
 
                 if (gProxy.Players != null && gProxy.Players.ContainsKey((RALREVANPlayerSite)i))
                 {
-                    // Room type 5 loads the player's web avatar URL; "-" and empty mean none, so
+                    // A friend room loads the player's web avatar URL; "-" and empty mean none, so
                     // the default texture stays.
-                    if (gRoom.room_Type == 5)
+                    if (gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
                     {
                         string path = gProxy.Players[(RALREVANPlayerSite)i].wx_userimg;
 
@@ -297,10 +297,10 @@ namespace ZalvaFen
                     }
                 }
             }
-            // In room type 5, a set friend end score means the whole session is over, so the
+            // In a friend room, a set friend end score means the whole session is over, so the
             // ready/leave container is hidden and the screen moves to next. Otherwise, and in
             // every other room type, the reward effect is triggered.
-            if (gRoom.room_Type == 5)
+            if (gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 // SetGiveUpButtonState may hide the tip again straight away, so this call only has
                 // an effect while a game is in progress.

@@ -30,10 +30,10 @@ namespace ZalvaFen
 		{
 			get{ 
 				bool isanKou = false;
-				// In rooms of type 5, an kou depends on play way 10. In every other room, and when
+				// In friend rooms, an kou depends on play way 10. In every other room, and when
 				// there is no current room, it is always on.
 				ElteNo.CBase.GameRoom room = ElteNo.CBase.GameClient.GetCurGameRoom ();
-				if (room != null && room.room_Type == 5) {
+				if (room != null && room.room_Type == (int)RALREVANGameRoomType.Friend) {
 					if (IsHavPlayWay (10)) {
 						isanKou = true;
 					}

@@ -320,8 +320,8 @@ namespace ZalvaFen {
             }
             //分享设置
             this.gRoom = GameClient.GetCurGameRoom();
-            // Room type 5 is the friend room, so no share panel is shown there.
-            if (this.gRoom == null || this.gRoom.room_Type == 5) {
+            // A friend room shows no share panel.
+            if (this.gRoom == null || this.gRoom.room_Type == (int)RALREVANGameRoomType.Friend) {
                 return;
             }
 
@@ -331,7 +331,7 @@ namespace ZalvaFen {
                 if (this._allFan >= this.gProxy.MahjongShareLimit && this.gProxy.CurInfo.WinSite == (int) RALREVANPlayerSite.MySite) {
                     this.Prog_InitShareNormal();
                 }
-            } else if (this.gRoom.room_Type != 4) {
+            } else if (this.gRoom.room_Type != (int)RALREVANGameRoomType.Championship) {
                 var matchInfo = GameClient.GetCurMatchInfo();
                 // Match rooms other than type 4 offer sharing only once the match is over and the
                 // player finished first.
@@ -380,7 +380,7 @@ namespace ZalvaFen {
                 return;
             }
 
-            if (this.gRoom.room_Type == 5) {
+            if (this.gRoom.room_Type == (int)RALREVANGameRoomType.Friend) {
                 // A null end score means the friend series is still running, so the continue and
                 // give-up controls are shown.
                 var score = FriendTable.GetFriendEndScore();
@@ -403,7 +403,7 @@ namespace ZalvaFen {
             }
 
             this.gRoom = GameClient.GetCurGameRoom();
-            if (this.gRoom != null && this.gRoom.room_Type != 5) {
+            if (this.gRoom != null && this.gRoom.room_Type != (int)RALREVANGameRoomType.Friend) {
                 // When the WeChat app can receive shares, a big win by the local player shows the
                 // share container; otherwise a local-save container is shown, with only the PC
                 // save button.

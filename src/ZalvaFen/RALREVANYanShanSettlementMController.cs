@@ -47,7 +47,7 @@ namespace ZalvaFen {
             var gRoom = GameClient.GetCurGameRoom();
             // Only friend rooms (type 5) get the friend view; a missing room falls back to the
             // standard view.
-            if (gRoom != null && gRoom.room_Type == 5) {
+            if (gRoom != null && gRoom.room_Type == (int)BririBex.RALREVANGameRoomType.Friend) {
                 this.ViewComponent = new RALREVANYanShanSettlementFriendVController(root);
             } else {
                 this.ViewComponent = new RALREVANYanShanSettlementVController(root);

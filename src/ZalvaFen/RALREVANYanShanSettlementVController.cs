@@ -365,8 +365,8 @@ namespace ZalvaFen
             this._allFan = item;
             Main.instance.StartCoroutine(this.Prog_PlayFamsSound(0.3f));
             this.gRoom = GameClient.GetCurGameRoom();
-            // Room type 5 and a missing room get no share panel.
-            if ((this.gRoom == null) || (this.gRoom.room_Type == 5))
+            // A friend room and a missing room get no share panel.
+            if ((this.gRoom == null) || (this.gRoom.room_Type == (int)RALREVANGameRoomType.Friend))
             {
                 return;
             }
@@ -379,7 +379,7 @@ namespace ZalvaFen
                     this.Prog_InitShareNormal();
                 }
             }
-            else if (this.gRoom.room_Type != 4)
+            else if (this.gRoom.room_Type != (int)RALREVANGameRoomType.Championship)
             {
                 MatchInfo curMatchInfo = GameClient.GetCurMatchInfo();
                 // The match share panel appears only once the match has ended with the local
@@ -813,7 +813,7 @@ namespace ZalvaFen
             UILabel label2 = base._panelNormal.Find("logo/Label").GetComponent<UILabel>();
             string str = string.Empty;
             GameRoom curGameRoom = GameClient.GetCurGameRoom();
-            if ((curGameRoom != null) && (curGameRoom.room_Type == 1))
+            if ((curGameRoom != null) && (curGameRoom.room_Type == (int)RALREVANGameRoomType.Speed))
             {
                 str = "挑战";
             }
@@ -1224,7 +1224,7 @@ namespace ZalvaFen
             // draw view (room type 5) or to the next callback.
             this.gProxy.SettlementPlaying = false;
             this.gRoom = GameClient.GetCurGameRoom();
-            if ((this.gRoom != null) && (this.gRoom.room_Type == 5))
+            if ((this.gRoom != null) && (this.gRoom.room_Type == (int)RALREVANGameRoomType.Friend))
             {
                 this.Prog_ShowFriendLiuJu();
             }

@@ -269,7 +269,7 @@ namespace ZalvaFen
 			gRoom = GameClient.GetCurGameRoom();
 			// Friend rooms (type 5) return here, so the share prompts below never run for this
 			// view.
-			if (gRoom == null || gRoom.room_Type == 5)
+			if (gRoom == null || gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
 			{
 				return;
 			}
@@ -280,7 +280,7 @@ namespace ZalvaFen
 					Prog_InitShareNormal();
 				}
 			}
-			else if (gRoom.room_Type != 4)
+			else if (gRoom.room_Type != (int)RALREVANGameRoomType.Championship)
 			{
 				MatchInfo curMatchInfo = GameClient.GetCurMatchInfo();
 				// Only a finished match where the local player placed first offers a match share.
@@ -322,7 +322,7 @@ namespace ZalvaFen
 			base.Prog_PlayFen();
 			Prog_AllFinishFriend();
 			gRoom = GameClient.GetCurGameRoom();
-			if (gRoom != null && gRoom.room_Type == 5)
+			if (gRoom != null && gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
 			{
 				FriendEndScore friendEndScore = FriendTable.GetFriendEndScore();
 				if (friendEndScore == null)
@@ -339,8 +339,8 @@ namespace ZalvaFen
 			if (_view != null && gProxy.CurInfo.IsInit)
 			{
 				gRoom = GameClient.GetCurGameRoom();
-				// For room type 5 the share branches are skipped and only Prog_WaitForSecond runs.
-				if (gRoom != null && gRoom.room_Type != 5)
+				// For a friend room the share branches are skipped and only Prog_WaitForSecond runs.
+				if (gRoom != null && gRoom.room_Type != (int)RALREVANGameRoomType.Friend)
 				{
 					if (!gRoom.IsMatchRoom() && Main.instance.IsInstallWechat() && Main.instance.IsSuportSendToWechat())
 					{

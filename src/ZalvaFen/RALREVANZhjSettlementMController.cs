@@ -28,8 +28,8 @@ namespace ZalvaFen
 			// A default view is created first and then always replaced below.
 			base.ViewComponent = new RALREVANZhjSettlementVController(root);
 			GameRoom curGameRoom = GameClient.GetCurGameRoom();
-			// Room type 5, a friend room, gets the friend settlement view.
-			if (curGameRoom != null && curGameRoom.room_Type == 5)
+			// A friend room gets the friend settlement view.
+			if (curGameRoom != null && curGameRoom.room_Type == (int)BririBex.RALREVANGameRoomType.Friend)
 			{
 				base.ViewComponent = new RALREVANZhjSettlementFriendVController(root);
 			}

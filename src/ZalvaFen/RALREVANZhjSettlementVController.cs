@@ -390,8 +390,8 @@ namespace ZalvaFen
             Main.instance.StartCoroutine(Prog_PlayFamsSound(0.3f));
 
             gRoom = GameClient.GetCurGameRoom();
-            // Room type 5 and a missing room build no share card.
-            if (gRoom == null || (int) gRoom.room_Type == 5)
+            // A friend room and a missing room build no share card.
+            if (gRoom == null || gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
                 return;
             }

@@ -2444,7 +2444,7 @@ namespace ZalvaFen
         {
             SendNotification("DeskPlayerInfoMediatorhide other info",usite);
             var gr = ElteNo.CBase.GameClient.GetCurGameRoom();
-            if (gr != null && gr.room_Type == 5 && FriendTable.GetGameCount() == 0 && usite != 0 && !ElteNo.CBase.GameClient.IsOnPlaying())
+            if (gr != null && gr.room_Type == (int)RALREVANGameRoomType.Friend && FriendTable.GetGameCount() == 0 && usite != 0 && !ElteNo.CBase.GameClient.IsOnPlaying())
             {
                 SendNotification("GPSMediatorset_site_down", usite, "0");
             }
