@@ -30,7 +30,7 @@ namespace ZalvaFen
         private RALREVANPlayerSite _curSite=RALREVANPlayerSite.Left;
         private ZalvaFenGamePController _gProxy;
         private bool _wantStop;
-        private RALREVANPlayerPController _pPrpxy;
+        private RALREVANPlayerPController _pProxy;
 
         private Transform _root;//牌桌的UI根
 
@@ -105,7 +105,7 @@ namespace ZalvaFen
             }
 
             _gProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
-            _pPrpxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            _pProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 
             // With no saved value the index starts at 5, so there must be at least six background
             // textures.
