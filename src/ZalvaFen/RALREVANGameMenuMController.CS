@@ -498,7 +498,7 @@ namespace ZalvaFen
         private void Prog_ConfirmExit()
         {
             var proxy = Facade.RetrieveProxy(RALREVANGamePController.NAME) as RALREVANGamePController;
-            if (proxy.GameType == 4)
+            if (proxy.GameType == (int)RALREVANGameRoomType.Championship)
             {
                 var matchRoom = ElteNo.GameHall.XDataMessage.m_GameClient.curMatchRoom;
                 var match = matchRoom.GetMatchObj(proxy.MatchID);

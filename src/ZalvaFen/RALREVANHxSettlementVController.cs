@@ -411,7 +411,7 @@ namespace ZalvaFen
 						}
 					}
 					tFord = string.Empty;
-					if (proxy.GameType != 4)
+					if (proxy.GameType != (int)RALREVANGameRoomType.Championship)
 					{
 						tFord = piker.Prog_GetString(byKj, byKj == gProxy.BankerPositiion);
 					}
@@ -481,10 +481,10 @@ namespace ZalvaFen
 						icondata = icondata.PadLeft(9, '0');
 						_tScore[byKj].Find("icon").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(icondata);
 					}
-					// Game type 5 uses the player's web portrait in place of the built-in icon;
+					// A friend room uses the player's web portrait in place of the built-in icon;
 					// the default texture stays until the download arrives, and "-" or an empty
 					// URL skips the download.
-					if (proxy.GameType == 5)//微信房间
+					if (proxy.GameType == (int)RALREVANGameRoomType.Friend)//微信房间
 					{
 						_tScore[byKj].Find("icon").gameObject.SetActive(false);
 						dTexture = _tScore[byKj].Find("iconfriend").GetComponent<UITexture>();
@@ -502,7 +502,7 @@ namespace ZalvaFen
 				}
 			}
 			_myInfo.gameObject.SetActive(false);
-			if (proxy.GameType == 0)
+			if (proxy.GameType == (int)RALREVANGameRoomType.Normal)
 			{
 				_myInfo.gameObject.SetActive(true);
 				cards = _myInfo.Find("Label_gold").GetComponent<UILabel>();

@@ -369,9 +369,9 @@ namespace ZalvaFen
             }
             else
             {
-                // GameType 0 is the only type that shows the room cap label and the personal prize
+                // Only a normal room shows the room cap label and the personal prize
                 // info row.
-                flag = base.proxy.GameType == 0;
+                flag = base.proxy.GameType == (int)RALREVANGameRoomType.Normal;
                 this.Prog_ToggleFenBg(true);
                 bitmapFont = this._panelfen.Find("Label_win").GetComponent<UILabel>().bitmapFont;
                 font2 = this._panelfen.Find("Label_lose").GetComponent<UILabel>().bitmapFont;
@@ -475,9 +475,9 @@ namespace ZalvaFen
                             label5.bitmapFont = font2;
                         }
                         str5 = string.Empty;
-                        // GameType 4 gets no banker text, so str5 stays empty and the friend
+                        // A championship gets no banker text, so str5 stays empty and the friend
                         // labels are hidden instead.
-                        if (base.proxy.GameType != 4)
+                        if (base.proxy.GameType != (int)RALREVANGameRoomType.Championship)
                         {
                             str5 = controller.Prog_GetString(current, current == base.gProxy.BankerPositiion);
                         }
@@ -553,9 +553,9 @@ namespace ZalvaFen
                             str18 = str18.PadLeft(9, '0');
                             this._tScore[current].Find("icon").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(str18);
                         }
-                        // GameType 5 swaps the local portrait for the web avatar. The default icon
+                        // A friend room swaps the local portrait for the web avatar. The default icon
                         // stays when the URL is empty or "-".
-                        if (base.proxy.GameType == 5)
+                        if (base.proxy.GameType == (int)RALREVANGameRoomType.Friend)
                         {
                             this._tScore[current].Find("icon").gameObject.SetActive(false);
                             texture = this._tScore[current].Find("iconfriend").GetComponent<UITexture>();
@@ -573,7 +573,7 @@ namespace ZalvaFen
                 this._myInfo.gameObject.SetActive(false);
                 // The personal row uses score index 0 together with MySite. The balance shown is
                 // again the pre-hand value: money minus this hand's score.
-                if (base.proxy.GameType == 0)
+                if (base.proxy.GameType == (int)RALREVANGameRoomType.Normal)
                 {
                     this._myInfo.gameObject.SetActive(true);
                     label15 = this._myInfo.Find("Label_gold").GetComponent<UILabel>();

@@ -813,8 +813,8 @@ namespace ZalvaFen
         public virtual void Prog_InitScore()
         {
 
-            // The cap label and the personal money block exist only when GameType is 0.
-            bool showFengding = proxy.GameType == 0;
+            // The cap label and the personal money block exist only in a normal room.
+            bool showFengding = proxy.GameType == (int)RALREVANGameRoomType.Normal;
           
             Prog_ToggleFenBg(true);
 
@@ -944,9 +944,9 @@ namespace ZalvaFen
                     }
                     String bankString = string.Empty;
 
-                    if (proxy.GameType != 4)
+                    if (proxy.GameType != (int)RALREVANGameRoomType.Championship)
                     {
-                        // In GameType 4 the banker text stays empty and the two friend labels are
+                        // In a championship the banker text stays empty and the two friend labels are
                         // hidden.
                         bankString = bankerProxy.Prog_GetString(site, site == gProxy.BankerPositiion);
                     }
@@ -1035,9 +1035,9 @@ namespace ZalvaFen
                         _tScore[site].Find("icon").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(idx);
                     }
 
-                    // GameType 5 uses the web avatar instead, starting from the default texture. A
+                    // A friend room uses the web avatar instead, starting from the default texture. A
                     // missing url, or "-", keeps the default.
-                    if (proxy.GameType == 5)
+                    if (proxy.GameType == (int)RALREVANGameRoomType.Friend)
                     {
                         _tScore[site].Find("icon").gameObject.SetActive(false);
                         var icon = _tScore[site].Find("iconfriend").GetComponent<UITexture>();
@@ -1056,7 +1056,7 @@ namespace ZalvaFen
             }
 
             _myInfo.gameObject.SetActive(false);
-            if (proxy.GameType == 0)
+            if (proxy.GameType == (int)RALREVANGameRoomType.Normal)
             {
                 _myInfo.gameObject.SetActive(true);
                 UILabel lGold = _myInfo.Find("Label_gold").GetComponent<UILabel>();
@@ -1131,9 +1131,9 @@ namespace ZalvaFen
                     }
                 }
                 this.Prog_InitFen();
-                // GameType 2 never shows the continue and return buttons here, but still gets the
+                // A ZLS room never shows the continue and return buttons here, but still gets the
                 // menu notification below.
-                if (proxy.GameType != 2)
+                if (proxy.GameType != (int)RALREVANGameRoomType.ZLS)
                 {
                     if (flag)
                     {
@@ -1470,9 +1470,9 @@ namespace ZalvaFen
             }
             ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.SettlementNumber);
 
-            // GameType 0 waits for the 1.5 s score roll before rolling the player's own money.
-            // Other types go straight to the final wait.
-            if (proxy.GameType == 0)
+            // A normal room waits for the 1.5 s score roll before rolling the player's own money.
+            // Other rooms go straight to the final wait.
+            if (proxy.GameType == (int)RALREVANGameRoomType.Normal)
             {
                 CoroutineManager.Instance.Play(1.5f, PlayMyMoney);
             }
@@ -1484,7 +1484,7 @@ namespace ZalvaFen
 
         private void PlayMyMoney()
         {
-            if (proxy.GameType == 0)
+            if (proxy.GameType == (int)RALREVANGameRoomType.Normal)
             {
                 _myInfo.gameObject.SetActive(true);
                 UILabel lGold = _myInfo.Find("Label_gold").GetComponent<UILabel>();

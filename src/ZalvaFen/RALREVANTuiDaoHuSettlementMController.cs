@@ -178,8 +178,8 @@ namespace ZalvaFen
             m.effectFinish -= DeleteDeskModels;
             m.effectFinish += DeleteDeskModels;
 
-            // Only game type 5 hides the summary and sends the friend-table ready here.
-            if (this.proxy.GameType == 5) 
+            // Only a friend room hides the summary and sends the friend-table ready here.
+            if (this.proxy.GameType == (int)BririBex.RALREVANGameRoomType.Friend) 
             {
                 gProxy.SettlementPlaying = false;
                 ViewComponent.Hide();

@@ -393,7 +393,7 @@ namespace ZalvaFen
 
         public override void Prog_InitScore()
         {
-            bool flag = this.proxy.GameType == 0;
+            bool flag = this.proxy.GameType == (int)RALREVANGameRoomType.Normal;
             base.Prog_ToggleFenBg(true);
             UIFont bitmapFont = base._panelfen.Find("Label_win").GetComponent<UILabel>().bitmapFont;
             UIFont font2 = base._panelfen.Find("Label_lose").GetComponent<UILabel>().bitmapFont;
@@ -494,7 +494,7 @@ namespace ZalvaFen
                         label5.bitmapFont = font2;
                     }
                     string str = string.Empty;
-                    if (this.proxy.GameType != 4)
+                    if (this.proxy.GameType != (int)RALREVANGameRoomType.Championship)
                     {
                         str = controller.Prog_GetString(current2.Key, current2.Key == this.gProxy.BankerPositiion);
                     }
@@ -561,7 +561,7 @@ namespace ZalvaFen
                         str3 = str3.PadLeft(9, '0');
                         current2.Value.Find("icon").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(str3);
                     }
-                    if (this.proxy.GameType == 5)
+                    if (this.proxy.GameType == (int)RALREVANGameRoomType.Friend)
                     {
                         current2.Value.Find("icon").gameObject.SetActive(false);
                         UITexture texture2 = current2.Value.Find("iconfriend").GetComponent<UITexture>();
@@ -580,7 +580,7 @@ namespace ZalvaFen
                 }
             }
             base._myInfo.gameObject.SetActive(false);
-            if (this.proxy.GameType == 0)
+            if (this.proxy.GameType == (int)RALREVANGameRoomType.Normal)
             {
                 base._myInfo.gameObject.SetActive(true);
                 UILabel label9 = base._myInfo.Find("Label_gold").GetComponent<UILabel>();
