@@ -224,7 +224,7 @@ namespace ZalvaFen
         //打分
         public override void Prog_InitScore()
         {
-            bool isFriend = (proxy.GameType == 0);
+            bool showFengding = (proxy.GameType == (int)TordaTia.RALREVANGameType.MYSELF);
 
             Prog_ToggleFenBg(true);
             UIFont wf = _panelfen.Find("Label_win").GetComponent<UILabel>().bitmapFont;
@@ -242,7 +242,7 @@ namespace ZalvaFen
             RALREVANBankerPController banker = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
             if (gProxy.CurInfo.WinSite != -1)
             {
-                fengdingLab.gameObject.SetActive(isFriend);
+                fengdingLab.gameObject.SetActive(showFengding);
                 if (fengding > 0)
                 {
                     fengdingLab.text = "[888890]本房封顶:" + fengding + "[-]";
