@@ -781,19 +781,19 @@ namespace ZalvaFen
             _tJiangchi.Find("Sprite_px").gameObject.SetActive(false);
             switch (curRoom.match_award_type)
             {
-                case 0:
+                case (int)RALREVANMatchAwardType.kld:
                     _jiangchi.gameObject.SetActive(true);
                     _tJiangchi.Find("Sprite_jc").gameObject.SetActive(true);
                     _tJiangchi.Find("Sprite_jc").GetComponent<UISprite>().spriteName = "左上角-快乐豆";
                     break;
 
-                case 2:
+                case (int)RALREVANMatchAwardType.zuanshi:
                     _jiangchi.gameObject.SetActive(true);
                     _tJiangchi.Find("Sprite_jc").gameObject.SetActive(true);
                     _tJiangchi.Find("Sprite_jc").GetComponent<UISprite>().spriteName = "左上角-钻石";
                     break;
 
-                case 1:
+                case (int)RALREVANMatchAwardType.xsj:
                     _lPx.gameObject.SetActive(true);
                     _tJiangchi.Find("Sprite_px").gameObject.SetActive(true);
                     _tJiangchi.Find("Sprite_px").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_09");
@@ -820,19 +820,19 @@ namespace ZalvaFen
                 _tJiangchi.Find("Sprite_px").gameObject.SetActive(false);
                 switch (curRoom.match_award_type)
                 {
-                    case 0:
+                    case (int)RALREVANMatchAwardType.kld:
                         _jiangchi.gameObject.SetActive(true);
                         _tJiangchi.Find("Sprite_jc").gameObject.SetActive(true);
                         _tJiangchi.Find("Sprite_jc").GetComponent<UISprite>().spriteName = "左上角-快乐豆";
                         break;
 
-                    case 2:
+                    case (int)RALREVANMatchAwardType.zuanshi:
                         _jiangchi.gameObject.SetActive(true);
                         _tJiangchi.Find("Sprite_jc").gameObject.SetActive(true);
                         _tJiangchi.Find("Sprite_jc").GetComponent<UISprite>().spriteName = "左上角-钻石";
                         break;
 
-                    case 1:
+                    case (int)RALREVANMatchAwardType.xsj:
                         _lPx.gameObject.SetActive(true);
                         _tJiangchi.Find("Sprite_px").gameObject.SetActive(true);
                         _tJiangchi.Find("Sprite_px").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_09");
@@ -991,19 +991,19 @@ namespace ZalvaFen
                     _tJiangchi.Find("Sprite_px").gameObject.SetActive(false);
                     switch (curRoom.match_award_type)
                     {
-                        case 0:
+                        case (int)RALREVANMatchAwardType.kld:
                             _jiangchi.gameObject.SetActive(true);
                             _tJiangchi.Find("Sprite_jc").gameObject.SetActive(true);
                             _tJiangchi.Find("Sprite_jc").GetComponent<UISprite>().spriteName = "左上角-快乐豆";
                             break;
 
-                        case 2:
+                        case (int)RALREVANMatchAwardType.zuanshi:
                             _jiangchi.gameObject.SetActive(true);
                             _tJiangchi.Find("Sprite_jc").gameObject.SetActive(true);
                             _tJiangchi.Find("Sprite_jc").GetComponent<UISprite>().spriteName = "左上角-钻石";
                             break;
 
-                        case 1:
+                        case (int)RALREVANMatchAwardType.xsj:
                             _lPx.gameObject.SetActive(true);
                             _tJiangchi.Find("Sprite_px").gameObject.SetActive(true);
                             _tJiangchi.Find("Sprite_px").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_09");

@@ -1261,17 +1261,17 @@ namespace ZalvaFen
 				dSprite.enabled = false;
 				switch (matchInfo.cur_game_room.match_award_type)
 				{
-					case 0:
+					case (int)RALREVANMatchAwardType.kld:
 						dSprite.enabled = true;
 						dSprite.spriteName = "快乐豆";
 						dSprite.MakePixelPerfect();
 						break;
-					case 2:
+					case (int)RALREVANMatchAwardType.zuanshi:
 						dSprite.enabled = true;
 						dSprite.spriteName = "分享界面钻石";
 						dSprite.MakePixelPerfect();
 						break;
-					case 1:
+					case (int)RALREVANMatchAwardType.xsj:
 						dTexture.enabled = true;
 						dTexture.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_05");
 						break;

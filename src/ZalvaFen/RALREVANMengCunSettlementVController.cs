@@ -1496,22 +1496,22 @@ namespace ZalvaFen
                     sprite = child.GetComponent<UISprite>();
                     texture.enabled = false;
                     sprite.enabled = false;
-                    // The award icon is picked by match_award_type: 0 and 2 use sprites and 1 uses
+                    // The award icon is picked by match_award_type: kld and zuanshi use sprites and xsj uses
                     // a texture. Any other value leaves the icon hidden.
                     int nType = matchInfo.cur_game_room.match_award_type;
-                    if (nType == 0)
+                    if (nType == (int)RALREVANMatchAwardType.kld)
                     {
                         sprite.enabled = true;
                         sprite.spriteName = "快乐豆";
                         sprite.MakePixelPerfect();
                     }
-                    else if (nType == 2)
+                    else if (nType == (int)RALREVANMatchAwardType.zuanshi)
                     {
                         sprite.enabled = true;
                         sprite.spriteName = "分享界面钻石";
                         sprite.MakePixelPerfect();
                     }
-                    else if (nType == 1)
+                    else if (nType == (int)RALREVANMatchAwardType.xsj)
                     {
                         texture.enabled = true;
                         texture.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_05");

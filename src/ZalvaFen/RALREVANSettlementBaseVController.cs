@@ -2126,23 +2126,23 @@ namespace ZalvaFen
                 var sp = icon.GetComponent<UISprite>();
                 texture.enabled = false;
                 sp.enabled = false;
-                // Award type 0 and 2 use sprites, and 1 uses a texture. Any other type leaves the
+                // Award types kld and zuanshi use sprites, and xsj uses a texture. Any other type leaves the
                 // icon blank, because both were disabled above.
                 switch (currentMatchInfo.cur_game_room.match_award_type)
                 {
-                    case 0:
+                    case (int)RALREVANMatchAwardType.kld:
                         //金币
                         sp.enabled = true;
                         sp.spriteName = "快乐豆";
                         sp.MakePixelPerfect();
                         break;
-                    case 2:
+                    case (int)RALREVANMatchAwardType.zuanshi:
                         //砖石
                         sp.enabled = true;
                         sp.spriteName = "分享界面钻石";
                         sp.MakePixelPerfect();
                         break;
-                    case 1:
+                    case (int)RALREVANMatchAwardType.xsj:
                         //话费
                         texture.enabled = true;
                         texture.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_05");

@@ -633,18 +633,18 @@ namespace ZalvaFen
                 sprite.enabled = false;
                 switch (curMatchInfo.cur_game_room.match_award_type)
                 {
-                    case 0:
+                    case (int)RALREVANMatchAwardType.kld:
                         sprite.enabled = true;
                         sprite.spriteName = "快乐豆";
                         sprite.MakePixelPerfect();
                         break;
 
-                    case 1:
+                    case (int)RALREVANMatchAwardType.xsj:
                         texture.enabled = true;
                         texture.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_05");
                         break;
 
-                    case 2:
+                    case (int)RALREVANMatchAwardType.zuanshi:
                         sprite.enabled = true;
                         sprite.spriteName = "分享界面钻石";
                         sprite.MakePixelPerfect();

@@ -1033,21 +1033,21 @@ namespace ZalvaFen
                 var iconSprite = icon.GetComponent<UISprite>();
                 iconTex.enabled = false;
                 iconSprite.enabled = false;
-                // Award type 0 and 2 show a sprite icon and type 1 shows a texture. Any other type
+                // Award types kld and zuanshi show a sprite icon and xsj shows a texture. Any other type
                 // leaves both icons disabled.
                 switch (champion.cur_game_room.match_award_type)
                 {
-                    case 0://快乐豆
+                    case (int)RALREVANMatchAwardType.kld://快乐豆
                         iconSprite.enabled = true;
                         iconSprite.spriteName = "快乐豆";
                         iconSprite.MakePixelPerfect();
                         break;
-                    case 2://钻石
+                    case (int)RALREVANMatchAwardType.zuanshi://钻石
                         iconSprite.enabled = true;
                         iconSprite.spriteName = "分享界面钻石";
                         iconSprite.MakePixelPerfect();
                         break;
-                    case 1://话费
+                    case (int)RALREVANMatchAwardType.xsj://话费
                         iconTex.enabled = true;
                         iconTex.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_05");
                         break;

@@ -663,22 +663,22 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
             _settlement.Find("bg_kld").gameObject.SetActive(false);
             _settlement.Find("bg_px").gameObject.SetActive(false);
             _settlement.Find("bg_hf").gameObject.SetActive(false);
-            // Award types 0, 1 and 2 each show one reward panel. Any other type shows none.
-            if (_info.cur_game_room.match_award_type == 0)
+            // Award types kld, xsj and zuanshi each show one reward panel. Any other type shows none.
+            if (_info.cur_game_room.match_award_type == (int)RALREVANMatchAwardType.kld)
             {
                 string money = _info.last_win_money[0].ToString("N0");
                 winCoin.text = "+" + money;
                 Coupon.text = string.Empty;
                 _settlement.Find("bg_kld").gameObject.SetActive(true);
             }
-            else if (_info.cur_game_room.match_award_type == 1)
+            else if (_info.cur_game_room.match_award_type == (int)RALREVANMatchAwardType.xsj)
             {
                 string px = _info.last_win_pxie[0].ToString("N0");
                 Coupon.text = "+" + px;
                 _settlement.Find("bg_px/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_09");
                 _settlement.Find("bg_px").gameObject.SetActive(true);
             }
-            else if (_info.cur_game_room.match_award_type == 2)
+            else if (_info.cur_game_room.match_award_type == (int)RALREVANMatchAwardType.zuanshi)
             {
                 string money = _info.last_win_money[0].ToString("N0");
                 phonePiece.text = "+" + money;
