@@ -904,12 +904,12 @@ namespace ZalvaFen
 		{
 			//解散控制
 			bool result = false;
-			// The room counts as finished only when the state is at least 2 and a final score
+			// The room counts as finished only when the state is at least FriendState_End and a final score
 			// exists. In that case the final result is shown through Prog_End and true is
 			// returned; either condition alone returns false.
 			FriendEndScore fss = FriendTable.GetFriendEndScore();
 			int state = FriendTable.GetFriendGameState ();
-            if (state >= 2&&fss!=null)
+            if (state >= (int)RALREVANFriendState.FriendState_End&&fss!=null)
 			{
                 Prog_End();
 				result = true;

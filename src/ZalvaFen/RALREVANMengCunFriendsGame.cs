@@ -667,9 +667,9 @@ namespace ZalvaFen
             bool isEnd = false;
             ElteNo.CBase.FriendEndScore end_score = ElteNo.CBase.FriendTable.GetFriendEndScore();
             int state = ElteNo.CBase.FriendTable.GetFriendGameState();
-            // The final result is shown only when both the room state is at least 2 and an end
+            // The final result is shown only when both the room state is at least FriendState_End and an end
             // score exists; either one alone is not enough.
-            if (state >= 2 && end_score != null)
+            if (state >= (int)RALREVANFriendState.FriendState_End && end_score != null)
             {
                 Prog_End();
                 isEnd = true;

@@ -630,7 +630,7 @@ namespace ZalvaFen
             var score = FriendTable.GetFriendEndScore();
             var state = FriendTable.GetFriendGameState();
             //游戏结束打开了结算界面
-            if (state >= 2 && score != null)
+            if (state >= (int)RALREVANFriendState.FriendState_End && score != null)
             {
                 Prog_End();
                 ret = true;

@@ -689,7 +689,7 @@ namespace ZalvaFen
             bool flag = false;
             FriendEndScore score = FriendTable.GetFriendEndScore();
             int gameState = FriendTable.GetFriendGameState();
-            if (gameState >= 2 && score != null)
+            if (gameState >= (int)RALREVANFriendState.FriendState_End && score != null)
             {
                 Prog_End();
                 flag = true;

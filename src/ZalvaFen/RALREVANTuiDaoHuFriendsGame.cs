@@ -811,9 +811,9 @@ namespace ZalvaFen
             bool isGameFinished = false;
             FriendEndScore finish = ElteNo.CBase.FriendTable.GetFriendEndScore();
             int gameState = ElteNo.CBase.FriendTable.GetFriendGameState();
-            // A match counts as finished only when the friend game state is 2 or more and an end
+            // A match counts as finished only when the friend game state is FriendState_End or later and an end
             // score exists. Either one alone is not enough.
-            if (gameState >= 2 && finish != null)
+            if (gameState >= (int)RALREVANFriendState.FriendState_End && finish != null)
             {
                 Prog_End();
                 isGameFinished = true;

@@ -523,7 +523,7 @@ namespace ZalvaFen
 			int gameState = FriendTable.GetFriendGameState();
 			// Both conditions are required: scores alone with a lower state, or a finished state
 			// without scores, do not end the room.
-			if ((gameState >= 2) && (results != null)){
+			if ((gameState >= (int)RALREVANFriendState.FriendState_End) && (results != null)){
 				Prog_End();
 				result = true;
 			}

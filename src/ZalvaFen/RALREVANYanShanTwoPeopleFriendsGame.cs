@@ -513,7 +513,7 @@ namespace ZalvaFen
             int state = FriendTable.GetFriendGameState();
 
             //断线重连 finishlist/state
-            if (state >= 2 && pEnd != null)
+            if (state >= (int)RALREVANFriendState.FriendState_End && pEnd != null)
             {
                 this.Prog_End();
                 flag = true;

@@ -713,9 +713,9 @@ namespace ZalvaFen
             bool flag = false;
             FriendEndScore end = FriendTable.GetFriendEndScore();
             int friend_table_state = FriendTable.GetFriendGameState();
-            // Both conditions are required. A state of 2 or more with no final score, or a final
+            // Both conditions are required. A state of FriendState_End or later with no final score, or a final
             // score with a lower state, is treated as not finished.
-            if (friend_table_state >= 2 && end != null)
+            if (friend_table_state >= (int)RALREVANFriendState.FriendState_End && end != null)
             {
                 Prog_End();
                 flag = true;

@@ -705,9 +705,9 @@ namespace ZalvaFen
             bool flag = false;
             FriendEndScore score = FriendTable.GetFriendEndScore();
             int state = FriendTable.GetFriendGameState();
-            // The final settlement appears only when the game state is at least 2 and a final
+            // The final settlement appears only when the game state is at least FriendState_End and a final
             // score exists. In that case it returns true so callers stop.
-            if (state >= 2 && score!=null)
+            if (state >= (int)RALREVANFriendState.FriendState_End && score!=null)
             {
                 Prog_End();
                 flag = true;
