@@ -236,8 +236,8 @@ namespace ZalvaFen
         /// </summary>
         public virtual void ShowBankerInfo(string val)
         {
-            // When play way 3 is on, no banker panel is shown, whatever the value.
-            if (_gproxy.IsHavPlayWay(3))
+            // When the ZuoLaPao play way is on, no banker panel is shown, whatever the value.
+            if (_gproxy.IsHavPlayWay(ESSWYPlayWay.ZuoLaPao))
             {
                 return;
             }

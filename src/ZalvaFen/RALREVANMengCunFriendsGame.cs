@@ -160,9 +160,9 @@ namespace ZalvaFen
 
         public virtual void ShowBankerInfo(string val)
         {
-            // When play way 3 is enabled, no banker prompt is shown at all, whatever the position
+            // When the ZuoLaPao play way is on, no banker prompt is shown at all, whatever the position
             // data says.
-            if (_gproxy.IsHavPlayWay(3)) return;
+            if (_gproxy.IsHavPlayWay(ESSWYPlayWay.ZuoLaPao)) return;
             // Values "8" and "9" suppress the waiting prompt; any other value, including an empty
             // field, shows it.
             if (val != "8"&&val !="9") //流局或通炮 不出现提示
