@@ -942,9 +942,9 @@ namespace ZalvaFen
 			{
 				_panelfan.Find("Container_share/Sprite").gameObject.SetActive(true);
 			}
-			// Flag 9 in hall_userinfo hides the share reward text whatever the first-share state
+			// Flag share_reward in hall_userinfo hides the share reward text whatever the first-share state
 			// is.
-			if (GameClient.hall_userinfo[9] == 1)
+			if (GameClient.hall_userinfo[(int)RALREVANHallUserInfo.share_reward] == 1)
 			{
 				goldSpriteOn2.text = string.Empty;
 				_panelfan.Find("Container_share/Sprite").gameObject.SetActive(false);

@@ -1102,7 +1102,7 @@ namespace ZalvaFen
                 panel = this._panelNormal.GetComponent<UIPanel>();
                 panel.depth = 12;
                 // The "+1000" share hint shows only for a first share. It is also hidden whenever
-                // hall_userinfo[9] is 1, whatever the first-share state.
+                // hall_userinfo[share_reward] is 1, whatever the first-share state.
                 flag = ElteNo.CBase.MyTableInfo.IsFirstWxShare();
                 label = this._panelfan.Find("Container_share/Label").GetComponent<UILabel>();
                 label.text = "分享 +1000";
@@ -1115,7 +1115,7 @@ namespace ZalvaFen
                 {
                     this._panelfan.Find("Container_share/Sprite").gameObject.SetActive(true);
                 }
-                if (GameClient.hall_userinfo[9] == 1)
+                if (GameClient.hall_userinfo[(int)RALREVANHallUserInfo.share_reward] == 1)
                 {
                     label.text = string.Empty;
                     this._panelfan.Find("Container_share/Sprite").gameObject.SetActive(false);

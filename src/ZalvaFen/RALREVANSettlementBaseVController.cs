@@ -1829,8 +1829,8 @@ namespace ZalvaFen
             {
                 _panelfan.Find("Container_share/Sprite").gameObject.SetActive(true);
             }
-            // A value of 1 at hall_userinfo[9] hides the share reward hint even on a first share.
-            if (GameClient.hall_userinfo[9] == 1)
+            // A value of 1 at hall_userinfo[share_reward] hides the share reward hint even on a first share.
+            if (GameClient.hall_userinfo[(int)RALREVANHallUserInfo.share_reward] == 1)
             {
                 lFirst.text = string.Empty;
                 _panelfan.Find("Container_share/Sprite").gameObject.SetActive(false);

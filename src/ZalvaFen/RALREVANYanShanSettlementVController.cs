@@ -786,7 +786,7 @@ namespace ZalvaFen
             UIPanel component = base._panelNormal.GetComponent<UIPanel>();
             component.depth = 12;
             // The "+1000" label and its sprite show only for a first share, and are also hidden
-            // when hall_userinfo[9] is 1.
+            // when hall_userinfo[share_reward] is 1.
             bool flag = ElteNo.CBase.MyTableInfo.IsFirstWxShare();
             UILabel label = base._panelfan.Find("Container_share/Label").GetComponent<UILabel>();
             label.text = "分享 +1000";
@@ -799,7 +799,7 @@ namespace ZalvaFen
             {
                 base._panelfan.Find("Container_share/Sprite").gameObject.SetActive(true);
             }
-            if (GameClient.hall_userinfo[9] == 1)
+            if (GameClient.hall_userinfo[(int)RALREVANHallUserInfo.share_reward] == 1)
             {
                 label.text = string.Empty;
                 base._panelfan.Find("Container_share/Sprite").gameObject.SetActive(false);

@@ -688,7 +688,7 @@ namespace ZalvaFen
             {
                 _panelfan.Find("Container_share/Sprite").gameObject.SetActive(true);
             }
-            if (GameClient.hall_userinfo[9] == 1) //屏蔽分享赠送功能
+            if (GameClient.hall_userinfo[(int)RALREVANHallUserInfo.share_reward] == 1) //屏蔽分享赠送功能
             {
                 bonusLabel.text = String.Empty;
                 _panelfan.Find("Container_share/Sprite").gameObject.SetActive(false);
