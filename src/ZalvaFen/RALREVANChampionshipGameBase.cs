@@ -201,9 +201,9 @@ namespace ZalvaFen
             {
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------" + this._gproxy.IsGameing);
 
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", 51);
+                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
                 SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 50);
+                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
             }
 
             MatchRoom match = XDataMessage.m_GameClient.curMatchRoom;

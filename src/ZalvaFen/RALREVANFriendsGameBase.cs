@@ -386,9 +386,9 @@ namespace ZalvaFen
             SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
             if (_gproxy.IsGameing)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", 51);
+                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
                 SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 50);
+                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
             }
 
@@ -425,7 +425,7 @@ namespace ZalvaFen
             SendNotification("ChatMediatorsetmictransform", gmmc.Prog_GetMicPosition());
 
 
-            SendNotification("PlayerCareMediatorset render quene", 2945);
+            SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
 
             SendNotification("FriendTableMediatorhide");
 
@@ -1069,10 +1069,10 @@ namespace ZalvaFen
 
             // The loading overlay at 51 sits above the mask at 50. Both stay until
             // Prog_Restitution's waiting branch or Prog_CleatTable hides them.
-            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", 51);
+            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
             SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
 
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 50);
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 
             SendNotification("GameMenuMediatorupdate time");
 		}

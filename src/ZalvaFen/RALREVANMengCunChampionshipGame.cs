@@ -179,9 +179,9 @@ namespace ZalvaFen
 			if(_gproxy.IsGameing)
 			{
 				Debug.LogWarning("Init_gproxy.IsGameing-----------------"+_gproxy.IsGameing);
-				SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", 0x33);
+				SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
 				SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-				SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 0x32);
+				SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 			}
 
 			MatchRoom matchRoom = ElteNo.GameHall.XDataMessage.m_GameClient.curMatchRoom;

@@ -274,9 +274,9 @@ namespace ZalvaFen
             SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
             if (_gproxy.IsGameing)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", 51);
+                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
                 SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 50);
+                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------"+_gproxy.IsGameing);
             }
 
@@ -299,7 +299,7 @@ namespace ZalvaFen
             RALREVANGameMenuMController gmbase = Facade.RetrieveMediator("GameMenuMediator") as RALREVANGameMenuMController;
             Transform tempPosition = gmbase.Prog_GetMicPosition();
             SendNotification("ChatMediatorsetmictransform", tempPosition);
-            SendNotification("PlayerCareMediatorset render quene", 2945);
+            SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
             SendNotification("FriendTableMediatorhide");
 
             SendNotification("HelpMediatorHide");
@@ -783,9 +783,9 @@ namespace ZalvaFen
             {
                 _gproxy.CurInfo.Prog_Reset();
             }
-            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", 51);
+            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
             SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 50);
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
             SendNotification("GameMenuMediatorupdate time");
         }
 

@@ -287,9 +287,9 @@ namespace ZalvaFen
 			SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
 			if (this._gproxy.IsGameing)
 			{
-				SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", 51);
+				SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
 				SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-				SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 50);
+				SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 				UnityEngine.Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
 			}
 			_gproxy.SettlementPlaying = false;
@@ -313,7 +313,7 @@ namespace ZalvaFen
 			SendNotification("PlayerCareMediatorset card position", posList);
 			var menuMediator = Facade.RetrieveMediator("GameMenuMediator") as RALREVANGameMenuMController;
 			SendNotification("ChatMediatorsetmictransform", menuMediator.Prog_GetMicPosition());
-			SendNotification("PlayerCareMediatorset render quene", 2945);
+			SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
 			SendNotification("FriendTableMediatorhide");
 			SendNotification("HelpMediatorHide");
 			SendNotification("DeskPlayerInfoMediatorcan click");
@@ -736,9 +736,9 @@ namespace ZalvaFen
 			{
                 _gproxy.CurInfo.Prog_Reset();
 			}
-			SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", 51);
+			SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
 			SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-			SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 50);
+			SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 			SendNotification("GameMenuMediatorupdate time");
 		}
         #endregion

@@ -886,7 +886,7 @@ namespace ZalvaFen
             SendNotification("ChallengTaskMediatorshow");
             SendNotification("ChallengTaskMediatorsettaskbaranchoroffset", 0f);
             SendNotification("InterestingMediatorset render queue", 3010);
-            SendNotification("PlayerCareMediatorset render quene", 2945);
+            SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
         }
 
         /// <summary>

@@ -307,9 +307,9 @@ namespace ZalvaFen
             {
                 // The loading layer uses 51 and the mask uses 50, so the loading label stays above
                 // the input lock.
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", 51);
+                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
                 SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 50);
+                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
             }
@@ -337,7 +337,7 @@ namespace ZalvaFen
             RALREVANGameMenuMController gameMenu = Facade.RetrieveMediator("GameMenuMediator") as RALREVANGameMenuMController;
             SendNotification("ChatMediatorsetmictransform", gameMenu.Prog_GetMicPosition());
             // Sets the render queue value 2945 for the care cards.
-            SendNotification("PlayerCareMediatorset render quene", 2945);
+            SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
             SendNotification("FriendTableMediatorhide");
             SendNotification("HelpMediatorHide");
 
@@ -832,9 +832,9 @@ namespace ZalvaFen
             {
                 _gproxy.CurInfo.Prog_Reset();
             }
-            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", 51);
+            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
             SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 50);
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
             SendNotification("GameMenuMediatorupdate time");
         }
 

@@ -351,9 +351,9 @@ namespace ZalvaFen
             if (_gproxy.IsGameing)
             {
                 //  正在游戏中，断线重连
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", 51);
+                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
                 SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 50);
+                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
                 UnityEngine.Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
             }
 
@@ -380,7 +380,7 @@ namespace ZalvaFen
             SendNotification("PlayerCareMediatorset card position", transformlist);
             RALREVANGameMenuMController menucon = (RALREVANGameMenuMController)Facade.RetrieveMediator("GameMenuMediator");
             SendNotification("ChatMediatorsetmictransform", menucon.Prog_GetMicPosition());
-            SendNotification("PlayerCareMediatorset render quene", 2945);
+            SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
 
             SendNotification("FriendTableMediatorhide");
             SendNotification("HelpMediatorHide");
@@ -959,9 +959,9 @@ namespace ZalvaFen
                 _gproxy.CurInfo.Prog_Reset();
             }
 
-            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", 51);
+            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
             SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 50);
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
             SendNotification("GameMenuMediatorupdate time");
         }
 

@@ -888,7 +888,7 @@ namespace ZalvaFen
             SendNotification("ChallengTaskMediatorsettaskbaranchoroffset", 0f);
             // The emote layer (3010) draws above the card record layer (2945).
             SendNotification("InterestingMediatorset render queue", 3010);//互动表情
-            SendNotification("PlayerCareMediatorset render quene", 2945);//牌谱
+            SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);//牌谱
         }
 
         /// <summary>

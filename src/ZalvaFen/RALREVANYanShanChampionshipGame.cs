@@ -251,9 +251,9 @@ namespace ZalvaFen
                 if (base._gproxy.IsGameing)
                 {
                     Debug.LogWarning("Init_gproxy.IsGameing-----------------" + base._gproxy.IsGameing);
-                    SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", 0x33);
+                    SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
                     SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                    SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 50);
+                    SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
                 }
                 MatchRoom curMatchRoom = XDataMessage.m_GameClient.curMatchRoom;
                 if (curMatchRoom != null)

@@ -193,9 +193,9 @@ namespace ZalvaFen
             SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
             if (this._gproxy.IsGameing)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", 51);
+                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
                 SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 50);
+                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
             }
             this._gproxy.SettlementPlaying = false;
@@ -216,7 +216,7 @@ namespace ZalvaFen
 
             RALREVANGameMenuMController menuctroller = Facade.RetrieveMediator("GameMenuMediator") as RALREVANGameMenuMController;
             this.SendNotification("ChatMediatorsetmictransform", menuctroller.Prog_GetMicPosition());
-            this.SendNotification("PlayerCareMediatorset render quene", 2945);
+            this.SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
 
             this.SendNotification("FriendTableMediatorhide", null);
             this.SendNotification("HelpMediatorHide", null);
@@ -602,9 +602,9 @@ namespace ZalvaFen
             {
                 this._gproxy.CurInfo.Prog_Reset();
             }
-            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", 51);
+            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
             SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 50);
+            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
             SendNotification("GameMenuMediatorupdate time", null);
         }
 

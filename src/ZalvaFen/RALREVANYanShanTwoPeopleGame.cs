@@ -164,7 +164,7 @@ namespace ZalvaFen
             SendNotification("ChallengTaskMediatorsettaskbaranchoroffset", 0f);
             SendNotification("InterestingMediatorset render queue", 3010);
 
-            SendNotification("PlayerCareMediatorset render quene", 2945);
+            SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
         }
 
         public override void Prog_ReInitPlayerInfo()

@@ -320,7 +320,7 @@ namespace ZalvaFen
 			SendNotification("DeskPlayerInfoMediatorhide");
 			SendNotification("SettlementMediatorhide");
 			SendNotification("SetBankerMediatorhide");
-			SendNotification("PlayerCareMediatorset render quene",2945);
+			SendNotification("PlayerCareMediatorset render quene",(int)ZOrderInfo.HAND_MASK);
 			SendNotification("PlayerCareMediatorhide card");
 		}
 
