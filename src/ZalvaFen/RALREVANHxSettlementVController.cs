@@ -456,12 +456,12 @@ namespace ZalvaFen
 						// BankruptcyInfo must have an entry for every seat index.
 						switch (gProxy.CurInfo.BankruptcyInfo[(int)byKj])
 						{
-							case 0:
+							case (int)RALREVANBankruptcyState.normal:
 								break;
-							case 1:
+							case (int)RALREVANBankruptcyState.bankruptcy:
 								kBan.SetActive(true);
 								break;
-							case 2:
+							case (int)RALREVANBankruptcyState.unbankruptcy:
 								kNoneBan.SetActive(true);
 								break;
 						}

@@ -526,14 +526,14 @@ namespace ZalvaFen
                         {
                             switch (base.gProxy.CurInfo.BankruptcyInfo[(int) current])
                             {
-                                case 0:
+                                case (int)RALREVANBankruptcyState.normal:
                                     break;
 
-                                case 1:
+                                case (int)RALREVANBankruptcyState.bankruptcy:
                                     obj2.SetActive(true);
                                     break;
 
-                                case 2:
+                                case (int)RALREVANBankruptcyState.unbankruptcy:
                                     obj6.SetActive(true);
                                     break;
                             }

@@ -1003,14 +1003,14 @@ namespace ZalvaFen
                         // value show neither.
                         switch (gProxy.CurInfo.BankruptcyInfo[(int)site])
                         {
-                            case 0:
+                            case (int)RALREVANBankruptcyState.normal:
 
                                 break;
-                            case 1:
+                            case (int)RALREVANBankruptcyState.bankruptcy:
                                 goBankrupt.SetActive(true);
 
                                 break;
-                            case 2:
+                            case (int)RALREVANBankruptcyState.unbankruptcy:
                                 goUnbankrupt.SetActive(true);
                                 break;
 

@@ -537,11 +537,11 @@ namespace ZalvaFen
                         // the unbankruptcy mark, and any other value shows neither.
                         switch (this.gProxy.CurInfo.BankruptcyInfo[(int) current2.Key])
                         {
-                            case 1:
+                            case (int)RALREVANBankruptcyState.bankruptcy:
                                 obj3.SetActive(true);
                                 break;
 
-                            case 2:
+                            case (int)RALREVANBankruptcyState.unbankruptcy:
                                 obj4.SetActive(true);
                                 break;
                         }
