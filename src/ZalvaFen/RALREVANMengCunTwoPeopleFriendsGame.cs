@@ -771,7 +771,7 @@ namespace ZalvaFen
 		#region 表情及互动道具
 		public override void Prog_InterestingTranslate(string id)
 		{
-			SendNotification("EmoJiMediatorplayeffect", 0, id);
+			SendNotification("EmoJiMediatorplayeffect", (int)ESSWYPlayerPos.Bottom, id);
 		}
 
 		public override void Prog_InterestingPlay(string msg)
@@ -780,7 +780,7 @@ namespace ZalvaFen
 			// num is 1 and id is "abc". A 1 is passed on as 2, and any other digit is passed on
 			// unchanged.
 			var num = msg[0] - 48;
-			if (num == 1)
+			if (num == (int)ESSWYPlayerPos.Left)
 			{
 				num += 1;
 			}

@@ -633,7 +633,7 @@ namespace ZalvaFen
 
         public override void Prog_InterestingTranslate(string id)
         {
-            this.SendNotification("EmoJiMediatorplayeffect", 0, id);
+            this.SendNotification("EmoJiMediatorplayeffect", (int)ESSWYPlayerPos.Bottom, id);
         }
 
         public override void Prog_InterestingPlay(string msg)
@@ -642,7 +642,7 @@ namespace ZalvaFen
             // is sent to the emoji mediator as 2, e.g. "1abc" plays "abc" at position 2; seat 0
             // stays 0.
             int site = msg[0] - 48;
-            if (site == 1)  //如果是对家的 
+            if (site == (int)ESSWYPlayerPos.Left)  //如果是对家的 
             {
                 site++;
             }
