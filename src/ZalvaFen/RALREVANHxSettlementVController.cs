@@ -267,12 +267,12 @@ namespace ZalvaFen
 		/// </summary>
 		public override void Prog_InitScore()
 		{
-			bool pToggle;
+			bool showFengding;
 			UIFont pBitmapFont;
 			UIFont nBitmapFont;
 			UILabel fLabel;
 			int maxF;
-			RALREVANBankerPController piker;
+			RALREVANBankerPController bankerProxy;
 			Transform effectTrans;
 			int ls;
 			GameRoom curRoom;
@@ -290,7 +290,7 @@ namespace ZalvaFen
 			UILabel hfvalue;
 			UILabel pNameFriend;
 			UILabel pNameFriendRed;
-			string tFord;
+			string bankString;
 			UILabel cards;
 			int mingStr;
 			string tGiveStr;
@@ -302,8 +302,8 @@ namespace ZalvaFen
 			string url;
 			switch (proxy.GameType)
 			{
-				case 0: pToggle = true; break;
-				default: pToggle = false; break;
+				case 0: showFengding = true; break;
+				default: showFengding = false; break;
 			}
 			Prog_ToggleFenBg(true);
 
@@ -318,11 +318,11 @@ namespace ZalvaFen
 			{
 				maxF = GameClient.score_para[12];
 			}
-			piker = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
+			bankerProxy = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
 
 			if (gProxy.CurInfo.WinSite != -1)
 			{
-				fLabel.gameObject.SetActive(pToggle);
+				fLabel.gameObject.SetActive(showFengding);
 				if (maxF > 0)
 				{
 					fLabel.text = "[888890]本房封顶:" + maxF + "[-]";
@@ -336,66 +336,66 @@ namespace ZalvaFen
 				{
 					effectTrans.gameObject.SetActive(false);
 					ls = Convert.ToInt32(gProxy.Scores[gProxy.CurInfo.WinSite]);
-					foreach (Transform vSiter in effectTrans)
+					foreach (Transform trans in effectTrans)
 					{
-						if (vSiter.name.Equals("" + gProxy.CurInfo.WinSite) && ls > 0)
+						if (trans.name.Equals("" + gProxy.CurInfo.WinSite) && ls > 0)
 						{
-							vSiter.gameObject.SetActive(true);
+							trans.gameObject.SetActive(true);
 							curRoom = GameClient.GetCurGameRoom();
 							if (curRoom != null)
 							{
 								if (curRoom.site_count == 2)
 								{
-									vSiter.Find("R_D").gameObject.SetActive(false);
-									vSiter.Find("L_D").gameObject.SetActive(false);
+									trans.Find("R_D").gameObject.SetActive(false);
+									trans.Find("L_D").gameObject.SetActive(false);
 								}
 							}
 
 						}
 						else
 						{
-							vSiter.gameObject.SetActive(false);
+							trans.gameObject.SetActive(false);
 						}
 					}
 				}
 			}
-			foreach (RALREVANPlayerSite byKj in Enum.GetValues(typeof(RALREVANPlayerSite)))
+			foreach (RALREVANPlayerSite site in Enum.GetValues(typeof(RALREVANPlayerSite)))
 			{
-				_tScore[byKj].gameObject.SetActive(true);
-				tWin = _tScore[byKj].Find("win");
-				tLose = _tScore[byKj].Find("lose");
-				tZimo = _tScore[byKj].Find("zimo");
-				kBan = _tScore[byKj].Find("bankruptcy").gameObject;
-				kNoneBan = _tScore[byKj].Find("unbankruptcy").gameObject;
+				_tScore[site].gameObject.SetActive(true);
+				tWin = _tScore[site].Find("win");
+				tLose = _tScore[site].Find("lose");
+				tZimo = _tScore[site].Find("zimo");
+				kBan = _tScore[site].Find("bankruptcy").gameObject;
+				kNoneBan = _tScore[site].Find("unbankruptcy").gameObject;
 				kBan.SetActive(false);
 				kNoneBan.SetActive(false);
 				tWin.gameObject.SetActive(false);
 				tLose.gameObject.SetActive(false);
 				tZimo.gameObject.SetActive(false);
-				_tScore[byKj].Find("bgWin").gameObject.SetActive((int)byKj == gProxy.CurInfo.WinSite);
-				_tScore[byKj].Find("bgNor").gameObject.SetActive((int)byKj != gProxy.CurInfo.WinSite);
-				if (gProxy.Players.ContainsKey(byKj))
+				_tScore[site].Find("bgWin").gameObject.SetActive((int)site == gProxy.CurInfo.WinSite);
+				_tScore[site].Find("bgNor").gameObject.SetActive((int)site != gProxy.CurInfo.WinSite);
+				if (gProxy.Players.ContainsKey(site))
 				{
-					tCName = Convert.ToInt32(gProxy.Scores[(int)byKj]);
-					pName = _tScore[byKj].Find("Label_name").GetComponent<UILabel>();
-					pName.text = gProxy.Players[byKj].username;
-					pLevle = _tScore[byKj].Find("Label_lv").GetComponent<UILabel>();
+					tCName = Convert.ToInt32(gProxy.Scores[(int)site]);
+					pName = _tScore[site].Find("Label_name").GetComponent<UILabel>();
+					pName.text = gProxy.Players[site].username;
+					pLevle = _tScore[site].Find("Label_lv").GetComponent<UILabel>();
 					pLevle.text = string.Empty;
-					pGold = _tScore[byKj].Find("Label_gold").GetComponent<UILabel>();
+					pGold = _tScore[site].Find("Label_gold").GetComponent<UILabel>();
 					pGold.gameObject.SetActive(false);
 					// Coins shown are the current money minus this round's score, i.e. the balance
 					// before the round; e.g. 5000 now with +300 gives 4700.
-					pGold.text = (gProxy.Players[byKj].getCurMoney() - tCName).ToString();
-					baoFen = _tScore[byKj].Find("Label_+-").GetComponent<UILabel>();
+					pGold.text = (gProxy.Players[site].getCurMoney() - tCName).ToString();
+					baoFen = _tScore[site].Find("Label_+-").GetComponent<UILabel>();
 					baoFen.text = "0";
 					baoFen.gameObject.SetActive(true);
 					baoFen.transform.localPosition = new Vector3(54, 45, 0);
 					//盛放番信息
-					UILabel L_tScore = _tScore[byKj].Find("Label_down").GetComponent<UILabel>();
-					tScores = Convert.ToInt32(gProxy.Scores[(int)byKj]);
+					UILabel L_tScore = _tScore[site].Find("Label_down").GetComponent<UILabel>();
+					tScores = Convert.ToInt32(gProxy.Scores[(int)site]);
 					// A leading "-" always selects the loss font, and a zero score also uses it;
 					// only positive scores use the win font.
-					if (gProxy.Scores[(int)byKj].Contains("-"))
+					if (gProxy.Scores[(int)site].Contains("-"))
 					{
 						baoFen.bitmapFont = nBitmapFont;
 					}
@@ -410,16 +410,16 @@ namespace ZalvaFen
 							baoFen.bitmapFont = nBitmapFont;
 						}
 					}
-					tFord = string.Empty;
+					bankString = string.Empty;
 					if (proxy.GameType != (int)RALREVANGameRoomType.Championship)
 					{
-						tFord = piker.Prog_GetString(byKj, byKj == gProxy.BankerPositiion);
+						bankString = bankerProxy.Prog_GetString(site, site == gProxy.BankerPositiion);
 					}
 					else
 					{
-						pNameFriend = _tScore[byKj].Find("Label_friend_green").GetComponent<UILabel>();
+						pNameFriend = _tScore[site].Find("Label_friend_green").GetComponent<UILabel>();
 						pNameFriend.gameObject.SetActive(false);
-						pNameFriendRed = _tScore[byKj].Find("Label_friend_red").GetComponent<UILabel>();
+						pNameFriendRed = _tScore[site].Find("Label_friend_red").GetComponent<UILabel>();
 						pNameFriendRed.gameObject.SetActive(false);
 					}
 					if (gProxy.CurInfo.WinSite != -1)
@@ -427,13 +427,13 @@ namespace ZalvaFen
 						var dP = "\n";
 						// The line break between the banker text and the kong counts is dropped
 						// when either part would be empty.
-						if (tFord.Equals(string.Empty) || gProxy.MingGang.Count == 0)
+						if (bankString.Equals(string.Empty) || gProxy.MingGang.Count == 0)
 						{
 							dP = string.Empty;
 						}
 
 						tGiveStr = string.Empty;
-						mingStr = (int)byKj;
+						mingStr = (int)site;
 						if (gProxy.MingGang.Count > mingStr)
 						{
 							tGiveStr = gProxy.MingGang[mingStr] == 0 ? string.Empty : "明杠[9f8345] X " + gProxy.MingGang[mingStr] + "[-]";
@@ -444,17 +444,17 @@ namespace ZalvaFen
 						{
 							tGangStr = gProxy.AnGang[mingStr] == 0 ? string.Empty : (tGiveStr != string.Empty ? "    " : string.Empty) + ("暗杠[9f8345] X " + gProxy.AnGang[mingStr] + "[-]");
 						}
-						L_tScore.text = "[888890]" + tFord + dP + tGiveStr + tGangStr + "[-]";
+						L_tScore.text = "[888890]" + bankString + dP + tGiveStr + tGangStr + "[-]";
 					}
 					else
 					{
-						L_tScore.text = "[888890]" + tFord + "[-]";
+						L_tScore.text = "[888890]" + bankString + "[-]";
 					}
 					if (gProxy.CurInfo.BankruptcyInfo != null && gProxy.CurInfo.BankruptcyInfo.Count > 0)
 					{
 						// 1 shows the bankrupt badge and 2 shows the not-bankrupt badge.
 						// BankruptcyInfo must have an entry for every seat index.
-						switch (gProxy.CurInfo.BankruptcyInfo[(int)byKj])
+						switch (gProxy.CurInfo.BankruptcyInfo[(int)site])
 						{
 							case (int)RALREVANBankruptcyState.normal:
 								break;
@@ -466,30 +466,30 @@ namespace ZalvaFen
 								break;
 						}
 					}
-					icondata = gProxy.Players[byKj].head_img.ToString();
+					icondata = gProxy.Players[site].head_img.ToString();
 					// A head_img of "0" means no portrait was chosen, so a default picked by sex
 					// is used. IDs are zero-padded to nine digits to match the portrait lookup.
 					if (icondata.Equals("0"))
 					{
-						ID = Prog_SetHeadIcon(gProxy.Players[byKj].userSex == 1 ? 1 : 0);
+						ID = Prog_SetHeadIcon(gProxy.Players[site].userSex == 1 ? 1 : 0);
 						ID = ID.PadLeft(9, '0');
 						tex1 = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(ID);
-						_tScore[byKj].Find("icon").GetComponent<UITexture>().mainTexture = tex1;
+						_tScore[site].Find("icon").GetComponent<UITexture>().mainTexture = tex1;
 					}
 					else
 					{
 						icondata = icondata.PadLeft(9, '0');
-						_tScore[byKj].Find("icon").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(icondata);
+						_tScore[site].Find("icon").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(icondata);
 					}
 					// A friend room uses the player's web portrait in place of the built-in icon;
 					// the default texture stays until the download arrives, and "-" or an empty
 					// URL skips the download.
 					if (proxy.GameType == (int)RALREVANGameRoomType.Friend)//微信房间
 					{
-						_tScore[byKj].Find("icon").gameObject.SetActive(false);
-						dTexture = _tScore[byKj].Find("iconfriend").GetComponent<UITexture>();
+						_tScore[site].Find("icon").gameObject.SetActive(false);
+						dTexture = _tScore[site].Find("iconfriend").GetComponent<UITexture>();
 						dTexture.mainTexture = _defaulticon;
-						url = gProxy.Players[byKj].wx_userimg;
+						url = gProxy.Players[site].wx_userimg;
 						if (!string.IsNullOrEmpty(url) && !url.Equals("-"))
 						{
 							RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(dTexture.gameObject, url, -1);
@@ -498,7 +498,7 @@ namespace ZalvaFen
 				}
 				else
 				{
-					_tScore[byKj].gameObject.SetActive(false);
+					_tScore[site].gameObject.SetActive(false);
 				}
 			}
 			_myInfo.gameObject.SetActive(false);
@@ -580,10 +580,10 @@ namespace ZalvaFen
 				if (listen == null)
 				{
 					listen = anTorni;
-					AnimationEventListener vav = _panelfan.Find("bg_cebter").GetComponent<AnimationEventListener>();
-					vav.list.Clear();
-					vav.list.Add(ss);
-					vav.list.Add(_center.gameObject);
+					AnimationEventListener aeBg = _panelfan.Find("bg_cebter").GetComponent<AnimationEventListener>();
+					aeBg.list.Clear();
+					aeBg.list.Add(ss);
+					aeBg.list.Add(_center.gameObject);
 				}
 				else
 				{
@@ -820,15 +820,15 @@ namespace ZalvaFen
 		/// <param name="spriteNames">Sprite names.</param>
 		protected override GameObject Prog_CreateCard(GameObject target, string[] spriteNames, Transform parent, string cardType)
 		{
-			GameObject chile = UnityEngine.Object.Instantiate(target);
-			chile.transform.parent = parent;
-			chile.SetActive(true);
-			int childCount = chile.transform.childCount;
+			GameObject card = UnityEngine.Object.Instantiate(target);
+			card.transform.parent = parent;
+			card.SetActive(true);
+			int childCount = card.transform.childCount;
 			for (int i = 0; i < childCount; i++)
 			{
 				// Tile children are named "1".."n" inside the prefab. spriteNames must hold at
 				// least childCount entries, or indexing throws.
-				Transform wTransform = chile.transform.Find(i + 1 + "/Sprite");
+				Transform wTransform = card.transform.Find(i + 1 + "/Sprite");
 				UISprite uSprite = wTransform.GetComponent<UISprite>();
 				//黑蛋，萝卜，杠的背面
 				if (cardType == "3" || cardType == "5")
@@ -844,7 +844,7 @@ namespace ZalvaFen
 				}
 				uSprite.spriteName = spriteNames[i];
 			}
-			return chile;
+			return card;
 		}
 		/// <summary>
 		/// 等待特效播完
@@ -916,7 +916,7 @@ namespace ZalvaFen
 			int cI = 0;
 			Vector3 size = _threeCard.transform.localScale;
 			float orgS = size.x;
-			int usF;
+			int fanCount;
 			GameObject fan3;
 			GameObject fan6;
 			GameObject fan9;
@@ -1085,7 +1085,7 @@ namespace ZalvaFen
 			_panelNormal.Find("bg_left").gameObject.SetActive(false);
 			_panelNormal.Find("bg_right").gameObject.SetActive(false);
 			_panelNormal.Find("Grid").gameObject.SetActive(false);
-			usF = gProxy.Fans.Count;
+			fanCount = gProxy.Fans.Count;
 			fan3 = _panelNormal.Find("Grid3").gameObject;
 			fan6 = _panelNormal.Find("Grid6").gameObject;
 			fan9 = _panelNormal.Find("Grid9").gameObject;
@@ -1110,23 +1110,23 @@ namespace ZalvaFen
 			fan20_.SetActive(false);
 			// Grid size follows the pattern count: 1–3, 4–6, 7–9, 10–12, 13–15, and 16 or more.
 			// Zero patterns also falls into the 20-slot grid.
-			if (usF > 0 && usF < 4)
+			if (fanCount > 0 && fanCount < 4)
 			{
 				SetShareFanData(fan3, fan3_);
 			}
-			else if (usF > 3 && usF < 7)
+			else if (fanCount > 3 && fanCount < 7)
 			{
 				SetShareFanData(fan6, fan3_);
 			}
-			else if (usF > 6 && usF < 10)
+			else if (fanCount > 6 && fanCount < 10)
 			{
 				SetShareFanData(fan9, fan9_);
 			}
-			else if (usF > 9 && usF < 13)
+			else if (fanCount > 9 && fanCount < 13)
 			{
 				SetShareFanData(fan12, fan12_);
 			}
-			else if (usF > 12 && usF < 16)
+			else if (fanCount > 12 && fanCount < 16)
 			{
 				SetShareFanData(fan15, fan15_);
 			}
@@ -1214,7 +1214,7 @@ namespace ZalvaFen
 			char hStr;
 			string showStr;
 			int hLV;
-			int qCS;
+			int second;
 			int i;
 			GameObject wItemGo;
 			GameObject pItemGo;
@@ -1343,11 +1343,11 @@ namespace ZalvaFen
 				else
 				{
 					outputType = new string[aU.Length - 1];
-					qCS = 0;
+					second = 0;
 					for (i = 1; i < aU.Length; i++)
 					{
-						outputType[qCS] = aU[i];
-						qCS++;
+						outputType[second] = aU[i];
+						second++;
 					}
 					cardTypeSymbol = aU[0];
 				}

@@ -644,13 +644,13 @@ namespace ZalvaFen
         /// <param name="parent">添加道的父亲节点</param>
         protected virtual GameObject Prog_CreateCard(GameObject target, String[] spriteNames, Transform parent, String cardType)
         {
-            GameObject txt = GameObject.Instantiate(target);
-            txt.transform.parent = parent;
-            txt.SetActive(true);
-            int length = txt.transform.childCount;
+            GameObject card = GameObject.Instantiate(target);
+            card.transform.parent = parent;
+            card.SetActive(true);
+            int length = card.transform.childCount;
             for (int i = 0; i < length; i++)
             {
-                Transform temp = txt.transform.Find((i + 1) + "/Sprite");
+                Transform temp = card.transform.Find((i + 1) + "/Sprite");
                 UISprite tempValue = temp.GetComponent<UISprite>();
                 if (cardType == "3" && i != (length - 1))
                 {
@@ -663,7 +663,7 @@ namespace ZalvaFen
                     tempValue.spriteName = spriteNames[i];
                 }
             }
-            return txt;
+            return card;
         }
         /// <summary>
         /// 描述：创建牌
@@ -673,17 +673,17 @@ namespace ZalvaFen
         /// <param name="parent">添加道的父亲节点</param>
         protected GameObject Prog_CreateCard(GameObject target, String[] spriteNames, Transform parent)
         {
-            GameObject txt = GameObject.Instantiate(target);
-            txt.transform.parent = parent;
-            txt.SetActive(true);
-            for (int i = 0; i < txt.transform.childCount; i++)
+            GameObject card = GameObject.Instantiate(target);
+            card.transform.parent = parent;
+            card.SetActive(true);
+            for (int i = 0; i < card.transform.childCount; i++)
             {
-                Transform t = txt.transform.Find((i + 1) + "/Sprite");
+                Transform t = card.transform.Find((i + 1) + "/Sprite");
 
                 UISprite tValue = t.GetComponent<UISprite>();
                 tValue.spriteName = spriteNames[i];
             }
-            return txt;
+            return card;
         }
 
         /// <summary>
@@ -697,8 +697,8 @@ namespace ZalvaFen
             GameObject goMidle = null;
             int fanCount = 0;
             _allFan = 0;
-            int trans = 0;
-            AnimationEventListener well = null;
+            int fanIndex = 0;
+            AnimationEventListener listen = null;
             UILabel lFanNumber;
 
             // This handler removes itself when it fires, so adding it on every hand does not stack
@@ -708,13 +708,13 @@ namespace ZalvaFen
             foreach (string key in gProxy.Fans.Keys)
             {
                 // The list fills columns first. x is the row index within a column of four and y
-                // is the column index. For example, the sixth entry (trans 5) gets x=1 and y=1, so
+                // is the column index. For example, the sixth entry (fanIndex 5) gets x=1 and y=1, so
                 // it is placed at (space.x, -space.y).
-                int x = trans % 4;//第x列
-                int y = (int)Math.Truncate(trans / 4d);//第y行
+                int x = fanIndex % 4;//第x列
+                int y = (int)Math.Truncate(fanIndex / 4d);//第y行
 
 
-                trans++;
+                fanIndex++;
                 GameObject go = NGUITools.AddChild(_center.gameObject, _item);
 
                 go.name = key;
@@ -727,9 +727,9 @@ namespace ZalvaFen
                 // The fan items play as a chain. The centre background triggers the first item,
                 // and each item's effect triggers the next one through its list. Only the newest
                 // effect has no successor.
-                if (well == null)
+                if (listen == null)
                 {
-                    well = tEffect;
+                    listen = tEffect;
                     AnimationEventListener aeBg = _panelfan.Find("bg_cebter").GetComponent<AnimationEventListener>();
                     aeBg.list.Clear();
                     aeBg.list.Add(go);
@@ -737,9 +737,9 @@ namespace ZalvaFen
                 }
                 else
                 {
-                    well.list.Clear();
-                    well.list.Add(go);
-                    well = tEffect;
+                    listen.list.Clear();
+                    listen.list.Add(go);
+                    listen = tEffect;
                 }
 
 
