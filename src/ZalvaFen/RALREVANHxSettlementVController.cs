@@ -302,7 +302,7 @@ namespace ZalvaFen
 			string url;
 			switch (proxy.GameType)
 			{
-				case 0: showFengding = true; break;
+				case (int)RALREVANGameRoomType.Normal: showFengding = true; break;
 				default: showFengding = false; break;
 			}
 			Prog_ToggleFenBg(true);
