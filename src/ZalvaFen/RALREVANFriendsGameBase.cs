@@ -420,9 +420,9 @@ namespace ZalvaFen
 
             // The GameMenuMediator must already be registered, because its mic position is read
             // here.
-            RALREVANGameMenuMController gmmc = Facade.RetrieveMediator("GameMenuMediator") as RALREVANGameMenuMController;
+            RALREVANGameMenuMController gameMenu = Facade.RetrieveMediator("GameMenuMediator") as RALREVANGameMenuMController;
 
-            SendNotification("ChatMediatorsetmictransform", gmmc.Prog_GetMicPosition());
+            SendNotification("ChatMediatorsetmictransform", gameMenu.Prog_GetMicPosition());
 
 
             SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);

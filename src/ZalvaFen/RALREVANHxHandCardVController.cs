@@ -89,11 +89,11 @@ namespace ZalvaFen
                     string zhong = "02";
                     for (int j = 0; j < card.Cards.Count; j++)
                     {
-                        UISprite fice = gocurr.transform.Find((j + 1).ToString() + "/Sprite").GetComponent<UISprite>();
+                        UISprite face = gocurr.transform.Find((j + 1).ToString() + "/Sprite").GetComponent<UISprite>();
                         UISprite back = gocurr.transform.Find((j + 1).ToString()).GetComponent<UISprite>();
                         back.spriteName = "背面";
                         back.enabled = true;
-                        fice.enabled = false;
+                        face.enabled = false;
 
                         string bianface = card.Cards[j];
                         // The face for tile 3 comes from the Contains checks. Later matches
@@ -135,18 +135,18 @@ namespace ZalvaFen
                     gocurr = NGUITools.AddChild(downparent.gameObject, _downcards[card.Type].gameObject);
                     for (int j = 0; j < card.Cards.Count; j++)
                     {
-                        UISprite fice = gocurr.transform.Find((j + 1).ToString() + "/Sprite").GetComponent<UISprite>();
+                        UISprite face = gocurr.transform.Find((j + 1).ToString() + "/Sprite").GetComponent<UISprite>();
                         // The first three concealed-kong tiles show the back sprite. Only the
                         // fourth keeps its face.
                         if (j < 3)
                         {
-                            fice.enabled = false;
+                            face.enabled = false;
                             UISprite back = gocurr.transform.Find((j + 1).ToString()).GetComponent<UISprite>();
                             back.spriteName = "背面";
                         }
                         else
                         {
-                            fice.spriteName = card.Cards[j];
+                            face.spriteName = card.Cards[j];
                         }
                     }
                 }

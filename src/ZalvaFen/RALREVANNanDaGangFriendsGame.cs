@@ -331,8 +331,8 @@ namespace ZalvaFen
         public override void InitUI()
         {
             base.InitUI();
-            List<UnityEngine.Transform> maii = new List<UnityEngine.Transform>();
-            SendNotification("PlayerCareMediatorset card position", maii);
+            List<UnityEngine.Transform> cardPosition = new List<UnityEngine.Transform>();
+            SendNotification("PlayerCareMediatorset card position", cardPosition);
 
             RALREVANGameMenuMController gameMenu = Facade.RetrieveMediator("GameMenuMediator") as RALREVANGameMenuMController;
             SendNotification("ChatMediatorsetmictransform", gameMenu.Prog_GetMicPosition());

@@ -2527,12 +2527,12 @@ namespace ZalvaFen
         /// <returns></returns>
         public Boolean GetActive()
         {
-            Boolean teme = false;
+            Boolean active = false;
             if (_panelfan.gameObject.activeInHierarchy || _panelfen.gameObject.activeInHierarchy)
             {
-                teme = true;
+                active = true;
             }
-            return teme;
+            return active;
         }
 
         /// <summary>

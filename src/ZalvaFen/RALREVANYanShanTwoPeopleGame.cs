@@ -620,8 +620,8 @@ namespace ZalvaFen
             for (int i = 0; i < 2; i++)
             {
                 RALREVANPlayerSite pos = (RALREVANPlayerSite)(i == 1 ? 2 : i);
-                RALREVANYanShanGamePlayer tprop = (RALREVANYanShanGamePlayer)_gproxy.PlayerModels[pos];
-                tprop.kouCardData = _ysproxy.Get_cards_array(tmpInfo[index]);
+                RALREVANYanShanGamePlayer player = (RALREVANYanShanGamePlayer)_gproxy.PlayerModels[pos];
+                player.kouCardData = _ysproxy.Get_cards_array(tmpInfo[index]);
                 index++;
             }
             SendNotification("HandCardMediatorupdate card");
