@@ -38,12 +38,12 @@ namespace AltaNex
         public void Play(int arrivedSeat)
         {
             // Seat -1 maps to relative index 0, the same angle as this player's own seat.
-            int time = 0;
+            int relativeSeat = 0;
             //如果是-1剩下那张牌
             if (arrivedSeat != -1)
-                time = GetRelateSeat(arrivedSeat);
+                relativeSeat = GetRelateSeat(arrivedSeat);
 
-            PlayHeadAnimation(angles[time]);
+            PlayHeadAnimation(angles[relativeSeat]);
         }
 
         //获取相对seat
