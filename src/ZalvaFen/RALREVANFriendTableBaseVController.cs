@@ -136,9 +136,9 @@ namespace ZalvaFen
 		public virtual void Prog_InitSettlement()
 		{
 			FriendEndScore friendEndScore = FriendTable.GetFriendEndScore();
-			// A state of 1 or below means no finished friend game yet, so the screen is hidden
+			// A state up to FINISH means no finished friend game yet, so the screen is hidden
 			// rather than filled with partial data.
-			if (friendEndScore == null || FriendTable.GetFriendGameState() <= 1)
+			if (friendEndScore == null || FriendTable.GetFriendGameState() <= (int)PririRex.FriendTable_Step_Type.FINISH)
 			{
 				Prog_Hide();
 				return;
@@ -469,7 +469,7 @@ namespace ZalvaFen
 			// ends up hidden.
 			gProxy.Prog_ResetCardData();
 			FriendEndScore friendEndScore = FriendTable.GetFriendEndScore();
-			if (friendEndScore == null || FriendTable.GetFriendGameState() <= 1)
+			if (friendEndScore == null || FriendTable.GetFriendGameState() <= (int)PririRex.FriendTable_Step_Type.FINISH)
 			{
 				Prog_Hide();
 				return;

@@ -39,9 +39,9 @@ namespace ZalvaFen
         {
             var endScore = FriendTable.GetFriendEndScore();
 
-            // A game state of 1 or below, or no end score, means there is nothing to settle, so
+            // A game state up to FINISH, or no end score, means there is nothing to settle, so
             // the screen closes instead of showing stale data.
-            if (endScore == null || FriendTable.GetFriendGameState() <= 1)
+            if (endScore == null || FriendTable.GetFriendGameState() <= (int)PririRex.FriendTable_Step_Type.FINISH)
             {
                 Prog_Hide();
                 return;
