@@ -212,11 +212,11 @@ namespace ZalvaFen
             GameObject go = null;
             int count = 0;
             _allFan = 0;
-            GameObject nor = _panelfan.Find("item12").gameObject;
-            GameObject liao = _panelfan.Find("item15").gameObject;
-            GameObject qing = _panelfan.Find("item18").gameObject;
-            GameObject key = _panelfan.Find("item21").gameObject;
-            GameObject temp = nor;
+            GameObject item12 = _panelfan.Find("item12").gameObject;
+            GameObject item15 = _panelfan.Find("item15").gameObject;
+            GameObject item18 = _panelfan.Find("item18").gameObject;
+            GameObject item21 = _panelfan.Find("item21").gameObject;
+            GameObject temp = item12;
             // The size is counted from mcProxy.Fans, but the loop below walks gProxy.Fans.
             int size = mcProxy.Fans.Count;
 
@@ -231,22 +231,22 @@ namespace ZalvaFen
             if (size < 13)
             {
                 _center = _center12;
-                temp = nor;
+                temp = item12;
             }
             else if (size > 12 && size < 16)
             {
                 _center = _center15;
-                temp = liao;
+                temp = item15;
             }
             else if (size > 15 && size < 19)
             {
                 _center = _center18;
-                temp = qing;
+                temp = item18;
             }
             else
             {
                 _center = _center21;
-                temp = key;
+                temp = item21;
             }
 
             int index = 0;

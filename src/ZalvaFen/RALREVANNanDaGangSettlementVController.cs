@@ -448,12 +448,12 @@ namespace ZalvaFen
             GameObject lastFan = null;
             int totleFanBeal = 0;
             _allFan = 0;
-            GameObject src = _panelfan.Find("item12").gameObject;
-            GameObject src12 = _panelfan.Find("item15").gameObject;
-            GameObject src15 = _panelfan.Find("item18").gameObject;
-            GameObject src18 = _panelfan.Find("item21").gameObject;
+            GameObject item12 = _panelfan.Find("item12").gameObject;
+            GameObject item15 = _panelfan.Find("item15").gameObject;
+            GameObject item18 = _panelfan.Find("item18").gameObject;
+            GameObject item21 = _panelfan.Find("item21").gameObject;
 
-            GameObject srcToUse = src;
+            GameObject srcToUse = item12;
             // The layout is picked by Fans.Count. Up to 12 fans use center12, 13-15 use center15,
             // 16-18 use center18, and more use center21. Each center has a fixed number of item
             // slots, and any fans beyond those slots are dropped.
@@ -461,22 +461,22 @@ namespace ZalvaFen
             {
                 //3排
                 _center = _center12;
-                srcToUse = src;
+                srcToUse = item12;
             }
             else if (_nanDaGangProxy.Fans.Count > 12 && _nanDaGangProxy.Fans.Count < 16)
             {
                 _center = _center15;
-                srcToUse = src12; //4排
+                srcToUse = item15; //4排
             }
             else if (_nanDaGangProxy.Fans.Count > 15 && _nanDaGangProxy.Fans.Count < 19)
             {
                 _center = _center18;
-                srcToUse = src15; //5排
+                srcToUse = item18; //5排
             }
             else
             {
                 _center = _center21;
-                srcToUse = src18; //6排
+                srcToUse = item21; //6排
             }
 
             int index = 0;

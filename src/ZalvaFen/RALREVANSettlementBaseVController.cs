@@ -473,10 +473,10 @@ namespace ZalvaFen
             _panelfen.Find("3").gameObject.SetActive(false);
 
             _panelfen.Find("Label_fengding").gameObject.SetActive(false);
-            Transform efc = _panelfen.Find("Panel_effect");
-            if (efc != null)
+            Transform tEffect = _panelfen.Find("Panel_effect");
+            if (tEffect != null)
             {
-                efc.gameObject.SetActive(false);
+                tEffect.gameObject.SetActive(false);
             }
             Prog_ToggleFenBg(false);
         }

@@ -121,19 +121,19 @@ namespace ZalvaFen
             BtnGoon = _view.transform.Find("Panel_common/btn_goon").gameObject;
             var label = BtnGoon.transform.Find("Label").GetComponent<UILabel>();
             label.SetAnchor(BtnGoon.transform);
-            var evet = EffectButtonEvent.Get(BtnGoon);
-            evet.IsPressTruePlaySound = false;
-            evet.SetTarget(BtnGoon, BtnGoon);
-            evet.SetPlayTweenFinishCallBackWithObj(Prog_Continue);
+            var buttonEvent = EffectButtonEvent.Get(BtnGoon);
+            buttonEvent.IsPressTruePlaySound = false;
+            buttonEvent.SetTarget(BtnGoon, BtnGoon);
+            buttonEvent.SetPlayTweenFinishCallBackWithObj(Prog_Continue);
             BtnGoon.SetActive(false);
 
             BtnReturn = _view.transform.Find("Panel_common/btn_return").gameObject;
             label = BtnReturn.transform.Find("Label").GetComponent<UILabel>();
             label.SetAnchor(BtnReturn.transform);
-            evet = EffectButtonEvent.Get(BtnReturn);
-            evet.IsPressTruePlaySound = false;
-            evet.SetTarget(BtnReturn, BtnReturn);
-            evet.SetPlayTweenFinishCallBackWithObj(Prog_BackHall);
+            buttonEvent = EffectButtonEvent.Get(BtnReturn);
+            buttonEvent.IsPressTruePlaySound = false;
+            buttonEvent.SetTarget(BtnReturn, BtnReturn);
+            buttonEvent.SetPlayTweenFinishCallBackWithObj(Prog_BackHall);
             BtnReturn.gameObject.SetActive(false);
 
             //初始化牌容器
