@@ -81,7 +81,7 @@ public class ButtonEvent : MonoBehaviour
         TweenAlpha tempAlpha = GetTweenAlpha;
         if (tempAlpha != null)
         {
-            TweenAlpha getAlpha = RALREVANGameCamera.InstanceVriSuf.UICameraVriSuf.GetComponent<TweenAlpha>();
+            TweenAlpha getAlpha = RALREVANGameCamera.Instance.UICamera.GetComponent<TweenAlpha>();
             tempAlpha.from = 1;
             tempAlpha.to = 0.3f;
             tempAlpha.duration = getAlpha.duration;
@@ -95,7 +95,7 @@ public class ButtonEvent : MonoBehaviour
         TweenScale tempScale = this.GetTweenScale;
         if (tempScale != null)
         {
-            TweenScale getScale = RALREVANGameCamera.InstanceVriSuf.UICameraVriSuf.GetComponent<TweenScale>();
+            TweenScale getScale = RALREVANGameCamera.Instance.UICamera.GetComponent<TweenScale>();
             tempScale.from = new Vector3(0.5f, 0.5f, 0.5f);
             tempScale.to = Vector3.one;
             tempScale.style = UITweener.Style.Once;
@@ -113,7 +113,7 @@ public class ButtonEvent : MonoBehaviour
         TweenColor tempColor = ChildTweenColor;
         if(tempColor != null)
         {
-            TweenColor getTweenColor = RALREVANGameCamera.InstanceVriSuf.UICameraVriSuf.GetComponent<TweenColor>();
+            TweenColor getTweenColor = RALREVANGameCamera.Instance.UICamera.GetComponent<TweenColor>();
             // The loop runs from grey back to white. It uses tween group 1 so it is kept apart
             // from the group 0 press tweens.
             tempColor.from = new Color32(202, 202, 202, 255 );
@@ -213,7 +213,7 @@ public class ButtonEvent : MonoBehaviour
         // The registry is emptied and input is unlocked in the same step, so no pending lock
         // outlives the cleared buttons.
         buttonEvents.Clear();
-        RALREVANGameCamera.InstanceVriSuf.Prog_UnLockUICamera();
+        RALREVANGameCamera.Instance.Prog_UnLockUICamera();
     }
 
 
@@ -434,10 +434,10 @@ public class ButtonEvent : MonoBehaviour
     {
         if ( state )
         {
-            RALREVANGameCamera.InstanceVriSuf.Prog_UnLockUICamera();
+            RALREVANGameCamera.Instance.Prog_UnLockUICamera();
         }else
         {
-            RALREVANGameCamera.InstanceVriSuf.Prog_LockUICamera();
+            RALREVANGameCamera.Instance.Prog_LockUICamera();
         }        
     }
 

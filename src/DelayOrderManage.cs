@@ -80,14 +80,14 @@ public class DelayOrderManage : MonoBehaviour
                     string orderId = arrStr[0];
                     string money = arrStr[1];
                     string userid = arrStr[2];
-					// An order is skipped when any queued order's OrderVriSuf equals this entry's
+					// An order is skipped when any queued order's Order equals this entry's
 					// userid field.
 					if(delayOrderQuene.Count>0)
 					{
 						RALREVANCzDelayOrder[] tempODs = delayOrderQuene.ToArray ();
 						for (int j = 0; j < tempODs.Length; j++) 
 						{
-							if(tempODs[j].OrderVriSuf == userid)
+							if(tempODs[j].Order == userid)
 							{
 								isdelayOrderQueneHandle = true;
 							}
@@ -175,15 +175,15 @@ public class DelayOrderManage : MonoBehaviour
             _curDelayOrder = dela;
             // Only orders of the current player are sent; others stay queued with no callback, so
             // processing stops there.
-            if (playerProxy.MyInfo.UserIDVriSuf == dela.UseridVriSuf)
+            if (playerProxy.MyInfo.UserID == dela.Userid)
             {
-                if (dela.OrderVriSuf != string.Empty)
+                if (dela.Order != string.Empty)
                 {
                     List<string> parames = new List<string>();
-                    parames.Add(dela.ChannelVriSuf);
+                    parames.Add(dela.Channel);
                     parames.Add("0");
                     parames.Add(RALREVANEntry.instance.getCzgameid);
-                    parames.Add(dela.OrderVriSuf);
+                    parames.Add(dela.Order);
 
                     SupportConnect.SendToSupportServer((DataCommand)CZConstant.BuJiaoYan, parames, new SupportConnCallBack(OnDealDelayCzOrder), true);
 

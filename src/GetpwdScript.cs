@@ -98,11 +98,11 @@ public class GetpwdScript : MonoBehaviour
       // Each UI block sits in an empty catch, so a missing child or component skips the rest of
       // that block but not the countdown.
       try {
-        this.gview._waitVriSuf = true;
-        this.gview._pConfirmVriSuf.Find("btn_confirm").GetComponent<BoxCollider>().enabled = false;
-        this.gview._pConfirmVriSuf.Find("btn_confirm").GetComponent<EffectButtonEvent>().ToggleHuXiEffect(false);
-        this.gview._pConfirmVriSuf.Find("btn_confirm/Sprite").GetComponent<UISprite>().spriteName = "复制验证码3";
-        this.getSmslabel = this.gview._pConfirmVriSuf.Find("btn_confirm/Label_msg").GetComponent<UILabel>();
+        this.gview._wait = true;
+        this.gview._pConfirm.Find("btn_confirm").GetComponent<BoxCollider>().enabled = false;
+        this.gview._pConfirm.Find("btn_confirm").GetComponent<EffectButtonEvent>().ToggleHuXiEffect(false);
+        this.gview._pConfirm.Find("btn_confirm/Sprite").GetComponent<UISprite>().spriteName = "复制验证码3";
+        this.getSmslabel = this.gview._pConfirm.Find("btn_confirm/Label_msg").GetComponent<UILabel>();
         getSmslabel.text = RALREVANTextManager.Instance.GetByID("200038", "60");
       }
       catch {
@@ -119,9 +119,9 @@ public class GetpwdScript : MonoBehaviour
         catch {
         }
 
-        // Clearing _waitVriSuf elsewhere ends the countdown here and skips the restore block
+        // Clearing _wait elsewhere ends the countdown here and skips the restore block
         // below. Whoever clears it must re-enable the button.
-        if (!this.gview._waitVriSuf) { yield break; }
+        if (!this.gview._wait) { yield break; }
 
         i++;
       }
@@ -129,10 +129,10 @@ public class GetpwdScript : MonoBehaviour
       // When the countdown completes, the collider, effect and sprite are put back.
       try {
         getSmslabel.text = RALREVANTextManager.Instance.GetByID("200037");
-        this.gview._pConfirmVriSuf.Find("btn_confirm").GetComponent<BoxCollider>().enabled = true;
-        this.gview._pConfirmVriSuf.Find("btn_confirm").GetComponent<EffectButtonEvent>().ToggleHuXiEffect(true);
+        this.gview._pConfirm.Find("btn_confirm").GetComponent<BoxCollider>().enabled = true;
+        this.gview._pConfirm.Find("btn_confirm").GetComponent<EffectButtonEvent>().ToggleHuXiEffect(true);
         ButtonEvent.ResetEffect();
-        this.gview._pConfirmVriSuf.Find("btn_confirm/Sprite").GetComponent<UISprite>().spriteName = "复制验证码1";
+        this.gview._pConfirm.Find("btn_confirm/Sprite").GetComponent<UISprite>().spriteName = "复制验证码1";
       }
       catch {
       }

@@ -174,7 +174,7 @@ public class Main : MonoBehaviour
     void Start()
     {
         RALREVANAlertPController ap = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
-        ap.bCanPushToMessageQueneVriSuf = true;
+        ap.bCanPushToMessageQuene = true;
 
         this.gameObject.AddComponent<CountlyManager>();
 
@@ -209,23 +209,23 @@ public class Main : MonoBehaviour
     /// </summary>
     public void StartDelayBackLobby()
     {
-        SSWYUILoading.InstanceVriSuf.Prog_Show("ExitGameDelayCmd", 99);
-        SSWYUIMask.InstanceVriSuf.Prog_Lock("ExitGameDelayCmd", 100);
+        SSWYUILoading.Instance.Prog_Show("ExitGameDelayCmd", 99);
+        SSWYUIMask.Instance.Prog_Lock("ExitGameDelayCmd", 100);
         StartCoroutine("DelayBackLobby");
 
     }
 
     public void StopDelayBackLobby()
     {
-        SSWYUILoading.InstanceVriSuf.Prog_Hide("ExitGameDelayCmd");
-        SSWYUIMask.InstanceVriSuf.Prog_UnLock("ExitGameDelayCmd");
+        SSWYUILoading.Instance.Prog_Hide("ExitGameDelayCmd");
+        SSWYUIMask.Instance.Prog_UnLock("ExitGameDelayCmd");
         StopCoroutine("DelayBackLobby");
     }
     IEnumerator DelayBackLobby()
     {
         yield return new WaitForSeconds(2f);
-        SSWYUILoading.InstanceVriSuf.Prog_Hide("ExitGameDelayCmd");
-        SSWYUIMask.InstanceVriSuf.Prog_UnLock("ExitGameDelayCmd");
+        SSWYUILoading.Instance.Prog_Hide("ExitGameDelayCmd");
+        SSWYUIMask.Instance.Prog_UnLock("ExitGameDelayCmd");
         if (Main.instance.scene != null)
         {
             GameFacade.Instance.SendNotification("back lobby");
@@ -659,7 +659,7 @@ public class Main : MonoBehaviour
     }
     public void StopTimeOutCheck()
     {
-        if (SSWYUILoading.InstanceVriSuf.IsLock) return;
+        if (SSWYUILoading.Instance.IsLock) return;
 
         StopCoroutine("StartTimer");
     }
@@ -696,15 +696,15 @@ public class Main : MonoBehaviour
                 RALREVANAlertMController ap = GameFacade.Instance.RetrieveMediator("AlertMediator") as RALREVANAlertMController;
                 if (ap == null)
                 {
-                    SSWYUILoading.InstanceVriSuf.Prog_ForceHide();
-                    SSWYUIMask.InstanceVriSuf.Prog_ForceUnLock();
+                    SSWYUILoading.Instance.Prog_ForceHide();
+                    SSWYUIMask.Instance.Prog_ForceUnLock();
                 }
                 else
                 {
                     if (!ap.HasAlertBox())
                     {
-                        SSWYUILoading.InstanceVriSuf.Prog_ForceHide();
-                        SSWYUIMask.InstanceVriSuf.Prog_ForceUnLock();
+                        SSWYUILoading.Instance.Prog_ForceHide();
+                        SSWYUIMask.Instance.Prog_ForceUnLock();
                     }
                 }
             }
@@ -849,7 +849,7 @@ public class Main : MonoBehaviour
         if (scene == null)
         {
             RALREVANRoomPController roomPrxcy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-            if (!val && roomPrxcy != null && roomPrxcy.isFriendTableViewVriSuf)
+            if (!val && roomPrxcy != null && roomPrxcy.isFriendTableView)
             {
                 GameFacade.Instance.SendNotification("FriendLobbyMediatorrefresh friend table list");
                 GameFacade.Instance.SendNotification("openfriendclub", -1);
@@ -955,16 +955,16 @@ public class Main : MonoBehaviour
     public void GetScanerMessage(String message)
     {
         Main.instance.StartTimeOutCheck();
-        SSWYUIMask.InstanceVriSuf.Prog_UnLock("open android scaner");
-        SSWYUILoading.InstanceVriSuf.Prog_Hide("open android scaner");
+        SSWYUIMask.Instance.Prog_UnLock("open android scaner");
+        SSWYUILoading.Instance.Prog_Hide("open android scaner");
 
         RALREVANInputMng.instance.Start("open android scaner");
     }
 
     public void GetUpmoPayResult(String result)
     {
-        SSWYUIMask.InstanceVriSuf.Prog_UnLock("StoreProxyUpmpPaysdk");
-        SSWYUILoading.InstanceVriSuf.Prog_Hide("StoreProxyUpmpPaysdk");
+        SSWYUIMask.Instance.Prog_UnLock("StoreProxyUpmpPaysdk");
+        SSWYUILoading.Instance.Prog_Hide("StoreProxyUpmpPaysdk");
         if (result != "-")
         {
             //充值成功
@@ -1020,8 +1020,8 @@ public class Main : MonoBehaviour
 
     public void WxShareResult(string msg)
     {
-        SSWYUIMask.InstanceVriSuf.Prog_UnLock("wechat share");
-        SSWYUILoading.InstanceVriSuf.Prog_Hide("wechat share");
+        SSWYUIMask.Instance.Prog_UnLock("wechat share");
+        SSWYUILoading.Instance.Prog_Hide("wechat share");
 
         if (string.IsNullOrEmpty(msg)) return;
 
@@ -1218,7 +1218,7 @@ public class Main : MonoBehaviour
     public void GetUrlSchemesResult(string param)
     {
         RALREVANAlertPController ap = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
-        ap.bCanPushToMessageQueneVriSuf = false;
+        ap.bCanPushToMessageQuene = false;
         string key = param;
         if (key.Contains("&"))
         {
@@ -1246,8 +1246,8 @@ public class Main : MonoBehaviour
                 }
                 else
                 {
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("StoreProxy");
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("StoreProxy");
+                    SSWYUIMask.Instance.Prog_UnLock("StoreProxy");
+                    SSWYUILoading.Instance.Prog_Hide("StoreProxy");
                     GameFacade.Instance.SendNotification("AlertMediatorexitalertpublic");
                 }
             }

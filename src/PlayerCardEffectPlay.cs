@@ -5,24 +5,24 @@ using UnityEngine;
 
 public class PlayerCardEffectPlay : MonoBehaviour
 {
-     Transform tPropRootVriSuf;
-     List<Transform> listPropPosVriSuf;
+     Transform tPropRoot;
+     List<Transform> listPropPos;
 
      public void Init (Transform proproot)
     {
-        tPropRootVriSuf = proproot;
+        tPropRoot = proproot;
     }
 
     public void ShowPropEffect (RALREVANPropVo msg, List<Transform> listPos)
     {
-        listPropPosVriSuf = listPos;
-        tPropRootVriSuf.gameObject.SetActive(true);
+        listPropPos = listPos;
+        tPropRoot.gameObject.SetActive(true);
         StartCoroutine("MoreProps",msg);
     }
 
     IEnumerator MoreProps(RALREVANPropVo vo)
     {
-        string name = vo.iTypeVriSuf.ToString();
+        string name = vo.iType.ToString();
         string audioname = "";
         // Only item types 0 to 3 map to a sound; any other type leaves audioname empty, and
         // uint.Parse throws on it at the first copy.
@@ -42,21 +42,21 @@ public class PlayerCardEffectPlay : MonoBehaviour
                 break;
         }
 
-        Transform tProp = tPropRootVriSuf.Find (name);
-        for (int HandVriSuf = 0; HandVriSuf < vo.iCountVriSuf; ++HandVriSuf)
+        Transform tProp = tPropRoot.Find (name);
+        for (int Hand = 0; Hand < vo.iCount; ++Hand)
         {
-            GameObject effectplay = NGUITools.AddChild(tPropRootVriSuf.gameObject, tProp.gameObject);
+            GameObject effectplay = NGUITools.AddChild(tPropRoot.gameObject, tProp.gameObject);
             effectplay.name = "effectplaying";
             TweenPosition tp = effectplay.GetComponent<TweenPosition>();
             TweenPosition deltaother = effectplay.transform.Find("deltaOther").GetComponent<TweenPosition>();
-            // Whether this tween runs is set per gift from bHuduVriSuf.
-            deltaother.enabled = vo.bHuduVriSuf;
+            // Whether this tween runs is set per gift from bHudu.
+            deltaother.enabled = vo.bHudu;
 
             // The seat list is indexed by sender and receiver, so both indexes must lie within
             // listPos.
-            tp.from = listPropPosVriSuf[vo.iFromVriSuf].position;
-            tp.transform.position = listPropPosVriSuf[vo.iFromVriSuf].position;
-            tp.to = listPropPosVriSuf[vo.iToVriSuf].position;
+            tp.from = listPropPos[vo.iFrom].position;
+            tp.transform.position = listPropPos[vo.iFrom].position;
+            tp.to = listPropPos[vo.iTo].position;
 
             tp.worldSpace = true;
             effectplay.SetActive(true);

@@ -26,7 +26,7 @@ public class RALREVANDestoryGameResourceCController : SimpleCommand
             // The game unloads before the scenes do, while the objects it references still exist.
             gameProxy.CurGame.Prog_BackLoginUnLoad();
             Main.instance.StartAudio();
-            RALREVANSceneManager.InstanceVriSuf.Prog_UnLoadScenes();
+            RALREVANSceneManager.Instance.Prog_UnLoadScenes();
             BririBex.RALREVANInputMng.instance.Start("quick start");
             RALREVANAudioClipManager.Instance.UnloadCur(true);
         }

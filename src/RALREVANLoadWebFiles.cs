@@ -13,21 +13,21 @@ public class RALREVANLoadWebFiles
 {
     class FileInfo
     {
-        public string urlVriSuf;
+        public string url;
 
-        public int versionVriSuf;
+        public int version;
 
-        public string infoVriSuf;
+        public string info;
     }
-    private static  RALREVANLoadWebFiles _instanceVriSuf;
+    private static  RALREVANLoadWebFiles _instance;
 
-    public static RALREVANLoadWebFiles InstanceVriSuf
+    public static RALREVANLoadWebFiles Instance
     {
         get
         {
-            if (_instanceVriSuf == null)
-                _instanceVriSuf = new RALREVANLoadWebFiles();
-            return _instanceVriSuf;
+            if (_instance == null)
+                _instance = new RALREVANLoadWebFiles();
+            return _instance;
         }
     }
 
@@ -62,11 +62,11 @@ public class RALREVANLoadWebFiles
         {
             RALREVANCachingMng.CacheFile(www.url, www.bytes, version, false);
             FileInfo fileInfo = new FileInfo();
-            fileInfo.urlVriSuf = path;
-            fileInfo.versionVriSuf = version;
-            fileInfo.infoVriSuf = www.text;
+            fileInfo.url = path;
+            fileInfo.version = version;
+            fileInfo.info = www.text;
             if(callback!=null)
-            callback(1, fileInfo.infoVriSuf);
+            callback(1, fileInfo.info);
            
         }
         else

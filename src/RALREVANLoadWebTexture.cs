@@ -1,17 +1,17 @@
 /// <summary>
 /// Caches web textures per path and version and groups concurrent requests for the same path. One
-/// shared instance is reached through InstanceVriSuf.
+/// shared instance is reached through Instance.
 /// </summary>
 public class RALREVANLoadWebTexture
 {
-    public UnityEngine.GameObject objVriSuf;
-    public UnityEngine.GameObject goTempVriSuf;
-    private static RALREVANLoadWebTexture _instanceVriSuf;
-    private UnityEngine.WWW currentDownloaderVriSuf;
+    public UnityEngine.GameObject obj;
+    public UnityEngine.GameObject goTemp;
+    private static RALREVANLoadWebTexture _instance;
+    private UnityEngine.WWW currentDownloader;
     private System.Collections.Generic.Dictionary<string, TextureInfo> _dict;
-    private bool isWWWOKVriSuf;
-    private float startTimeVriSuf;
-    private System.Action<int> aCallbackVriSuf;
+    private bool isWWWOK;
+    private float startTime;
+    private System.Action<int> aCallback;
     private int distance;
     private System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<DownloadInfo>> downloadingRes;
     private System.Collections.Generic.Dictionary<string, UnityEngine.WWW> activeRequests;
@@ -21,13 +21,13 @@ public class RALREVANLoadWebTexture
     /// Created lazily on first access with no locking, so it is meant to be used from the main
     /// thread only, as are the coroutines it starts.
     /// </summary>
-    public static RALREVANLoadWebTexture InstanceVriSuf
+    public static RALREVANLoadWebTexture Instance
     {
         get
         {
-            if (_instanceVriSuf == null)
-                _instanceVriSuf = new RALREVANLoadWebTexture();
-            return _instanceVriSuf;
+            if (_instance == null)
+                _instance = new RALREVANLoadWebTexture();
+            return _instance;
         }
     }
     public RALREVANLoadWebTexture()
@@ -45,7 +45,7 @@ public class RALREVANLoadWebTexture
     {
         if (path.Equals(string.Empty))
             return;
-        if (_dict.ContainsKey(path) && _dict[path].versionVriSuf == version)
+        if (_dict.ContainsKey(path) && _dict[path].version == version)
         {
             if (callback != null)
                 callback(1);
@@ -67,7 +67,7 @@ public class RALREVANLoadWebTexture
     }
     private System.Collections.IEnumerator Prog_SilentLoadTexture(UnityEngine.WWW www, int version, string path, System.Action<int> callback = null)
     {
-        this.currentDownloaderVriSuf = www;
+        this.currentDownloader = www;
         yield return www;
         if (www.error == null)
         {
@@ -78,9 +78,9 @@ public class RALREVANLoadWebTexture
                 url = www.url.Substring(0, www.url.LastIndexOf('?'));
             BririBex.RALREVANCachingMng.CacheFile(url, www.bytes, version, false);
             TextureInfo info = new TextureInfo();
-            info.urlVriSuf = path;
-            info.versionVriSuf = version;
-            info.textureVriSuf = www.texture;
+            info.url = path;
+            info.version = version;
+            info.texture = www.texture;
             if (_dict.ContainsKey(path))
                 _dict[path] = info;
             else
@@ -102,13 +102,13 @@ public class RALREVANLoadWebTexture
     {
         if (go == null || path.Equals(string.Empty))
             return;
-        if (_dict.ContainsKey(path) && _dict[path].versionVriSuf == version)
+        if (_dict.ContainsKey(path) && _dict[path].version == version)
         {
             // Adds a UITexture when go has none, as the download paths do.
             UITexture cachedTexture = go.GetComponent<UITexture>();
             if (cachedTexture == null)
                 cachedTexture = go.AddComponent<UITexture>();
-            cachedTexture.mainTexture = _dict[path].textureVriSuf;
+            cachedTexture.mainTexture = _dict[path].texture;
             if (callback != null)
                 callback(1);
             return;
@@ -183,8 +183,8 @@ public class RALREVANLoadWebTexture
             UnityEngine.WWW old;
             if (this.activeRequests.TryGetValue(list[0].path, out old))
             {
-                if (this.currentDownloaderVriSuf == old)
-                    this.currentDownloaderVriSuf = null;
+                if (this.currentDownloader == old)
+                    this.currentDownloader = null;
                 old.Dispose();
                 this.activeRequests.Remove(list[0].path);
             }
@@ -215,9 +215,9 @@ public class RALREVANLoadWebTexture
         this.distance = System.Convert.ToInt32(text);
         if (go == null || path.Equals(string.Empty))
             return;
-        if (_dict.ContainsKey(path) && _dict[path].versionVriSuf == version)
+        if (_dict.ContainsKey(path) && _dict[path].version == version)
         {
-            go.GetComponent<UITexture>().mainTexture = _dict[path].textureVriSuf;
+            go.GetComponent<UITexture>().mainTexture = _dict[path].texture;
             if (callback != null)
                 callback(1);
             return;
@@ -230,35 +230,35 @@ public class RALREVANLoadWebTexture
         {
             this.www = BririBex.RALREVANCachingMng.LoadFromCacheOrDownload(path, path + "?time=" + System.DateTime.Now.ToString("yyyyMMddhhmmss"), version);
         }
-        this.isWWWOKVriSuf = false;
-        this.startTimeVriSuf = UnityEngine.Time.realtimeSinceStartup;
+        this.isWWWOK = false;
+        this.startTime = UnityEngine.Time.realtimeSinceStartup;
         Main.updateEvent -= new System.Action(this.Prog_CheckTimeOut);
         Main.updateEvent += new System.Action(this.Prog_CheckTimeOut);
         Main.instance.StartCoroutine(this.Prog_LoadTexture(go, version, path, callback));
     }
     private void Prog_CheckTimeOut()
     {
-        if (this.isWWWOKVriSuf)
+        if (this.isWWWOK)
         {
             Main.updateEvent -= new System.Action(this.Prog_CheckTimeOut);
             return;
         }
         // Once the timeout has passed, disposes the request and nulls it. The waiting coroutine
         // then sees www == null and reports 0 through the callback.
-        if (UnityEngine.Time.realtimeSinceStartup - this.startTimeVriSuf <= distance)
+        if (UnityEngine.Time.realtimeSinceStartup - this.startTime <= distance)
             return;
         if (this.www != null)
         {
             this.www.Dispose();
             this.www = null;
         }
-        this.currentDownloaderVriSuf = null;
+        this.currentDownloader = null;
         Main.updateEvent -= new System.Action(this.Prog_CheckTimeOut);
     }
     private System.Collections.IEnumerator Prog_LoadTexture(UnityEngine.GameObject go, int version, string path, System.Action<int> callback = null)
     {
         UnityEngine.WWW request = this.www;
-        this.currentDownloaderVriSuf = request;
+        this.currentDownloader = request;
         yield return request;
         // A later special-item load has replaced this request, so its result is not applied here.
         if (this.www != null && this.www != request)
@@ -270,7 +270,7 @@ public class RALREVANLoadWebTexture
         // Any exception from the callback or the texture handling is swallowed here.
         try
         {
-            this.isWWWOKVriSuf = true;
+            this.isWWWOK = true;
             if (this.www == null)
             {
                 if (callback != null)
@@ -291,9 +291,9 @@ public class RALREVANLoadWebTexture
                     UnityEngine.Texture2D texture = this.www.texture;
                     uiTexture.mainTexture = texture;
                     TextureInfo info = new TextureInfo();
-                    info.urlVriSuf = path;
-                    info.versionVriSuf = version;
-                    info.textureVriSuf = texture;
+                    info.url = path;
+                    info.version = version;
+                    info.texture = texture;
                     if (_dict.ContainsKey(path))
                         _dict[path] = info;
                     else
@@ -313,7 +313,7 @@ public class RALREVANLoadWebTexture
     }
     private System.Collections.IEnumerator Prog_LoadTexture(UnityEngine.WWW www, UnityEngine.GameObject go, int version, string path, System.Action<int> callback = null, System.Action<UnityEngine.GameObject> callbackGo = null)
     {
-        this.currentDownloaderVriSuf = www;
+        this.currentDownloader = www;
         yield return www;
         UnityEngine.WWW active;
         if (!this.activeRequests.TryGetValue(path, out active) || active != www)
@@ -364,9 +364,9 @@ public class RALREVANLoadWebTexture
             if (texture != null)
             {
                 TextureInfo info = new TextureInfo();
-                info.urlVriSuf = path;
-                info.versionVriSuf = version;
-                info.textureVriSuf = texture;
+                info.url = path;
+                info.version = version;
+                info.texture = texture;
                 if (_dict.ContainsKey(path))
                     _dict[path] = info;
                 else
@@ -405,9 +405,9 @@ public class RALREVANLoadWebTexture
     {
         get
         {
-            if (this.currentDownloaderVriSuf == null)
+            if (this.currentDownloader == null)
                 return 0;
-            return UnityEngine.Mathf.RoundToInt(this.currentDownloaderVriSuf.progress * 100);
+            return UnityEngine.Mathf.RoundToInt(this.currentDownloader.progress * 100);
         }
     }
     /// <summary>
@@ -426,11 +426,11 @@ public class RALREVANLoadWebTexture
         for (int i = 0; i < infos.Count; i++)
         {
             TextureInfo info = infos[i];
-            if (info.urlVriSuf.Contains(BririBex.RALREVANEntry.getIconPath))
+            if (info.url.Contains(BririBex.RALREVANEntry.getIconPath))
             {
-                UnityEngine.Object.Destroy(info.textureVriSuf);
+                UnityEngine.Object.Destroy(info.texture);
             }
-            this._dict.Remove(info.urlVriSuf);
+            this._dict.Remove(info.url);
         }
         return true;
     }

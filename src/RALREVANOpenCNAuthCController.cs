@@ -82,10 +82,10 @@ public class RALREVANOpenCNAuthCController : SimpleCommand
     private void DealCancerAuth()
     {
 
-        if (RALREVANRoomPController.IschatAuthVriSuf)
+        if (RALREVANRoomPController.IschatAuth)
         {
             RALREVANRoomPController.fromWhichChatplatform = -1;
-            RALREVANRoomPController.IschatAuthVriSuf = false;
+            RALREVANRoomPController.IschatAuth = false;
             Main.instance.StartWechatAuthTimer();
         }
     }
@@ -109,8 +109,8 @@ public class RALREVANOpenCNAuthCController : SimpleCommand
 
         // The lock and loading key "mosdkauth" must match the unlock in OnGetCnInfoCallBack, or
         // the screen stays blocked.
-        SSWYUIMask.InstanceVriSuf.Prog_Lock("mosdkauth",100);
-        SSWYUILoading.InstanceVriSuf.Prog_Show("mosdkauth");
+        SSWYUIMask.Instance.Prog_Lock("mosdkauth",100);
+        SSWYUILoading.Instance.Prog_Show("mosdkauth");
         #endregion
 
     }
@@ -118,8 +118,8 @@ public class RALREVANOpenCNAuthCController : SimpleCommand
     private void OnGetCnInfoCallBack(string msg)
     {
         // Unlock first, so a JSON parse error below does not leave the UI locked.
-        SSWYUIMask.InstanceVriSuf.Prog_UnLock("mosdkauth");
-        SSWYUILoading.InstanceVriSuf.Prog_Hide("mosdkauth");
+        SSWYUIMask.Instance.Prog_UnLock("mosdkauth");
+        SSWYUILoading.Instance.Prog_Hide("mosdkauth");
         JsonData jsonInfo = JsonMapper.ToObject(msg);
         string code = jsonInfo["code"].ToString();
         if (code.Equals("0"))
@@ -154,10 +154,10 @@ public class RALREVANOpenCNAuthCController : SimpleCommand
 
                 RALREVANRoomPController _roomProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
                 _roomProxy.Prog_SaveWxAuthTime();
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("wechatlogin");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("wechatlogin");
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("OpenWxLoginCmd", 99);
-                SSWYUILoading.InstanceVriSuf.Prog_Show("OpenWxLoginCmd");
+                SSWYUIMask.Instance.Prog_UnLock("wechatlogin");
+                SSWYUILoading.Instance.Prog_Hide("wechatlogin");
+                SSWYUIMask.Instance.Prog_Lock("OpenWxLoginCmd", 99);
+                SSWYUILoading.Instance.Prog_Show("OpenWxLoginCmd");
                 // Field order matters to the receiver: nick, headpic, openid, unionid, sex, then
                 // "3", the same platform number used in chat_platform.
                 List<string> msgList = new List<string>();
@@ -183,8 +183,8 @@ public class RALREVANOpenCNAuthCController : SimpleCommand
     /// </summary>
     private void OnSendCNUserinfo(char result, string msg)
     {
-        SSWYUIMask.InstanceVriSuf.Prog_UnLock("OpenWxLoginCmd");
-        SSWYUILoading.InstanceVriSuf.Prog_Hide("OpenWxLoginCmd");
+        SSWYUIMask.Instance.Prog_UnLock("OpenWxLoginCmd");
+        SSWYUILoading.Instance.Prog_Hide("OpenWxLoginCmd");
         if (result == '0')
         {
             if (!string.IsNullOrEmpty(_state) && _state.Equals("refreshWxInfo"))
@@ -232,8 +232,8 @@ public class RALREVANOpenCNAuthCController : SimpleCommand
 
     private void UseCNChatUserInfoToLoginGame(string openid, string unionid, string nick, string headurl, int sex)
     {
-        SSWYUIMask.InstanceVriSuf.Prog_Lock("registByWechat",99);
-        SSWYUILoading.InstanceVriSuf.Prog_Show("registByWechat");
+        SSWYUIMask.Instance.Prog_Lock("registByWechat",99);
+        SSWYUILoading.Instance.Prog_Show("registByWechat");
         LoginData data = new LoginData();
         data.server_ip = GameSdkConfig.LoginSvr_Ip;
         data.server_port = GameSdkConfig.LoginSvr_Port;

@@ -67,10 +67,10 @@ public class RALREVANOpenMoAuthCController : SimpleCommand
 
     private void DealCancerAuth()
     {
-        if (RALREVANRoomPController.IschatAuthVriSuf)
+        if (RALREVANRoomPController.IschatAuth)
         {
             RALREVANRoomPController.fromWhichChatplatform = -1;
-            RALREVANRoomPController.IschatAuthVriSuf = false;
+            RALREVANRoomPController.IschatAuth = false;
             Main.instance.StartWechatAuthTimer();
         }  
     }
@@ -80,14 +80,14 @@ public class RALREVANOpenMoAuthCController : SimpleCommand
         RALREVANHttpPacket packet = new RALREVANHttpPacket(url, new Action<string>(this.CallBackToken));
         RALREVANHttpPController mProxy = this.Facade.RetrieveProxy(RALREVANHttpPController.NAME) as RALREVANHttpPController;
         mProxy.GetCall(packet);
-        SSWYUIMask.InstanceVriSuf.Prog_Lock("mosdkauth",100);
-        SSWYUILoading.InstanceVriSuf.Prog_Show("mosdkauth");
+        SSWYUIMask.Instance.Prog_Lock("mosdkauth",100);
+        SSWYUILoading.Instance.Prog_Show("mosdkauth");
     }
 
     private void CallBackToken(string msg)
     {
-        SSWYUIMask.InstanceVriSuf.Prog_UnLock("mosdkauth");
-        SSWYUILoading.InstanceVriSuf.Prog_Hide("mosdkauth");
+        SSWYUIMask.Instance.Prog_UnLock("mosdkauth");
+        SSWYUILoading.Instance.Prog_Hide("mosdkauth");
         JsonData data = JsonMapper.ToObject(msg);
         string str = data["code"].ToString();
         if (str == "200")
@@ -109,13 +109,13 @@ public class RALREVANOpenMoAuthCController : SimpleCommand
         RALREVANHttpPacket packet = new RALREVANHttpPacket(url, new Action<string>(this.OnCallUserInfo));
         RALREVANHttpPController mProxy = this.Facade.RetrieveProxy(RALREVANHttpPController.NAME) as RALREVANHttpPController;
         mProxy.GetCall(packet);
-        SSWYUIMask.InstanceVriSuf.Prog_Lock("mosdkauth", 100);
-        SSWYUILoading.InstanceVriSuf.Prog_Show("mosdkauth");
+        SSWYUIMask.Instance.Prog_Lock("mosdkauth", 100);
+        SSWYUILoading.Instance.Prog_Show("mosdkauth");
     }
     private void OnCallUserInfo(string msg)
     {
-        SSWYUIMask.InstanceVriSuf.Prog_UnLock("mosdkauth");
-        SSWYUILoading.InstanceVriSuf.Prog_Hide("mosdkauth");
+        SSWYUIMask.Instance.Prog_UnLock("mosdkauth");
+        SSWYUILoading.Instance.Prog_Hide("mosdkauth");
         JsonData data = JsonMapper.ToObject(msg);
         string str = data["code"].ToString();
         if (str == "200")
@@ -148,11 +148,11 @@ public class RALREVANOpenMoAuthCController : SimpleCommand
             {
                 RALREVANRoomPController mProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
                 mProxy.Prog_SaveWxAuthTime();
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("mosdkauth");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("mosdkauth");
+                SSWYUIMask.Instance.Prog_UnLock("mosdkauth");
+                SSWYUILoading.Instance.Prog_Hide("mosdkauth");
 
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("OpenWxLoginCmd", 99);
-                SSWYUILoading.InstanceVriSuf.Prog_Show("OpenWxLoginCmd");
+                SSWYUIMask.Instance.Prog_Lock("OpenWxLoginCmd", 99);
+                SSWYUILoading.Instance.Prog_Show("OpenWxLoginCmd");
 
                 List<string> urlList = new List<string>();
                 urlList.Add(logMp.wxnick);
@@ -173,8 +173,8 @@ public class RALREVANOpenMoAuthCController : SimpleCommand
     }
     private void OnSendCNUserinfo(char result, string msg)
     {
-        SSWYUIMask.InstanceVriSuf.Prog_UnLock("OpenWxLoginCmd");
-        SSWYUILoading.InstanceVriSuf.Prog_Hide("OpenWxLoginCmd");
+        SSWYUIMask.Instance.Prog_UnLock("OpenWxLoginCmd");
+        SSWYUILoading.Instance.Prog_Hide("OpenWxLoginCmd");
         if (result == '0')
         {
             if (!string.IsNullOrEmpty(_state) && _state.Equals("refreshWxInfo"))
@@ -217,8 +217,8 @@ public class RALREVANOpenMoAuthCController : SimpleCommand
     }
     private void UseCNChatUserInfoToLoginGame(string openid, string unionid, string nick, string headurl, int sex)
     {
-        SSWYUIMask.InstanceVriSuf.Prog_Lock("registByWechat", 99);
-        SSWYUILoading.InstanceVriSuf.Prog_Show("registByWechat");
+        SSWYUIMask.Instance.Prog_Lock("registByWechat", 99);
+        SSWYUILoading.Instance.Prog_Show("registByWechat");
         global::ElteNo.CBase.LoginData clientData = new global::ElteNo.CBase.LoginData();
         clientData.server_ip = GameSdkConfig.LoginSvr_Ip;
         clientData.server_port = GameSdkConfig.LoginSvr_Port;

@@ -47,7 +47,7 @@ using UnityEngine;
 
         IEnumerator CaptureScreen()
         {
-            Camera cam = BririBex.RALREVANGameCamera.InstanceVriSuf.UICameraVriSuf.GetComponent<Camera>();
+            Camera cam = BririBex.RALREVANGameCamera.Instance.UICamera.GetComponent<Camera>();
             PureSavePicture p = new PureSavePicture();
             int width = Screen.width;
             int height = Screen.height;

@@ -3,9 +3,9 @@
 /// </summary>
 internal class TextureInfo
 {
-    public string urlVriSuf;
-    public int versionVriSuf;
-    public UnityEngine.Texture2D textureVriSuf;
+    public string url;
+    public int version;
+    public UnityEngine.Texture2D texture;
     public TextureInfo()
     {
     }

@@ -38,7 +38,7 @@ namespace BririBex
             {
                 // The label text is the dictionary key; an unknown name throws
                 // KeyNotFoundException.
-                curData = RALREVANRoomPController.gameroomListVriSuf[parentLabel.GetComponent<UILabel>().text];
+                curData = RALREVANRoomPController.gameroomList[parentLabel.GetComponent<UILabel>().text];
             }
             if (curData != null && !string.IsNullOrEmpty(curData.ConfigListId))
             {

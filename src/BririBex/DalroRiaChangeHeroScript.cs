@@ -73,11 +73,11 @@ namespace BririBex
             // Resets all three seats, not only the animated one, so any head left enlarged or
             // animating returns to scale 1 with its Animator off.
             StopCoroutine("WaitheadScale");
-            dview._changeEffectVriSuf.SetActive(false);
+            dview._changeEffect.SetActive(false);
             for (int i = 0; i < 3; i++)
             {
-                dview._headVriSuf[i].transform.localScale = Vector3.one;
-                dview._headVriSuf[i].GetComponent<Animator>().enabled = false;
+                dview._head[i].transform.localScale = Vector3.one;
+                dview._head[i].GetComponent<Animator>().enabled = false;
             }
         }
 
@@ -93,11 +93,11 @@ namespace BririBex
 
             try
             {
-                dview._headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-513";
-                dview._headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "dizhu_shiine";
+                dview._head[site].GetComponent<UISprite>().spriteName = "ddz-513";
+                dview._head[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "dizhu_shiine";
                 // Sizing must follow the sprite swap so the widget matches the new sprite's
                 // dimensions.
-                dview._headVriSuf[site].GetComponent<UISprite>().MakePixelPerfect();
+                dview._head[site].GetComponent<UISprite>().MakePixelPerfect();
                 dview.Prog_PlayHeroAnmi(new DalroRia.RALREVANDeskInfo(site, AnmiName.bianshen));
             }
             catch { }
@@ -106,8 +106,8 @@ namespace BririBex
 
             try
             {
-                dview._changeEffectVriSuf.SetActive(false);
-                dview._headVriSuf[site].transform.localScale = Vector3.one;
+                dview._changeEffect.SetActive(false);
+                dview._head[site].transform.localScale = Vector3.one;
 
             }
             catch { }
@@ -116,7 +116,7 @@ namespace BririBex
 
             try
             {
-                dview._headVriSuf[site].GetComponent<Animator>().enabled = false;
+                dview._head[site].GetComponent<Animator>().enabled = false;
             }
             catch { }
 

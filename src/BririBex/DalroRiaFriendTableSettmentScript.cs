@@ -51,11 +51,11 @@ namespace BririBex
                 // Prog_SettleMentEnd on that path.
                 try
                 {
-                    _view._youwinParVriSuf.SetActive(true);
+                    _view._youwinPar.SetActive(true);
                     // Switching the animation off and on again restarts it when it is already
                     // active.
-                    _view._youWinanmitionVriSuf.SetActive(false);
-                    _view._youWinanmitionVriSuf.SetActive(true);
+                    _view._youWinanmition.SetActive(false);
+                    _view._youWinanmition.SetActive(true);
                     Prog_SettleMentEnd();
                 }
                 catch(Exception)

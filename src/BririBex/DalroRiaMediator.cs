@@ -12,7 +12,7 @@ namespace BririBex
 {
     public class DalroRiaSettmentScript : MonoBehaviour
     {
-        private static DalroRiaSettmentScript _instanceVriSuf = null;
+        private static DalroRiaSettmentScript _instance = null;
 
         public DalroRia.DalroRiaSettlementVController _view;
 
@@ -22,7 +22,7 @@ namespace BririBex
             {
                 // The cached component is reused as is; later room-type changes do not swap it
                 // until the cache is cleared.
-                if (_instanceVriSuf != null) return _instanceVriSuf;
+                if (_instance != null) return _instance;
                 // Throws if no "GameWorld" object exists; returns null only when it has no
                 // "DdzSettlement" child.
                 Transform settlementTransform = GameObject.Find("GameWorld").transform.Find("DdzSettlement");
@@ -31,27 +31,27 @@ namespace BririBex
                     GameRoom gameRoom = GameClient.GetCurGameRoom();
 
                     // This lookup is overwritten by both branches below.
-                    _instanceVriSuf = settlementTransform.GetComponent<DalroRiaSettmentScript>();
+                    _instance = settlementTransform.GetComponent<DalroRiaSettmentScript>();
 
                     // Friend rooms get the friend-table subclass so its overridden coroutines run;
                     // any other room type gets this base class. A missing room throws here.
                     if (gameRoom.room_Type == (byte)RoomType.FriendRoom)
                     {
-                        _instanceVriSuf = settlementTransform.GetComponent<DalroRiaFriendTableSettmentScript>();
-                        if (_instanceVriSuf == null)
+                        _instance = settlementTransform.GetComponent<DalroRiaFriendTableSettmentScript>();
+                        if (_instance == null)
                         {
-                            _instanceVriSuf = settlementTransform.gameObject.AddComponent<DalroRiaFriendTableSettmentScript>();
+                            _instance = settlementTransform.gameObject.AddComponent<DalroRiaFriendTableSettmentScript>();
                         }
                     }
                     else
                     {
-                        _instanceVriSuf = settlementTransform.GetComponent<DalroRiaSettmentScript>();
-                        if (_instanceVriSuf == null)
+                        _instance = settlementTransform.GetComponent<DalroRiaSettmentScript>();
+                        if (_instance == null)
                         {
-                            _instanceVriSuf = settlementTransform.gameObject.AddComponent<DalroRiaSettmentScript>();
+                            _instance = settlementTransform.gameObject.AddComponent<DalroRiaSettmentScript>();
                         }
                     }
-                    return _instanceVriSuf;
+                    return _instance;
                 }
                 return null;
             }
@@ -87,28 +87,28 @@ namespace BririBex
         {
             if (_view != null)
             {
-                float _delayTimeouVriSuf = 0;
+                float _delayTimeou = 0;
                 // Each step sits in its own empty catch so a missing view object skips that step
                 // without ending the coroutine.
                 try
                 {
-                    _view.settlementParentVriSuf.SetActive(true);
+                    _view.settlementParent.SetActive(true);
                     // 1 shows the chuntian banner, 2 the fanchuntian banner; any other value
                     // leaves both banners as they were.
                     if (info.type == 1)
                     {
-                        _view._chuntianVriSuf.SetActive(true);
-                        _view._fanchuntianVriSuf.SetActive(false);
+                        _view._chuntian.SetActive(true);
+                        _view._fanchuntian.SetActive(false);
                     }
                     else if (info.type == 2)
                     {
-                        _view._chuntianVriSuf.SetActive(false);
-                        _view._fanchuntianVriSuf.SetActive(true);
+                        _view._chuntian.SetActive(false);
+                        _view._fanchuntian.SetActive(true);
                     }
                     // Deactivating then activating restarts the animator from its first state on
                     // every play.
-                    _view._chuntianAnmitionVriSuf.SetActive(false);
-                    _view._chuntianAnmitionVriSuf.SetActive(true);
+                    _view._chuntianAnmition.SetActive(false);
+                    _view._chuntianAnmition.SetActive(true);
                 }
                 catch
                 {
@@ -118,7 +118,7 @@ namespace BririBex
                 yield return 0;
                 try
                 {
-                    _delayTimeouVriSuf = _view._chuntianAnmitionVriSuf.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
+                    _delayTimeou = _view._chuntianAnmition.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
 
                     DalroRia.DalroRiaSoundHelper.instance.Prog_PlayEffectSound("02");
                 }
@@ -127,10 +127,10 @@ namespace BririBex
                 }
                 // If reading the length failed the wait is just 0.3 seconds; with a 1.2 second
                 // clip it is 1.5.
-                yield return new WaitForSeconds(_delayTimeouVriSuf + 0.3f);
+                yield return new WaitForSeconds(_delayTimeou + 0.3f);
                 try
                 {
-                    _view._chuntianAnmitionVriSuf.SetActive(false);
+                    _view._chuntianAnmition.SetActive(false);
                     _view.Prog_ShowScore(info.score);
                 }
                 catch
@@ -149,15 +149,15 @@ namespace BririBex
         {
             if (_view != null)
             {
-                float _delayTimeouVriSuf = 0;
+                float _delayTimeou = 0;
                 // A loss plays nothing; the coroutine ends at once.
                 if (iswin)
                 {
                     try
                     {
-                        _view._youwinParVriSuf.SetActive(true);
-                        _view._youWinanmitionVriSuf.SetActive(false);
-                        _view._youWinanmitionVriSuf.SetActive(true);
+                        _view._youwinPar.SetActive(true);
+                        _view._youWinanmition.SetActive(false);
+                        _view._youWinanmition.SetActive(true);
                     }
                     catch
                     {
@@ -166,16 +166,16 @@ namespace BririBex
                     yield return 0;
                     try
                     {
-                        _delayTimeouVriSuf = _view._youWinanmitionVriSuf.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
+                        _delayTimeou = _view._youWinanmition.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
                     }
                     catch
                     {
                     }
                     // Hides the win animation once one full clip length has passed.
-                    yield return new WaitForSeconds(_delayTimeouVriSuf);
+                    yield return new WaitForSeconds(_delayTimeou);
                     try
                     {
-                        _view._youWinanmitionVriSuf.SetActive(false);
+                        _view._youWinanmition.SetActive(false);
                     }
                     catch
                     {
@@ -206,8 +206,8 @@ namespace BririBex
                         facade.SendNotification("DdzPokerMediatorclearsendpokerbysite", i);
                         facade.SendNotification("DdzDeskMediatorsetnomalhead", i);
                     }
-                    _view._settlementVriSuf.SetActive(false);
-                    _view._youwinParVriSuf.SetActive(false);
+                    _view._settlement.SetActive(false);
+                    _view._youwinPar.SetActive(false);
 
                     // Sent only after the table is cleared, so the prize effect plays over an
                     // empty desk.
@@ -242,10 +242,10 @@ namespace BririBex
             // These calls are not guarded, so a destroyed view object throws here.
             if (_view != null)
             {
-                _view._settlementVriSuf.SetActive(false);
-                _view._youwinParVriSuf.SetActive(false);
-                _view._youWinanmitionVriSuf.SetActive(false);
-                _view._chuntianAnmitionVriSuf.SetActive(false);
+                _view._settlement.SetActive(false);
+                _view._youwinPar.SetActive(false);
+                _view._youWinanmition.SetActive(false);
+                _view._chuntianAnmition.SetActive(false);
             }
 
         }

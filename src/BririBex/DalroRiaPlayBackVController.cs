@@ -20,14 +20,14 @@ namespace BririBex
         /// </summary>
         public DalroRiaPlayBackVController(SSWYUIAsset asset) : base(asset)
         {
-            userInfoVriSuf = new Transform[3];
-            handCardParentVriSuf = new Transform[3];
-            sendCardParentVriSuf = new Transform[3];
-            usertalkLabelVriSuf = new Transform[3];
-            minciLableVriSuf = new Transform[3];
-            dizhuIconVriSuf = new Transform[3];
-            eventiconVriSuf = new Transform[3];
-            delaySendVriSuf = new Transform[3];
+            userInfo = new Transform[3];
+            handCardParent = new Transform[3];
+            sendCardParent = new Transform[3];
+            usertalkLabel = new Transform[3];
+            minciLable = new Transform[3];
+            dizhuIcon = new Transform[3];
+            eventicon = new Transform[3];
+            delaySend = new Transform[3];
         }
 
 
@@ -43,66 +43,66 @@ namespace BririBex
 
             // The bottom seats and the five-player layouts stay hidden so that only the three-seat
             // UI is visible during playback.
-            peoplerightBottomVriSuf.gameObject.SetActive(false);
-            peopleleftBottomVriSuf.gameObject.SetActive(false);
-            handpokerFivePeopleVriSuf.gameObject.SetActive(false);
-            menuFivePeopleVriSuf.gameObject.SetActive(false);
-            sendPokerFivePeopleVriSuf.gameObject.SetActive(false);
+            peoplerightBottom.gameObject.SetActive(false);
+            peopleleftBottom.gameObject.SetActive(false);
+            handpokerFivePeople.gameObject.SetActive(false);
+            menuFivePeople.gameObject.SetActive(false);
+            sendPokerFivePeople.gameObject.SetActive(false);
 
-            handpokerThreePeopleVriSuf.gameObject.SetActive(true);
-            menuThreePeopleVriSuf.gameObject.SetActive(true);
-            sendPokerThreePeopleVriSuf.gameObject.SetActive(true);
+            handpokerThreePeople.gameObject.SetActive(true);
+            menuThreePeople.gameObject.SetActive(true);
+            sendPokerThreePeople.gameObject.SetActive(true);
 
-            userInfoVriSuf[0] = peopleCenterVriSuf.Find("userinfo");
-            userInfoVriSuf[1] = peoplerightTopVriSuf.Find("userinfo");
-            userInfoVriSuf[2] = peopleleftTopVriSuf.Find("userinfo");
+            userInfo[0] = peopleCenter.Find("userinfo");
+            userInfo[1] = peoplerightTop.Find("userinfo");
+            userInfo[2] = peopleleftTop.Find("userinfo");
 
-            handCardParentVriSuf[0] = handpokerThreePeopleVriSuf.Find("center/handpoker");
-            handCardParentVriSuf[1] = handpokerThreePeopleVriSuf.Find("righttop/handpoker");
-            handCardParentVriSuf[2] = handpokerThreePeopleVriSuf.Find("lefttop/handpoker");
+            handCardParent[0] = handpokerThreePeople.Find("center/handpoker");
+            handCardParent[1] = handpokerThreePeople.Find("righttop/handpoker");
+            handCardParent[2] = handpokerThreePeople.Find("lefttop/handpoker");
 
-            sendCardParentVriSuf[0] = sendPokerThreePeopleVriSuf.Find("center/card/gird");
-            sendCardParentVriSuf[1] = sendPokerThreePeopleVriSuf.Find("rightTop/card/gird");
-            sendCardParentVriSuf[2] = sendPokerThreePeopleVriSuf.Find("leftTop/card/gird");
+            sendCardParent[0] = sendPokerThreePeople.Find("center/card/gird");
+            sendCardParent[1] = sendPokerThreePeople.Find("rightTop/card/gird");
+            sendCardParent[2] = sendPokerThreePeople.Find("leftTop/card/gird");
 
-            usertalkLabelVriSuf[0] = menuThreePeopleVriSuf.Find("center/text/textlist");
-            usertalkLabelVriSuf[1] = menuThreePeopleVriSuf.Find("rightTop/text/textlist");
-            usertalkLabelVriSuf[2] = menuThreePeopleVriSuf.Find("leftTop/text/textlist");
+            usertalkLabel[0] = menuThreePeople.Find("center/text/textlist");
+            usertalkLabel[1] = menuThreePeople.Find("rightTop/text/textlist");
+            usertalkLabel[2] = menuThreePeople.Find("leftTop/text/textlist");
 
 
-            minciLableVriSuf[0] = menuThreePeopleVriSuf.Find("center/text/textmingci");
-            minciLableVriSuf[1] = menuThreePeopleVriSuf.Find("rightTop/text/textmingci");
-            minciLableVriSuf[2] = menuThreePeopleVriSuf.Find("leftTop/text/textmingci");
+            minciLable[0] = menuThreePeople.Find("center/text/textmingci");
+            minciLable[1] = menuThreePeople.Find("rightTop/text/textmingci");
+            minciLable[2] = menuThreePeople.Find("leftTop/text/textmingci");
 
-            dizhuIconVriSuf[0] = peopleCenterVriSuf.Find("dizhupan/dizhu");
-            dizhuIconVriSuf[1] = peoplerightTopVriSuf.Find("dizhupan/dizhu");
-            dizhuIconVriSuf[2] = peopleleftTopVriSuf.Find("dizhupan/dizhu");
+            dizhuIcon[0] = peopleCenter.Find("dizhupan/dizhu");
+            dizhuIcon[1] = peoplerightTop.Find("dizhupan/dizhu");
+            dizhuIcon[2] = peopleleftTop.Find("dizhupan/dizhu");
 
-            eventiconVriSuf[0] = peopleCenterVriSuf.Find("eventIcon");
-            eventiconVriSuf[1] = peoplerightTopVriSuf.Find("eventIcon");
-            eventiconVriSuf[2] = peopleleftTopVriSuf.Find("eventIcon");
+            eventicon[0] = peopleCenter.Find("eventIcon");
+            eventicon[1] = peoplerightTop.Find("eventIcon");
+            eventicon[2] = peopleleftTop.Find("eventIcon");
 
-            delaySendVriSuf[0] = menuThreePeopleVriSuf.Find("center/delay");
-            delaySendVriSuf[1] = menuThreePeopleVriSuf.Find("rightTop/delay");
-            delaySendVriSuf[2] = menuThreePeopleVriSuf.Find("leftTop/delay");
+            delaySend[0] = menuThreePeople.Find("center/delay");
+            delaySend[1] = menuThreePeople.Find("rightTop/delay");
+            delaySend[2] = menuThreePeople.Find("leftTop/delay");
 
             // Text on all three seats is cleared between steps.
-            clearTextArrayVriSuf = new int[] { 0, 1, 2 };
+            clearTextArray = new int[] { 0, 1, 2 };
 
             // The left and right hands are nudged inward by 2% of the screen width so they stay
             // clear of the edges.
-            handpokerThreePeopleVriSuf.Find("lefttop").GetComponent<UIAnchor>().relativeOffset = new Vector2(0.02f, 0);
-            handpokerThreePeopleVriSuf.Find("righttop").GetComponent<UIAnchor>().relativeOffset = new Vector2(-0.02f, 0);
+            handpokerThreePeople.Find("lefttop").GetComponent<UIAnchor>().relativeOffset = new Vector2(0.02f, 0);
+            handpokerThreePeople.Find("righttop").GetComponent<UIAnchor>().relativeOffset = new Vector2(-0.02f, 0);
 
             // The step count and position are reset here, so playback always starts from step 0.
-            playBackProxyVriSuf.totalStep = GetTotalSteps();
-            playBackProxyVriSuf.curStepIndex = 0;
+            playBackProxy.totalStep = GetTotalSteps();
+            playBackProxy.curStepIndex = 0;
 
-            curGameIdVriSuf = "ddz";
+            curGameId = "ddz";
 
             // Every event icon starts out empty. InitPlayerEvent later shows only the seats that
             // kicked or counter-kicked.
-            for (int i = 0; i < eventiconVriSuf.Length; i++)
+            for (int i = 0; i < eventicon.Length; i++)
             {
                 SetEventIconActive(new RALREVANDeskInfo(i, DalroRia.EventIcon.Empty));
             }
@@ -115,11 +115,11 @@ namespace BririBex
         /// </summary>
         public override void InitTableInfo()
         {
-            FrdGameRecObj m_frdGameRecObj = FrdGameRecList.GetFrdGameRecObj(playBackProxyVriSuf.iRecordID);
+            FrdGameRecObj m_frdGameRecObj = FrdGameRecList.GetFrdGameRecObj(playBackProxy.iRecordID);
 
             if (m_frdGameRecObj != null)
             {
-                FrdGameRecPartItem m_frdGameRecPartItem = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+                FrdGameRecPartItem m_frdGameRecPartItem = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
                 if (m_frdGameRecPartItem != null)
                 {
                     FrdGamePartVideo m_frdGamePartVideo = m_frdGameRecPartItem.part_video;
@@ -128,7 +128,7 @@ namespace BririBex
                     {
                         // game_time is parsed twice: once for the day string and once for the
                         // HH:mm suffix. Both parses must succeed or the call throws.
-                        menuTopVriSuf.Find("roomInfo/3people/roominfo").GetComponent<UILabel>().text =
+                        menuTop.Find("roomInfo/3people/roominfo").GetComponent<UILabel>().text =
                                "【" + createRoomProxy.GetGameName(m_frdGameRecObj.gameid) + "】" + "房号:" + m_frdGameRecObj.roomnum + " " + RALREVANDateConvert.ConvertDateToDayString(Convert.ToDateTime(m_frdGamePartVideo.game_time))
                                + Convert.ToDateTime(m_frdGamePartVideo.game_time).ToString("HH:mm");
 
@@ -142,7 +142,7 @@ namespace BririBex
                             if (m_frdGamePartVideoStep != null)
                             {
                                 //更新当前底分/倍数
-                                ibase_beishuVriSuf = m_frdGamePartVideoStep.cur_beishu;
+                                ibase_beishu = m_frdGamePartVideoStep.cur_beishu;
                             }
 
                             // Indexes 5 and 6 are read only when at least 8 entries exist.
@@ -150,14 +150,14 @@ namespace BririBex
                             if (m_frdGamePartVideo.game_init_data != null && m_frdGamePartVideo.game_init_data.Length >= 8)
                             {
                                 //基础底分
-                                ibase_scoreVriSuf = m_frdGamePartVideo.game_init_data[5];
-                                icallBase_scoreVriSuf = m_frdGamePartVideo.game_init_data[6];
+                                ibase_score = m_frdGamePartVideo.game_init_data[5];
+                                icallBase_score = m_frdGamePartVideo.game_init_data[6];
                             }
 
                             //底分倍数
-                            menuTopVriSuf.Find("roomInfo/3people/difen").GetComponent<UILabel>().text = "底分:" + SSWYUnitConvert.GetPlayBackFloatString(ibase_scoreVriSuf * icallBase_scoreVriSuf) + "   倍数:" + ibase_beishuVriSuf;
+                            menuTop.Find("roomInfo/3people/difen").GetComponent<UILabel>().text = "底分:" + SSWYUnitConvert.GetPlayBackFloatString(ibase_score * icallBase_score) + "   倍数:" + ibase_beishu;
 
-                            menuTopVriSuf.Find("roomInfo/3people").gameObject.SetActive(true);
+                            menuTop.Find("roomInfo/3people").gameObject.SetActive(true);
 
                         }
                     }
@@ -172,7 +172,7 @@ namespace BririBex
         /// </summary>
         public override void UpdateTableInfo(int step)
         {
-            FrdGameRecPartItem m_frdGameRecPartItem = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+            FrdGameRecPartItem m_frdGameRecPartItem = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
             if (m_frdGameRecPartItem != null)
             {
                 FrdGamePartVideo m_frdGamePartVideo = m_frdGameRecPartItem.part_video;
@@ -190,19 +190,19 @@ namespace BririBex
                             if (m_frdGamePartVideoStep != null)
                             {
                                 //更新当前底分/倍数
-                                ibase_beishuVriSuf = m_frdGamePartVideoStep.cur_beishu;
+                                ibase_beishu = m_frdGamePartVideoStep.cur_beishu;
                             }
 
                             if (m_frdGamePartVideo.game_init_data != null && m_frdGamePartVideo.game_init_data.Length >= 8)
                             {
                                 //基础底分
-                                ibase_scoreVriSuf = m_frdGamePartVideo.game_init_data[5];
-                                icallBase_scoreVriSuf = m_frdGamePartVideo.game_init_data[6];
+                                ibase_score = m_frdGamePartVideo.game_init_data[5];
+                                icallBase_score = m_frdGamePartVideo.game_init_data[6];
                             }
 
                             //底分倍数
-                            menuTopVriSuf.Find("roomInfo/3people/difen").GetComponent<UILabel>().text = "底分:" + SSWYUnitConvert.GetPlayBackFloatString(ibase_scoreVriSuf * icallBase_scoreVriSuf) + "   倍数:" + ibase_beishuVriSuf;
-                            menuTopVriSuf.Find("roomInfo/3people").gameObject.SetActive(true);
+                            menuTop.Find("roomInfo/3people/difen").GetComponent<UILabel>().text = "底分:" + SSWYUnitConvert.GetPlayBackFloatString(ibase_score * icallBase_score) + "   倍数:" + ibase_beishu;
+                            menuTop.Find("roomInfo/3people").gameObject.SetActive(true);
                         }
                         else if (step < 0)
                         {
@@ -231,7 +231,7 @@ namespace BririBex
             string _GameId = RALREVANConstant.GAMEID_DDZ;
 
 
-            FrdGameRecObj _FrdGameRecObj = FrdGameRecList.GetFrdGameRecObj(playBackProxyVriSuf.iRecordID);
+            FrdGameRecObj _FrdGameRecObj = FrdGameRecList.GetFrdGameRecObj(playBackProxy.iRecordID);
 
             if (_FrdGameRecObj != null)
             {
@@ -247,7 +247,7 @@ namespace BririBex
                     sWays = sWays + "[" + createRoomProxy.GetPlayWayName(_GameId, _SpePlayWaysValue.ToString()) + "]";
                 }
 
-                peopleCenterVriSuf.Find("speTips/Label").GetComponent<UILabel>().text = sWays;
+                peopleCenter.Find("speTips/Label").GetComponent<UILabel>().text = sWays;
             }
         }
 
@@ -257,7 +257,7 @@ namespace BririBex
         /// </summary>
         public override void InitPlayerEvent()
         {
-            FrdGameRecPartItem m_frdGameRecPartItem = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+            FrdGameRecPartItem m_frdGameRecPartItem = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
             if (m_frdGameRecPartItem != null)
             {
                 FrdGamePartVideo m_frdGamePartVideo = m_frdGameRecPartItem.part_video;
@@ -266,11 +266,11 @@ namespace BririBex
                     int[] gameInitInfo = m_frdGamePartVideo.game_init_data;
                     if (gameInitInfo != null && gameInitInfo.Length >= 8)
                     {
-                        ifitstKingPosiVriSuf = gameInitInfo[0];
+                        ifitstKingPosi = gameInitInfo[0];
 
                         //基础底分
-                        ibase_scoreVriSuf = gameInitInfo[5];
-                        icallBase_scoreVriSuf = gameInitInfo[6];
+                        ibase_score = gameInitInfo[5];
+                        icallBase_score = gameInitInfo[6];
 
                         // count maps indexes 2 to 4 onto seats 0 to 2. For example, a 1 at index 3
                         // marks seat 1 as the kicker.
@@ -280,26 +280,26 @@ namespace BririBex
                             // If more than one seat holds the same code, the last one found wins.
                             if (gameInitInfo[i] == 1)
                             {
-                                iChuaiSiteVriSuf = count;
+                                iChuaiSite = count;
                             }
                             if (gameInitInfo[i] == 5)
                             {
-                                iFanChuaiSiteVriSuf = count;
+                                iFanChuaiSite = count;
                             }
                             count++;
                         }
 
                         //显示地主牌
-                        for (int i = 0; i < dizhuIconVriSuf.Length; i++)
+                        for (int i = 0; i < dizhuIcon.Length; i++)
                         {
                             // If the landlord index falls outside 0 to 2, no landlord icon is
                             // shown.
-                            dizhuIconVriSuf[i].gameObject.SetActive(i == ifitstKingPosiVriSuf);
+                            dizhuIcon[i].gameObject.SetActive(i == ifitstKingPosi);
                         }
 
                         //显示是否有踹和反踹
-                        SetEventIconActive(new RALREVANDeskInfo(iFanChuaiSiteVriSuf, DalroRia.EventIcon.FanChuai));
-                        SetEventIconActive(new RALREVANDeskInfo(iChuaiSiteVriSuf, DalroRia.EventIcon.Chuai));
+                        SetEventIconActive(new RALREVANDeskInfo(iFanChuaiSite, DalroRia.EventIcon.FanChuai));
+                        SetEventIconActive(new RALREVANDeskInfo(iChuaiSite, DalroRia.EventIcon.Chuai));
 
                     }
                 }

@@ -173,7 +173,7 @@ namespace BririBex
             string sInfo = string.Empty;
             // Payload is "1,latitude,longitude"; with no location it is an empty string, not null.
             if(_locations!=null)
-                sInfo = "1," + _locations.LatitudeVriSuf  + "," + _locations.LongitudeVriSuf;
+                sInfo = "1," + _locations.Latitude  + "," + _locations.Longitude;
             return sInfo;
         }
 

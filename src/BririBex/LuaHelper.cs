@@ -8,11 +8,11 @@ namespace BririBex
     /// </summary>
     public class LuaHelper
     {
-        private static readonly LuaHelper deckControllerVriSuf = new LuaHelper();
+        private static readonly LuaHelper deckController = new LuaHelper();
 
         public static LuaHelper GetDeckController()
         {
-            return deckControllerVriSuf;
+            return deckController;
         }
 
         public void testlog(string msg)

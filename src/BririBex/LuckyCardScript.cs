@@ -23,21 +23,21 @@ public class LuckyCardScript : MonoBehaviour
     IEnumerator turnFrontOtherCardsInCoroutine(float sec)
     {
         // 随机获得其他9个奖项的有序列表
-        List<string> otherAwardsStr = randomOrder(lcView.itemStrArrVriSuf);
+        List<string> otherAwardsStr = randomOrder(lcView.itemStrArr);
         // Remove drops only the first matching string, so a duplicate of the won prize still shows
         // on another card. The loop below takes one entry per unselected card and needs at least
         // that many left.
-        otherAwardsStr.Remove(lcView.itemStrSelectedVriSuf);
+        otherAwardsStr.Remove(lcView.itemStrSelected);
         yield return new WaitForSeconds(sec);
         // 翻牌
         for (int i = 0; i < 10; i++)
         {
-            if (lcView.cardEventArrVriSuf[i].isSelected == false)
+            if (lcView.cardEventArr[i].isSelected == false)
             {
-                lcView.cardEventArrVriSuf[i].SetAwardUI(getAwardInfo(otherAwardsStr[0]));
+                lcView.cardEventArr[i].SetAwardUI(getAwardInfo(otherAwardsStr[0]));
                 otherAwardsStr.Remove(otherAwardsStr[0]);
-                lcView.cardEventArrVriSuf[i].SetCallBackOnTurnFinish(showResult);
-                lcView.cardEventArrVriSuf[i].cardVriSuf.GetComponent<Animation>().Play("turncard");
+                lcView.cardEventArr[i].SetCallBackOnTurnFinish(showResult);
+                lcView.cardEventArr[i].card.GetComponent<Animation>().Play("turncard");
             }
         }
         // Plays once when the remaining cards begin turning, not once per card.
@@ -88,16 +88,16 @@ public class LuckyCardScript : MonoBehaviour
     /// </summary>
     private void showResult()
     {
-        lcView.readyCardCountVriSuf += 1;
+        lcView.readyCardCount += 1;
         // Fires once all unselected cards have finished turning, which is the array length minus
         // the one selected card. With 10 cards that is the 9th callback.
-        if (lcView.readyCardCountVriSuf == lcView.cardEventArrVriSuf.Length - 1)
+        if (lcView.readyCardCount == lcView.cardEventArr.Length - 1)
         {
             // Started on Main.instance rather than this component, so the result sequence runs on
             // another object's coroutine runner and is not stopped with this one.
             Main.instance.StartCoroutine(showResultInCoroutine(0.5f));
             // reset
-            lcView.readyCardCountVriSuf = 0;
+            lcView.readyCardCount = 0;
         }
     }
 
@@ -108,8 +108,8 @@ public class LuckyCardScript : MonoBehaviour
         yield return new WaitForSeconds(0.05f);
         // The lantern loop reads this on every half cycle, so the faster flash takes effect on its
         // next wait without restarting it.
-        lcView.frequencyVriSuf = 0.17f;
-        RALREVANLuckyCardEvent[] cards = lcView.cardEventArrVriSuf;
+        lcView.frequency = 0.17f;
+        RALREVANLuckyCardEvent[] cards = lcView.cardEventArr;
         for (int i = 0; i < cards.Length; i++)
         {
             RALREVANLuckyCardEvent card = cards[i];
@@ -124,39 +124,39 @@ public class LuckyCardScript : MonoBehaviour
             }
         }
         yield return new WaitForSeconds(sec);
-        RALREVANLuckyCardAwardInfo awardInfo = this.getAwardInfo(lcView.itemStrSelectedVriSuf);
-        if (awardInfo.typeVriSuf == RALREVANAwardType.Bean || awardInfo.typeVriSuf == RALREVANAwardType.Crab)
+        RALREVANLuckyCardAwardInfo awardInfo = this.getAwardInfo(lcView.itemStrSelected);
+        if (awardInfo.type == RALREVANAwardType.Bean || awardInfo.type == RALREVANAwardType.Crab)
         {
             playLuckBox(awardInfo);
         }
-        else if (awardInfo.typeVriSuf == RALREVANAwardType.PhoneFees)
+        else if (awardInfo.type == RALREVANAwardType.PhoneFees)
         {
             /*** 对于话费显示 ***********/
-            lcView.alertResultRootVriSuf.SetActive(true);
+            lcView.alertResultRoot.SetActive(true);
             /*****  播放背景音乐 ****/
             Main.instance.StartCoroutine(playShowAwardAtLast());
             // Shows the other-awards panel half a second after the result root, while the award
             // sound is already playing.
             yield return new WaitForSeconds(0.5f);
-            lcView.alertResultOthersVriSuf.SetActive(true);
+            lcView.alertResultOthers.SetActive(true);
         }
     }
 
     private void playLuckBox(RALREVANLuckyCardAwardInfo awardInfo)
     {
         AwardKinds awardKind = AwardKinds.coin;
-        if (awardInfo.typeVriSuf == RALREVANAwardType.Bean)
+        if (awardInfo.type == RALREVANAwardType.Bean)
         {
             awardKind = AwardKinds.coin;
         }
-        else if (awardInfo.typeVriSuf == RALREVANAwardType.Crab)
+        else if (awardInfo.type == RALREVANAwardType.Crab)
         {
             awardKind = AwardKinds.crab;
         }
         GameFacade.Instance.SendNotification(
             "AlertMediatorplaygetcrabeffect",
             (new RALREVANAward(
-                awardInfo.countVriSuf,
+                awardInfo.count,
                 awardKind,
                 new System.Action(executeOnAnimFinish),
                 true)
@@ -198,7 +198,7 @@ public class LuckyCardScript : MonoBehaviour
 
     IEnumerator lanternFlashInCoroutine()
     {
-        int lanternCount = lcView.lanternArrVriSuf.Length;
+        int lanternCount = lcView.lanternArr.Length;
         // Runs until the coroutine is stopped or this object is disabled. Each pass alternates
         // even and odd lanterns, lighting one half while darkening the other.
         while (true)
@@ -207,26 +207,26 @@ public class LuckyCardScript : MonoBehaviour
             {
                 if (i % 2 == 0)
                 {
-                    lanternSetOn(lcView.lanternArrVriSuf[i]);
+                    lanternSetOn(lcView.lanternArr[i]);
                 }
                 else
                 {
-                    lanternSetOff(lcView.lanternArrVriSuf[i]);
+                    lanternSetOff(lcView.lanternArr[i]);
                 }
             }
-            yield return new WaitForSeconds(lcView.frequencyVriSuf);
+            yield return new WaitForSeconds(lcView.frequency);
             for (int i = 0; i < lanternCount; i++)
             {
                 if (i % 2 == 0)
                 {
-                    lanternSetOff(lcView.lanternArrVriSuf[i]);
+                    lanternSetOff(lcView.lanternArr[i]);
                 }
                 else
                 {
-                    lanternSetOn(lcView.lanternArrVriSuf[i]);
+                    lanternSetOn(lcView.lanternArr[i]);
                 }
             }
-            yield return new WaitForSeconds(lcView.frequencyVriSuf);
+            yield return new WaitForSeconds(lcView.frequency);
         }
     }
 
@@ -255,9 +255,9 @@ namespace BririBex
 /// </summary>
     public class RALREVANLuckyCardAwardInfo
     {
-        public RALREVANAwardType typeVriSuf;
-        public int countVriSuf;
-        public AwardCountLevel levelVriSuf;
+        public RALREVANAwardType type;
+        public int count;
+        public AwardCountLevel level;
 
         /// <summary>
         /// The level is computed from type and count here, once, so changing the fields later
@@ -265,9 +265,9 @@ namespace BririBex
         /// </summary>
         public RALREVANLuckyCardAwardInfo(RALREVANAwardType type, int count)
         {
-            this.typeVriSuf = type;
-            this.countVriSuf = count;
-            this.levelVriSuf = getAwardCountLevel();
+            this.type = type;
+            this.count = count;
+            this.level = getAwardCountLevel();
         }
         /// <summary>
         /// Gets the level of the reward count.
@@ -275,16 +275,16 @@ namespace BririBex
         private AwardCountLevel getAwardCountLevel()
         {
             AwardCountLevel awardCountLevel = AwardCountLevel.Null;
-            switch (typeVriSuf)
+            switch (type)
             {
             case RALREVANAwardType.Bean:
                 // Bean ranges: 0 to 4999 is Level1, 5000 to 19999 is Level2, anything else is
                 // Level3, including negative counts.
-                if (countVriSuf >= 0 && countVriSuf < 5000)
+                if (count >= 0 && count < 5000)
                 {
                     awardCountLevel = AwardCountLevel.Level1;
                 }
-                else if (countVriSuf >= 5000 && countVriSuf < 20000)
+                else if (count >= 5000 && count < 20000)
                 {
                     awardCountLevel = AwardCountLevel.Level2;
                 }
@@ -295,11 +295,11 @@ namespace BririBex
                 break;
             case RALREVANAwardType.Crab:
                 // Crab ranges: 0 to 9 is Level1, 10 to 49 is Level2, anything else is Level3.
-                if (countVriSuf >= 0 && countVriSuf < 10)
+                if (count >= 0 && count < 10)
                 {
                     awardCountLevel = AwardCountLevel.Level1;
                 }
-                else if (countVriSuf >= 10 && countVriSuf < 50)
+                else if (count >= 10 && count < 50)
                 {
                     awardCountLevel = AwardCountLevel.Level2;
                 }
@@ -311,7 +311,7 @@ namespace BririBex
             case RALREVANAwardType.PhoneFees:
                 // PhoneFees: 0 to 4 is Level1, anything else is Level2. Any other type keeps
                 // AwardCountLevel.Null.
-                if (countVriSuf >= 0 && countVriSuf < 5)
+                if (count >= 0 && count < 5)
                 {
                     awardCountLevel = AwardCountLevel.Level1;
                 }
@@ -326,7 +326,7 @@ namespace BririBex
 
         public override string ToString()
         {
-            return typeVriSuf.ToString() + "  " + countVriSuf.ToString() + "  " + levelVriSuf.ToString();
+            return type.ToString() + "  " + count.ToString() + "  " + level.ToString();
         }
     }
 }

@@ -70,13 +70,13 @@ namespace BririBex
         public void Prog_StopWaitheadScale()
         {
             StopCoroutine("WaitheadScale");
-            jview._changeEffectVriSuf.SetActive(false);
+            jview._changeEffect.SetActive(false);
             PririRexDeskPController proxy =
                 GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
-            for (int i = 0; i < proxy.SiteCountVriSuf; i++)
+            for (int i = 0; i < proxy.SiteCount; i++)
             {
-                jview._headVriSuf[i].transform.localScale = Vector3.one;
-                jview._headVriSuf[i].GetComponent<Animator>().enabled = false;
+                jview._head[i].transform.localScale = Vector3.one;
+                jview._head[i].GetComponent<Animator>().enabled = false;
             }
         }
 
@@ -89,10 +89,10 @@ namespace BririBex
             yield return new WaitForSeconds(0.25f);
             try
             {
-                jview._headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-513";
+                jview._head[site].GetComponent<UISprite>().spriteName = "ddz-513";
 
-                jview._headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "dizhu_shiine";
-                jview._headVriSuf[site].GetComponent<UISprite>().MakePixelPerfect();
+                jview._head[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "dizhu_shiine";
+                jview._head[site].GetComponent<UISprite>().MakePixelPerfect();
                 jview.Prog_PlayHeroAnmi(new RALREVANDeskInfo(site, AnmiName.bianshen));
             }
             catch
@@ -101,8 +101,8 @@ namespace BririBex
             yield return new WaitForSeconds(0.25f);
             try
             {
-                jview._changeEffectVriSuf.SetActive(false);
-                jview._headVriSuf[site].transform.localScale = Vector3.one;
+                jview._changeEffect.SetActive(false);
+                jview._head[site].transform.localScale = Vector3.one;
             }
             catch
             {
@@ -110,7 +110,7 @@ namespace BririBex
             yield return new WaitForSeconds(0.25f);
             try
             {
-                jview._headVriSuf[site].GetComponent<Animator>().enabled = false;
+                jview._head[site].GetComponent<Animator>().enabled = false;
             }
             catch
             {

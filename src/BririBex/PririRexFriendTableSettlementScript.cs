@@ -15,22 +15,22 @@ namespace BririBex
 
         #region 五局三胜
 
-        private GameObject getTwoVriSuf;
-        private GameObject wasgetTwoVriSuf;
-        private GameObject getOneVriSuf;
-        private GameObject wasgetOneVriSuf;
-        private GameObject quanjianVriSuf;
-        private GameObject wasquanjianVriSuf;
-        private GameObject getBigVriSuf;
-        private GameObject wasgetBigVriSuf;
-        private GameObject getSmallVriSuf;
-        private GameObject wasgetSmallVriSuf;
-        private GameObject callSucessVriSuf;
-        private GameObject callloseVriSuf;
-        private GameObject mingliaoloseVriSuf;
-        private GameObject mingliaoSucessVriSuf;
-        private GameObject nianliuSucessVriSuf;
-        private GameObject nianliuloseVriSuf;
+        private GameObject getTwo;
+        private GameObject wasgetTwo;
+        private GameObject getOne;
+        private GameObject wasgetOne;
+        private GameObject quanjian;
+        private GameObject wasquanjian;
+        private GameObject getBig;
+        private GameObject wasgetBig;
+        private GameObject getSmall;
+        private GameObject wasgetSmall;
+        private GameObject callSucess;
+        private GameObject calllose;
+        private GameObject mingliaolose;
+        private GameObject mingliaoSucess;
+        private GameObject nianliuSucess;
+        private GameObject nianliulose;
 
         #endregion
 
@@ -39,16 +39,16 @@ namespace BririBex
         /// <summary>
         /// 仅你赢
         /// </summary>
-        private GameObject youwinVriSuf;
+        private GameObject youwin;
         /// <summary>
-        /// 天妖winVriSuf
+        /// 天妖win
         /// </summary>
-        private GameObject tiaoyaowinVriSuf;
+        private GameObject tiaoyaowin;
         /// <summary>
-        /// 天妖lostVriSuf
+        /// 天妖lost
         /// </summary>
-        private GameObject tianyaoloseVriSuf;
-        private GameObject dizhugiveupVriSuf;
+        private GameObject tianyaolose;
+        private GameObject dizhugiveup;
 
         #endregion
 
@@ -60,7 +60,7 @@ namespace BririBex
         /// Caches the effect nodes once, by game type. Only the nodes of the current type are
         /// looked up, so the fields of the other type stay null. Transform.Find returns null for a
         /// missing child, and the .gameObject after it then throws, so every child name here must
-        /// exist under settlmentEffectVriSuf.
+        /// exist under settlmentEffect.
         /// </summary>
         private void Start()
         {
@@ -69,30 +69,30 @@ namespace BririBex
                 // The two game types share one set of five-player effect nodes.
                 case GameId_Type.JZD_WUJUSANSHENG:
                 case GameId_Type.JZD_LIQUAN:
-                    getTwoVriSuf = _view.settlmentEffectVriSuf.transform.Find("getTwo").gameObject;
-                    wasgetTwoVriSuf = _view.settlmentEffectVriSuf.transform.Find("wasgetTwo").gameObject;
-                    getOneVriSuf = _view.settlmentEffectVriSuf.transform.Find("getOne").gameObject;
-                    wasgetOneVriSuf = _view.settlmentEffectVriSuf.transform.Find("wasgetOne").gameObject;
-                    quanjianVriSuf = _view.settlmentEffectVriSuf.transform.Find("quanjian").gameObject;
-                    wasquanjianVriSuf = _view.settlmentEffectVriSuf.transform.Find("wasquanjian").gameObject;
-                    getBigVriSuf = _view.settlmentEffectVriSuf.transform.Find("getBig").gameObject;
-                    wasgetBigVriSuf = _view.settlmentEffectVriSuf.transform.Find("wasgetBig").gameObject;
-                    getSmallVriSuf = _view.settlmentEffectVriSuf.transform.Find("getSmall").gameObject;
-                    wasgetSmallVriSuf = _view.settlmentEffectVriSuf.transform.Find("wasgetSmall").gameObject;
-                    callSucessVriSuf = _view.settlmentEffectVriSuf.transform.Find("callSucess").gameObject;
-                    callloseVriSuf = _view.settlmentEffectVriSuf.transform.Find("calllose").gameObject;
-                    mingliaoloseVriSuf = _view.settlmentEffectVriSuf.transform.Find("mingliaolose").gameObject;
-                    mingliaoSucessVriSuf = _view.settlmentEffectVriSuf.transform.Find("mingliaoSucess").gameObject;
-                    nianliuSucessVriSuf = _view.settlmentEffectVriSuf.transform.Find("nianliuSucess").gameObject;
-                    nianliuloseVriSuf = _view.settlmentEffectVriSuf.transform.Find("nianliulose").gameObject;
+                    getTwo = _view.settlmentEffect.transform.Find("getTwo").gameObject;
+                    wasgetTwo = _view.settlmentEffect.transform.Find("wasgetTwo").gameObject;
+                    getOne = _view.settlmentEffect.transform.Find("getOne").gameObject;
+                    wasgetOne = _view.settlmentEffect.transform.Find("wasgetOne").gameObject;
+                    quanjian = _view.settlmentEffect.transform.Find("quanjian").gameObject;
+                    wasquanjian = _view.settlmentEffect.transform.Find("wasquanjian").gameObject;
+                    getBig = _view.settlmentEffect.transform.Find("getBig").gameObject;
+                    wasgetBig = _view.settlmentEffect.transform.Find("wasgetBig").gameObject;
+                    getSmall = _view.settlmentEffect.transform.Find("getSmall").gameObject;
+                    wasgetSmall = _view.settlmentEffect.transform.Find("wasgetSmall").gameObject;
+                    callSucess = _view.settlmentEffect.transform.Find("callSucess").gameObject;
+                    calllose = _view.settlmentEffect.transform.Find("calllose").gameObject;
+                    mingliaolose = _view.settlmentEffect.transform.Find("mingliaolose").gameObject;
+                    mingliaoSucess = _view.settlmentEffect.transform.Find("mingliaoSucess").gameObject;
+                    nianliuSucess = _view.settlmentEffect.transform.Find("nianliuSucess").gameObject;
+                    nianliulose = _view.settlmentEffect.transform.Find("nianliulose").gameObject;
                     break;
                 // The four-player type gets only the four result nodes that the three-king effect
                 // uses.
                 case GameId_Type.JZD_FOUR:
-                    youwinVriSuf = _view.settlmentEffectVriSuf.transform.Find("youwin").gameObject;
-                    tiaoyaowinVriSuf = _view.settlmentEffectVriSuf.transform.Find("tianyaowin").gameObject;
-                    tianyaoloseVriSuf = _view.settlmentEffectVriSuf.transform.Find("tianyaolose").gameObject;
-                    dizhugiveupVriSuf = _view.settlmentEffectVriSuf.transform.Find("dizhugiveup").gameObject;
+                    youwin = _view.settlmentEffect.transform.Find("youwin").gameObject;
+                    tiaoyaowin = _view.settlmentEffect.transform.Find("tianyaowin").gameObject;
+                    tianyaolose = _view.settlmentEffect.transform.Find("tianyaolose").gameObject;
+                    dizhugiveup = _view.settlmentEffect.transform.Find("dizhugiveup").gameObject;
                     break;
             }
         }
@@ -120,8 +120,8 @@ namespace BririBex
                 {
                     // Turning the node off and then on restarts its animation, even if it is
                     // already active from an earlier hand.
-                    _view._pingjuAnmitationVriSuf.SetActive(false);
-                    _view._pingjuAnmitationVriSuf.SetActive(true);
+                    _view._pingjuAnmitation.SetActive(false);
+                    _view._pingjuAnmitation.SetActive(true);
                     Prog_SettleMentEnd();
                 }
                 catch (Exception e)
@@ -146,10 +146,10 @@ namespace BririBex
                 {
                     try
                     {
-                        _view._youwinParVriSuf.SetActive(true);
+                        _view._youwinPar.SetActive(true);
                         // Off then on restarts the win animation for a repeated win.
-                        _view._youWinanmitionVriSuf.SetActive(false);
-                        _view._youWinanmitionVriSuf.SetActive(true);
+                        _view._youWinanmition.SetActive(false);
+                        _view._youWinanmition.SetActive(true);
                         Prog_SettleMentEnd();
 
                     }
@@ -222,36 +222,36 @@ namespace BririBex
         /// </summary>
         private void Prog_InitSettment()
         {
-            getTwoVriSuf.SetActive(false);
-            wasgetTwoVriSuf.SetActive(false);
-            getOneVriSuf.SetActive(false);
-            wasgetOneVriSuf.SetActive(false);
-            quanjianVriSuf.SetActive(false);
-            wasquanjianVriSuf.SetActive(false);
-            getBigVriSuf.SetActive(false);
-            wasgetBigVriSuf.SetActive(false);
-            getSmallVriSuf.SetActive(false);
-            wasgetSmallVriSuf.SetActive(false);
-            callSucessVriSuf.SetActive(false);
-            callloseVriSuf.SetActive(false);
-            mingliaoloseVriSuf.SetActive(false);
-            mingliaoSucessVriSuf.SetActive(false);
-            mingliaoSucessVriSuf.SetActive(false);
-            nianliuSucessVriSuf.SetActive(false);
-            nianliuloseVriSuf.SetActive(false);
+            getTwo.SetActive(false);
+            wasgetTwo.SetActive(false);
+            getOne.SetActive(false);
+            wasgetOne.SetActive(false);
+            quanjian.SetActive(false);
+            wasquanjian.SetActive(false);
+            getBig.SetActive(false);
+            wasgetBig.SetActive(false);
+            getSmall.SetActive(false);
+            wasgetSmall.SetActive(false);
+            callSucess.SetActive(false);
+            calllose.SetActive(false);
+            mingliaolose.SetActive(false);
+            mingliaoSucess.SetActive(false);
+            mingliaoSucess.SetActive(false);
+            nianliuSucess.SetActive(false);
+            nianliulose.SetActive(false);
 
-            nianliuSucessVriSuf.transform.Find("gold").gameObject.SetActive(false);
-            nianliuSucessVriSuf.transform.Find("blue").gameObject.SetActive(false);
-            nianliuloseVriSuf.transform.Find("glod").gameObject.SetActive(false);
-            nianliuloseVriSuf.transform.Find("blue").gameObject.SetActive(false);
-            callSucessVriSuf.transform.Find("gold").gameObject.SetActive(false);
-            callSucessVriSuf.transform.Find("blue").gameObject.SetActive(false);
-            callloseVriSuf.transform.Find("gold").gameObject.SetActive(false);
-            callloseVriSuf.transform.Find("blue").gameObject.SetActive(false);
-            mingliaoSucessVriSuf.transform.Find("gold").gameObject.SetActive(false);
-            mingliaoSucessVriSuf.transform.Find("blue").gameObject.SetActive(false);
-            mingliaoloseVriSuf.transform.Find("gold").gameObject.SetActive(false);
-            mingliaoloseVriSuf.transform.Find("blue").gameObject.SetActive(false);
+            nianliuSucess.transform.Find("gold").gameObject.SetActive(false);
+            nianliuSucess.transform.Find("blue").gameObject.SetActive(false);
+            nianliulose.transform.Find("glod").gameObject.SetActive(false);
+            nianliulose.transform.Find("blue").gameObject.SetActive(false);
+            callSucess.transform.Find("gold").gameObject.SetActive(false);
+            callSucess.transform.Find("blue").gameObject.SetActive(false);
+            calllose.transform.Find("gold").gameObject.SetActive(false);
+            calllose.transform.Find("blue").gameObject.SetActive(false);
+            mingliaoSucess.transform.Find("gold").gameObject.SetActive(false);
+            mingliaoSucess.transform.Find("blue").gameObject.SetActive(false);
+            mingliaolose.transform.Find("gold").gameObject.SetActive(false);
+            mingliaolose.transform.Find("blue").gameObject.SetActive(false);
         }
 
         /// <summary>
@@ -261,7 +261,7 @@ namespace BririBex
         {
             // The container is shown before the reset and shown again at the end, so the chosen
             // banner is visible once the branches have run.
-            _view.settlmentEffectVriSuf.SetActive(true);
+            _view.settlmentEffect.SetActive(true);
             Prog_InitSettment();
             // Five-player layout: score[5] is the win seat, [6] the win type, [7] the rate and [8]
             // the mode. score[0] is this seat's score. Convert.ToInt32 throws on text that is not
@@ -285,30 +285,30 @@ namespace BririBex
                             //打乐子
                             if (winRate == 1)
                             {
-                                getOneVriSuf.SetActive(true);
+                                getOne.SetActive(true);
                             }
                             else if (winRate == 2)
                             {
-                                getTwoVriSuf.SetActive(true);
+                                getTwo.SetActive(true);
                             }
                             else if (winRate > 2)
                             {
-                                quanjianVriSuf.SetActive(true);
+                                quanjian.SetActive(true);
                             }
                         }
                         else if (winMode == 1)
                         {
                             if (winRate == 1)
                             {
-                                getSmallVriSuf.SetActive(true);
+                                getSmall.SetActive(true);
                             }
                             else if (winRate == 2)
                             {
-                                getBigVriSuf.SetActive(true);
+                                getBig.SetActive(true);
                             }
                             else if (winRate > 2)
                             {
-                                quanjianVriSuf.SetActive(true);
+                                quanjian.SetActive(true);
                             }
                         }
                     }
@@ -320,30 +320,30 @@ namespace BririBex
                             //打乐子
                             if (winRate == 1)
                             {
-                                wasgetSmallVriSuf.SetActive(true);
+                                wasgetSmall.SetActive(true);
                             }
                             else if (winRate == 2)
                             {
-                                wasgetBigVriSuf.SetActive(true);
+                                wasgetBig.SetActive(true);
                             }
                             else if (winRate > 2)
                             {
-                                wasquanjianVriSuf.SetActive(true);
+                                wasquanjian.SetActive(true);
                             }
                         }
                         else if (winMode == 1)
                         {
                             if (winRate == 1)
                             {
-                                wasgetOneVriSuf.SetActive(true);
+                                wasgetOne.SetActive(true);
                             }
                             else if (winRate == 2)
                             {
-                                wasgetTwoVriSuf.SetActive(true);
+                                wasgetTwo.SetActive(true);
                             }
                             else if (winRate > 2)
                             {
-                                wasquanjianVriSuf.SetActive(true);
+                                wasquanjian.SetActive(true);
                             }
                         }
                     }
@@ -358,17 +358,17 @@ namespace BririBex
                     if (winType == 0)
                     {
                         // A score of 0 hides both the success and the lose banner.
-                        nianliuSucessVriSuf.SetActive(ownerscore > 0);
-                        nianliuSucessVriSuf.transform.Find("gold").gameObject.SetActive(ownerscore > 0);
-                        nianliuloseVriSuf.SetActive(ownerscore < 0);
-                        nianliuloseVriSuf.transform.Find("blue").gameObject.SetActive(ownerscore < 0);
+                        nianliuSucess.SetActive(ownerscore > 0);
+                        nianliuSucess.transform.Find("gold").gameObject.SetActive(ownerscore > 0);
+                        nianliulose.SetActive(ownerscore < 0);
+                        nianliulose.transform.Find("blue").gameObject.SetActive(ownerscore < 0);
                     }
                     else
                     {
-                        nianliuSucessVriSuf.SetActive(ownerscore > 0);
-                        nianliuSucessVriSuf.transform.Find("blue").gameObject.SetActive(ownerscore > 0);
-                        nianliuloseVriSuf.SetActive(ownerscore < 0);
-                        nianliuloseVriSuf.transform.Find("glod").gameObject.SetActive(ownerscore < 0);
+                        nianliuSucess.SetActive(ownerscore > 0);
+                        nianliuSucess.transform.Find("blue").gameObject.SetActive(ownerscore > 0);
+                        nianliulose.SetActive(ownerscore < 0);
+                        nianliulose.transform.Find("glod").gameObject.SetActive(ownerscore < 0);
                     }
 
                     break;
@@ -376,17 +376,17 @@ namespace BririBex
                     var ownerscore2 = Convert.ToInt32(score[winType]);
                     if (winType == 0)
                     {
-                        callSucessVriSuf.SetActive(ownerscore2 > 0);
-                        callSucessVriSuf.transform.Find("gold").gameObject.SetActive(ownerscore2 > 0);
-                        callloseVriSuf.SetActive(ownerscore2 < 0);
-                        callloseVriSuf.transform.Find("blue").gameObject.SetActive(ownerscore2 < 0);
+                        callSucess.SetActive(ownerscore2 > 0);
+                        callSucess.transform.Find("gold").gameObject.SetActive(ownerscore2 > 0);
+                        calllose.SetActive(ownerscore2 < 0);
+                        calllose.transform.Find("blue").gameObject.SetActive(ownerscore2 < 0);
                     }
                     else
                     {
-                        callSucessVriSuf.SetActive(ownerscore2 > 0);
-                        callSucessVriSuf.transform.Find("blue").gameObject.SetActive(ownerscore2 > 0);
-                        callloseVriSuf.SetActive(ownerscore2 < 0);
-                        callloseVriSuf.transform.Find("gold").gameObject.SetActive(ownerscore2 < 0);
+                        callSucess.SetActive(ownerscore2 > 0);
+                        callSucess.transform.Find("blue").gameObject.SetActive(ownerscore2 > 0);
+                        calllose.SetActive(ownerscore2 < 0);
+                        calllose.transform.Find("gold").gameObject.SetActive(ownerscore2 < 0);
                     }
 
                     break;
@@ -394,17 +394,17 @@ namespace BririBex
                     var ownerscore3 = Convert.ToInt32(score[winType]);
                     if (winType == 0)
                     {
-                        mingliaoSucessVriSuf.SetActive(ownerscore3 > 0);
-                        mingliaoSucessVriSuf.transform.Find("gold").gameObject.SetActive(ownerscore3 > 0);
-                        mingliaoloseVriSuf.SetActive(ownerscore3 < 0);
-                        mingliaoloseVriSuf.transform.Find("blue").gameObject.SetActive(ownerscore3 < 0);
+                        mingliaoSucess.SetActive(ownerscore3 > 0);
+                        mingliaoSucess.transform.Find("gold").gameObject.SetActive(ownerscore3 > 0);
+                        mingliaolose.SetActive(ownerscore3 < 0);
+                        mingliaolose.transform.Find("blue").gameObject.SetActive(ownerscore3 < 0);
                     }
                     else
                     {
-                        mingliaoSucessVriSuf.SetActive(ownerscore3 > 0);
-                        mingliaoSucessVriSuf.transform.Find("blue").gameObject.SetActive(ownerscore3 > 0);
-                        mingliaoloseVriSuf.SetActive(ownerscore3 < 0);
-                        mingliaoloseVriSuf.transform.Find("gold").gameObject.SetActive(ownerscore3 < 0);
+                        mingliaoSucess.SetActive(ownerscore3 > 0);
+                        mingliaoSucess.transform.Find("blue").gameObject.SetActive(ownerscore3 > 0);
+                        mingliaolose.SetActive(ownerscore3 < 0);
+                        mingliaolose.transform.Find("gold").gameObject.SetActive(ownerscore3 < 0);
                     }
 
                     break;
@@ -412,7 +412,7 @@ namespace BririBex
 
             if (_view != null)
             {
-                _view.settlmentEffectVriSuf.SetActive(true);
+                _view.settlmentEffect.SetActive(true);
             }
 
             // Schedules the delayed match end even when no banner was selected.
@@ -445,22 +445,22 @@ namespace BririBex
                             //打乐子
                             if (winRate == 1)
                             {
-                                getOneVriSuf.SetActive(true);
+                                getOne.SetActive(true);
                             }
                             else if (winRate >= 2)
                             {
-                                quanjianVriSuf.SetActive(true);
+                                quanjian.SetActive(true);
                             }
                         }
                         else if (winMode == 1)
                         {
                             if (winRate == 1)
                             {
-                                getOneVriSuf.SetActive(true);
+                                getOne.SetActive(true);
                             }
                             else if (winRate >= 2)
                             {
-                                quanjianVriSuf.SetActive(true);
+                                quanjian.SetActive(true);
                             }
                         }
                     }
@@ -472,22 +472,22 @@ namespace BririBex
                             //打乐子
                             if (winRate == 1)
                             {
-                                wasgetOneVriSuf.SetActive(true);
+                                wasgetOne.SetActive(true);
                             }
                             else if (winRate >= 2)
                             {
-                                wasquanjianVriSuf.SetActive(true);
+                                wasquanjian.SetActive(true);
                             }
                         }
                         else if (winMode == 1)
                         {
                             if (winRate == 1)
                             {
-                                wasgetOneVriSuf.SetActive(true);
+                                wasgetOne.SetActive(true);
                             }
                             else if (winRate >= 2)
                             {
-                                wasquanjianVriSuf.SetActive(true);
+                                wasquanjian.SetActive(true);
                             }
                         }
                     }
@@ -497,17 +497,17 @@ namespace BririBex
                     var ownerscore = Convert.ToInt32(score[winType]);
                     if (winType == 0)
                     {
-                        nianliuSucessVriSuf.SetActive(ownerscore > 0);
-                        nianliuSucessVriSuf.transform.Find("gold").gameObject.SetActive(ownerscore > 0);
-                        nianliuloseVriSuf.SetActive(ownerscore < 0);
-                        nianliuloseVriSuf.transform.Find("blue").gameObject.SetActive(ownerscore < 0);
+                        nianliuSucess.SetActive(ownerscore > 0);
+                        nianliuSucess.transform.Find("gold").gameObject.SetActive(ownerscore > 0);
+                        nianliulose.SetActive(ownerscore < 0);
+                        nianliulose.transform.Find("blue").gameObject.SetActive(ownerscore < 0);
                     }
                     else
                     {
-                        nianliuSucessVriSuf.SetActive(ownerscore > 0);
-                        nianliuSucessVriSuf.transform.Find("blue").gameObject.SetActive(ownerscore > 0);
-                        nianliuloseVriSuf.SetActive(ownerscore < 0);
-                        nianliuloseVriSuf.transform.Find("glod").gameObject.SetActive(ownerscore < 0);
+                        nianliuSucess.SetActive(ownerscore > 0);
+                        nianliuSucess.transform.Find("blue").gameObject.SetActive(ownerscore > 0);
+                        nianliulose.SetActive(ownerscore < 0);
+                        nianliulose.transform.Find("glod").gameObject.SetActive(ownerscore < 0);
                     }
 
                     break;
@@ -515,17 +515,17 @@ namespace BririBex
                     var ownerscore2 = Convert.ToInt32(score[winType]);
                     if (winType == 0)
                     {
-                        callSucessVriSuf.SetActive(ownerscore2 > 0);
-                        callSucessVriSuf.transform.Find("gold").gameObject.SetActive(ownerscore2 > 0);
-                        callloseVriSuf.SetActive(ownerscore2 < 0);
-                        callloseVriSuf.transform.Find("blue").gameObject.SetActive(ownerscore2 < 0);
+                        callSucess.SetActive(ownerscore2 > 0);
+                        callSucess.transform.Find("gold").gameObject.SetActive(ownerscore2 > 0);
+                        calllose.SetActive(ownerscore2 < 0);
+                        calllose.transform.Find("blue").gameObject.SetActive(ownerscore2 < 0);
                     }
                     else
                     {
-                        callSucessVriSuf.SetActive(ownerscore2 > 0);
-                        callSucessVriSuf.transform.Find("blue").gameObject.SetActive(ownerscore2 > 0);
-                        callloseVriSuf.SetActive(ownerscore2 < 0);
-                        callloseVriSuf.transform.Find("gold").gameObject.SetActive(ownerscore2 < 0);
+                        callSucess.SetActive(ownerscore2 > 0);
+                        callSucess.transform.Find("blue").gameObject.SetActive(ownerscore2 > 0);
+                        calllose.SetActive(ownerscore2 < 0);
+                        calllose.transform.Find("gold").gameObject.SetActive(ownerscore2 < 0);
                     }
 
                     break;
@@ -533,17 +533,17 @@ namespace BririBex
                     var ownerscore3 = Convert.ToInt32(score[winType]);
                     if (winType == 0)
                     {
-                        mingliaoSucessVriSuf.SetActive(ownerscore3 > 0);
-                        mingliaoSucessVriSuf.transform.Find("gold").gameObject.SetActive(ownerscore3 > 0);
-                        mingliaoloseVriSuf.SetActive(ownerscore3 < 0);
-                        mingliaoloseVriSuf.transform.Find("blue").gameObject.SetActive(ownerscore3 < 0);
+                        mingliaoSucess.SetActive(ownerscore3 > 0);
+                        mingliaoSucess.transform.Find("gold").gameObject.SetActive(ownerscore3 > 0);
+                        mingliaolose.SetActive(ownerscore3 < 0);
+                        mingliaolose.transform.Find("blue").gameObject.SetActive(ownerscore3 < 0);
                     }
                     else
                     {
-                        mingliaoSucessVriSuf.SetActive(ownerscore3 > 0);
-                        mingliaoSucessVriSuf.transform.Find("blue").gameObject.SetActive(ownerscore3 > 0);
-                        mingliaoloseVriSuf.SetActive(ownerscore3 < 0);
-                        mingliaoloseVriSuf.transform.Find("gold").gameObject.SetActive(ownerscore3 < 0);
+                        mingliaoSucess.SetActive(ownerscore3 > 0);
+                        mingliaoSucess.transform.Find("blue").gameObject.SetActive(ownerscore3 > 0);
+                        mingliaolose.SetActive(ownerscore3 < 0);
+                        mingliaolose.transform.Find("gold").gameObject.SetActive(ownerscore3 < 0);
                     }
 
                     break;
@@ -551,7 +551,7 @@ namespace BririBex
 
             if (_view != null)
             {
-                _view.settlmentEffectVriSuf.SetActive(true);
+                _view.settlmentEffect.SetActive(true);
             }
 
             Prog_SettleMentEnd();
@@ -564,18 +564,18 @@ namespace BririBex
         {
             // Everything is hidden first, including the gold and blue children, so that only the
             // nodes chosen below are shown.
-            youwinVriSuf.gameObject.SetActive(false);
-            tiaoyaowinVriSuf.gameObject.SetActive(false);
-            tianyaoloseVriSuf.gameObject.SetActive(false);
-            dizhugiveupVriSuf.gameObject.SetActive(false);
+            youwin.gameObject.SetActive(false);
+            tiaoyaowin.gameObject.SetActive(false);
+            tianyaolose.gameObject.SetActive(false);
+            dizhugiveup.gameObject.SetActive(false);
 
-            var niyingle = youwinVriSuf.transform.Find("niyingle").gameObject;
-            var tiaoyaogold = tiaoyaowinVriSuf.transform.Find("gold").gameObject;
-            var tiaoyaoblue = tiaoyaowinVriSuf.transform.Find("blue").gameObject;
-            var tianyaogold = tianyaoloseVriSuf.transform.Find("gold").gameObject;
-            var tianyaoblue = tianyaoloseVriSuf.transform.Find("blue").gameObject;
-            var dizhugold = dizhugiveupVriSuf.transform.Find("gold").gameObject;
-            var dizhublue = dizhugiveupVriSuf.transform.Find("blue").gameObject;
+            var niyingle = youwin.transform.Find("niyingle").gameObject;
+            var tiaoyaogold = tiaoyaowin.transform.Find("gold").gameObject;
+            var tiaoyaoblue = tiaoyaowin.transform.Find("blue").gameObject;
+            var tianyaogold = tianyaolose.transform.Find("gold").gameObject;
+            var tianyaoblue = tianyaolose.transform.Find("blue").gameObject;
+            var dizhugold = dizhugiveup.transform.Find("gold").gameObject;
+            var dizhublue = dizhugiveup.transform.Find("blue").gameObject;
 
             niyingle.gameObject.SetActive(false);
             tiaoyaogold.gameObject.SetActive(false);
@@ -593,28 +593,28 @@ namespace BririBex
             var winSeat = score[0][0] - '0';
             if (winSeat == 1)
             {
-                // NDizhuSiteVriSuf == 0 selects the gold variant for a win and blue for a loss or
+                // NDizhuSite == 0 selects the gold variant for a win and blue for a loss or
                 // give-up. Any other value reverses the colours.
-                if (elteno.NDizhuSiteVriSuf == 0)
+                if (elteno.NDizhuSite == 0)
                 {
-                    if (elteno.TianYaoVriSuf > 0)
+                    if (elteno.TianYao > 0)
                     {
                         tiaoyaogold.gameObject.SetActive(true);
-                        tiaoyaowinVriSuf.SetActive(true);
+                        tiaoyaowin.SetActive(true);
                     }
                     else
                     {
                         niyingle.SetActive(true);
-                        youwinVriSuf.SetActive(true);
+                        youwin.SetActive(true);
                     }
                 }
                 else
                 {
                     // When the seat is not 0 and TianYao is not positive, no banner is shown.
-                    if (elteno.TianYaoVriSuf > 0)
+                    if (elteno.TianYao > 0)
                     {
                         tiaoyaoblue.gameObject.SetActive(true);
-                        tiaoyaowinVriSuf.SetActive(true);
+                        tiaoyaowin.SetActive(true);
                     }
                 }
             }
@@ -622,9 +622,9 @@ namespace BririBex
             {
                 // Outcome 2 with a positive TianYao shows the lose banner. Without it, only a
                 // positive score shows the win banner.
-                if (elteno.TianYaoVriSuf > 0)
+                if (elteno.TianYao > 0)
                 {
-                    if (elteno.NDizhuSiteVriSuf == 0)
+                    if (elteno.NDizhuSite == 0)
                     {
                         tianyaoblue.SetActive(true);
                     }
@@ -633,7 +633,7 @@ namespace BririBex
                         tianyaogold.SetActive(true);
                     }
 
-                    tianyaoloseVriSuf.gameObject.SetActive(true);
+                    tianyaolose.gameObject.SetActive(true);
                 }
                 else
                 {
@@ -643,13 +643,13 @@ namespace BririBex
                     if (jzdScore > 0)
                     {
                         niyingle.gameObject.SetActive(true);
-                        youwinVriSuf.SetActive(true);
+                        youwin.SetActive(true);
                     }
                 }
             }
             else if (winSeat == 0)
             {
-                if (elteno.NDizhuSiteVriSuf == 0)
+                if (elteno.NDizhuSite == 0)
                 {
                     dizhublue.gameObject.SetActive(true);
                 }
@@ -658,12 +658,12 @@ namespace BririBex
                     dizhugold.gameObject.SetActive(true);
                 }
 
-                dizhugiveupVriSuf.SetActive(true);
+                dizhugiveup.SetActive(true);
             }
 
             if (_view != null)
             {
-                _view.settlmentEffectVriSuf.SetActive(true);
+                _view.settlmentEffect.SetActive(true);
             }
 
             // The delayed match end is scheduled whatever the outcome was.

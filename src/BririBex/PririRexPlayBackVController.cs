@@ -17,14 +17,14 @@ namespace BririBex
         public PririRexPlayBackVController(SSWYUIAsset asset)
         : base(asset)
         {
-            userInfoVriSuf = new Transform[3];
-            handCardParentVriSuf = new Transform[3];
-            sendCardParentVriSuf = new Transform[3];
-            usertalkLabelVriSuf = new Transform[3];
-            minciLableVriSuf = new Transform[3];
-            dizhuIconVriSuf = new Transform[3];
-            eventiconVriSuf = new Transform[3];
-            delaySendVriSuf = new Transform[3];
+            userInfo = new Transform[3];
+            handCardParent = new Transform[3];
+            sendCardParent = new Transform[3];
+            usertalkLabel = new Transform[3];
+            minciLable = new Transform[3];
+            dizhuIcon = new Transform[3];
+            eventicon = new Transform[3];
+            delaySend = new Transform[3];
         }
 
         /// <summary>
@@ -35,66 +35,66 @@ namespace BririBex
         protected override void Prog_InitView()
         {
             base.Prog_InitView(); 
-            peoplerightBottomVriSuf.gameObject.SetActive(false);
-            peopleleftBottomVriSuf.gameObject.SetActive(false);
-            handpokerFivePeopleVriSuf.gameObject.SetActive(false);
-            menuFivePeopleVriSuf.gameObject.SetActive(false);
-            sendPokerFivePeopleVriSuf.gameObject.SetActive(false);
-            menuThreePeopleVriSuf.gameObject.SetActive(true);
-            sendPokerThreePeopleVriSuf.gameObject.SetActive(true); 
-            handpokerThreePeopleVriSuf.gameObject.SetActive(true);
+            peoplerightBottom.gameObject.SetActive(false);
+            peopleleftBottom.gameObject.SetActive(false);
+            handpokerFivePeople.gameObject.SetActive(false);
+            menuFivePeople.gameObject.SetActive(false);
+            sendPokerFivePeople.gameObject.SetActive(false);
+            menuThreePeople.gameObject.SetActive(true);
+            sendPokerThreePeople.gameObject.SetActive(true); 
+            handpokerThreePeople.gameObject.SetActive(true);
 
-            userInfoVriSuf[0] = peopleCenterVriSuf.Find("userinfo");
-            userInfoVriSuf[1] = peoplerightTopVriSuf.Find("userinfo");
-            userInfoVriSuf[2] = peopleleftTopVriSuf.Find("userinfo");
+            userInfo[0] = peopleCenter.Find("userinfo");
+            userInfo[1] = peoplerightTop.Find("userinfo");
+            userInfo[2] = peopleleftTop.Find("userinfo");
 
-            handCardParentVriSuf[0] = handpokerThreePeopleVriSuf.Find("center/handpoker");
-            handCardParentVriSuf[1] = handpokerThreePeopleVriSuf.Find("righttop/handpoker");
-            handCardParentVriSuf[2] = handpokerThreePeopleVriSuf.Find("lefttop/handpoker");
+            handCardParent[0] = handpokerThreePeople.Find("center/handpoker");
+            handCardParent[1] = handpokerThreePeople.Find("righttop/handpoker");
+            handCardParent[2] = handpokerThreePeople.Find("lefttop/handpoker");
 
-            sendCardParentVriSuf[0] = sendPokerThreePeopleVriSuf.Find("center/card/gird");
-            sendCardParentVriSuf[1] = sendPokerThreePeopleVriSuf.Find("rightTop/card/gird");
-            sendCardParentVriSuf[2] = sendPokerThreePeopleVriSuf.Find("leftTop/card/gird");
+            sendCardParent[0] = sendPokerThreePeople.Find("center/card/gird");
+            sendCardParent[1] = sendPokerThreePeople.Find("rightTop/card/gird");
+            sendCardParent[2] = sendPokerThreePeople.Find("leftTop/card/gird");
 
-            usertalkLabelVriSuf[0] = menuThreePeopleVriSuf.Find("center/text/textlist");
-            usertalkLabelVriSuf[1] = menuThreePeopleVriSuf.Find("rightTop/text/textlist");
-            usertalkLabelVriSuf[2] = menuThreePeopleVriSuf.Find("leftTop/text/textlist");
+            usertalkLabel[0] = menuThreePeople.Find("center/text/textlist");
+            usertalkLabel[1] = menuThreePeople.Find("rightTop/text/textlist");
+            usertalkLabel[2] = menuThreePeople.Find("leftTop/text/textlist");
 
-            minciLableVriSuf[0] = menuThreePeopleVriSuf.Find("center/text/textmingci");
-            minciLableVriSuf[1] = menuThreePeopleVriSuf.Find("rightTop/text/textmingci");
-            minciLableVriSuf[2] = menuThreePeopleVriSuf.Find("leftTop/text/textmingci");
+            minciLable[0] = menuThreePeople.Find("center/text/textmingci");
+            minciLable[1] = menuThreePeople.Find("rightTop/text/textmingci");
+            minciLable[2] = menuThreePeople.Find("leftTop/text/textmingci");
 
-            dizhuIconVriSuf[0] = peopleCenterVriSuf.Find("dizhupan/dizhu");
-            dizhuIconVriSuf[1] = peoplerightTopVriSuf.Find("dizhupan/dizhu");
-            dizhuIconVriSuf[2] = peopleleftTopVriSuf.Find("dizhupan/dizhu");
+            dizhuIcon[0] = peopleCenter.Find("dizhupan/dizhu");
+            dizhuIcon[1] = peoplerightTop.Find("dizhupan/dizhu");
+            dizhuIcon[2] = peopleleftTop.Find("dizhupan/dizhu");
 
-            eventiconVriSuf[0] = peopleCenterVriSuf.Find("eventIcon");
-            eventiconVriSuf[1] = peoplerightTopVriSuf.Find("eventIcon");
-            eventiconVriSuf[2] = peopleleftTopVriSuf.Find("eventIcon");
+            eventicon[0] = peopleCenter.Find("eventIcon");
+            eventicon[1] = peoplerightTop.Find("eventIcon");
+            eventicon[2] = peopleleftTop.Find("eventIcon");
 
-            delaySendVriSuf[0] = menuThreePeopleVriSuf.Find("center/delay");
-            delaySendVriSuf[1] = menuThreePeopleVriSuf.Find("rightTop/delay");
-            delaySendVriSuf[2] = menuThreePeopleVriSuf.Find("leftTop/delay");
+            delaySend[0] = menuThreePeople.Find("center/delay");
+            delaySend[1] = menuThreePeople.Find("rightTop/delay");
+            delaySend[2] = menuThreePeople.Find("leftTop/delay");
 
             // These are the seat indexes whose talk text is cleared, one for each of the three
             // seats.
-            clearTextArrayVriSuf = new int[3] { 0, 1, 2 };
+            clearTextArray = new int[3] { 0, 1, 2 };
 
             // The side hand piles are pushed slightly inward, left top by +0.02 and right top by
             // -0.02 of the anchor's relative width.
-            handpokerThreePeopleVriSuf.Find("lefttop").GetComponent<UIAnchor>().relativeOffset = new Vector2(0.02f, 0);
+            handpokerThreePeople.Find("lefttop").GetComponent<UIAnchor>().relativeOffset = new Vector2(0.02f, 0);
 
-            handpokerThreePeopleVriSuf.Find("righttop").GetComponent<UIAnchor>().relativeOffset = new Vector2(-0.02f, 0);
+            handpokerThreePeople.Find("righttop").GetComponent<UIAnchor>().relativeOffset = new Vector2(-0.02f, 0);
 
             // The step count is set here and the cursor reset to 0, so a reopened replay never
             // starts at a step left over from the last one.
-            playBackProxyVriSuf.totalStep = GetTotalSteps();
-            playBackProxyVriSuf.curStepIndex = 0;
+            playBackProxy.totalStep = GetTotalSteps();
+            playBackProxy.curStepIndex = 0;
 
-            curGameIdVriSuf = "jzd";
+            curGameId = "jzd";
             // Every seat starts with an empty event icon. This way no Chuai or FanChuai mark
             // lingers from an earlier replay before InitPlayerEvent sets them.
-            for (int i = 0; i < eventiconVriSuf.Length; i++)
+            for (int i = 0; i < eventicon.Length; i++)
                 SetEventIconActive(new RALREVANDeskInfo(i, EventIcon.Empty));
         }
 
@@ -104,17 +104,17 @@ namespace BririBex
         /// </summary>
         public override void InitTableInfo()
         {
-            FrdGameRecObj obj = FrdGameRecList.GetFrdGameRecObj(playBackProxyVriSuf.iRecordID);
+            FrdGameRecObj obj = FrdGameRecList.GetFrdGameRecObj(playBackProxy.iRecordID);
             if (obj != null)
             {
-                FrdGameRecPartItem part = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+                FrdGameRecPartItem part = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
                 if (part != null)
                 {
                     FrdGamePartVideo partVideo = part.part_video;
 
                     if (partVideo != null)
                     {
-                        menuTopVriSuf.Find("roomInfo/3people/roominfo").GetComponent<UILabel>().text = "【" + createRoomProxy.GetGameName(obj.gameid) +
+                        menuTop.Find("roomInfo/3people/roominfo").GetComponent<UILabel>().text = "【" + createRoomProxy.GetGameName(obj.gameid) +
                             "】房号:" + obj.roomnum + " " + RALREVANDateConvert.ConvertDateToDayString(Convert.ToDateTime(partVideo.game_time)) + Convert.ToDateTime(partVideo.game_time).ToString("HH:mm");
 
                         List<FrdGamePartVideoStep> stepList = partVideo.step_list;
@@ -125,21 +125,21 @@ namespace BririBex
                             // before it indexes.
                             FrdGamePartVideoStep step = stepList.Count > 0 ? stepList[0] : null;
                             if (step != null)
-                                ibase_beishuVriSuf = step.cur_beishu;
+                                ibase_beishu = step.cur_beishu;
 
                             // The init data needs at least 8 entries before index 5 (base score)
                             // and index 6 (call base score) are read. With fewer entries, the
                             // previous values stay.
                             if (partVideo.game_init_data != null && partVideo.game_init_data.Length >= 8)
                             {
-                                ibase_scoreVriSuf = partVideo.game_init_data[5];
-                                icallBase_scoreVriSuf = partVideo.game_init_data[6];
+                                ibase_score = partVideo.game_init_data[5];
+                                icallBase_score = partVideo.game_init_data[6];
                             }
                             // The shown base score is the product of the two, for example 2 × 3 =
                             // 6, formatted by GetPlayBackFloatString. The multiplier is the
                             // current step's cur_beishu.
-                            menuTopVriSuf.Find("roomInfo/3people/difen").GetComponent<UILabel>().text = "底分:" + SSWYUnitConvert.GetPlayBackFloatString(ibase_scoreVriSuf * icallBase_scoreVriSuf) + "   倍数:" + ibase_beishuVriSuf;
-                            menuTopVriSuf.Find("roomInfo/3people").gameObject.SetActive(true);
+                            menuTop.Find("roomInfo/3people/difen").GetComponent<UILabel>().text = "底分:" + SSWYUnitConvert.GetPlayBackFloatString(ibase_score * icallBase_score) + "   倍数:" + ibase_beishu;
+                            menuTop.Find("roomInfo/3people").gameObject.SetActive(true);
                         }
                     }
                 }
@@ -153,7 +153,7 @@ namespace BririBex
         /// </summary>
         public override void UpdateTableInfo(int step)
         {
-            FrdGameRecPartItem part = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+            FrdGameRecPartItem part = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
             if (part != null)
             {
                 FrdGamePartVideo partVideo = part.part_video;
@@ -165,16 +165,16 @@ namespace BririBex
                         {
                             FrdGamePartVideoStep stepData = partVideo.step_list[step];
                             if (stepData != null)
-                                ibase_beishuVriSuf = stepData.cur_beishu;
+                                ibase_beishu = stepData.cur_beishu;
 
                             if (partVideo.game_init_data != null && partVideo.game_init_data.Length >= 8)
                             {
-                                ibase_scoreVriSuf = partVideo.game_init_data[5];
-                                icallBase_scoreVriSuf = partVideo.game_init_data[6];
+                                ibase_score = partVideo.game_init_data[5];
+                                icallBase_score = partVideo.game_init_data[6];
                             }
 
-                            menuTopVriSuf.Find("roomInfo/3people/difen").GetComponent<UILabel>().text = "底分:" + SSWYUnitConvert.GetPlayBackFloatString(ibase_scoreVriSuf * icallBase_scoreVriSuf) + "   倍数:" + ibase_beishuVriSuf;
-                            menuTopVriSuf.Find("roomInfo/3people").gameObject.SetActive(true);
+                            menuTop.Find("roomInfo/3people/difen").GetComponent<UILabel>().text = "底分:" + SSWYUnitConvert.GetPlayBackFloatString(ibase_score * icallBase_score) + "   倍数:" + ibase_beishu;
+                            menuTop.Find("roomInfo/3people").gameObject.SetActive(true);
                         }
                         else if (step < 0)
                         {
@@ -199,7 +199,7 @@ namespace BririBex
         /// </summary>
         public override void InitSpeInfo()
         {
-            FrdGameRecObj obj = FrdGameRecList.GetFrdGameRecObj(playBackProxyVriSuf.iRecordID);
+            FrdGameRecObj obj = FrdGameRecList.GetFrdGameRecObj(playBackProxy.iRecordID);
             if (obj != null)
             {
 
@@ -210,13 +210,13 @@ namespace BririBex
                     int id = speitems[i];
                     info += "[" + createRoomProxy.GetPlayWayName(RALREVANConstant.GAMEID_JZD, id.ToString()) + "]";
                 }
-                peopleCenterVriSuf.Find("speTips/Label").GetComponent<UILabel>().text = info;
+                peopleCenter.Find("speTips/Label").GetComponent<UILabel>().text = info;
             }
         }
 
         public override void InitPlayerEvent()
         {
-            FrdGameRecPartItem part = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+            FrdGameRecPartItem part = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
             if (part != null)
             {
                 FrdGamePartVideo partVideo = part.part_video;
@@ -226,10 +226,10 @@ namespace BririBex
                     {
                         // Entry 0 is the seat that gets the dizhu icon. Only the seat whose index
                         // equals it is shown, so a value outside 0–2 hides all three.
-                        ifitstKingPosiVriSuf = partVideo.game_init_data[0];
+                        ifitstKingPosi = partVideo.game_init_data[0];
 
-                        ibase_scoreVriSuf = partVideo.game_init_data[5];
-                        icallBase_scoreVriSuf = partVideo.game_init_data[6];
+                        ibase_score = partVideo.game_init_data[5];
+                        icallBase_score = partVideo.game_init_data[6];
 
                         // Entries 2 to 4 hold one event per seat, and j maps them to seats 0 to 2.
                         // If several seats share an event, the last one wins.
@@ -237,21 +237,21 @@ namespace BririBex
                         for (int i = 2; i < 5; i++)
                         {
                             if (partVideo.game_init_data[i] == (int)EventIcon.Chuai)
-                                iChuaiSiteVriSuf = j;
+                                iChuaiSite = j;
                             if (partVideo.game_init_data[i] == (int)EventIcon.FanChuai)
-                                iFanChuaiSiteVriSuf = j;
+                                iFanChuaiSite = j;
                             j++;
                         }
 
-                        for (int i = 0; i < dizhuIconVriSuf.Length; i++)
+                        for (int i = 0; i < dizhuIcon.Length; i++)
                         {
-                            dizhuIconVriSuf[i].gameObject.SetActive(i == ifitstKingPosiVriSuf);
+                            dizhuIcon[i].gameObject.SetActive(i == ifitstKingPosi);
                         }
 
                         // FanChuai is set before Chuai. If both fields point at the same seat,
                         // that seat ends up showing Chuai.
-                        SetEventIconActive(new RALREVANDeskInfo(iFanChuaiSiteVriSuf, EventIcon.FanChuai));
-                        SetEventIconActive(new RALREVANDeskInfo(iChuaiSiteVriSuf, EventIcon.Chuai));
+                        SetEventIconActive(new RALREVANDeskInfo(iFanChuaiSite, EventIcon.FanChuai));
+                        SetEventIconActive(new RALREVANDeskInfo(iChuaiSite, EventIcon.Chuai));
                     }
                 }
             }

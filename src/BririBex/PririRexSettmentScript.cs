@@ -10,7 +10,7 @@ namespace BririBex
     /// </summary>
     public class PririRexSettmentScript : MonoBehaviour
     {
-        private static PririRexSettmentScript _instanceVriSuf;
+        private static PririRexSettmentScript _instance;
         public PririRexSettlementBaseVController _view;
 
         /// <summary>
@@ -21,9 +21,9 @@ namespace BririBex
         {
             get
             {
-                if (_instanceVriSuf != null)
+                if (_instance != null)
                 {
-                    return _instanceVriSuf;
+                    return _instance;
                 }
                 //挂载在DdzSettlement
                 Transform temp = GameObject.Find("GameWorld").transform.Find("DdzSettlement");
@@ -32,21 +32,21 @@ namespace BririBex
                     var curRoom = GameClient.GetCurGameRoom();
                     if (curRoom.room_Type != (int)RALREVANGameRoomType.Friend)
                     {
-                        _instanceVriSuf = temp.GetComponent<PririRexSettmentScript>();
-                        if (_instanceVriSuf == null)
+                        _instance = temp.GetComponent<PririRexSettmentScript>();
+                        if (_instance == null)
                         {
-                            _instanceVriSuf = temp.gameObject.AddComponent<PririRexSettmentScript>();
+                            _instance = temp.gameObject.AddComponent<PririRexSettmentScript>();
                         }
-                        return _instanceVriSuf;
+                        return _instance;
                     }
                     else
                     {
-                        _instanceVriSuf = temp.GetComponent<PririRexFriendTableSettlementScript>();
-                        if (_instanceVriSuf == null)
+                        _instance = temp.GetComponent<PririRexFriendTableSettlementScript>();
+                        if (_instance == null)
                         {
-                            _instanceVriSuf = temp.gameObject.AddComponent<PririRexFriendTableSettlementScript>();
+                            _instance = temp.gameObject.AddComponent<PririRexFriendTableSettlementScript>();
                         }
-                        return _instanceVriSuf;
+                        return _instance;
                     }
                     
                 }
@@ -93,9 +93,9 @@ namespace BririBex
             float time = 0;
             try
             {
-                _view._pingjuAnmitationVriSuf.SetActive(false);
+                _view._pingjuAnmitation.SetActive(false);
                 // Turning it off then on restarts the animation from the start.
-                _view._pingjuAnmitationVriSuf.SetActive(true);
+                _view._pingjuAnmitation.SetActive(true);
             }
             catch (System.Exception)
             {
@@ -106,7 +106,7 @@ namespace BririBex
             yield return 0;
             try
             {
-                time = _view._pingjuAnmitationVriSuf.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
+                time = _view._pingjuAnmitation.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
             }
             catch (System.Exception)
             {
@@ -115,9 +115,9 @@ namespace BririBex
             yield return new WaitForSeconds(time);
             try
             {
-                _view._pingjuAnmitationVriSuf.SetActive(false);
-                _view._pingjuBgVriSuf.SetActive(false);
-                _view.pingjuParVriSuf.SetActive(false);
+                _view._pingjuAnmitation.SetActive(false);
+                _view._pingjuBg.SetActive(false);
+                _view.pingjuPar.SetActive(false);
                 GameFacade.Instance.SendNotification("JzdDeskMediatorupdatemybean");
                 for (int i = 0; i < 3; i++)
                 {
@@ -153,12 +153,12 @@ namespace BririBex
             PririRexSoundHelper.instance.Prog_StopEffectSound("05");
             PririRexSoundHelper.instance.Prog_StopEffectSound("04");
             PririRexSoundHelper.instance.Prog_StopEffectSound("18");
-            _view._settlementVriSuf.SetActive(false);
-            _view._youwinParVriSuf.SetActive(false);
-            _view._youWinanmitionVriSuf.SetActive(false);
-            _view._pingjuAnmitationVriSuf.SetActive(false);
-            _view._pingjuBgVriSuf.SetActive(false);
-            _view.pingjuParVriSuf.SetActive(false);
+            _view._settlement.SetActive(false);
+            _view._youwinPar.SetActive(false);
+            _view._youWinanmition.SetActive(false);
+            _view._pingjuAnmitation.SetActive(false);
+            _view._pingjuBg.SetActive(false);
+            _view.pingjuPar.SetActive(false);
         }
 
         /// <summary>
@@ -175,9 +175,9 @@ namespace BririBex
             {
                 try
                 {
-                    _view._youwinParVriSuf.SetActive(true);
-                    _view._youWinanmitionVriSuf.SetActive(false);
-                    _view._youWinanmitionVriSuf.SetActive(true);
+                    _view._youwinPar.SetActive(true);
+                    _view._youWinanmition.SetActive(false);
+                    _view._youWinanmition.SetActive(true);
                 }
                 catch (System.Exception)
                 {
@@ -186,7 +186,7 @@ namespace BririBex
                 yield return 0;
                 try
                 {
-                    time = _view._youWinanmitionVriSuf.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
+                    time = _view._youWinanmition.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
                 }
                 catch (System.Exception)
                 {
@@ -194,7 +194,7 @@ namespace BririBex
                 yield return new WaitForSeconds(time);
                 try
                 {
-                    _view._youWinanmitionVriSuf.SetActive(false);
+                    _view._youWinanmition.SetActive(false);
                 }
                 catch (System.Exception)
                 {
@@ -220,8 +220,8 @@ namespace BririBex
             }
             try
             {
-                _view._settlementVriSuf.SetActive(false);
-                _view._youwinParVriSuf.SetActive(false);
+                _view._settlement.SetActive(false);
+                _view._youwinPar.SetActive(false);
                 GameFacade.Instance.SendNotification("openluckybox", LuckyType.ToPlayEffect);
             }
             catch (System.Exception)

@@ -16,63 +16,63 @@ namespace BririBex
 {
     public class RALREVANAccount
     {
-        private string _usernameVriSuf;
-        private string _pswVriSuf;
-        private string _md5pswVriSuf;
+        private string _username;
+        private string _psw;
+        private string _md5psw;
         private int _rmpwd;
 
         public RALREVANAccount()
         {
-            _usernameVriSuf = string.Empty;
-            _pswVriSuf = string.Empty;
-            _md5pswVriSuf = string.Empty;
+            _username = string.Empty;
+            _psw = string.Empty;
+            _md5psw = string.Empty;
             _rmpwd = 1;
         }
 
         public RALREVANAccount(string name, string pwd, string md5)
         {
-            _usernameVriSuf = string.Empty;
-            _pswVriSuf = string.Empty;
-            _md5pswVriSuf = string.Empty;
+            _username = string.Empty;
+            _psw = string.Empty;
+            _md5psw = string.Empty;
             _rmpwd = 1;
-            _usernameVriSuf = name;
-            _pswVriSuf = pwd;
-            _md5pswVriSuf = md5;
+            _username = name;
+            _psw = pwd;
+            _md5psw = md5;
         }
 
-        public string UserNameVriSuf
+        public string UserName
         {
             get
             {
-                return _usernameVriSuf;
+                return _username;
             }
             set
             {
-                _usernameVriSuf = value;
+                _username = value;
             }
         }
 
-        public string MD5PWDVriSuf
+        public string MD5PWD
         {
             get
             {
-                return _md5pswVriSuf;
+                return _md5psw;
             }
             set
             {
-                _md5pswVriSuf = value;
+                _md5psw = value;
             }
         }
 
-        public string PSWVriSuf
+        public string PSW
         {
             get
             {
-                return _pswVriSuf;
+                return _psw;
             }
             set
             {
-                _pswVriSuf = value;
+                _psw = value;
             }
         }
     }
@@ -201,11 +201,11 @@ namespace BririBex
             foreach (var ralrevanAccount in ralrevanAccountList)
             {
                 ++keyIndex;
-                str = WWW.EscapeURL(ralrevanAccount.UserNameVriSuf);
+                str = WWW.EscapeURL(ralrevanAccount.UserName);
                 PlayerPrefs.SetString(RALREVANConstant.PrefsCfg_Key[0] + keyIndex, str);
                 // The remember flag is always written as 1, regardless of any stored value.
                 PlayerPrefs.SetInt(RALREVANConstant.PrefsCfg_Key[2] + keyIndex, 1);
-                PlayerPrefs.SetString(RALREVANConstant.PrefsCfg_Key[3] + keyIndex, ralrevanAccount.MD5PWDVriSuf);
+                PlayerPrefs.SetString(RALREVANConstant.PrefsCfg_Key[3] + keyIndex, ralrevanAccount.MD5PWD);
             }
             // The count is written after the slots, and Save flushes the prefs to disk.
             PlayerPrefs.SetInt("playerscount", keyIndex);
@@ -225,10 +225,10 @@ namespace BririBex
             foreach (var ralrevanAccount in ralrevanAccountList)
             {
                 ++keyIndex;
-                str = WWW.EscapeURL(ralrevanAccount.UserNameVriSuf);
+                str = WWW.EscapeURL(ralrevanAccount.UserName);
                 PlayerPrefs.SetString(RALREVANConstant.PrefsCfg_Key[0] + keyIndex, str);
                 PlayerPrefs.SetInt(RALREVANConstant.PrefsCfg_Key[2] + keyIndex, 1);
-                PlayerPrefs.SetString(RALREVANConstant.PrefsCfg_Key[3] + keyIndex, ralrevanAccount.MD5PWDVriSuf);
+                PlayerPrefs.SetString(RALREVANConstant.PrefsCfg_Key[3] + keyIndex, ralrevanAccount.MD5PWD);
             }
             PlayerPrefs.SetInt("playerscount", keyIndex);
             PlayerPrefs.Save();

@@ -16,66 +16,66 @@ namespace BririBex
 {
     public class RALREVANAddressInfo
     {
-        private string _idVriSuf;
-        private string _nameVriSuf;
-        private string _smallNameVriSuf;
+        private string _id;
+        private string _name;
+        private string _smallName;
         private XElement _element;
 
         public RALREVANAddressInfo()
         {
-            _idVriSuf = string.Empty;
-            _nameVriSuf = string.Empty;
-            _smallNameVriSuf = string.Empty;
+            _id = string.Empty;
+            _name = string.Empty;
+            _smallName = string.Empty;
         }
 
         public RALREVANAddressInfo(string id, string name, string smallName, XElement element)
         {
-            _idVriSuf = string.Empty;
-            _nameVriSuf = string.Empty;
-            _smallNameVriSuf = string.Empty;
-            _idVriSuf = id;
-            _nameVriSuf = name;
-            _smallNameVriSuf = smallName;
+            _id = string.Empty;
+            _name = string.Empty;
+            _smallName = string.Empty;
+            _id = id;
+            _name = name;
+            _smallName = smallName;
             _element = element;
         }
 
-        public string IDVriSuf
+        public string ID
         {
             get
             {
-                return _idVriSuf;
+                return _id;
             }
             set
             {
-                _idVriSuf = value;
+                _id = value;
             }
         }
 
-        public string NameVriSuf
+        public string Name
         {
             get
             {
-                return _nameVriSuf;
+                return _name;
             }
             set
             {
-                _nameVriSuf = value;
+                _name = value;
             }
         }
 
-        public string SmallNameVriSuf
+        public string SmallName
         {
             get
             {
-                return _smallNameVriSuf;
+                return _smallName;
             }
             set
             {
-                _smallNameVriSuf = value;
+                _smallName = value;
             }
         }
 
-        public XElement XMLVriSuf
+        public XElement XML
         {
             get
             {
@@ -143,13 +143,13 @@ namespace BririBex
             var myProvList = XElement.Parse(myProvData.Element("listCountry").FirstNode.ToString()).Element("listProvince");
             foreach (var target in myProvList.Descendants("Province").Select<XElement, XElement>(target => target))
             {
-                var strIDVriSuf = target.Element("pAreaCode").Value;
-                var strNameVriSuf = target.Element("pName").Value;
-                var smallNameVriSuf = target.Element("pSmallName").Value;
-                var addressInfo = new RALREVANAddressInfo(strIDVriSuf, strNameVriSuf, smallNameVriSuf, target);
+                var strID = target.Element("pAreaCode").Value;
+                var strName = target.Element("pName").Value;
+                var smallName = target.Element("pSmallName").Value;
+                var addressInfo = new RALREVANAddressInfo(strID, strName, smallName, target);
                 // Add throws on a repeated pAreaCode. A missing pAreaCode, pName or pSmallName
                 // element throws a NullReferenceException on .Value.
-                _provinces.Add(strIDVriSuf, addressInfo);
+                _provinces.Add(strID, addressInfo);
             }
         }
 
@@ -160,19 +160,19 @@ namespace BririBex
         public Dictionary<string, RALREVANAddressInfo> GetCitys(string id)
         {
             _citys.Clear();
-            var element = _provinces[id].XMLVriSuf;
+            var element = _provinces[id].XML;
             foreach (var target in element.Descendants("City").Select<XElement, XElement>(target => target))
             {
-                var strIDVriSuf = target.Element("cAreaCode").Value;
-                var strNameVriSuf = target.Element("cName").Value;
-                var smallNameVriSuf = target.Element("cSmallName").Value;
+                var strID = target.Element("cAreaCode").Value;
+                var strName = target.Element("cName").Value;
+                var smallName = target.Element("cSmallName").Value;
                 // An empty short name falls back to the full name.
-                if (string.IsNullOrEmpty(smallNameVriSuf))
+                if (string.IsNullOrEmpty(smallName))
                 {
-                    smallNameVriSuf = strNameVriSuf;
+                    smallName = strName;
                 }
-                var addressInfo = new RALREVANAddressInfo(strIDVriSuf, strNameVriSuf, smallNameVriSuf, target);
-                _citys.Add(strIDVriSuf, addressInfo);
+                var addressInfo = new RALREVANAddressInfo(strID, strName, smallName, target);
+                _citys.Add(strID, addressInfo);
             }
             return _citys;
         }
@@ -184,18 +184,18 @@ namespace BririBex
         public Dictionary<string, RALREVANAddressInfo> GetAreas(string id)
         {
             _areas.Clear();
-            var element = _citys[id].XMLVriSuf;
+            var element = _citys[id].XML;
             foreach (var target in element.Descendants("Area").Select<XElement, XElement>(target => target))
             {
-                var strIDVriSuf = target.Element("aAreaCode").Value;
-                var strNameVriSuf = target.Element("aName").Value;
-                var smallNameVriSuf = target.Element("aSmallName").Value;
-                if (string.IsNullOrEmpty(smallNameVriSuf))
+                var strID = target.Element("aAreaCode").Value;
+                var strName = target.Element("aName").Value;
+                var smallName = target.Element("aSmallName").Value;
+                if (string.IsNullOrEmpty(smallName))
                 {
-                    smallNameVriSuf = strNameVriSuf;
+                    smallName = strName;
                 }
-                var addressInfo = new RALREVANAddressInfo(strIDVriSuf, strNameVriSuf, smallNameVriSuf, target);
-                _areas.Add(strIDVriSuf, addressInfo);
+                var addressInfo = new RALREVANAddressInfo(strID, strName, smallName, target);
+                _areas.Add(strID, addressInfo);
             }
             return _areas;
         }
@@ -217,7 +217,7 @@ namespace BririBex
                 }
                 if (province != null)
                 {
-                    adress += province.SmallNameVriSuf;
+                    adress += province.SmallName;
                 }
                 RALREVANAddressInfo city = null;
                 if (!string.IsNullOrEmpty(CurCity) && _citys.ContainsKey(CurCity))
@@ -226,7 +226,7 @@ namespace BririBex
                 }
                 if (city != null)
                 {
-                    adress = adress + " " + city.NameVriSuf;
+                    adress = adress + " " + city.Name;
                 }
                 RALREVANAddressInfo area = null;
                 if (!string.IsNullOrEmpty(CurArea) && _areas.ContainsKey(CurArea))
@@ -235,7 +235,7 @@ namespace BririBex
                 }
                 if (area != null)
                 {
-                    adress = adress + " " + area.NameVriSuf;
+                    adress = adress + " " + area.Name;
                 }
                 return adress;
             }
@@ -261,11 +261,11 @@ namespace BririBex
                 // This writes into the shared MyTableInfo.user_position array in place. Index 5 is
                 // cleared.
                 var strArray = MyTableInfo.user_position;
-                strArray[0] = locations.LatitudeVriSuf;
-                strArray[1] = locations.LongitudeVriSuf;
-                strArray[2] = locations.ProvinceVriSuf;
-                strArray[3] = locations.CityVriSuf;
-                strArray[4] = locations.DistrictVriSuf;
+                strArray[0] = locations.Latitude;
+                strArray[1] = locations.Longitude;
+                strArray[2] = locations.Province;
+                strArray[3] = locations.City;
+                strArray[4] = locations.District;
                 strArray[5] = string.Empty;
                 // The position is saved before the lobby is notified, so the lobby refresh sees
                 // the new values.

@@ -46,7 +46,7 @@ namespace BririBex
         {
             ViewComponent = new RALREVANAgentCodeVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.AgentCodeResource));
             ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.functionVriSuf += Function;
+            ViewComponent.function += Function;
 
             base.Prog_Init();
 
@@ -61,7 +61,7 @@ namespace BririBex
         {
             //取消事件;
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.functionVriSuf -= Function;
+            ViewComponent.function -= Function;
 
             base.OnRemove();
         }
@@ -162,7 +162,7 @@ namespace BririBex
 
         void ToGetChatAuth(Sdk sdk)
         {
-            RALREVANRoomPController.IschatAuthVriSuf = true;
+            RALREVANRoomPController.IschatAuth = true;
             RALREVANSdkMgr.Instance.GetWxAuth("updateAngentWx");
         }
 
@@ -173,7 +173,7 @@ namespace BririBex
 
         void CancerAuth()
         {
-            RALREVANRoomPController.IschatAuthVriSuf = false;
+            RALREVANRoomPController.IschatAuth = false;
         }
 
         void ShowCard(PureMVC.Interfaces.INotification notification)

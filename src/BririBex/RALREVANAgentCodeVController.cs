@@ -23,35 +23,35 @@ namespace BririBex
         /// Button clicks routed through Prog_OnClick are passed on here with the button's
         /// GameObject name.
         /// </summary>
-        public event Action<string> functionVriSuf;
+        public event Action<string> function;
 
-		GameObject cardVriSuf;
-		GameObject codeVriSuf;
-		GameObject iamagentVriSuf;
-		GameObject cardShareVriSuf;
+		GameObject card;
+		GameObject code;
+		GameObject iamagent;
+		GameObject cardShare;
 
-        GameObject Btn_copy1VriSuf;
-        GameObject Btn_copy2VriSuf;
+        GameObject Btn_copy1;
+        GameObject Btn_copy2;
 
-        GameObject agentCardVriSuf;
-        GameObject agentCardShareVriSuf;
+        GameObject agentCard;
+        GameObject agentCardShare;
 
 
-		GameObject cardCloseVriSuf;
-		GameObject codeCloseVriSuf;
-		GameObject iamagentCloseVriSuf;
-		GameObject checkRealAgentCloseVriSuf;
-		GameObject secondCheckPanelCloseVriSuf;
-		GameObject agentCardCloseVriSuf;
+		GameObject cardClose;
+		GameObject codeClose;
+		GameObject iamagentClose;
+		GameObject checkRealAgentClose;
+		GameObject secondCheckPanelClose;
+		GameObject agentCardClose;
 
-        UIInput uiiBindingCodeVriSuf;
-		GameObject tipVriSuf;
-        string sCheckDataVriSuf = string.Empty;
+        UIInput uiiBindingCode;
+		GameObject tip;
+        string sCheckData = string.Empty;
 		/// <summary>
 		/// 1 shows the code view, 2 shows a card and 3 shows the agent view. The value is read when
 		/// the data request completes.
 		/// </summary>
-		public int stateVriSuf;
+		public int state;
 
         public RALREVANAgentCodeVController(SSWYUIAsset asset) : base(asset)
         {
@@ -62,20 +62,20 @@ namespace BririBex
             base.Prog_InitView();
 			// The "_copy" objects are the capture sources. They stay inactive except during
 			// Prog_DelayCaptureCamera.
-			cardVriSuf = _view.transform.Find("Card_Share").gameObject;
-			cardShareVriSuf = _view.transform.Find("Card_Share_copy").gameObject;
-			codeVriSuf = _view.transform.Find("BindCode").gameObject;
-			iamagentVriSuf = _view.transform.Find("MyAgentCode").gameObject;
-            agentCardVriSuf = _view.transform.Find("Agent_Card_Share").gameObject;
-            agentCardShareVriSuf = _view.transform.Find("Agent_Card_Share_copy").gameObject;
+			card = _view.transform.Find("Card_Share").gameObject;
+			cardShare = _view.transform.Find("Card_Share_copy").gameObject;
+			code = _view.transform.Find("BindCode").gameObject;
+			iamagent = _view.transform.Find("MyAgentCode").gameObject;
+            agentCard = _view.transform.Find("Agent_Card_Share").gameObject;
+            agentCardShare = _view.transform.Find("Agent_Card_Share_copy").gameObject;
 
 
-			cardVriSuf.gameObject.SetActive(false);
-            agentCardVriSuf.gameObject.SetActive(false);
-			codeVriSuf.gameObject.SetActive(false);
-			iamagentVriSuf.gameObject.SetActive(false);
-			cardShareVriSuf.gameObject.SetActive(false);
-			agentCardShareVriSuf.gameObject.SetActive(false);
+			card.gameObject.SetActive(false);
+            agentCard.gameObject.SetActive(false);
+			code.gameObject.SetActive(false);
+			iamagent.gameObject.SetActive(false);
+			cardShare.gameObject.SetActive(false);
+			agentCardShare.gameObject.SetActive(false);
         }
         public GameObject Root { get { return _view; } }
         
@@ -91,52 +91,52 @@ namespace BririBex
         public void Prog_InitCode()
         {
             string s = string.Empty;
-			codeCloseVriSuf = codeVriSuf.transform.Find("BtnClose").gameObject;
-			EffectButtonEvent.Get(codeCloseVriSuf).SetTarget(codeCloseVriSuf);
-			EffectButtonEvent.Get(codeCloseVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_HideUICode);
+			codeClose = code.transform.Find("BtnClose").gameObject;
+			EffectButtonEvent.Get(codeClose).SetTarget(codeClose);
+			EffectButtonEvent.Get(codeClose).SetPlayTweenFinishCallBackWithObj(Prog_HideUICode);
 
-            Btn_copy1VriSuf = codeVriSuf.transform.Find("Btn_copy1").gameObject;
-            EffectButtonEvent.Get(Btn_copy1VriSuf).SetTarget(Btn_copy1VriSuf);
-            EffectButtonEvent.Get(Btn_copy1VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_CopyText);
-            Btn_copy2VriSuf = codeVriSuf.transform.Find("Btn_copy2").gameObject;
-            EffectButtonEvent.Get(Btn_copy2VriSuf).SetTarget(Btn_copy2VriSuf);
-            EffectButtonEvent.Get(Btn_copy2VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_CopyText);
+            Btn_copy1 = code.transform.Find("Btn_copy1").gameObject;
+            EffectButtonEvent.Get(Btn_copy1).SetTarget(Btn_copy1);
+            EffectButtonEvent.Get(Btn_copy1).SetPlayTweenFinishCallBackWithObj(Prog_CopyText);
+            Btn_copy2 = code.transform.Find("Btn_copy2").gameObject;
+            EffectButtonEvent.Get(Btn_copy2).SetTarget(Btn_copy2);
+            EffectButtonEvent.Get(Btn_copy2).SetPlayTweenFinishCallBackWithObj(Prog_CopyText);
 
-            codeVriSuf.transform.Find("Table/Lab_Title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350008");
-            codeVriSuf.transform.Find("Table/Tab1/Label1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350009");
-            codeVriSuf.transform.Find("Table/Tab1/Lab_BondAward1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350054");
-            codeVriSuf.transform.Find("Table/Tab2/Label2").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350010");
-            codeVriSuf.transform.Find("Table/Tab2/Lab_BondAward2").GetComponent<UILabel>().text = ElteNo.CBase.FriendYhCode.b_yh_lv + "%";
+            code.transform.Find("Table/Lab_Title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350008");
+            code.transform.Find("Table/Tab1/Label1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350009");
+            code.transform.Find("Table/Tab1/Lab_BondAward1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350054");
+            code.transform.Find("Table/Tab2/Label2").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350010");
+            code.transform.Find("Table/Tab2/Lab_BondAward2").GetComponent<UILabel>().text = ElteNo.CBase.FriendYhCode.b_yh_lv + "%";
 
-            codeVriSuf.transform.Find("Texture1").GetComponent<UITexture>().mainTexture = RALREVANPackageGiftMController.GetBindCodeTexture();
-            codeVriSuf.transform.Find("Texture1").GetComponent<UITexture>().MakePixelPerfect();
+            code.transform.Find("Texture1").GetComponent<UITexture>().mainTexture = RALREVANPackageGiftMController.GetBindCodeTexture();
+            code.transform.Find("Texture1").GetComponent<UITexture>().MakePixelPerfect();
 
-            codeVriSuf.transform.Find("WeiXin1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350102");
-            codeVriSuf.transform.Find("WeiXin2").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350103");
+            code.transform.Find("WeiXin1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350102");
+            code.transform.Find("WeiXin2").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350103");
 
             if (string.IsNullOrEmpty(ElteNo.CBase.FriendYhCode.yh_code))
             {
-                codeVriSuf.transform.Find("Binding_Code").gameObject.SetActive(true);
-                codeVriSuf.transform.Find("Unbind_Code").gameObject.SetActive(false);
+                code.transform.Find("Binding_Code").gameObject.SetActive(true);
+                code.transform.Find("Unbind_Code").gameObject.SetActive(false);
 
-                tipVriSuf = codeVriSuf.transform.Find("Binding_Code/tip").gameObject;
-                tipVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350012");
+                tip = code.transform.Find("Binding_Code/tip").gameObject;
+                tip.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350012");
 
-                codeVriSuf.transform.Find("Binding_Code/Input/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350011");
+                code.transform.Find("Binding_Code/Input/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350011");
 				// The handler is removed before it is added, because Prog_InitCode runs on every
 				// data refresh. Without the removal, each refresh would attach another onSelect
 				// handler.
-				UIEventListener.Get(codeVriSuf.transform.Find("Binding_Code/Input").gameObject).onSelect -=Prog_SelectInput;
-				UIEventListener.Get(codeVriSuf.transform.Find("Binding_Code/Input").gameObject).onSelect +=Prog_SelectInput;
-                GameObject go = codeVriSuf.transform.Find("Binding_Code/Btn_Bind").gameObject;
+				UIEventListener.Get(code.transform.Find("Binding_Code/Input").gameObject).onSelect -=Prog_SelectInput;
+				UIEventListener.Get(code.transform.Find("Binding_Code/Input").gameObject).onSelect +=Prog_SelectInput;
+                GameObject go = code.transform.Find("Binding_Code/Btn_Bind").gameObject;
                 EffectButtonEvent.Get(go).SetTarget(go);
                 EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(Prog_BindCode);
             }
             else
             {
-                codeVriSuf.transform.Find("Binding_Code").gameObject.SetActive(false);
-                codeVriSuf.transform.Find("Unbind_Code").gameObject.SetActive(true);
-                codeVriSuf.transform.Find("Unbind_Code/BindingCode").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350014", ElteNo.CBase.FriendYhCode.yh_code);
+                code.transform.Find("Binding_Code").gameObject.SetActive(false);
+                code.transform.Find("Unbind_Code").gameObject.SetActive(true);
+                code.transform.Find("Unbind_Code/BindingCode").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350014", ElteNo.CBase.FriendYhCode.yh_code);
 
                 #region 解除绑定
                 /// <summary>
@@ -148,22 +148,22 @@ namespace BririBex
                 if (ElteNo.CBase.FriendYhCode.to_noexbang_time != 0)
                 {
                     s = RALREVANTextManager.Instance.GetByID("350015", Prog_SetDateFormat(ElteNo.CBase.FriendYhCode.to_noexbang_time), ElteNo.CBase.FriendYhCode.no_exbang_day.ToString());
-                    codeVriSuf.transform.Find("Unbind_Code/Btn_Unbind").gameObject.SetActive(true);
+                    code.transform.Find("Unbind_Code/Btn_Unbind").gameObject.SetActive(true);
                 }
                 else if (ElteNo.CBase.FriendYhCode.to_canexbang_day != 0)
                 {
                     // Unlike Prog_SetDateFormat, this value is taken as a whole number of days and
                     // is shown with only the day suffix.
                     s = RALREVANTextManager.Instance.GetByID("350016", ElteNo.CBase.FriendYhCode.to_canexbang_day + "天");
-                    codeVriSuf.transform.Find("Unbind_Code/Btn_Unbind").gameObject.SetActive(false);
+                    code.transform.Find("Unbind_Code/Btn_Unbind").gameObject.SetActive(false);
                 }
                 else
                 {
                     s = string.Empty;
-                    codeVriSuf.transform.Find("Unbind_Code/Btn_Unbind").gameObject.SetActive(true);
+                    code.transform.Find("Unbind_Code/Btn_Unbind").gameObject.SetActive(true);
                 }
-                codeVriSuf.transform.Find("Unbind_Code/Lab_CDTip").GetComponent<UILabel>().text = s;
-                GameObject go = codeVriSuf.transform.Find("Unbind_Code/Btn_Unbind").gameObject;
+                code.transform.Find("Unbind_Code/Lab_CDTip").GetComponent<UILabel>().text = s;
+                GameObject go = code.transform.Find("Unbind_Code/Btn_Unbind").gameObject;
                 EffectButtonEvent.Get(go).SetTarget(go);
                 EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(Prog_unBindCode);
 
@@ -179,7 +179,7 @@ namespace BririBex
             }
             // Focusing the input puts the default hint back in place of any earlier validation
             // error.
-            codeVriSuf.transform.Find("Binding_Code/tip").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350012");
+            code.transform.Find("Binding_Code/tip").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350012");
         }
 
         /// <summary>
@@ -188,24 +188,24 @@ namespace BririBex
         void Prog_InitNormalCard()
         {
             string s = string.Empty;
-            cardCloseVriSuf = cardVriSuf.transform.Find("BtnClose").gameObject;
-            EffectButtonEvent.Get(cardCloseVriSuf).SetTarget(cardCloseVriSuf);
-			EffectButtonEvent.Get(cardCloseVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_HideUICard);
+            cardClose = card.transform.Find("BtnClose").gameObject;
+            EffectButtonEvent.Get(cardClose).SetTarget(cardClose);
+			EffectButtonEvent.Get(cardClose).SetPlayTweenFinishCallBackWithObj(Prog_HideUICard);
             // Removing the handler before adding it keeps the mask from stacking close handlers
             // when the card is rebuilt on each refresh.
-            UIEventListener.Get(cardVriSuf.transform.Find("Mask").gameObject).onClick -= Prog_HideUICard;
-            UIEventListener.Get(cardVriSuf.transform.Find("Mask").gameObject).onClick += Prog_HideUICard;
+            UIEventListener.Get(card.transform.Find("Mask").gameObject).onClick -= Prog_HideUICard;
+            UIEventListener.Get(card.transform.Find("Mask").gameObject).onClick += Prog_HideUICard;
 
 			// The same text goes to both the visible card and its off-screen copy. The copy is the
 			// one rendered by its own camera when the card is shared.
 			s = XDataMessage.m_GameClient.GetMyUserId();
-			cardVriSuf.transform.Find("Lab_PlayerName").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetWxUserName(0);
-			cardShareVriSuf.transform.Find("Lab_PlayerName").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetWxUserName(0);
-			cardVriSuf.transform.Find("PlayerId").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350000", s);
-			cardShareVriSuf.transform.Find("PlayerId").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350000", s);
+			card.transform.Find("Lab_PlayerName").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetWxUserName(0);
+			cardShare.transform.Find("Lab_PlayerName").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetWxUserName(0);
+			card.transform.Find("PlayerId").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350000", s);
+			cardShare.transform.Find("PlayerId").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350000", s);
 			//头像
-            Prog_SetWxHeadIcon(cardVriSuf.transform.Find("HeadIcon").gameObject , cardVriSuf.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture);
-            Prog_SetWxHeadIcon(cardShareVriSuf.transform.Find("HeadIcon").gameObject , cardShareVriSuf.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture);
+            Prog_SetWxHeadIcon(card.transform.Find("HeadIcon").gameObject , card.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture);
+            Prog_SetWxHeadIcon(cardShare.transform.Find("HeadIcon").gameObject , cardShare.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture);
             //手机号
             if (String.IsNullOrEmpty(ElteNo.CBase.FriendYhCode.mobile))
             {
@@ -215,11 +215,11 @@ namespace BririBex
             {
                 s = RALREVANTextManager.Instance.GetByID("350001", ElteNo.CBase.FriendYhCode.mobile);
             }
-			cardVriSuf.transform.Find("PhoneNum").GetComponent<UILabel>().text = s;
-			cardShareVriSuf.transform.Find("PhoneNum").GetComponent<UILabel>().text = s;
+			card.transform.Find("PhoneNum").GetComponent<UILabel>().text = s;
+			cardShare.transform.Find("PhoneNum").GetComponent<UILabel>().text = s;
 
-			cardVriSuf.transform.Find("logo").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("card-logo");
-			cardShareVriSuf.transform.Find("logo").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("card-logo");
+			card.transform.Find("logo").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("card-logo");
+			cardShare.transform.Find("logo").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("card-logo");
 			//实名认证
             if (!ElteNo.CBase.FriendYhCode.IsRealName)
             {
@@ -229,8 +229,8 @@ namespace BririBex
             {
                 s = RALREVANTextManager.Instance.GetByID("350004");
             }
-			cardVriSuf.transform.Find("RealName").GetComponent<UILabel>().text = s;
-			cardShareVriSuf.transform.Find("RealName").GetComponent<UILabel>().text = s;
+			card.transform.Find("RealName").GetComponent<UILabel>().text = s;
+			cardShare.transform.Find("RealName").GetComponent<UILabel>().text = s;
 
 			//绑定代理 - 如果没有代理推广码的，显示用户自己的推广码，如果有代理推广信息的，优先显示代理推广信息
             if (String.IsNullOrEmpty(ElteNo.CBase.FriendYhCode.tg_code))
@@ -255,10 +255,10 @@ namespace BririBex
 					s = RALREVANTextManager.Instance.GetByID("350056", ElteNo.CBase.FriendYhCode.tg_code, ElteNo.CBase.FriendYhCode.tg_grade.ToString());
                 }
             }
-			cardVriSuf.transform.Find("AgentCode_Bound").GetComponent<UILabel>().text = s;
-			cardShareVriSuf.transform.Find("AgentCode_Bound").GetComponent<UILabel>().text = s;
-			EffectButtonEvent.Get(cardVriSuf.transform.Find("Btn_ShareCard").gameObject).SetTarget(cardVriSuf.transform.Find("Btn_ShareCard").gameObject);
-			EffectButtonEvent.Get(cardVriSuf.transform.Find("Btn_ShareCard").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
+			card.transform.Find("AgentCode_Bound").GetComponent<UILabel>().text = s;
+			cardShare.transform.Find("AgentCode_Bound").GetComponent<UILabel>().text = s;
+			EffectButtonEvent.Get(card.transform.Find("Btn_ShareCard").gameObject).SetTarget(card.transform.Find("Btn_ShareCard").gameObject);
+			EffectButtonEvent.Get(card.transform.Find("Btn_ShareCard").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
         }
 
         /// <summary>
@@ -267,54 +267,54 @@ namespace BririBex
         void Prog_InitAgentCard()
         {
             string s = string.Empty;
-            agentCardCloseVriSuf = agentCardVriSuf.transform.Find("BtnClose").gameObject;
-            EffectButtonEvent.Get(agentCardCloseVriSuf).SetTarget(agentCardCloseVriSuf);
-            EffectButtonEvent.Get(agentCardCloseVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_HideUIAgentCard);
-            UIEventListener.Get(agentCardVriSuf.transform.Find("Mask").gameObject).onClick -= Prog_HideUIAgentCard;
-            UIEventListener.Get(agentCardVriSuf.transform.Find("Mask").gameObject).onClick += Prog_HideUIAgentCard;
+            agentCardClose = agentCard.transform.Find("BtnClose").gameObject;
+            EffectButtonEvent.Get(agentCardClose).SetTarget(agentCardClose);
+            EffectButtonEvent.Get(agentCardClose).SetPlayTweenFinishCallBackWithObj(Prog_HideUIAgentCard);
+            UIEventListener.Get(agentCard.transform.Find("Mask").gameObject).onClick -= Prog_HideUIAgentCard;
+            UIEventListener.Get(agentCard.transform.Find("Mask").gameObject).onClick += Prog_HideUIAgentCard;
 
-            agentCardVriSuf.transform.Find("Lab_PlayerName").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetWxUserName(0);
-            agentCardShareVriSuf.transform.Find("Lab_PlayerName").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetWxUserName(0);
+            agentCard.transform.Find("Lab_PlayerName").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetWxUserName(0);
+            agentCardShare.transform.Find("Lab_PlayerName").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetWxUserName(0);
 
             s = ElteNo.CBase.FriendYhCode.tg_weixin_id;
             if (string.IsNullOrEmpty(s))
             {
-                agentCardVriSuf.transform.Find("Input_MicroMsgId").GetComponent<UIInput>().value = string.Empty;
-                agentCardShareVriSuf.transform.Find("Lab_MicroMsgId").GetComponent<UILabel>().text = string.Empty;
-                agentCardShareVriSuf.transform.Find("Lab_MicroMsgId").gameObject.SetActive(false);
+                agentCard.transform.Find("Input_MicroMsgId").GetComponent<UIInput>().value = string.Empty;
+                agentCardShare.transform.Find("Lab_MicroMsgId").GetComponent<UILabel>().text = string.Empty;
+                agentCardShare.transform.Find("Lab_MicroMsgId").gameObject.SetActive(false);
             }
             else 
             {
-                agentCardVriSuf.transform.Find("Input_MicroMsgId").GetComponent<UIInput>().value = s;
-                agentCardShareVriSuf.transform.Find("Lab_MicroMsgId").GetComponent<UILabel>().text = s;
-                agentCardShareVriSuf.transform.Find("Lab_MicroMsgId").gameObject.SetActive(true);
+                agentCard.transform.Find("Input_MicroMsgId").GetComponent<UIInput>().value = s;
+                agentCardShare.transform.Find("Lab_MicroMsgId").GetComponent<UILabel>().text = s;
+                agentCardShare.transform.Find("Lab_MicroMsgId").gameObject.SetActive(true);
             }
 
-            UIEventListener.Get(agentCardVriSuf.transform.Find("Input_MicroMsgId").gameObject).onSelect -= Prog_OnSelectInput;
-            UIEventListener.Get(agentCardVriSuf.transform.Find("Input_MicroMsgId").gameObject).onSelect += Prog_OnSelectInput;
+            UIEventListener.Get(agentCard.transform.Find("Input_MicroMsgId").gameObject).onSelect -= Prog_OnSelectInput;
+            UIEventListener.Get(agentCard.transform.Find("Input_MicroMsgId").gameObject).onSelect += Prog_OnSelectInput;
 
 
-            EffectButtonEvent.Get(agentCardVriSuf.transform.Find("Btn_SaveID").gameObject).SetTarget(agentCardVriSuf.transform.Find("Btn_SaveID").gameObject);
-            EffectButtonEvent.Get(agentCardVriSuf.transform.Find("Btn_SaveID").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnClickSave);
+            EffectButtonEvent.Get(agentCard.transform.Find("Btn_SaveID").gameObject).SetTarget(agentCard.transform.Find("Btn_SaveID").gameObject);
+            EffectButtonEvent.Get(agentCard.transform.Find("Btn_SaveID").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnClickSave);
 
             //文本提示“不符合规则” 初始化为不显示
-            agentCardVriSuf.transform.Find("Input_MicroMsgId/Message").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130251");
-            agentCardVriSuf.transform.Find("Input_MicroMsgId/Message").gameObject.SetActive(false);
+            agentCard.transform.Find("Input_MicroMsgId/Message").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130251");
+            agentCard.transform.Find("Input_MicroMsgId/Message").gameObject.SetActive(false);
 
-            EffectButtonEvent.Get(agentCardVriSuf.transform.Find("Btn_PengYouQuan").gameObject).SetTarget(agentCardVriSuf.transform.Find("Btn_PengYouQuan").gameObject);
-            EffectButtonEvent.Get(agentCardVriSuf.transform.Find("Btn_PengYouQuan").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
+            EffectButtonEvent.Get(agentCard.transform.Find("Btn_PengYouQuan").gameObject).SetTarget(agentCard.transform.Find("Btn_PengYouQuan").gameObject);
+            EffectButtonEvent.Get(agentCard.transform.Find("Btn_PengYouQuan").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
             
-            EffectButtonEvent.Get(agentCardVriSuf.transform.Find("Btn_Friend").gameObject).SetTarget(agentCardVriSuf.transform.Find("Btn_Friend").gameObject);
-            EffectButtonEvent.Get(agentCardVriSuf.transform.Find("Btn_Friend").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
+            EffectButtonEvent.Get(agentCard.transform.Find("Btn_Friend").gameObject).SetTarget(agentCard.transform.Find("Btn_Friend").gameObject);
+            EffectButtonEvent.Get(agentCard.transform.Find("Btn_Friend").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
             
             RALREVANAssetsManager.Asset LinkAsset = RALREVANAssetsManager.Instance.SvrConfig[100100041u];
             // The QR code encodes the configured link with the player's own yh_code appended, not
             // tg_code. SvrConfig must contain key 100100041, or the indexer lookup fails.
             s = LinkAsset.url + ElteNo.CBase.FriendYhCode.yh_code + "#wechat_redirect";
-            agentCardVriSuf.transform.Find("ShareCode").GetComponent<UITexture>().mainTexture = Main.instance.Texture2dQrCode(s);
-            agentCardShareVriSuf.transform.Find("ShareCode").GetComponent<UITexture>().mainTexture = Main.instance.Texture2dQrCode(s);
-            Prog_SetWxHeadIcon(agentCardVriSuf.transform.Find("HeadIcon").gameObject, agentCardVriSuf.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture);
-            Prog_SetWxHeadIcon(agentCardShareVriSuf.transform.Find("HeadIcon").gameObject, agentCardShareVriSuf.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture);
+            agentCard.transform.Find("ShareCode").GetComponent<UITexture>().mainTexture = Main.instance.Texture2dQrCode(s);
+            agentCardShare.transform.Find("ShareCode").GetComponent<UITexture>().mainTexture = Main.instance.Texture2dQrCode(s);
+            Prog_SetWxHeadIcon(agentCard.transform.Find("HeadIcon").gameObject, agentCard.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture);
+            Prog_SetWxHeadIcon(agentCardShare.transform.Find("HeadIcon").gameObject, agentCardShare.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture);
         }
         /// <summary>
         /// 判断字符串是否包含有中文字符
@@ -390,32 +390,32 @@ namespace BririBex
         /// </summary>
         public void Prog_InitIamAgent()
         {
-            iamagentCloseVriSuf = iamagentVriSuf.transform.Find("BtnClose").gameObject;
-			EffectButtonEvent.Get(iamagentCloseVriSuf).SetTarget(iamagentCloseVriSuf);
-			EffectButtonEvent.Get(iamagentCloseVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_HideUIIamAgent);
-            iamagentVriSuf.transform.Find("Lab_Title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350040");
-            iamagentVriSuf.transform.Find("Lab_MyCode").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350041", ElteNo.CBase.FriendYhCode.tg_code);
-            iamagentVriSuf.transform.Find("Btn_ShareAgentCode/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350042");
-            iamagentVriSuf.transform.Find("Btn_GotoManager/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350043");
-            iamagentVriSuf.transform.Find("Lab_Tip").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350044");
-            GameObject go = iamagentVriSuf.transform.Find("Btn_ShareAgentCode").gameObject;
+            iamagentClose = iamagent.transform.Find("BtnClose").gameObject;
+			EffectButtonEvent.Get(iamagentClose).SetTarget(iamagentClose);
+			EffectButtonEvent.Get(iamagentClose).SetPlayTweenFinishCallBackWithObj(Prog_HideUIIamAgent);
+            iamagent.transform.Find("Lab_Title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350040");
+            iamagent.transform.Find("Lab_MyCode").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350041", ElteNo.CBase.FriendYhCode.tg_code);
+            iamagent.transform.Find("Btn_ShareAgentCode/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350042");
+            iamagent.transform.Find("Btn_GotoManager/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350043");
+            iamagent.transform.Find("Lab_Tip").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350044");
+            GameObject go = iamagent.transform.Find("Btn_ShareAgentCode").gameObject;
 			EffectButtonEvent.Get(go).SetTarget(go);
 			EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(Prog_ShowSecondPanel);
-            go = iamagentVriSuf.transform.Find("Btn_GotoManager").gameObject;
+            go = iamagent.transform.Find("Btn_GotoManager").gameObject;
 			EffectButtonEvent.Get(go).SetTarget(go);
 			EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
            
-            go = iamagentVriSuf.transform.Find("Panel_ShareAgentCode/Btn_ShareToFriend").gameObject;
+            go = iamagent.transform.Find("Panel_ShareAgentCode/Btn_ShareToFriend").gameObject;
             EffectButtonEvent.Get(go).SetTarget(go);
             EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
-            go = iamagentVriSuf.transform.Find("Panel_ShareAgentCode/Btn_ShareToMoments").gameObject;
+            go = iamagent.transform.Find("Panel_ShareAgentCode/Btn_ShareToMoments").gameObject;
             EffectButtonEvent.Get(go).SetTarget(go);
             EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
-            go = iamagentVriSuf.transform.Find("Panel_ShareAgentCode/BtnClose").gameObject;
+            go = iamagent.transform.Find("Panel_ShareAgentCode/BtnClose").gameObject;
             EffectButtonEvent.Get(go).SetTarget(go);
             EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(Prog_OnClickClose);
 
-            iamagentVriSuf.transform.Find("Panel_ShareAgentCode").gameObject.SetActive(false);
+            iamagent.transform.Find("Panel_ShareAgentCode").gameObject.SetActive(false);
         }
         /// <summary>
         /// 获取数据
@@ -425,7 +425,7 @@ namespace BririBex
             // The flag is static, so every instance shares it. Once one load has succeeded, later
             // opens skip the request and call the callback directly with '1', which rebuilds the
             // panels from the cached FriendYhCode data.
-            if (isAllreadyGetDataVriSuf)
+            if (isAllreadyGetData)
             {
                 Prog_callback('1', string.Empty);
             }
@@ -433,8 +433,8 @@ namespace BririBex
             {
                 // Each lock and show raised here under "AgentCodeMediator" is released in
                 // Prog_callback, whichever way the result goes.
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("AgentCodeMediator", 99);
-                SSWYUILoading.InstanceVriSuf.Prog_Show("AgentCodeMediator");
+                SSWYUIMask.Instance.Prog_Lock("AgentCodeMediator", 99);
+                SSWYUILoading.Instance.Prog_Show("AgentCodeMediator");
                 
                 SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, null, Prog_callback);
                 //收到服务器回调消息执行callback方法
@@ -448,26 +448,26 @@ namespace BririBex
         /// <param name="go"></param>
         void Prog_BindCode(GameObject go)
         {
-            sCheckDataVriSuf = go.transform.parent.Find("Input/Label").GetComponent<UILabel>().text;
+            sCheckData = go.transform.parent.Find("Input/Label").GetComponent<UILabel>().text;
             string s = RALREVANTextManager.Instance.GetByID("350019");
-            tipVriSuf = go.transform.parent.Find("tip").gameObject;
+            tip = go.transform.parent.Find("tip").gameObject;
             // A code is accepted only when the input label holds exactly 4 characters, contains no
             // '-' and is not the placeholder text (350011). The confirmation dialog then sends it
             // with action "2".
-            if (String.IsNullOrEmpty(sCheckDataVriSuf) || (sCheckDataVriSuf.Length != 4))   //绑定时，验证规则
+            if (String.IsNullOrEmpty(sCheckData) || (sCheckData.Length != 4))   //绑定时，验证规则
             {
-                tipVriSuf.GetComponent<UILabel>().text = s;
+                tip.GetComponent<UILabel>().text = s;
                 return;
             }
-            if (sCheckDataVriSuf.Contains("-") || (sCheckDataVriSuf.Equals(RALREVANTextManager.Instance.GetByID("350011"))))
+            if (sCheckData.Contains("-") || (sCheckData.Equals(RALREVANTextManager.Instance.GetByID("350011"))))
             {
-                tipVriSuf.GetComponent<UILabel>().text = s;
+                tip.GetComponent<UILabel>().text = s;
                 return;
             }
                 // The code is read from the input label again so that the confirmation dialog and
                 // Prog_BindSure use the same value.
-                sCheckDataVriSuf = go.transform.parent.Find("Input/Label").GetComponent<UILabel>().text;
-                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350025"), RALREVANTextManager.Instance.GetByID("350026", sCheckDataVriSuf), RALREVANTextManager.Instance.GetByID("350027"), RALREVANTextManager.Instance.GetByID("350028"), Prog_AlertCancle, Prog_BindSure, BtnColor.red, BtnColor.green, true)); 
+                sCheckData = go.transform.parent.Find("Input/Label").GetComponent<UILabel>().text;
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350025"), RALREVANTextManager.Instance.GetByID("350026", sCheckData), RALREVANTextManager.Instance.GetByID("350027"), RALREVANTextManager.Instance.GetByID("350028"), Prog_AlertCancle, Prog_BindSure, BtnColor.red, BtnColor.green, true)); 
 
         }
 
@@ -477,32 +477,32 @@ namespace BririBex
         /// <param name="go"></param>
         void Prog_CheckData(GameObject go)
         {
-            sCheckDataVriSuf = go.transform.parent.Find("Input/Label").GetComponent<UILabel>().text;
+            sCheckData = go.transform.parent.Find("Input/Label").GetComponent<UILabel>().text;
             string s = RALREVANTextManager.Instance.GetByID("350019");
-            tipVriSuf = go.transform.parent.Find("tip").gameObject;
+            tip = go.transform.parent.Find("tip").gameObject;
             // Unlike the bind button, this check only requires at least 4 characters before asking
             // the server to verify with action "1".
-            if (String.IsNullOrEmpty(sCheckDataVriSuf) || (sCheckDataVriSuf.Length < 4))   //绑定时，验证规则
+            if (String.IsNullOrEmpty(sCheckData) || (sCheckData.Length < 4))   //绑定时，验证规则
             {
-                tipVriSuf.GetComponent<UILabel>().text = s;
+                tip.GetComponent<UILabel>().text = s;
                 return;
             }
-            if (sCheckDataVriSuf.Contains("-") || (sCheckDataVriSuf.Equals(RALREVANTextManager.Instance.GetByID("350011"))))
+            if (sCheckData.Contains("-") || (sCheckData.Equals(RALREVANTextManager.Instance.GetByID("350011"))))
             {
-                tipVriSuf.GetComponent<UILabel>().text = s;
+                tip.GetComponent<UILabel>().text = s;
                 return;
             }
 
-            tipVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350012");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AgentCodeMediator", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("AgentCodeMediator");
+            tip.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350012");
+            SSWYUIMask.Instance.Prog_Lock("AgentCodeMediator", 99);
+            SSWYUILoading.Instance.Prog_Show("AgentCodeMediator");
             //发送服务器测核对数据
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
             // The first list item selects the CZ_InviteCode action. This file uses "1" to verify a
             // code, "2" to bind, "3" to unbind and "4" to save the chat ID. A null list only
             // fetches the current data.
             l.Add("1");
-            l.Add(sCheckDataVriSuf);
+            l.Add(sCheckData);
             SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, l, Prog_CheckDataCallback);
 
         }
@@ -513,14 +513,14 @@ namespace BririBex
         /// <param name="s"></param>
         public void Prog_bindCode(string s)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AgentCodeMediator", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("AgentCodeMediator");
+            SSWYUIMask.Instance.Prog_Lock("AgentCodeMediator", 99);
+            SSWYUILoading.Instance.Prog_Show("AgentCodeMediator");
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
             l.Add("1");
             // The scanned code is stored here as well, so a later bind confirmation with action
             // "2" sends the same value.
-            sCheckDataVriSuf = s;
-            l.Add(sCheckDataVriSuf);
+            sCheckData = s;
+            l.Add(sCheckData);
             SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, l, Prog_CheckDataCallback);
         }
 
@@ -530,11 +530,11 @@ namespace BririBex
         /// <param name="go"></param>
         void Prog_bindCode(GameObject go)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AgentCodeMediator", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("AgentCodeMediator");
+            SSWYUIMask.Instance.Prog_Lock("AgentCodeMediator", 99);
+            SSWYUILoading.Instance.Prog_Show("AgentCodeMediator");
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
             l.Add("2");
-            l.Add(sCheckDataVriSuf);
+            l.Add(sCheckData);
             SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, l, Prog_bindCodeCallback);
         }
 
@@ -558,11 +558,11 @@ namespace BririBex
         /// </summary>
         void Prog_BindSure()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AgentCodeMediator", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("AgentCodeMediator");
+            SSWYUIMask.Instance.Prog_Lock("AgentCodeMediator", 99);
+            SSWYUILoading.Instance.Prog_Show("AgentCodeMediator");
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
             l.Add("2");
-            l.Add(sCheckDataVriSuf);
+            l.Add(sCheckData);
             SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, l, Prog_bindCodeCallback);
         }
         /// <summary>
@@ -570,13 +570,13 @@ namespace BririBex
         /// </summary>
         void Prog_unBindSure()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AgentCodeMediator", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("AgentCodeMediator");
+            SSWYUIMask.Instance.Prog_Lock("AgentCodeMediator", 99);
+            SSWYUILoading.Instance.Prog_Show("AgentCodeMediator");
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
             l.Add("3");
-            // The payload carries whatever sCheckDataVriSuf last held. Unbind does not read it
+            // The payload carries whatever sCheckData last held. Unbind does not read it
             // from the bound code shown on screen.
-            l.Add(sCheckDataVriSuf);
+            l.Add(sCheckData);
             SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, l, Prog_unBindCodeCallback);
             UnityEngine.Debug.LogWarning("ElteNo.CBase.DataCommand.CZ_InviteCode---------unBindSure");
         }
@@ -588,8 +588,8 @@ namespace BririBex
         /// <param name="msg"></param>
         void Prog_bindCodeCallback(char re_result, string msg)
         {
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("AgentCodeMediator");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("AgentCodeMediator");
+			SSWYUIMask.Instance.Prog_UnLock("AgentCodeMediator");
+            SSWYUILoading.Instance.Prog_Hide("AgentCodeMediator");
             if (re_result == '0')
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
@@ -611,10 +611,10 @@ namespace BririBex
                     s = RALREVANTextManager.Instance.GetByID("350030", l[2]);
                 }
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350029"), s, RALREVANTextManager.Instance.GetByID("350032")));    
-                codeVriSuf.gameObject.SetActive(false);
+                code.gameObject.SetActive(false);
                 // Clearing the cache flag forces Prog_getdata to go back to the server, so the new
                 // binding is reloaded from there instead of the stale state.
-                isAllreadyGetDataVriSuf = false;
+                isAllreadyGetData = false;
                 Prog_getdata();
             }
         }
@@ -625,8 +625,8 @@ namespace BririBex
         /// <param name="msg"></param>
         void Prog_unBindCodeCallback(char re_result, string msg)
         {
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("AgentCodeMediator");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("AgentCodeMediator");
+			SSWYUIMask.Instance.Prog_UnLock("AgentCodeMediator");
+            SSWYUILoading.Instance.Prog_Hide("AgentCodeMediator");
             if (re_result == '0')
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
@@ -637,8 +637,8 @@ namespace BririBex
 
                 // After an unbind, the cached-data flag is cleared, so the next open asks the
                 // server again instead of rebuilding from the stale FriendYhCode values.
-                codeVriSuf.gameObject.SetActive(false);
-                isAllreadyGetDataVriSuf = false;
+                code.gameObject.SetActive(false);
+                isAllreadyGetData = false;
             }
         }
         /// <summary>
@@ -648,8 +648,8 @@ namespace BririBex
         /// <param name="msg"></param>
         void Prog_CheckDataCallback(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AgentCodeMediator");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("AgentCodeMediator");
+            SSWYUIMask.Instance.Prog_UnLock("AgentCodeMediator");
+            SSWYUILoading.Instance.Prog_Hide("AgentCodeMediator");
             if (re_result == '0')   //核对失败 
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
@@ -667,52 +667,52 @@ namespace BririBex
         /// <param name="msg"></param>
         void Prog_callback(char re_result, string msg)
         {
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("AgentCodeMediator");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("AgentCodeMediator");
+			SSWYUIMask.Instance.Prog_UnLock("AgentCodeMediator");
+            SSWYUILoading.Instance.Prog_Hide("AgentCodeMediator");
             if (re_result == '0')
             {
                 //弹出失败在主面板显示信息
-                cardVriSuf.gameObject.SetActive(false);
-                agentCardVriSuf.gameObject.SetActive(false);
-                codeVriSuf.gameObject.SetActive(false);
-                iamagentVriSuf.gameObject.SetActive(false);
+                card.gameObject.SetActive(false);
+                agentCard.gameObject.SetActive(false);
+                code.gameObject.SetActive(false);
+                iamagent.gameObject.SetActive(false);
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
             }
             else
             {
-                // All three panels are rebuilt on every successful load. stateVriSuf, set by the
+                // All three panels are rebuilt on every successful load. state, set by the
                 // Prog_ShowUI* caller before the request, then decides which one is shown.
                 Prog_InitCard();
                 Prog_InitCode();
                 Prog_InitIamAgent();
-                if (stateVriSuf == 1)
+                if (state == 1)
                 {
-                    codeVriSuf.gameObject.SetActive(true);
-                    RALREVANInputMng.instance.Add(codeCloseVriSuf, Prog_HideUICode);
+                    code.gameObject.SetActive(true);
+                    RALREVANInputMng.instance.Add(codeClose, Prog_HideUICode);
 
                 }
-                else if (stateVriSuf == 2)
+                else if (state == 2)
                 {
                     //普通牌局分享 or 代理分享
                     if (String.IsNullOrEmpty(ElteNo.CBase.FriendYhCode.tg_code))
                     {
-                        cardVriSuf.gameObject.SetActive(true);
-                        RALREVANInputMng.instance.Add(cardCloseVriSuf, Prog_HideUICard);
+                        card.gameObject.SetActive(true);
+                        RALREVANInputMng.instance.Add(cardClose, Prog_HideUICard);
                     }
                     else
                     {
-                        agentCardVriSuf.gameObject.SetActive(true);
-                        RALREVANInputMng.instance.Add(agentCardCloseVriSuf, Prog_HideUIAgentCard);
+                        agentCard.gameObject.SetActive(true);
+                        RALREVANInputMng.instance.Add(agentCardClose, Prog_HideUIAgentCard);
                     }
                 }
-                else if (stateVriSuf == 3)
+                else if (state == 3)
                 {
-                    iamagentVriSuf.gameObject.SetActive(true);
-                    RALREVANInputMng.instance.Add(iamagentCloseVriSuf, Prog_HideUIIamAgent);
+                    iamagent.gameObject.SetActive(true);
+                    RALREVANInputMng.instance.Add(iamagentClose, Prog_HideUIIamAgent);
                 }
                 // The flag is set only after the panels are built, so a failed request (result
                 // '0') leaves it false and the next open retries the request.
-                isAllreadyGetDataVriSuf = true;
+                isAllreadyGetData = true;
 
                 // Prog_ShowUICard(true) asks for the card to be captured right after the data
                 // arrives. The flag is cleared so that later refreshes do not share again.
@@ -727,14 +727,14 @@ namespace BririBex
         /// </summary>
         public void Prog_ShowUICode()
         {
-            stateVriSuf = 1;
+            state = 1;
 
             // The input is reset after the request has been started. On the cached path the
             // callback has already run synchronously, so the reset happens after Prog_InitCode.
             Prog_getdata();
-            sCheckDataVriSuf = string.Empty;
-            codeVriSuf.transform.Find("Binding_Code/Input/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350011");
-            codeVriSuf.transform.Find("Binding_Code/Input").GetComponent<UIInput>().value = string.Empty;
+            sCheckData = string.Empty;
+            code.transform.Find("Binding_Code/Input/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350011");
+            code.transform.Find("Binding_Code/Input").GetComponent<UIInput>().value = string.Empty;
         }
 
         private bool isDiriectShare;
@@ -745,7 +745,7 @@ namespace BririBex
         public void Prog_ShowUICard(bool isShare = false)
         {
             isDiriectShare = isShare;
-            stateVriSuf = 2;
+            state = 2;
             Prog_getdata();
         }
 
@@ -754,7 +754,7 @@ namespace BririBex
         /// </summary>
         public void Prog_ShowUIIamAgent()
         {
-            stateVriSuf = 3;
+            state = 3;
             Prog_getdata();
         }
 
@@ -769,7 +769,7 @@ namespace BririBex
         /// </summary>
         public void Prog_HideUICode(GameObject go)
         {
-            codeVriSuf.gameObject.SetActive(false);
+            code.gameObject.SetActive(false);
         }
         /// <summary>
         /// 隐藏截图分享
@@ -777,7 +777,7 @@ namespace BririBex
         /// <param name="go"></param>
         public void Prog_HideUICard(GameObject go)
         {
-            cardVriSuf.gameObject.SetActive(false);
+            card.gameObject.SetActive(false);
         }
 
         /// <summary>
@@ -786,7 +786,7 @@ namespace BririBex
         /// <param name="go"></param>
         public void Prog_HideUIAgentCard(GameObject go)
         {
-            agentCardVriSuf.gameObject.SetActive(false);
+            agentCard.gameObject.SetActive(false);
         }
 
         /// <summary>
@@ -794,7 +794,7 @@ namespace BririBex
         /// </summary>
         public void Prog_HideUIIamAgent(GameObject go)
         {
-            iamagentVriSuf.gameObject.SetActive(false);
+            iamagent.gameObject.SetActive(false);
         }
 
         /// <summary>
@@ -824,11 +824,11 @@ namespace BririBex
 
             // The shared card copy is updated before the server replies, so a failed save still
             // leaves the new ID on the copy.
-            agentCardShareVriSuf.transform.Find("Lab_MicroMsgId").GetComponent<UILabel>().text = s;
-            agentCardShareVriSuf.transform.Find("Lab_MicroMsgId").gameObject.SetActive(true);
+            agentCardShare.transform.Find("Lab_MicroMsgId").GetComponent<UILabel>().text = s;
+            agentCardShare.transform.Find("Lab_MicroMsgId").gameObject.SetActive(true);
 
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AgentCodeMediator", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("AgentCodeMediator");
+            SSWYUIMask.Instance.Prog_Lock("AgentCodeMediator", 99);
+            SSWYUILoading.Instance.Prog_Show("AgentCodeMediator");
             //发送服务器测核对数据
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
             l.Add("4");
@@ -843,8 +843,8 @@ namespace BririBex
         /// </summary> 
         void Prog_saveCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AgentCodeMediator");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("AgentCodeMediator");
+            SSWYUIMask.Instance.Prog_UnLock("AgentCodeMediator");
+            SSWYUILoading.Instance.Prog_Hide("AgentCodeMediator");
             if (re_result == '0')   //保存失败 
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));           
@@ -860,16 +860,16 @@ namespace BririBex
             
             if (go != null)
             {
-                // A handler must be subscribed to functionVriSuf before any routed button is
+                // A handler must be subscribed to function before any routed button is
                 // clicked, or Invoke throws. The button's GameObject name tells the listener which
                 // action to run.
-                functionVriSuf.Invoke(go.name);
+                function.Invoke(go.name);
             }
         }
 
         void Prog_OnClickClose(GameObject go)
         {
-            iamagentVriSuf.transform.Find("Panel_ShareAgentCode").gameObject.SetActive(false);  
+            iamagent.transform.Find("Panel_ShareAgentCode").gameObject.SetActive(false);  
         }
         /// <summary>
         /// 显示代理分享
@@ -887,8 +887,8 @@ namespace BririBex
             }
             // The close button is registered with the input manager before the panel becomes
             // active, in the same way the panels shown from Prog_callback are registered.
-            RALREVANInputMng.instance.Add(iamagentVriSuf.transform.Find("Panel_ShareAgentCode/BtnClose").gameObject, Prog_OnClickClose);
-            iamagentVriSuf.transform.Find("Panel_ShareAgentCode").gameObject.SetActive(true);
+            RALREVANInputMng.instance.Add(iamagent.transform.Find("Panel_ShareAgentCode/BtnClose").gameObject, Prog_OnClickClose);
+            iamagent.transform.Find("Panel_ShareAgentCode").gameObject.SetActive(true);
         }
         /// <summary>
         /// 设置微信头像
@@ -913,10 +913,10 @@ namespace BririBex
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350082"), RALREVANTextManager.Instance.GetByID("350083"), RALREVANTextManager.Instance.GetByID("350084")));
                 return;
             }
-            Camera camera1 = cardShareVriSuf.transform.Find("Camera").GetComponent<Camera>();
+            Camera camera1 = cardShare.transform.Find("Camera").GetComponent<Camera>();
             // These are the capture sizes in pixels: 598x596 for the normal card here, and 829x621
             // for the agent card below.
-            Main.instance.StartCoroutine(Prog_DelayCaptureCamera(camera1, cardShareVriSuf, 598, 596));
+            Main.instance.StartCoroutine(Prog_DelayCaptureCamera(camera1, cardShare, 598, 596));
         }
 
         public void Prog_ShareAgentCard(int iMode) 
@@ -926,8 +926,8 @@ namespace BririBex
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350082"), RALREVANTextManager.Instance.GetByID("350083"), RALREVANTextManager.Instance.GetByID("350084")));
                 return;
             }
-            Camera camera1 = agentCardShareVriSuf.transform.Find("Camera").GetComponent<Camera>();
-            Main.instance.StartCoroutine(Prog_DelayCaptureCamera(camera1, agentCardShareVriSuf, 829, 621, iMode));
+            Camera camera1 = agentCardShare.transform.Find("Camera").GetComponent<Camera>();
+            Main.instance.StartCoroutine(Prog_DelayCaptureCamera(camera1, agentCardShare, 829, 621, iMode));
         }
 
 		/// <summary>
@@ -937,14 +937,14 @@ namespace BririBex
 		/// </summary>
 		IEnumerator Prog_DelayCaptureCamera(Camera cam, GameObject ui, int width, int height, int iMode = 0)
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Show("CaptureCamera");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("CaptureCamera" , 99);
+            SSWYUILoading.Instance.Prog_Show("CaptureCamera");
+            SSWYUIMask.Instance.Prog_Lock("CaptureCamera" , 99);
             ui.SetActive(true);
             yield return new WaitForSeconds(0.5f);
             byte[] bytes = Prog_CaptureCamera(cam, new Rect(0, 0, width, height));
             ui.SetActive(false);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("CaptureCamera");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("CaptureCamera");
+            SSWYUILoading.Instance.Prog_Hide("CaptureCamera");
+            SSWYUIMask.Instance.Prog_UnLock("CaptureCamera");
             
 
             if (iMode == 0)
@@ -1011,7 +1011,7 @@ namespace BririBex
             return b;
         }
 
-		public static bool isAllreadyGetDataVriSuf = false;
+		public static bool isAllreadyGetData = false;
 
         /// <summary>
         /// 分享的日志
@@ -1027,7 +1027,7 @@ namespace BririBex
 
             // The cast assumes that the "share_10" resource is a Texture2D. EncodeToJPG also needs
             // that texture to be readable.
-            Texture2D t = (Texture2D)RALREVANShareIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("share_10") ;
+            Texture2D t = (Texture2D)RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_10") ;
 
             GameRoom g = GameClient.GetCurGameRoom();
             string s = string.Empty;

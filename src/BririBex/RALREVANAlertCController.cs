@@ -16,7 +16,7 @@ namespace BririBex
         {
             var alertProxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
             //消息管理流程开始
-            if (!alertProxy.bCanPushToMessageQueneVriSuf)
+            if (!alertProxy.bCanPushToMessageQuene)
             {
                 return;
             }
@@ -35,13 +35,13 @@ namespace BririBex
             alertProxy.MessageQueueComplete = false;
             var eventInfo = (RALREVANAlertEventInfo)notification.Body;
 
-            if (eventInfo.IdtypeVriSuf == (int)MessageBoxType.CONNECT_FAST ||
-                eventInfo.IdtypeVriSuf == (int)MessageBoxType.LOGIN_LOBBY_FAIL ||
-                eventInfo.IdtypeVriSuf == (int)MessageBoxType.ROOM_LOST_CONNECT ||
-                eventInfo.IdtypeVriSuf == (int)MessageBoxType.ROOM_KICK_OFF ||
-                eventInfo.IdtypeVriSuf == (int)MessageBoxType.LOGIN_ROOM_FAIL ||
-                eventInfo.IdtypeVriSuf == (int)MessageBoxType.NEWVERSION_UPDATE ||
-                eventInfo.IdtypeVriSuf == (int)MessageBoxType.NEWVERSION_NOTIFY)
+            if (eventInfo.Idtype == (int)MessageBoxType.CONNECT_FAST ||
+                eventInfo.Idtype == (int)MessageBoxType.LOGIN_LOBBY_FAIL ||
+                eventInfo.Idtype == (int)MessageBoxType.ROOM_LOST_CONNECT ||
+                eventInfo.Idtype == (int)MessageBoxType.ROOM_KICK_OFF ||
+                eventInfo.Idtype == (int)MessageBoxType.LOGIN_ROOM_FAIL ||
+                eventInfo.Idtype == (int)MessageBoxType.NEWVERSION_UPDATE ||
+                eventInfo.Idtype == (int)MessageBoxType.NEWVERSION_NOTIFY)
             {
                 // Urgent messages drop every pending ordinary message and skip the queue, so a
                 // disconnect or update is never hidden behind older pop-ups.
@@ -151,7 +151,7 @@ namespace BririBex
         {
             if (ainfo != null)
             {
-                switch (ainfo.IdtypeVriSuf)
+                switch (ainfo.Idtype)
                 {
                     case (int)MessageBoxType.CONNECT_FAST:
                         SendNotification("AlertMediatorconnectfail", ainfo);
@@ -161,8 +161,8 @@ namespace BririBex
                     case (int)MessageBoxType.ROOM_KICK_OFF:
                         // Forces the mask and loading screen off so the logout pop-up is not
                         // covered or blocked by a room transition in progress.
-                        SSWYUIMask.InstanceVriSuf.Prog_ForceUnLock();
-                        SSWYUILoading.InstanceVriSuf.Prog_ForceHide();
+                        SSWYUIMask.Instance.Prog_ForceUnLock();
+                        SSWYUILoading.Instance.Prog_ForceHide();
                         SendNotification("AlertMediatorHALL_ROOM_LOGOUT", ainfo);
                         break;
 
@@ -176,11 +176,11 @@ namespace BririBex
                     case (int)MessageBoxType.NEWVERSION_NOTIFY:
                         SendNotification("AlertMediatornewversion_notify", ainfo);
                         // The mask alpha is set after the version pop-up is requested.
-                        SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(200);
+                        SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
                         break;
                     case (int)MessageBoxType.NEWVERSION_UPDATE:
                         SendNotification("AlertMediatornewversion_update", ainfo);
-                        SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(200);
+                        SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
                         break;
                     // Only the seven urgent types from Execute reach here, so no other value is
                     // expected.

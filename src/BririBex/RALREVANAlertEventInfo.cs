@@ -1,7 +1,7 @@
 namespace BririBex
 {
     /// <summary>
-    /// Plain data for one pop-up. Every field can be set again after construction; IdtypeVriSuf is
+    /// Plain data for one pop-up. Every field can be set again after construction; Idtype is
     /// compared against MessageBoxType values to choose queued or urgent handling.
     /// </summary>
     public class RALREVANAlertEventInfo
@@ -27,37 +27,37 @@ namespace BririBex
             _sparam = param;
         }
 
-        public int IdtypeVriSuf
+        public int Idtype
         {
             get { return _idtype; }
             set { _idtype = value; }
         }
 
-        public int IgradeVriSuf
+        public int Igrade
         {
             get { return _igrade; }
             set { _igrade = value; }
         }
 
-        public string StitleVriSuf
+        public string Stitle
         {
             get { return _stitle; }
             set { _stitle = value; }
         }
 
-        public string StextVriSuf
+        public string Stext
         {
             get { return _stext; }
             set { _stext = value; }
         }
 
-        public string Icon_idVriSuf
+        public string Icon_id
         {
             get { return _icon_id; }
             set { _icon_id = value; }
         }
 
-        public string SparamVriSuf
+        public string Sparam
         {
             get { return _sparam; }
             set { _sparam = value; }

@@ -197,33 +197,33 @@ namespace BririBex
             ViewComponent.loadFinish += Prog_LoadFinish;
             // Removing before adding keeps exit handling single even if Prog_Init runs more than
             // once.
-            ViewComponent.exitAlertVriSuf -= Prog_ExitAlert;
-            ViewComponent.exitAlertVriSuf += Prog_ExitAlert;
+            ViewComponent.exitAlert -= Prog_ExitAlert;
+            ViewComponent.exitAlert += Prog_ExitAlert;
 
-            ViewComponent.btnMoreVriSuf += Prog_BtnMore;
+            ViewComponent.btnMore += Prog_BtnMore;
             ViewComponent.btnCzForSelt += Prog_BtnCzForSelt;
-            ViewComponent.exitLoginRoomFailAlertVriSuf += Prog_ExitLoginRoomFailAlert;
+            ViewComponent.exitLoginRoomFailAlert += Prog_ExitLoginRoomFailAlert;
             //投票
             ViewComponent.onSubmitBtnInVoteAlert += Prog_OnSubmitBtnInVoteAlert;
             ViewComponent.getJIujijin += Prog_GetJiuJiJin;
 
-            ViewComponent.BtnSubmitVriSuf += Prog_BtnSubmit;
+            ViewComponent.BtnSubmit += Prog_BtnSubmit;
 
-            ViewComponent.CloseMatchResultVriSuf += Prog_CloseMatchResult;
+            ViewComponent.CloseMatchResult += Prog_CloseMatchResult;
 
-            ViewComponent.CancleSettlementLockVriSuf += Prog_CancleSettlementLock;
+            ViewComponent.CancleSettlementLock += Prog_CancleSettlementLock;
 
-            ViewComponent.getAwardCallBackVriSuf += Prog_GetAwardCallBack;
+            ViewComponent.getAwardCallBack += Prog_GetAwardCallBack;
 
-            ViewComponent.closeDescriptionCallBackVriSuf += Prog_CloseAwardDescription;
+            ViewComponent.closeDescriptionCallBack += Prog_CloseAwardDescription;
 
-            ViewComponent.closeOldUserBackVriSuf += Prog_CloseOldUserBack;
+            ViewComponent.closeOldUserBack += Prog_CloseOldUserBack;
 
-            ViewComponent.submitOldUserBackVriSuf += Prog_SubmitOldUserBack;
+            ViewComponent.submitOldUserBack += Prog_SubmitOldUserBack;
 
             ViewComponent.nobeanToSetMoble += Prog_NobeanToSetMoble;
 
-            ViewComponent.submitShareGetAwardVriSuf += Prog_ShareToFrientCircle;
+            ViewComponent.submitShareGetAward += Prog_ShareToFrientCircle;
 
             ViewComponent.toRecharge += Prog_RechargeFavourableSubmit;
             ViewComponent.closeRechargeFavourable += Prog_CloseRechargeFavourable;
@@ -239,31 +239,31 @@ namespace BririBex
             // Unsubscribes every handler added in Prog_Init so a removed mediator is not called by
             // the view.
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.exitAlertVriSuf -= Prog_ExitAlert;
-            ViewComponent.btnMoreVriSuf -= Prog_BtnMore;
+            ViewComponent.exitAlert -= Prog_ExitAlert;
+            ViewComponent.btnMore -= Prog_BtnMore;
             ViewComponent.btnCzForSelt -= Prog_BtnCzForSelt;
-            ViewComponent.exitLoginRoomFailAlertVriSuf -= Prog_ExitLoginRoomFailAlert;
+            ViewComponent.exitLoginRoomFailAlert -= Prog_ExitLoginRoomFailAlert;
             ViewComponent.onSubmitBtnInVoteAlert -= Prog_OnSubmitBtnInVoteAlert;
             ViewComponent.getJIujijin -= Prog_GetJiuJiJin;
             ViewComponent.loadFinish -= Prog_LoadFinish;
 
-            ViewComponent.BtnSubmitVriSuf -= Prog_BtnSubmit;
+            ViewComponent.BtnSubmit -= Prog_BtnSubmit;
 
-            ViewComponent.CloseMatchResultVriSuf -= Prog_CloseMatchResult;
+            ViewComponent.CloseMatchResult -= Prog_CloseMatchResult;
 
-            ViewComponent.CancleSettlementLockVriSuf -= Prog_CancleSettlementLock;
+            ViewComponent.CancleSettlementLock -= Prog_CancleSettlementLock;
 
-            ViewComponent.getAwardCallBackVriSuf -= Prog_GetAwardCallBack;
+            ViewComponent.getAwardCallBack -= Prog_GetAwardCallBack;
 
-            ViewComponent.closeDescriptionCallBackVriSuf -= Prog_CloseAwardDescription;
+            ViewComponent.closeDescriptionCallBack -= Prog_CloseAwardDescription;
 
-            ViewComponent.closeOldUserBackVriSuf -= Prog_CloseOldUserBack;
+            ViewComponent.closeOldUserBack -= Prog_CloseOldUserBack;
 
-            ViewComponent.submitOldUserBackVriSuf -= Prog_SubmitOldUserBack;
+            ViewComponent.submitOldUserBack -= Prog_SubmitOldUserBack;
 
             ViewComponent.nobeanToSetMoble -= Prog_NobeanToSetMoble;
 
-            ViewComponent.submitShareGetAwardVriSuf -= Prog_ShareToFrientCircle;
+            ViewComponent.submitShareGetAward -= Prog_ShareToFrientCircle;
 
             ViewComponent.toRecharge -= Prog_RechargeFavourableSubmit;
             ViewComponent.closeRechargeFavourable -= Prog_CloseRechargeFavourable;
@@ -282,13 +282,13 @@ namespace BririBex
             alertbg.SetActive(false);
 
             if (go.transform.parent.name == "type0")
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
+                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
             else if (go.transform.parent.name == "middlealert")
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
+                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
             else if (go.transform.parent.name == "base")
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
+                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
             else
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                SSWYUIMask.Instance.Prog_UnLock(NAME);
 
             Prog_CloseAlert();
         }
@@ -414,7 +414,7 @@ namespace BririBex
 
                     case CLOSE:
                         ViewComponent.Prog_Hide();
-                        SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                        SSWYUIMask.Instance.Prog_UnLock(NAME);
                         break;
 
                     case DESTROY:
@@ -560,7 +560,7 @@ namespace BririBex
                             kind = AwardKinds.coin;
                         ViewComponent.PlayGetCrabEffect(new RALREVANAward(Convert.ToInt32(itemsOld[1]), kind, Prog_PlayAnimationCompleteOldUserBack, true));
                         ViewComponent.HideOldUserBack();
-                        SSWYUIMask.InstanceVriSuf.Prog_UnLock(SHOWOLDUSERBACK);
+                        SSWYUIMask.Instance.Prog_UnLock(SHOWOLDUSERBACK);
 
                         break;
 
@@ -575,7 +575,7 @@ namespace BririBex
                         break;
 
                     case SHOWSHAREGETAWARD:
-                        SSWYUIMask.InstanceVriSuf.Prog_Lock(SHOWSHAREGETAWARD, 19);
+                        SSWYUIMask.Instance.Prog_Lock(SHOWSHAREGETAWARD, 19);
                         ViewComponent.ShowShareGetAward();
                         break;
 
@@ -674,7 +674,7 @@ namespace BririBex
                             // room proxy does not block it.
                             if (roomProxy != null)
                             {
-                                if (roomProxy.isFriendTableViewVriSuf == false)
+                                if (roomProxy.isFriendTableView == false)
                                 {
                                     return;
                                 }
@@ -718,15 +718,15 @@ namespace BririBex
 
         private void Prog_NewVersionUpdate(RALREVANAlertEventInfo ainfo)
         {
-            MessageBoxType type = (MessageBoxType)ainfo.IdtypeVriSuf;
-            int igrade = ainfo.IgradeVriSuf;
-            string stitle = ainfo.StitleVriSuf;
-            string stext = ainfo.StextVriSuf;
-            string icon_id = ainfo.Icon_idVriSuf;
+            MessageBoxType type = (MessageBoxType)ainfo.Idtype;
+            int igrade = ainfo.Igrade;
+            string stitle = ainfo.Stitle;
+            string stext = ainfo.Stext;
+            string icon_id = ainfo.Icon_id;
             RALREVANAlertPController apController = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
             // The update URL is stored on the proxy first, since Prog_UpdateNewVersion reads it
             // when the button is pressed.
-            apController.NewVersionUrl = ainfo.SparamVriSuf;
+            apController.NewVersionUrl = ainfo.Sparam;
 
             RALREVANInputMng.instance.Stop(NAME);
 
@@ -744,13 +744,13 @@ namespace BririBex
 
         private void Prog_NewversionNotify(RALREVANAlertEventInfo ainfo)
         {
-            MessageBoxType type = (MessageBoxType)ainfo.IdtypeVriSuf;
-            int igrade = ainfo.IgradeVriSuf;
-            string stitle = ainfo.StitleVriSuf;
-            string stext = ainfo.StextVriSuf;
-            string icon_id = ainfo.Icon_idVriSuf;
+            MessageBoxType type = (MessageBoxType)ainfo.Idtype;
+            int igrade = ainfo.Igrade;
+            string stitle = ainfo.Stitle;
+            string stext = ainfo.Stext;
+            string icon_id = ainfo.Icon_id;
             RALREVANAlertPController apController = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
-            apController.NewVersionUrl = ainfo.SparamVriSuf;
+            apController.NewVersionUrl = ainfo.Sparam;
 
             if (stext.Equals("-") || stext.Equals(string.Empty))
             {
@@ -814,7 +814,7 @@ namespace BririBex
                 Main.instance.deaufltAlert.SetActive(false);
             }
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
         }
 
         /// <summary>
@@ -878,7 +878,7 @@ namespace BririBex
             UptateDeaufltAlertMode();
 
             // Locks the mask under NAME at level 199; CloseDeaufltAlert unlocks the same key.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 199);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 199);
 
             var pbParent = Main.instance.gameObject;
             var db = Main.instance.deaufltAlert;
@@ -1022,19 +1022,19 @@ namespace BririBex
             // Peek leaves the event in the proxy queue; an empty queue throws, so this must only
             // run while an event is pending.
             RALREVANAlertEventInfo ainfo = apController.qeventInfo.Peek();
-            MessageBoxType type = (MessageBoxType)ainfo.IdtypeVriSuf;
-            int igrade = ainfo.IgradeVriSuf;
-            string stitle = ainfo.StitleVriSuf;
-            string stext = ainfo.StextVriSuf;
-            string icon_id = ainfo.Icon_idVriSuf;
-            string param = ainfo.SparamVriSuf;
+            MessageBoxType type = (MessageBoxType)ainfo.Idtype;
+            int igrade = ainfo.Igrade;
+            string stitle = ainfo.Stitle;
+            string stext = ainfo.Stext;
+            string icon_id = ainfo.Icon_id;
+            string param = ainfo.Sparam;
             // Each case below that needs no dialog unlocks NAME and calls Prog_Callback(true), so
             // the next queued lobby message can proceed.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 69);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 69);
 
             // Type 100 is handled before the switch: it shows a fixed mall prompt and returns,
             // leaving the mask lock above in place.
-            if (ainfo.IdtypeVriSuf == 100)
+            if (ainfo.Idtype == 100)
             {
                 GameFacade.Instance.SendNotification(SHOW_MESSAGE, new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("130145"), RALREVANTextManager.Instance.GetByID("130144"), RALREVANTextManager.Instance.GetByID("130146"), Prog_OpenMall));
 
@@ -1049,13 +1049,13 @@ namespace BririBex
                     break;
 
                 case MessageBoxType.Zhuce:
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     Prog_Callback(true);
 
                     break;
 
                 case MessageBoxType.Bangding:
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     Prog_Callback(true);
 
                     break;
@@ -1066,26 +1066,26 @@ namespace BririBex
                     break;
 
                 case MessageBoxType.ZhuCeYongHm:
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     Prog_Callback(true);
 
                     break;
 
                 case MessageBoxType.ZhuCeShibai:
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     Prog_Callback(true);
 
                     break;
 
                 case MessageBoxType.XiugaiMima:
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     Prog_Callback(true);
 
                     break;
 
                 case MessageBoxType.XiugaiMiMaShiBai:
                 case MessageBoxType.XiugaiMimaSuccess:
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     Prog_Callback(true);
 
                     break;
@@ -1106,7 +1106,7 @@ namespace BririBex
                     break;
 
                 case MessageBoxType.XiugaiMimaErrTip: // 对应修改密码时出现原Id密码为空不允许修改
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     Prog_Callback(true);
 
                     break;
@@ -1114,7 +1114,7 @@ namespace BririBex
                 case MessageBoxType.ShowSpecialTip: // 现实游戏后台图片
                     // Only a non-empty parameter shows the background-picture item; otherwise the
                     // message is treated as handled.
-                    if (ainfo != null && !string.IsNullOrEmpty(ainfo.SparamVriSuf))
+                    if (ainfo != null && !string.IsNullOrEmpty(ainfo.Sparam))
                     {
                         RALREVANInputMng.instance.Stop(NAME);
                         ViewComponent.ShowSpecialItem(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("130090"),
@@ -1122,7 +1122,7 @@ namespace BririBex
                     }
                     else
                     {
-                        SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                        SSWYUIMask.Instance.Prog_UnLock(NAME);
                         Prog_Callback(true);
                     }
 
@@ -1130,7 +1130,7 @@ namespace BririBex
 
                 case MessageBoxType.ShowPopRecharge:
 
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     Prog_Callback(true);
 
                     break;
@@ -1145,13 +1145,13 @@ namespace BririBex
                     }
                     else
                     {
-                        SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                        SSWYUIMask.Instance.Prog_UnLock(NAME);
                         Prog_Callback(true);
                     }
                     break;
 
                 case MessageBoxType.LoadAssetsBundleFail:
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     Prog_Callback(true);
                     break;
 
@@ -1172,7 +1172,7 @@ namespace BririBex
 
                 case MessageBoxType.Shoujibangding:
 
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     Prog_Callback(true);
                     break;
 
@@ -1191,13 +1191,13 @@ namespace BririBex
 
                 case MessageBoxType.SetPicTrueName:
 
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     Prog_Callback(true);
                     break;
 
                 case MessageBoxType.QianDaoTiSHi:
 
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     Prog_Callback(true);
                     break;
 
@@ -1206,7 +1206,7 @@ namespace BririBex
                     // The head-image case unlocks the mask but does not call Prog_Callback here;
                     // the head-portrait mediator's finish event does that later.
                     Prog_ToSetHeadImage();
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
 
                     break;
 
@@ -1214,8 +1214,8 @@ namespace BririBex
 
                     // Drops the level-69 lock taken above and relocks NAME at level 19, so the
                     // novice pack dialog sits at the lower level.
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-                    SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 19);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_Lock(NAME, 19);
 
                     RALREVANInputMng.instance.Stop(SHOWNOVICEPACKSCARBS);
 
@@ -1225,10 +1225,10 @@ namespace BririBex
 
                 case MessageBoxType.OldUserBack:
 
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     // Old-user-back holds its lock under SHOWOLDUSERBACK, and SHOWOLDUSERBACKAWARD
                     // or Prog_CloseOldUserBack releases it.
-                    SSWYUIMask.InstanceVriSuf.Prog_Lock(SHOWOLDUSERBACK, 19);
+                    SSWYUIMask.Instance.Prog_Lock(SHOWOLDUSERBACK, 19);
 
                     ViewComponent.ShowOldUserBack(param);
 
@@ -1236,9 +1236,9 @@ namespace BririBex
 
                 case MessageBoxType.OpenCardPool:
 
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     // Sets the mask to full opacity before the lucky-card screen opens.
-                    SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(255);
+                    SSWYUIMask.Instance.Prog_SetMaskAlpha(255);
                     SendNotification("LuckyCardMediatorshow", stext);
 
                     break;
@@ -1249,7 +1249,7 @@ namespace BririBex
 
                     break;
                 default:
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     Prog_Callback(true);
 
                     break;
@@ -1264,9 +1264,9 @@ namespace BririBex
         {
             if ((null != ainfo) && (null != ViewComponent))
             {
-                string stitle = ainfo.StitleVriSuf;
+                string stitle = ainfo.Stitle;
 
-                string param = ainfo.SparamVriSuf;
+                string param = ainfo.Sparam;
 
                 string tipinfo = RALREVANTextManager.Instance.GetByID("130079");
 
@@ -1297,7 +1297,7 @@ namespace BririBex
 
         private void Prog_OpenMonthCard()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
 
             RALREVANMonthCardMController controller = GameFacade.Instance.RetrieveMediator("MonthCardMediator") as RALREVANMonthCardMController;
             // Remove-then-add ensures Prog_Callback is attached only once to this mediator.
@@ -1309,7 +1309,7 @@ namespace BririBex
         private void Prog_IKnow()
         {
             ViewComponent.ExitAllAlert();
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
             Prog_Callback(true);
             RALREVANInputMng.instance.Start(NAME);
         }
@@ -1320,7 +1320,7 @@ namespace BririBex
         private void Prog_CloseNewVersionUptdateAlert()
         {
             RALREVANInputMng.instance.Start(NAME);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
             RALREVANAssetsManager.Instance.StartLoadingAudioClip();
         }
 
@@ -1334,9 +1334,9 @@ namespace BririBex
 
             // The connect-fail type is kept from an earlier event when this one carries an empty
             // or "-" parameter.
-            if (!string.IsNullOrEmpty(ainfo.SparamVriSuf) && (ainfo.SparamVriSuf != "-"))
+            if (!string.IsNullOrEmpty(ainfo.Sparam) && (ainfo.Sparam != "-"))
             {
-                apController.ConnectFailType = ainfo.SparamVriSuf;
+                apController.ConnectFailType = ainfo.Sparam;
             }
 
             RALREVANInputMng.instance.Stop(NAME);
@@ -1344,8 +1344,8 @@ namespace BririBex
             // cannot fire behind the reconnect dialog.
             Main.instance.ForceStopTimeOutCheck();
 
-            ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(ainfo.StitleVriSuf,
-                ainfo.StextVriSuf, RALREVANTextManager.Instance.GetByID("130104"),
+            ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(ainfo.Stitle,
+                ainfo.Stext, RALREVANTextManager.Instance.GetByID("130104"),
                 RALREVANTextManager.Instance.GetByID("130003"), Prog_ReLogin, Prog_ReConnectServer,
                 BtnColor.red, BtnColor.green, false));
         }
@@ -1358,8 +1358,8 @@ namespace BririBex
         {
             RALREVANInputMng.instance.Stop(NAME);
             Prog_LogOutHall();
-            ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(ainfo.StitleVriSuf,
-                ainfo.StextVriSuf, RALREVANTextManager.Instance.GetByID("130056"), Prog_ReloginByAccount, false));
+            ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(ainfo.Stitle,
+                ainfo.Stext, RALREVANTextManager.Instance.GetByID("130056"), Prog_ReloginByAccount, false));
         }
 
         /// <summary>
@@ -1376,14 +1376,14 @@ namespace BririBex
             // so it is not covered by the scene load.
             if ((curGameRoom != null) && (Main.instance.scene == null))
             {
-                Main.instance.StartCoroutine(Prog_WaitPopAlert(ainfo.StitleVriSuf, ainfo.StextVriSuf));
+                Main.instance.StartCoroutine(Prog_WaitPopAlert(ainfo.Stitle, ainfo.Stext));
             }
             else
             {
                 Prog_LogOutHall();
 
-                ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(ainfo.StitleVriSuf,
-                      ainfo.StextVriSuf, RALREVANTextManager.Instance.GetByID("130055"),
+                ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(ainfo.Stitle,
+                      ainfo.Stext, RALREVANTextManager.Instance.GetByID("130055"),
                       RALREVANTextManager.Instance.GetByID("130056"), Prog_FindPassword, Prog_ToLoginagain,
                       BtnColor.red, BtnColor.green, false));
             }
@@ -1424,7 +1424,7 @@ namespace BririBex
         private void Prog_CloseAlert()
         {
             RALREVANInputMng.instance.Start(NAME);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
             Prog_Callback(true);
         }
 
@@ -1490,7 +1490,7 @@ namespace BririBex
         /// </summary>
         private IEnumerator WaitHallSceneFinish()
         {
-            yield return RALREVANHallSceneManager.InstanceVriSuf.IsSceneLoadFinish;
+            yield return RALREVANHallSceneManager.Instance.IsSceneLoadFinish;
             SendNotification("open get password");
         }
 
@@ -1558,7 +1558,7 @@ namespace BririBex
         {
             RALREVANAlertPController controller = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
             RALREVANAlertEventInfo ainfo = controller.qeventInfo.Peek();
-            controller.GoToscore(ainfo.SparamVriSuf);
+            controller.GoToscore(ainfo.Sparam);
         }
 
         /// <summary>
@@ -1604,7 +1604,7 @@ namespace BririBex
             // A parameter of "10000" shows the login-room failure alert without a room; every
             // other value is treated as a room index and parsed with int.Parse, which throws on
             // non-numeric text.
-            if (ainfo.SparamVriSuf == "10000")
+            if (ainfo.Sparam == "10000")
             {
                 ViewComponent.ShowLoginRoomFailAlert(ainfo, null, playerPController, isactive);
             }
@@ -1612,9 +1612,9 @@ namespace BririBex
             {
                 // An empty or "-" parameter skips the room lookup and falls through to the
                 // relief-fund alert instead.
-                if (ainfo != null && !string.IsNullOrEmpty(ainfo.SparamVriSuf) && ainfo.SparamVriSuf != "-")
+                if (ainfo != null && !string.IsNullOrEmpty(ainfo.Sparam) && ainfo.Sparam != "-")
                 {
-                    int iRoomID = int.Parse(ainfo.SparamVriSuf);
+                    int iRoomID = int.Parse(ainfo.Sparam);
                     //列表中不存在的ID 列表服务器 /GameList服务器不同步
                     GameRoom gr = GameRoomList.GetRoomByIndex(iRoomID);
                     // A room index missing from the local room list gets a generic error box, and
@@ -1680,7 +1680,7 @@ namespace BririBex
 
         private void Prog_BtnCzForSelt(GameObject go)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
 
             // Hides the grandparent of the button, which is the whole recharge dialog, before the
             // store opens.
@@ -1699,13 +1699,13 @@ namespace BririBex
         {
             go.transform.parent.gameObject.SetActive(false);
             if (go.transform.parent.name == "type0")
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
+                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
             else if (go.transform.parent.name == "middlealert")
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
+                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
             else if (go.transform.parent.name == "base")
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
+                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
             else
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                SSWYUIMask.Instance.Prog_UnLock(NAME);
 
             //关闭遮罩
             go.transform.parent.parent.parent.gameObject.SetActive(false);
@@ -1763,8 +1763,8 @@ namespace BririBex
             {
                 go.transform.parent.Find("mask").gameObject.SetActive(false);
             }
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("enter lobby");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock("enter lobby");
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
             // Input under NAME is stopped here and not restarted in this method.
             RALREVANInputMng.instance.Stop(NAME);
         }
@@ -1840,32 +1840,32 @@ namespace BririBex
             // Icon id "0" shows a plain notice, "1" logs out and offers password recovery or
             // re-login, "2" runs the coin/room failure flow and "3" shows a binding or plain
             // notice; any other value shows nothing.
-            if (ainfo.Icon_idVriSuf == "0")
+            if (ainfo.Icon_id == "0")
             {
-                ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("110036"), ainfo.StextVriSuf, RALREVANTextManager.Instance.GetByID("260005"), Prog_ConfirmByLoginRoomFail, true));
+                ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("110036"), ainfo.Stext, RALREVANTextManager.Instance.GetByID("260005"), Prog_ConfirmByLoginRoomFail, true));
                 return;
             }
-            else if (ainfo.Icon_idVriSuf == "1")
+            else if (ainfo.Icon_id == "1")
             {
                 Prog_LogOutHall();
 
-                ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("110036"), ainfo.StextVriSuf, RALREVANTextManager.Instance.GetByID("130055"), RALREVANTextManager.Instance.GetByID("130056"), Prog_FindPassword, Prog_ToLoginagain, BtnColor.red, BtnColor.green, false));
+                ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("110036"), ainfo.Stext, RALREVANTextManager.Instance.GetByID("130055"), RALREVANTextManager.Instance.GetByID("130056"), Prog_FindPassword, Prog_ToLoginagain, BtnColor.red, BtnColor.green, false));
             }
-            else if (ainfo.Icon_idVriSuf == "2")
+            else if (ainfo.Icon_id == "2")
             {
                 Prog_LoginRoomFaliAlert(ainfo, isactive);
             }
-            else if (ainfo.Icon_idVriSuf == "3")
+            else if (ainfo.Icon_id == "3")
             {
                 // Detection of the bind-phone case depends on the server text containing this
                 // Chinese phrase.
-                if (ainfo.StextVriSuf.Contains("绑定手机"))
+                if (ainfo.Stext.Contains("绑定手机"))
                 {
-                    ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("330022"), ainfo.StextVriSuf, RALREVANTextManager.Instance.GetByID("260006"), RALREVANTextManager.Instance.GetByID("330024"), Prog_CancerBindding, Prog_ToBindPhone, BtnColor.red, BtnColor.green, false));
+                    ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("330022"), ainfo.Stext, RALREVANTextManager.Instance.GetByID("260006"), RALREVANTextManager.Instance.GetByID("330024"), Prog_CancerBindding, Prog_ToBindPhone, BtnColor.red, BtnColor.green, false));
                 }
                 else
                 {
-                    ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("110036"), ainfo.StextVriSuf, RALREVANTextManager.Instance.GetByID("260005"), Prog_ClosePopAlert));
+                    ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("110036"), ainfo.Stext, RALREVANTextManager.Instance.GetByID("260005"), Prog_ClosePopAlert));
                 }
             }
         }
@@ -1937,7 +1937,7 @@ namespace BririBex
         {
             // The settlement lock must be released before the result UI is hidden, and the game is
             // told the result was accepted.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(SHOWSETTLEMENTRESULT);
+            SSWYUIMask.Instance.Prog_UnLock(SHOWSETTLEMENTRESULT);
             ViewComponent.HideSettlementUI();
             if (_gProxy.CurGame != null)
             {
@@ -1947,7 +1947,7 @@ namespace BririBex
 
         private void Prog_CancleSettlementLock()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(SHOWSETTLEMENTRESULT);
+            SSWYUIMask.Instance.Prog_UnLock(SHOWSETTLEMENTRESULT);
         }
 
         /// <summary>
@@ -1955,7 +1955,7 @@ namespace BririBex
         /// </summary>
         public void Prog_CloseMatchResult()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(SHOWMATCHSETTLEMENTRESULT);
+            SSWYUIMask.Instance.Prog_UnLock(SHOWMATCHSETTLEMENTRESULT);
             ViewComponent.HideMatchSettlementResult();
             if (_gProxy.CurGame != null)
             {
@@ -1970,9 +1970,9 @@ namespace BririBex
         {
             // Closes both the normal and match results with their locks, then reactivates the
             // settlement button.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(SHOWSETTLEMENTRESULT);
+            SSWYUIMask.Instance.Prog_UnLock(SHOWSETTLEMENTRESULT);
             ViewComponent.HideSettlementUI();
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(SHOWMATCHSETTLEMENTRESULT);
+            SSWYUIMask.Instance.Prog_UnLock(SHOWMATCHSETTLEMENTRESULT);
             ViewComponent.HideMatchSettlementResult();
             SendNotification("SettlementMediatorbutton active", true);
         }
@@ -2011,7 +2011,7 @@ namespace BririBex
         /// </summary>
         private void Prog_CloseAwardDescription()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
             Prog_Callback(true);
         }
 
@@ -2057,8 +2057,8 @@ namespace BririBex
         /// </summary>
         private void Prog_CloseOldUserBack()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(SHOWOLDUSERBACK);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(SHOWOLDUSERBACK);
             Prog_Callback(true);
         }
 
@@ -2078,7 +2078,7 @@ namespace BririBex
             string link = ShareGift.wxshare_url + UserId + "&sid=" + ShareGift.cur_share_id + "&comefrom_type=" + ShareGift.comefrom_type;
             // EncodeToJPG needs a readable texture; a missing "share_09" texture makes the cast
             // result null and throws.
-            Texture2D tex = (Texture2D)RALREVANShareIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("share_09");
+            Texture2D tex = (Texture2D)RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_09");
 
             GameFacade.Instance.SendNotification("opensharecodetocircle", new RALREVANShareWxData(title, link, cont, tex.EncodeToJPG()));
         }
@@ -2109,7 +2109,7 @@ namespace BririBex
         private void Prog_CloseRechargeFavourable()
         {
             RALREVANStorePController proxy = Facade.RetrieveProxy("StoreProxy") as RALREVANStorePController;
-            proxy.isRechargeFavourableVriSuf = false;
+            proxy.isRechargeFavourable = false;
         }
 
         /// <summary>

@@ -25,14 +25,14 @@ namespace BririBex
             if (ainfo != null)
             {
                 //是否是高公告
-                if (ainfo.MtypeVriSuf == 0 && aproxy.listTweenInfo.Count > 0)
+                if (ainfo.Mtype == 0 && aproxy.listTweenInfo.Count > 0)
                 {
                     // Scanning from the tail finds the last high notice, so the new one goes right
                     // after it and high notices keep their arrival order.
                     for (int i = aproxy.listTweenInfo.Count - 1; i >= 0; i--)
                     {
                         //原始信箱中不为且不为0，则从0下标数开始插入公告
-                        if (aproxy.listTweenInfo[i].MtypeVriSuf == 0)
+                        if (aproxy.listTweenInfo[i].Mtype == 0)
                         {
                             aproxy.listTweenInfo.Insert(i + 1, ainfo);
                             break;

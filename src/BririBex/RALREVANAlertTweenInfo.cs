@@ -1,8 +1,8 @@
 namespace BririBex
 {
     /// <summary>
-    /// A short message that slides in on the alert layer: shown for WaitDutVriSuf seconds by the
-    /// automatic queue, or opened and closed by hand (IsopenVriSuf).
+    /// A short message that slides in on the alert layer: shown for WaitDut seconds by the
+    /// automatic queue, or opened and closed by hand (Isopen).
     /// </summary>
     public class RALREVANAlertTweenInfo
     {
@@ -24,25 +24,25 @@ namespace BririBex
             _isopen = isopen;
         }
 
-        public string MsgVriSuf
+        public string Msg
         {
             get { return _msg; }
             set { _msg = value; }
         }
 
-        public float WaitDutVriSuf
+        public float WaitDut
         {
             get { return _waitDut; }
             set { _waitDut = value; }
         }
 
-        public MsgType MtypeVriSuf
+        public MsgType Mtype
         {
             get { return _mtype; }
             set { _mtype = value; }
         }
 
-        public bool IsopenVriSuf
+        public bool Isopen
         {
             get { return _isopen; }
             set { _isopen = value; }

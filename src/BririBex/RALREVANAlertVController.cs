@@ -12,41 +12,41 @@ namespace BririBex
     public class RALREVANAlertVController : RALREVANViewBase
     {
         #region 投票系统
-        Transform mahjongSettlementVriSuf;
-        GameObject btnVriSuf;
-        UILabel lbSettlementTimeVriSuf;
-        GameObject settlementMaskVriSuf;
-        ButtonEvent uiBtnVriSuf;
-        GameObject titleObjVriSuf;
-        UILabel lbroomInfoVriSuf;
+        Transform mahjongSettlement;
+        GameObject btn;
+        UILabel lbSettlementTime;
+        GameObject settlementMask;
+        ButtonEvent uiBtn;
+        GameObject titleObj;
+        UILabel lbroomInfo;
 
         //隐藏结算界面
-        public Action BtnSubmitVriSuf;
-        public Action CancleSettlementLockVriSuf;
-        Transform mahjongMatchSettlementVriSuf;
-        GameObject btnBaomingCenterVriSuf;
-        GameObject tipEncourageVriSuf;
-        GameObject rewardVriSuf;
-        GameObject awardCupVriSuf;
-        GameObject awardCup1VriSuf;
-        GameObject settlementMatchMaskVriSuf;
-        UISprite mingciVriSuf;
-        UILabel mingciInfoVriSuf;
-        UILabel awardMoneyVriSuf;
-        public Action CloseMatchResultVriSuf;
+        public Action BtnSubmit;
+        public Action CancleSettlementLock;
+        Transform mahjongMatchSettlement;
+        GameObject btnBaomingCenter;
+        GameObject tipEncourage;
+        GameObject reward;
+        GameObject awardCup;
+        GameObject awardCup1;
+        GameObject settlementMatchMask;
+        UISprite mingci;
+        UILabel mingciInfo;
+        UILabel awardMoney;
+        public Action CloseMatchResult;
 
 
         public class SettlementUi
         {
-            public GameObject parentVriSuf;
-            public UILabel lbUserNameVriSuf;
-            public UILabel lbWinMoneyVriSuf;
-            public UILabel lbLoseMoneyVriSuf;
-            public UILabel lbFenVriSuf;
-            public UITexture headIconVriSuf;
-            public UISprite stateIconVriSuf;
-            public UISprite winBgVriSuf;
-            public UISprite normalBgVriSuf;
+            public GameObject parent;
+            public UILabel lbUserName;
+            public UILabel lbWinMoney;
+            public UILabel lbLoseMoney;
+            public UILabel lbFen;
+            public UITexture headIcon;
+            public UISprite stateIcon;
+            public UISprite winBg;
+            public UISprite normalBg;
         }
 
         Dictionary<int, SettlementUi> settlementUis = new Dictionary<int, SettlementUi>();
@@ -54,91 +54,91 @@ namespace BririBex
         #endregion
 
         #region 提示窗口
-        GameObject _btnRechargeFavourablePictureVriSuf;
+        GameObject _btnRechargeFavourablePicture;
 
         GameObject _btnRecharge;
-        GameObject _btnRefreshVriSuf;
+        GameObject _btnRefresh;
         float currentTime = 0;
 
-        UILabel _labelMsg_ty0VriSuf;
-        UILabel _btnoklable_ty0VriSuf;
-        UILabel _labletitle_ty0VriSuf;
+        UILabel _labelMsg_ty0;
+        UILabel _btnoklable_ty0;
+        UILabel _labletitle_ty0;
 
-        UILabel btnleftlablety0VriSuf;
-        UILabel btnrightlablety0VriSuf;
+        UILabel btnleftlablety0;
+        UILabel btnrightlablety0;
 
-        UILabel _labelMsg_ty1VriSuf;
-        UILabel _labletitle_ty1VriSuf;
+        UILabel _labelMsg_ty1;
+        UILabel _labletitle_ty1;
 
-        UILabel _btnleftlablety1VriSuf;
-        UILabel _btnrightlablety1VriSuf;
+        UILabel _btnleftlablety1;
+        UILabel _btnrightlablety1;
 
-        UILabel _btnoklable_ty2VriSuf;
-        UILabel _labletitle_ty2VriSuf;
+        UILabel _btnoklable_ty2;
+        UILabel _labletitle_ty2;
 
-        UILabel btnleftlablety2VriSuf;
-        UILabel btnrightlablety2VriSuf;
+        UILabel btnleftlablety2;
+        UILabel btnrightlablety2;
 
-        UITexture _pic_ty2VriSuf;
+        UITexture _pic_ty2;
 
-        public Transform _panelVriSuf;
-        public Transform _type0VriSuf;     //两个按钮的提示
-        public Transform _type1VriSuf;     // 显示一个lable文本的alert
-        public Transform _type2VriSuf;     // 带图片的alert
-        public Transform _alertMiddleVriSuf;
+        public Transform _panel;
+        public Transform _type0;     //两个按钮的提示
+        public Transform _type1;     // 显示一个lable文本的alert
+        public Transform _type2;     // 带图片的alert
+        public Transform _alertMiddle;
 
-        GameObject _btnCenterT0VriSuf;
-        GameObject _btnLeftT0VriSuf;
-        GameObject _btnRightT0VriSuf;
-        GameObject _exit_ty0VriSuf;
+        GameObject _btnCenterT0;
+        GameObject _btnLeftT0;
+        GameObject _btnRightT0;
+        GameObject _exit_ty0;
 
-        GameObject _btnLeftT1VriSuf;
-        GameObject _btnRightT1VriSuf;
+        GameObject _btnLeftT1;
+        GameObject _btnRightT1;
 
-        GameObject _btnCenterT2VriSuf;
-        GameObject _btnLeftT2VriSuf;
-        GameObject _btnRightT2VriSuf;
-        GameObject _exit_ty2VriSuf;
+        GameObject _btnCenterT2;
+        GameObject _btnLeftT2;
+        GameObject _btnRightT2;
+        GameObject _exit_ty2;
 
-        GameObject _btnCopyCodeVriSuf;
-        GameObject _btnGoscoreVriSuf;
-        GameObject _ExitScoreVriSuf;
-        GameObject _btnSubmitVoteVriSuf;
+        GameObject _btnCopyCode;
+        GameObject _btnGoscore;
+        GameObject _ExitScore;
+        GameObject _btnSubmitVote;
 
-        public Action<GameObject> exitAlertVriSuf;
+        public Action<GameObject> exitAlert;
         #endregion
 
         #region 底部提示按钮
 
-        GameObject _btnSpecialItemKnowVriSuf;
+        GameObject _btnSpecialItemKnow;
         Transform _alertBase;
-        UILabel _labelMsg_BaseVriSuf;
-        UILabel _btnoklable_BaseVriSuf;
-        UILabel _labletitle_BaseVriSuf;
+        UILabel _labelMsg_Base;
+        UILabel _btnoklable_Base;
+        UILabel _labletitle_Base;
 
-        UILabel btnleftlableBaseVriSuf;
-        UILabel btnrightlableBaseVriSuf;
+        UILabel btnleftlableBase;
+        UILabel btnrightlableBase;
 
-        GameObject _btnCenterBaseVriSuf;
-        GameObject _btnLeftBaseVriSuf;
-        GameObject _btnRightBaseVriSuf;
-        GameObject _exit_BaseVriSuf;
-        GameObject _btnLeftorderVriSuf;
-        GameObject _btnRightorderVriSuf;
-        GameObject _exit_orderVriSuf;
+        GameObject _btnCenterBase;
+        GameObject _btnLeftBase;
+        GameObject _btnRightBase;
+        GameObject _exit_Base;
+        GameObject _btnLeftorder;
+        GameObject _btnRightorder;
+        GameObject _exit_order;
         #endregion
 
         #region 等级不足提示
 
-        Transform _loginRoomFailAlertVriSuf;
-        Transform _SpecialItemAlertVriSuf;
+        Transform _loginRoomFailAlert;
+        Transform _SpecialItemAlert;
         GameObject _btnToCz;
         GameObject _btnCloseLoginRoomFailAlert;
 
         GameObject _loginRoomFailAlertDown;
         Transform _rechargeFavourable;
 
-        public Action<GameObject> exitLoginRoomFailAlertVriSuf;
+        public Action<GameObject> exitLoginRoomFailAlert;
         float _lastSendTime;
         int currentime;
         int fen;
@@ -147,8 +147,8 @@ namespace BririBex
 
         #region 上下掉出来的
 
-        Transform _mTweenalertVriSuf;
-        Transform _moveAlertVriSuf;
+        Transform _mTweenalert;
+        Transform _moveAlert;
 
         #endregion
 
@@ -164,18 +164,18 @@ namespace BririBex
         /// 投票按钮事件
         /// </summary>
         public delegate void ToVote(GameObject go);
-        public event ToVote toVoteVriSuf;
+        public event ToVote toVote;
 
         /// <summary>
         /// 分享获得按钮事件
         /// </summary>
-        public Action submitShareGetAwardVriSuf;
+        public Action submitShareGetAward;
 
         /// <summary>
         /// 更多按钮按钮事件
         /// </summary>
         public delegate void BtnMore(GameObject go);
-        public event BtnMore btnMoreVriSuf;
+        public event BtnMore btnMore;
 
         /// <summary>
         /// 充值操作事件事件
@@ -206,12 +206,12 @@ namespace BririBex
         /// <summary>
         /// 老用户回归界面被关闭
         /// </summary>
-        public Action closeOldUserBackVriSuf;
+        public Action closeOldUserBack;
 
         /// <summary>
         /// 老用户回归界面，提交返回的回调
         /// </summary>
-        public Action<string> submitOldUserBackVriSuf;
+        public Action<string> submitOldUserBack;
 
         /// <summary>
         /// 免费经济金领取按钮事件
@@ -230,9 +230,9 @@ namespace BririBex
         //特效父节点
         public GameObject _luckyBoxeffectParent;
 
-        public Action getAwardCallBackVriSuf;
-        public Action closeDescriptionCallBackVriSuf;
-        public Action carbAnimationCompleteCallBackVriSuf;
+        public Action getAwardCallBack;
+        public Action closeDescriptionCallBack;
+        public Action carbAnimationCompleteCallBack;
         #endregion
 
         #region 再来一局
@@ -265,179 +265,179 @@ namespace BririBex
 
             #region 子控件索引
             #region 提示窗口
-            _panelVriSuf = _view.transform;
+            _panel = _view.transform;
 
-            _type0VriSuf = _panelVriSuf.Find("type0");
-            _type0VriSuf.gameObject.SetActive(false);
+            _type0 = _panel.Find("type0");
+            _type0.gameObject.SetActive(false);
 
-            _type1VriSuf = _panelVriSuf.Find("xieyi");
-            _type1VriSuf.gameObject.SetActive(false);
+            _type1 = _panel.Find("xieyi");
+            _type1.gameObject.SetActive(false);
 
-            _type2VriSuf = _panelVriSuf.Find("type2");
-            _type2VriSuf.gameObject.SetActive(false);
+            _type2 = _panel.Find("type2");
+            _type2.gameObject.SetActive(false);
 
-            _alertBase = _panelVriSuf.Find("base");
+            _alertBase = _panel.Find("base");
             _alertBase.gameObject.SetActive(false);
 
-            _btnCenterT0VriSuf = _panelVriSuf.Find("type0/btn_center").gameObject;
-            _btnLeftT0VriSuf = _panelVriSuf.Find("type0/btn_left").gameObject;
-            _btnRightT0VriSuf = _panelVriSuf.Find("type0/btn_right").gameObject;
+            _btnCenterT0 = _panel.Find("type0/btn_center").gameObject;
+            _btnLeftT0 = _panel.Find("type0/btn_left").gameObject;
+            _btnRightT0 = _panel.Find("type0/btn_right").gameObject;
 
-            ButtonEvent.Get(_btnCenterT0VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_CenterConfirm);
-            ButtonEvent.Get(_btnLeftT0VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_LeftConfirm);
-            ButtonEvent.Get(_btnRightT0VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_RightConfirm);
+            ButtonEvent.Get(_btnCenterT0).SetPlayTweenFinishCallBackWithObj(Prog_CenterConfirm);
+            ButtonEvent.Get(_btnLeftT0).SetPlayTweenFinishCallBackWithObj(Prog_LeftConfirm);
+            ButtonEvent.Get(_btnRightT0).SetPlayTweenFinishCallBackWithObj(Prog_RightConfirm);
 
-            _exit_ty0VriSuf = _panelVriSuf.Find("type0/btn_exit").gameObject;
-            _exit_ty0VriSuf.gameObject.SetActive(false);
-            EffectButtonEvent.Get(_exit_ty0VriSuf).SetTarget(_exit_ty0VriSuf);
-            EffectButtonEvent.Get(_exit_ty0VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
-
-
-            _labelMsg_ty0VriSuf = _panelVriSuf.Find("type0/Label_msg").GetComponent<UILabel>();
-            _labletitle_ty0VriSuf = _panelVriSuf.Find("type0/Label_title").GetComponent<UILabel>();
+            _exit_ty0 = _panel.Find("type0/btn_exit").gameObject;
+            _exit_ty0.gameObject.SetActive(false);
+            EffectButtonEvent.Get(_exit_ty0).SetTarget(_exit_ty0);
+            EffectButtonEvent.Get(_exit_ty0).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
 
 
-            _btnoklable_ty0VriSuf = _btnCenterT0VriSuf.transform.Find("Sprite").GetComponent<UILabel>();
-            btnleftlablety0VriSuf = _btnLeftT0VriSuf.transform.Find("Sprite").GetComponent<UILabel>();
-            btnrightlablety0VriSuf = _btnRightT0VriSuf.transform.Find("Sprite").GetComponent<UILabel>();
+            _labelMsg_ty0 = _panel.Find("type0/Label_msg").GetComponent<UILabel>();
+            _labletitle_ty0 = _panel.Find("type0/Label_title").GetComponent<UILabel>();
+
+
+            _btnoklable_ty0 = _btnCenterT0.transform.Find("Sprite").GetComponent<UILabel>();
+            btnleftlablety0 = _btnLeftT0.transform.Find("Sprite").GetComponent<UILabel>();
+            btnrightlablety0 = _btnRightT0.transform.Find("Sprite").GetComponent<UILabel>();
 
 
             //这个有点特殊
-            _btnLeftT1VriSuf = _panelVriSuf.Find("xieyi/btn_left").gameObject;
-            _btnRightT1VriSuf = _panelVriSuf.Find("xieyi/btn_right").gameObject;
-            ButtonEvent.Get(_btnLeftT1VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_LeftConfirm);
-            ButtonEvent.Get(_btnRightT1VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_RightConfirm);
-            _labelMsg_ty1VriSuf = _panelVriSuf.Find("xieyi/scrolleview/Label_msg").GetComponent<UILabel>();
-            _labletitle_ty1VriSuf = _panelVriSuf.Find("xieyi/Label_title").GetComponent<UILabel>();
+            _btnLeftT1 = _panel.Find("xieyi/btn_left").gameObject;
+            _btnRightT1 = _panel.Find("xieyi/btn_right").gameObject;
+            ButtonEvent.Get(_btnLeftT1).SetPlayTweenFinishCallBackWithObj(Prog_LeftConfirm);
+            ButtonEvent.Get(_btnRightT1).SetPlayTweenFinishCallBackWithObj(Prog_RightConfirm);
+            _labelMsg_ty1 = _panel.Find("xieyi/scrolleview/Label_msg").GetComponent<UILabel>();
+            _labletitle_ty1 = _panel.Find("xieyi/Label_title").GetComponent<UILabel>();
 
-            _btnleftlablety1VriSuf = _btnLeftT1VriSuf.transform.Find("Sprite").GetComponent<UILabel>();
-            _btnrightlablety1VriSuf = _btnRightT1VriSuf.transform.Find("Sprite").GetComponent<UILabel>();
+            _btnleftlablety1 = _btnLeftT1.transform.Find("Sprite").GetComponent<UILabel>();
+            _btnrightlablety1 = _btnRightT1.transform.Find("Sprite").GetComponent<UILabel>();
 
-            _alertMiddleVriSuf = _panelVriSuf.Find("middlealert");
+            _alertMiddle = _panel.Find("middlealert");
 
-            _btnCenterT2VriSuf = _panelVriSuf.Find("type2/btn_center").gameObject;
-            _btnLeftT2VriSuf = _panelVriSuf.Find("type2/btn_left").gameObject;
-            _btnRightT2VriSuf = _panelVriSuf.Find("type2/btn_right").gameObject;
-            ButtonEvent buttonEventCenter_ty2 = ButtonEvent.Get(_btnCenterT2VriSuf);
-            ButtonEvent buttonEventLeft_ty2 = ButtonEvent.Get(_btnLeftT2VriSuf);
-            ButtonEvent buttonEventRight_ty2 = ButtonEvent.Get(_btnRightT2VriSuf);
+            _btnCenterT2 = _panel.Find("type2/btn_center").gameObject;
+            _btnLeftT2 = _panel.Find("type2/btn_left").gameObject;
+            _btnRightT2 = _panel.Find("type2/btn_right").gameObject;
+            ButtonEvent buttonEventCenter_ty2 = ButtonEvent.Get(_btnCenterT2);
+            ButtonEvent buttonEventLeft_ty2 = ButtonEvent.Get(_btnLeftT2);
+            ButtonEvent buttonEventRight_ty2 = ButtonEvent.Get(_btnRightT2);
             buttonEventCenter_ty2.SetPlayTweenFinishCallBackWithObj(Prog_CenterConfirm);
             buttonEventLeft_ty2.SetPlayTweenFinishCallBackWithObj(Prog_LeftConfirm);
             buttonEventRight_ty2.SetPlayTweenFinishCallBackWithObj(Prog_RightConfirm);
 
-            _exit_ty2VriSuf = _panelVriSuf.Find("type2/btn_exit").gameObject;
-            _exit_ty2VriSuf.gameObject.SetActive(false);
-            EffectButtonEvent.Get(_exit_ty2VriSuf).SetTarget(_exit_ty2VriSuf);
-            EffectButtonEvent.Get(_exit_ty2VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
-            RALREVANInputMng.instance.Add(_exit_ty2VriSuf, exitAlertVriSuf);
+            _exit_ty2 = _panel.Find("type2/btn_exit").gameObject;
+            _exit_ty2.gameObject.SetActive(false);
+            EffectButtonEvent.Get(_exit_ty2).SetTarget(_exit_ty2);
+            EffectButtonEvent.Get(_exit_ty2).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+            RALREVANInputMng.instance.Add(_exit_ty2, exitAlert);
 
-            _pic_ty2VriSuf = _panelVriSuf.Find("type2/Label_msg").GetComponent<UITexture>();
-            _labletitle_ty2VriSuf = _panelVriSuf.Find("type2/Label_title").GetComponent<UILabel>();
+            _pic_ty2 = _panel.Find("type2/Label_msg").GetComponent<UITexture>();
+            _labletitle_ty2 = _panel.Find("type2/Label_title").GetComponent<UILabel>();
 
 
-            _btnoklable_ty2VriSuf = _btnCenterT2VriSuf.transform.Find("Sprite").GetComponent<UILabel>();
-            btnleftlablety2VriSuf = _btnLeftT2VriSuf.transform.Find("Sprite").GetComponent<UILabel>();
-            btnrightlablety2VriSuf = _btnRightT2VriSuf.transform.Find("Sprite").GetComponent<UILabel>();
+            _btnoklable_ty2 = _btnCenterT2.transform.Find("Sprite").GetComponent<UILabel>();
+            btnleftlablety2 = _btnLeftT2.transform.Find("Sprite").GetComponent<UILabel>();
+            btnrightlablety2 = _btnRightT2.transform.Find("Sprite").GetComponent<UILabel>();
             #endregion
             #region 双赢MatchResult结算界面
-            mahjongSettlementVriSuf = _view.transform.Find("MahjongSettlementUi");
+            mahjongSettlement = _view.transform.Find("MahjongSettlementUi");
 
-            btnVriSuf = mahjongSettlementVriSuf.transform.Find("settlement/rightbottom/Button").gameObject;
-            lbSettlementTimeVriSuf = mahjongSettlementVriSuf.transform.Find("settlement/rightbottom/Label").GetComponent<UILabel>();
-            settlementMaskVriSuf = mahjongSettlementVriSuf.transform.Find("settlement/mask").gameObject;
-            uiBtnVriSuf = ButtonEvent.Get(btnVriSuf.gameObject);
-            uiBtnVriSuf.SetPlayTweenFinishCallBack(BtnFinish);
-            titleObjVriSuf = mahjongSettlementVriSuf.transform.Find("settlement/Sprite_title").gameObject;
-            lbroomInfoVriSuf = mahjongSettlementVriSuf.transform.Find("settlement/Label_roomInfo").GetComponent<UILabel>();
+            btn = mahjongSettlement.transform.Find("settlement/rightbottom/Button").gameObject;
+            lbSettlementTime = mahjongSettlement.transform.Find("settlement/rightbottom/Label").GetComponent<UILabel>();
+            settlementMask = mahjongSettlement.transform.Find("settlement/mask").gameObject;
+            uiBtn = ButtonEvent.Get(btn.gameObject);
+            uiBtn.SetPlayTweenFinishCallBack(BtnFinish);
+            titleObj = mahjongSettlement.transform.Find("settlement/Sprite_title").gameObject;
+            lbroomInfo = mahjongSettlement.transform.Find("settlement/Label_roomInfo").GetComponent<UILabel>();
 
-            var transformPlayer = mahjongSettlementVriSuf.transform.Find("settlement");
+            var transformPlayer = mahjongSettlement.transform.Find("settlement");
 
             for (int i = 0; i < 4; i++)
             {
                 SettlementUi ui = new SettlementUi();
-                ui.parentVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail").gameObject;
-                ui.lbUserNameVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail/HeadPortrait/Label_name").GetComponent<UILabel>();
-                ui.lbWinMoneyVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail/Label_win").GetComponent<UILabel>();
-                ui.lbLoseMoneyVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail/Label_lose").GetComponent<UILabel>();
-                ui.lbFenVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail/Label_fen").GetComponent<UILabel>();
-                ui.headIconVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail/HeadPortrait/icon").GetComponent<UITexture>();
-                ui.stateIconVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail/icon").GetComponent<UISprite>();
-                ui.winBgVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail/Sprite_win").GetComponent<UISprite>();
-                ui.normalBgVriSuf = transformPlayer.Find(i + "/SettlementInfo/detail/Sprite_normal").GetComponent<UISprite>();
-                ui.parentVriSuf.SetActive(false);
+                ui.parent = transformPlayer.Find(i + "/SettlementInfo/detail").gameObject;
+                ui.lbUserName = transformPlayer.Find(i + "/SettlementInfo/detail/HeadPortrait/Label_name").GetComponent<UILabel>();
+                ui.lbWinMoney = transformPlayer.Find(i + "/SettlementInfo/detail/Label_win").GetComponent<UILabel>();
+                ui.lbLoseMoney = transformPlayer.Find(i + "/SettlementInfo/detail/Label_lose").GetComponent<UILabel>();
+                ui.lbFen = transformPlayer.Find(i + "/SettlementInfo/detail/Label_fen").GetComponent<UILabel>();
+                ui.headIcon = transformPlayer.Find(i + "/SettlementInfo/detail/HeadPortrait/icon").GetComponent<UITexture>();
+                ui.stateIcon = transformPlayer.Find(i + "/SettlementInfo/detail/icon").GetComponent<UISprite>();
+                ui.winBg = transformPlayer.Find(i + "/SettlementInfo/detail/Sprite_win").GetComponent<UISprite>();
+                ui.normalBg = transformPlayer.Find(i + "/SettlementInfo/detail/Sprite_normal").GetComponent<UISprite>();
+                ui.parent.SetActive(false);
                 settlementUis.Add(i, ui);
             }
             #endregion
             #region 比赛结算
 
-            mahjongMatchSettlementVriSuf = _view.transform.Find("MahjongMatchSettlementUi");
-            btnBaomingCenterVriSuf = mahjongMatchSettlementVriSuf.transform.Find("Button_center").gameObject;
-            settlementMatchMaskVriSuf = mahjongMatchSettlementVriSuf.transform.Find("mask").gameObject;
-            ButtonEvent.Get(btnBaomingCenterVriSuf).SetPlayTweenFinishCallBack(CloseMatchSettlementResult);
+            mahjongMatchSettlement = _view.transform.Find("MahjongMatchSettlementUi");
+            btnBaomingCenter = mahjongMatchSettlement.transform.Find("Button_center").gameObject;
+            settlementMatchMask = mahjongMatchSettlement.transform.Find("mask").gameObject;
+            ButtonEvent.Get(btnBaomingCenter).SetPlayTweenFinishCallBack(CloseMatchSettlementResult);
 
-            tipEncourageVriSuf = mahjongMatchSettlementVriSuf.transform.Find("content/tip_Encourage").gameObject;
-            rewardVriSuf = mahjongMatchSettlementVriSuf.transform.Find("content/Reward").gameObject;
-            awardCupVriSuf = mahjongMatchSettlementVriSuf.transform.Find("content/Sprite_cup").gameObject;
-            awardCup1VriSuf = mahjongMatchSettlementVriSuf.transform.Find("content/Sprite_cup1").gameObject;
-            mingciVriSuf = mahjongMatchSettlementVriSuf.transform.Find("content/Ranking/count").GetComponent<UISprite>();
-            mingciInfoVriSuf = mahjongMatchSettlementVriSuf.transform.Find("content/tip_Ranking").GetComponent<UILabel>();
-            mingciInfoVriSuf.color = Color.white;
-            awardMoneyVriSuf = mahjongMatchSettlementVriSuf.transform.Find("content/Reward/money").GetComponent<UILabel>();
+            tipEncourage = mahjongMatchSettlement.transform.Find("content/tip_Encourage").gameObject;
+            reward = mahjongMatchSettlement.transform.Find("content/Reward").gameObject;
+            awardCup = mahjongMatchSettlement.transform.Find("content/Sprite_cup").gameObject;
+            awardCup1 = mahjongMatchSettlement.transform.Find("content/Sprite_cup1").gameObject;
+            mingci = mahjongMatchSettlement.transform.Find("content/Ranking/count").GetComponent<UISprite>();
+            mingciInfo = mahjongMatchSettlement.transform.Find("content/tip_Ranking").GetComponent<UILabel>();
+            mingciInfo.color = Color.white;
+            awardMoney = mahjongMatchSettlement.transform.Find("content/Reward/money").GetComponent<UILabel>();
             #endregion            
 
             #region 系统敬告----新添底部单按钮提示
-            _btnCenterBaseVriSuf = _panelVriSuf.Find("base/btn_center").gameObject;
-            _btnLeftBaseVriSuf = _panelVriSuf.Find("base/btn_left").gameObject;
-            _btnRightBaseVriSuf = _panelVriSuf.Find("base/btn_right").gameObject;
+            _btnCenterBase = _panel.Find("base/btn_center").gameObject;
+            _btnLeftBase = _panel.Find("base/btn_left").gameObject;
+            _btnRightBase = _panel.Find("base/btn_right").gameObject;
 
-            _exit_BaseVriSuf = _panelVriSuf.Find("base/btn_exit").gameObject;
-            _exit_BaseVriSuf.gameObject.SetActive(false);
-            EffectButtonEvent.Get(_exit_BaseVriSuf).SetTarget(_exit_BaseVriSuf);
-            EffectButtonEvent.Get(_exit_BaseVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
-            RALREVANInputMng.instance.Add(_exit_BaseVriSuf, exitAlertVriSuf);
-
-
-            _labelMsg_BaseVriSuf = _panelVriSuf.Find("base/Label_msg").GetComponent<UILabel>();
-            _labletitle_BaseVriSuf = _panelVriSuf.Find("base/Label_title").GetComponent<UILabel>();
+            _exit_Base = _panel.Find("base/btn_exit").gameObject;
+            _exit_Base.gameObject.SetActive(false);
+            EffectButtonEvent.Get(_exit_Base).SetTarget(_exit_Base);
+            EffectButtonEvent.Get(_exit_Base).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+            RALREVANInputMng.instance.Add(_exit_Base, exitAlert);
 
 
-            _btnoklable_BaseVriSuf = _btnCenterBaseVriSuf.transform.Find("Sprite").GetComponent<UILabel>();
-            btnleftlableBaseVriSuf = _btnLeftBaseVriSuf.transform.Find("Sprite").GetComponent<UILabel>();
-            btnrightlableBaseVriSuf = _btnRightBaseVriSuf.transform.Find("Sprite").GetComponent<UILabel>();
+            _labelMsg_Base = _panel.Find("base/Label_msg").GetComponent<UILabel>();
+            _labletitle_Base = _panel.Find("base/Label_title").GetComponent<UILabel>();
+
+
+            _btnoklable_Base = _btnCenterBase.transform.Find("Sprite").GetComponent<UILabel>();
+            btnleftlableBase = _btnLeftBase.transform.Find("Sprite").GetComponent<UILabel>();
+            btnrightlableBase = _btnRightBase.transform.Find("Sprite").GetComponent<UILabel>();
             #endregion
 
             #region 等级不足时的界面
-            _loginRoomFailAlertVriSuf = _panelVriSuf.Find("LoginRoomFail");
-            _loginRoomFailAlertDown = _loginRoomFailAlertVriSuf.Find("down").gameObject;
+            _loginRoomFailAlert = _panel.Find("LoginRoomFail");
+            _loginRoomFailAlertDown = _loginRoomFailAlert.Find("down").gameObject;
 
-            _btnToCz = _loginRoomFailAlertVriSuf.Find("down/btn_right").gameObject;
+            _btnToCz = _loginRoomFailAlert.Find("down/btn_right").gameObject;
 
-            _btnCloseLoginRoomFailAlert = _loginRoomFailAlertVriSuf.Find("btn_exit").gameObject;
+            _btnCloseLoginRoomFailAlert = _loginRoomFailAlert.Find("btn_exit").gameObject;
             #endregion
 
             #region 上下掉出来的alert
-            _mTweenalertVriSuf = _view.transform.Find("TweenBox");
-            _moveAlertVriSuf = _mTweenalertVriSuf.Find("anchor/tween");
-            _mTweenalertVriSuf.gameObject.SetActive(false);
+            _mTweenalert = _view.transform.Find("TweenBox");
+            _moveAlert = _mTweenalert.Find("anchor/tween");
+            _mTweenalert.gameObject.SetActive(false);
             #endregion
 
             #region 喜从天降
             _luckyBoxeffectParent = _view.transform.Find("CrabEffect").gameObject;
 
-            _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward_partical/PX").GetComponent<ParticleSystem>().GetComponent<Renderer>().material.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
-            _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward/pangxie").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+            _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward_partical/PX").GetComponent<ParticleSystem>().GetComponent<Renderer>().material.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward/pangxie").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
             #endregion
 
             #region  公告图片提示
-            _SpecialItemAlertVriSuf = _view.transform.Find("Special item");
-            _SpecialItemAlertVriSuf.gameObject.SetActive(false);
+            _SpecialItemAlert = _view.transform.Find("Special item");
+            _SpecialItemAlert.gameObject.SetActive(false);
 
-            _btnSpecialItemKnowVriSuf = _SpecialItemAlertVriSuf.Find("btn_center").gameObject;
-            ButtonEvent buttonEventCenter_ty3 = ButtonEvent.Get(_btnSpecialItemKnowVriSuf);
+            _btnSpecialItemKnow = _SpecialItemAlert.Find("btn_center").gameObject;
+            ButtonEvent buttonEventCenter_ty3 = ButtonEvent.Get(_btnSpecialItemKnow);
             buttonEventCenter_ty3.SetPlayTweenFinishCallBackWithObj(Prog_CancerpecialItemAlert);
 
-            UIEventListener.Get(_SpecialItemAlertVriSuf.transform.Find("background").gameObject).onClick -= Prog_CancerpecialItemAlert;
-            UIEventListener.Get(_SpecialItemAlertVriSuf.transform.Find("background").gameObject).onClick += Prog_CancerpecialItemAlert;
+            UIEventListener.Get(_SpecialItemAlert.transform.Find("background").gameObject).onClick -= Prog_CancerpecialItemAlert;
+            UIEventListener.Get(_SpecialItemAlert.transform.Find("background").gameObject).onClick += Prog_CancerpecialItemAlert;
             #endregion
 
             #region 充值优惠
@@ -446,24 +446,24 @@ namespace BririBex
             _btnRecharge = _rechargeFavourable.Find("btn_recharge").gameObject;
             ButtonEvent.Get(_btnRecharge).SetPlayTweenFinishCallBackWithObj(Recharge);
 
-            _btnRefreshVriSuf = _rechargeFavourable.Find("btn_refresh").gameObject;
-            ButtonEvent.Get(_btnRefreshVriSuf).SetPlayTweenFinishCallBackWithObj(LoadFavourablePicRetry);
+            _btnRefresh = _rechargeFavourable.Find("btn_refresh").gameObject;
+            ButtonEvent.Get(_btnRefresh).SetPlayTweenFinishCallBackWithObj(LoadFavourablePicRetry);
 
-            _btnRechargeFavourablePictureVriSuf = _rechargeFavourable.Find("boxcollider").gameObject;
-            UIEventListener.Get(_btnRechargeFavourablePictureVriSuf).onClick = CloseRechargeFavourable;
+            _btnRechargeFavourablePicture = _rechargeFavourable.Find("boxcollider").gameObject;
+            UIEventListener.Get(_btnRechargeFavourablePicture).onClick = CloseRechargeFavourable;
             #endregion
 
             #region 新手礼包
-            _view.transform.Find("NovicePacks/LuckBox/panel-top/box").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_06");
-            _view.transform.Find("NovicePacks/Award/panel-top/carb").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_06");
+            _view.transform.Find("NovicePacks/LuckBox/panel-top/box").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_06");
+            _view.transform.Find("NovicePacks/Award/panel-top/carb").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_06");
             #endregion
 
             #region 老用户回归界面
-            _view.transform.Find("OldUserBack/bg_carb").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_08");
+            _view.transform.Find("OldUserBack/bg_carb").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_08");
             #endregion
 
             #region 准备倒计时
-            _ReadyTip = _panelVriSuf.Find("ReadyTip");
+            _ReadyTip = _panel.Find("ReadyTip");
 
             _ReadyTipLabel = _ReadyTip.Find("tip/Label_cd").GetComponent<UILabel>();
             #endregion
@@ -473,13 +473,13 @@ namespace BririBex
         private void Prog_ExitUi(GameObject go)
         {
             if (go.transform.parent.name == "type0")
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
+                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
             else if (go.transform.parent.name == "middlealert")
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
+                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
             else if (go.transform.parent.name == "base")
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
+                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
             else
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+                SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
             go.transform.parent.gameObject.SetActive(false);
             RALREVANInputMng.instance.Start("AlertMediator");
         }
@@ -487,93 +487,93 @@ namespace BririBex
         private void Prog_ExitConfirm(GameObject go)
         {
             Prog_ExitUi(go);
-            if (exitClickVriSuf != null)
-                exitClickVriSuf();
+            if (exitClick != null)
+                exitClick();
         }
 
         private void Prog_CenterConfirm(GameObject go)
         {
             Prog_ExitUi(go);
-            if (cancerClickVriSuf != null)
-                cancerClickVriSuf();
+            if (cancerClick != null)
+                cancerClick();
         }
 
         private void Prog_LeftConfirm(GameObject go)
         {
             Prog_ExitUi(go);
-            if (leftClickVriSuf != null)
-                leftClickVriSuf();
+            if (leftClick != null)
+                leftClick();
         }
 
         private void Prog_RightConfirm(GameObject go)
         {
             Prog_ExitUi(go);
-            if (rightClickVriSuf != null)
-                rightClickVriSuf();
+            if (rightClick != null)
+                rightClick();
         }
 
         private void Prog_CenterLowMaskConfirm(GameObject go)
         {
             Prog_ExitUi(go);
-            if (cancerLowClickVriSuf != null)
-                cancerLowClickVriSuf();
+            if (cancerLowClick != null)
+                cancerLowClick();
         }
 
         private void Prog_LeftLowMaskConfirm(GameObject go)
         {
             Prog_ExitUi(go);
-            if (leftLowClickVriSuf != null)
-                leftLowClickVriSuf();
+            if (leftLowClick != null)
+                leftLowClick();
         }
 
         private void Prog_RightLowMaskConfirm(GameObject go)
         {
             Prog_ExitUi(go);
-            if (rightLowClickVriSuf != null)
-                rightLowClickVriSuf();
+            if (rightLowClick != null)
+                rightLowClick();
         }
 
         private void Prog_CenterTimeConfirm(GameObject go)
         {
             Prog_ExitUi(go);
-            if (cancerTimeClickVriSuf != null)
-                cancerTimeClickVriSuf();
+            if (cancerTimeClick != null)
+                cancerTimeClick();
         }
 
         private void Prog_LeftTimeConfirm(GameObject go)
         {
             Prog_ExitUi(go);
-            if (leftTimeClickVriSuf != null)
-                leftTimeClickVriSuf();
+            if (leftTimeClick != null)
+                leftTimeClick();
         }
 
         private void Prog_RightTimeConfirm(GameObject go)
         {
             Prog_ExitUi(go);
-            if (rightTimeClickVriSuf != null)
-                rightTimeClickVriSuf();
+            if (rightTimeClick != null)
+                rightTimeClick();
         }
 
         private void Prog_CenterConfirmMiddleAlert(GameObject go)
         {
             Prog_ExitUi(go);
-            if (cancerClickMiddleVriSuf != null)
-                cancerClickMiddleVriSuf();
+            if (cancerClickMiddle != null)
+                cancerClickMiddle();
         }
 
         private void Prog_LeftConfirmMiddleAlert(GameObject go)
         {
             Prog_ExitUi(go);
-            if (leftClickMiddleVriSuf != null)
-                leftClickMiddleVriSuf();
+            if (leftClickMiddle != null)
+                leftClickMiddle();
         }
 
         private void Prog_RightConfirmMiddleAlert(GameObject go)
         {
             Main.updateEvent -= Prog_RefreshAlertContent;
             Prog_ExitUi(go);
-            if (rightClickMiddleVriSuf != null)
-                rightClickMiddleVriSuf();
+            if (rightClickMiddle != null)
+                rightClickMiddle();
         }
         private void Prog_CancerpecialItemAlert(GameObject go)
         {
@@ -590,7 +590,7 @@ namespace BririBex
             if (go != null)
             {
                 Prog_ExitUi(go);
-                exitAlertVriSuf(go);
+                exitAlert(go);
             }
         }
 
@@ -600,15 +600,15 @@ namespace BririBex
         /// <param name="msg">Message.</param>
         public void Prog_ShowMsgMiddle(RALREVANAlertInfo msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediatorSHOW_MESSAGE_MIDDLE", 79);
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+            SSWYUIMask.Instance.Prog_Lock("AlertMediatorSHOW_MESSAGE_MIDDLE", 79);
             _view.SetActive(true);
-            _alertMiddleVriSuf.gameObject.SetActive(true);
-            _alertMiddleVriSuf.transform.Find("Label_msg").GetComponent<UILabel>().text = msg.Message;
-            var _exit = _alertMiddleVriSuf.transform.Find("btn_exit").gameObject;
-            var _btnCenterMiddle = _alertMiddleVriSuf.transform.Find("btn_center");
-            var _btnLeftMiddle = _alertMiddleVriSuf.transform.Find("btn_left");
-            var _btnRightMiddle = _alertMiddleVriSuf.transform.Find("btn_right");
+            _alertMiddle.gameObject.SetActive(true);
+            _alertMiddle.transform.Find("Label_msg").GetComponent<UILabel>().text = msg.Message;
+            var _exit = _alertMiddle.transform.Find("btn_exit").gameObject;
+            var _btnCenterMiddle = _alertMiddle.transform.Find("btn_center");
+            var _btnLeftMiddle = _alertMiddle.transform.Find("btn_left");
+            var _btnRightMiddle = _alertMiddle.transform.Find("btn_right");
             ButtonEvent buttonEventCenter = ButtonEvent.Get(_btnCenterMiddle.gameObject);
             buttonEventCenter.SetPlayTweenFinishCallBackWithObj(Prog_CenterConfirmMiddleAlert);
             ButtonEvent buttonEventLeft = ButtonEvent.Get(_btnLeftMiddle.gameObject);
@@ -650,13 +650,13 @@ namespace BririBex
             {
                 _btnRightMiddle.Find("Sprite").GetComponent<UILabel>().text = msg.Btnnamelright;
             }
-            _alertMiddleVriSuf.transform.Find("Label_title").GetComponent<UILabel>().text = msg.Title;
+            _alertMiddle.transform.Find("Label_title").GetComponent<UILabel>().text = msg.Title;
             if (msg.IsShowExitRt == true)
             {
                 _exit.SetActive(true);
                 EffectButtonEvent.Get(_exit).SetTarget(_exit);
                 EffectButtonEvent.Get(_exit).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
-                RALREVANInputMng.instance.Add(_exit, exitAlertVriSuf);
+                RALREVANInputMng.instance.Add(_exit, exitAlert);
             }
             else
                 _exit.gameObject.SetActive(false);
@@ -664,8 +664,8 @@ namespace BririBex
             {
                 _btnCenterMiddle.gameObject.SetActive(true);
                 Prog_setBtnCoror(_btnCenterMiddle.gameObject, msg.Btncolorcenter);
-                cancerClickMiddleVriSuf = null;
-                cancerClickMiddleVriSuf += msg.CenterEvent;
+                cancerClickMiddle = null;
+                cancerClickMiddle += msg.CenterEvent;
                 if (msg.IsShowExitRt == false)
                     RALREVANInputMng.instance.Stop("AlertMediator");
             }
@@ -678,8 +678,8 @@ namespace BririBex
                 _btnCenterMiddle.gameObject.SetActive(false);
                 _btnLeftMiddle.gameObject.SetActive(true);
                 Prog_setBtnCoror(_btnLeftMiddle.gameObject, msg.Btncolorleft);
-                leftClickMiddleVriSuf = null;
-                leftClickMiddleVriSuf += msg.LeftEvent;
+                leftClickMiddle = null;
+                leftClickMiddle += msg.LeftEvent;
                 RALREVANInputMng.instance.Add(_btnLeftMiddle.gameObject, Prog_LeftConfirmMiddleAlert);
             }
             else
@@ -691,8 +691,8 @@ namespace BririBex
                 _btnCenterMiddle.gameObject.SetActive(false);
                 _btnRightMiddle.gameObject.SetActive(true);
                 Prog_setBtnCoror(_btnRightMiddle.gameObject, msg.Btncolorright);
-                rightClickMiddleVriSuf = null;
-                rightClickMiddleVriSuf += msg.RightEvent;
+                rightClickMiddle = null;
+                rightClickMiddle += msg.RightEvent;
             }
             else
             {
@@ -701,8 +701,8 @@ namespace BririBex
             if (msg.CenterEvent == null && msg.LeftEvent == null && msg.RightEvent == null)
             {
                 _btnCenterMiddle.gameObject.SetActive(true);
-                cancerClickMiddleVriSuf = null;
-                cancerClickMiddleVriSuf += msg.CenterEvent;
+                cancerClickMiddle = null;
+                cancerClickMiddle += msg.CenterEvent;
                 if (msg.IsShowExitRt == false)
                     RALREVANInputMng.instance.Stop("AlertMediator");
             }
@@ -714,105 +714,105 @@ namespace BririBex
         /// <param name="msg">Message.</param>
         public void Prog_ShowMsg(RALREVANAlertInfo msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediatorSHOW_MESSAGE_PUBLIC", 69);
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+            SSWYUIMask.Instance.Prog_Lock("AlertMediatorSHOW_MESSAGE_PUBLIC", 69);
             Main.updateEvent -= UpdateLeftBtnTime;
             Main.updateEvent -= UpdateRightBtnTime;
             _view.SetActive(true);
             _alertBase.gameObject.SetActive(true);
 
-            ButtonEvent buttonEventCenter = ButtonEvent.Get(_btnCenterBaseVriSuf);
-            ButtonEvent buttonEventLeft = ButtonEvent.Get(_btnLeftBaseVriSuf);
-            ButtonEvent buttonEventRight = ButtonEvent.Get(_btnRightBaseVriSuf);
+            ButtonEvent buttonEventCenter = ButtonEvent.Get(_btnCenterBase);
+            ButtonEvent buttonEventLeft = ButtonEvent.Get(_btnLeftBase);
+            ButtonEvent buttonEventRight = ButtonEvent.Get(_btnRightBase);
             buttonEventCenter.SetPlayTweenFinishCallBackWithObj(Prog_CenterLowMaskConfirm);
             buttonEventLeft.SetPlayTweenFinishCallBackWithObj(Prog_LeftLowMaskConfirm);
             buttonEventRight.SetPlayTweenFinishCallBackWithObj(Prog_RightLowMaskConfirm);
 
             string textMsg = msg.Message;
-            _labelMsg_BaseVriSuf.text = textMsg;
-            _labletitle_BaseVriSuf.text = msg.Title;
+            _labelMsg_Base.text = textMsg;
+            _labletitle_Base.text = msg.Title;
             if (msg.Btnokname == string.Empty)
             {
-                _btnoklable_BaseVriSuf.text = RALREVANTextManager.Instance.GetByID("260005");
+                _btnoklable_Base.text = RALREVANTextManager.Instance.GetByID("260005");
             }
             else
             {
-                _btnoklable_BaseVriSuf.text = msg.Btnokname;
+                _btnoklable_Base.text = msg.Btnokname;
             }
             if (msg.Btnnameleft == string.Empty)
             {
-                btnleftlableBaseVriSuf.text = "放弃";
+                btnleftlableBase.text = "放弃";
             }
             else
             {
-                btnleftlableBaseVriSuf.text = msg.Btnnameleft;
+                btnleftlableBase.text = msg.Btnnameleft;
             }
             if (msg.Btnnamelright == string.Empty)
             {
-                btnrightlableBaseVriSuf.text = RALREVANTextManager.Instance.GetByID("260005");
+                btnrightlableBase.text = RALREVANTextManager.Instance.GetByID("260005");
             }
             else
             {
-                btnrightlableBaseVriSuf.text = msg.Btnnamelright;
+                btnrightlableBase.text = msg.Btnnamelright;
             }
 
             if (msg.IsShowExitRt == true)
             {
-                _exit_BaseVriSuf.gameObject.SetActive(true);
-                EffectButtonEvent.Get(_exit_BaseVriSuf).SetTarget(_exit_BaseVriSuf);
-                EffectButtonEvent.Get(_exit_BaseVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
-                RALREVANInputMng.instance.Add(_exit_BaseVriSuf, exitAlertVriSuf);
+                _exit_Base.gameObject.SetActive(true);
+                EffectButtonEvent.Get(_exit_Base).SetTarget(_exit_Base);
+                EffectButtonEvent.Get(_exit_Base).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+                RALREVANInputMng.instance.Add(_exit_Base, exitAlert);
             }
             else
-                _exit_BaseVriSuf.gameObject.SetActive(false);
+                _exit_Base.gameObject.SetActive(false);
 
             if (msg.CenterEvent != null)
             {
-                _btnCenterBaseVriSuf.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnCenterBaseVriSuf, msg.Btncolorcenter);
-                cancerLowClickVriSuf = null;
-                cancerLowClickVriSuf += msg.CenterEvent;
+                _btnCenterBase.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnCenterBase, msg.Btncolorcenter);
+                cancerLowClick = null;
+                cancerLowClick += msg.CenterEvent;
                 if (msg.IsShowExitRt == false)
                     RALREVANInputMng.instance.Stop("AlertMediator");
             }
             else
             {
-                _btnCenterBaseVriSuf.gameObject.SetActive(false);
+                _btnCenterBase.gameObject.SetActive(false);
             }
             if (msg.LeftEvent != null)
             {
-                _btnCenterBaseVriSuf.gameObject.SetActive(false);
-                _btnLeftBaseVriSuf.gameObject.SetActive(true);
-                if (_btnLeftBaseVriSuf.transform.Find("Sprite").GetComponent<CountLabel>() != null)
+                _btnCenterBase.gameObject.SetActive(false);
+                _btnLeftBase.gameObject.SetActive(true);
+                if (_btnLeftBase.transform.Find("Sprite").GetComponent<CountLabel>() != null)
                 {
-                    GameObject.DestroyImmediate(_btnLeftBaseVriSuf.transform.Find("Sprite").GetComponent<CountLabel>());
+                    GameObject.DestroyImmediate(_btnLeftBase.transform.Find("Sprite").GetComponent<CountLabel>());
                 }
-                Prog_setBtnCoror(_btnLeftBaseVriSuf, msg.Btncolorleft);
-                leftLowClickVriSuf = null;
-                leftLowClickVriSuf += msg.LeftEvent;
-                RALREVANInputMng.instance.Add(_btnLeftBaseVriSuf, Prog_LeftLowMaskConfirm);
+                Prog_setBtnCoror(_btnLeftBase, msg.Btncolorleft);
+                leftLowClick = null;
+                leftLowClick += msg.LeftEvent;
+                RALREVANInputMng.instance.Add(_btnLeftBase, Prog_LeftLowMaskConfirm);
             }
             else
             {
-                _btnLeftBaseVriSuf.gameObject.SetActive(false);
+                _btnLeftBase.gameObject.SetActive(false);
             }
             if (msg.RightEvent != null)
             {
-                _btnCenterBaseVriSuf.gameObject.SetActive(false);
-                _btnRightBaseVriSuf.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnRightBaseVriSuf, msg.Btncolorright);
-                rightLowClickVriSuf = null;
-                rightLowClickVriSuf += msg.RightEvent;
+                _btnCenterBase.gameObject.SetActive(false);
+                _btnRightBase.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnRightBase, msg.Btncolorright);
+                rightLowClick = null;
+                rightLowClick += msg.RightEvent;
             }
             else
             {
-                _btnRightBaseVriSuf.gameObject.SetActive(false);
+                _btnRightBase.gameObject.SetActive(false);
             }
             if (msg.CenterEvent == null && msg.LeftEvent == null && msg.RightEvent == null)
             {
-                _btnCenterBaseVriSuf.gameObject.SetActive(true);
-                cancerLowClickVriSuf = null;
-                cancerLowClickVriSuf = msg.CenterEvent;
+                _btnCenterBase.gameObject.SetActive(true);
+                cancerLowClick = null;
+                cancerLowClick = msg.CenterEvent;
                 if (msg.IsShowExitRt == false)
                     RALREVANInputMng.instance.Stop("AlertMediator");
             }
@@ -825,43 +825,43 @@ namespace BririBex
         UILabel rightBtnLabel;
         public void ShowMsgWithTime(RALREVANAlertInfo msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediatorSHOW_MESSAGE_PUBLIC", 69);
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+            SSWYUIMask.Instance.Prog_Lock("AlertMediatorSHOW_MESSAGE_PUBLIC", 69);
             _view.SetActive(true);
             _alertInfo = msg;
             string textMsg = msg.Message;
-            _labelMsg_BaseVriSuf.text = textMsg;
-            _labletitle_BaseVriSuf.text = msg.Title;
+            _labelMsg_Base.text = textMsg;
+            _labletitle_Base.text = msg.Title;
 
-            ButtonEvent buttonEventLeft = ButtonEvent.Get(_btnLeftBaseVriSuf);
-            ButtonEvent buttonEventRight = ButtonEvent.Get(_btnRightBaseVriSuf);
+            ButtonEvent buttonEventLeft = ButtonEvent.Get(_btnLeftBase);
+            ButtonEvent buttonEventRight = ButtonEvent.Get(_btnRightBase);
             buttonEventLeft.SetPlayTweenFinishCallBackWithObj(Prog_LeftTimeConfirm);
             buttonEventRight.SetPlayTweenFinishCallBackWithObj(Prog_RightTimeConfirm);
 
-            _btnCenterBaseVriSuf.gameObject.SetActive(false);
-            btnleftlableBaseVriSuf.text = msg.Leftbtn.btnLable;
-            btnrightlableBaseVriSuf.text = msg.Rightbtn.btnLable;
+            _btnCenterBase.gameObject.SetActive(false);
+            btnleftlableBase.text = msg.Leftbtn.btnLable;
+            btnrightlableBase.text = msg.Rightbtn.btnLable;
 
 
             if (msg.IsShowExitRt == true)
             {
-                _exit_BaseVriSuf.gameObject.SetActive(true);
-                EffectButtonEvent.Get(_exit_BaseVriSuf).SetTarget(_exit_BaseVriSuf);
-                EffectButtonEvent.Get(_exit_BaseVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
-                RALREVANInputMng.instance.Add(_exit_BaseVriSuf, exitAlertVriSuf);
+                _exit_Base.gameObject.SetActive(true);
+                EffectButtonEvent.Get(_exit_Base).SetTarget(_exit_Base);
+                EffectButtonEvent.Get(_exit_Base).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+                RALREVANInputMng.instance.Add(_exit_Base, exitAlert);
             }
             else
-                _exit_BaseVriSuf.gameObject.SetActive(false);
+                _exit_Base.gameObject.SetActive(false);
 
-            _btnCenterBaseVriSuf.gameObject.SetActive(false);
+            _btnCenterBase.gameObject.SetActive(false);
 
             if (msg.Leftbtn.btnCall != null)
             {
-                Prog_setBtnCoror(_btnLeftBaseVriSuf, (int)msg.Leftbtn.color);
+                Prog_setBtnCoror(_btnLeftBase, (int)msg.Leftbtn.color);
 
-                leftTimeClickVriSuf = null;
-                leftTimeClickVriSuf += msg.Leftbtn.btnCall;
-                RALREVANInputMng.instance.Add(_btnLeftBaseVriSuf, Prog_LeftTimeConfirm);
+                leftTimeClick = null;
+                leftTimeClick += msg.Leftbtn.btnCall;
+                RALREVANInputMng.instance.Add(_btnLeftBase, Prog_LeftTimeConfirm);
 
                 if (msg.Leftbtn.alerttime != null)
                 {
@@ -873,10 +873,10 @@ namespace BririBex
 
             if (msg.Rightbtn.btnCall != null)
             {
-                Prog_setBtnCoror(_btnRightBaseVriSuf, (int)msg.Rightbtn.color);
-                rightTimeClickVriSuf = null;
-                rightTimeClickVriSuf += msg.Rightbtn.btnCall;
-                RALREVANInputMng.instance.Add(_btnRightBaseVriSuf, Prog_RightTimeConfirm);
+                Prog_setBtnCoror(_btnRightBase, (int)msg.Rightbtn.color);
+                rightTimeClick = null;
+                rightTimeClick += msg.Rightbtn.btnCall;
+                RALREVANInputMng.instance.Add(_btnRightBase, Prog_RightTimeConfirm);
 
                 if (msg.Rightbtn.alerttime != null)
                 {
@@ -887,8 +887,8 @@ namespace BririBex
 
             }
 
-            _btnRightBaseVriSuf.gameObject.SetActive(true);
-            _btnLeftBaseVriSuf.gameObject.SetActive(true);
+            _btnRightBase.gameObject.SetActive(true);
+            _btnLeftBase.gameObject.SetActive(true);
             _alertBase.gameObject.SetActive(true);
         }
 
@@ -904,7 +904,7 @@ namespace BririBex
                 Main.updateEvent -= UpdateRightBtnTime;
                 return;
             }
-            btnrightlableBaseVriSuf.text = _alertInfo.Rightbtn.btnLable + _alertInfo.Rightbtn.alerttime.preString + displaytime + _alertInfo.Rightbtn.alerttime.endString;
+            btnrightlableBase.text = _alertInfo.Rightbtn.btnLable + _alertInfo.Rightbtn.alerttime.preString + displaytime + _alertInfo.Rightbtn.alerttime.endString;
         }
 
         void UpdateLeftBtnTime()
@@ -919,7 +919,7 @@ namespace BririBex
                 Main.updateEvent -= UpdateLeftBtnTime;
                 return;
             }
-            btnleftlableBaseVriSuf.text = _alertInfo.Leftbtn.btnLable + _alertInfo.Leftbtn.alerttime.preString + displaytime + _alertInfo.Leftbtn.alerttime.endString;
+            btnleftlableBase.text = _alertInfo.Leftbtn.btnLable + _alertInfo.Leftbtn.alerttime.preString + displaytime + _alertInfo.Leftbtn.alerttime.endString;
 
         }
 
@@ -939,101 +939,101 @@ namespace BririBex
         /// <param name="msg">Message.</param>
         public void Prog_ShowBaseMsg(RALREVANAlertInfo msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediatorSHOW_MESSAGE", 199);
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+            SSWYUIMask.Instance.Prog_Lock("AlertMediatorSHOW_MESSAGE", 199);
             _view.SetActive(true);
-            _type0VriSuf.gameObject.SetActive(true);
+            _type0.gameObject.SetActive(true);
             string textMsg = msg.Message;
-            _labelMsg_ty0VriSuf.text = textMsg;
+            _labelMsg_ty0.text = textMsg;
             if (msg.Btnokname == string.Empty)
             {
-                _btnoklable_ty0VriSuf.text = RALREVANTextManager.Instance.GetByID("260005");
+                _btnoklable_ty0.text = RALREVANTextManager.Instance.GetByID("260005");
             }
             else
             {
-                _btnoklable_ty0VriSuf.text = msg.Btnokname;
+                _btnoklable_ty0.text = msg.Btnokname;
             }
             if (msg.Btnnameleft == string.Empty)
             {
-                btnleftlablety0VriSuf.text = "放弃";
+                btnleftlablety0.text = "放弃";
             }
             else
             {
-                btnleftlablety0VriSuf.text = msg.Btnnameleft;
+                btnleftlablety0.text = msg.Btnnameleft;
             }
             if (msg.Btnnamelright == string.Empty)
             {
-                btnrightlablety0VriSuf.text = RALREVANTextManager.Instance.GetByID("260005");
+                btnrightlablety0.text = RALREVANTextManager.Instance.GetByID("260005");
             }
             else
             {
-                btnrightlablety0VriSuf.text = msg.Btnnamelright;
+                btnrightlablety0.text = msg.Btnnamelright;
             }
-            _labletitle_ty0VriSuf.text = msg.Title;
+            _labletitle_ty0.text = msg.Title;
             if (msg.IsShowExitRt == true)
             {
-                _exit_ty0VriSuf.gameObject.SetActive(true);
+                _exit_ty0.gameObject.SetActive(true);
 
                 if (msg.ExitEvent != null)
                 {
-                    exitClickVriSuf = null;
-                    exitClickVriSuf += msg.ExitEvent;
-                    EffectButtonEvent.SetButtonCallBack(_exit_ty0VriSuf, false, Prog_ExitConfirm, false);
-                    RALREVANInputMng.instance.Add(_exit_ty0VriSuf, Prog_ExitConfirm);
+                    exitClick = null;
+                    exitClick += msg.ExitEvent;
+                    EffectButtonEvent.SetButtonCallBack(_exit_ty0, false, Prog_ExitConfirm, false);
+                    RALREVANInputMng.instance.Add(_exit_ty0, Prog_ExitConfirm);
                 }
                 else
                 {
-                    EffectButtonEvent.Get(_exit_ty0VriSuf).SetTarget(_exit_ty0VriSuf);
-                    EffectButtonEvent.Get(_exit_ty0VriSuf).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
-                    RALREVANInputMng.instance.Add(_exit_ty0VriSuf, exitAlertVriSuf);
+                    EffectButtonEvent.Get(_exit_ty0).SetTarget(_exit_ty0);
+                    EffectButtonEvent.Get(_exit_ty0).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+                    RALREVANInputMng.instance.Add(_exit_ty0, exitAlert);
                 }
             }
             else
-                _exit_ty0VriSuf.gameObject.SetActive(false);
+                _exit_ty0.gameObject.SetActive(false);
 
             if (msg.CenterEvent != null)
             {
-                _btnCenterT0VriSuf.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnCenterT0VriSuf, msg.Btncolorcenter);
-                cancerClickVriSuf = null;
-                cancerClickVriSuf += msg.CenterEvent;
+                _btnCenterT0.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnCenterT0, msg.Btncolorcenter);
+                cancerClick = null;
+                cancerClick += msg.CenterEvent;
                 if (msg.IsShowExitRt == false)
                     RALREVANInputMng.instance.Stop("AlertMediator");
             }
             else
             {
-                _btnCenterT0VriSuf.gameObject.SetActive(false);
+                _btnCenterT0.gameObject.SetActive(false);
             }
             if (msg.LeftEvent != null)
             {
-                _btnCenterT0VriSuf.gameObject.SetActive(false);
-                _btnLeftT0VriSuf.SetActive(true);
-                Prog_setBtnCoror(_btnLeftT0VriSuf, msg.Btncolorleft);
-                leftClickVriSuf = null;
-                leftClickVriSuf += msg.LeftEvent;
-                RALREVANInputMng.instance.Add(_btnLeftT0VriSuf, Prog_LeftConfirm);
+                _btnCenterT0.gameObject.SetActive(false);
+                _btnLeftT0.SetActive(true);
+                Prog_setBtnCoror(_btnLeftT0, msg.Btncolorleft);
+                leftClick = null;
+                leftClick += msg.LeftEvent;
+                RALREVANInputMng.instance.Add(_btnLeftT0, Prog_LeftConfirm);
             }
             else
             {
-                _btnLeftT0VriSuf.gameObject.SetActive(false);
+                _btnLeftT0.gameObject.SetActive(false);
             }
             if (msg.RightEvent != null)
             {
-                _btnCenterT0VriSuf.gameObject.SetActive(false);
-                _btnRightT0VriSuf.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnRightT0VriSuf, msg.Btncolorright);
-                rightClickVriSuf = null;
-                rightClickVriSuf += msg.RightEvent;
+                _btnCenterT0.gameObject.SetActive(false);
+                _btnRightT0.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnRightT0, msg.Btncolorright);
+                rightClick = null;
+                rightClick += msg.RightEvent;
             }
             else
             {
-                _btnRightT0VriSuf.gameObject.SetActive(false);
+                _btnRightT0.gameObject.SetActive(false);
             }
             if (msg.CenterEvent == null && msg.LeftEvent == null && msg.RightEvent == null)
             {
-                _btnCenterT0VriSuf.gameObject.SetActive(true);
-                cancerClickVriSuf = null;
-                cancerClickVriSuf += msg.CenterEvent;
+                _btnCenterT0.gameObject.SetActive(true);
+                cancerClick = null;
+                cancerClick += msg.CenterEvent;
                 if (msg.IsShowExitRt == false)
                     RALREVANInputMng.instance.Stop("AlertMediator");
             }
@@ -1044,7 +1044,7 @@ namespace BririBex
         {
             if (rightBtnLabel == null)
             {
-                var _btnRightMiddle = _alertMiddleVriSuf.transform.Find("btn_right");
+                var _btnRightMiddle = _alertMiddle.transform.Find("btn_right");
                 rightBtnLabel = _btnRightMiddle.Find("Sprite").GetComponent<UILabel>();
             }
 
@@ -1053,8 +1053,8 @@ namespace BririBex
                 var text = getRefreshText();
                 if (string.IsNullOrEmpty(text))
                 {
-                    rightClickMiddleVriSuf = null;
-                    var _btnRightMiddle = _alertMiddleVriSuf.transform.Find("btn_right");
+                    rightClickMiddle = null;
+                    var _btnRightMiddle = _alertMiddle.transform.Find("btn_right");
                     var _btnRightMiddleLable = _btnRightMiddle.Find("Sprite");
                     Prog_RightConfirmMiddleAlert(_btnRightMiddle.gameObject);
                     Main.updateEvent -= Prog_RefreshAlertContent;
@@ -1076,126 +1076,126 @@ namespace BririBex
         /// <param name="msg">Message.</param>
         public void Prog_ShowMessageWithTexture(RALREVANAlertInfo msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediator", 209);
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+            SSWYUIMask.Instance.Prog_Lock("AlertMediator", 209);
             _view.SetActive(true);
-            _type2VriSuf.gameObject.SetActive(true);
-            UITexture _pic = _type2VriSuf.Find("Label_msg").GetComponent<UITexture>();
+            _type2.gameObject.SetActive(true);
+            UITexture _pic = _type2.Find("Label_msg").GetComponent<UITexture>();
 
             string textMsg = msg.Message;
-            _labletitle_ty2VriSuf.text = msg.Title;
+            _labletitle_ty2.text = msg.Title;
 
-            UILabel lableinfo = _type2VriSuf.Find("lableinfo").GetComponent<UILabel>();
+            UILabel lableinfo = _type2.Find("lableinfo").GetComponent<UILabel>();
             lableinfo.text = textMsg;
             if (msg.Btnokname == string.Empty)
             {
-                _btnoklable_ty2VriSuf.text = RALREVANTextManager.Instance.GetByID("260005");
+                _btnoklable_ty2.text = RALREVANTextManager.Instance.GetByID("260005");
             }
             else
             {
-                _btnoklable_ty2VriSuf.text = msg.Btnokname;
+                _btnoklable_ty2.text = msg.Btnokname;
             }
             if (msg.Btnnameleft == string.Empty)
             {
-                btnleftlablety2VriSuf.text = "放弃";
+                btnleftlablety2.text = "放弃";
             }
             else
             {
-                btnleftlablety2VriSuf.text = msg.Btnnameleft;
+                btnleftlablety2.text = msg.Btnnameleft;
             }
             if (msg.Btnnamelright == string.Empty)
             {
-                btnrightlablety2VriSuf.text = RALREVANTextManager.Instance.GetByID("260005");
+                btnrightlablety2.text = RALREVANTextManager.Instance.GetByID("260005");
             }
             else
             {
-                btnrightlablety2VriSuf.text = msg.Btnnamelright;
+                btnrightlablety2.text = msg.Btnnamelright;
             }
             if (msg.CenterEvent != null)
             {
-                _btnCenterT2VriSuf.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnCenterT2VriSuf, msg.Btncolorcenter);
-                cancerClickVriSuf = null;
-                cancerClickVriSuf += msg.CenterEvent;
+                _btnCenterT2.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnCenterT2, msg.Btncolorcenter);
+                cancerClick = null;
+                cancerClick += msg.CenterEvent;
             }
             else
             {
-                _btnCenterT2VriSuf.gameObject.SetActive(false);
+                _btnCenterT2.gameObject.SetActive(false);
             }
             if (msg.LeftEvent != null)
             {
-                _btnCenterT2VriSuf.gameObject.SetActive(false);
-                _btnLeftT2VriSuf.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnLeftT2VriSuf, msg.Btncolorleft);
-                leftClickVriSuf = null;
-                leftClickVriSuf += msg.LeftEvent;
-                RALREVANInputMng.instance.Add(_btnLeftT2VriSuf, Prog_LeftConfirm);
+                _btnCenterT2.gameObject.SetActive(false);
+                _btnLeftT2.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnLeftT2, msg.Btncolorleft);
+                leftClick = null;
+                leftClick += msg.LeftEvent;
+                RALREVANInputMng.instance.Add(_btnLeftT2, Prog_LeftConfirm);
             }
             else
             {
-                _btnLeftT2VriSuf.gameObject.SetActive(false);
+                _btnLeftT2.gameObject.SetActive(false);
             }
             if (msg.RightEvent != null)
             {
-                _btnCenterT2VriSuf.gameObject.SetActive(false);
-                _btnRightT2VriSuf.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnRightT2VriSuf, msg.Btncolorright);
-                rightClickVriSuf = null;
-                rightClickVriSuf += msg.RightEvent;
+                _btnCenterT2.gameObject.SetActive(false);
+                _btnRightT2.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnRightT2, msg.Btncolorright);
+                rightClick = null;
+                rightClick += msg.RightEvent;
             }
             else
             {
-                _btnRightT2VriSuf.gameObject.SetActive(false);
+                _btnRightT2.gameObject.SetActive(false);
             }
             if (msg.CenterEvent == null && msg.LeftEvent == null && msg.RightEvent == null)
             {
-                _btnCenterT2VriSuf.gameObject.SetActive(true);
+                _btnCenterT2.gameObject.SetActive(true);
                 // 添加了返回键方法
-                RALREVANInputMng.instance.Add(_btnCenterT2VriSuf, Prog_CenterConfirm);
+                RALREVANInputMng.instance.Add(_btnCenterT2, Prog_CenterConfirm);
             }
         }
 
         public void Prog_ShowLicenseAlert(RALREVANAlertInfo msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediator", 69);
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+            SSWYUIMask.Instance.Prog_Lock("AlertMediator", 69);
             RALREVANInputMng.instance.Stop("AlertMediator");
             _view.SetActive(true);
-            _type1VriSuf.gameObject.SetActive(true);
+            _type1.gameObject.SetActive(true);
             string textMsg = msg.Message;
-            _labelMsg_ty1VriSuf.text = textMsg;
-            _labletitle_ty1VriSuf.text = msg.Title;
+            _labelMsg_ty1.text = textMsg;
+            _labletitle_ty1.text = msg.Title;
 
             if (msg.Btnnameleft == string.Empty)
             {
-                _btnleftlablety1VriSuf.text = RALREVANTextManager.Instance.GetByID("130018");
+                _btnleftlablety1.text = RALREVANTextManager.Instance.GetByID("130018");
             }
             else
             {
-                _btnleftlablety1VriSuf.text = msg.Btnnameleft;
+                _btnleftlablety1.text = msg.Btnnameleft;
             }
             if (msg.Btnnamelright == string.Empty)
             {
-                _btnrightlablety1VriSuf.text = RALREVANTextManager.Instance.GetByID("130019");
+                _btnrightlablety1.text = RALREVANTextManager.Instance.GetByID("130019");
             }
             else
             {
-                _btnrightlablety1VriSuf.text = msg.Btnnamelright;
+                _btnrightlablety1.text = msg.Btnnamelright;
             }
             if (msg.LeftEvent != null)
             {
-                _btnLeftT1VriSuf.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnLeftT1VriSuf, msg.Btncolorleft);
-                leftClickVriSuf = null;
-                leftClickVriSuf += msg.LeftEvent;
-                RALREVANInputMng.instance.Add(_btnLeftT1VriSuf, Prog_LeftConfirm);
+                _btnLeftT1.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnLeftT1, msg.Btncolorleft);
+                leftClick = null;
+                leftClick += msg.LeftEvent;
+                RALREVANInputMng.instance.Add(_btnLeftT1, Prog_LeftConfirm);
             }
             if (msg.RightEvent != null)
             {
-                _btnRightT1VriSuf.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnRightT1VriSuf, msg.Btncolorright);
-                rightClickVriSuf = null;
-                rightClickVriSuf += msg.RightEvent;
+                _btnRightT1.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnRightT1, msg.Btncolorright);
+                rightClick = null;
+                rightClick += msg.RightEvent;
             }
         }
 
@@ -1245,11 +1245,11 @@ namespace BririBex
 
         private void RefreshTime()
         {
-            GameObject _btnGet = _loginRoomFailAlertVriSuf.transform.Find("Protection/Bindingphone/btnGet").gameObject;
+            GameObject _btnGet = _loginRoomFailAlert.transform.Find("Protection/Bindingphone/btnGet").gameObject;
             ButtonEvent.Get(_btnGet).ToggleHuXiEffect(false);
             _btnGet.transform.Find("bg").GetComponent<UISprite>().spriteName = "灰钮";
 
-            var lable = _loginRoomFailAlertVriSuf.transform.Find("Protection/Bindingphone/btnGet/Label").GetComponent<UILabel>();
+            var lable = _loginRoomFailAlert.transform.Find("Protection/Bindingphone/btnGet/Label").GetComponent<UILabel>();
             lable.gameObject.SetActive(true);
             lable.spacingX = 0;
             var proxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
@@ -1274,29 +1274,29 @@ namespace BririBex
         {
 
             RALREVANAlertPController proxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediator", 69);
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+            SSWYUIMask.Instance.Prog_Lock("AlertMediator", 69);
             _view.gameObject.SetActive(true);
 
-            _loginRoomFailAlertVriSuf.gameObject.SetActive(true);
-            var _active = _loginRoomFailAlertVriSuf.transform.Find("active").gameObject;
+            _loginRoomFailAlert.gameObject.SetActive(true);
+            var _active = _loginRoomFailAlert.transform.Find("active").gameObject;
             _active.SetActive(false);
-            var _Protection = _loginRoomFailAlertVriSuf.transform.Find("Protection").gameObject;
+            var _Protection = _loginRoomFailAlert.transform.Find("Protection").gameObject;
             _Protection.SetActive(false);
-            var _noProtection = _loginRoomFailAlertVriSuf.transform.Find("noProtection").gameObject;
+            var _noProtection = _loginRoomFailAlert.transform.Find("noProtection").gameObject;
             _noProtection.SetActive(false);
-            var _noProtectionNobinding = _loginRoomFailAlertVriSuf.transform.Find("noProtectionNobinding").gameObject;
+            var _noProtectionNobinding = _loginRoomFailAlert.transform.Find("noProtectionNobinding").gameObject;
             _noProtectionNobinding.SetActive(false);
-            var _down = _loginRoomFailAlertVriSuf.transform.Find("down").gameObject;
+            var _down = _loginRoomFailAlert.transform.Find("down").gameObject;
             _down.SetActive(false);
-            var _iosdown = _loginRoomFailAlertVriSuf.transform.Find("iosdown").gameObject;
+            var _iosdown = _loginRoomFailAlert.transform.Find("iosdown").gameObject;
             _iosdown.SetActive(false);
-            var _nobean = _loginRoomFailAlertVriSuf.transform.Find("nobean").gameObject;
+            var _nobean = _loginRoomFailAlert.transform.Find("nobean").gameObject;
             _nobean.SetActive(false);
 
             //下面按钮
 
-            UILabel titleLable = _loginRoomFailAlertVriSuf.Find("Label_title").GetComponent<UILabel>();
+            UILabel titleLable = _loginRoomFailAlert.Find("Label_title").GetComponent<UILabel>();
             GameObject _btnGetJiujijin_Bdphone = _Protection.transform.Find("Bindingphone/btnGet").gameObject;
             GameObject _btnToBindgPone_Unbindg = _Protection.transform.Find("UnBindingphone/btnTobinding").gameObject;
             GameObject _btnToBindgPone_noneJiuji = _noProtectionNobinding.transform.Find("btnToBindding").gameObject;
@@ -1305,7 +1305,7 @@ namespace BririBex
             _down_noactive.SetActive(false);
             _down_active.SetActive(false);
 
-            UILabel lableRuchanginfo = _loginRoomFailAlertVriSuf.Find("nobean/lableRuchanginfo").GetComponent<UILabel>();
+            UILabel lableRuchanginfo = _loginRoomFailAlert.Find("nobean/lableRuchanginfo").GetComponent<UILabel>();
 
             if (RechargeItemList.rechargeItemList != null && RechargeItemList.rechargeItemList.Count > 0)
             {
@@ -1375,7 +1375,7 @@ namespace BririBex
             _btnRzBindphoneNojiuji.ToggleHuXiEffect(true);
             _btnRzBindphoneNojiuji.SetPlayTweenFinishCallBackWithObj(OnclickToBinding);
 
-            RALREVANInputMng.instance.Add(_btnCloseLoginRoomFailAlert, exitLoginRoomFailAlertVriSuf);
+            RALREVANInputMng.instance.Add(_btnCloseLoginRoomFailAlert, exitLoginRoomFailAlert);
             RALREVANInputMng.instance.Start();
             RALREVANInputMng.instance.Start("AlertMediator");
 
@@ -1383,18 +1383,18 @@ namespace BririBex
 
             if (isActive == true)
             {
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("ShowLoginRoomFailAlert", 99);
-                SSWYUILoading.InstanceVriSuf.Prog_Show("ShowLoginRoomFailAlert");
-                SSWYUILoading.InstanceVriSuf.Prog_ShowLoadWebTextureProgress();
+                SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+                SSWYUIMask.Instance.Prog_Lock("ShowLoginRoomFailAlert", 99);
+                SSWYUILoading.Instance.Prog_Show("ShowLoginRoomFailAlert");
+                SSWYUILoading.Instance.Prog_ShowLoadWebTextureProgress();
                 _active.SetActive(false);
 
-                _loginRoomFailAlertVriSuf.gameObject.SetActive(false);
-                GameObject _icon = _loginRoomFailAlertVriSuf.transform.Find("active/icon").gameObject;
-                if (ainfo != null && !string.IsNullOrEmpty(ainfo.SparamVriSuf))
+                _loginRoomFailAlert.gameObject.SetActive(false);
+                GameObject _icon = _loginRoomFailAlert.transform.Find("active/icon").gameObject;
+                if (ainfo != null && !string.IsNullOrEmpty(ainfo.Sparam))
                 {
-                    string[] s_param = ainfo.SparamVriSuf.Split(new char[] { '_' });
-                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(_icon, RALREVANEntry.getIconPath + "/hall_img/cz/" + s_param[0] + ".png", int.Parse(s_param[1]), LoadCzActivePicFinish);
+                    string[] s_param = ainfo.Sparam.Split(new char[] { '_' });
+                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(_icon, RALREVANEntry.getIconPath + "/hall_img/cz/" + s_param[0] + ".png", int.Parse(s_param[1]), LoadCzActivePicFinish);
                 }
                 else
                 {
@@ -1426,7 +1426,7 @@ namespace BririBex
                             StartTime();
                         }
                         titleLable.text = RALREVANTextManager.Instance.GetByID("110030");
-                        if (poxy.MyInfo.IsBindingPhoneVriSuf == false)
+                        if (poxy.MyInfo.IsBindingPhone == false)
                         {
                             _Protection.transform.Find("Bindingphone").transform.localPosition = new Vector3(0, 21, 0);
                             _Protection.transform.Find("UnBindingphone").gameObject.SetActive(true);
@@ -1439,7 +1439,7 @@ namespace BririBex
                         }
 
                     }
-                    else if (poxy.MyInfo.IsBindingPhoneVriSuf == false)
+                    else if (poxy.MyInfo.IsBindingPhone == false)
                     {
                         titleLable.text = RALREVANTextManager.Instance.GetByID("110030");
                         _noProtection.SetActive(false);
@@ -1460,9 +1460,9 @@ namespace BririBex
                 {
                     _nobean.SetActive(true);
 
-                    if (ainfo != null && !ainfo.StextVriSuf.Equals("-") && !ainfo.StextVriSuf.Equals(string.Empty))
+                    if (ainfo != null && !ainfo.Stext.Equals("-") && !ainfo.Stext.Equals(string.Empty))
                     {
-                        lableRuchanginfo.text = ainfo.StextVriSuf;
+                        lableRuchanginfo.text = ainfo.Stext;
                     }
                 }
             }
@@ -1478,17 +1478,17 @@ namespace BririBex
         {
             if (result == 1)
             {
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("ShowLoginRoomFailAlert");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("ShowLoginRoomFailAlert");
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediator", 69);
-                _loginRoomFailAlertVriSuf.gameObject.SetActive(true);
-                _loginRoomFailAlertVriSuf.transform.Find("active").gameObject.SetActive(true);
+                SSWYUIMask.Instance.Prog_UnLock("ShowLoginRoomFailAlert");
+                SSWYUILoading.Instance.Prog_Hide("ShowLoginRoomFailAlert");
+                SSWYUIMask.Instance.Prog_Lock("AlertMediator", 69);
+                _loginRoomFailAlert.gameObject.SetActive(true);
+                _loginRoomFailAlert.transform.Find("active").gameObject.SetActive(true);
             }
             else
             {
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("ShowLoginRoomFailAlert");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("ShowLoginRoomFailAlert");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+                SSWYUIMask.Instance.Prog_UnLock("ShowLoginRoomFailAlert");
+                SSWYUILoading.Instance.Prog_Hide("ShowLoginRoomFailAlert");
+                SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
             }
         }
 
@@ -1534,7 +1534,7 @@ namespace BririBex
         {
             if (go != null)
             {
-                exitLoginRoomFailAlertVriSuf(go);
+                exitLoginRoomFailAlert(go);
             }
         }
         #endregion
@@ -1597,52 +1597,52 @@ namespace BririBex
             var proxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
             RALREVANAlertTweenInfo tinfo = proxy.listTweenInfo[0];
             _view.gameObject.SetActive(true);
-            _mTweenalertVriSuf.gameObject.SetActive(true);
-            _moveAlertVriSuf.localPosition = new Vector3(0, 90, 0);
-            _mTweenalertVriSuf.transform.Find("anchor/tween/Sprite/text").GetComponent<UILabel>().text = tinfo.MsgVriSuf;
-            if (tinfo.MtypeVriSuf == MsgType.UPDATE)
+            _mTweenalert.gameObject.SetActive(true);
+            _moveAlert.localPosition = new Vector3(0, 90, 0);
+            _mTweenalert.transform.Find("anchor/tween/Sprite/text").GetComponent<UILabel>().text = tinfo.Msg;
+            if (tinfo.Mtype == MsgType.UPDATE)
             {
-                _mTweenalertVriSuf.transform.Find("anchor/tween/Sprite").GetComponent<UISprite>().spriteName = "正在更新游戏，请不要退出";
+                _mTweenalert.transform.Find("anchor/tween/Sprite").GetComponent<UISprite>().spriteName = "正在更新游戏，请不要退出";
             }
-            else if (tinfo.MtypeVriSuf == MsgType.BroadCast)
+            else if (tinfo.Mtype == MsgType.BroadCast)
             {
-                _mTweenalertVriSuf.transform.Find("anchor/tween/Sprite").GetComponent<UISprite>().spriteName = "系统提示";
+                _mTweenalert.transform.Find("anchor/tween/Sprite").GetComponent<UISprite>().spriteName = "系统提示";
             }
-            TweenPosition.Begin(_moveAlertVriSuf.gameObject, 0.5f, new Vector3(0, -30, 0));
-            curDut = tinfo.WaitDutVriSuf + 0.5f;
+            TweenPosition.Begin(_moveAlert.gameObject, 0.5f, new Vector3(0, -30, 0));
+            curDut = tinfo.WaitDut + 0.5f;
             startTime = Time.time;
             isback = false;
-            proxy.isStopTweenAlertVriSuf = false;
+            proxy.isStopTweenAlert = false;
             Main.updateEvent -= WaitForSecond;
             Main.updateEvent += WaitForSecond;
         }
 
         void WaitForSecond()
         {
-            if (_moveAlertVriSuf == null)
+            if (_moveAlert == null)
             {
                 Main.updateEvent -= WaitForSecond;
                 return;
             }
             if (curDut + startTime < Time.time && isback == false)
             {
-                TweenPosition.Begin(_moveAlertVriSuf.gameObject, 0.5f, new Vector3(0, 90, 0));
+                TweenPosition.Begin(_moveAlert.gameObject, 0.5f, new Vector3(0, 90, 0));
                 isback = true;
             }
-            if (aproxy.isStopTweenAlertVriSuf || Time.time > curDut + startTime + 0.5f)
+            if (aproxy.isStopTweenAlert || Time.time > curDut + startTime + 0.5f)
             {
                 Main.updateEvent -= WaitForSecond;
-                aproxy.isStopTweenAlertVriSuf = false;
-                _mTweenalertVriSuf.gameObject.SetActive(false);
+                aproxy.isStopTweenAlert = false;
+                _mTweenalert.gameObject.SetActive(false);
                 aproxy.DeleltOneMsgFromQueueAlert();
             }
         }
 
         public void HideCurAlertTween()
         {
-            aproxy.isStopTweenAlertVriSuf = true;
-            _moveAlertVriSuf.localPosition = new Vector3(0, 90, 0);
-            _mTweenalertVriSuf.gameObject.SetActive(false);
+            aproxy.isStopTweenAlert = true;
+            _moveAlert.localPosition = new Vector3(0, 90, 0);
+            _mTweenalert.gameObject.SetActive(false);
 
 
         }
@@ -1651,37 +1651,37 @@ namespace BririBex
         {
             var proxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
             proxy.listTweenInfo.Clear();
-            _mTweenalertVriSuf.gameObject.SetActive(false);
-            _moveAlertVriSuf.localPosition = new Vector3(0, 90, 0);
+            _mTweenalert.gameObject.SetActive(false);
+            _moveAlert.localPosition = new Vector3(0, 90, 0);
         }
 
         public void ShowManualTweenAlert(RALREVANAlertTweenInfo tinfo)
         {
             _view.gameObject.SetActive(true);
-            _moveAlertVriSuf.transform.Find("Sprite/text").GetComponent<UILabel>().text = tinfo.MsgVriSuf;
-            if (tinfo.IsopenVriSuf == true)
+            _moveAlert.transform.Find("Sprite/text").GetComponent<UILabel>().text = tinfo.Msg;
+            if (tinfo.Isopen == true)
             {
-                Vector3 posv = _moveAlertVriSuf.transform.localPosition;
+                Vector3 posv = _moveAlert.transform.localPosition;
                 if (posv.y == 90)
                 {
-                    _mTweenalertVriSuf.gameObject.SetActive(true);
-                    _moveAlertVriSuf.transform.localPosition = new Vector3(0, 90, 0);
-                    TweenPosition.Begin(_moveAlertVriSuf.gameObject, 0.5f, new Vector3(0, -30, 0));
+                    _mTweenalert.gameObject.SetActive(true);
+                    _moveAlert.transform.localPosition = new Vector3(0, 90, 0);
+                    TweenPosition.Begin(_moveAlert.gameObject, 0.5f, new Vector3(0, -30, 0));
                 }
             }
             else
             {
-                Vector3 posv = _moveAlertVriSuf.transform.localPosition;
+                Vector3 posv = _moveAlert.transform.localPosition;
                 if (posv.y == -30)
                 {
-                    _mTweenalertVriSuf.gameObject.SetActive(true);
-                    _moveAlertVriSuf.transform.localPosition = new Vector3(0, -30, 0);
-                    TweenPosition.Begin(_moveAlertVriSuf.gameObject, 0.5f, new Vector3(0, 90, 0));
+                    _mTweenalert.gameObject.SetActive(true);
+                    _moveAlert.transform.localPosition = new Vector3(0, -30, 0);
+                    TweenPosition.Begin(_moveAlert.gameObject, 0.5f, new Vector3(0, 90, 0));
                     Main.instance.StartCoroutine(WaitForHide(0.5f, 90));
                 }
                 else
                 {
-                    posv = _moveAlertVriSuf.transform.localPosition;
+                    posv = _moveAlert.transform.localPosition;
                     if (posv.y < 90)
                     {
                         Main.instance.StartCoroutine(WaitForBack(1.0f));
@@ -1696,17 +1696,17 @@ namespace BririBex
         IEnumerator WaitForBack(float delayTime)
         {
             yield return new WaitForSeconds(delayTime);
-            _mTweenalertVriSuf.gameObject.SetActive(true);
-            _moveAlertVriSuf.transform.localPosition = new Vector3(0, -30, 0);
-            TweenPosition.Begin(_moveAlertVriSuf.gameObject, 0.5f, new Vector3(0, 90, 0));
+            _mTweenalert.gameObject.SetActive(true);
+            _moveAlert.transform.localPosition = new Vector3(0, -30, 0);
+            TweenPosition.Begin(_moveAlert.gameObject, 0.5f, new Vector3(0, 90, 0));
             Main.instance.StartCoroutine(WaitForHide(0.5f, 90));
         }
 
         IEnumerator WaitForHide(float dut, float y)
         {
             yield return new WaitForSeconds(dut);
-            _moveAlertVriSuf.transform.localPosition = new Vector3(0, y, 0);
-            _mTweenalertVriSuf.gameObject.SetActive(false);
+            _moveAlert.transform.localPosition = new Vector3(0, y, 0);
+            _mTweenalert.gameObject.SetActive(false);
         }
 
         /// <summary>
@@ -1723,8 +1723,8 @@ namespace BririBex
             //播放动画
             Main.instance.StartCoroutine(WaitEffect(award));
             Main.instance.StartCoroutine(PlayLuckBoxSound());
-            carbAnimationCompleteCallBackVriSuf = null;
-            carbAnimationCompleteCallBackVriSuf = award.getAwardCallBack;
+            carbAnimationCompleteCallBack = null;
+            carbAnimationCompleteCallBack = award.getAwardCallBack;
         }
 
         IEnumerator PlayLuckBoxSound()
@@ -1746,7 +1746,7 @@ namespace BririBex
             _luckyBoxeffectParent.SetActive(true);
             _luckyBoxeffectParent.transform.Find("chest/chest_ui_1").gameObject.SetActive(true);
 
-            if (award.IsShowCorlorVriSuf == true)
+            if (award.IsShowCorlor == true)
                 _luckyBoxeffectParent.transform.Find("mask/BG").GetComponent<UISprite>().color = new Color32(255, 255, 255, 200);
             else
                 _luckyBoxeffectParent.transform.Find("mask/BG").GetComponent<UISprite>().color = new Color32(255, 255, 255, 1);
@@ -1764,7 +1764,7 @@ namespace BririBex
             _diamond.gameObject.SetActive(false);
             var red_diamond = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward_partical/red_diamond");
             red_diamond.gameObject.SetActive(false);
-            switch ((AwardKinds)award.AwardTypeVriSuf)
+            switch ((AwardKinds)award.AwardType)
             {
                 case AwardKinds.crab:   //螃蟹
                     crab.gameObject.SetActive(true);
@@ -1805,10 +1805,10 @@ namespace BririBex
             RALREVANInputMng.instance.Start("PlayGetCrabEffect");
             try
             {
-                if (carbAnimationCompleteCallBackVriSuf != null)
+                if (carbAnimationCompleteCallBack != null)
                 {
-                    carbAnimationCompleteCallBackVriSuf();
-                    carbAnimationCompleteCallBackVriSuf = null;
+                    carbAnimationCompleteCallBack();
+                    carbAnimationCompleteCallBack = null;
                 }
                 _luckyBoxeffectParent.SetActive(false);
                 _luckyBoxeffectParent.transform.Find("chest/chest_ui").gameObject.SetActive(false);
@@ -1841,7 +1841,7 @@ namespace BririBex
             var red_diamond = _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward/red_diamond");
             red_diamond.gameObject.SetActive(false);
 
-            switch ((AwardKinds)award.AwardTypeVriSuf)
+            switch ((AwardKinds)award.AwardType)
             {
                 case AwardKinds.crab:
                     crab.gameObject.SetActive(true);
@@ -1869,10 +1869,10 @@ namespace BririBex
                     break;
             }
             //设置奖品数量
-            if (award.CountVriSuf >= 1000)
-                count = "x" + award.CountVriSuf.ToString("0,000");
+            if (award.Count >= 1000)
+                count = "x" + award.Count.ToString("0,000");
             else
-                count = "x" + award.CountVriSuf;
+                count = "x" + award.Count;
             try
             {
                 count_t.GetComponent<UILabel>().text = count;
@@ -1905,10 +1905,10 @@ namespace BririBex
 
         private void UnLockAllAlertMask()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
             RALREVANInputMng.instance.Start("AlertMediator");
         }
 
@@ -1919,8 +1919,8 @@ namespace BririBex
             if (_view == null)
                 return;
 
-            _type0VriSuf.gameObject.SetActive(false);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
+            _type0.gameObject.SetActive(false);
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
 
         }
 
@@ -1933,7 +1933,7 @@ namespace BririBex
             {
                 _alertBase.gameObject.SetActive(false);
             }
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
 
         }
         #endregion
@@ -1948,36 +1948,36 @@ namespace BririBex
         /// <param name="isFriendTable">Is friend table.</param>
         public void ShowSpecialItem(RALREVANAlertInfo msg, RALREVANAlertEventInfo ainfo, bool isFriendTable)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
-            if (!string.IsNullOrEmpty(ainfo.SparamVriSuf))
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+            if (!string.IsNullOrEmpty(ainfo.Sparam))
             {
-                string[] s_param = ainfo.SparamVriSuf.Split(new char[] { '_' });
-                GameObject _icon = _SpecialItemAlertVriSuf.Find("active/icon").gameObject;
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertShowSpecialItem", 99);
-                SSWYUILoading.InstanceVriSuf.Prog_Show("AlertShowSpecialItem");
-                SSWYUILoading.InstanceVriSuf.Prog_ShowLoadWebTextureProgress();
+                string[] s_param = ainfo.Sparam.Split(new char[] { '_' });
+                GameObject _icon = _SpecialItemAlert.Find("active/icon").gameObject;
+                SSWYUIMask.Instance.Prog_Lock("AlertShowSpecialItem", 99);
+                SSWYUILoading.Instance.Prog_Show("AlertShowSpecialItem");
+                SSWYUILoading.Instance.Prog_ShowLoadWebTextureProgress();
                 if (isFriendTable)
                 {
-                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTextureSpecialItem(_icon, s_param[0], RALREVANAssetsManager.Instance.SvrConfig[100100036u].version, LoadPicFinish);
+                    RALREVANLoadWebTexture.Instance.Prog_LoadTextureSpecialItem(_icon, s_param[0], RALREVANAssetsManager.Instance.SvrConfig[100100036u].version, LoadPicFinish);
                 }
                 else
                 {
-                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTextureSpecialItem(_icon, RALREVANEntry.getIconPath + "/hall_img/popgoods/" + s_param[0] + ".jpg", int.Parse(s_param[1]), LoadPicFinish);
+                    RALREVANLoadWebTexture.Instance.Prog_LoadTextureSpecialItem(_icon, RALREVANEntry.getIconPath + "/hall_img/popgoods/" + s_param[0] + ".jpg", int.Parse(s_param[1]), LoadPicFinish);
                 }
                 if (msg.CenterEvent != null)
                 {
-                    _btnSpecialItemKnowVriSuf.gameObject.SetActive(true);
-                    Prog_setBtnCoror(_btnSpecialItemKnowVriSuf, -1);
+                    _btnSpecialItemKnow.gameObject.SetActive(true);
+                    Prog_setBtnCoror(_btnSpecialItemKnow, -1);
                     cancerspecialItemClick = null;
                     cancerspecialItemClick += msg.CenterEvent;
                 }
-                if (!string.IsNullOrEmpty(ainfo.StextVriSuf) && ainfo.StextVriSuf != "-")
+                if (!string.IsNullOrEmpty(ainfo.Stext) && ainfo.Stext != "-")
                 {
-                    _icon.transform.Find("url").GetComponent<UILabel>().text = ainfo.StextVriSuf;
+                    _icon.transform.Find("url").GetComponent<UILabel>().text = ainfo.Stext;
                     UIEventListener.Get(_icon).onClick += OPenAdUrl; //图片加了链接
 
                 }
-                RALREVANInputMng.instance.Add(_btnSpecialItemKnowVriSuf, Prog_CancerpecialItemAlert);
+                RALREVANInputMng.instance.Add(_btnSpecialItemKnow, Prog_CancerpecialItemAlert);
             }
         }
 
@@ -2016,52 +2016,52 @@ namespace BririBex
         /// <param name="version">Version.</param>
         public void ShowSpecialItem(RALREVANAlertInfo msg, string iconid, string version, bool isFriendTable)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
-            GameObject _icon = _SpecialItemAlertVriSuf.Find("active/icon").gameObject;
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertShowSpecialItem", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("AlertShowSpecialItem");
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLoadWebTextureProgress();
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+            GameObject _icon = _SpecialItemAlert.Find("active/icon").gameObject;
+            SSWYUIMask.Instance.Prog_Lock("AlertShowSpecialItem", 99);
+            SSWYUILoading.Instance.Prog_Show("AlertShowSpecialItem");
+            SSWYUILoading.Instance.Prog_ShowLoadWebTextureProgress();
             if (isFriendTable)
             {
-                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTextureSpecialItem(_icon, iconid, RALREVANAssetsManager.Instance.SvrConfig[100100036u].version, LoadPicFinish);
+                RALREVANLoadWebTexture.Instance.Prog_LoadTextureSpecialItem(_icon, iconid, RALREVANAssetsManager.Instance.SvrConfig[100100036u].version, LoadPicFinish);
             }
             else
             {
-                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTextureSpecialItem(_icon, RALREVANEntry.getIconPath + "/hall_img/popgoods/" + iconid + ".jpg", int.Parse(version), LoadPicFinish);
+                RALREVANLoadWebTexture.Instance.Prog_LoadTextureSpecialItem(_icon, RALREVANEntry.getIconPath + "/hall_img/popgoods/" + iconid + ".jpg", int.Parse(version), LoadPicFinish);
             }
             if (msg.CenterEvent != null)
             {
-                _btnSpecialItemKnowVriSuf.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnSpecialItemKnowVriSuf, -1);
+                _btnSpecialItemKnow.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnSpecialItemKnow, -1);
                 cancerspecialItemClick = null;
                 cancerspecialItemClick += msg.CenterEvent;
             }
-            RALREVANInputMng.instance.Add(_btnSpecialItemKnowVriSuf, Prog_CancerpecialItemAlert);
+            RALREVANInputMng.instance.Add(_btnSpecialItemKnow, Prog_CancerpecialItemAlert);
         }
 
         private void LoadPicFinish(int sucess)
         {
             if (sucess == 1)
             {
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertShowSpecialItem");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("AlertShowSpecialItem");
+                SSWYUIMask.Instance.Prog_UnLock("AlertShowSpecialItem");
+                SSWYUILoading.Instance.Prog_Hide("AlertShowSpecialItem");
                 var proxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-                if (proxy.isFriendTableViewVriSuf)
+                if (proxy.isFriendTableView)
                 {
                     Prog_CancerpecialItemAlert(null);
                 }
                 else
                 {
-                    _SpecialItemAlertVriSuf.gameObject.SetActive(true);
-                    SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediator", 69);
+                    _SpecialItemAlert.gameObject.SetActive(true);
+                    SSWYUIMask.Instance.Prog_Lock("AlertMediator", 69);
                 }
 
             }
             else
             {
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertShowSpecialItem");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("AlertShowSpecialItem");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+                SSWYUIMask.Instance.Prog_UnLock("AlertShowSpecialItem");
+                SSWYUILoading.Instance.Prog_Hide("AlertShowSpecialItem");
+                SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
                 if (TextureErrorCallBack != null)
                 {
                     TextureErrorCallBack(true);
@@ -2074,18 +2074,18 @@ namespace BririBex
         /// </summary>
         public void ShowFriendSpecialItem(RALREVANAlertInfo msg, string iconid, string version, bool isFriendTable)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
-            GameObject _icon = _SpecialItemAlertVriSuf.Find("active/icon").gameObject;
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertShowFriendSpecialItem", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("AlertShowFriendSpecialItem");
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLoadWebTextureProgress();
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+            GameObject _icon = _SpecialItemAlert.Find("active/icon").gameObject;
+            SSWYUIMask.Instance.Prog_Lock("AlertShowFriendSpecialItem", 99);
+            SSWYUILoading.Instance.Prog_Show("AlertShowFriendSpecialItem");
+            SSWYUILoading.Instance.Prog_ShowLoadWebTextureProgress();
             if (isFriendTable)
             {
-                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTextureSpecialItem(_icon, iconid, int.Parse(version), LoadFriendPicFinish);
+                RALREVANLoadWebTexture.Instance.Prog_LoadTextureSpecialItem(_icon, iconid, int.Parse(version), LoadFriendPicFinish);
             }
             else
             {
-                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTextureSpecialItem(_icon, RALREVANEntry.getIconPath + "/hall_img/popgoods/" + iconid + ".jpg", int.Parse(version), LoadFriendPicFinish);
+                RALREVANLoadWebTexture.Instance.Prog_LoadTextureSpecialItem(_icon, RALREVANEntry.getIconPath + "/hall_img/popgoods/" + iconid + ".jpg", int.Parse(version), LoadFriendPicFinish);
             }
             var banner = FrdCenterClient.GetPupAdBanner(); //好友运营图片添加跳转链接
             if (banner != null && !string.IsNullOrEmpty(banner.link_url) && banner.link_url != "-")
@@ -2096,28 +2096,28 @@ namespace BririBex
 
             if (msg.CenterEvent != null)
             {
-                _btnSpecialItemKnowVriSuf.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnSpecialItemKnowVriSuf, -1);
+                _btnSpecialItemKnow.gameObject.SetActive(true);
+                Prog_setBtnCoror(_btnSpecialItemKnow, -1);
                 cancerspecialItemClick = null;
                 cancerspecialItemClick += msg.CenterEvent;
             }
-            RALREVANInputMng.instance.Add(_btnSpecialItemKnowVriSuf, Prog_CancerpecialItemAlert);
+            RALREVANInputMng.instance.Add(_btnSpecialItemKnow, Prog_CancerpecialItemAlert);
         }
 
         private void LoadFriendPicFinish(int sucess)
         {
             if (sucess == 1)
             {
-                _SpecialItemAlertVriSuf.gameObject.SetActive(true);
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertShowFriendSpecialItem");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("AlertShowFriendSpecialItem");
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediator", 69);
+                _SpecialItemAlert.gameObject.SetActive(true);
+                SSWYUIMask.Instance.Prog_UnLock("AlertShowFriendSpecialItem");
+                SSWYUILoading.Instance.Prog_Hide("AlertShowFriendSpecialItem");
+                SSWYUIMask.Instance.Prog_Lock("AlertMediator", 69);
             }
             else
             {
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertShowFriendSpecialItem");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("AlertShowFriendSpecialItem");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
+                SSWYUIMask.Instance.Prog_UnLock("AlertShowFriendSpecialItem");
+                SSWYUILoading.Instance.Prog_Hide("AlertShowFriendSpecialItem");
+                SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
                 if (TextureErrorCallBack != null)
                 {
                     TextureErrorCallBack(true);
@@ -2131,9 +2131,9 @@ namespace BririBex
         private void BtnFinish()
         {
 
-            if (BtnSubmitVriSuf != null)
+            if (BtnSubmit != null)
             {
-                BtnSubmitVriSuf();
+                BtnSubmit();
             }
             if (Main.instance.scene == null)
                 RALREVANInputMng.instance.Start("stopinputmng");//页面跳转的锁
@@ -2145,20 +2145,20 @@ namespace BririBex
 
         public void HideSettlementUI()
         {
-            btnVriSuf.SetActive(false);
-            titleObjVriSuf.SetActive(false);
-            lbroomInfoVriSuf.gameObject.SetActive(false);
-            mahjongSettlementVriSuf.gameObject.SetActive(false);
+            btn.SetActive(false);
+            titleObj.SetActive(false);
+            lbroomInfo.gameObject.SetActive(false);
+            mahjongSettlement.gameObject.SetActive(false);
             foreach (SettlementUi player in settlementUis.Values)
             {
-                player.parentVriSuf.SetActive(false);
+                player.parent.SetActive(false);
             }
         }
         public void HideSettlementWindow()
         {
-            if (CancleSettlementLockVriSuf != null)
+            if (CancleSettlementLock != null)
             {
-                CancleSettlementLockVriSuf();
+                CancleSettlementLock();
             }
             GameClient.SetCanStartNextPart();
             HideSettlementUI();
@@ -2175,13 +2175,13 @@ namespace BririBex
             }
 
 
-            settlementMaskVriSuf.SetActive(true);
-            mahjongSettlementVriSuf.gameObject.SetActive(true);
-            btnVriSuf.SetActive(true);
-            lbSettlementTimeVriSuf.gameObject.SetActive(false);
-            titleObjVriSuf.SetActive(true);
-            lbroomInfoVriSuf.gameObject.SetActive(true);
-            lbroomInfoVriSuf.text = preGameResult.game_name + (string.IsNullOrEmpty(preGameResult.room_name) ? string.Empty : " - " + preGameResult.room_name);
+            settlementMask.SetActive(true);
+            mahjongSettlement.gameObject.SetActive(true);
+            btn.SetActive(true);
+            lbSettlementTime.gameObject.SetActive(false);
+            titleObj.SetActive(true);
+            lbroomInfo.gameObject.SetActive(true);
+            lbroomInfo.text = preGameResult.game_name + (string.IsNullOrEmpty(preGameResult.room_name) ? string.Empty : " - " + preGameResult.room_name);
 
             int site_count = preGameResult.site_count;
 
@@ -2194,24 +2194,24 @@ namespace BririBex
             {
 
                 SettlementUi ui = settlementUis[sitsIndex];
-                ui.parentVriSuf.SetActive(true);
-                ui.lbUserNameVriSuf.text = preGameResult.user_name[i];
+                ui.parent.SetActive(true);
+                ui.lbUserName.text = preGameResult.user_name[i];
                 Texture texture = GetHeadIcon(preGameResult.head_img[i]);
-                ui.headIconVriSuf.mainTexture = texture;
+                ui.headIcon.mainTexture = texture;
                 int score = preGameResult.win_money[i];
                 if (score > 0)
                 {
-                    ui.lbLoseMoneyVriSuf.gameObject.SetActive(false);
-                    ui.lbWinMoneyVriSuf.gameObject.SetActive(true);
-                    ui.lbWinMoneyVriSuf.text = "+" + score;
+                    ui.lbLoseMoney.gameObject.SetActive(false);
+                    ui.lbWinMoney.gameObject.SetActive(true);
+                    ui.lbWinMoney.text = "+" + score;
                     if (sitsIndex == 0)
                         showNoring = true;
                 }
                 else
                 {
-                    ui.lbWinMoneyVriSuf.gameObject.SetActive(false);
-                    ui.lbLoseMoneyVriSuf.gameObject.SetActive(true);
-                    ui.lbLoseMoneyVriSuf.text = score + "";
+                    ui.lbWinMoney.gameObject.SetActive(false);
+                    ui.lbLoseMoney.gameObject.SetActive(true);
+                    ui.lbLoseMoney.text = score + "";
                 }
                 if (site_count == 4)
                     sitsIndex += 1;
@@ -2229,7 +2229,7 @@ namespace BririBex
             int time = 5;
             while (time >= 0)
             {
-                lbSettlementTimeVriSuf.text = time + "";
+                lbSettlementTime.text = time + "";
                 yield return new WaitForSeconds(1.0f);
                 time--;
             }
@@ -2271,55 +2271,55 @@ namespace BririBex
                 return;
             }
 
-            mahjongMatchSettlementVriSuf.gameObject.SetActive(true);
+            mahjongMatchSettlement.gameObject.SetActive(true);
 
-            settlementMatchMaskVriSuf.SetActive(true);
+            settlementMatchMask.SetActive(true);
 
             if (preMatchResult.LastRanking == 1)
             {
-                rewardVriSuf.SetActive(true);
-                tipEncourageVriSuf.SetActive(false);
-                awardCupVriSuf.SetActive(true);
-                awardCup1VriSuf.SetActive(false);
+                reward.SetActive(true);
+                tipEncourage.SetActive(false);
+                awardCup.SetActive(true);
+                awardCup1.SetActive(false);
             }
             else
             {
-                tipEncourageVriSuf.SetActive(false);
-                rewardVriSuf.SetActive(true);
-                awardCupVriSuf.SetActive(false);
-                awardCup1VriSuf.SetActive(true);
+                tipEncourage.SetActive(false);
+                reward.SetActive(true);
+                awardCup.SetActive(false);
+                awardCup1.SetActive(true);
             }
 
-            btnBaomingCenterVriSuf.SetActive(true);
+            btnBaomingCenter.SetActive(true);
 
-            mingciVriSuf.spriteName = preMatchResult.LastRanking.ToString();
-            mingciVriSuf.MakePixelPerfect();
-            awardMoneyVriSuf.text = string.Empty;
+            mingci.spriteName = preMatchResult.LastRanking.ToString();
+            mingci.MakePixelPerfect();
+            awardMoney.text = string.Empty;
 
 
             if (preMatchResult.win_money > 0)
             {
-                awardMoneyVriSuf.text = "+" + preMatchResult.win_money.ToString();
+                awardMoney.text = "+" + preMatchResult.win_money.ToString();
             }
             else
             {
-                awardMoneyVriSuf.text = preMatchResult.win_money.ToString();
+                awardMoney.text = preMatchResult.win_money.ToString();
             }
 
-            mingciInfoVriSuf.text = preMatchResult.LastRanking == 1 ? RALREVANTextManager.Instance.GetByID("2301115") : RALREVANTextManager.Instance.GetByID("2301116");
+            mingciInfo.text = preMatchResult.LastRanking == 1 ? RALREVANTextManager.Instance.GetByID("2301115") : RALREVANTextManager.Instance.GetByID("2301116");
 
         }
 
         public void HideMatchSettlementResult()
         {
-            mahjongMatchSettlementVriSuf.gameObject.SetActive(false);
+            mahjongMatchSettlement.gameObject.SetActive(false);
         }
 
         private void CloseMatchSettlementResult()
         {
-            if (CloseMatchResultVriSuf != null)
+            if (CloseMatchResult != null)
             {
-                CloseMatchResultVriSuf();
+                CloseMatchResult();
             }
 
             if (Main.instance.scene == null)
@@ -2329,19 +2329,19 @@ namespace BririBex
         #endregion
 
         #region 关闭掉界面
-        Action exitClickVriSuf;
-        Action cancerClickVriSuf;
-        Action leftClickVriSuf;
-        Action rightClickVriSuf;
-        Action cancerLowClickVriSuf;
-        Action leftLowClickVriSuf;
-        Action rightLowClickVriSuf;
-        Action cancerTimeClickVriSuf;
-        Action leftTimeClickVriSuf;
-        Action rightTimeClickVriSuf;
-        Action cancerClickMiddleVriSuf;
-        Action leftClickMiddleVriSuf;
-        Action rightClickMiddleVriSuf;
+        Action exitClick;
+        Action cancerClick;
+        Action leftClick;
+        Action rightClick;
+        Action cancerLowClick;
+        Action leftLowClick;
+        Action rightLowClick;
+        Action cancerTimeClick;
+        Action leftTimeClick;
+        Action rightTimeClick;
+        Action cancerClickMiddle;
+        Action leftClickMiddle;
+        Action rightClickMiddle;
         Action cancerspecialItemClick;
         #endregion
 
@@ -2374,9 +2374,9 @@ namespace BririBex
             tran.gameObject.SetActive(false);
             luckBox.gameObject.SetActive(false);
 
-            if (getAwardCallBackVriSuf != null)
+            if (getAwardCallBack != null)
             {
-                getAwardCallBackVriSuf();
+                getAwardCallBack();
             }
         }
 
@@ -2404,11 +2404,11 @@ namespace BririBex
         public void DownDescriptionPic(string iconid, string version)
         {
             //显示loading
-            SSWYUILoading.InstanceVriSuf.Prog_Show("AlertShowSpecialItem");
+            SSWYUILoading.Instance.Prog_Show("AlertShowSpecialItem");
 
             GameObject _icon = _view.transform.Find("NovicePacks/Description/panel-bg/bg-red").gameObject;
             //下载
-            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(_icon, RALREVANEntry.getIconPath + "/hall_img/newaward/" + iconid + ".png", int.Parse(version), OpenDescription);
+            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(_icon, RALREVANEntry.getIconPath + "/hall_img/newaward/" + iconid + ".png", int.Parse(version), OpenDescription);
         }
 
         #region 动作说明
@@ -2419,7 +2419,7 @@ namespace BririBex
         {
             if (sucess == 1)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("AlertShowSpecialItem");
+                SSWYUILoading.Instance.Prog_Hide("AlertShowSpecialItem");
                 Transform tran = _view.transform.Find("NovicePacks");
 
                 tran.gameObject.SetActive(true);
@@ -2435,11 +2435,11 @@ namespace BririBex
             }
             else
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("AlertShowSpecialItem");
+                SSWYUILoading.Instance.Prog_Hide("AlertShowSpecialItem");
                 RALREVANInputMng.instance.Start("AlertMediator");
-                if (closeDescriptionCallBackVriSuf != null)
+                if (closeDescriptionCallBack != null)
                 {
-                    closeDescriptionCallBackVriSuf();
+                    closeDescriptionCallBack();
                 }
             }
         }
@@ -2454,9 +2454,9 @@ namespace BririBex
             tran.gameObject.SetActive(false);
             HideNovicePacks();
 
-            if (closeDescriptionCallBackVriSuf != null)
+            if (closeDescriptionCallBack != null)
             {
-                closeDescriptionCallBackVriSuf();
+                closeDescriptionCallBack();
             }
 
             RALREVANInputMng.instance.Start("show novice packs carbs");
@@ -2527,9 +2527,9 @@ namespace BririBex
         {
             GameObject _OldUserBack = _view.transform.Find("OldUserBack").gameObject;
             _OldUserBack.SetActive(false);
-            if (closeOldUserBackVriSuf != null)
+            if (closeOldUserBack != null)
             {
-                closeOldUserBackVriSuf();
+                closeOldUserBack();
             }
         }
 
@@ -2550,9 +2550,9 @@ namespace BririBex
 
                 return;
             }
-            if (submitOldUserBackVriSuf != null)
+            if (submitOldUserBack != null)
             {
-                submitOldUserBackVriSuf(input.value);
+                submitOldUserBack(input.value);
             }
         }
 
@@ -2573,7 +2573,7 @@ namespace BririBex
         {
             Transform tran = _view.transform.Find("ShareGetAward");
 
-            tran.gameObject.SetActive(RALREVANAlertPController._isShareGiftInitVriSuf);
+            tran.gameObject.SetActive(RALREVANAlertPController._isShareGiftInit);
 
             GameObject Btn_close = tran.Find("BtnClose").gameObject;
             EffectButtonEvent.SetButtonCallBack(Btn_close, false, CloseShareGetAward, false);
@@ -2670,9 +2670,9 @@ namespace BririBex
         /// </summary>
         private void ShareGetAward(GameObject g)
         {
-            if (submitShareGetAwardVriSuf != null)
+            if (submitShareGetAward != null)
             {
-                submitShareGetAwardVriSuf();
+                submitShareGetAward();
             }
         }
 
@@ -2680,7 +2680,7 @@ namespace BririBex
         {
             GameObject _ShareGetAward = _view.transform.Find("ShareGetAward").gameObject;
             _ShareGetAward.SetActive(false);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorshow share get award");
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediatorshow share get award");
             aproxy.RequestWXGetAward();
         }
 
@@ -2688,8 +2688,8 @@ namespace BririBex
         {
             GameObject _ShareGetAward = _view.transform.Find("ShareGetAward").gameObject;
             _ShareGetAward.SetActive(false);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorshow share get award");
-            RALREVANAlertPController._isShareGiftInitVriSuf = false;
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediatorshow share get award");
+            RALREVANAlertPController._isShareGiftInit = false;
         }
 
         public void RefreshShareGetAward(GameObject g)
@@ -2724,27 +2724,27 @@ namespace BririBex
             GameObject _icon = _rechargeFavourable.transform.Find("active/icon").gameObject;
             string path = RALREVANEntry.getIconPath + "/hall_img/cz_yh/" + RechargeItem_Yh.cz_yhid + "_" + RechargeItem_Yh.img_vesion + ".png";            
 
-            RALREVANInputMng.instance.Add(_btnRechargeFavourablePictureVriSuf, CloseRechargeFavourable);
+            RALREVANInputMng.instance.Add(_btnRechargeFavourablePicture, CloseRechargeFavourable);
 
             _rechargeFavourable.gameObject.SetActive(true);
             _rechargeFavourable.transform.Find("Label_Msg").gameObject.SetActive(false);
             _rechargeFavourable.transform.Find("btn_refresh").gameObject.SetActive(false);
             _btnRecharge.SetActive(false);
-            _btnRefreshVriSuf.SetActive(false);
+            _btnRefresh.SetActive(false);
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediator");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("ShowRechargeFavourable", 69);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("ShowRechargeFavourable", 70);
-            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(_icon, path, 0, LoadFavourablePicFinish);
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+            SSWYUIMask.Instance.Prog_Lock("ShowRechargeFavourable", 69);
+            SSWYUILoading.Instance.Prog_Show("ShowRechargeFavourable", 70);
+            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(_icon, path, 0, LoadFavourablePicFinish);
         }
 
         private void LoadFavourablePicFinish(int sucess)
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("ShowRechargeFavourable");
+            SSWYUILoading.Instance.Prog_Hide("ShowRechargeFavourable");
             if (sucess == 1)
             {
                 var proxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-                if (proxy.isFriendTableViewVriSuf)
+                if (proxy.isFriendTableView)
                 {
                     CloseRechargeFavourable(null);
                     return;
@@ -2761,7 +2761,7 @@ namespace BririBex
             {
                 _rechargeFavourable.transform.Find("Label_Msg").gameObject.SetActive(true);
                 _rechargeFavourable.transform.Find("btn_refresh").gameObject.SetActive(true);
-                _btnRefreshVriSuf.SetActive(true);
+                _btnRefresh.SetActive(true);
             }
         }
 
@@ -2773,7 +2773,7 @@ namespace BririBex
         public void Recharge(GameObject g)
         {
             _rechargeFavourable.gameObject.SetActive(false);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("ShowRechargeFavourable");
+            SSWYUIMask.Instance.Prog_UnLock("ShowRechargeFavourable");
             RALREVANInputMng.instance.Start();
             if (toRecharge != null)
             {
@@ -2789,8 +2789,8 @@ namespace BririBex
             }
             RALREVANInputMng.instance.Start();
             _rechargeFavourable.gameObject.SetActive(false);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("ShowRechargeFavourable");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("ShowRechargeFavourable");
+            SSWYUILoading.Instance.Prog_Hide("ShowRechargeFavourable");
+            SSWYUIMask.Instance.Prog_UnLock("ShowRechargeFavourable");
             if (rechargeFavourableCallBack != null)
             {
                 rechargeFavourableCallBack(true);
@@ -2808,12 +2808,12 @@ namespace BririBex
             if (_view == null)
                 return false;
 
-            if (_type0VriSuf.gameObject.activeSelf)
+            if (_type0.gameObject.activeSelf)
             {
                 return true;
             }
 
-            if (_type2VriSuf.gameObject.activeSelf)
+            if (_type2.gameObject.activeSelf)
             {
                 return true;
             }

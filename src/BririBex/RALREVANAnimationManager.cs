@@ -12,7 +12,7 @@ namespace BririBex
         SSWYIDownloader _curDownloader;  //当前下载器
         List<RALREVANAnimationResource> _animLoadList = new List<RALREVANAnimationResource>();  //文件下载列表
 
-        static public RALREVANAnimationManager InstanceVriSuf
+        static public RALREVANAnimationManager Instance
         {
             get
             {
@@ -44,7 +44,7 @@ namespace BririBex
                 // then cleared by the resource.
                 if (!ani.IsCached)
                 {
-                    ani.callbackVriSuf += this.Prog_FinishCallBack;
+                    ani.callback += this.Prog_FinishCallBack;
                 }
                 // Static clips are queued even when cached, so their clip object is still
                 // produced; cached non-static clips are skipped.
@@ -59,7 +59,7 @@ namespace BririBex
                 // Only the first clip is started here; each finish callback starts the next, so
                 // clips download strictly one after another.
                 _animLoadList[_animLoadIndex].StartDownload(this.Prog_LoadAniFinish, false);
-                // _curDownloader is taken after StartDownload, so FloatVriSuf reports the clip now
+                // _curDownloader is taken after StartDownload, so Float reports the clip now
                 // in progress.
                 if (_animLoadIndex < _animLoadList.Count)
                 {
@@ -102,7 +102,7 @@ namespace BririBex
             }
         }
 
-        public float FloatVriSuf
+        public float Float
         {
             get
             {
@@ -140,7 +140,7 @@ namespace BririBex
             List<RALREVANAnimationResource> listRes = new List<RALREVANAnimationResource>();
             foreach (var ani in _anims.Values)
             {
-                if (ani.TypeVriSuf == type)
+                if (ani.Type == type)
                 {
                     listRes.Add(ani);
                 }
@@ -178,7 +178,7 @@ namespace BririBex
             _loadMark = true;
         }
 
-        public Dictionary<int, RALREVANAnimationResource> AnimationsVriSuf
+        public Dictionary<int, RALREVANAnimationResource> Animations
         {
             get
             {

@@ -18,7 +18,7 @@ namespace BririBex
         int _group;
 
 
-        public Action<AnimationClip> callbackVriSuf;
+        public Action<AnimationClip> callback;
 
         public RALREVANAnimationResource(int id, string name, string path, int version, bool isStatic, int type) : base(id, name)
         {
@@ -74,12 +74,12 @@ namespace BririBex
                 // Marking as cached here makes later by-id or by-type requests return the clip
                 // without downloading again.
                 _isCached = true;
-                if (callbackVriSuf != null)
+                if (callback != null)
                 {
-                    callbackVriSuf(_anim);
+                    callback(_anim);
                     // Cleared after firing so the manager's handler, added once per Prog_LoadAni,
                     // does not run again on a later download.
-                    callbackVriSuf = null;
+                    callback = null;
                 }
             }
             else
@@ -121,7 +121,7 @@ namespace BririBex
             }
         }
 
-        public int BoneVriSuf
+        public int Bone
         {
             get
             {
@@ -129,7 +129,7 @@ namespace BririBex
             }
         }
 
-        public int TypeVriSuf
+        public int Type
         {
             get
             {
@@ -137,7 +137,7 @@ namespace BririBex
             }
         }
 
-        public int GroupVriSuf
+        public int Group
         {
             get
             {

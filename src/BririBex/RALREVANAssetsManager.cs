@@ -84,7 +84,7 @@ namespace BririBex
             _notifyUpdate = false;
             _isMaintain = false;
             _updateAsset = new Asset();
-            this._loading.ViewComponent.initFinishVriSuf -= DownLoadConfig;
+            this._loading.ViewComponent.initFinish -= DownLoadConfig;
             this._loading.ViewComponent.Nothing();
 
             _uiAssets = new Dictionary<SSWYUILib, SSWYUIAsset>();
@@ -263,12 +263,12 @@ namespace BririBex
             if (_loading.ViewComponent != null)
             {
                 isLoading = true;
-                _loading.ViewComponent.initFinishVriSuf += DownLoadConfig;//Main.ShowView - >initFinishVriSuf->DownLoadConfig
+                _loading.ViewComponent.initFinish += DownLoadConfig;//Main.ShowView - >initFinish->DownLoadConfig
             }
             GameFacade.Instance.SendNotification("LoadingMediatorshow");
             if (!isLoading)
             {
-                _loading.ViewComponent.initFinishVriSuf += DownLoadConfig;//Main.ShowView - >initFinishVriSuf->DownLoadConfig
+                _loading.ViewComponent.initFinish += DownLoadConfig;//Main.ShowView - >initFinish->DownLoadConfig
             }
         }
 
@@ -318,11 +318,11 @@ namespace BririBex
             _updateList.AddRange(list);
 
             //lua资源管理
-            list = RALREVANLuaResManager.InstanceVriSuf.UniProg_Init();
+            list = RALREVANLuaResManager.Instance.UniProg_Init();
             total += GetUpdateResSize(list);
             _updateList.AddRange(list);
 
-            list = RALREVANHallSceneManager.InstanceVriSuf.Prog_Init();
+            list = RALREVANHallSceneManager.Instance.Prog_Init();
 
             total += GetUpdateResSize(list);
             _updateList.AddRange(list);
@@ -334,20 +334,20 @@ namespace BririBex
             //对资源的计算数量进行类属细化
             {
                 //texture res
-                list = RALREVANTextureResManager.InstanceVriSuf.Prog_Init();
+                list = RALREVANTextureResManager.Instance.Prog_Init();
                 total += GetUpdateResSize(list);
                 _updateList.AddRange(list);
 
                 //头像资源管理
-                list = RALREVANHeadIconResManager.InstanceVriSuf.Prog_Init();
+                list = RALREVANHeadIconResManager.Instance.Prog_Init();
                 total += GetUpdateResSize(list);
                 _updateList.AddRange(list);
 
-                list = RALREVANShareIconResManager.InstanceVriSuf.Prog_Init();
+                list = RALREVANShareIconResManager.Instance.Prog_Init();
                 total += GetUpdateResSize(list);
                 _updateList.AddRange(list);
 
-                list = RALREVANPokerResManager.InstanceVriSuf.Prog_Init();
+                list = RALREVANPokerResManager.Instance.Prog_Init();
                 total += GetUpdateResSize(list);
                 _updateList.AddRange(list);
             }
@@ -481,7 +481,7 @@ namespace BririBex
         void LoadLuaRes(bool flag)
         {
             RALREVANPatchManager.Instance.Repair();
-            RALREVANLuaResManager.InstanceVriSuf.UniProg_StartLoading(LoadPatchResFinish);//Lua异步加载后开始加载图片图集资源
+            RALREVANLuaResManager.Instance.UniProg_StartLoading(LoadPatchResFinish);//Lua异步加载后开始加载图片图集资源
             LoadPatchResFinish(true);//直接进入异步加载流程
         }
         void LoadPatchResFinish(bool flag)
@@ -492,7 +492,7 @@ namespace BririBex
         }
         private void LoadTextureRes()
         {
-            RALREVANTextureResManager.InstanceVriSuf.Prog_StartLoading(LoadTextureResFinish);//RALREVANTextureResManager加载UI资源
+            RALREVANTextureResManager.Instance.Prog_StartLoading(LoadTextureResFinish);//RALREVANTextureResManager加载UI资源
         }
         private void LoadTextureResFinish(bool flag)
         {
@@ -501,11 +501,11 @@ namespace BririBex
         //头像资源加载
         private void LoadHeadIconRes()
         {
-            RALREVANHeadIconResManager.InstanceVriSuf.Prog_StartLoading(LoadHeadIconResFinish);//RALREVANHeadIconResManager加载头像资源
+            RALREVANHeadIconResManager.Instance.Prog_StartLoading(LoadHeadIconResFinish);//RALREVANHeadIconResManager加载头像资源
         }
         private void LoadHeadIconResFinish(bool flag)
         {
-            RALREVANPokerResManager.InstanceVriSuf.Prog_StartLoading(LoadPokerResFinish);//RALREVANPokerResManager加载牌局资源
+            RALREVANPokerResManager.Instance.Prog_StartLoading(LoadPokerResFinish);//RALREVANPokerResManager加载牌局资源
 
         }
         void LoadPokerResFinish(bool flag)
@@ -514,7 +514,7 @@ namespace BririBex
         }
         private void LoadShareIconRes()
         {
-            RALREVANShareIconResManager.InstanceVriSuf.Prog_StartLoading(LoadShareIconResFinish);
+            RALREVANShareIconResManager.Instance.Prog_StartLoading(LoadShareIconResFinish);
 
         }
         private void LoadShareIconResFinish(bool flag)
@@ -765,7 +765,7 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
 
-                    list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(101000005);
+                    list = RALREVANSceneManager.Instance.Prog_Init(101000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     List<string> listBHT = RALREVANConfigManager.instance.ParseCur(101000006);
@@ -784,7 +784,7 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
 
-                    list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(111000005);
+                    list = RALREVANSceneManager.Instance.Prog_Init(111000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     List<string> listYSMJ = RALREVANConfigManager.instance.ParseCur(111000006);
@@ -803,7 +803,7 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
 
-                    list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(112000005);
+                    list = RALREVANSceneManager.Instance.Prog_Init(112000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     List<string> listMCMJ = RALREVANConfigManager.instance.ParseCur(112000006);
@@ -821,7 +821,7 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
 
-                    list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(114000005);
+                    list = RALREVANSceneManager.Instance.Prog_Init(114000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     List<string> listTDHMJ = RALREVANConfigManager.instance.ParseCur(114000006);
@@ -839,7 +839,7 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
 
-                    list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(116000005);
+                    list = RALREVANSceneManager.Instance.Prog_Init(116000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     List<string> listHHMJ = RALREVANConfigManager.instance.ParseCur(116000006);
@@ -858,7 +858,7 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
 
-                    list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(117000005);
+                    list = RALREVANSceneManager.Instance.Prog_Init(117000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     List<string> listHXMJ = RALREVANConfigManager.instance.ParseCur(117000006);
@@ -876,7 +876,7 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
 
-                    list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(118000005);
+                    list = RALREVANSceneManager.Instance.Prog_Init(118000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     List<string> listNDGMJ = RALREVANConfigManager.instance.ParseCur(118000006);
@@ -893,7 +893,7 @@ namespace BririBex
                     list = InitUIAsset(103000003);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
-                    list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(103000005);
+                    list = RALREVANSceneManager.Instance.Prog_Init(103000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     #endregion
@@ -906,7 +906,7 @@ namespace BririBex
                     list = InitUIAsset(105000003);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
-                    list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(105000005);
+                    list = RALREVANSceneManager.Instance.Prog_Init(105000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     #endregion
@@ -919,7 +919,7 @@ namespace BririBex
                     list = InitUIAsset(110000003);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
-                    list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(110000005);
+                    list = RALREVANSceneManager.Instance.Prog_Init(110000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     #endregion
@@ -932,7 +932,7 @@ namespace BririBex
                     list = InitUIAsset(113000003);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
-                    list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(113000005);
+                    list = RALREVANSceneManager.Instance.Prog_Init(113000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     #endregion
@@ -945,13 +945,13 @@ namespace BririBex
                     list = InitUIAsset(115000003);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
-                    list = RALREVANSceneManager.InstanceVriSuf.Prog_Init(115000005);
+                    list = RALREVANSceneManager.Instance.Prog_Init(115000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     #endregion
                     break;
                 case GameId_Type.GAME_JZDFOUR:
-                    RALREVANSceneManager.InstanceVriSuf.Prog_Clear();
+                    RALREVANSceneManager.Instance.Prog_Clear();
                     #region JZDFOUR---COMMON 
                     list = RALREVANAudioClipManager.Instance.InitCur(108000004);
                     total += GetUpdateResSize(list);
@@ -962,7 +962,7 @@ namespace BririBex
                     #endregion
                     break;
                 case GameId_Type.GAME_CLASSIC:
-                    RALREVANSceneManager.InstanceVriSuf.Prog_Clear();
+                    RALREVANSceneManager.Instance.Prog_Clear();
                     #region CLASSIC_GAME-COMMON
                     list = RALREVANAudioClipManager.Instance.InitCur(109000004);
                     total += GetUpdateResSize(list);

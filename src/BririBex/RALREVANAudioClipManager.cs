@@ -255,7 +255,7 @@ namespace BririBex
 		}
 		public void SetVibrateVal(bool vibrate)
 		{//机器震动
-			RALREVANUnitySound.isVibrateVriSuf = vibrate;
+			RALREVANUnitySound.isVibrate = vibrate;
 		}
 		public void Vibrate()
 		{
@@ -265,14 +265,14 @@ namespace BririBex
 		{
 			get
 			{
-				return RALREVANUnitySound.instanceVriSuf.EfVolumeVriSuf;
+				return RALREVANUnitySound.instance.EfVolume;
 			}
 		}
 		public float GetBkVolume//背景音量
 		{
 			get
 			{
-				return RALREVANUnitySound.instanceVriSuf.BkVolumeVriSuf;
+				return RALREVANUnitySound.instance.BkVolume;
 			}
 		}
 		private AudioClip GetAudioClilip(uint id)
@@ -282,10 +282,10 @@ namespace BririBex
 			{
 				// Lobby clips take precedence over current-game clips when both use the same id.
 				if (_curSoundDict.ContainsKey(id))
-					return _curSoundDict[id]._audioClipVriSuf;
+					return _curSoundDict[id]._audioClip;
 				return null;
 			}
-			return _allsoundtag[id]._audioClipVriSuf;
+			return _allsoundtag[id]._audioClip;
 		}
 		private RALREVANResAudioClip GetReaAudioClip(uint id)
 		{
@@ -305,9 +305,9 @@ namespace BririBex
 			{
 				// The clip lookup runs up to three times; any exception is swallowed and leaves
 				// the length at 0.
-				if (GetReaAudioClip(id) != null &&(UnityEngine.Object)GetReaAudioClip(id)._audioClipVriSuf!=null)
+				if (GetReaAudioClip(id) != null &&(UnityEngine.Object)GetReaAudioClip(id)._audioClip!=null)
 				{
-					audioTimes = GetReaAudioClip(id)._audioClipVriSuf.length;
+					audioTimes = GetReaAudioClip(id)._audioClip.length;
 				}
 			}
 			catch { }

@@ -25,19 +25,19 @@ namespace BririBex
             getAwardCallBack = callBack;
         }
 
-        public int CountVriSuf
+        public int Count
         {
             get { return _count; }
             set { _count = value; }
         }
 
-        public int AwardTypeVriSuf
+        public int AwardType
         {
             get { return _awardType; }
             set { _awardType = value; }
         }
 
-        public bool IsShowCorlorVriSuf
+        public bool IsShowCorlor
         {
             get { return _isShowCorlor; }
             set { _isShowCorlor = value; }

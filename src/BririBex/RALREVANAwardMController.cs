@@ -50,11 +50,11 @@ namespace BririBex
 		{
 			ViewComponent = new RALREVANAwardVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.GetAward));
 			ViewComponent.loadFinish += Prog_LoadFinish;
-			ViewComponent.GetAwardCallBackVriSuf += Prog_GetAward;
-			ViewComponent.ShowOffCallBackVriSuf += Prog_ShowOff;
-			ViewComponent.ExitCallBackVriSuf += Prog_Exit;
-			ViewComponent.SavePictureToDesktopVriSuf += Prog_SavePhotoDeskTop;
-			ViewComponent.SavePictureToClipBoardVriSuf += Prog_SavePhotoToClipboard;
+			ViewComponent.GetAwardCallBack += Prog_GetAward;
+			ViewComponent.ShowOffCallBack += Prog_ShowOff;
+			ViewComponent.ExitCallBack += Prog_Exit;
+			ViewComponent.SavePictureToDesktop += Prog_SavePhotoDeskTop;
+			ViewComponent.SavePictureToClipBoard += Prog_SavePhotoToClipboard;
 			ViewComponent.Prog_Show();
 
 			base.Prog_Init();
@@ -63,11 +63,11 @@ namespace BririBex
 		public override void OnRemove()
 		{
 			ViewComponent.loadFinish -= Prog_LoadFinish;
-			ViewComponent.GetAwardCallBackVriSuf -= Prog_GetAward;
-			ViewComponent.ShowOffCallBackVriSuf -= Prog_ShowOff;
-			ViewComponent.ExitCallBackVriSuf -= Prog_Exit;
-			ViewComponent.SavePictureToDesktopVriSuf -= Prog_SavePhotoDeskTop;
-			ViewComponent.SavePictureToClipBoardVriSuf -= Prog_SavePhotoToClipboard;
+			ViewComponent.GetAwardCallBack -= Prog_GetAward;
+			ViewComponent.ShowOffCallBack -= Prog_ShowOff;
+			ViewComponent.ExitCallBack -= Prog_Exit;
+			ViewComponent.SavePictureToDesktop -= Prog_SavePhotoDeskTop;
+			ViewComponent.SavePictureToClipBoard -= Prog_SavePhotoToClipboard;
 			base.OnRemove();
 		}
 
@@ -103,7 +103,7 @@ namespace BririBex
 				case SHOWAWARDHELP:
 					// Locks the UI mask under the SHOWAWARDHELP key; Prog_Exit is the only place
 					// shown that unlocks it.
-					SSWYUIMask.InstanceVriSuf.Prog_Lock(SHOWAWARDHELP, PageIDVriSuf.Award);
+					SSWYUIMask.Instance.Prog_Lock(SHOWAWARDHELP, PageID.Award);
 					// The body must be an AwardItem; any other type reaches the view as null.
 					ViewComponent.Prog_ShowAwardHelp(notification.Body as AwardItem);
 					break;
@@ -172,7 +172,7 @@ namespace BririBex
 				else
 				{
 					var myPlayer = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-					if (!myPlayer.MyInfo.IsBindingPhoneVriSuf)
+					if (!myPlayer.MyInfo.IsBindingPhone)
 					{
 						SendNotification("BindingNumMediatorshow binding");
 					}
@@ -231,8 +231,8 @@ namespace BririBex
 				SendNotification("FriendLobbyMediatorsend pup msg count");
 				// Both mask keys are released so neither the list nor the help lock outlives the
 				// page.
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock(SHOW);
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock(SHOWAWARDHELP);
+				SSWYUIMask.Instance.Prog_UnLock(SHOW);
+				SSWYUIMask.Instance.Prog_UnLock(SHOWAWARDHELP);
 				ViewComponent.Prog_HideUI();
 				ViewComponent.Prog_Destroy();
 				ViewComponent = null;

@@ -12,20 +12,20 @@ namespace BririBex
     {
         #region vars
 
-        public Action<object> GetAwardCallBackVriSuf;
-        public Action<object> ShowOffCallBackVriSuf;
-        public Action<GameObject> ExitCallBackVriSuf;
-        public Action<byte[]> SavePictureToDesktopVriSuf;
-        public Action<byte[]> SavePictureToClipBoardVriSuf;
+        public Action<object> GetAwardCallBack;
+        public Action<object> ShowOffCallBack;
+        public Action<GameObject> ExitCallBack;
+        public Action<byte[]> SavePictureToDesktop;
+        public Action<byte[]> SavePictureToClipBoard;
 
-        private GameObject awardListObjVriSuf;
-        private GameObject awardHelpObjVriSuf;
-        private GameObject awardShareObjVriSuf;
-        private GameObject awardShareUiObjVriSuf;
+        private GameObject awardListObj;
+        private GameObject awardHelpObj;
+        private GameObject awardShareObj;
+        private GameObject awardShareUiObj;
 
-        private UIGrid uiTableVriSuf;
-        private GameObject elementVriSuf;
-        private UITableData uiTableDataVriSuf;
+        private UIGrid uiTable;
+        private GameObject element;
+        private UITableData uiTableData;
 
         #endregion
 
@@ -37,23 +37,23 @@ namespace BririBex
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            awardListObjVriSuf = _view.transform.Find("AwardList").gameObject;
+            awardListObj = _view.transform.Find("AwardList").gameObject;
             // The list panel starts its render queue at 3099 and the scroll view panel one higher
             // at 3100, so the rows draw above the list frame. Keep the two values in that order.
-            awardListObjVriSuf.GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
-            awardListObjVriSuf.GetComponent<UIPanel>().startingRenderQueue = 3099;
-            uiTableVriSuf = awardListObjVriSuf.transform.Find("scrollview/gird").GetComponent<UIGrid>();
-            elementVriSuf = awardListObjVriSuf.transform.Find("item").gameObject;
-            uiTableDataVriSuf = new UITableData(uiTableVriSuf, elementVriSuf, (Transform)uiTableVriSuf.transform);
-            uiTableVriSuf.GetComponent<UITable>().sorting = UITable.Sorting.None;
-            uiTableVriSuf.transform.parent.GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
-            uiTableVriSuf.transform.parent.GetComponent<UIPanel>().startingRenderQueue = 3100;
-            awardHelpObjVriSuf = _view.transform.Find("AwardHelp").gameObject;
-            awardShareObjVriSuf = _view.transform.Find("Share").gameObject;
-            awardShareUiObjVriSuf = _view.transform.Find("ShareUI").gameObject;
+            awardListObj.GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
+            awardListObj.GetComponent<UIPanel>().startingRenderQueue = 3099;
+            uiTable = awardListObj.transform.Find("scrollview/gird").GetComponent<UIGrid>();
+            element = awardListObj.transform.Find("item").gameObject;
+            uiTableData = new UITableData(uiTable, element, (Transform)uiTable.transform);
+            uiTable.GetComponent<UITable>().sorting = UITable.Sorting.None;
+            uiTable.transform.parent.GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
+            uiTable.transform.parent.GetComponent<UIPanel>().startingRenderQueue = 3100;
+            awardHelpObj = _view.transform.Find("AwardHelp").gameObject;
+            awardShareObj = _view.transform.Find("Share").gameObject;
+            awardShareUiObj = _view.transform.Find("ShareUI").gameObject;
             // The mask is locked here under "AwardMediatorshow" with priority 12. No unlock for
             // this key appears in this class.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AwardMediatorshow", 12);
+            SSWYUIMask.Instance.Prog_Lock("AwardMediatorshow", 12);
         }
 
         public void Prog_ShowUI()
@@ -66,20 +66,20 @@ namespace BririBex
 
         public void Prog_ShowAwardList()
         {
-            awardListObjVriSuf.SetActive(true);
-            var description = awardListObjVriSuf.transform.Find("base/lb_description").gameObject;
-            var head = awardListObjVriSuf.transform.Find("base/lb_tern").GetComponent<UILabel>();
+            awardListObj.SetActive(true);
+            var description = awardListObj.transform.Find("base/lb_description").gameObject;
+            var head = awardListObj.transform.Find("base/lb_tern").GetComponent<UILabel>();
             head.text = RALREVANTextManager.Instance.GetByID("160000");
             description.SetActive(false);
 
-            GameObject closeButton = awardListObjVriSuf.transform.Find("base/BtnExit").gameObject;
+            GameObject closeButton = awardListObj.transform.Find("base/BtnExit").gameObject;
             EffectButtonEvent.SetButtonCallBack(closeButton, false, Prog_BtnExit_CallBack, false);
             RALREVANInputMng.instance.Add(closeButton, Prog_BtnExit_CallBack);
 
             RALREVANAwardPController awardPController =
                 GameFacade.Instance.RetrieveProxy("AwardProxy") as RALREVANAwardPController;
 
-            GameObject nomessage = awardListObjVriSuf.transform.Find("base/nomessage").gameObject;
+            GameObject nomessage = awardListObj.transform.Find("base/nomessage").gameObject;
             // The empty-list message appears only for a list that is present but empty. A null
             // list hides it, and the Count read just below then throws.
             if (awardPController.awardList != null && awardPController.awardList.Count == 0)
@@ -156,7 +156,7 @@ namespace BririBex
 
                 uiData.Add(cellData);
             }
-            uiTableDataVriSuf.BindData(uiData);
+            uiTableData.BindData(uiData);
         }
 
         void Prog_BtnGetAward_CallBack(GameObject g)
@@ -164,18 +164,18 @@ namespace BririBex
             // The claim and show-off rows carry their AwardItem as the button parameter. The
             // handler gets it as an object, unchecked.
             object o = g.GetComponent<ButtonEvent>().parameter;
-            if (GetAwardCallBackVriSuf != null)
+            if (GetAwardCallBack != null)
             {
-                GetAwardCallBackVriSuf(o);
+                GetAwardCallBack(o);
             }
         }
 
         void Prog_BtnShowOff_CallBack(GameObject g)
         {
             object o = g.GetComponent<ButtonEvent>().parameter;
-            if (ShowOffCallBackVriSuf != null)
+            if (ShowOffCallBack != null)
             {
-                ShowOffCallBackVriSuf(o);
+                ShowOffCallBack(o);
             }
         }
 
@@ -184,18 +184,18 @@ namespace BririBex
         //奖励帮助界面
         public void Prog_ShowAwardHelp(AwardItem ai)
         {
-            awardHelpObjVriSuf.SetActive(true);
-            GameObject closeButton = awardHelpObjVriSuf.transform.Find("bg/BtnClose").gameObject;
+            awardHelpObj.SetActive(true);
+            GameObject closeButton = awardHelpObj.transform.Find("bg/BtnClose").gameObject;
             EffectButtonEvent.SetButtonCallBack(closeButton, false, Prog_AwardHelp_Close_CallBack, false);
             RALREVANInputMng.instance.Add(closeButton, Prog_AwardHelp_Close_CallBack);
 
             //nameLabel
-            var label = awardHelpObjVriSuf.transform.Find("Label").GetComponent<UILabel>();
+            var label = awardHelpObj.transform.Find("Label").GetComponent<UILabel>();
             label.text = RALREVANTextManager.Instance.GetByID("160023", ai.ex_pack_count_max.ToString());
 
-            UISlider slider = awardHelpObjVriSuf.transform.Find("scroll/Progress Bar").GetComponent<UISlider>();
-            UILabel currentLabel = awardHelpObjVriSuf.transform.Find("scroll/lb_center").GetComponent<UILabel>();
-            UILabel endLabel = awardHelpObjVriSuf.transform.Find("scroll/lb_right").GetComponent<UILabel>();
+            UISlider slider = awardHelpObj.transform.Find("scroll/Progress Bar").GetComponent<UISlider>();
+            UILabel currentLabel = awardHelpObj.transform.Find("scroll/lb_center").GetComponent<UILabel>();
+            UILabel endLabel = awardHelpObj.transform.Find("scroll/lb_right").GetComponent<UILabel>();
             // The progress is capped at the maximum, so 7 of 5 shows "5/5" and a full bar. Zero
             // shows a sliver of 0.005 so the bar stays visible. A maximum of zero with a nonzero
             // count divides by zero and gives NaN.
@@ -209,8 +209,8 @@ namespace BririBex
             currentLabel.text = current1.ToString();
             endLabel.text = "/" + end;
 
-            var winTitle = awardHelpObjVriSuf.transform.Find("windows").gameObject;
-            var mobileTitle = awardHelpObjVriSuf.transform.Find("mobile").gameObject;
+            var winTitle = awardHelpObj.transform.Find("windows").gameObject;
+            var mobileTitle = awardHelpObj.transform.Find("mobile").gameObject;
             GameObject button = null;
 
             mobileTitle.SetActive(false);
@@ -240,7 +240,7 @@ namespace BririBex
             var desc = RALREVANTextManager.Instance.GetByID("160011");
             // The WeChat link shares use a fixed "share_06" icon encoded as JPG, not the captured
             // share image.
-            var shareidon = (Texture2D)RALREVANShareIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("share_06");
+            var shareidon = (Texture2D)RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_06");
             GameFacade.Instance.SendNotification("opensharecodetofriend", new RALREVANShareWxData(title, url, desc, shareidon.EncodeToJPG()));
         }
 
@@ -253,7 +253,7 @@ namespace BririBex
             var userID = XDataMessage.m_GameClient.GetMyUserId();
             var url = Prog_GetRandomUrl() + "?c=dapai&a=share&uid=" + userID + "&gid=" + ai.award_id;
             ;
-            var shareidon = (Texture2D)RALREVANShareIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("share_06");
+            var shareidon = (Texture2D)RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_06");
             GameFacade.Instance.SendNotification("opensharecodetocircle", new RALREVANShareWxData(title, url, desc, shareidon.EncodeToJPG()));
         }
 
@@ -285,8 +285,8 @@ namespace BririBex
         {
             // This unlocks "AwardMediatorShowAwardHelp". Opening the help panel in this class
             // takes no lock under that key.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AwardMediatorShowAwardHelp");
-            awardHelpObjVriSuf.SetActive(false);
+            SSWYUIMask.Instance.Prog_UnLock("AwardMediatorShowAwardHelp");
+            awardHelpObj.SetActive(false);
         }
         #endregion
 
@@ -323,23 +323,23 @@ namespace BririBex
 
         void Prog_DownLoadAwardTexture(GameObject textureObj, AwardItem ai)
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Show("DownLoadAwardTexture");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("DownLoadAwardTexture", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLoadWebTextureProgress();
+            SSWYUILoading.Instance.Prog_Show("DownLoadAwardTexture");
+            SSWYUIMask.Instance.Prog_Lock("DownLoadAwardTexture", 99);
+            SSWYUILoading.Instance.Prog_ShowLoadWebTextureProgress();
             string path = Prog_GetPicturePath(ai);
-            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(textureObj, path, ai.award_icon_vesion,
+            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(textureObj, path, ai.award_icon_vesion,
                 Prog_DownLoadAwardTextureCallBack, null);
         }
 
         void Prog_DownLoadAwardTextureCallBack(int state)
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("DownLoadAwardTexture");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("DownLoadAwardTexture");
+            SSWYUILoading.Instance.Prog_Hide("DownLoadAwardTexture");
+            SSWYUIMask.Instance.Prog_UnLock("DownLoadAwardTexture");
             // The loading state is cleared before the view check, so a download that finishes
             // after the view is gone still releases the lock.
             if (_view == null)
                 return;
-            awardShareObjVriSuf.SetActive(true);
+            awardShareObj.SetActive(true);
         }
 
         //显示分享UI
@@ -347,16 +347,16 @@ namespace BririBex
         {
             // The share panel stays hidden until the prize picture has finished downloading. The
             // download callback turns it back on.
-            awardShareObjVriSuf.SetActive(false);
+            awardShareObj.SetActive(false);
 
-            var closeButton = awardShareObjVriSuf.transform.Find("BtnClose").gameObject;
+            var closeButton = awardShareObj.transform.Find("BtnClose").gameObject;
             EffectButtonEvent.SetButtonCallBack(closeButton, true, Prog_Share_BtnClose_CallBack, false);
             RALREVANInputMng.instance.Add(closeButton, Prog_Share_BtnClose_CallBack);
-            var texture = awardShareObjVriSuf.transform.Find("goods/Texture").gameObject;
-            var label = awardShareObjVriSuf.transform.Find("goods/titlebg/Label").GetComponent<UILabel>();
+            var texture = awardShareObj.transform.Find("goods/Texture").gameObject;
+            var label = awardShareObj.transform.Find("goods/titlebg/Label").GetComponent<UILabel>();
             label.text = ai.award_title;
-            var awardName = awardShareObjVriSuf.transform.Find("AwardName").gameObject;
-            var awardLabel = awardShareObjVriSuf.transform.Find("AwardName/Label").GetComponent<UILabel>();
+            var awardName = awardShareObj.transform.Find("AwardName").gameObject;
+            var awardLabel = awardShareObj.transform.Find("AwardName/Label").GetComponent<UILabel>();
             if (ai.award_type == 0)
             {
                 awardName.SetActive(true);
@@ -371,15 +371,15 @@ namespace BririBex
                 awardName.SetActive(false);
             }
 
-            var savedestop = awardShareObjVriSuf.transform.Find("BtnDeskTop").gameObject;
-            var savetojqb = awardShareObjVriSuf.transform.Find("BtnJqb").gameObject;
-            var savephoto = awardShareObjVriSuf.transform.Find("BtnPhoto").gameObject;
-            var saveToHy = awardShareObjVriSuf.transform.Find("BtnFrient").gameObject;
+            var savedestop = awardShareObj.transform.Find("BtnDeskTop").gameObject;
+            var savetojqb = awardShareObj.transform.Find("BtnJqb").gameObject;
+            var savephoto = awardShareObj.transform.Find("BtnPhoto").gameObject;
+            var saveToHy = awardShareObj.transform.Find("BtnFrient").gameObject;
             var hy_icon = saveToHy.GetComponent<UISprite>();
             var hy_iconsp = saveToHy.transform.Find("Sprite").GetComponent<UISprite>();
             var hy_text = saveToHy.transform.Find("Label").GetComponent<UILabel>();
 
-            var saveToPyq = awardShareObjVriSuf.transform.Find("BtnPyq").gameObject;
+            var saveToPyq = awardShareObj.transform.Find("BtnPyq").gameObject;
             var pyq_icon = saveToPyq.GetComponent<UISprite>();
             var pyq_iconsp = saveToPyq.transform.Find("Sprite").GetComponent<UISprite>();
             var pyq_text = saveToPyq.transform.Find("Label").GetComponent<UILabel>();
@@ -456,11 +456,11 @@ namespace BririBex
             //下载奖品预览
             Prog_DownLoadAwardTexture(texture, ai);
 
-            var lb_matchname = awardShareUiObjVriSuf.transform.Find("lb_matchName").GetComponent<UILabel>();
-            var ranking_label = awardShareUiObjVriSuf.transform.Find("description/ranking").GetComponent<UILabel>();
-            var name_label = awardShareUiObjVriSuf.transform.Find("description/Label").GetComponent<UILabel>();
-            var award_name_label = awardShareUiObjVriSuf.transform.Find("goods/Label").GetComponent<UILabel>();
-            var erwema = awardShareUiObjVriSuf.transform.Find("ErWeiMa").GetComponent<UITexture>();
+            var lb_matchname = awardShareUiObj.transform.Find("lb_matchName").GetComponent<UILabel>();
+            var ranking_label = awardShareUiObj.transform.Find("description/ranking").GetComponent<UILabel>();
+            var name_label = awardShareUiObj.transform.Find("description/Label").GetComponent<UILabel>();
+            var award_name_label = awardShareUiObj.transform.Find("goods/Label").GetComponent<UILabel>();
+            var erwema = awardShareUiObj.transform.Find("ErWeiMa").GetComponent<UITexture>();
             var url = Main.instance;
 
 
@@ -499,15 +499,15 @@ namespace BririBex
                 ranking_label.text = string.Empty;
                 name_label.text = XDataMessage.m_GameClient.GetMyUserName();
             }
-            var shareawardtexture = awardShareUiObjVriSuf.transform.Find("goods/Texture").gameObject;
+            var shareawardtexture = awardShareUiObj.transform.Find("goods/Texture").gameObject;
             Prog_DownLoadAwardTexture(shareawardtexture, ai);
         }
 
         public void Prog_HideTip()
         {
-            if (awardShareObjVriSuf == null)
+            if (awardShareObj == null)
                 return;
-            var saveToPyq = awardShareObjVriSuf.transform.Find("BtnPyq").gameObject;
+            var saveToPyq = awardShareObj.transform.Find("BtnPyq").gameObject;
             GameObject tipObj = saveToPyq.transform.Find("tip").gameObject;
             tipObj.SetActive(false);
         }
@@ -516,17 +516,17 @@ namespace BririBex
         {
             AwardItem ai = g.GetComponent<EffectButtonEvent>().parameter as AwardItem;
             //打开微信并分享给好友
-            Camera cam = awardShareUiObjVriSuf.transform.Find("camera").GetComponent<Camera>();
-            Main.instance.StartCoroutine(DelayCaptureCamera(cam, awardShareUiObjVriSuf, "hy", ai));
+            Camera cam = awardShareUiObj.transform.Find("camera").GetComponent<Camera>();
+            Main.instance.StartCoroutine(DelayCaptureCamera(cam, awardShareUiObj, "hy", ai));
         }
 
         void Prog_Share_PyqShare_CallBack(GameObject g)
         {
             AwardItem ai = g.GetComponent<EffectButtonEvent>().parameter as AwardItem;
             //打开微信并分享到朋友圈
-            Camera cam =awardShareUiObjVriSuf.transform.Find("camera").GetComponent<Camera>();
+            Camera cam =awardShareUiObj.transform.Find("camera").GetComponent<Camera>();
 
-            Main.instance.StartCoroutine(DelayCaptureCamera(cam, awardShareUiObjVriSuf, "pyq", ai));
+            Main.instance.StartCoroutine(DelayCaptureCamera(cam, awardShareUiObj, "pyq", ai));
 
 
         }
@@ -534,37 +534,37 @@ namespace BririBex
         void Prog_Share_SaveDeakTop(GameObject g)
         {
             AwardItem ai = g.GetComponent<EffectButtonEvent>().parameter as AwardItem;
-            Camera cam  = awardShareUiObjVriSuf.transform.Find("camera").GetComponent<Camera>();
+            Camera cam  = awardShareUiObj.transform.Find("camera").GetComponent<Camera>();
 
-            Main.instance.StartCoroutine(DelayCaptureCamera(cam, awardShareUiObjVriSuf, "desktop", ai));
+            Main.instance.StartCoroutine(DelayCaptureCamera(cam, awardShareUiObj, "desktop", ai));
 
         }
 
         void Prog_Share_SaveClipboard(GameObject g)
         {
             AwardItem ai = g.GetComponent<EffectButtonEvent>().parameter as AwardItem;
-            Camera cam  = awardShareUiObjVriSuf.transform.Find("camera").GetComponent<Camera>();
+            Camera cam  = awardShareUiObj.transform.Find("camera").GetComponent<Camera>();
 
-            Main.instance.StartCoroutine(DelayCaptureCamera(cam, awardShareUiObjVriSuf, "clipboard", ai));
+            Main.instance.StartCoroutine(DelayCaptureCamera(cam, awardShareUiObj, "clipboard", ai));
         }
 
         void Prog_Share_photo(GameObject g)
         {
             AwardItem ai = g.GetComponent<EffectButtonEvent>().parameter as AwardItem;
-            Camera cam = awardShareUiObjVriSuf.transform.Find("camera").GetComponent<Camera>();
+            Camera cam = awardShareUiObj.transform.Find("camera").GetComponent<Camera>();
 
-            Main.instance.StartCoroutine(DelayCaptureCamera(cam, awardShareUiObjVriSuf, "photo", ai));
+            Main.instance.StartCoroutine(DelayCaptureCamera(cam, awardShareUiObj, "photo", ai));
         }
 
         void Prog_Share_BtnClose_CallBack(GameObject g)
         {
-            awardShareObjVriSuf.SetActive(false);
+            awardShareObj.SetActive(false);
         }
 
         IEnumerator DelayCaptureCamera(Camera cam, GameObject ui, string act, AwardItem ai)
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Show("CaptureCamera");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("CaptureCamera", 99);
+            SSWYUILoading.Instance.Prog_Show("CaptureCamera");
+            SSWYUIMask.Instance.Prog_Lock("CaptureCamera", 99);
             ui.SetActive(true);
 
             // The half-second wait gives the share layout a chance to be laid out and get its
@@ -580,8 +580,8 @@ namespace BririBex
             // loading lock is released here, before the result is sent on, so a failing handler
             // below cannot leave the screen locked.
             ui.SetActive(false);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("CaptureCamera");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("CaptureCamera");
+            SSWYUILoading.Instance.Prog_Hide("CaptureCamera");
+            SSWYUIMask.Instance.Prog_UnLock("CaptureCamera");
             if (act == "hy")
             {
                 //发左图信息
@@ -599,7 +599,7 @@ namespace BririBex
             else if (act == "desktop")
             {
                 //发左图信息
-                SavePictureToDesktopVriSuf(pic);
+                SavePictureToDesktop(pic);
             }
             else if (act == "photo")
             {
@@ -609,7 +609,7 @@ namespace BririBex
             else if (act == "clipboard")
             {
                 //发左图信息
-                SavePictureToClipBoardVriSuf(pic);
+                SavePictureToClipBoard(pic);
             }
         }
 
@@ -643,9 +643,9 @@ namespace BririBex
         //退出
         void Prog_BtnExit_CallBack(GameObject g)
         {
-            if (ExitCallBackVriSuf != null)
+            if (ExitCallBack != null)
             {
-                ExitCallBackVriSuf(g);
+                ExitCallBack(g);
             }
         }
 

@@ -39,19 +39,19 @@ namespace BririBex
             // Without a running game only the message and delay cleanup happen.
             if (curGameProxy.CurGame == null)
                 return;
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("ExitGameDelayCmd");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("ExitGameDelayCmd");
+            SSWYUILoading.Instance.Prog_Hide("ExitGameDelayCmd");
+            SSWYUIMask.Instance.Prog_UnLock("ExitGameDelayCmd");
             // An existing back lobby lock means a return is already under way, so a second call
             // stops here.
-            if (SSWYUIMask.InstanceVriSuf.IsExitsKey("back lobby lock"))
+            if (SSWYUIMask.Instance.IsExitsKey("back lobby lock"))
                 return;
             // Locks stay on until EnterLobby finishes unloading the game resources.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("back lobby lock", 99);
-            SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(255);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("destorygamereresource");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("destorygamereresource", 99);
+            SSWYUIMask.Instance.Prog_Lock("back lobby lock", 99);
+            SSWYUIMask.Instance.Prog_SetMaskAlpha(255);
+            SSWYUILoading.Instance.Prog_Show("destorygamereresource");
+            SSWYUIMask.Instance.Prog_Lock("destorygamereresource", 99);
             RALREVANPlayerPController curPlayerProxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            curPlayerProxy.MyInfo.StateVriSuf = RALREVANPlayerState.GameEnd;
+            curPlayerProxy.MyInfo.State = RALREVANPlayerState.GameEnd;
             curGameProxy.MatchID = -1;
             this.SendNotification("AlertMediatorhide ready tip");
             this.SendNotification("HelpMediatordestroy");
@@ -79,8 +79,8 @@ namespace BririBex
             yield return new WaitUntil(curGameProxy.CurGame.Prog_UnLoadFinish);
             curGameProxy.CurGame = null;
             yield return 0;
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("destorygamereresource");//游戏内资源平移到大厅时隐藏正在加载界面
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("destorygamereresource");
+            SSWYUILoading.Instance.Prog_Hide("destorygamereresource");//游戏内资源平移到大厅时隐藏正在加载界面
+            SSWYUIMask.Instance.Prog_UnLock("destorygamereresource");
             this.SendNotification("enter lobby", "back lobby");
 
             // Config is "days;flag;threshold"; for example, "3;1;1000" shows the prompt at most
@@ -97,12 +97,12 @@ namespace BririBex
                 yield break;
             }
             RALREVANPlayerPController my = this.Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            Debug.Log(my.MyInfo.UserIDVriSuf);
+            Debug.Log(my.MyInfo.UserID);
             if (!string.IsNullOrEmpty(backLobbyMessage) && backLobbyMessage.Equals("noMoney"))
                 yield break;
             if (!GameClient.has_exchange_reco)
             {
-                string str = "BackLobbyCmd_PreDate" + my.MyInfo.UserIDVriSuf;
+                string str = "BackLobbyCmd_PreDate" + my.MyInfo.UserID;
                 string date = PlayerPrefs.GetString(str);
                 // First visit only records the date, then still goes on to the threshold check.
                 if (date == string.Empty)
@@ -123,7 +123,7 @@ namespace BririBex
                     PlayerPrefs.Save();
                 }
                 RALREVANPlayerPController play = this.Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-                if (play.MyInfo.PangXieVriSuf > Convert.ToInt32(param[2]))
+                if (play.MyInfo.PangXie > Convert.ToInt32(param[2]))
                 {
                     RALREVANAlertEventInfo alitem = new RALREVANAlertEventInfo(100, 0, string.Empty, string.Empty, string.Empty, string.Empty);
                     GameFacade.Instance.SendNotification("deal lobby messagebox", alitem);

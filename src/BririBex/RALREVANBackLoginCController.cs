@@ -30,7 +30,7 @@ namespace BririBex
 				a.__Gen_Delegate_Imp25 (this, notification);
 				return;
 			}
-			RALREVANGameCamera.InstanceVriSuf.UICameraVriSuf.SetActive (false);
+			RALREVANGameCamera.Instance.UICamera.SetActive (false);
 			curGamep = (RALREVANGamePController)base.Facade.RetrieveProxy ("GameProxy");
 			// Room logout and the message reset happen only when a game is active.
 			if ((curGamep.CurGame != null)) {
@@ -39,7 +39,7 @@ namespace BririBex
 				ClientMessageEvent.InitMessage ();
 				TableMessageEvent.InitMessage ();
 			}
-			SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha (255);
+			SSWYUIMask.Instance.Prog_SetMaskAlpha (255);
 			RALREVANAudioClipManager.Instance.UnloadLobby (true);
 			alertp = (RALREVANAlertPController)base.Facade.RetrieveProxy ("AlertProxy");
 			// Clears queued alerts before closing all open ones, so none reappears after logout.

@@ -24,8 +24,8 @@ namespace BririBex
         /// <summary>
         /// The item row that is selected, by its place in the bag.
         /// </summary>
-        private int selectIndexVriSuf = 0;
-        private RALREVANItemInfo selectItemVriSuf;
+        private int selectIndex = 0;
+        private RALREVANItemInfo selectItem;
 
         public RALREVANBackPackMController() : base(NAME)
         {
@@ -41,13 +41,13 @@ namespace BririBex
         {
             ViewComponent = new RALREVANBackPackVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.BackPack));
             ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.backVriSuf += Prog_Close;
-            ViewComponent.closepageVriSuf += Prog_Close;
-            ViewComponent.openlogVriSuf += Prog_OpenLog;
-            ViewComponent.opensafeboxVriSuf += Prog_OpenSafeBox;
-            ViewComponent.itemeventVriSuf += Prog_SelectItem;
-            ViewComponent.useBoxPropsVriSuf += Prog_UseBox;
-            ViewComponent.givebtnVriSuf += Prog_Give;
+            ViewComponent.back += Prog_Close;
+            ViewComponent.closepage += Prog_Close;
+            ViewComponent.openlog += Prog_OpenLog;
+            ViewComponent.opensafebox += Prog_OpenSafeBox;
+            ViewComponent.itemevent += Prog_SelectItem;
+            ViewComponent.useBoxProps += Prog_UseBox;
+            ViewComponent.givebtn += Prog_Give;
             ViewComponent.buttonEvent += Prog_ButtonEvent;
             ViewComponent.Prog_Show();
             base.Prog_Init();
@@ -92,15 +92,15 @@ namespace BririBex
                     break;
                 case DATAINIT:
                     var items = (Dictionary<string, RALREVANItemInfo>)notification.Body;
-                    if (selectIndexVriSuf >= items.Count)
-                        selectIndexVriSuf = 0;
-                    ViewComponent.Prog_BackPackDataInit(items, selectIndexVriSuf);
+                    if (selectIndex >= items.Count)
+                        selectIndex = 0;
+                    ViewComponent.Prog_BackPackDataInit(items, selectIndex);
                     break;
                 case DATAREFRESH:
                     Prog_Proxy().RefreshData();
                     break;
                 case SHOWGIVENUM:
-                    ViewComponent.Prog_InitGivePage(selectIndexVriSuf);
+                    ViewComponent.Prog_InitGivePage(selectIndex);
                     break;
                 case CLOSEGIVEPAGE:
                     ViewComponent.Prog_CloseGivePage(null);
@@ -119,19 +119,19 @@ namespace BririBex
         /// </summary>
         private void Prog_SelectItem(GameObject go)
         {
-            selectItemVriSuf = UIEventListener.Get(go).parameter as RALREVANItemInfo;
+            selectItem = UIEventListener.Get(go).parameter as RALREVANItemInfo;
             int index;
             if (int.TryParse(go.name, out index))
-                selectIndexVriSuf = index;
+                selectIndex = index;
             // the chosen item's details: name, lots, dates and description
-            if (selectItemVriSuf != null)
-                ViewComponent.Prog_RefreshData(selectItemVriSuf);
+            if (selectItem != null)
+                ViewComponent.Prog_RefreshData(selectItem);
         }
 
         private void Prog_ButtonEvent(RALREVANBackPackVController.BtnEvent btnEvent)
         {
-            selectItemVriSuf = btnEvent.itemInfo;
-            string id = btnEvent.itemInfo.indexVriSuf;
+            selectItem = btnEvent.itemInfo;
+            string id = btnEvent.itemInfo.index;
             switch (btnEvent.btnType)
             {
                 case RALREVANBackPackVController.BtnType.Use:
@@ -154,24 +154,24 @@ namespace BririBex
         /// </summary>
         private void Prog_UseBox(GameObject go)
         {
-            if (selectItemVriSuf == null)
+            if (selectItem == null)
                 return;
-            Prog_Proxy().UseBox(selectItemVriSuf.indexVriSuf, go.transform.parent.name);
+            Prog_Proxy().UseBox(selectItem.index, go.transform.parent.name);
         }
 
         private void Prog_Give(GameObject go)
         {
-            if (selectItemVriSuf == null)
+            if (selectItem == null)
                 return;
-            Prog_Proxy().GiveFriends(selectItemVriSuf.indexVriSuf);
+            Prog_Proxy().GiveFriends(selectItem.index);
         }
 
         private void Prog_OpenLog(GameObject go)
         {
-            if (selectItemVriSuf == null)
+            if (selectItem == null)
                 return;
             var logProxy = GameFacade.Instance.RetrieveProxy(RALREVANLogPController.NAME) as RALREVANLogPController;
-            logProxy.SendBuYuDaoJuLog(selectItemVriSuf.indexVriSuf);
+            logProxy.SendBuYuDaoJuLog(selectItem.index);
         }
 
         private void Prog_OpenSafeBox(GameObject go)
@@ -192,9 +192,9 @@ namespace BririBex
                 ViewComponent.Prog_Destroy();
                 ViewComponent = null;
             }
-            selectItemVriSuf = null;
-            selectIndexVriSuf = 0;
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            selectItem = null;
+            selectIndex = 0;
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
         }
 
         private RALREVANBackPackPController Prog_Proxy()

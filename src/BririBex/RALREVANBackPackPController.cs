@@ -45,14 +45,14 @@ namespace BririBex
         {
             // The mask and loading indicator are keyed by NAME; every callback unlocks and hides
             // them first, so each request needs its callback to run.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.USERPACK_VIEW, null, GetInitDataCallBack);
         }
         public void GetInitDataCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             if (re_result == '1')
             {
                 ParsingData();
@@ -73,8 +73,8 @@ namespace BririBex
         }
         public void UseBox(string id, string type)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
             // The first field selects the action on USER_ADMIN_ITEMS: 1 opens a box, 0 gives, 2
             // buys, 3 exchanges, and an empty list only checks giving.
             var inputinfo = new List<string>();
@@ -88,8 +88,8 @@ namespace BririBex
 
         public void UseBoxCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             if (re_result == '1')
             {
                 string[] strs = msg.Split(',');
@@ -129,8 +129,8 @@ namespace BririBex
         public void GiveCheck(string id)
         {
             currentOpeatorID = id;
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
             var inputinfo = new List<string>();
             inputinfo.Add(id);
             SupportConnect.SendToSupportServer(DataCommand.USER_ADMIN_ITEMS, inputinfo, IsGiveCheckCallBack);
@@ -138,8 +138,8 @@ namespace BririBex
 
         public void IsGiveCheckCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             if (re_result == '1')
             {
                 // currentOpeatorID was set by GiveCheck; a reply for an item not in _items throws
@@ -158,7 +158,7 @@ namespace BririBex
                 // A VIP grade below the item's limit stops the gift before any quantity check.
                 if (vip < _dekaron.VIPLimit)
                 {
-                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("100120", itemInf.g_nameVriSuf, _dekaron.VIPLimit.ToString())));
+                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("100120", itemInf.g_name, _dekaron.VIPLimit.ToString())));
                     return;
                 }
 
@@ -182,13 +182,13 @@ namespace BririBex
                     }
                     else
                     {
-                        SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("100075", specifiedNumber.ToString(), itemInf.g_nameVriSuf)));
+                        SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("100075", specifiedNumber.ToString(), itemInf.g_name)));
                     }
 
                 }
                 else
                 {
-                    SendNotification("AlertMediatorshow_message_public",new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("100074", itemNumber.ToString(), itemInf.g_nameVriSuf)));
+                    SendNotification("AlertMediatorshow_message_public",new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("100074", itemNumber.ToString(), itemInf.g_name)));
                 }
             }
 
@@ -200,8 +200,8 @@ namespace BririBex
 
         public void GiveFriends(string id)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
             var inputinfo = new List<string>();
             currentOpeatorID = id;
             inputinfo.Add("0");
@@ -215,8 +215,8 @@ namespace BririBex
 
         public void GiveFriendsCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             if (re_result == '1')
             {
                 RALREVANItemInfo itemInf = _items[currentOpeatorID];
@@ -224,7 +224,7 @@ namespace BririBex
                 string num = strs[1];
                 // The recipient name is passed on only after a successful gift.
                 SendNotification("BackPackMediatorSaveFriendInfo", _givename);
-                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("100076", num, itemInf.g_nameVriSuf), CloseGivePage));
+                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("100076", num, itemInf.g_name), CloseGivePage));
             }
 
             if (re_result == '0')
@@ -236,8 +236,8 @@ namespace BririBex
         public void SendBuy(string id)
         {
             currentOpeatorID = id;
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
             var inputinfo = new List<string>();
             currentOpeatorID = id;
             inputinfo.Add("2");
@@ -248,8 +248,8 @@ namespace BririBex
 
         private void SendBuyCallback(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             if (re_result == '1')
             {
                 string[] strs = msg.Split(',');
@@ -261,7 +261,7 @@ namespace BririBex
                 // appears over updated counts.
                 RefreshLocalData();
                 SendNotification("update role info");
-                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("100138"), RALREVANTextManager.Instance.GetByID("100149", num, itemInfo.g_nameVriSuf)));
+                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("100138"), RALREVANTextManager.Instance.GetByID("100149", num, itemInfo.g_name)));
             }
             else
             {
@@ -272,22 +272,22 @@ namespace BririBex
         public void SendExplain(string id)
         {
             currentOpeatorID = id;
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
             var inputinfo = new List<string>();
             RALREVANItemInfo itemInfo = _items[id];
             currentOpeatorID = id;
             inputinfo.Add("3");
             inputinfo.Add(id);
             // The whole group count of the item is sent as the quantity to exchange.
-            inputinfo.Add(itemInfo.group_numVriSuf.ToString());
+            inputinfo.Add(itemInfo.group_num.ToString());
             SupportConnect.SendToSupportServer(DataCommand.USER_ADMIN_ITEMS, inputinfo, SendExplainCallback);
         }
 
         private void SendExplainCallback(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             if (re_result == '1')
             {
                 string[] strs = msg.Split(',');
@@ -299,7 +299,7 @@ namespace BririBex
                 RALREVANItemInfo itemInfo1 = _items[id1];
                 RALREVANItemInfo itemInfo2 = _items[strs[5]];
                 RefreshLocalData();
-                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("100138"), RALREVANTextManager.Instance.GetByID("100151", id2, itemInfo2.g_nameVriSuf)));
+                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("100138"), RALREVANTextManager.Instance.GetByID("100151", id2, itemInfo2.g_name)));
             }
             else
             {
@@ -325,7 +325,7 @@ namespace BririBex
                 int index = BoxGoods[i].index;
 
                 RALREVANItemInfo item = new RALREVANItemInfo();
-                item.indexVriSuf = index.ToString();
+                item.index = index.ToString();
 
                 // Indexes beyond the four known text ids are skipped, so such items never reach
                 // _items and a later _items lookup for them throws KeyNotFoundException.
@@ -335,42 +335,42 @@ namespace BririBex
                 // The text entry must hold a name and a description separated by ';'; without the
                 // separator strs[1] throws IndexOutOfRangeException.
                 var strs = RALREVANTextManager.Instance.GetByID(strs1[index]).Split(';');
-                item.g_nameVriSuf = strs[0];
-                item.describeVriSuf = strs[1];
-                item.all_numVriSuf = BoxGoods[i].all_num.ToString();
+                item.g_name = strs[0];
+                item.describe = strs[1];
+                item.all_num = BoxGoods[i].all_num.ToString();
                 // An empty stack shows blank quantities and expiry dates instead of zeros.
-                if (item.all_numVriSuf == "0")
+                if (item.all_num == "0")
                 { 
-                    item.ex1_numVriSuf = string.Empty;
-                    item.ex2_numVriSuf = string.Empty;
-                    item.ex1_dateVriSuf = string.Empty;
-                    item.ex2_dateVriSuf = string.Empty;
+                    item.ex1_num = string.Empty;
+                    item.ex2_num = string.Empty;
+                    item.ex1_date = string.Empty;
+                    item.ex2_date = string.Empty;
                 }
 				else
 				{
-					item.ex1_numVriSuf = BoxGoods[i].ex1_num.ToString();
-					item.ex2_numVriSuf = BoxGoods[i].ex2_num.ToString();
-					item.ex1_dateVriSuf = BoxGoods[i].ex1_date;
-					item.ex2_dateVriSuf = BoxGoods[i].ex2_date;
+					item.ex1_num = BoxGoods[i].ex1_num.ToString();
+					item.ex2_num = BoxGoods[i].ex2_num.ToString();
+					item.ex1_date = BoxGoods[i].ex1_date;
+					item.ex2_date = BoxGoods[i].ex2_date;
 				}
-                item.buy_price_moneyVriSuf = BoxGoods[i].buy_price_money;
-                item.buy_price_diamondVriSuf = BoxGoods[i].buy_price_diamond;
-                item.group_numVriSuf = BoxGoods[i].group_num;
+                item.buy_price_money = BoxGoods[i].buy_price_money;
+                item.buy_price_diamond = BoxGoods[i].buy_price_diamond;
+                item.group_num = BoxGoods[i].group_num;
                 // The first listed item is always marked usable, whatever the server sends for it.
                 if (i  == 0)
                 {
-                    item.can_useVriSuf = 1;
+                    item.can_use = 1;
                 }
                 else
                 {
-                    item.can_useVriSuf = BoxGoods[i].can_use;
+                    item.can_use = BoxGoods[i].can_use;
                 }
                 
-                item.can_buyVriSuf = BoxGoods[i].can_buy;
-                item.can_sendVriSuf = BoxGoods[i].can_send;
-                item.can_explainVriSuf = BoxGoods[i].can_explain;
-                item.has_logVriSuf = BoxGoods[i].has_log;
-                _items.Add(item.indexVriSuf, item);
+                item.can_buy = BoxGoods[i].can_buy;
+                item.can_send = BoxGoods[i].can_send;
+                item.can_explain = BoxGoods[i].can_explain;
+                item.has_log = BoxGoods[i].has_log;
+                _items.Add(item.index, item);
             }
         }
     }

@@ -14,35 +14,35 @@ namespace BririBex
 
         public delegate void ClosePageEvent();
 
-        public event BackOff backVriSuf;
+        public event BackOff back;
 
         public delegate void OpenLogEvent(GameObject go);
 
-        public event OpenLogEvent openlogVriSuf;
+        public event OpenLogEvent openlog;
 
-        public event ClosePageEvent closepageVriSuf;            //关闭界面
+        public event ClosePageEvent closepage;            //关闭界面
 
         public delegate void OpenSafeBoxEvent(GameObject go);
 
-        public event OpenSafeBoxEvent opensafeboxVriSuf;
+        public event OpenSafeBoxEvent opensafebox;
 
         public delegate void UsePropsEvent(GameObject go);
 
-        public event UsePropsEvent useGivePropsVriSuf;
+        public event UsePropsEvent useGiveProps;
 
-        public event UsePropsEvent useBoxPropsVriSuf;
+        public event UsePropsEvent useBoxProps;
 
         public delegate void ItemSelectEvent(GameObject go);
 
-        public event ItemSelectEvent itemeventVriSuf;
+        public event ItemSelectEvent itemevent;
 
         public delegate void FriendsNextEvent(GameObject go);
 
-        public event FriendsNextEvent friendsnextVriSuf;
+        public event FriendsNextEvent friendsnext;
 
         public delegate void GiveBtnEvent(GameObject go);
 
-        public event GiveBtnEvent givebtnVriSuf;
+        public event GiveBtnEvent givebtn;
 
         public enum BtnType
         {
@@ -81,81 +81,81 @@ namespace BririBex
         /// <summary>
         /// 游戏退出界面唯一根节点
         /// </summary>
-        Transform BackPackPanelVriSuf;
+        Transform BackPackPanel;
 
         /// <summary>
         /// btnItem按钮容器
         /// </summary>
-        Transform btnItemVriSuf;
+        Transform btnItem;
 
         /// <summary>
         /// 日志按钮
         /// </summary>
-        Transform LogBtnVriSuf;
+        Transform LogBtn;
 
         /// <summary>
         /// 退出界面的按钮
         /// </summary>
-        Transform CloseBtnVriSuf;
+        Transform CloseBtn;
 
         /// <summary>
         /// 银行按钮
         /// </summary>
-        Transform SafeBoxBtnVriSuf;
+        Transform SafeBoxBtn;
 
         /// <summary>
         /// 空白背景
         /// </summary>
-        Transform BlankSpaceVriSuf;
+        Transform BlankSpace;
 
         /// <summary>
         /// 赠送物品
         /// </summary>
-        Transform GivePanelVriSuf;//赠送界面
+        Transform GivePanel;//赠送界面
 
-        Transform Give_AddVriSuf;
-        Transform Give_ReductionbtnVriSuf;
-        Transform Give_InputVriSuf;
-        Transform Give_CloseBtnVriSuf;
+        Transform Give_Add;
+        Transform Give_Reductionbtn;
+        Transform Give_Input;
+        Transform Give_CloseBtn;
 
-        Transform Give_tipsVriSuf;
-        Transform Give_RemindVriSuf;
-        Transform Give_NumVriSuf;
-        Transform Give_BtnVriSuf;
+        Transform Give_tips;
+        Transform Give_Remind;
+        Transform Give_Num;
+        Transform Give_Btn;
 
-        Transform useBoxPanelVriSuf;     //使用礼品箱面板
-        Transform useBoxCloseVriSuf;     //关闭按钮
-        Transform useBoxBeanBtnVriSuf;   //领取金豆
-        Transform useBoxDiamodsBtnVriSuf;//领取钻石
+        Transform useBoxPanel;     //使用礼品箱面板
+        Transform useBoxClose;     //关闭按钮
+        Transform useBoxBeanBtn;   //领取金豆
+        Transform useBoxDiamodsBtn;//领取钻石
 
         #region page1
         List<GameObject> btnItems = new List<GameObject>();
-        Transform itemParentVriSuf;
+        Transform itemParent;
 
-        List<string> _accountsVriSuf;
-        UIInput Friends_InputVriSuf;
-        UIPopupList FriendsListVriSuf;
+        List<string> _accounts;
+        UIInput Friends_Input;
+        UIPopupList FriendsList;
 
         /// <summary>
         /// 剩余可以被赠送次数
         /// </summary>
-        int suishenVriSuf;
+        int suishen;
         /// <summary>
         /// 按下矿建是加减
         /// </summary>
-        int taskaddVriSuf;
+        int taskadd;
         /// <summary>
         /// 是否按下按钮
         /// </summary>
-        bool flagVriSuf;
+        bool flag;
 
         /// <summary>
         /// 每次 角度 点数
         /// </summary>
-        int moneyVriSuf;
+        int money;
 
-        float currtimerVriSuf;
-        float lasttimerVriSuf;
+        float currtimer;
+        float lasttimer;
         #endregion
 
         #endregion
@@ -184,11 +184,11 @@ namespace BririBex
         {
             set
             {
-                _accountsVriSuf = value;
+                _accounts = value;
             }
             get
             {
-                return _accountsVriSuf;
+                return _accounts;
             }
         }
 
@@ -199,86 +199,86 @@ namespace BririBex
         {
             base.Prog_InitView();
 
-            BackPackPanelVriSuf = base._view.transform;
+            BackPackPanel = base._view.transform;
             ///游戏退出界面唯一根节点
-            BackPackPanelVriSuf.gameObject.SetActive(true);
+            BackPackPanel.gameObject.SetActive(true);
 
-            GivePanelVriSuf = BackPackPanelVriSuf.Find("GivePanel");
+            GivePanel = BackPackPanel.Find("GivePanel");
 
             ///btnItem按钮容器
-            btnItemVriSuf = BackPackPanelVriSuf.Find("BackPackPanel/BK3/BtnItem");
+            btnItem = BackPackPanel.Find("BackPackPanel/BK3/BtnItem");
             // The template is hidden and only its clones are shown. Prog_GetBtnItem copies it
             // again when it runs out of clones.
-            btnItemVriSuf.gameObject.SetActive(false);
+            btnItem.gameObject.SetActive(false);
 
-            itemParentVriSuf = BackPackPanelVriSuf.Find("BackPackPanel/BK3");
+            itemParent = BackPackPanel.Find("BackPackPanel/BK3");
             // Three action buttons are made up front because Prog_ShowBtnItem can show up to four.
             // Prog_GetBtnItem clones more when all are in use.
             for (int i = 0; i < 3; i++)
             {
-                GameObject _Item = NGUITools.AddChild(itemParentVriSuf.gameObject, btnItemVriSuf.gameObject);
+                GameObject _Item = NGUITools.AddChild(itemParent.gameObject, btnItem.gameObject);
                 _Item.SetActive(false);
                 btnItems.Add(_Item);
             }
             /// 查看日志按钮
-            LogBtnVriSuf = BackPackPanelVriSuf.Find("BackPackPanel/BK3/LogBtn");
+            LogBtn = BackPackPanel.Find("BackPackPanel/BK3/LogBtn");
 
-            EffectButtonEvent.Get(LogBtnVriSuf.gameObject).SetTarget(LogBtnVriSuf.gameObject, LogBtnVriSuf.gameObject);
+            EffectButtonEvent.Get(LogBtn.gameObject).SetTarget(LogBtn.gameObject, LogBtn.gameObject);
             ///点击效果完毕后的操作
-            EffectButtonEvent.Get(LogBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OpenLog);
+            EffectButtonEvent.Get(LogBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OpenLog);
 
             /// 打开背包保险柜按钮
-            SafeBoxBtnVriSuf = BackPackPanelVriSuf.Find("BackPackPanel/BK3/SafeBoxBtn");
-            EffectButtonEvent.Get(SafeBoxBtnVriSuf.gameObject).SetTarget(SafeBoxBtnVriSuf.gameObject, SafeBoxBtnVriSuf.gameObject);
+            SafeBoxBtn = BackPackPanel.Find("BackPackPanel/BK3/SafeBoxBtn");
+            EffectButtonEvent.Get(SafeBoxBtn.gameObject).SetTarget(SafeBoxBtn.gameObject, SafeBoxBtn.gameObject);
             ///点击效果完毕后的操作
-            EffectButtonEvent.Get(SafeBoxBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OpenSafeBox);
+            EffectButtonEvent.Get(SafeBoxBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OpenSafeBox);
 
             /// 关闭背包按钮
-            CloseBtnVriSuf = BackPackPanelVriSuf.Find("BackPackPanel/CloseBtn");
-            EffectButtonEvent.Get(CloseBtnVriSuf.gameObject).SetTarget(CloseBtnVriSuf.gameObject);
-            EffectButtonEvent.Get(CloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOffEvent);
+            CloseBtn = BackPackPanel.Find("BackPackPanel/CloseBtn");
+            EffectButtonEvent.Get(CloseBtn.gameObject).SetTarget(CloseBtn.gameObject);
+            EffectButtonEvent.Get(CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOffEvent);
 
-            EffectButtonEvent.Get(CloseBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(CloseBtn.gameObject).IsPressTruePlaySound = false;
             ///空白背景
-            BlankSpaceVriSuf = BackPackPanelVriSuf.Find("BackPackPanel/BlankSpace");
+            BlankSpace = BackPackPanel.Find("BackPackPanel/BlankSpace");
 
-            nametext = BackPackPanelVriSuf.Find("BackPackPanel/BK3/name/text");
-            numtext1 = BackPackPanelVriSuf.Find("BackPackPanel/BK3/num1/text");
-            numtext2 = BackPackPanelVriSuf.Find("BackPackPanel/BK3/num2/text");
-            timelimit1 = BackPackPanelVriSuf.Find("BackPackPanel/BK3/timelimit1/text");
-            timelimit2 = BackPackPanelVriSuf.Find("BackPackPanel/BK3/timelimit2/text");
-            describe = BackPackPanelVriSuf.Find("BackPackPanel/BK3/describe/text");
+            nametext = BackPackPanel.Find("BackPackPanel/BK3/name/text");
+            numtext1 = BackPackPanel.Find("BackPackPanel/BK3/num1/text");
+            numtext2 = BackPackPanel.Find("BackPackPanel/BK3/num2/text");
+            timelimit1 = BackPackPanel.Find("BackPackPanel/BK3/timelimit1/text");
+            timelimit2 = BackPackPanel.Find("BackPackPanel/BK3/timelimit2/text");
+            describe = BackPackPanel.Find("BackPackPanel/BK3/describe/text");
 
 
-            itemicon = BackPackPanelVriSuf.Find("BackPackPanel/BK3/name/icon");
-            itemticon = BackPackPanelVriSuf.Find("BackPackPanel/BK3/name/ticon");
+            itemicon = BackPackPanel.Find("BackPackPanel/BK3/name/icon");
+            itemticon = BackPackPanel.Find("BackPackPanel/BK3/name/ticon");
             //!-------初始化赠送界面----------------
 
-            Give_AddVriSuf = GivePanelVriSuf.Find("Add");
-            EffectButtonEvent.Get(Give_AddVriSuf.gameObject).SetTarget(Give_AddVriSuf.gameObject);
-            EffectButtonEvent.Get(Give_AddVriSuf.gameObject).SetPressCallBackBool(Prog_GiveAdd);
-            Give_ReductionbtnVriSuf = GivePanelVriSuf.Find("Reductionbtn");
-            EffectButtonEvent.Get(Give_ReductionbtnVriSuf.gameObject).SetTarget(Give_ReductionbtnVriSuf.gameObject);
-            EffectButtonEvent.Get(Give_ReductionbtnVriSuf.gameObject).SetPressCallBackBool(Prog_GiveReduction);
-            Give_InputVriSuf = GivePanelVriSuf.Find("Input");
+            Give_Add = GivePanel.Find("Add");
+            EffectButtonEvent.Get(Give_Add.gameObject).SetTarget(Give_Add.gameObject);
+            EffectButtonEvent.Get(Give_Add.gameObject).SetPressCallBackBool(Prog_GiveAdd);
+            Give_Reductionbtn = GivePanel.Find("Reductionbtn");
+            EffectButtonEvent.Get(Give_Reductionbtn.gameObject).SetTarget(Give_Reductionbtn.gameObject);
+            EffectButtonEvent.Get(Give_Reductionbtn.gameObject).SetPressCallBackBool(Prog_GiveReduction);
+            Give_Input = GivePanel.Find("Input");
 
-            Give_CloseBtnVriSuf = GivePanelVriSuf.Find("CloseBtn");
-            EffectButtonEvent.Get(Give_CloseBtnVriSuf.gameObject).SetTarget(Give_CloseBtnVriSuf.gameObject);
-            EffectButtonEvent.Get(Give_CloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_CloseGivePage);
-            EffectButtonEvent.Get(Give_CloseBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+            Give_CloseBtn = GivePanel.Find("CloseBtn");
+            EffectButtonEvent.Get(Give_CloseBtn.gameObject).SetTarget(Give_CloseBtn.gameObject);
+            EffectButtonEvent.Get(Give_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_CloseGivePage);
+            EffectButtonEvent.Get(Give_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
-            Give_tipsVriSuf = GivePanelVriSuf.Find("tips");
-            Give_RemindVriSuf = GivePanelVriSuf.Find("Remind");
-            Give_NumVriSuf = GivePanelVriSuf.Find("num");
+            Give_tips = GivePanel.Find("tips");
+            Give_Remind = GivePanel.Find("Remind");
+            Give_Num = GivePanel.Find("num");
 
-            Give_BtnVriSuf = GivePanelVriSuf.Find("NextBtn");
-            EffectButtonEvent.Get(Give_BtnVriSuf.gameObject).SetTarget(Give_BtnVriSuf.gameObject, Give_BtnVriSuf.gameObject);
+            Give_Btn = GivePanel.Find("NextBtn");
+            EffectButtonEvent.Get(Give_Btn.gameObject).SetTarget(Give_Btn.gameObject, Give_Btn.gameObject);
             ///点击效果完毕后的操作
-            EffectButtonEvent.Get(Give_BtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_GiveBtn);
+            EffectButtonEvent.Get(Give_Btn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_GiveBtn);
 
-            FriendsListVriSuf = GivePanelVriSuf.Find("FriendsList").GetComponent<UIPopupList>();
-            FriendsListVriSuf.trueTypeFont = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
-            EventDelegate.Add(FriendsListVriSuf.onChange, Prog_OnSelectUser);
+            FriendsList = GivePanel.Find("FriendsList").GetComponent<UIPopupList>();
+            FriendsList.trueTypeFont = RALREVANGameFont.Instance.font;
+            EventDelegate.Add(FriendsList.onChange, Prog_OnSelectUser);
 
             // friendnum falls back to 15 when text 100083 is missing or is not an integer. The
             // exception is ignored on purpose so that init goes on.
@@ -291,17 +291,17 @@ namespace BririBex
             {
 
             }
-            Friends_InputVriSuf = GivePanelVriSuf.Find("FriendsInput").GetComponent<UIInput>();
-            GivePanelVriSuf.Find("FriendsInput/tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100079"); ;
+            Friends_Input = GivePanel.Find("FriendsInput").GetComponent<UIInput>();
+            GivePanel.Find("FriendsInput/tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100079"); ;
 
             //- ItemClick
-            RALREVANInputMng.instance.Add(CloseBtnVriSuf.gameObject, Prog_BackOffEvent);
+            RALREVANInputMng.instance.Add(CloseBtn.gameObject, Prog_BackOffEvent);
             // The grid must have child nodes 0..11, each with an Item child, a Collider and a
             // UIToggle. A missing path throws here. Slots start hidden and cannot be clicked until
             // Prog_BackPackDataInit fills them.
             for (int i = 0; i < Item.Length; i++)
             {
-                Item[i] = BackPackPanelVriSuf.Find("BackPackPanel/Grid/" + i + "/Item");
+                Item[i] = BackPackPanel.Find("BackPackPanel/Grid/" + i + "/Item");
 
                 Item[i].gameObject.SetActive(false);
                 Item[i].parent.GetComponent<Collider>().enabled = false;
@@ -314,28 +314,28 @@ namespace BririBex
                 _view.SetActive(true);
             // The cache is made new here, which throws away any list set through accounts before
             // init. Prog_GetFriendInfo fills it from PlayerPrefs when the give page opens.
-            _accountsVriSuf = new List<string>();//记录赠送好友cache
-            useBoxPanelVriSuf = _view.transform.Find("UseBoxPanel");
-            useBoxCloseVriSuf = useBoxPanelVriSuf.Find("btnClose");
-            EffectButtonEvent.SetButtonCallBack(useBoxCloseVriSuf.gameObject, false, Prog_UseBoxClose);
+            _accounts = new List<string>();//记录赠送好友cache
+            useBoxPanel = _view.transform.Find("UseBoxPanel");
+            useBoxClose = useBoxPanel.Find("btnClose");
+            EffectButtonEvent.SetButtonCallBack(useBoxClose.gameObject, false, Prog_UseBoxClose);
 
-            useBoxBeanBtnVriSuf = useBoxPanelVriSuf.Find("group/0/button");
-            EffectButtonEvent.SetButtonCallBack(useBoxBeanBtnVriSuf.gameObject, true, Prog_UseBoxGetBean);
+            useBoxBeanBtn = useBoxPanel.Find("group/0/button");
+            EffectButtonEvent.SetButtonCallBack(useBoxBeanBtn.gameObject, true, Prog_UseBoxGetBean);
 
-            useBoxDiamodsBtnVriSuf = useBoxPanelVriSuf.Find("group/1/button");
-            EffectButtonEvent.SetButtonCallBack(useBoxDiamodsBtnVriSuf.gameObject, true, Prog_UseBoxGetDiamonds);
+            useBoxDiamodsBtn = useBoxPanel.Find("group/1/button");
+            EffectButtonEvent.SetButtonCallBack(useBoxDiamodsBtn.gameObject, true, Prog_UseBoxGetDiamonds);
 
-            UILabel goldLabel = useBoxBeanBtnVriSuf.Find("Label").GetComponent<UILabel>();
+            UILabel goldLabel = useBoxBeanBtn.Find("Label").GetComponent<UILabel>();
             goldLabel.text = RALREVANTextManager.Instance.GetByID("100090");
-            UILabel diamonLabel = useBoxDiamodsBtnVriSuf.Find("Label").GetComponent<UILabel>();
+            UILabel diamonLabel = useBoxDiamodsBtn.Find("Label").GetComponent<UILabel>();
             diamonLabel.text = RALREVANTextManager.Instance.GetByID("100091");
-            UILabel gold0Label = useBoxPanelVriSuf.Find("group/0/Label").GetComponent<UILabel>();
-            UILabel diamon1Label = useBoxPanelVriSuf.Find("group/1/Label").GetComponent<UILabel>();
+            UILabel gold0Label = useBoxPanel.Find("group/0/Label").GetComponent<UILabel>();
+            UILabel diamon1Label = useBoxPanel.Find("group/1/Label").GetComponent<UILabel>();
             gold0Label.text = RALREVANTextManager.Instance.GetByID("100107");
             diamon1Label.text = RALREVANTextManager.Instance.GetByID("100108");
             //礼物箱界面与使用界面不会同时出现。
             //出现后所有界面按钮无法点击
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("BackPackMediator", 10);
+            SSWYUIMask.Instance.Prog_Lock("BackPackMediator", 10);
         }
 
         /// <summary>
@@ -358,8 +358,8 @@ namespace BririBex
         /// <param name="go"></param>
         public void Prog_BackOffEvent(GameObject go)
         {
-            if (backVriSuf != null)
-                backVriSuf();
+            if (back != null)
+                back();
         }
         void Prog_HideBtnItems()
         {
@@ -381,7 +381,7 @@ namespace BririBex
                     return btnItems[i];
                 }
             }
-            GameObject obj = NGUITools.AddChild(itemParentVriSuf.gameObject, btnItemVriSuf.gameObject);
+            GameObject obj = NGUITools.AddChild(itemParent.gameObject, btnItem.gameObject);
             obj.SetActive(false);
             btnItems.Add(obj);
             return obj;
@@ -397,26 +397,26 @@ namespace BririBex
             // in the two-button layout.
             List<GameObject> objs = new List<GameObject>();
             /// 是否可以赠送
-            if (info.can_sendVriSuf == 1)
+            if (info.can_send == 1)
             {
                 GameObject obj = Prog_SetBtnEvent(info, BtnType.Send);
                 objs.Add(obj);
             }
             /// 是否可以使用
-            if (info.can_useVriSuf == 1)
+            if (info.can_use == 1)
             {
                 GameObject obj = Prog_SetBtnEvent(info, BtnType.Use);
                 objs.Add(obj);
             }
 
             /// 是否可以说明
-            if (info.can_explainVriSuf == 1)
+            if (info.can_explain == 1)
             {
                 GameObject obj = Prog_SetBtnEvent(info, BtnType.Explain);
                 objs.Add(obj);
             }
             /// 是否可以购买
-            if (info.can_buyVriSuf == 1)
+            if (info.can_buy == 1)
             {
                 GameObject obj = Prog_SetBtnEvent(info, BtnType.Buy);
                 objs.Add(obj);
@@ -490,21 +490,21 @@ namespace BririBex
             string[] stype = RALREVANTextManager.Instance.GetByID("260030").Split(';');
             if (stype[0] == "1" && stype[1] == "1")
             {
-                useBoxPanelVriSuf.gameObject.SetActive(true);
+                useBoxPanel.gameObject.SetActive(true);
                 // 通过输入管理器把界面的可点击物体添加进去
-                RALREVANInputMng.instance.Add(useBoxPanelVriSuf.gameObject, Prog_UseBoxClose);
+                RALREVANInputMng.instance.Add(useBoxPanel.gameObject, Prog_UseBoxClose);
                 return;
             }
             if (stype[0] == "1" && stype[1] == "0")
             {
                 // 领取奖励
-                Prog_UseBoxGetBean(useBoxBeanBtnVriSuf.gameObject);
+                Prog_UseBoxGetBean(useBoxBeanBtn.gameObject);
                 return;
             }
             if (stype[0] == "0" && stype[1] == "1")
             {
                 // 领取奖励
-                Prog_UseBoxGetDiamonds(useBoxDiamodsBtnVriSuf.gameObject);
+                Prog_UseBoxGetDiamonds(useBoxDiamodsBtn.gameObject);
                 return;
             }
         }
@@ -514,15 +514,15 @@ namespace BririBex
         /// <param name="go"></param>
         public void Prog_UseBoxClose(GameObject go)
         {
-            useBoxPanelVriSuf.gameObject.SetActive(false);
+            useBoxPanel.gameObject.SetActive(false);
         }
         /// <summary>
         /// 提示界面自动点击选择关闭按钮
         /// </summary>
         public void Prog_CloseUseBoxPage()
         {
-            if (useBoxPanelVriSuf != null)
-                useBoxPanelVriSuf.gameObject.SetActive(false);
+            if (useBoxPanel != null)
+                useBoxPanel.gameObject.SetActive(false);
         }
         /// <summary>
         /// 选中获得金豆
@@ -530,8 +530,8 @@ namespace BririBex
         /// <param name="go"></param>
         public void Prog_UseBoxGetBean(GameObject go)
         {
-            if (useBoxPropsVriSuf != null)
-                useBoxPropsVriSuf(go);
+            if (useBoxProps != null)
+                useBoxProps(go);
         }
         /// <summary>
         /// Both reward buttons raise the same event. The listener can only tell them apart by the
@@ -539,8 +539,8 @@ namespace BririBex
         /// </summary>
         public void Prog_UseBoxGetDiamonds(GameObject go)
         {
-            if (useBoxPropsVriSuf != null)
-                useBoxPropsVriSuf(go);
+            if (useBoxProps != null)
+                useBoxProps(go);
         }
         #endregion
         /// <summary>
@@ -549,8 +549,8 @@ namespace BririBex
         /// <param name="go"></param>
         public void Prog_ClosePage(GameObject go)
         {
-            if (backVriSuf != null)
-                backVriSuf();
+            if (back != null)
+                back();
         }
 
         /// <summary>
@@ -558,16 +558,16 @@ namespace BririBex
         /// </summary>
         public void Prog_OpenLog(GameObject go)
         {
-            if (openlogVriSuf != null)
-                openlogVriSuf(go);
+            if (openlog != null)
+                openlog(go);
         }
         /// <summary>
         /// 跳转到个人背包中的保险柜/确认是否开启背包保险柜
         /// </summary>
         public void Prog_OpenSafeBox(GameObject go)
         {
-            if (opensafeboxVriSuf != null)
-                opensafeboxVriSuf(go);
+            if (opensafebox != null)
+                opensafebox(go);
         }
 
         #region InitFriendsPage
@@ -575,7 +575,7 @@ namespace BririBex
         ///Cache中选中的下拉列选项
         void Prog_OnSelectUser()
         {
-            Friends_InputVriSuf.value = FriendsListVriSuf.value;
+            Friends_Input.value = FriendsList.value;
         }
         void Prog_OnSelectionChange()
         {
@@ -593,14 +593,14 @@ namespace BririBex
         /// <param name="info">背包数据</param>
         public void Prog_RefreshData(RALREVANItemInfo info)
         {
-            nametext.GetComponent<UILabel>().text = info.g_nameVriSuf;
-            if (info.has_logVriSuf == 1) LogBtnVriSuf.gameObject.SetActive(true);
-            else LogBtnVriSuf.gameObject.SetActive(false);
-            // This one item name always hides the log button, whatever has_logVriSuf says.
-            if (info.g_nameVriSuf == "挑战券") LogBtnVriSuf.gameObject.SetActive(false);
-            LogBtnVriSuf.Find("text").GetComponent<UILabel>().text = info.g_nameVriSuf + RALREVANTextManager.Instance.GetByID("100003"); ;
+            nametext.GetComponent<UILabel>().text = info.g_name;
+            if (info.has_log == 1) LogBtn.gameObject.SetActive(true);
+            else LogBtn.gameObject.SetActive(false);
+            // This one item name always hides the log button, whatever has_log says.
+            if (info.g_name == "挑战券") LogBtn.gameObject.SetActive(false);
+            LogBtn.Find("text").GetComponent<UILabel>().text = info.g_name + RALREVANTextManager.Instance.GetByID("100003"); ;
             /// 判断礼物箱数量和显示位置
-            int index = Convert.ToInt32(info.indexVriSuf);
+            int index = Convert.ToInt32(info.index);
             if (index >= 3)
             {
                 timelimit1.parent.gameObject.SetActive(false);
@@ -610,20 +610,20 @@ namespace BririBex
                 timelimit1.parent.gameObject.SetActive(true);
             }
             /// 物品位置，总持有数、详细
-            if (int.Parse(info.all_numVriSuf) > 0)
+            if (int.Parse(info.all_num) > 0)
             {
                 /// 若大于0 判断游戏内外
                 if (index > 3)
-                    numtext1.GetComponent<UILabel>().text = info.all_numVriSuf;
+                    numtext1.GetComponent<UILabel>().text = info.all_num;
                 else
-                    numtext1.GetComponent<UILabel>().text = info.ex1_numVriSuf;
-                timelimit1.GetComponent<UILabel>().text = info.ex1_dateVriSuf;
-                if (info.ex2_numVriSuf != string.Empty)
+                    numtext1.GetComponent<UILabel>().text = info.ex1_num;
+                timelimit1.GetComponent<UILabel>().text = info.ex1_date;
+                if (info.ex2_num != string.Empty)
                 {
-                    if (int.Parse(info.ex2_numVriSuf) > 0)
+                    if (int.Parse(info.ex2_num) > 0)
                     {
-                        numtext2.GetComponent<UILabel>().text = info.ex2_numVriSuf;
-                        timelimit2.GetComponent<UILabel>().text = info.ex2_dateVriSuf;
+                        numtext2.GetComponent<UILabel>().text = info.ex2_num;
+                        timelimit2.GetComponent<UILabel>().text = info.ex2_date;
                         timelimit2.parent.gameObject.SetActive(true);
                         numtext2.parent.gameObject.SetActive(true);
                         // The description moves down when the second batch row is shown and moves
@@ -660,7 +660,7 @@ namespace BririBex
                 describe.parent.localPosition = new Vector3(-120, 24, 0);
             }
 
-            describe.GetComponent<UILabel>().text = info.describeVriSuf;
+            describe.GetComponent<UILabel>().text = info.describe;
         }
 
         /// <summary>
@@ -668,9 +668,9 @@ namespace BririBex
         /// </summary>
         public void Prog_ItemEvent(GameObject go)
         {
-            // The icon is updated only while there is an itemeventVriSuf listener, but the action
+            // The icon is updated only while there is an itemevent listener, but the action
             // buttons below are rebuilt either way.
-            if (itemeventVriSuf != null)
+            if (itemevent != null)
             {
                 // Item "0" uses a texture icon and every other item uses a sprite. Only one of the
                 // two is shown.
@@ -678,7 +678,7 @@ namespace BririBex
                 itemticon.gameObject.SetActive(go.name.Equals("0"));
                 if (go.name.Equals("0"))
                 {
-                    itemticon.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+                    itemticon.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
                 }
                 else
                 {
@@ -688,7 +688,7 @@ namespace BririBex
                     itemicon.GetComponent<UISprite>().width = 88;
                     itemicon.GetComponent<UISprite>().height = 88;
                 }
-                itemeventVriSuf(go);
+                itemevent(go);
             }
             Prog_HideBtnItems();
             // The item info comes from the parameter set in Prog_BackPackDataInit. A slot that was
@@ -701,14 +701,14 @@ namespace BririBex
         //背包->赠送->赠送按钮
         public void Prog_GiveBtn(GameObject go)
         {
-            if (givebtnVriSuf != null)
+            if (givebtn != null)
             {
                 try
                 {
                     // The name and amount are written to the shared static fields before any
                     // check, so they stay set even when the gift is refused.
-                    RALREVANBackPackPController._givename = Friends_InputVriSuf.value;
-                    RALREVANBackPackPController._givenum = Give_InputVriSuf.Find("text").GetComponent<UILabel>().text;
+                    RALREVANBackPackPController._givename = Friends_Input.value;
+                    RALREVANBackPackPController._givenum = Give_Input.Find("text").GetComponent<UILabel>().text;
                     int _num = Convert.ToInt32(RALREVANBackPackPController._givenum);
                     int _num1 = Convert.ToInt32(RALREVANBackPackPController._dekaron.MinQuantity);
                     // An amount below the minimum returns without an alert. A non-number in the
@@ -720,12 +720,12 @@ namespace BririBex
 
                     // A name with "^" is refused with its own alert text. An empty name gets the
                     // other alert.
-                    if (Friends_InputVriSuf.value != string.Empty && Friends_InputVriSuf.value != string.Empty
-                        && !Friends_InputVriSuf.value.Contains("^"))
+                    if (Friends_Input.value != string.Empty && Friends_Input.value != string.Empty
+                        && !Friends_Input.value.Contains("^"))
                     {
-                        givebtnVriSuf(go);
+                        givebtn(go);
                     }
-                    else if (!Friends_InputVriSuf.value.Contains("^"))
+                    else if (!Friends_Input.value.Contains("^"))
                     {
                         GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("100084"), RALREVANTextManager.Instance.GetByID("100085"), RALREVANTextManager.Instance.GetByID("100086")));
                     }
@@ -765,11 +765,11 @@ namespace BririBex
                 RALREVANPlayerPController mRALREVANPlayerPController = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 
                 // FN gives "" for "0", so an empty result is shown as "0".
-                string allnum = FN(item.Value.all_numVriSuf);
+                string allnum = FN(item.Value.all_num);
                 allnum = allnum == string.Empty ? "0" : allnum;
                 itemtar.Find("TipsOffset/tips/text").GetComponent<UILabel>().text = allnum;
 
-                if (item.Value.can_sendVriSuf == 1)
+                if (item.Value.can_send == 1)
                 {
                     itemtar.Find("bottom").gameObject.SetActive(true);
                 }
@@ -780,12 +780,12 @@ namespace BririBex
 
                 // Zero-count items show a grey icon. Non-"0" items use the "灰" sprite suffix,
                 // which Prog_ItemEvent removes later.
-                if (int.Parse(item.Value.all_numVriSuf) == 0)
+                if (int.Parse(item.Value.all_num) == 0)
                 {
-                    string spriteName = item.Value.indexVriSuf;
-                    if (item.Value.indexVriSuf.Equals("0"))
+                    string spriteName = item.Value.index;
+                    if (item.Value.index.Equals("0"))
                     {
-                        itemtar.Find("icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_02");
+                        itemtar.Find("icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_02");
                     }
                     else
                     {
@@ -795,10 +795,10 @@ namespace BririBex
                 }
                 else
                 {
-                    string spriteName1 = item.Value.indexVriSuf;
-                    if (item.Value.indexVriSuf.Equals("0"))
+                    string spriteName1 = item.Value.index;
+                    if (item.Value.index.Equals("0"))
                     {
-                        itemtar.Find("icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+                        itemtar.Find("icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
                     }
                     else
                     {
@@ -855,38 +855,38 @@ namespace BririBex
         public void Prog_InitFriendsPage()
         {
             Prog_InitFriendsList();
-            FriendsListVriSuf.items.Clear();
+            FriendsList.items.Clear();
             //给下拉列表添加已经缓存过的 赠送记录
-            for (int i = _accountsVriSuf.Count; i > 0; i--)
+            for (int i = _accounts.Count; i > 0; i--)
             {
-                FriendsListVriSuf.items.Add(_accountsVriSuf[i - 1]);
+                FriendsList.items.Add(_accounts[i - 1]);
             }
-            if (FriendsListVriSuf.items.Count > 0)
+            if (FriendsList.items.Count > 0)
             {
-                if (FriendsListVriSuf.value == string.Empty || FriendsListVriSuf.value == null)
+                if (FriendsList.value == string.Empty || FriendsList.value == null)
                 {
-                    Friends_InputVriSuf.value = FriendsListVriSuf.items[0];
+                    Friends_Input.value = FriendsList.items[0];
                 }
                 else
                 {
-                    Friends_InputVriSuf.value = FriendsListVriSuf.value;
+                    Friends_Input.value = FriendsList.value;
                 }
-                FriendsListVriSuf.gameObject.SetActive(true);
+                FriendsList.gameObject.SetActive(true);
                 // A single cached name needs no drop-down. It is still put in the input box, and
                 // the list is shown only when there is a choice.
-                if (FriendsListVriSuf.items.Count == 1)
+                if (FriendsList.items.Count == 1)
                 {
-                    FriendsListVriSuf.gameObject.SetActive(false);
+                    FriendsList.gameObject.SetActive(false);
                 }
                 else
                 {
-                    FriendsListVriSuf.gameObject.SetActive(true);
+                    FriendsList.gameObject.SetActive(true);
                 }
             }
             else
             {
-                Friends_InputVriSuf.value = string.Empty;
-                FriendsListVriSuf.gameObject.SetActive(false);
+                Friends_Input.value = string.Empty;
+                FriendsList.gameObject.SetActive(false);
             }
         }
         /// <summary>
@@ -895,62 +895,62 @@ namespace BririBex
         public void Prog_InitGivePage(int selectIndex)
         {
             // Prog_InitDekaron must run before the input is reset so that the +/- state matches a
-            // fresh panel. suishenVriSuf is only set further down.
+            // fresh panel. suishen is only set further down.
             Prog_InitDekaron();
             /// SP 金豆有范例值
-            Give_InputVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANBackPackPController._dekaron.MinQuantity;
+            Give_Input.Find("text").GetComponent<UILabel>().text = RALREVANBackPackPController._dekaron.MinQuantity;
             int _num1 = int.Parse(RALREVANBackPackPController._dekaron.ItemNumber);
             int _num2 = int.Parse(RALREVANBackPackPController._dekaron.MaxQuantity) - int.Parse(RALREVANBackPackPController._dekaron.AlreadySent);
             // The count that can be given is the held ItemNumber. Only when ItemNumber is above
             // MaxQuantity is it MaxQuantity minus AlreadySent. Example: held 30, max 20, sent 5
             // gives 15; held 10, max 20 gives 10 and ignores AlreadySent.
-            suishenVriSuf = _num1 > int.Parse(RALREVANBackPackPController._dekaron.MaxQuantity) ? _num2 : _num1;
+            suishen = _num1 > int.Parse(RALREVANBackPackPController._dekaron.MaxQuantity) ? _num2 : _num1;
             RALREVANItemInfo item = RALREVANBackPackPController._items[selectIndex.ToString()];
-            Give_tipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100082",
-                                                                                        RALREVANBackPackPController._dekaron.MinQuantity, item.g_nameVriSuf);
-            Give_NumVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100080",
-                                                                                        suishenVriSuf.ToString(), item.g_nameVriSuf);
+            Give_tips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100082",
+                                                                                        RALREVANBackPackPController._dekaron.MinQuantity, item.g_name);
+            Give_Num.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100080",
+                                                                                        suishen.ToString(), item.g_name);
 
             // The input starts at MinQuantity, so that much is taken from the remaining count
             // after the label has shown the full figure. Add and Reduction depend on this offset.
-            suishenVriSuf = suishenVriSuf - int.Parse(RALREVANBackPackPController._dekaron.MinQuantity);
+            suishen = suishen - int.Parse(RALREVANBackPackPController._dekaron.MinQuantity);
 
             Prog_OpenGivePage();
         }
         private void Prog_GiveAdd(GameObject go, bool isPress)
         {
-            taskaddVriSuf = 1;
+            taskadd = 1;
             if (isPress)
             {
-                flagVriSuf = true;
+                flag = true;
                 //记录刚按下“+” 或者 “-”的时间
-                lasttimerVriSuf = Time.time;
+                lasttimer = Time.time;
                 // The coroutine runs on Main.instance, not on this view, so it goes on until
-                // flagVriSuf is false. Pressing again before the old loop has seen the release can
+                // flag is false. Pressing again before the old loop has seen the release can
                 // leave two loops stepping at once.
                 Main.instance.StartCoroutine(ExecutePress());
             }
             else
             {
-                flagVriSuf = false;
-                moneyVriSuf = 0;
+                flag = false;
+                money = 0;
             }
 
         }
         private void Prog_GiveReduction(GameObject go, bool isPress)
         {
-            taskaddVriSuf = 2;
+            taskadd = 2;
             if (isPress)
             {
-                flagVriSuf = true;
+                flag = true;
                 //记录刚按下“+” 或者 “-”的时间
-                lasttimerVriSuf = Time.time;
+                lasttimer = Time.time;
                 Main.instance.StartCoroutine(ExecutePress());
             }
             else
             {
-                flagVriSuf = false;
-                moneyVriSuf = 0;
+                flag = false;
+                money = 0;
             }
         }
 
@@ -962,68 +962,68 @@ namespace BririBex
 
             MinQuantity1 *= speed;
             //随身物品为零时返回
-            if (suishenVriSuf == 0)
+            if (suishen == 0)
             {
                 return;
             }
-            else if (suishenVriSuf <= MinQuantity1)
+            else if (suishen <= MinQuantity1)
             {
                 if (MinQuantity == 1)
                 {
-                    delta = suishenVriSuf;
+                    delta = suishen;
                 }
                 else
                 {
-                    if (suishenVriSuf < MinQuantity1)
+                    if (suishen < MinQuantity1)
                     {
                         delta = 0;
                     }
-                    else if (suishenVriSuf == MinQuantity1)
+                    else if (suishen == MinQuantity1)
                     {
-                        delta = suishenVriSuf;
+                        delta = suishen;
                     }
                 }
-                suishenVriSuf = 0;
+                suishen = 0;
             }
             else
             {
                 delta = MinQuantity1;
-                suishenVriSuf -= MinQuantity1;
+                suishen -= MinQuantity1;
                 // With MinQuantity above 1, a remainder smaller than one step can never be added,
                 // so it is zeroed at once and "+" greys out on this press.
                 if (MinQuantity != 1)
                 {
-                    if (suishenVriSuf < MinQuantity1)
+                    if (suishen < MinQuantity1)
                     {
-                        suishenVriSuf = 0;
+                        suishen = 0;
                     }
                 }
             }
-            Give_InputVriSuf.Find("text").GetComponent<UILabel>().text = (int.Parse(Give_InputVriSuf.Find("text").GetComponent<UILabel>().text) + delta).ToString();
+            Give_Input.Find("text").GetComponent<UILabel>().text = (int.Parse(Give_Input.Find("text").GetComponent<UILabel>().text) + delta).ToString();
             // This compares the new total with the step just added, not with MinQuantity. When
             // delta is 0 the total is always at least 0, so "-" is greyed out and the long press
             // stops.
-            if (int.Parse(Give_InputVriSuf.Find("text").GetComponent<UILabel>().text) <= delta)
+            if (int.Parse(Give_Input.Find("text").GetComponent<UILabel>().text) <= delta)
             {
-                Give_ReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号按下灰";
-                Give_ReductionbtnVriSuf.GetComponent<Collider>().enabled = false;
-                flagVriSuf = false;
+                Give_Reductionbtn.GetComponent<UISprite>().spriteName = "减号按下灰";
+                Give_Reductionbtn.GetComponent<Collider>().enabled = false;
+                flag = false;
             }
             else
             {
-                Give_ReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号正常";
-                Give_ReductionbtnVriSuf.GetComponent<Collider>().enabled = true;
+                Give_Reductionbtn.GetComponent<UISprite>().spriteName = "减号正常";
+                Give_Reductionbtn.GetComponent<Collider>().enabled = true;
             }
-            if (suishenVriSuf == 0)
+            if (suishen == 0)
             {
-                Give_AddVriSuf.GetComponent<UISprite>().spriteName = "加号按下灰";
-                Give_AddVriSuf.GetComponent<Collider>().enabled = false;
-                flagVriSuf = false;
+                Give_Add.GetComponent<UISprite>().spriteName = "加号按下灰";
+                Give_Add.GetComponent<Collider>().enabled = false;
+                flag = false;
             }
             else
             {
-                Give_AddVriSuf.GetComponent<UISprite>().spriteName = "加号正常";
-                Give_AddVriSuf.GetComponent<Collider>().enabled = true;
+                Give_Add.GetComponent<UISprite>().spriteName = "加号正常";
+                Give_Add.GetComponent<Collider>().enabled = true;
             }
         }
         public void Reduction(int speed)
@@ -1034,7 +1034,7 @@ namespace BririBex
             MinQuantity1 *= speed;
             // Reduction never goes below MinQuantity. Reaching it returns before any label or
             // button state changes.
-            if (int.Parse(Give_InputVriSuf.Find("text").GetComponent<UILabel>().text) == MinQuantity)
+            if (int.Parse(Give_Input.Find("text").GetComponent<UILabel>().text) == MinQuantity)
             {
                 return;
             }
@@ -1042,54 +1042,54 @@ namespace BririBex
             {
                 // A step larger than what is above the minimum only goes back to MinQuantity.
                 // Example: MinQuantity 5, input 25, speed 8 (step 40) gives delta 20, input 5, and
-                // 20 is returned to suishenVriSuf.
-                if (int.Parse(Give_InputVriSuf.Find("text").GetComponent<UILabel>().text) <= MinQuantity1)
+                // 20 is returned to suishen.
+                if (int.Parse(Give_Input.Find("text").GetComponent<UILabel>().text) <= MinQuantity1)
                 {
-                    int num = int.Parse(Give_InputVriSuf.Find("text").GetComponent<UILabel>().text);
+                    int num = int.Parse(Give_Input.Find("text").GetComponent<UILabel>().text);
                     if (num <= MinQuantity1)
                     {
                         delta = num - MinQuantity;
-                        suishenVriSuf += delta;
+                        suishen += delta;
                     }
                 }
                 else
                 {
                     delta = MinQuantity1;
-                    suishenVriSuf += MinQuantity1;
+                    suishen += MinQuantity1;
                 }
             }
-            Give_InputVriSuf.Find("text").GetComponent<UILabel>().text = (int.Parse(Give_InputVriSuf.Find("text").GetComponent<UILabel>().text) - delta).ToString();
-            if (int.Parse(Give_InputVriSuf.Find("text").GetComponent<UILabel>().text) <= MinQuantity)
+            Give_Input.Find("text").GetComponent<UILabel>().text = (int.Parse(Give_Input.Find("text").GetComponent<UILabel>().text) - delta).ToString();
+            if (int.Parse(Give_Input.Find("text").GetComponent<UILabel>().text) <= MinQuantity)
             {
-                Give_ReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号按下灰";
-                Give_ReductionbtnVriSuf.GetComponent<Collider>().enabled = false;
-                flagVriSuf = false;
+                Give_Reductionbtn.GetComponent<UISprite>().spriteName = "减号按下灰";
+                Give_Reductionbtn.GetComponent<Collider>().enabled = false;
+                flag = false;
             }
             else
             {
-                Give_ReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号正常";
-                Give_ReductionbtnVriSuf.GetComponent<Collider>().enabled = true;
+                Give_Reductionbtn.GetComponent<UISprite>().spriteName = "减号正常";
+                Give_Reductionbtn.GetComponent<Collider>().enabled = true;
             }
             // "+" is enabled again only when the returned count covers a full step at the current
             // speed, so a long press at high speed can leave it grey even though smaller steps
             // would fit.
-            if (suishenVriSuf >= MinQuantity1)
+            if (suishen >= MinQuantity1)
             {
-                Give_AddVriSuf.GetComponent<UISprite>().spriteName = "加号正常";
-                Give_AddVriSuf.GetComponent<Collider>().enabled = true;
+                Give_Add.GetComponent<UISprite>().spriteName = "加号正常";
+                Give_Add.GetComponent<Collider>().enabled = true;
             }
             else
             {
-                Give_AddVriSuf.GetComponent<UISprite>().spriteName = "加号按下灰";
-                Give_AddVriSuf.GetComponent<Collider>().enabled = false;
-                flagVriSuf = false;
+                Give_Add.GetComponent<UISprite>().spriteName = "加号按下灰";
+                Give_Add.GetComponent<Collider>().enabled = false;
+                flag = false;
             }
         }
         /// <summary>
         /// Hold-to-repeat for "+" and "-". One step fires at once, then after 0.2 s one step every
-        /// 0.1 s while the button is held. After 1.5 s from the press, moneyVriSuf doubles on each
+        /// 0.1 s while the button is held. After 1.5 s from the press, money doubles on each
         /// tick (2, 4, 8, …), so steps grow fast and can overflow int if the press lasts long
-        /// enough. Releasing sets flagVriSuf false, and so does Add or Reduction when they grey
+        /// enough. Releasing sets flag false, and so does Add or Reduction when they grey
         /// their button. The loop ends on the next check.
         /// </summary>
         IEnumerator ExecutePress()
@@ -1100,42 +1100,42 @@ namespace BririBex
             {
                 float delta = Time.deltaTime;
                 float _speed = 1;
-                moneyVriSuf = 1;
-                Prog_SetAddCumulative(moneyVriSuf);
+                money = 1;
+                Prog_SetAddCumulative(money);
                 yield return new WaitForSeconds(0.2f);
-                while (flagVriSuf)
+                while (flag)
                 {
                     //记录现在的时间
-                    currtimerVriSuf = Time.time;
+                    currtimer = Time.time;
                     //思路：此处计算 var presstime = 现在的时间 - 按下按钮的时间
-                    //flagVriSuf是true  并且 现在的时间跟按下按钮的时间间隔大于上面所设置的需要长按的时间（1.5秒）时执行
+                    //flag是true  并且 现在的时间跟按下按钮的时间间隔大于上面所设置的需要长按的时间（1.5秒）时执行
 
-                    if (currtimerVriSuf - lasttimerVriSuf > 1.5f)
+                    if (currtimer - lasttimer > 1.5f)
                     {
                         // _speed and delta are updated here but never read. Step size comes only
-                        // from moneyVriSuf.
+                        // from money.
                         _speed = 100 * delta;
                         delta += Time.deltaTime;
-                        moneyVriSuf = moneyVriSuf + moneyVriSuf;
-                        Prog_SetAddCumulative(Mathf.RoundToInt(moneyVriSuf));
+                        money = money + money;
+                        Prog_SetAddCumulative(Mathf.RoundToInt(money));
                         yield return new WaitForSeconds(0.1f);
                     }
                     else
                     {
-                        moneyVriSuf = 1;
-                        Prog_SetAddCumulative(moneyVriSuf);
+                        money = 1;
+                        Prog_SetAddCumulative(money);
                         yield return new WaitForSeconds(0.1f);
                     }
                 }
             }
         }
         /// <summary>
-        /// taskaddVriSuf records which button was last pressed, 1 for "+" and 2 for "-". Any other
+        /// taskadd records which button was last pressed, 1 for "+" and 2 for "-". Any other
         /// value means a tick does nothing.
         /// </summary>
         private void Prog_SetAddCumulative(int money)
         {
-            switch (taskaddVriSuf)
+            switch (taskadd)
             {
                 case 1:
                     Add(money);
@@ -1148,12 +1148,12 @@ namespace BririBex
 
         private void Prog_OpenGivePage()
         {
-            GivePanelVriSuf.gameObject.SetActive(true);
+            GivePanel.gameObject.SetActive(true);
             // This lock is separate from the main backpack lock and is released only in
             // Prog_CloseGivePage. Any other way of closing the panel leaves it locked.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("BackPackMediatorgive", 30);
+            SSWYUIMask.Instance.Prog_Lock("BackPackMediatorgive", 30);
 
-            RALREVANInputMng.instance.Add(Give_CloseBtnVriSuf.gameObject, Prog_CloseGivePage);
+            RALREVANInputMng.instance.Add(Give_CloseBtn.gameObject, Prog_CloseGivePage);
         }
         /// <summary>
         /// 关闭赠送界面面的关闭按钮
@@ -1161,9 +1161,9 @@ namespace BririBex
         /// <param name="go"></param>
         public void Prog_CloseGivePage(GameObject go)
         {
-            GivePanelVriSuf.gameObject.SetActive(false);
-            FriendsListVriSuf.CloseSelf();
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("BackPackMediatorgive");
+            GivePanel.gameObject.SetActive(false);
+            FriendsList.CloseSelf();
+            SSWYUIMask.Instance.Prog_UnLock("BackPackMediatorgive");
         }
 
         /// <summary>
@@ -1172,11 +1172,11 @@ namespace BririBex
         /// <param name="username">赠送好友的名字</param>
         public void Prog_SaveFriendInfo(string username)
         {
-            int listcount = _accountsVriSuf.Count;
+            int listcount = _accounts.Count;
 
             // Names already in the cache are not saved again and do not move in the order, and
-            // FriendsListVriSuf.value stays unchanged.
-            foreach (string name in _accountsVriSuf)
+            // FriendsList.value stays unchanged.
+            foreach (string name in _accounts)
             {
                 if (username == name)
                 {
@@ -1196,15 +1196,15 @@ namespace BririBex
             else
             {
                 //赠送的好友信息都会写入玩家账号对应的文件
-                PlayerPrefs.SetString(mRALREVANPlayerPController.MyInfo.NickVriSuf + "friendslist" + listcount, username);
+                PlayerPrefs.SetString(mRALREVANPlayerPController.MyInfo.Nick + "friendslist" + listcount, username);
                 listcount++;
-                PlayerPrefs.SetInt(mRALREVANPlayerPController.MyInfo.NickVriSuf + "friendscount", listcount);
+                PlayerPrefs.SetInt(mRALREVANPlayerPController.MyInfo.Nick + "friendscount", listcount);
                 //同时也会更新赠送好友列表的记录数
-                _accountsVriSuf.Add(username);
+                _accounts.Add(username);
             }
 
             PlayerPrefs.Save();
-            FriendsListVriSuf.value = username;
+            FriendsList.value = username;
         }
         /// <summary>
         /// 将之前缓存过的记录赋值到赠送记录  创建以玩家账号为键值  赠送记录为对应值得键值对
@@ -1214,23 +1214,23 @@ namespace BririBex
             int countvalue = 0;
             RALREVANPlayerPController mRALREVANPlayerPController = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             //根据每个账号对应的缓存记录数
-            if (PlayerPrefs.HasKey(mRALREVANPlayerPController.MyInfo.NickVriSuf + "friendscount"))
+            if (PlayerPrefs.HasKey(mRALREVANPlayerPController.MyInfo.Nick + "friendscount"))
             {
-                countvalue = PlayerPrefs.GetInt(mRALREVANPlayerPController.MyInfo.NickVriSuf + "friendscount");
+                countvalue = PlayerPrefs.GetInt(mRALREVANPlayerPController.MyInfo.Nick + "friendscount");
             }
-            // A zero or missing count leaves _accountsVriSuf as it is, so names cached earlier in
+            // A zero or missing count leaves _accounts as it is, so names cached earlier in
             // this session stay in the list.
             if (countvalue != 0)
             {
-                _accountsVriSuf.Clear();
+                _accounts.Clear();
                 string _names = string.Empty;
 
                 for (int i = 0; i < countvalue; i++)
                 {
                     // Each read passes the previous name as the default, so a missing slot repeats
                     // the name before it instead of leaving a gap.
-                    _names = PlayerPrefs.GetString(mRALREVANPlayerPController.MyInfo.NickVriSuf + "friendslist" + i, _names);
-                    _accountsVriSuf.Add(_names);
+                    _names = PlayerPrefs.GetString(mRALREVANPlayerPController.MyInfo.Nick + "friendslist" + i, _names);
+                    _accounts.Add(_names);
                 }
             }
         }
@@ -1243,24 +1243,24 @@ namespace BririBex
             int MinQuantity = int.Parse(RALREVANBackPackPController._dekaron.MinQuantity);
             int ItemNumber = int.Parse(RALREVANBackPackPController._dekaron.ItemNumber);
             //默认情况下"+"和"-"都为灰色
-            Give_ReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号按下灰";
-            Give_ReductionbtnVriSuf.GetComponent<Collider>().enabled = false;
-            Give_AddVriSuf.GetComponent<UISprite>().spriteName = "加号按下灰";
-            Give_AddVriSuf.GetComponent<Collider>().enabled = false;
+            Give_Reductionbtn.GetComponent<UISprite>().spriteName = "减号按下灰";
+            Give_Reductionbtn.GetComponent<Collider>().enabled = false;
+            Give_Add.GetComponent<UISprite>().spriteName = "加号按下灰";
+            Give_Add.GetComponent<Collider>().enabled = false;
 
             // Both buttons are already grey from the lines above. Only the "+" branches change
             // anything. "-" always starts grey because the input starts at MinQuantity.
             if (MinQuantity >= ItemNumber)
             {
                 //当最小赠送数大于等于持有数量时，"-"和"+"都保持灰色
-                Give_ReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号按下灰";
-                Give_ReductionbtnVriSuf.GetComponent<Collider>().enabled = false;
+                Give_Reductionbtn.GetComponent<UISprite>().spriteName = "减号按下灰";
+                Give_Reductionbtn.GetComponent<Collider>().enabled = false;
             }
             else if (MinQuantity == 1)
             {
                 //赠送的最少数量为1时，默认境况下，"+"显示为正常，"-"赠送为灰色，所以点击事件需要开启，
-                Give_AddVriSuf.GetComponent<UISprite>().spriteName = "加号正常";
-                Give_AddVriSuf.GetComponent<Collider>().enabled = true;
+                Give_Add.GetComponent<UISprite>().spriteName = "加号正常";
+                Give_Add.GetComponent<Collider>().enabled = true;
             }
             else
             {
@@ -1271,8 +1271,8 @@ namespace BririBex
                 {
                     //赠送的最少数量为大于1时，如果 当前拥有的商品数量除以最小赠送数 不为1时（为1时表示玩家只持有该商品的赠送数，无法在点击赠送按钮），
                     //赠送按钮可以点击
-                    Give_AddVriSuf.GetComponent<UISprite>().spriteName = "加号正常";
-                    Give_AddVriSuf.GetComponent<Collider>().enabled = true;
+                    Give_Add.GetComponent<UISprite>().spriteName = "加号正常";
+                    Give_Add.GetComponent<Collider>().enabled = true;
                 }
             }
         }
@@ -1288,16 +1288,16 @@ namespace BririBex
                         as RALREVANPlayerPController;
             List<string> mlist = new List<string>();
             //给上一层的好友列表重新赋值
-            for (int i = 1; i < _accountsVriSuf.Count; i++)
+            for (int i = 1; i < _accounts.Count; i++)
             {
-                mlist.Add(_accountsVriSuf[i]);
-                PlayerPrefs.SetString(mRALREVANPlayerPController.MyInfo.NickVriSuf + "friendslist" + (i - 1), _accountsVriSuf[i]);
+                mlist.Add(_accounts[i]);
+                PlayerPrefs.SetString(mRALREVANPlayerPController.MyInfo.Nick + "friendslist" + (i - 1), _accounts[i]);
             }
             //缓存记录的第一个好友被第二个好友顶掉，新添加的好友放在最后一位。
-            PlayerPrefs.SetString(mRALREVANPlayerPController.MyInfo.NickVriSuf + "friendslist" + (friendnum - 1), name);
+            PlayerPrefs.SetString(mRALREVANPlayerPController.MyInfo.Nick + "friendslist" + (friendnum - 1), name);
 
             mlist.Add(name);
-            _accountsVriSuf = mlist;
+            _accounts = mlist;
         }
 
         #endregion

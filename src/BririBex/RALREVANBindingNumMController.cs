@@ -35,17 +35,17 @@ namespace BririBex
         public const string DEALCALLBACK = "BindingNumMediatordealcallback";
         private System.Action loadFinishHandler;
         private Action<bool> finishHandler;
-        private int bindingmoneyVriSuf;
-        private RALREVANPlayerPController pProxyVriSuf;
+        private int bindingmoney;
+        private RALREVANPlayerPController pProxy;
         /// <summary>
         /// Not read by any code in this class.
         /// </summary>
-        private float _lastSendTimeVriSuf;
+        private float _lastSendTime;
         /// <summary>
         /// Seconds left on the verification code countdown. It is static, so a running countdown
         /// outlives this mediator's view, and reopening the screen resumes it. Zero means idle.
         /// </summary>
-        public static int CurTimeVriSuf = 0;
+        public static int CurTime = 0;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_add_loadFinish;
         private static DelegateBridge __Hotfix0_remove_loadFinish;
@@ -179,7 +179,7 @@ namespace BririBex
         {
             // Default fee, used until a failure reply in Prog_SetMobileCallBack supplies the real
             // fee from the server.
-            this.bindingmoneyVriSuf = 0x186a0;
+            this.bindingmoney = 0x186a0;
             DelegateBridge bridge = _c__Hotfix0_ctor;
             if (bridge != null)
             {
@@ -270,7 +270,7 @@ namespace BririBex
                     // is handled.
                     if (notification.Body == "P")
                     {
-                        this.ViewComponent.landscapeorportraitVriSuf = "P";
+                        this.ViewComponent.landscapeorportrait = "P";
                     }
                     string name = notification.Name;
                     switch (name)
@@ -298,9 +298,9 @@ namespace BririBex
                             // The countdown is started only when none is running, so repeated code
                             // notifications do not stack several coroutines that each decrement
                             // the shared counter.
-                            if ((CurTimeVriSuf == -1) || (CurTimeVriSuf == 0))
+                            if ((CurTime == -1) || (CurTime == 0))
                             {
-                                CurTimeVriSuf = 60;
+                                CurTime = 60;
                                 // The coroutine runs on Main's MonoBehaviour because a mediator
                                 // cannot start coroutines itself.
                                 Main.instance.StartCoroutine(this.Prog_WaitForSecond());
@@ -310,9 +310,9 @@ namespace BririBex
 
                         case "BindingNumMediatorshow unbinding vcode":
                             str2 = notification.Body.ToString();
-                            if ((CurTimeVriSuf == -1) || (CurTimeVriSuf == 0))
+                            if ((CurTime == -1) || (CurTime == 0))
                             {
-                                CurTimeVriSuf = 60;
+                                CurTime = 60;
                                 Main.instance.StartCoroutine(this.Prog_WaitForSecond());
                             }
                             this.ViewComponent.Prog_ShowUnBindingVCode(str2);
@@ -349,7 +349,7 @@ namespace BririBex
                             // The countdown coroutine sends its own new value here, so the write
                             // below stores the same number it already holds.
                             num = (int) notification.Body;
-                            CurTimeVriSuf = num;
+                            CurTime = num;
                             if (this.ViewComponent != null)
                             {
                                 this.ViewComponent.Prog_UpdateTime(num);
@@ -363,7 +363,7 @@ namespace BririBex
                             // The mask is unlocked even when no view exists, so that the input
                             // lock set in Showbinding or Prog_SetMobileCallBack is always
                             // released.
-                            SSWYUIMask.InstanceVriSuf.Prog_UnLock("BindingNumMediator");
+                            SSWYUIMask.Instance.Prog_UnLock("BindingNumMediator");
                             if (this.ViewComponent != null)
                             {
                                 this.ViewComponent.Prog_Destroy();
@@ -436,10 +436,10 @@ namespace BririBex
             {
                 // Input is locked under this mediator's name. Prog_Exit, Prog_CallbackFail and the
                 // destroy notification unlock it under the same name.
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("BindingNumMediator", 0x3b);
+                SSWYUIMask.Instance.Prog_Lock("BindingNumMediator", 0x3b);
                 // A countdown still in progress means a code was already sent, so the code entry
                 // page is reopened for the last number instead of the phone input page.
-                if (CurTimeVriSuf == 0)
+                if (CurTime == 0)
                 {
                     this.ViewComponent.Prog_ShowUI(true);
                 }
@@ -447,7 +447,7 @@ namespace BririBex
                 {
                     this.ViewComponent.Prog_ShowBindingVCode(RALREVANSendBindingCodeCController.num);
                 }
-                this.ViewComponent.Prog_RefreshTime((uint) CurTimeVriSuf);
+                this.ViewComponent.Prog_RefreshTime((uint) CurTime);
             }
         }
 
@@ -474,8 +474,8 @@ namespace BririBex
                 else if (strArray[0] == "1")
                 {
                     string[] strArray2 = strArray[1].Split(new char[] { ',' });
-                    this.pProxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-                    this.pProxyVriSuf.MyInfo.PhoneVriSuf = strArray2[1];
+                    this.pProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+                    this.pProxy.MyInfo.Phone = strArray2[1];
                     // int.Parse throws on a non-numeric field, so the alert and the timer reset
                     // below are skipped in that case.
                     int num = int.Parse(strArray2[4]);
@@ -503,7 +503,7 @@ namespace BririBex
                     }
                     // Resetting the countdown makes the next Showbinding open the phone input page
                     // rather than the code page.
-                    CurTimeVriSuf = 0;
+                    CurTime = 0;
                 }
                 // Sent for any non-empty message, including failures, so that role info refreshes
                 // either way.
@@ -533,7 +533,7 @@ namespace BririBex
             }
             else
             {
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("BindingNumMediator");
+                SSWYUIMask.Instance.Prog_UnLock("BindingNumMediator");
                 this.ViewComponent.Prog_Destroy();
                 this.ViewComponent = null;
                 // Tears the view down and reopens the binding page from scratch. The view must be
@@ -551,10 +551,10 @@ namespace BririBex
             }
             else
             {
-                // Remaining time is computed as CurTimeVriSuf plus 60, minus Time.time, clamped at
+                // Remaining time is computed as CurTime plus 60, minus Time.time, clamped at
                 // zero. Once it reaches zero, this handler removes itself from the per-frame
                 // update.
-                float num = (CurTimeVriSuf + 60f) - Time.time;
+                float num = (CurTime + 60f) - Time.time;
                 if (num < 0f)
                 {
                     num = 0f;
@@ -575,7 +575,7 @@ namespace BririBex
             {
                 // Unlocking and unsubscribing happen first, so that a handler invoked below can
                 // reopen the screen without inheriting the lock or the timer.
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("BindingNumMediator");
+                SSWYUIMask.Instance.Prog_UnLock("BindingNumMediator");
                 Main.updateEvent -= new Action(this.Prog_RefreshTime);
                 if (this.finishHandler != null)
                 {
@@ -634,8 +634,8 @@ namespace BririBex
             {
                 // Input stays locked with the loading indicator shown until Prog_SetMobileCallBack
                 // runs. If the server never calls back, the screen stays locked.
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("BindingNumMediator", 0x63);
-                SSWYUILoading.InstanceVriSuf.Prog_Show("BindingNumMediator");
+                SSWYUIMask.Instance.Prog_Lock("BindingNumMediator", 0x63);
+                SSWYUILoading.Instance.Prog_Show("BindingNumMediator");
                 // Order matters: the server reads the list as step, phone, code.
                 List<string> parameter = new List<string> {
                     steps,
@@ -657,9 +657,9 @@ namespace BririBex
             {
                 // The lock is released and then taken again with the same value that Showbinding
                 // uses, returning to the normal screen lock after the request lock.
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("BindingNumMediator");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("BindingNumMediator");
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("BindingNumMediator", 0x3b);
+                SSWYUIMask.Instance.Prog_UnLock("BindingNumMediator");
+                SSWYUILoading.Instance.Prog_Hide("BindingNumMediator");
+                SSWYUIMask.Instance.Prog_Lock("BindingNumMediator", 0x3b);
                 // On success, the first character selects the step and the rest is the payload. An
                 // empty string throws in Substring.
                 if (ch == '1')
@@ -681,7 +681,7 @@ namespace BririBex
                             str = str.Remove(0, 1);
                             // Zeroed before the notification so the vcode handler always starts a
                             // fresh 60 second countdown for the new code.
-                            CurTimeVriSuf = 0;
+                            CurTime = 0;
                             base.SendNotification("BindingNumMediatorshow binding vcode", str);
                             break;
                     }
@@ -699,7 +699,7 @@ namespace BririBex
                         // separated.
                         string s = str.Substring(0, str.IndexOf(","));
                         str = str.Substring(s.Length + 1, (str.Length - s.Length) - 1);
-                        this.bindingmoneyVriSuf = int.Parse(s);
+                        this.bindingmoney = int.Parse(s);
                         RALREVANAlertInfo body = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), str, RALREVANTextManager.Instance.GetByID("200104"), RALREVANTextManager.Instance.GetByID("200105"), new Action(this.Prog_CloseAlert), new Action(this.Prog_ShwoBindingPage), BtnColor.red, BtnColor.green, true);
                         base.SendNotification("AlertMediatorshow_message_public", body);
                     }
@@ -721,12 +721,12 @@ namespace BririBex
             }
             else
             {
-                this.pProxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+                this.pProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
                 // A balance equal to the fee is enough. On success, a code is requested again for
                 // the number last typed into the view.
-                if (this.bindingmoneyVriSuf <= this.pProxyVriSuf.MyInfo.MyBeanVriSuf)
+                if (this.bindingmoney <= this.pProxy.MyInfo.MyBean)
                 {
-                    this.Prog_SendCode(RALREVANBindingNumVController.currinputphoneVriSuf);
+                    this.Prog_SendCode(RALREVANBindingNumVController.currinputphone);
                 }
                 else
                 {
@@ -746,10 +746,10 @@ namespace BririBex
         {
             // Each tick decrements and publishes before waiting, so a start value of 60 shows 59
             // right away and reaches 0 after 59 more seconds. The loop exits only at exactly 0.
-            while (CurTimeVriSuf != 0)
+            while (CurTime != 0)
             {
-                CurTimeVriSuf--;
-                base.SendNotification("BindingNumMediatorupdate time", CurTimeVriSuf);
+                CurTime--;
+                base.SendNotification("BindingNumMediatorupdate time", CurTime);
                 yield return new WaitForSeconds(1f);
             }
         }
@@ -763,10 +763,10 @@ namespace BririBex
             }
             else
             {
-                this.pProxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+                this.pProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
                 // The request is routed through a notification with the proxy's binding flag as
                 // the body. The reply is handled elsewhere, not by Prog_SendUnCodeCallBack.
-                base.SendNotification("send unbinding code", this.pProxyVriSuf.MyInfo.IsBindingPhoneVriSuf);
+                base.SendNotification("send unbinding code", this.pProxy.MyInfo.IsBindingPhone);
             }
         }
 

@@ -9,28 +9,28 @@ namespace BririBex
     public class RALREVANBindingNumVController : RALREVANViewBase
     {
         //界面相关
-        Transform _panelVriSuf;
-        Transform _panelBindingVriSuf;
-        Transform _panelChangeNumVriSuf;
-        Transform _panelVerificationCodeVriSuf;
-        Transform _panelUnbindingVriSuf,_panelInspcectionVriSuf,_panelSteps1VriSuf;
-        Transform _panelUnbundlingHelpVriSuf;
-        UILabel _labelBindingVCodeVriSuf;
-        UILabel _labelTitleVriSuf;
-        UIInput _inputCodeVriSuf,_inputPhoneVriSuf;
-        Transform _buttonSendVCodeTVriSuf,_buttonSendVCodeFVriSuf;
-        public Dictionary<string, Transform> panelDictVriSuf = new Dictionary<string, Transform>();
+        Transform _panel;
+        Transform _panelBinding;
+        Transform _panelChangeNum;
+        Transform _panelVerificationCode;
+        Transform _panelUnbinding,_panelInspcection,_panelSteps1;
+        Transform _panelUnbundlingHelp;
+        UILabel _labelBindingVCode;
+        UILabel _labelTitle;
+        UIInput _inputCode,_inputPhone;
+        Transform _buttonSendVCodeT,_buttonSendVCodeF;
+        public Dictionary<string, Transform> panelDict = new Dictionary<string, Transform>();
        /// <summary>
        /// Static, so the number is shared by every instance and keeps its value after the view is
        /// closed.
        /// </summary>
-       public static string currinputphoneVriSuf;
+       public static string currinputphone;
 
         //输入错误
-        Transform _errorBindingVriSuf;
-        Transform _errorVCodeVriSuf;
-        Transform Binding_ErrorInputVriSuf;
-        Transform VerificationCode_ErrorInputVriSuf;
+        Transform _errorBinding;
+        Transform _errorVCode;
+        Transform Binding_ErrorInput;
+        Transform VerificationCode_ErrorInput;
 
         //回调相关
 
@@ -52,11 +52,11 @@ namespace BririBex
         public event Action<string, string> unbinding;
         public event Action sendUnCode;
         public event Action<string, string, string> SetMobile;
-         public string landscapeorportraitVriSuf = string.Empty;//屏幕方向
-        string _codeVriSuf;
+         public string landscapeorportrait = string.Empty;//屏幕方向
+        string _code;
 
         //state
-        StateVriSuf _curStateVriSuf;
+        State _curState;
 
         public RALREVANBindingNumVController(SSWYUIAsset asset) : base(asset)
         {
@@ -68,115 +68,115 @@ namespace BririBex
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            _panelVriSuf = _view.transform;
+            _panel = _view.transform;
             //页面获取
-            _panelBindingVriSuf = _panelVriSuf.FindChild("Binding");
+            _panelBinding = _panel.FindChild("Binding");
             // The keys added here are the names Prog_SetPanelShow expects. Dictionary.Add throws
             // on a duplicate key, so this setup must run only once per instance.
-            panelDictVriSuf.Add("_panelBinding", _panelBindingVriSuf);
-            _panelChangeNumVriSuf = _panelVriSuf.FindChild("ChangeNum");
-            panelDictVriSuf.Add("_panelChangeNum", _panelChangeNumVriSuf);
-            _panelSteps1VriSuf = _panelVriSuf.FindChild("Steps1");
-            panelDictVriSuf.Add("_panelSteps1", _panelSteps1VriSuf);
-            _panelVerificationCodeVriSuf = _panelVriSuf.FindChild("VerificationCode");
-            panelDictVriSuf.Add("_panelVerificationCode", _panelVerificationCodeVriSuf);
-            _panelUnbindingVriSuf = _panelVriSuf.FindChild("Unbundling");
-            panelDictVriSuf.Add("_panelUnbinding", _panelUnbindingVriSuf);
-            _panelInspcectionVriSuf = _panelVriSuf.FindChild("Inspection");
-            panelDictVriSuf.Add("_panelInspcection", _panelInspcectionVriSuf);
-            _panelUnbundlingHelpVriSuf = _panelVriSuf.FindChild("UnbundlingHelp");
-            panelDictVriSuf.Add("_panelUnbundlingHelp", _panelUnbundlingHelpVriSuf);
+            panelDict.Add("_panelBinding", _panelBinding);
+            _panelChangeNum = _panel.FindChild("ChangeNum");
+            panelDict.Add("_panelChangeNum", _panelChangeNum);
+            _panelSteps1 = _panel.FindChild("Steps1");
+            panelDict.Add("_panelSteps1", _panelSteps1);
+            _panelVerificationCode = _panel.FindChild("VerificationCode");
+            panelDict.Add("_panelVerificationCode", _panelVerificationCode);
+            _panelUnbinding = _panel.FindChild("Unbundling");
+            panelDict.Add("_panelUnbinding", _panelUnbinding);
+            _panelInspcection = _panel.FindChild("Inspection");
+            panelDict.Add("_panelInspcection", _panelInspcection);
+            _panelUnbundlingHelp = _panel.FindChild("UnbundlingHelp");
+            panelDict.Add("_panelUnbundlingHelp", _panelUnbundlingHelp);
             //根据策划需要组合标题
-            _panelBindingVriSuf.Find("LabelMsg").GetComponent<UILabel>().text =RALREVANTextManager.Instance.GetByID("200029");
-            _panelUnbundlingHelpVriSuf.Find("LabelMsg1").GetComponent<UILabel>().text=RALREVANTextManager.Instance.GetByID("200048");
+            _panelBinding.Find("LabelMsg").GetComponent<UILabel>().text =RALREVANTextManager.Instance.GetByID("200029");
+            _panelUnbundlingHelp.Find("LabelMsg1").GetComponent<UILabel>().text=RALREVANTextManager.Instance.GetByID("200048");
 
             //点击绑定界面 点击事件
-            EffectButtonEvent.Get(_panelVriSuf.Find("Binding/ButtonNext").gameObject).SetTarget(_panelVriSuf.Find("Binding/ButtonNext").gameObject, _panelVriSuf.Find("Binding/ButtonNext").gameObject);
+            EffectButtonEvent.Get(_panel.Find("Binding/ButtonNext").gameObject).SetTarget(_panel.Find("Binding/ButtonNext").gameObject, _panel.Find("Binding/ButtonNext").gameObject);
             // Each button action runs when its press tween finishes, not at the moment of the
             // press.
-            EffectButtonEvent.Get(_panelVriSuf.Find("Binding/ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SendCode);
+            EffectButtonEvent.Get(_panel.Find("Binding/ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SendCode);
 
-            EffectButtonEvent.Get(_panelVriSuf.Find("Binding/ButtonClose").gameObject).SetTarget(_panelVriSuf.Find("Binding/ButtonClose").gameObject);
-            EffectButtonEvent.Get(_panelVriSuf.Find("Binding/ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+            EffectButtonEvent.Get(_panel.Find("Binding/ButtonClose").gameObject).SetTarget(_panel.Find("Binding/ButtonClose").gameObject);
+            EffectButtonEvent.Get(_panel.Find("Binding/ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
             // Close buttons are set not to play the press sound.
-            EffectButtonEvent.Get(_panelVriSuf.Find("Binding/ButtonClose").gameObject).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_panel.Find("Binding/ButtonClose").gameObject).IsPressTruePlaySound = false;
 
-            EffectButtonEvent.Get(_panelSteps1VriSuf.Find("ButtonNext").gameObject).SetTarget(_panelSteps1VriSuf.Find("ButtonNext").gameObject, _panelSteps1VriSuf.Find("ButtonNext").gameObject);
-            EffectButtonEvent.Get(_panelSteps1VriSuf.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OpenChangeNum);
+            EffectButtonEvent.Get(_panelSteps1.Find("ButtonNext").gameObject).SetTarget(_panelSteps1.Find("ButtonNext").gameObject, _panelSteps1.Find("ButtonNext").gameObject);
+            EffectButtonEvent.Get(_panelSteps1.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OpenChangeNum);
 
-            EffectButtonEvent.Get(_panelSteps1VriSuf.Find("ButtonClose").gameObject).SetTarget(_panelSteps1VriSuf.Find("ButtonClose").gameObject);
-            EffectButtonEvent.Get(_panelSteps1VriSuf.Find("ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackBindingPage);
-            EffectButtonEvent.Get(_panelSteps1VriSuf.Find("ButtonClose").gameObject).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_panelSteps1.Find("ButtonClose").gameObject).SetTarget(_panelSteps1.Find("ButtonClose").gameObject);
+            EffectButtonEvent.Get(_panelSteps1.Find("ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackBindingPage);
+            EffectButtonEvent.Get(_panelSteps1.Find("ButtonClose").gameObject).IsPressTruePlaySound = false;
             //点击验证码界面
 
-            EffectButtonEvent.Get(_panelVerificationCodeVriSuf.Find("ButtonClose").gameObject).SetTarget(_panelVerificationCodeVriSuf.Find("ButtonClose").gameObject);
-            EffectButtonEvent.Get(_panelVerificationCodeVriSuf.Find("ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
-            EffectButtonEvent.Get(_panelVerificationCodeVriSuf.Find("ButtonClose").gameObject).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_panelVerificationCode.Find("ButtonClose").gameObject).SetTarget(_panelVerificationCode.Find("ButtonClose").gameObject);
+            EffectButtonEvent.Get(_panelVerificationCode.Find("ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+            EffectButtonEvent.Get(_panelVerificationCode.Find("ButtonClose").gameObject).IsPressTruePlaySound = false;
 
             //手机号输入报错
-            Binding_ErrorInputVriSuf = _panelBindingVriSuf.Find("Error");
+            Binding_ErrorInput = _panelBinding.Find("Error");
            
 
             //点击提交验证码
-            EffectButtonEvent.Get(_panelVerificationCodeVriSuf.Find("ButtonNext").gameObject).SetTarget(_panelVerificationCodeVriSuf.Find("ButtonNext").gameObject, _panelVerificationCodeVriSuf.Find("ButtonNext").gameObject);
-            EffectButtonEvent.Get(_panelVerificationCodeVriSuf.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Submit);
+            EffectButtonEvent.Get(_panelVerificationCode.Find("ButtonNext").gameObject).SetTarget(_panelVerificationCode.Find("ButtonNext").gameObject, _panelVerificationCode.Find("ButtonNext").gameObject);
+            EffectButtonEvent.Get(_panelVerificationCode.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Submit);
 
             //获取输入信息
-            _inputPhoneVriSuf = _panelBindingVriSuf.Find("Input").GetComponent<UIInput>();
-            UIEventListener.Get(_inputPhoneVriSuf.gameObject).onSelect += Prog_PhoneInput_OnValueChange;
+            _inputPhone = _panelBinding.Find("Input").GetComponent<UIInput>();
+            UIEventListener.Get(_inputPhone.gameObject).onSelect += Prog_PhoneInput_OnValueChange;
 
             //获取发送验证码按钮
-            _buttonSendVCodeTVriSuf = _panelVerificationCodeVriSuf.Find("ButtonSendVCodeT");
-            _buttonSendVCodeFVriSuf = _panelVerificationCodeVriSuf.Find("ButtonSendVCodeF");
+            _buttonSendVCodeT = _panelVerificationCode.Find("ButtonSendVCodeT");
+            _buttonSendVCodeF = _panelVerificationCode.Find("ButtonSendVCodeF");
             //注册按钮点击事件
-            EffectButtonEvent.Get(_buttonSendVCodeTVriSuf.gameObject).SetTarget(_buttonSendVCodeTVriSuf.gameObject, _buttonSendVCodeTVriSuf.gameObject);
+            EffectButtonEvent.Get(_buttonSendVCodeT.gameObject).SetTarget(_buttonSendVCodeT.gameObject, _buttonSendVCodeT.gameObject);
             //验证码Error
-            VerificationCode_ErrorInputVriSuf = _panelVerificationCodeVriSuf.Find("Error");
+            VerificationCode_ErrorInput = _panelVerificationCode.Find("Error");
           
                 
             //注册点击
-            UIEventListener.Get(_buttonSendVCodeTVriSuf.gameObject).onClick += Prog_Send;
+            UIEventListener.Get(_buttonSendVCodeT.gameObject).onClick += Prog_Send;
 
             //输入框点击
-            _inputCodeVriSuf = _panelVerificationCodeVriSuf.Find("Input").GetComponent<UIInput>();
-            UIEventListener.Get(_inputCodeVriSuf.gameObject).onSelect += Prog_CodeInput_OnValueChange;
+            _inputCode = _panelVerificationCode.Find("Input").GetComponent<UIInput>();
+            UIEventListener.Get(_inputCode.gameObject).onSelect += Prog_CodeInput_OnValueChange;
 
             //错误显示空间获取
-            _errorBindingVriSuf = _panelVriSuf.Find("Binding/Error");
-            _errorBindingVriSuf.gameObject.SetActive(false);
+            _errorBinding = _panel.Find("Binding/Error");
+            _errorBinding.gameObject.SetActive(false);
 
-            _labelTitleVriSuf = _panelVerificationCodeVriSuf.FindChild("LabelTitle").GetComponent<UILabel>();
-            _errorVCodeVriSuf = _panelVerificationCodeVriSuf.FindChild("Error");
-            _labelBindingVCodeVriSuf = _panelVerificationCodeVriSuf.FindChild("LabelMsg").GetComponent<UILabel>();
-            _panelInspcectionVriSuf.Find("ButtonNext").Find("Label").GetComponent<UILabel>().text=RALREVANTextManager.Instance.GetByID("200105");
+            _labelTitle = _panelVerificationCode.FindChild("LabelTitle").GetComponent<UILabel>();
+            _errorVCode = _panelVerificationCode.FindChild("Error");
+            _labelBindingVCode = _panelVerificationCode.FindChild("LabelMsg").GetComponent<UILabel>();
+            _panelInspcection.Find("ButtonNext").Find("Label").GetComponent<UILabel>().text=RALREVANTextManager.Instance.GetByID("200105");
           
-            EffectButtonEvent.Get(_panelChangeNumVriSuf.Find("ButtonClose").gameObject).SetTarget(_panelChangeNumVriSuf.Find("ButtonClose").gameObject, _panelChangeNumVriSuf.Find("ButtonClose").gameObject);
-            EffectButtonEvent.Get(_panelChangeNumVriSuf.Find("ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackBindingPage);
-            EffectButtonEvent.Get(_panelChangeNumVriSuf.Find("ButtonClose").gameObject).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_panelChangeNum.Find("ButtonClose").gameObject).SetTarget(_panelChangeNum.Find("ButtonClose").gameObject, _panelChangeNum.Find("ButtonClose").gameObject);
+            EffectButtonEvent.Get(_panelChangeNum.Find("ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackBindingPage);
+            EffectButtonEvent.Get(_panelChangeNum.Find("ButtonClose").gameObject).IsPressTruePlaySound = false;
 
-            EffectButtonEvent.Get(_panelChangeNumVriSuf.Find("ButtonNext").gameObject).SetTarget(_panelChangeNumVriSuf.Find("ButtonNext").gameObject, _panelChangeNumVriSuf.Find("ButtonNext").gameObject);
-            EffectButtonEvent.Get(_panelChangeNumVriSuf.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SendSteps1);
+            EffectButtonEvent.Get(_panelChangeNum.Find("ButtonNext").gameObject).SetTarget(_panelChangeNum.Find("ButtonNext").gameObject, _panelChangeNum.Find("ButtonNext").gameObject);
+            EffectButtonEvent.Get(_panelChangeNum.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SendSteps1);
 
-            EffectButtonEvent.Get(_panelInspcectionVriSuf.Find("ButtonClose").gameObject).SetTarget(_panelInspcectionVriSuf.Find("ButtonClose").gameObject, _panelInspcectionVriSuf.Find("ButtonClose").gameObject);
-            EffectButtonEvent.Get(_panelInspcectionVriSuf.Find("ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackBindingPage);
-            EffectButtonEvent.Get(_panelInspcectionVriSuf.Find("ButtonClose").gameObject).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_panelInspcection.Find("ButtonClose").gameObject).SetTarget(_panelInspcection.Find("ButtonClose").gameObject, _panelInspcection.Find("ButtonClose").gameObject);
+            EffectButtonEvent.Get(_panelInspcection.Find("ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackBindingPage);
+            EffectButtonEvent.Get(_panelInspcection.Find("ButtonClose").gameObject).IsPressTruePlaySound = false;
 
-            EffectButtonEvent.Get(_panelInspcectionVriSuf.Find("ButtonNext").gameObject).SetTarget(_panelInspcectionVriSuf.Find("ButtonNext").gameObject, _panelInspcectionVriSuf.Find("ButtonNext").gameObject);
-            EffectButtonEvent.Get(_panelInspcectionVriSuf.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SendSteps2);
+            EffectButtonEvent.Get(_panelInspcection.Find("ButtonNext").gameObject).SetTarget(_panelInspcection.Find("ButtonNext").gameObject, _panelInspcection.Find("ButtonNext").gameObject);
+            EffectButtonEvent.Get(_panelInspcection.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SendSteps2);
 
-            EffectButtonEvent.Get(_panelUnbundlingHelpVriSuf.Find("ButtonNext").gameObject).SetTarget(_panelUnbundlingHelpVriSuf.Find("ButtonNext").gameObject, _panelUnbundlingHelpVriSuf.Find("ButtonNext").gameObject);
-            EffectButtonEvent.Get(_panelUnbundlingHelpVriSuf.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowVerificationCode);
+            EffectButtonEvent.Get(_panelUnbundlingHelp.Find("ButtonNext").gameObject).SetTarget(_panelUnbundlingHelp.Find("ButtonNext").gameObject, _panelUnbundlingHelp.Find("ButtonNext").gameObject);
+            EffectButtonEvent.Get(_panelUnbundlingHelp.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowVerificationCode);
             // This input lock uses the same "BindingNumMediator" key that
             // Prog_ShowVerificationCode passes to RALREVANInputMng.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("BindingNumMediator", 59);
+            SSWYUIMask.Instance.Prog_Lock("BindingNumMediator", 59);
             SetisForce();
         }
         /// <summary>
-        /// Hides every direct child of the root, including ones that are not in panelDictVriSuf.
+        /// Hides every direct child of the root, including ones that are not in panelDict.
         /// </summary>
         void Prog_Hide()
         {
-            foreach (Transform _item in _panelVriSuf)
+            foreach (Transform _item in _panel)
             {
                 _item.gameObject.SetActive(false);
             }
@@ -196,13 +196,13 @@ namespace BririBex
             }
             // The visibility and the input-manager registration must agree, otherwise a hidden
             // button could still be triggered through RALREVANInputMng.
-            _panelVriSuf.Find("Binding/ButtonClose").gameObject.SetActive(!RALREVANAlertPController.isForceBindingMobile);
+            _panel.Find("Binding/ButtonClose").gameObject.SetActive(!RALREVANAlertPController.isForceBindingMobile);
             if(!RALREVANAlertPController.isForceBindingMobile){
-                RALREVANInputMng.instance.Add(_panelVriSuf.Find("Binding/ButtonClose").gameObject,Prog_Exit);
+                RALREVANInputMng.instance.Add(_panel.Find("Binding/ButtonClose").gameObject,Prog_Exit);
             }
-            _panelVerificationCodeVriSuf.Find("ButtonClose").gameObject.SetActive(!RALREVANAlertPController.isForceBindingMobile);
+            _panelVerificationCode.Find("ButtonClose").gameObject.SetActive(!RALREVANAlertPController.isForceBindingMobile);
             if(!RALREVANAlertPController.isForceBindingMobile){
-                 RALREVANInputMng.instance.Add(_panelVerificationCodeVriSuf.Find("ButtonClose").gameObject,Prog_Exit);
+                 RALREVANInputMng.instance.Add(_panelVerificationCode.Find("ButtonClose").gameObject,Prog_Exit);
             }
         }
         /// <summary>
@@ -211,7 +211,7 @@ namespace BririBex
         /// </summary>
         public void Prog_SetPanelShow(string panelname)
         {
-            foreach(KeyValuePair<string, Transform> item in panelDictVriSuf){
+            foreach(KeyValuePair<string, Transform> item in panelDict){
                 if(item.Key == panelname){
                     item.Value.gameObject.SetActive(true);
                 }
@@ -245,20 +245,20 @@ namespace BririBex
             
             if (binding)
             {
-                _panelBindingVriSuf.gameObject.SetActive(true);
+                _panelBinding.gameObject.SetActive(true);
 
 
                 // The phone field and its error are reset on each open, so an earlier attempt does
                 // not carry over.
-                _inputPhoneVriSuf.value = string.Empty;
+                _inputPhone.value = string.Empty;
 
-                _errorBindingVriSuf.gameObject.SetActive(false);
+                _errorBinding.gameObject.SetActive(false);
 
-                _curStateVriSuf = StateVriSuf.BindingVriSuf;
+                _curState = State.Binding;
             }
             else
             {
-                _curStateVriSuf = StateVriSuf.UnbindingVriSuf;
+                _curState = State.Unbinding;
             }
             Prog_DetectionScreen();
             SetisForce();
@@ -285,40 +285,40 @@ namespace BririBex
             Prog_Hide();
             _view.SetActive(true);
             
-            _panelVerificationCodeVriSuf.gameObject.SetActive(true);
-            _inputCodeVriSuf.value = string.Empty;
-                _errorVCodeVriSuf.gameObject.SetActive(false);
+            _panelVerificationCode.gameObject.SetActive(true);
+            _inputCode.value = string.Empty;
+                _errorVCode.gameObject.SetActive(false);
 
             // Masks the stored number to its first three and last two digits, e.g. "13812345678"
             // shows as "138******78". The masking assumes an 11-character number, which CheckNum
             // only partly enforces: it rejects numbers shorter than 11 but not longer ones.
-            string msg= RALREVANTextManager.Instance.GetByID("200035", currinputphoneVriSuf.Substring(0,3)+"******"+currinputphoneVriSuf.Substring(9,2));
-            _labelBindingVCodeVriSuf.text = msg;
+            string msg= RALREVANTextManager.Instance.GetByID("200035", currinputphone.Substring(0,3)+"******"+currinputphone.Substring(9,2));
+            _labelBindingVCode.text = msg;
 
-            _panelVerificationCodeVriSuf.Find("ButtonNext").Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200040");
+            _panelVerificationCode.Find("ButtonNext").Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200040");
 
-            _curStateVriSuf = StateVriSuf.BindingVriSuf;
+            _curState = State.Binding;
 
-            _labelTitleVriSuf.text = RALREVANTextManager.Instance.GetByID("200034");
+            _labelTitle.text = RALREVANTextManager.Instance.GetByID("200034");
             Prog_DetectionScreen();
             SetisForce();
         }
         public void Prog_ShowUnBindingVCode(string str)
         {
             Prog_Hide();
-            _panelVerificationCodeVriSuf.gameObject.SetActive(true);
-            _inputCodeVriSuf.value = string.Empty;
-            _errorVCodeVriSuf.gameObject.SetActive(false);
+            _panelVerificationCode.gameObject.SetActive(true);
+            _inputCode.value = string.Empty;
+            _errorVCode.gameObject.SetActive(false);
              // Same masking as the binding view, applied to the number passed in rather than the
              // static field.
              string msg= RALREVANTextManager.Instance.GetByID("200051", str.Substring(0,3)+"******"+str.Substring(9,2));
-            _labelBindingVCodeVriSuf.text = msg;
+            _labelBindingVCode.text = msg;
 
-            _panelVerificationCodeVriSuf.Find("ButtonNext").Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200040");
+            _panelVerificationCode.Find("ButtonNext").Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200040");
         
-            _curStateVriSuf = StateVriSuf.UnbindingVriSuf;
+            _curState = State.Unbinding;
 
-            _labelTitleVriSuf.text = RALREVANTextManager.Instance.GetByID("200050");
+            _labelTitle.text = RALREVANTextManager.Instance.GetByID("200050");
             Prog_DetectionScreen();
         }
         /// <summary>
@@ -331,22 +331,22 @@ namespace BririBex
             // characters shows the error, and gaining focus clears it.
             if (!state)
             {
-                string phonenum = _inputPhoneVriSuf.value;
+                string phonenum = _inputPhone.value;
                 if (phonenum.Length != 11 || phonenum == string.Empty)
                 {
 
-                    Binding_ErrorInputVriSuf.gameObject.SetActive(true);
+                    Binding_ErrorInput.gameObject.SetActive(true);
                 }
                 else
                 {
 
-                    Binding_ErrorInputVriSuf.gameObject.SetActive(false);
+                    Binding_ErrorInput.gameObject.SetActive(false);
 
                 }
             }
             else
             {
-                Binding_ErrorInputVriSuf.gameObject.SetActive(false);
+                Binding_ErrorInput.gameObject.SetActive(false);
             }
         }
 
@@ -359,23 +359,23 @@ namespace BririBex
         {
             if (state)
             {
-                VerificationCode_ErrorInputVriSuf.gameObject.SetActive(false);
-                _errorVCodeVriSuf.gameObject.SetActive(false);
+                VerificationCode_ErrorInput.gameObject.SetActive(false);
+                _errorVCode.gameObject.SetActive(false);
             }
             else
             {
                 // An empty code on blur shows the error. Length is checked later, in Prog_Submit.
-                string code = _inputCodeVriSuf.value;
+                string code = _inputCode.value;
                 if (code.Length == 0)
                 {
                     // 错误提醒
-                    VerificationCode_ErrorInputVriSuf.gameObject.SetActive(true);
-                    _errorVCodeVriSuf.gameObject.SetActive(true);
+                    VerificationCode_ErrorInput.gameObject.SetActive(true);
+                    _errorVCode.gameObject.SetActive(true);
                 }
                 else
                 {
-                    VerificationCode_ErrorInputVriSuf.gameObject.SetActive(false);
-                    _errorVCodeVriSuf.gameObject.SetActive(false);
+                    VerificationCode_ErrorInput.gameObject.SetActive(false);
+                    _errorVCode.gameObject.SetActive(false);
                 }
             }
         }
@@ -387,7 +387,7 @@ namespace BririBex
         {
             // Going back also clears the typed number, so CheckNum will require it again.
             Prog_SetPanelShow("_panelBinding");
-            _inputPhoneVriSuf.value = string.Empty;
+            _inputPhone.value = string.Empty;
         }
 
         public void Prog_BackChangeNumPage(GameObject go)
@@ -407,23 +407,23 @@ namespace BririBex
             // The cast yields null if the proxy is registered under a different type, and the next
             // line then throws.
             RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            currinputphoneVriSuf = playerProxy.MyInfo.PhoneVriSuf;
-            Prog_ShowUnBindingVCode(playerProxy.MyInfo.PhoneVriSuf);
+            currinputphone = playerProxy.MyInfo.Phone;
+            Prog_ShowUnBindingVCode(playerProxy.MyInfo.Phone);
         }
 
         public void Prog_ShowInspcetion(string str)
         {
             Prog_SetPanelShow("_panelInspcection");
-            _panelInspcectionVriSuf.Find("LabelMsg1").GetComponent<UILabel>().text =str;
+            _panelInspcection.Find("LabelMsg1").GetComponent<UILabel>().text =str;
         }
 
         public void Prog_ShowSteps1(string str)
         {
             // Registered on each call, so that closing this panel through the input manager
             // returns to the binding page.
-            RALREVANInputMng.instance.Add(_panelSteps1VriSuf.Find("ButtonClose").gameObject,Prog_BackBindingPage);
+            RALREVANInputMng.instance.Add(_panelSteps1.Find("ButtonClose").gameObject,Prog_BackBindingPage);
             Prog_SetPanelShow("_panelSteps1");
-            _panelSteps1VriSuf.Find("LabelMsg1").GetComponent<UILabel>().text=str;
+            _panelSteps1.Find("LabelMsg1").GetComponent<UILabel>().text=str;
         }
         /// <summary>
         /// Only the exact strings "Binding" and "Unbinding" move to a success state. Any other
@@ -433,11 +433,11 @@ namespace BririBex
         {
             if (msg.Equals("Binding"))
             {
-                _curStateVriSuf = StateVriSuf.BindingSuccessVriSuf;
+                _curState = State.BindingSuccess;
             }
             else if (msg.Equals("Unbinding"))
             {
-                _curStateVriSuf = StateVriSuf.UnBindingSuccessVriSuf;
+                _curState = State.UnBindingSuccess;
             }
             Prog_DetectionScreen();
         }
@@ -446,7 +446,7 @@ namespace BririBex
         {
             // Only "P" selects portrait. The default empty value and every other value fall
             // through to landscape.
-            if (landscapeorportraitVriSuf == "P")
+            if (landscapeorportrait == "P")
             {
                 Prog_SetPortrait();
             }
@@ -467,10 +467,10 @@ namespace BririBex
             {
                 // Re-reads the number from the "Input" sibling of the pressed button, overwriting
                 // the value CheckNum just stored.
-                currinputphoneVriSuf =go.transform.parent.Find("Input").GetComponent<UIInput>().value;
+                currinputphone =go.transform.parent.Find("Input").GetComponent<UIInput>().value;
                 // "0" is the first step of SetMobile. "1" and "2" are sent from the ChangeNum and
                 // Inspection panels, and the code argument stays empty for all three.
-                SetMobile( "0", currinputphoneVriSuf,string.Empty);
+                SetMobile( "0", currinputphone,string.Empty);
             }
         }
         /// <summary>
@@ -478,12 +478,12 @@ namespace BririBex
         /// </summary>
         void Prog_SendSteps1(GameObject go)
         {
-            SetMobile("1", currinputphoneVriSuf, string.Empty);
+            SetMobile("1", currinputphone, string.Empty);
             RALREVANInputMng.instance.Start();
         }
         void Prog_SendSteps2(GameObject go)
         {
-            SetMobile("2", currinputphoneVriSuf, string.Empty);
+            SetMobile("2", currinputphone, string.Empty);
         }
 
         /// <summary>
@@ -512,13 +512,13 @@ namespace BririBex
             // A resend only goes out in the two in-progress states. Binding also needs a number to
             // have been entered, because the static field can still be null before the first
             // CheckNum.
-            if(_curStateVriSuf == StateVriSuf.BindingVriSuf){
-                if (sendCode != null&&currinputphoneVriSuf!=null)
+            if(_curState == State.Binding){
+                if (sendCode != null&&currinputphone!=null)
                 {
-                    sendCode(currinputphoneVriSuf);
+                    sendCode(currinputphone);
                 }
             }
-            else if(_curStateVriSuf == StateVriSuf.UnbindingVriSuf){
+            else if(_curState == State.Unbinding){
                 if (sendUnCode != null)
                 {
                     sendUnCode();
@@ -533,38 +533,38 @@ namespace BririBex
         /// <param name="go"></param>
         void Prog_Submit(GameObject go)
         {
-            _codeVriSuf = _inputCodeVriSuf.value;
+            _code = _inputCode.value;
             // The code must be exactly 4 characters. Blank or whitespace-only input shows text
             // 200036, and any other wrong length shows 200099. Neither event fires in those cases.
-            if (_codeVriSuf.Length != 4 )
+            if (_code.Length != 4 )
             {
                 // 错误显示区域显示未输入验证码
-                if (_codeVriSuf.Trim().Length == 0)
+                if (_code.Trim().Length == 0)
                 {
-                    _errorVCodeVriSuf.gameObject.SetActive(true);
-                    _errorVCodeVriSuf.FindChild("LabelError").GetComponent<UILabel>().text =RALREVANTextManager.Instance.GetByID("200036");
+                    _errorVCode.gameObject.SetActive(true);
+                    _errorVCode.FindChild("LabelError").GetComponent<UILabel>().text =RALREVANTextManager.Instance.GetByID("200036");
                 }
                 else
                 {
-                    _errorVCodeVriSuf.gameObject.SetActive(true);
-                    _errorVCodeVriSuf.FindChild("LabelError").GetComponent<UILabel>().text =RALREVANTextManager.Instance.GetByID("200099");
+                    _errorVCode.gameObject.SetActive(true);
+                    _errorVCode.FindChild("LabelError").GetComponent<UILabel>().text =RALREVANTextManager.Instance.GetByID("200099");
                 }
                 return;
             }
             // The submitted code goes to binding or unbinding according to the current state. In
             // the success states nothing is raised.
-            if (_curStateVriSuf == StateVriSuf.BindingVriSuf)
+            if (_curState == State.Binding)
             {
                 if (binding != null)
                 {
-                    binding(currinputphoneVriSuf, _codeVriSuf);
+                    binding(currinputphone, _code);
                 }
             }
-            else if (_curStateVriSuf == StateVriSuf.UnbindingVriSuf)
+            else if (_curState == State.Unbinding)
             {
                 if (unbinding != null)
                 {
-                    unbinding(currinputphoneVriSuf, _codeVriSuf);
+                    unbinding(currinputphone, _code);
                 }
             }
         }
@@ -578,15 +578,15 @@ namespace BririBex
             // visible.
             if (rTime == 0)
             {
-                _buttonSendVCodeTVriSuf.transform.gameObject.SetActive(true);
-                _buttonSendVCodeTVriSuf.transform.FindChild("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200037");
-                _buttonSendVCodeFVriSuf.transform.gameObject.SetActive(false);
+                _buttonSendVCodeT.transform.gameObject.SetActive(true);
+                _buttonSendVCodeT.transform.FindChild("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200037");
+                _buttonSendVCodeF.transform.gameObject.SetActive(false);
             }
             else
             {
-                _buttonSendVCodeFVriSuf.transform.gameObject.SetActive(true);
-                _buttonSendVCodeFVriSuf.transform.FindChild("Label").GetComponent<UILabel>().text =RALREVANTextManager.Instance.GetByID("200038",rTime.ToString());
-                _buttonSendVCodeTVriSuf.transform.gameObject.SetActive(false);
+                _buttonSendVCodeF.transform.gameObject.SetActive(true);
+                _buttonSendVCodeF.transform.FindChild("Label").GetComponent<UILabel>().text =RALREVANTextManager.Instance.GetByID("200038",rTime.ToString());
+                _buttonSendVCodeT.transform.gameObject.SetActive(false);
             }
         }
 
@@ -600,9 +600,9 @@ namespace BririBex
             // Clears every child panel first, so that only ChangeNum is visible with the supplied
             // text.
             Prog_Hide();
-            _panelChangeNumVriSuf.gameObject.SetActive(true);
+            _panelChangeNum.gameObject.SetActive(true);
 
-            _panelChangeNumVriSuf.FindChild("LabelContent").GetComponent<UILabel>().text = msg;
+            _panelChangeNum.FindChild("LabelContent").GetComponent<UILabel>().text = msg;
             Prog_DetectionScreen();
 
         }
@@ -615,10 +615,10 @@ namespace BririBex
         {
             if (exit != null)
             {
-                // Any state at or after BindingSuccessVriSuf counts as a finished link or unlink,
+                // Any state at or after BindingSuccess counts as a finished link or unlink,
                 // so exit reports true. This depends on the enum order, with both success values
                 // placed after the two in-progress values.
-                if(_curStateVriSuf >= StateVriSuf.BindingSuccessVriSuf){
+                if(_curState >= State.BindingSuccess){
                   exit(true);
               }else{
                   exit(false);
@@ -640,23 +640,23 @@ namespace BririBex
         }
         /// <summary>
         /// Returns true on error and, as a side effect, stores the field text in the static
-        /// currinputphoneVriSuf. An empty field gets text 200032 and fewer than 11 characters gets
+        /// currinputphone. An empty field gets text 200032 and fewer than 11 characters gets
         /// 200033. Longer input is accepted.
         /// </summary>
         bool CheckNum()
         {
             bool error = false;
-            currinputphoneVriSuf = _inputPhoneVriSuf.value;
-            if (currinputphoneVriSuf.Equals(string.Empty))
+            currinputphone = _inputPhone.value;
+            if (currinputphone.Equals(string.Empty))
             {
-              _errorBindingVriSuf.gameObject.SetActive(true);
-                _errorBindingVriSuf.FindChild("LabelError").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200032");
+              _errorBinding.gameObject.SetActive(true);
+                _errorBinding.FindChild("LabelError").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200032");
                 error = true;
             }
-            else if (currinputphoneVriSuf.Length <11)
+            else if (currinputphone.Length <11)
             {
-                _errorBindingVriSuf.gameObject.SetActive(true);
-                _errorBindingVriSuf.FindChild("LabelError").GetComponent<UILabel>().text =RALREVANTextManager.Instance.GetByID("200033"); 
+                _errorBinding.gameObject.SetActive(true);
+                _errorBinding.FindChild("LabelError").GetComponent<UILabel>().text =RALREVANTextManager.Instance.GetByID("200033"); 
                 error = true;
             }
             Prog_DetectionScreen();
@@ -671,30 +671,30 @@ namespace BririBex
         {
             if (time == 0)
             {
-                _buttonSendVCodeTVriSuf.transform.gameObject.SetActive(true);
-                _buttonSendVCodeFVriSuf.transform.gameObject.SetActive(false);
-                _buttonSendVCodeTVriSuf.transform.FindChild("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200037");
+                _buttonSendVCodeT.transform.gameObject.SetActive(true);
+                _buttonSendVCodeF.transform.gameObject.SetActive(false);
+                _buttonSendVCodeT.transform.FindChild("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200037");
             }
             else
             {
-                _buttonSendVCodeFVriSuf.transform.gameObject.SetActive(true);
-                _buttonSendVCodeTVriSuf.transform.gameObject.SetActive(false);
-                _buttonSendVCodeFVriSuf.transform.FindChild("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200038",time.ToString());
+                _buttonSendVCodeF.transform.gameObject.SetActive(true);
+                _buttonSendVCodeT.transform.gameObject.SetActive(false);
+                _buttonSendVCodeF.transform.FindChild("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200038",time.ToString());
                 }
             Prog_DetectionScreen();
         }
 
         /// <summary>
         /// The numeric order carries meaning. Prog_Exit treats every value &gt;=
-        /// BindingSuccessVriSuf as success, so new in-progress states must stay below 2 and new
+        /// BindingSuccess as success, so new in-progress states must stay below 2 and new
         /// success states must go above it.
         /// </summary>
-        enum StateVriSuf : uint
+        enum State : uint
         {
-            BindingVriSuf = 0,
-            UnbindingVriSuf = 1,
-            BindingSuccessVriSuf = 2,
-            UnBindingSuccessVriSuf = 3
+            Binding = 0,
+            Unbinding = 1,
+            BindingSuccess = 2,
+            UnBindingSuccess = 3
         }
     }
 

@@ -96,7 +96,7 @@ namespace BririBex
         /// The seat is the key for both bubble caches, so a new bubble at a seat replaces the old
         /// one there.
         /// </summary>
-        public int SeatVriSuf
+        public int Seat
         {
             get
             {
@@ -109,7 +109,7 @@ namespace BririBex
             }
         }
 
-        public ArrowType ArrowTypeVriSuf
+        public ArrowType ArrowType
         {
             get
             {
@@ -125,7 +125,7 @@ namespace BririBex
         /// <summary>
         /// This becomes the starting render queue of the bubble's UIPanel, with a default of 60.
         /// </summary>
-        public int RenderQueueVriSuf
+        public int RenderQueue
         {
             get
             {
@@ -138,7 +138,7 @@ namespace BririBex
             }
         }
 
-        public BubbleType BubbleTypeVriSuf
+        public BubbleType BubbleType
         {
             get
             {
@@ -154,7 +154,7 @@ namespace BririBex
         /// <summary>
         /// The direction selects which of the six templates is copied.
         /// </summary>
-        public TipDirection DirectionVriSuf
+        public TipDirection Direction
         {
             get
             {
@@ -170,7 +170,7 @@ namespace BririBex
         /// <summary>
         /// The copied bubble is parented here at local position zero and unit scale.
         /// </summary>
-        public UnityEngine.Transform ParentNoteVriSuf
+        public UnityEngine.Transform ParentNote
         {
             get
             {
@@ -183,7 +183,7 @@ namespace BririBex
             }
         }
 
-        public string MessageVriSuf
+        public string Message
         {
             get
             {

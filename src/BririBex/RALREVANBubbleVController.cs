@@ -16,24 +16,24 @@ namespace BririBex
         /// </summary>
         private Dictionary<TipDirection, GameObject> tipsDictionary = new Dictionary<TipDirection, GameObject>();
 
-        private string[] tipBgsVriSuf = new string[2] {"对话框2", "对话框4"};
+        private string[] tipBgs = new string[2] {"对话框2", "对话框4"};
 
-        private string[] tipBgLightsVriSuf = new string[2] {"对话框1", "对话框3"};
+        private string[] tipBgLights = new string[2] {"对话框1", "对话框3"};
 
-        private string[] tipBgNewVriSuf = new string[3] {"气泡", "气泡1", "气泡2"};
+        private string[] tipBgNew = new string[3] {"气泡", "气泡1", "气泡2"};
 
-        private UIAtlas atalsVriSuf;
+        private UIAtlas atals;
 
         /// <summary>
         /// This maps each seat to its current chat bubble, and holds only one per seat.
         /// </summary>
-        private Dictionary<int, GameObject> cacheTipVriSuf = new Dictionary<int, GameObject>();
+        private Dictionary<int, GameObject> cacheTip = new Dictionary<int, GameObject>();
 
         /// <summary>
         /// This maps each seat to its current disconnection bubble, kept apart from the chat
         /// bubbles.
         /// </summary>
-        private Dictionary<int, GameObject> cacheBreakTipVriSuf = new Dictionary<int, GameObject>();
+        private Dictionary<int, GameObject> cacheBreakTip = new Dictionary<int, GameObject>();
 
         public RALREVANBubbleVController(SSWYUIAsset asset)
             : base(asset)
@@ -44,7 +44,7 @@ namespace BririBex
         {
             base.Prog_InitView();
             // The Type3 bubbles take their atlas from a sprite inside the view.
-            atalsVriSuf = _view.transform.Find("tip_groups/Atals").GetComponent<UISprite>().atlas;
+            atals = _view.transform.Find("tip_groups/Atals").GetComponent<UISprite>().atlas;
 
             GameObject leftTop = _view.transform.Find("tip_groups/tip_lefttop").gameObject;
             tipsDictionary.Add(TipDirection.LeftTop, leftTop);
@@ -76,25 +76,25 @@ namespace BririBex
         private void Prog_AddCache(int seat, GameObject tip)
         {
             // An existing entry is overwritten, which drops the reference to any earlier object.
-            if (cacheTipVriSuf.ContainsKey(seat))
+            if (cacheTip.ContainsKey(seat))
             {
-                cacheTipVriSuf[seat] = tip;
+                cacheTip[seat] = tip;
             }
             else
             {
-                cacheTipVriSuf.Add(seat, tip);
+                cacheTip.Add(seat, tip);
             }
         }
 
         private void Prog_AddBreakCache(int seat, GameObject tip)
         {
-            if (cacheBreakTipVriSuf.ContainsKey(seat))
+            if (cacheBreakTip.ContainsKey(seat))
             {
-                cacheBreakTipVriSuf[seat] = tip;
+                cacheBreakTip[seat] = tip;
             }
             else
             {
-                cacheBreakTipVriSuf.Add(seat, tip);
+                cacheBreakTip.Add(seat, tip);
             }
         }
 
@@ -103,32 +103,32 @@ namespace BririBex
         /// </summary>
         public void Prog_ShowTip(RALREVANBubbleMessage message)
         {
-            TipDirection direction = message.DirectionVriSuf;
-            Transform parentNote = message.ParentNoteVriSuf;
-            string msg = message.MessageVriSuf;
+            TipDirection direction = message.Direction;
+            Transform parentNote = message.ParentNote;
+            string msg = message.Message;
             // An empty message returns before any existing bubble is removed.
             if (string.IsNullOrEmpty(msg)) return;
-            BubbleType bubbleType = message.BubbleTypeVriSuf;
-            int rederQueue = message.RenderQueueVriSuf;
-            ArrowType arrowType = message.ArrowTypeVriSuf;
+            BubbleType bubbleType = message.BubbleType;
+            int rederQueue = message.RenderQueue;
+            ArrowType arrowType = message.ArrowType;
 
             //删除泡泡
-            if (cacheBreakTipVriSuf.ContainsKey(message.SeatVriSuf) && cacheBreakTipVriSuf[message.SeatVriSuf] != null)
+            if (cacheBreakTip.ContainsKey(message.Seat) && cacheBreakTip[message.Seat] != null)
             {
-                UnityEngine.Object.Destroy(cacheBreakTipVriSuf[message.SeatVriSuf]);
+                UnityEngine.Object.Destroy(cacheBreakTip[message.Seat]);
             }
 
             //先删泡泡
-            if (cacheTipVriSuf.ContainsKey(message.SeatVriSuf) && cacheTipVriSuf[message.SeatVriSuf] != null)
+            if (cacheTip.ContainsKey(message.Seat) && cacheTip[message.Seat] != null)
             {
-                UnityEngine.Object.Destroy(cacheTipVriSuf[message.SeatVriSuf]);
+                UnityEngine.Object.Destroy(cacheTip[message.Seat]);
             }
 
             //根据是在哪方获取泡泡模板
             GameObject tipObj = GameObject.Instantiate(tipsDictionary[direction]);
 
             //将泡泡放入缓存中
-            Prog_AddCache(message.SeatVriSuf, tipObj);
+            Prog_AddCache(message.Seat, tipObj);
             tipObj.transform.parent = parentNote;
             tipObj.transform.localPosition = Vector3.zero;
             tipObj.transform.localScale = Vector3.one;
@@ -143,29 +143,29 @@ namespace BririBex
             // the template's sprite.
             if (bubbleType == BubbleType.Type3)
             {
-                sprite.atlas = atalsVriSuf;
+                sprite.atlas = atals;
                 if (arrowType == ArrowType.Type1)
                 {
-                    sprite.spriteName = tipBgNewVriSuf[0];
+                    sprite.spriteName = tipBgNew[0];
                 }
                 else if (arrowType == ArrowType.Type2)
                 {
-                    sprite.spriteName = tipBgNewVriSuf[1];
+                    sprite.spriteName = tipBgNew[1];
                 }
                 else if (arrowType == ArrowType.Type3)
                 {
-                    sprite.spriteName = tipBgNewVriSuf[2];
+                    sprite.spriteName = tipBgNew[2];
                 }
                 label.fontSize = 22;
             }
 
             if (bubbleType == BubbleType.Type2)
             {
-                sprite.spriteName = tipBgsVriSuf[1];
+                sprite.spriteName = tipBgs[1];
             }
             if (bubbleType == BubbleType.Type1)
             {
-                sprite.spriteName = tipBgsVriSuf[0];
+                sprite.spriteName = tipBgs[0];
             }
 
             // The bubble starts invisible, and BubbleTip fades it in.
@@ -186,32 +186,32 @@ namespace BririBex
             if (!ElteNo.CBase.GameClient.IsConnectionOk()) return;
 
             //加载界面显示时不弹出提示
-            if (SSWYUILoading.InstanceVriSuf.isActiveVriSuf) return;
+            if (SSWYUILoading.Instance.isActive) return;
 
-            TipDirection direction = message.DirectionVriSuf;
-            Transform parentNote = message.ParentNoteVriSuf;
-            string msg = message.MessageVriSuf;
-            BubbleType bubbleType = message.BubbleTypeVriSuf;
-            int rederQueue = message.RenderQueueVriSuf;
-            ArrowType arrowType = message.ArrowTypeVriSuf;
+            TipDirection direction = message.Direction;
+            Transform parentNote = message.ParentNote;
+            string msg = message.Message;
+            BubbleType bubbleType = message.BubbleType;
+            int rederQueue = message.RenderQueue;
+            ArrowType arrowType = message.ArrowType;
 
             // This removes this seat's chat bubble and any earlier disconnection bubble.
-            if (cacheTipVriSuf.ContainsKey(message.SeatVriSuf) && cacheTipVriSuf[message.SeatVriSuf] != null)
+            if (cacheTip.ContainsKey(message.Seat) && cacheTip[message.Seat] != null)
             {
-                UnityEngine.Object.Destroy(cacheTipVriSuf[message.SeatVriSuf]);
+                UnityEngine.Object.Destroy(cacheTip[message.Seat]);
             }
 
             //删除泡泡
-            if (cacheBreakTipVriSuf.ContainsKey(message.SeatVriSuf) && cacheBreakTipVriSuf[message.SeatVriSuf] != null)
+            if (cacheBreakTip.ContainsKey(message.Seat) && cacheBreakTip[message.Seat] != null)
             {
-                UnityEngine.Object.Destroy(cacheBreakTipVriSuf[message.SeatVriSuf]);
+                UnityEngine.Object.Destroy(cacheBreakTip[message.Seat]);
             }
 
             //根据是在哪方获取泡泡模板
             GameObject tipObj = GameObject.Instantiate(tipsDictionary[direction]);
 
             //将泡泡放入缓存中
-            Prog_AddBreakCache(message.SeatVriSuf, tipObj);
+            Prog_AddBreakCache(message.Seat, tipObj);
             tipObj.transform.parent = parentNote;
             tipObj.transform.localPosition = Vector3.zero;
             tipObj.transform.localScale = Vector3.one;
@@ -227,13 +227,13 @@ namespace BririBex
             // Type3 has no branch here, so the template's sprite names stay as they are.
             if (bubbleType == BubbleType.Type2)
             {
-                sprite.spriteName = tipBgsVriSuf[1];
-                light.spriteName = tipBgLightsVriSuf[1];
+                sprite.spriteName = tipBgs[1];
+                light.spriteName = tipBgLights[1];
             }
             if (bubbleType == BubbleType.Type1)
             {
-                sprite.spriteName = tipBgsVriSuf[0];
-                light.spriteName = tipBgLightsVriSuf[0];
+                sprite.spriteName = tipBgs[0];
+                light.spriteName = tipBgLights[0];
             }
 
             panel.alpha = 0;
@@ -251,7 +251,7 @@ namespace BririBex
         public void Prog_HideBreakTip()
         {
             //隐藏泡泡
-            foreach (var item in cacheBreakTipVriSuf.Values)
+            foreach (var item in cacheBreakTip.Values)
             {
                 if (item != null)
                 {
@@ -265,10 +265,10 @@ namespace BririBex
 
         public void Prog_HideBreakTip(int seat)
         {
-            if (cacheBreakTipVriSuf.ContainsKey(seat) && cacheBreakTipVriSuf[seat] != null)
+            if (cacheBreakTip.ContainsKey(seat) && cacheBreakTip[seat] != null)
             {
                 // This destroys the bubble at once with no fade, and the dictionary entry remains.
-                UnityEngine.Object.Destroy(cacheBreakTipVriSuf[seat]);
+                UnityEngine.Object.Destroy(cacheBreakTip[seat]);
             }
         }
     }

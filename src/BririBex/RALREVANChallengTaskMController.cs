@@ -71,9 +71,9 @@ namespace BririBex
 		{
 			this.ViewComponent = new RALREVANChallengTaskVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.ChallengeTask));
 			this.ViewComponent.loadFinish += this.Prog_LoadFinish;
-			this.ViewComponent.functionVriSuf += this.Prog_Function;
-			this.ViewComponent.noTicketVriSuf += this.Prog_NoTicket;
-			this.ViewComponent.noMoneyVriSuf += this.Prog_NoMoney;
+			this.ViewComponent.function += this.Prog_Function;
+			this.ViewComponent.noTicket += this.Prog_NoTicket;
+			this.ViewComponent.noMoney += this.Prog_NoMoney;
 			this.ViewComponent.Prog_Show();
 			base.Prog_Init();
 		}
@@ -81,9 +81,9 @@ namespace BririBex
 		public override void OnRemove()
 		{
 			this.ViewComponent.loadFinish -= this.Prog_LoadFinish;
-			this.ViewComponent.functionVriSuf -= this.Prog_Function;
-			this.ViewComponent.noTicketVriSuf -= this.Prog_NoTicket;
-			this.ViewComponent.noMoneyVriSuf -= this.Prog_NoMoney;
+			this.ViewComponent.function -= this.Prog_Function;
+			this.ViewComponent.noTicket -= this.Prog_NoTicket;
+			this.ViewComponent.noMoney -= this.Prog_NoMoney;
 			base.OnRemove();
 		}
 

@@ -16,30 +16,30 @@ namespace BririBex
     /// </summary>
     public class RALREVANChallengTaskVController : RALREVANViewBase
     {
-        private Transform _tChallengBeginVriSuf;
-        private Transform _tChallengOverVriSuf;
-        private Transform _taskBarVriSuf;
-        private Transform _ChallengTipVriSuf;
-        private Transform _MyInfoVriSuf;
-        private RALREVANPlayerPController pProxyVriSuf;
-        private RALREVANChallengTaskPController cproxyVriSuf;
-        public Action<GameObject> functionVriSuf;
-        private GameObject btnchangetaskVriSuf;
-        private GameObject btnSkipVriSuf;
-        private GameObject btnStartVriSuf;
-        private GameObject btn_backVriSuf;
-        private GameObject btnCloseVriSuf;
-        private GameObject btnCloseTaskVriSuf;
-        private GameObject _btnKnowVriSuf;
-        private GameRoom cur_gameroomVriSuf;
-        private Transform[] tasknomalVriSuf;
-        private Transform[] taskUnNomalVriSuf;
-        private Transform buttonsVriSuf;
-        public Action noTicketVriSuf;
-        public Action noMoneyVriSuf;
-        private GameObject _taskItemVriSuf;
+        private Transform _tChallengBegin;
+        private Transform _tChallengOver;
+        private Transform _taskBar;
+        private Transform _ChallengTip;
+        private Transform _MyInfo;
+        private RALREVANPlayerPController pProxy;
+        private RALREVANChallengTaskPController cproxy;
+        public Action<GameObject> function;
+        private GameObject btnchangetask;
+        private GameObject btnSkip;
+        private GameObject btnStart;
+        private GameObject btn_back;
+        private GameObject btnClose;
+        private GameObject btnCloseTask;
+        private GameObject _btnKnow;
+        private GameRoom cur_gameroom;
+        private Transform[] tasknomal;
+        private Transform[] taskUnNomal;
+        private Transform buttons;
+        public Action noTicket;
+        public Action noMoney;
+        private GameObject _taskItem;
 
-        private UILabel LefttimeVriSuf;
+        private UILabel Lefttime;
         private float totalTime;
         private int currsecond;
         private int persecone;
@@ -54,11 +54,11 @@ namespace BririBex
             : base(asset)
         {
             totalTime = 6;
-            pProxyVriSuf=GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            cproxyVriSuf=GameFacade.Instance.RetrieveProxy("ChallengTaskProxy") as RALREVANChallengTaskPController;
+            pProxy=GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            cproxy=GameFacade.Instance.RetrieveProxy("ChallengTaskProxy") as RALREVANChallengTaskPController;
 
-            tasknomalVriSuf=new Transform[3];
-            taskUnNomalVriSuf=new Transform[3];
+            tasknomal=new Transform[3];
+            taskUnNomal=new Transform[3];
             }
 
 
@@ -74,88 +74,88 @@ namespace BririBex
 	    {
 		    base.Prog_InitView();
 
-		    _tChallengBeginVriSuf = _view.transform.Find("Challengebegin");
-		    _tChallengOverVriSuf = _view.transform.Find("ChallengOver");
-		    _taskBarVriSuf = _view.transform.Find("taskbar");
+		    _tChallengBegin = _view.transform.Find("Challengebegin");
+		    _tChallengOver = _view.transform.Find("ChallengOver");
+		    _taskBar = _view.transform.Find("taskbar");
 
 		    //----获取界面任务
-		    tasknomalVriSuf[0] = _tChallengBeginVriSuf.Find("TaskInfo/Task1");
-		    tasknomalVriSuf[1] = _tChallengBeginVriSuf.Find("TaskInfo/Task2");
-		    tasknomalVriSuf[2] = _tChallengBeginVriSuf.Find("TaskInfo/Task3");
+		    tasknomal[0] = _tChallengBegin.Find("TaskInfo/Task1");
+		    tasknomal[1] = _tChallengBegin.Find("TaskInfo/Task2");
+		    tasknomal[2] = _tChallengBegin.Find("TaskInfo/Task3");
 
-		    taskUnNomalVriSuf[0] = _tChallengBeginVriSuf.Find("TaskInfo/Task1_grey");
-		    taskUnNomalVriSuf[1] = _tChallengBeginVriSuf.Find("TaskInfo/Task2_grey");
-		    taskUnNomalVriSuf[2] = _tChallengBeginVriSuf.Find("TaskInfo/Task3_grey");
+		    taskUnNomal[0] = _tChallengBegin.Find("TaskInfo/Task1_grey");
+		    taskUnNomal[1] = _tChallengBegin.Find("TaskInfo/Task2_grey");
+		    taskUnNomal[2] = _tChallengBegin.Find("TaskInfo/Task3_grey");
 
-		    buttonsVriSuf = _tChallengBeginVriSuf.Find("buttons");
-		    btnStartVriSuf = buttonsVriSuf.transform.Find("btnStart").gameObject;
-		    btnSkipVriSuf = buttonsVriSuf.transform.Find("btnSkip").gameObject;
-		    btn_backVriSuf = _view.transform.Find("btn_back").gameObject;
+		    buttons = _tChallengBegin.Find("buttons");
+		    btnStart = buttons.transform.Find("btnStart").gameObject;
+		    btnSkip = buttons.transform.Find("btnSkip").gameObject;
+		    btn_back = _view.transform.Find("btn_back").gameObject;
 
-		    btnCloseVriSuf = buttonsVriSuf.transform.Find("btnClose").gameObject;
+		    btnClose = buttons.transform.Find("btnClose").gameObject;
 
-		    cur_gameroomVriSuf = GameClient.GetCurGameRoom();
+		    cur_gameroom = GameClient.GetCurGameRoom();
 
-		    btnStartVriSuf.SetActive(true);
-		    btn_backVriSuf.SetActive(false);
-		    btnCloseVriSuf.SetActive(false);
+		    btnStart.SetActive(true);
+		    btn_back.SetActive(false);
+		    btnClose.SetActive(false);
 
-		    btnCloseTaskVriSuf = _taskBarVriSuf.Find("anchor/MovingTaskGrid/Btn_close").gameObject;
+		    btnCloseTask = _taskBar.Find("anchor/MovingTaskGrid/Btn_close").gameObject;
 
-		    btnCloseTaskVriSuf.SetActive(true);
+		    btnCloseTask.SetActive(true);
 
-		    _taskItemVriSuf = _taskBarVriSuf.Find("anchor/MovingTaskGrid/Task1").gameObject;
-		    _taskItemVriSuf.SetActive(false);
+		    _taskItem = _taskBar.Find("anchor/MovingTaskGrid/Task1").gameObject;
+		    _taskItem.SetActive(false);
 
 
-		    _ChallengTipVriSuf = _view.transform.Find("ChallengTip");
-		    _ChallengTipVriSuf.gameObject.SetActive(false);
+		    _ChallengTip = _view.transform.Find("ChallengTip");
+		    _ChallengTip.gameObject.SetActive(false);
 
-		    _btnKnowVriSuf = _tChallengOverVriSuf.Find("Success/Btn_close").gameObject;
-		    LefttimeVriSuf = _tChallengOverVriSuf.Find("Success/Label_CD").GetComponent<UILabel>();
-		    _btnKnowVriSuf.SetActive(true);
+		    _btnKnow = _tChallengOver.Find("Success/Btn_close").gameObject;
+		    Lefttime = _tChallengOver.Find("Success/Label_CD").GetComponent<UILabel>();
+		    _btnKnow.SetActive(true);
 
-		    _MyInfoVriSuf = _view.transform.Find("ResBar");
+		    _MyInfo = _view.transform.Find("ResBar");
 
 		    //按钮事件添加
-		    EffectButtonEvent.Get(btnCloseVriSuf).SetTarget(btnCloseVriSuf,btnCloseVriSuf);
-		    EffectButtonEvent.Get(btnCloseVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnpressClose);
-		    EffectButtonEvent.Get(btnCloseVriSuf).ToggleHuXiEffect(false);
-		    EffectButtonEvent.Get(btnCloseVriSuf).IsPressTruePlaySound = false;
+		    EffectButtonEvent.Get(btnClose).SetTarget(btnClose,btnClose);
+		    EffectButtonEvent.Get(btnClose).SetPlayTweenFinishCallBackWithObj(Prog_OnpressClose);
+		    EffectButtonEvent.Get(btnClose).ToggleHuXiEffect(false);
+		    EffectButtonEvent.Get(btnClose).IsPressTruePlaySound = false;
 
-		    EffectButtonEvent.Get(btn_backVriSuf).SetTarget(btn_backVriSuf,btn_backVriSuf);
-		    EffectButtonEvent.Get(btn_backVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnpressBackLobby);
-		    EffectButtonEvent.Get(btn_backVriSuf).ToggleHuXiEffect(false);
+		    EffectButtonEvent.Get(btn_back).SetTarget(btn_back,btn_back);
+		    EffectButtonEvent.Get(btn_back).SetPlayTweenFinishCallBackWithObj(Prog_OnpressBackLobby);
+		    EffectButtonEvent.Get(btn_back).ToggleHuXiEffect(false);
 
-		    EffectButtonEvent.Get(btnCloseVriSuf).ToggleHuXiEffect(false);
-		    EffectButtonEvent.Get(btn_backVriSuf).IsPressTruePlaySound = false;
+		    EffectButtonEvent.Get(btnClose).ToggleHuXiEffect(false);
+		    EffectButtonEvent.Get(btn_back).IsPressTruePlaySound = false;
 
-		    EffectButtonEvent.Get(btnStartVriSuf).SetTarget(btnStartVriSuf,btnStartVriSuf);
-		    EffectButtonEvent.Get(btnStartVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_PressBtnStart);
-		    EffectButtonEvent.Get(btnStartVriSuf).IsPressTruePlaySound = false;
+		    EffectButtonEvent.Get(btnStart).SetTarget(btnStart,btnStart);
+		    EffectButtonEvent.Get(btnStart).SetPlayTweenFinishCallBackWithObj(Prog_PressBtnStart);
+		    EffectButtonEvent.Get(btnStart).IsPressTruePlaySound = false;
 
-		    EffectButtonEvent.Get(btnSkipVriSuf).SetTarget(btnSkipVriSuf,btnSkipVriSuf);
-		    EffectButtonEvent.Get(btnSkipVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_PressBtnSkip);
-		    EffectButtonEvent.Get(btnSkipVriSuf).IsPressTruePlaySound = false;
+		    EffectButtonEvent.Get(btnSkip).SetTarget(btnSkip,btnSkip);
+		    EffectButtonEvent.Get(btnSkip).SetPlayTweenFinishCallBackWithObj(Prog_PressBtnSkip);
+		    EffectButtonEvent.Get(btnSkip).IsPressTruePlaySound = false;
 
-		    EffectButtonEvent.Get(_btnKnowVriSuf).SetTarget(_btnKnowVriSuf,_btnKnowVriSuf);
-		    EffectButtonEvent.Get(_btnKnowVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_PressBtnKnow);
-		    EffectButtonEvent.Get(_btnKnowVriSuf).IsPressTruePlaySound = false;
+		    EffectButtonEvent.Get(_btnKnow).SetTarget(_btnKnow,_btnKnow);
+		    EffectButtonEvent.Get(_btnKnow).SetPlayTweenFinishCallBackWithObj(Prog_PressBtnKnow);
+		    EffectButtonEvent.Get(_btnKnow).IsPressTruePlaySound = false;
 
 		    // Removing a handler before adding it keeps one subscription even if the view is
 		    // initialised again.
-		    UIEventListener.Get(_taskBarVriSuf.transform.Find("btnpanel/anchor2/bg/Btn").gameObject).onPress -= Prog_OnpressOpenTaskbar;
-		    UIEventListener.Get(_taskBarVriSuf.transform.Find("btnpanel/anchor2/bg/Btn").gameObject).onPress += Prog_OnpressOpenTaskbar;
-		    UIEventListener.Get(btnCloseTaskVriSuf.gameObject).onPress -= Prog_OnPresCloseTask;
-		    UIEventListener.Get(btnCloseTaskVriSuf.gameObject).onPress += Prog_OnPresCloseTask;
+		    UIEventListener.Get(_taskBar.transform.Find("btnpanel/anchor2/bg/Btn").gameObject).onPress -= Prog_OnpressOpenTaskbar;
+		    UIEventListener.Get(_taskBar.transform.Find("btnpanel/anchor2/bg/Btn").gameObject).onPress += Prog_OnpressOpenTaskbar;
+		    UIEventListener.Get(btnCloseTask.gameObject).onPress -= Prog_OnPresCloseTask;
+		    UIEventListener.Get(btnCloseTask.gameObject).onPress += Prog_OnPresCloseTask;
 
 		    //任务面板初始化
-		    Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(),"challegeTask_challegeBegin_disappear", 0);
-		    Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(),"challegeTask_challegeBegin",0);
-		    Main.instance.AnimationSample(_tChallengOverVriSuf.GetComponent<Animation>(),"challegeTask_challegeOver",0);
-		    Main.instance.AnimationSample(_taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>(),"MovingTaskGrid_appear",0);
-		    Main.instance.AnimationSample(_taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>(),"MovingTaskGrid_disappear",0);
-		    Main.instance.AnimationSample(_ChallengTipVriSuf.GetComponent<Animation>(),"challegeTask_challegeOver",0);
+		    Main.instance.AnimationSample(_tChallengBegin.GetComponent<Animation>(),"challegeTask_challegeBegin_disappear", 0);
+		    Main.instance.AnimationSample(_tChallengBegin.GetComponent<Animation>(),"challegeTask_challegeBegin",0);
+		    Main.instance.AnimationSample(_tChallengOver.GetComponent<Animation>(),"challegeTask_challegeOver",0);
+		    Main.instance.AnimationSample(_taskBar.Find("anchor/MovingTaskGrid").GetComponent<Animation>(),"MovingTaskGrid_appear",0);
+		    Main.instance.AnimationSample(_taskBar.Find("anchor/MovingTaskGrid").GetComponent<Animation>(),"MovingTaskGrid_disappear",0);
+		    Main.instance.AnimationSample(_ChallengTip.GetComponent<Animation>(),"challegeTask_challegeOver",0);
 
 		    totalTime = 6;
 
@@ -166,92 +166,92 @@ namespace BririBex
 		    // A null task hides the start panel instead of showing it.
 		    if(lpRenwu!=null)
 		    {
-			    Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(), "challegeTask_challegeBegin", 0);
-			    Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(), "challegeTask_challegeBegin_disappear", 0);
-			    Main.instance.AnimationSample(_tChallengOverVriSuf.GetComponent<Animation>(),"challegeTask_challegeOver",0);
-			    _tChallengOverVriSuf.Find("Fail").gameObject.SetActive(false);
-			    _tChallengOverVriSuf.Find("Success").gameObject.SetActive(false);
-			    _tChallengOverVriSuf.gameObject.SetActive(false);
+			    Main.instance.AnimationSample(_tChallengBegin.GetComponent<Animation>(), "challegeTask_challegeBegin", 0);
+			    Main.instance.AnimationSample(_tChallengBegin.GetComponent<Animation>(), "challegeTask_challegeBegin_disappear", 0);
+			    Main.instance.AnimationSample(_tChallengOver.GetComponent<Animation>(),"challegeTask_challegeOver",0);
+			    _tChallengOver.Find("Fail").gameObject.SetActive(false);
+			    _tChallengOver.Find("Success").gameObject.SetActive(false);
+			    _tChallengOver.gameObject.SetActive(false);
 			    Prog_CancleRefreshTime();
-			    _tChallengBeginVriSuf.Find("Task/Task").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270030") + lpRenwu.rw_name;
+			    _tChallengBegin.Find("Task/Task").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270030") + lpRenwu.rw_name;
 
 			    int maxIndex = lpRenwu.rw_award[0].Length - 1;
 			    // The loop runs once per entry in rw_award_type, but the view holds only three
 			    // task slots. A task with more than three tiers would index past the arrays.
 			    for(int i=0;i<lpRenwu.rw_award_type.Length;i++)
 			    {
-				    tasknomalVriSuf[i].Find("Spr_item").GetComponent<UISprite>().spriteName = Prog_GetAwardSptrteName(i, lpRenwu.rw_award_type[i]);
-				    tasknomalVriSuf[i].Find("Lab_name").GetComponent<UILabel>().text = Prog_GetAwardTextname(lpRenwu.rw_award_type[i]);
+				    tasknomal[i].Find("Spr_item").GetComponent<UISprite>().spriteName = Prog_GetAwardSptrteName(i, lpRenwu.rw_award_type[i]);
+				    tasknomal[i].Find("Lab_name").GetComponent<UILabel>().text = Prog_GetAwardTextname(lpRenwu.rw_award_type[i]);
 
 				    // Text 270028 must hold an integer. Convert.ToInt32 throws on anything else.
 				    double diamondCount = System.Convert.ToInt32(RALREVANTextManager.Instance.GetByID("270028"));
-				    tasknomalVriSuf[i].Find("Toggle/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270031");
-				    tasknomalVriSuf[i].Find("Lab_cost").GetComponent<UILabel>().text = Prog_TarnsFormNum(lpRenwu.rw_cost[i]);
+				    tasknomal[i].Find("Toggle/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270031");
+				    tasknomal[i].Find("Lab_cost").GetComponent<UILabel>().text = Prog_TarnsFormNum(lpRenwu.rw_cost[i]);
 				    // Only type 0 shows a second value line, which is the summed stage amount
 				    // multiplied by the 270028 factor. Other types hide that line.
 				    if(lpRenwu.rw_award_type[i] == 0)
 				    {
-					    tasknomalVriSuf[i].Find("Lab_value").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270027", Prog_TarnsFormNum(diamondCount*Prog_GetMaxAward(i,lpRenwu.rw_award)));
-					    tasknomalVriSuf[i].Find("Lab_value").gameObject.SetActive(true);
+					    tasknomal[i].Find("Lab_value").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270027", Prog_TarnsFormNum(diamondCount*Prog_GetMaxAward(i,lpRenwu.rw_award)));
+					    tasknomal[i].Find("Lab_value").gameObject.SetActive(true);
 
-					    tasknomalVriSuf[i].Find("Lab_number").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100123",Prog_TarnsFormNum(Prog_GetMaxAward(i,lpRenwu.rw_award)).ToString());
+					    tasknomal[i].Find("Lab_number").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100123",Prog_TarnsFormNum(Prog_GetMaxAward(i,lpRenwu.rw_award)).ToString());
 				    }
 				    else
 				    {
-					    tasknomalVriSuf[i].Find("Lab_number").GetComponent<UILabel>().text = Prog_TarnsFormNum(Prog_GetMaxAward(i,lpRenwu.rw_award)).ToString();
-					    tasknomalVriSuf[i].Find("Lab_value").GetComponent<UILabel>().text = string.Empty;
-					    tasknomalVriSuf[i].Find("Lab_value").gameObject.SetActive(false);
+					    tasknomal[i].Find("Lab_number").GetComponent<UILabel>().text = Prog_TarnsFormNum(Prog_GetMaxAward(i,lpRenwu.rw_award)).ToString();
+					    tasknomal[i].Find("Lab_value").GetComponent<UILabel>().text = string.Empty;
+					    tasknomal[i].Find("Lab_value").gameObject.SetActive(false);
 				    }
 
 				    int minNum = GameClient.GetRoomMinInput()+lpRenwu.rw_cost[i];
 				    // The affordability colour holds back the room minimum the same way the Start
 				    // press does, so red here matches a refused Start.
-				    int curMoney = pProxyVriSuf.MyInfo.MyBeanVriSuf-GameClient.GetRoomMinInput();
+				    int curMoney = pProxy.MyInfo.MyBean-GameClient.GetRoomMinInput();
 
 				    // The colour compares against the proxy's task costs rather than the lpRenwu
 				    // argument, so both should describe the same task.
-				    if(curMoney<cproxyVriSuf.LpChallengReWu.rw_cost[i])
+				    if(curMoney<cproxy.LpChallengReWu.rw_cost[i])
 				    {
-					    tasknomalVriSuf[i].Find("Lab_cost").GetComponent<UILabel>().color = new Color32(255,30,30,255);
+					    tasknomal[i].Find("Lab_cost").GetComponent<UILabel>().color = new Color32(255,30,30,255);
 				    }
 				    else
 				    {
-					    tasknomalVriSuf[i].Find("Lab_cost").GetComponent<UILabel>().color = new Color32(255, 255, 255, 255);
+					    tasknomal[i].Find("Lab_cost").GetComponent<UILabel>().color = new Color32(255, 255, 255, 255);
 				    }
 
-				    taskUnNomalVriSuf[i].gameObject.SetActive(false);
+				    taskUnNomal[i].gameObject.SetActive(false);
 
-				    tasknomalVriSuf[i].gameObject.SetActive(true);
+				    tasknomal[i].gameObject.SetActive(true);
 
-				    UIEventListener.Get(tasknomalVriSuf[i].Find("Toggle").gameObject).onClick -= Prog_OnClickToggle;
-				    UIEventListener.Get(tasknomalVriSuf[i].Find("Toggle").gameObject).onClick += Prog_OnClickToggle;
+				    UIEventListener.Get(tasknomal[i].Find("Toggle").gameObject).onClick -= Prog_OnClickToggle;
+				    UIEventListener.Get(tasknomal[i].Find("Toggle").gameObject).onClick += Prog_OnClickToggle;
 
 				    // The first tier is selected by default, and Prog_UpdateCost(0) below keeps
 				    // Selectitem_index in line with that default.
-				    tasknomalVriSuf[i].Find("Toggle").GetComponent<UIToggle>().value = (i==0);
+				    tasknomal[i].Find("Toggle").GetComponent<UIToggle>().value = (i==0);
 
 			    }
 
 			    Prog_UpdateCost(0);
 
 			    //buttons
-			    btnStartVriSuf.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270034");
-			    btnSkipVriSuf.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270035");
+			    btnStart.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270034");
+			    btnSkip.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270035");
 
 			    Prog_UpdateMyInfo();
 
-			    _tChallengBeginVriSuf.gameObject.SetActive(true);
-			    _tChallengBeginVriSuf.GetComponent<Animation>().Play("challegeTask_challegeBegin");
+			    _tChallengBegin.gameObject.SetActive(true);
+			    _tChallengBegin.GetComponent<Animation>().Play("challegeTask_challegeBegin");
 
 			    Prog_SetStartBtn(true,true);
-			    btn_backVriSuf.SetActive(false);
+			    btn_back.SetActive(false);
 		    }
 		    else
 		    {
-			    Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(),"challegeTask_challegeBegin",0.0F);
-			    Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(),"challegeTask_challegeBegin_disappear",0.0F);
-			    _tChallengBeginVriSuf.gameObject.SetActive(false);
-			    btn_backVriSuf.SetActive(false);
+			    Main.instance.AnimationSample(_tChallengBegin.GetComponent<Animation>(),"challegeTask_challegeBegin",0.0F);
+			    Main.instance.AnimationSample(_tChallengBegin.GetComponent<Animation>(),"challegeTask_challegeBegin_disappear",0.0F);
+			    _tChallengBegin.gameObject.SetActive(false);
+			    btn_back.SetActive(false);
 		    }
 	    }
 	    /// <summary>
@@ -263,12 +263,12 @@ namespace BririBex
 		    {
 			    return;
 		    }
-		    _MyInfoVriSuf.transform.Find("bg/Lab_name").GetComponent<UILabel>().text = pProxyVriSuf.MyInfo.NickVriSuf;
-		    _MyInfoVriSuf.transform.Find("bg/Res_dou/Lab_dou").GetComponent<UILabel>().text = GameClient.GetMyCurMoney().ToString();
-		    _MyInfoVriSuf.transform.Find("bg/Res_crab/Lab_crab").GetComponent<UILabel>().text = pProxyVriSuf.MyInfo.PangXieVriSuf.ToString();
-		    _MyInfoVriSuf.transform.Find("bg/Res_diamondbox/Lab_diamondbox").GetComponent<UILabel>().text =
-			    pProxyVriSuf.MyInfo.MyDiamonDBoxVriSuf.ToString();
-		    _MyInfoVriSuf.gameObject.SetActive(true);
+		    _MyInfo.transform.Find("bg/Lab_name").GetComponent<UILabel>().text = pProxy.MyInfo.Nick;
+		    _MyInfo.transform.Find("bg/Res_dou/Lab_dou").GetComponent<UILabel>().text = GameClient.GetMyCurMoney().ToString();
+		    _MyInfo.transform.Find("bg/Res_crab/Lab_crab").GetComponent<UILabel>().text = pProxy.MyInfo.PangXie.ToString();
+		    _MyInfo.transform.Find("bg/Res_diamondbox/Lab_diamondbox").GetComponent<UILabel>().text =
+			    pProxy.MyInfo.MyDiamonDBox.ToString();
+		    _MyInfo.gameObject.SetActive(true);
 	    }
 	    /// <summary>
 	    /// Adds up every stage amount in the tier's row rather than picking the largest. For
@@ -293,14 +293,14 @@ namespace BririBex
         {
             // Starting needs a loaded task and a selected tier; without either the press does
             // nothing.
-            if (cproxyVriSuf.LpChallengReWu == null|| cproxyVriSuf.Selectitem_index<0)
+            if (cproxy.LpChallengReWu == null|| cproxy.Selectitem_index<0)
             {
                 return;
             }
 
             Prog_CloseBar();
 
-            int curTitckA = cproxyVriSuf.GetTitckA;
+            int curTitckA = cproxy.GetTitckA;
             int curMoney = GameClient.GetMyCurMoney();
 
             int curMoneycheck = curMoney - GameClient.GetRoomMinInput();
@@ -308,24 +308,24 @@ namespace BririBex
             // Money is checked before tickets, so a player short of both gets only the no-money
             // callback. The room minimum is held back first: with 5000 coins, a minimum of 1000
             // and a cost of 4500, 4000 is compared with 4500 and the start is refused.
-            if ( curMoneycheck < cproxyVriSuf.LpChallengReWu.rw_cost[cproxyVriSuf.Selectitem_index] )
+            if ( curMoneycheck < cproxy.LpChallengReWu.rw_cost[cproxy.Selectitem_index] )
             {
-                // noMoneyVriSuf and noTicketVriSuf are invoked without a null check, so both must
+                // noMoney and noTicket are invoked without a null check, so both must
                 // be assigned before Start can be pressed.
-                noMoneyVriSuf();
+                noMoney();
                 return;
             }
 
-            if (curTitckA < cproxyVriSuf.LpChallengReWu.req_lpticket[cproxyVriSuf.Selectitem_index])
+            if (curTitckA < cproxy.LpChallengReWu.req_lpticket[cproxy.Selectitem_index])
             {
-                noTicketVriSuf();
+                noTicket();
                 return;
             }
 
 
-            // Every button routes through functionVriSuf with its own GameObject, so the handler
+            // Every button routes through function with its own GameObject, so the handler
             // tells the buttons apart by which object it receives.
-            functionVriSuf(go);
+            function(go);
         }
         /// <summary>
         /// 跳过按钮被点击
@@ -333,7 +333,7 @@ namespace BririBex
         /// <param name="go">Go.</param>
         private void Prog_PressBtnSkip(GameObject go)
         {
-            functionVriSuf(go);
+            function(go);
         }
         /// <summary>
         /// 更新当前任务选择项
@@ -342,31 +342,31 @@ namespace BririBex
         {
             // The selected index is stored even when no task is loaded. The labels are refreshed
             // only when a task exists.
-            cproxyVriSuf.Selectitem_index = index;
-            if (cproxyVriSuf.LpChallengReWu != null)
+            cproxy.Selectitem_index = index;
+            if (cproxy.LpChallengReWu != null)
             {
-                _tChallengBeginVriSuf.Find("Info/Label1").GetComponent<UILabel>().text =
-                    RALREVANTextManager.Instance.GetByID("270032",cproxyVriSuf.LpChallengReWu.req_lpticket[index].ToString());
+                _tChallengBegin.Find("Info/Label1").GetComponent<UILabel>().text =
+                    RALREVANTextManager.Instance.GetByID("270032",cproxy.LpChallengReWu.req_lpticket[index].ToString());
 
-                _tChallengBeginVriSuf.Find("Info/Label2").GetComponent<UILabel>().text =
-                    RALREVANTextManager.Instance.GetByID("270033", cproxyVriSuf.GetTitckA.ToString());
+                _tChallengBegin.Find("Info/Label2").GetComponent<UILabel>().text =
+                    RALREVANTextManager.Instance.GetByID("270033", cproxy.GetTitckA.ToString());
             }
 
         }
 
         private void Prog_OnClickToggle(GameObject go)
         {
-            functionVriSuf(go);
+            function(go);
         }
 
         private void Prog_OnpressBackLobby(GameObject go)
         {
-            functionVriSuf(go);
+            function(go);
         }
 
         private void Prog_OnpressClose(GameObject go)
         {
-            functionVriSuf(go);
+            function(go);
         }
 
 
@@ -470,90 +470,90 @@ namespace BririBex
         {
             if (active)
             {
-                if (cproxyVriSuf.LpChallengReWu != null)
+                if (cproxy.LpChallengReWu != null)
                 {
                     // This is the number of games left. Exactly 1 picks text 270040 and any other
                     // count picks 270039.
-                    int temp = cproxyVriSuf.LpChallengReWu.rw_gamecount - cproxyVriSuf.LpChallengReWu.cur_gamecount;
+                    int temp = cproxy.LpChallengReWu.rw_gamecount - cproxy.LpChallengReWu.cur_gamecount;
                     if (temp == 1)
                     {
-                        _taskBarVriSuf.Find("anchor/MovingTaskGrid/bg/Lab_1").GetComponent<UILabel>().text =
+                        _taskBar.Find("anchor/MovingTaskGrid/bg/Lab_1").GetComponent<UILabel>().text =
                             RALREVANTextManager.Instance.GetByID("270040");
                     }
                     else
                     {
-                        _taskBarVriSuf.Find("anchor/MovingTaskGrid/bg/Lab_1").GetComponent<UILabel>().text =
+                        _taskBar.Find("anchor/MovingTaskGrid/bg/Lab_1").GetComponent<UILabel>().text =
                             RALREVANTextManager.Instance.GetByID("270039");
                     }
 
-                    _taskBarVriSuf.Find("anchor/MovingTaskGrid/bg/cur_need").GetComponent<UILabel>().text =
+                    _taskBar.Find("anchor/MovingTaskGrid/bg/cur_need").GetComponent<UILabel>().text =
                         temp.ToString();
-                    _taskBarVriSuf.Find("anchor/MovingTaskGrid/bg/Lab_2").GetComponent<UILabel>().text =
+                    _taskBar.Find("anchor/MovingTaskGrid/bg/Lab_2").GetComponent<UILabel>().text =
                         RALREVANTextManager.Instance.GetByID("270042");
 
-                    int maxIndex = cproxyVriSuf.LpChallengReWu.rw_award[0].Length - 1;
-                    GameObject _itemsVriSuf = _taskBarVriSuf.Find("anchor/MovingTaskGrid/MovingPanel/Grid").gameObject;
+                    int maxIndex = cproxy.LpChallengReWu.rw_award[0].Length - 1;
+                    GameObject _items = _taskBar.Find("anchor/MovingTaskGrid/MovingPanel/Grid").gameObject;
                     // The grid is rebuilt from scratch on every call, so repeated opens do not
                     // pile up duplicate rows.
-                    NGUITools.DestroyChildren(_itemsVriSuf.transform);
+                    NGUITools.DestroyChildren(_items.transform);
                     // Rows are added from the last stage down to stage 0, so the grid's child
                     // order is the reverse of stage order.
                     for (int i = maxIndex; i >= 0; i--)
                     {
-                        GameObject _itemVriSuf = NGUITools.AddChild(_itemsVriSuf, _taskItemVriSuf);
-                        _itemVriSuf.transform.Find("tasklable").GetComponent<UILabel>().text =
+                        GameObject _item = NGUITools.AddChild(_items, _taskItem);
+                        _item.transform.Find("tasklable").GetComponent<UILabel>().text =
                             RALREVANTextManager.Instance.GetByID("270045", (i + 1).ToString());
-                        _itemVriSuf.transform.Find("awardcount/Sprite").GetComponent<UISprite>().spriteName =
-                            Prog_GetChallengTaskBatTextname(cproxyVriSuf.LpChallengReWu.rw_award_type[
-                                cproxyVriSuf.LpChallengReWu.cur_item_selected]);
-                        _itemVriSuf.transform.Find("awardcount/Sprite").GetComponent<UISprite>().MakePixelPerfect();
-                        int temp2 = cproxyVriSuf.LpChallengReWu.rw_award[cproxyVriSuf.LpChallengReWu.cur_item_selected][i];
-                        _itemVriSuf.transform.Find("awardcount/Label").GetComponent<UILabel>().text = "x" + Prog_TarnsFormNum(temp2);
+                        _item.transform.Find("awardcount/Sprite").GetComponent<UISprite>().spriteName =
+                            Prog_GetChallengTaskBatTextname(cproxy.LpChallengReWu.rw_award_type[
+                                cproxy.LpChallengReWu.cur_item_selected]);
+                        _item.transform.Find("awardcount/Sprite").GetComponent<UISprite>().MakePixelPerfect();
+                        int temp2 = cproxy.LpChallengReWu.rw_award[cproxy.LpChallengReWu.cur_item_selected][i];
+                        _item.transform.Find("awardcount/Label").GetComponent<UILabel>().text = "x" + Prog_TarnsFormNum(temp2);
 
                         // Stages below rw_curvalue are marked done and dimmed to 0.4 alpha.
-                        if (cproxyVriSuf.LpChallengReWu.rw_curvalue > 0 && cproxyVriSuf.LpChallengReWu.rw_curvalue > i)
+                        if (cproxy.LpChallengReWu.rw_curvalue > 0 && cproxy.LpChallengReWu.rw_curvalue > i)
                         {
-                            _itemVriSuf.transform.Find("Spr_done").gameObject.SetActive(true);
-                            _itemVriSuf.transform.Find("tasklable").GetComponent<UILabel>().alpha = 0.4f;
+                            _item.transform.Find("Spr_done").gameObject.SetActive(true);
+                            _item.transform.Find("tasklable").GetComponent<UILabel>().alpha = 0.4f;
                         }
                         else
                         {
-                            _itemVriSuf.transform.Find("Spr_done").gameObject.SetActive(false);
-                            _itemVriSuf.transform.Find("tasklable").GetComponent<UILabel>().alpha = 1.0f;
+                            _item.transform.Find("Spr_done").gameObject.SetActive(false);
+                            _item.transform.Find("tasklable").GetComponent<UILabel>().alpha = 1.0f;
                         }
 
                         // The current marker sits on stage 0 before any progress, and otherwise on
                         // stage rw_curvalue. Once every stage is done, no row carries the marker.
-                        if (cproxyVriSuf.LpChallengReWu.rw_curvalue == 0)
+                        if (cproxy.LpChallengReWu.rw_curvalue == 0)
                         {
-                            _itemVriSuf.transform.Find("Spr_current").gameObject.SetActive(i == 0);
+                            _item.transform.Find("Spr_current").gameObject.SetActive(i == 0);
                         }
                         else
                         {
-                            _itemVriSuf.transform.Find("Spr_current").gameObject.SetActive(cproxyVriSuf.LpChallengReWu.rw_curvalue == i);
+                            _item.transform.Find("Spr_current").gameObject.SetActive(cproxy.LpChallengReWu.rw_curvalue == i);
                         }
 
                         // Each row's name is its stage index.
-                        _itemVriSuf.name = i.ToString();
-                        _itemVriSuf.SetActive(true);
+                        _item.name = i.ToString();
+                        _item.SetActive(true);
 
                     }
                     // Reposition runs after all rows are added so the grid lays them out once.
-                    _itemsVriSuf.GetComponent<UIGrid>().Reposition();
+                    _items.GetComponent<UIGrid>().Reposition();
 
-                    _taskBarVriSuf.Find("anchor/MovingTaskGrid").gameObject.SetActive(true);
-                    _taskBarVriSuf.gameObject.SetActive(true);
+                    _taskBar.Find("anchor/MovingTaskGrid").gameObject.SetActive(true);
+                    _taskBar.gameObject.SetActive(true);
                 }
                 else
                 {
-                    _taskBarVriSuf.gameObject.SetActive(false);
-                    _taskBarVriSuf.Find("anchor/MovingTaskGrid").gameObject.SetActive(false);
+                    _taskBar.gameObject.SetActive(false);
+                    _taskBar.Find("anchor/MovingTaskGrid").gameObject.SetActive(false);
                 }
             }
             else
             {
-                _taskBarVriSuf.gameObject.SetActive(false);
-                _taskBarVriSuf.Find("anchor/MovingTaskGrid").gameObject.SetActive(false);
+                _taskBar.gameObject.SetActive(false);
+                _taskBar.Find("anchor/MovingTaskGrid").gameObject.SetActive(false);
             }
         }
 
@@ -561,46 +561,46 @@ namespace BririBex
         {
             if (active)
             {
-                if (cproxyVriSuf.LpChallengReWu != null)
+                if (cproxy.LpChallengReWu != null)
                 {
                     // With isNeedUpdate false only visibility changes and the count labels keep
                     // their old text.
                     if (isNeedUpdate)
                     {
-                        int temp = cproxyVriSuf.LpChallengReWu.rw_gamecount - cproxyVriSuf.LpChallengReWu.cur_gamecount;
+                        int temp = cproxy.LpChallengReWu.rw_gamecount - cproxy.LpChallengReWu.cur_gamecount;
                         if (temp == 1)
                         {
-                            _taskBarVriSuf.Find("btnpanel/anchor2/bg/Lab_1").GetComponent<UILabel>().text =
+                            _taskBar.Find("btnpanel/anchor2/bg/Lab_1").GetComponent<UILabel>().text =
                                 RALREVANTextManager.Instance.GetByID("270040");
                         }
                         else
                         {
-                            _taskBarVriSuf.Find("btnpanel/anchor2/bg/Lab_1").GetComponent<UILabel>().text =
+                            _taskBar.Find("btnpanel/anchor2/bg/Lab_1").GetComponent<UILabel>().text =
                                 RALREVANTextManager.Instance.GetByID("270039");
                         }
 
-                        _taskBarVriSuf.Find("btnpanel/anchor2/bg/cur_need").GetComponent<UILabel>().text = temp.ToString();
-                        _taskBarVriSuf.Find("btnpanel/anchor2/bg/Lab_2").GetComponent<UILabel>().text =
+                        _taskBar.Find("btnpanel/anchor2/bg/cur_need").GetComponent<UILabel>().text = temp.ToString();
+                        _taskBar.Find("btnpanel/anchor2/bg/Lab_2").GetComponent<UILabel>().text =
                             RALREVANTextManager.Instance.GetByID("270042");
                     }
 
 
-                    _taskBarVriSuf.Find("btnpanel/anchor2/bg/Btn").gameObject.SetActive(true);
-                    _taskBarVriSuf.Find("btnpanel/anchor2").gameObject.SetActive(true);
-                    _taskBarVriSuf.gameObject.SetActive(true);
+                    _taskBar.Find("btnpanel/anchor2/bg/Btn").gameObject.SetActive(true);
+                    _taskBar.Find("btnpanel/anchor2").gameObject.SetActive(true);
+                    _taskBar.gameObject.SetActive(true);
                 }
                 else
                 {
-                    _taskBarVriSuf.Find("btnpanel/anchor2").gameObject.SetActive(false);
-                    _taskBarVriSuf.Find("btnpanel/anchor2/bg/Btn").gameObject.SetActive(false);
-                    _taskBarVriSuf.gameObject.SetActive(false);
+                    _taskBar.Find("btnpanel/anchor2").gameObject.SetActive(false);
+                    _taskBar.Find("btnpanel/anchor2/bg/Btn").gameObject.SetActive(false);
+                    _taskBar.gameObject.SetActive(false);
                 }
             }
             else
             {
-                _taskBarVriSuf.Find("btnpanel/anchor2").gameObject.SetActive(false);
-                _taskBarVriSuf.Find("btnpanel/anchor2/bg/Btn").gameObject.SetActive(false);
-                _taskBarVriSuf.gameObject.SetActive(false);
+                _taskBar.Find("btnpanel/anchor2").gameObject.SetActive(false);
+                _taskBar.Find("btnpanel/anchor2/bg/Btn").gameObject.SetActive(false);
+                _taskBar.gameObject.SetActive(false);
             }
         }
 
@@ -613,22 +613,22 @@ namespace BririBex
         {
             if (!flag)
             {
-                _taskBarVriSuf.Find("btnpanel").GetComponent<UIPanel>().alpha = 0.4f;
-                _taskBarVriSuf.Find("btnpanel/anchor2/bg/Btn").GetComponent<Collider>().enabled = false;
+                _taskBar.Find("btnpanel").GetComponent<UIPanel>().alpha = 0.4f;
+                _taskBar.Find("btnpanel/anchor2/bg/Btn").GetComponent<Collider>().enabled = false;
                 
                 Prog_CloseBar();
                
             }
             else
             {
-                _taskBarVriSuf.Find("btnpanel").GetComponent<UIPanel>().alpha = 1.0f;
-                _taskBarVriSuf.Find("btnpanel/anchor2/bg/Btn").GetComponent<Collider>().enabled = true;
+                _taskBar.Find("btnpanel").GetComponent<UIPanel>().alpha = 1.0f;
+                _taskBar.Find("btnpanel/anchor2/bg/Btn").GetComponent<Collider>().enabled = true;
              
             }
-            if (cproxyVriSuf.LpChallengReWu != null)
+            if (cproxy.LpChallengReWu != null)
             {
                 // rw_state 1 is the only state in which the bar button is shown.
-                Prog_SetTaskBarButtonActive(cproxyVriSuf.LpChallengReWu.rw_state == 1, false);
+                Prog_SetTaskBarButtonActive(cproxy.LpChallengReWu.rw_state == 1, false);
             }
 
 
@@ -639,17 +639,17 @@ namespace BririBex
             {
                 return;
             }
-            _taskBarVriSuf.GetComponent<UIPanel>().startingRenderQueue = depth;
+            _taskBar.GetComponent<UIPanel>().startingRenderQueue = depth;
         }
         /// <summary>
         /// The button and the bar are both shown only while rw_state is 1.
         /// </summary>
         public void Prog_UpdateTaskBar()
         {
-            if (cproxyVriSuf.LpChallengReWu != null)
+            if (cproxy.LpChallengReWu != null)
             {
-                Prog_SetTaskBarButtonActive(cproxyVriSuf.LpChallengReWu.rw_state == 1);
-                Prog_SetTaskBarActive(cproxyVriSuf.LpChallengReWu.rw_state == 1);
+                Prog_SetTaskBarButtonActive(cproxy.LpChallengReWu.rw_state == 1);
+                Prog_SetTaskBarActive(cproxy.LpChallengReWu.rw_state == 1);
             }
           
         }
@@ -660,7 +660,7 @@ namespace BririBex
                 return;
             }
 
-            _taskBarVriSuf.transform.Find("anchor").GetComponent<UIAnchor>().relativeOffset.y = y;
+            _taskBar.transform.Find("anchor").GetComponent<UIAnchor>().relativeOffset.y = y;
         }
 
         public void Prog_SetTaskBarButtonPosition(float y)
@@ -670,14 +670,14 @@ namespace BririBex
                 return;
             }
 
-            _taskBarVriSuf.transform.Find("btnpanel/anchor2").GetComponent<UIAnchor>().relativeOffset.y = y;
+            _taskBar.transform.Find("btnpanel/anchor2").GetComponent<UIAnchor>().relativeOffset.y = y;
         }
 
         public bool IsChallTaskBeginActive()
         {
             if (_view != null)
             {
-                return _tChallengBeginVriSuf.gameObject.activeSelf;
+                return _tChallengBegin.gameObject.activeSelf;
 
             }
             return false;
@@ -689,19 +689,19 @@ namespace BririBex
         /// </summary>
         public void Prog_ShowChallengOver()
         {
-            _tChallengOverVriSuf.gameObject.SetActive(false);
-            _tChallengOverVriSuf.Find("Fail").gameObject.SetActive(false);
-            _tChallengOverVriSuf.Find("Success").gameObject.SetActive(false);
+            _tChallengOver.gameObject.SetActive(false);
+            _tChallengOver.Find("Fail").gameObject.SetActive(false);
+            _tChallengOver.Find("Success").gameObject.SetActive(false);
 
-            Main.instance.AnimationSample(_tChallengOverVriSuf.GetComponent<Animation>(),"challegeTask_challegeOver",0.0F);
+            Main.instance.AnimationSample(_tChallengOver.GetComponent<Animation>(),"challegeTask_challegeOver",0.0F);
 
-            if (cproxyVriSuf.LpChallengReWu != null)
+            if (cproxy.LpChallengReWu != null)
             {
-                if (cproxyVriSuf.LpChallengReWu.GetPartEndAward() > 0)
+                if (cproxy.LpChallengReWu.GetPartEndAward() > 0)
                 {
                     //原类型使用int存储，需转换
-                    int tempType = cproxyVriSuf.LpChallengReWu.rw_award_type[
-                        cproxyVriSuf.LpChallengReWu.cur_item_selected];
+                    int tempType = cproxy.LpChallengReWu.rw_award_type[
+                        cproxy.LpChallengReWu.cur_item_selected];
 
                     // rw_award_type stores the kind as an int. Type 0 maps to the diamond box, 1
                     // to coin and 2 to crab. Any other value keeps the diamond-box default.
@@ -725,9 +725,9 @@ namespace BririBex
                     // check runs after the effect.
                     GameFacade.Instance.SendNotification("AlertMediatorplaygetcrabeffect",
                         new RALREVANAward(
-                            cproxyVriSuf.LpChallengReWu.rw_award[
-                                cproxyVriSuf.LpChallengReWu.cur_item_selected][
-                                    cproxyVriSuf.LpChallengReWu.rw_curvalue - 1],
+                            cproxy.LpChallengReWu.rw_award[
+                                cproxy.LpChallengReWu.cur_item_selected][
+                                    cproxy.LpChallengReWu.rw_curvalue - 1],
                             tempKind,
                         Prog_CheckChallengIsEnd,
                         false
@@ -752,12 +752,12 @@ namespace BririBex
         {
             // rw_state 2 means failure and 3 means the whole challenge is complete. Any other
             // state goes straight on to the next game check.
-            if (cproxyVriSuf.LpChallengReWu.rw_state == 2)
+            if (cproxy.LpChallengReWu.rw_state == 2)
             {//失败
 
                 Prog_PlayChallengFail();
             }
-            else if (cproxyVriSuf.LpChallengReWu.rw_state == 3)
+            else if (cproxy.LpChallengReWu.rw_state == 3)
             {
                 Prog_PlayChallengTotal();
             }
@@ -773,43 +773,43 @@ namespace BririBex
         /// </summary>
         private void Prog_PlayChallengTotal()
         {
-            _tChallengOverVriSuf.Find("Success/Task/Task").GetComponent<UILabel>().text =
-                RALREVANTextManager.Instance.GetByID("270046", cproxyVriSuf.LpChallengReWu.rw_gamecount.ToString(),
-                    cproxyVriSuf.LpChallengReWu.rw_curvalue.ToString());
+            _tChallengOver.Find("Success/Task/Task").GetComponent<UILabel>().text =
+                RALREVANTextManager.Instance.GetByID("270046", cproxy.LpChallengReWu.rw_gamecount.ToString(),
+                    cproxy.LpChallengReWu.rw_curvalue.ToString());
 
-            _tChallengOverVriSuf.Find("Success/awardTable/Label").GetComponent<UILabel>().text =
+            _tChallengOver.Find("Success/awardTable/Label").GetComponent<UILabel>().text =
                 RALREVANTextManager.Instance.GetByID("270041");
 
-            _tChallengOverVriSuf.Find("Success/awardTable/Label_award").GetComponent<UILabel>().text =
-                "x" + cproxyVriSuf.LpChallengReWu.cur_award.ToString();
+            _tChallengOver.Find("Success/awardTable/Label_award").GetComponent<UILabel>().text =
+                "x" + cproxy.LpChallengReWu.cur_award.ToString();
 
-            _tChallengOverVriSuf.Find("Success/awardTable/Sprite_award").GetComponent<UISprite>().spriteName =
-                Prog_GetAwardSptrteName(0, cproxyVriSuf.LpChallengReWu.rw_award_type[cproxyVriSuf.LpChallengReWu.cur_item_selected]);
+            _tChallengOver.Find("Success/awardTable/Sprite_award").GetComponent<UISprite>().spriteName =
+                Prog_GetAwardSptrteName(0, cproxy.LpChallengReWu.rw_award_type[cproxy.LpChallengReWu.cur_item_selected]);
 
-            _tChallengOverVriSuf.Find("Success/awardTable/Sprite_award").GetComponent<UISprite>().MakePixelPerfect();
+            _tChallengOver.Find("Success/awardTable/Sprite_award").GetComponent<UISprite>().MakePixelPerfect();
 
-            _tChallengOverVriSuf.Find("Fail").gameObject.SetActive(false);
-            _tChallengOverVriSuf.Find("Success/awardTable").GetComponent<UITable>().Reposition();
-            _tChallengOverVriSuf.Find("Success").gameObject.SetActive(true);
+            _tChallengOver.Find("Fail").gameObject.SetActive(false);
+            _tChallengOver.Find("Success/awardTable").GetComponent<UITable>().Reposition();
+            _tChallengOver.Find("Success").gameObject.SetActive(true);
 
-            _tChallengOverVriSuf.gameObject.SetActive(true);
+            _tChallengOver.gameObject.SetActive(true);
 
             // The effect and particle nodes are switched off here. Prog_SetRewardpartical would
             // pick one particle set by award kind.
-            _tChallengOverVriSuf.Find("Success/effect").gameObject.SetActive(false);
-            _tChallengOverVriSuf.Find("Success/Reward_partical").gameObject.SetActive(false);
+            _tChallengOver.Find("Success/effect").gameObject.SetActive(false);
+            _tChallengOver.Find("Success/Reward_partical").gameObject.SetActive(false);
 
-            _tChallengOverVriSuf.Find("Success/Btn_close").gameObject.SetActive(true);
+            _tChallengOver.Find("Success/Btn_close").gameObject.SetActive(true);
 
-            _tChallengOverVriSuf.GetComponent<Animation>().Play("challegeTask_challegeOver");
+            _tChallengOver.GetComponent<Animation>().Play("challegeTask_challegeOver");
 
-            LefttimeVriSuf.gameObject.SetActive(true);
+            Lefttime.gameObject.SetActive(true);
 
             // currsecond and persecone both start at 0, so the label keeps the initial "6" until
             // the first whole-second change.
             currsecond = 0;
             persecone = 0;
-            LefttimeVriSuf.text = totalTime.ToString();
+            Lefttime.text = totalTime.ToString();
             // Unhooking before hooking keeps Prog_RefreshTime subscribed at most once, so a second
             // success screen cannot make the countdown run twice as fast.
             Prog_CancleRefreshTime();
@@ -833,12 +833,12 @@ namespace BririBex
                     persecone = currsecond;
                     if (_view != null)
                     {
-                        LefttimeVriSuf.text = currsecond <= 0 ? "0" : currsecond.ToString();
+                        Lefttime.text = currsecond <= 0 ? "0" : currsecond.ToString();
                     }
                 }
                 // The label stays visible while the truncated second is zero or more, which lets
                 // "0" show before the panel closes.
-                LefttimeVriSuf.gameObject.SetActive(currsecond >= 0);
+                Lefttime.gameObject.SetActive(currsecond >= 0);
                 // When time runs out, the timer unhooks itself and closes the panel as if the Know
                 // button had been pressed.
                 if (currsecond <= 0)
@@ -875,39 +875,39 @@ namespace BririBex
         /// </summary>
         private void Prog_PlayChallengFail()
         {
-            _tChallengOverVriSuf.Find("Fail/Task/Task").GetComponent<UILabel>().text =
-                cproxyVriSuf.LpChallengReWu.rw_name;
+            _tChallengOver.Find("Fail/Task/Task").GetComponent<UILabel>().text =
+                cproxy.LpChallengReWu.rw_name;
 
-            _tChallengOverVriSuf.Find("Fail").gameObject.SetActive(true);
-            _tChallengOverVriSuf.Find("Success").gameObject.SetActive(false);
+            _tChallengOver.Find("Fail").gameObject.SetActive(true);
+            _tChallengOver.Find("Success").gameObject.SetActive(false);
 
-            _tChallengOverVriSuf.gameObject.SetActive(true);
+            _tChallengOver.gameObject.SetActive(true);
 
-            _tChallengOverVriSuf.GetComponent<Animation>().Play("challegeTask_challegeOver");
+            _tChallengOver.GetComponent<Animation>().Play("challegeTask_challegeOver");
 
             Main.instance.StartCoroutine(CloseChallengOver());
-            cproxyVriSuf.LpChallengReWu.ReSetLpResult();
+            cproxy.LpChallengReWu.ReSetLpResult();
         }
 
         private void Prog_SetRewardpartical(AwardKinds kinds)
         {
-            _tChallengOverVriSuf.Find("Success/Reward_partical/PX").gameObject.SetActive(false);
+            _tChallengOver.Find("Success/Reward_partical/PX").gameObject.SetActive(false);
 
-            _tChallengOverVriSuf.Find("Success/Reward_partical/coin").gameObject.SetActive(false);
+            _tChallengOver.Find("Success/Reward_partical/coin").gameObject.SetActive(false);
 
-            _tChallengOverVriSuf.Find("Success/Reward_partical/zuanshi").gameObject.SetActive(false);
+            _tChallengOver.Find("Success/Reward_partical/zuanshi").gameObject.SetActive(false);
 
             switch (kinds)
             {
 
                 case AwardKinds.crab:
-                    _tChallengOverVriSuf.Find("Success/Reward_partical/PX").gameObject.SetActive(true);
+                    _tChallengOver.Find("Success/Reward_partical/PX").gameObject.SetActive(true);
                     break;
                 case AwardKinds.coin:
-                    _tChallengOverVriSuf.Find("Success/Reward_partical/coin").gameObject.SetActive(true);
+                    _tChallengOver.Find("Success/Reward_partical/coin").gameObject.SetActive(true);
                     break;
                 case AwardKinds.dizmondBox:
-                    _tChallengOverVriSuf.Find("Success/Reward_partical/zuanshi").gameObject.SetActive(true);
+                    _tChallengOver.Find("Success/Reward_partical/zuanshi").gameObject.SetActive(true);
                     break;
             }
 
@@ -1029,27 +1029,27 @@ namespace BririBex
         {
             for (int i = 0; i < 3; i++)
             {
-                tasknomalVriSuf[i].Find("Toggle").GetComponent<UIToggle>().value = (i == 0);
+                tasknomal[i].Find("Toggle").GetComponent<UIToggle>().value = (i == 0);
             }
 
-            Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(),"challegeTask_challegeBegin", 0.0F);
-            Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(),"challegeTask_challegeBegin_disappear", 0.0F);
-            _tChallengBeginVriSuf.GetComponent<Animation>().Play("challegeTask_challegeBegin_disappear");
-            _tChallengOverVriSuf.gameObject.SetActive(false);
-            btn_backVriSuf.gameObject.SetActive(false);
+            Main.instance.AnimationSample(_tChallengBegin.GetComponent<Animation>(),"challegeTask_challegeBegin", 0.0F);
+            Main.instance.AnimationSample(_tChallengBegin.GetComponent<Animation>(),"challegeTask_challegeBegin_disappear", 0.0F);
+            _tChallengBegin.GetComponent<Animation>().Play("challegeTask_challegeBegin_disappear");
+            _tChallengOver.gameObject.SetActive(false);
+            btn_back.gameObject.SetActive(false);
 
             // The panel is deactivated only after the disappear clip's own length, so the clip
             // finishes playing first.
-            var dut = _tChallengBeginVriSuf.GetComponent<Animation>()["challegeTask_challegeBegin_disappear"].clip.length;
+            var dut = _tChallengBegin.GetComponent<Animation>()["challegeTask_challegeBegin_disappear"].clip.length;
             Main.instance.StartCoroutine(WaitHideChallengOver(dut));
         }
 
         IEnumerator WaitHideChallengOver(float dut)
         {
             yield return new WaitForSeconds(dut);
-            _tChallengBeginVriSuf.gameObject.SetActive(false);
-            _MyInfoVriSuf.gameObject.SetActive(false);
-            btn_backVriSuf.gameObject.SetActive(false);
+            _tChallengBegin.gameObject.SetActive(false);
+            _MyInfo.gameObject.SetActive(false);
+            btn_back.gameObject.SetActive(false);
         }
 
         /// <summary>
@@ -1060,22 +1060,22 @@ namespace BririBex
         {
             for (int i = 0; i < 3; i++)
             {
-                tasknomalVriSuf[i].Find("Toggle").GetComponent<UIToggle>().value = (i == 0);
+                tasknomal[i].Find("Toggle").GetComponent<UIToggle>().value = (i == 0);
             }
 
-            Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(),"challegeTask_challegeBegin", 0.0F);
-            Main.instance.AnimationSample(_tChallengBeginVriSuf.GetComponent<Animation>(),"challegeTask_challegeBegin_disappear", 0.0F);
-            _tChallengBeginVriSuf.gameObject.SetActive(false);
-            _MyInfoVriSuf.gameObject.SetActive(false);
-            btn_backVriSuf.gameObject.SetActive(false);
+            Main.instance.AnimationSample(_tChallengBegin.GetComponent<Animation>(),"challegeTask_challegeBegin", 0.0F);
+            Main.instance.AnimationSample(_tChallengBegin.GetComponent<Animation>(),"challegeTask_challegeBegin_disappear", 0.0F);
+            _tChallengBegin.gameObject.SetActive(false);
+            _MyInfo.gameObject.SetActive(false);
+            btn_back.gameObject.SetActive(false);
         }
 
         public void Prog_HideChallengTaskSucess()
         {
-            _tChallengOverVriSuf.Find("Fail").gameObject.SetActive(false);
-            _tChallengOverVriSuf.Find("Success").gameObject.SetActive(false);
-            _tChallengOverVriSuf.gameObject.SetActive(false);
-            Main.instance.AnimationSample(_tChallengOverVriSuf.GetComponent<Animation>(),"challegeTask_challegeOver", 0.0F);
+            _tChallengOver.Find("Fail").gameObject.SetActive(false);
+            _tChallengOver.Find("Success").gameObject.SetActive(false);
+            _tChallengOver.gameObject.SetActive(false);
+            Main.instance.AnimationSample(_tChallengOver.GetComponent<Animation>(),"challegeTask_challegeOver", 0.0F);
         }
 
         /// <summary>
@@ -1092,22 +1092,22 @@ namespace BririBex
             Prog_SetStartBtn(flag, false);
             if (flag)
             {
-                btnSkipVriSuf.GetComponent<EffectButtonEvent>().isEnabled = true;
-                btnCloseVriSuf.GetComponent<EffectButtonEvent>().isEnabled = true;
-                btn_backVriSuf.GetComponent<EffectButtonEvent>().isEnabled = true;
+                btnSkip.GetComponent<EffectButtonEvent>().isEnabled = true;
+                btnClose.GetComponent<EffectButtonEvent>().isEnabled = true;
+                btn_back.GetComponent<EffectButtonEvent>().isEnabled = true;
                 ButtonEvent.ResetEffect();
-                btn_backVriSuf.GetComponent<EffectButtonEvent>().ToggleHuXiEffect(false);
-                btnCloseVriSuf.GetComponent<EffectButtonEvent>().ToggleHuXiEffect(false);
+                btn_back.GetComponent<EffectButtonEvent>().ToggleHuXiEffect(false);
+                btnClose.GetComponent<EffectButtonEvent>().ToggleHuXiEffect(false);
             }
             else
             {
-                btnSkipVriSuf.GetComponent<EffectButtonEvent>().isEnabled = false;
-                btnCloseVriSuf.GetComponent<EffectButtonEvent>().isEnabled = false;
-                btn_backVriSuf.GetComponent<EffectButtonEvent>().isEnabled = false;
+                btnSkip.GetComponent<EffectButtonEvent>().isEnabled = false;
+                btnClose.GetComponent<EffectButtonEvent>().isEnabled = false;
+                btn_back.GetComponent<EffectButtonEvent>().isEnabled = false;
 
-                btnSkipVriSuf.GetComponent<EffectButtonEvent>().DisableColor = new Color32(255, 255, 255, 102);
-                btnCloseVriSuf.GetComponent<EffectButtonEvent>().DisableColor = new Color32(255, 255, 255, 102);
-                btn_backVriSuf.GetComponent<EffectButtonEvent>().DisableColor = new Color32(255, 255, 255, 102);
+                btnSkip.GetComponent<EffectButtonEvent>().DisableColor = new Color32(255, 255, 255, 102);
+                btnClose.GetComponent<EffectButtonEvent>().DisableColor = new Color32(255, 255, 255, 102);
+                btn_back.GetComponent<EffectButtonEvent>().DisableColor = new Color32(255, 255, 255, 102);
             }
         }
 
@@ -1119,21 +1119,21 @@ namespace BririBex
             }
             if (flag)
             {
-                btnStartVriSuf.GetComponent<EffectButtonEvent>().isEnabled = true;
+                btnStart.GetComponent<EffectButtonEvent>().isEnabled = true;
                 // Clearing the effects also stops the breathing effect on Back and Close, which is
                 // kept off for them.
                 if (resetbtnEffect)
                 {
                     ButtonEvent.ResetEffect();
-                    btn_backVriSuf.GetComponent<EffectButtonEvent>().ToggleHuXiEffect(false);
-                    btnCloseVriSuf.GetComponent<EffectButtonEvent>().ToggleHuXiEffect(false);
+                    btn_back.GetComponent<EffectButtonEvent>().ToggleHuXiEffect(false);
+                    btnClose.GetComponent<EffectButtonEvent>().ToggleHuXiEffect(false);
                 }
 
             }
             else
             {
-                btnStartVriSuf.GetComponent<EffectButtonEvent>().isEnabled = false;
-                btnStartVriSuf.GetComponent<EffectButtonEvent>().DisableColor = new Color32(255, 255, 255, 102);
+                btnStart.GetComponent<EffectButtonEvent>().isEnabled = false;
+                btnStart.GetComponent<EffectButtonEvent>().DisableColor = new Color32(255, 255, 255, 102);
             }
         }
 
@@ -1146,7 +1146,7 @@ namespace BririBex
             if (pressed)
             {
                 Prog_SetTaskBarActive(true);
-                var t = _taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>().IsPlaying("MovingTaskGrid_appear");
+                var t = _taskBar.Find("anchor/MovingTaskGrid").GetComponent<Animation>().IsPlaying("MovingTaskGrid_appear");
                 if (!t)
                 {
                     Prog_OpenBar();
@@ -1168,67 +1168,67 @@ namespace BririBex
 
         public void Prog_OpenBar()
         {
-            if (cproxyVriSuf.LpChallengReWu == null)
+            if (cproxy.LpChallengReWu == null)
             {
                 return;
             }
             // While either slide clip is playing, a new one is not started, so the bar cannot jump
             // mid-slide.
-            if (_taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>().IsPlaying("MovingTaskGrid_disappear"))
+            if (_taskBar.Find("anchor/MovingTaskGrid").GetComponent<Animation>().IsPlaying("MovingTaskGrid_disappear"))
             {
                 return;
             }
-            if (_taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>().IsPlaying("MovingTaskGrid_appear"))
+            if (_taskBar.Find("anchor/MovingTaskGrid").GetComponent<Animation>().IsPlaying("MovingTaskGrid_appear"))
             {
                 return;
             }
             // The code treats an x position of 196 as the bar's fully closed spot. If the bar sits
             // anywhere left of that it counts as already open, so the appear clip is not
             // restarted.
-            if (_taskBarVriSuf.Find("anchor/MovingTaskGrid").transform.localPosition.x < 196)
+            if (_taskBar.Find("anchor/MovingTaskGrid").transform.localPosition.x < 196)
             {
                 return;
             }
 
             // Sampling the clip at time 0 before playing puts the bar at the clip's start pose,
             // whatever pose it was left in.
-            Main.instance.AnimationSample(_taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>(),"MovingTaskGrid_appear",0F);
-            _taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>().Play("MovingTaskGrid_appear");
+            Main.instance.AnimationSample(_taskBar.Find("anchor/MovingTaskGrid").GetComponent<Animation>(),"MovingTaskGrid_appear",0F);
+            _taskBar.Find("anchor/MovingTaskGrid").GetComponent<Animation>().Play("MovingTaskGrid_appear");
         }
 
         public void Prog_CloseBar()
         {
-            if (_taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>().IsPlaying("MovingTaskGrid_appear"))
+            if (_taskBar.Find("anchor/MovingTaskGrid").GetComponent<Animation>().IsPlaying("MovingTaskGrid_appear"))
             {
                 return;
             }
-            if (_taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>().IsPlaying("MovingTaskGrid_disappear"))
+            if (_taskBar.Find("anchor/MovingTaskGrid").GetComponent<Animation>().IsPlaying("MovingTaskGrid_disappear"))
             {
                 return;
             }
             // If the bar is already at the closed spot of 196, the disappear clip is not played
             // again.
-            if (_taskBarVriSuf.Find("anchor/MovingTaskGrid").transform.localPosition.x == 196)
+            if (_taskBar.Find("anchor/MovingTaskGrid").transform.localPosition.x == 196)
             {
                 return;
             }
-            Main.instance.AnimationSample(_taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>(),"MovingTaskGrid_disappear" ,0F);
-            _taskBarVriSuf.Find("anchor/MovingTaskGrid").GetComponent<Animation>().Play("MovingTaskGrid_disappear");
+            Main.instance.AnimationSample(_taskBar.Find("anchor/MovingTaskGrid").GetComponent<Animation>(),"MovingTaskGrid_disappear" ,0F);
+            _taskBar.Find("anchor/MovingTaskGrid").GetComponent<Animation>().Play("MovingTaskGrid_disappear");
         }
 
         public void Prog_ShowChallengTips()
         {
-            if (cproxyVriSuf.LpChallengReWu != null)
+            if (cproxy.LpChallengReWu != null)
             {
-                Main.instance.AnimationSample(_ChallengTipVriSuf.GetComponent<Animation>(),"challegeTask_challegeOver", 0F);
+                Main.instance.AnimationSample(_ChallengTip.GetComponent<Animation>(),"challegeTask_challegeOver", 0F);
                 string temp = string.Empty;
                 int temp2 = 0;
                 // Builds a sum line such as "100+200+300=" for the chosen tier. The total is put
                 // in a separate label.
-                for (int i = 0, max = cproxyVriSuf.LpChallengReWu.rw_award[cproxyVriSuf.LpChallengReWu.cur_item_selected].Length; i < max; i++)
+                for (int i = 0, max = cproxy.LpChallengReWu.rw_award[cproxy.LpChallengReWu.cur_item_selected].Length; i < max; i++)
                 {
-                    temp2 += cproxyVriSuf.LpChallengReWu.rw_award[cproxyVriSuf.LpChallengReWu.cur_item_selected][i];
-                    temp += Prog_TarnsFormNum(cproxyVriSuf.LpChallengReWu.rw_award[cproxyVriSuf.LpChallengReWu.cur_item_selected][i]);
+                    temp2 += cproxy.LpChallengReWu.rw_award[cproxy.LpChallengReWu.cur_item_selected][i];
+                    temp += Prog_TarnsFormNum(cproxy.LpChallengReWu.rw_award[cproxy.LpChallengReWu.cur_item_selected][i]);
                     if (i < max - 1)
                     {
                         temp += "+";
@@ -1238,15 +1238,15 @@ namespace BririBex
                         temp += "=";
                     }
                 }
-                _ChallengTipVriSuf.transform.Find("awardTable/Label_tip").GetComponent<UILabel>().text = temp;
-                _ChallengTipVriSuf.transform.Find("awardTable/Label_total").GetComponent<UILabel>().text = Prog_TarnsFormNum(temp2);
-                _ChallengTipVriSuf.transform.Find("awardTable/Sprite_award").GetComponent<UISprite>().spriteName =
-                    Prog_GetTipsSpriteName(cproxyVriSuf.LpChallengReWu.cur_award_type);
-                _ChallengTipVriSuf.transform.Find("awardTable/Sprite_award").GetComponent<UISprite>().MakePixelPerfect();
+                _ChallengTip.transform.Find("awardTable/Label_tip").GetComponent<UILabel>().text = temp;
+                _ChallengTip.transform.Find("awardTable/Label_total").GetComponent<UILabel>().text = Prog_TarnsFormNum(temp2);
+                _ChallengTip.transform.Find("awardTable/Sprite_award").GetComponent<UISprite>().spriteName =
+                    Prog_GetTipsSpriteName(cproxy.LpChallengReWu.cur_award_type);
+                _ChallengTip.transform.Find("awardTable/Sprite_award").GetComponent<UISprite>().MakePixelPerfect();
 
-                _ChallengTipVriSuf.GetComponent<Animation>().Play("challegeTask_challegeOver");
-                _ChallengTipVriSuf.gameObject.SetActive(true);
-                _ChallengTipVriSuf.Find("awardTable").GetComponent<UITable>().repositionNow = true;
+                _ChallengTip.GetComponent<Animation>().Play("challegeTask_challegeOver");
+                _ChallengTip.gameObject.SetActive(true);
+                _ChallengTip.Find("awardTable").GetComponent<UITable>().repositionNow = true;
             }
         }
 
@@ -1254,7 +1254,7 @@ namespace BririBex
         {
             if (_view != null)
             {
-                _ChallengTipVriSuf.gameObject.SetActive(false);
+                _ChallengTip.gameObject.SetActive(false);
             }
         }
 
@@ -1293,14 +1293,14 @@ namespace BririBex
 
             Prog_CheckChalleng();
 
-            cproxyVriSuf.LpChallengReWu.ReSetLpResult();
+            cproxy.LpChallengReWu.ReSetLpResult();
         }
 
         private void Prog_SetChallloverbtnActive(bool active)
         {
             if (_view != null)
             {
-                _tChallengOverVriSuf.Find("Success/Btn_close").gameObject.SetActive(active);
+                _tChallengOver.Find("Success/Btn_close").gameObject.SetActive(active);
             }
         }
     }

@@ -80,7 +80,7 @@ namespace BririBex {
                         ViewComponent.Prog_Hide();
                         // Releases the mask lock taken in Prog_ShowRanking under NAME; hiding
                         // without this leaves the mask locked.
-                        SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                        SSWYUIMask.Instance.Prog_UnLock(NAME);
                         break;
                     }
                 case DESTROY: {
@@ -89,7 +89,7 @@ namespace BririBex {
                         if (ViewComponent != null) {
                             ViewComponent.Prog_Destroy();
                             ViewComponent = null;
-                            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                            SSWYUIMask.Instance.Prog_UnLock(NAME);
                         }
                         break;
                     }
@@ -106,7 +106,7 @@ namespace BririBex {
                         if (ViewComponent != null)
                         {
                             ViewComponent.Prog_CloseRanking();
-                            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                            SSWYUIMask.Instance.Prog_UnLock(NAME);
                         }
                         break;
                     }

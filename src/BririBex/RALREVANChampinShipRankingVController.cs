@@ -8,10 +8,10 @@ namespace BririBex {
     /// current-table ranking, and the final-round table ranking.
     /// </summary>
     public class RALREVANChampinShipRankingVController : RALREVANViewBase {
-        private Transform _myRankingVriSuf;
-        private Transform _curTableRankingVriSuf;
+        private Transform _myRanking;
+        private Transform _curTableRanking;
         //总决赛最后一轮排行榜
-        private Transform finalVriSuf;
+        private Transform final;
 
         public RALREVANChampinShipRankingVController(SSWYUIAsset asset) 
             : base(asset) {
@@ -20,13 +20,13 @@ namespace BririBex {
         
         protected override void Prog_InitView() {
             base.Prog_InitView();
-            _myRankingVriSuf = _view.transform.Find("MyRanking");
-            _curTableRankingVriSuf = _view.transform.Find("CurTableRanking");
-            finalVriSuf = _view.transform.Find("CurTableRankingfinal");
+            _myRanking = _view.transform.Find("MyRanking");
+            _curTableRanking = _view.transform.Find("CurTableRanking");
+            final = _view.transform.Find("CurTableRankingfinal");
             // All panels start hidden; each show method turns on only the one it needs.
-            _myRankingVriSuf.gameObject.SetActive(false);
-            _curTableRankingVriSuf.gameObject.SetActive(false);
-            finalVriSuf.gameObject.SetActive(false);
+            _myRanking.gameObject.SetActive(false);
+            _curTableRanking.gameObject.SetActive(false);
+            final.gameObject.SetActive(false);
         }
         //显示比赛队伍排行
         public void Prog_ShowRanking() {
@@ -34,7 +34,7 @@ namespace BririBex {
             if (matchObj == null) { return; }
             // The lock is keyed by the mediator NAME so HIDE, DESTROY and CLOSERANKING can release
             // it; the return above skips locking when there is no match.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(RALREVANChampinShipRankingMController.NAME, 10);
+            SSWYUIMask.Instance.Prog_Lock(RALREVANChampinShipRankingMController.NAME, 10);
             ChampMatch_State state = matchObj.match_state;
             // rule_set row N belongs to round LsitR_N; a first value of 0 shows the player's own
             // rank, anything else the table ranking. A state outside these four shows nothing but
@@ -69,9 +69,9 @@ namespace BririBex {
 
         public void Prog_ShowMyRanking(ChampMatchObj matchObj) {
             _view.SetActive(true);
-            _curTableRankingVriSuf.gameObject.SetActive(false);
-            finalVriSuf.gameObject.SetActive(false);
-            _myRankingVriSuf.gameObject.SetActive(true);
+            _curTableRanking.gameObject.SetActive(false);
+            final.gameObject.SetActive(false);
+            _myRanking.gameObject.SetActive(true);
             try {
                 ChampMatch_State state = matchObj.match_state;
                 ChampMatch_Ranking ranking = matchObj.champmatch_Ranking;
@@ -86,22 +86,22 @@ namespace BririBex {
                     round = RALREVANTextManager.Instance.GetByID("250083");
                 } 
 
-                _myRankingVriSuf.Find("Promotion").GetComponent<UILabel>().text= 
+                _myRanking.Find("Promotion").GetComponent<UILabel>().text= 
                         RALREVANTextManager.Instance.GetByID("250084", 
                             ranking.rise_ranking.ToString(),
                             round);
-                _myRankingVriSuf.Find("myScore/scoreinfo/number").GetComponent<UILabel>().text = ranking.my_ranking.ToString();
-                _myRankingVriSuf.Find("myScore/scoreinfo/scorenum").GetComponent<UILabel>().text =  ranking.my_score.ToString();
-                _myRankingVriSuf.Find("lifeline/infoLife/number").GetComponent<UILabel>().text =ranking.rise_ranking.ToString();
-                _myRankingVriSuf.Find("lifeline/infoLife/scorenumber").GetComponent<UILabel>().text =ranking.rise_score.ToString();
+                _myRanking.Find("myScore/scoreinfo/number").GetComponent<UILabel>().text = ranking.my_ranking.ToString();
+                _myRanking.Find("myScore/scoreinfo/scorenum").GetComponent<UILabel>().text =  ranking.my_score.ToString();
+                _myRanking.Find("lifeline/infoLife/number").GetComponent<UILabel>().text =ranking.rise_ranking.ToString();
+                _myRanking.Find("lifeline/infoLife/scorenumber").GetComponent<UILabel>().text =ranking.rise_score.ToString();
 
                 // Rank numbers grow downward, so my_ranking at or below rise_ranking means inside
                 // the promotion zone; e.g. rank 12 with cut-off 16 puts the score block at y 15,
                 // rank 20 at y -170.
                 if (ranking.my_ranking <= ranking.rise_ranking) {
-                    _myRankingVriSuf.Find("myScore").transform.localPosition = new Vector3(0, 15, 0);
+                    _myRanking.Find("myScore").transform.localPosition = new Vector3(0, 15, 0);
                 } else {
-                    _myRankingVriSuf.Find("myScore").transform.localPosition = new Vector3(0, -170, 0);
+                    _myRanking.Find("myScore").transform.localPosition = new Vector3(0, -170, 0);
                 }
                 
             } catch {}
@@ -113,29 +113,29 @@ namespace BririBex {
                 // No table to show, so the lock taken by Prog_ShowRanking is released here
                 // instead.
                 if (table == null) { 
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(RALREVANChampinShipRankingMController.NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(RALREVANChampinShipRankingMController.NAME);
                     return; 
                 } 
                 _view.SetActive(true);
-                Transform itemVriSuf = _curTableRankingVriSuf;
-                _curTableRankingVriSuf.gameObject.SetActive(false);
-                _myRankingVriSuf.gameObject.SetActive(false);
-                finalVriSuf.gameObject.SetActive(false);
+                Transform panel = _curTableRanking;
+                _curTableRanking.gameObject.SetActive(false);
+                _myRanking.gameObject.SetActive(false);
+                final.gameObject.SetActive(false);
                 ChampMatch_State state = matchObj.match_state;
                 ChampMatch_Ranking ranking = matchObj.champmatch_Ranking;
                 
                 // The final round and the DDZ games both use the final panel; only DDZ shows its
                 // tip line. Other game types keep the normal table panel.
                 if (state == ChampMatch_State.LsitR_3) {
-                    itemVriSuf = finalVriSuf;
-                    itemVriSuf.Find("Items/ddztips").gameObject.SetActive(false);
+                    panel = final;
+                    panel.Find("Items/ddztips").gameObject.SetActive(false);
                 } else {
                     GameId_Type gametype = GlobalVar.GetGameIdType(GlobalVar.GAME_ID);
                     switch (gametype) {
                         case GameId_Type.DDZ:
                         case GameId_Type.DDZ_GLX: {
-                            itemVriSuf = finalVriSuf;
-                            itemVriSuf.Find("Items/ddztips").gameObject.SetActive(true);
+                            panel = final;
+                            panel.Find("Items/ddztips").gameObject.SetActive(true);
                             break;
                         }
                         case GameId_Type.DFHMJ:
@@ -148,12 +148,12 @@ namespace BririBex {
                         case GameId_Type.ZJMJ:
                         case GameId_Type.ZMMJ:
                         {
-                            itemVriSuf.Find("Items/ddztips").gameObject.SetActive(false);
+                            panel.Find("Items/ddztips").gameObject.SetActive(false);
                             break;
                         }
                     }
                 }
-                itemVriSuf.gameObject.SetActive(true);
+                panel.gameObject.SetActive(true);
                 int[] tableranking = ranking.table_ranking;
                 // tableranking is read in rank order for site_count entries; entry i fills slot
                 // item(i+1) and holds a seat id, with 0 marking the local player.
@@ -163,7 +163,7 @@ namespace BririBex {
                     if (site == null) { continue; }
                     GameMember member = site.m_player;
                     string item = "Items/item" + (i + 1);
-                    Transform hide = itemVriSuf.Find(item);
+                    Transform hide = panel.Find(item);
                     hide.Find("Score").GetComponent<UILabel>().text = 
                         RALREVANTextManager.Instance.GetByID("250085", member.getCurMoney().ToString());
 
@@ -180,14 +180,14 @@ namespace BririBex {
                     hide.Find("mybg").gameObject.SetActive(tableranking[i] == 0);
                 }
                 // The fourth slot is shown only for tables with more than three seats.
-                itemVriSuf.Find("Items/item4").gameObject.SetActive(table.site_count > 3);
+                panel.Find("Items/item4").gameObject.SetActive(table.site_count > 3);
             } catch {}
         }
         
         public void Prog_CloseRanking() {
-            _curTableRankingVriSuf.gameObject.SetActive(false);
-            _myRankingVriSuf.gameObject.SetActive(false);
-            finalVriSuf.gameObject.SetActive(false);
+            _curTableRanking.gameObject.SetActive(false);
+            _myRanking.gameObject.SetActive(false);
+            final.gameObject.SetActive(false);
         }
     }
 }

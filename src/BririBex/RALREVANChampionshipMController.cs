@@ -47,12 +47,12 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
         ViewComponent = new RALREVANChampionshipVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.ChampinShipUI));
          
         ViewComponent.loadFinish += Prog_LoadFinish;
-        ViewComponent.exitVriSuf += Prog_Exit;
-        ViewComponent.backVriSuf += Prog_BackLobby;
-        ViewComponent.shareFriendVriSuf += Prog_ShareFriend;
-        ViewComponent.shareCircleVriSuf += Prog_ShareCircle;
-        ViewComponent.saveVriSuf += Prog_SaveImage;
-        ViewComponent.shareQQVriSuf += Prog_ShareQQ;
+        ViewComponent.exit += Prog_Exit;
+        ViewComponent.back += Prog_BackLobby;
+        ViewComponent.shareFriend += Prog_ShareFriend;
+        ViewComponent.shareCircle += Prog_ShareCircle;
+        ViewComponent.save += Prog_SaveImage;
+        ViewComponent.shareQQ += Prog_ShareQQ;
 
         // The view starts hidden; SHOW makes it visible later.
         ViewComponent.Prog_Show(false);
@@ -66,12 +66,12 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
     public override void OnRemove()
     {
         ViewComponent.loadFinish -= Prog_LoadFinish;
-        ViewComponent.exitVriSuf -= Prog_Exit;
-        ViewComponent.backVriSuf -= Prog_BackLobby;
-        ViewComponent.shareFriendVriSuf -= Prog_ShareFriend;
-        ViewComponent.shareCircleVriSuf -= Prog_ShareCircle;
-        ViewComponent.saveVriSuf -= Prog_SaveImage;
-        ViewComponent.shareQQVriSuf -= Prog_ShareQQ;
+        ViewComponent.exit -= Prog_Exit;
+        ViewComponent.back -= Prog_BackLobby;
+        ViewComponent.shareFriend -= Prog_ShareFriend;
+        ViewComponent.shareCircle -= Prog_ShareCircle;
+        ViewComponent.save -= Prog_SaveImage;
+        ViewComponent.shareQQ -= Prog_ShareQQ;
         base.OnRemove();
     }
 
@@ -222,8 +222,8 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
     /// </summary>
     void Prog_UnLockRecoveryGame()
     {
-        SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-        SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+        SSWYUILoading.Instance.Prog_Hide("recoverygame");
+        SSWYUIMask.Instance.Prog_UnLock("recoverygame");
     }
 
     public RALREVANChampionshipVController ViewComponent
@@ -371,8 +371,8 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
     /// </summary>
     IEnumerator GetImage(string str)
     {
-        SSWYUILoading.InstanceVriSuf.Prog_Show("CaptureCamera");
-        SSWYUIMask.InstanceVriSuf.Prog_Lock("CaptureCamera", 99);
+        SSWYUILoading.Instance.Prog_Show("CaptureCamera");
+        SSWYUIMask.Instance.Prog_Lock("CaptureCamera", 99);
 
         RALREVANGamePController gc = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
 
@@ -386,8 +386,8 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
 
         if (ViewComponent == null)
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("CaptureCamera");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("CaptureCamera");
+            SSWYUILoading.Instance.Prog_Hide("CaptureCamera");
+            SSWYUIMask.Instance.Prog_UnLock("CaptureCamera");
             yield break;
         }
 
@@ -400,8 +400,8 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
         if (ViewComponent != null)
             ViewComponent.Prog_SetShareUI(false);
 
-        SSWYUILoading.InstanceVriSuf.Prog_Hide("CaptureCamera");
-        SSWYUIMask.InstanceVriSuf.Prog_UnLock("CaptureCamera");
+        SSWYUILoading.Instance.Prog_Hide("CaptureCamera");
+        SSWYUIMask.Instance.Prog_UnLock("CaptureCamera");
 
         if (str != null)
         {

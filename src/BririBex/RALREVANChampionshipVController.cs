@@ -12,49 +12,49 @@ namespace BririBex {
 /// assigns.
 /// </summary>
 public class RALREVANChampionshipVController : RALREVANViewBase{
-    Transform _waitVriSuf;                              
-    Transform _stageVriSuf;                             
-    Transform _alertVriSuf;                             
-    Transform _messageVriSuf;                           
-    Transform _settlementVriSuf;                        
-    Transform _shareVriSuf;
-    Transform _waitTableVriSuf;                         
+    Transform _wait;                              
+    Transform _stage;                             
+    Transform _alert;                             
+    Transform _message;                           
+    Transform _settlement;                        
+    Transform _share;
+    Transform _waitTable;                         
     bool _isCounting = true;                             
-    TordaTia.RALREVANGamePController _proxyVriSuf;             
-    public Action backVriSuf;                        
-    public Action exitVriSuf;                        
-    public Action shareFriendVriSuf;                 
-    public Action shareCircleVriSuf;                 
-    public Action saveVriSuf;                        
-    public Action shareQQVriSuf;                     
-    RALREVANPlayerPController _pProxyVriSuf;     
-    Texture2D _codeVriSuf;                          
+    TordaTia.RALREVANGamePController _proxy;             
+    public Action back;                        
+    public Action exit;                        
+    public Action shareFriend;                 
+    public Action shareCircle;                 
+    public Action save;                        
+    public Action shareQQ;                     
+    RALREVANPlayerPController _pProxy;     
+    Texture2D _code;                          
     public RALREVANChampionshipVController(SSWYUIAsset asset):base(asset){}
     protected override void Prog_InitView() {
         base.Prog_InitView();
-        _waitVriSuf = _view.transform.Find("Panel_wait");
-        _stageVriSuf = _view.transform.Find("Panel_stage");
-        _alertVriSuf = _view.transform.Find("Panel_alert");
-        _messageVriSuf = _view.transform.Find("Panel_message");
-        _settlementVriSuf = _view.transform.Find("Panel_settlement");
-        _shareVriSuf = _view.transform.Find("Panel_share");
-        _waitTableVriSuf = _view.transform.Find("Panel_wait_table");
-        _proxyVriSuf = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-        _pProxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-        GameObject back = _settlementVriSuf.Find("btn_back").gameObject;
+        _wait = _view.transform.Find("Panel_wait");
+        _stage = _view.transform.Find("Panel_stage");
+        _alert = _view.transform.Find("Panel_alert");
+        _message = _view.transform.Find("Panel_message");
+        _settlement = _view.transform.Find("Panel_settlement");
+        _share = _view.transform.Find("Panel_share");
+        _waitTable = _view.transform.Find("Panel_wait_table");
+        _proxy = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
+        _pProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+        GameObject back = _settlement.Find("btn_back").gameObject;
         EffectButtonEvent.SetButtonCallBack(back, true, Prog_BackLobby, false );
-        GameObject share = _settlementVriSuf.Find("btn_share").gameObject;
+        GameObject share = _settlement.Find("btn_share").gameObject;
         EffectButtonEvent.SetButtonCallBack(share, true, Prog_ShowShare, false);
-        GameObject return_btn = _shareVriSuf.Find("Container_btn/btn_return").gameObject;
+        GameObject return_btn = _share.Find("Container_btn/btn_return").gameObject;
         UIEventListener.Get(return_btn).onClick += Prog_ExitShare;
-        GameObject friends = _shareVriSuf.Find("Container_btn/btn_friend").gameObject;
+        GameObject friends = _share.Find("Container_btn/btn_friend").gameObject;
         EffectButtonEvent.SetButtonCallBack(friends, true, Prog_ShareClick, false);
-        GameObject friend = _shareVriSuf.Find("Container_btn/btn_circle").gameObject;
+        GameObject friend = _share.Find("Container_btn/btn_circle").gameObject;
         EffectButtonEvent.SetButtonCallBack(friend, true, Prog_ShareClick, false);
-        GameObject save = _shareVriSuf.Find("Container_btn/btn_save").gameObject;
+        GameObject save = _share.Find("Container_btn/btn_save").gameObject;
         save.gameObject.SetActive(false);
         EffectButtonEvent.SetButtonCallBack(save, true, Prog_ShareClick, false);
-        GameObject qq = _shareVriSuf.Find("Container_btn/btn_qq").gameObject;
+        GameObject qq = _share.Find("Container_btn/btn_qq").gameObject;
         qq.gameObject.SetActive(false);
         EffectButtonEvent.SetButtonCallBack(qq, true, Prog_ShareClick, false);
         // Net result of the activations above: the friend and circle buttons stay hidden, while
@@ -67,15 +67,15 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         save.transform.Find("Sprite").gameObject.SetActive(false);
         save.transform.Find("Label").gameObject.SetActive(false);
         qq.SetActive(true);
-        GameObject btn = _messageVriSuf.Find("btn_exit").gameObject;
+        GameObject btn = _message.Find("btn_exit").gameObject;
         EffectButtonEvent.SetButtonCallBack(btn, false, Prog_Exit, false);
         MatchRoom mr = XDataMessage.m_GameClient.curMatchRoom;
-        ChampMatchObj obj = mr == null ? null : mr.GetMatchObj(_proxyVriSuf.MatchID);
+        ChampMatchObj obj = mr == null ? null : mr.GetMatchObj(_proxy.MatchID);
         if (obj != null)
         {
-            Transform grid = _messageVriSuf.Find("Panel_award/Panel/Grid");
-            Transform item = _messageVriSuf.Find("Panel_award/item");
-            Transform progress = _messageVriSuf.Find("Panel_award/Panel_progress");
+            Transform grid = _message.Find("Panel_award/Panel/Grid");
+            Transform item = _message.Find("Panel_award/item");
+            Transform progress = _message.Find("Panel_award/Panel_progress");
             // The scroll progress bar is shown only when there are more than five prize rows.
             progress.gameObject.SetActive(obj.awarditemList.Count > 5);
             for (int i = 0; i < obj.awarditemList.Count;i++)
@@ -112,18 +112,18 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
                 go.SetActive(true);
             }
         }
-        UIToggle toggle_award = _messageVriSuf.Find("btn_toggle/toggle_award").GetComponent<UIToggle>();
+        UIToggle toggle_award = _message.Find("btn_toggle/toggle_award").GetComponent<UIToggle>();
         // Removing the handler before adding it keeps a single subscription if Prog_InitView runs
         // more than once.
         UIEventListener.Get(toggle_award.gameObject).onActivate -= Prog_OnTogleActive;
         UIEventListener.Get(toggle_award.gameObject).onActivate += Prog_OnTogleActive;
         // The QR texture is built from a server config URL and assigned to the camera panel only
         // when generation returned a texture.
-        _codeVriSuf = Main.instance.Texture2dQrCode(RALREVANAssetsManager.Instance.SvrConfig[100100025].url);
-        if(_codeVriSuf!=null)
+        _code = Main.instance.Texture2dQrCode(RALREVANAssetsManager.Instance.SvrConfig[100100025].url);
+        if(_code!=null)
         {
             UITexture code = _view.transform.Find("Panel_camera/Container/share").GetComponent<UITexture>();
-            code.mainTexture = _codeVriSuf;
+            code.mainTexture = _code;
         }
     }
     public  void Prog_ShowUI()
@@ -132,32 +132,32 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
     }
     void Prog_BackLobby(GameObject go)
     {
-        if(backVriSuf != null)
-            backVriSuf();
+        if(back != null)
+            back();
     }
     void Prog_Exit(GameObject go)
     {
-        if(exitVriSuf !=null)
+        if(exit !=null)
         {
-            exitVriSuf();
+            exit();
         }
     }
     void Prog_ShowShare(GameObject go)
     {
-        _settlementVriSuf.gameObject.SetActive(false);
-        _shareVriSuf.gameObject.SetActive(true);
-        _shareVriSuf.Find("Container_btn").gameObject.SetActive(true);
-        GameObject go_return = _shareVriSuf.Find("Container_btn/btn_return").gameObject;
+        _settlement.gameObject.SetActive(false);
+        _share.gameObject.SetActive(true);
+        _share.Find("Container_btn").gameObject.SetActive(true);
+        GameObject go_return = _share.Find("Container_btn/btn_return").gameObject;
         RALREVANInputMng.instance.Add(go_return, Prog_ExitShare);
     }
     void Prog_ExitShare(GameObject go)
     {
-        _settlementVriSuf.gameObject.SetActive(true);
-        _shareVriSuf.gameObject.SetActive(false);
+        _settlement.gameObject.SetActive(true);
+        _share.gameObject.SetActive(false);
     }
     void Prog_ShareClick(GameObject go)
     {
-        _shareVriSuf.Find("Container_btn").gameObject.SetActive(false);
+        _share.Find("Container_btn").gameObject.SetActive(false);
         Main.instance.StartCoroutine(ShareAction(go.name));
     }
     IEnumerator ShareAction(string name)
@@ -168,21 +168,21 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         yield return null;
         // The button's GameObject name selects the action. Renaming a button in the prefab
         // silently disables its action.
-        if(name.Equals("btn_save") && saveVriSuf!=null)
+        if(name.Equals("btn_save") && save!=null)
         {
-            saveVriSuf();
+            save();
         }
-        if (name.Equals("btn_friend") && shareFriendVriSuf != null)
+        if (name.Equals("btn_friend") && shareFriend != null)
         {
-            shareFriendVriSuf();
+            shareFriend();
         }
-        if (name.Equals("btn_circle") && shareCircleVriSuf != null)
+        if (name.Equals("btn_circle") && shareCircle != null)
         {
-            shareCircleVriSuf();
+            shareCircle();
         }
-        if (name.Equals("btn_qq") && shareQQVriSuf != null)
+        if (name.Equals("btn_qq") && shareQQ != null)
         {
-            shareQQVriSuf();
+            shareQQ();
         }
     }
     void Prog_UpdateWaitTime()
@@ -198,22 +198,22 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         if (room == null)
         {
             Main.lateUpdateEvent -= Prog_UpdateWaitTime;
-            _waitVriSuf.gameObject.SetActive(false);
+            _wait.gameObject.SetActive(false);
             return;
         }
-        ChampMatchObj obj = room.GetMatchObj(_proxyVriSuf.MatchID);
+        ChampMatchObj obj = room.GetMatchObj(_proxy.MatchID);
         if(obj==null)
         {
             Main.lateUpdateEvent -= Prog_UpdateWaitTime;
-            _waitVriSuf.gameObject.SetActive(false);
+            _wait.gameObject.SetActive(false);
             return;
         }
-        UILabel label_time = _waitVriSuf.Find("root/Label_time").GetComponent<UILabel>();
+        UILabel label_time = _wait.Find("root/Label_time").GetComponent<UILabel>();
         int time = obj.GetGamePartStartTime();
         if(time<=0)
         {
             Main.lateUpdateEvent -= Prog_UpdateWaitTime;
-            _waitVriSuf.gameObject.SetActive(false);
+            _wait.gameObject.SetActive(false);
             return;
         }
         // Splits the remaining seconds for display. For example, 125 gives "2分5秒", and 45 gives
@@ -233,19 +233,19 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
     }
     public void Prog_ShowStageAlert()
     {
-        _stageVriSuf.gameObject.SetActive(false);
-        _stageVriSuf.Find("root/background").GetComponent<UITexture>().alpha = 1.0f;
-        _stageVriSuf.Find("root").GetComponent<Animation>().Stop();
-        Prog_ShowPanel(_stageVriSuf);
-        _stageVriSuf.Find("root").GetComponent<Animation>().Play();
+        _stage.gameObject.SetActive(false);
+        _stage.Find("root/background").GetComponent<UITexture>().alpha = 1.0f;
+        _stage.Find("root").GetComponent<Animation>().Stop();
+        Prog_ShowPanel(_stage);
+        _stage.Find("root").GetComponent<Animation>().Play();
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
         if (room != null)
         {
-            ChampMatchObj match_obj = room.GetMatchObj(_proxyVriSuf.MatchID);
+            ChampMatchObj match_obj = room.GetMatchObj(_proxy.MatchID);
             ChampMatch_State state = match_obj.match_state;
             UserChMatch_State user_state = match_obj.user_mstate;
-            UILabel title = _stageVriSuf.Find("root/Sprite_title/Label_title").GetComponent<UILabel>();
-            UILabel label_desc = _stageVriSuf.Find("root/Sprite_title/Label_desc").GetComponent<UILabel>();
+            UILabel title = _stage.Find("root/Sprite_title/Label_title").GetComponent<UILabel>();
+            UILabel label_desc = _stage.Find("root/Sprite_title/Label_desc").GetComponent<UILabel>();
             label_desc.text = string.Empty;
             switch (state)
             {
@@ -297,13 +297,13 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
     {
         _view.SetActive(true);
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
-        ChampMatchObj matchObj = room.GetMatchObj(_proxyVriSuf.MatchID);
-        _waitTableVriSuf.gameObject.SetActive(flag);
+        ChampMatchObj matchObj = room.GetMatchObj(_proxy.MatchID);
+        _waitTable.gameObject.SetActive(flag);
         // While the match is in any Wait_X..Wait_W state and the player is in a game, the wait
         // table stays hidden whatever flag was passed.
-        if (matchObj.match_state >= ChampMatch_State.Wait_X && matchObj.match_state <= ChampMatch_State.Wait_W && _pProxyVriSuf.MyInfo.StateVriSuf == RALREVANPlayerState.Game)
+        if (matchObj.match_state >= ChampMatch_State.Wait_X && matchObj.match_state <= ChampMatch_State.Wait_W && _pProxy.MyInfo.State == RALREVANPlayerState.Game)
         {
-            _waitTableVriSuf.gameObject.SetActive(false);
+            _waitTable.gameObject.SetActive(false);
         }
     }
     public void Prog_ShowWait(bool flag)
@@ -315,7 +315,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         }
         else
         {
-            _waitVriSuf.gameObject.SetActive(false);
+            _wait.gameObject.SetActive(false);
             Main.lateUpdateEvent -= Prog_UpdateWaitTime;
         }
     }
@@ -327,7 +327,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         yield return 0;
         try
         {
-            if (_waitVriSuf.gameObject.activeInHierarchy)
+            if (_wait.gameObject.activeInHierarchy)
             {
                 // Remove then add, so a repeated show never registers Prog_UpdateWaitTime twice on
                 // the late-update event.
@@ -338,13 +338,13 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
             {
                 // The animation is stopped before the panel is activated and played after it, so
                 // each show restarts it from the beginning.
-                Animation ani = _waitVriSuf.Find("root").GetComponent<Animation>();
+                Animation ani = _wait.Find("root").GetComponent<Animation>();
                 ani.Stop();
-                _waitVriSuf.gameObject.SetActive(true);
+                _wait.gameObject.SetActive(true);
                 ani.Play();
-                UILabel label_time = _waitVriSuf.Find("root/Label").GetComponent<UILabel>();
+                UILabel label_time = _wait.Find("root/Label").GetComponent<UILabel>();
                 MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
-                ChampMatchObj matchObj = room.GetMatchObj(_proxyVriSuf.MatchID);
+                ChampMatchObj matchObj = room.GetMatchObj(_proxy.MatchID);
                 label_time.text = RALREVANTextManager.Instance.GetByID("250090", matchObj.match_name);//正在等待 冠军赛 其他玩家开始...
                 Main.lateUpdateEvent -= Prog_UpdateWaitTime;
                 Main.lateUpdateEvent += Prog_UpdateWaitTime;
@@ -360,10 +360,10 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
         if(room!=null)
         {
-            ChampMatchObj match_obj = room.GetMatchObj(_proxyVriSuf.MatchID);
-            UILabel label_desc = _alertVriSuf.Find("root/Label").GetComponent<UILabel>();
+            ChampMatchObj match_obj = room.GetMatchObj(_proxy.MatchID);
+            UILabel label_desc = _alert.Find("root/Label").GetComponent<UILabel>();
             label_desc.text = string.Empty;
-            UILabel label_rule_desc = _alertVriSuf.Find("root/Label_desc").GetComponent<UILabel>();
+            UILabel label_rule_desc = _alert.Find("root/Label_desc").GetComponent<UILabel>();
             label_rule_desc.text = string.Empty;
             ChampMatch_State state = match_obj.match_state;
             string stageName = string.Empty;
@@ -391,10 +391,10 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
     void Prog_ShowAlert(int[] rule,string stageName)
     {
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
-        ChampMatchObj match_obj = room.GetMatchObj(_proxyVriSuf.MatchID);
-        UILabel label_desc = _alertVriSuf.Find("root/Label").GetComponent<UILabel>();
+        ChampMatchObj match_obj = room.GetMatchObj(_proxy.MatchID);
+        UILabel label_desc = _alert.Find("root/Label").GetComponent<UILabel>();
         label_desc.text = string.Empty;
-        UILabel label_rule_desc = _alertVriSuf.Find("root/Label_desc").GetComponent<UILabel>();
+        UILabel label_rule_desc = _alert.Find("root/Label_desc").GetComponent<UILabel>();
         label_rule_desc.text = string.Empty;
         if (rule[0] == 1)
         {
@@ -405,8 +405,8 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
            {
                 label_desc.text = stageName + RALREVANTextManager.Instance.GetByID("250059", match_obj.champmatch_Ranking.cur_part_round.ToString(), match_obj.champmatch_Ranking.cur_round_gamecount.ToString());
                 label_rule_desc.text = RALREVANTextManager.Instance.GetByID("250060", rule[2].ToString(), rule[3].ToString());
-                Prog_ShowPanel(_alertVriSuf);
-                _alertVriSuf.Find("root").GetComponent<Animation>().Play();
+                Prog_ShowPanel(_alert);
+                _alert.Find("root").GetComponent<Animation>().Play();
                 CoroutineManager.Instance.Play(2.3f, Prog_HideAlert);
            }
             else if(match_obj.champmatch_Ranking.cur_part_round>1)
@@ -417,47 +417,47 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
     }
     void Prog_HideAlert()
     {
-        _alertVriSuf.gameObject.SetActive(false);
+        _alert.gameObject.SetActive(false);
     }
     public void Prog_ShowInfo(bool flag)
     {
         if (flag)
         {
-            Prog_ShowPanel(_messageVriSuf);
-            UIToggle toggle_progress = _messageVriSuf.Find("btn_toggle/toggle_progress").GetComponent<UIToggle>();
+            Prog_ShowPanel(_message);
+            UIToggle toggle_progress = _message.Find("btn_toggle/toggle_progress").GetComponent<UIToggle>();
             toggle_progress.value = true;
             Prog_UpdateMatchInfo();
             // After the immediate refresh, the match info is refreshed every 5 seconds, tied to
             // the message panel object. Prog_ShowSettlement stops these updates through
             // StopUpdate.
-            CoroutineManager.Instance.UpdateEvent(5.0f, Prog_UpdateMatchInfo, _messageVriSuf.gameObject);
+            CoroutineManager.Instance.UpdateEvent(5.0f, Prog_UpdateMatchInfo, _message.gameObject);
         }
         else
         {
-            _messageVriSuf.gameObject.SetActive(flag);
+            _message.gameObject.SetActive(flag);
         }
     }
     void Prog_OnTogleActive(GameObject go,bool ischeck)
     {
-        if(ischeck && _messageVriSuf.Find("Panel_award").gameObject.activeSelf)
+        if(ischeck && _message.Find("Panel_award").gameObject.activeSelf)
         {
-            _messageVriSuf.Find("Panel_award/Panel_progress/progress").GetComponent<UIScrollBar>().value = 0.0f;
+            _message.Find("Panel_award/Panel_progress/progress").GetComponent<UIScrollBar>().value = 0.0f;
         }
     }
     void Prog_UpdateMatchInfo()
     {
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
-        ChampMatchObj matchObj = room == null ? null : room.GetMatchObj(_proxyVriSuf.MatchID);
+        ChampMatchObj matchObj = room == null ? null : room.GetMatchObj(_proxy.MatchID);
         if (room == null || _view == null || matchObj==null) return;
         // Once the player's state is Traced while the progress panel is visible, the settlement is
         // shown. The labels below are still refreshed afterwards.
-        if (matchObj.user_mstate == UserChMatch_State.Traced && _messageVriSuf.gameObject.activeInHierarchy)
+        if (matchObj.user_mstate == UserChMatch_State.Traced && _message.gameObject.activeInHierarchy)
         {
             Prog_ShowSettlement();
         }
-        UILabel title = _messageVriSuf.Find("title/Label").GetComponent<UILabel>();
+        UILabel title = _message.Find("title/Label").GetComponent<UILabel>();
         title.text = matchObj.match_name;
-        Transform content = _messageVriSuf.Find("Panel_progress/alert");
+        Transform content = _message.Find("Panel_progress/alert");
         UILabel label_title = content.Find("title").GetComponent<UILabel>();
         label_title.text = string.Empty;
         int index = (int)matchObj.match_state - 3;
@@ -505,25 +505,25 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         label_score.text = matchObj.champmatch_Ranking.my_score.ToString();
         UILabel label_count = content.Find("Label_count").GetComponent<UILabel>();
         label_count.text = matchObj.champmatch_Ranking.left_tablecount.ToString();
-        UILabel label_desc = _messageVriSuf.Find("Panel_progress/Label_desc").GetComponent<UILabel>();
+        UILabel label_desc = _message.Find("Panel_progress/Label_desc").GetComponent<UILabel>();
         label_desc.text = RALREVANTextManager.Instance.GetByID("250074");
-        UILabel label_num = _messageVriSuf.Find("Panel_progress/step1/Label_num").GetComponent<UILabel>();
+        UILabel label_num = _message.Find("Panel_progress/step1/Label_num").GetComponent<UILabel>();
         label_num.text = matchObj.bm_user_count.ToString()+"人";
-        Transform step2 = _messageVriSuf.Find("Panel_progress/step2");
+        Transform step2 = _message.Find("Panel_progress/step2");
         UILabel label_num2 = step2.Find("Label_num").GetComponent<UILabel>();
         // The step headcounts come from element 7 of rule rows 0..2, so rule_set must hold at
         // least three rows here.
         label_num2.text = matchObj.rule_set[0][7].ToString()+"人";
-        Transform step3 = _messageVriSuf.Find("Panel_progress/step3");
+        Transform step3 = _message.Find("Panel_progress/step3");
         UILabel label_num3 = step3.Find("Label_num").GetComponent<UILabel>();
         label_num3.text = matchObj.rule_set[1][7].ToString()+"人";
-        Transform step4 = _messageVriSuf.Find("Panel_progress/step4");
+        Transform step4 = _message.Find("Panel_progress/step4");
         UILabel label_num4 = step4.Find("Label_num").GetComponent<UILabel>();
         label_num4.text = matchObj.rule_set[2][7].ToString()+"人";
         Transform state1 = content.Find("state");
         Transform state2 = step2.Find("state");
         Transform state3 = step3.Find("state");
-        UISprite sprite = _messageVriSuf.Find("Panel_progress/progress/Sprite").GetComponent<UISprite>();
+        UISprite sprite = _message.Find("Panel_progress/progress/Sprite").GetComponent<UISprite>();
         ChampMatch_State state = matchObj.match_state;
         // The progress bar widths are 246 for the first stage, 446 for the second, and 646 for the
         // third and fourth.
@@ -599,31 +599,31 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
     public bool IsShowChampionShipSettlement
     {
         get {
-            if (_settlementVriSuf == null)
+            if (_settlement == null)
                 return false;
-            return _settlementVriSuf.gameObject.activeSelf;
+            return _settlement.gameObject.activeSelf;
         }
     }
     public void Prog_ShowSettlement()
     {
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
-        ChampMatchObj matchObj = room == null ? null : room.GetMatchObj(_proxyVriSuf.MatchID);
+        ChampMatchObj matchObj = room == null ? null : room.GetMatchObj(_proxy.MatchID);
         if (room == null || matchObj == null) return;
         // Periodic match-info updates and background music are stopped before the result is shown.
         CoroutineManager.Instance.StopUpdate();
         ZalvaFenSoundPlay.Instance.StopBackgroundSound();
         // The panel is re-shown only when it is not already active, so a repeated call does not
         // restart the panel switch.
-        if (!_settlementVriSuf.gameObject.activeInHierarchy)
+        if (!_settlement.gameObject.activeInHierarchy)
         {
-            Prog_ShowPanel(_settlementVriSuf);
+            Prog_ShowPanel(_settlement);
         }
-        Transform trans = _settlementVriSuf;
+        Transform trans = _settlement;
         // The same result fields are written three times: to the settlement panel, the share panel
         // and the camera panel used for the shared picture. Any change must be kept in step across
         // all three.
         UILabel label_name = trans.Find("Label_name").GetComponent<UILabel>();
-        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
+        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxy.MyInfo.Nick + "：";
         UILabel label_desc = trans.Find("Label_desc").GetComponent<UILabel>(); 
         label_desc.text = RALREVANTextManager.Instance.GetByID("250064", RALREVANTextManager.Instance.GameTypeString, matchObj.match_name, matchObj.bm_user_count.ToString());//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
         UILabel label_rank = trans.Find("Label_rank").GetComponent<UILabel>();                                                                                                                                 //名次：暂无
@@ -634,9 +634,9 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         UILabel label_time = trans.Find("Label_time").GetComponent<UILabel>();
         // The timestamp is the device's local time at display, not the match end time.
         label_time.text = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
-        trans = _shareVriSuf.Find("Container");
+        trans = _share.Find("Container");
         label_name = trans.Find("Label_name").GetComponent<UILabel>();
-        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
+        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxy.MyInfo.Nick + "：";
         label_desc = trans.Find("Label_desc").GetComponent<UILabel>();
         label_desc.text = RALREVANTextManager.Instance.GetByID("250064", RALREVANTextManager.Instance.GameTypeString, matchObj.match_name, matchObj.bm_user_count.ToString());//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
         label_rank = trans.Find("Label_rank").GetComponent<UILabel>();                                                                                                                                 //名次：暂无
@@ -647,7 +647,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         label_time.text = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
         trans = _view.transform.Find("Panel_camera/Container");
         label_name = trans.Find("Label_name").GetComponent<UILabel>();
-        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
+        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxy.MyInfo.Nick + "：";
         label_desc = trans.Find("Label_desc").GetComponent<UILabel>();
         label_desc.text = RALREVANTextManager.Instance.GetByID("250064", RALREVANTextManager.Instance.GameTypeString, matchObj.match_name, matchObj.bm_user_count.ToString());//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
         label_rank = trans.Find("Label_rank").GetComponent<UILabel>();                                                                                                                                 //名次：暂无
@@ -656,23 +656,23 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         label_award.text = Prog_GetAward(matchObj.champmatch_Ranking.my_ranking, matchObj);
         label_time = trans.Find("Label_time").GetComponent<UILabel>();
         label_time.text = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
-        _shareVriSuf.Find("Container_btn").gameObject.SetActive(true);
+        _share.Find("Container_btn").gameObject.SetActive(true);
     }
     public void Prog_ShowSettlement(string msg)
     {
         CoroutineManager.Instance.StopUpdate();
         ZalvaFenSoundPlay.Instance.StopBackgroundSound();
-        if (!_settlementVriSuf.gameObject.activeInHierarchy)
+        if (!_settlement.gameObject.activeInHierarchy)
         {
-            Prog_ShowPanel(_settlementVriSuf);
+            Prog_ShowPanel(_settlement);
         }
         // The message is comma-separated. Fields 1 and 2 fill the description, field 3 is the rank
         // and must parse as an integer for Convert.ToInt32, and field 4 is the time text. Field 0
         // is not read, and fewer than five fields throws.
         string[] msgs = msg.Split(',');
-        Transform trans = _settlementVriSuf;
+        Transform trans = _settlement;
         UILabel label_name = trans.Find("Label_name").GetComponent<UILabel>();
-        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
+        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxy.MyInfo.Nick + "：";
         UILabel label_desc = trans.Find("Label_desc").GetComponent<UILabel>();
         label_desc.text = RALREVANTextManager.Instance.GetByID("250064", RALREVANTextManager.Instance.GameTypeString, msgs[1], msgs[2]);//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
         UILabel label_rank = trans.Find("Label_rank").GetComponent<UILabel>();                                                                                                                                 //名次：暂无
@@ -680,13 +680,13 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         label_rank.GetComponent<Animation>().Play();
         UILabel label_award = trans.Find("Label_award").GetComponent<UILabel>();                                                                 //奖品：暂无
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
-        ChampMatchObj matchObj = room == null ? null : room.GetMatchObj(_proxyVriSuf.MatchID);
+        ChampMatchObj matchObj = room == null ? null : room.GetMatchObj(_proxy.MatchID);
         label_award.text = Prog_GetAward(Convert.ToInt32(msgs[3]),matchObj);
         UILabel label_time = trans.Find("Label_time").GetComponent<UILabel>();
         label_time.text = msgs[4];
-        trans = _shareVriSuf.Find("Container");
+        trans = _share.Find("Container");
         label_name = trans.Find("Label_name").GetComponent<UILabel>();
-        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
+        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxy.MyInfo.Nick + "：";
         label_desc = trans.Find("Label_desc").GetComponent<UILabel>();
         label_desc.text = RALREVANTextManager.Instance.GetByID("250064", RALREVANTextManager.Instance.GameTypeString, msgs[1], msgs[2]);//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
         label_rank = trans.Find("Label_rank").GetComponent<UILabel>();                                                                                                                                 //名次：暂无
@@ -697,7 +697,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         label_time.text = msgs[4];
         trans = _view.transform.Find("Panel_camera/Container");
         label_name = trans.Find("Label_name").GetComponent<UILabel>();
-        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxyVriSuf.MyInfo.NickVriSuf + "：";
+        label_name.text = RALREVANTextManager.Instance.GetByID("250065") + _pProxy.MyInfo.Nick + "：";
         label_desc = trans.Find("Label_desc").GetComponent<UILabel>();
         label_desc.text = RALREVANTextManager.Instance.GetByID("250064", RALREVANTextManager.Instance.GameTypeString, msgs[1], msgs[2]);//东莞减庄麻将 \n冠军赛（决赛） 共计199人比赛    
         label_rank = trans.Find("Label_rank").GetComponent<UILabel>();                                                                                                                                 //名次：暂无
@@ -706,7 +706,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         label_award.text = Prog_GetAward(Convert.ToInt32(msgs[3]), matchObj);
         label_time = trans.Find("Label_time").GetComponent<UILabel>();
         label_time.text = msgs[4];
-        _shareVriSuf.Find("Container_btn").gameObject.SetActive(true);
+        _share.Find("Container_btn").gameObject.SetActive(true);
     }
     /// <summary>
     /// Uses the first award item whose inclusive range [mc_start, mc_end] contains rank. An
@@ -783,7 +783,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
     }
     void Prog_HideStage()
     {
-        _stageVriSuf.gameObject.SetActive(false);
+        _stage.gameObject.SetActive(false);
     }
     public void Prog_ShareFinish()
     {

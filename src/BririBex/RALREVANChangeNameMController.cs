@@ -231,7 +231,7 @@ namespace BririBex
 					RALREVANPlayerPController ralreVanPlayerPController = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 					RALREVANPlayer myInfo = ralreVanPlayerPController.MyInfo;
 					// Clears the rename flag so the rename is not offered again.
-					myInfo.IsChangeNameVriSuf = false;
+					myInfo.IsChangeName = false;
 					RALREVANAccountPController ralreVanAccountPController = GameFacade.Instance.RetrieveProxy("AccountProxy") as RALREVANAccountPController;
 					LoginData loginData = ralreVanAccountPController.LoginData;
 					// The account is keyed by user name, so the old entry is dropped before saving
@@ -255,7 +255,7 @@ namespace BririBex
 		/// </summary>
 		private void Prog_CallbackFail()
 		{
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock(RALREVANChangeNameMController.NAME);
+			SSWYUIMask.Instance.Prog_UnLock(RALREVANChangeNameMController.NAME);
 			this.ViewComponent.Prog_Destroy();
 			this.ViewComponent = null;
 			this.SendNotification("open change name", null);
@@ -284,7 +284,7 @@ namespace BririBex
 		/// </summary>
 		private void Prog_DestoryUI()
 		{
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock(RALREVANChangeNameMController.NAME);
+			SSWYUIMask.Instance.Prog_UnLock(RALREVANChangeNameMController.NAME);
 			if (this.finishCallback != null)
 			{
 				this.finishCallback(true);
@@ -310,14 +310,14 @@ namespace BririBex
 		private void Prog_ClickBtnRandom(GameObject go)
 		{
 			RALREVANChangeNamePController ralreVanChangeNamePController = base.Facade.RetrieveProxy(RALREVANChangeNamePController.NAME) as RALREVANChangeNamePController;
-			if (ralreVanChangeNamePController.lPlayerRandomNameVriSuf.Count > 0)
+			if (ralreVanChangeNamePController.lPlayerRandomName.Count > 0)
 			{
 				// Wraps index, which can exceed Count after the list is replaced by a shorter one.
-				if (this.index >= ralreVanChangeNamePController.lPlayerRandomNameVriSuf.Count)
+				if (this.index >= ralreVanChangeNamePController.lPlayerRandomName.Count)
 				{
 					this.index = 0;
 				}
-				this.ViewComponent.Prog_ChangeRanName(ralreVanChangeNamePController.lPlayerRandomNameVriSuf[this.index]);
+				this.ViewComponent.Prog_ChangeRanName(ralreVanChangeNamePController.lPlayerRandomName[this.index]);
 				this.index++;
 			}
 		}

@@ -14,12 +14,12 @@ namespace BririBex
 	{
 		public const string NAME = "ChangeNameProxy";
 
-		public List<string> lPlayerRandomNameVriSuf;
+		public List<string> lPlayerRandomName;
 
 		public RALREVANChangeNamePController()
 			: base(RALREVANChangeNamePController.NAME)
 		{
-			this.lPlayerRandomNameVriSuf = new List<string>();
+			this.lPlayerRandomName = new List<string>();
 		}
 
 		/// <summary>
@@ -30,14 +30,14 @@ namespace BririBex
 		{
 			if (!string.IsNullOrEmpty(names) && !names.Equals("-"))
 			{
-				this.lPlayerRandomNameVriSuf.Clear();
+				this.lPlayerRandomName.Clear();
 				string[] array = names.Split(new char[]
 				{
 					','
 				});
 				for (int i = 0; i < array.Length; i++)
 				{
-					this.lPlayerRandomNameVriSuf.Add(array[i]);
+					this.lPlayerRandomName.Add(array[i]);
 				}
 			}
 		}
@@ -49,14 +49,14 @@ namespace BririBex
 			SupportConnect.SendToSupportServer(DataCommand.SUPPORT_COMMAND_GET_RANDOM_NICKNAME_LIST, list, new SupportConnCallBack(this.OnUnlockUserNameCallback));
 			// The mask and loading keys must match the UnLock and Hide keys in the callback, or
 			// the screen stays locked.
-			SSWYUIMask.InstanceVriSuf.Prog_Lock(RALREVANChangeNamePController.NAME, MaskDepthEnum.LockDepth);
-			SSWYUILoading.InstanceVriSuf.Prog_Show(RALREVANChangeNamePController.NAME);
+			SSWYUIMask.Instance.Prog_Lock(RALREVANChangeNamePController.NAME, MaskDepthEnum.LockDepth);
+			SSWYUILoading.Instance.Prog_Show(RALREVANChangeNamePController.NAME);
 		}
 
 		private void OnUnlockUserNameCallback(char result, string msg)
 		{
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock(RALREVANChangeNamePController.NAME);
-			SSWYUILoading.InstanceVriSuf.Prog_Hide(RALREVANChangeNamePController.NAME);
+			SSWYUIMask.Instance.Prog_UnLock(RALREVANChangeNamePController.NAME);
+			SSWYUILoading.Instance.Prog_Hide(RALREVANChangeNamePController.NAME);
 			// '0' reports the server message. Any other result destroys the dialog.
 			if (result == '0')
 			{

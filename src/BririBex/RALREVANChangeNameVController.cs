@@ -14,11 +14,11 @@ namespace BririBex
 	{
 		public delegate void ClickBtnRandom(GameObject go);
 
-		private Transform _panelVriSuf;
+		private Transform _panel;
 
-		private Transform _errorVriSuf;
+		private Transform _error;
 
-		private UIInput _inputVriSuf;
+		private UIInput _input;
 
 		private Action<bool> exitCallback;
 
@@ -112,44 +112,44 @@ namespace BririBex
 		protected override void Prog_InitView()
 		{
 			base.Prog_InitView();
-			this._panelVriSuf = this._view.transform;
+			this._panel = this._view.transform;
 			// Depth 15 keeps this panel drawn above lower panels.
-			this._panelVriSuf.GetComponent<UIPanel>().depth = 15;
-			this._errorVriSuf = this._panelVriSuf.transform.Find("error");
-			EffectButtonEvent.Get(this._panelVriSuf.Find("btn_exit").gameObject).SetTarget(this._panelVriSuf.Find("btn_exit").gameObject);
-			EffectButtonEvent.Get(this._panelVriSuf.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_Exit));
-			EffectButtonEvent.Get(this._panelVriSuf.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
-			EffectButtonEvent.Get(this._panelVriSuf.Find("btnRndom").gameObject).SetTarget(this._panelVriSuf.Find("btnRndom").gameObject);
-			EffectButtonEvent.Get(this._panelVriSuf.Find("btnRndom").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickBtnRan));
-			RALREVANInputMng.instance.Add(this._panelVriSuf.Find("btn_exit").gameObject, delegate(GameObject go)
+			this._panel.GetComponent<UIPanel>().depth = 15;
+			this._error = this._panel.transform.Find("error");
+			EffectButtonEvent.Get(this._panel.Find("btn_exit").gameObject).SetTarget(this._panel.Find("btn_exit").gameObject);
+			EffectButtonEvent.Get(this._panel.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_Exit));
+			EffectButtonEvent.Get(this._panel.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
+			EffectButtonEvent.Get(this._panel.Find("btnRndom").gameObject).SetTarget(this._panel.Find("btnRndom").gameObject);
+			EffectButtonEvent.Get(this._panel.Find("btnRndom").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickBtnRan));
+			RALREVANInputMng.instance.Add(this._panel.Find("btn_exit").gameObject, delegate(GameObject go)
 			{
 				this.Prog_Exit(go);
 			});
-			this._panelVriSuf.Find("Label_tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200106");
-			EffectButtonEvent.Get(this._panelVriSuf.Find("btn_ok").gameObject).SetTarget(this._panelVriSuf.Find("btn_ok").gameObject, this._panelVriSuf.Find("btn_ok").gameObject);
-			EffectButtonEvent.Get(this._panelVriSuf.Find("btn_ok").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OKClick));
-			this._inputVriSuf = this._panelVriSuf.Find("input_name").GetComponent<UIInput>();
-			UIEventListener.Get(this._inputVriSuf.gameObject).onSelect += new UIEventListener.BoolDelegate(this.Prog_SelectName);
-			EventDelegate.Add(this._inputVriSuf.onChange, new EventDelegate.Callback(this.Prog_OnValueChange));
-			UILabel component = this._panelVriSuf.Find("Label_msg").GetComponent<UILabel>();
+			this._panel.Find("Label_tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200106");
+			EffectButtonEvent.Get(this._panel.Find("btn_ok").gameObject).SetTarget(this._panel.Find("btn_ok").gameObject, this._panel.Find("btn_ok").gameObject);
+			EffectButtonEvent.Get(this._panel.Find("btn_ok").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OKClick));
+			this._input = this._panel.Find("input_name").GetComponent<UIInput>();
+			UIEventListener.Get(this._input.gameObject).onSelect += new UIEventListener.BoolDelegate(this.Prog_SelectName);
+			EventDelegate.Add(this._input.onChange, new EventDelegate.Callback(this.Prog_OnValueChange));
+			UILabel component = this._panel.Find("Label_msg").GetComponent<UILabel>();
 			component.text = RALREVANTextManager.Instance.GetByID("200024");
-			this._errorVriSuf.gameObject.SetActive(false);
-			this._inputVriSuf.value = string.Empty;
+			this._error.gameObject.SetActive(false);
+			this._input.value = string.Empty;
 			this._view.SetActive(true);
 			this.Prog_SetHeadIcon();
 			// The mask key is the mediator NAME, so Prog_DestoryUI in the mediator can unlock it.
-			SSWYUIMask.InstanceVriSuf.Prog_Lock("ChangeNameMediator", MaskDepthEnum.PanelDepth2);
+			SSWYUIMask.Instance.Prog_Lock("ChangeNameMediator", MaskDepthEnum.PanelDepth2);
 		}
 
 		private void Prog_SetHeadIcon()
 		{
-			UISprite component = this._panelVriSuf.Find("head/box").GetComponent<UISprite>();
-			UITexture component2 = this._panelVriSuf.Find("head/icon").GetComponent<UITexture>();
+			UISprite component = this._panel.Find("head/box").GetComponent<UISprite>();
+			UITexture component2 = this._panel.Find("head/icon").GetComponent<UITexture>();
 			RALREVANPlayerPController ralreVanPlayerPController = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-			string headIDVriSuf = ralreVanPlayerPController.MyInfo.HeadIDVriSuf;
+			string headID = ralreVanPlayerPController.MyInfo.HeadID;
 			// The character at index 7 of the head ID picks the frame: 0 gives one sprite, any
 			// other digit the other. IDs shorter than 8 characters throw.
-			int num = headIDVriSuf[7] - '0';
+			int num = headID[7] - '0';
 			if (num == 0)
 			{
 				component.spriteName = "男框";
@@ -159,7 +159,7 @@ namespace BririBex
 				component.spriteName = "女框";
 			}
 			// The lookup ID is the head ID with "0" prefixed.
-			component2.mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID("0" + headIDVriSuf);
+			component2.mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID("0" + headID);
 		}
 
 		private void Prog_ClickBtnRan(GameObject go)
@@ -168,22 +168,22 @@ namespace BririBex
 			{
 				// Assumes a subscriber exists; the mediator subscribes in Prog_Init.
 				this.clickBtnRandomCallback(go);
-				this._errorVriSuf.gameObject.SetActive(false);
+				this._error.gameObject.SetActive(false);
 			}
 		}
 
 		public void Prog_UpDateIsShowbtnBack(bool isShow)
 		{
-			if (this._panelVriSuf != null)
+			if (this._panel != null)
 			{
-				this._panelVriSuf.Find("btn_back").gameObject.SetActive(isShow);
+				this._panel.Find("btn_back").gameObject.SetActive(isShow);
 			}
 		}
 
 		public void ShowUI()
 		{
-			this._errorVriSuf.gameObject.SetActive(false);
-			this._inputVriSuf.value = string.Empty;
+			this._error.gameObject.SetActive(false);
+			this._input.value = string.Empty;
 			this._view.SetActive(true);
 		}
 
@@ -200,17 +200,17 @@ namespace BririBex
 			// Sends the name only when it is non-empty; otherwise the error label shows.
 			if (this.finishCallback != null && this.Prog_CheckName())
 			{
-				this.finishCallback(this._inputVriSuf.value);
+				this.finishCallback(this._input.value);
 			}
 		}
 
 		private bool Prog_CheckName()
 		{
 			bool result = true;
-			UILabel component = this._errorVriSuf.Find("Label").GetComponent<UILabel>();
-			if (string.IsNullOrEmpty(this._inputVriSuf.value))
+			UILabel component = this._error.Find("Label").GetComponent<UILabel>();
+			if (string.IsNullOrEmpty(this._input.value))
 			{
-				this._errorVriSuf.gameObject.SetActive(true);
+				this._error.gameObject.SetActive(true);
 				component.text = RALREVANTextManager.Instance.GetByID("200025");
 				result = false;
 			}
@@ -228,7 +228,7 @@ namespace BririBex
 
 		private void Prog_OnValueChange()
 		{
-			string value = this._inputVriSuf.value;
+			string value = this._input.value;
 			string input = string.Empty;
 			// Characters outside the pattern's class become "aa", so they count as two in the
 			// length check.
@@ -252,7 +252,7 @@ namespace BririBex
 					if (num > 14)
 					{
 						// Keeps only the characters before the one that pushed the count past 14.
-						this._inputVriSuf.value = value.Substring(0, i);
+						this._input.value = value.Substring(0, i);
 						return;
 					}
 				}
@@ -261,13 +261,13 @@ namespace BririBex
 
 		public void Prog_ChangeRanName(string name)
 		{
-			this._inputVriSuf.value = name;
+			this._input.value = name;
 			// Drops focus and selection so NGUI shows the new value rather than the one being
 			// edited.
-			this._inputVriSuf.RemoveFocus();
-			this._inputVriSuf.isSelected = false;
+			this._input.RemoveFocus();
+			this._input.isSelected = false;
 			UIInput.selection = null;
-			this._inputVriSuf.UpdateLabel();
+			this._input.UpdateLabel();
 		}
 	}
 }

@@ -49,10 +49,10 @@ namespace BririBex {
       ViewComponent = new RALREVANChangePasswordVController(
           RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.ChangePassword));
       ViewComponent.loadFinish += Prog_LoadFinish;
-      ViewComponent.exitVriSuf += Prog_Exit;
+      ViewComponent.exit += Prog_Exit;
 
-      ViewComponent.changePwdVriSuf += Prog_ChangePassword;
-      ViewComponent.getCodeVriSuf += Prog_GetCode;
+      ViewComponent.changePwd += Prog_ChangePassword;
+      ViewComponent.getCode += Prog_GetCode;
       ViewComponent.Prog_Show();
 
       base.Prog_Init();
@@ -60,9 +60,9 @@ namespace BririBex {
 
     public override void OnRemove() {
       ViewComponent.loadFinish -= Prog_LoadFinish;
-      ViewComponent.exitVriSuf -= Prog_Exit;
-      ViewComponent.getCodeVriSuf -= Prog_GetCode;
-      ViewComponent.changePwdVriSuf -= Prog_ChangePassword;
+      ViewComponent.exit -= Prog_Exit;
+      ViewComponent.getCode -= Prog_GetCode;
+      ViewComponent.changePwd -= Prog_ChangePassword;
       base.OnRemove();
     }
 
@@ -124,7 +124,7 @@ namespace BririBex {
             ViewComponent.Prog_Destroy();
             ViewComponent = null;
           }
-          SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorshow message");
+          SSWYUIMask.Instance.Prog_UnLock("AlertMediatorshow message");
           break;
         default:
           break;
@@ -150,7 +150,7 @@ namespace BririBex {
         // Cleared after one call so a listener is told at most once.
         finish = null;
       }
-      SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorshow message");
+      SSWYUIMask.Instance.Prog_UnLock("AlertMediatorshow message");
       ViewComponent.Prog_Destroy();
       ViewComponent = null;
     }

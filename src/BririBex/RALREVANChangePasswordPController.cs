@@ -16,15 +16,15 @@ namespace BririBex {
     public void GetCheckCode() {
       // Input is locked and a loading indicator shown until OnCzGetCode runs. Both use NAME as the
       // key so they are released together.
-      SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-      SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+      SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+      SSWYUILoading.Instance.Prog_Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.CMD_CZ_VER_CODE,null, OnCzGetCode);
 
     }
 
     private void OnCzGetCode(char result, string msg) {
-        SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-        SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+        SSWYUIMask.Instance.Prog_UnLock(NAME);
+        SSWYUILoading.Instance.Prog_Hide(NAME);
         // '0' means the request failed, and the server message is shown in an alert.
         if (result == '0') {
             SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
@@ -32,7 +32,7 @@ namespace BririBex {
             // On success the countdown starts before the masked phone number is shown.
             SendNotification("GetPasswardMediatorSTARTDAOJISHI");
             var playerpcon = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            var phonenum = DealPhoneNum(playerpcon.MyInfo.PhoneVriSuf);
+            var phonenum = DealPhoneNum(playerpcon.MyInfo.Phone);
             var str = RALREVANTextManager.Instance.GetByID("200098", phonenum);
                 SendNotification("GetPasswardMediatorUODATEINFO", str);
             

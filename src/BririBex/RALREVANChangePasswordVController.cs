@@ -7,22 +7,22 @@ namespace BririBex
     public class RALREVANChangePasswordVController : RALREVANViewBase
     {
 
-        private Transform _panelVriSuf;
-        private Transform _errorpwdVriSuf;
-        private Transform _errorsendVriSuf;
-        private UIInput _inputVriSuf;
-        private UIInput _inputCodeVriSuf;
-        private UILabel _titleVriSuf;
-        private UILabel pwdTipsVriSuf;
-        private UILabel sendTipsVriSuf;
-        private UILabel _infoVriSuf;
-        private GameObject _btnGetCodeVriSuf;
-        private GameObject _btnFinishVriSuf;
-        public event Action<bool> exitVriSuf;
-        public event Action<List<string>> changePwdVriSuf;
-        public event GetCode getCodeVriSuf;
+        private Transform _panel;
+        private Transform _errorpwd;
+        private Transform _errorsend;
+        private UIInput _input;
+        private UIInput _inputCode;
+        private UILabel _title;
+        private UILabel pwdTips;
+        private UILabel sendTips;
+        private UILabel _info;
+        private GameObject _btnGetCode;
+        private GameObject _btnFinish;
+        public event Action<bool> exit;
+        public event Action<List<string>> changePwd;
+        public event GetCode getCode;
         public delegate void GetCode(GameObject go);
-        private List<string> _pwdVriSuf;
+        private List<string> _pwd;
 
         /// <summary>
         /// The proxy is looked up once here and later used by Prog_ReShowSmsInfo to format the
@@ -31,44 +31,44 @@ namespace BririBex
         public RALREVANChangePasswordVController(SSWYUIAsset asset)
             : base(asset)
         {
-            cproxyVriSuf = GameFacade.Instance
+            cproxy = GameFacade.Instance
                 .RetrieveProxy("ChangePasswordproxy") as RALREVANChangePasswordPController;
         }
 
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            // Holds the code and the new password for changePwdVriSuf.
-            _pwdVriSuf = new List<string>(2);
-            _panelVriSuf = _view.transform;
-            _errorpwdVriSuf = _panelVriSuf.Find("error_pwd");
-            _errorsendVriSuf = _panelVriSuf.Find("error_code");
-            pwdTipsVriSuf = _panelVriSuf.Find("Label_pwd").GetComponent<UILabel>();
-            sendTipsVriSuf = _panelVriSuf.Find("Label_code").GetComponent<UILabel>();
+            // Holds the code and the new password for changePwd.
+            _pwd = new List<string>(2);
+            _panel = _view.transform;
+            _errorpwd = _panel.Find("error_pwd");
+            _errorsend = _panel.Find("error_code");
+            pwdTips = _panel.Find("Label_pwd").GetComponent<UILabel>();
+            sendTips = _panel.Find("Label_code").GetComponent<UILabel>();
             #region 获取组件
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_exit").gameObject).SetTarget(_panelVriSuf.Find("btn_exit").gameObject);
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
-            RALREVANInputMng.instance.Add(_panelVriSuf.Find("btn_exit").gameObject, Prog_ExitClick);
-            _btnGetCodeVriSuf = _panelVriSuf.Find("btnGetCode").gameObject;
-            _btnFinishVriSuf = _panelVriSuf.Find("btn_finish").gameObject;
-            EffectButtonEvent.Get(_btnGetCodeVriSuf).SetTarget(_btnGetCodeVriSuf, _btnGetCodeVriSuf);
-            EffectButtonEvent.Get(_btnGetCodeVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_GetAccessCode);
-            EffectButtonEvent.Get(_btnFinishVriSuf).SetTarget(_btnFinishVriSuf, _btnFinishVriSuf);
-            EffectButtonEvent.Get(_btnFinishVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_FinishClick);
-            _inputVriSuf = _panelVriSuf.Find("input_pwd").GetComponent<UIInput>();
+            EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).SetTarget(_panel.Find("btn_exit").gameObject);
+            EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
+            EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
+            RALREVANInputMng.instance.Add(_panel.Find("btn_exit").gameObject, Prog_ExitClick);
+            _btnGetCode = _panel.Find("btnGetCode").gameObject;
+            _btnFinish = _panel.Find("btn_finish").gameObject;
+            EffectButtonEvent.Get(_btnGetCode).SetTarget(_btnGetCode, _btnGetCode);
+            EffectButtonEvent.Get(_btnGetCode).SetPlayTweenFinishCallBackWithObj(Prog_GetAccessCode);
+            EffectButtonEvent.Get(_btnFinish).SetTarget(_btnFinish, _btnFinish);
+            EffectButtonEvent.Get(_btnFinish).SetPlayTweenFinishCallBackWithObj(Prog_FinishClick);
+            _input = _panel.Find("input_pwd").GetComponent<UIInput>();
             // This limit caps the upper length of the password that Prog_ErrorEventPwd accepts.
-            _inputVriSuf.characterLimit = 12;
-            UILabel pHolder1 = _inputVriSuf.transform.Find("Label").GetComponent<UILabel>();
-            _inputCodeVriSuf = _panelVriSuf.Find("input_code").GetComponent<UIInput>();
-            _infoVriSuf = _panelVriSuf.Find("info").GetComponent<UILabel>();
-            _infoVriSuf.text = String.Empty;
+            _input.characterLimit = 12;
+            UILabel pHolder1 = _input.transform.Find("Label").GetComponent<UILabel>();
+            _inputCode = _panel.Find("input_code").GetComponent<UIInput>();
+            _info = _panel.Find("info").GetComponent<UILabel>();
+            _info.text = String.Empty;
             #endregion
             // Error panels start hidden until a field loses focus or Finish is pressed.
             Prog_UpdateModel();
-            UIEventListener.Get(_inputVriSuf.gameObject).onSelect += Prog_SelectInput;
-            UIEventListener.Get(_inputCodeVriSuf.gameObject).onSelect += Prog_SelectInputCode;
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediatorshow message", 19);
+            UIEventListener.Get(_input.gameObject).onSelect += Prog_SelectInput;
+            UIEventListener.Get(_inputCode.gameObject).onSelect += Prog_SelectInputCode;
+            SSWYUIMask.Instance.Prog_Lock("AlertMediatorshow message", 19);
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace BririBex
         {
             if (_view != null)
             {
-                _infoVriSuf.text = msg;
+                _info.text = msg;
             }
 
         }
@@ -89,16 +89,16 @@ namespace BririBex
         /// </summary>
         public void Prog_ShowUI()
         {
-            _pwdVriSuf.Clear();
+            _pwd.Clear();
         }
 
         #region Event Process
 
         private void Prog_ExitClick(GameObject go)
         {
-            if (exitVriSuf != null)
+            if (exit != null)
             {
-                exitVriSuf(true);
+                exit(true);
             }
         }
 
@@ -114,8 +114,8 @@ namespace BririBex
             }
             else
             {
-                _errorpwdVriSuf.gameObject.SetActive(false);
-                _errorsendVriSuf.gameObject.SetActive(false);
+                _errorpwd.gameObject.SetActive(false);
+                _errorsend.gameObject.SetActive(false);
             }
         }
         private void Prog_SelectInputCode(GameObject go, bool state)
@@ -126,8 +126,8 @@ namespace BririBex
             }
             else
             {
-                _errorsendVriSuf.gameObject.SetActive(false);
-                _errorpwdVriSuf.gameObject.SetActive(false);
+                _errorsend.gameObject.SetActive(false);
+                _errorpwd.gameObject.SetActive(false);
             }
         }
 
@@ -141,22 +141,22 @@ namespace BririBex
             var pTip = RALREVANTextManager.Instance.GetByID("200097");
             // A password shorter than 7 characters is rejected. With characterLimit set to 12, the
             // accepted length is 7 to 12.
-            if (string.IsNullOrEmpty(_inputVriSuf.value) || _inputVriSuf.value.Length<7)
+            if (string.IsNullOrEmpty(_input.value) || _input.value.Length<7)
             {
-                _errorpwdVriSuf.gameObject.SetActive(true);
-                _errorpwdVriSuf.Find("message").GetComponent<UILabel>().text = pTip;
+                _errorpwd.gameObject.SetActive(true);
+                _errorpwd.Find("message").GetComponent<UILabel>().text = pTip;
                 pOut = true;
             }
-            else if (Main.instance.IsPwdContainsPunctuation(_inputVriSuf.value))
+            else if (Main.instance.IsPwdContainsPunctuation(_input.value))
             {
-                _errorpwdVriSuf.gameObject.SetActive(true);
-                _errorpwdVriSuf.Find("message").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130138");
+                _errorpwd.gameObject.SetActive(true);
+                _errorpwd.Find("message").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130138");
                 pOut = true;
             }
             else
             {
-                _errorpwdVriSuf.gameObject.SetActive(false);
-                _errorpwdVriSuf.Find("message").GetComponent<UILabel>().text = String.Empty;
+                _errorpwd.gameObject.SetActive(false);
+                _errorpwd.Find("message").GetComponent<UILabel>().text = String.Empty;
                 pOut = false;
             }
             return pOut;
@@ -169,24 +169,24 @@ namespace BririBex
         {
             bool pOut = false;
             var pTip = RALREVANTextManager.Instance.GetByID("100048");
-            if (string.IsNullOrEmpty(_inputCodeVriSuf.value))
+            if (string.IsNullOrEmpty(_inputCode.value))
             {
-                _errorsendVriSuf.gameObject.SetActive(true);
-                _errorsendVriSuf.Find("message").GetComponent<UILabel>().text = pTip;
+                _errorsend.gameObject.SetActive(true);
+                _errorsend.Find("message").GetComponent<UILabel>().text = pTip;
                 pOut = true;
             }
             else
             {
-                _errorsendVriSuf.gameObject.SetActive(false);
-                _errorsendVriSuf.Find("message").GetComponent<UILabel>().text = String.Empty;
+                _errorsend.gameObject.SetActive(false);
+                _errorsend.Find("message").GetComponent<UILabel>().text = String.Empty;
                 pOut = false;
                 // The error is cleared first and then shown again for short input, so a
                 // 3-character code ends with the error visible.
-                if (_inputCodeVriSuf.value.Length < 4)
+                if (_inputCode.value.Length < 4)
                 {
                     pTip = RALREVANTextManager.Instance.GetByID("200096");
-                    _errorsendVriSuf.gameObject.SetActive(true);
-                    _errorsendVriSuf.Find("message").GetComponent<UILabel>().text = pTip;
+                    _errorsend.gameObject.SetActive(true);
+                    _errorsend.Find("message").GetComponent<UILabel>().text = pTip;
                     pOut = true;
                 }
             }
@@ -196,8 +196,8 @@ namespace BririBex
 
         private void Prog_UpdateModel()
         {
-            _errorpwdVriSuf.gameObject.SetActive(false);
-            _errorsendVriSuf.gameObject.SetActive(false);
+            _errorpwd.gameObject.SetActive(false);
+            _errorsend.gameObject.SetActive(false);
         }
 
         private void Prog_FinishClick(GameObject go)
@@ -206,16 +206,16 @@ namespace BririBex
             // with && would skip the password check once the code fails.
             bool p1 = Prog_ErrorEventCode();
             bool p2 = Prog_ErrorEventPwd();
-            if (!p1 && !p2 && changePwdVriSuf != null)
+            if (!p1 && !p2 && changePwd != null)
             {
                 // Code goes in first and password second, so the listener reads the list by
                 // position.
-                _pwdVriSuf.Clear();
-                _pwdVriSuf.Add(_inputCodeVriSuf.value);
-                _pwdVriSuf.Add(_inputVriSuf.value);
+                _pwd.Clear();
+                _pwd.Add(_inputCode.value);
+                _pwd.Add(_input.value);
                 // The same list instance is handed over each time. It is emptied before each
                 // submit, so it holds only the current code and password.
-                changePwdVriSuf(_pwdVriSuf);
+                changePwd(_pwd);
             }
         }
 
@@ -226,7 +226,7 @@ namespace BririBex
         {
             if (go != null)
             {
-                getCodeVriSuf(go);
+                getCode(go);
             }
         }
 
@@ -246,18 +246,18 @@ namespace BririBex
                 // rTime is unsigned, so this branch runs only when it is exactly 0.
                 if (rTime <= 0)
                 {
-                    _btnGetCodeVriSuf.GetComponent<Collider>().enabled = true;
-                    _btnGetCodeVriSuf.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "小小-绿";
-                    EffectButtonEvent.Get(_btnGetCodeVriSuf.gameObject).ToggleHuXiEffect(true);
-                    _btnGetCodeVriSuf.transform.Find("Lable").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200037");
+                    _btnGetCode.GetComponent<Collider>().enabled = true;
+                    _btnGetCode.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "小小-绿";
+                    EffectButtonEvent.Get(_btnGetCode.gameObject).ToggleHuXiEffect(true);
+                    _btnGetCode.transform.Find("Lable").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200037");
                     Prog_UpdateInfo(String.Empty);
                 }
                 else
                 {
-                    _btnGetCodeVriSuf.GetComponent<Collider>().enabled = false;
-                    _btnGetCodeVriSuf.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "小-灰";
-                    EffectButtonEvent.Get(_btnGetCodeVriSuf.gameObject).ToggleHuXiEffect(false);
-                    _btnGetCodeVriSuf.transform.Find("Lable").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200038", rTime.ToString());
+                    _btnGetCode.GetComponent<Collider>().enabled = false;
+                    _btnGetCode.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "小-灰";
+                    EffectButtonEvent.Get(_btnGetCode.gameObject).ToggleHuXiEffect(false);
+                    _btnGetCode.transform.Find("Lable").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200038", rTime.ToString());
                 }
 
             }
@@ -274,9 +274,9 @@ namespace BririBex
             var mPlayerproxy = GameFacade.Instance
             .RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 
-            if (!string.IsNullOrEmpty(mPlayerproxy.MyInfo.PhoneVriSuf))
+            if (!string.IsNullOrEmpty(mPlayerproxy.MyInfo.Phone))
             {
-                string num = cproxyVriSuf.DealPhoneNum(mPlayerproxy.MyInfo.PhoneVriSuf);
+                string num = cproxy.DealPhoneNum(mPlayerproxy.MyInfo.Phone);
                 string pTip = RALREVANTextManager.Instance.GetByID("200098", num);
                 Prog_UpdateInfo(pTip);
             }
@@ -284,12 +284,12 @@ namespace BririBex
 
         public void Prog_SetBtnGetCodeLable(string msg)
         {
-            _btnGetCodeVriSuf.transform.Find("Lable").GetComponent<UILabel>().text = msg;
+            _btnGetCode.transform.Find("Lable").GetComponent<UILabel>().text = msg;
         }
 
         #endregion
 
 
-        private RALREVANChangePasswordPController cproxyVriSuf;
+        private RALREVANChangePasswordPController cproxy;
     }
 }

@@ -37,7 +37,7 @@ namespace BririBex
                     {
                         // Stops any capture still running on the device so Start gets a fresh
                         // clip.
-                        Microphone.End(chatProxy.deviceNameVriSuf);
+                        Microphone.End(chatProxy.deviceName);
                         Prog_StartRecord();
                     }
                     else if (state == RecordState.End)
@@ -72,19 +72,19 @@ namespace BririBex
                 chatProxy.Prog_SetOtherSoundEnable(false);
                 // Non-looping capture of at most 60 s at 8000 Hz (480000 samples). This is the
                 // same rate the narrowband decoder uses.
-                chatProxy.audioSourceVriSuf.clip =
-                    Microphone.Start(chatProxy.deviceNameVriSuf, false, 60, 8000);
-                chatProxy.isSendRecordVriSuf = true;
+                chatProxy.audioSource.clip =
+                    Microphone.Start(chatProxy.deviceName, false, 60, 8000);
+                chatProxy.isSendRecord = true;
             }
         }
 
         public void Prog_EndRecord(bool flag)
         {
-            chatProxy.isSendRecordVriSuf = flag;
+            chatProxy.isSendRecord = flag;
             // The position is read before End stops the device. It is the only record of how many
             // samples were captured.
-            int samplesFinished = Microphone.GetPosition(chatProxy.deviceNameVriSuf);
-            Microphone.End(chatProxy.deviceNameVriSuf);
+            int samplesFinished = Microphone.GetPosition(chatProxy.deviceName);
+            Microphone.End(chatProxy.deviceName);
             // On cancel, capture stops and the send flag is cleared, but nothing is encoded or
             // sent.
             if (!flag)
@@ -92,8 +92,8 @@ namespace BririBex
             if (Microphone.devices.Length > 0 && flag && chatProxy.Connected)
             {
                 float[] dataAll = new
-                    float[chatProxy.audioSourceVriSuf.clip.samples * chatProxy.audioSourceVriSuf.clip.channels];
-                chatProxy.audioSourceVriSuf.clip.GetData(dataAll, 0);
+                    float[chatProxy.audioSource.clip.samples * chatProxy.audioSource.clip.channels];
+                chatProxy.audioSource.clip.GetData(dataAll, 0);
 
                 // Copies only the captured samples, because the 60 s clip is longer than the
                 // recording.
@@ -103,24 +103,24 @@ namespace BririBex
                     data[i] = dataAll[i];
                 }
 
-                byte[] compressdData = AudioClipCompressor.CompressAudioClipData(data, out chatProxy.sampleVriSuf,
-                    BandMode.Narrow, chatProxy.inputGainVriSuf);
-                if (chatProxy.sampleVriSuf > 0)
+                byte[] compressdData = AudioClipCompressor.CompressAudioClipData(data, out chatProxy.sample,
+                    BandMode.Narrow, chatProxy.inputGain);
+                if (chatProxy.sample > 0)
                 {
                     // Decodes locally to measure the duration. A clip under 1 second is rejected
                     // with the too-short tip.
-                    chatProxy.recordClipVriSuf = AudioClipCompressor.DecompressAudioClip(compressdData,
-                        chatProxy.sampleVriSuf, 1, false, BandMode.Narrow, chatProxy.outputGainVriSuf);
-                    if (chatProxy.recordClipVriSuf.length < 1f)
+                    chatProxy.recordClip = AudioClipCompressor.DecompressAudioClip(compressdData,
+                        chatProxy.sample, 1, false, BandMode.Narrow, chatProxy.outputGain);
+                    if (chatProxy.recordClip.length < 1f)
                     {
-                        chatProxy.isSendRecordVriSuf = false;
+                        chatProxy.isSendRecord = false;
                         SendNotification("ChatMediatorrecordlengthshottips");
                     }
                     else
                     {
                         // Only the latest message is kept.
-                        chatProxy.myDataVriSuf.Clear();
-                        chatProxy.myDataVriSuf.Add(compressdData);
+                        chatProxy.myData.Clear();
+                        chatProxy.myData.Add(compressdData);
 
                         if (chatProxy.Connected)
                         {
@@ -128,7 +128,7 @@ namespace BririBex
                             // then the gzipped bytes.
                             NetPacket packet = new NetPacket();
                             packet.WriteProtocol(4);
-                            packet.WriteInt(chatProxy.sampleVriSuf);
+                            packet.WriteInt(chatProxy.sample);
                             packet.WriteInt(compressdData.Length);
                             packet.WriteBytes(compressdData);
                             chatProxy.Prog_Send(packet);
@@ -141,8 +141,8 @@ namespace BririBex
                 }
                 else
                 {
-                    chatProxy.isSendRecordVriSuf = false;
-                    chatProxy.recordClipVriSuf = null;
+                    chatProxy.isSendRecord = false;
+                    chatProxy.recordClip = null;
                     SendNotification("ChatMediatorrecordlengthshottips");
                 }
             }

@@ -175,12 +175,12 @@ namespace BririBex
             else
             {
                 this.ViewComponent.loadFinish -= new Action(this.Prog_LoadFinish);
-                this.ViewComponent.soundPressVriSuf -= new Action<bool>(this.Prog_SoundPress);
-                this.ViewComponent.cancelPressVriSuf -= new Action(this.Prog_CancelSend);
-                this.ViewComponent.recordLenShortVriSuf -= new Action(this.Prog_RecordLenShort);
-                this.ViewComponent.noVoiceDeviceVriSuf -= new Action(this.Prog_NoVoiceDevice);
-                this.ViewComponent.noVoicePermissionVriSuf -= new Action(this.Prog_NoVoicePermission);
-                this.ViewComponent.recordTimeFinishVriSuf -= new Action(this.Prog_RecordTimeFinish);
+                this.ViewComponent.soundPress -= new Action<bool>(this.Prog_SoundPress);
+                this.ViewComponent.cancelPress -= new Action(this.Prog_CancelSend);
+                this.ViewComponent.recordLenShort -= new Action(this.Prog_RecordLenShort);
+                this.ViewComponent.noVoiceDevice -= new Action(this.Prog_NoVoiceDevice);
+                this.ViewComponent.noVoicePermission -= new Action(this.Prog_NoVoicePermission);
+                this.ViewComponent.recordTimeFinish -= new Action(this.Prog_RecordTimeFinish);
                 base.OnRemove();
             }
         }
@@ -200,12 +200,12 @@ namespace BririBex
             {
                 this.ViewComponent = new RALREVANChatVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.ChatView));
                 this.ViewComponent.loadFinish += new Action(this.Prog_LoadFinish);
-                this.ViewComponent.soundPressVriSuf += new Action<bool>(this.Prog_SoundPress);
-                this.ViewComponent.cancelPressVriSuf += new Action(this.Prog_CancelSend);
-                this.ViewComponent.recordLenShortVriSuf += new Action(this.Prog_RecordLenShort);
-                this.ViewComponent.noVoiceDeviceVriSuf += new Action(this.Prog_NoVoiceDevice);
-                this.ViewComponent.noVoicePermissionVriSuf += new Action(this.Prog_NoVoicePermission);
-                this.ViewComponent.recordTimeFinishVriSuf += new Action(this.Prog_RecordTimeFinish);
+                this.ViewComponent.soundPress += new Action<bool>(this.Prog_SoundPress);
+                this.ViewComponent.cancelPress += new Action(this.Prog_CancelSend);
+                this.ViewComponent.recordLenShort += new Action(this.Prog_RecordLenShort);
+                this.ViewComponent.noVoiceDevice += new Action(this.Prog_NoVoiceDevice);
+                this.ViewComponent.noVoicePermission += new Action(this.Prog_NoVoicePermission);
+                this.ViewComponent.recordTimeFinish += new Action(this.Prog_RecordTimeFinish);
                 this.ViewComponent.Prog_Show(false);
                 base.Prog_Init();
             }

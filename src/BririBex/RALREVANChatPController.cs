@@ -15,41 +15,41 @@ namespace BririBex
     {
         public new const string NAME = "Chatproxy";
         public const string CONNECT = "connectchatserver";
-        public static List<string> exceptionMsgsVriSuf = new List<string>();
-        private static object lockObjectVriSuf = new object();
-        private UnitySocket socketVriSuf;
-        private NetPacketParser parserVriSuf;
-        private List<byte[]> receivedDataVriSuf = new List<byte[]>();
-        private float timeoutVriSuf = 0;
-        private float heartVriSuf = 0;
-        private bool heartCallbackVriSuf;
-        private int heartCountVriSuf = 1;
-        public bool inFriendtableVriSuf;
-        public List<AudioClip> audioclipListVriSuf;
-        public List<byte[]> myDataVriSuf = new List<byte[]>();
-        public AudioSource audioSourceVriSuf;
-        public AudioSource audioSource0VriSuf;
-        public AudioSource audioSource1VriSuf;
-        public AudioSource audioSource2VriSuf;
-        public AudioSource audioSource3VriSuf;
-        public AudioSource audioSource4VriSuf;
-        public List<AudioSource> lAudioVriSuf = new List<AudioSource>();
-        public AudioClip recordClipVriSuf;
-        public int sampleVriSuf;
-        public int deviceFreqMaxVriSuf;
-        public int deviceFreqMinVriSuf;
-        public float inputGainVriSuf = 1;
-        public float outputGainVriSuf = 2;
-        public bool isSendRecordVriSuf = true;
-        public string deviceNameVriSuf = string.Empty;
-        public bool joinRoomVriSuf;
-        private float lastgetmsgtimeVriSuf = 0;
+        public static List<string> exceptionMsgs = new List<string>();
+        private static object lockObject = new object();
+        private UnitySocket socket;
+        private NetPacketParser parser;
+        private List<byte[]> receivedData = new List<byte[]>();
+        private float timeout = 0;
+        private float heart = 0;
+        private bool heartCallback;
+        private int heartCount = 1;
+        public bool inFriendtable;
+        public List<AudioClip> audioclipList;
+        public List<byte[]> myData = new List<byte[]>();
+        public AudioSource audioSource;
+        public AudioSource audioSource0;
+        public AudioSource audioSource1;
+        public AudioSource audioSource2;
+        public AudioSource audioSource3;
+        public AudioSource audioSource4;
+        public List<AudioSource> lAudio = new List<AudioSource>();
+        public AudioClip recordClip;
+        public int sample;
+        public int deviceFreqMax;
+        public int deviceFreqMin;
+        public float inputGain = 1;
+        public float outputGain = 2;
+        public bool isSendRecord = true;
+        public string deviceName = string.Empty;
+        public bool joinRoom;
+        private float lastgetmsgtime = 0;
 
-        public Dictionary<int, bool> CanplayVoiceVriSuf = new Dictionary<int, bool>();
+        public Dictionary<int, bool> CanplayVoice = new Dictionary<int, bool>();
 
-        private float preTimeVriSuf = 0f;
-        private bool connectFailVriSuf = false;
-        private float preReconnectTimeVriSuf = 0f;
+        private float preTime = 0f;
+        private bool connectFail = false;
+        private float preReconnectTime = 0f;
         public RALREVANChatPController() : base(NAME)
         {
         }
@@ -59,13 +59,13 @@ namespace BririBex
         /// </summary>
         public void Prog_ClearChatData()
         {
-            lock (lockObjectVriSuf)
+            lock (lockObject)
             {
-                if (receivedDataVriSuf.Count > 0)
+                if (receivedData.Count > 0)
                 {
-                    byte[] tmp = receivedDataVriSuf[receivedDataVriSuf.Count - 1];
-                    receivedDataVriSuf.Clear();
-                    receivedDataVriSuf.Add(tmp);
+                    byte[] tmp = receivedData[receivedData.Count - 1];
+                    receivedData.Clear();
+                    receivedData.Add(tmp);
                 }
             }
         }
@@ -75,9 +75,9 @@ namespace BririBex
         /// </summary>
         public bool Prog_GetCanSpeak(int uid)
         {
-            if (CanplayVoiceVriSuf.Count > 0 && CanplayVoiceVriSuf.ContainsKey(uid))
+            if (CanplayVoice.Count > 0 && CanplayVoice.ContainsKey(uid))
             {
-                return CanplayVoiceVriSuf[uid];
+                return CanplayVoice[uid];
             }
             else
             {
@@ -90,26 +90,26 @@ namespace BririBex
         /// </summary>
         public void Prog_Init()
         {
-            if (socketVriSuf == null)
+            if (socket == null)
             {
-                socketVriSuf = new UnitySocket();
-                socketVriSuf.onConnect += this.Prog_OnConnected;
-                socketVriSuf.onData += this.Prog_OnReceiveData;
-                socketVriSuf.onError += this.Prog_OnError;
-                socketVriSuf.onDisconnect += this.Prog_OnDisconnect;
+                socket = new UnitySocket();
+                socket.onConnect += this.Prog_OnConnected;
+                socket.onData += this.Prog_OnReceiveData;
+                socket.onError += this.Prog_OnError;
+                socket.onDisconnect += this.Prog_OnDisconnect;
             }
 
-            inFriendtableVriSuf = true;
-            connectFailVriSuf = false;
-            CanplayVoiceVriSuf.Clear();
-            audioclipListVriSuf = new List<AudioClip>();
+            inFriendtable = true;
+            connectFail = false;
+            CanplayVoice.Clear();
+            audioclipList = new List<AudioClip>();
             //初始化
-            audioSourceVriSuf = Main.instance.common.transform.Find("Audio/audioRecord").GetComponent<AudioSource>();
-            audioSource0VriSuf = Main.instance.common.transform.Find("Audio/audioPlay0").GetComponent<AudioSource>();
-            audioSource1VriSuf = Main.instance.common.transform.Find("Audio/audioPlay1").GetComponent<AudioSource>();
-            audioSource2VriSuf = Main.instance.common.transform.Find("Audio/audioPlay2").GetComponent<AudioSource>();
-            audioSource3VriSuf = Main.instance.common.transform.Find("Audio/audioPlay3").GetComponent<AudioSource>();
-            audioSource4VriSuf = Main.instance.common.transform.Find("Audio/audioPlay4").GetComponent<AudioSource>();
+            audioSource = Main.instance.common.transform.Find("Audio/audioRecord").GetComponent<AudioSource>();
+            audioSource0 = Main.instance.common.transform.Find("Audio/audioPlay0").GetComponent<AudioSource>();
+            audioSource1 = Main.instance.common.transform.Find("Audio/audioPlay1").GetComponent<AudioSource>();
+            audioSource2 = Main.instance.common.transform.Find("Audio/audioPlay2").GetComponent<AudioSource>();
+            audioSource3 = Main.instance.common.transform.Find("Audio/audioPlay3").GetComponent<AudioSource>();
+            audioSource4 = Main.instance.common.transform.Find("Audio/audioPlay4").GetComponent<AudioSource>();
             Main.updateEvent -= Update;
             Main.updateEvent += Update;
            
@@ -117,23 +117,23 @@ namespace BririBex
             string[] microphone = Microphone.devices;
             foreach (string name in microphone)
             {
-                Microphone.GetDeviceCaps(deviceNameVriSuf, out deviceFreqMinVriSuf, out deviceFreqMaxVriSuf);
-                deviceNameVriSuf = name;
+                Microphone.GetDeviceCaps(deviceName, out deviceFreqMin, out deviceFreqMax);
+                deviceName = name;
             }
         
-            lAudioVriSuf.Clear();
-            lAudioVriSuf.Add(audioSource0VriSuf);
-            lAudioVriSuf.Add(audioSource1VriSuf);
-            lAudioVriSuf.Add(audioSource2VriSuf);
-            lAudioVriSuf.Add(audioSource3VriSuf);
-            lAudioVriSuf.Add(audioSource4VriSuf);
+            lAudio.Clear();
+            lAudio.Add(audioSource0);
+            lAudio.Add(audioSource1);
+            lAudio.Add(audioSource2);
+            lAudio.Add(audioSource3);
+            lAudio.Add(audioSource4);
         }
         /// <summary>
         /// Prog停止Update
         /// </summary>
         public void Prog_StopUpdate()
         {
-            connectFailVriSuf = false;
+            connectFail = false;
             Main.updateEvent -= Update;          
         }
         /// <summary>
@@ -149,7 +149,7 @@ namespace BririBex
         void Update()
         {
 
-            if (!inFriendtableVriSuf)
+            if (!inFriendtable)
             {
                 return;
             }
@@ -160,17 +160,17 @@ namespace BririBex
 
                 if (Connected)
                 {
-                    if (joinRoomVriSuf)
+                    if (joinRoom)
                     {
-                        joinRoomVriSuf = false;
+                        joinRoom = false;
                         Prog_StartJoinRoom();
                     }
                     //30秒没收到数据，会主动重连
-                    if (lastgetmsgtimeVriSuf > 0 && (Time.time - lastgetmsgtimeVriSuf) > 30)
+                    if (lastgetmsgtime > 0 && (Time.time - lastgetmsgtime) > 30)
                     {
-                        lastgetmsgtimeVriSuf = Time.time;
-                        preTimeVriSuf = lastgetmsgtimeVriSuf;
-                        preReconnectTimeVriSuf = lastgetmsgtimeVriSuf;
+                        lastgetmsgtime = Time.time;
+                        preTime = lastgetmsgtime;
+                        preReconnectTime = lastgetmsgtime;
                         Prog_Disconnect(false);
                         return;
                     }
@@ -182,7 +182,7 @@ namespace BririBex
                         Prog_Disconnect(true);
                     }
 
-                    if ((Time.time - heartVriSuf) >= 10)
+                    if ((Time.time - heart) >= 10)
                     {
                         NetPacket newpack = new NetPacket();
                         newpack.WriteProtocol((short)ChatProtocol.CLIENT_TO_SERVER_HEART);
@@ -191,18 +191,18 @@ namespace BririBex
                     }
                 }
 
-                if (connectFailVriSuf)
+                if (connectFail)
                 {
-                    if (Time.time - preReconnectTimeVriSuf > 3f)
+                    if (Time.time - preReconnectTime > 3f)
                     {
-                        connectFailVriSuf = false;
+                        connectFail = false;
                         Prog_ReConnect();
-                        preReconnectTimeVriSuf = Time.time;
+                        preReconnectTime = Time.time;
                     }
                 }
                 else
                 {
-                    preReconnectTimeVriSuf = Time.time;
+                    preReconnectTime = Time.time;
                 }
             }
             catch
@@ -213,8 +213,8 @@ namespace BririBex
 
         private void Prog_OnConnected(bool success)
         {
-            connectFailVriSuf = !success;
-            joinRoomVriSuf = success;
+            connectFail = !success;
+            joinRoom = success;
         }
        
         /// <summary>
@@ -239,27 +239,27 @@ namespace BririBex
         public void Prog_Connect(string ip, int port)
         {
             //判断网络正常才可以进行连接
-            if (GameClient.IsConnectionOk() && !socketVriSuf.Connected)
+            if (GameClient.IsConnectionOk() && !socket.Connected)
             {
-                socketVriSuf.Disconnect();
+                socket.Disconnect();
 
-                parserVriSuf = new NetPacketParser();
-                parserVriSuf.onDataParsed -= this.Prog_OnDataParsed;
-                parserVriSuf.onDataParsed += this.Prog_OnDataParsed;
+                parser = new NetPacketParser();
+                parser.onDataParsed -= this.Prog_OnDataParsed;
+                parser.onDataParsed += this.Prog_OnDataParsed;
 
-                socketVriSuf.Connect(ip, port);
+                socket.Connect(ip, port);
 
-                lastgetmsgtimeVriSuf = Time.time;
+                lastgetmsgtime = Time.time;
             }
-            else if (!socketVriSuf.Connected)
+            else if (!socket.Connected)
             {
-                connectFailVriSuf = true;
+                connectFail = true;
             }
         }
 
         private void Prog_OnReceiveData(byte[] data)
         {
-            parserVriSuf.Decode(data);
+            parser.Decode(data);
         }
 
 
@@ -269,9 +269,9 @@ namespace BririBex
         {
             get
             {
-                if (socketVriSuf != null)
+                if (socket != null)
                 {
-                    return socketVriSuf.Connected;
+                    return socket.Connected;
                 }
                 return false;
             }
@@ -281,15 +281,15 @@ namespace BririBex
         /// </summary>
         public void Prog_Disconnect(bool connect)
         {
-            if (socketVriSuf != null)
+            if (socket != null)
             {
-                socketVriSuf.Disconnect();
+                socket.Disconnect();
             }
 
-            connectFailVriSuf = !connect;
+            connectFail = !connect;
             if (connect)
             {
-                inFriendtableVriSuf = false;
+                inFriendtable = false;
             }
         }
         /// <summary>
@@ -297,15 +297,15 @@ namespace BririBex
         /// </summary>
         public void Prog_Send(NetPacket data)
         {
-            heartVriSuf = Time.time;
-            socketVriSuf.Send(parserVriSuf.Encode(data));
+            heart = Time.time;
+            socket.Send(parser.Encode(data));
         }
 
         private void Prog_OnDataParsed(byte[] data)
         {
-            lock (receivedDataVriSuf)
+            lock (receivedData)
             {
-                receivedDataVriSuf.Add(data);
+                receivedData.Add(data);
             }
         }
 
@@ -314,13 +314,13 @@ namespace BririBex
         /// </summary>
         private void Prog_CheckReceivedData()
         {
-            lock (receivedDataVriSuf)
+            lock (receivedData)
             {
-                while (receivedDataVriSuf.Count > 0)
+                while (receivedData.Count > 0)
                 {
-                    lastgetmsgtimeVriSuf = Time.time;
-                    byte[] data = receivedDataVriSuf[0];
-                    receivedDataVriSuf.RemoveAt(0);
+                    lastgetmsgtime = Time.time;
+                    byte[] data = receivedData[0];
+                    receivedData.RemoveAt(0);
                     NetPacket pack = new NetPacket();
                     short protocol = pack.GetProtocol(data);
 
@@ -377,8 +377,8 @@ namespace BririBex
                             }
                             break;
                         case ChatProtocol.SERVER_TO_CLIENT_HEART:
-                            heartCountVriSuf = 1;
-                            heartCallbackVriSuf = true;
+                            heartCount = 1;
+                            heartCallback = true;
                             break;
                         default:
                             break;
@@ -416,7 +416,7 @@ namespace BririBex
         /// <param name="data"></param>
         public void Prog_SendJunkData(byte[] data)
         {
-            socketVriSuf.Send(data);
+            socket.Send(data);
         }
         /// <summary>
         /// Prog设置其他人的声效是否启用
@@ -426,7 +426,7 @@ namespace BririBex
 
             if (flag)
             {
-                if (!Microphone.IsRecording(deviceNameVriSuf))
+                if (!Microphone.IsRecording(deviceName))
                 {
                     RALREVANAudioClipManager.Instance.SetBKSoundVal(PlayerPrefs.GetFloat("SetVoiceMediatorbg", 1f));
                     RALREVANAudioClipManager.Instance.SetSoundVal(PlayerPrefs.GetFloat("SetVoiceMediatoreffect", 1f));
@@ -451,7 +451,7 @@ namespace BririBex
         /// </summary>
         public void Prog_SetChatingValue(bool flag)
         {
-            inFriendtableVriSuf = flag;
+            inFriendtable = flag;
         }
 
 

@@ -10,19 +10,19 @@ namespace BririBex
     /// </summary>
     public class RALREVANChatVController : RALREVANViewBase
     {
-        public GameObject btnMicVriSuf;
-        public GameObject micRecordVriSuf;
-        public GameObject cancerSendVriSuf;
-        public Action<bool> soundPressVriSuf;
-        public Action cancelPressVriSuf;
-        public Action recordLenShortVriSuf;
-        public Action noVoicePermissionVriSuf;
-        public Action noVoiceDeviceVriSuf;
-        public Action recordTimeFinishVriSuf;
-        private float preTimeVriSuf;
-        private bool isPressedVriSuf;
-        private bool isTimeFinishVriSuf;
-        private RALREVANChatPController chatProxyVriSuf;
+        public GameObject btnMic;
+        public GameObject micRecord;
+        public GameObject cancerSend;
+        public Action<bool> soundPress;
+        public Action cancelPress;
+        public Action recordLenShort;
+        public Action noVoicePermission;
+        public Action noVoiceDevice;
+        public Action recordTimeFinish;
+        private float preTime;
+        private bool isPressed;
+        private bool isTimeFinish;
+        private RALREVANChatPController chatProxy;
         private bool _prePressed;
         private float _preTime;
         private int _Lefttime;
@@ -61,10 +61,10 @@ namespace BririBex
             {
                 bridge.__Gen_Delegate_Imp25(this, go);
             }
-            else if (this.isPressedVriSuf && (this._view != null))
+            else if (this.isPressed && (this._view != null))
             {
-                this.micRecordVriSuf.gameObject.SetActive(false);
-                this.cancerSendVriSuf.gameObject.SetActive(true);
+                this.micRecord.gameObject.SetActive(false);
+                this.cancerSend.gameObject.SetActive(true);
             }
         }
 
@@ -75,10 +75,10 @@ namespace BririBex
             {
                 bridge.__Gen_Delegate_Imp25(this, go);
             }
-            else if (this.isPressedVriSuf && (this._view != null))
+            else if (this.isPressed && (this._view != null))
             {
-                this.micRecordVriSuf.gameObject.SetActive(true);
-                this.cancerSendVriSuf.gameObject.SetActive(false);
+                this.micRecord.gameObject.SetActive(true);
+                this.cancerSend.gameObject.SetActive(false);
             }
         }
 
@@ -92,11 +92,11 @@ namespace BririBex
             else
             {
                 base.Prog_InitView();
-                this.chatProxyVriSuf = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
-                this.btnMicVriSuf = this._view.transform.Find("btnmic").gameObject;
-                this.micRecordVriSuf = this._view.transform.Find("micRecord").gameObject;
-                this.cancerSendVriSuf = this._view.transform.Find("cancerSend").gameObject;
-                UIEventListener.Get(this.btnMicVriSuf).onPress += new UIEventListener.BoolDelegate(this.Prog_PressSpeak);
+                this.chatProxy = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
+                this.btnMic = this._view.transform.Find("btnmic").gameObject;
+                this.micRecord = this._view.transform.Find("micRecord").gameObject;
+                this.cancerSend = this._view.transform.Find("cancerSend").gameObject;
+                UIEventListener.Get(this.btnMic).onPress += new UIEventListener.BoolDelegate(this.Prog_PressSpeak);
             }
         }
 
@@ -119,18 +119,18 @@ namespace BririBex
                 }
                 // Both overlays are reset on every press and release before the branch chooses
                 // what to show.
-                this.isPressedVriSuf = flag;
-                this.micRecordVriSuf.SetActive(false);
-                this.cancerSendVriSuf.SetActive(false);
+                this.isPressed = flag;
+                this.micRecord.SetActive(false);
+                this.cancerSend.SetActive(false);
                 // Only a press that changes state is handled, so a repeated press event is
                 // ignored. A release is always handled.
-                if ((this._prePressed != this.isPressedVriSuf) || !this.isPressedVriSuf)
+                if ((this._prePressed != this.isPressed) || !this.isPressed)
                 {
                     this._prePressed = flag;
                     if (flag)
                     {
-                        this.isTimeFinishVriSuf = false;
-                        this.preTimeVriSuf = Time.time;
+                        this.isTimeFinish = false;
+                        this.preTime = Time.time;
                         this._preTime = Time.time;
                         // The update hook is removed before it is added, so it is never subscribed
                         // twice.
@@ -142,48 +142,48 @@ namespace BririBex
                             {
                                 // The drag handlers are cleared before they are added, so repeated
                                 // presses do not stack them.
-                                UIEventListener.Get(this.btnMicVriSuf).onDragOut = null;
-                                UIEventListener.Get(this.btnMicVriSuf).onDragOver = null;
-                                UIEventListener.Get(this.btnMicVriSuf).onDragOut += new UIEventListener.VoidDelegate(this.OnDragOut);
-                                UIEventListener.Get(this.btnMicVriSuf).onDragOver += new UIEventListener.VoidDelegate(this.OnDragOver);
+                                UIEventListener.Get(this.btnMic).onDragOut = null;
+                                UIEventListener.Get(this.btnMic).onDragOver = null;
+                                UIEventListener.Get(this.btnMic).onDragOut += new UIEventListener.VoidDelegate(this.OnDragOut);
+                                UIEventListener.Get(this.btnMic).onDragOver += new UIEventListener.VoidDelegate(this.OnDragOver);
                                 // Recording starts only once both a device and permission are
                                 // present. Otherwise only the matching alert event fires.
-                                this.soundPressVriSuf(flag);
-                                this.micRecordVriSuf.SetActive(true);
+                                this.soundPress(flag);
+                                this.micRecord.SetActive(true);
                             }
                             else
                             {
-                                this.noVoicePermissionVriSuf();
+                                this.noVoicePermission();
                             }
                         }
                         else
                         {
-                            this.noVoiceDeviceVriSuf();
+                            this.noVoiceDevice();
                         }
                     }
                     else
                     {
-                        this.micRecordVriSuf.SetActive(false);
-                        this.cancerSendVriSuf.SetActive(false);
+                        this.micRecord.SetActive(false);
+                        this.cancerSend.SetActive(false);
                         this._preTime = 0f;
                         this.Prog_StopUpdate();
                         // A release over a different object than the button counts as a cancel.
                         if ((UICamera.currentTouch.last != null) && (UICamera.currentTouch.last.name != go.name))
                         {
-                            this.cancelPressVriSuf();
+                            this.cancelPress();
                         }
                         else
                         {
-                            num = Time.time - this.preTimeVriSuf;
+                            num = Time.time - this.preTime;
                             // A hold shorter than 1 second is cancelled and reported as too short.
                             if (num < 1f)
                             {
-                                this.cancelPressVriSuf();
-                                this.recordLenShortVriSuf();
+                                this.cancelPress();
+                                this.recordLenShort();
                             }
-                            else if (!this.isTimeFinishVriSuf)
+                            else if (!this.isTimeFinish)
                             {
-                                this.soundPressVriSuf(flag);
+                                this.soundPress(flag);
                             }
                         }
                     }
@@ -200,11 +200,11 @@ namespace BririBex
             }
             else
             {
-                this.micRecordVriSuf.SetActive(false);
-                this.cancerSendVriSuf.SetActive(false);
-                if (this.soundPressVriSuf != null)
+                this.micRecord.SetActive(false);
+                this.cancerSend.SetActive(false);
+                if (this.soundPress != null)
                 {
-                    this.soundPressVriSuf(false);
+                    this.soundPress(false);
                 }
             }
         }
@@ -218,7 +218,7 @@ namespace BririBex
             }
             else if (this._view != null)
             {
-                this.cancerSendVriSuf.gameObject.SetActive(flag);
+                this.cancerSend.gameObject.SetActive(flag);
             }
         }
 
@@ -231,7 +231,7 @@ namespace BririBex
             }
             else if (this._view != null)
             {
-                this.btnMicVriSuf.transform.position = v;
+                this.btnMic.transform.position = v;
             }
         }
 
@@ -244,9 +244,9 @@ namespace BririBex
             }
             else if (this._view != null)
             {
-                this.btnMicVriSuf.transform.parent = t;
-                this.btnMicVriSuf.transform.localPosition = Vector3.zero;
-                this.btnMicVriSuf.transform.localScale = Vector3.one;
+                this.btnMic.transform.parent = t;
+                this.btnMic.transform.localPosition = Vector3.zero;
+                this.btnMic.transform.localScale = Vector3.one;
             }
         }
 
@@ -259,7 +259,7 @@ namespace BririBex
             }
             else if (this._view != null)
             {
-                this.micRecordVriSuf.gameObject.SetActive(flag);
+                this.micRecord.gameObject.SetActive(flag);
             }
         }
 
@@ -306,14 +306,14 @@ namespace BririBex
                 {
                     // Overlays and drag handlers are reset only when a timeout listener exists.
                     // The countdown stops either way.
-                    if (this.recordTimeFinishVriSuf != null)
+                    if (this.recordTimeFinish != null)
                     {
-                        this.micRecordVriSuf.SetActive(false);
-                        this.cancerSendVriSuf.SetActive(false);
-                        UIEventListener.Get(this.btnMicVriSuf).onDragOut = null;
-                        UIEventListener.Get(this.btnMicVriSuf).onDragOver = null;
-                        this.isTimeFinishVriSuf = true;
-                        this.recordTimeFinishVriSuf();
+                        this.micRecord.SetActive(false);
+                        this.cancerSend.SetActive(false);
+                        UIEventListener.Get(this.btnMic).onDragOut = null;
+                        UIEventListener.Get(this.btnMic).onDragOver = null;
+                        this.isTimeFinish = true;
+                        this.recordTimeFinish();
                     }
                     this.Prog_StopUpdate();
                 }
@@ -333,7 +333,7 @@ namespace BririBex
             }
             else if (this._view != null)
             {
-                this.micRecordVriSuf.transform.Find("time").GetComponent<UILabel>().text = sec.ToString();
+                this.micRecord.transform.Find("time").GetComponent<UILabel>().text = sec.ToString();
             }
         }
 
@@ -351,7 +351,7 @@ namespace BririBex
                 {
                     return;
                 }
-                sprite = this.micRecordVriSuf.transform.Find("voice").GetComponent<UISprite>();
+                sprite = this.micRecord.transform.Find("voice").GetComponent<UISprite>();
                 // cur is treated as a percentage. For example, 45 gives a fill of 0.45. Values
                 // outside 0 to 100 are passed through unclamped.
                 sprite.fillAmount = cur / 100f;

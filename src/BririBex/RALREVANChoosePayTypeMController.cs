@@ -45,7 +45,7 @@ namespace BririBex
             ViewComponent = new RALREVANChoosePayTypeVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.ChoosePayType));
 
             ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.functionVriSuf += Prog_Function;
+            ViewComponent.function += Prog_Function;
 
             ViewComponent.Prog_Show();
 
@@ -58,7 +58,7 @@ namespace BririBex
             // Unsubscribing needs ViewComponent to be set; after DESTROY or a close click it is
             // null and this dereference throws.
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.functionVriSuf -= Prog_Function;
+            ViewComponent.function -= Prog_Function;
 
             base.OnRemove();
         }

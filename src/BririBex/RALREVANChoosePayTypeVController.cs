@@ -8,17 +8,17 @@ namespace BririBex
     /// </summary>
     public class RALREVANChoosePayTypeVController : RALREVANViewBase
     {
-        private bool _isShowVriSuf = false;
+        private bool _isShow = false;
 
-        public event System.Action<string> functionVriSuf;
-        private GameObject _mainBtnsVriSuf;
+        public event System.Action<string> function;
+        private GameObject _mainBtns;
 
         //左右某个支付
-        private GameObject leftBtnVriSuf;
-        private GameObject rightBtnVriSuf;
+        private GameObject leftBtn;
+        private GameObject rightBtn;
 
         //关闭支付界面
-        private GameObject closeBtnVriSuf;
+        private GameObject closeBtn;
 
         //构造方法
         public RALREVANChoosePayTypeVController(SSWYUIAsset asset)
@@ -36,22 +36,22 @@ namespace BririBex
 
 
             //左边2个按钮
-            leftBtnVriSuf = this._view.transform.Find("UseBoxPanel/group/0/button").gameObject;
+            leftBtn = this._view.transform.Find("UseBoxPanel/group/0/button").gameObject;
             // Each button runs its callback only after its press tween finishes, and gets the
             // button's GameObject.
-            EffectButtonEvent.Get(leftBtnVriSuf).SetTarget(leftBtnVriSuf);
-            EffectButtonEvent.Get(leftBtnVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnClickLeft);
+            EffectButtonEvent.Get(leftBtn).SetTarget(leftBtn);
+            EffectButtonEvent.Get(leftBtn).SetPlayTweenFinishCallBackWithObj(Prog_OnClickLeft);
 
-            rightBtnVriSuf = this._view.transform.Find("UseBoxPanel/group/1/button").gameObject;
-            EffectButtonEvent.Get(rightBtnVriSuf).SetTarget(rightBtnVriSuf);
-            EffectButtonEvent.Get(rightBtnVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnClickRight);
+            rightBtn = this._view.transform.Find("UseBoxPanel/group/1/button").gameObject;
+            EffectButtonEvent.Get(rightBtn).SetTarget(rightBtn);
+            EffectButtonEvent.Get(rightBtn).SetPlayTweenFinishCallBackWithObj(Prog_OnClickRight);
 
 
             //关闭支付按钮
-            closeBtnVriSuf = this._view.transform.Find("UseBoxPanel/btnClose").gameObject;
-            EffectButtonEvent.Get(closeBtnVriSuf).SetTarget(closeBtnVriSuf);
+            closeBtn = this._view.transform.Find("UseBoxPanel/btnClose").gameObject;
+            EffectButtonEvent.Get(closeBtn).SetTarget(closeBtn);
             // The close button sends its GameObject name, "btnClose", which the mediator matches.
-            EffectButtonEvent.Get(closeBtnVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
+            EffectButtonEvent.Get(closeBtn).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
 
         }
 
@@ -71,9 +71,9 @@ namespace BririBex
         private void Prog_OnClick(GameObject go)
         {
             // Nothing happens if no mediator has subscribed.
-            if (functionVriSuf != null)
+            if (function != null)
             {
-                functionVriSuf(go.name);
+                function(go.name);
             }
         }
 
@@ -84,7 +84,7 @@ namespace BririBex
         private void Prog_OnClickLeft(GameObject go)
         {
             // Index 0 is the left (diamond) option and 1 the right (phone credit) option; the same
-            // split picks both the store page and czTypeVriSuf.
+            // split picks both the store page and czType.
             Prog_ShowStore(0);
         }
 
@@ -122,18 +122,18 @@ namespace BririBex
                 {
                     if (item.pay_value == RechargeItem_Yh.cz_price)
                     {
-                        // If no item matches, idsVriSuf keeps its previous value.
-                        storePController.idsVriSuf = ids;
+                        // If no item matches, ids keeps its previous value.
+                        storePController.ids = ids;
                         break;
                     }
                     ids += 1;
                 }
                 if (iIndex == 0)
-                    storePController.czTypeVriSuf = 0;
+                    storePController.czType = 0;
                 else
-                    storePController.czTypeVriSuf = 1;
+                    storePController.czType = 1;
 
-                // Sent last, after idsVriSuf and czTypeVriSuf are set, so the store reads the new
+                // Sent last, after ids and czType are set, so the store reads the new
                 // values.
                 GameFacade.Instance.SendNotification("StoreMediatorpaytype");
 

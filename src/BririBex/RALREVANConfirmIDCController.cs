@@ -17,8 +17,8 @@ namespace BririBex
         /// </summary>
         private void CallBack(char ch, string str)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("confirm id");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("confirm id");
+            SSWYUIMask.Instance.Prog_UnLock("confirm id");
+            SSWYUILoading.Instance.Prog_Hide("confirm id");
             // The verification screen is hidden for every result, before the alert is shown.
             base.SendNotification("IDVersificationMediatorhide");
             if (ch == '0')
@@ -35,7 +35,7 @@ namespace BririBex
                 // fewer than two fields would throw.
                 string[] strArray = str.Split(new char[] { ',' });
                 RALREVANPlayerPController controller = base.Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-                controller.MyInfo.IDCardVriSuf = strArray[1];
+                controller.MyInfo.IDCard = strArray[1];
                 base.SendNotification("UserInfoMediatorupdate role info");
                 // The screen is destroyed only when the player accepts the alert, through
                 // CloseIDVerification.
@@ -53,8 +53,8 @@ namespace BririBex
             List<string> body = (List<string>)notification.Body;
             // Here the lock is taken before sending, unlike the sibling commands, so the UI is
             // masked even if the callback arrives at once.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("confirm id", 0x63);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("confirm id");
+            SSWYUIMask.Instance.Prog_Lock("confirm id", 0x63);
+            SSWYUILoading.Instance.Prog_Show("confirm id");
             SupportConnect.SendToSupportServer(DataCommand.sfVerificationGetPwd, body, new SupportConnCallBack(this.CallBack));
         }
     }

@@ -283,8 +283,8 @@ namespace BririBex
             switch (createMode)
             {
                 case CreateMode.NormalRoom:
-                    RALREVANRoomPController.ftablesvrinfoVriSuf.iClubID = 0;
-                    RALREVANRoomPController.ftablesvrinfoVriSuf.game_id = currentGameID;
+                    RALREVANRoomPController.ftablesvrinfo.iClubID = 0;
+                    RALREVANRoomPController.ftablesvrinfo.game_id = currentGameID;
                     // The view is hidden before CreateNormal, so it stays hidden even when the
                     // phone-binding alert appears instead of a room.
                     this.ViewComponent.Prog_Hide();
@@ -298,8 +298,8 @@ namespace BririBex
                     RALREVANGamePController.IsOpenClubRoom = true;
                     break;
                 case CreateMode.CustomRoom:
-                    RALREVANRoomPController.ftablesvrinfoVriSuf.iClubID = currentClubObj.club_id;
-                    RALREVANRoomPController.ftablesvrinfoVriSuf.game_id = currentGameID;
+                    RALREVANRoomPController.ftablesvrinfo.iClubID = currentClubObj.club_id;
+                    RALREVANRoomPController.ftablesvrinfo.game_id = currentGameID;
                     RALREVANGamePController.IsOpenClubRoom = true;
                     int netWorkState = XDataMessage.GetNetWorkState();
                     Debug.Log("state:" + XDataMessage.GetNetWorkState());
@@ -307,16 +307,16 @@ namespace BririBex
                     // state above zero. Otherwise the UI is locked under "FriendClubMediator" with
                     // a loading screen, a reconnect state is set, and a friend hall login is
                     // requested.
-                    if (RALREVANRoomPController.bPersistentConnectionVriSuf &&
+                    if (RALREVANRoomPController.bPersistentConnection &&
                         XDataMessage.GetNetWorkState() > 0)
                     {
                         CreateNormal();
                     }
                     else
                     {
-                        SSWYUIMask.InstanceVriSuf.Prog_Lock("FriendClubMediator", 99);
-                        SSWYUILoading.InstanceVriSuf.Prog_Show("FriendClubMediator");
-                        RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.CreateCustomRoom;
+                        SSWYUIMask.Instance.Prog_Lock("FriendClubMediator", 99);
+                        SSWYUILoading.Instance.Prog_Show("FriendClubMediator");
+                        RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.CreateCustomRoom;
                         base.SendNotification("login friendhall", 1, null);
                     }
                     break;
@@ -336,7 +336,7 @@ namespace BririBex
         {
             // Pay method 3 needs the player's confirmation first. Only Confirm sends the request,
             // and Cancle does nothing.
-            if (RALREVANRoomPController.ftablesvrinfoVriSuf.costway_select == 3)
+            if (RALREVANRoomPController.ftablesvrinfo.costway_select == 3)
             {
                 RALREVANAlertInfo info = new RALREVANAlertInfo("提示", "您选择了【亲友圈钻石】付房费，消耗的钻石直接从您身上扣除", "在想想", "确定使用", new Action(Cancle), new Action(Confirm), BtnColor.red, BtnColor.green, false);
                 base.SendNotification("AlertMediatorshow_message_public", info, null);
@@ -368,10 +368,10 @@ namespace BririBex
         {
             RALREVANRoomPController sswyroomPController = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
             RALREVANPlayerPController sswyplayerPController = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            if (RALREVANRoomPController.ftablesvrinfoVriSuf.isReqMobile)
+            if (RALREVANRoomPController.ftablesvrinfo.isReqMobile)
             {
                 // A phone of "-" counts as unbound, the same as an empty one.
-                if (!string.IsNullOrEmpty(sswyplayerPController.MyInfo.PhoneVriSuf) && !sswyplayerPController.MyInfo.PhoneVriSuf.Equals("-"))
+                if (!string.IsNullOrEmpty(sswyplayerPController.MyInfo.Phone) && !sswyplayerPController.MyInfo.Phone.Equals("-"))
                 {
                     sswyroomPController.Prog_CreatFriendTable();
                     return;

@@ -602,15 +602,15 @@ namespace BririBex
             // Sends the options the player last picked in the room controller's shared selection,
             // so that selection must be filled before this is called. A return of 0 only means the
             // request went out; the server's verdict arrives later in On_FriendClub_AutoPlaySet.
-            int err_code = ElteNo.CBase.FrdClub.AddClubAutoPlaySet(clubid, gameid, RALREVANRoomPController.ftablesvrinfoVriSuf.part_select, RALREVANRoomPController.ftablesvrinfoVriSuf.di_select, RALREVANRoomPController.ftablesvrinfoVriSuf.costway_select, RALREVANRoomPController.ftablesvrinfoVriSuf.playway_select, RALREVANRoomPController.ftablesvrinfoVriSuf.disable_daoju, RALREVANRoomPController.ftablesvrinfoVriSuf.isReqMobile, RALREVANRoomPController.ftablesvrinfoVriSuf.isRegGps);
+            int err_code = ElteNo.CBase.FrdClub.AddClubAutoPlaySet(clubid, gameid, RALREVANRoomPController.ftablesvrinfo.part_select, RALREVANRoomPController.ftablesvrinfo.di_select, RALREVANRoomPController.ftablesvrinfo.costway_select, RALREVANRoomPController.ftablesvrinfo.playway_select, RALREVANRoomPController.ftablesvrinfo.disable_daoju, RALREVANRoomPController.ftablesvrinfo.isReqMobile, RALREVANRoomPController.ftablesvrinfo.isRegGps);
 
             if (err_code == 0)
             {
                 // Loading and mask share the LOCK key with the reply handler, which hides and
                 // unlocks by the same key. The loading timeout (61) is one above the mask lock
                 // (60).
-                SSWYUILoading.InstanceVriSuf.Prog_Show(LOCK, 61);
-                SSWYUIMask.InstanceVriSuf.Prog_Lock(LOCK, 60);
+                SSWYUILoading.Instance.Prog_Show(LOCK, 61);
+                SSWYUIMask.Instance.Prog_Lock(LOCK, 60);
             }else
             {
                 // Code 1 offers a retry that logs back into the hall; any other nonzero code is
@@ -630,12 +630,12 @@ namespace BririBex
         //修改自动房
         public void SendModifyAutomatic(int clubid,int autoplay_id,string gameid)
         {
-            int err_code = ElteNo.CBase.FrdClub.ModifyClubAutoPlaySet(clubid, autoplay_id, gameid, RALREVANRoomPController.ftablesvrinfoVriSuf.part_select, RALREVANRoomPController.ftablesvrinfoVriSuf.di_select, RALREVANRoomPController.ftablesvrinfoVriSuf.costway_select, RALREVANRoomPController.ftablesvrinfoVriSuf.playway_select, RALREVANRoomPController.ftablesvrinfoVriSuf.disable_daoju, RALREVANRoomPController.ftablesvrinfoVriSuf.isReqMobile, RALREVANRoomPController.ftablesvrinfoVriSuf.isRegGps);
+            int err_code = ElteNo.CBase.FrdClub.ModifyClubAutoPlaySet(clubid, autoplay_id, gameid, RALREVANRoomPController.ftablesvrinfo.part_select, RALREVANRoomPController.ftablesvrinfo.di_select, RALREVANRoomPController.ftablesvrinfo.costway_select, RALREVANRoomPController.ftablesvrinfo.playway_select, RALREVANRoomPController.ftablesvrinfo.disable_daoju, RALREVANRoomPController.ftablesvrinfo.isReqMobile, RALREVANRoomPController.ftablesvrinfo.isRegGps);
 
             if (err_code == 0)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Show(LOCK, 61);
-                SSWYUIMask.InstanceVriSuf.Prog_Lock(LOCK, 60);
+                SSWYUILoading.Instance.Prog_Show(LOCK, 61);
+                SSWYUIMask.Instance.Prog_Lock(LOCK, 60);
             }
             else
             {
@@ -681,8 +681,8 @@ namespace BririBex
             int err_code = ElteNo.CBase.FrdClub.RemoveClubAutoPlaySet(clubid, autoplay_id);
             if (err_code == 0)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Show(LOCK, 61);
-                SSWYUIMask.InstanceVriSuf.Prog_Lock(LOCK, 60);
+                SSWYUILoading.Instance.Prog_Show(LOCK, 61);
+                SSWYUIMask.Instance.Prog_Lock(LOCK, 60);
             }
             else
             {
@@ -700,8 +700,8 @@ namespace BririBex
         {
             // Runs first for every reply, success or error, so the loading and mask opened by the
             // three Send methods are always released.
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(LOCK);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(LOCK);
+            SSWYUILoading.Instance.Prog_Hide(LOCK);
+            SSWYUIMask.Instance.Prog_UnLock(LOCK);
 
             RALREVANFriendClubPController mProxy = GameFacade.Instance.RetrieveProxy("FriendClubProxy") as RALREVANFriendClubPController;
 

@@ -444,17 +444,17 @@ namespace BririBex
             Debug.Log("-----------------------------start---------------------------------");
             Debug.Log("currentGameID:" + currentGameID);
 
-            Debug.Log("server_id:" + RALREVANRoomPController.ftablesvrinfoVriSuf.server_id);
-            Debug.Log("part_select:" + RALREVANRoomPController.ftablesvrinfoVriSuf.part_select);
-            Debug.Log("di_select:" + RALREVANRoomPController.ftablesvrinfoVriSuf.di_select);
-            Debug.Log("costway_select:" + RALREVANRoomPController.ftablesvrinfoVriSuf.costway_select);
-            Debug.Log("disable_daoju:" + RALREVANRoomPController.ftablesvrinfoVriSuf.disable_daoju);
-            Debug.Log("isReqMobile:" + RALREVANRoomPController.ftablesvrinfoVriSuf.isReqMobile);
+            Debug.Log("server_id:" + RALREVANRoomPController.ftablesvrinfo.server_id);
+            Debug.Log("part_select:" + RALREVANRoomPController.ftablesvrinfo.part_select);
+            Debug.Log("di_select:" + RALREVANRoomPController.ftablesvrinfo.di_select);
+            Debug.Log("costway_select:" + RALREVANRoomPController.ftablesvrinfo.costway_select);
+            Debug.Log("disable_daoju:" + RALREVANRoomPController.ftablesvrinfo.disable_daoju);
+            Debug.Log("isReqMobile:" + RALREVANRoomPController.ftablesvrinfo.isReqMobile);
 
-            // This logging reads the static ftablesvrinfoVriSuf that SetPlayWays is expected to
+            // This logging reads the static ftablesvrinfo that SetPlayWays is expected to
             // have filled.
-            for (int i = 0; i < RALREVANRoomPController.ftablesvrinfoVriSuf.playway_select.Count; i++) {
-                Debug.Log("playway_select:" + RALREVANRoomPController.ftablesvrinfoVriSuf.playway_select[i]);
+            for (int i = 0; i < RALREVANRoomPController.ftablesvrinfo.playway_select.Count; i++) {
+                Debug.Log("playway_select:" + RALREVANRoomPController.ftablesvrinfo.playway_select[i]);
             }
             Debug.Log("-----------------------------end---------------------------------");
 

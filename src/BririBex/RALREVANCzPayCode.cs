@@ -11,28 +11,28 @@ namespace BririBex
     public class RALREVANCzPayCode
     {
         // The vri suf.
-        private int _idVriSuf;
+        private int _id;
 
         // The name of the info vri suf.
-        private string _infoVriSuf;
+        private string _info;
 
         // The price one vri suf.
-        private int _priceOneVriSuf;
+        private int _priceOne;
 
         // The price second vri suf.
-        private int _priceSecondVriSuf;
+        private int _priceSecond;
 
         // The price thd vri suf.
-        private int _priceThdVriSuf;
+        private int _priceThd;
 
         // The pay code one vri suf.
-        private string _payCodeOneVriSuf;
+        private string _payCodeOne;
 
         // The pay code second vri suf.
-        private string _payCodeSecondVriSuf;
+        private string _payCodeSecond;
 
         // The pay code thd vri suf.
-        private string _payCodeThdVriSuf;
+        private string _payCodeThd;
 
         // Init the specified id, price one, price two, pricethd, pcdone, pcdtwo and pcdthd.
 
@@ -56,24 +56,24 @@ namespace BririBex
             // These empty-string defaults are overwritten a few lines below, so a null argument
             // still leaves the field null; callers reading the pay codes or info should not assume
             // they are non-null.
-            _infoVriSuf = string.Empty;
-            _payCodeOneVriSuf = string.Empty;
-            _payCodeSecondVriSuf = string.Empty;
-            _payCodeThdVriSuf = string.Empty;
+            _info = string.Empty;
+            _payCodeOne = string.Empty;
+            _payCodeSecond = string.Empty;
+            _payCodeThd = string.Empty;
 
             // Arguments are stored as given, with no range or consistency checks: a zero or
             // negative price, or a duplicate id, is kept as is.
-            _idVriSuf = id;
-            _infoVriSuf = info;
+            _id = id;
+            _info = info;
             // Each price lines up with the pay code of the same position; priceOne goes with
             // pcdone, priceTwo with pcdtwo and pricethd with pcdthd. Reordering one side without
             // the other pairs a price with the wrong code.
-            _priceOneVriSuf = priceOne;
-            _priceSecondVriSuf = priceTwo;
-            _priceThdVriSuf = pricethd;
-            _payCodeOneVriSuf = pcdone;
-            _payCodeSecondVriSuf = pcdtwo;
-            _payCodeThdVriSuf = pcdthd;
+            _priceOne = priceOne;
+            _priceSecond = priceTwo;
+            _priceThd = pricethd;
+            _payCodeOne = pcdone;
+            _payCodeSecond = pcdtwo;
+            _payCodeThd = pcdthd;
         }
 
         // Gets the identifier vri suf.
@@ -83,13 +83,13 @@ namespace BririBex
         /// Gets the identifier vri suf.
         /// </summary>
         /// <value>The identifier vri suf.</value>
-        public int IdVriSuf
+        public int Id
         {
             get {
-                return _idVriSuf;
+                return _id;
             }
             set {
-                _idVriSuf = value;
+                _id = value;
             }
         }
 
@@ -100,13 +100,13 @@ namespace BririBex
         /// Gets the info vri suf.
         /// </summary>
         /// <value>The info vri suf.</value>
-        public string InfoVriSuf
+        public string Info
         {
             get {
-                return _infoVriSuf;
+                return _info;
             }
             set {
-                _infoVriSuf = value;
+                _info = value;
             }
         }
 
@@ -117,13 +117,13 @@ namespace BririBex
         /// Gets the price one vri suf.
         /// </summary>
         /// <value>The price one vri suf.</value>
-        public int PriceOneVriSuf
+        public int PriceOne
         {
             get {
-                return _priceOneVriSuf;
+                return _priceOne;
             }
             set {
-                _priceOneVriSuf = value;
+                _priceOne = value;
             }
         }
 
@@ -134,13 +134,13 @@ namespace BririBex
         /// Gets the price second vri suf.
         /// </summary>
         /// <value>The price second vri suf.</value>
-        public int PriceSecondVriSuf
+        public int PriceSecond
         {
             get {
-                return _priceSecondVriSuf;
+                return _priceSecond;
             }
             set {
-                _priceSecondVriSuf = value;
+                _priceSecond = value;
             }
         }
 
@@ -151,13 +151,13 @@ namespace BririBex
         /// Gets the price thd vri suf.
         /// </summary>
         /// <value>The price thd vri suf.</value>
-        public int PriceThdVriSuf
+        public int PriceThd
         {
             get {
-                return _priceThdVriSuf;
+                return _priceThd;
             }
             set {
-                _priceThdVriSuf = value;
+                _priceThd = value;
             }
         }
 
@@ -168,13 +168,13 @@ namespace BririBex
         /// Gets the pay code one vri suf.
         /// </summary>
         /// <value>The pay code one vri suf.</value>
-        public string PayCodeOneVriSuf
+        public string PayCodeOne
         {
             get {
-                return _payCodeOneVriSuf;
+                return _payCodeOne;
             }
             set {
-                _payCodeOneVriSuf = value;
+                _payCodeOne = value;
             }
         }
 
@@ -185,13 +185,13 @@ namespace BririBex
         /// Gets the pay code second vri suf.
         /// </summary>
         /// <value>The pay code second vri suf.</value>
-        public string PayCodeSecondVriSuf
+        public string PayCodeSecond
         {
             get {
-                return _payCodeSecondVriSuf;
+                return _payCodeSecond;
             }
             set {
-                _payCodeSecondVriSuf = value;
+                _payCodeSecond = value;
             }
         }
 
@@ -202,13 +202,13 @@ namespace BririBex
         /// Gets the pay code thd vri suf.
         /// </summary>
         /// <value>The pay code thd vri suf.</value>
-        public string PayCodeThdVriSuf
+        public string PayCodeThd
         {
             get {
-                return _payCodeThdVriSuf;
+                return _payCodeThd;
             }
             set {
-                _payCodeThdVriSuf = value;
+                _payCodeThd = value;
             }
         }
     }

@@ -23,7 +23,7 @@ namespace BririBex
             RALREVANPlayerPController _pProxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // Set before the deal is applied, so anything reading the player state while dealing
             // already sees Game.
-            _pProxy.MyInfo.StateVriSuf = RALREVANPlayerState.Game;
+            _pProxy.MyInfo.State = RALREVANPlayerState.Game;
             ElteNo.CBase.LpRenWu lpTask = ElteNo.CBase.GameClient.GetLpRenWu();
             // With no task object the reward step is skipped.
             if (lpTask != null)
@@ -178,7 +178,7 @@ namespace BririBex
             RALREVANPlayerPController _pProxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // Statistics and achievements read this state, so it is set to GameEnd after the
             // winning hand has been applied.
-            _pProxy.MyInfo.StateVriSuf = RALREVANPlayerState.GameEnd;
+            _pProxy.MyInfo.State = RALREVANPlayerState.GameEnd;
         }
     }
     /// <summary>
@@ -240,7 +240,7 @@ namespace BririBex
         private void ConnectChatServer()
         {
             // Convert.ToInt32 throws if the id is not numeric.
-            int userId = Convert.ToInt32(_pProxy.MyInfo.UserIDVriSuf);
+            int userId = Convert.ToInt32(_pProxy.MyInfo.UserID);
             int tableId = Convert.ToInt32(ElteNo.CBase.FriendTable.GetCurFriendTableId());
             string key = ElteNo.CBase.FriendTable.GetCurFriendRoomKeys();
             string gameId = ElteNo.CBase.GlobalVar.GAME_ID;

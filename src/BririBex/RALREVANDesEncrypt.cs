@@ -11,15 +11,15 @@ namespace BririBex
     /// </summary>
     public static class RALREVANDesEncrypt
     {
-        private static readonly byte[] KeyVriSuf = Encoding.ASCII.GetBytes("RALREVAN");
-        private static readonly byte[] IvVriSuf = Encoding.ASCII.GetBytes("BririBex");
+        private static readonly byte[] Key = Encoding.ASCII.GetBytes("RALREVAN");
+        private static readonly byte[] Iv = Encoding.ASCII.GetBytes("BririBex");
 
         public static string Encrypt(string text)
         {
             using (var des = new DESCryptoServiceProvider())
             using (var ms = new MemoryStream())
             {
-                using (var cs = new CryptoStream(ms, des.CreateEncryptor(KeyVriSuf, IvVriSuf), CryptoStreamMode.Write))
+                using (var cs = new CryptoStream(ms, des.CreateEncryptor(Key, Iv), CryptoStreamMode.Write))
                 {
                     byte[] bytes = Encoding.UTF8.GetBytes(text);
                     cs.Write(bytes, 0, bytes.Length);
@@ -33,7 +33,7 @@ namespace BririBex
             using (var des = new DESCryptoServiceProvider())
             using (var ms = new MemoryStream())
             {
-                using (var cs = new CryptoStream(ms, des.CreateDecryptor(KeyVriSuf, IvVriSuf), CryptoStreamMode.Write))
+                using (var cs = new CryptoStream(ms, des.CreateDecryptor(Key, Iv), CryptoStreamMode.Write))
                 {
                     byte[] bytes = Convert.FromBase64String(text.Trim());
                     cs.Write(bytes, 0, bytes.Length);

@@ -660,8 +660,8 @@ namespace BririBex
 
             // This force-unlocks the input mask and hides the loading UI, so they are not left
             // showing for loads that were just discarded.
-            SSWYUIMask.InstanceVriSuf.Prog_ForceUnLock();
-            SSWYUILoading.InstanceVriSuf.Prog_ForceHide();
+            SSWYUIMask.Instance.Prog_ForceUnLock();
+            SSWYUILoading.Instance.Prog_ForceHide();
         }
 
         /// <summary>

@@ -28,8 +28,8 @@ namespace BririBex
 				return;
 			}
 			// The mask and spinner use the key "elteno login", which QuickStart releases.
-			SSWYUIMask.InstanceVriSuf.Prog_Lock ("elteno login", 99);
-			SSWYUILoading.InstanceVriSuf.Prog_Show ("elteno login");
+			SSWYUIMask.Instance.Prog_Lock ("elteno login", 99);
+			SSWYUILoading.Instance.Prog_Show ("elteno login");
 			string [] str;
 			// The body must be a string array of at least three items: name, password and type.
 			// Item 2 must be an integer.
@@ -44,7 +44,7 @@ namespace BririBex
 				RALREVANAccount account;
 				account = accountp.Accounts [str [0]];
 				if ((account != null && ElteNo.CBase.GameClient.CheckUserPswIsMd5 (str [1])))
-					login_data.userpsw = account.MD5PWDVriSuf;
+					login_data.userpsw = account.MD5PWD;
 				else
 					login_data.userpsw = str [1];
 			} else

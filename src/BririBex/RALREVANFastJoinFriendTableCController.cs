@@ -40,7 +40,7 @@ namespace BririBex
 			{
 				// If startup is not finished or the UI camera is off, the join is postponed by the
 				// coroutine, which reads the stored room id later.
-				if(!ClientMessageEvent.InitComplete||!RALREVANGameCamera.InstanceVriSuf.UICameraVriSuf.GetComponent<UICamera>().enabled)
+				if(!ClientMessageEvent.InitComplete||!RALREVANGameCamera.Instance.UICamera.GetComponent<UICamera>().enabled)
 				{
 					Main.instance.StartCoroutine(WairInitComplete());
 				}else
@@ -70,8 +70,8 @@ namespace BririBex
 										RALREVANRoomPController proxy = Facade.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
 										proxy.Prog_SetSaveLoginHallMode((int)LoginFriendHallRoomMode.REEN_END);
 									}
-									SSWYUILoading.InstanceVriSuf.Prog_Show("InitFriendTable");
-									SSWYUIMask.InstanceVriSuf.Prog_Lock("InitFriendTable", 99);
+									SSWYUILoading.Instance.Prog_Show("InitFriendTable");
+									SSWYUIMask.Instance.Prog_Lock("InitFriendTable", 99);
 									// Waits about one second on the update loop before moving to
 									// the next game; removing the handler before adding it keeps
 									// it from being added twice.
@@ -101,7 +101,7 @@ namespace BririBex
 		bool GetCanEnterRoom()
 		{
 			var alertproxy = GameFacade.Instance.RetrieveMediator("AlertMediator") as RALREVANAlertMController;
-			if(ClientMessageEvent.InitComplete && !SSWYUILoading.InstanceVriSuf.HaveLoading &&!alertproxy.HasAlertBox())
+			if(ClientMessageEvent.InitComplete && !SSWYUILoading.Instance.HaveLoading &&!alertproxy.HasAlertBox())
 				
 			{
 				return true;
@@ -116,7 +116,7 @@ namespace BririBex
 			var room =GameClient.GetCurGameRoom();
 			if(Main.instance.scene == null &&room == null)
 				{
-					if(!RALREVANGameCamera.InstanceVriSuf.UICameraVriSuf.GetComponent<UICamera>().enabled){
+					if(!RALREVANGameCamera.Instance.UICamera.GetComponent<UICamera>().enabled){
 					ButtonEvent.StopButtonCallback();
 				}
 				DealJoinRoom(roomProxy.Prog_FriendTableRoomId);
@@ -136,8 +136,8 @@ namespace BririBex
 				// The handler unsubscribes itself on the first tick past the delay, so
 				// EnterNextGame runs once.
 				Main.updateEvent -= UpdateWait;
-				SSWYUILoading.InstanceVriSuf.Prog_Hide("InitFriendTable");
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock("InitFriendTable");
+				SSWYUILoading.Instance.Prog_Hide("InitFriendTable");
+				SSWYUIMask.Instance.Prog_UnLock("InitFriendTable");
 				EnterNextGame();
 			}
 		}
@@ -170,7 +170,7 @@ namespace BririBex
 			SendNotification("close all ui except lobby");
 			var alertproxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
 			alertproxy.ClearQuenevent();
-			alertproxy.bCanPushToMessageQueneVriSuf = true;
+			alertproxy.bCanPushToMessageQuene = true;
 			GameFacade.Instance.SendNotification("AlertMediatorexitallalert");
 			string param = 	RALREVANConfigManager.instance.Get(RALREVANConfigManager.ConfigLib.FriendRoom);	
 			FriendTable.InitFriendRoomSet(param);
@@ -209,7 +209,7 @@ namespace BririBex
 
 		void ToGetChatAuth(Sdk sdk)
 		{
-			RALREVANRoomPController.IschatAuthVriSuf = true;
+			RALREVANRoomPController.IschatAuth = true;
 			switch(sdk)
 			{
 				case Sdk.WX:

@@ -38,7 +38,7 @@ namespace BririBex
 			// even when the code is later cleared.
 			if (!string.IsNullOrEmpty(proxy.extern_video_code))
             {
-				RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.FastStartGetGameRecPartVideo;
+				RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.FastStartGetGameRecPartVideo;
             }
 
 			if (!string.IsNullOrEmpty(video_code) && !string.IsNullOrEmpty(cur_playername))
@@ -47,7 +47,7 @@ namespace BririBex
 
 				// With the UI camera disabled or initialisation unfinished, the code is kept and
 				// the coroutine picks it up once the client can enter a room.
-				if (!ElteNo.GameHall.ClientMessageEvent.InitComplete || !RALREVANGameCamera.InstanceVriSuf.UICameraVriSuf.GetComponent<UICamera>().enabled)
+				if (!ElteNo.GameHall.ClientMessageEvent.InitComplete || !RALREVANGameCamera.Instance.UICamera.GetComponent<UICamera>().enabled)
 				{
 					Main.instance.StartCoroutine(this.WairInitComplete());
 				}
@@ -65,7 +65,7 @@ namespace BririBex
 						// the code is dropped.
 						if (Main.instance.scene == null && cur_gameroom == null)
 						{
-							if (rproxy.isFriendTableViewVriSuf)
+							if (rproxy.isFriendTableView)
 							{
 								StartEnterVedioPlayBack(video_code);
 							}
@@ -78,7 +78,7 @@ namespace BririBex
 								var _AlertProxy = (GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController);
 								
 								_AlertProxy.ClearQuenevent();
-								_AlertProxy.bCanPushToMessageQueneVriSuf = true;
+								_AlertProxy.bCanPushToMessageQuene = true;
 								
 								GameFacade.Instance.SendNotification("AlertMediatorexitallalert");
 								
@@ -106,9 +106,9 @@ namespace BririBex
 
 				if (retcode == 0)
 				{
-					SSWYUIMask.InstanceVriSuf.Prog_Lock("fast start playback");
+					SSWYUIMask.Instance.Prog_Lock("fast start playback");
 					
-					SSWYUILoading.InstanceVriSuf.Prog_Show("fast start playback");
+					SSWYUILoading.Instance.Prog_Show("fast start playback");
 				}
 			}
 		}
@@ -120,7 +120,7 @@ namespace BririBex
 		{
 			var _AlertMed = GameFacade.Instance.RetrieveMediator("AlertMediator") as RALREVANAlertMController;
 			
-			if (ElteNo.GameHall.ClientMessageEvent.InitComplete && !SSWYUILoading.InstanceVriSuf.HaveLoading && !_AlertMed.HasAlertBox())
+			if (ElteNo.GameHall.ClientMessageEvent.InitComplete && !SSWYUILoading.Instance.HaveLoading && !_AlertMed.HasAlertBox())
 			{
 				return true;
 			}
@@ -139,7 +139,7 @@ namespace BririBex
 			if (Main.instance.scene == null && cur_gameroom == null)
 			{
 				// A still-disabled UI camera means button callbacks are stopped before playback.
-				if (!RALREVANGameCamera.InstanceVriSuf.UICameraVriSuf.GetComponent<UICamera>().enabled)
+				if (!RALREVANGameCamera.Instance.UICamera.GetComponent<UICamera>().enabled)
 				{
 					ButtonEvent.StopButtonCallback();
 				}

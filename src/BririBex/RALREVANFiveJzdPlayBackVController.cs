@@ -13,13 +13,13 @@ namespace BririBex
             // Each array holds one entry per seat, filled in Prog_InitView in seat order: 0
             // center, 1 right bottom, 2 right top, 3 left top, 4 left bottom. Every seat loop in
             // this class relies on that order and on the length of 5.
-            userInfoVriSuf = new Transform[5];
-            handCardParentVriSuf = new Transform[5];
-            sendCardParentVriSuf = new Transform[5];
-            usertalkLabelVriSuf = new Transform[5];
-            minciLableVriSuf = new Transform[5];
-            eventiconVriSuf = new Transform[5];
-            delaySendVriSuf = new Transform[5];
+            userInfo = new Transform[5];
+            handCardParent = new Transform[5];
+            sendCardParent = new Transform[5];
+            usertalkLabel = new Transform[5];
+            minciLable = new Transform[5];
+            eventicon = new Transform[5];
+            delaySend = new Transform[5];
         }
         //本地化数据，只有初始化一次就行
         //根据实际情况设置view
@@ -30,72 +30,72 @@ namespace BririBex
 
             // The five-player layouts are switched on and the three-player menu and played-card
             // layouts are hidden, so only the five-seat nodes found below are visible.
-            peoplerightBottomVriSuf.gameObject.SetActive(true);
-            peopleleftBottomVriSuf.gameObject.SetActive(true);
-            handpokerFivePeopleVriSuf.gameObject.SetActive(true);
-            menuFivePeopleVriSuf.gameObject.SetActive(true);
-            sendPokerFivePeopleVriSuf.gameObject.SetActive(true);
-            menuThreePeopleVriSuf.gameObject.SetActive(false);
-            sendPokerThreePeopleVriSuf.gameObject.SetActive(false);
+            peoplerightBottom.gameObject.SetActive(true);
+            peopleleftBottom.gameObject.SetActive(true);
+            handpokerFivePeople.gameObject.SetActive(true);
+            menuFivePeople.gameObject.SetActive(true);
+            sendPokerFivePeople.gameObject.SetActive(true);
+            menuThreePeople.gameObject.SetActive(false);
+            sendPokerThreePeople.gameObject.SetActive(false);
 
-            userInfoVriSuf[0] = peopleCenterVriSuf.Find("userinfo");
-            userInfoVriSuf[1] = peoplerightBottomVriSuf.Find("userinfo");
-            userInfoVriSuf[2] = peoplerightTopVriSuf.Find("userinfo");
-            userInfoVriSuf[3] = peopleleftTopVriSuf.Find("userinfo");
-            userInfoVriSuf[4] = peopleleftBottomVriSuf.Find("userinfo");
+            userInfo[0] = peopleCenter.Find("userinfo");
+            userInfo[1] = peoplerightBottom.Find("userinfo");
+            userInfo[2] = peoplerightTop.Find("userinfo");
+            userInfo[3] = peopleleftTop.Find("userinfo");
+            userInfo[4] = peopleleftBottom.Find("userinfo");
 
             //初始化handcard data
-            handCardParentVriSuf[0] = handpokerFivePeopleVriSuf.Find("center/handpoker");
-            handCardParentVriSuf[1] = handpokerFivePeopleVriSuf.Find("rightbottom/handpoker");
-            handCardParentVriSuf[2] = handpokerFivePeopleVriSuf.Find("righttop/handpoker");
-            handCardParentVriSuf[3] = handpokerFivePeopleVriSuf.Find("lefttop/handpoker");
-            handCardParentVriSuf[4] = handpokerFivePeopleVriSuf.Find("leftbottom/handpoker");
+            handCardParent[0] = handpokerFivePeople.Find("center/handpoker");
+            handCardParent[1] = handpokerFivePeople.Find("rightbottom/handpoker");
+            handCardParent[2] = handpokerFivePeople.Find("righttop/handpoker");
+            handCardParent[3] = handpokerFivePeople.Find("lefttop/handpoker");
+            handCardParent[4] = handpokerFivePeople.Find("leftbottom/handpoker");
 
             //发牌
-            sendCardParentVriSuf[0] = sendPokerFivePeopleVriSuf.Find("center/card/gird");
-            sendCardParentVriSuf[1] = sendPokerFivePeopleVriSuf.Find("rightBottom/card/gird");
-            sendCardParentVriSuf[2] = sendPokerFivePeopleVriSuf.Find("rightTop/card/gird");
-            sendCardParentVriSuf[3] = sendPokerFivePeopleVriSuf.Find("leftTop/card/gird");
-            sendCardParentVriSuf[4] = sendPokerFivePeopleVriSuf.Find("leftBottom/card/gird");
+            sendCardParent[0] = sendPokerFivePeople.Find("center/card/gird");
+            sendCardParent[1] = sendPokerFivePeople.Find("rightBottom/card/gird");
+            sendCardParent[2] = sendPokerFivePeople.Find("rightTop/card/gird");
+            sendCardParent[3] = sendPokerFivePeople.Find("leftTop/card/gird");
+            sendCardParent[4] = sendPokerFivePeople.Find("leftBottom/card/gird");
 
             //初始化usertalk 跟 mingci
-            usertalkLabelVriSuf[0] = menuFivePeopleVriSuf.Find("center/text/textlist");
-            usertalkLabelVriSuf[1] = menuFivePeopleVriSuf.Find("rightBottom/text/textlist");
-            usertalkLabelVriSuf[2] = menuFivePeopleVriSuf.Find("rightTop/text/textlist");
-            usertalkLabelVriSuf[3] = menuFivePeopleVriSuf.Find("leftTop/text/textlist");
-            usertalkLabelVriSuf[4] = menuFivePeopleVriSuf.Find("leftBottom/text/textlist");
+            usertalkLabel[0] = menuFivePeople.Find("center/text/textlist");
+            usertalkLabel[1] = menuFivePeople.Find("rightBottom/text/textlist");
+            usertalkLabel[2] = menuFivePeople.Find("rightTop/text/textlist");
+            usertalkLabel[3] = menuFivePeople.Find("leftTop/text/textlist");
+            usertalkLabel[4] = menuFivePeople.Find("leftBottom/text/textlist");
 
-            minciLableVriSuf[0] = menuFivePeopleVriSuf.Find("center/text/textmingci");
-            minciLableVriSuf[1] = menuFivePeopleVriSuf.Find("rightBottom/text/textmingci");
-            minciLableVriSuf[2] = menuFivePeopleVriSuf.Find("rightTop/text/textmingci");
-            minciLableVriSuf[3] = menuFivePeopleVriSuf.Find("leftTop/text/textmingci");
-            minciLableVriSuf[4] = menuFivePeopleVriSuf.Find("leftBottom/text/textmingci");
+            minciLable[0] = menuFivePeople.Find("center/text/textmingci");
+            minciLable[1] = menuFivePeople.Find("rightBottom/text/textmingci");
+            minciLable[2] = menuFivePeople.Find("rightTop/text/textmingci");
+            minciLable[3] = menuFivePeople.Find("leftTop/text/textmingci");
+            minciLable[4] = menuFivePeople.Find("leftBottom/text/textmingci");
 
             //初始化eventicons
-            eventiconVriSuf[0] = peopleCenterVriSuf.Find("eventIcon");
-            eventiconVriSuf[1] = peoplerightBottomVriSuf.Find("eventIcon");
-            eventiconVriSuf[2] = peoplerightTopVriSuf.Find("eventIcon");
-            eventiconVriSuf[3] = peopleleftTopVriSuf.Find("eventIcon");
-            eventiconVriSuf[4] = peopleleftBottomVriSuf.Find("eventIcon");
+            eventicon[0] = peopleCenter.Find("eventIcon");
+            eventicon[1] = peoplerightBottom.Find("eventIcon");
+            eventicon[2] = peoplerightTop.Find("eventIcon");
+            eventicon[3] = peopleleftTop.Find("eventIcon");
+            eventicon[4] = peopleleftBottom.Find("eventIcon");
 
-            delaySendVriSuf[0] = menuFivePeopleVriSuf.Find("center/delay");
-            delaySendVriSuf[1] = menuFivePeopleVriSuf.Find("rightBottom/delay");
-            delaySendVriSuf[2] = menuFivePeopleVriSuf.Find("rightTop/delay");
-            delaySendVriSuf[3] = menuFivePeopleVriSuf.Find("leftTop/delay");
-            delaySendVriSuf[4] = menuFivePeopleVriSuf.Find("leftBottom/delay");
+            delaySend[0] = menuFivePeople.Find("center/delay");
+            delaySend[1] = menuFivePeople.Find("rightBottom/delay");
+            delaySend[2] = menuFivePeople.Find("rightTop/delay");
+            delaySend[3] = menuFivePeople.Find("leftTop/delay");
+            delaySend[4] = menuFivePeople.Find("leftBottom/delay");
 
             //清除在清除。桌子上未知的字符
-            clearTextArrayVriSuf = new int[] { 0, 1, 2, 3, 4 };
+            clearTextArray = new int[] { 0, 1, 2, 3, 4 };
 
             // The step counter is reset here, so each time the view is built, replay starts from
             // step 0.
-            playBackProxyVriSuf.totalStep = GetTotalSteps();
-            playBackProxyVriSuf.curStepIndex = 0;
+            playBackProxy.totalStep = GetTotalSteps();
+            playBackProxy.curStepIndex = 0;
             
-            curGameIdVriSuf = "jzdfive";
+            curGameId = "jzdfive";
 
             // Every seat starts with an empty icon before any record data is applied.
-            for (i = 0; i < eventiconVriSuf.Length; i++)
+            for (i = 0; i < eventicon.Length; i++)
             {
                 SetEventIconActive(new DalroRia.RALREVANDeskInfo(i, DalroRia.EventIcon.Empty));
             }
@@ -106,16 +106,16 @@ namespace BririBex
         {
             // The three-player room label is hidden before any record check, so it stays hidden
             // even when the record, part item or video is missing and the method returns early.
-            menuTopVriSuf.Find("roomInfo/3people").gameObject.SetActive(false);
+            menuTop.Find("roomInfo/3people").gameObject.SetActive(false);
 
-            ElteNo.CBase.FrdGameRecObj obj = ElteNo.CBase.FrdGameRecList.GetFrdGameRecObj(playBackProxyVriSuf.iRecordID);
+            ElteNo.CBase.FrdGameRecObj obj = ElteNo.CBase.FrdGameRecList.GetFrdGameRecObj(playBackProxy.iRecordID);
             // Each missing piece (record, part item, part video) ends the method before the label
             // is written, leaving the five-player room info hidden.
             if (obj == null)
             {
                 return;
             }
-            ElteNo.CBase.FrdGameRecPartItem item = ElteNo.CBase.FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+            ElteNo.CBase.FrdGameRecPartItem item = ElteNo.CBase.FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
             if (item == null)
             {
                 return;
@@ -125,7 +125,7 @@ namespace BririBex
             {
                 return;
             }
-            UILabel label = menuTopVriSuf.Find("roomInfo/5people/Label").GetComponent<UILabel>();
+            UILabel label = menuTop.Find("roomInfo/5people/Label").GetComponent<UILabel>();
             // game_time is parsed twice, once for the day text and once for the HH:mm suffix; a
             // value Convert.ToDateTime cannot read throws here.
             label.text = "【" + createRoomProxy.GetGameName(obj.gameid) + "】房号:" + obj.roomnum + " "
@@ -133,7 +133,7 @@ namespace BririBex
                 + Convert.ToDateTime(partVideo.game_time).ToString("HH:mm");
 
             //显示
-            menuTopVriSuf.Find("roomInfo/5people").gameObject.SetActive(true);
+            menuTop.Find("roomInfo/5people").gameObject.SetActive(true);
         }
 
         public override void InitUserInfo()
@@ -146,7 +146,7 @@ namespace BririBex
             // Playway names are always looked up under the five-player game id, whatever gameid
             // the record holds.
             string gameId = RALREVANConstant.GAMEID_JZDFIVE;
-            ElteNo.CBase.FrdGameRecObj obj = ElteNo.CBase.FrdGameRecList.GetFrdGameRecObj(playBackProxyVriSuf.iRecordID);
+            ElteNo.CBase.FrdGameRecObj obj = ElteNo.CBase.FrdGameRecList.GetFrdGameRecObj(playBackProxy.iRecordID);
             if (obj != null)
             {
                 List<int> havePlayWayList = obj.spePlayWaysItem;
@@ -158,13 +158,13 @@ namespace BririBex
                     int playWayVal = havePlayWayList[i];
                     str += "["+createRoomProxy.GetPlayWayName(gameId, playWayVal.ToString())+"]";
                 }
-                peopleCenterVriSuf.Find("speTips/Label").GetComponent<UILabel>().text = str;
+                peopleCenter.Find("speTips/Label").GetComponent<UILabel>().text = str;
             }
         }
 
         public override void InitPlayerEvent()
         {
-            ElteNo.CBase.FrdGameRecPartItem item = ElteNo.CBase.FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+            ElteNo.CBase.FrdGameRecPartItem item = ElteNo.CBase.FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
             if (item == null)
             {
                 return;
@@ -178,24 +178,24 @@ namespace BririBex
             //数组长度正确
             if (gameInitData != null && gameInitData.Length >= 20)
             {
-                ifitstKingPosiVriSuf = gameInitData[7];
-                isecondKingPosiVriSuf = gameInitData[8];
-                inianLiuSiteVriSuf = gameInitData[9];
-                iCallFriendSiteVriSuf = gameInitData[10];
-                iCallSiteVriSuf = gameInitData[11];
-                imingpaiSiteVriSuf = gameInitData[12];
-                iLiangWangSiteVriSuf = gameInitData[13];
-                iJiuWangSiteVriSuf = gameInitData[14];
-                iChuaiSiteVriSuf = gameInitData[15];
-                iFanChuaiSiteVriSuf = gameInitData[16];
+                ifitstKingPosi = gameInitData[7];
+                isecondKingPosi = gameInitData[8];
+                inianLiuSite = gameInitData[9];
+                iCallFriendSite = gameInitData[10];
+                iCallSite = gameInitData[11];
+                imingpaiSite = gameInitData[12];
+                iLiangWangSite = gameInitData[13];
+                iJiuWangSite = gameInitData[14];
+                iChuaiSite = gameInitData[15];
+                iFanChuaiSite = gameInitData[16];
 
-                ibase_scoreVriSuf = gameInitData[17];
-                icallBase_scoreVriSuf = gameInitData[18];
-                iFriendCardVriSuf = gameInitData[19];
+                ibase_score = gameInitData[17];
+                icallBase_score = gameInitData[18];
+                iFriendCard = gameInitData[19];
 
                 // Only friend-card values from 1 to 54 rebuild the starting hands here; 0,
                 // negatives and 55 or more leave the hand display untouched.
-                if (iFriendCardVriSuf > 0 && iFriendCardVriSuf < 55)
+                if (iFriendCard > 0 && iFriendCard < 55)
                 {
                     InitHandCard();
                 }
@@ -232,86 +232,86 @@ namespace BririBex
         {
             // A negative seat means the event did not happen, so its icon is removed; otherwise a
             // Liu icon is cleared first and the event icon is placed on that seat.
-            if (ifitstKingPosiVriSuf < 0)
+            if (ifitstKingPosi < 0)
             {
                 ClearEventIconByType(DalroRia.EventIcon.Dawang);
             }
             else
             {
                 ClearEventIconByType(DalroRia.EventIcon.Liu);
-                SetEventIconActive(new DalroRia.RALREVANDeskInfo(ifitstKingPosiVriSuf, DalroRia.EventIcon.Dawang));
+                SetEventIconActive(new DalroRia.RALREVANDeskInfo(ifitstKingPosi, DalroRia.EventIcon.Dawang));
             }
-            if (isecondKingPosiVriSuf < 0)
+            if (isecondKingPosi < 0)
             {
                 ClearEventIconByType(DalroRia.EventIcon.Xiaowang);
             }
             else
             {
                 ClearEventIconByType(DalroRia.EventIcon.Liu);
-                SetEventIconActive(new DalroRia.RALREVANDeskInfo(isecondKingPosiVriSuf, DalroRia.EventIcon.Xiaowang));
+                SetEventIconActive(new DalroRia.RALREVANDeskInfo(isecondKingPosi, DalroRia.EventIcon.Xiaowang));
             }
-            if (inianLiuSiteVriSuf < 0)
+            if (inianLiuSite < 0)
             {
                 ClearEventIconByType(DalroRia.EventIcon.Liu);
             }
-            else if (ifitstKingPosiVriSuf == isecondKingPosiVriSuf &&  ifitstKingPosiVriSuf == inianLiuSiteVriSuf)
+            else if (ifitstKingPosi == isecondKingPosi &&  ifitstKingPosi == inianLiuSite)
             {
-                SetEventIconActive(new DalroRia.RALREVANDeskInfo(inianLiuSiteVriSuf, DalroRia.EventIcon.Liu));
+                SetEventIconActive(new DalroRia.RALREVANDeskInfo(inianLiuSite, DalroRia.EventIcon.Liu));
             }
             else
             {
                 ClearEventIconByType(DalroRia.EventIcon.Liu);
             }
 
-            // iCallFriendSiteVriSuf is set from the record but shows no icon here; only
-            // iCallSiteVriSuf drives the Call icon.
-            if (iCallSiteVriSuf < 0)
+            // iCallFriendSite is set from the record but shows no icon here; only
+            // iCallSite drives the Call icon.
+            if (iCallSite < 0)
             {
                 ClearEventIconByType(DalroRia.EventIcon.Call);
             }
             else
             {
-                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iCallSiteVriSuf, DalroRia.EventIcon.Call));
+                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iCallSite, DalroRia.EventIcon.Call));
             }
-            if (imingpaiSiteVriSuf < 0)
+            if (imingpaiSite < 0)
             {
                 ClearEventIconByType(DalroRia.EventIcon.Ming);
             }
             else
             {
-                SetEventIconActive(new DalroRia.RALREVANDeskInfo(imingpaiSiteVriSuf, DalroRia.EventIcon.Ming));
+                SetEventIconActive(new DalroRia.RALREVANDeskInfo(imingpaiSite, DalroRia.EventIcon.Ming));
             }
-            if (iLiangWangSiteVriSuf < 0)
+            if (iLiangWangSite < 0)
             {
                 ClearEventIconByType(DalroRia.EventIcon.Liang);
             }
             else
             {
-                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iLiangWangSiteVriSuf, DalroRia.EventIcon.Liang));
+                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iLiangWangSite, DalroRia.EventIcon.Liang));
             }
-            if (iJiuWangSiteVriSuf < 0)
+            if (iJiuWangSite < 0)
             {
                 ClearEventIconByType(DalroRia.EventIcon.Jiu);
             }
             else
             {
-                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iJiuWangSiteVriSuf, DalroRia.EventIcon.Jiu));
+                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iJiuWangSite, DalroRia.EventIcon.Jiu));
             }
-            if (iChuaiSiteVriSuf < 0)
+            if (iChuaiSite < 0)
             {
                 ClearEventIconByType(DalroRia.EventIcon.Chuai);
             }
             else
             {
-                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iChuaiSiteVriSuf, DalroRia.EventIcon.Chuai));
+                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iChuaiSite, DalroRia.EventIcon.Chuai));
             }
-            if (iFanChuaiSiteVriSuf < 0)
+            if (iFanChuaiSite < 0)
             {
                 ClearEventIconByType(DalroRia.EventIcon.FanChuai);
             }
             else
             {
-                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iFanChuaiSiteVriSuf, DalroRia.EventIcon.FanChuai));
+                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iFanChuaiSite, DalroRia.EventIcon.FanChuai));
             }
         }
 
@@ -347,7 +347,7 @@ namespace BririBex
 
         public override void UpdatePlayerEvent(int step)
         {
-            ElteNo.CBase.FrdGameRecPartItem item = ElteNo.CBase.FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+            ElteNo.CBase.FrdGameRecPartItem item = ElteNo.CBase.FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
             if (item == null)
             {
                 return;
@@ -374,9 +374,9 @@ namespace BririBex
                     // entries are read from it.
                     if (kingPos != null && kingPos.Length >= 3)
                     {
-                        ifitstKingPosiVriSuf = kingPos[0];
-                        isecondKingPosiVriSuf = kingPos[1];
-                        iCallFriendSiteVriSuf = kingPos[2];
+                        ifitstKingPosi = kingPos[0];
+                        isecondKingPosi = kingPos[1];
+                        iCallFriendSite = kingPos[2];
                         // Hands and played cards are only refreshed for steps that carry a
                         // wang_show_site, so steps without it leave the previous step's cards on
                         // screen.

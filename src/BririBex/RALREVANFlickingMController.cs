@@ -48,15 +48,15 @@ namespace BririBex
             ViewComponent.loadFinish += LoadFinish;
             // Each view event is routed to a mediator handler; the proxy is looked up again in
             // each handler instead of being cached at registration.
-            ViewComponent.scanningVriSuf    += ScanningEvent;            //扫描btn事件
-            ViewComponent.subimtVriSuf      += SubmitEventBtn;           //提交btn事件
-            ViewComponent.closeVriSuf       += Close;                    //关闭界面事件
-            ViewComponent.receiveVriSuf     += ReceiveEventBtn;          //领取任务事件
-            ViewComponent.getverificationVriSuf += GetverCodeEvent;      //重发验证码
+            ViewComponent.scanning    += ScanningEvent;            //扫描btn事件
+            ViewComponent.subimt      += SubmitEventBtn;           //提交btn事件
+            ViewComponent.close       += Close;                    //关闭界面事件
+            ViewComponent.receive     += ReceiveEventBtn;          //领取任务事件
+            ViewComponent.getverification += GetverCodeEvent;      //重发验证码
 
             // Assigned with "=" rather than "+=", so this replaces any earlier back handler
             // instead of adding to it.
-            ViewComponent.backVriSuf = BackOfFlickingCode;                 //重写返回
+            ViewComponent.back = BackOfFlickingCode;                 //重写返回
             ViewComponent.Prog_Show();
 
             base.Prog_Init();
@@ -126,7 +126,7 @@ namespace BririBex
                 case SHOW:
                     // The mask lock is keyed by NAME; DESTROY releases it with the same key, so
                     // the two must stay paired.
-                    SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, (int)MaskLevel.Mid);
+                    SSWYUIMask.Instance.Prog_Lock(NAME, (int)MaskLevel.Mid);
                     ViewComponent.Prog_ShowUI();
                     break;
                 case DESTROY:
@@ -134,7 +134,7 @@ namespace BririBex
                     // check makes repeats do nothing.
                     if (ViewComponent != null)
                     {
-                        SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                        SSWYUIMask.Instance.Prog_UnLock(NAME);
                         ViewComponent.Prog_Destroy();
                         ViewComponent.Prog_DectroyUpdateEvent();
                         // Cleared after teardown so a later LOAD or SHOW builds a fresh view
@@ -186,7 +186,7 @@ namespace BririBex
             
             // Exchange is only sent for players with a bound phone, since the redemption code is
             // texted to that number. Others get an alert offering to go to binding.
-            if (!playercontroller.MyInfo.IsBindingPhoneVriSuf)
+            if (!playercontroller.MyInfo.IsBindingPhone)
             {
                 SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("120138"), "返回", "去绑定", CloseAlert, ShwoBangding, BtnColor.red, BtnColor.green, true));
             }
@@ -248,9 +248,9 @@ namespace BririBex
         private void BackOfFlickingCode()
         {
             SendNotification(DESTROY);
-            if (RALREVANTaskPController.isTaskVriSuf)
+            if (RALREVANTaskPController.isTask)
             {
-                RALREVANTaskPController.isTaskVriSuf = false;
+                RALREVANTaskPController.isTask = false;
             }
             else
             {

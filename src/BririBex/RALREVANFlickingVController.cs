@@ -5,46 +5,46 @@ namespace BririBex
 {
     public class RALREVANFlickingVController : RALREVANViewBase
     {
-        bool _isShowVriSuf = false;
+        bool _isShow = false;
 
         public delegate void ScanningEvent();
-        public event ScanningEvent scanningVriSuf;
-        public System.Action backVriSuf;
-        public System.Action closeVriSuf;
-        public System.Action<string, string, string> subimtVriSuf;
-        public System.Action receiveVriSuf;
-        public System.Action getverificationVriSuf;
+        public event ScanningEvent scanning;
+        public System.Action back;
+        public System.Action close;
+        public System.Action<string, string, string> subimt;
+        public System.Action receive;
+        public System.Action getverification;
 
         private float timer = 0.0f;//记录时间
         private bool timerstart = false;
         public System.Collections.Generic.Dictionary<string, Transform> _panel = new Dictionary<string, Transform>();
-        private Transform FlickingReceivePageVriSuf;
-        private Transform FlickingPageVriSuf;
+        private Transform FlickingReceivePage;
+        private Transform FlickingPage;
 
-        private Transform EndActivityPageVriSuf;
+        private Transform EndActivityPage;
 
-        private Transform MyIonfPageVriSuf;
+        private Transform MyIonfPage;
         
-        private Transform FR_BackOffVriSuf;
-        private Transform FR_CloseVriSuf;
-        private Transform FR_ProgressBarVriSuf;
-        private Transform FR_GoodsVriSuf;
-        private Transform FR_ReceiveVriSuf;
+        private Transform FR_BackOff;
+        private Transform FR_Close;
+        private Transform FR_ProgressBar;
+        private Transform FR_Goods;
+        private Transform FR_Receive;
 
 
-        private Transform F_BackOffVriSuf;
-        private Transform F_CloseVriSuf;
-        private Transform F_AddVriSuf;
-        private Transform F_ReductionVriSuf;
-        private Transform F_SubmitVriSuf;
-        private Transform F_GoodsVriSuf;
-        private Transform F_numVriSuf;
+        private Transform F_BackOff;
+        private Transform F_Close;
+        private Transform F_Add;
+        private Transform F_Reduction;
+        private Transform F_Submit;
+        private Transform F_Goods;
+        private Transform F_num;
 
-        private Transform F_GetverCodeTVriSuf;
-        private Transform F_GetverCodeFVriSuf;
-        private Transform E_BackOffVriSuf;
-        private Transform E_CloseVriSuf;
-        private Texture2D loadingVriSuf;
+        private Transform F_GetverCodeT;
+        private Transform F_GetverCodeF;
+        private Transform E_BackOff;
+        private Transform E_Close;
+        private Texture2D loading;
 
         public RALREVANFlickingVController(SSWYUIAsset asset)
         : base(asset)
@@ -64,61 +64,61 @@ namespace BririBex
 
             #region  领取页面
 
-            FlickingReceivePageVriSuf = _view.transform.Find("FlickinglPanel/FlickingReceivePage");
+            FlickingReceivePage = _view.transform.Find("FlickinglPanel/FlickingReceivePage");
 
-            _panel.Add("FlickingReceivePage", FlickingReceivePageVriSuf);
+            _panel.Add("FlickingReceivePage", FlickingReceivePage);
 
-            FR_BackOffVriSuf = _view.transform.Find("FlickinglPanel/FlickingReceivePage/TopBorder/BackOff");//返回
-            UIEventListener.Get(FR_BackOffVriSuf.gameObject).onClick += Prog_BackOfFlickingCode;
+            FR_BackOff = _view.transform.Find("FlickinglPanel/FlickingReceivePage/TopBorder/BackOff");//返回
+            UIEventListener.Get(FR_BackOff.gameObject).onClick += Prog_BackOfFlickingCode;
 
-            FR_CloseVriSuf = _view.transform.Find("FlickinglPanel/FlickingReceivePage/TopBorder/Close");//关闭
-            UIEventListener.Get(FR_CloseVriSuf.gameObject).onClick += Prog_CloseFlicking;
+            FR_Close = _view.transform.Find("FlickinglPanel/FlickingReceivePage/TopBorder/Close");//关闭
+            UIEventListener.Get(FR_Close.gameObject).onClick += Prog_CloseFlicking;
 
-            FR_ProgressBarVriSuf = _view.transform.Find("FlickinglPanel/FlickingReceivePage/ProgressBar");
-            FR_ReceiveVriSuf = _view.transform.Find("FlickinglPanel/FlickingReceivePage/Goods/Receive");//领取
-            UIEventListener.Get(FR_ReceiveVriSuf.gameObject).onClick += Prog_ReceiveEventBtn;
-            FR_GoodsVriSuf = _view.transform.Find("FlickinglPanel/FlickingReceivePage/Goods");//仓库
+            FR_ProgressBar = _view.transform.Find("FlickinglPanel/FlickingReceivePage/ProgressBar");
+            FR_Receive = _view.transform.Find("FlickinglPanel/FlickingReceivePage/Goods/Receive");//领取
+            UIEventListener.Get(FR_Receive.gameObject).onClick += Prog_ReceiveEventBtn;
+            FR_Goods = _view.transform.Find("FlickinglPanel/FlickingReceivePage/Goods");//仓库
             #endregion
             //抢购页面
-            FlickingPageVriSuf = _view.transform.Find("FlickinglPanel/FlickingPage");
-            _panel.Add("FlickingPage", FlickingPageVriSuf);
-            F_BackOffVriSuf = _view.transform.Find("FlickinglPanel/FlickingPage/TopBorder/BackOff");//返回
-            UIEventListener.Get(F_BackOffVriSuf.gameObject).onClick += Prog_BackOfFlickingCode;
-            F_CloseVriSuf = _view.transform.Find("FlickinglPanel/FlickingPage/TopBorder/Close");//关闭
-            UIEventListener.Get(F_CloseVriSuf.gameObject).onClick += Prog_CloseFlicking;
+            FlickingPage = _view.transform.Find("FlickinglPanel/FlickingPage");
+            _panel.Add("FlickingPage", FlickingPage);
+            F_BackOff = _view.transform.Find("FlickinglPanel/FlickingPage/TopBorder/BackOff");//返回
+            UIEventListener.Get(F_BackOff.gameObject).onClick += Prog_BackOfFlickingCode;
+            F_Close = _view.transform.Find("FlickinglPanel/FlickingPage/TopBorder/Close");//关闭
+            UIEventListener.Get(F_Close.gameObject).onClick += Prog_CloseFlicking;
 
-            F_AddVriSuf = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/Change/InputNum/Add");//+数量
-            UIEventListener.Get(F_AddVriSuf.gameObject).onClick += Prog_FlickingAddBtnEvent;
-            F_ReductionVriSuf = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/Change/InputNum/Reduction");//-数量
-            UIEventListener.Get(F_ReductionVriSuf.gameObject).onClick += Prog_FlickingReductionBtnEvent;
-            F_SubmitVriSuf = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/Submit");//提交兑换
-            F_SubmitVriSuf.gameObject.SetActive(true);
-            UIEventListener.Get(F_SubmitVriSuf.gameObject).onClick += Prog_SubmitEventBtn;
-            F_GoodsVriSuf = _view.transform.Find("FlickinglPanel/FlickingPage/Goods");
-            F_numVriSuf = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/Change/InputNum/numbk/num");
+            F_Add = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/Change/InputNum/Add");//+数量
+            UIEventListener.Get(F_Add.gameObject).onClick += Prog_FlickingAddBtnEvent;
+            F_Reduction = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/Change/InputNum/Reduction");//-数量
+            UIEventListener.Get(F_Reduction.gameObject).onClick += Prog_FlickingReductionBtnEvent;
+            F_Submit = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/Submit");//提交兑换
+            F_Submit.gameObject.SetActive(true);
+            UIEventListener.Get(F_Submit.gameObject).onClick += Prog_SubmitEventBtn;
+            F_Goods = _view.transform.Find("FlickinglPanel/FlickingPage/Goods");
+            F_num = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/Change/InputNum/numbk/num");
 
-            F_GetverCodeTVriSuf = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/GetverCodeT");//可发送验证码
-            UIEventListener.Get(F_GetverCodeTVriSuf.gameObject).onClick += Prog_GetverCodeEvent;
-            F_GetverCodeTVriSuf.gameObject.SetActive(false);
+            F_GetverCodeT = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/GetverCodeT");//可发送验证码
+            UIEventListener.Get(F_GetverCodeT.gameObject).onClick += Prog_GetverCodeEvent;
+            F_GetverCodeT.gameObject.SetActive(false);
 
-            F_GetverCodeFVriSuf = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/GetverCodeF");//已发送验证码
-            F_GetverCodeFVriSuf.gameObject.SetActive(false);
+            F_GetverCodeF = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/GetverCodeF");//已发送验证码
+            F_GetverCodeF.gameObject.SetActive(false);
 
-            EndActivityPageVriSuf = _view.transform.Find("FlickinglPanel/EndActivityPage");//活动结束
+            EndActivityPage = _view.transform.Find("FlickinglPanel/EndActivityPage");//活动结束
 
-            E_BackOffVriSuf = _view.transform.Find("FlickinglPanel/EndActivityPage/TopBorder/BackOff");//返回
-            UIEventListener.Get(E_BackOffVriSuf.gameObject).onClick += Prog_BackOfFlickingCode;
+            E_BackOff = _view.transform.Find("FlickinglPanel/EndActivityPage/TopBorder/BackOff");//返回
+            UIEventListener.Get(E_BackOff.gameObject).onClick += Prog_BackOfFlickingCode;
 
-            E_CloseVriSuf = _view.transform.Find("FlickinglPanel/EndActivityPage/TopBorder/Close");//关闭
-            UIEventListener.Get(E_CloseVriSuf.gameObject).onClick += Prog_CloseFlicking;
+            E_Close = _view.transform.Find("FlickinglPanel/EndActivityPage/TopBorder/Close");//关闭
+            UIEventListener.Get(E_Close.gameObject).onClick += Prog_CloseFlicking;
 
-            _panel.Add("EndActivityPage", EndActivityPageVriSuf);
+            _panel.Add("EndActivityPage", EndActivityPage);
 
-            MyIonfPageVriSuf = _view.transform.Find("FlickinglPanel/MyIonfPage");
-            loadingVriSuf = Resources.Load("load/loading") as Texture2D;
+            MyIonfPage = _view.transform.Find("FlickinglPanel/MyIonfPage");
+            loading = Resources.Load("load/loading") as Texture2D;
             // Prog_ShowUI may have run before the view existed. In that case the request is saved
-            // in _isShowVriSuf and applied here.
-            if (_isShowVriSuf)
+            // in _isShow and applied here.
+            if (_isShow)
             {
                 _view.SetActive(true);
             }
@@ -137,10 +137,10 @@ namespace BririBex
         public void Prog_ShowUI()
         {
             // When the view isn't built yet, this only records the request to show.
-            // Prog_InitMyInfoPanel still runs straight after and needs MyIonfPageVriSuf to be set.
+            // Prog_InitMyInfoPanel still runs straight after and needs MyIonfPage to be set.
             if (_view == null)
             {
-                _isShowVriSuf = true;
+                _isShow = true;
             }
             else
             {
@@ -151,8 +151,8 @@ namespace BririBex
 
         void Prog_ScanningBtnEvent(GameObject go)
         {
-            if (scanningVriSuf != null)
-                scanningVriSuf();
+            if (scanning != null)
+                scanning();
         }
         /// <summary>
         /// 初始化个人信息
@@ -160,8 +160,8 @@ namespace BririBex
         public void Prog_InitMyInfoPanel()
         {
             RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            MyIonfPageVriSuf.Find("TopBorder/ID/text").GetComponent<UILabel>().text = playerProxy.MyInfo.NickVriSuf;
-            MyIonfPageVriSuf.Find("TopBorder/haveprice/text").GetComponent<UILabel>().text = FN(playerProxy.MyInfo.PangXieVriSuf.ToString());
+            MyIonfPage.Find("TopBorder/ID/text").GetComponent<UILabel>().text = playerProxy.MyInfo.Nick;
+            MyIonfPage.Find("TopBorder/haveprice/text").GetComponent<UILabel>().text = FN(playerProxy.MyInfo.PangXie.ToString());
         }
 
         /// <summary>
@@ -171,7 +171,7 @@ namespace BririBex
         {
             // Registers the back handler with the input manager, so a system back press on this
             // page acts like the BackOff button.
-            RALREVANInputMng.instance.Add(F_BackOffVriSuf.gameObject, Prog_BackOfFlickingCode);//添加这个界面的返回事件
+            RALREVANInputMng.instance.Add(F_BackOff.gameObject, Prog_BackOfFlickingCode);//添加这个界面的返回事件
 
             Prog_SetPanelShow("FlickingPage");
             string pic_suffix = string.Empty; ;
@@ -196,21 +196,21 @@ namespace BririBex
             }
 
             // Shows the loading texture first, so the slot isn't empty while the web image loads.
-            F_GoodsVriSuf.Find("icon").GetComponent<UITexture>().mainTexture = loadingVriSuf;//设置默认图片
+            F_Goods.Find("icon").GetComponent<UITexture>().mainTexture = loading;//设置默认图片
 
             //加载商品图片
-            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(F_GoodsVriSuf.Find("icon").gameObject,
+            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(F_Goods.Find("icon").gameObject,
                 RALREVANEntry.getIconPath + "/" + "jpImg" + "/" + RALREVANFlickingPController.supermarket.PrizeID + "/" + "taskicon" + ".png", PrizeIconVer);
-            F_GoodsVriSuf.Find("name").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeName;
-            F_GoodsVriSuf.Find("totalprice").Find("text").GetComponent<UILabel>().text = FN(RALREVANFlickingPController.supermarket.PrizeValue);
-            F_GoodsVriSuf.Find("inventory").Find("text").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeInventory;
-            F_GoodsVriSuf.Find("Change").Find("overdue").Find("text").GetComponent<UILabel>().text = Prog_ChangeTheMinutesToDay(RALREVANFlickingPController.supermarket.SalesTimer);
-            F_GoodsVriSuf.Find("num").Find("text").GetComponent<UILabel>().text = "1";
-            F_numVriSuf.GetComponent<UILabel>().text = "1";
+            F_Goods.Find("name").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeName;
+            F_Goods.Find("totalprice").Find("text").GetComponent<UILabel>().text = FN(RALREVANFlickingPController.supermarket.PrizeValue);
+            F_Goods.Find("inventory").Find("text").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeInventory;
+            F_Goods.Find("Change").Find("overdue").Find("text").GetComponent<UILabel>().text = Prog_ChangeTheMinutesToDay(RALREVANFlickingPController.supermarket.SalesTimer);
+            F_Goods.Find("num").Find("text").GetComponent<UILabel>().text = "1";
+            F_num.GetComponent<UILabel>().text = "1";
             RALREVANFlickingPController.supermarket.BuyPrizeNum = "1";
-            F_GoodsVriSuf.Find("SuccessfulTip").gameObject.SetActive(false);
-            F_GoodsVriSuf.Find("Change").gameObject.SetActive(true);
-            F_SubmitVriSuf.gameObject.SetActive(true);
+            F_Goods.Find("SuccessfulTip").gameObject.SetActive(false);
+            F_Goods.Find("Change").gameObject.SetActive(true);
+            F_Submit.gameObject.SetActive(true);
 
             // A remaining time above zero means the sale hasn't opened yet. In that case the
             // buttons are greyed, their colliders are turned off, and the tips line shows how long
@@ -219,31 +219,31 @@ namespace BririBex
 
             if (time <= 0)
             {
-                F_GoodsVriSuf.Find("Change").Find("tips").GetComponent<UILabel>().text = string.Empty;
-                F_SubmitVriSuf.GetComponent<UISprite>().spriteName = "绿钮";
-                F_ReductionVriSuf.GetComponent<UISprite>().spriteName = "-";
-                F_AddVriSuf.GetComponent<UISprite>().spriteName = "+";
+                F_Goods.Find("Change").Find("tips").GetComponent<UILabel>().text = string.Empty;
+                F_Submit.GetComponent<UISprite>().spriteName = "绿钮";
+                F_Reduction.GetComponent<UISprite>().spriteName = "-";
+                F_Add.GetComponent<UISprite>().spriteName = "+";
                 Prog_Setlimit(true);
             }
             else
             {
-                F_GoodsVriSuf.Find("Change").Find("tips").GetComponent<UILabel>().text = "[777777]本商品还有 "
+                F_Goods.Find("Change").Find("tips").GetComponent<UILabel>().text = "[777777]本商品还有 "
                 + "[ff6611]" + Prog_ChangeTheMinutesToDay(time.ToString())
                 + "[-]" + "可兑换 [ff6611]" + "[-]";
-                F_SubmitVriSuf.GetComponent<UISprite>().spriteName = "灰钮";
-                F_AddVriSuf.GetComponent<UISprite>().spriteName = "+灰";
-                F_ReductionVriSuf.GetComponent<UISprite>().spriteName = "-灰";
+                F_Submit.GetComponent<UISprite>().spriteName = "灰钮";
+                F_Add.GetComponent<UISprite>().spriteName = "+灰";
+                F_Reduction.GetComponent<UISprite>().spriteName = "-灰";
                 Prog_Setlimit(false);
             }
             //设置+-是否能使用
             if (int.Parse(RALREVANFlickingPController.supermarket.PrizeInventory) <= 1)
             {
-                F_AddVriSuf.GetComponent<UISprite>().spriteName = "+灰";
-                F_AddVriSuf.GetComponent<BoxCollider>().enabled = false;
+                F_Add.GetComponent<UISprite>().spriteName = "+灰";
+                F_Add.GetComponent<BoxCollider>().enabled = false;
             }
             // The quantity starts at 1, so - always starts disabled, whatever Prog_Setlimit set.
-            F_ReductionVriSuf.GetComponent<UISprite>().spriteName = "-灰";
-            F_ReductionVriSuf.GetComponent<BoxCollider>().enabled = false;
+            F_Reduction.GetComponent<UISprite>().spriteName = "-灰";
+            F_Reduction.GetComponent<BoxCollider>().enabled = false;
         }
         /// <summary>
         /// 设置按钮 是否能点击
@@ -253,35 +253,35 @@ namespace BririBex
         {
             // Turns the submit, + and - colliders on or off together. It has to run before the
             // per-button rules that follow, so those rules have the final say.
-            F_SubmitVriSuf.GetComponent<Collider>().enabled = b;
-            F_AddVriSuf.GetComponent<Collider>().enabled = b;
-            F_ReductionVriSuf.GetComponent<Collider>().enabled = b;
+            F_Submit.GetComponent<Collider>().enabled = b;
+            F_Add.GetComponent<Collider>().enabled = b;
+            F_Reduction.GetComponent<Collider>().enabled = b;
         }
         /// <summary>
         /// 领取界面
         /// </summary>
         public void Prog_InitUIPickTask()
         {
-            RALREVANInputMng.instance.Add(FR_BackOffVriSuf.gameObject, Prog_BackOfFlickingCode);//添加这个界面的返回事件
+            RALREVANInputMng.instance.Add(FR_BackOff.gameObject, Prog_BackOfFlickingCode);//添加这个界面的返回事件
             Prog_SetPanelShow("FlickingReceivePage");
-            FR_GoodsVriSuf.Find("icon").GetComponent<UITexture>().mainTexture = loadingVriSuf;//设置默认图片
+            FR_Goods.Find("icon").GetComponent<UITexture>().mainTexture = loading;//设置默认图片
 
             //加载商品图片
-            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(FR_GoodsVriSuf.Find("icon").gameObject,
+            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(FR_Goods.Find("icon").gameObject,
                 RALREVANEntry.getIconPath + "/" + "taskImg" + "/" + RALREVANFlickingPController.supermarket.PrizeIconVer + ".png", 1);
-            FR_GoodsVriSuf.Find("name").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeName;
-            FR_GoodsVriSuf.Find("totalprice").Find("text").GetComponent<UILabel>().text = FN(RALREVANFlickingPController.supermarket.PrizeValue);
-            FR_GoodsVriSuf.Find("Change").Find("inventory").Find("text").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeInventory;
-            FR_GoodsVriSuf.Find("Change").Find("overdue").Find("text").GetComponent<UILabel>().text = Prog_ChangeTheMinutesToDay(RALREVANFlickingPController.supermarket.SalesTimer);
+            FR_Goods.Find("name").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeName;
+            FR_Goods.Find("totalprice").Find("text").GetComponent<UILabel>().text = FN(RALREVANFlickingPController.supermarket.PrizeValue);
+            FR_Goods.Find("Change").Find("inventory").Find("text").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeInventory;
+            FR_Goods.Find("Change").Find("overdue").Find("text").GetComponent<UILabel>().text = Prog_ChangeTheMinutesToDay(RALREVANFlickingPController.supermarket.SalesTimer);
 
             // The bar and the percentage are both HaveValue divided by PrizeValue. For example, 30
             // of 120 gives 0.25 and "25%", and the cast truncates fractions. A PrizeValue of 0
             // gives a non-finite ratio.
             float molecular = float.Parse(RALREVANFlickingPController.supermarket.HaveValue);
             float denominator = float.Parse(RALREVANFlickingPController.supermarket.PrizeValue);
-            Prog_SetProgressBar(FR_ProgressBarVriSuf.GetComponent<UIProgressBar>(), molecular, denominator);
+            Prog_SetProgressBar(FR_ProgressBar.GetComponent<UIProgressBar>(), molecular, denominator);
             float tag = ((molecular / denominator) * 100);
-            FR_ProgressBarVriSuf.Find("text").GetComponent<UILabel>().text = ((int)tag).ToString() + "%";
+            FR_ProgressBar.Find("text").GetComponent<UILabel>().text = ((int)tag).ToString() + "%";
         }
 
         /// <summary>
@@ -290,15 +290,15 @@ namespace BririBex
         public void Prog_InitUIEndActivity()
         {
             // Removes and re-adds the click handler, so the button keeps exactly one and a click
-            // calls backVriSuf once.
-            UIEventListener.Get(E_BackOffVriSuf.gameObject).onClick -= Prog_BackOfFlickingCode;
-            UIEventListener.Get(E_BackOffVriSuf.gameObject).onClick += Prog_BackOfFlickingCode;
+            // calls back once.
+            UIEventListener.Get(E_BackOff.gameObject).onClick -= Prog_BackOfFlickingCode;
+            UIEventListener.Get(E_BackOff.gameObject).onClick += Prog_BackOfFlickingCode;
             Prog_SetPanelShow("EndActivityPage");
             // These writes go to the labels of the receive page, not the end page. Only the page
             // switch above changes what the end page shows.
-            FR_GoodsVriSuf.Find("name").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeName;
-            FR_GoodsVriSuf.Find("totalprice").Find("text").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeValue;
-            FR_GoodsVriSuf.Find("Change").Find("inventory").Find("text").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeInventory;
+            FR_Goods.Find("name").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeName;
+            FR_Goods.Find("totalprice").Find("text").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeValue;
+            FR_Goods.Find("Change").Find("inventory").Find("text").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeInventory;
         }
 
         /// <summary>
@@ -317,8 +317,8 @@ namespace BririBex
         /// <param name="go"></param>
         void Prog_BackOfFlickingCode(GameObject go)
         {
-            if (backVriSuf != null)
-                backVriSuf();
+            if (back != null)
+                back();
         }
         /// <summary>
         /// 关闭按钮
@@ -326,9 +326,9 @@ namespace BririBex
         /// <param name="go"></param>
         void Prog_CloseFlicking(GameObject go)
         {
-            if (closeVriSuf != null)
+            if (close != null)
             {
-                closeVriSuf();
+                close();
             }
         }
 
@@ -338,9 +338,9 @@ namespace BririBex
         /// <param name="go"></param>
         void Prog_ReceiveEventBtn(GameObject go)
         {
-            if (receiveVriSuf != null)
+            if (receive != null)
             {
-                receiveVriSuf();
+                receive();
             }
         }
         /// <summary>
@@ -349,11 +349,11 @@ namespace BririBex
         /// <param name="go"></param>
         void Prog_SubmitEventBtn(GameObject go)
         {
-            if (subimtVriSuf != null)
+            if (subimt != null)
             {
                 // Passes the supermarket ID, the prize ID and the chosen quantity, all taken from
                 // the shared supermarket data at click time.
-                subimtVriSuf(RALREVANFlickingPController.supermarket.SupermarketID,
+                subimt(RALREVANFlickingPController.supermarket.SupermarketID,
                             RALREVANFlickingPController.supermarket.PrizeID,
                             RALREVANFlickingPController.supermarket.BuyPrizeNum);
             }
@@ -366,15 +366,15 @@ namespace BririBex
             RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // On success, the quantity controls and submit button are hidden, the countdown label
             // is shown, and the stock and balance labels are refreshed from current data.
-            F_GoodsVriSuf.Find("SuccessfulTip").gameObject.SetActive(true);
-            F_GoodsVriSuf.Find("Change").gameObject.SetActive(false);
-            F_SubmitVriSuf.gameObject.SetActive(false);
-            F_GetverCodeTVriSuf.gameObject.SetActive(false);
-            F_GetverCodeFVriSuf.gameObject.SetActive(true);
-            F_SubmitVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("140014");//抢购成功
+            F_Goods.Find("SuccessfulTip").gameObject.SetActive(true);
+            F_Goods.Find("Change").gameObject.SetActive(false);
+            F_Submit.gameObject.SetActive(false);
+            F_GetverCodeT.gameObject.SetActive(false);
+            F_GetverCodeF.gameObject.SetActive(true);
+            F_Submit.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("140014");//抢购成功
 
-            F_GoodsVriSuf.Find("inventory/text").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeInventory;
-            MyIonfPageVriSuf.Find("TopBorder/haveprice/text").GetComponent<UILabel>().text = FN(playerProxy.MyInfo.PangXieVriSuf.ToString());
+            F_Goods.Find("inventory/text").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeInventory;
+            MyIonfPage.Find("TopBorder/haveprice/text").GetComponent<UILabel>().text = FN(playerProxy.MyInfo.PangXie.ToString());
             // Starting the timer here doesn't reset it. The countdown carries on from whatever
             // elapsed time timer already holds.
             timerstart = true;
@@ -405,28 +405,28 @@ namespace BririBex
         /// <param name="go"></param>
         void Prog_FlickingAddBtnEvent(GameObject go)
         {
-            int value = int.Parse(F_numVriSuf.GetComponent<UILabel>().text);
+            int value = int.Parse(F_num.GetComponent<UILabel>().text);
 
             //设置抢购数量
             if (int.Parse(RALREVANFlickingPController.supermarket.PrizeInventory) > value)
             {
                 value++;
-                F_numVriSuf.GetComponent<UILabel>().text = value.ToString();
-                F_GoodsVriSuf.Find("totalprice").Find("text").GetComponent<UILabel>().text
+                F_num.GetComponent<UILabel>().text = value.ToString();
+                F_Goods.Find("totalprice").Find("text").GetComponent<UILabel>().text
                  = (value * int.Parse(RALREVANFlickingPController.supermarket.PrizeValue)).ToString();
-                F_GoodsVriSuf.Find("num").Find("text").GetComponent<UILabel>().text = value.ToString();
+                F_Goods.Find("num").Find("text").GetComponent<UILabel>().text = value.ToString();
                 // The submit callback reads BuyPrizeNum, so it has to follow the label on every
                 // change. Otherwise the submitted quantity would differ from the one shown.
                 RALREVANFlickingPController.supermarket.BuyPrizeNum = value.ToString();
-                F_ReductionVriSuf.GetComponent<UISprite>().spriteName = "-";
-                F_ReductionVriSuf.GetComponent<BoxCollider>().enabled = true;
+                F_Reduction.GetComponent<UISprite>().spriteName = "-";
+                F_Reduction.GetComponent<BoxCollider>().enabled = true;
             }
             // Checked on every click, even when no increment happened, so + is greyed as soon as
             // the quantity reaches stock.
             if (value == int.Parse(RALREVANFlickingPController.supermarket.PrizeInventory))
             {
-                F_AddVriSuf.GetComponent<UISprite>().spriteName = "+灰";
-                F_AddVriSuf.GetComponent<BoxCollider>().enabled = false;
+                F_Add.GetComponent<UISprite>().spriteName = "+灰";
+                F_Add.GetComponent<BoxCollider>().enabled = false;
             }
         }
         /// <summary>
@@ -435,24 +435,24 @@ namespace BririBex
         /// <param name="go"></param>
         void Prog_FlickingReductionBtnEvent(GameObject go)
         {
-            int value = int.Parse(F_numVriSuf.GetComponent<UILabel>().text);
+            int value = int.Parse(F_num.GetComponent<UILabel>().text);
             // The quantity never drops below 1. Lowering it always re-enables +, because the
             // quantity is then below stock.
             if (value > 1)
             {
                 value--;
-                F_numVriSuf.GetComponent<UILabel>().text = value.ToString();
-                F_GoodsVriSuf.Find("totalprice").Find("text").GetComponent<UILabel>().text
+                F_num.GetComponent<UILabel>().text = value.ToString();
+                F_Goods.Find("totalprice").Find("text").GetComponent<UILabel>().text
                     = (value * int.Parse(RALREVANFlickingPController.supermarket.PrizeValue)).ToString();
-                F_GoodsVriSuf.Find("num").Find("text").GetComponent<UILabel>().text = value.ToString();
+                F_Goods.Find("num").Find("text").GetComponent<UILabel>().text = value.ToString();
                 RALREVANFlickingPController.supermarket.BuyPrizeNum = value.ToString();
-                F_AddVriSuf.GetComponent<UISprite>().spriteName = "+";
-                F_AddVriSuf.GetComponent<BoxCollider>().enabled = true;
+                F_Add.GetComponent<UISprite>().spriteName = "+";
+                F_Add.GetComponent<BoxCollider>().enabled = true;
             }
             if (value == 1)
             {
-                F_ReductionVriSuf.GetComponent<UISprite>().spriteName = "-灰";
-                F_ReductionVriSuf.GetComponent<BoxCollider>().enabled = false;
+                F_Reduction.GetComponent<UISprite>().spriteName = "-灰";
+                F_Reduction.GetComponent<BoxCollider>().enabled = false;
             }
         }
         /// <summary>
@@ -462,8 +462,8 @@ namespace BririBex
         {
             // Swaps the countdown label back for the request-code button and clears the elapsed
             // time.
-            F_GetverCodeTVriSuf.gameObject.SetActive(true);
-            F_GetverCodeFVriSuf.gameObject.SetActive(false);
+            F_GetverCodeT.gameObject.SetActive(true);
+            F_GetverCodeF.gameObject.SetActive(false);
             timer = 0;
         }
         /// <summary>
@@ -483,7 +483,7 @@ namespace BririBex
                     // down from 300 to 0. Because the check is <= 300, the label can read 0 for
                     // one more frame before the reset.
                     int time = 300 - (int)timer;
-                    F_GetverCodeFVriSuf.Find("text").GetComponent<UILabel>().text = time.ToString() + "秒后重新发送";
+                    F_GetverCodeF.Find("text").GetComponent<UILabel>().text = time.ToString() + "秒后重新发送";
                 }
                 else
                 {
@@ -501,9 +501,9 @@ namespace BririBex
         /// <param name="go"></param>
         void Prog_GetverCodeEvent(GameObject go)
         {
-            if (getverificationVriSuf != null)
+            if (getverification != null)
             {
-                getverificationVriSuf();
+                getverification();
             }
         }
 
@@ -512,8 +512,8 @@ namespace BririBex
         /// </summary>
         public void Prog_GetverCodecountdown()
         {
-            F_GetverCodeTVriSuf.gameObject.SetActive(false);
-            F_GetverCodeFVriSuf.gameObject.SetActive(true);
+            F_GetverCodeT.gameObject.SetActive(false);
+            F_GetverCodeF.gameObject.SetActive(true);
             // Resets the elapsed time before starting, so every request gets a full 300-second
             // wait, even if an earlier countdown was still running.
             timer = 0;

@@ -12,13 +12,13 @@ namespace BririBex
             // Every per-seat array has four slots. Seat index 0 is the centre seat, 1 the right
             // bottom, 2 the top middle and 3 the left bottom, and InitView fills them all in this
             // order.
-            userInfoVriSuf = new Transform[4];
-            handCardParentVriSuf = new Transform[4];
-            sendCardParentVriSuf = new Transform[4];
-            usertalkLabelVriSuf = new Transform[4];
-            minciLableVriSuf = new Transform[4];
-            eventiconVriSuf = new Transform[4];
-            delaySendVriSuf = new Transform[4];
+            userInfo = new Transform[4];
+            handCardParent = new Transform[4];
+            sendCardParent = new Transform[4];
+            usertalkLabel = new Transform[4];
+            minciLable = new Transform[4];
+            eventicon = new Transform[4];
+            delaySend = new Transform[4];
             show_A = new Transform[4];
         }
 
@@ -26,77 +26,77 @@ namespace BririBex
         {
             base.Prog_InitView();
             //设置界面
-            this.peoplerightTopVriSuf.gameObject.SetActive(false);
-            this.peopleleftTopVriSuf.gameObject.SetActive(false);
-            this.peopleCenterVriSuf.gameObject.SetActive(false);
-            this.peopleCenter_fourVriSuf.gameObject.SetActive(true);
-            this.peoplerightBottomVriSuf.gameObject.SetActive(false);
-            this.peopleleftBottomVriSuf.gameObject.SetActive(false);
+            this.peoplerightTop.gameObject.SetActive(false);
+            this.peopleleftTop.gameObject.SetActive(false);
+            this.peopleCenter.gameObject.SetActive(false);
+            this.peopleCenter_four.gameObject.SetActive(true);
+            this.peoplerightBottom.gameObject.SetActive(false);
+            this.peopleleftBottom.gameObject.SetActive(false);
 
-            this.peopleTop_midVriSuf.gameObject.SetActive(true);
-            this.peoplerightBottom_fourVriSuf.gameObject.SetActive(true);
-            this.peopleleftBottom_fourVriSuf.gameObject.SetActive(true);
+            this.peopleTop_mid.gameObject.SetActive(true);
+            this.peoplerightBottom_four.gameObject.SetActive(true);
+            this.peopleleftBottom_four.gameObject.SetActive(true);
             //手牌界面
-            this.handpokerFourPeopleVriSuf.gameObject.SetActive(true);
-            this.handpokerFivePeopleVriSuf.gameObject.SetActive(false);
-            this.handpokerThreePeopleVriSuf.gameObject.SetActive(false);
-            this.menuFivePeopleVriSuf.gameObject.SetActive(false);
-            this.menuThreePeopleVriSuf.gameObject.SetActive(false);
-            this.menuFourPeopleVriSuf.gameObject.SetActive(true);
-            this.sendPokerFourPeopleVriSuf.gameObject.SetActive(true);
-            this.sendPokerFivePeopleVriSuf.gameObject.SetActive(false);
-            this.sendPokerThreePeopleVriSuf.gameObject.SetActive(false);
+            this.handpokerFourPeople.gameObject.SetActive(true);
+            this.handpokerFivePeople.gameObject.SetActive(false);
+            this.handpokerThreePeople.gameObject.SetActive(false);
+            this.menuFivePeople.gameObject.SetActive(false);
+            this.menuThreePeople.gameObject.SetActive(false);
+            this.menuFourPeople.gameObject.SetActive(true);
+            this.sendPokerFourPeople.gameObject.SetActive(true);
+            this.sendPokerFivePeople.gameObject.SetActive(false);
+            this.sendPokerThreePeople.gameObject.SetActive(false);
             //UserInfo
-            userInfoVriSuf[0] = peopleCenter_fourVriSuf.Find("userinfo");
-            userInfoVriSuf[1] = peoplerightBottom_fourVriSuf.Find("userinfo");
-            userInfoVriSuf[2] = peopleTop_midVriSuf.Find("userinfo");
-            userInfoVriSuf[3] = peopleleftBottom_fourVriSuf.Find("userinfo");
+            userInfo[0] = peopleCenter_four.Find("userinfo");
+            userInfo[1] = peoplerightBottom_four.Find("userinfo");
+            userInfo[2] = peopleTop_mid.Find("userinfo");
+            userInfo[3] = peopleleftBottom_four.Find("userinfo");
             //HandCard
-            handCardParentVriSuf[0] = handpokerFourPeopleVriSuf.Find("center/handpoker");
-            handCardParentVriSuf[1] = handpokerFourPeopleVriSuf.Find("rightbottom/handpoker");
-            handCardParentVriSuf[2] = handpokerFourPeopleVriSuf.Find("top_mid/handpoker");
-            handCardParentVriSuf[3] = handpokerFourPeopleVriSuf.Find("leftbottom/handpoker");
+            handCardParent[0] = handpokerFourPeople.Find("center/handpoker");
+            handCardParent[1] = handpokerFourPeople.Find("rightbottom/handpoker");
+            handCardParent[2] = handpokerFourPeople.Find("top_mid/handpoker");
+            handCardParent[3] = handpokerFourPeople.Find("leftbottom/handpoker");
             //SendCard
-            sendCardParentVriSuf[0] = sendPokerFourPeopleVriSuf.Find("center/card/gird");
-            sendCardParentVriSuf[1] = sendPokerFourPeopleVriSuf.Find("rightBottom/card/gird");
-            sendCardParentVriSuf[2] = sendPokerFourPeopleVriSuf.Find("top_mid/card/gird");
-            sendCardParentVriSuf[3] = sendPokerFourPeopleVriSuf.Find("leftBottom/card/gird");
+            sendCardParent[0] = sendPokerFourPeople.Find("center/card/gird");
+            sendCardParent[1] = sendPokerFourPeople.Find("rightBottom/card/gird");
+            sendCardParent[2] = sendPokerFourPeople.Find("top_mid/card/gird");
+            sendCardParent[3] = sendPokerFourPeople.Find("leftBottom/card/gird");
             //Message
-            usertalkLabelVriSuf[0] = menuFourPeopleVriSuf.Find("center/text/textlist");
-            usertalkLabelVriSuf[1] = menuFourPeopleVriSuf.Find("rightBottom/text/textlist");
-            usertalkLabelVriSuf[2] = menuFourPeopleVriSuf.Find("top_mid/text/textlist");
-            usertalkLabelVriSuf[3] = menuFourPeopleVriSuf.Find("leftBottom/text/textlist");
+            usertalkLabel[0] = menuFourPeople.Find("center/text/textlist");
+            usertalkLabel[1] = menuFourPeople.Find("rightBottom/text/textlist");
+            usertalkLabel[2] = menuFourPeople.Find("top_mid/text/textlist");
+            usertalkLabel[3] = menuFourPeople.Find("leftBottom/text/textlist");
 
-            minciLableVriSuf[0] = menuFourPeopleVriSuf.Find("center/text/textmingci");
-            minciLableVriSuf[1] = menuFourPeopleVriSuf.Find("rightBottom/text/textmingci");
-            minciLableVriSuf[2] = menuFourPeopleVriSuf.Find("top_mid/text/textmingci");
-            minciLableVriSuf[3] = menuFourPeopleVriSuf.Find("leftBottom/text/textmingci");
+            minciLable[0] = menuFourPeople.Find("center/text/textmingci");
+            minciLable[1] = menuFourPeople.Find("rightBottom/text/textmingci");
+            minciLable[2] = menuFourPeople.Find("top_mid/text/textmingci");
+            minciLable[3] = menuFourPeople.Find("leftBottom/text/textmingci");
             //Event
-            eventiconVriSuf[0] = peopleCenter_fourVriSuf.Find("eventIcon");
-            eventiconVriSuf[1] = peoplerightBottom_fourVriSuf.Find("eventIcon");
-            eventiconVriSuf[2] = peopleTop_midVriSuf.Find("eventIcon");
-            eventiconVriSuf[3] = peopleleftBottom_fourVriSuf.Find("eventIcon");
+            eventicon[0] = peopleCenter_four.Find("eventIcon");
+            eventicon[1] = peoplerightBottom_four.Find("eventIcon");
+            eventicon[2] = peopleTop_mid.Find("eventIcon");
+            eventicon[3] = peopleleftBottom_four.Find("eventIcon");
             //delaySendCard
-            delaySendVriSuf[0] = menuFourPeopleVriSuf.Find("center/delay");
-            delaySendVriSuf[1] = menuFourPeopleVriSuf.Find("rightBottom/delay");
-            delaySendVriSuf[2] = menuFourPeopleVriSuf.Find("top_mid/delay");
-            delaySendVriSuf[3] = menuFourPeopleVriSuf.Find("leftBottom/delay");
+            delaySend[0] = menuFourPeople.Find("center/delay");
+            delaySend[1] = menuFourPeople.Find("rightBottom/delay");
+            delaySend[2] = menuFourPeople.Find("top_mid/delay");
+            delaySend[3] = menuFourPeople.Find("leftBottom/delay");
 
-            show_A[0] = peopleCenter_fourVriSuf.Find("show_A");
-            show_A[1] = peoplerightBottom_fourVriSuf.Find("show_A");
-            show_A[2] = peopleTop_midVriSuf.Find("show_A");
-            show_A[3] = peopleleftBottom_fourVriSuf.Find("show_A");
+            show_A[0] = peopleCenter_four.Find("show_A");
+            show_A[1] = peoplerightBottom_four.Find("show_A");
+            show_A[2] = peopleTop_mid.Find("show_A");
+            show_A[3] = peopleleftBottom_four.Find("show_A");
 
             // All four seats' text areas are cleared when steps change.
-            clearTextArrayVriSuf = new int[] { 0, 1, 2, 3 };
+            clearTextArray = new int[] { 0, 1, 2, 3 };
             // The total step count is read once when the view is set up, so the step data must be
             // loaded before then.
-            playBackProxyVriSuf.totalStep = GetTotalSteps();
-            playBackProxyVriSuf.curStepIndex = 0;
-            curGameIdVriSuf = "jzdfour";
+            playBackProxy.totalStep = GetTotalSteps();
+            playBackProxy.curStepIndex = 0;
+            curGameId = "jzdfour";
 
             // All event icons start out empty until the player events are read.
-            for (int i=0;i< eventiconVriSuf.Length;i++)
+            for (int i=0;i< eventicon.Length;i++)
             {
                 SetEventIconActive(new DalroRia.RALREVANDeskInfo(i, DalroRia.EventIcon.Empty));
             }
@@ -106,11 +106,11 @@ namespace BririBex
         {
             // The three-player room label is hidden. The five-player label is reused for four
             // players and shown only once the record, its part and its video data all load.
-            this.menuTopVriSuf.Find("roomInfo/3people").gameObject.SetActive(false);
-            var oriData = ElteNo.CBase.FrdGameRecList.GetFrdGameRecObj(playBackProxyVriSuf.iRecordID);
+            this.menuTop.Find("roomInfo/3people").gameObject.SetActive(false);
+            var oriData = ElteNo.CBase.FrdGameRecList.GetFrdGameRecObj(playBackProxy.iRecordID);
             if (oriData != null)
             {
-                var subData = ElteNo.CBase.FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+                var subData = ElteNo.CBase.FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
 
                 if (subData != null)
                 {
@@ -118,15 +118,15 @@ namespace BririBex
 
                     if (oneData != null)
                     {
-                        var roomInfoVriSuf = this.menuTopVriSuf.Find("roomInfo/5people/Label").GetComponent<UILabel>();
+                        var roomInfo = this.menuTop.Find("roomInfo/5people/Label").GetComponent<UILabel>();
                         // The text reads as the game name in brackets, then the room number, then
                         // the day text followed at once by the time as HH:mm. For example, a time
                         // of 14:05 ends the label as "...14:05".
-                        roomInfoVriSuf.text = "【" + createRoomProxy.GetGameName(oriData.gameid) + "】房号:"
+                        roomInfo.text = "【" + createRoomProxy.GetGameName(oriData.gameid) + "】房号:"
                             + oriData.roomnum
                             + " " + RALREVANDateConvert.ConvertDateToDayString(Convert.ToDateTime(oneData.game_time))
                             + Convert.ToDateTime(oneData.game_time).ToString("HH:mm");
-                        this.menuTopVriSuf.Find("roomInfo/5people").gameObject.SetActive(true);
+                        this.menuTop.Find("roomInfo/5people").gameObject.SetActive(true);
                     }
                 }
             }
@@ -139,7 +139,7 @@ namespace BririBex
 
         public override void InitSpeInfo()
         {
-            var oriData = ElteNo.CBase.FrdGameRecList.GetFrdGameRecObj(playBackProxyVriSuf.iRecordID);
+            var oriData = ElteNo.CBase.FrdGameRecList.GetFrdGameRecObj(playBackProxy.iRecordID);
             if (oriData != null)
             {
                 var spePlayWaysItem = oriData.spePlayWaysItem;
@@ -152,13 +152,13 @@ namespace BririBex
                     int spePlayItem = spePlayWaysItem[i];
                     spePlays += "[" + createRoomProxy.GetPlayWayName(RALREVANConstant.GAMEID_JZDFOUR, spePlayItem.ToString()) + "]";
                 }
-                this.peopleCenter_fourVriSuf.Find("speTips/Label").GetComponent<UILabel>().text = spePlays;
+                this.peopleCenter_four.Find("speTips/Label").GetComponent<UILabel>().text = spePlays;
             }
         }
 
         public override void InitPlayerEvent()
         {
-            var subData = ElteNo.CBase.FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+            var subData = ElteNo.CBase.FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
             if (subData != null)
             {
                 var oneData = subData.part_video;
@@ -170,24 +170,24 @@ namespace BririBex
                     // icons keep their earlier state.
                     if (game_init_data != null && game_init_data.Length >= 20)
                     {
-                        ifitstKingPosiVriSuf = game_init_data[6];
-                        isecondKingPosiVriSuf = game_init_data[7];
-                        inianLiuSiteVriSuf = game_init_data[8];
-                        iCallFriendSiteVriSuf = game_init_data[9];
-                        iCallSiteVriSuf = game_init_data[10];
-                        imingpaiSiteVriSuf = game_init_data[11];
-                        iLiangWangSiteVriSuf = game_init_data[12];
-                        iJiuWangSiteVriSuf = game_init_data[13];
-                        iChuaiSiteVriSuf = game_init_data[14];
-                        iFanChuaiSiteVriSuf = game_init_data[15];
-                        ibase_scoreVriSuf = game_init_data[16];
-                        icallBase_scoreVriSuf = game_init_data[17];
-                        iFriendCardVriSuf = game_init_data[18];
-                        iRed_AVriSuf = game_init_data[19];
+                        ifitstKingPosi = game_init_data[6];
+                        isecondKingPosi = game_init_data[7];
+                        inianLiuSite = game_init_data[8];
+                        iCallFriendSite = game_init_data[9];
+                        iCallSite = game_init_data[10];
+                        imingpaiSite = game_init_data[11];
+                        iLiangWangSite = game_init_data[12];
+                        iJiuWangSite = game_init_data[13];
+                        iChuaiSite = game_init_data[14];
+                        iFanChuaiSite = game_init_data[15];
+                        ibase_score = game_init_data[16];
+                        icallBase_score = game_init_data[17];
+                        iFriendCard = game_init_data[18];
+                        iRed_A = game_init_data[19];
 
                         // Hand cards are drawn here only when the friend card is between 1 and 54.
                         // Any other value leaves the hands as they are.
-                        if (iFriendCardVriSuf > 0 && iFriendCardVriSuf < 55)
+                        if (iFriendCard > 0 && iFriendCard < 55)
                         {
                             InitHandCard();
                         }
@@ -231,27 +231,27 @@ namespace BririBex
         private void SetEventIcons()
         {
             //清理所有类型图标对象
-            if (ifitstKingPosiVriSuf < 0)
+            if (ifitstKingPosi < 0)
             {                
                 ClearEventIconByType(DalroRia.EventIcon.RedA);
             }
             else
             {
                 ClearEventIconByType(DalroRia.EventIcon.Liu);
-                SetEventIconActive(new DalroRia.RALREVANDeskInfo(ifitstKingPosiVriSuf, DalroRia.EventIcon.RedA));
+                SetEventIconActive(new DalroRia.RALREVANDeskInfo(ifitstKingPosi, DalroRia.EventIcon.RedA));
             }
 
-            if (isecondKingPosiVriSuf < 0)
+            if (isecondKingPosi < 0)
             {
                 ClearEventIconByType(DalroRia.EventIcon.RedA_x);
             }
             else
             {
                 ClearEventIconByType(DalroRia.EventIcon.Liu);
-                SetEventIconActive(new DalroRia.RALREVANDeskInfo(isecondKingPosiVriSuf, DalroRia.EventIcon.RedA_x));
+                SetEventIconActive(new DalroRia.RALREVANDeskInfo(isecondKingPosi, DalroRia.EventIcon.RedA_x));
             }           
 
-            if (inianLiuSiteVriSuf < 0)
+            if (inianLiuSite < 0)
             {
                 ClearEventIconByType(DalroRia.EventIcon.Liu);
             }
@@ -260,64 +260,64 @@ namespace BririBex
                 // Liu shows only when the first king, the second king and the nianLiu seat are all
                 // the same seat, which is the same case in which Create_show_A hides every A
                 // marker.
-                if(ifitstKingPosiVriSuf == isecondKingPosiVriSuf && ifitstKingPosiVriSuf == inianLiuSiteVriSuf)
-                    SetEventIconActive(new DalroRia.RALREVANDeskInfo(inianLiuSiteVriSuf, DalroRia.EventIcon.Liu));
+                if(ifitstKingPosi == isecondKingPosi && ifitstKingPosi == inianLiuSite)
+                    SetEventIconActive(new DalroRia.RALREVANDeskInfo(inianLiuSite, DalroRia.EventIcon.Liu));
                 else
                     ClearEventIconByType(DalroRia.EventIcon.Liu);
             }
 
-            if (iCallSiteVriSuf < 0)
+            if (iCallSite < 0)
             {
                 ClearEventIconByType(DalroRia.EventIcon.Call);
             }
             else
             {
-                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iCallSiteVriSuf, DalroRia.EventIcon.Call));
+                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iCallSite, DalroRia.EventIcon.Call));
             }
 
-            if (imingpaiSiteVriSuf < 0)
+            if (imingpaiSite < 0)
             {
                 ClearEventIconByType(DalroRia.EventIcon.Ming);
             }
             else
             {
-                SetEventIconActive(new DalroRia.RALREVANDeskInfo(imingpaiSiteVriSuf, DalroRia.EventIcon.Ming));
+                SetEventIconActive(new DalroRia.RALREVANDeskInfo(imingpaiSite, DalroRia.EventIcon.Ming));
             }
 
-            if (iLiangWangSiteVriSuf < 0)
+            if (iLiangWangSite < 0)
             {
                 ClearEventIconByType(DalroRia.EventIcon.Liang);
             }
             else
             {
-                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iLiangWangSiteVriSuf, DalroRia.EventIcon.Liang));
+                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iLiangWangSite, DalroRia.EventIcon.Liang));
             }
 
-            if (iJiuWangSiteVriSuf < 0)
+            if (iJiuWangSite < 0)
             {
                 ClearEventIconByType(DalroRia.EventIcon.Jiu);
             }
             else
             {
-                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iJiuWangSiteVriSuf, DalroRia.EventIcon.Jiu));
+                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iJiuWangSite, DalroRia.EventIcon.Jiu));
             }
 
-            if (iChuaiSiteVriSuf < 0)
+            if (iChuaiSite < 0)
             {
                 ClearEventIconByType(DalroRia.EventIcon.Chuai);
             }
             else
             {
-                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iChuaiSiteVriSuf, DalroRia.EventIcon.Chuai));
+                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iChuaiSite, DalroRia.EventIcon.Chuai));
             }
 
-            if (iFanChuaiSiteVriSuf < 0)
+            if (iFanChuaiSite < 0)
             {
                 ClearEventIconByType(DalroRia.EventIcon.FanChuai);
             }
             else
             {
-                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iFanChuaiSiteVriSuf, DalroRia.EventIcon.FanChuai));
+                SetEventIconActive(new DalroRia.RALREVANDeskInfo(iFanChuaiSite, DalroRia.EventIcon.FanChuai));
             }
         }
 
@@ -354,7 +354,7 @@ namespace BririBex
 
         public override void UpdatePlayerEvent(int step)
         {
-            var subData = ElteNo.CBase.FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+            var subData = ElteNo.CBase.FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
             if (subData != null)
             {
                 var partData = subData.part_video;
@@ -373,9 +373,9 @@ namespace BririBex
                                 // handled, since indices 0 to 2 are read from it.
                                 if (wang_show_site != null && wang_show_site.Length >= 3)
                                 {
-                                    ifitstKingPosiVriSuf = wang_show_site[0];
-                                    isecondKingPosiVriSuf = wang_show_site[1];
-                                    iCallFriendSiteVriSuf = wang_show_site[2];
+                                    ifitstKingPosi = wang_show_site[0];
+                                    isecondKingPosi = wang_show_site[1];
+                                    iCallFriendSite = wang_show_site[2];
                                     //更新手牌
                                     UpdateHandCard(step);
                                     //更新出牌区域
@@ -396,7 +396,7 @@ namespace BririBex
 
         public void Updata_show_A(int step)
         {
-            var subData = ElteNo.CBase.FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+            var subData = ElteNo.CBase.FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
             if (subData != null)
             {
                 var partData = subData.part_video;
@@ -422,8 +422,8 @@ namespace BririBex
                                 // at indices 0 and 1.
                                 if (wang_show_site != null && wang_show_site.Length >= 2)
                                 {
-                                    ifitstKingPosiVriSuf = wang_show_site[0];
-                                    isecondKingPosiVriSuf = wang_show_site[1];
+                                    ifitstKingPosi = wang_show_site[0];
+                                    isecondKingPosi = wang_show_site[1];
                               
                                 }
                                 //示鬼
@@ -441,7 +441,7 @@ namespace BririBex
                                 // it.
                                 for (int i = 0; i < an_show_count.Length; ++i)
                                 {
-                                    Create_show_A(i, ifitstKingPosiVriSuf, isecondKingPosiVriSuf, an_show_count[i], bLast);
+                                    Create_show_A(i, ifitstKingPosi, isecondKingPosi, an_show_count[i], bLast);
                                 }
                             }
                         }
@@ -461,7 +461,7 @@ namespace BririBex
         {
             // A zero or negative iRed_A value from the round's setup data turns the A markers off
             // for every seat.
-            if (iRed_AVriSuf <= 0)
+            if (iRed_A <= 0)
             {
                 return;
             }
@@ -475,7 +475,7 @@ namespace BririBex
             for (int i = 0; i < an_count; i++)
             {
                 if(ifitstKingPosi != -1 && ifitstKingPosi == isecondKingPosi
-                    && ifitstKingPosi == inianLiuSiteVriSuf)
+                    && ifitstKingPosi == inianLiuSite)
                 {
                     continue;
                 }
@@ -483,7 +483,7 @@ namespace BririBex
                 //显示红A
                 if (ifitstKingPosi == site && iCount <= i && !bRedShow && bLast)
                 {
-                    var obj = NGUITools.AddChild(show_A[site].gameObject, pokerPrefeb_A_hongVriSuf.gameObject);
+                    var obj = NGUITools.AddChild(show_A[site].gameObject, pokerPrefeb_A_hong.gameObject);
                     obj.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
                     obj.SetActive(true);
                     iCount++;
@@ -493,7 +493,7 @@ namespace BririBex
                 //显示方A
                 else if (site == isecondKingPosi && iCount <= i && !bBlackShow && bLast)
                 {
-                    var obj2 = NGUITools.AddChild(show_A[site].gameObject, pokerPrefeb_A_fangVriSuf.gameObject);
+                    var obj2 = NGUITools.AddChild(show_A[site].gameObject, pokerPrefeb_A_fang.gameObject);
                     obj2.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
                     obj2.SetActive(true);
                     iCount++;
@@ -510,7 +510,7 @@ namespace BririBex
                     {
                         continue;
                     }
-                    var obj3 = NGUITools.AddChild(show_A[site].gameObject, pokerPrefeb_A_anVriSuf.gameObject);
+                    var obj3 = NGUITools.AddChild(show_A[site].gameObject, pokerPrefeb_A_an.gameObject);
                     obj3.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
                     obj3.SetActive(true);
                 }               

@@ -41,13 +41,13 @@ namespace BririBex
 
             ViewComponent = new RALREVANFriendClubVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.FriendClub));           
             ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.functionVriSuf += Function;
+            ViewComponent.function += Function;
             ViewComponent.onSlectClub += OnSlectClub;
             ViewComponent.onSelcetRoom += OnSlectRoom;
             ViewComponent.onGetRuntimeScore += OnGetRunTimeScore;
             ViewComponent.onModifyAutoRoomRule += OnModifyAutoRoomRule;
             ViewComponent.onCancerRoom += OnCancerCustomRoom;
-            ViewComponent.leaveClubVriSuf += OnLeaveClub;
+            ViewComponent.leaveClub += OnLeaveClub;
             ViewComponent.onUpdateOnLinePlayer += OnUpdateOnLinePlayer;
 
             ViewComponent.Prog_Show(false);
@@ -63,13 +63,13 @@ namespace BririBex
         public override void OnRemove()
         {
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.functionVriSuf -= Function;
+            ViewComponent.function -= Function;
             ViewComponent.onSlectClub -= OnSlectClub;
             ViewComponent.onSelcetRoom -= OnSlectRoom;
             ViewComponent.onGetRuntimeScore -= OnGetRunTimeScore;
             ViewComponent.onModifyAutoRoomRule -= OnModifyAutoRoomRule;
             ViewComponent.onCancerRoom -= OnCancerCustomRoom;
-            ViewComponent.leaveClubVriSuf -= OnLeaveClub;
+            ViewComponent.leaveClub -= OnLeaveClub;
             ViewComponent.onUpdateOnLinePlayer -= OnUpdateOnLinePlayer;
 
             base.OnRemove();
@@ -401,7 +401,7 @@ namespace BririBex
             if (preSelectClubId != clubid)
             {
                 int errorCode = ElteNo.CBase.FrdClub.StartChangeClubView(clubid);
-                RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.OpenClub;
+                RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.OpenClub;
                 if (errorCode > 0)
                 {
                     frdClubProxy.DisConnectSever();
@@ -409,8 +409,8 @@ namespace BririBex
                 else
                 {
                     preSelectClubId = clubid;
-                    SSWYUIMask.InstanceVriSuf.Prog_Lock("FriendClubMediator" + "changclub", 99);
-                    SSWYUILoading.InstanceVriSuf.Prog_Show("FriendClubMediator" + "changclub");
+                    SSWYUIMask.Instance.Prog_Lock("FriendClubMediator" + "changclub", 99);
+                    SSWYUILoading.Instance.Prog_Show("FriendClubMediator" + "changclub");
                 } 
             }
         }
@@ -430,8 +430,8 @@ namespace BririBex
             {
                 ViewComponent.CloseRoomRule();
             }
-            RALREVANRoomPController.ftablesvrinfoVriSuf.game_id = room.gameid;
-            ElteNo.GameHall.XDataMessage.InitGameID(RALREVANRoomPController.ftablesvrinfoVriSuf.game_id);
+            RALREVANRoomPController.ftablesvrinfo.game_id = room.gameid;
+            ElteNo.GameHall.XDataMessage.InitGameID(RALREVANRoomPController.ftablesvrinfo.game_id);
             GPSManager.Instance.SendBeforeJoin();
             if (ElteNo.CBase.FriendTable.cur_chat_platform != room.chat_platform)
             {               
@@ -479,8 +479,8 @@ namespace BririBex
             {
                 case 0:
                     {
-                        SSWYUIMask.InstanceVriSuf.Prog_Lock("RoomMediator",99);
-                        SSWYUILoading.InstanceVriSuf.Prog_Show("RoomMediator");
+                        SSWYUIMask.Instance.Prog_Lock("RoomMediator",99);
+                        SSWYUILoading.Instance.Prog_Show("RoomMediator");
                         PureSingleton<TordaTia.RALREVANUtilityTools>.Instance.GetLocation();
                         SendNotification("startupdategameassets", new UpdateAssetsInfo(Prog_JoinUpdateFinish));
                     }
@@ -515,7 +515,7 @@ namespace BririBex
         void Prog_JoinUpdateFinish()
         {
             TordaTia.RALREVANGamePController gameProxy = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-            gameProxy.Prog_InitGame(RALREVANRoomPController.ftablesvrinfoVriSuf.game_id,5);
+            gameProxy.Prog_InitGame(RALREVANRoomPController.ftablesvrinfo.game_id,5);
             TordaTia.RALREVANGamePController.IsOpenClubRoom = true;
         }
         #endregion
@@ -534,8 +534,8 @@ namespace BririBex
             if (currentClub!=null)
             {
                 int errorCode = ElteNo.CBase.FrdClub.StartGetClubOnlineUserList(currentClub.club_id, onLinePage);
-                RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.OpenClub;
-                if (errorCode == 0 && RALREVANRoomPController.bPersistentConnectionVriSuf)
+                RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.OpenClub;
+                if (errorCode == 0 && RALREVANRoomPController.bPersistentConnection)
                 {
                     ViewComponent.OpenOnLineList();
                 }
@@ -568,7 +568,7 @@ namespace BririBex
                     if (errorCode > 0)
                     {
                         ViewComponent.CloseOnLineList();
-                        RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.OpenClub;
+                        RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.OpenClub;
                         frdClubProxy.DisConnectSever();
                     }
                 }
@@ -587,10 +587,10 @@ namespace BririBex
             else
             {
                 int errorCode = ElteNo.CBase.FrdClub.StartChangeClubView(frdClubProxy.currentClubID);
-                RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.OpenClub;
+                RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.OpenClub;
 
-                SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-                SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+                SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+                SSWYUILoading.Instance.Prog_Show(NAME);
                 if (errorCode > 0)
                 {
                     frdClubProxy.DisConnectSever();
@@ -670,14 +670,14 @@ namespace BririBex
                 int errorCode = ElteNo.CBase.FrdClub.StartGetClubRoomScore(room.room_num);
                 if(errorCode>0)
                 {
-                    RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.OpenClub;
+                    RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.OpenClub;
                 }
                 switch (errorCode)
                 {
                     case 0:
                         {
-                            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME+"RunTimeScore", 99);
-                            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME + "RunTimeScore");
+                            SSWYUIMask.Instance.Prog_Lock(NAME+"RunTimeScore", 99);
+                            SSWYUILoading.Instance.Prog_Show(NAME + "RunTimeScore");
                         }
                         break;
                     case 1:
@@ -727,14 +727,14 @@ namespace BririBex
                 int errorCode = ElteNo.CBase.FrdClub.StartCloseClubRoom(tempRoomNum);
                 if (errorCode > 0)
                 {
-                    RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.OpenClub;
+                    RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.OpenClub;
                 }
                 switch (errorCode)
                 {
                     case 0:
                         {
-                            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME + "cancerroom", 99);
-                            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME + "cancerroom");
+                            SSWYUIMask.Instance.Prog_Lock(NAME + "cancerroom", 99);
+                            SSWYUILoading.Instance.Prog_Show(NAME + "cancerroom");
                         }
                         break;
                     case 1:
@@ -799,12 +799,12 @@ namespace BririBex
                 if (errorCode > 0)
                 {
                     frdClubProxy.DisConnectSever();
-                    RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.OpenClub;
+                    RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.OpenClub;
                 }
                 else
                 {
-                    SSWYUIMask.InstanceVriSuf.Prog_Lock("FriendClubMediator" + "leave", 99);
-                    SSWYUILoading.InstanceVriSuf.Prog_Show("FriendClubMediator" + "leave");
+                    SSWYUIMask.Instance.Prog_Lock("FriendClubMediator" + "leave", 99);
+                    SSWYUILoading.Instance.Prog_Show("FriendClubMediator" + "leave");
                 }
             }
         }

@@ -50,8 +50,8 @@ namespace BririBex
         private Transform GameRecordWnd;   //朋友圈对局记录
         private Transform SettingPanel;
 
-        public Action<UnityEngine.GameObject> functionVriSuf;//点击任何按钮响应接口
-        public Action<GameObject> leaveClubVriSuf;            //退出俱乐部
+        public Action<UnityEngine.GameObject> function;//点击任何按钮响应接口
+        public Action<GameObject> leaveClub;            //退出俱乐部
         public Action<FrdClubRoom> onSelcetRoom;           //选择桌子接口
         public Action<FrdClubRoom> onGetRuntimeScore;
         public Action<string> onCancerRoom;
@@ -218,7 +218,7 @@ namespace BririBex
         {
             // Every button goes to this single callback; the receiver tells them apart by the
             // object.
-            functionVriSuf(go);
+            function(go);
         }
 
         #region 俱乐部列表
@@ -1289,7 +1289,7 @@ namespace BririBex
 
         void OnLeaveClub(GameObject go)
         {
-            leaveClubVriSuf(go);
+            leaveClub(go);
             CloseSetting();
         }
 

@@ -33,7 +33,7 @@ namespace BririBex
         public const string SELECTGAMECALLBACK = NAME + "selectgamecallback";
         public event Action loadFinish;
 
-        private RALREVANRoomPController _roomproxyVriSuf;
+        private RALREVANRoomPController _roomproxy;
         private RALREVANCreateRoomPController _createRoomProxy;
 
         public const string LOGINFRIENDHALLOK = NAME + "loginfriendhallok";
@@ -77,14 +77,14 @@ namespace BririBex
 
             ViewComponent = new RALREVANFriendLobbyVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.FriendLobbyUIResource));
             ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.openstoreVriSuf += Prog_OpenStore;
-            ViewComponent.joinfriendtableVriSuf += Prog_JoinInFriendTable;
-            ViewComponent.openClubVriSuf += OpenClub;
-            ViewComponent.leaveFriendHallVriSuf += Prog_LeaveFriendHall;
-            ViewComponent.functionVriSuf += Prog_Function;
-            ViewComponent.sendGetRoomUserListVriSuf += Prog_SendGetRoomUserList;
-            ViewComponent.sendGetRoomScoreVriSuf += Prog_SendGetRoomScore;
-            ViewComponent.sendJoinRoomVriSuf += Prog_SendJoinRoom;
+            ViewComponent.openstore += Prog_OpenStore;
+            ViewComponent.joinfriendtable += Prog_JoinInFriendTable;
+            ViewComponent.openClub += OpenClub;
+            ViewComponent.leaveFriendHall += Prog_LeaveFriendHall;
+            ViewComponent.function += Prog_Function;
+            ViewComponent.sendGetRoomUserList += Prog_SendGetRoomUserList;
+            ViewComponent.sendGetRoomScore += Prog_SendGetRoomScore;
+            ViewComponent.sendJoinRoom += Prog_SendJoinRoom;
             ViewComponent.onChangePlat += OnChangeChatPlat;
             base.Prog_Init();
 
@@ -96,14 +96,14 @@ namespace BririBex
             // Unsubscribes the same handlers that Prog_Init added, so a removed mediator gets no
             // more view events. This needs ViewComponent to be non-null.
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.openstoreVriSuf -= Prog_OpenStore;
-            ViewComponent.joinfriendtableVriSuf -= Prog_JoinInFriendTable;
-            ViewComponent.openClubVriSuf -= OpenClub;
-            ViewComponent.leaveFriendHallVriSuf -= Prog_LeaveFriendHall;
-            ViewComponent.functionVriSuf -= Prog_Function;
-            ViewComponent.sendGetRoomUserListVriSuf -= Prog_SendGetRoomUserList;
-            ViewComponent.sendGetRoomScoreVriSuf -= Prog_SendGetRoomScore;
-            ViewComponent.sendJoinRoomVriSuf -= Prog_SendJoinRoom;
+            ViewComponent.openstore -= Prog_OpenStore;
+            ViewComponent.joinfriendtable -= Prog_JoinInFriendTable;
+            ViewComponent.openClub -= OpenClub;
+            ViewComponent.leaveFriendHall -= Prog_LeaveFriendHall;
+            ViewComponent.function -= Prog_Function;
+            ViewComponent.sendGetRoomUserList -= Prog_SendGetRoomUserList;
+            ViewComponent.sendGetRoomScore -= Prog_SendGetRoomScore;
+            ViewComponent.sendJoinRoom -= Prog_SendJoinRoom;
             ViewComponent.onChangePlat -= OnChangeChatPlat;
             base.OnRemove();
         }
@@ -179,8 +179,8 @@ namespace BririBex
                     ViewComponent.Prog_Show(false);
                     break;
                 case SHOW:
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("back lobby");
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("back lobby");
+                    SSWYUILoading.Instance.Prog_Hide("back lobby");
+                    SSWYUIMask.Instance.Prog_UnLock("back lobby");
                     Prog_CreatFriendTableInfo();
                     RALREVANInputMng.instance.Startlistener();
                     break;
@@ -195,7 +195,7 @@ namespace BririBex
 
                         // The shared friend game record list is static, so it is cleared together
                         // with the view.
-                        RALREVANRoomPController.friendgamerecoVriSuf.Clear();
+                        RALREVANRoomPController.friendgamereco.Clear();
                     }
                     break;
                 case HIDE:
@@ -226,7 +226,7 @@ namespace BririBex
                     SendNotification("CommonLobbyMediatorset default background");
                     break;
                 case CREATFRIENDRECORDLIST:
-                    ViewComponent.Prog_CreatFriendRecordLits(RALREVANRoomPController.currtablegameidVriSuf);
+                    ViewComponent.Prog_CreatFriendRecordLits(RALREVANRoomPController.currtablegameid);
                     break;
                 case SENDFRIENDTABLEINFO:
                     Prog_CreatFriendTableInfo();
@@ -366,7 +366,7 @@ namespace BririBex
                 case "share_award":
                     // The flag is set before the notification so the share award panel reads it
                     // when it opens.
-                    RALREVANAlertPController._isShareGiftInitVriSuf = true;
+                    RALREVANAlertPController._isShareGiftInit = true;
                     SendNotification("show share get award");
                     break;
                 case "btnFlushRoomList":
@@ -441,8 +441,8 @@ namespace BririBex
         #region Friendtable Function
         public void Prog_CreatFriendTableInfo()
         {
-            _roomproxyVriSuf = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-            _roomproxyVriSuf.Prog_SendFriendTableInfo();
+            _roomproxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
+            _roomproxy.Prog_SendFriendTableInfo();
         }
 
         public void Prog_JoinInFriendTable(List<string> room_num)
@@ -455,9 +455,9 @@ namespace BririBex
             {
                 room_number += room_num[i];
             }
-            _roomproxyVriSuf = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
+            _roomproxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
 
-            _roomproxyVriSuf.Prog_JoinInFriendTable(room_number);
+            _roomproxy.Prog_JoinInFriendTable(room_number);
         }
 
         public void Prog_LeaveFriendHall()
@@ -466,8 +466,8 @@ namespace BririBex
             // hall, then show the room and lobby screens.
             Hide();
             Main.instance.SetCurUiInterFace((int)SSWYMainUIInterfaceState.Hall);
-            _roomproxyVriSuf = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-            _roomproxyVriSuf.Prog_LogoutFriendRoomHall();      
+            _roomproxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
+            _roomproxy.Prog_LogoutFriendRoomHall();      
             SendNotification("RoomMediatorshow");
             SendNotification("RoomMediatorshow game list");
             SendNotification("LobbyMediatorshow");
@@ -516,9 +516,9 @@ namespace BririBex
                             content = RALREVANTextManager.Instance.GetByID("13022050");// 切换包厢模式，不会中断正在进行的对局,是否继续?
                             break;
                     }
-                    // _roomproxyVriSuf is only assigned by other methods of this class, so it is
+                    // _roomproxy is only assigned by other methods of this class, so it is
                     // null here if none of them has run yet.
-                    _roomproxyVriSuf.ChangeChatPlatform(friendroomobj.chat_platform, "joinfrdroom", content, false);
+                    _roomproxy.ChangeChatPlatform(friendroomobj.chat_platform, "joinfrdroom", content, false);
                 }
                 else
                 {
@@ -550,7 +550,7 @@ namespace BririBex
             RALREVANSharePController sharen = GameFacade.Instance.RetrieveProxy("ShareProxy") as RALREVANSharePController;
             // The room is looked up by the number already stored on the share proxy. If no room is
             // found, the share fields are left unchanged, but the share panel still opens.
-            FriendRoomObj friendroom = FrdCenterClient.GetFriendRoomByRoomNum(sharen.roomNumVriSuf);
+            FriendRoomObj friendroom = FrdCenterClient.GetFriendRoomByRoomNum(sharen.roomNum);
             if (friendroom != null)
             {
 
@@ -583,22 +583,22 @@ namespace BririBex
 
                 string ct = RALREVANTextManager.Instance.GetByID("340013", friendroom.game_count_max.ToString(), SSWYUnitConvert.GetPlayBackFloatString(friendroom.di_fen)) + pw;
 
-                sharen.titleVriSuf = RALREVANTextManager.Instance.GetByID("330042", surpluscount.ToString());
+                sharen.title = RALREVANTextManager.Instance.GetByID("330042", surpluscount.ToString());
 
-                sharen.roomNumVriSuf = friendroom.room_num; ;
-                sharen.gameNameVriSuf = gn;
-                sharen.contentVriSuf = ct;
+                sharen.roomNum = friendroom.room_num; ;
+                sharen.gameName = gn;
+                sharen.content = ct;
                 sharen.roomChatplatForm = friendroom.chat_platform.ToString();
 
                 if (friendroom.club_id > 0)
                 {
                     // A club id above 0 is padded to at least four digits, so 7 becomes "0007";
                     // longer ids stay as they are. An id of 0 or below gives an empty club id.
-                    sharen.ClubIDVriSuf = friendroom.club_id.ToString().PadLeft(4, '0');
+                    sharen.ClubID = friendroom.club_id.ToString().PadLeft(4, '0');
                 }
                 else
                 {
-                    sharen.ClubIDVriSuf = string.Empty;
+                    sharen.ClubID = string.Empty;
                 }
             }
 
@@ -620,7 +620,7 @@ namespace BririBex
             {
                 RALREVANSharePController sharen = GameFacade.Instance.RetrieveProxy("ShareProxy") as RALREVANSharePController;
 
-                string roomnum = sharen.roomNumVriSuf;
+                string roomnum = sharen.roomNum;
                 FriendRoomObj friendroom = FrdCenterClient.GetFriendRoomByRoomNum(roomnum);
 
                 if (friendroom != null)
@@ -659,8 +659,8 @@ namespace BririBex
                 case Sdk.WX:
                     GameFacade.Instance.SendNotification("opensharecodetofriend", data);
                     break;
-                case Sdk.MO: PureSingleton<RALREVANSdkMgr>.Instance.MOSdkShareInviteRoom(data.Id, data.ChatPlatForm, data.TitleVriSuf, data.DescriptionVriSuf, data.UrlVriSuf, string.Empty, data.IconarrVriSuf); break;
-                case Sdk.CN: PureSingleton<RALREVANSdkMgr>.Instance.CNSdkShareInviteRoom(data.Id, data.ChatPlatForm, data.TitleVriSuf, data.DescriptionVriSuf, data.UrlVriSuf, string.Empty, data.IconarrVriSuf); break;
+                case Sdk.MO: PureSingleton<RALREVANSdkMgr>.Instance.MOSdkShareInviteRoom(data.Id, data.ChatPlatForm, data.Title, data.Description, data.Url, string.Empty, data.Iconarr); break;
+                case Sdk.CN: PureSingleton<RALREVANSdkMgr>.Instance.CNSdkShareInviteRoom(data.Id, data.ChatPlatForm, data.Title, data.Description, data.Url, string.Empty, data.Iconarr); break;
                 case Sdk.SG: PureSingleton<RALREVANSdkMgr>.Instance.SGSdkShareInviteLink(data); break;
                 default: break;
             }
@@ -759,15 +759,15 @@ namespace BririBex
 
             // The reconnect state is set to 6 before the result is checked, so it is set even when
             // the login start fails.
-            RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.OpenClub;
+            RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.OpenClub;
             if (res == 0)
             {
                 // The mask and loader are added only when the club proxy is not active yet. The
                 // lock key "openfriendclub" has to match the key used when it is unlocked.
                 if (!clubproxy.isActive)
                 {
-                    SSWYUIMask.InstanceVriSuf.Prog_Lock("openfriendclub", 99);
-                    SSWYUILoading.InstanceVriSuf.Prog_Show("openfriendclub");
+                    SSWYUIMask.Instance.Prog_Lock("openfriendclub", 99);
+                    SSWYUILoading.Instance.Prog_Show("openfriendclub");
                 }
             }
             else
@@ -779,12 +779,12 @@ namespace BririBex
 
         /// <summary>
         /// "enterhallorroom" tags the switch and passes true, unlike the join path, which uses
-        /// "joinfrdroom" and false. As with the join path, this depends on _roomproxyVriSuf already
+        /// "joinfrdroom" and false. As with the join path, this depends on _roomproxy already
         /// being assigned.
         /// </summary>
         void OnChangeChatPlat(int chatplat)
         {
-            _roomproxyVriSuf.ChangeChatPlatform(chatplat, "enterhallorroom", String.Empty, true);
+            _roomproxy.ChangeChatPlatform(chatplat, "enterhallorroom", String.Empty, true);
         }
     }
 }

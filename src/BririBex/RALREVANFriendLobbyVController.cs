@@ -10,65 +10,65 @@ namespace BririBex
 
     public class RALREVANFriendLobbyVController : RALREVANViewLocalBase
     {
-        public event Action<string> functionVriSuf;
-        public Action openClubVriSuf;
-        private Transform FriendPanelVriSuf;
-        private Transform FriendPanel_BackOffVriSuf;
-        private Transform FriendPanel_RecordShowBtnVriSuf;
-        private Transform FriendPanel_RuleShowBtnVriSuf;
-        private Transform FriendPanel_JoinBtnVriSuf;
-        private Transform FriendPanel_CreatTableBtnVriSuf;
-        private Transform FriendPanel_CreatTable_CloseBtnVriSuf;
-        private Transform FriendPanel_KeyCode_CloseBtnVriSuf;
-        private Transform WxbtnFlushVriSuf;
-        private Transform Btn_storeVriSuf;
-        private Transform FriendPanel_CreatFriendRoomVriSuf;
-        private Transform FriendPanel_BtnDetailTipVriSuf;
-        private Transform WxHeadbFlushbtnVriSuf;
-        private Transform FriendPanel_ShareAgentCardBtnVriSuf;
-        private Transform FriendPanel_AgentCodeBtnVriSuf;
-        private Transform FriendPanel_IamAgentBtnVriSuf;
-        private Transform FriendPanel_ClubVriSuf;
-        private Transform RedDiamondVriSuf;
+        public event Action<string> function;
+        public Action openClub;
+        private Transform FriendPanel;
+        private Transform FriendPanel_BackOff;
+        private Transform FriendPanel_RecordShowBtn;
+        private Transform FriendPanel_RuleShowBtn;
+        private Transform FriendPanel_JoinBtn;
+        private Transform FriendPanel_CreatTableBtn;
+        private Transform FriendPanel_CreatTable_CloseBtn;
+        private Transform FriendPanel_KeyCode_CloseBtn;
+        private Transform WxbtnFlush;
+        private Transform Btn_store;
+        private Transform FriendPanel_CreatFriendRoom;
+        private Transform FriendPanel_BtnDetailTip;
+        private Transform WxHeadbFlushbtn;
+        private Transform FriendPanel_ShareAgentCardBtn;
+        private Transform FriendPanel_AgentCodeBtn;
+        private Transform FriendPanel_IamAgentBtn;
+        private Transform FriendPanel_Club;
+        private Transform RedDiamond;
         private Transform chatPlatform;
-        private List<GameObject> _friendrecordlistVriSuf;
-        private RALREVANPlayerPController _playerproxyVriSuf;
-        public Action openstoreVriSuf;
-        public Action<List<string>> joinfriendtableVriSuf;
+        private List<GameObject> _friendrecordlist;
+        private RALREVANPlayerPController _playerproxy;
+        public Action openstore;
+        public Action<List<string>> joinfriendtable;
         public Action backgamelist;
-        private Texture defaultHeadIconVriSuf;
-        private List<string> friendcodeVriSuf;
-        private List<Transform> friendKeycodeVriSuf;
-        private GameObject btnShareAwardVriSuf;
-        private bool isShowPopVriSuf;
-        private int iShowPopCountVriSuf;
-        private int iCurrentShowPopCountVriSuf;
+        private Texture defaultHeadIcon;
+        private List<string> friendcode;
+        private List<Transform> friendKeycode;
+        private GameObject btnShareAward;
+        private bool isShowPop;
+        private int iShowPopCount;
+        private int iCurrentShowPopCount;
         public GameObject btnFreeGem;
-        public Action leaveFriendHallVriSuf;
-        protected Transform GameRoomListVriSuf;
-        protected Transform FriendScoreVriSuf;
-        protected Transform BaseRoomVriSuf;
-        protected Transform userInfoVriSuf;
-        protected Transform camerScoreVriSuf;
-        protected Transform ftabRoomGridVriSuf;
-        protected Transform connectFriendHallfailVriSuf;
-        public Action<string> sendGetRoomUserListVriSuf;
-        public Action<string> sendGetRoomScoreVriSuf;
-        public Action<string> sendJoinRoomVriSuf;
-        private GameObject _goldTipVriSuf;
-        private bool ishowAwardTipsVriSuf;
-        private float awardtimerVriSuf;
+        public Action leaveFriendHall;
+        protected Transform GameRoomList;
+        protected Transform FriendScore;
+        protected Transform BaseRoom;
+        protected Transform userInfo;
+        protected Transform camerScore;
+        protected Transform ftabRoomGrid;
+        protected Transform connectFriendHallfail;
+        public Action<string> sendGetRoomUserList;
+        public Action<string> sendGetRoomScore;
+        public Action<string> sendJoinRoom;
+        private GameObject _goldTip;
+        private bool ishowAwardTips;
+        private float awardtimer;
         public Action<int> onChangePlat;
-        private GameObject btn_buyuVriSuf;
+        private GameObject btn_buyu;
         private RALREVANCreateRoomPController createProxy;
         private Transform tjianTou;
         private string currentRecoreRoomNumber;
 
         public RALREVANFriendLobbyVController(SSWYUIAsset asset) : base(asset)
         {
-            this._friendrecordlistVriSuf = new List<GameObject>();
-            this.friendcodeVriSuf = new List<string>();
-            this.friendKeycodeVriSuf = new List<Transform>();
+            this._friendrecordlist = new List<GameObject>();
+            this.friendcode = new List<string>();
+            this.friendKeycode = new List<Transform>();
             this.currentRecoreRoomNumber = string.Empty;
         }
 
@@ -140,99 +140,99 @@ namespace BririBex
             int num2;
             Transform transform2 = null;
             base.Prog_InitView();
-            this._playerproxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            this._playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             this.createProxy = GameFacade.Instance.RetrieveProxy(PureMVC.Patterns.Proxy.NAME) as RALREVANCreateRoomPController;
-            this.friendcodeVriSuf.Clear();
-            this.friendKeycodeVriSuf.Clear();
-            this.FriendPanelVriSuf = this._view.transform.Find("FriendPage");
-            this.RedDiamondVriSuf = this._view.transform.Find("FriendPage/Red_Diamond");
-            this._goldTipVriSuf = this.FriendPanelVriSuf.Find("btn_gold/goldtips/goldtips").gameObject;
-            this.defaultHeadIconVriSuf = this.FriendPanelVriSuf.Find("BottomLeft/WxHeadIcon").gameObject.GetComponent<UITexture>().mainTexture;
-            this.FriendPanelVriSuf.Find("BottomLeft/WxHeadBox").gameObject.AddComponent<BoxCollider>();
-            UIEventListener.Get(this.FriendPanelVriSuf.Find("BottomLeft/WxHeadBox").gameObject).onClick += new UIEventListener.VoidDelegate(this.OpenUserInfo);
-            this.FriendPanelVriSuf.Find("BottomLeft/WxHeadBox").GetComponent<UIWidget>().autoResizeBoxCollider = false;
-            this.FriendPanelVriSuf.Find("BottomLeft/WxHeadBox").GetComponent<UIWidget>().autoResizeBoxCollider = true;
-            this.FriendPanelVriSuf.Find("BottomLeft/WxHeadBox").GetComponent<BoxCollider>().size = new Vector3(88f, 88f, 0f);
-            this.FriendPanel_BackOffVriSuf = this.FriendPanelVriSuf.Find("BackOff");
-            EffectButtonEvent.Get(this.FriendPanel_BackOffVriSuf.gameObject).SetTarget(this.FriendPanel_BackOffVriSuf.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_BackOffVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_BackOffGameListPanelFromFriendHall));
-            this.FriendPanel_RecordShowBtnVriSuf = this.FriendPanelVriSuf.Find("RecordShowBtn");
-            EffectButtonEvent.Get(this.FriendPanel_RecordShowBtnVriSuf.gameObject).SetTarget(this.FriendPanel_RecordShowBtnVriSuf.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_RecordShowBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShowRecordList));
-            this.FriendPanel_RuleShowBtnVriSuf = this.FriendPanelVriSuf.Find("RuleShowBtn");
-            EffectButtonEvent.Get(this.FriendPanel_RuleShowBtnVriSuf.gameObject).SetTarget(this.FriendPanel_RuleShowBtnVriSuf.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_RuleShowBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShowRuleHelp));
-            this.FriendPanel_JoinBtnVriSuf = this.FriendPanelVriSuf.Find("MainBK/JoinGame");
-            EffectButtonEvent.Get(this.FriendPanel_JoinBtnVriSuf.gameObject).SetTarget(this.FriendPanel_JoinBtnVriSuf.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_JoinBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_JoinIn));
-            this.FriendPanel_CreatTableBtnVriSuf = this.FriendPanelVriSuf.Find("MainBK/CreateRoom");
-            EffectButtonEvent.Get(this.FriendPanel_CreatTableBtnVriSuf.gameObject).SetTarget(this.FriendPanel_CreatTableBtnVriSuf.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_CreatTableBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_CreateFriendTable));
-            this.FriendPanel_ShareAgentCardBtnVriSuf = this.FriendPanelVriSuf.Find("BottomLeft/WxUserID/btnShareCard");
-            EffectButtonEvent.Get(this.FriendPanel_ShareAgentCardBtnVriSuf.gameObject).SetTarget(this.FriendPanel_ShareAgentCardBtnVriSuf.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_ShareAgentCardBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickAgentCard));
-            this.FriendPanel_AgentCodeBtnVriSuf = this.FriendPanelVriSuf.Find("BottomRight/Btn_AgentCode/Sprite");
-            EffectButtonEvent.Get(this.FriendPanel_AgentCodeBtnVriSuf.gameObject).SetTarget(this.FriendPanel_AgentCodeBtnVriSuf.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_AgentCodeBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickAgentCode));
-            this.FriendPanel_IamAgentBtnVriSuf = this.FriendPanelVriSuf.Find("BottomRight/Btn_IamAgent/Sprite");
-            EffectButtonEvent.Get(this.FriendPanel_IamAgentBtnVriSuf.gameObject).SetTarget(this.FriendPanel_IamAgentBtnVriSuf.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_IamAgentBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickIamAgent));
-            this.FriendPanel_ClubVriSuf = this.FriendPanelVriSuf.Find("MainBK/Btn_Club");
-            EffectButtonEvent.SetButtonCallBack(this.FriendPanel_ClubVriSuf.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickCLub), true);
-            this.FriendPanel_ClubVriSuf.gameObject.SetActive(RALREVANTextManager.Instance.GetByID("260045") != "0");
-            this.FriendPanel_KeyCode_CloseBtnVriSuf = this.FriendPanelVriSuf.Find("KeyCode/CloseBtn");
-            EffectButtonEvent.Get(this.FriendPanel_KeyCode_CloseBtnVriSuf.gameObject).SetTarget(this.FriendPanel_KeyCode_CloseBtnVriSuf.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_KeyCode_CloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_CloseKeyCode));
-            this.WxHeadbFlushbtnVriSuf = this.FriendPanelVriSuf.Find("BottomLeft/WxUserID/btnFlush");
-            this.WxHeadbFlushbtnVriSuf.gameObject.SetActive(false);
-            this.WxHeadbFlushbtnVriSuf.gameObject.SetActive(false);
-            this.Btn_storeVriSuf = this.FriendPanelVriSuf.Find("BottomLeft/Diamonds/btn_store");
-            EffectButtonEvent.Get(this.Btn_storeVriSuf.gameObject).SetTarget(this.Btn_storeVriSuf.gameObject);
-            EffectButtonEvent.Get(this.Btn_storeVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OpenStore));
-            Transform button = this.FriendPanelVriSuf.Find("Btn_FreeGem/Btn_FreeGem");
+            this.friendcode.Clear();
+            this.friendKeycode.Clear();
+            this.FriendPanel = this._view.transform.Find("FriendPage");
+            this.RedDiamond = this._view.transform.Find("FriendPage/Red_Diamond");
+            this._goldTip = this.FriendPanel.Find("btn_gold/goldtips/goldtips").gameObject;
+            this.defaultHeadIcon = this.FriendPanel.Find("BottomLeft/WxHeadIcon").gameObject.GetComponent<UITexture>().mainTexture;
+            this.FriendPanel.Find("BottomLeft/WxHeadBox").gameObject.AddComponent<BoxCollider>();
+            UIEventListener.Get(this.FriendPanel.Find("BottomLeft/WxHeadBox").gameObject).onClick += new UIEventListener.VoidDelegate(this.OpenUserInfo);
+            this.FriendPanel.Find("BottomLeft/WxHeadBox").GetComponent<UIWidget>().autoResizeBoxCollider = false;
+            this.FriendPanel.Find("BottomLeft/WxHeadBox").GetComponent<UIWidget>().autoResizeBoxCollider = true;
+            this.FriendPanel.Find("BottomLeft/WxHeadBox").GetComponent<BoxCollider>().size = new Vector3(88f, 88f, 0f);
+            this.FriendPanel_BackOff = this.FriendPanel.Find("BackOff");
+            EffectButtonEvent.Get(this.FriendPanel_BackOff.gameObject).SetTarget(this.FriendPanel_BackOff.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_BackOff.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_BackOffGameListPanelFromFriendHall));
+            this.FriendPanel_RecordShowBtn = this.FriendPanel.Find("RecordShowBtn");
+            EffectButtonEvent.Get(this.FriendPanel_RecordShowBtn.gameObject).SetTarget(this.FriendPanel_RecordShowBtn.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_RecordShowBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShowRecordList));
+            this.FriendPanel_RuleShowBtn = this.FriendPanel.Find("RuleShowBtn");
+            EffectButtonEvent.Get(this.FriendPanel_RuleShowBtn.gameObject).SetTarget(this.FriendPanel_RuleShowBtn.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_RuleShowBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShowRuleHelp));
+            this.FriendPanel_JoinBtn = this.FriendPanel.Find("MainBK/JoinGame");
+            EffectButtonEvent.Get(this.FriendPanel_JoinBtn.gameObject).SetTarget(this.FriendPanel_JoinBtn.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_JoinBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_JoinIn));
+            this.FriendPanel_CreatTableBtn = this.FriendPanel.Find("MainBK/CreateRoom");
+            EffectButtonEvent.Get(this.FriendPanel_CreatTableBtn.gameObject).SetTarget(this.FriendPanel_CreatTableBtn.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_CreatTableBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_CreateFriendTable));
+            this.FriendPanel_ShareAgentCardBtn = this.FriendPanel.Find("BottomLeft/WxUserID/btnShareCard");
+            EffectButtonEvent.Get(this.FriendPanel_ShareAgentCardBtn.gameObject).SetTarget(this.FriendPanel_ShareAgentCardBtn.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_ShareAgentCardBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickAgentCard));
+            this.FriendPanel_AgentCodeBtn = this.FriendPanel.Find("BottomRight/Btn_AgentCode/Sprite");
+            EffectButtonEvent.Get(this.FriendPanel_AgentCodeBtn.gameObject).SetTarget(this.FriendPanel_AgentCodeBtn.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_AgentCodeBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickAgentCode));
+            this.FriendPanel_IamAgentBtn = this.FriendPanel.Find("BottomRight/Btn_IamAgent/Sprite");
+            EffectButtonEvent.Get(this.FriendPanel_IamAgentBtn.gameObject).SetTarget(this.FriendPanel_IamAgentBtn.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_IamAgentBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickIamAgent));
+            this.FriendPanel_Club = this.FriendPanel.Find("MainBK/Btn_Club");
+            EffectButtonEvent.SetButtonCallBack(this.FriendPanel_Club.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickCLub), true);
+            this.FriendPanel_Club.gameObject.SetActive(RALREVANTextManager.Instance.GetByID("260045") != "0");
+            this.FriendPanel_KeyCode_CloseBtn = this.FriendPanel.Find("KeyCode/CloseBtn");
+            EffectButtonEvent.Get(this.FriendPanel_KeyCode_CloseBtn.gameObject).SetTarget(this.FriendPanel_KeyCode_CloseBtn.gameObject);
+            EffectButtonEvent.Get(this.FriendPanel_KeyCode_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_CloseKeyCode));
+            this.WxHeadbFlushbtn = this.FriendPanel.Find("BottomLeft/WxUserID/btnFlush");
+            this.WxHeadbFlushbtn.gameObject.SetActive(false);
+            this.WxHeadbFlushbtn.gameObject.SetActive(false);
+            this.Btn_store = this.FriendPanel.Find("BottomLeft/Diamonds/btn_store");
+            EffectButtonEvent.Get(this.Btn_store.gameObject).SetTarget(this.Btn_store.gameObject);
+            EffectButtonEvent.Get(this.Btn_store.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OpenStore));
+            Transform button = this.FriendPanel.Find("Btn_FreeGem/Btn_FreeGem");
             this.btnFreeGem = RALREVANPackageGiftMController.GetBtnFreeGem(button);
             EffectButtonEvent.SetButtonCallBack(this.btnFreeGem, false, new ButtonEvent.VoidDelegatePressFinish(this.BtnFreeGemClick), true);
             for (num = 0; num <= 11; num++)
             {
-                child = this.FriendPanelVriSuf.Find("KeyCode/keyboard").GetChild(num);
+                child = this.FriendPanel.Find("KeyCode/keyboard").GetChild(num);
                 UIEventListener.Get(child.gameObject).onClick = new UIEventListener.VoidDelegate(this.Prog_KeyCodeBtnEvent);
             }
             for (num2 = 0; num2 <= 5; num2++)
             {
-                transform2 = this.FriendPanelVriSuf.FindChild("KeyCode/sidebar").GetChild(num2);
+                transform2 = this.FriendPanel.FindChild("KeyCode/sidebar").GetChild(num2);
                 transform2.FindChild("Label").GetComponent<UILabel>().text = string.Empty;
-                this.friendKeycodeVriSuf.Add(transform2);
+                this.friendKeycode.Add(transform2);
             }
-            this.GameRoomListVriSuf = this.FriendPanelVriSuf.Find("GameRoomList");
-            this.FriendScoreVriSuf = this.FriendPanelVriSuf.Find("FriendScore");
-            this.BaseRoomVriSuf = this.GameRoomListVriSuf.Find("ScrollViewList/BaseRoom");
-            this.connectFriendHallfailVriSuf = this.GameRoomListVriSuf.Find("connectfail");
-            this.connectFriendHallfailVriSuf.gameObject.SetActive(false);
-            this.userInfoVriSuf = this.GameRoomListVriSuf.Find("userInfo");
-            this.camerScoreVriSuf = this.FriendScoreVriSuf.Find("camerScore");
-            this.GameRoomListVriSuf.Find("NoRoom").gameObject.SetActive(true);
-            EffectButtonEvent.Get(this.connectFriendHallfailVriSuf.Find("btnReconect").gameObject).SetTarget(this.connectFriendHallfailVriSuf.Find("btnReconect").gameObject);
-            EffectButtonEvent.Get(this.connectFriendHallfailVriSuf.Find("btnReconect").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
-            this.ftabRoomGridVriSuf = this.GameRoomListVriSuf.Find("ScrollViewList/Grid");
-            EffectButtonEvent.Get(this.FriendPanelVriSuf.Find("btn_gold").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
-            EffectButtonEvent.Get(this.FriendPanelVriSuf.Find("btn_gold").gameObject).SetTarget(this.FriendPanelVriSuf.Find("btn_gold").gameObject);
-            EffectButtonEvent.Get(this.FriendPanelVriSuf.Find("MoreBtn").gameObject).SetTarget(this.FriendPanelVriSuf.Find("MoreBtn").gameObject);
-            EffectButtonEvent.Get(this.FriendPanelVriSuf.Find("MoreBtn").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
-            GameObject btnShare = this.FriendPanelVriSuf.Find("btn_share").gameObject;
+            this.GameRoomList = this.FriendPanel.Find("GameRoomList");
+            this.FriendScore = this.FriendPanel.Find("FriendScore");
+            this.BaseRoom = this.GameRoomList.Find("ScrollViewList/BaseRoom");
+            this.connectFriendHallfail = this.GameRoomList.Find("connectfail");
+            this.connectFriendHallfail.gameObject.SetActive(false);
+            this.userInfo = this.GameRoomList.Find("userInfo");
+            this.camerScore = this.FriendScore.Find("camerScore");
+            this.GameRoomList.Find("NoRoom").gameObject.SetActive(true);
+            EffectButtonEvent.Get(this.connectFriendHallfail.Find("btnReconect").gameObject).SetTarget(this.connectFriendHallfail.Find("btnReconect").gameObject);
+            EffectButtonEvent.Get(this.connectFriendHallfail.Find("btnReconect").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
+            this.ftabRoomGrid = this.GameRoomList.Find("ScrollViewList/Grid");
+            EffectButtonEvent.Get(this.FriendPanel.Find("btn_gold").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
+            EffectButtonEvent.Get(this.FriendPanel.Find("btn_gold").gameObject).SetTarget(this.FriendPanel.Find("btn_gold").gameObject);
+            EffectButtonEvent.Get(this.FriendPanel.Find("MoreBtn").gameObject).SetTarget(this.FriendPanel.Find("MoreBtn").gameObject);
+            EffectButtonEvent.Get(this.FriendPanel.Find("MoreBtn").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
+            GameObject btnShare = this.FriendPanel.Find("btn_share").gameObject;
             this.SetShareBtnActive(btnShare, true);
             EffectButtonEvent.Get(btnShare).SetTarget(btnShare);
             EffectButtonEvent.Get(btnShare).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
-            Transform transform4 = this.FriendPanelVriSuf.Find("share_award/share_award");
-            this.btnShareAwardVriSuf = RALREVANPackageGiftMController.GetBtnShareAwardFriend(transform4);
-            EffectButtonEvent.SetButtonCallBack(this.btnShareAwardVriSuf, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress), false);
+            Transform transform4 = this.FriendPanel.Find("share_award/share_award");
+            this.btnShareAward = RALREVANPackageGiftMController.GetBtnShareAwardFriend(transform4);
+            EffectButtonEvent.SetButtonCallBack(this.btnShareAward, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress), false);
             this.Prog_ShowShareAward();
-            EffectButtonEvent.Get(this.FriendPanelVriSuf.Find("BottomLeft/Btn_BackPack").gameObject).SetTarget(this.FriendPanelVriSuf.Find("BottomLeft/Btn_BackPack").gameObject);
-            EffectButtonEvent.Get(this.FriendPanelVriSuf.Find("BottomLeft/Btn_BackPack").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
-            EffectButtonEvent.Get(this.FriendPanelVriSuf.Find("GameRoomList/btnFlushRoomList").gameObject).SetTarget(this.FriendPanelVriSuf.Find("GameRoomList/btnFlushRoomList").gameObject);
-            EffectButtonEvent.Get(this.FriendPanelVriSuf.Find("GameRoomList/btnFlushRoomList").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
-            EffectButtonEvent.SetButtonCallBack(this.FriendScoreVriSuf.Find("score/btminfo/btnDeleate").gameObject, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_DeleteCurrentRecord), false);
-            EffectButtonEvent.SetButtonCallBack(this.FriendScoreVriSuf.Find("score/btminfo/btnshare").gameObject, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShareCurrentRecord), false);
-            this.chatPlatform = this.GameRoomListVriSuf.Find("chatPlatform");
+            EffectButtonEvent.Get(this.FriendPanel.Find("BottomLeft/Btn_BackPack").gameObject).SetTarget(this.FriendPanel.Find("BottomLeft/Btn_BackPack").gameObject);
+            EffectButtonEvent.Get(this.FriendPanel.Find("BottomLeft/Btn_BackPack").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
+            EffectButtonEvent.Get(this.FriendPanel.Find("GameRoomList/btnFlushRoomList").gameObject).SetTarget(this.FriendPanel.Find("GameRoomList/btnFlushRoomList").gameObject);
+            EffectButtonEvent.Get(this.FriendPanel.Find("GameRoomList/btnFlushRoomList").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
+            EffectButtonEvent.SetButtonCallBack(this.FriendScore.Find("score/btminfo/btnDeleate").gameObject, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_DeleteCurrentRecord), false);
+            EffectButtonEvent.SetButtonCallBack(this.FriendScore.Find("score/btminfo/btnshare").gameObject, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShareCurrentRecord), false);
+            this.chatPlatform = this.GameRoomList.Find("chatPlatform");
             this.chatPlatform.gameObject.SetActive(false);
             Main.updateEvent += new Action(this.Prog_TimeAwardUpdata);
             this.SetBtnFreeGemActive(true);
@@ -242,7 +242,7 @@ namespace BririBex
         {
             if (this._view != null)
             {
-                this.btnShareAwardVriSuf.transform.Find("Tip").gameObject.SetActive(false);
+                this.btnShareAward.transform.Find("Tip").gameObject.SetActive(false);
             }
         }
 
@@ -251,15 +251,15 @@ namespace BririBex
             string byID = RALREVANTextManager.Instance.GetByID("260038");
             if ((byID != "0") && (byID != "2"))
             {
-                this.btnShareAwardVriSuf.SetActive(false);
+                this.btnShareAward.SetActive(false);
                 return;
             }
             if (GameClient.hall_userinfo[9] == 1)
             {
-                this.btnShareAwardVriSuf.SetActive(false);
+                this.btnShareAward.SetActive(false);
                 return;
             }
-            this.btnShareAwardVriSuf.SetActive(false);
+            this.btnShareAward.SetActive(false);
         }
 
         private void Prog_AlertConfirm_CallBack()
@@ -269,7 +269,7 @@ namespace BririBex
                 FrdCenterClient.ReMoveFriendRoom(this.currentRecoreRoomNumber);
                 this.Prog_ShowFriendRoomList();
                 this.currentRecoreRoomNumber = string.Empty;
-                this.FriendScoreVriSuf.gameObject.SetActive(false);
+                this.FriendScore.gameObject.SetActive(false);
             }
         }
 
@@ -283,28 +283,28 @@ namespace BririBex
 
         private void Prog_BackOffGameListPanelFromFriendHall(GameObject go)
         {
-            if (this.leaveFriendHallVriSuf != null)
+            if (this.leaveFriendHall != null)
             {
-                this.leaveFriendHallVriSuf();
+                this.leaveFriendHall();
             }
         }
 
         public void Prog_ShareCurrentRecord(GameObject go)
         {
-            Camera cam = this.FriendScoreVriSuf.transform.Find("camerScore").GetComponent<Camera>();
+            Camera cam = this.FriendScore.transform.Find("camerScore").GetComponent<Camera>();
             Main.instance.StartCoroutine(this.Prog_DelayCaptureCamera(cam, "desktop"));
         }
 
         private IEnumerator Prog_DelayCaptureCamera(Camera cam, string act)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(1);
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("CaptureCamera", 99);
+            SSWYUIMask.Instance.Prog_SetMaskAlpha(1);
+            SSWYUIMask.Instance.Prog_Lock("CaptureCamera", 99);
             cam.gameObject.SetActive(true);
             yield return new WaitForSeconds(0.3f);
             byte[] pic_btyes = this.Prog_CaptureCamera(cam, new Rect(0f, 0f, 742f, 484f));
             cam.gameObject.SetActive(false);
-            SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(200);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("CaptureCamera");
+            SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
+            SSWYUIMask.Instance.Prog_UnLock("CaptureCamera");
             if (act == "hy")
             {
                 GameFacade.Instance.SendNotification("open wechat share to friend", pic_btyes);
@@ -333,10 +333,10 @@ namespace BririBex
         private IEnumerator Prog_DelaySetFlushBtn()
         {
             yield return new WaitForSeconds(5f);
-            if (this.WxHeadbFlushbtnVriSuf != null)
+            if (this.WxHeadbFlushbtn != null)
             {
-                this.WxHeadbFlushbtnVriSuf.GetComponent<UISprite>().spriteName = "刷新";
-                this.WxHeadbFlushbtnVriSuf.GetComponent<UnityEngine.BoxCollider>().enabled = true;
+                this.WxHeadbFlushbtn.GetComponent<UISprite>().spriteName = "刷新";
+                this.WxHeadbFlushbtn.GetComponent<UnityEngine.BoxCollider>().enabled = true;
             }
         }
 
@@ -351,9 +351,9 @@ namespace BririBex
 
         private void Prog_OpenStore(GameObject go)
         {
-            if (this.openstoreVriSuf != null)
+            if (this.openstore != null)
             {
-                this.openstoreVriSuf();
+                this.openstore();
             }
         }
 
@@ -384,7 +384,7 @@ namespace BririBex
         {
             yield return new WaitForSeconds(0.5f);
             GPSManager.Instance.SendBeforeJoin();
-            this.joinfriendtableVriSuf(this.friendcodeVriSuf);
+            this.joinfriendtable(this.friendcode);
             this.Prog_InitKeyCode();
             this.Prog_SetFriendKeyCode(false);
         }
@@ -410,7 +410,7 @@ namespace BririBex
 
         public void Prog_ClickCLub(GameObject go)
         {
-            this.openClubVriSuf();
+            this.openClub();
         }
 
         public void Prog_ClickIamAgent(GameObject go)
@@ -420,8 +420,8 @@ namespace BririBex
 
         public void Prog_JoinIn(GameObject go)
         {
-            RALREVANInputMng.instance.Add(this.FriendPanel_KeyCode_CloseBtnVriSuf.gameObject, new Action<GameObject>(this.Prog_CloseKeyCode));
-            this.GameRoomListVriSuf.Find("userInfo").gameObject.SetActive(false);
+            RALREVANInputMng.instance.Add(this.FriendPanel_KeyCode_CloseBtn.gameObject, new Action<GameObject>(this.Prog_CloseKeyCode));
+            this.GameRoomList.Find("userInfo").gameObject.SetActive(false);
             this.Prog_ShowKeyCode();
             this.Prog_InitKeyCode();
             PureSingleton<RALREVANUtilityTools>.Instance.GetLocation();
@@ -431,28 +431,28 @@ namespace BririBex
         {
             if (this._view != null)
             {
-                this.FriendPanelVriSuf.Find("KeyCode").gameObject.SetActive(false);
+                this.FriendPanel.Find("KeyCode").gameObject.SetActive(false);
             }
         }
 
         public void Prog_CloseFriendScore(GameObject go)
         {
-            this.FriendScoreVriSuf.gameObject.SetActive(false);
+            this.FriendScore.gameObject.SetActive(false);
         }
 
         private void Prog_CloseKeyCode(GameObject go)
         {
-            if (this.friendcodeVriSuf.Count != 6)
+            if (this.friendcode.Count != 6)
             {
-                this.FriendPanelVriSuf.Find("KeyCode").gameObject.SetActive(false);
+                this.FriendPanel.Find("KeyCode").gameObject.SetActive(false);
             }
         }
 
         public void Prog_CreateFriendTable(GameObject go)
         {
-            if (this.functionVriSuf != null)
+            if (this.function != null)
             {
-                this.functionVriSuf(go.name);
+                this.function(go.name);
             }
         }
 
@@ -474,50 +474,50 @@ namespace BririBex
             string str3;
             this.Prog_DectoryFriendRecordListItem();
             num = 0;
-            this.FriendPanelVriSuf.Find("Record/HistoricalRecord/ScrollView/Grid").localPosition = new Vector3(0f, 199f, 0f);
-            if (RALREVANRoomPController.friendgamerecoVriSuf[gameid] != null)
+            this.FriendPanel.Find("Record/HistoricalRecord/ScrollView/Grid").localPosition = new Vector3(0f, 199f, 0f);
+            if (RALREVANRoomPController.friendgamereco[gameid] != null)
             {
                 num3 = 0;
-                while (num3 < RALREVANRoomPController.friendgamerecoVriSuf[gameid].Count)
+                while (num3 < RALREVANRoomPController.friendgamereco[gameid].Count)
                 {
-                    obj2 = UnityEngine.Object.Instantiate<GameObject>(this.FriendPanelVriSuf.Find("Record/HistoricalRecord/Item").gameObject);
-                    obj2.transform.parent = this.FriendPanelVriSuf.Find("Record/HistoricalRecord/ScrollView/Grid");
-                    num4 = this._friendrecordlistVriSuf.Count;
+                    obj2 = UnityEngine.Object.Instantiate<GameObject>(this.FriendPanel.Find("Record/HistoricalRecord/Item").gameObject);
+                    obj2.transform.parent = this.FriendPanel.Find("Record/HistoricalRecord/ScrollView/Grid");
+                    num4 = this._friendrecordlist.Count;
                     if (num4.ToString().Length == 1)
                     {
                         GameObject obj3 = obj2;
-                        num5 = this._friendrecordlistVriSuf.Count;
+                        num5 = this._friendrecordlist.Count;
                         obj3.name = "000" + num5.ToString();
                     }
                     else
                     {
-                        num6 = this._friendrecordlistVriSuf.Count;
+                        num6 = this._friendrecordlist.Count;
                         if (num6.ToString().Length == 2)
                         {
                             GameObject obj4 = obj2;
-                            num7 = this._friendrecordlistVriSuf.Count;
+                            num7 = this._friendrecordlist.Count;
                             obj4.name = "00" + num7.ToString();
                         }
                         else
                         {
-                            num8 = this._friendrecordlistVriSuf.Count;
+                            num8 = this._friendrecordlist.Count;
                             if (num8.ToString().Length == 3)
                             {
                                 GameObject obj5 = obj2;
-                                num2 = this._friendrecordlistVriSuf.Count;
+                                num2 = this._friendrecordlist.Count;
                                 obj5.name = "0" + num2.ToString();
                             }
                             else
                             {
                                 GameObject local1 = obj2;
-                                num2 = this._friendrecordlistVriSuf.Count;
+                                num2 = this._friendrecordlist.Count;
                                 local1.name = num2.ToString();
                             }
                         }
                     }
                     obj2.transform.localScale = Vector3.one;
                     obj2.transform.localPosition = Vector3.zero;
-                    reco = RALREVANRoomPController.friendgamerecoVriSuf[gameid][num3];
+                    reco = RALREVANRoomPController.friendgamereco[gameid][num3];
                     this.Prog_SetLabel(obj2.transform.FindChild("gameid").gameObject, reco.gameid);
                     this.Prog_SetLabel(obj2.transform.FindChild("room_num/text").gameObject, reco.room_num);
                     strArray = reco.room_info.Split(new char[] { '，' });
@@ -561,31 +561,31 @@ namespace BririBex
                         str2 = str2 + "[423c38]:[-]   " + str3 + reco.game_score[num8] + "[-]\n";
                     }
                     this.Prog_SetLabel(obj2.transform.FindChild("room_owner/text").gameObject, str2);
-                    this._friendrecordlistVriSuf.Add(obj2);
+                    this._friendrecordlist.Add(obj2);
                     num++;
                     num3++;
                 }
             }
             if (num <= 1)
             {
-                this.FriendPanelVriSuf.Find("Record/HistoricalRecord/contentBody").GetComponent<UIDragScrollView>().enabled = false;
+                this.FriendPanel.Find("Record/HistoricalRecord/contentBody").GetComponent<UIDragScrollView>().enabled = false;
             }
             else
             {
-                this.FriendPanelVriSuf.Find("Record/HistoricalRecord/contentBody").GetComponent<UIDragScrollView>().enabled = true;
+                this.FriendPanel.Find("Record/HistoricalRecord/contentBody").GetComponent<UIDragScrollView>().enabled = true;
             }
-            this.FriendPanelVriSuf.Find("Record/HistoricalRecord").gameObject.SetActive(true);
-            this.FriendPanelVriSuf.Find("Record/HistoricalRecord/ScrollView/Grid").GetComponent<UIGrid>().repositionNow = true;
-            this.FriendPanelVriSuf.Find("Record/HistoricalRecord/Scroll Bar").GetComponent<UIScrollBar>().value = 0f;
+            this.FriendPanel.Find("Record/HistoricalRecord").gameObject.SetActive(true);
+            this.FriendPanel.Find("Record/HistoricalRecord/ScrollView/Grid").GetComponent<UIGrid>().repositionNow = true;
+            this.FriendPanel.Find("Record/HistoricalRecord/Scroll Bar").GetComponent<UIScrollBar>().value = 0f;
         }
 
         private void Prog_DectoryFriendRecordListItem()
         {
-            for (int i = 0; i < this._friendrecordlistVriSuf.Count; i++)
+            for (int i = 0; i < this._friendrecordlist.Count; i++)
             {
-                UnityEngine.Object.Destroy(this._friendrecordlistVriSuf[i]);
+                UnityEngine.Object.Destroy(this._friendrecordlist[i]);
             }
-            this._friendrecordlistVriSuf.Clear();
+            this._friendrecordlist.Clear();
         }
 
         public bool Prog_DateDiff(DateTime DateTime1, DateTime DateTime2)
@@ -600,9 +600,9 @@ namespace BririBex
 
         public void CloseAwardTip()
         {
-            if (this._goldTipVriSuf.activeSelf)
+            if (this._goldTip.activeSelf)
             {
-                this._goldTipVriSuf.SetActive(false);
+                this._goldTip.SetActive(false);
             }
             this.Prog_DectroyUpdateEvent();
         }
@@ -624,9 +624,9 @@ namespace BririBex
 
         private void Prog_onPress(GameObject go)
         {
-            if (RALREVANStorePController.CanSumitForm() && (this.functionVriSuf != null))
+            if (RALREVANStorePController.CanSumitForm() && (this.function != null))
             {
-                this.functionVriSuf(go.name);
+                this.function(go.name);
             }
         }
 
@@ -637,19 +637,19 @@ namespace BririBex
 
         private void Prog_InputKeyCodeDelete()
         {
-            if (this.friendcodeVriSuf.Count > 0)
+            if (this.friendcode.Count > 0)
             {
-                int index = this.friendcodeVriSuf.Count - 1;
-                this.friendcodeVriSuf.RemoveAt(index);
+                int index = this.friendcode.Count - 1;
+                this.friendcode.RemoveAt(index);
                 this.Prog_KeyCodeInput();
             }
         }
 
         private void Prog_InputKeyCodeNum(string num)
         {
-            this.friendcodeVriSuf.Add(num);
+            this.friendcode.Add(num);
             this.Prog_KeyCodeInput();
-            if ((this.friendcodeVriSuf.Count == 6) && (this.joinfriendtableVriSuf != null))
+            if ((this.friendcode.Count == 6) && (this.joinfriendtable != null))
             {
                 Main.instance.StartCoroutine(this.Prog_WaiteJoinFriendRoom());
             }
@@ -657,13 +657,13 @@ namespace BririBex
 
         private void Prog_InputKeyCodeReinput()
         {
-            this.friendcodeVriSuf.Clear();
+            this.friendcode.Clear();
             this.Prog_KeyCodeInput();
         }
 
         private void Prog_KeyCodeBtnEvent(GameObject go)
         {
-            if (this.friendcodeVriSuf.Count != 6)
+            if (this.friendcode.Count != 6)
             {
                 string name = go.transform.GetChild(0).name;
                 switch (name)
@@ -696,35 +696,35 @@ namespace BririBex
         {
             for (int i = 0; i < 6; i++)
             {
-                if (this.friendcodeVriSuf.Count > i)
+                if (this.friendcode.Count > i)
                 {
-                    this.friendKeycodeVriSuf[i].FindChild("Label").GetComponent<UILabel>().text = this.friendcodeVriSuf[i];
+                    this.friendKeycode[i].FindChild("Label").GetComponent<UILabel>().text = this.friendcode[i];
                 }
                 else
                 {
-                    this.friendKeycodeVriSuf[i].FindChild("Label").GetComponent<UILabel>().text = string.Empty;
+                    this.friendKeycode[i].FindChild("Label").GetComponent<UILabel>().text = string.Empty;
                 }
             }
         }
 
         private void Prog_OnClickRoomInfo(GameObject go)
         {
-            if ((go != null) && (this.sendJoinRoomVriSuf != null))
+            if ((go != null) && (this.sendJoinRoom != null))
             {
-                this.sendJoinRoomVriSuf(go.transform.Find("Label").GetComponent<UILabel>().text);
+                this.sendJoinRoom(go.transform.Find("Label").GetComponent<UILabel>().text);
             }
         }
 
         private void Prog_OnClickUserinfo(GameObject go)
         {
-            this.GameRoomListVriSuf.Find("userInfo").gameObject.SetActive(false);
+            this.GameRoomList.Find("userInfo").gameObject.SetActive(false);
         }
 
         private void Prog_OnScrollviewDragFinish()
         {
-            if ((this.ftabRoomGridVriSuf.childCount > 0) && (this.ftabRoomGridVriSuf.childCount < 5))
+            if ((this.ftabRoomGrid.childCount > 0) && (this.ftabRoomGrid.childCount < 5))
             {
-                this.GameRoomListVriSuf.Find("RoomListBar").GetComponent<UIScrollBar>().value = 0f;
+                this.GameRoomList.Find("RoomListBar").GetComponent<UIScrollBar>().value = 0f;
             }
         }
 
@@ -738,16 +738,16 @@ namespace BririBex
                 {
                     if (num2 > 0)
                     {
-                        this.ishowAwardTipsVriSuf = true;
+                        this.ishowAwardTips = true;
                         GameFacade.Instance.SendNotification("deal lobby messagebox");
-                        this.FriendPanelVriSuf.Find("btn_gold").Find("tip").gameObject.SetActive(true);
-                        this.Prog_SetTtpText(this.FriendPanelVriSuf.Find("btn_gold"), num2.ToString());
+                        this.FriendPanel.Find("btn_gold").Find("tip").gameObject.SetActive(true);
+                        this.Prog_SetTtpText(this.FriendPanel.Find("btn_gold"), num2.ToString());
                         Main.instance.StartCoroutine(this.Prog_SetAwradTips());
                     }
                     else
                     {
-                        this.ishowAwardTipsVriSuf = false;
-                        this.FriendPanelVriSuf.Find("btn_gold").Find("tip").gameObject.SetActive(false);
+                        this.ishowAwardTips = false;
+                        this.FriendPanel.Find("btn_gold").Find("tip").gameObject.SetActive(false);
                     }
                 }
             }
@@ -755,7 +755,7 @@ namespace BririBex
 
         public IEnumerator Prog_SetAwradTips()
         {
-            bool isshow = this.ishowAwardTipsVriSuf;
+            bool isshow = this.ishowAwardTips;
             yield return new WaitForSeconds(0.6f);
             if (this._view != null)
             {
@@ -772,10 +772,10 @@ namespace BririBex
                 }
                 if (isshow && flag)
                 {
-                    this.awardtimerVriSuf = 0f;
-                    if (this.FriendPanelVriSuf.gameObject.activeInHierarchy)
+                    this.awardtimer = 0f;
+                    if (this.FriendPanel.gameObject.activeInHierarchy)
                     {
-                        this.FriendPanelVriSuf.Find("btn_gold/goldtips/goldtips").gameObject.SetActive(isshow);
+                        this.FriendPanel.Find("btn_gold/goldtips/goldtips").gameObject.SetActive(isshow);
                         PlayerPrefs.SetString("AwradTipsTime", DateTime.Now.ToString());
                         PlayerPrefs.Save();
                     }
@@ -799,13 +799,13 @@ namespace BririBex
                     else
                     {
                         this.Prog_ShowGetFriendHallListMask();
-                        this.sendGetRoomUserListVriSuf(text);
+                        this.sendGetRoomUserList(text);
                     }
                 }
                 else
                 {
                     this.Prog_ShowGetFriendHallListMask();
-                    this.sendGetRoomUserListVriSuf(text);
+                    this.sendGetRoomUserList(text);
                 }
             }
         }
@@ -825,25 +825,25 @@ namespace BririBex
                     else
                     {
                         this.Prog_ShowGetFriendHallListMask();
-                        this.sendGetRoomScoreVriSuf(text);
+                        this.sendGetRoomScore(text);
                     }
                 }
                 else
                 {
                     this.Prog_ShowGetFriendHallListMask();
-                    this.sendGetRoomScoreVriSuf(text);
+                    this.sendGetRoomScore(text);
                 }
             }
         }
 
         private void Prog_SendInviteFriend(GameObject go)
         {
-            if ((go != null) && (this.functionVriSuf != null))
+            if ((go != null) && (this.function != null))
             {
                 RALREVANSharePController controller = GameFacade.Instance.RetrieveProxy("ShareProxy") as RALREVANSharePController;
-                controller.copyTypeVriSuf = 2;
-                controller.roomNumVriSuf = go.transform.Find("Label").GetComponent<UILabel>().text;
-                this.functionVriSuf(go.transform.parent.name);
+                controller.copyType = 2;
+                controller.roomNum = go.transform.Find("Label").GetComponent<UILabel>().text;
+                this.function(go.transform.parent.name);
             }
         }
 
@@ -851,26 +851,26 @@ namespace BririBex
         {
             if (go != null)
             {
-                this.sendJoinRoomVriSuf(go.transform.Find("Label").GetComponent<UILabel>().text);
+                this.sendJoinRoom(go.transform.Find("Label").GetComponent<UILabel>().text);
             }
         }
 
         public void Prog_SetFriendPanelState(bool state)
         {
-            if (this.FriendPanelVriSuf != null)
+            if (this.FriendPanel != null)
             {
-                this.FriendPanelVriSuf.gameObject.SetActive(state);
+                this.FriendPanel.gameObject.SetActive(state);
             }
         }
 
         private void Prog_SetFriendTable(bool show)
         {
-            this.FriendPanelVriSuf.Find("CreatTable").gameObject.SetActive(show);
+            this.FriendPanel.Find("CreatTable").gameObject.SetActive(show);
         }
 
         private void Prog_SetFriendKeyCode(bool bshow)
         {
-            this.FriendPanelVriSuf.Find("KeyCode").gameObject.SetActive(bshow);
+            this.FriendPanel.Find("KeyCode").gameObject.SetActive(bshow);
         }
 
         private void Prog_SetLabel(GameObject g, string txt)
@@ -882,11 +882,11 @@ namespace BririBex
 
         private void Prog_SetWxHeadIcon()
         {
-            GameObject headIcon = this.FriendPanelVriSuf.Find("BottomLeft/WxHeadIcon").gameObject;
+            GameObject headIcon = this.FriendPanel.Find("BottomLeft/WxHeadIcon").gameObject;
             string wxUserImage = FriendTable.GetWxUserImage();
             if (headIcon.GetComponent<UITexture>())
             {
-                headIcon.GetComponent<UITexture>().mainTexture = this.defaultHeadIconVriSuf;
+                headIcon.GetComponent<UITexture>().mainTexture = this.defaultHeadIcon;
             }
             PureSingleton<RALREVANUtilityTools>.Instance.LoadHeadImg(wxUserImage, headIcon, IMGSIZE.Small);
         }
@@ -905,7 +905,7 @@ namespace BririBex
             if (this._view != null)
             {
                 int myDiamond = GameClient.GetMyDiamond();
-                GameObject diamondText = this.FriendPanelVriSuf.Find("BottomLeft/Diamonds/bg/text").gameObject;
+                GameObject diamondText = this.FriendPanel.Find("BottomLeft/Diamonds/bg/text").gameObject;
                 diamondText.GetComponent<UILabel>().text = myDiamond.ToString();
             }
         }
@@ -918,26 +918,26 @@ namespace BririBex
         private void Prog_SetWxUserName()
         {
             string str = FriendTable.GetWxUserName();
-            this.FriendPanelVriSuf.Find("BottomLeft/WxUserID/text").GetComponent<UILabel>().text = str.Replace(" ", string.Empty);
+            this.FriendPanel.Find("BottomLeft/WxUserID/text").GetComponent<UILabel>().text = str.Replace(" ", string.Empty);
             RALREVANPlayerPController controller = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            this.FriendPanelVriSuf.Find("BottomLeft/WxUserID/id").GetComponent<UILabel>().text = controller.MyInfo.UserIDVriSuf;
+            this.FriendPanel.Find("BottomLeft/WxUserID/id").GetComponent<UILabel>().text = controller.MyInfo.UserID;
         }
 
         public void Prog_ShowConnectFriendHallFail()
         {
             if (this._view != null)
             {
-                this.FriendPanelVriSuf.Find("GameRoomList/btnFlushRoomList").gameObject.SetActive(false);
-                if (this.ftabRoomGridVriSuf.childCount > 0)
+                this.FriendPanel.Find("GameRoomList/btnFlushRoomList").gameObject.SetActive(false);
+                if (this.ftabRoomGrid.childCount > 0)
                 {
-                    NGUITools.DestroyChildren(this.ftabRoomGridVriSuf);
+                    NGUITools.DestroyChildren(this.ftabRoomGrid);
                 }
-                this.GameRoomListVriSuf.Find("NoRoom").gameObject.SetActive(false);
-                this.connectFriendHallfailVriSuf.Find("btnReconect").gameObject.SetActive(true);
-                this.connectFriendHallfailVriSuf.Find("Label").gameObject.SetActive(true);
-                this.connectFriendHallfailVriSuf.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350100");
+                this.GameRoomList.Find("NoRoom").gameObject.SetActive(false);
+                this.connectFriendHallfail.Find("btnReconect").gameObject.SetActive(true);
+                this.connectFriendHallfail.Find("Label").gameObject.SetActive(true);
+                this.connectFriendHallfail.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350100");
                 this.Prog_ShowConnectFriendHallFailLoading(false);
-                this.connectFriendHallfailVriSuf.gameObject.SetActive(true);
+                this.connectFriendHallfail.gameObject.SetActive(true);
             }
         }
 
@@ -945,9 +945,9 @@ namespace BririBex
         {
             if (this._view != null)
             {
-                this.connectFriendHallfailVriSuf.Find("loading").gameObject.SetActive(show);
-                this.connectFriendHallfailVriSuf.Find("btnReconect").gameObject.SetActive(!show);
-                this.connectFriendHallfailVriSuf.Find("Label").gameObject.SetActive(!show);
+                this.connectFriendHallfail.Find("loading").gameObject.SetActive(show);
+                this.connectFriendHallfail.Find("btnReconect").gameObject.SetActive(!show);
+                this.connectFriendHallfail.Find("Label").gameObject.SetActive(!show);
             }
         }
 
@@ -955,8 +955,8 @@ namespace BririBex
         {
             if (this._view != null)
             {
-                this.FriendPanelVriSuf.Find("GameRoomList/btnFlushRoomList").gameObject.SetActive(true);
-                this.connectFriendHallfailVriSuf.gameObject.SetActive(false);
+                this.FriendPanel.Find("GameRoomList/btnFlushRoomList").gameObject.SetActive(true);
+                this.connectFriendHallfail.gameObject.SetActive(false);
             }
         }
 
@@ -967,34 +967,34 @@ namespace BririBex
                 this.Prog_ShowFriendTableTip();
                 string[] strArray = RALREVANTextManager.Instance.GetByID("260035").Split(new char[] { ';' });
                 string yh_code = FriendYhCode.yh_code;
-                this.FriendPanelVriSuf.Find("titel").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("打牌吧titel");
-                this.FriendPanelVriSuf.Find("titel").GetComponent<UITexture>().MakePixelPerfect();
+                this.FriendPanel.Find("titel").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("打牌吧titel");
+                this.FriendPanel.Find("titel").GetComponent<UITexture>().MakePixelPerfect();
                 if (RALREVANTextManager.Instance.GetByID("260032").Equals("0"))
                 {
-                    this.FriendPanel_ShareAgentCardBtnVriSuf.gameObject.SetActive(false);
-                    this.FriendPanel_AgentCodeBtnVriSuf.gameObject.SetActive(false);
-                    this.FriendPanel_IamAgentBtnVriSuf.transform.parent.gameObject.SetActive(false);
-                    this.FriendPanel_IamAgentBtnVriSuf.gameObject.SetActive(false);
+                    this.FriendPanel_ShareAgentCardBtn.gameObject.SetActive(false);
+                    this.FriendPanel_AgentCodeBtn.gameObject.SetActive(false);
+                    this.FriendPanel_IamAgentBtn.transform.parent.gameObject.SetActive(false);
+                    this.FriendPanel_IamAgentBtn.gameObject.SetActive(false);
                 }
                 else
                 {
-                    this.FriendPanel_ShareAgentCardBtnVriSuf.gameObject.SetActive(true);
+                    this.FriendPanel_ShareAgentCardBtn.gameObject.SetActive(true);
                     bool flag = string.IsNullOrEmpty(FriendYhCode.tg_code);
-                    this.FriendPanel_AgentCodeBtnVriSuf.gameObject.SetActive(flag);
-                    this.FriendPanel_IamAgentBtnVriSuf.transform.parent.gameObject.SetActive(!flag);
-                    this.FriendPanel_IamAgentBtnVriSuf.gameObject.SetActive(!flag);
+                    this.FriendPanel_AgentCodeBtn.gameObject.SetActive(flag);
+                    this.FriendPanel_IamAgentBtn.transform.parent.gameObject.SetActive(!flag);
+                    this.FriendPanel_IamAgentBtn.gameObject.SetActive(!flag);
                 }
-                RALREVANAgentCodeVController.isAllreadyGetDataVriSuf = false;
-                this.FriendPanelVriSuf.Find("KeyCode").gameObject.SetActive(false);
-                this.FriendPanelVriSuf.Find("MainBK").gameObject.SetActive(true);
+                RALREVANAgentCodeVController.isAllreadyGetData = false;
+                this.FriendPanel.Find("KeyCode").gameObject.SetActive(false);
+                this.FriendPanel.Find("MainBK").gameObject.SetActive(true);
                 this.Prog_SetDiamonds();
                 this.Prog_SetWxHeadIcon();
                 this.Prog_SetWxUserName();
-                this.WxHeadbFlushbtnVriSuf.GetComponent<UISprite>().spriteName = "刷新";
-                this.WxHeadbFlushbtnVriSuf.GetComponent<UnityEngine.BoxCollider>().enabled = true;
+                this.WxHeadbFlushbtn.GetComponent<UISprite>().spriteName = "刷新";
+                this.WxHeadbFlushbtn.GetComponent<UnityEngine.BoxCollider>().enabled = true;
                 this.Prog_ShowFriendRoomList();
                 this.CheckRedDiamond();
-                RALREVANInputMng.instance.Add(this.FriendPanel_BackOffVriSuf.gameObject, new Action<GameObject>(this.Prog_BackOffGameListPanelFromFriendHall));
+                RALREVANInputMng.instance.Add(this.FriendPanel_BackOff.gameObject, new Action<GameObject>(this.Prog_BackOffGameListPanelFromFriendHall));
             }
         }
 
@@ -1004,29 +1004,29 @@ namespace BririBex
             List<FriendRoomObj> curFriendRoomList = FrdCenterClient.GetCurFriendRoomList();
             if ((curFriendRoomList == null) || (curFriendRoomList.Count <= 0))
             {
-                if (this.ftabRoomGridVriSuf.childCount > 0)
+                if (this.ftabRoomGrid.childCount > 0)
                 {
-                    for (int i = 0; i < this.ftabRoomGridVriSuf.childCount; i++)
+                    for (int i = 0; i < this.ftabRoomGrid.childCount; i++)
                     {
-                        this.ftabRoomGridVriSuf.GetChild(i).gameObject.SetActive(false);
+                        this.ftabRoomGrid.GetChild(i).gameObject.SetActive(false);
                     }
                 }
-                this.GameRoomListVriSuf.Find("NoRoom").gameObject.SetActive(true);
+                this.GameRoomList.Find("NoRoom").gameObject.SetActive(true);
             }
             else
             {
                 int num;
-                if (this.ftabRoomGridVriSuf.childCount == 0)
+                if (this.ftabRoomGrid.childCount == 0)
                 {
                     for (num = 0; num < curFriendRoomList.Count; num++)
                     {
                         this.Prog_UpdateFriendRoomListInfo(curFriendRoomList[num], false, -1);
                     }
                 }
-                else if ((this.ftabRoomGridVriSuf.childCount > 0) && (this.ftabRoomGridVriSuf.childCount <= curFriendRoomList.Count))
+                else if ((this.ftabRoomGrid.childCount > 0) && (this.ftabRoomGrid.childCount <= curFriendRoomList.Count))
                 {
                     num = 0;
-                    for (int j = 0; j < this.ftabRoomGridVriSuf.childCount; j++)
+                    for (int j = 0; j < this.ftabRoomGrid.childCount; j++)
                     {
                         this.Prog_UpdateFriendRoomListInfo(curFriendRoomList[j], true, j);
                         num = j;
@@ -1036,10 +1036,10 @@ namespace BririBex
                         this.Prog_UpdateFriendRoomListInfo(curFriendRoomList[k], false, k);
                     }
                 }
-                else if (this.ftabRoomGridVriSuf.childCount > curFriendRoomList.Count)
+                else if (this.ftabRoomGrid.childCount > curFriendRoomList.Count)
                 {
                     num = 0;
-                    int childCount = this.ftabRoomGridVriSuf.childCount;
+                    int childCount = this.ftabRoomGrid.childCount;
                     for (int m = 0; m < curFriendRoomList.Count; m++)
                     {
                         this.Prog_UpdateFriendRoomListInfo(curFriendRoomList[m], true, m);
@@ -1047,21 +1047,21 @@ namespace BririBex
                     }
                     for (int n = childCount - 1; n >= (num + 1); n--)
                     {
-                        this.ftabRoomGridVriSuf.GetChild(n).gameObject.SetActive(false);
+                        this.ftabRoomGrid.GetChild(n).gameObject.SetActive(false);
                     }
                 }
-                this.ftabRoomGridVriSuf.GetComponent<UIGrid>().Reposition();
-                if ((this.ftabRoomGridVriSuf.childCount > 0) && (this.ftabRoomGridVriSuf.childCount < 5))
+                this.ftabRoomGrid.GetComponent<UIGrid>().Reposition();
+                if ((this.ftabRoomGrid.childCount > 0) && (this.ftabRoomGrid.childCount < 5))
                 {
-                    this.GameRoomListVriSuf.Find("ScrollViewList").GetComponent<UIScrollView>().dragEffect = UIScrollView.DragEffect.None;
+                    this.GameRoomList.Find("ScrollViewList").GetComponent<UIScrollView>().dragEffect = UIScrollView.DragEffect.None;
                 }
                 else
                 {
-                    this.GameRoomListVriSuf.Find("ScrollViewList").GetComponent<UIScrollView>().dragEffect = UIScrollView.DragEffect.MomentumAndSpring;
+                    this.GameRoomList.Find("ScrollViewList").GetComponent<UIScrollView>().dragEffect = UIScrollView.DragEffect.MomentumAndSpring;
                 }
-                this.GameRoomListVriSuf.Find("ScrollViewList").GetComponent<UIScrollView>().onDragFinished -= new UIScrollView.OnDragNotification(this.Prog_OnScrollviewDragFinish);
-                this.GameRoomListVriSuf.Find("ScrollViewList").GetComponent<UIScrollView>().onDragFinished += new UIScrollView.OnDragNotification(this.Prog_OnScrollviewDragFinish);
-                this.GameRoomListVriSuf.Find("NoRoom").gameObject.SetActive(false);
+                this.GameRoomList.Find("ScrollViewList").GetComponent<UIScrollView>().onDragFinished -= new UIScrollView.OnDragNotification(this.Prog_OnScrollviewDragFinish);
+                this.GameRoomList.Find("ScrollViewList").GetComponent<UIScrollView>().onDragFinished += new UIScrollView.OnDragNotification(this.Prog_OnScrollviewDragFinish);
+                this.GameRoomList.Find("NoRoom").gameObject.SetActive(false);
             }
         }
 
@@ -1069,7 +1069,7 @@ namespace BririBex
         {
             if (this._view != null)
             {
-                this.FriendPanel_BackOffVriSuf.Find("tips").gameObject.SetActive(false);
+                this.FriendPanel_BackOff.Find("tips").gameObject.SetActive(false);
                 string byID = RALREVANTextManager.Instance.GetByID("260037");
                 if (byID != string.Empty)
                 {
@@ -1092,8 +1092,8 @@ namespace BririBex
                                     return;
                                 }
                             }
-                            this.FriendPanel_BackOffVriSuf.Find("tips").gameObject.SetActive(true);
-                            this.FriendPanel_BackOffVriSuf.Find("tips/Label").GetComponent<UILabel>().text = str2;
+                            this.FriendPanel_BackOff.Find("tips").gameObject.SetActive(true);
+                            this.FriendPanel_BackOff.Find("tips/Label").GetComponent<UILabel>().text = str2;
                             PlayerPrefs.SetInt("FriendTableHallTipCount", num3 + 1);
                             PlayerPrefs.SetString("FriendTableHallTipPreShowTime", DateTime.Now.ToString());
                             PlayerPrefs.Save();
@@ -1101,7 +1101,7 @@ namespace BririBex
                     }
                     else
                     {
-                        this.FriendPanel_BackOffVriSuf.Find("tips").gameObject.SetActive(false);
+                        this.FriendPanel_BackOff.Find("tips").gameObject.SetActive(false);
                     }
                 }
             }
@@ -1117,10 +1117,10 @@ namespace BririBex
                 {
                     string[] site_userimg = friendRoomByRoomNum.site_userimg;
                     string[] site_username = friendRoomByRoomNum.site_username;
-                    Transform transform = this.GameRoomListVriSuf.transform.Find("userInfo/wxinfo");
+                    Transform transform = this.GameRoomList.transform.Find("userInfo/wxinfo");
                     if (((site_userimg != null) && (site_username.Length > 0)) && ((site_username != null) && (site_username.Length > 0)))
                     {
-                        GameObject gameObject = this.GameRoomListVriSuf.Find("userInfo/jiantou").gameObject;
+                        GameObject gameObject = this.GameRoomList.Find("userInfo/jiantou").gameObject;
                         gameObject.transform.position = new Vector2(gameObject.transform.position.x, this.tjianTou.position.y);
                         for (int i = 0; i < 5; i++)
                         {
@@ -1135,23 +1135,23 @@ namespace BririBex
                                 transform.Find(i.ToString()).gameObject.SetActive(false);
                             }
                         }
-                        this.GameRoomListVriSuf.Find("userInfo").gameObject.SetActive(true);
+                        this.GameRoomList.Find("userInfo").gameObject.SetActive(true);
                     }
-                    UIEventListener.Get(this.userInfoVriSuf.Find("bg").gameObject).onClick -= new UIEventListener.VoidDelegate(this.Prog_OnClickUserinfo);
-                    UIEventListener.Get(this.userInfoVriSuf.Find("bg").gameObject).onClick += new UIEventListener.VoidDelegate(this.Prog_OnClickUserinfo);
-                    this.GameRoomListVriSuf.Find("userInfo").gameObject.SetActive(true);
+                    UIEventListener.Get(this.userInfo.Find("bg").gameObject).onClick -= new UIEventListener.VoidDelegate(this.Prog_OnClickUserinfo);
+                    UIEventListener.Get(this.userInfo.Find("bg").gameObject).onClick += new UIEventListener.VoidDelegate(this.Prog_OnClickUserinfo);
+                    this.GameRoomList.Find("userInfo").gameObject.SetActive(true);
                 }
                 else
                 {
-                    this.GameRoomListVriSuf.Find("userInfo").gameObject.SetActive(false);
+                    this.GameRoomList.Find("userInfo").gameObject.SetActive(false);
                 }
             }
         }
 
         private void Prog_ShowGetFriendHallListMask()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("getfriendHallInfo", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("getfriendHallInfo");
+            SSWYUIMask.Instance.Prog_Lock("getfriendHallInfo", 99);
+            SSWYUILoading.Instance.Prog_Show("getfriendHallInfo");
             Main.instance.StartCoroutine(this.Prog_StartTimeGetFriendHallListMask());
         }
 
@@ -1168,9 +1168,9 @@ namespace BririBex
         private void Prog_ShowRecordList(GameObject go)
         {
             int num = ElteNo.CBase.FrdGameRecList.StartGetGameRecList();
-            RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.GetGameRecList;
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("RecordMediatorget all record", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("RecordMediatorget all record");
+            RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.GetGameRecList;
+            SSWYUIMask.Instance.Prog_Lock("RecordMediatorget all record", 99);
+            SSWYUILoading.Instance.Prog_Show("RecordMediatorget all record");
             if (num > 0)
             {
                 RALREVANRoomPController controller = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
@@ -1186,43 +1186,43 @@ namespace BririBex
                 FriendRoomObj friendRoomByRoomNum = FrdCenterClient.GetFriendRoomByRoomNum(roomnum);
                 if (friendRoomByRoomNum != null)
                 {
-                    this.FriendScoreVriSuf.gameObject.SetActive(true);
-                    GameObject go = this.FriendScoreVriSuf.Find("score/btnExit").gameObject;
+                    this.FriendScore.gameObject.SetActive(true);
+                    GameObject go = this.FriendScore.Find("score/btnExit").gameObject;
                     EffectButtonEvent.SetButtonCallBack(go, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_CloseFriendScore), false);
                     RALREVANInputMng.instance.Add(go, new Action<GameObject>(this.Prog_CloseFriendScore));
-                    this.FriendScoreVriSuf.Find("score/topinfo/gametype").GetComponent<UILabel>().text = this.createProxy.GetGameName(friendRoomByRoomNum.gameid);
-                    this.FriendScoreVriSuf.Find("score/topinfo/roomnum").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350092", friendRoomByRoomNum.room_num);
-                    this.FriendScoreVriSuf.Find("score/topinfo/gamecount").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350093", friendRoomByRoomNum.game_count_max.ToString());
+                    this.FriendScore.Find("score/topinfo/gametype").GetComponent<UILabel>().text = this.createProxy.GetGameName(friendRoomByRoomNum.gameid);
+                    this.FriendScore.Find("score/topinfo/roomnum").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350092", friendRoomByRoomNum.room_num);
+                    this.FriendScore.Find("score/topinfo/gamecount").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350093", friendRoomByRoomNum.game_count_max.ToString());
                     string text = string.Empty;
                     if (!string.IsNullOrEmpty(friendRoomByRoomNum.end_time))
                     {
                         text = Convert.ToDateTime(friendRoomByRoomNum.end_time).ToString("HH:mm:ss");
                     }
-                    this.FriendScoreVriSuf.Find("score/topinfo/endtime").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350094", text);
-                    this.FriendScoreVriSuf.Find("score/btminfo/fangzhu").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350095", string.Empty);
-                    this.FriendScoreVriSuf.Find("score/btminfo/fangzhu/name").GetComponent<UILabel>().text = friendRoomByRoomNum.owner_uname;
-                    Main.instance.DealUILabelClamp(this.FriendScoreVriSuf.Find("score/btminfo/fangzhu/name").GetComponent<UILabel>(), friendRoomByRoomNum.owner_uname, 2);
-                    this.FriendScoreVriSuf.Find("score/btminfo/fangzhu").gameObject.SetActive(!string.IsNullOrEmpty(friendRoomByRoomNum.owner_uname) && (friendRoomByRoomNum.owner_uid > 1));
-                    EffectButtonEvent.Get(this.FriendScoreVriSuf.Find("score/btminfo/btnDeleate").gameObject).parameter = roomnum;
-                    GameObject obj3 = this.FriendScoreVriSuf.Find("score/btminfo/btnshare").gameObject;
+                    this.FriendScore.Find("score/topinfo/endtime").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350094", text);
+                    this.FriendScore.Find("score/btminfo/fangzhu").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350095", string.Empty);
+                    this.FriendScore.Find("score/btminfo/fangzhu/name").GetComponent<UILabel>().text = friendRoomByRoomNum.owner_uname;
+                    Main.instance.DealUILabelClamp(this.FriendScore.Find("score/btminfo/fangzhu/name").GetComponent<UILabel>(), friendRoomByRoomNum.owner_uname, 2);
+                    this.FriendScore.Find("score/btminfo/fangzhu").gameObject.SetActive(!string.IsNullOrEmpty(friendRoomByRoomNum.owner_uname) && (friendRoomByRoomNum.owner_uid > 1));
+                    EffectButtonEvent.Get(this.FriendScore.Find("score/btminfo/btnDeleate").gameObject).parameter = roomnum;
+                    GameObject obj3 = this.FriendScore.Find("score/btminfo/btnshare").gameObject;
                     obj3.transform.Find("Label").GetComponent<UILabel>().text = "保存图片";
                     switch (friendRoomByRoomNum.cost_way)
                     {
                         case 0:
-                            this.FriendScoreVriSuf.Find("score/btminfo/costway/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("340009", friendRoomByRoomNum.createroom_cost.ToString());
+                            this.FriendScore.Find("score/btminfo/costway/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("340009", friendRoomByRoomNum.createroom_cost.ToString());
                             break;
 
                         case 1:
-                            this.FriendScoreVriSuf.Find("score/btminfo/costway/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("340010", friendRoomByRoomNum.createroom_cost.ToString());
+                            this.FriendScore.Find("score/btminfo/costway/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("340010", friendRoomByRoomNum.createroom_cost.ToString());
                             break;
 
                         case 2:
-                            this.FriendScoreVriSuf.Find("score/btminfo/costway/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("340011", (friendRoomByRoomNum.createroom_cost / friendRoomByRoomNum.user_count_max).ToString());
+                            this.FriendScore.Find("score/btminfo/costway/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("340011", (friendRoomByRoomNum.createroom_cost / friendRoomByRoomNum.user_count_max).ToString());
                             break;
                     }
-                    this.FriendScoreVriSuf.Find("score/btminfo/gamecount").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350093", friendRoomByRoomNum.game_count_max.ToString());
-                    Texture mainTexture = this.FriendScoreVriSuf.Find("score/defaulticon").GetComponent<UITexture>().mainTexture;
-                    Transform transform = this.FriendScoreVriSuf.Find("score/centerInfo");
+                    this.FriendScore.Find("score/btminfo/gamecount").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350093", friendRoomByRoomNum.game_count_max.ToString());
+                    Texture mainTexture = this.FriendScore.Find("score/defaulticon").GetComponent<UITexture>().mainTexture;
+                    Transform transform = this.FriendScore.Find("score/centerInfo");
                     for (int i = 0; i < 5; i++)
                     {
                         Transform transform2 = transform.Find(i.ToString());
@@ -1244,7 +1244,7 @@ namespace BririBex
                             transform2.Find("head/Sprite").gameObject.GetComponent<UITexture>().mainTexture = mainTexture;
                             if (!string.IsNullOrEmpty(friendRoomByRoomNum.site_userimg[i]) && (friendRoomByRoomNum.site_userimg[i] != "-"))
                             {
-                                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(transform2.Find("head/Sprite").gameObject, friendRoomByRoomNum.site_userimg[i], -1, null, null);
+                                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(transform2.Find("head/Sprite").gameObject, friendRoomByRoomNum.site_userimg[i], -1, null, null);
                             }
                             transform2.Find("head/wxnick").GetComponent<UILabel>().text = friendRoomByRoomNum.site_username[i];
                             Main.instance.DealUILabelClamp(transform2.Find("head/wxnick").GetComponent<UILabel>(), friendRoomByRoomNum.site_username[i], 2);
@@ -1252,7 +1252,7 @@ namespace BririBex
                             if (friendRoomByRoomNum.owner_uid == friendRoomByRoomNum.site_userid[i])
                             {
                                 transform2.Find("fanzhu").gameObject.SetActive(!string.IsNullOrEmpty(friendRoomByRoomNum.owner_uname) && (friendRoomByRoomNum.owner_uid > 1));
-                                Main.instance.DealUILabelClamp(this.FriendScoreVriSuf.Find("score/btminfo/fangzhu/name").GetComponent<UILabel>(), friendRoomByRoomNum.site_username[i], 2);
+                                Main.instance.DealUILabelClamp(this.FriendScore.Find("score/btminfo/fangzhu/name").GetComponent<UILabel>(), friendRoomByRoomNum.site_username[i], 2);
                             }
                             else
                             {
@@ -1294,17 +1294,17 @@ namespace BririBex
 
         private void Prog_TimeAwardUpdata()
         {
-            if ((this.awardtimerVriSuf >= 6f) && this._goldTipVriSuf.activeSelf)
+            if ((this.awardtimer >= 6f) && this._goldTip.activeSelf)
             {
-                this._goldTipVriSuf.SetActive(false);
+                this._goldTip.SetActive(false);
             }
-            this.awardtimerVriSuf += Time.deltaTime;
+            this.awardtimer += Time.deltaTime;
         }
 
         private void Prog_UnLockGetFriendHallListMask()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("getfriendHallInfo");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("getfriendHallInfo");
+            SSWYUIMask.Instance.Prog_UnLock("getfriendHallInfo");
+            SSWYUILoading.Instance.Prog_Hide("getfriendHallInfo");
         }
 
         private void Prog_UpdateFriendRoomListInfo(FriendRoomObj fobj, bool isUpdate, int index)
@@ -1313,11 +1313,11 @@ namespace BririBex
             Transform transform3;
             if (isUpdate)
             {
-                gameObject = this.ftabRoomGridVriSuf.GetChild(index).gameObject;
+                gameObject = this.ftabRoomGrid.GetChild(index).gameObject;
             }
             else
             {
-                gameObject = NGUITools.AddChild(this.ftabRoomGridVriSuf.gameObject, this.BaseRoomVriSuf.gameObject);
+                gameObject = NGUITools.AddChild(this.ftabRoomGrid.gameObject, this.BaseRoom.gameObject);
             }
             Transform transform = gameObject.transform.Find("Base_0");
             Transform transform2 = gameObject.transform.Find("Base_1");
@@ -1415,13 +1415,13 @@ namespace BririBex
             if (GameClient.GetMyRedDiamond() > 0)
             {
                 string redDiamond = GameClient.GetMyRedDiamond().ToString();
-                this.RedDiamondVriSuf.gameObject.SetActive(true);
-                this.RedDiamondVriSuf.Find("red_d").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100155", redDiamond);
-                this.RedDiamondVriSuf.Find("tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100156");
+                this.RedDiamond.gameObject.SetActive(true);
+                this.RedDiamond.Find("red_d").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100155", redDiamond);
+                this.RedDiamond.Find("tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100156");
             }
             else
             {
-                this.RedDiamondVriSuf.gameObject.SetActive(false);
+                this.RedDiamond.gameObject.SetActive(false);
             }
         }
 

@@ -13,7 +13,7 @@ namespace BririBex
     /// </summary>
     public class RALREVANFtableLuckBoxVController : RALREVANLuckBoxBaseVController
     {
-        private Transform ftableBoxVriSuf;            //好友房翻牌提示
+        private Transform ftableBox;            //好友房翻牌提示
         private Transform popFtableTips;            //好友房提示板子
 
         private int awardType;                //中奖类型
@@ -30,7 +30,7 @@ namespace BririBex
             base.Prog_InitView();
             // The "FtableBox" child must exist under the view. The other methods use this child
             // without a null check.
-            this.ftableBoxVriSuf = _view.transform.Find("FtableBox");
+            this.ftableBox = _view.transform.Find("FtableBox");
             //前提按钮
             _btnPanel.gameObject.SetActive(true);
 
@@ -101,37 +101,37 @@ namespace BririBex
                 {
                     // Unlock first, so that opening the panel again does not stack a second lock
                     // under the same "FtableBox" key.
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("FtableBox");
+                    SSWYUIMask.Instance.Prog_UnLock("FtableBox");
                     if (flag == true)
                     {
                         // Lock priority 32 is used only while the panel is open.
-                        SSWYUIMask.InstanceVriSuf.Prog_Lock("FtableBox", 32);
+                        SSWYUIMask.Instance.Prog_Lock("FtableBox", 32);
                     }
 
-                    this.ftableBoxVriSuf.Find("parent/Topinfo/Label1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270047");
-                    this.ftableBoxVriSuf.Find("parent/Topinfo/jushu").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270048", gamecount.ToString());
-                    this.ftableBoxVriSuf.Find("parent/Topinfo/gameneme").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270049", gameName);
-                    this.ftableBoxVriSuf.Find("parent/Topinfo/cishu").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270050");
-                    this.ftableBoxVriSuf.Find("parent/center/right/title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270052");
-                    this.ftableBoxVriSuf.Find("parent/center/right/tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270053");
+                    this.ftableBox.Find("parent/Topinfo/Label1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270047");
+                    this.ftableBox.Find("parent/Topinfo/jushu").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270048", gamecount.ToString());
+                    this.ftableBox.Find("parent/Topinfo/gameneme").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270049", gameName);
+                    this.ftableBox.Find("parent/Topinfo/cishu").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270050");
+                    this.ftableBox.Find("parent/center/right/title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270052");
+                    this.ftableBox.Find("parent/center/right/tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270053");
                     for (int i = 0; i < itemList.Count; i++)
                     {
                         FrdTaskBoxItem item = itemList[i];
                         if(i==0)
                         {
-                            this.ftableBoxVriSuf.Find("parent/center/left/awardLable").GetComponent<UILabel>().text = item.aw_name;
+                            this.ftableBox.Find("parent/center/left/awardLable").GetComponent<UILabel>().text = item.aw_name;
                             // The first item's odds value is used as a text ID and not shown as a
                             // number. The other items format their odds with text "270051" and a
                             // "%" suffix.
-                            this.ftableBoxVriSuf.Find("parent/center/left/rateLabel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID(item.aw_odds.ToString());
+                            this.ftableBox.Find("parent/center/left/rateLabel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID(item.aw_odds.ToString());
                             if(item.aw_image !=null)
                             {
                                 string path = RALREVANEntry.getIconPath + "/jpImg/" + item.aw_goodsid +"/"+ item.aw_image;
-                                GameObject awardTexture = this.ftableBoxVriSuf.Find("parent/center/left/awardTexture").gameObject;
+                                GameObject awardTexture = this.ftableBox.Find("parent/center/left/awardTexture").gameObject;
                                 // This sprite stays visible while the texture loads, and
                                 // LoadImageCallBack hides it.
                                 awardTexture.transform.Find("Sprite").gameObject.SetActive(true);
-                                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(awardTexture, path, item.img_version, LoadImageCallBack);
+                                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(awardTexture, path, item.img_version, LoadImageCallBack);
 
                             }
                             
@@ -141,13 +141,13 @@ namespace BririBex
                             if(item.aw_image!=null)
                             {
                                 string path =RALREVANEntry.getIconPath +"/jpImg/"+ item.aw_goodsid +"/"+ item.aw_image;
-                                RALREVANLoadWebTexture.InstanceVriSuf.Prog_SilentDownLoadTexture2D(path, item.img_version);
+                                RALREVANLoadWebTexture.Instance.Prog_SilentDownLoadTexture2D(path, item.img_version);
                             }
                             // Item i is shown in slot award(i-1) because item 0 has its own
                             // left-hand slot. For example, item 3 goes to award2. The prefab must
                             // have one slot for each extra item.
-                            this.ftableBoxVriSuf.Find("parent/center/right/otheraward/award" + (i - 1) + "/award").GetComponent<UILabel>().text = item.aw_name;
-                            this.ftableBoxVriSuf.Find("parent/center/right/otheraward/award" + (i - 1) + "/rate").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270051", item.aw_odds + "%");
+                            this.ftableBox.Find("parent/center/right/otheraward/award" + (i - 1) + "/award").GetComponent<UILabel>().text = item.aw_name;
+                            this.ftableBox.Find("parent/center/right/otheraward/award" + (i - 1) + "/rate").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270051", item.aw_odds + "%");
                         }
                     }
                 }
@@ -163,13 +163,13 @@ namespace BririBex
             // The view may be gone by the time the download finishes.
             if (this._view != null)
             {
-                this.ftableBoxVriSuf.Find("parent/center/left/awardTexture/Sprite").gameObject.SetActive(false);
+                this.ftableBox.Find("parent/center/left/awardTexture/Sprite").gameObject.SetActive(false);
             }
         }
 
         public override void HideFriendTableBox()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("FtableBox");
+            SSWYUIMask.Instance.Prog_UnLock("FtableBox");
             this._view.transform.Find("FtableBox").gameObject.SetActive(false);
         }
 
@@ -327,7 +327,7 @@ namespace BririBex
                 case 7:
                 {
                     string path = RALREVANEntry.getIconPath +"/jpImg/"+ awardItem.aw_goodsid +"/"+ awardItem.aw_image;
-                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(this._rewardShiwu, path, awardItem.img_version);
+                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(this._rewardShiwu, path, awardItem.img_version);
                     this._rewardShiwu.transform.Find("AwardName").GetComponent<UILabel>().text = awardItem.aw_name;
                     this._rewardShiwu.transform.Find("AwardTips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270055");
                     this._rewardShiwu.SetActive(true);

@@ -10,13 +10,13 @@ namespace BririBex
     {
 
         //单例
-        private static RALREVANGameCamera _instanceVriSuf = null;
-        private GameObject _uiCameraVriSuf;                 //ui摄像机
-        private GameObject _sceneCameraVriSuf;              //场景摄影机
+        private static RALREVANGameCamera _instance = null;
+        private GameObject _uiCamera;                 //ui摄像机
+        private GameObject _sceneCamera;              //场景摄影机
 
         //--------锁定uiCamera
-        private float currentTimeVriSuf;
-        private float distanceTimeVriSuf = 0.5f;
+        private float currentTime;
+        private float distanceTime = 0.5f;
 
         public RALREVANGameCamera()
         {
@@ -27,18 +27,18 @@ namespace BririBex
         {
             // Zero means no lock is pending; the lock methods set this to Time.time, which is
             // assumed never to be exactly zero while a lock is active.
-            if (currentTimeVriSuf == 0)
+            if (currentTime == 0)
             {
                 return;
             }
             // Elapsed time past the unlock window re-enables input once and clears the timer, so
             // later frames return early.
-            if ((Time.time - currentTimeVriSuf) > distanceTimeVriSuf)
+            if ((Time.time - currentTime) > distanceTime)
             {
-                currentTimeVriSuf = 0;
+                currentTime = 0;
                 // Assumes the UI camera exists and carries a UICamera; unlike the lock methods,
                 // there is no null check here.
-                UICameraVriSuf.GetComponent<UICamera>().enabled = true;
+                UICamera.GetComponent<UICamera>().enabled = true;
             }
         }
 
@@ -47,19 +47,19 @@ namespace BririBex
         /// </summary>
         public void Prog_LoacUICamera(float unlockTime)
         {
-            if (UICameraVriSuf != null)
+            if (UICamera != null)
             {
-                UICameraVriSuf.GetComponent<UICamera>().enabled = false;
+                UICamera.GetComponent<UICamera>().enabled = false;
             }
-            currentTimeVriSuf = Time.time;
+            currentTime = Time.time;
             // Each call restarts the window: locking at 10.0 with unlockTime 2 re-enables input
             // after 12.0, even if an earlier lock was due sooner.
-            distanceTimeVriSuf = unlockTime;
+            distanceTime = unlockTime;
             // Removing before adding keeps exactly one subscription, so repeated locks never run
             // the handler twice per frame.
             Main.updateEvent -= Main_updateEvent;
             Main.updateEvent += Main_updateEvent;
-            Debug.LogWarning("LockUICamera-------(float)----------currentTime" + currentTimeVriSuf + "    distanceTime" + distanceTimeVriSuf);
+            Debug.LogWarning("LockUICamera-------(float)----------currentTime" + currentTime + "    distanceTime" + distanceTime);
         }
 
         /// <summary>
@@ -67,14 +67,14 @@ namespace BririBex
         /// </summary>
         public void Prog_LockUICamera()
         {
-            if (UICameraVriSuf != null)
+            if (UICamera != null)
             {
-                UICameraVriSuf.GetComponent<UICamera>().enabled = false;
+                UICamera.GetComponent<UICamera>().enabled = false;
             }
-            currentTimeVriSuf = Time.time;
+            currentTime = Time.time;
             // Resets the window to the default 0.5 seconds without touching the update
             // subscription, relying on the constructor's.
-            distanceTimeVriSuf = 0.5f;
+            distanceTime = 0.5f;
         }
 
         /// <summary>
@@ -83,25 +83,25 @@ namespace BririBex
         /// </summary>
         public void Prog_UnLockUICamera()
         {
-            if (UICameraVriSuf != null)
+            if (UICamera != null)
             {
-                if (!UICameraVriSuf.GetComponent<UICamera>().enabled)
+                if (!UICamera.GetComponent<UICamera>().enabled)
                 {
-                    UICameraVriSuf.GetComponent<UICamera>().enabled = true;
+                    UICamera.GetComponent<UICamera>().enabled = true;
                 }
             }
         }
 
 
-        public static RALREVANGameCamera InstanceVriSuf
+        public static RALREVANGameCamera Instance
         {
             get
             {
-                if (_instanceVriSuf == null)
+                if (_instance == null)
                 {
-                    _instanceVriSuf = new RALREVANGameCamera();
+                    _instance = new RALREVANGameCamera();
                 }
-                return RALREVANGameCamera._instanceVriSuf;
+                return RALREVANGameCamera._instance;
             }
         }
 
@@ -111,27 +111,27 @@ namespace BririBex
         /// </summary>
         public void Prog_Load()
         {
-            if (_uiCameraVriSuf == null)
+            if (_uiCamera == null)
             {
                 // Loaded only once; later calls just reactivate the existing camera.
-                _uiCameraVriSuf = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Res_UICamer_a"));
-                _uiCameraVriSuf.transform.parent = Main.instance.common.transform;
-                _uiCameraVriSuf.GetComponent<Camera>().rect = new Rect(0.003f, 0.009f, 0.995f, 0.945f);
+                _uiCamera = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Res_UICamer_a"));
+                _uiCamera.transform.parent = Main.instance.common.transform;
+                _uiCamera.GetComponent<Camera>().rect = new Rect(0.003f, 0.009f, 0.995f, 0.945f);
             }
             else
             {
-                _uiCameraVriSuf.SetActive(true);
+                _uiCamera.SetActive(true);
             }
 
 
-            if (_sceneCameraVriSuf == null)
+            if (_sceneCamera == null)
             {
-                _sceneCameraVriSuf = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Res_SceneCamer_a"));
-                _sceneCameraVriSuf.transform.parent = Main.instance.common.transform;
+                _sceneCamera = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Res_SceneCamer_a"));
+                _sceneCamera.transform.parent = Main.instance.common.transform;
                 // The scene camera starts inactive and is not reactivated by later calls to this
                 // method.
-                _sceneCameraVriSuf.SetActive(false);
-                _sceneCameraVriSuf.GetComponent<Camera>().rect = new Rect(0.003f, 0.009f, 0.995f, 0.945f);
+                _sceneCamera.SetActive(false);
+                _sceneCamera.GetComponent<Camera>().rect = new Rect(0.003f, 0.009f, 0.995f, 0.945f);
             }
 
         }
@@ -141,7 +141,7 @@ namespace BririBex
         /// </summary>
         public void Prog_PlayUiCameraShake()
         {
-            Animation m_ani = _uiCameraVriSuf.GetComponent<Animation>();
+            Animation m_ani = _uiCamera.GetComponent<Animation>();
             m_ani.GetComponent<Animation>().Play("zhenping");
             // Waits for the default clip's length, which assumes the default clip is the one just
             // played.
@@ -153,31 +153,31 @@ namespace BririBex
         {
             yield return new WaitForSeconds(dut);
             // Clears any rotation left by the shake so the camera ends level.
-            _uiCameraVriSuf.transform.localRotation = Quaternion.Euler(Vector3.zero);
+            _uiCamera.transform.localRotation = Quaternion.Euler(Vector3.zero);
         }
 
         //======================
         /// <summary>
         /// 相机
         /// </summary>
-        public GameObject UICameraVriSuf
+        public GameObject UICamera
         {
             get
             {
-                return _uiCameraVriSuf;
+                return _uiCamera;
             }
 
             set
             {
-                _uiCameraVriSuf = value;
+                _uiCamera = value;
             }
         }
 
-        public GameObject SceneCameraVriSuf
+        public GameObject SceneCamera
         {
             get
             {
-                return _sceneCameraVriSuf;
+                return _sceneCamera;
             }
         }
 
@@ -193,8 +193,8 @@ namespace BririBex
 
         IEnumerator Prog_WaitFor()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(200);
-            Animation a = _sceneCameraVriSuf.GetComponent<Animation>();
+            SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
+            Animation a = _sceneCamera.GetComponent<Animation>();
             // The 0.66 second delay lets the mask alpha change show before the camera animation
             // starts.
             yield return new WaitForSeconds(0.66f);
@@ -207,10 +207,10 @@ namespace BririBex
             }
             // Mask stays locked for the 0.5 second wait while the camera animation plays, then
             // released after the camera is snapped to its final pose.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("gamecamera");
+            SSWYUIMask.Instance.Prog_Lock("gamecamera");
             yield return new WaitForSeconds(0.5f);
             Prog_RefreshPositionToEffectFinish();
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamecamera");
+            SSWYUIMask.Instance.Prog_UnLock("gamecamera");
         }
 
         /// <summary>
@@ -218,7 +218,7 @@ namespace BririBex
         /// </summary>
         public void Prog_RefreshPositionToEffectFinish()
         {
-            Animation sceneAnimation = ((Animation)this._sceneCameraVriSuf.GetComponent<Animation>());
+            Animation sceneAnimation = ((Animation)this._sceneCamera.GetComponent<Animation>());
             if (sceneAnimation != null)
             {
                 sceneAnimation.Stop();
@@ -226,8 +226,8 @@ namespace BririBex
             }
 
             // Runs even when no Animation is found, setting the pose on the camera object itself.
-            this._sceneCameraVriSuf.transform.localPosition = new Vector3(0, 31.7f, -10.58f);
-            this._sceneCameraVriSuf.transform.rotation = Quaternion.Euler(70f, 0f, 0f);
+            this._sceneCamera.transform.localPosition = new Vector3(0, 31.7f, -10.58f);
+            this._sceneCamera.transform.rotation = Quaternion.Euler(70f, 0f, 0f);
         }
     }
 

@@ -5,52 +5,52 @@ namespace BririBex
 {
     public class RALREVANGameFont
     {
-        static RALREVANGameFont _instanceVriSuf;
-        public static RALREVANGameFont InstanceVriSuf
+        static RALREVANGameFont _instance;
+        public static RALREVANGameFont Instance
         {
             get
             {
-                if (_instanceVriSuf == null)
+                if (_instance == null)
                 {
-                    _instanceVriSuf = new RALREVANGameFont();
+                    _instance = new RALREVANGameFont();
                 }
-                return _instanceVriSuf;
+                return _instance;
             }
         }
 
-        Font _fontVriSuf;
-        public Font fontVriSuf
+        Font _font;
+        public Font font
         {
             get
             {
-                if (_fontVriSuf == null)
+                if (_font == null)
                     Prog_Load();
-                return _fontVriSuf;
+                return _font;
             }
         }
-        UIFont _titleFontVriSuf;
-        public UIFont titleFontVriSuf
+        UIFont _titleFont;
+        public UIFont titleFont
         {
             get
             {
-                if (_titleFontVriSuf == null)
+                if (_titleFont == null)
                     Prog_Load();
-                return _titleFontVriSuf;
+                return _titleFont;
             }
         }
 
         public void Prog_Load()
         {
            
-            if (this._fontVriSuf == null)
+            if (this._font == null)
             {
-                _fontVriSuf = Resources.Load<Font>("font/DROIDSANSFALLBACK");
+                _font = Resources.Load<Font>("font/DROIDSANSFALLBACK");
                 TextAsset font = Resources.Load<TextAsset>("font/Res_fontLibrar_y");
-                Prog_DynamicFontProblemFix(_fontVriSuf, font);
+                Prog_DynamicFontProblemFix(_font, font);
             }
-            if (this._titleFontVriSuf == null)
+            if (this._titleFont == null)
             {
-                _titleFontVriSuf = Resources.Load<UIFont>("font/Res_TF_Fon_t");
+                _titleFont = Resources.Load<UIFont>("font/Res_TF_Fon_t");
             }
         }
      

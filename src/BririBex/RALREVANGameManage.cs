@@ -7,12 +7,12 @@ namespace BririBex
     {
 
         #region 单例
-        private static RALREVANGameManage _instanceVriSuf = null;
+        private static RALREVANGameManage _instance = null;
         #endregion
 
 
         #region 麻将数据
-        private Dictionary<string, Material> _materialMJsVriSuf;
+        private Dictionary<string, Material> _materialMJs;
         private Color32 redColor = new Color32(223, 98, 127, 255);
         #endregion
 
@@ -20,31 +20,31 @@ namespace BririBex
         /// <summary>
         /// 单例
         /// </summary>
-        public static RALREVANGameManage InstanceVriSuf
+        public static RALREVANGameManage Instance
         {
             get
             {
-                if (_instanceVriSuf == null)
+                if (_instance == null)
                 {
-                    _instanceVriSuf = new RALREVANGameManage();
+                    _instance = new RALREVANGameManage();
                 }
-                return RALREVANGameManage._instanceVriSuf;
+                return RALREVANGameManage._instance;
             }
         }
 
         /// <summary>
         /// 麻将数据
         /// </summary>
-        public Dictionary<string, Material> MaterialMJsVriSuf
+        public Dictionary<string, Material> MaterialMJs
         {
             get
             {
-                return _materialMJsVriSuf;
+                return _materialMJs;
             }
 
             set
             {
-                _materialMJsVriSuf = value;
+                _materialMJs = value;
             }
         }
 
@@ -55,15 +55,15 @@ namespace BririBex
         /// <returns></returns>
         public Material Prog_GetNormalMaterial(string id)
         {
-            if (!_materialMJsVriSuf.ContainsKey(id))
+            if (!_materialMJs.ContainsKey(id))
             {
                 return null;
             }
 
             // Mutates the shared cached material, so every user of this id gets render queue 1700.
-            _materialMJsVriSuf[id].renderQueue = 1700;
+            _materialMJs[id].renderQueue = 1700;
 
-            return _materialMJsVriSuf[id];
+            return _materialMJs[id];
         }
 
         /// <summary>
@@ -73,13 +73,13 @@ namespace BririBex
         /// <returns></returns>
         public Material Prog_GetTipMaterial(string id)
         {
-            if (!_materialMJsVriSuf.ContainsKey(id))
+            if (!_materialMJs.ContainsKey(id))
             {
                 return null;
             }
             // Works on a copy so the red tint never leaks into the shared normal material; each
             // call allocates a new material.
-            Material tempMaterial = GameObject.Instantiate<Material>(_materialMJsVriSuf[id]);
+            Material tempMaterial = GameObject.Instantiate<Material>(_materialMJs[id]);
             tempMaterial.name = "material-" + id;
             tempMaterial.renderQueue = 1700;
 
@@ -112,18 +112,18 @@ namespace BririBex
         }
 
         #region 关于这个宝箱需求，诞生了特殊的材质处理方式
-        private Dictionary<string, Material> _alphaMJsVriSuf;
+        private Dictionary<string, Material> _alphaMJs;
 
         public Dictionary<string, Material> AlphaMJs
         {
             get
             {
-                return _alphaMJsVriSuf;
+                return _alphaMJs;
             }
 
             set
             {
-                _alphaMJsVriSuf = value;
+                _alphaMJs = value;
             }
         }
 
@@ -135,11 +135,11 @@ namespace BririBex
         public Material Prog_GetAlphaMaterial(string id)
         {
             // Throws if the alpha dictionary has not been assigned yet; missing ids return null.
-            if (!_alphaMJsVriSuf.ContainsKey(id))
+            if (!_alphaMJs.ContainsKey(id))
             {
                 return null;
             }
-            return _alphaMJsVriSuf[id];
+            return _alphaMJs[id];
         }
         #endregion
     }

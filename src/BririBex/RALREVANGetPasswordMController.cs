@@ -59,11 +59,11 @@ namespace BririBex
             // Handlers are attached before the view is shown so that a load finishing at once
             // still reaches Prog_LoadFinish. OnRemove detaches the same set.
             ViewComponent.loadFinish += Prog_LoadFinish;      
-            ViewComponent.exitVriSuf += Prog_Exit;
-            ViewComponent.nameNextVriSuf += Prog_GetPasswordByName;
-            ViewComponent.phoneNextVriSuf += Prog_GetPasswordByPhone;
-            ViewComponent.finishVriSuf += Prog_FinishPwd;
-            ViewComponent.checkCodeVriSuf += Prog_CheckCode;
+            ViewComponent.exit += Prog_Exit;
+            ViewComponent.nameNext += Prog_GetPasswordByName;
+            ViewComponent.phoneNext += Prog_GetPasswordByPhone;
+            ViewComponent.finish += Prog_FinishPwd;
+            ViewComponent.checkCode += Prog_CheckCode;
             ViewComponent.Prog_Show();
 
             base.Prog_Init();
@@ -72,11 +72,11 @@ namespace BririBex
         public override void OnRemove()
         {
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.exitVriSuf -= Prog_Exit;
-            ViewComponent.nameNextVriSuf -= Prog_GetPasswordByName;
-            ViewComponent.phoneNextVriSuf -= Prog_GetPasswordByPhone;
-            ViewComponent.finishVriSuf -= Prog_FinishPwd;
-            ViewComponent.checkCodeVriSuf -= Prog_CheckCode;
+            ViewComponent.exit -= Prog_Exit;
+            ViewComponent.nameNext -= Prog_GetPasswordByName;
+            ViewComponent.phoneNext -= Prog_GetPasswordByPhone;
+            ViewComponent.finish -= Prog_FinishPwd;
+            ViewComponent.checkCode -= Prog_CheckCode;
             
             base.OnRemove();
         }
@@ -170,7 +170,7 @@ namespace BririBex
         private void Prog_Exit(bool success)
         {
             //强制解锁
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("AlertMediatorshow message");
+            SSWYUIMask.Instance.Prog_UnLock("AlertMediatorshow message");
             if (ViewComponent != null)
             {
                 ViewComponent.Prog_StopUpdateCoroutine();
@@ -239,13 +239,13 @@ namespace BririBex
             RALREVANPlayerPController playerProxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // A user id of "0" or an empty client user name falls back to the temporary id;
             // otherwise the player's own id is sent.
-            if (playerProxy.MyInfo.UserIDVriSuf.Equals("0") || string.IsNullOrEmpty(XDataMessage.m_GameClient.GetMyUserName()))
+            if (playerProxy.MyInfo.UserID.Equals("0") || string.IsNullOrEmpty(XDataMessage.m_GameClient.GetMyUserName()))
             {
                 list.Add(playerProxy.tempUserId);
             }
             else
             {
-                list.Add(playerProxy.MyInfo.UserIDVriSuf);
+                list.Add(playerProxy.MyInfo.UserID);
             }      
             list.Add(_code);
             list.Add(pwd);

@@ -14,58 +14,58 @@ namespace BririBex
         /// <summary>
         /// Raised with true when any exit button is used.
         /// </summary>
-        public event Action<bool> exitVriSuf;
+        public event Action<bool> exit;
 
         /// <summary>
         /// Raised with the phone number after it passes validation, and again on resend.
         /// </summary>
-        public event Action<string> phoneNextVriSuf;
+        public event Action<string> phoneNext;
 
         /// <summary>
         /// Raised with the user name after it passes validation, and again on resend.
         /// </summary>
-        public event Action<string> nameNextVriSuf;
+        public event Action<string> nameNext;
 
         /// <summary>
         /// Raised with the new password after it passes validation.
         /// </summary>
-        public event Action<string> finishVriSuf;
+        public event Action<string> finish;
 
         /// <summary>
         /// Raised with the entered code after it passes the length check.
         /// </summary>
-        public event Action<string> checkCodeVriSuf;
+        public event Action<string> checkCode;
 
 
 
         #region UI组件
-        public Transform _panelVriSuf;
-        public Transform _errorVriSuf;
-        public Transform _pMainVriSuf;//index
-        public Transform _pNameVriSuf;//name
-        public Transform _pFinishVriSuf;//finish
-        public Transform _pPhoneVriSuf;//phone
-        public Transform _pConfirmVriSuf;
+        public Transform _panel;
+        public Transform _error;
+        public Transform _pMain;//index
+        public Transform _pName;//name
+        public Transform _pFinish;//finish
+        public Transform _pPhone;//phone
+        public Transform _pConfirm;
         #endregion
 
-        private UIInput _inputPhoneVriSuf;
-        private UIInput _inputNameVriSuf;
-        private UIInput _inputFinishVriSuf;
-        private UIInput _inputCodeVriSuf;
-        private Transform _errorPhoneVriSuf;
-        private Transform _errorNameVriSuf;
-        private Transform _errorPwdVriSuf;
-        private Transform _errorCodeVriSuf;
-        private string _sPhoneVriSuf;
-        private string _sNameVriSuf;
-        public bool _waitVriSuf;
-        private string getidVriSuf;
+        private UIInput _inputPhone;
+        private UIInput _inputName;
+        private UIInput _inputFinish;
+        private UIInput _inputCode;
+        private Transform _errorPhone;
+        private Transform _errorName;
+        private Transform _errorPwd;
+        private Transform _errorCode;
+        private string _sPhone;
+        private string _sName;
+        public bool _wait;
+        private string getid;
 
         public RALREVANGetPasswordVController(SSWYUIAsset asset) : base(asset)
         {
-            _sPhoneVriSuf = string.Empty;
-            _sNameVriSuf = string.Empty;
-            getidVriSuf = string.Empty;
+            _sPhone = string.Empty;
+            _sName = string.Empty;
+            getid = string.Empty;
         }
 
         protected override void Prog_InitView()
@@ -74,106 +74,106 @@ namespace BririBex
 
             // All panels are found by fixed child names under the view root. A missing child fails
             // here with a null reference.
-            _panelVriSuf = _view.transform;
-            _pMainVriSuf = _panelVriSuf.Find("Panel_main");
-            _pMainVriSuf.transform.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220006");
+            _panel = _view.transform;
+            _pMain = _panel.Find("Panel_main");
+            _pMain.transform.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220006");
 
-            _pPhoneVriSuf = _panelVriSuf.Find("Panel_phone");
-            _pPhoneVriSuf.gameObject.SetActive(false);
-            _pPhoneVriSuf.transform.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220006");
-            _inputPhoneVriSuf = _pPhoneVriSuf.Find("input_phone").GetComponent<UIInput>();
-            _errorPhoneVriSuf = _pPhoneVriSuf.Find("error");
-            UIEventListener.Get(_inputPhoneVriSuf.gameObject).onSelect += Prog_SelectPhone;
-            EventDelegate.Add(_inputPhoneVriSuf.onChange, Prog_OnPhoneValueChange);
+            _pPhone = _panel.Find("Panel_phone");
+            _pPhone.gameObject.SetActive(false);
+            _pPhone.transform.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220006");
+            _inputPhone = _pPhone.Find("input_phone").GetComponent<UIInput>();
+            _errorPhone = _pPhone.Find("error");
+            UIEventListener.Get(_inputPhone.gameObject).onSelect += Prog_SelectPhone;
+            EventDelegate.Add(_inputPhone.onChange, Prog_OnPhoneValueChange);
 
-            _pNameVriSuf = _panelVriSuf.Find("Panel_name");
-            _pNameVriSuf.transform.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220006");
-            _pNameVriSuf.gameObject.SetActive(false);
-            _pNameVriSuf.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220010");
-            _pPhoneVriSuf.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220015");
-            _pMainVriSuf.transform.Find("btn_phone/Sprite").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220007");
-            _pMainVriSuf.transform.Find("btn_user/Sprite").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220008");
-            _pMainVriSuf.transform.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220006");
-            _inputNameVriSuf = _pNameVriSuf.Find("input_phone").GetComponent<UIInput>();
-            _errorNameVriSuf = _pNameVriSuf.Find("error");
-            UIEventListener.Get(_inputNameVriSuf.gameObject).onSelect += Prog_SelectName;
+            _pName = _panel.Find("Panel_name");
+            _pName.transform.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220006");
+            _pName.gameObject.SetActive(false);
+            _pName.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220010");
+            _pPhone.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220015");
+            _pMain.transform.Find("btn_phone/Sprite").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220007");
+            _pMain.transform.Find("btn_user/Sprite").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220008");
+            _pMain.transform.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220006");
+            _inputName = _pName.Find("input_phone").GetComponent<UIInput>();
+            _errorName = _pName.Find("error");
+            UIEventListener.Get(_inputName.gameObject).onSelect += Prog_SelectName;
 
-            _pFinishVriSuf = _panelVriSuf.Find("Panel_finish");
-            _pFinishVriSuf.gameObject.SetActive(false);
-            _pFinishVriSuf.transform.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220006");
-            _inputFinishVriSuf = _pFinishVriSuf.Find("input_phone").GetComponent<UIInput>();
+            _pFinish = _panel.Find("Panel_finish");
+            _pFinish.gameObject.SetActive(false);
+            _pFinish.transform.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220006");
+            _inputFinish = _pFinish.Find("input_phone").GetComponent<UIInput>();
             // Together with the minimum of 7 in Prog_ErrorPwd, this limits the accepted password
             // length to 7 to 12 characters.
-            _inputFinishVriSuf.characterLimit = 12;
-            _errorPwdVriSuf = _pFinishVriSuf.Find("error");
-            UIEventListener.Get(_inputFinishVriSuf.gameObject).onSelect += Prog_SelectPwd;
+            _inputFinish.characterLimit = 12;
+            _errorPwd = _pFinish.Find("error");
+            UIEventListener.Get(_inputFinish.gameObject).onSelect += Prog_SelectPwd;
 
-            EffectButtonEvent.Get(_pMainVriSuf.Find("btn_back").gameObject).SetTarget(_pMainVriSuf.Find("btn_back").gameObject);
-            EffectButtonEvent.Get(_pMainVriSuf.Find("btn_back").gameObject).IsPressTruePlaySound = false;
-            EffectButtonEvent.Get(_pMainVriSuf.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
-            EffectButtonEvent.Get(_pMainVriSuf.Find("btn_exit").gameObject).SetTarget(_pMainVriSuf.Find("btn_exit").gameObject);
-            EffectButtonEvent.Get(_pMainVriSuf.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
-            EffectButtonEvent.Get(_pMainVriSuf.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
-            RALREVANInputMng.instance.Add(_pMainVriSuf.Find("btn_exit").gameObject, Prog_ExitClick);
-            EffectButtonEvent.Get(_pMainVriSuf.Find("btn_phone").gameObject).SetTarget(_pMainVriSuf.Find("btn_phone").gameObject, _pMainVriSuf.Find("btn_phone").gameObject);
-            EffectButtonEvent.Get(_pMainVriSuf.Find("btn_phone").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ClickPhone);
-            EffectButtonEvent.Get(_pMainVriSuf.Find("btn_user").gameObject).SetTarget(_pMainVriSuf.Find("btn_user").gameObject, _pMainVriSuf.Find("btn_user").gameObject);
-            EffectButtonEvent.Get(_pMainVriSuf.Find("btn_user").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ClickName);
-            EffectButtonEvent.Get(_pNameVriSuf.Find("btn_back").gameObject).SetTarget(_pNameVriSuf.Find("btn_back").gameObject);
-            EffectButtonEvent.Get(_pNameVriSuf.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowMain);
-            EffectButtonEvent.Get(_pNameVriSuf.Find("btn_back").gameObject).IsPressTruePlaySound = false;
-            EffectButtonEvent.Get(_pNameVriSuf.Find("btn_exit").gameObject).SetTarget(_pNameVriSuf.Find("btn_exit").gameObject);
-            EffectButtonEvent.Get(_pNameVriSuf.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
-            EffectButtonEvent.Get(_pNameVriSuf.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
-            RALREVANInputMng.instance.Add(_pNameVriSuf.Find("btn_exit").gameObject, Prog_ExitClick);
-            EffectButtonEvent.Get(_pNameVriSuf.Find("btn_next").gameObject).SetTarget(_pNameVriSuf.Find("btn_next").gameObject, _pNameVriSuf.Find("btn_next").gameObject);
-            EffectButtonEvent.Get(_pNameVriSuf.Find("btn_next").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_NameNext);
-            EffectButtonEvent.Get(_pPhoneVriSuf.Find("btn_back").gameObject).SetTarget(_pPhoneVriSuf.Find("btn_back").gameObject);
-            EffectButtonEvent.Get(_pPhoneVriSuf.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowMain);
-            EffectButtonEvent.Get(_pPhoneVriSuf.Find("btn_back").gameObject).IsPressTruePlaySound = false;
-            EffectButtonEvent.Get(_pPhoneVriSuf.Find("btn_exit").gameObject).SetTarget(_pPhoneVriSuf.Find("btn_exit").gameObject);
-            EffectButtonEvent.Get(_pPhoneVriSuf.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
-            EffectButtonEvent.Get(_pPhoneVriSuf.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
-            RALREVANInputMng.instance.Add(_pPhoneVriSuf.Find("btn_exit").gameObject, Prog_ExitClick);
-            EffectButtonEvent.Get(_pPhoneVriSuf.Find("btn_next").gameObject).SetTarget(_pPhoneVriSuf.Find("btn_next").gameObject, _pPhoneVriSuf.Find("btn_next").gameObject);
-            EffectButtonEvent.Get(_pPhoneVriSuf.Find("btn_next").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_PhoneNext);
-            EffectButtonEvent.Get(_pFinishVriSuf.Find("btn_finish").gameObject).SetTarget(_pFinishVriSuf.Find("btn_finish").gameObject, _pFinishVriSuf.Find("btn_finish").gameObject);
-            EffectButtonEvent.Get(_pFinishVriSuf.Find("btn_finish").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_FinishClick);
-            EffectButtonEvent.Get(_pFinishVriSuf.Find("btn_exit").gameObject).SetTarget(_pFinishVriSuf.Find("btn_exit").gameObject);
-            EffectButtonEvent.Get(_pFinishVriSuf.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
-            EffectButtonEvent.Get(_pFinishVriSuf.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
-            RALREVANInputMng.instance.Add(_pFinishVriSuf.Find("btn_exit").gameObject, Prog_ExitClick);
-            EffectButtonEvent.Get(_pFinishVriSuf.Find("btn_back").gameObject).SetTarget(_pFinishVriSuf.Find("btn_back").gameObject);
-            EffectButtonEvent.Get(_pFinishVriSuf.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowMain);
-            EffectButtonEvent.Get(_pFinishVriSuf.Find("btn_back").gameObject).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_pMain.Find("btn_back").gameObject).SetTarget(_pMain.Find("btn_back").gameObject);
+            EffectButtonEvent.Get(_pMain.Find("btn_back").gameObject).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_pMain.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
+            EffectButtonEvent.Get(_pMain.Find("btn_exit").gameObject).SetTarget(_pMain.Find("btn_exit").gameObject);
+            EffectButtonEvent.Get(_pMain.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
+            EffectButtonEvent.Get(_pMain.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
+            RALREVANInputMng.instance.Add(_pMain.Find("btn_exit").gameObject, Prog_ExitClick);
+            EffectButtonEvent.Get(_pMain.Find("btn_phone").gameObject).SetTarget(_pMain.Find("btn_phone").gameObject, _pMain.Find("btn_phone").gameObject);
+            EffectButtonEvent.Get(_pMain.Find("btn_phone").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ClickPhone);
+            EffectButtonEvent.Get(_pMain.Find("btn_user").gameObject).SetTarget(_pMain.Find("btn_user").gameObject, _pMain.Find("btn_user").gameObject);
+            EffectButtonEvent.Get(_pMain.Find("btn_user").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ClickName);
+            EffectButtonEvent.Get(_pName.Find("btn_back").gameObject).SetTarget(_pName.Find("btn_back").gameObject);
+            EffectButtonEvent.Get(_pName.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowMain);
+            EffectButtonEvent.Get(_pName.Find("btn_back").gameObject).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_pName.Find("btn_exit").gameObject).SetTarget(_pName.Find("btn_exit").gameObject);
+            EffectButtonEvent.Get(_pName.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
+            EffectButtonEvent.Get(_pName.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
+            RALREVANInputMng.instance.Add(_pName.Find("btn_exit").gameObject, Prog_ExitClick);
+            EffectButtonEvent.Get(_pName.Find("btn_next").gameObject).SetTarget(_pName.Find("btn_next").gameObject, _pName.Find("btn_next").gameObject);
+            EffectButtonEvent.Get(_pName.Find("btn_next").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_NameNext);
+            EffectButtonEvent.Get(_pPhone.Find("btn_back").gameObject).SetTarget(_pPhone.Find("btn_back").gameObject);
+            EffectButtonEvent.Get(_pPhone.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowMain);
+            EffectButtonEvent.Get(_pPhone.Find("btn_back").gameObject).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_pPhone.Find("btn_exit").gameObject).SetTarget(_pPhone.Find("btn_exit").gameObject);
+            EffectButtonEvent.Get(_pPhone.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
+            EffectButtonEvent.Get(_pPhone.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
+            RALREVANInputMng.instance.Add(_pPhone.Find("btn_exit").gameObject, Prog_ExitClick);
+            EffectButtonEvent.Get(_pPhone.Find("btn_next").gameObject).SetTarget(_pPhone.Find("btn_next").gameObject, _pPhone.Find("btn_next").gameObject);
+            EffectButtonEvent.Get(_pPhone.Find("btn_next").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_PhoneNext);
+            EffectButtonEvent.Get(_pFinish.Find("btn_finish").gameObject).SetTarget(_pFinish.Find("btn_finish").gameObject, _pFinish.Find("btn_finish").gameObject);
+            EffectButtonEvent.Get(_pFinish.Find("btn_finish").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_FinishClick);
+            EffectButtonEvent.Get(_pFinish.Find("btn_exit").gameObject).SetTarget(_pFinish.Find("btn_exit").gameObject);
+            EffectButtonEvent.Get(_pFinish.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
+            EffectButtonEvent.Get(_pFinish.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
+            RALREVANInputMng.instance.Add(_pFinish.Find("btn_exit").gameObject, Prog_ExitClick);
+            EffectButtonEvent.Get(_pFinish.Find("btn_back").gameObject).SetTarget(_pFinish.Find("btn_back").gameObject);
+            EffectButtonEvent.Get(_pFinish.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowMain);
+            EffectButtonEvent.Get(_pFinish.Find("btn_back").gameObject).IsPressTruePlaySound = false;
             // All error markers start hidden; they only appear after validation.
-            _errorNameVriSuf.gameObject.SetActive(false);
-            _errorPhoneVriSuf.gameObject.SetActive(false);
-            _errorPwdVriSuf.gameObject.SetActive(false);
+            _errorName.gameObject.SetActive(false);
+            _errorPhone.gameObject.SetActive(false);
+            _errorPwd.gameObject.SetActive(false);
 
-            _pConfirmVriSuf = _panelVriSuf.Find("Panel_confirm");
-            _pConfirmVriSuf.transform.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220006");
-            _inputCodeVriSuf = _pConfirmVriSuf.Find("input_confirm").GetComponent<UIInput>();
-            _errorCodeVriSuf = _pConfirmVriSuf.Find("error");
-            _errorCodeVriSuf.gameObject.SetActive(false);
+            _pConfirm = _panel.Find("Panel_confirm");
+            _pConfirm.transform.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220006");
+            _inputCode = _pConfirm.Find("input_confirm").GetComponent<UIInput>();
+            _errorCode = _pConfirm.Find("error");
+            _errorCode.gameObject.SetActive(false);
 
-            EffectButtonEvent.Get(_pConfirmVriSuf.Find("btn_back").gameObject).SetTarget(_pConfirmVriSuf.Find("btn_back").gameObject);
-            EffectButtonEvent.Get(_pConfirmVriSuf.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowMain);
-            EffectButtonEvent.Get(_pConfirmVriSuf.Find("btn_back").gameObject).IsPressTruePlaySound = false;
-            EffectButtonEvent.Get(_pConfirmVriSuf.Find("btn_exit").gameObject).SetTarget(_pConfirmVriSuf.Find("btn_exit").gameObject);
-            EffectButtonEvent.Get(_pConfirmVriSuf.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
-            EffectButtonEvent.Get(_pConfirmVriSuf.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
-            RALREVANInputMng.instance.Add(_pConfirmVriSuf.Find("btn_exit").gameObject, Prog_ExitClick);
-            EffectButtonEvent.Get(_pConfirmVriSuf.Find("btn_next").gameObject).SetTarget(_pConfirmVriSuf.Find("btn_next").gameObject, _pConfirmVriSuf.Find("btn_next").gameObject);
-            EffectButtonEvent.Get(_pConfirmVriSuf.Find("btn_next").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_CheckCode);
-            EffectButtonEvent.Get(_pConfirmVriSuf.Find("btn_confirm").gameObject).SetTarget(_pConfirmVriSuf.Find("btn_confirm").gameObject, _pConfirmVriSuf.Find("btn_confirm").gameObject);
-            EffectButtonEvent.Get(_pConfirmVriSuf.Find("btn_confirm").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_REGetCode);
+            EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).SetTarget(_pConfirm.Find("btn_back").gameObject);
+            EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowMain);
+            EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_pConfirm.Find("btn_exit").gameObject).SetTarget(_pConfirm.Find("btn_exit").gameObject);
+            EffectButtonEvent.Get(_pConfirm.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
+            EffectButtonEvent.Get(_pConfirm.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
+            RALREVANInputMng.instance.Add(_pConfirm.Find("btn_exit").gameObject, Prog_ExitClick);
+            EffectButtonEvent.Get(_pConfirm.Find("btn_next").gameObject).SetTarget(_pConfirm.Find("btn_next").gameObject, _pConfirm.Find("btn_next").gameObject);
+            EffectButtonEvent.Get(_pConfirm.Find("btn_next").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_CheckCode);
+            EffectButtonEvent.Get(_pConfirm.Find("btn_confirm").gameObject).SetTarget(_pConfirm.Find("btn_confirm").gameObject, _pConfirm.Find("btn_confirm").gameObject);
+            EffectButtonEvent.Get(_pConfirm.Find("btn_confirm").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_REGetCode);
 
-            UIEventListener.Get(_inputCodeVriSuf.gameObject).onSelect += Prog_SelectCode;
+            UIEventListener.Get(_inputCode.gameObject).onSelect += Prog_SelectCode;
 
             Prog_InitGetPwdScript();
 
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AlertMediatorshow message", 19);
+            SSWYUIMask.Instance.Prog_Lock("AlertMediatorshow message", 19);
         }
 
         private void Prog_InitGetPwdScript()
@@ -200,15 +200,15 @@ namespace BririBex
         /// </summary>
         public void Prog_ShowMain(GameObject go)
         {
-            _waitVriSuf = false;
-            _pMainVriSuf.gameObject.SetActive(true);
-            _pFinishVriSuf.gameObject.SetActive(false);
+            _wait = false;
+            _pMain.gameObject.SetActive(true);
+            _pFinish.gameObject.SetActive(false);
             //用户名取回密码界面
-            _pNameVriSuf.gameObject.SetActive(false);
+            _pName.gameObject.SetActive(false);
             //手机号取回密码界面
-            _pPhoneVriSuf.gameObject.SetActive(false);
+            _pPhone.gameObject.SetActive(false);
             //验证码验证界面
-            _pConfirmVriSuf.gameObject.SetActive(false);
+            _pConfirm.gameObject.SetActive(false);
         }
 
         /// <summary>
@@ -218,13 +218,13 @@ namespace BririBex
         private void Prog_ClickPhone(GameObject go)
         {
             // Binds the back button with the input manager each time this panel is opened.
-            RALREVANInputMng.instance.Add(_pPhoneVriSuf.Find("btn_back").gameObject, Prog_ShowMain);
-            _pMainVriSuf.gameObject.SetActive(false);
-            _pPhoneVriSuf.gameObject.SetActive(true);
-            _sNameVriSuf = string.Empty;
+            RALREVANInputMng.instance.Add(_pPhone.Find("btn_back").gameObject, Prog_ShowMain);
+            _pMain.gameObject.SetActive(false);
+            _pPhone.gameObject.SetActive(true);
+            _sName = string.Empty;
             //清空并隐藏报错
-            _inputPhoneVriSuf.value = string.Empty;
-            _errorPhoneVriSuf.gameObject.SetActive(false);
+            _inputPhone.value = string.Empty;
+            _errorPhone.gameObject.SetActive(false);
         }
 
         /// <summary>
@@ -233,13 +233,13 @@ namespace BririBex
         /// </summary>
         private void Prog_ClickName(GameObject go)
         {
-            RALREVANInputMng.instance.Add(_pNameVriSuf.Find("btn_back").gameObject, Prog_ShowMain);
-            _pMainVriSuf.gameObject.SetActive(false);
-            _pNameVriSuf.gameObject.SetActive(true);
-            _sPhoneVriSuf = string.Empty;
+            RALREVANInputMng.instance.Add(_pName.Find("btn_back").gameObject, Prog_ShowMain);
+            _pMain.gameObject.SetActive(false);
+            _pName.gameObject.SetActive(true);
+            _sPhone = string.Empty;
             //清空并隐藏报错
-            _inputNameVriSuf.value = string.Empty;
-            _errorNameVriSuf.gameObject.SetActive(false);
+            _inputName.value = string.Empty;
+            _errorName.gameObject.SetActive(false);
 
         }
         /// <summary>
@@ -247,7 +247,7 @@ namespace BririBex
         /// </summary>
         public void Prog_ShowUI()
         {
-            Prog_ShowMain(_panelVriSuf.gameObject);
+            Prog_ShowMain(_panel.gameObject);
             _view.SetActive(true);
         }
 
@@ -256,10 +256,10 @@ namespace BririBex
         /// </summary>
         private void Prog_ExitClick(GameObject go)
         {
-            _waitVriSuf = false;
-            if (exitVriSuf != null)
+            _wait = false;
+            if (exit != null)
             {
-                exitVriSuf(true);
+                exit(true);
             }
         }
         #region 处理报错
@@ -305,30 +305,30 @@ namespace BririBex
         private bool Prog_ErrorPwd()
         {
             bool err = false;
-            if (string.IsNullOrEmpty(_inputFinishVriSuf.value))
+            if (string.IsNullOrEmpty(_inputFinish.value))
             {
                 err = true;
                 string str = RALREVANTextManager.Instance.GetByID("220037");
-                _errorPwdVriSuf.gameObject.SetActive(true);
-                _errorPwdVriSuf.Find("Label").GetComponent<UILabel>().text = str;
+                _errorPwd.gameObject.SetActive(true);
+                _errorPwd.Find("Label").GetComponent<UILabel>().text = str;
             }
-            else if (_inputFinishVriSuf.value.Length < 7)
+            else if (_inputFinish.value.Length < 7)
             {
                 string str = RALREVANTextManager.Instance.GetByID("220037");
-                _errorPwdVriSuf.gameObject.SetActive(true);
-                _errorPwdVriSuf.Find("Label").GetComponent<UILabel>().text = str;
+                _errorPwd.gameObject.SetActive(true);
+                _errorPwd.Find("Label").GetComponent<UILabel>().text = str;
                 err = true;
             }
-            else if (Main.instance.IsPwdContainsPunctuation(_inputFinishVriSuf.value))
+            else if (Main.instance.IsPwdContainsPunctuation(_inputFinish.value))
             {
-                _errorPwdVriSuf.gameObject.SetActive(true);
-                _errorPwdVriSuf.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130138");
+                _errorPwd.gameObject.SetActive(true);
+                _errorPwd.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130138");
                 err = true;
             }
             else
             {
-                _errorPwdVriSuf.gameObject.SetActive(false);
-                _errorPwdVriSuf.Find("Label").GetComponent<UILabel>().text = string.Empty;
+                _errorPwd.gameObject.SetActive(false);
+                _errorPwd.Find("Label").GetComponent<UILabel>().text = string.Empty;
                 err = false;
             }
             return err;
@@ -340,19 +340,19 @@ namespace BririBex
         private bool Prog_ErrorName()
         {
             bool err = false;
-            if (string.IsNullOrEmpty(_inputNameVriSuf.value))
+            if (string.IsNullOrEmpty(_inputName.value))
             {
                 err = true;
                 string str = RALREVANTextManager.Instance.GetByID("220050");
-                _errorNameVriSuf.gameObject.SetActive(true);
-                _errorNameVriSuf.Find("Label").GetComponent<UILabel>().text = str;
+                _errorName.gameObject.SetActive(true);
+                _errorName.Find("Label").GetComponent<UILabel>().text = str;
             }
             else
             {
                 err = false;
                 string str = string.Empty;
-                _errorNameVriSuf.gameObject.SetActive(false);
-                _errorNameVriSuf.Find("Label").GetComponent<UILabel>().text = str;
+                _errorName.gameObject.SetActive(false);
+                _errorName.Find("Label").GetComponent<UILabel>().text = str;
             }
             return err;
         }
@@ -360,23 +360,23 @@ namespace BririBex
         private bool Prog_ErrorPhone()
         {
             bool err = false;
-            if (string.IsNullOrEmpty(_inputPhoneVriSuf.value))
+            if (string.IsNullOrEmpty(_inputPhone.value))
             {
                 err = true;
                 string str = RALREVANTextManager.Instance.GetByID("220051");
-                _errorPhoneVriSuf.gameObject.SetActive(true);
-                _errorPhoneVriSuf.Find("Label").GetComponent<UILabel>().text = str;
+                _errorPhone.gameObject.SetActive(true);
+                _errorPhone.Find("Label").GetComponent<UILabel>().text = str;
             }
-            else if (_inputPhoneVriSuf.value.Length < 11)
+            else if (_inputPhone.value.Length < 11)
             {
-                _errorPhoneVriSuf.gameObject.SetActive(true);
-                _errorPhoneVriSuf.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220052");
+                _errorPhone.gameObject.SetActive(true);
+                _errorPhone.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220052");
                 err = true;
             }
             else
             {
-                _errorPhoneVriSuf.gameObject.SetActive(false);
-                _errorPhoneVriSuf.Find("Label").GetComponent<UILabel>().text = string.Empty;
+                _errorPhone.gameObject.SetActive(false);
+                _errorPhone.Find("Label").GetComponent<UILabel>().text = string.Empty;
                 err = false;
             }
             return err;
@@ -387,19 +387,19 @@ namespace BririBex
         {
             if (!Prog_ErrorName())
             {
-                if (nameNextVriSuf != null)
+                if (nameNext != null)
                 {
                     // Kept for resend. Prog_ClickPhone clears it and Prog_ShowName clears it
                     // again, so going back and forth drops it.
-                    _sNameVriSuf = _inputNameVriSuf.value;
-                    nameNextVriSuf(_inputNameVriSuf.value);
+                    _sName = _inputName.value;
+                    nameNext(_inputName.value);
                     // The confirm panel's back button is shared by both flows. It is rebound on
                     // every next press so that back returns to the panel the player came from, and
                     // it replaces the Prog_ShowMain binding made in Prog_InitView.
-                    EffectButtonEvent.Get(_pConfirmVriSuf.Find("btn_back").gameObject).SetTarget(_pConfirmVriSuf.Find("btn_back").gameObject);
-                    EffectButtonEvent.Get(_pConfirmVriSuf.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowName);
-                    EffectButtonEvent.Get(_pConfirmVriSuf.Find("btn_back").gameObject).IsPressTruePlaySound = false;
-                    RALREVANInputMng.instance.Add(_pConfirmVriSuf.Find("btn_back").gameObject, Prog_ShowName);
+                    EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).SetTarget(_pConfirm.Find("btn_back").gameObject);
+                    EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowName);
+                    EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).IsPressTruePlaySound = false;
+                    RALREVANInputMng.instance.Add(_pConfirm.Find("btn_back").gameObject, Prog_ShowName);
                 }
             }
         }
@@ -408,18 +408,18 @@ namespace BririBex
         {
             if (!Prog_ErrorPhone())
             {
-                if (phoneNextVriSuf != null)
+                if (phoneNext != null)
                 {
                     // The value is stored before the event is raised so that resend can reuse it.
                     // It is stored only when a subscriber exists, so with no subscriber resend has
                     // nothing to send.
-                    _sPhoneVriSuf = _inputPhoneVriSuf.value;
-                    phoneNextVriSuf(_inputPhoneVriSuf.value);
+                    _sPhone = _inputPhone.value;
+                    phoneNext(_inputPhone.value);
                     // Same rebinding as the name flow, but pointing back to the phone panel.
-                    EffectButtonEvent.Get(_pConfirmVriSuf.Find("btn_back").gameObject).SetTarget(_pConfirmVriSuf.Find("btn_back").gameObject);
-                    EffectButtonEvent.Get(_pConfirmVriSuf.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowPhone);
-                    EffectButtonEvent.Get(_pConfirmVriSuf.Find("btn_back").gameObject).IsPressTruePlaySound = false;
-                    RALREVANInputMng.instance.Add(_pConfirmVriSuf.Find("btn_back").gameObject, Prog_ShowPhone);
+                    EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).SetTarget(_pConfirm.Find("btn_back").gameObject);
+                    EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowPhone);
+                    EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).IsPressTruePlaySound = false;
+                    RALREVANInputMng.instance.Add(_pConfirm.Find("btn_back").gameObject, Prog_ShowPhone);
                 }
             }
         }
@@ -434,12 +434,12 @@ namespace BririBex
         /// </summary>
         private void Prog_FinishClick(GameObject go)
         {
-            _waitVriSuf = false;
+            _wait = false;
             if (!Prog_ErrorPwd())
             {
-                if (finishVriSuf != null)
+                if (finish != null)
                 {
-                    finishVriSuf(_inputFinishVriSuf.value);
+                    finish(_inputFinish.value);
                 }
             }
         }
@@ -450,14 +450,14 @@ namespace BririBex
         /// </summary>
         public void Prog_ShowCode()
         {
-            _pMainVriSuf.gameObject.SetActive(false);
-            _pFinishVriSuf.gameObject.SetActive(false);
-            _pNameVriSuf.gameObject.SetActive(false);
-            _pPhoneVriSuf.gameObject.SetActive(false);
-            _pConfirmVriSuf.gameObject.SetActive(true);
-            _inputCodeVriSuf.value = string.Empty;
+            _pMain.gameObject.SetActive(false);
+            _pFinish.gameObject.SetActive(false);
+            _pName.gameObject.SetActive(false);
+            _pPhone.gameObject.SetActive(false);
+            _pConfirm.gameObject.SetActive(true);
+            _inputCode.value = string.Empty;
 
-            UILabel Label_msg = _pConfirmVriSuf.Find("Label_msg").GetComponent<UILabel>();
+            UILabel Label_msg = _pConfirm.Find("Label_msg").GetComponent<UILabel>();
             _view.GetComponent<GetpwdScript>().StartWaitForMinute(1);
         }
 
@@ -466,14 +466,14 @@ namespace BririBex
         /// </summary>
         public void Prog_UpdatePhoneNum(string num)
         {
-            UILabel Label_msg = _pConfirmVriSuf.Find("Label_msg").GetComponent<UILabel>();
+            UILabel Label_msg = _pConfirm.Find("Label_msg").GetComponent<UILabel>();
             string sNum = Prog_DealPhoneNum(num);
             Label_msg.text = RALREVANTextManager.Instance.GetByID("220021", sNum);
         }
 
         public void Prog_SetID(string name)
         {
-            getidVriSuf = name;
+            getid = name;
         }
 
         /// <summary>
@@ -511,12 +511,12 @@ namespace BririBex
         /// </summary>
         public void Prog_ShowPhone(GameObject go)
         {
-            _pMainVriSuf.gameObject.SetActive(false);
-            _pFinishVriSuf.gameObject.SetActive(false);
-            _pNameVriSuf.gameObject.SetActive(false);
-            _pPhoneVriSuf.gameObject.SetActive(true);
-            _pConfirmVriSuf.gameObject.SetActive(false);
-            _sPhoneVriSuf = string.Empty;
+            _pMain.gameObject.SetActive(false);
+            _pFinish.gameObject.SetActive(false);
+            _pName.gameObject.SetActive(false);
+            _pPhone.gameObject.SetActive(true);
+            _pConfirm.gameObject.SetActive(false);
+            _sPhone = string.Empty;
         }
 
         /// <summary>
@@ -525,12 +525,12 @@ namespace BririBex
         /// </summary>
         public void Prog_ShowName(GameObject go)
         {
-            _pMainVriSuf.gameObject.SetActive(false);
-            _pFinishVriSuf.gameObject.SetActive(false);
-            _pNameVriSuf.gameObject.SetActive(true);
-            _pPhoneVriSuf.gameObject.SetActive(false);
-            _pConfirmVriSuf.gameObject.SetActive(false);
-            _sNameVriSuf = string.Empty;
+            _pMain.gameObject.SetActive(false);
+            _pFinish.gameObject.SetActive(false);
+            _pName.gameObject.SetActive(true);
+            _pPhone.gameObject.SetActive(false);
+            _pConfirm.gameObject.SetActive(false);
+            _sName = string.Empty;
         }
 
 
@@ -541,13 +541,13 @@ namespace BririBex
         /// </summary>
         public void Prog_ShowFinish()
         {
-            _inputFinishVriSuf.defaultText = string.Empty;
-            _inputFinishVriSuf.value = string.Empty;
+            _inputFinish.defaultText = string.Empty;
+            _inputFinish.value = string.Empty;
             RALREVANPlayerPController m_RALREVANNetManager = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            UILabel Text = _pFinishVriSuf.Find("Label_msg").GetComponent<UILabel>();
+            UILabel Text = _pFinish.Find("Label_msg").GetComponent<UILabel>();
             // The stored id from Prog_SetID is put into the message, so Prog_SetID should be
             // called before this method.
-            string label = RALREVANTextManager.Instance.GetByID("220027", getidVriSuf);
+            string label = RALREVANTextManager.Instance.GetByID("220027", getid);
             int i = RALREVANTextManager.Instance.GetStringLength(label);
             // Wraps only when both the measured width is over 44 and the raw character count is
             // over 22. A label that fails either test is shown on one line as is.
@@ -560,13 +560,13 @@ namespace BririBex
                 Text.text = label;
             }
 
-            _pMainVriSuf.gameObject.SetActive(false);
-            _pFinishVriSuf.gameObject.SetActive(true);
+            _pMain.gameObject.SetActive(false);
+            _pFinish.gameObject.SetActive(true);
             // Hides any password error left from a previous visit.
-            _pFinishVriSuf.Find("error").gameObject.SetActive(false);
-            _pNameVriSuf.gameObject.SetActive(false);
-            _pPhoneVriSuf.gameObject.SetActive(false);
-            _pConfirmVriSuf.gameObject.SetActive(false);
+            _pFinish.Find("error").gameObject.SetActive(false);
+            _pName.gameObject.SetActive(false);
+            _pPhone.gameObject.SetActive(false);
+            _pConfirm.gameObject.SetActive(false);
         }
 
         /// <summary>
@@ -621,23 +621,23 @@ namespace BririBex
         {
             bool err = false;
             string str = RALREVANTextManager.Instance.GetByID("220022");
-            if (string.IsNullOrEmpty(_inputCodeVriSuf.value))
+            if (string.IsNullOrEmpty(_inputCode.value))
             {
                 err = true;
-                _errorCodeVriSuf.gameObject.SetActive(true);
-                _errorCodeVriSuf.Find("Label").GetComponent<UILabel>().text = str;
+                _errorCode.gameObject.SetActive(true);
+                _errorCode.Find("Label").GetComponent<UILabel>().text = str;
             }
-            else if (_inputCodeVriSuf.value.Length < 4)
+            else if (_inputCode.value.Length < 4)
             {
                 err = true;
                 str = RALREVANTextManager.Instance.GetByID("220025");
-                _errorCodeVriSuf.gameObject.SetActive(true);
-                _errorCodeVriSuf.Find("Label").GetComponent<UILabel>().text = str;
+                _errorCode.gameObject.SetActive(true);
+                _errorCode.Find("Label").GetComponent<UILabel>().text = str;
             }
             else
             {
-                _errorCodeVriSuf.gameObject.SetActive(false);
-                _errorCodeVriSuf.Find("Label").GetComponent<UILabel>().text = string.Empty;
+                _errorCode.gameObject.SetActive(false);
+                _errorCode.Find("Label").GetComponent<UILabel>().text = string.Empty;
             }
             return err;
         }
@@ -646,9 +646,9 @@ namespace BririBex
         {
             if (!Prog_ErrorCode())
             {
-                if (checkCodeVriSuf != null)
+                if (checkCode != null)
                 {
-                    checkCodeVriSuf(_inputCodeVriSuf.value);
+                    checkCode(_inputCode.value);
                 }
             }
         }
@@ -661,13 +661,13 @@ namespace BririBex
         /// </summary>
         private void Prog_REGetCode(GameObject go)
         {
-            if (!string.IsNullOrEmpty(_sNameVriSuf) && nameNextVriSuf != null)
+            if (!string.IsNullOrEmpty(_sName) && nameNext != null)
             {
-                nameNextVriSuf(_sNameVriSuf);
+                nameNext(_sName);
             }
-            if (!string.IsNullOrEmpty(_sPhoneVriSuf) && phoneNextVriSuf != null)
+            if (!string.IsNullOrEmpty(_sPhone) && phoneNext != null)
             {
-                phoneNextVriSuf(_sPhoneVriSuf);
+                phoneNext(_sPhone);
             }
         }
 
@@ -676,8 +676,8 @@ namespace BririBex
         /// </summary>
         private void Prog_OnPhoneValueChange()
         {
-            _errorPhoneVriSuf.gameObject.SetActive(false);
-            _errorPhoneVriSuf.Find("Label").GetComponent<UILabel>().text = string.Empty;
+            _errorPhone.gameObject.SetActive(false);
+            _errorPhone.Find("Label").GetComponent<UILabel>().text = string.Empty;
         }
 
         /// <summary>
@@ -689,7 +689,7 @@ namespace BririBex
         /// </summary>
         private void Prog_OnValueChange()
         {
-            string inputStr = _inputNameVriSuf.value;
+            string inputStr = _inputName.value;
             string str = string.Empty;
 
             str = Regex.Replace(inputStr, @"[^-x00-xff ~!@#$%&*()_+|\={};:'""/?.,<>]", "aa");
@@ -713,7 +713,7 @@ namespace BririBex
                         }
                         if (len > 14)
                         {
-                            _inputNameVriSuf.value = inputStr.Substring(0, i);
+                            _inputName.value = inputStr.Substring(0, i);
                             return;
                         }
                     }

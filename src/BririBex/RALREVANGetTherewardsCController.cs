@@ -22,16 +22,16 @@ namespace BririBex {
         }
         public void Send_Goods_Detail_Message(string ItemID) {
             // The "MallProxy" key must match the unlock in the callback.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("MallProxy");
             List<string> _items = new List<string>();
             _items.Add(ItemID);
             ElteNo.GameHall.SupportConnect.SendToSupportServer(DataCommand.实物商品类型及价格, _items, GetGoods_DetailCallBack);
         }
 
         public void GetGoods_DetailCallBack(char re_result, string msg) {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
             if (re_result == '1') {
                 // The reply must hold at least 22 comma-separated fields, indices 0 to 21, or the
                 // indexing throws.
@@ -82,8 +82,8 @@ namespace BririBex {
                 if (_newItem.PrizeVirtual == "2") {
                     RALREVANPlayerPController playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
                     RALREVANPlayer mineplayer = playerproxy.MyInfo;
-                    if (mineplayer.IsBindingPhoneVriSuf) {
-                        RALREVANMallPController.goodsexchange.inputvalues = mineplayer.PhoneVriSuf;              //填写值
+                    if (mineplayer.IsBindingPhone) {
+                        RALREVANMallPController.goodsexchange.inputvalues = mineplayer.Phone;              //填写值
                         // The list is built in the order id, type, price, count, note; that order
                         // is the request field order.
                         List<string> _items = new List<string>();
@@ -129,14 +129,14 @@ namespace BririBex {
         /// player's phone; any other value shows a type error.
         /// </summary>
         public void Get_Goods_Exchange_Check_CallBack(char re_result, string msg) {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
             if (re_result == '1') {
                 string[] datas = msg.Split(',');
                 if (datas[1] == "2") {
 					RALREVANPlayerPController playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 					RALREVANPlayer mineplayer = playerproxy.MyInfo;
-					SendNotification ("AlertMediatorshow_message_public", new RALREVANAlertInfo (RALREVANTextManager.Instance.GetByID ("250021"), RALREVANTextManager.Instance.GetByID ("250022",mineplayer.PhoneVriSuf), RALREVANTextManager.Instance.GetByID("250023"),CallBack));
+					SendNotification ("AlertMediatorshow_message_public", new RALREVANAlertInfo (RALREVANTextManager.Instance.GetByID ("250021"), RALREVANTextManager.Instance.GetByID ("250022",mineplayer.Phone), RALREVANTextManager.Instance.GetByID("250023"),CallBack));
                 } else  {
 					SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("250021"), "商品类型错误"));
                     return;

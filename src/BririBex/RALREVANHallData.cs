@@ -9,72 +9,72 @@ namespace BririBex
     /// </summary>
     internal class RALREVANCzCardType
     {
-        private int idVriSuf;
+        private int id;
 
-        private string chanelnameVriSuf = string.Empty;
+        private string chanelname = string.Empty;
 
-        private int iopenVriSuf;
+        private int iopen;
 
-        private string spNameVriSuf = string.Empty;
+        private string spName = string.Empty;
 
-        private int cz_type_idVriSuf;
+        private int cz_type_id;
 
-        private string _disnameVriSuf;
+        private string _disname;
 
-        public int Cz_type_idVriSuf
+        public int Cz_type_id
         {
             get
             {
-                return cz_type_idVriSuf;
+                return cz_type_id;
             }
         }
 
-        public string SpNameVriSuf
+        public string SpName
         {
             get
             {
-                return spNameVriSuf;
+                return spName;
             }
         }
 
-        public int IopenVriSuf
+        public int Iopen
         {
             get
             {
-                return iopenVriSuf;
+                return iopen;
             }
         }
 
-        public string ChanelnameVriSuf
+        public string Chanelname
         {
             get
             {
-                return chanelnameVriSuf;
+                return chanelname;
             }
         }
 
-        public int IdVriSuf
+        public int Id
         {
             get
             {
-                return idVriSuf;
+                return id;
             }
 
             set
             {
-                idVriSuf = value;
+                id = value;
             }
         }
-        public string DisnameVriSuf
+        public string Disname
         {
             get
             {
-                return _disnameVriSuf;
+                return _disname;
             }
 
             set
             {
-                _disnameVriSuf = value;
+                _disname = value;
             }
         }
 
@@ -84,12 +84,12 @@ namespace BririBex
         /// </summary>
         public RALREVANCzCardType(int id, string chanelname, int iopen, string spName, string disname, int cz_type_id)
         {
-            idVriSuf = id;
-            chanelnameVriSuf = chanelname;
-            iopenVriSuf = iopen;
-            spNameVriSuf = spName;
-            cz_type_idVriSuf = cz_type_id;
-            _disnameVriSuf = disname;
+            this.id = id;
+            this.chanelname = chanelname;
+            this.iopen = iopen;
+            this.spName = spName;
+            this.cz_type_id = cz_type_id;
+            _disname = disname;
         }
     }
 
@@ -99,60 +99,60 @@ namespace BririBex
     /// </summary>
     public class RALREVANCzDelayOrder
     {
-        private int _czidVriSuf;
-        private string _useridVriSuf = string.Empty;
-        private string _channelVriSuf = string.Empty;
-        private string _orderVriSuf = string.Empty;
+        private int _czid;
+        private string _userid = string.Empty;
+        private string _channel = string.Empty;
+        private string _order = string.Empty;
 
-        public int CzidVriSuf
+        public int Czid
         {
             get
             {
-                return _czidVriSuf;
+                return _czid;
             }
 
             set
             {
-                _czidVriSuf = value;
+                _czid = value;
             }
         }
 
-        public string UseridVriSuf
+        public string Userid
         {
             get
             {
-                return _useridVriSuf;
+                return _userid;
             }
 
             set
             {
-                _useridVriSuf = value;
+                _userid = value;
             }
         }
 
-        public string ChannelVriSuf
+        public string Channel
         {
             get
             {
-                return _channelVriSuf;
+                return _channel;
             }
 
             set
             {
-                _channelVriSuf = value;
+                _channel = value;
             }
         }
 
-        public string OrderVriSuf
+        public string Order
         {
             get
             {
-                return _orderVriSuf;
+                return _order;
             }
 
             set
             {
-                _orderVriSuf = value;
+                _order = value;
             }
         }
 
@@ -162,10 +162,10 @@ namespace BririBex
         /// </summary>
         public RALREVANCzDelayOrder(int cid, string uid, string channel, string order)
         {
-            _czidVriSuf = cid;
-            _useridVriSuf = uid;
-            _channelVriSuf = channel;
-            _orderVriSuf = order;
+            _czid = cid;
+            _userid = uid;
+            _channel = channel;
+            _order = order;
         }
     }
 }

@@ -13,30 +13,30 @@ namespace BririBex
     /// </summary>
     public class RALREVANHeadIconResManager
     {
-        public Dictionary<string, RALREVANTextureResObject> _textureDicVriSuf;
+        public Dictionary<string, RALREVANTextureResObject> _textureDic;
 
-        public event Action<bool> finishVriSuf;
+        public event Action<bool> finish;
 
-        private static RALREVANHeadIconResManager _instanceVriSuf;
+        private static RALREVANHeadIconResManager _instance;
 
-        private int _iCurrtindexVriSuf;
+        private int _iCurrtindex;
 
-        private int _staticCountVriSuf;
+        private int _staticCount;
 
         public RALREVANHeadIconResManager()
         {
-            _textureDicVriSuf = new Dictionary<string, RALREVANTextureResObject>();
+            _textureDic = new Dictionary<string, RALREVANTextureResObject>();
         }
 
-        public static RALREVANHeadIconResManager InstanceVriSuf
+        public static RALREVANHeadIconResManager Instance
         {
             get
             {
-                if (_instanceVriSuf == null)
+                if (_instance == null)
                 {
-                    _instanceVriSuf = new RALREVANHeadIconResManager();
+                    _instance = new RALREVANHeadIconResManager();
                 }
-                return _instanceVriSuf;
+                return _instance;
             }
         }
 
@@ -49,18 +49,18 @@ namespace BririBex
         /// </summary>
         public void Prog_StartLoading(Action<bool> callBack)
         {
-            this.finishVriSuf = callBack;
-            this._iCurrtindexVriSuf = 0;
-            if (this._textureDicVriSuf.Count == 0)
+            this.finish = callBack;
+            this._iCurrtindex = 0;
+            if (this._textureDic.Count == 0)
             {
-                if (this.finishVriSuf != null)
+                if (this.finish != null)
                 {
-                    this.finishVriSuf.Invoke(true);
+                    this.finish.Invoke(true);
                 }
                 return;
             }
             RALREVANDownloadManager.instance.block = true;
-            foreach (RALREVANTextureResObject textureObj in _textureDicVriSuf.Values)
+            foreach (RALREVANTextureResObject textureObj in _textureDic.Values)
             {
                 textureObj.StartDownload(new Action<string>(this.Prog_TextureResLoadFinish));
             }
@@ -71,10 +71,10 @@ namespace BririBex
         {
             // The callback fires only when the count exactly equals the number of entries parsed
             // in Prog_Init; with no entries, Prog_StartLoading fires it at once.
-            this._iCurrtindexVriSuf++;
-            if (this._iCurrtindexVriSuf == this._staticCountVriSuf && this.finishVriSuf != null)
+            this._iCurrtindex++;
+            if (this._iCurrtindex == this._staticCount && this.finish != null)
             {
-                this.finishVriSuf.Invoke(true);
+                this.finish.Invoke(true);
             }
         }
 
@@ -85,8 +85,8 @@ namespace BririBex
         /// </summary>
         public List<RALREVANUpdateAsset> Prog_Init()
         {
-            _textureDicVriSuf.Clear();
-            _staticCountVriSuf = 0;
+            _textureDic.Clear();
+            _staticCount = 0;
             List<RALREVANUpdateAsset> retList = new List<RALREVANUpdateAsset>();
             List<string> list = RALREVANConfigManager.instance.Parse(RALREVANConfigManager.ConfigLib.headiconlist);
             foreach (string str in list)
@@ -94,13 +94,13 @@ namespace BririBex
                 string[] messageStrArr = str.Split(',');
                 int serverid = Convert.ToInt32(messageStrArr[0]);
                 string Nameid = messageStrArr[2];
-                _staticCountVriSuf++;
+                _staticCount++;
                 string filePathStr = messageStrArr[1].Trim();
                 int fileSize = Convert.ToInt32(messageStrArr[3]);
                 int index = Convert.ToInt32(messageStrArr[4]);
                 RALREVANTextureResObject textureObj = new RALREVANTextureResObject(serverid, Nameid, RALREVANEntry.getpath + filePathStr, fileSize);
                 // A repeated name id makes Add throw.
-                _textureDicVriSuf.Add(Nameid.ToString(), textureObj);
+                _textureDic.Add(Nameid.ToString(), textureObj);
                 if (RALREVANCachingMng.nUpdateVersion(RALREVANEntry.getpath + filePathStr, fileSize))
                 {
                     // At most one update asset is returned: the first icon whose cached version
@@ -118,9 +118,9 @@ namespace BririBex
         public Texture Prog_GetCurTextureByName(string name)
         {
             Texture retTexture = null;
-            if (_textureDicVriSuf != null && _textureDicVriSuf.Count > 0 && _textureDicVriSuf.ContainsKey(name))
+            if (_textureDic != null && _textureDic.Count > 0 && _textureDic.ContainsKey(name))
             {
-                retTexture = _textureDicVriSuf[name]._textureVriSuf;
+                retTexture = _textureDic[name]._texture;
             }
             return retTexture;
         }

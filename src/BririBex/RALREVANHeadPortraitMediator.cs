@@ -46,9 +46,9 @@ namespace BririBex
         {
             ViewComponent = new RALREVANHeadPortraitVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.HeadPortrait));
             ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.closeVriSuf += Prog_Close;
-            ViewComponent.nextVriSuf += Prog_NextEvent;
-            ViewComponent.submitVriSuf += Prog_SubmitEvent;
+            ViewComponent.close += Prog_Close;
+            ViewComponent.next += Prog_NextEvent;
+            ViewComponent.submit += Prog_SubmitEvent;
             ViewComponent.Prog_Show();
             base.Prog_Init();
         }
@@ -58,7 +58,7 @@ namespace BririBex
             // Only two of the four view handlers are removed here; the view itself is destroyed
             // and released on DESTROY.
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.closeVriSuf -= Prog_Close;
+            ViewComponent.close -= Prog_Close;
             base.OnRemove();
         }
 
@@ -111,7 +111,7 @@ namespace BririBex
                     Prog_Init();
                     break;
                 case SHOW:
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("HeadPortraitProxy");
+                    SSWYUIMask.Instance.Prog_UnLock("HeadPortraitProxy");
                     RALREVANInputMng.instance.Stop("HeadPortraitProxy");
                     ViewComponent.Prog_ShowUI();
                     break;
@@ -121,7 +121,7 @@ namespace BririBex
                     RALREVANInputMng.instance.Start("HeadPortraitProxy");
                     // Listeners are told of success even when the picker closes without a save.
                     Prog_Exit(true);
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     if (ViewComponent != null)
                     {
                         ViewComponent.Prog_Destroy();
@@ -173,7 +173,7 @@ namespace BririBex
             playerproxy = (Facade.RetrieveProxy("PlayerProxy")
                             as RALREVANPlayerPController);
             RALREVANPlayer player = playerproxy.MyInfo;
-            if (player.HeadIDVriSuf == "0")
+            if (player.HeadID == "0")
             {
                 if (proxy == null)
                 {
@@ -224,8 +224,8 @@ namespace BririBex
         {
             // The mask stays locked and the loading indicator stays shown until
             // Set_HeadID_CallBack runs; if the server never answers, the UI stays blocked.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
             List<string> _param = new List<string>();
             _param.Add(headid);
             // Keeps the last requested ID; each new request overwrites it.
@@ -234,8 +234,8 @@ namespace BririBex
         }
         public void Set_HeadID_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             // Input is re-enabled here under the proxy name, matching the Stop call made when the
             // picker was shown.
             RALREVANInputMng.instance.Start(NAME);
@@ -281,7 +281,7 @@ namespace BririBex
         {
             // The mask is locked here with priority 30; the mediator's SHOW handler unlocks it
             // once the view is up.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 30);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 30);
 
             InitConfig();
 

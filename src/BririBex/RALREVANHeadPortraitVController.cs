@@ -15,9 +15,9 @@ namespace BririBex
 
         }
 
-        public event CloseEvent closeVriSuf;
-        public event SubmitEvent submitVriSuf;
-        public event NextEvent nextVriSuf;
+        public event CloseEvent close;
+        public event SubmitEvent submit;
+        public event NextEvent next;
 
         private bool _isShow;
 
@@ -63,7 +63,7 @@ namespace BririBex
             ItemPrefab = MainPanel.Find("0");
             // Locks input under the "HeadPortraitMediator" key. Prog_ShowUI takes a second lock
             // under "open change head", and only that key is released on close or submit.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("HeadPortraitMediator", 20);
+            SSWYUIMask.Instance.Prog_Lock("HeadPortraitMediator", 20);
         }
 
         public void Prog_ShowUI()
@@ -81,7 +81,7 @@ namespace BririBex
             Prog_SetPanelShow("MainPanel");
             playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             RALREVANPlayer data = playerproxy.MyInfo;
-            _currroalid = data.HeadIDVriSuf;
+            _currroalid = data.HeadID;
             // A stored head id of "0" means none has been chosen, and a fixed default id is used
             // instead. The 8-character padding below makes stored ids match the 9-character labels
             // built in Prog_CreatMainList.
@@ -93,7 +93,7 @@ namespace BririBex
             {
                 _currroalid = "0" + _currroalid;
             }
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("open change head", 10);
+            SSWYUIMask.Instance.Prog_Lock("open change head", 10);
             base.Prog_Show();
         }
         public void Prog_ShowMainPanel()
@@ -205,10 +205,10 @@ namespace BririBex
         {
             // The lock is released only when a listener is attached. With no subscriber, both the
             // submit and the close press leave the lock in place.
-            if (submitVriSuf != null)
+            if (submit != null)
             {
-                submitVriSuf(_currroalid);
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("open change head");
+                submit(_currroalid);
+                SSWYUIMask.Instance.Prog_UnLock("open change head");
             }
         }
         void Prog_SelectID(GameObject go)
@@ -224,10 +224,10 @@ namespace BririBex
 
         void Prog_ClosePage(GameObject go)
         {
-            if (closeVriSuf != null)
+            if (close != null)
             {
-                closeVriSuf();
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("open change head");
+                close();
+                SSWYUIMask.Instance.Prog_UnLock("open change head");
             }
         }
 
@@ -490,13 +490,13 @@ namespace BririBex
         {
             try
             {
-                Texture2D tex2d = (Texture2D)RALREVANHeadIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("headIcon_" + id);
+                Texture2D tex2d = (Texture2D)RALREVANHeadIconResManager.Instance.Prog_GetCurTextureByName("headIcon_" + id);
                 return tex2d;
 
             }
             catch (Exception ex)
             {
-                Texture2D tex2d = (Texture2D)RALREVANHeadIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("headIcon_" + -1);
+                Texture2D tex2d = (Texture2D)RALREVANHeadIconResManager.Instance.Prog_GetCurTextureByName("headIcon_" + -1);
                 return tex2d;
             }
         }
@@ -509,19 +509,19 @@ namespace BririBex
             Texture2D tex2d = null;
             string path = string.Empty;
             RALREVANAlertMController controller = GameFacade.Instance.RetrieveMediator("AlertMediator") as RALREVANAlertMController;
-            int maxcout = controller.ViewComponent._panelVriSuf.childCount;
+            int maxcout = controller.ViewComponent._panel.childCount;
             int rand = UnityEngine.Random.Range(1, maxcout);
             try
             {
                 // An out-of-range index or a missing "HeadIcon" child throws here, and the catch
                 // then falls back to the "HeadIcon/-1" item.
-                GameObject item = controller.ViewComponent._panelVriSuf.FindChild("HeadIcon/").GetChild(rand).gameObject;
+                GameObject item = controller.ViewComponent._panel.FindChild("HeadIcon/").GetChild(rand).gameObject;
                 tex2d = (Texture2D)item.GetComponent<UITexture>().mainTexture;
                 return tex2d;
             }
             catch (Exception ex)
             {
-                GameObject item = controller.ViewComponent._panelVriSuf.FindChild("HeadIcon/-1").gameObject;
+                GameObject item = controller.ViewComponent._panel.FindChild("HeadIcon/-1").gameObject;
                 tex2d = (Texture2D)item.GetComponent<UITexture>().mainTexture;
                 return tex2d;
             }

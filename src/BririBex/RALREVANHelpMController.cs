@@ -85,14 +85,14 @@ namespace BririBex
         {
             this.ViewComponent = new RALREVANHelpVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Help));
             this.ViewComponent.loadFinish += new Action(base.Prog_LoadFinish);
-            this.ViewComponent.functionVriSuf += new Action<string>(this.Prog_Function);
+            this.ViewComponent.function += new Action<string>(this.Prog_Function);
             this.ViewComponent.Prog_Show();
             base.Prog_Init();
         }
         public override void OnRemove()
         {
             this.ViewComponent.loadFinish -= new Action(base.Prog_LoadFinish);
-            this.ViewComponent.functionVriSuf -= new Action<string>(this.Prog_Function);
+            this.ViewComponent.function -= new Action<string>(this.Prog_Function);
             base.OnRemove();
         }
         /// <summary>
@@ -149,7 +149,7 @@ namespace BririBex
                 case DESTROY:
                     if (this.ViewComponent != null)
                     {
-                        SSWYUIMask.InstanceVriSuf.Prog_UnLock("HelpMediator");
+                        SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
                         this.ViewComponent.Prog_Destroy();
                         this.ViewComponent = null;
                         // Hiding every rules sub-panel keeps none of them left on screen once this
@@ -175,7 +175,7 @@ namespace BririBex
                 // destroyed.
                 case HIDE:
                     this.ViewComponent.Prog_Hide();
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("HelpMediator");
+                    SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
                     base.SendNotification("HelpPaiXingYSMediatorHide");
                     base.SendNotification("HelpPaiXingMCMediatorHide");
                     base.SendNotification("HelpPaiXingTDHMediatorHide");

@@ -80,14 +80,14 @@ namespace BririBex
         {
             this.ViewComponent = new RALREVANHelpMainVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.HelpMain));
             this.ViewComponent.loadFinish += new Action(base.Prog_LoadFinish);
-            this.ViewComponent.functionVriSuf += new Action<string>(this.Prog_Function);
+            this.ViewComponent.function += new Action<string>(this.Prog_Function);
             this.ViewComponent.Prog_Show();
             base.Prog_Init();
         }
         public override void OnRemove()
         {
             this.ViewComponent.loadFinish -= new Action(base.Prog_LoadFinish);
-            this.ViewComponent.functionVriSuf -= new Action<string>(this.Prog_Function);
+            this.ViewComponent.function -= new Action<string>(this.Prog_Function);
             base.OnRemove();
         }
         /// <summary>
@@ -135,7 +135,7 @@ namespace BririBex
                 case DESTROY:
                     if (this.ViewComponent != null)
                     {
-                        SSWYUIMask.InstanceVriSuf.Prog_UnLock("HelpMediator");
+                        SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
                         this.ViewComponent.Prog_Destroy();
                         this.ViewComponent = null;
                         return;

@@ -15,13 +15,13 @@ namespace BririBex
     public class RALREVANHelpMainVController : RALREVANViewBase
     {
         private Action<string> functionHandler;
-        private GameObject _btnExitVriSuf;
-        private GameObject _mainVriSuf;
-        private GameObject _mainListVriSuf;
-        private GameObject _mainExitVriSuf;
-        private Transform _gridVriSuf;
-        private Transform _ScrollVriSuf;
-        public event Action<string> functionVriSuf
+        private GameObject _btnExit;
+        private GameObject _main;
+        private GameObject _mainList;
+        private GameObject _mainExit;
+        private Transform _grid;
+        private Transform _Scroll;
+        public event Action<string> function
         {
             add
             {
@@ -55,16 +55,16 @@ namespace BririBex
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            this._mainVriSuf = this._view.transform.Find("Main").gameObject;
-            this._mainListVriSuf = this._mainVriSuf.transform.Find("List").gameObject;
-            this._mainExitVriSuf = this._mainVriSuf.transform.Find("bg/btnExit").gameObject;
-            EffectButtonEvent.Get(this._mainExitVriSuf).SetTarget(this._mainExitVriSuf);
-            EffectButtonEvent.Get(this._mainExitVriSuf).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnClick));
-            this._gridVriSuf = this._mainListVriSuf.transform.Find("Scroll View/Grid");
-            this._ScrollVriSuf = this._mainListVriSuf.transform.Find("Scroll View");
+            this._main = this._view.transform.Find("Main").gameObject;
+            this._mainList = this._main.transform.Find("List").gameObject;
+            this._mainExit = this._main.transform.Find("bg/btnExit").gameObject;
+            EffectButtonEvent.Get(this._mainExit).SetTarget(this._mainExit);
+            EffectButtonEvent.Get(this._mainExit).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnClick));
+            this._grid = this._mainList.transform.Find("Scroll View/Grid");
+            this._Scroll = this._mainList.transform.Find("Scroll View");
             this.Prog_create_Rule_btn();
-            this._mainListVriSuf.SetActive(false);
-            this._mainVriSuf.SetActive(true);
+            this._mainList.SetActive(false);
+            this._main.SetActive(true);
         }
         /// <summary>
         /// Showing resets the screen to the main frame, registers the exit button for input and
@@ -77,10 +77,10 @@ namespace BririBex
                 return;
             }
             this._view.SetActive(true);
-            this._mainListVriSuf.SetActive(false);
-            this._mainVriSuf.SetActive(true);
-            RALREVANInputMng.instance.Add(this._mainExitVriSuf, new Action<GameObject>(this.Prog_OnClick));
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("HelpMediator", 24);
+            this._mainList.SetActive(false);
+            this._main.SetActive(true);
+            RALREVANInputMng.instance.Add(this._mainExit, new Action<GameObject>(this.Prog_OnClick));
+            SSWYUIMask.Instance.Prog_Lock("HelpMediator", 24);
         }
         public void Prog_ShowUIFriend()
         {
@@ -89,8 +89,8 @@ namespace BririBex
                 return;
             }
             this._view.SetActive(true);
-            this._mainVriSuf.SetActive(true);
-            this._mainListVriSuf.SetActive(true);
+            this._main.SetActive(true);
+            this._mainList.SetActive(true);
         }
         /// <summary>
         /// Maps the button caption to a game id. Unknown captions leave GameId_Unknow.
@@ -162,7 +162,7 @@ namespace BririBex
             // The chosen variant's number (the page the rules view knows it by) is stored as a static
             // value before the rules page is shown, so that page reads it when it opens; this list
             // then hides itself.
-            RALREVANRoomPController.SelectGameTypeVriSuf = ((int)gameId_Type).ToString();
+            RALREVANRoomPController.SelectGameType = ((int)gameId_Type).ToString();
             GameFacade.Instance.SendNotification("HelpMediatorshow", true);
             this._view.SetActive(false);
         }
@@ -191,11 +191,11 @@ namespace BririBex
         {
             // DestroyImmediate removes children at once, so childCount drops on each pass; a
             // deferred Destroy would leave the count unchanged and never end the loop.
-            while (this._gridVriSuf.transform.childCount > 0)
+            while (this._grid.transform.childCount > 0)
             {
-                UnityEngine.Object.DestroyImmediate(this._gridVriSuf.transform.GetChild(0).gameObject);
+                UnityEngine.Object.DestroyImmediate(this._grid.transform.GetChild(0).gameObject);
             }
-            GameObject original = this._mainListVriSuf.transform.Find("ItemBase").gameObject;
+            GameObject original = this._mainList.transform.Find("ItemBase").gameObject;
             string[] array = new string[]
 			{
 				"黄骅麻将",
@@ -210,7 +210,7 @@ namespace BririBex
             int num = array.Length;
             for (int i = 0; i < num; i++)
             {
-                GameObject gameObject = NGUITools.AddChild(this._gridVriSuf.gameObject, original);
+                GameObject gameObject = NGUITools.AddChild(this._grid.gameObject, original);
                 gameObject.name = string.Empty + i;
                 gameObject.transform.Find("Label").GetComponent<UILabel>().text = array[i];
                 EffectButtonEvent.Get(gameObject).SetTarget(gameObject);
@@ -229,8 +229,8 @@ namespace BririBex
             yield return 0;
             if (this._view != null)
             {
-                this._ScrollVriSuf.GetComponent<UIScrollView>().ResetPosition();
-                UIGrid component = this._gridVriSuf.GetComponent<UIGrid>();
+                this._Scroll.GetComponent<UIScrollView>().ResetPosition();
+                UIGrid component = this._grid.GetComponent<UIGrid>();
                 component.repositionNow = true;
             }
             yield break;

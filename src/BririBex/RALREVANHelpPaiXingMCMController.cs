@@ -100,7 +100,7 @@ namespace BririBex
 							// gone.
 							if (ViewComponent != null)
 							{
-								SSWYUIMask.InstanceVriSuf.Prog_UnLock("HelpMediator");
+								SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
 								ViewComponent.Prog_Destroy();
 								ViewComponent = null;
 							}

@@ -9,12 +9,12 @@ namespace BririBex
     /// </summary>
     public class RALREVANHelpPaiXingMCVController : RALREVANViewBase
     {
-        private UILabel uilVriSuf;
+        private UILabel uil;
 
-        private GameObject goVriSuf;
-        private GameObject goImageVriSuf;
+        private GameObject go;
+        private GameObject goImage;
 
-        private GameObject goTemp_createVriSuf;
+        private GameObject goTemp_create;
 
         public RALREVANHelpPaiXingMCVController(SSWYUIAsset asset) : base(asset)
         {
@@ -45,20 +45,20 @@ namespace BririBex
 			string caption = RALREVANTextManager.Instance.GetByID(captionKey);
             _view.transform.Find("Pai/ScrollView/Label").GetComponent<UILabel>().text = caption;
 
-            goVriSuf = _view.transform.Find("Pai/ScrollView/Object").gameObject;
-            goVriSuf.SetActive(false);
+            go = _view.transform.Find("Pai/ScrollView/Object").gameObject;
+            go.SetActive(false);
             // The "mengcun" container works as a cache. If it still exists it is reactivated, and
             // the layout is not reread, even if sType has changed.
             if (_view.transform.Find("Pai/ScrollView/mengcun") == null)
             {
-                goTemp_createVriSuf = UnityEngine.Object.Instantiate(goVriSuf);
-            goTemp_createVriSuf.name = "mengcun";
-            goTemp_createVriSuf.transform.parent = _view.transform.Find("Pai/ScrollView");
+                goTemp_create = UnityEngine.Object.Instantiate(go);
+            goTemp_create.name = "mengcun";
+            goTemp_create.transform.parent = _view.transform.Find("Pai/ScrollView");
             // The container is placed at local y 241 under the scroll view.
-            goTemp_createVriSuf.transform.localPosition = new Vector3(0, 241, 0);
-            goTemp_createVriSuf.transform.localScale = Vector3.one;
-            goTemp_createVriSuf.SetActive(true);
-            goImageVriSuf = _view.transform.Find("Pai/ScrollView/SpriteItem").gameObject;
+            goTemp_create.transform.localPosition = new Vector3(0, 241, 0);
+            goTemp_create.transform.localScale = Vector3.one;
+            goTemp_create.SetActive(true);
+            goImage = _view.transform.Find("Pai/ScrollView/SpriteItem").gameObject;
 
             string layoutKey = "390007";
 			if (sType.Equals("friendtable")) {
@@ -74,8 +74,8 @@ namespace BririBex
             for (int index = 0; index < itemm.Length; index++)
             {
                 string[] str = itemm[index].Split(',');
-                GameObject obj = UnityEngine.Object.Instantiate(goImageVriSuf);
-                obj.transform.parent = goTemp_createVriSuf.transform;
+                GameObject obj = UnityEngine.Object.Instantiate(goImage);
+                obj.transform.parent = goTemp_create.transform;
                 int x = System.Convert.ToInt32(str[1]);
                 int y = System.Convert.ToInt32(str[2]);
                 obj.transform.localPosition = new Vector3(x, y, 0);
@@ -95,18 +95,18 @@ namespace BririBex
         public void Prog_Del_child()
         {
 	        // The null check makes repeated calls harmless.
-	        if (goTemp_createVriSuf != null)
+	        if (goTemp_create != null)
 	        {
-		        for (int i = 0; i < goTemp_createVriSuf.transform.childCount; i++)
+		        for (int i = 0; i < goTemp_create.transform.childCount; i++)
 		        {
-			        GameObject obj = goTemp_createVriSuf.transform.GetChild(i).gameObject;
+			        GameObject obj = goTemp_create.transform.GetChild(i).gameObject;
 			        UnityEngine.Object.Destroy(obj);
 		        }
 
                 // Destroy is delayed to the end of the frame, so a Find for "mengcun" in the same
                 // frame still returns it.
-                UnityEngine.Object.Destroy(goTemp_createVriSuf);
-                goTemp_createVriSuf = null;
+                UnityEngine.Object.Destroy(goTemp_create);
+                goTemp_create = null;
 	        }
 	}
     }

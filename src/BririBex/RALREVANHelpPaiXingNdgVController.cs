@@ -8,12 +8,12 @@ namespace BririBex
     /// </summary>
     public class RALREVANHelpPaiXingNdgVController : RALREVANViewBase
     {
-        private UILabel uilVriSuf;//给文本的标记
-        private GameObject goVriSuf;
+        private UILabel uil;//给文本的标记
+        private GameObject go;
 
 
-        private GameObject goImageVriSuf;
-        private GameObject goTemp_createVriSuf;
+        private GameObject goImage;
+        private GameObject goTemp_create;
 
         public RALREVANHelpPaiXingNdgVController(SSWYUIAsset asset)
             : base(asset)
@@ -41,21 +41,21 @@ namespace BririBex
             _view.transform.Find("Pai/ScrollView/Label").GetComponent<UILabel>().text = strInfo;
             // The "Object" node is only a template to clone; it is hidden so only the copy is
             // visible.
-            goVriSuf = _view.transform.Find("Pai/ScrollView/Object").gameObject;
-            goVriSuf.SetActive(false);
+            go = _view.transform.Find("Pai/ScrollView/Object").gameObject;
+            go.SetActive(false);
             // The container is built once per show; if it already exists it is just re-shown, so
             // the picture list is read only on first build after a Prog_Del_child.
             if (_view.transform.Find("Pai/ScrollView/nandagang") == null)
             {
-                goTemp_createVriSuf = UnityEngine.Object.Instantiate(goVriSuf);
-                goTemp_createVriSuf.name = "nandagang";
-                goTemp_createVriSuf.transform.parent = _view.transform.Find("Pai/ScrollView");
+                goTemp_create = UnityEngine.Object.Instantiate(go);
+                goTemp_create.name = "nandagang";
+                goTemp_create.transform.parent = _view.transform.Find("Pai/ScrollView");
                 // Container sits 241 units up inside the scroll view; tile offsets from the record
                 // are relative to it.
-                goTemp_createVriSuf.transform.localPosition = new Vector3(0, 241, 0);
-                goTemp_createVriSuf.transform.localScale = Vector3.one;
-                goTemp_createVriSuf.SetActive(true);
-                goImageVriSuf = _view.transform.Find("Pai/ScrollView/SpriteItem").gameObject;
+                goTemp_create.transform.localPosition = new Vector3(0, 241, 0);
+                goTemp_create.transform.localScale = Vector3.one;
+                goTemp_create.SetActive(true);
+                goImage = _view.transform.Find("Pai/ScrollView/SpriteItem").gameObject;
                 sKeys = "390019";
                 if (sType.Equals("friendtable"))
                 {
@@ -64,21 +64,21 @@ namespace BririBex
                      strInfo = RALREVANTextManager.Instance.GetByID(sKeys);//获取图片配置信息
                 // Record format is "sprite,x,y;sprite,x,y". An empty record still yields one empty
                 // entry, and then the index [1] read below throws.
-                string[] arrInfoVriSuf = strInfo.Split(';');
-                for (int i = 0; i < arrInfoVriSuf.Length; i++)
+                string[] arrInfo = strInfo.Split(';');
+                for (int i = 0; i < arrInfo.Length; i++)
                 {
-                    string[] arrValVriSuf = arrInfoVriSuf[i].Split(',');//图片路径，X偏移,Y偏移
-                    GameObject goTwice = UnityEngine.Object.Instantiate(goImageVriSuf) as GameObject;
-                    goTwice.transform.parent = goTemp_createVriSuf.transform;
+                    string[] arrVal = arrInfo[i].Split(',');//图片路径，X偏移,Y偏移
+                    GameObject goTwice = UnityEngine.Object.Instantiate(goImage) as GameObject;
+                    goTwice.transform.parent = goTemp_create.transform;
                     // Each entry needs at least three comma fields and integer offsets, or Convert
                     // throws and later tiles are not built.
-                    int iRedLeftVriSuf = System.Convert.ToInt32(arrValVriSuf[1]);//麻将位置
-                    int iRedTopVriSuf = System.Convert.ToInt32(arrValVriSuf[2]);//麻将位置
-                    goTwice.transform.localPosition = new Vector3(iRedLeftVriSuf, iRedTopVriSuf,0);
+                    int iRedLeft = System.Convert.ToInt32(arrVal[1]);//麻将位置
+                    int iRedTop = System.Convert.ToInt32(arrVal[2]);//麻将位置
+                    goTwice.transform.localPosition = new Vector3(iRedLeft, iRedTop,0);
                     goTwice.transform.localScale = Vector3.one;
                     // Children are named by their index: 0, 1, 2 and so on.
                     goTwice.name = string.Empty + i;
-                    goTwice.GetComponent<UISprite>().spriteName = arrValVriSuf[0];
+                    goTwice.GetComponent<UISprite>().spriteName = arrVal[0];
                     goTwice.transform.GetComponent<UISprite>().MakePixelPerfect();
                     goTwice.SetActive(true);
 
@@ -95,23 +95,23 @@ namespace BririBex
             /// </summary>
             public void Prog_Del_child()
         {
-            if (goTemp_createVriSuf != null)
+            if (goTemp_create != null)
             {
-                if (goTemp_createVriSuf.transform.childCount > 0)
+                if (goTemp_create.transform.childCount > 0)
                 {
                     // Destroy only takes effect at the end of the frame, so childCount stays fixed
                     // during this loop and every child is reached.
-                    for (int i = 0; i < goTemp_createVriSuf.transform.childCount; i++)
+                    for (int i = 0; i < goTemp_create.transform.childCount; i++)
                     {
-                        GameObject obj = goTemp_createVriSuf.transform.GetChild(i).gameObject;
+                        GameObject obj = goTemp_create.transform.GetChild(i).gameObject;
 
                         UnityEngine.Object.Destroy(obj);
                     }
                 }
                 // Destroying the parent would also take its children; clearing the field stops a
                 // second call from touching a destroyed object.
-                UnityEngine.Object.Destroy(goTemp_createVriSuf);
-                goTemp_createVriSuf = null;
+                UnityEngine.Object.Destroy(goTemp_create);
+                goTemp_create = null;
             }
 
         }

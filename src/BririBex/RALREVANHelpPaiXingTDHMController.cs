@@ -128,7 +128,7 @@ namespace BririBex
                         {
                             // Releases the UI mask lock held under the "HelpMediator" key; the key
                             // is shared with other help mediators.
-                            SSWYUIMask.InstanceVriSuf.Prog_UnLock("HelpMediator");
+                            SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
                             ViewComponent.Prog_Destroy();
                             ViewComponent = null;
                         }

@@ -8,12 +8,12 @@ namespace BririBex
     /// </summary>
     public class RALREVANHelpPaiXingTDHVController : RALREVANViewBase
     {
-        private UILabel uilVriSuf;//给文本的标记
-        private GameObject goVriSuf;
+        private UILabel uil;//给文本的标记
+        private GameObject go;
 
 
-        private GameObject goImageVriSuf;
-        private GameObject goTemp_createVriSuf;
+        private GameObject goImage;
+        private GameObject goTemp_create;
 
         public RALREVANHelpPaiXingTDHVController(SSWYUIAsset asset)
             : base(asset)
@@ -40,44 +40,44 @@ namespace BririBex
             }
             string strInfo = RALREVANTextManager.Instance.GetByID(sKeys);
             _view.transform.Find("Pai/ScrollView/Label").GetComponent<UILabel>().text = strInfo;
-            goVriSuf = _view.transform.Find("Pai/ScrollView/Object").gameObject;
-            goVriSuf.SetActive(false);
+            go = _view.transform.Find("Pai/ScrollView/Object").gameObject;
+            go.SetActive(false);
             // The existing container is reused as is, so a different sType on a later show changes
             // the text but not the pictures until Prog_Del_child runs.
             if (_view.transform.Find("Pai/ScrollView/tuidaohu") == null)
             {
-                goTemp_createVriSuf = UnityEngine.Object.Instantiate(goVriSuf);
-                goTemp_createVriSuf.name = "tuidaohu";
-                goTemp_createVriSuf.transform.parent = _view.transform.Find("Pai/ScrollView");
+                goTemp_create = UnityEngine.Object.Instantiate(go);
+                goTemp_create.name = "tuidaohu";
+                goTemp_create.transform.parent = _view.transform.Find("Pai/ScrollView");
                 // Container is placed 241 units up; tile offsets are relative to it.
-                goTemp_createVriSuf.transform.localPosition = new Vector3(0, 241, 0);
-                goTemp_createVriSuf.transform.localScale = Vector3.one;
-                goTemp_createVriSuf.SetActive(true);
-                goImageVriSuf = _view.transform.Find("Pai/ScrollView/SpriteItem").gameObject;
+                goTemp_create.transform.localPosition = new Vector3(0, 241, 0);
+                goTemp_create.transform.localScale = Vector3.one;
+                goTemp_create.SetActive(true);
+                goImage = _view.transform.Find("Pai/ScrollView/SpriteItem").gameObject;
                 sKeys = "390015";
                 if (sType.Equals("friendtable"))
                 {
                     sKeys = "390013";
                 } 
                 strInfo = RALREVANTextManager.Instance.GetByID(sKeys);//获取图片配置信息
-                string[] arrInfoVriSuf = strInfo.Split(';');
-                int jCountNum = arrInfoVriSuf.Length;
+                string[] arrInfo = strInfo.Split(';');
+                int jCountNum = arrInfo.Length;
                 // An empty or null record gives zero tiles. Split of "" still returns one empty
                 // entry, so without this guard index [1] would throw.
                 if (string.IsNullOrEmpty(strInfo)) jCountNum = 0;
                 for (int i = 0; i < jCountNum; i++)
                 {
-                    string[] arrValVriSuf = arrInfoVriSuf[i].Split(',');//图片路径，X偏移,Y偏移
-                    GameObject goTwice = UnityEngine.Object.Instantiate(goImageVriSuf) as GameObject;
-                    goTwice.transform.parent = goTemp_createVriSuf.transform;
+                    string[] arrVal = arrInfo[i].Split(',');//图片路径，X偏移,Y偏移
+                    GameObject goTwice = UnityEngine.Object.Instantiate(goImage) as GameObject;
+                    goTwice.transform.parent = goTemp_create.transform;
                     // Each entry is "sprite,x,y" with integer offsets; e.g. "tile,-120,30" places
                     // sprite "tile" at (-120, 30).
-                    int iRedLeftVriSuf = System.Convert.ToInt32(arrValVriSuf[1]);//麻将位置
-                    int iRedTopVriSuf = System.Convert.ToInt32(arrValVriSuf[2]);//麻将位置
-                    goTwice.transform.localPosition = new Vector3(iRedLeftVriSuf, iRedTopVriSuf,0);
+                    int iRedLeft = System.Convert.ToInt32(arrVal[1]);//麻将位置
+                    int iRedTop = System.Convert.ToInt32(arrVal[2]);//麻将位置
+                    goTwice.transform.localPosition = new Vector3(iRedLeft, iRedTop,0);
                     goTwice.transform.localScale = Vector3.one;
                     goTwice.name = string.Empty + i;
-                    goTwice.GetComponent<UISprite>().spriteName = arrValVriSuf[0];
+                    goTwice.GetComponent<UISprite>().spriteName = arrVal[0];
                     goTwice.transform.GetComponent<UISprite>().MakePixelPerfect();
                     goTwice.SetActive(true);
 
@@ -91,22 +91,22 @@ namespace BririBex
 
             public void Prog_Del_child()
         {
-            if (goTemp_createVriSuf != null)
+            if (goTemp_create != null)
             {
-                if (goTemp_createVriSuf.transform.childCount > 0)
+                if (goTemp_create.transform.childCount > 0)
                 {
                     // Destroy is deferred to the end of the frame, so childCount does not shrink
                     // mid-loop and no child is skipped.
-                    for (int i = 0; i < goTemp_createVriSuf.transform.childCount; i++)
+                    for (int i = 0; i < goTemp_create.transform.childCount; i++)
                     {
-                        GameObject obj = goTemp_createVriSuf.transform.GetChild(i).gameObject;
+                        GameObject obj = goTemp_create.transform.GetChild(i).gameObject;
 
                         UnityEngine.Object.Destroy(obj);
                     }
                 }
-                UnityEngine.Object.Destroy(goTemp_createVriSuf);
+                UnityEngine.Object.Destroy(goTemp_create);
                 // Cleared so a repeated hide skips this block and the next show rebuilds.
-                goTemp_createVriSuf = null;
+                goTemp_create = null;
             }
 
         }

@@ -126,7 +126,7 @@ namespace BririBex
                         {
                             // The unlock key "HelpMediator" is shared, so it matches a lock taken
                             // under that same key.
-                            SSWYUIMask.InstanceVriSuf.Prog_UnLock("HelpMediator");
+                            SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
                             ViewComponent.Prog_Destroy();
                             ViewComponent = null;
                         }

@@ -8,12 +8,12 @@ namespace BririBex
     /// </summary>
     public class RALREVANHelpPaiXingYSVController : RALREVANViewBase
     {
-        private UILabel uilVriSuf;//给文本的标记
-        private GameObject goVriSuf;
+        private UILabel uil;//给文本的标记
+        private GameObject go;
 
 
-        private GameObject goImageVriSuf;
-        private GameObject goTemp_createVriSuf;
+        private GameObject goImage;
+        private GameObject goTemp_create;
 
         public RALREVANHelpPaiXingYSVController(SSWYUIAsset asset)
             : base(asset)
@@ -40,19 +40,19 @@ namespace BririBex
             }
             string strInfo = RALREVANTextManager.Instance.GetByID(sKeys);
             _view.transform.Find("Pai/ScrollView/Label").GetComponent<UILabel>().text = strInfo;
-            goVriSuf = _view.transform.Find("Pai/ScrollView/Object").gameObject;
-            goVriSuf.SetActive(false);
+            go = _view.transform.Find("Pai/ScrollView/Object").gameObject;
+            go.SetActive(false);
             // Built only when no "yanshan" child exists; otherwise the earlier tiles are re-shown
             // unchanged.
             if (_view.transform.Find("Pai/ScrollView/yanshan") == null)
             {
-                goTemp_createVriSuf = UnityEngine.Object.Instantiate(goVriSuf);
-                goTemp_createVriSuf.name = "yanshan";
-                goTemp_createVriSuf.transform.parent = _view.transform.Find("Pai/ScrollView");
-                goTemp_createVriSuf.transform.localPosition = new Vector3(0, 241, 0);
-                goTemp_createVriSuf.transform.localScale = Vector3.one;
-                goTemp_createVriSuf.SetActive(true);
-                goImageVriSuf = _view.transform.Find("Pai/ScrollView/SpriteItem").gameObject;
+                goTemp_create = UnityEngine.Object.Instantiate(go);
+                goTemp_create.name = "yanshan";
+                goTemp_create.transform.parent = _view.transform.Find("Pai/ScrollView");
+                goTemp_create.transform.localPosition = new Vector3(0, 241, 0);
+                goTemp_create.transform.localScale = Vector3.one;
+                goTemp_create.SetActive(true);
+                goImage = _view.transform.Find("Pai/ScrollView/SpriteItem").gameObject;
                 sKeys = "390005";
                 if (sType.Equals("friendtable"))
                 {
@@ -61,20 +61,20 @@ namespace BririBex
                 strInfo = RALREVANTextManager.Instance.GetByID(sKeys);//获取图片配置信息
                 // Entries are "sprite,x,y" separated by ';'. An empty record gives one empty
                 // entry, and the index [1] read below then throws.
-                string[] arrInfoVriSuf = strInfo.Split(';');
-                for (int i = 0; i < arrInfoVriSuf.Length; i++)
+                string[] arrInfo = strInfo.Split(';');
+                for (int i = 0; i < arrInfo.Length; i++)
                 {
-                    string[] arrValVriSuf = arrInfoVriSuf[i].Split(',');//图片路径，X偏移,Y偏移
-                    GameObject goTwice = UnityEngine.Object.Instantiate(goImageVriSuf) as GameObject;
-                    goTwice.transform.parent = goTemp_createVriSuf.transform;
+                    string[] arrVal = arrInfo[i].Split(',');//图片路径，X偏移,Y偏移
+                    GameObject goTwice = UnityEngine.Object.Instantiate(goImage) as GameObject;
+                    goTwice.transform.parent = goTemp_create.transform;
                     // Offsets must parse as integers, or Convert throws and the rest of the tiles
                     // are skipped.
-                    int iRedLeftVriSuf = System.Convert.ToInt32(arrValVriSuf[1]);//麻将位置
-                    int iRedTopVriSuf = System.Convert.ToInt32(arrValVriSuf[2]);//麻将位置
-                    goTwice.transform.localPosition = new Vector3(iRedLeftVriSuf, iRedTopVriSuf,0);
+                    int iRedLeft = System.Convert.ToInt32(arrVal[1]);//麻将位置
+                    int iRedTop = System.Convert.ToInt32(arrVal[2]);//麻将位置
+                    goTwice.transform.localPosition = new Vector3(iRedLeft, iRedTop,0);
                     goTwice.transform.localScale = Vector3.one;
                     goTwice.name = string.Empty + i;
-                    goTwice.GetComponent<UISprite>().spriteName = arrValVriSuf[0];
+                    goTwice.GetComponent<UISprite>().spriteName = arrVal[0];
                     goTwice.transform.GetComponent<UISprite>().MakePixelPerfect();
                     goTwice.SetActive(true);
 
@@ -91,21 +91,21 @@ namespace BririBex
             /// </summary>
             public void Prog_Del_child()
         {
-            if (goTemp_createVriSuf != null)
+            if (goTemp_create != null)
             {
-                if (goTemp_createVriSuf.transform.childCount > 0)
+                if (goTemp_create.transform.childCount > 0)
                 {
                     // Destroy is deferred, so the loop sees a constant childCount and reaches
                     // every child.
-                    for (int i = 0; i < goTemp_createVriSuf.transform.childCount; i++)
+                    for (int i = 0; i < goTemp_create.transform.childCount; i++)
                     {
-                        GameObject obj = goTemp_createVriSuf.transform.GetChild(i).gameObject;
+                        GameObject obj = goTemp_create.transform.GetChild(i).gameObject;
 
                         UnityEngine.Object.Destroy(obj);
                     }
                 }
-                UnityEngine.Object.Destroy(goTemp_createVriSuf);
-                goTemp_createVriSuf = null;
+                UnityEngine.Object.Destroy(goTemp_create);
+                goTemp_create = null;
             }
 
         }

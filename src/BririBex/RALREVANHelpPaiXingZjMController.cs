@@ -72,7 +72,7 @@ namespace BririBex
                             // A null check lets a repeated DESTROY pass without effect.
                             if (this.ViewComponent != null)
                             {
-                                SSWYUIMask.InstanceVriSuf.Prog_UnLock("HelpMediator");
+                                SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
                                 this.ViewComponent.Prog_Destroy();
                                 // Clearing the view means later SHOW, HIDE or LOAD calls would
                                 // dereference null until the view is built again.

@@ -8,10 +8,10 @@ namespace BririBex
     [Hotfix]
     public class RALREVANHelpPaiXingZjVController : RALREVANViewBase
     {
-        private GameObject goTemp_createVriSuf;
-        private GameObject goImageVriSuf;
-        private GameObject goVriSuf;
-        private UILabel uilVriSuf;
+        private GameObject goTemp_create;
+        private GameObject goImage;
+        private GameObject go;
+        private UILabel uil;
 
         public RALREVANHelpPaiXingZjVController(SSWYUIAsset asset) : base(asset)
         {
@@ -22,20 +22,20 @@ namespace BririBex
         /// </summary>
         public void Prog_Del_child()
         {
-            if (this.goTemp_createVriSuf != null)
+            if (this.goTemp_create != null)
             {
-                if (this.goTemp_createVriSuf.transform.childCount > 0)
+                if (this.goTemp_create.transform.childCount > 0)
                 {
-                    for (int i = 0; i < this.goTemp_createVriSuf.transform.childCount; i++)
+                    for (int i = 0; i < this.goTemp_create.transform.childCount; i++)
                     {
-                        GameObject gameObject = this.goTemp_createVriSuf.transform.GetChild(i).gameObject;
+                        GameObject gameObject = this.goTemp_create.transform.GetChild(i).gameObject;
                         // Destroy is deferred to the end of the frame, so childCount stays the
                         // same while the loop runs.
                         UnityEngine.Object.Destroy(gameObject);
                     }
                 }
-                UnityEngine.Object.Destroy(this.goTemp_createVriSuf);
-                this.goTemp_createVriSuf = null;
+                UnityEngine.Object.Destroy(this.goTemp_create);
+                this.goTemp_create = null;
             }
         }
 
@@ -56,21 +56,21 @@ namespace BririBex
                 }
                 string byID = RALREVANTextManager.Instance.GetByID(text);
                 this._view.transform.Find("Pai/ScrollView/Label").GetComponent<UILabel>().text = byID;
-                this.goVriSuf = this._view.transform.Find("Pai/ScrollView/Object").gameObject;
-                this.goVriSuf.SetActive(false);
+                this.go = this._view.transform.Find("Pai/ScrollView/Object").gameObject;
+                this.go.SetActive(false);
                 // The container is built only once; later calls just show the existing "zhongjie"
                 // node again.
                 if (this._view.transform.Find("Pai/ScrollView/zhongjie") == null)
                 {
                     // Clones the hidden template so the template stays unchanged for the next
                     // build.
-                    this.goTemp_createVriSuf = UnityEngine.Object.Instantiate<GameObject>(this.goVriSuf);
-                    this.goTemp_createVriSuf.name = "zhongjie";
-                    this.goTemp_createVriSuf.transform.parent = this._view.transform.Find("Pai/ScrollView");
-                    this.goTemp_createVriSuf.transform.localPosition = new Vector3(0f, 241f, 0f);
-                    this.goTemp_createVriSuf.transform.localScale = Vector3.one;
-                    this.goTemp_createVriSuf.SetActive(true);
-                    this.goImageVriSuf = this._view.transform.Find("Pai/ScrollView/SpriteItem").gameObject;
+                    this.goTemp_create = UnityEngine.Object.Instantiate<GameObject>(this.go);
+                    this.goTemp_create.name = "zhongjie";
+                    this.goTemp_create.transform.parent = this._view.transform.Find("Pai/ScrollView");
+                    this.goTemp_create.transform.localPosition = new Vector3(0f, 241f, 0f);
+                    this.goTemp_create.transform.localScale = Vector3.one;
+                    this.goTemp_create.SetActive(true);
+                    this.goImage = this._view.transform.Find("Pai/ScrollView/SpriteItem").gameObject;
                     text = "390021";
                     if (sType.Equals("friendtable"))
                     {
@@ -87,10 +87,10 @@ namespace BririBex
                         string str2 = strArray[i];
                         char[] chArray2 = new char[] { ',' };
                         string[] strArray2 = str2.Split(chArray2);
-                        GameObject item = UnityEngine.Object.Instantiate<GameObject>(this.goImageVriSuf);
+                        GameObject item = UnityEngine.Object.Instantiate<GameObject>(this.goImage);
                         // Assigning the parent this way keeps world position, and localPosition
                         // and localScale are then set straight after.
-                        item.transform.parent = this.goTemp_createVriSuf.transform;
+                        item.transform.parent = this.goTemp_create.transform;
                         int num3 = Convert.ToInt32(strArray2[1]);
                         int num4 = Convert.ToInt32(strArray2[2]);
                         item.transform.localPosition = new Vector3(num3, num4, 0f);

@@ -12,35 +12,35 @@ namespace BririBex
         /// <summary>
         /// Set nowhere in this class; this class never reads it either.
         /// </summary>
-        private bool _isShowVriSuf = false;
+        private bool _isShow = false;
 
         /// <summary>
         /// 调用回调
         /// </summary>
-        public event Action<string> functionVriSuf;
+        public event Action<string> function;
 
-        private GameObject _DetailVriSuf;
+        private GameObject _Detail;
 
-        private GameObject _DetailBtnVriSuf;
+        private GameObject _DetailBtn;
 
-        private GameObject _DetailExitVriSuf;
+        private GameObject _DetailExit;
 
-        private GameObject _DetailBackVriSuf;
+        private GameObject _DetailBack;
 
         /// <summary>
         /// 判断详细页面是FriendTable=true还是者MainPanel=false界面跳转过去的
         /// </summary>
-        private bool isFriendTableVriSuf;
+        private bool isFriendTable;
 
         /// <summary>
         /// Written nowhere in this class.
         /// </summary>
-        private string detailNameVriSuf = string.Empty;
+        private string detailName = string.Empty;
 
         /// <summary>
         /// 按钮显示文本，所有要添加玩法的都要来这里来添加
         /// </summary>
-        private string[][] sArrayBtnTextVriSuf = new string[][] {
+        private string[][] sArrayBtnText = new string[][] {
             // 黄骅
             new string[] {"2301123","2301124",""},
             // 盐山
@@ -62,7 +62,7 @@ namespace BririBex
         /// <summary>
         /// 按钮逻辑所用值，所有要添加玩法的都要来这里来添加
         /// </summary>
-        private int[][] sArrayBtnIDVriSuf = new int[][] {
+        private int[][] sArrayBtnID = new int[][] {
             // 普通麻将
             new int[] {0,1,-1},
             // 盐山麻将
@@ -101,38 +101,38 @@ namespace BririBex
 
             base.Prog_InitView();
 
-            _DetailVriSuf = _view.transform.Find("Help_FanXing").gameObject;
+            _Detail = _view.transform.Find("Help_FanXing").gameObject;
 
             // 帮助界面按钮添加
             for (i = 1; i < 4; i++)
             {
                 // Looks up Toggle1, Toggle2 and Toggle3 by name, so the prefab must hold exactly
                 // these children under "Toggles".
-                _DetailBtnVriSuf = _DetailVriSuf.transform.FindChild("Toggles/Toggle" + i).gameObject;
+                _DetailBtn = _Detail.transform.FindChild("Toggles/Toggle" + i).gameObject;
                 // Group 99 makes the three toggles mutually exclusive, so switching one on
                 // switches the others off.
-                _DetailBtnVriSuf.GetComponent<UIToggle>().group = 99;
+                _DetailBtn.GetComponent<UIToggle>().group = 99;
                 // Removing the handler before adding it keeps a repeated init from firing
                 // Prog_OnOpenDetail twice per click.
-                UIEventListener.Get(_DetailBtnVriSuf).onClick -= Prog_OnOpenDetail;
-                UIEventListener.Get(_DetailBtnVriSuf).onClick += Prog_OnOpenDetail;
+                UIEventListener.Get(_DetailBtn).onClick -= Prog_OnOpenDetail;
+                UIEventListener.Get(_DetailBtn).onClick += Prog_OnOpenDetail;
             }
 
             // Starts on the first tab. The second argument asks NGUI to notify listeners of the
             // change.
-            _DetailVriSuf.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(true, true);
-            _DetailVriSuf.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(false, true);
-            _DetailVriSuf.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(false, true);
+            _Detail.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(true, true);
+            _Detail.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(false, true);
+            _Detail.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(false, true);
 
-            _DetailBackVriSuf = _DetailVriSuf.transform.Find("BG/btnBack").gameObject;
-            _DetailExitVriSuf = _DetailVriSuf.transform.Find("BG/btnExit").gameObject;
+            _DetailBack = _Detail.transform.Find("BG/btnBack").gameObject;
+            _DetailExit = _Detail.transform.Find("BG/btnExit").gameObject;
             _view.SetActive(true);
 
             // Back and exit act when the button tween finishes, not on the raw click.
-            EffectButtonEvent.Get(_DetailBackVriSuf).SetTarget(_DetailBackVriSuf);
-            EffectButtonEvent.Get(_DetailBackVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnBackMain);
-            EffectButtonEvent.Get(_DetailExitVriSuf).SetTarget(_DetailExitVriSuf);
-            EffectButtonEvent.Get(_DetailExitVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
+            EffectButtonEvent.Get(_DetailBack).SetTarget(_DetailBack);
+            EffectButtonEvent.Get(_DetailBack).SetPlayTweenFinishCallBackWithObj(Prog_OnBackMain);
+            EffectButtonEvent.Get(_DetailExit).SetTarget(_DetailExit);
+            EffectButtonEvent.Get(_DetailExit).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
         }
 
         /// <summary>
@@ -145,27 +145,27 @@ namespace BririBex
                 return;
             }
             _view.SetActive(true);
-            _DetailVriSuf.SetActive(true);
-            isFriendTableVriSuf = b;
+            _Detail.SetActive(true);
+            isFriendTable = b;
 			// A provisional mask lock at depth 30. Prog_ShowUIDetail replaces it with one just
 			// below this panel.
-			SSWYUIMask.InstanceVriSuf.Prog_Lock("HelpMediator",30);
+			SSWYUIMask.Instance.Prog_Lock("HelpMediator",30);
 			
             // A pending game selection wins. If there is none, the last recorded selection is
             // reused.
-            string tempType = RALREVANRoomPController.SelectGameTypeVriSuf;
+            string tempType = RALREVANRoomPController.SelectGameType;
 
             if (string.IsNullOrEmpty(tempType))
             {
-                tempType = RALREVANRoomPController.typeTempStringVriSuf;
+                tempType = RALREVANRoomPController.typeTempString;
             }
 
             Prog_ShowUIDetail(tempType);
 
             // 记录选择玩法
-            if(!string.IsNullOrEmpty(RALREVANRoomPController.SelectGameTypeVriSuf))
-                RALREVANRoomPController.typeTempStringVriSuf = RALREVANRoomPController.SelectGameTypeVriSuf;
-            RALREVANRoomPController.SelectGameTypeVriSuf = string.Empty;
+            if(!string.IsNullOrEmpty(RALREVANRoomPController.SelectGameType))
+                RALREVANRoomPController.typeTempString = RALREVANRoomPController.SelectGameType;
+            RALREVANRoomPController.SelectGameType = string.Empty;
         }
 
         /// <summary>
@@ -185,10 +185,10 @@ namespace BririBex
             // The lock is dropped and taken again at depth - 1, so the mask sits directly under
             // this panel. For example, a panel at depth 50 gets its mask at 49 and its scroll view
             // at 51.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("HelpMediator");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("HelpMediator", depth - 1);
+            SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
+            SSWYUIMask.Instance.Prog_Lock("HelpMediator", depth - 1);
             _view.SetActive(true);
-            _DetailVriSuf.SetActive(true);
+            _Detail.SetActive(true);
             string panelName = string.Empty;
             string myTitle = string.Empty;
             // Sets the row index into the button tables, the page name and the title. An unmatched
@@ -286,10 +286,10 @@ namespace BririBex
                 default: break;
             }
             // 为联盟预留入口 ( name + _friend 编辑器中将_friend创建出来 )
-            panelName = panelName + (isFriendTableVriSuf ? "_friend" : string.Empty);
+            panelName = panelName + (isFriendTable ? "_friend" : string.Empty);
 
             // All pages are hidden first, so that at most one is shown afterwards.
-            Transform tempFanXing = _DetailVriSuf.transform.Find("FanXing/ScrollView");
+            Transform tempFanXing = _Detail.transform.Find("FanXing/ScrollView");
             for (i = 0; i < tempFanXing.childCount; i++)
             {
                 tempFanXing.GetChild(i).gameObject.SetActive(false);
@@ -300,53 +300,53 @@ namespace BririBex
             {
                 // Both the Background and Checkmark labels get the same text, so a tab reads the
                 // same whether it is on or off.
-                _DetailVriSuf.transform.FindChild("Toggles/Toggle" + i + "/Background/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID(sArrayBtnTextVriSuf[index][i - 1]);
-                _DetailVriSuf.transform.FindChild("Toggles/Toggle" + i + "/Checkmark/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID(sArrayBtnTextVriSuf[index][i - 1]);
+                _Detail.transform.FindChild("Toggles/Toggle" + i + "/Background/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID(sArrayBtnText[index][i - 1]);
+                _Detail.transform.FindChild("Toggles/Toggle" + i + "/Checkmark/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID(sArrayBtnText[index][i - 1]);
                 // Stores the row's id for Prog_OnOpenDetail to read back when the tab is clicked.
-                _DetailVriSuf.transform.FindChild("Toggles/Toggle" + i + "/id").GetComponent<UILabel>().text = "" + sArrayBtnIDVriSuf[index][i - 1];
-                if (string.IsNullOrEmpty(sArrayBtnTextVriSuf[index][i - 1]))
+                _Detail.transform.FindChild("Toggles/Toggle" + i + "/id").GetComponent<UILabel>().text = "" + sArrayBtnID[index][i - 1];
+                if (string.IsNullOrEmpty(sArrayBtnText[index][i - 1]))
                 {
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle" + i).gameObject.SetActive(false);
+                    _Detail.transform.FindChild("Toggles/Toggle" + i).gameObject.SetActive(false);
                 }
                 else
                 {
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle" + i).gameObject.SetActive(true);
+                    _Detail.transform.FindChild("Toggles/Toggle" + i).gameObject.SetActive(true);
                 }
 
                 // 联盟界面隐藏第三个按钮，并改写第二个按钮的文本
-                if (i == 3 && isFriendTableVriSuf)
+                if (i == 3 && isFriendTable)
                 {
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle" + i).gameObject.SetActive(false);
+                    _Detail.transform.FindChild("Toggles/Toggle" + i).gameObject.SetActive(false);
                     if (!type.Equals("mahjong") && !type.Equals("mahjong_two")) {
-                        _DetailVriSuf.transform.FindChild("Toggles/Toggle" + 2 + "/Background/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("2301125");
-                        _DetailVriSuf.transform.FindChild("Toggles/Toggle" + 2 + "/Checkmark/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("2301125");
+                        _Detail.transform.FindChild("Toggles/Toggle" + 2 + "/Background/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("2301125");
+                        _Detail.transform.FindChild("Toggles/Toggle" + 2 + "/Checkmark/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("2301125");
                     }
                 }
             }
 
-            _DetailVriSuf.SetActive(true);
-            _DetailVriSuf.transform.Find("BG/Title").GetComponent<UILabel>().text = myTitle;
+            _Detail.SetActive(true);
+            _Detail.transform.Find("BG/Title").GetComponent<UILabel>().text = myTitle;
             // The back button shows only for a friend-table help opened while no scene is loaded.
             // In every other case only exit is offered.
-            if (Main.instance.scene == null && isFriendTableVriSuf)
+            if (Main.instance.scene == null && isFriendTable)
             {
-                _DetailBackVriSuf.SetActive(true);
+                _DetailBack.SetActive(true);
             }
             else
             {
-                _DetailBackVriSuf.SetActive(false);
+                _DetailBack.SetActive(false);
             }
 
 
             // Puts the scroll view one layer above the panel so its content draws over the panel
             // background.
-            _DetailVriSuf.transform.Find("FanXing/ScrollView").GetComponent<UIPanel>().depth = depth + 1;
-            _DetailVriSuf.transform.Find("FanXing/ScrollView").GetComponent<UIScrollView>().ResetPosition();
+            _Detail.transform.Find("FanXing/ScrollView").GetComponent<UIPanel>().depth = depth + 1;
+            _Detail.transform.Find("FanXing/ScrollView").GetComponent<UIScrollView>().ResetPosition();
             // Contains is checked first, so Convert.ToInt32 runs only on strings without
             // "mahjong".
             if (type.Contains("mahjong") || Convert.ToInt32(type) >= 0)
             {
-                _DetailVriSuf.transform.Find("FanXing").gameObject.SetActive(true);
+                _Detail.transform.Find("FanXing").gameObject.SetActive(true);
                 // Closes every variant's own help view before the in-panel page is shown, so two
                 // help views never stay open together.
                 GameFacade.Instance.SendNotification("HelpPaiXingYSMediatorHide");
@@ -365,57 +365,57 @@ namespace BririBex
                 // 显示面板相应toggle
                 if (type.Equals("mahjong_two"))
                 {
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(false, true);
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(true, true);
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(false, true);
+                    _Detail.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(false, true);
+                    _Detail.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(true, true);
+                    _Detail.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(false, true);
                 }
                 else if (type.Equals("mahjong"))
                 {
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(true, true);
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(false, true);
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(false, true);
+                    _Detail.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(true, true);
+                    _Detail.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(false, true);
+                    _Detail.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(false, true);
                 }
                 // 盐山
                 else if (type.Equals("mengcun_mahjong") || type.Equals("yanshan_mahjong"))
                 {
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(false, true);
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(true, true);
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(false, true);
+                    _Detail.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(false, true);
+                    _Detail.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(true, true);
+                    _Detail.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(false, true);
                 }
                 else if (type.Equals("mengcun_mahjong_two") || type.Equals("yanshan_mahjong_two"))
                 {
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(false, true);
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(false, true);
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(true, true);
+                    _Detail.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(false, true);
+                    _Detail.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(false, true);
+                    _Detail.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(true, true);
                 }
                 else if (type.Equals("tdh_mahjong"))
                 {
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(true, true);
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(false, true);
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(false, true);
+                    _Detail.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(true, true);
+                    _Detail.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(false, true);
+                    _Detail.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(false, true);
                 }
                 else if (type.Equals("zhongjie_mahjong") || type.Equals("haixing_mahjong") || type.Equals("nandagang_mahjong"))
                 {
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(false, true);
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(true, true);
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(false, true);
+                    _Detail.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(false, true);
+                    _Detail.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(true, true);
+                    _Detail.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(false, true);
                 }
                 else
                 {
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(true, true);
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(false, true);
-                    _DetailVriSuf.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(false, true);
+                    _Detail.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(true, true);
+                    _Detail.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(false, true);
+                    _Detail.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(false, true);
                 }
 
-                _DetailVriSuf.transform.Find("FanXing/ScrollView").GetComponent<UIPanel>().depth = depth + 1;
-                _DetailVriSuf.transform.Find("FanXing/ScrollView").GetComponent<UIScrollView>().ResetPosition();
+                _Detail.transform.Find("FanXing/ScrollView").GetComponent<UIPanel>().depth = depth + 1;
+                _Detail.transform.Find("FanXing/ScrollView").GetComponent<UIScrollView>().ResetPosition();
             }
             else
             {
-                _DetailVriSuf.transform.Find("FanXing").gameObject.SetActive(false);
+                _Detail.transform.Find("FanXing").gameObject.SetActive(false);
                 // Tells the variant's help view whether it was opened from the friend table.
                 string pageType = "normal";
-                if (isFriendTableVriSuf)
+                if (isFriendTable)
                 {
                     pageType = "friendtable";
                 }
@@ -449,25 +449,25 @@ namespace BririBex
                 }
                 else
                 {
-                    _DetailVriSuf.transform.Find("FanXing").gameObject.SetActive(true);
+                    _Detail.transform.Find("FanXing").gameObject.SetActive(true);
                     tempFanXing.transform.Find(panelName).gameObject.SetActive(true);
                 }
                 // Toggles 2 and 3 are cleared before Toggle1 is set on, so group 99 ends with only
                 // the first tab active.
-                _DetailVriSuf.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(false, true);
-                _DetailVriSuf.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(false, true);
-                _DetailVriSuf.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(true, true);
+                _Detail.transform.FindChild("Toggles/Toggle2").GetComponent<UIToggle>().Set(false, true);
+                _Detail.transform.FindChild("Toggles/Toggle3").GetComponent<UIToggle>().Set(false, true);
+                _Detail.transform.FindChild("Toggles/Toggle1").GetComponent<UIToggle>().Set(true, true);
             }
 
             // Registers whichever of back or exit is visible with the input manager, so the
             // hardware back key triggers the matching action.
-            if (_DetailBackVriSuf.activeSelf)
+            if (_DetailBack.activeSelf)
             {
-                RALREVANInputMng.instance.Add(_DetailBackVriSuf, Prog_OnBackMain);
+                RALREVANInputMng.instance.Add(_DetailBack, Prog_OnBackMain);
             }
             else
             {
-                RALREVANInputMng.instance.Add(_DetailExitVriSuf, Prog_OnClick);
+                RALREVANInputMng.instance.Add(_DetailExit, Prog_OnClick);
             }
         }
 
@@ -479,7 +479,7 @@ namespace BririBex
             }
             _view.SetActive(true);
 
-            isFriendTableVriSuf = true;
+            isFriendTable = true;
         }
 
         /// <summary>
@@ -490,7 +490,7 @@ namespace BririBex
         {
             // Hides the detail panel, reopens the friend-table help, and closes every variant's
             // own help view.
-            _DetailVriSuf.SetActive(false);
+            _Detail.SetActive(false);
             GameFacade.Instance.SendNotification("open help", "FriendTable");
 
             GameFacade.Instance.SendNotification("HelpPaiXingYSMediatorHide");
@@ -509,7 +509,7 @@ namespace BririBex
         private void Prog_OnOpenDetail(GameObject go)
         {
             // The value comes from the toggle's "id" label, which Prog_ShowUIDetail filled from
-            // sArrayBtnIDVriSuf.
+            // sArrayBtnID.
             string str = go.transform.Find("id").GetComponent<UILabel>().text;
             // Falls back to gid_mj_suyou when the id matches no case.
             GameId_Type t = GameId_Type.gid_mj_suyou;
@@ -587,10 +587,10 @@ namespace BririBex
 
         private void Prog_OnClick(GameObject go)
         {
-            if (functionVriSuf != null)
+            if (function != null)
             {
                 // Subscribers receive the clicked object's name, for example "btnExit".
-                functionVriSuf(go.name);
+                function(go.name);
             }
         }
 

@@ -95,7 +95,7 @@ namespace BririBex
                     // released only when a view exists.
                     if (ViewComponent != null)
                     {
-                        SSWYUIMask.InstanceVriSuf.Prog_UnLock("HelpMediator");
+                        SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
                         ViewComponent.Prog_Destroy();
                         ViewComponent = null;
                     }

@@ -3,10 +3,10 @@ namespace BririBex
 {
     public class RALREVANHelpWsVController : RALREVANViewBase
     {
-        UILabel uilVriSuf;
-        GameObject goVriSuf;
-        GameObject goImageVriSuf;
-        GameObject goTemp_createVriSuf;
+        UILabel uil;
+        GameObject go;
+        GameObject goImage;
+        GameObject goTemp_create;
 
         public RALREVANHelpWsVController(SSWYUIAsset asset)
             : base(asset)
@@ -36,20 +36,20 @@ namespace BririBex
 
             
             // "Object" is only a template. It stays hidden and clones are made from it.
-            goVriSuf = _view.transform.Find("Pai/ScrollView/Object").gameObject;
-            goVriSuf.SetActive(false);
+            go = _view.transform.Find("Pai/ScrollView/Object").gameObject;
+            go.SetActive(false);
             // The pattern pictures are built once per container. If "tuidaohu" already exists it
             // is just shown again, so layout text changes only apply after Prog_Del_child.
             if (_view.transform.Find("Pai/ScrollView/tuidaohu") == null)
             {
-                goTemp_createVriSuf = GameObject.Instantiate(goVriSuf);
-                goTemp_createVriSuf.name = "tuidaohu";
-                goTemp_createVriSuf.transform.parent = _view.transform.Find("Pai/ScrollView");
-                goTemp_createVriSuf.transform.localPosition = new Vector3(0f, 241f, 0f);
-                goTemp_createVriSuf.transform.localScale = Vector3.one;
-                goTemp_createVriSuf.SetActive(true);
+                goTemp_create = GameObject.Instantiate(go);
+                goTemp_create.name = "tuidaohu";
+                goTemp_create.transform.parent = _view.transform.Find("Pai/ScrollView");
+                goTemp_create.transform.localPosition = new Vector3(0f, 241f, 0f);
+                goTemp_create.transform.localScale = Vector3.one;
+                goTemp_create.SetActive(true);
 
-                goImageVriSuf = _view.transform.Find("Pai/ScrollView/SpriteItem").gameObject;
+                goImage = _view.transform.Find("Pai/ScrollView/SpriteItem").gameObject;
 
                 lab = "390023";
                 sContent = RALREVANTextManager.Instance.GetByID(lab);
@@ -67,8 +67,8 @@ namespace BririBex
                 {
                     string[] item = allStr[i].Split(',');
 
-                    GameObject obj = GameObject.Instantiate(goImageVriSuf);
-                    obj.transform.parent = goTemp_createVriSuf.transform;
+                    GameObject obj = GameObject.Instantiate(goImage);
+                    obj.transform.parent = goTemp_create.transform;
                     int posX = System.Convert.ToInt32(item[1]);
                     int posY = System.Convert.ToInt32(item[2]);
                     obj.transform.localPosition = new Vector3(posX, posY, 0);
@@ -91,21 +91,21 @@ namespace BririBex
 
         public void Prog_Del_child()
         {
-            if (goTemp_createVriSuf != null)
+            if (goTemp_create != null)
             {
-                if (goTemp_createVriSuf.transform.childCount > 0)
+                if (goTemp_create.transform.childCount > 0)
                 {
                     // Destroy takes effect at the end of the frame, so childCount stays fixed
                     // during this loop and every child is visited.
-                    for (int i = 0; i < goTemp_createVriSuf.transform.childCount; i++)
+                    for (int i = 0; i < goTemp_create.transform.childCount; i++)
                     {
-                        GameObject childGo = goTemp_createVriSuf.transform.GetChild(i).gameObject;
+                        GameObject childGo = goTemp_create.transform.GetChild(i).gameObject;
 
                         GameObject.Destroy(childGo);
                     }
                 }
-                GameObject.Destroy(goTemp_createVriSuf);
-                goTemp_createVriSuf = null;
+                GameObject.Destroy(goTemp_create);
+                goTemp_create = null;
             }
         }
     }

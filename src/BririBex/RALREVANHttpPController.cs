@@ -65,7 +65,7 @@ namespace BririBex
             Main.updateEvent += TimeOut;
 			_curPacket = packet;
 			
-			_curCall = new WWW(packet.UrlVriSuf);
+			_curCall = new WWW(packet.Url);
 			WWW call = _curCall;
 			
 			yield return _curCall;
@@ -93,7 +93,7 @@ namespace BririBex
                         // A queued packet that carries form data is sent as a POST, otherwise as
                         // a GET.
                         RALREVANHttpPacket next = _callQueue.Dequeue();
-                        Main.instance.StartCoroutine(next.paramVriSuf != null ? DoPostCall(next) : DoGetCall(next));
+                        Main.instance.StartCoroutine(next.param != null ? DoPostCall(next) : DoGetCall(next));
                     }
                     else
                     {
@@ -136,7 +136,7 @@ namespace BririBex
             _curPacket = packet;
 
             // Passing a form makes WWW send a POST; a null form gives a GET.
-            _curCall = new WWW(packet.UrlVriSuf, packet.paramVriSuf);
+            _curCall = new WWW(packet.Url, packet.param);
             WWW call = _curCall;
 
             yield return _curCall;

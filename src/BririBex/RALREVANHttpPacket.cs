@@ -5,15 +5,15 @@ namespace BririBex
 {
     public class RALREVANHttpPacket
     {
-		private string _urlVriSuf = string.Empty;
+		private string _url = string.Empty;
 
-		public string UrlVriSuf
+		public string Url
 		{
-			get { return _urlVriSuf; }
-			set { _urlVriSuf = value; }
+			get { return _url; }
+			set { _url = value; }
 		}
 
-        public UnityEngine.WWWForm paramVriSuf;
+        public UnityEngine.WWWForm param;
         public Action<string> callback;
         public RALREVANHttpPacket()
 		{ 
@@ -23,18 +23,18 @@ namespace BririBex
         /// </summary>
         public RALREVANHttpPacket(string url, UnityEngine.WWWForm form, Action<string> cb)
 		{
-			paramVriSuf = form;
+			param = form;
             callback = cb;
-            _urlVriSuf = url;
+            _url = url;
         }
 
         /// <summary>
-        /// With no form, paramVriSuf stays null, so use this constructor with GetCall.
+        /// With no form, param stays null, so use this constructor with GetCall.
         /// </summary>
         public RALREVANHttpPacket(string url, Action<string> cb)
         {
             callback = cb;
-            _urlVriSuf = url;
+            _url = url;
         }
     }
 }

@@ -15,15 +15,15 @@ namespace BririBex
 				if (payState.Equals("1"))
 				{
 					RALREVANStorePController store = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
-					if (store.isBuyVipMonthCardVriSuf)
+					if (store.isBuyVipMonthCard)
 					{
 						RALREVANMonthCardPController mc = Facade.RetrieveProxy("MonthCardProxy") as RALREVANMonthCardPController;
-						store.isBuyVipMonthCardVriSuf = false;
+						store.isBuyVipMonthCard = false;
 						mc.OnMonthCardCzSucess();
 					}
 					else
 					{
-						store.isRechargeFavourableVriSuf = false;
+						store.isRechargeFavourable = false;
 						string[] ret = receipt.Split(new char[]
 						{
 							','
@@ -47,7 +47,7 @@ namespace BririBex
 							}), RALREVANTextManager.Instance.GetByID("260007"), new Action(this.Confirm)));
 							ElteNo.CBase.MyTableInfo.setDiamond(gold);
 						}
-						store.isNeedUpdateDataVriSuf = true;
+						store.isNeedUpdateData = true;
 					}
 					base.SendNotification("FriendLobbyMediatorRefresh_GameRoomList", null, null);
 					base.SendNotification("update role info", null, null);

@@ -69,7 +69,7 @@ namespace BririBex
 
             WWWForm form = new WWWForm();
             form.AddField("receipt", receipt);
-            form.AddField("userid", player.MyInfo.UserIDVriSuf);
+            form.AddField("userid", player.MyInfo.UserID);
             form.AddField("productid", productID);
             string url = RALREVANAssetsManager.Instance.SvrConfig[100100012U].url;
             Debug.Log("url:" + url + "     productID:" + productID);
@@ -89,7 +89,7 @@ namespace BririBex
                     });
                     txt = Convert.ToInt32(ret[2]);
                     int gold = int.Parse(ret[3]);
-                    if (SSWYUILoading.InstanceVriSuf.Prog_Have("StoreProxyInAppPhurchase"))
+                    if (SSWYUILoading.Instance.Prog_Have("StoreProxyInAppPhurchase"))
                     {
                         int type = int.Parse(ret[4]);
                         bool isAward = ret.Length > 8 ? true : false;
@@ -208,8 +208,8 @@ namespace BririBex
         private IEnumerator DelayClose()
         {
             yield return new WaitForSeconds(0.1f);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("StoreProxyInAppPhurchase");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("StoreProxyInAppPhurchase");
+            SSWYUILoading.Instance.Prog_Hide("StoreProxyInAppPhurchase");
+            SSWYUIMask.Instance.Prog_UnLock("StoreProxyInAppPhurchase");
         }
     }
 }

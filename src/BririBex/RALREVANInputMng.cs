@@ -14,22 +14,22 @@ namespace BririBex
         public static readonly RALREVANInputMng instance = new RALREVANInputMng();
 
         const string TOUCH = "touch";
-        private readonly List<KeyValuePair<GameObject, Action<GameObject>>> backListVriSuf = new List<KeyValuePair<GameObject, Action<GameObject>>>();
-        private readonly HashSet<string> stopNamesVriSuf = new HashSet<string>();
-        private bool stopVriSuf = false;
-        private bool listenVriSuf = false;
+        private readonly List<KeyValuePair<GameObject, Action<GameObject>>> backList = new List<KeyValuePair<GameObject, Action<GameObject>>>();
+        private readonly HashSet<string> stopNames = new HashSet<string>();
+        private bool stop = false;
+        private bool listen = false;
 
-        public bool IsListeningVriSuf
+        public bool IsListening
         {
-            get { return listenVriSuf && !stopVriSuf && stopNamesVriSuf.Count == 0; }
+            get { return listen && !stop && stopNames.Count == 0; }
         }
 
         //监听键盘事件
         public void Startlistener()
         {
-            if (listenVriSuf)
+            if (listen)
                 return;
-            listenVriSuf = true;
+            listen = true;
             Main.updateEvent += Prog_Update;
         }
 
@@ -40,29 +40,29 @@ namespace BririBex
         {
             if (go == null || call == null)
                 return;
-            backListVriSuf.RemoveAll(p => p.Key == null || p.Key == go);
-            backListVriSuf.Add(new KeyValuePair<GameObject, Action<GameObject>>(go, call));
+            backList.RemoveAll(p => p.Key == null || p.Key == go);
+            backList.Add(new KeyValuePair<GameObject, Action<GameObject>>(go, call));
             Startlistener();
         }
 
         public void Start()
         {
-            stopVriSuf = false;
+            stop = false;
         }
 
         public void Stop()
         {
-            stopVriSuf = true;
+            stop = true;
         }
 
         public void Start(string name)
         {
-            stopNamesVriSuf.Remove(name);
+            stopNames.Remove(name);
         }
 
         public void Stop(string name)
         {
-            stopNamesVriSuf.Add(name);
+            stopNames.Add(name);
         }
 
         /// <summary>
@@ -83,12 +83,12 @@ namespace BririBex
         /// </summary>
         public bool Prog_Back()
         {
-            if (!IsListeningVriSuf)
+            if (!IsListening)
                 return false;
-            backListVriSuf.RemoveAll(p => p.Key == null);
-            for (int i = backListVriSuf.Count - 1; i >= 0; i--)
+            backList.RemoveAll(p => p.Key == null);
+            for (int i = backList.Count - 1; i >= 0; i--)
             {
-                var item = backListVriSuf[i];
+                var item = backList[i];
                 if (item.Key.activeInHierarchy)
                 {
                     item.Value(item.Key);

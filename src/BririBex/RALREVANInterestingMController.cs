@@ -53,7 +53,7 @@ namespace BririBex
             ViewComponent.loadFinish += Prog_LoadFinish;
             ViewComponent.Prog_Show(false);
 
-            ViewComponent.insterstingeventVriSuf += Prog_InterestingSelectEvent;
+            ViewComponent.insterstingevent += Prog_InterestingSelectEvent;
 
             base.Prog_Init();
         }

@@ -13,52 +13,52 @@ namespace BririBex
     public class RALREVANInterestingVController : RALREVANViewBase
     {
         public delegate void InterestingSelectEvent(string id);
-        public event InterestingSelectEvent insterstingeventVriSuf;
+        public event InterestingSelectEvent insterstingevent;
 
-        Transform InterestingPanelVriSuf;
-        Transform CollectionTextVriSuf;
-        Transform InterestingBKVriSuf;
+        Transform InterestingPanel;
+        Transform CollectionText;
+        Transform InterestingBK;
 
-        Transform CloseBtnVriSuf;
+        Transform CloseBtn;
 
-        Transform ClosebkVriSuf;
+        Transform Closebk;
 
-        List<Transform> _interestingistVriSuf;
+        List<Transform> _interestingist;
 
         public RALREVANInterestingVController(SSWYUIAsset asset)
             : base(asset)
         {
-            _interestingistVriSuf = new List<Transform>();
+            _interestingist = new List<Transform>();
         }
 
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
 
-            _interestingistVriSuf.Clear();
-            InterestingPanelVriSuf = _view.transform;
-            CollectionTextVriSuf = InterestingPanelVriSuf.Find("InterestingPanel/anchor/InterestingBK/CollectionText");
-            InterestingBKVriSuf = InterestingPanelVriSuf.Find("InterestingPanel/anchor/InterestingBK");
+            _interestingist.Clear();
+            InterestingPanel = _view.transform;
+            CollectionText = InterestingPanel.Find("InterestingPanel/anchor/InterestingBK/CollectionText");
+            InterestingBK = InterestingPanel.Find("InterestingPanel/anchor/InterestingBK");
             // The tween is disabled so it plays only when Prog_PopPage or Prog_BouncePage calls
             // it.
-            InterestingBKVriSuf.GetComponent<UIPlayTween>().enabled = false;
-            CloseBtnVriSuf = InterestingPanelVriSuf.Find("InterestingPanel/anchor/InterestingBK/Close");
+            InterestingBK.GetComponent<UIPlayTween>().enabled = false;
+            CloseBtn = InterestingPanel.Find("InterestingPanel/anchor/InterestingBK/Close");
 
-            ClosebkVriSuf = InterestingPanelVriSuf.Find("InterestingPanel/anchor/Closebk");
-            UIEventListener.Get(ClosebkVriSuf.gameObject).onClick += Prog_Close; 
-            UIEventListener.Get(CloseBtnVriSuf.gameObject).onClick += Prog_Close;
+            Closebk = InterestingPanel.Find("InterestingPanel/anchor/Closebk");
+            UIEventListener.Get(Closebk.gameObject).onClick += Prog_Close; 
+            UIEventListener.Get(CloseBtn.gameObject).onClick += Prog_Close;
             // The full-screen close backdrop stays hidden until the page pops.
-            ClosebkVriSuf.gameObject.SetActive(false);
-            for (int i = 0; i < CollectionTextVriSuf.childCount; i++)
+            Closebk.gameObject.SetActive(false);
+            for (int i = 0; i < CollectionText.childCount; i++)
             {
                 // Children must be named InterestingText1..N, each with a "Sprite" child and an
                 // "id" label; a missing name makes Find return null and throws.
-                Transform trans = CollectionTextVriSuf.Find("InterestingText" + (i + 1));
+                Transform trans = CollectionText.Find("InterestingText" + (i + 1));
                 // Removing the handler before adding it keeps one handler per sprite if the view
                 // is initialised again.
                 UIEventListener.Get(trans.Find("Sprite").gameObject).onClick -= Prog_SelectInterstring;
                 UIEventListener.Get(trans.Find("Sprite").gameObject).onClick += Prog_SelectInterstring;
-                _interestingistVriSuf.Add(trans);
+                _interestingist.Add(trans);
             }
 
         }
@@ -85,8 +85,8 @@ namespace BririBex
                     // comma, are skipped, and their slot keeps its old text.
                     if (media_info.Length == 2)
                     {
-                        _interestingistVriSuf[i].GetComponent<UILabel>().text = media_info[1];
-                        _interestingistVriSuf[i].Find("id").GetComponent<UILabel>().text = media_info[0];
+                        _interestingist[i].GetComponent<UILabel>().text = media_info[1];
+                        _interestingist[i].Find("id").GetComponent<UILabel>().text = media_info[0];
                     }
                     else
                     {
@@ -102,14 +102,14 @@ namespace BririBex
 
         void Prog_SelectInterstring(GameObject go)
         {
-            if (insterstingeventVriSuf != null)
+            if (insterstingevent != null)
             {
                 // The id is read from the hidden "id" label beside the clicked sprite, set by
                 // Prog_InitInterstring.
                 string id = go.transform.parent.Find("id").GetComponent<UILabel>().text;
-                if (insterstingeventVriSuf != null)
+                if (insterstingevent != null)
                 {
-                    insterstingeventVriSuf(id);
+                    insterstingevent(id);
                 }
                 // The page closes only when someone is subscribed; with no subscriber a click does
                 // nothing.
@@ -119,24 +119,24 @@ namespace BririBex
         }
         public void Prog_PopPage()
         {
-            InterestingBKVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
-            InterestingBKVriSuf.GetComponent<UIPlayTween>().Play(true);
-            ClosebkVriSuf.gameObject.SetActive(true);
+            InterestingBK.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
+            InterestingBK.GetComponent<UIPlayTween>().Play(true);
+            Closebk.gameObject.SetActive(true);
         }
 
         public void Prog_BouncePage()
         {
-            InterestingBKVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
-            InterestingBKVriSuf.GetComponent<UIPlayTween>().Play(true);
-            ClosebkVriSuf.gameObject.SetActive(false);
+            InterestingBK.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
+            InterestingBK.GetComponent<UIPlayTween>().Play(true);
+            Closebk.gameObject.SetActive(false);
         }
 
 
         void Prog_Close(GameObject go)
         {
-            InterestingBKVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
-            InterestingBKVriSuf.GetComponent<UIPlayTween>().Play(true);
-            ClosebkVriSuf.gameObject.SetActive(false);
+            InterestingBK.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
+            InterestingBK.GetComponent<UIPlayTween>().Play(true);
+            Closebk.gameObject.SetActive(false);
         }
 
         public void Prog_SetPanelRender(int renderq)

@@ -10,46 +10,46 @@ namespace BririBex
     internal class RALREVANItem
     {
         // The cz type vri suf.
-        private int _cz_typeVriSuf;
+        private int _cz_type;
 
         // The net czId vri suf.
-        private int _netczIdVriSuf;
+        private int _netczId;
 
         // The net czRecommend index vri suf.
-        private int _netczRecommend_indexVriSuf;
+        private int _netczRecommend_index;
 
         // The net price vri suf.
-        private int _netPriceVriSuf;
+        private int _netPrice;
 
         // The net count vri suf.
-        private int _netCountVriSuf;
+        private int _netCount;
 
         // The net give vri suf.
-        private int _netGiveVriSuf;
+        private int _netGive;
 
         // The name of the net preferential info vri suf.
-        private string _netPreferential_infoVriSuf;
+        private string _netPreferential_info;
 
         // The send pxie vri suf.
-        private int _send_pxieVriSuf;
+        private int _send_pxie;
 
         // The send lp ticket vri suf.
-        private int _send_lp_ticketVriSuf;
+        private int _send_lp_ticket;
 
         // The send mc ticket vri suf.
-        private int _send_mc_ticketVriSuf;
+        private int _send_mc_ticket;
 
         // The name of the send mc ticket name vri suf.
-        private string _send_mc_ticket_nameVriSuf;
+        private string _send_mc_ticket_name;
 
         // The send precent vri suf.
-        private int _send_precentVriSuf;
+        private int _send_precent;
 
         // The name of the award type vri suf.
-        private string _awardTypeVriSuf;
+        private string _awardType;
 
         // The name of the send mc ticket name.
-        public string send_mc_ticket_nameVriSuf;
+        public string send_mc_ticket_name;
 
         // Init the specified id, recommend index, pay value, get money, send money, econ money, cz type, send pxie, send lp ticket, send mc ticket and send mc ticket name.
 
@@ -76,26 +76,26 @@ namespace BririBex
             // The string defaults are replaced right after, so a null econ_money or
             // send_mc_ticket_name ends up stored as null. awardType is never assigned in this
             // overload and stays empty, and send precent stays at 0.
-            _netPreferential_infoVriSuf = string.Empty;
-            _send_mc_ticket_nameVriSuf = string.Empty;
-            _awardTypeVriSuf = string.Empty;
-            _netczIdVriSuf = id;
+            _netPreferential_info = string.Empty;
+            _send_mc_ticket_name = string.Empty;
+            _awardType = string.Empty;
+            _netczId = id;
             // Parameter names differ from field names: pay_value is the net price, get_money the
             // net count, send_money the net give, and econ_money the preferential info text. Keep
             // this mapping when adding a caller.
-            _netPriceVriSuf = pay_value;
-            _netCountVriSuf = get_money;
-            _netGiveVriSuf = send_money;
-            _netPreferential_infoVriSuf = econ_money;
-            _netczRecommend_indexVriSuf = recommend_index;
-            _cz_typeVriSuf = cz_type;
-            _send_pxieVriSuf = send_pxie;
+            _netPrice = pay_value;
+            _netCount = get_money;
+            _netGive = send_money;
+            _netPreferential_info = econ_money;
+            _netczRecommend_index = recommend_index;
+            _cz_type = cz_type;
+            _send_pxie = send_pxie;
             // The two ticket counts are written through their property setters rather than the
             // fields. The setters only assign, so the result is the same, but any logic later
             // added to those setters will also run during construction.
-            Send_lp_ticketVriSuf = send_lp_ticket;
-            Send_mc_ticketVriSuf = send_mc_ticket;
-            _send_mc_ticket_nameVriSuf = send_mc_ticket_name;
+            Send_lp_ticket = send_lp_ticket;
+            Send_mc_ticket = send_mc_ticket;
+            _send_mc_ticket_name = send_mc_ticket_name;
         }
 
         // Init the specified id, recommend index, pay value, get money, send money, send precent, econ money, cz type, send pxie, send lp ticket, send mc ticket, send mc ticket name and awardType.
@@ -125,25 +125,25 @@ namespace BririBex
         {
             // Same mapping as the shorter overload, plus send_precent and awardType. A null
             // awardType overwrites the empty default and is stored as null.
-            _netPreferential_infoVriSuf = string.Empty;
-            _send_mc_ticket_nameVriSuf = string.Empty;
-            _awardTypeVriSuf = string.Empty;
-            _netczIdVriSuf = id;
-            _netPriceVriSuf = pay_value;
-            _netCountVriSuf = get_money;
-            _netGiveVriSuf = send_money;
-            _netPreferential_infoVriSuf = econ_money;
-            _netczRecommend_indexVriSuf = recommend_index;
-            _cz_typeVriSuf = cz_type;
-            _send_pxieVriSuf = send_pxie;
-            Send_lp_ticketVriSuf = send_lp_ticket;
-            Send_mc_ticketVriSuf = send_mc_ticket;
-            _send_mc_ticket_nameVriSuf = send_mc_ticket_name;
-            _awardTypeVriSuf = awardType;
+            _netPreferential_info = string.Empty;
+            _send_mc_ticket_name = string.Empty;
+            _awardType = string.Empty;
+            _netczId = id;
+            _netPrice = pay_value;
+            _netCount = get_money;
+            _netGive = send_money;
+            _netPreferential_info = econ_money;
+            _netczRecommend_index = recommend_index;
+            _cz_type = cz_type;
+            _send_pxie = send_pxie;
+            Send_lp_ticket = send_lp_ticket;
+            Send_mc_ticket = send_mc_ticket;
+            _send_mc_ticket_name = send_mc_ticket_name;
+            _awardType = awardType;
             // send_precent comes sixth in the parameter list, between send_money and econ_money,
             // yet is assigned last. Positional callers must follow the parameter order, not the
             // order of assignment.
-            _send_precentVriSuf = send_precent;
+            _send_precent = send_precent;
         }
 
         // Gets the cz type vri suf.
@@ -153,13 +153,13 @@ namespace BririBex
         /// Gets the type of the cz.
         /// </summary>
         /// <value>The type of the cz.</value>
-        public int Cz_typeVriSuf
+        public int Cz_type
         {
             get {
-                return _cz_typeVriSuf;
+                return _cz_type;
             }
             set {
-                _cz_typeVriSuf = value;
+                _cz_type = value;
             }
         }
 
@@ -170,13 +170,13 @@ namespace BririBex
         /// Gets the netcz identifier vri suf.
         /// </summary>
         /// <value>The netcz identifier vri suf.</value>
-        public int NetczIdVriSuf
+        public int NetczId
         {
             get {
-                return _netczIdVriSuf;
+                return _netczId;
             }
             set {
-                _netczIdVriSuf = value;
+                _netczId = value;
             }
         }
 
@@ -187,13 +187,13 @@ namespace BririBex
         /// Gets the netcz recommend index vri suf.
         /// </summary>
         /// <value>The netcz recommend index vri suf.</value>
-        public int NetczRecommend_indexVriSuf
+        public int NetczRecommend_index
         {
             get {
-                return _netczRecommend_indexVriSuf;
+                return _netczRecommend_index;
             }
             set {
-                _netczRecommend_indexVriSuf = value;
+                _netczRecommend_index = value;
             }
         }
 
@@ -204,13 +204,13 @@ namespace BririBex
         /// Gets the net price vri suf.
         /// </summary>
         /// <value>The net price vri suf.</value>
-        public int NetPriceVriSuf
+        public int NetPrice
         {
             get {
-                return _netPriceVriSuf;
+                return _netPrice;
             }
             set {
-                _netPriceVriSuf = value;
+                _netPrice = value;
             }
         }
 
@@ -221,13 +221,13 @@ namespace BririBex
         /// Gets the net count vri suf.
         /// </summary>
         /// <value>The net count vri suf.</value>
-        public int NetCountVriSuf
+        public int NetCount
         {
             get {
-                return _netCountVriSuf;
+                return _netCount;
             }
             set {
-                _netCountVriSuf = value;
+                _netCount = value;
             }
         }
 
@@ -238,13 +238,13 @@ namespace BririBex
         /// Gets the net give vri suf.
         /// </summary>
         /// <value>The net give vri suf.</value>
-        public int NetGiveVriSuf
+        public int NetGive
         {
             get {
-                return _netGiveVriSuf;
+                return _netGive;
             }
             set {
-                _netGiveVriSuf = value;
+                _netGive = value;
             }
         }
 
@@ -255,13 +255,13 @@ namespace BririBex
         /// Gets the net preferential info vri suf.
         /// </summary>
         /// <value>The net preferential info vri suf.</value>
-        public string NetPreferential_infoVriSuf
+        public string NetPreferential_info
         {
             get {
-                return _netPreferential_infoVriSuf;
+                return _netPreferential_info;
             }
             set {
-                _netPreferential_infoVriSuf = value;
+                _netPreferential_info = value;
             }
         }
 
@@ -272,13 +272,13 @@ namespace BririBex
         /// Gets the send pxie vri suf.
         /// </summary>
         /// <value>The send pxie vri suf.</value>
-        public int Send_pxieVriSuf
+        public int Send_pxie
         {
             get {
-                return _send_pxieVriSuf;
+                return _send_pxie;
             }
             set {
-                _send_pxieVriSuf = value;
+                _send_pxie = value;
             }
         }
 
@@ -289,13 +289,13 @@ namespace BririBex
         /// Gets the send lp ticket vri suf.
         /// </summary>
         /// <value>The send lp ticket vri suf.</value>
-        public int Send_lp_ticketVriSuf
+        public int Send_lp_ticket
         {
             get {
-                return _send_lp_ticketVriSuf;
+                return _send_lp_ticket;
             }
             set {
-                _send_lp_ticketVriSuf = value;
+                _send_lp_ticket = value;
             }
         }
 
@@ -306,13 +306,13 @@ namespace BririBex
         /// Gets the send mc ticket vri suf.
         /// </summary>
         /// <value>The send mc ticket vri suf.</value>
-        public int Send_mc_ticketVriSuf
+        public int Send_mc_ticket
         {
             get {
-                return _send_mc_ticketVriSuf;
+                return _send_mc_ticket;
             }
             set {
-                _send_mc_ticketVriSuf = value;
+                _send_mc_ticket = value;
             }
         }
 
@@ -323,13 +323,13 @@ namespace BririBex
         /// Gets the send mc ticket name vri suf.
         /// </summary>
         /// <value>The send mc ticket name vri suf.</value>
-        public string Send_mc_ticket_nameVriSuf
+        public string Send_mc_ticket_name
         {
             get {
-                return _send_mc_ticket_nameVriSuf;
+                return _send_mc_ticket_name;
             }
             set {
-                _send_mc_ticket_nameVriSuf = value;
+                _send_mc_ticket_name = value;
             }
         }
 
@@ -340,15 +340,15 @@ namespace BririBex
         /// Gets the send precent vri suf.
         /// </summary>
         /// <value>The send precent vri suf.</value>
-        public int send_precentVriSuf
+        public int send_precent
         {
             // The property name starts with a lowercase letter, unlike its neighbours. Callers,
             // including Lua scripts that reach it through xLua, must use this exact casing.
             get {
-                return _send_precentVriSuf;
+                return _send_precent;
             }
             set {
-                _send_precentVriSuf = value;
+                _send_precent = value;
             }
         }
 
@@ -359,13 +359,13 @@ namespace BririBex
         /// Gets the award type vri suf.
         /// </summary>
         /// <value>The award type vri suf.</value>
-        public string AwardTypeVriSuf
+        public string AwardType
         {
             get {
-                return _awardTypeVriSuf;
+                return _awardType;
             }
             set {
-                _awardTypeVriSuf = value;
+                _awardType = value;
             }
         }
 

@@ -6,42 +6,42 @@ namespace BririBex
     /// </summary>
     public class RALREVANItemInfo
     {
-        public string describeVriSuf;
-        public string indexVriSuf;
-        public string g_nameVriSuf;
-        public string all_numVriSuf;
-        public string ex1_numVriSuf;
-        public string ex2_numVriSuf;
-        public string ex1_dateVriSuf;
-        public string ex2_dateVriSuf;
+        public string describe;
+        public string index;
+        public string g_name;
+        public string all_num;
+        public string ex1_num;
+        public string ex2_num;
+        public string ex1_date;
+        public string ex2_date;
 
-        public int buy_price_moneyVriSuf = 0;
+        public int buy_price_money = 0;
 
-        public int buy_price_diamondVriSuf = 0;
+        public int buy_price_diamond = 0;
 
-        public int group_numVriSuf=0;
+        public int group_num=0;
 
-        public int can_useVriSuf=0;
+        public int can_use=0;
 
-        public int can_buyVriSuf=0;
+        public int can_buy=0;
 
-        public int can_sendVriSuf=0;
+        public int can_send=0;
 
-        public int can_explainVriSuf=0;
+        public int can_explain=0;
 
-        public int has_logVriSuf=0;
+        public int has_log=0;
 
         /// <summary>
-        /// Only some string fields get string.Empty here; g_nameVriSuf, ex1_dateVriSuf and
-        /// ex2_dateVriSuf stay null until assigned.
+        /// Only some string fields get string.Empty here; g_name, ex1_date and
+        /// ex2_date stay null until assigned.
         /// </summary>
         public RALREVANItemInfo()
         {
-            this.describeVriSuf = string.Empty;
-            this.indexVriSuf = string.Empty;
-            this.all_numVriSuf = string.Empty;
-            this.ex1_numVriSuf = string.Empty;
-            this.ex2_numVriSuf = string.Empty;
+            this.describe = string.Empty;
+            this.index = string.Empty;
+            this.all_num = string.Empty;
+            this.ex1_num = string.Empty;
+            this.ex2_num = string.Empty;
         }
     }
 }

@@ -10,22 +10,22 @@ namespace BririBex
     internal class RALREVANItemPayType
     {
         // The identifier vri suf.
-        private int idVriSuf;
+        private int id;
 
         // The name of the dis ablename vri suf.
-        private string disAblenameVriSuf;
+        private string disAblename;
 
         // The open vri suf.
-        private int openVriSuf;
+        private int open;
 
         // The name of the type lablename vri suf.
-        private string type_lablenameVriSuf;
+        private string type_lablename;
 
         // The name of the sp vri suf.
-        private string spNameVriSuf;
+        private string spName;
 
         // The name of the pay chanel vri suf.
-        private string payChanelVriSuf;
+        private string payChanel;
 
         // Init the specified id, disAblename, Open, type_lablename, spName and payChanel.
 
@@ -46,13 +46,13 @@ namespace BririBex
         {
             // Values are stored without checks, so null strings or any Open value are kept as
             // passed. The code here gives Open no range; its meaning is decided wherever
-            // OpenVriSuf is read.
-            idVriSuf = id;
-            disAblenameVriSuf = disAblename;
-            openVriSuf = Open;
-            type_lablenameVriSuf = type_lablename;
-            spNameVriSuf = spName;
-            payChanelVriSuf = payChanel;
+            // Open is read.
+            this.id = id;
+            this.disAblename = disAblename;
+            open = Open;
+            this.type_lablename = type_lablename;
+            this.spName = spName;
+            this.payChanel = payChanel;
         }
 
         // Gets the identifier vri suf.
@@ -62,13 +62,13 @@ namespace BririBex
         /// Gets the identifier vri suf.
         /// </summary>
         /// <value>The identifier vri suf.</value>
-        public int IdVriSuf
+        public int Id
         {
             get {
-                return idVriSuf;
+                return id;
             }
             set {
-                idVriSuf = value;
+                id = value;
             }
         }
 
@@ -78,12 +78,12 @@ namespace BririBex
         /// Gets the dis ablename vri suf.
         /// </summary>
         /// <value>The dis ablename vri suf.</value>
-        public string DisAblenameVriSuf
+        public string DisAblename
         {
             // Read-only, like the properties below it. Changing a channel's name, open flag,
             // label, sp name or channel therefore means building a new instance.
             get {
-                return disAblenameVriSuf;
+                return disAblename;
             }
         }
 
@@ -93,10 +93,10 @@ namespace BririBex
         /// Gets the open vri suf.
         /// </summary>
         /// <value>The open vri suf.</value>
-        public int OpenVriSuf
+        public int Open
         {
             get {
-                return openVriSuf;
+                return open;
             }
         }
 
@@ -106,10 +106,10 @@ namespace BririBex
         /// Gets the type_lablename vri suf.
         /// </summary>
         /// <value>The type_lablename vri suf.</value>
-        public string Type_lablenameVriSuf
+        public string Type_lablename
         {
             get {
-                return type_lablenameVriSuf;
+                return type_lablename;
             }
         }
 
@@ -119,10 +119,10 @@ namespace BririBex
         /// Gets the name of the sp vri suf.
         /// </summary>
         /// <value>The name of the sp vri suf.</value>
-        public string SpNameVriSuf
+        public string SpName
         {
             get {
-                return spNameVriSuf;
+                return spName;
             }
         }
 
@@ -132,10 +132,10 @@ namespace BririBex
         /// Gets the pay chanel vri suf.
         /// </summary>
         /// <value>The pay chanel vri suf.</value>
-        public string PayChanelVriSuf
+        public string PayChanel
         {
             get {
-                return payChanelVriSuf;
+                return payChanel;
             }
         }
     }

@@ -7,20 +7,20 @@ namespace BririBex
 	/// </summary>
     public class RALREVANLoadingVController : RALREVANViewBase
     {
-		UIProgressBar _progressVriSuf;//加载条
-		List<UILabel> _listVriSuf;//加载文本
-        Transform _labelTransVriSuf;//文本界面位置
+		UIProgressBar _progress;//加载条
+		List<UILabel> _list;//加载文本
+        Transform _labelTrans;//文本界面位置
 
         public delegate void VoidDelegate();
-        public event VoidDelegate initFinishVriSuf;
+        public event VoidDelegate initFinish;
 
         /// <summary>
         /// 属性模式的值
         /// </summary>
-        public float _curTargetVriSuf = 0;//当前更新到什么
-        float _smoothTimeVriSuf = 1;
-        float _velocityVriSuf = 0;
-        bool _smoothVriSuf = false;
+        public float _curTarget = 0;//当前更新到什么
+        float _smoothTime = 1;
+        float _velocity = 0;
+        bool _smooth = false;
 
         public RALREVANLoadingVController(string url,string name,int version) : base(url,name,version)
 		{
@@ -34,15 +34,15 @@ namespace BririBex
             // Unload(false) frees the bundle but keeps the objects already created from it.
             _nguiDownloader.Unload(false);
 
-            //find _labelTransVriSuf and _listVriSuf
-            _labelTransVriSuf = _view.transform.FindChild("Label");
+            //find _labelTrans and _list
+            _labelTrans = _view.transform.FindChild("Label");
             // Passing true includes inactive labels, so labels hidden at this point still get
             // status text later.
-            _listVriSuf = new List<UILabel>(_view.GetComponentsInChildren<UILabel>(true));
+            _list = new List<UILabel>(_view.GetComponentsInChildren<UILabel>(true));
 
             //find progress
-            _progressVriSuf = _view.transform.Find("Sprite").GetComponent<UIProgressBar>();
-            _progressVriSuf.value = 0;
+            _progress = _view.transform.Find("Sprite").GetComponent<UIProgressBar>();
+            _progress.value = 0;
             // Starts with the text "(0/0)" and a bar at 0. SetProgress also detaches the per-frame
             // update.
             SetProgress(0, 0);
@@ -50,7 +50,7 @@ namespace BririBex
 
             _view.SetActive(true);//显示界面
 
-            _labelTransVriSuf.gameObject.SetActive(false);
+            _labelTrans.gameObject.SetActive(false);
 
             Transform desVersion = _view.transform.Find("desversion");
             if (desVersion != null)
@@ -69,22 +69,22 @@ namespace BririBex
         /// </summary>
         void UpdateProgress()
         {
-            if (_smoothVriSuf)
+            if (_smooth)
             {
                 // SmoothDamp eases the bar toward the target, reaching it in roughly _smoothTime,
                 // which is 1 second.
-                _progressVriSuf.value = Mathf.SmoothDamp(_progressVriSuf.value, _curTargetVriSuf, ref _velocityVriSuf, _smoothTimeVriSuf);
+                _progress.value = Mathf.SmoothDamp(_progress.value, _curTarget, ref _velocity, _smoothTime);
             }
         }
 
         public void NothingStr(string str)
         {
-			if (_labelTransVriSuf != null
-                && _listVriSuf != null)
+			if (_labelTrans != null
+                && _list != null)
             {
-                _labelTransVriSuf.gameObject.SetActive(true);
+                _labelTrans.gameObject.SetActive(true);
 
-                foreach (UILabel l in _listVriSuf)
+                foreach (UILabel l in _list)
                 {
 					// Labels whose name contains "des", such as the version label, keep their own
 					// text.
@@ -100,13 +100,13 @@ namespace BririBex
         {
             NothingStr();
 
-            if (_view != null && _progressVriSuf != null)
+            if (_view != null && _progress != null)
             {
                 Main.updateEvent -= UpdateProgress;
                 Main.updateEvent += UpdateProgress;
 
-                _progressVriSuf.gameObject.SetActive(true);
-                _progressVriSuf.value = 0;                
+                _progress.gameObject.SetActive(true);
+                _progress.value = 0;                
             }
         }
 
@@ -115,9 +115,9 @@ namespace BririBex
             if (_view != null)
             {
                 _view.SetActive(true);
-                if(initFinishVriSuf !=null)
+                if(initFinish !=null)
                 {
-                    initFinishVriSuf();
+                    initFinish();
                 }
             }
         }
@@ -144,15 +144,15 @@ namespace BririBex
         {
             if (_view != null)
             {
-                _progressVriSuf.value = 0;
+                _progress.value = 0;
 
                 Main.updateEvent -= UpdateProgress;
 
                 string str = "正在更新";
 
-                _labelTransVriSuf.gameObject.SetActive(true);
+                _labelTrans.gameObject.SetActive(true);
 
-                foreach (UILabel l in _listVriSuf)
+                foreach (UILabel l in _list)
                 {
                     if (!l.gameObject.name.Contains("des"))
                     {
@@ -176,8 +176,8 @@ namespace BririBex
             {
                 if (!smooth)
                 {
-                    _smoothVriSuf = false;
-                    _progressVriSuf.value = cur;
+                    _smooth = false;
+                    _progress.value = cur;
                 }
                 else
                 {
@@ -186,18 +186,18 @@ namespace BririBex
                     {
                         Main.updateEvent -= UpdateProgress;
 
-                        _progressVriSuf.value = cur;
+                        _progress.value = cur;
                     }
                     else
                     {
                         // Only forward targets are taken, so the smoothed bar never moves
                         // backward.
-                        if (cur > _progressVriSuf.value)
+                        if (cur > _progress.value)
                         {
                             Main.updateEvent -= UpdateProgress;
                             Main.updateEvent += UpdateProgress;
-                            _smoothVriSuf = true;
-                            _curTargetVriSuf = cur;
+                            _smooth = true;
+                            _curTarget = cur;
                         }
                     }
                 }

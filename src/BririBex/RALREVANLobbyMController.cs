@@ -84,7 +84,7 @@ namespace BririBex
         {
             ViewComponent = new RALREVANLobbyVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.LobbyUIResource));
             ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.functionVriSuf += Prog_Function;
+            ViewComponent.function += Prog_Function;
             base.Prog_Init();
             ViewComponent.Prog_Show();
         }
@@ -92,7 +92,7 @@ namespace BririBex
         public override void OnRemove()
         {
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.functionVriSuf -= Prog_Function;
+            ViewComponent.function -= Prog_Function;
             base.OnRemove();
         }
 
@@ -126,8 +126,8 @@ namespace BririBex
                     break;
                 case SHOW:
                     ViewComponent.Prog_ShowUI();
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("back lobby");
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("back lobby");
+                    SSWYUILoading.Instance.Prog_Hide("back lobby");
+                    SSWYUIMask.Instance.Prog_UnLock("back lobby");
                     SendNotification("update role info");
                     SendNotification(SETTICKETTASKHIDE);
                     break;
@@ -281,7 +281,7 @@ namespace BririBex
                 case "receive_reward":
                     break;
                 case "share_award":
-                    RALREVANAlertPController._isShareGiftInitVriSuf = true;
+                    RALREVANAlertPController._isShareGiftInit = true;
                     SendNotification("show share get award");
                     break;
                 case "btn_bag":

@@ -7,7 +7,7 @@ using UnityEngine;
 namespace BririBex
 {
     /// <summary>
-    /// Lobby screen controller. It wires every lobby button to onPress and raises functionVriSuf
+    /// Lobby screen controller. It wires every lobby button to onPress and raises function
     /// with the clicked object's name. The Prog_ methods refresh the player info, badges, side bars
     /// and the once-a-day red-dot reminders.
     /// </summary>
@@ -17,13 +17,13 @@ namespace BririBex
         /// Raised with the GameObject name of the pressed button, so renaming a button in the
         /// prefab changes the string that subscribers receive.
         /// </summary>
-        public event Action<string> functionVriSuf;
+        public event Action<string> function;
 
-        public event Action<int> selectGameVriSuf;
+        public event Action<int> selectGame;
 
         #region 公有成员变量	
 
-        public Transform _gameTypeVriSuf;
+        public Transform _gameType;
 
         // 大厅初始化
         bool _isInit = false;
@@ -32,15 +32,15 @@ namespace BririBex
         /// The side-bar transforms are static so the static show/hide helpers below can reach them
         /// without an instance. They stay set to the last view that ran Prog_InitView.
         /// </summary>
-        static public Transform _topLeftVriSuf;
-        static public Transform _topRightVriSuf;
-        static public Transform _bottomLeftVriSuf;
-        static public Transform _bottomRightVriSuf;
-        static public Transform _bottomCenterVriSuf;
+        static public Transform _topLeft;
+        static public Transform _topRight;
+        static public Transform _bottomLeft;
+        static public Transform _bottomRight;
+        static public Transform _bottomCenter;
 
-        public GameObject _sharebtnVriSuf;
+        public GameObject _sharebtn;
 
-        public GameObject _MshareClosebtnVriSuf;
+        public GameObject _MshareClosebtn;
 
         public GameObject _btnGift;
 
@@ -49,14 +49,14 @@ namespace BririBex
         public GameObject _bgPhoto;
 
         //小红点
-        public GameObject rankTipVriSuf;
+        public GameObject rankTip;
 
         //保存显示奖励提示
         private bool showAwardTips = false;
 
-        private GameObject _goldTipVriSuf;
+        private GameObject _goldTip;
 
-        private GameObject _giftTipVriSuf;
+        private GameObject _giftTip;
         private Transform lableAddress;
         private GameObject _btnShareAward;
         private GameObject _btnPackageGift;
@@ -66,19 +66,19 @@ namespace BririBex
 
         #region 成员变量
 
-        List<Transform> msgcountVriSuf;
-        RALREVANPlayerPController pproxyVriSuf;
+        List<Transform> msgcount;
+        RALREVANPlayerPController pproxy;
 
         #endregion
 
         /// <summary>
-        /// Both timers start at 20, above awardplayVriSuf, so no tip is on its display window at
-        /// startup. Setting a timer to 0 starts a window that closes after awardplayVriSuf seconds,
+        /// Both timers start at 20, above awardplay, so no tip is on its display window at
+        /// startup. Setting a timer to 0 starts a window that closes after awardplay seconds,
         /// 4 here.
         /// </summary>
-        private float awardtimerVriSuf = 20;
-        private float receivetimerVriSuf = 20;
-        private float awardplayVriSuf = 4.0f;
+        private float awardtimer = 20;
+        private float receivetimer = 20;
+        private float awardplay = 4.0f;
 
         #region 成员函数		
 
@@ -109,62 +109,62 @@ namespace BririBex
         {
             base.Prog_InitView();
 
-            pproxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            pproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 
             // A negative depth keeps the lobby panel under panels with higher depth, such as
             // pop-ups.
             _view.GetComponent<UIPanel>().depth = -10;
 
-            _topLeftVriSuf = _view.transform.Find("topleft");
+            _topLeft = _view.transform.Find("topleft");
             #region 右上角2013.07.16
-            _topRightVriSuf = _view.transform.Find("topright");
-            EffectButtonEvent.Get(_topRightVriSuf.Find("btn_msg").gameObject).SetTarget(_topRightVriSuf.Find("btn_msg").gameObject);
-            EffectButtonEvent.Get(_topRightVriSuf.Find("btn_msg").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
-            _goldTipVriSuf = _topRightVriSuf.transform.Find("goldtips/goldtips").gameObject;
-            _giftTipVriSuf = _topRightVriSuf.transform.Find("gifttips/gifttips").gameObject;
-            EffectButtonEvent.Get(_topRightVriSuf.Find("btn_gift").gameObject).SetTarget(_topRightVriSuf.Find("btn_gift").gameObject);
-            EffectButtonEvent.Get(_topRightVriSuf.Find("btn_gift").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
-            EffectButtonEvent.Get(_topRightVriSuf.Find("btn_gold").gameObject).SetTarget(_topRightVriSuf.Find("btn_gold").gameObject);
-            EffectButtonEvent.Get(_topRightVriSuf.Find("btn_gold").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
-            EffectButtonEvent.Get(_topRightVriSuf.Find("btn_set").gameObject).SetTarget(_topRightVriSuf.Find("btn_set").gameObject);
-            EffectButtonEvent.Get(_topRightVriSuf.Find("btn_set").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
-            EffectButtonEvent.Get(_topRightVriSuf.FindChild("btn_mahjong").gameObject).SetTarget(_topRightVriSuf.FindChild("btn_mahjong").gameObject);
-            EffectButtonEvent.Get(_topRightVriSuf.FindChild("btn_mahjong").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            _topRight = _view.transform.Find("topright");
+            EffectButtonEvent.Get(_topRight.Find("btn_msg").gameObject).SetTarget(_topRight.Find("btn_msg").gameObject);
+            EffectButtonEvent.Get(_topRight.Find("btn_msg").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            _goldTip = _topRight.transform.Find("goldtips/goldtips").gameObject;
+            _giftTip = _topRight.transform.Find("gifttips/gifttips").gameObject;
+            EffectButtonEvent.Get(_topRight.Find("btn_gift").gameObject).SetTarget(_topRight.Find("btn_gift").gameObject);
+            EffectButtonEvent.Get(_topRight.Find("btn_gift").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_topRight.Find("btn_gold").gameObject).SetTarget(_topRight.Find("btn_gold").gameObject);
+            EffectButtonEvent.Get(_topRight.Find("btn_gold").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_topRight.Find("btn_set").gameObject).SetTarget(_topRight.Find("btn_set").gameObject);
+            EffectButtonEvent.Get(_topRight.Find("btn_set").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_topRight.FindChild("btn_mahjong").gameObject).SetTarget(_topRight.FindChild("btn_mahjong").gameObject);
+            EffectButtonEvent.Get(_topRight.FindChild("btn_mahjong").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
             #endregion
             #region 左下角2013.07.16
-            _bottomLeftVriSuf = _view.transform.Find("bottomleft");
-            EffectButtonEvent.Get(_bottomLeftVriSuf.Find("btnFlush").gameObject).SetTarget(_bottomLeftVriSuf.Find("btnFlush").gameObject);
-            EffectButtonEvent.Get(_bottomLeftVriSuf.Find("btnFlush").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
-            _btnGift = _bottomLeftVriSuf.Find("bill/btn_gift").gameObject;
+            _bottomLeft = _view.transform.Find("bottomleft");
+            EffectButtonEvent.Get(_bottomLeft.Find("btnFlush").gameObject).SetTarget(_bottomLeft.Find("btnFlush").gameObject);
+            EffectButtonEvent.Get(_bottomLeft.Find("btnFlush").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            _btnGift = _bottomLeft.Find("bill/btn_gift").gameObject;
             EffectButtonEvent.Get(_btnGift).SetTarget(_btnGift);
             EffectButtonEvent.Get(_btnGift).SetPlayTweenFinishCallBackWithObj(onPress);
-            _btnStore = _bottomLeftVriSuf.Find("gold/btn_store").gameObject;
+            _btnStore = _bottomLeft.Find("gold/btn_store").gameObject;
             EffectButtonEvent.Get(_btnStore).SetTarget(_btnStore);
             EffectButtonEvent.Get(_btnStore).SetPlayTweenFinishCallBackWithObj(onPress);
             #endregion
             #region 右下角2013.07.16
-            _bottomRightVriSuf = _view.transform.Find("bottomright");
+            _bottomRight = _view.transform.Find("bottomright");
             //分享领取话费按钮
-            var btnShareAwardTransform = _bottomRightVriSuf.Find("share_award");
+            var btnShareAwardTransform = _bottomRight.Find("share_award");
             _btnShareAward = RALREVANPackageGiftMController.GetBtnShareAward(btnShareAwardTransform);
             EffectButtonEvent.SetButtonCallBack(_btnShareAward, false, onPress);
-            EffectButtonEvent.Get(_bottomRightVriSuf.Find("month_card").gameObject).
-                SetTarget(_bottomRightVriSuf.Find("month_card").gameObject
-                , _bottomRightVriSuf.Find("month_card/bg").gameObject);
-            EffectButtonEvent.Get(_bottomRightVriSuf.Find("month_card").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_bottomRight.Find("month_card").gameObject).
+                SetTarget(_bottomRight.Find("month_card").gameObject
+                , _bottomRight.Find("month_card/bg").gameObject);
+            EffectButtonEvent.Get(_bottomRight.Find("month_card").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
             #endregion
             #region 中下角2013.07.16
-            _bottomCenterVriSuf = _view.transform.Find("bottomcenter");
-            EffectButtonEvent.Get(_bottomCenterVriSuf.Find("btn_bag").gameObject).SetTarget(_bottomCenterVriSuf.Find("btn_bag").gameObject);
-            EffectButtonEvent.Get(_bottomCenterVriSuf.Find("btn_bag").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
-            EffectButtonEvent.Get(_bottomCenterVriSuf.Find("btn_store").gameObject).SetTarget(_bottomCenterVriSuf.Find("btn_store").gameObject);
-            EffectButtonEvent.Get(_bottomCenterVriSuf.Find("btn_store").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
-            EffectButtonEvent.Get(_bottomCenterVriSuf.Find("btn_rank").gameObject).SetTarget(_bottomCenterVriSuf.Find("btn_rank").gameObject);
-            EffectButtonEvent.Get(_bottomCenterVriSuf.Find("btn_rank").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
-            EffectButtonEvent.Get(_bottomCenterVriSuf.Find("btn_task").gameObject).SetTarget(_bottomCenterVriSuf.Find("btn_task").gameObject);
-            EffectButtonEvent.Get(_bottomCenterVriSuf.Find("btn_task").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
-            EffectButtonEvent.Get(_bottomCenterVriSuf.Find("btn_ticket").gameObject).SetTarget(_bottomCenterVriSuf.Find("btn_ticket").gameObject);
-            EffectButtonEvent.Get(_bottomCenterVriSuf.Find("btn_ticket").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            _bottomCenter = _view.transform.Find("bottomcenter");
+            EffectButtonEvent.Get(_bottomCenter.Find("btn_bag").gameObject).SetTarget(_bottomCenter.Find("btn_bag").gameObject);
+            EffectButtonEvent.Get(_bottomCenter.Find("btn_bag").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_bottomCenter.Find("btn_store").gameObject).SetTarget(_bottomCenter.Find("btn_store").gameObject);
+            EffectButtonEvent.Get(_bottomCenter.Find("btn_store").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_bottomCenter.Find("btn_rank").gameObject).SetTarget(_bottomCenter.Find("btn_rank").gameObject);
+            EffectButtonEvent.Get(_bottomCenter.Find("btn_rank").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_bottomCenter.Find("btn_task").gameObject).SetTarget(_bottomCenter.Find("btn_task").gameObject);
+            EffectButtonEvent.Get(_bottomCenter.Find("btn_task").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_bottomCenter.Find("btn_ticket").gameObject).SetTarget(_bottomCenter.Find("btn_ticket").gameObject);
+            EffectButtonEvent.Get(_bottomCenter.Find("btn_ticket").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
             #endregion
             #region 大礼包2013.07.16  
             var btnPackageGift = _view.transform.Find("PackageGift/btn_PackageGift");
@@ -185,35 +185,35 @@ namespace BririBex
 
             #endregion            
             //VIP            
-            EffectButtonEvent.Get(_bottomRightVriSuf.Find("VIP").gameObject).SetTarget(_bottomRightVriSuf.Find("VIP").gameObject);
-            EffectButtonEvent.Get(_bottomRightVriSuf.Find("VIP").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_bottomRight.Find("VIP").gameObject).SetTarget(_bottomRight.Find("VIP").gameObject);
+            EffectButtonEvent.Get(_bottomRight.Find("VIP").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
 
-            _bgPhoto = _bottomLeftVriSuf.Find("player/bg_photo").gameObject;
+            _bgPhoto = _bottomLeft.Find("player/bg_photo").gameObject;
             UIEventListener.Get(_bgPhoto).onPress += onPress;
 
-            _sharebtnVriSuf = _topRightVriSuf.Find("btn_share").gameObject;
-            EffectButtonEvent.Get(_sharebtnVriSuf).SetTarget(_sharebtnVriSuf);
-            EffectButtonEvent.Get(_sharebtnVriSuf).SetPlayTweenFinishCallBackWithObj(onPress);
+            _sharebtn = _topRight.Find("btn_share").gameObject;
+            EffectButtonEvent.Get(_sharebtn).SetTarget(_sharebtn);
+            EffectButtonEvent.Get(_sharebtn).SetPlayTweenFinishCallBackWithObj(onPress);
 
             // A value of 1 in slot 9 of hall_userinfo always hides the share button. Any other
             // value leaves the decision to SetShareBtnActive.
             if (GameClient.hall_userinfo[9] == 1)
             {
-                _sharebtnVriSuf.gameObject.SetActive(false);
+                _sharebtn.gameObject.SetActive(false);
             }
             else
             {
                SetShareBtnActive(true);
             }
 
-            _bottomLeftVriSuf.Find("bill/bg_billbk").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+            _bottomLeft.Find("bill/bg_billbk").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
 
             // Runs after _bgPhoto and the bottom-left transform are found, because
             // Prog_UpdateRoleInfo reads both.
-            Prog_UpdateRoleInfo(pproxyVriSuf.MyInfo);
+            Prog_UpdateRoleInfo(pproxy.MyInfo);
 
-            rankTipVriSuf = _view.transform.Find("bottomcenter/btn_rank/Tip").gameObject;
-            rankTipVriSuf.SetActive(false);
+            rankTip = _view.transform.Find("bottomcenter/btn_rank/Tip").gameObject;
+            rankTip.SetActive(false);
 
             // These handlers stay subscribed until Prog_DectroyUpdateEvent removes them. Each
             // subscription adds one more call per frame, so running Prog_InitView again without
@@ -232,7 +232,7 @@ namespace BririBex
                 Main.instance.StartCoroutine(Prog_SetRankTips());
                 
             }
-            lableAddress = _bottomLeftVriSuf.Find("Label_address");
+            lableAddress = _bottomLeft.Find("Label_address");
             UIEventListener.Get(lableAddress.gameObject).onClick += onPress;
             Prog_ShowAddress();
 
@@ -257,17 +257,17 @@ namespace BririBex
             var spShareState = RALREVANTextManager.Instance.GetByID("260020");
             if (string.IsNullOrEmpty(spShareState))
             {
-                _sharebtnVriSuf.gameObject.SetActive(state);
+                _sharebtn.gameObject.SetActive(state);
             }
             else
             {
                 if (spShareState == "0")
                 {
-                    _sharebtnVriSuf.gameObject.SetActive(state);
+                    _sharebtn.gameObject.SetActive(state);
                 }
                 else
                 {
-                    _sharebtnVriSuf.gameObject.SetActive(false);  
+                    _sharebtn.gameObject.SetActive(false);  
                 }
             }
         }
@@ -320,7 +320,7 @@ namespace BririBex
         public void Prog_SetVIPGrade()
         {
             var proxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-            UITexture _VIPLV = _bottomLeftVriSuf.Find("player/Lab_vip").GetComponent<UITexture>();
+            UITexture _VIPLV = _bottomLeft.Find("player/Lab_vip").GetComponent<UITexture>();
             _VIPLV.mainTexture = proxy.Prog_GetVipIcon();
             var spState = RALREVANTextManager.Instance.GetByID("260051");
             if (!string.IsNullOrEmpty(spState))
@@ -334,13 +334,13 @@ namespace BririBex
             // Convert.ToInt32 returns 0 for a null string but throws on non-numeric text. With a
             // limit of 0, any player level of 0 or more shows the rank button.
             var iLevelLimit = Convert.ToInt32(RALREVANTextManager.Instance.GetByID("130158"));
-            if (pproxyVriSuf.MyInfo.LevelVriSuf >= iLevelLimit)
+            if (pproxy.MyInfo.Level >= iLevelLimit)
             {
-                _bottomCenterVriSuf.Find("btn_rank").gameObject.SetActive(true);
+                _bottomCenter.Find("btn_rank").gameObject.SetActive(true);
             }
             else
             {
-                _bottomCenterVriSuf.Find("btn_rank").gameObject.SetActive(false);
+                _bottomCenter.Find("btn_rank").gameObject.SetActive(false);
             }
         }
 
@@ -381,8 +381,8 @@ namespace BririBex
             //弹窗界面不允许点击大厅            
             if (!RALREVANStorePController.CanSumitForm())
                 return;
-            if (state && functionVriSuf != null)
-                functionVriSuf(go.name);
+            if (state && function != null)
+                function(go.name);
         }
 
         private void onPress(GameObject go)
@@ -390,13 +390,13 @@ namespace BririBex
             //弹窗界面不允许点击大厅            
             if (!RALREVANStorePController.CanSumitForm())
                 return;
-            if (functionVriSuf != null)
-                functionVriSuf(go.name);     
+            if (function != null)
+                function(go.name);     
         }
 
         /// <summary>
         /// Shows and replays the scale tween on the chosen entry's "btn" child, then hides the
-        /// "btn" child of every other entry under _gameTypeVriSuf. A chosen "btn" without a
+        /// "btn" child of every other entry under _gameType. A chosen "btn" without a
         /// TweenScale throws here.
         /// </summary>
         private void Prog_SelectType(GameObject go)
@@ -410,7 +410,7 @@ namespace BririBex
                 ts.enabled = true;
             }
 			
-            foreach (Transform child in _gameTypeVriSuf)
+            foreach (Transform child in _gameType)
             {
                 if (child != go.transform)
                 {
@@ -440,17 +440,17 @@ namespace BririBex
             Prog_SetVIPGrade();
 
             UILabel _Label_acname;
-            _Label_acname = _bottomLeftVriSuf.Find("player/Label_name").GetComponent<UILabel>();
+            _Label_acname = _bottomLeft.Find("player/Label_name").GetComponent<UILabel>();
 
             UILabel _Label_gold;
-            _Label_gold = _bottomLeftVriSuf.Find("gold/Label_gold").GetComponent<UILabel>();
+            _Label_gold = _bottomLeft.Find("gold/Label_gold").GetComponent<UILabel>();
 
             UILabel _Label_bill;
-            _Label_bill = _bottomLeftVriSuf.Find("bill/Label_bill").GetComponent<UILabel>();
+            _Label_bill = _bottomLeft.Find("bill/Label_bill").GetComponent<UILabel>();
 
             // An empty nickname is treated as "no data": coins and vouchers show 0 and the default
             // avatar "-1" is used. The name label is left unchanged.
-            if (string.IsNullOrEmpty(info.NickVriSuf))
+            if (string.IsNullOrEmpty(info.Nick))
             {
                 _Label_gold.text = "0";
                 _Label_bill.text = "0";
@@ -459,21 +459,21 @@ namespace BririBex
             }
             else
             {
-                _Label_acname.text = info.NickVriSuf;
-                _Label_gold.text = info.MyBeanVriSuf + string.Empty;
-                _Label_bill.text = info.PangXieVriSuf + string.Empty;
+                _Label_acname.text = info.Nick;
+                _Label_gold.text = info.MyBean + string.Empty;
+                _Label_bill.text = info.PangXie + string.Empty;
                 var sSprite = String.Empty;
                 // Only an 8-character head ID gets an avatar. The texture key is the ID with a
                 // leading "0" (9 characters), and the frame sprite is the ID's last character. For
                 // example, "12345678" gives the texture "012345678" and the sprite "8". IDs of any
                 // other length, apart from "0", leave the previous avatar on screen.
-                if (info.HeadIDVriSuf.Length == 8)
+                if (info.HeadID.Length == 8)
                 {
-                    sSprite = "0" + info.HeadIDVriSuf;
+                    sSprite = "0" + info.HeadID;
                     _bgPhoto.transform.Find("photo").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(sSprite);
-                    _bgPhoto.GetComponent<UISprite>().spriteName = info.HeadIDVriSuf.Substring(info.HeadIDVriSuf.Length - 1, 1);
+                    _bgPhoto.GetComponent<UISprite>().spriteName = info.HeadID.Substring(info.HeadID.Length - 1, 1);
                 }
-                if (info.HeadIDVriSuf == "0")
+                if (info.HeadID == "0")
                 {
                     _bgPhoto.transform.Find("photo").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID("-1");
                     _bgPhoto.GetComponent<UISprite>().spriteName = "-1";
@@ -486,15 +486,15 @@ namespace BririBex
         {
             if (_view != null)
             {
-                _topLeftVriSuf.gameObject.SetActive(flag);
-                _topRightVriSuf.FindChild("btn_gold").gameObject.SetActive(flag);
+                _topLeft.gameObject.SetActive(flag);
+                _topRight.FindChild("btn_gold").gameObject.SetActive(flag);
                 _btnGift.gameObject.SetActive(flag);
-                _topRightVriSuf.FindChild("btn_set").gameObject.SetActive(flag);
-                _topRightVriSuf.FindChild("gifttips").gameObject.SetActive(flag);
-                _topRightVriSuf.FindChild("goldtips").gameObject.SetActive(flag);
-                _topRightVriSuf.FindChild("btn_mahjong").gameObject.SetActive(flag);
-                _topRightVriSuf.Find("btn_gift").gameObject.SetActive(flag);
-                _topRightVriSuf.FindChild("btn_msg").gameObject.SetActive(flag);
+                _topRight.FindChild("btn_set").gameObject.SetActive(flag);
+                _topRight.FindChild("gifttips").gameObject.SetActive(flag);
+                _topRight.FindChild("goldtips").gameObject.SetActive(flag);
+                _topRight.FindChild("btn_mahjong").gameObject.SetActive(flag);
+                _topRight.Find("btn_gift").gameObject.SetActive(flag);
+                _topRight.FindChild("btn_msg").gameObject.SetActive(flag);
                 SetShareBtnActive(flag);
                 // When showing, the package gift and trade buttons go back to their own server
                 // flags instead of being forced on.
@@ -530,12 +530,12 @@ namespace BririBex
                             //消息
                             if (count > 0)
                             {
-                                _topRightVriSuf.Find("btn_msg").Find("tip").gameObject.SetActive(true);
-                                Prog_SetTtpText(_topRightVriSuf.Find("btn_msg"), count + string.Empty);
+                                _topRight.Find("btn_msg").Find("tip").gameObject.SetActive(true);
+                                Prog_SetTtpText(_topRight.Find("btn_msg"), count + string.Empty);
                             }
                             else
                             {
-                                _topRightVriSuf.Find("btn_msg").Find("tip").gameObject.SetActive(false);
+                                _topRight.Find("btn_msg").Find("tip").gameObject.SetActive(false);
                             }
                             break;
                         }
@@ -549,8 +549,8 @@ namespace BririBex
                                 // "deal lobby messagebox".
                                 ishowAwardTips = true;
                                 GameFacade.Instance.SendNotification("deal lobby messagebox", null);
-                                _topRightVriSuf.Find("btn_gold").Find("tip").gameObject.SetActive(true);
-                                Prog_SetTtpText(_topRightVriSuf.Find("btn_gold"), count + string.Empty);
+                                _topRight.Find("btn_gold").Find("tip").gameObject.SetActive(true);
+                                Prog_SetTtpText(_topRight.Find("btn_gold"), count + string.Empty);
                             }
                             else
                             {
@@ -558,7 +558,7 @@ namespace BririBex
                                 // Prog_SetAwradTips reads ishowAwardTips, which is false at this
                                 // point, so the coroutine never shows the gold tip from here.
                                 Main.instance.StartCoroutine(Prog_SetAwradTips());
-                                _topRightVriSuf.Find("btn_gold").Find("tip").gameObject.SetActive(false);
+                                _topRight.Find("btn_gold").Find("tip").gameObject.SetActive(false);
                             }
 
                             break;
@@ -578,12 +578,12 @@ namespace BririBex
                             //设置
                             if (count > 0)
                             {
-                                _topRightVriSuf.Find("btn_set").Find("tip").gameObject.SetActive(true);
-                                Prog_SetTtpText(_topRightVriSuf.Find("btn_set"), count + string.Empty);
+                                _topRight.Find("btn_set").Find("tip").gameObject.SetActive(true);
+                                Prog_SetTtpText(_topRight.Find("btn_set"), count + string.Empty);
                             }
                             else
                             {
-                                _topRightVriSuf.Find("btn_set").Find("tip").gameObject.SetActive(false);
+                                _topRight.Find("btn_set").Find("tip").gameObject.SetActive(false);
                             }
                             break;
                         }
@@ -608,7 +608,7 @@ namespace BririBex
         public void Prog_UpdateReliefBtn(bool show)
         {
             if (_view != null)
-                _bottomLeftVriSuf.Find("relief").gameObject.SetActive(show);
+                _bottomLeft.Find("relief").gameObject.SetActive(show);
         }
 
         public void Prog_SetBtnStartShow()
@@ -632,13 +632,13 @@ namespace BririBex
                 return;
             }
             Prog_SetBtnStartHide();
-            if (_sharebtnVriSuf == null)
+            if (_sharebtn == null)
             {
                 return;
             }
             if (GameClient.hall_userinfo[9] == 1)
             {
-                _sharebtnVriSuf.gameObject.SetActive(false);
+                _sharebtn.gameObject.SetActive(false);
             }
             else
             {
@@ -651,9 +651,9 @@ namespace BririBex
         /// </summary>
         public void SetMajhongShow()
         {
-            _topRightVriSuf.Find("btn_mahjong").GetComponent<UISprite>().MakePixelPerfect();
-            _topRightVriSuf.gameObject.SetActive(true);
-            _topRightVriSuf.Find("btn_mahjong").gameObject.SetActive(true);
+            _topRight.Find("btn_mahjong").GetComponent<UISprite>().MakePixelPerfect();
+            _topRight.gameObject.SetActive(true);
+            _topRight.Find("btn_mahjong").gameObject.SetActive(true);
         }
 
         /// <summary>
@@ -661,9 +661,9 @@ namespace BririBex
         /// </summary>
         public void Prog_SetMajhongHide()
         {
-            _topRightVriSuf.Find("btn_mahjong").GetComponent<UISprite>().MakePixelPerfect();
-            _topRightVriSuf.gameObject.SetActive(false);
-            _topRightVriSuf.Find("btn_mahjong").gameObject.SetActive(false);
+            _topRight.Find("btn_mahjong").GetComponent<UISprite>().MakePixelPerfect();
+            _topRight.gameObject.SetActive(false);
+            _topRight.Find("btn_mahjong").gameObject.SetActive(false);
         }
 
         public void Prog_Active(bool bactive)
@@ -689,39 +689,39 @@ namespace BririBex
         #region 小红点闪动
 
         /// <summary>
-        /// The gold tip and rank tip stay visible only until the timer reaches awardplayVriSuf.
+        /// The gold tip and rank tip stay visible only until the timer reaches awardplay.
         /// After that they are switched off on every frame.
         /// </summary>
         void Prog_TimeAwardUpdata()
         {
-            if (awardtimerVriSuf >= awardplayVriSuf)
+            if (awardtimer >= awardplay)
             {
-                if (_goldTipVriSuf.activeSelf)
+                if (_goldTip.activeSelf)
                 {
-                    _goldTipVriSuf.SetActive(false);
+                    _goldTip.SetActive(false);
                 }
-                if (rankTipVriSuf.activeSelf)
+                if (rankTip.activeSelf)
                 {
-                    rankTipVriSuf.SetActive(false);
+                    rankTip.SetActive(false);
                 }
             }
-            awardtimerVriSuf += Time.deltaTime;
+            awardtimer += Time.deltaTime;
         }
 
         void Prog_TimeReceiveUpdata()
         {
-            if (receivetimerVriSuf >= awardplayVriSuf)
+            if (receivetimer >= awardplay)
             {
-                if (_giftTipVriSuf.activeSelf)
-                    _giftTipVriSuf.SetActive(false);
+                if (_giftTip.activeSelf)
+                    _giftTip.SetActive(false);
             }
-            receivetimerVriSuf += Time.deltaTime;
+            receivetimer += Time.deltaTime;
         }
 
         public void Prog_SetTipsTimeHide()
         {
-            awardtimerVriSuf = 20f;
-            receivetimerVriSuf = 20f;
+            awardtimer = 20f;
+            receivetimer = 20f;
         }
 
         /// <summary>
@@ -771,7 +771,7 @@ namespace BririBex
 
                     if (bshow && canplay)
                     {
-                        receivetimerVriSuf = 0f;
+                        receivetimer = 0f;
                         if (awardcanplay)
                         {
                             Main.instance.StartCoroutine(Prog_AnimationTime());
@@ -816,12 +816,12 @@ namespace BririBex
                 }
                 if (canplay)
                 {
-                    awardtimerVriSuf = 0f;
+                    awardtimer = 0f;
                     // The shown time is saved only when the rank button is visible, so a hidden
                     // button does not use up the day's reminder.
                     if (_view.transform.Find("bottomcenter/btn_rank").gameObject.activeSelf)
                     {
-                        rankTipVriSuf.SetActive(true);
+                        rankTip.SetActive(true);
                         _view.transform.Find("bottomcenter/btn_rank/Tip/Tip/Lab_Tip").
                                 GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130157");
                         PlayerPrefs.SetString("RankTipsTime", DateTime.Now.ToString());
@@ -851,7 +851,7 @@ namespace BririBex
                 }
                 if (bshow && canplay)
                 {
-                    awardtimerVriSuf = 0f;
+                    awardtimer = 0f;
                     // This uses activeInHierarchy, so the tip is also skipped while the top-right
                     // bar is hidden.
                     if (_view.transform.Find("topright/goldtips").gameObject.activeInHierarchy)
@@ -867,7 +867,7 @@ namespace BririBex
         public IEnumerator Prog_AnimationTime()
         {
             yield return new WaitForSeconds(5.0f);
-            receivetimerVriSuf = 0f;
+            receivetimer = 0f;
             if (_view != null)
             {
                 if (_view.transform.Find("topright/gifttips").parent.gameObject.activeSelf)
@@ -887,13 +887,13 @@ namespace BririBex
                 return;
             if (isClick)
             {
-                _bottomLeftVriSuf.Find("btnFlush").GetComponent<Collider>().enabled = true;
-                _bottomLeftVriSuf.Find("btnFlush").GetComponent<UISprite>().spriteName = "store_22";
+                _bottomLeft.Find("btnFlush").GetComponent<Collider>().enabled = true;
+                _bottomLeft.Find("btnFlush").GetComponent<UISprite>().spriteName = "store_22";
             }
             else
             {
-                _bottomLeftVriSuf.Find("btnFlush").GetComponent<Collider>().enabled = false;
-                _bottomLeftVriSuf.Find("btnFlush").GetComponent<UISprite>().spriteName = "store_33";
+                _bottomLeft.Find("btnFlush").GetComponent<Collider>().enabled = false;
+                _bottomLeft.Find("btnFlush").GetComponent<UISprite>().spriteName = "store_33";
                 Prog_UpdateFlushBtn();
             }
         }
@@ -935,10 +935,10 @@ namespace BririBex
             VipMonthCard vipmonthCard = GameClient.GetVipMonthCard();
             // The month card is hidden first, so it ends up visible only when GetVipMonthCard
             // returns a card.
-            _bottomRightVriSuf.Find("month_card").gameObject.SetActive(false);
+            _bottomRight.Find("month_card").gameObject.SetActive(false);
             if (vipmonthCard != null)
             {
-                _bottomRightVriSuf.Find("month_card").gameObject.SetActive(true);
+                _bottomRight.Find("month_card").gameObject.SetActive(true);
             }
         }
 
@@ -961,29 +961,29 @@ namespace BririBex
 
         public static void Prog_SetBottomSidebar(bool bshow)
         {
-            if (_bottomRightVriSuf != null)
+            if (_bottomRight != null)
             {
-                _bottomRightVriSuf.gameObject.SetActive(bshow);
+                _bottomRight.gameObject.SetActive(bshow);
             }
-            if (_bottomLeftVriSuf != null)
+            if (_bottomLeft != null)
             {
-                _bottomLeftVriSuf.gameObject.SetActive(bshow);
+                _bottomLeft.gameObject.SetActive(bshow);
             }
-            if (_bottomCenterVriSuf != null)
+            if (_bottomCenter != null)
             {
-                _bottomCenterVriSuf.gameObject.SetActive(bshow);
+                _bottomCenter.gameObject.SetActive(bshow);
             }
         }
 
         public static void Prog_SetTopSidebar(bool bshow)
         {
-            if (_topRightVriSuf != null)
+            if (_topRight != null)
             {
-                _topRightVriSuf.gameObject.SetActive(bshow);
+                _topRight.gameObject.SetActive(bshow);
             }
-            if (_topLeftVriSuf != null)
+            if (_topLeft != null)
             {
-                _topLeftVriSuf.gameObject.SetActive(bshow);
+                _topLeft.gameObject.SetActive(bshow);
             }
         }
 
@@ -994,9 +994,9 @@ namespace BririBex
         public static void SetUIHideBySecondUI()
         {
             Prog_SetTopSidebar(false);
-            if (_bottomRightVriSuf != null)
+            if (_bottomRight != null)
             {
-                _bottomRightVriSuf.gameObject.SetActive(false);
+                _bottomRight.gameObject.SetActive(false);
             }
         }
         #endregion

@@ -21,27 +21,27 @@ namespace BririBex
             _district = district;
         }
 
-        public string LatitudeVriSuf
+        public string Latitude
         {
             get { return _latitude; }
         }
 
-        public string LongitudeVriSuf
+        public string Longitude
         {
             get { return _longitude; }
         }
 
-        public string ProvinceVriSuf
+        public string Province
         {
             get { return _province; }
         }
 
-        public string CityVriSuf
+        public string City
         {
             get { return _city; }
         }
 
-        public string DistrictVriSuf
+        public string District
         {
             get { return _district; }
         }

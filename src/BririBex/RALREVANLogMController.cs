@@ -114,7 +114,7 @@ namespace BririBex
                     ViewComponent.Prog_ShowUI();
                     // Locks input behind the dialog at depth 49 under this mediator's name;
                     // Destroy releases the same name.
-                    SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 49);
+                    SSWYUIMask.Instance.Prog_Lock(NAME, 49);
                     break;
                 case DESTROY:
                     Destroy();
@@ -145,7 +145,7 @@ namespace BririBex
             }
             // Runs even when the view is already null, so a repeated DESTROY still releases the
             // mask.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
         }
 
         #endregion

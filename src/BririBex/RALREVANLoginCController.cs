@@ -78,8 +78,8 @@ namespace BririBex
 			}
 			ElteNo.GameHall.ClientMessageEvent.InitComplete = true;
 			XDataMessage.StartLoginGameHall (logindata);
-			SSWYUIMask.InstanceVriSuf.Prog_Lock ("elteno login", 99);
-			SSWYUILoading.InstanceVriSuf.Prog_Show ("elteno login");
+			SSWYUIMask.Instance.Prog_Lock ("elteno login", 99);
+			SSWYUILoading.Instance.Prog_Show ("elteno login");
 			Main.instance.isServerOn = true;
 		}
 		/// <summary>

@@ -31,7 +31,7 @@ namespace BririBex
                 SendNotification("FriendLobbyMediatorloginfriendhallok");
                 RALREVANRoomPController roomProxy = Facade.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
                 // The friend advert is shown only when the room proxy reports lobby mode.
-                if (roomProxy.EnterLobbyModeVriSuf)
+                if (roomProxy.EnterLobbyMode)
                 {
                     ShowFriendAdvert();
                 }
@@ -64,7 +64,7 @@ namespace BririBex
             }
             else
             {
-                alertProxy.bCanPushToMessageQueneVriSuf = true;
+                alertProxy.bCanPushToMessageQuene = true;
             }
         }
         /// <summary>
@@ -74,14 +74,14 @@ namespace BririBex
         /// </summary>
         private void ReconneConnectHall(int err_code)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("friend table server try again");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("friend table server try again");
+            SSWYUIMask.Instance.Prog_UnLock("friend table server try again");
+            SSWYUILoading.Instance.Prog_Hide("friend table server try again");
             //来大厅
             if (Main.instance.scene == null)
             {
                 // State 1 fetches the record list. 2 fetches one record's details, and 8 fetches
                 // the club recommendation list.
-                if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetGameRecList)
+                if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.GetGameRecList)
                 {
                     if (err_code == 0)
                     {
@@ -92,18 +92,18 @@ namespace BririBex
                         showNetWorkErrorSign();
                     }
                 }
-                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetGameRecPartInfo)
+                else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.GetGameRecPartInfo)
                 {
                     if (err_code == 0)
                     {
-                        FrdGameRecList.StartGetGameRecPartInfo(RALREVANRoomPController.iGetRecordIDVriSuf);
+                        FrdGameRecList.StartGetGameRecPartInfo(RALREVANRoomPController.iGetRecordID);
                     }
                     else
                     {
                         showNetWorkErrorSign();
                     }
                 }
-                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetClubGameRecPartInfo)
+                else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.GetClubGameRecPartInfo)
                 {
                     if (err_code == 0)
                     {
@@ -115,15 +115,15 @@ namespace BririBex
                         showNetWorkErrorSign();
                     }
                 }
-                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetGameRecPartVideo)
+                else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.GetGameRecPartVideo)
                 {
                     // State 3 starts video playback only when a video code is set. An empty code
                     // does nothing, even on success.
                     if (err_code == 0)
                     {
-                        if (!string.IsNullOrEmpty(RALREVANRoomPController.sVideoCodeVriSuf))
+                        if (!string.IsNullOrEmpty(RALREVANRoomPController.sVideoCode))
                         {
-                            FrdGameRecList.StartGetGameRecPartVideo(RALREVANRoomPController.sVideoCodeVriSuf);
+                            FrdGameRecList.StartGetGameRecPartVideo(RALREVANRoomPController.sVideoCode);
                         }
                     }
                     else
@@ -131,7 +131,7 @@ namespace BririBex
                         showNetWorkErrorSign();
                     }
                 }
-                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.FastStartGetGameRecPartVideo)
+                else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.FastStartGetGameRecPartVideo)
                 {
                     // State 4 plays a video code handed in from outside. It locks the playback
                     // mask before the request and closes public alerts.
@@ -140,8 +140,8 @@ namespace BririBex
                         RALREVANPlayBackPController proxy = GameFacade.Instance.RetrieveProxy("PlayBackProxy") as RALREVANPlayBackPController;
                         if (!string.IsNullOrEmpty(proxy.extern_video_code))
                         {
-                            SSWYUIMask.InstanceVriSuf.Prog_Lock("fast start playback");
-                            SSWYUILoading.InstanceVriSuf.Prog_Show("fast start playback");
+                            SSWYUIMask.Instance.Prog_Lock("fast start playback");
+                            SSWYUILoading.Instance.Prog_Show("fast start playback");
 
                             int cmd = FrdGameRecList.StartGetGameRecPartVideo(proxy.extern_video_code);
                             GameFacade.Instance.SendNotification("AlertMediatorexitalertpublic");
@@ -152,10 +152,10 @@ namespace BririBex
                         showNetWorkErrorSign();
                     }
                 }
-                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetCreateRoomClubList)
+                else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.GetCreateRoomClubList)
                 {
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
+                    SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
+                    SSWYUILoading.Instance.Prog_Hide("openfriendclub");
 
                     if (err_code == 0)
                     {
@@ -166,10 +166,10 @@ namespace BririBex
                         showNetWorkErrorSign();
                     }
                 }
-                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.OpenClub)
+                else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.OpenClub)
                 {
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
+                    SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
+                    SSWYUILoading.Instance.Prog_Hide("openfriendclub");
 
                     // State 6 treats zero and negative codes as success, whereas the other states
                     // check for exactly 0.
@@ -182,25 +182,25 @@ namespace BririBex
                         SendNotification("open club");
                     }
                 }
-                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.ExitClub)
+                else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.ExitClub)
                 {
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
+                    SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
+                    SSWYUILoading.Instance.Prog_Hide("openfriendclub");
 
                     if (err_code == 0)
                     {
                         // State 7 locks the mask again before calling the club-exit request, so
                         // the spinner stays up while that request runs.
-                        SSWYUIMask.InstanceVriSuf.Prog_Lock("openfriendclub", 99);
-                        SSWYUILoading.InstanceVriSuf.Prog_Show("openfriendclub");
-                        int result = FrdClub.ClickExitClub(RALREVANRoomPController.iCurrentClubIdVriSuf);
+                        SSWYUIMask.Instance.Prog_Lock("openfriendclub", 99);
+                        SSWYUILoading.Instance.Prog_Show("openfriendclub");
+                        int result = FrdClub.ClickExitClub(RALREVANRoomPController.iCurrentClubId);
                     }
                     else
                     {
                         showNetWorkErrorSign();
                     }
                 }
-                else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.CreateCustomRoom)
+                else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.CreateCustomRoom)
                 {
                     if (err_code == 0)
                     {
@@ -229,7 +229,7 @@ namespace BririBex
 
                 if (err_code == 0)
                 {
-                    if (RALREVANGameCamera.InstanceVriSuf.UICameraVriSuf.GetComponent<UICamera>().enabled)
+                    if (RALREVANGameCamera.Instance.UICamera.GetComponent<UICamera>().enabled)
                     {
                         SendNotification("open club");
                     }
@@ -271,8 +271,8 @@ namespace BririBex
             }
             else
             {
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("friend table server try again", 99);
-                SSWYUILoading.InstanceVriSuf.Prog_Show("friend table server try again");
+                SSWYUIMask.Instance.Prog_Lock("friend table server try again", 99);
+                SSWYUILoading.Instance.Prog_Show("friend table server try again");
 
                 RALREVANRoomPController roomProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
                 roomProxy.Prog_LoginFriendRoomHall();
@@ -298,30 +298,30 @@ namespace BririBex
         {
             GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("330022"), RALREVANTextManager.Instance.GetByID("130080"), RALREVANTextManager.Instance.GetByID("260006"), RALREVANTextManager.Instance.GetByID("130003"), doNotTryAgain, networkTryAgain, BtnColor.red, BtnColor.green, false));
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("fast start playback");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("fast start playback");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediator");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediator");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorget all record");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorget all record");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorget detail record");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorget detail record");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorshow record by video code");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorshow record by video code");
+            SSWYUIMask.Instance.Prog_UnLock("fast start playback");
+            SSWYUILoading.Instance.Prog_Hide("fast start playback");
+            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediator");
+            SSWYUILoading.Instance.Prog_Hide("FriendClubMediator");
+            SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget all record");
+            SSWYUILoading.Instance.Prog_Hide("RecordMediatorget all record");
+            SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget detail record");
+            SSWYUILoading.Instance.Prog_Hide("RecordMediatorget detail record");
+            SSWYUIMask.Instance.Prog_UnLock("RecordMediatorshow record by video code");
+            SSWYUILoading.Instance.Prog_Hide("RecordMediatorshow record by video code");
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("friend table server try again");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("friend table server try again");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
+            SSWYUIMask.Instance.Prog_UnLock("friend table server try again");
+            SSWYUILoading.Instance.Prog_Hide("friend table server try again");
+            SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
+            SSWYUILoading.Instance.Prog_Hide("openfriendclub");
             //俱乐部
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediatorcancerroom");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediatorcancerroom");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediatorRunTimeScore");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediatorRunTimeScore");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediatorleave");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediatorleave");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediatorchangclub");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediatorchangclub");
+            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorcancerroom");
+            SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorcancerroom");
+            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorRunTimeScore");
+            SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorRunTimeScore");
+            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorleave");
+            SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorleave");
+            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorchangclub");
+            SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorchangclub");
         }
 
         /// <summary>
@@ -330,24 +330,24 @@ namespace BririBex
         /// </summary>
         private void doNotTryAgain()
         {
-            RALREVANRoomPController.iReconnectFriendHallStateVriSuf = -1;
+            RALREVANRoomPController.iReconnectFriendHallState = -1;
             RALREVANPlayBackPController proxy = GameFacade.Instance.RetrieveProxy("PlayBackProxy") as RALREVANPlayBackPController;
             proxy.extern_video_code = string.Empty;
 
-            RALREVANRoomPController.iGetRecordIDVriSuf = 0;
-            RALREVANRoomPController.sVideoCodeVriSuf = string.Empty;
+            RALREVANRoomPController.iGetRecordID = 0;
+            RALREVANRoomPController.sVideoCode = string.Empty;
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorget all record");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorget all record");
+            SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget all record");
+            SSWYUILoading.Instance.Prog_Hide("RecordMediatorget all record");
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorget detail record");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorget detail record");
+            SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget detail record");
+            SSWYUILoading.Instance.Prog_Hide("RecordMediatorget detail record");
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorshow record by video code");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorshow record by video code");
+            SSWYUIMask.Instance.Prog_UnLock("RecordMediatorshow record by video code");
+            SSWYUILoading.Instance.Prog_Hide("RecordMediatorshow record by video code");
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("friend table server try again");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("friend table server try again");
+            SSWYUIMask.Instance.Prog_UnLock("friend table server try again");
+            SSWYUILoading.Instance.Prog_Hide("friend table server try again");
         }
     }
 

@@ -65,16 +65,16 @@ namespace BririBex
             this.ViewComponent = new RALREVANLoginVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Login));
             // Every handler added here except loadFinish is removed in OnRemove; keep the two
             // lists matched when adding events.
-            this.ViewComponent.exitVriSuf += new Action<bool>(this.Prog_ExitApp);
-            this.ViewComponent.onClickFastLoginVriSuf += new Action(this.Prog_OnClickFastLogin);
-            this.ViewComponent.getPwdVriSuf += new Action(this.Prog_GetClick);
-            this.ViewComponent.loginVriSuf += new Action<string, string, bool>(this.Prog_OnLogin);
-            this.ViewComponent.onRegistVriSuf += new Action<RegisterBody>(this.Prog_OnRegist);
+            this.ViewComponent.exit += new Action<bool>(this.Prog_ExitApp);
+            this.ViewComponent.onClickFastLogin += new Action(this.Prog_OnClickFastLogin);
+            this.ViewComponent.getPwd += new Action(this.Prog_GetClick);
+            this.ViewComponent.login += new Action<string, string, bool>(this.Prog_OnLogin);
+            this.ViewComponent.onRegist += new Action<RegisterBody>(this.Prog_OnRegist);
             this.ViewComponent.loadFinish += new Action(this.Prog_LoadFinish);
-            this.ViewComponent.onRegFinishToStartGameVriSuf += new Action(this.Prog_OnRegFinishToStartGame);
-            this.ViewComponent.onCheckNameVriSuf += new Action<string>(this.Prog_OnCheckName);
-            this.ViewComponent.registByWechatVriSuf += new Action(this.Prog_RegistByWechat);
-            this.ViewComponent.btnClickSeltMultAccountVriSuf += new Action<string, string>(this.Prog_BtnClickSeltMultAccount);
+            this.ViewComponent.onRegFinishToStartGame += new Action(this.Prog_OnRegFinishToStartGame);
+            this.ViewComponent.onCheckName += new Action<string>(this.Prog_OnCheckName);
+            this.ViewComponent.registByWechat += new Action(this.Prog_RegistByWechat);
+            this.ViewComponent.btnClickSeltMultAccount += new Action<string, string>(this.Prog_BtnClickSeltMultAccount);
             this.ViewComponent.Prog_Show();
             // The base Init is called only after the view is built and shown, so base logic sees a
             // live ViewComponent.
@@ -94,15 +94,15 @@ namespace BririBex
         {
             // OnRemove dereferences ViewComponent, but Prog_GoToLoginAndExit sets it to null.
             // Removing the mediator after a login or exit will throw here.
-            this.ViewComponent.exitVriSuf -= new Action<bool>(this.Prog_ExitApp);
-            this.ViewComponent.onClickFastLoginVriSuf -= new Action(this.Prog_OnClickFastLogin);
-            this.ViewComponent.getPwdVriSuf -= new Action(this.Prog_GetClick);
-            this.ViewComponent.loginVriSuf -= new Action<string, string, bool>(this.Prog_OnLogin);
-            this.ViewComponent.onRegistVriSuf -= new Action<RegisterBody>(this.Prog_OnRegist);
-            this.ViewComponent.onCheckNameVriSuf -= new Action<string>(this.Prog_OnCheckName);
-            this.ViewComponent.onRegFinishToStartGameVriSuf -= new Action(this.Prog_OnRegFinishToStartGame);
-            this.ViewComponent.registByWechatVriSuf -= new Action(this.Prog_RegistByWechat);
-            this.ViewComponent.btnClickSeltMultAccountVriSuf -= new Action<string, string>(this.Prog_BtnClickSeltMultAccount);
+            this.ViewComponent.exit -= new Action<bool>(this.Prog_ExitApp);
+            this.ViewComponent.onClickFastLogin -= new Action(this.Prog_OnClickFastLogin);
+            this.ViewComponent.getPwd -= new Action(this.Prog_GetClick);
+            this.ViewComponent.login -= new Action<string, string, bool>(this.Prog_OnLogin);
+            this.ViewComponent.onRegist -= new Action<RegisterBody>(this.Prog_OnRegist);
+            this.ViewComponent.onCheckName -= new Action<string>(this.Prog_OnCheckName);
+            this.ViewComponent.onRegFinishToStartGame -= new Action(this.Prog_OnRegFinishToStartGame);
+            this.ViewComponent.registByWechat -= new Action(this.Prog_RegistByWechat);
+            this.ViewComponent.btnClickSeltMultAccount -= new Action<string, string>(this.Prog_BtnClickSeltMultAccount);
             base.OnRemove();
         }
 
@@ -210,7 +210,7 @@ namespace BririBex
                         }
                         else if (this.ViewComponent != null)
                         {
-                            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 9);
+                            SSWYUIMask.Instance.Prog_Lock(NAME, 9);
                         }
                     }
                     else
@@ -271,7 +271,7 @@ namespace BririBex
             this._keepPwd = keepPwd;
             // Matches the typed name case-insensitively against remembered accounts and adopts the
             // stored casing. If several keys match, the last one wins.
-            foreach (string str in this.ViewComponent.accountsVriSuf.Keys)
+            foreach (string str in this.ViewComponent.accounts.Keys)
             {
                 if (str.ToLower() == name.ToLower())
                 {
@@ -320,7 +320,7 @@ namespace BririBex
         /// </summary>
         private void Prog_GoToLoginAndExit()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
             if (this.finish != null)
             {
                 this.finish(true);

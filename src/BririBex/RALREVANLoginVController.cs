@@ -10,40 +10,40 @@ namespace BririBex
 
 	public class RALREVANLoginVController : RALREVANViewBase
 	{
-		private Transform _panelVriSuf;
-		private Transform _winVriSuf;
-		private Transform _phoneVriSuf;
-		private Transform _registerVriSuf;
-		private Transform _registerFinishVriSuf;
-		private Transform _forget_accountVriSuf; //找回密碼
-		private bool _isShowVriSuf = false;
-		private UIInput _loginNameVriSuf;
-		private UIInput _loginPwdVriSuf;
-		private GameObject _goLoginNameVriSuf;
-		private GameObject _goLoginPwdVriSuf;
+		private Transform _panel;
+		private Transform _win;
+		private Transform _phone;
+		private Transform _register;
+		private Transform _registerFinish;
+		private Transform _forget_account; //找回密碼
+		private bool _isShow = false;
+		private UIInput _loginName;
+		private UIInput _loginPwd;
+		private GameObject _goLoginName;
+		private GameObject _goLoginPwd;
 
 		public RALREVANLoginVController(SSWYUIAsset asset) : base(asset)
 		{
 		}
 
-		public Action getPwdVriSuf;
-		public Action<bool> exitVriSuf;
+		public Action getPwd;
+		public Action<bool> exit;
 
-		public Action<string, string, bool> loginVriSuf;
+		public Action<string, string, bool> login;
 
-		private Dictionary<string, RALREVANAccount> _accountsVriSuf;
+		private Dictionary<string, RALREVANAccount> _accounts;
 
-		public Dictionary<string, RALREVANAccount> accountsVriSuf
+		public Dictionary<string, RALREVANAccount> accounts
 		{
-			get { return _accountsVriSuf; }
-			set { _accountsVriSuf = value; }
+			get { return _accounts; }
+			set { _accounts = value; }
 		}
 
-		private UIPopupList _userlistVriSuf;
-		bool isInitVriSuf = false;
-		private UIToggle _rememberVriSuf;
-		private UIToggle _readVriSuf;
-		public Action onClickFastLoginVriSuf;
+		private UIPopupList _userlist;
+		bool isInit = false;
+		private UIToggle _remember;
+		private UIToggle _read;
+		public Action onClickFastLogin;
 		/// <summary>
 		/// The panel and field lookups happen before the handlers are wired, because the handlers
 		/// read these transforms. The mask is released from loading and then locked again under
@@ -53,187 +53,187 @@ namespace BririBex
 		{
 			base.Prog_InitView();
 
-			_panelVriSuf = _view.transform;
-			_winVriSuf = _panelVriSuf.Find("Panel_win");
-			_phoneVriSuf = _panelVriSuf.Find("Panel_phone");
-			_registerVriSuf = _panelVriSuf.Find("Panel_reg");
-			_registerFinishVriSuf = _panelVriSuf.Find("PanelRegFinish");
-			_forget_accountVriSuf = _panelVriSuf.Find("forget_account");
-			UIEventListener.Get(_forget_accountVriSuf.gameObject).onClick += Prog_GetClick;
+			_panel = _view.transform;
+			_win = _panel.Find("Panel_win");
+			_phone = _panel.Find("Panel_phone");
+			_register = _panel.Find("Panel_reg");
+			_registerFinish = _panel.Find("PanelRegFinish");
+			_forget_account = _panel.Find("forget_account");
+			UIEventListener.Get(_forget_account.gameObject).onClick += Prog_GetClick;
 
-			_rememberVriSuf = _winVriSuf.Find("btn_rem").GetComponent<UIToggle>();
+			_remember = _win.Find("btn_rem").GetComponent<UIToggle>();
 			
-			_winVriSuf.gameObject.SetActive(true);
-			_phoneVriSuf.gameObject.SetActive(false);
+			_win.gameObject.SetActive(true);
+			_phone.gameObject.SetActive(false);
 
-			_loginNameVriSuf = _winVriSuf.Find("input_name").GetComponent<UIInput>();
-			_loginNameVriSuf.value = RALREVANTextManager.Instance.GetByID("220038");
-			_loginPwdVriSuf = _winVriSuf.Find("input_pwd").GetComponent<UIInput>();
-			_loginPwdVriSuf.value = RALREVANTextManager.Instance.GetByID("220039");
+			_loginName = _win.Find("input_name").GetComponent<UIInput>();
+			_loginName.value = RALREVANTextManager.Instance.GetByID("220038");
+			_loginPwd = _win.Find("input_pwd").GetComponent<UIInput>();
+			_loginPwd.value = RALREVANTextManager.Instance.GetByID("220039");
 
-			_winVriSuf.Find("input_name/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220038");
-			_winVriSuf.Find("input_pwd/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220039");
+			_win.Find("input_name/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220038");
+			_win.Find("input_pwd/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220039");
 
-			_userlistVriSuf = _winVriSuf.Find("list_user").GetComponent<UIPopupList>();
-			_userlistVriSuf.fontSize = 24;
+			_userlist = _win.Find("list_user").GetComponent<UIPopupList>();
+			_userlist.fontSize = 24;
 			
-			UIEventListener.Get(_rememberVriSuf.gameObject).onActivate += Prog_OnUIToggleChange;
+			UIEventListener.Get(_remember.gameObject).onActivate += Prog_OnUIToggleChange;
 			InitRegister();
-			UIEventListener.Get(_winVriSuf.Find("btn_getpwd").gameObject).onClick += Prog_GetClick;
-			UIEventListener.Get(_phoneVriSuf.Find("login/btn_getpwd").gameObject).onClick += Prog_GetClick;
+			UIEventListener.Get(_win.Find("btn_getpwd").gameObject).onClick += Prog_GetClick;
+			UIEventListener.Get(_phone.Find("login/btn_getpwd").gameObject).onClick += Prog_GetClick;
 
-			GameObject goLogin = _winVriSuf.Find("btn_login").gameObject;
+			GameObject goLogin = _win.Find("btn_login").gameObject;
 			EffectButtonEvent.Get(goLogin).SetTarget(goLogin, goLogin);
 			EffectButtonEvent.Get(goLogin).SetPlayTweenFinishCallBackWithObj(Prog_LoginClick);
 
-			GameObject phoneLogin = _phoneVriSuf.Find("login/btn_login").gameObject;
+			GameObject phoneLogin = _phone.Find("login/btn_login").gameObject;
 			EffectButtonEvent.Get(phoneLogin).SetTarget(phoneLogin, phoneLogin);
 			EffectButtonEvent.Get(phoneLogin).SetPlayTweenFinishCallBackWithObj(Prog_LoginClick);
 			// Down-navigation from the name field to the password field is set only when the
 			// component is newly added. An existing component keeps its own setting.
-			UIKeyNavigation _loginNamekey = _loginNameVriSuf.GetComponent<UIKeyNavigation>();
+			UIKeyNavigation _loginNamekey = _loginName.GetComponent<UIKeyNavigation>();
 			if (_loginNamekey == null)
 			{
-				_loginNamekey = _loginNameVriSuf.gameObject.AddComponent<UIKeyNavigation>();
-				_loginNamekey.onDown = _loginPwdVriSuf.gameObject;
+				_loginNamekey = _loginName.gameObject.AddComponent<UIKeyNavigation>();
+				_loginNamekey.onDown = _loginPwd.gameObject;
 			}
-			UIEventListener.Get(_loginNameVriSuf.gameObject).onSelect += Prog_OnSelectName;
-			UIEventListener.Get(_loginPwdVriSuf.gameObject).onSelect += Prog_OnSelectPwd;
+			UIEventListener.Get(_loginName.gameObject).onSelect += Prog_OnSelectName;
+			UIEventListener.Get(_loginPwd.gameObject).onSelect += Prog_OnSelectPwd;
 
-			EventDelegate.Add(_loginNameVriSuf.onChange, Prog_OnValueChange);
+			EventDelegate.Add(_loginName.onChange, Prog_OnValueChange);
 
-			EventDelegate.Add(_loginPwdVriSuf.onChange, Prog_OnPasswordValueChange);
+			EventDelegate.Add(_loginPwd.onChange, Prog_OnPasswordValueChange);
 
-			EventDelegate.Add(_userlistVriSuf.onChange, Prog_PopListCallBack);
+			EventDelegate.Add(_userlist.onChange, Prog_PopListCallBack);
 
-			if (_isShowVriSuf)
+			if (_isShow)
 				_view.SetActive(true);
 
-			_accountsVriSuf = new Dictionary<string, RALREVANAccount>();
+			_accounts = new Dictionary<string, RALREVANAccount>();
 
-			GameObject btnLoginShow = _phoneVriSuf.Find("btn_Show").gameObject;
+			GameObject btnLoginShow = _phone.Find("btn_Show").gameObject;
 			EffectButtonEvent.Get(btnLoginShow).SetTarget(btnLoginShow, btnLoginShow);
 			EffectButtonEvent.Get(btnLoginShow).SetPlayTweenFinishCallBackWithObj(Prog_ShowLogin);
 
 			//快速登录按钮
-			quickStartVriSuf = _phoneVriSuf.Find("btn_quickstart").gameObject;
+			quickStart = _phone.Find("btn_quickstart").gameObject;
 
-			EffectButtonEvent.Get(quickStartVriSuf).SetTarget(quickStartVriSuf, quickStartVriSuf);
-			EffectButtonEvent.Get(quickStartVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_QuickStart);
+			EffectButtonEvent.Get(quickStart).SetTarget(quickStart, quickStart);
+			EffectButtonEvent.Get(quickStart).SetPlayTweenFinishCallBackWithObj(Prog_QuickStart);
 
-			btnregistByWechatVriSuf = _phoneVriSuf.Find("btn_WX");
-			panel_SelectAccountVriSuf = _panelVriSuf.Find("Panel_SelectAccount");
-			panel_SelectAccountVriSuf.gameObject.SetActive(false);
+			btnregistByWechat = _phone.Find("btn_WX");
+			panel_SelectAccount = _panel.Find("Panel_SelectAccount");
+			panel_SelectAccount.gameObject.SetActive(false);
 
 			string byID = RALREVANTextManager.Instance.GetByID("260046");
 			// The split result is not used below. The WeChat button is hidden no matter what the
 			// text holds.
 			string[] browsers = byID.Split(new char[]{ ';' });
 			//隐藏微信登录按钮
-			btnregistByWechatVriSuf.gameObject.SetActive(false);
-			_phoneVriSuf.Find("login/background").gameObject.SetActive(true);
+			btnregistByWechat.gameObject.SetActive(false);
+			_phone.Find("login/background").gameObject.SetActive(true);
 
-			UILabel version_company_text = _panelVriSuf.Find("Label_company").GetComponent<UILabel>();
+			UILabel version_company_text = _panel.Find("Label_company").GetComponent<UILabel>();
 			string contractor = RALREVANTextManager.Instance.GetByID("220053",RALREVANEntry.instance.VERSION_ID+"_"+1);
 			version_company_text.text = contractor;
 
-			UILabel version_phonenum_lable = _panelVriSuf.Find("Label_phonenum").GetComponent<UILabel>();
+			UILabel version_phonenum_lable = _panel.Find("Label_phonenum").GetComponent<UILabel>();
 			version_phonenum_lable.text = RALREVANTextManager.Instance.GetByID("220054");
 
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("elteno login");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("elteno login");
+			SSWYUIMask.Instance.Prog_UnLock("elteno login");
+			SSWYUILoading.Instance.Prog_Hide("elteno login");
 
-			SSWYUIMask.InstanceVriSuf.Prog_Lock("LoginMediator", 9);
+			SSWYUIMask.Instance.Prog_Lock("LoginMediator", 9);
 		}
 
 		#region 注册
-		public Action<RegisterBody> onRegistVriSuf;
-		public Action<string> onCheckNameVriSuf;
-		public Action onRegFinishToStartGameVriSuf;
+		public Action<RegisterBody> onRegist;
+		public Action<string> onCheckName;
+		public Action onRegFinishToStartGame;
 		private void InitRegister()
 		{
-			UIEventListener.Get(_winVriSuf.Find("btn_reg").gameObject).onClick += Prog_ShowRegister;
-			UIEventListener.Get(_registerVriSuf.Find("btn_exit").gameObject).onClick += Prog_ExitRegister;
-			UIEventListener.Get(_registerVriSuf.Find("btn_protocol").gameObject).onClick += Prog_ShowProtocol;
-			_readVriSuf = _registerVriSuf.Find("btn_read").GetComponent<UIToggle>();
-			_readVriSuf.startsActive = true;
-			_registerFinishVriSuf.gameObject.SetActive(false);
+			UIEventListener.Get(_win.Find("btn_reg").gameObject).onClick += Prog_ShowRegister;
+			UIEventListener.Get(_register.Find("btn_exit").gameObject).onClick += Prog_ExitRegister;
+			UIEventListener.Get(_register.Find("btn_protocol").gameObject).onClick += Prog_ShowProtocol;
+			_read = _register.Find("btn_read").GetComponent<UIToggle>();
+			_read.startsActive = true;
+			_registerFinish.gameObject.SetActive(false);
 			
-			GameObject btnRegister = _registerFinishVriSuf.Find("bg/btnStartGame").gameObject;
+			GameObject btnRegister = _registerFinish.Find("bg/btnStartGame").gameObject;
 			EffectButtonEvent.Get(btnRegister).SetTarget(btnRegister, btnRegister);
 			EffectButtonEvent.Get(btnRegister).SetPlayTweenFinishCallBackWithObj(Prog_StartGame);
 
-			_registerVriSuf.Find("background/title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130095");
-			_registerVriSuf.Find("Label_zc").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130097");
-			_registerVriSuf.Find("Label_zcdesc").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130098");
-			_registerVriSuf.Find("Label_attention").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130105");
-			_registerVriSuf.Find("Label_lj").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130113");
-			_registerVriSuf.Find("Label_ljesc").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130114");
-			_registerVriSuf.Find("Label_account").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130106");
-			_registerVriSuf.Find("Label_pwd").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130107");
-			_registerVriSuf.Find("Label_cpwd").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130108");
-			_registerVriSuf.Find("Label_name").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130110");
-			_registerVriSuf.Find("Label_id").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130111");
-			_registerVriSuf.Find("Label_phone").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130112");
-			_registerVriSuf.Find("Label_safe").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130109");	
-			_registerVriSuf.Find("btn_read/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130115");
-			_registerVriSuf.Find("btn_register/Sprite").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130116");
-			_registerVriSuf.Find("btn_protocol").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130117");
+			_register.Find("background/title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130095");
+			_register.Find("Label_zc").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130097");
+			_register.Find("Label_zcdesc").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130098");
+			_register.Find("Label_attention").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130105");
+			_register.Find("Label_lj").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130113");
+			_register.Find("Label_ljesc").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130114");
+			_register.Find("Label_account").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130106");
+			_register.Find("Label_pwd").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130107");
+			_register.Find("Label_cpwd").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130108");
+			_register.Find("Label_name").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130110");
+			_register.Find("Label_id").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130111");
+			_register.Find("Label_phone").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130112");
+			_register.Find("Label_safe").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130109");	
+			_register.Find("btn_read/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130115");
+			_register.Find("btn_register/Sprite").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130116");
+			_register.Find("btn_protocol").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130117");
 
-			_registerFinishVriSuf.Find("bg/top/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130132");
-			_registerFinishVriSuf.Find("bg/down/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130133");
-			_registerFinishVriSuf.Find("bg/down/award1/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130134");
-			_registerFinishVriSuf.Find("bg/down/award2/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130135");
-			_registerFinishVriSuf.Find("bg/down/award3/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130136");
-			_registerFinishVriSuf.Find("bg/btnStartGame/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130137");
-			_registerFinishVriSuf.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130140");
+			_registerFinish.Find("bg/top/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130132");
+			_registerFinish.Find("bg/down/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130133");
+			_registerFinish.Find("bg/down/award1/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130134");
+			_registerFinish.Find("bg/down/award2/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130135");
+			_registerFinish.Find("bg/down/award3/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130136");
+			_registerFinish.Find("bg/btnStartGame/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130137");
+			_registerFinish.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130140");
 		
 			#region 注册名称输入框
-			_nickVriSuf = _registerVriSuf.Find("input_account").GetComponent<UIInput>();
-			UIEventListener.Get(_nickVriSuf.gameObject).onSelect += Prog_OnRegisterName;
+			_nick = _register.Find("input_account").GetComponent<UIInput>();
+			UIEventListener.Get(_nick.gameObject).onSelect += Prog_OnRegisterName;
 			#endregion
 
 
 			#region 密码输入框
-			_passwordVriSuf = _registerVriSuf.Find("input_pwd").GetComponent<UIInput>();
-			UIEventListener.Get(_passwordVriSuf.gameObject).onSelect += Prog_OnRegisterPwd;
-			EventDelegate.Add(_passwordVriSuf.onChange, Prog_OnPasswordChange);
+			_password = _register.Find("input_pwd").GetComponent<UIInput>();
+			UIEventListener.Get(_password.gameObject).onSelect += Prog_OnRegisterPwd;
+			EventDelegate.Add(_password.onChange, Prog_OnPasswordChange);
 			#endregion
 
 
 			#region 重复密码输入框
-			_cpwdVriSuf = _registerVriSuf.Find("input_cpwd").GetComponent<UIInput>();
-			UIEventListener.Get(_cpwdVriSuf.gameObject).onSelect += Prog_OnRegisterConfirm;
+			_cpwd = _register.Find("input_cpwd").GetComponent<UIInput>();
+			UIEventListener.Get(_cpwd.gameObject).onSelect += Prog_OnRegisterConfirm;
 			#endregion
 
 
 			#region 姓名输入框
-			_nameVriSuf = _registerVriSuf.Find("input_name").GetComponent<UIInput>();
-			UIEventListener.Get(_nameVriSuf.gameObject).onSelect += Prog_OnRegisterNick;
+			_name = _register.Find("input_name").GetComponent<UIInput>();
+			UIEventListener.Get(_name.gameObject).onSelect += Prog_OnRegisterNick;
 			#endregion
 
 
 			#region 身份证输入框
-			_idVriSuf = _registerVriSuf.Find("input_id").GetComponent<UIInput>();
-			UIEventListener.Get(_idVriSuf.gameObject).onSelect += Prog_OnRegisterID;
+			_id = _register.Find("input_id").GetComponent<UIInput>();
+			UIEventListener.Get(_id.gameObject).onSelect += Prog_OnRegisterID;
 			#endregion
 
 
 			#region 手机号输入框
-			_phoneNumVriSuf = _registerVriSuf.Find("input_phone").GetComponent<UIInput>();
+			_phoneNum = _register.Find("input_phone").GetComponent<UIInput>();
 			#endregion
 			
 			Prog_OnPasswordChange();
 			
-			GameObject btnReg = _registerVriSuf.Find("btn_register").gameObject;
+			GameObject btnReg = _register.Find("btn_register").gameObject;
 			EffectButtonEvent.Get(btnReg).SetTarget(btnReg, btnReg);
 			EffectButtonEvent.Get(btnReg).SetPlayTweenFinishCallBackWithObj(Prog_OnRegister);
 		}
 
 		public void Prog_HideRegView()
 		{
-			_registerVriSuf.gameObject.SetActive(false);
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("LoginMediator");
+			_register.gameObject.SetActive(false);
+			SSWYUIMask.Instance.Prog_UnLock("LoginMediator");
 		}
 
 		/// <summary>
@@ -244,21 +244,21 @@ namespace BririBex
 		{
 			if (flag==true)
 			{
-				SSWYUIMask.InstanceVriSuf.Prog_Lock("LoginMediator", 13);
+				SSWYUIMask.Instance.Prog_Lock("LoginMediator", 13);
 				RALREVANInputMng.instance.Stop("LoginReg");
 			}
 			else
 			{
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock("LoginMediator");
+				SSWYUIMask.Instance.Prog_UnLock("LoginMediator");
 				RALREVANInputMng.instance.Start("LoginReg");
 			}
 			
-			_registerFinishVriSuf.gameObject.SetActive(flag);
+			_registerFinish.gameObject.SetActive(flag);
 		}
 		
 		private void Prog_StartGame(GameObject go)
 		{
-			onRegFinishToStartGameVriSuf();
+			onRegFinishToStartGame();
 		}
 		#endregion 注册
 
@@ -271,7 +271,7 @@ namespace BririBex
 			else
 			{
 				go.transform.Find("alert").gameObject.SetActive(false);
-				_loginNameVriSuf.transform.Find("message").GetComponent<UILabel>().text = string.Empty;
+				_loginName.transform.Find("message").GetComponent<UILabel>().text = string.Empty;
 			}
 		}
 		
@@ -284,17 +284,17 @@ namespace BririBex
 			else
 			{
 				go.transform.Find("alert").gameObject.SetActive(false);
-				_loginPwdVriSuf.transform.Find("message").GetComponent<UILabel>().text = string.Empty;
+				_loginPwd.transform.Find("message").GetComponent<UILabel>().text = string.Empty;
 				//resetPos
-				_loginPwdVriSuf.selectionStart = _loginPwdVriSuf.value.Length;
-				_loginPwdVriSuf.selectionEnd = _loginPwdVriSuf.value.Length;
+				_loginPwd.selectionStart = _loginPwd.value.Length;
+				_loginPwd.selectionEnd = _loginPwd.value.Length;
 			}
 		}
 		
 		void Prog_PopListCallBack()
 		{
-			_loginNameVriSuf.value = _userlistVriSuf.value;
-			_loginNameVriSuf.transform.Find("message").GetComponent<UILabel>().text = string.Empty;
+			_loginName.value = _userlist.value;
+			_loginName.transform.Find("message").GetComponent<UILabel>().text = string.Empty;
 			
 			List<string> abc = null;
 			if (PlayerPrefs.HasKey("loginname"))
@@ -304,29 +304,29 @@ namespace BririBex
 				// "loginname" is a URL-escaped, comma-separated list of remembered names. Empty
 				// entries are dropped, so a trailing comma does no harm. The toggle reflects
 				// whether the picked name is in that list.
-				_rememberVriSuf.value = abc.Contains(_loginNameVriSuf.value);
+				_remember.value = abc.Contains(_loginName.value);
 			}
 
 			Prog_CheckeName();
 			// A password is filled only when the chosen name is a saved account and is also in the
 			// remembered-names list in PlayerPrefs. The plain password wins when present, and the
 			// stored hash is used when it is empty.
-			if (_accountsVriSuf.ContainsKey(_loginNameVriSuf.value) && abc!= null && abc.Contains(_loginNameVriSuf.value))
+			if (_accounts.ContainsKey(_loginName.value) && abc!= null && abc.Contains(_loginName.value))
 			{
-				if (_accountsVriSuf[_loginNameVriSuf.value].PSWVriSuf == string.Empty)
+				if (_accounts[_loginName.value].PSW == string.Empty)
 				{
-					_loginPwdVriSuf.value = _accountsVriSuf[_loginNameVriSuf.value].MD5PWDVriSuf;
+					_loginPwd.value = _accounts[_loginName.value].MD5PWD;
 				}
 				else
 				{
-					_loginPwdVriSuf.value = _accountsVriSuf[_loginNameVriSuf.value].PSWVriSuf;
+					_loginPwd.value = _accounts[_loginName.value].PSW;
 				}
 				Prog_CheckPwd();
 			}
 			else
 			{
-				_loginPwdVriSuf.value = string.Empty;
-				_loginPwdVriSuf.transform.Find("message").GetComponent<UILabel>().text = string.Empty;
+				_loginPwd.value = string.Empty;
+				_loginPwd.transform.Find("message").GetComponent<UILabel>().text = string.Empty;
 			}
 		}
 		
@@ -339,28 +339,28 @@ namespace BririBex
 
 		public void Prog_ShowUI(Dictionary<string, RALREVANAccount> accounts)
 		{
-			_accountsVriSuf = accounts;
+			_accounts = accounts;
 			_view.SetActive(true);
 			
 			RALREVANAccountPController accountProxy = GameFacade.Instance.RetrieveProxy("AccountProxy") as RALREVANAccountPController;
 			
-			_userlistVriSuf.ambigiousFont = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
-			_userlistVriSuf.items.Clear();
+			_userlist.ambigiousFont = RALREVANGameFont.Instance.font;
+			_userlist.items.Clear();
 			
 			string currentuser = string.Empty;
 			List<RALREVANAccount> list = new List<RALREVANAccount>(accounts.Values);
 			RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 			foreach (RALREVANAccount item in list)
 			{
-				_userlistVriSuf.items.Insert(0, item.UserNameVriSuf);
-				currentuser = item.UserNameVriSuf;
+				_userlist.items.Insert(0, item.UserName);
+				currentuser = item.UserName;
 			}
 			// Accounts are inserted at the front, so the one enumerated last ends up first.
 			// Trimming from the tail keeps at most 5 names. With 7 accounts, the first two
 			// enumerated are dropped.
-			while (_userlistVriSuf.items.Count > 5)
+			while (_userlist.items.Count > 5)
 			{
-				_userlistVriSuf.items.RemoveAt(_userlistVriSuf.items.Count - 1);
+				_userlist.items.RemoveAt(_userlist.items.Count - 1);
 			}
 
 
@@ -388,18 +388,18 @@ namespace BririBex
 			// then the last account enumerated.
 			if (string.IsNullOrEmpty(input_user_name))
 			{
-				if(string.IsNullOrEmpty(playerProxy.MyInfo.NickVriSuf) == false)
+				if(string.IsNullOrEmpty(playerProxy.MyInfo.Nick) == false)
 				{
-					_loginNameVriSuf.value = playerProxy.MyInfo.NickVriSuf;
+					_loginName.value = playerProxy.MyInfo.Nick;
 				}
 				else
 				{
-					_loginNameVriSuf.value = currentuser;
+					_loginName.value = currentuser;
 				}
 			}
 			else
 			{
-				_loginNameVriSuf.value = input_user_name;
+				_loginName.value = input_user_name;
 			}
 
 			if (string.IsNullOrEmpty(input_user_name))
@@ -408,31 +408,31 @@ namespace BririBex
 				{
 					string name = WWW.UnEscapeURL(PlayerPrefs.GetString("loginname"));
 					List<string> abc = new List<string>(name.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries));
-					_rememberVriSuf.value = abc.Contains(_loginNameVriSuf.value);
+					_remember.value = abc.Contains(_loginName.value);
 				}
 			}
 			else
 			{
-				_rememberVriSuf.value = input_rember_me.ToLower().Contains("true");
+				_remember.value = input_rember_me.ToLower().Contains("true");
 			}
 
-			Prog_Change(_loginNameVriSuf.value);
+			Prog_Change(_loginName.value);
 			// The drop-down is shown only when there are at least two names to choose from.
-			if(_userlistVriSuf.items.Count>1)
+			if(_userlist.items.Count>1)
 			{
-				_userlistVriSuf.transform.gameObject.SetActive(true);
+				_userlist.transform.gameObject.SetActive(true);
 			}
 			else
 			{
-				_userlistVriSuf.transform.gameObject.SetActive(false);
+				_userlist.transform.gameObject.SetActive(false);
 			}
 		}
 		
 		private bool isExistPopuplist(string username)
 		{
-			for (int i = 0; i < _userlistVriSuf.items.Count; i++)
+			for (int i = 0; i < _userlist.items.Count; i++)
 			{
-				if (_userlistVriSuf.items[i] == username)
+				if (_userlist.items[i] == username)
 				{
 					return true;
 				}
@@ -450,7 +450,7 @@ namespace BririBex
 		/// </summary>
 		public void Prog_Change(string name)
 		{
-			foreach (string key in _accountsVriSuf.Keys)
+			foreach (string key in _accounts.Keys)
 			{
 				if (key.ToLower() == name.ToLower())
 				{
@@ -458,42 +458,42 @@ namespace BririBex
 				}
 			}
 			
-			if (_accountsVriSuf.ContainsKey(name))
+			if (_accounts.ContainsKey(name))
 			{
 				if (isExistPopuplist(name))
 				{
-					if (string.IsNullOrEmpty(_accountsVriSuf[name].PSWVriSuf))
+					if (string.IsNullOrEmpty(_accounts[name].PSW))
 					{
-						_loginPwdVriSuf.value = _accountsVriSuf[name].MD5PWDVriSuf;
+						_loginPwd.value = _accounts[name].MD5PWD;
 					}
 					else
 					{
-						_loginPwdVriSuf.value = _accountsVriSuf[name].PSWVriSuf;
+						_loginPwd.value = _accounts[name].PSW;
 					}
 				}
 				else
 				{
-					_loginPwdVriSuf.value = string.Empty;
+					_loginPwd.value = string.Empty;
 				}
 				
-				_loginNameVriSuf.value = name;
+				_loginName.value = name;
 			}
 			else if (!PlayerPrefs.HasKey("input_user_name"))
 			{
-				_loginPwdVriSuf.value = string.Empty;
-				_loginNameVriSuf.value = string.Empty;
+				_loginPwd.value = string.Empty;
+				_loginName.value = string.Empty;
 			}
 			else
 			{
 				PlayerPrefs.DeleteKey("input_user_name");
 
 				PlayerPrefs.Save();
-				_loginPwdVriSuf.value = string.Empty;
+				_loginPwd.value = string.Empty;
 			}
 			
-			if (!_rememberVriSuf.value)
+			if (!_remember.value)
 			{
-				_loginPwdVriSuf.value = string.Empty;
+				_loginPwd.value = string.Empty;
 			}
 		}
 		
@@ -507,22 +507,22 @@ namespace BririBex
 		{
 			if (Prog_CheckeName() && Prog_CheckPwd())
 			{
-				string userName = _loginNameVriSuf.value;
-				string pwd = _loginPwdVriSuf.value;
-				if (_accountsVriSuf.ContainsKey(userName))
+				string userName = _loginName.value;
+				string pwd = _loginPwd.value;
+				if (_accounts.ContainsKey(userName))
 				{
 					// Saved accounts may hold a stored hash in place of the typed password. Any
 					// typed text that is a prefix of that hash for this account is swapped for the
 					// full hash before login, so a shortened form shown in the box still sends the
 					// complete stored value.
-					if (_accountsVriSuf[userName].MD5PWDVriSuf.StartsWith(pwd))//因为65~100的模拟密码是不一样的，所以用startswith判断
+					if (_accounts[userName].MD5PWD.StartsWith(pwd))//因为65~100的模拟密码是不一样的，所以用startswith判断
 					{
-						pwd = _accountsVriSuf[userName].MD5PWDVriSuf;
+						pwd = _accounts[userName].MD5PWD;
 					}
 				}
 				
-				if (loginVriSuf != null)
-					loginVriSuf(Prog_namechange(userName), pwd, _rememberVriSuf.value);
+				if (login != null)
+					login(Prog_namechange(userName), pwd, _remember.value);
 			}
 		}
 		
@@ -532,11 +532,11 @@ namespace BririBex
 		/// </summary>
 		private string Prog_namechange(string name)
 		{
-			foreach (RALREVANAccount acc in _accountsVriSuf.Values)
+			foreach (RALREVANAccount acc in _accounts.Values)
 			{
-				if (name.ToLower() == acc.UserNameVriSuf.ToLower())
+				if (name.ToLower() == acc.UserName.ToLower())
 				{
-					name = acc.UserNameVriSuf;
+					name = acc.UserName;
 				}
 			}
 			
@@ -549,34 +549,34 @@ namespace BririBex
 		/// </summary>
 		private void Prog_GetClick(GameObject go)
 		{
-			if (getPwdVriSuf != null)
+			if (getPwd != null)
 			{
 				if(go.transform.parent.name.Equals("Panel_win"))
 				{
-					SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(200);
+					SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
 				}
-				getPwdVriSuf();
+				getPwd();
 			}
 		}
 
 		public override void Prog_Hide()
 		{
-			_isShowVriSuf = false;
-			Prog_SetLoginState(_isShowVriSuf);
+			_isShow = false;
+			Prog_SetLoginState(_isShow);
 			base.Prog_Hide();
 		}
 		private void Prog_InitLogin()
 		{
-			_loginPwdVriSuf.value = string.Empty;
+			_loginPwd.value = string.Empty;
 		}
 		
 		private bool Prog_CheckeName()
 		{
 			bool flag = false;
-			GameObject alert = _loginNameVriSuf.transform.Find("alert").gameObject;
-			UILabel message = _loginNameVriSuf.transform.Find("message").GetComponent<UILabel>();
+			GameObject alert = _loginName.transform.Find("alert").gameObject;
+			UILabel message = _loginName.transform.Find("message").GetComponent<UILabel>();
 			
-			if (string.IsNullOrEmpty(_loginNameVriSuf.value))
+			if (string.IsNullOrEmpty(_loginName.value))
 			{
 				alert.SetActive(true);
 				message.text = RALREVANTextManager.Instance.GetByID("220060");
@@ -596,13 +596,13 @@ namespace BririBex
 		private bool Prog_CheckPwd()
 		{
 			bool flag = false;
-			GameObject alert = _loginPwdVriSuf.transform.Find("alert").gameObject;
-			UILabel message = _loginPwdVriSuf.transform.Find("message").GetComponent<UILabel>();
+			GameObject alert = _loginPwd.transform.Find("alert").gameObject;
+			UILabel message = _loginPwd.transform.Find("message").GetComponent<UILabel>();
 
 			// The empty message set here is overwritten by the length branch below, because an
 			// empty value also fails the length test. The caller only ever sees the length
 			// message.
-			if (string.IsNullOrEmpty(_loginPwdVriSuf.value))		
+			if (string.IsNullOrEmpty(_loginPwd.value))		
 			{
 				message.gameObject.SetActive(true);
 				alert.SetActive(true);
@@ -612,9 +612,9 @@ namespace BririBex
 			// The normal password length is 7 to 16 characters. Longer text passes only when the
 			// name matches a saved account and the text is a prefix of that account's stored hash.
 			// Everything else outside the range shows the length message and returns false.
-			if (_loginPwdVriSuf.value.Length < 7 || _loginPwdVriSuf.value.Length > 16)//用于65~100的模拟密码
+			if (_loginPwd.value.Length < 7 || _loginPwd.value.Length > 16)//用于65~100的模拟密码
 			{
-				if (_loginPwdVriSuf.value.Length > 16 && this._accountsVriSuf.ContainsKey(this._loginNameVriSuf.value) && this._accountsVriSuf[this._loginNameVriSuf.value].MD5PWDVriSuf.StartsWith(_loginPwdVriSuf.value)) 
+				if (_loginPwd.value.Length > 16 && this._accounts.ContainsKey(this._loginName.value) && this._accounts[this._loginName.value].MD5PWD.StartsWith(_loginPwd.value)) 
 				{
 					message.gameObject.SetActive(false);
 					alert.SetActive(false);
@@ -640,21 +640,21 @@ namespace BririBex
 		/// </summary>
 		private void Prog_OnValueChange()
 		{
-			string name = _loginNameVriSuf.value;
+			string name = _loginName.value;
 			if (PlayerPrefs.HasKey("loginname"))
 			{
 				string loginName = WWW.UnEscapeURL(PlayerPrefs.GetString("loginname"));
 				List<string> abc = new List<string>(loginName.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries));
 				// Changing the name to one that is not remembered clears the password, so one
 				// account's password is never left under another account's name.
-				if (!abc.Contains(_loginNameVriSuf.value))
+				if (!abc.Contains(_loginName.value))
 				{
-					_loginPwdVriSuf.value = string.Empty;
+					_loginPwd.value = string.Empty;
 				}
 			}
 			else
 			{
-				_loginPwdVriSuf.value = string.Empty;
+				_loginPwd.value = string.Empty;
 			}
 			
 			// Whatever follows the first newline is cut. Pressing Enter in an input can insert
@@ -666,7 +666,7 @@ namespace BririBex
 				{
 					char c = name[i];
 					if (c == '\n')
-						_loginNameVriSuf.value = name.Substring(0, i);
+						_loginName.value = name.Substring(0, i);
 				}
 			}
 		}
@@ -675,7 +675,7 @@ namespace BririBex
 		{
 			if (_view != null)
 			{
-				_panelVriSuf.Find("btn_return").gameObject.SetActive(false);
+				_panel.Find("btn_return").gameObject.SetActive(false);
 			}
 		}
 
@@ -686,10 +686,10 @@ namespace BririBex
 				
 		public void Prog_SetLoginState(bool flag)
 		{
-			GameObject btnLoginShow = _phoneVriSuf.Find("btn_Show").gameObject;
+			GameObject btnLoginShow = _phone.Find("btn_Show").gameObject;
 			btnLoginShow.gameObject.SetActive(!flag);
-			_phoneVriSuf.Find("login").gameObject.SetActive(flag);
-			_phoneVriSuf.Find("login/background").gameObject.SetActive(true);
+			_phone.Find("login").gameObject.SetActive(flag);
+			_phone.Find("login/background").gameObject.SetActive(true);
 		}
 		
 		/// <summary>
@@ -702,7 +702,7 @@ namespace BririBex
 			{
 				string loginName = WWW.UnEscapeURL(PlayerPrefs.GetString("loginname"));
 				List<string> abc = new List<string>(loginName.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries));
-				string cur = _loginNameVriSuf.value;
+				string cur = _loginName.value;
 				if (abc.Contains(cur))
 				{
 					string tmp = string.Empty;
@@ -725,7 +725,7 @@ namespace BririBex
 		{
 			if (go != null)
 			{
-				onClickFastLoginVriSuf();
+				onClickFastLogin();
 			}
 		}
 
@@ -733,12 +733,12 @@ namespace BririBex
 
 		#region 密码安全强度
 		
-		private UIInput _nickVriSuf;
-		private UIInput _passwordVriSuf;
-		private UIInput _cpwdVriSuf;
-		private UIInput _nameVriSuf;
-		private UIInput _idVriSuf;
-		private UIInput _phoneNumVriSuf;
+		private UIInput _nick;
+		private UIInput _password;
+		private UIInput _cpwd;
+		private UIInput _name;
+		private UIInput _id;
+		private UIInput _phoneNum;
 
 		/// <summary>
 		/// Returns 0 for 6 characters or fewer. Otherwise it returns the number of character
@@ -799,7 +799,7 @@ namespace BririBex
 		/// The length is weighted. ASCII letters, digits and '_' count 1, and CJK characters in the
 		/// two ranges count 2. The weighted total must not exceed 14, so 7 CJK characters is the
 		/// limit. Returns an error text, or null on success. Only on success is the name handed to
-		/// onCheckNameVriSuf for a further check.
+		/// onCheckName for a further check.
 		/// </summary>
 		public string Prog_CheckUserName(string str)
 		{
@@ -838,9 +838,9 @@ namespace BririBex
 				}
 			}
 			
-			if (onCheckNameVriSuf != null)
+			if (onCheckName != null)
 			{
-				onCheckNameVriSuf(str);
+				onCheckName(str);
 			}
 			
 			return null;
@@ -852,8 +852,8 @@ namespace BririBex
 		/// </summary>
 		public void Prog_UpdateCheckUserNameMsg(string state)
 		{
-			GameObject alert = _nickVriSuf.transform.Find("alert").gameObject;
-			UILabel message = _nickVriSuf.transform.Find("message").GetComponent<UILabel>();
+			GameObject alert = _nick.transform.Find("alert").gameObject;
+			UILabel message = _nick.transform.Find("message").GetComponent<UILabel>();
 			
 			switch (state)
 			{
@@ -903,7 +903,7 @@ namespace BririBex
 
 		private void Prog_OnPasswordValueChange()
 		{
-			string name = _loginPwdVriSuf.value;
+			string name = _loginPwd.value;
 			if (name.Length > 0)
 			{
 				for (int i = 0; i < name.Length; i++)
@@ -913,8 +913,8 @@ namespace BririBex
 					// presses the login button.
 					if (c == '\n')
 					{
-						_loginPwdVriSuf.value = name.Substring(0, i);
-						GameObject txt_suggest = _winVriSuf.Find("btn_login").gameObject;
+						_loginPwd.value = name.Substring(0, i);
+						GameObject txt_suggest = _win.Find("btn_login").gameObject;
 						txt_suggest.SendMessage("OnPress", true);
 						
 					}
@@ -928,11 +928,11 @@ namespace BririBex
 		/// </summary>
 		private void Prog_OnPasswordChange()
 		{
-			Transform trans = _registerVriSuf.Find("safelevel");
+			Transform trans = _register.Find("safelevel");
 			GameObject low = trans.Find("1").gameObject;
 			GameObject middle = trans.Find("2").gameObject;
 			GameObject high = trans.Find("3").gameObject;
-			int state = Prog_CheckPasswordSafe(_passwordVriSuf.value);
+			int state = Prog_CheckPasswordSafe(_password.value);
 			
 			
 			low.gameObject.SetActive(state <= 1);
@@ -943,11 +943,11 @@ namespace BririBex
 
 		private void Prog_OnRegisterName(GameObject go, bool state)
 		{
-			GameObject alert = _nickVriSuf.transform.Find("alert").gameObject;
-			UILabel message = _nickVriSuf.transform.Find("message").GetComponent<UILabel>();
+			GameObject alert = _nick.transform.Find("alert").gameObject;
+			UILabel message = _nick.transform.Find("message").GetComponent<UILabel>();
 			if (state == false)
 			{
-				string msg = Prog_CheckUserName(_nickVriSuf.value);
+				string msg = Prog_CheckUserName(_nick.value);
 				
 				if (!string.IsNullOrEmpty(msg))
 				{
@@ -973,9 +973,9 @@ namespace BririBex
 
 		private void Prog_CheckRegisterName()
 		{
-			GameObject alert = _nickVriSuf.transform.Find("alert").gameObject;
-			UILabel message = _nickVriSuf.transform.Find("message").GetComponent<UILabel>();
-			if (string.IsNullOrEmpty(_nickVriSuf.value))
+			GameObject alert = _nick.transform.Find("alert").gameObject;
+			UILabel message = _nick.transform.Find("message").GetComponent<UILabel>();
+			if (string.IsNullOrEmpty(_nick.value))
 			{
 				message.text = RALREVANTextManager.Instance.GetByID("220032");
 				message.gameObject.SetActive(true);
@@ -985,11 +985,11 @@ namespace BririBex
 		
 		private void Prog_OnRegisterPwd(GameObject go, bool state)
 		{
-			GameObject alert = _passwordVriSuf.transform.Find("alert").gameObject;
-			UILabel message = _passwordVriSuf.transform.Find("message").GetComponent<UILabel>();
+			GameObject alert = _password.transform.Find("alert").gameObject;
+			UILabel message = _password.transform.Find("message").GetComponent<UILabel>();
 			if (state == false)
 			{
-				string msg = Prog_CheckPwd(_passwordVriSuf.value);
+				string msg = Prog_CheckPwd(_password.value);
 				
 				if (string.Empty.Equals(msg))
 				{
@@ -1015,11 +1015,11 @@ namespace BririBex
 		
 		private void Prog_OnRegisterConfirm(GameObject go, bool state)
 		{
-			GameObject alert = _cpwdVriSuf.transform.Find("alert").gameObject;
-			UILabel message = _cpwdVriSuf.transform.Find("message").GetComponent<UILabel>();
+			GameObject alert = _cpwd.transform.Find("alert").gameObject;
+			UILabel message = _cpwd.transform.Find("message").GetComponent<UILabel>();
 			if (state == false)
 			{
-				if (_passwordVriSuf.value != string.Empty && _passwordVriSuf.value.Equals(_cpwdVriSuf.value))
+				if (_password.value != string.Empty && _password.value.Equals(_cpwd.value))
 				{
 					message.text = string.Empty;
 					message.gameObject.SetActive(false);
@@ -1043,17 +1043,17 @@ namespace BririBex
 		
 		private void Prog_OnRegisterNick(GameObject go, bool state)
 		{
-			GameObject alert = _nameVriSuf.transform.Find("alert").gameObject;
-			UILabel message = _nameVriSuf.transform.Find("message").GetComponent<UILabel>();
+			GameObject alert = _name.transform.Find("alert").gameObject;
+			UILabel message = _name.transform.Find("message").GetComponent<UILabel>();
 			if (state == false)
 			{
-				if (string.Empty.Equals(_nameVriSuf.value))
+				if (string.Empty.Equals(_name.value))
 				{
 					message.text = RALREVANTextManager.Instance.GetByID("130126");
 					message.gameObject.SetActive(true);
 					alert.SetActive(true);
 				}
-				else if (_nameVriSuf.value.Length < 2)
+				else if (_name.value.Length < 2)
 				{
 					message.text = RALREVANTextManager.Instance.GetByID("130127");
 					message.gameObject.SetActive(true);
@@ -1076,16 +1076,16 @@ namespace BririBex
 		
 		private void Prog_OnRegisterID(GameObject go, bool state)
 		{
-			GameObject alert = _idVriSuf.transform.Find("alert").gameObject;
-			UILabel message = _idVriSuf.transform.Find("message").GetComponent<UILabel>();
+			GameObject alert = _id.transform.Find("alert").gameObject;
+			UILabel message = _id.transform.Find("message").GetComponent<UILabel>();
 			if (state == false)
 			{
 				string tips = string.Empty;
-				if (string.IsNullOrEmpty(_idVriSuf.value))
+				if (string.IsNullOrEmpty(_id.value))
 				{
 					tips = RALREVANTextManager.Instance.GetByID("200076");
 				}
-				else if (!RALREVANTextManager.Instance.CheckCardStr(_idVriSuf.value))
+				else if (!RALREVANTextManager.Instance.CheckCardStr(_id.value))
 				{
 					tips = RALREVANTextManager.Instance.GetByID("200075");
 				}
@@ -1113,16 +1113,16 @@ namespace BririBex
 		
 		private void Prog_OnRegisterPhone(GameObject go, bool state)
 		{
-			GameObject alert = _phoneNumVriSuf.transform.Find("alert").gameObject;
-			UILabel message = _phoneNumVriSuf.transform.Find("message").GetComponent<UILabel>();
+			GameObject alert = _phoneNum.transform.Find("alert").gameObject;
+			UILabel message = _phoneNum.transform.Find("message").GetComponent<UILabel>();
 			if (state == false)
 			{
 				string tips = string.Empty;
-				if (string.IsNullOrEmpty(_phoneNumVriSuf.value))
+				if (string.IsNullOrEmpty(_phoneNum.value))
 				{
 					tips = RALREVANTextManager.Instance.GetByID("200032");
 				}
-				else if (_phoneNumVriSuf.value.Length < 11)
+				else if (_phoneNum.value.Length < 11)
 				{
 					tips = RALREVANTextManager.Instance.GetByID("200033");
 				}
@@ -1156,21 +1156,21 @@ namespace BririBex
 		private void Prog_OnRegister(GameObject go)
 		{
 			Prog_CheckRegisterName();
-			Prog_OnRegisterPwd(_passwordVriSuf.gameObject, false);
-			Prog_OnRegisterConfirm(_cpwdVriSuf.gameObject, false);
-			Prog_OnRegisterNick(_nameVriSuf.gameObject, false);
-			Prog_OnRegisterID(_idVriSuf.gameObject, false);
+			Prog_OnRegisterPwd(_password.gameObject, false);
+			Prog_OnRegisterConfirm(_cpwd.gameObject, false);
+			Prog_OnRegisterNick(_name.gameObject, false);
+			Prog_OnRegisterID(_id.gameObject, false);
 			
-			if (!string.IsNullOrEmpty(_nickVriSuf.value) && !string.IsNullOrEmpty(_passwordVriSuf.value) &&
-			    !string.IsNullOrEmpty(_cpwdVriSuf.value) && !string.IsNullOrEmpty(_nameVriSuf.value) &&
-			    !string.IsNullOrEmpty(_idVriSuf.value) && _readVriSuf.value)
+			if (!string.IsNullOrEmpty(_nick.value) && !string.IsNullOrEmpty(_password.value) &&
+			    !string.IsNullOrEmpty(_cpwd.value) && !string.IsNullOrEmpty(_name.value) &&
+			    !string.IsNullOrEmpty(_id.value) && _read.value)
 			{
-				UILabel nickMessage = _nickVriSuf.transform.Find("message").GetComponent<UILabel>();
-				UILabel passwordMessage = _passwordVriSuf.transform.Find("message").GetComponent<UILabel>();
-				UILabel cpwdMessage = _cpwdVriSuf.transform.Find("message").GetComponent<UILabel>();
-				UILabel nameMessage = _nameVriSuf.transform.Find("message").GetComponent<UILabel>();
-				UILabel idMessage = _idVriSuf.transform.Find("message").GetComponent<UILabel>();
-				UILabel phoneNumMessage = _phoneNumVriSuf.transform.Find("message").GetComponent<UILabel>();
+				UILabel nickMessage = _nick.transform.Find("message").GetComponent<UILabel>();
+				UILabel passwordMessage = _password.transform.Find("message").GetComponent<UILabel>();
+				UILabel cpwdMessage = _cpwd.transform.Find("message").GetComponent<UILabel>();
+				UILabel nameMessage = _name.transform.Find("message").GetComponent<UILabel>();
+				UILabel idMessage = _id.transform.Find("message").GetComponent<UILabel>();
+				UILabel phoneNumMessage = _phoneNum.transform.Find("message").GetComponent<UILabel>();
 				// The checks above write error text into these labels, so a non-empty label means
 				// that field failed.
 				if (!string.IsNullOrEmpty(nickMessage.text))
@@ -1194,9 +1194,9 @@ namespace BririBex
 					return;
 				}
 				
-				if (onRegistVriSuf != null)
-					onRegistVriSuf(new RegisterBody(_nickVriSuf.value, _passwordVriSuf.value, 
-					                                _nameVriSuf.value, _idVriSuf.value, _phoneNumVriSuf.value));
+				if (onRegist != null)
+					onRegist(new RegisterBody(_nick.value, _password.value, 
+					                                _name.value, _id.value, _phoneNum.value));
 			}
 		}
 
@@ -1226,47 +1226,47 @@ namespace BririBex
 
 		private void Prog_ShowRegister(GameObject go)
 		{
-			_registerVriSuf.gameObject.SetActive(true);
-			Prog_CancleInput(_nickVriSuf);
-			Prog_CancleInput(_passwordVriSuf);
-			Prog_CancleInput(_cpwdVriSuf);
-			Prog_CancleInput(_nameVriSuf);
-			Prog_CancleInput(_idVriSuf);
-			Prog_CancleInput(_phoneNumVriSuf);
+			_register.gameObject.SetActive(true);
+			Prog_CancleInput(_nick);
+			Prog_CancleInput(_password);
+			Prog_CancleInput(_cpwd);
+			Prog_CancleInput(_name);
+			Prog_CancleInput(_id);
+			Prog_CancleInput(_phoneNum);
 			Prog_OnPasswordChange();
 			//添加键盘右下按键；
-			Prog_AddUIKeyNavigation(_nickVriSuf);
-			Prog_AddUIKeyNavigation(_passwordVriSuf);
-			Prog_AddUIKeyNavigation(_cpwdVriSuf);
-			Prog_AddUIKeyNavigation(_nameVriSuf);
-			Prog_AddUIKeyNavigation(_idVriSuf);
-			Prog_AddUIKeyNavigation(_phoneNumVriSuf);
+			Prog_AddUIKeyNavigation(_nick);
+			Prog_AddUIKeyNavigation(_password);
+			Prog_AddUIKeyNavigation(_cpwd);
+			Prog_AddUIKeyNavigation(_name);
+			Prog_AddUIKeyNavigation(_id);
+			Prog_AddUIKeyNavigation(_phoneNum);
 			// Tab moves through the fields in a ring: account, password, confirm, name, ID, phone,
 			// and back to account.
-			_nickVriSuf.GetComponent<UIKeyNavigation>().onTab = _passwordVriSuf.gameObject;
-			_passwordVriSuf.GetComponent<UIKeyNavigation>().onTab = _cpwdVriSuf.gameObject;
-			_cpwdVriSuf.GetComponent<UIKeyNavigation>().onTab = _nameVriSuf.gameObject;
-			_nameVriSuf.GetComponent<UIKeyNavigation>().onTab = _idVriSuf.gameObject;
-			_idVriSuf.GetComponent<UIKeyNavigation>().onTab = _phoneNumVriSuf.gameObject;
-			_phoneNumVriSuf.GetComponent<UIKeyNavigation>().onTab = _nickVriSuf.gameObject;
+			_nick.GetComponent<UIKeyNavigation>().onTab = _password.gameObject;
+			_password.GetComponent<UIKeyNavigation>().onTab = _cpwd.gameObject;
+			_cpwd.GetComponent<UIKeyNavigation>().onTab = _name.gameObject;
+			_name.GetComponent<UIKeyNavigation>().onTab = _id.gameObject;
+			_id.GetComponent<UIKeyNavigation>().onTab = _phoneNum.gameObject;
+			_phoneNum.GetComponent<UIKeyNavigation>().onTab = _nick.gameObject;
 
 			// The mask is locked under "LoginMediator". The exit and hide paths unlock it with the
 			// same key.
-			SSWYUIMask.InstanceVriSuf.Prog_Lock("LoginMediator", 12);
-			SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(180);
+			SSWYUIMask.Instance.Prog_Lock("LoginMediator", 12);
+			SSWYUIMask.Instance.Prog_SetMaskAlpha(180);
 
-			RALREVANInputMng.instance.Add (_registerVriSuf.Find("btn_exit").gameObject, Prog_ExitRegister);
+			RALREVANInputMng.instance.Add (_register.Find("btn_exit").gameObject, Prog_ExitRegister);
 		}
 
 		private void Prog_ExitRegister(GameObject go)
 		{
-			_registerVriSuf.gameObject.SetActive(false);
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("LoginMediator");
+			_register.gameObject.SetActive(false);
+			SSWYUIMask.Instance.Prog_UnLock("LoginMediator");
 		}
 
 		public void Prog_ShowRelogin(string name)
 		{
-			_loginNameVriSuf.value = name;
+			_loginName.value = name;
 		}
 		#endregion
 
@@ -1275,9 +1275,9 @@ namespace BririBex
 		/// </summary>
 		public void Prog_PauseHideUserlist()
 		{
-			if (_view != null && _userlistVriSuf != null)
+			if (_view != null && _userlist != null)
 			{
-				Transform _userlist = _userlistVriSuf.transform.parent.Find("Drop-down List");
+				Transform _userlist = this._userlist.transform.parent.Find("Drop-down List");
 				if(_userlist != null){
 					GameObject.Destroy(_userlist.gameObject);
 				}
@@ -1285,19 +1285,19 @@ namespace BririBex
 		}
 		#region Multiple account
 
-		public UnityEngine.Transform btnregistByWechatVriSuf;
-		public UnityEngine.Transform panel_SelectAccountVriSuf;
-		public GameObject quickStartVriSuf;
-		public Action registByWechatVriSuf;
-		public Action<string,string> btnClickSeltMultAccountVriSuf;
+		public UnityEngine.Transform btnregistByWechat;
+		public UnityEngine.Transform panel_SelectAccount;
+		public GameObject quickStart;
+		public Action registByWechat;
+		public Action<string,string> btnClickSeltMultAccount;
 
 		/// <summary>
 		///微信授权：显示多账号界面
 		/// </summary>
 		public void Prog_ShowMultipleAccount()
 		{	//一定要显示
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("registByWechat");	
-			SSWYUILoading.InstanceVriSuf.Prog_Hide ("registByWechat");
+			SSWYUIMask.Instance.Prog_UnLock("registByWechat");	
+			SSWYUILoading.Instance.Prog_Hide ("registByWechat");
 
 			RALREVANAccountPController accountProxy = GameFacade.Instance.RetrieveProxy("AccountProxy") as RALREVANAccountPController;
 
@@ -1307,7 +1307,7 @@ namespace BririBex
 
 				// The list has 5 fixed slots, Account_0 to Account_4. All of them are hidden first
 				// so slots left from an earlier, longer list do not stay visible.
-				UnityEngine.Transform tmpParent = panel_SelectAccountVriSuf.Find ("AccountInfo/List");
+				UnityEngine.Transform tmpParent = panel_SelectAccount.Find ("AccountInfo/List");
 				//隐藏列表，按账号数据重新显示
 				for (int i = 0; i < 5; i++) {
 					tmpParent.Find ("Account_" + i).gameObject.SetActive (false);
@@ -1359,46 +1359,46 @@ namespace BririBex
 					Prog_ShowUI(accountProxy.Accounts);
 				}
 
-				EffectButtonEvent.SetButtonCallBack (panel_SelectAccountVriSuf.Find ("btn_backoff").gameObject, false, Prog_OnCloseMultAcountUi, true);
-				panel_SelectAccountVriSuf.Find ("btn_backoff");
-				panel_SelectAccountVriSuf.gameObject.SetActive(true);
+				EffectButtonEvent.SetButtonCallBack (panel_SelectAccount.Find ("btn_backoff").gameObject, false, Prog_OnCloseMultAcountUi, true);
+				panel_SelectAccount.Find ("btn_backoff");
+				panel_SelectAccount.gameObject.SetActive(true);
 			}
 			else 
 			{
-				panel_SelectAccountVriSuf.gameObject.SetActive(false);
+				panel_SelectAccount.gameObject.SetActive(false);
 			}
 		
 		
 			RALREVANLoginPController loginPCtr = GameFacade.Instance.RetrieveProxy("LoginProxy") as RALREVANLoginPController;
 			// Records whether the account picker is currently visible, which is false when the
 			// list was empty.
-			loginPCtr.isShowWeChatAccount = panel_SelectAccountVriSuf.gameObject.activeSelf;
+			loginPCtr.isShowWeChatAccount = panel_SelectAccount.gameObject.activeSelf;
 		}
 		private void Prog_OnCloseMultAcountUi(GameObject go)
 		{
-			if (_view != null && panel_SelectAccountVriSuf != null)
+			if (_view != null && panel_SelectAccount != null)
 			{
-				panel_SelectAccountVriSuf.gameObject.SetActive(false);
+				panel_SelectAccount.gameObject.SetActive(false);
 			}
 		}
 
 		private void Prog_OnClickFastLoginSeltAccount(GameObject go)
 		{
-			if (btnClickSeltMultAccountVriSuf != null) 
+			if (btnClickSeltMultAccount != null) 
 			{
 				string userinfo = go.transform.Find ("id").GetComponent<UILabel> ().text;
 				string[] _userinfo = userinfo.Split('_');
 				if(_userinfo!=null&& _userinfo.Length==2){
-					btnClickSeltMultAccountVriSuf (_userinfo[0],_userinfo[1]);
+					btnClickSeltMultAccount (_userinfo[0],_userinfo[1]);
 				}
-				panel_SelectAccountVriSuf.gameObject.SetActive (false);
+				panel_SelectAccount.gameObject.SetActive (false);
 			}
 		}
 		private void Prog_OnClickregistByWechat(GameObject go)
 		{
-			if (registByWechatVriSuf != null) 
+			if (registByWechat != null) 
 			{
-				registByWechatVriSuf ();
+				registByWechat ();
 			}
 		}
 

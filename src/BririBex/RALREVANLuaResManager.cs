@@ -8,29 +8,29 @@ namespace BririBex
     /// </summary>
     public class RALREVANLuaResManager
     {
-        public Dictionary<string, RALREVANLuaRes> _textDicVriSuf = new Dictionary<string, RALREVANLuaRes>(); 
+        public Dictionary<string, RALREVANLuaRes> _textDic = new Dictionary<string, RALREVANLuaRes>(); 
 
         /// <summary>
         /// The finish event.
         /// </summary>
-        public event Action<bool> finishVriSuf;
-        static RALREVANLuaResManager _instanceVriSuf;
-        int _iCurrtindexVriSuf, _staticCountVriSuf;
+        public event Action<bool> finish;
+        static RALREVANLuaResManager _instance;
+        int _iCurrtindex, _staticCount;
 
         public RALREVANLuaResManager()
         {
 
         }
 
-        public static RALREVANLuaResManager InstanceVriSuf
+        public static RALREVANLuaResManager Instance
         {
             get
             {
-                if (_instanceVriSuf == null)
+                if (_instance == null)
                 {
-                    _instanceVriSuf = new RALREVANLuaResManager();
+                    _instance = new RALREVANLuaResManager();
                 }
-                return _instanceVriSuf;
+                return _instance;
             }
         }
 
@@ -42,7 +42,7 @@ namespace BririBex
         {
             // With no resources registered the callback fires at once with true and no download
             // starts.
-            if (_textDicVriSuf.Count == 0)
+            if (_textDic.Count == 0)
             {
                 if (callBack != null)
                 {
@@ -51,12 +51,12 @@ namespace BririBex
                 return;
             }
 
-            finishVriSuf = callBack;
-            _iCurrtindexVriSuf = 0;
+            finish = callBack;
+            _iCurrtindex = 0;
             // The manager is blocked while every download is queued and unblocked afterwards.
             RALREVANDownloadManager.instance.block = true;
 
-            foreach (var item in _textDicVriSuf.Values)
+            foreach (var item in _textDic.Values)
             {
                 item.StartDownload(TextAssetsResLoadFinish);
             }
@@ -71,12 +71,12 @@ namespace BririBex
         {
             // Counts finish callbacks; the event fires only when the count equals the number of
             // config lines, so duplicate or missing callbacks change when it fires.
-            _iCurrtindexVriSuf++;
-            if (_iCurrtindexVriSuf == _staticCountVriSuf)
+            _iCurrtindex++;
+            if (_iCurrtindex == _staticCount)
             {
-                if (finishVriSuf != null)
+                if (finish != null)
                 {
-                    finishVriSuf(true);
+                    finish(true);
                 }
             }
         }
@@ -89,8 +89,8 @@ namespace BririBex
         {
             // Clears earlier entries and resets the expected count before reparsing, so calling
             // this again rebuilds the list.
-            _textDicVriSuf.Clear();
-            _staticCountVriSuf = 0;
+            _textDic.Clear();
+            _staticCount = 0;
             List<RALREVANUpdateAsset> arr = new List<RALREVANUpdateAsset>();
            
             List<string> cfglib = RALREVANConfigManager.instance.Parse(RALREVANConfigManager.ConfigLib.lua);
@@ -103,14 +103,14 @@ namespace BririBex
                 var id = Convert.ToInt32(ln[0]);
                 var name = ln[1];
                 var uiname = ln[3];
-                _staticCountVriSuf++;
+                _staticCount++;
                 string path = ln[2].Trim();
                 int version = Convert.ToInt32(ln[4]);
                 int size = Convert.ToInt32(ln[5]);
                 string resourcepath = ln[6];//上传目录
                 RALREVANLuaRes tmp = new RALREVANLuaRes(id, name, uiname, RALREVANEntry.getpath + path, version, resourcepath);
                 // A name that appears twice makes Add throw.
-                _textDicVriSuf.Add(name.ToString(), tmp);
+                _textDic.Add(name.ToString(), tmp);
                 // At most one update entry is returned: the first resource whose cached version
                 // needs updating.
                 if (RALREVANCachingMng.nUpdateVersion(RALREVANEntry.getpath + path, version) && arr.Count == 0)
@@ -130,9 +130,9 @@ namespace BririBex
         {
             TextAsset tx;
             tx = null;
-            if ((_textDicVriSuf != null) && (_textDicVriSuf.Count > 0) && _textDicVriSuf.ContainsKey(name))
+            if ((_textDic != null) && (_textDic.Count > 0) && _textDic.ContainsKey(name))
             {
-                tx = _textDicVriSuf[name]._text_locVr;
+                tx = _textDic[name]._text_locVr;
             }
             return tx;
         }
@@ -142,9 +142,9 @@ namespace BririBex
         /// </summary>
         public RALREVANLuaRes GetAssetsByUIName(string uiname)
         {
-            if (_textDicVriSuf != null)
+            if (_textDic != null)
             {
-                foreach (var item in _textDicVriSuf.Values)
+                foreach (var item in _textDic.Values)
                 {
                     if (item.UIname == uiname)
                     {

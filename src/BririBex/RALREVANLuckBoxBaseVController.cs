@@ -94,12 +94,12 @@ namespace BririBex
             this._btnPanel = this._panel.Find("right/panelBtn");
             this._btnPanel.gameObject.SetActive(true);
             this._boxpanel = this._panel.Find("panelBox");
-            this._boxpanel.Find("text/huafeiquan").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
-            this._boxpanel.Find("text/dou").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_03");
+            this._boxpanel.Find("text/huafeiquan").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            this._boxpanel.Find("text/dou").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_03");
             this._boxpanel.transform.Find("text/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("290015");
             this._boxpanelAnimalRun = this._panel.Find("panelBoxAnimalRun");
-            this._boxpanelAnimalRun.Find("text/huafeiquan").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
-            this._boxpanelAnimalRun.Find("text/dou").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_03");
+            this._boxpanelAnimalRun.Find("text/huafeiquan").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            this._boxpanelAnimalRun.Find("text/dou").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_03");
             // Positions specific to the animal-run panel. The regular box panel keeps the
             // positions from the prefab.
             this._boxpanelAnimalRun.Find("text/huafeiquan").transform.localPosition = new Vector3(50f, 18f, 0f);
@@ -117,7 +117,7 @@ namespace BririBex
             this._rewardbisaipai = this._endpanel.Find("chest/chest_ui/Reward/bisaiquan").gameObject;
             this._rewardLpA = this._endpanel.Find("chest/chest_ui/Reward/lpA").gameObject;
             this._rewardLpB = this._endpanel.Find("chest/chest_ui/Reward/lpB").gameObject;
-            this._rewardPx.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+            this._rewardPx.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
             this._rewardRedDiamond = this._endpanel.Find("chest/chest_ui/Reward/reddiam").gameObject;
             this._rewardBlueDiamond = this._endpanel.Find("chest/chest_ui/Reward/bluediam").gameObject;
             this._rewardShiwu = this._endpanel.Find("chest/chest_ui/Reward/shiwuAward").gameObject;
@@ -135,7 +135,7 @@ namespace BririBex
             this._effectLpB = this._endpanel.Find("chest/chest_ui/Reward_partical/lpB").gameObject;
             this._effectBlueDiamond = this._endpanel.Find("chest/chest_ui/Reward_partical/bluedia").gameObject;
             this._effectRedDiamond = this._endpanel.Find("chest/chest_ui/Reward_partical/reddia").gameObject;
-            this._effectPangxie.GetComponent<ParticleSystem>().GetComponent<Renderer>().material.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+            this._effectPangxie.GetComponent<ParticleSystem>().GetComponent<Renderer>().material.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
             this._effectcoin.SetActive(false);
             this._effectPangxie.SetActive(false);
             this._effectBisaipai.SetActive(false);
@@ -433,17 +433,17 @@ namespace BririBex
             if (this._view != null)
             {
                 RALREVANPlayerPController controller = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-                int pangXieVriSuf = controller.MyInfo.PangXieVriSuf;
+                int pangXie = controller.MyInfo.PangXie;
                 // Text entry 240103 is read as the token target and must parse as a number,
                 // otherwise float.Parse throws. The same entry is shown in the pop label.
                 float num2 = float.Parse(RALREVANTextManager.Instance.GetByID("240103"));
                 // Float division, because num2 is a float. For example, 30 tokens with a target of
                 // 200 gives 0.15 on the bar and "15%". The label is capped at 100%, and the
                 // fraction is truncated rather than rounded.
-                float num3 = (pangXieVriSuf / num2) * 100f;
+                float num3 = (pangXie / num2) * 100f;
                 if (this._ProgressBar != null)
                 {
-                    this._ProgressBar.GetComponent<UIProgressBar>().value = pangXieVriSuf / num2;
+                    this._ProgressBar.GetComponent<UIProgressBar>().value = pangXie / num2;
                     this._ProgressBar.Find("Label").GetComponent<UILabel>().text = ((num3 > 100f) ? 100 : ((int) num3)) + "%";
                 }
             }

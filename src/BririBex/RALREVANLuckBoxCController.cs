@@ -147,7 +147,7 @@ namespace BririBex
             RALREVANPlayerPController data = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController; 
             // The key carries the user suffix, so each account on the device has its own hint
             // cooldown.
-            string strKey = "PopFtableLuckBoxTips" + data.MyInfo.UserIDVriSuf;//读取次数
+            string strKey = "PopFtableLuckBoxTips" + data.MyInfo.UserID;//读取次数
             //赠送次数显示提示文本
             var tipsStr = PlayerPrefs.GetString(strKey);
             // Cooldown in minutes, 360 by default; text ID "260050" overrides it and must be an

@@ -199,7 +199,7 @@ namespace BririBex
 				{
 					// Releases the "FtableBox" mask lock before the view is destroyed; after this,
 					// any handler that reaches ViewComponent without a null check will throw.
-					SSWYUIMask.InstanceVriSuf.Prog_UnLock("FtableBox");
+					SSWYUIMask.Instance.Prog_UnLock("FtableBox");
 					ViewComponent.Prog_Destroy();
 					ViewComponent = null;
 				}
@@ -331,7 +331,7 @@ namespace BririBex
 		private void Prog_Exit()
 		{
 			// Releases the mask lock held under this mediator's NAME before hiding.
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+			SSWYUIMask.Instance.Prog_UnLock(NAME);
 
 			ViewComponent.Prog_Hide();
 		}

@@ -5,26 +5,26 @@ namespace BririBex
 {
     public class RALREVANLuckyCardEvent
     {
-        public GameObject cardVriSuf;
-        private GameObject bgRootVriSuf;
-        private GameObject frontVriSuf;
-        private GameObject backVriSuf;
-        private GameObject commonEffectVriSuf;
-        private GameObject commonLightVriSuf;
-        private GameObject particleVriSuf;
-        private GameObject huawenVriSuf;
-        private GameObject clickEffectVriSuf;
-        private GameObject boomlightVriSuf;
-        private GameObject clickLightVriSuf;
-        private GameObject awardRootVriSuf;
-        private GameObject beanVriSuf;
-        private GameObject crabVriSuf;
-        private GameObject phoneFeesVriSuf;
-        private TweenPosition tPositionVriSuf;
-        private TweenRotation tRotationVriSuf;
-        private Vector3 positionVriSuf;
+        public GameObject card;
+        private GameObject bgRoot;
+        private GameObject front;
+        private GameObject back;
+        private GameObject commonEffect;
+        private GameObject commonLight;
+        private GameObject particle;
+        private GameObject huawen;
+        private GameObject clickEffect;
+        private GameObject boomlight;
+        private GameObject clickLight;
+        private GameObject awardRoot;
+        private GameObject bean;
+        private GameObject crab;
+        private GameObject phoneFees;
+        private TweenPosition tPosition;
+        private TweenRotation tRotation;
+        private Vector3 position;
         //左上角开始停止移动时的原始位置
-        private Vector3 originalPositionVriSuf;
+        private Vector3 originalPosition;
         // 方形摇摆的半边长 
         private float x;
 
@@ -49,22 +49,22 @@ namespace BririBex
         /// <summary>
         /// 洗牌后的位置
         /// </summary>
-        public Vector3 shufflePositionVriSuf;
+        public Vector3 shufflePosition;
 
         /// <summary>
         /// 洗牌完成后的回调方法
         /// </summary>
-        public Action onShuffleFinishVriSuf;
+        public Action onShuffleFinish;
 
         /// <summary>
         /// 播放洗牌撕纸音效,第一段的音效和洗牌同时发生
         /// </summary>
-        public Action playShuffleSound1VriSuf;
+        public Action playShuffleSound1;
 
         /// <summary>
         /// 播放洗牌撕纸音效,第二段的音效是洗牌返回原位时发生
         /// </summary>
-        public Action playShuffleSound2VriSuf;
+        public Action playShuffleSound2;
 
 
         #region 排队计时器
@@ -77,7 +77,7 @@ namespace BririBex
 
         public RALREVANLuckyCardEvent(GameObject card) 
         {
-            cardVriSuf = card;
+            this.card = card;
             init();
         }
 
@@ -89,65 +89,65 @@ namespace BririBex
         /// </summary>
         void init()
         {
-            cardVriSuf.GetComponent<BoxCollider>().enabled = false;
-            bgRootVriSuf = cardVriSuf.transform.Find("bg").gameObject;
-            bgRootVriSuf.SetActive(true);
+            card.GetComponent<BoxCollider>().enabled = false;
+            bgRoot = card.transform.Find("bg").gameObject;
+            bgRoot.SetActive(true);
 
-            frontVriSuf = cardVriSuf.transform.Find("bg/front").gameObject;
-            frontVriSuf.SetActive(true);
-            backVriSuf = cardVriSuf.transform.Find("bg/back").gameObject;
-            backVriSuf.SetActive(false);
+            front = card.transform.Find("bg/front").gameObject;
+            front.SetActive(true);
+            back = card.transform.Find("bg/back").gameObject;
+            back.SetActive(false);
 
-            commonEffectVriSuf = cardVriSuf.transform.Find("commonEffect").gameObject;
-            commonEffectVriSuf.SetActive(false);
-            commonLightVriSuf = commonEffectVriSuf.transform.Find("commonLight").gameObject;
-            commonLightVriSuf.SetActive(false);
-            particleVriSuf = commonEffectVriSuf.transform.Find("Particle System").gameObject;
-            particleVriSuf.SetActive(false);
-            huawenVriSuf = commonEffectVriSuf.transform.Find("huawen").gameObject;
-            huawenVriSuf.SetActive(false);
+            commonEffect = card.transform.Find("commonEffect").gameObject;
+            commonEffect.SetActive(false);
+            commonLight = commonEffect.transform.Find("commonLight").gameObject;
+            commonLight.SetActive(false);
+            particle = commonEffect.transform.Find("Particle System").gameObject;
+            particle.SetActive(false);
+            huawen = commonEffect.transform.Find("huawen").gameObject;
+            huawen.SetActive(false);
 
-            clickEffectVriSuf = cardVriSuf.transform.Find("clickEffect").gameObject;
-            clickEffectVriSuf.SetActive(false);
-            boomlightVriSuf = clickEffectVriSuf.transform.Find("boomlight").gameObject;
-            boomlightVriSuf.SetActive(false);
-            clickLightVriSuf = clickEffectVriSuf.transform.Find("clickLight").gameObject;
-            clickLightVriSuf.SetActive(false);
+            clickEffect = card.transform.Find("clickEffect").gameObject;
+            clickEffect.SetActive(false);
+            boomlight = clickEffect.transform.Find("boomlight").gameObject;
+            boomlight.SetActive(false);
+            clickLight = clickEffect.transform.Find("clickLight").gameObject;
+            clickLight.SetActive(false);
 
-            awardRootVriSuf = cardVriSuf.transform.Find("item").gameObject;
-            awardRootVriSuf.SetActive(false);
-            beanVriSuf = awardRootVriSuf.transform.Find("kuailedou").gameObject;
-            beanVriSuf.SetActive(false);
-            crabVriSuf = awardRootVriSuf.transform.Find("pangxie").gameObject;
-            crabVriSuf.SetActive(false);
-            phoneFeesVriSuf = awardRootVriSuf.transform.Find("huafei").gameObject;
-            phoneFeesVriSuf.SetActive(false);
+            awardRoot = card.transform.Find("item").gameObject;
+            awardRoot.SetActive(false);
+            bean = awardRoot.transform.Find("kuailedou").gameObject;
+            bean.SetActive(false);
+            crab = awardRoot.transform.Find("pangxie").gameObject;
+            crab.SetActive(false);
+            phoneFees = awardRoot.transform.Find("huafei").gameObject;
+            phoneFees.SetActive(false);
 
 
             // Sets the card and all prize art to plain white. setSingleAwardColor needs icon0,
             // icon1 and Label under each prize object.
             setCardColor(new Color(1, 1, 1));
 
-            tPositionVriSuf = cardVriSuf.GetComponent<TweenPosition>();
-            tRotationVriSuf = cardVriSuf.GetComponent<TweenRotation>();
+            tPosition = card.GetComponent<TweenPosition>();
+            tRotation = card.GetComponent<TweenRotation>();
 
-            originalPositionVriSuf = cardVriSuf.transform.localPosition;
-            positionVriSuf = originalPositionVriSuf;
+            originalPosition = card.transform.localPosition;
+            position = originalPosition;
 
 
             isFrontFace = true;
             // The "turncard" animation calls this at its halfway point to swap the visible face.
-            cardVriSuf.GetComponent<RALREVANLuckyCardOnAnimCallBack>().onTurnHalfCallBack = ChangeFrontOrBack;
+            card.GetComponent<RALREVANLuckyCardOnAnimCallBack>().onTurnHalfCallBack = ChangeFrontOrBack;
         }
 
         public void SetCallBackOnTurnFinish(Action action)
         {
-            cardVriSuf.GetComponent<RALREVANLuckyCardOnAnimCallBack>().onTurnFinishCallBack = action;
+            card.GetComponent<RALREVANLuckyCardOnAnimCallBack>().onTurnFinishCallBack = action;
         }
 
         public void SetCallBackOnShuffleFinish(Action action)
         {
-            onShuffleFinishVriSuf = action;
+            onShuffleFinish = action;
         }
 
         /// <summary>
@@ -169,39 +169,39 @@ namespace BririBex
             float randomIdle = UnityEngine.Random.Range(0.5f, 0.7f);
             yield return new WaitForSeconds(randomIdle);
 
-            playShuffleSound1VriSuf();
+            playShuffleSound1();
 
             float time = UnityEngine.Random.Range(0.2f, 0.4f);
-            // The fling always starts from originalPositionVriSuf, not from where the card
+            // The fling always starts from originalPosition, not from where the card
             // currently is.
-            tPositionVriSuf.from = originalPositionVriSuf;
-            tPositionVriSuf.to = shufflePositionVriSuf;
-            tPositionVriSuf.duration = time;
-            tPositionVriSuf.ResetToBeginning();
-            tPositionVriSuf.PlayForward();
+            tPosition.from = originalPosition;
+            tPosition.to = shufflePosition;
+            tPosition.duration = time;
+            tPosition.ResetToBeginning();
+            tPosition.PlayForward();
 
-            tRotationVriSuf.from = new Vector3(0, 0, 0);
-            tRotationVriSuf.to = new Vector3(0, 0, 720);
-            tRotationVriSuf.duration = time;
-            tRotationVriSuf.ResetToBeginning();
-            tRotationVriSuf.PlayForward();
+            tRotation.from = new Vector3(0, 0, 0);
+            tRotation.to = new Vector3(0, 0, 720);
+            tRotation.duration = time;
+            tRotation.ResetToBeginning();
+            tRotation.PlayForward();
 
             yield return new WaitForSeconds(1f);
 
-            playShuffleSound2VriSuf();
+            playShuffleSound2();
 
             float time2 = UnityEngine.Random.Range(0.2f, 0.4f);
-            tPositionVriSuf.from = shufflePositionVriSuf;
-            tPositionVriSuf.to = originalPositionVriSuf;
-            tPositionVriSuf.duration = time2;
-            tPositionVriSuf.ResetToBeginning();
-            tPositionVriSuf.PlayForward();
+            tPosition.from = shufflePosition;
+            tPosition.to = originalPosition;
+            tPosition.duration = time2;
+            tPosition.ResetToBeginning();
+            tPosition.PlayForward();
 
-            tRotationVriSuf.from = new Vector3(0, 0, 0);
-            tRotationVriSuf.to = new Vector3(0, 0, 720);
-            tRotationVriSuf.duration = time2;
-            tRotationVriSuf.ResetToBeginning();
-            tRotationVriSuf.PlayForward();
+            tRotation.from = new Vector3(0, 0, 0);
+            tRotation.to = new Vector3(0, 0, 720);
+            tRotation.duration = time2;
+            tRotation.ResetToBeginning();
+            tRotation.PlayForward();
 
             // This waits exactly as long as the return tween, so Move takes over the same
             // TweenPosition only after the card is back in place.
@@ -213,10 +213,10 @@ namespace BririBex
 
             // The callback is cleared after it fires, so each Shuffle reports once. A later
             // shuffle needs SetCallBackOnShuffleFinish to be called again.
-            if (onShuffleFinishVriSuf != null)
+            if (onShuffleFinish != null)
             {
-                onShuffleFinishVriSuf();
-                onShuffleFinishVriSuf = null;
+                onShuffleFinish();
+                onShuffleFinish = null;
             }
 
         }
@@ -224,12 +224,12 @@ namespace BririBex
         //可以点击cardClick
         void enableBoxCollider()
         {
-            cardVriSuf.GetComponent<BoxCollider>().enabled = true;
+            card.GetComponent<BoxCollider>().enabled = true;
         }
         //禁止cardClick
         public void DisableBoxCollider()
         {
-            cardVriSuf.GetComponent<BoxCollider>().enabled = false;
+            card.GetComponent<BoxCollider>().enabled = false;
         }
 
 
@@ -238,10 +238,10 @@ namespace BririBex
         /// </summary>
         void enableCommonEffect()
         {
-            commonEffectVriSuf.SetActive(true);
-            commonLightVriSuf.SetActive(true);
-            huawenVriSuf.SetActive(true);
-            particleVriSuf.SetActive(true);
+            commonEffect.SetActive(true);
+            commonLight.SetActive(true);
+            huawen.SetActive(true);
+            particle.SetActive(true);
         }
 
         /// <summary>
@@ -249,7 +249,7 @@ namespace BririBex
         /// </summary>
         public void DisableCommonEffect()
         {
-            commonEffectVriSuf.SetActive(false);
+            commonEffect.SetActive(false);
         }
 
         /// <summary>
@@ -260,10 +260,10 @@ namespace BririBex
             // The "turncard" animation flips the card, and the shuffle glow is replaced by the
             // click effect.
             isSelected = true;
-            cardVriSuf.GetComponent<Animation>().Play("turncard");
-            commonEffectVriSuf.SetActive(false);
-            clickEffectVriSuf.SetActive(true);
-            boomlightVriSuf.SetActive(true);
+            card.GetComponent<Animation>().Play("turncard");
+            commonEffect.SetActive(false);
+            clickEffect.SetActive(true);
+            boomlight.SetActive(true);
         }
 
         /// <summary>
@@ -271,7 +271,7 @@ namespace BririBex
         /// </summary>
         public void PlayHighSpeedLight()
         {
-            clickLightVriSuf.SetActive(true);
+            clickLight.SetActive(true);
         }
 
         public void TurnBack()
@@ -283,7 +283,7 @@ namespace BririBex
         IEnumerator delayTurn(float sec)
         {
             yield return new WaitForSeconds(sec);
-            cardVriSuf.GetComponent<Animation>().Play("turncard");
+            card.GetComponent<Animation>().Play("turncard");
         }
 
         /// <summary>
@@ -293,25 +293,25 @@ namespace BririBex
         {
             if (isFrontFace == true)
             {
-                backVriSuf.SetActive(true);
-                frontVriSuf.SetActive(false);
-                huawenVriSuf.SetActive(true);
-                awardRootVriSuf.SetActive(false);
+                back.SetActive(true);
+                front.SetActive(false);
+                huawen.SetActive(true);
+                awardRoot.SetActive(false);
                 isFrontFace = false;
             }
             else
             {
-                backVriSuf.SetActive(false);
-                frontVriSuf.SetActive(true);
-                huawenVriSuf.SetActive(false);
-                awardRootVriSuf.SetActive(true);
+                back.SetActive(false);
+                front.SetActive(true);
+                huawen.SetActive(false);
+                awardRoot.SetActive(true);
                 isFrontFace = true;
             }
         }
 
         public void EnableAward()
         {
-            awardRootVriSuf.SetActive(true);
+            awardRoot.SetActive(true);
         }
 
         /// <summary>
@@ -320,24 +320,24 @@ namespace BririBex
         /// <param name="awardInfo">Award info.</param>
         public void SetAwardUI(RALREVANLuckyCardAwardInfo awardInfo)
         {
-            switch (awardInfo.typeVriSuf)
+            switch (awardInfo.type)
             {
                 case RALREVANAwardType.Bean:
-                    beanVriSuf.SetActive(true);
-                    crabVriSuf.SetActive(false);
-                    phoneFeesVriSuf.SetActive(false);
+                    bean.SetActive(true);
+                    crab.SetActive(false);
+                    phoneFees.SetActive(false);
                     setBean(awardInfo);
                     break;
                 case RALREVANAwardType.Crab:
-                    beanVriSuf.SetActive(false);
-                    crabVriSuf.SetActive(true);
-                    phoneFeesVriSuf.SetActive(false);
+                    bean.SetActive(false);
+                    crab.SetActive(true);
+                    phoneFees.SetActive(false);
                     setCrab(awardInfo);
                     break;
                 case RALREVANAwardType.PhoneFees:
-                    beanVriSuf.SetActive(false);
-                    crabVriSuf.SetActive(false);
-                    phoneFeesVriSuf.SetActive(true);
+                    bean.SetActive(false);
+                    crab.SetActive(false);
+                    phoneFees.SetActive(true);
                     setPhoneFees(awardInfo);
                     break;
             }
@@ -347,75 +347,75 @@ namespace BririBex
         {
             // For AwardCountLevel.Null the icons are left as they were and only the label is
             // updated.
-            switch (awardInfo.levelVriSuf)
+            switch (awardInfo.level)
             {
                 case AwardCountLevel.Null:
                     break;
                 case AwardCountLevel.Level1:
-                    beanVriSuf.transform.Find("icon0").gameObject.SetActive(true);
-                    beanVriSuf.transform.Find("icon1").gameObject.SetActive(false);
-                    beanVriSuf.transform.Find("icon2").gameObject.SetActive(false);
+                    bean.transform.Find("icon0").gameObject.SetActive(true);
+                    bean.transform.Find("icon1").gameObject.SetActive(false);
+                    bean.transform.Find("icon2").gameObject.SetActive(false);
                     break;
                 case AwardCountLevel.Level2:
-                    beanVriSuf.transform.Find("icon0").gameObject.SetActive(false);
-                    beanVriSuf.transform.Find("icon1").gameObject.SetActive(true);
-                    beanVriSuf.transform.Find("icon2").gameObject.SetActive(false);
+                    bean.transform.Find("icon0").gameObject.SetActive(false);
+                    bean.transform.Find("icon1").gameObject.SetActive(true);
+                    bean.transform.Find("icon2").gameObject.SetActive(false);
                     break;
                 case AwardCountLevel.Level3:
-                    beanVriSuf.transform.Find("icon0").gameObject.SetActive(false);
-                    beanVriSuf.transform.Find("icon1").gameObject.SetActive(false);
-                    beanVriSuf.transform.Find("icon2").gameObject.SetActive(true);
+                    bean.transform.Find("icon0").gameObject.SetActive(false);
+                    bean.transform.Find("icon1").gameObject.SetActive(false);
+                    bean.transform.Find("icon2").gameObject.SetActive(true);
                     break;
             }
-            beanVriSuf.transform.Find("Label").gameObject.GetComponent<UILabel>().text = awardInfo.countVriSuf.ToString() + "快乐豆";
+            bean.transform.Find("Label").gameObject.GetComponent<UILabel>().text = awardInfo.count.ToString() + "快乐豆";
         }
 
         void setCrab(RALREVANLuckyCardAwardInfo awardInfo)
         {
-            switch (awardInfo.levelVriSuf)
+            switch (awardInfo.level)
             {
                 case AwardCountLevel.Null:
                     break;
                 case AwardCountLevel.Level1:
-                    crabVriSuf.transform.Find("icon0").gameObject.SetActive(true);
-                    crabVriSuf.transform.Find("icon1").gameObject.SetActive(false);
-                    crabVriSuf.transform.Find("icon2").gameObject.SetActive(false);
+                    crab.transform.Find("icon0").gameObject.SetActive(true);
+                    crab.transform.Find("icon1").gameObject.SetActive(false);
+                    crab.transform.Find("icon2").gameObject.SetActive(false);
                     break;
                 case AwardCountLevel.Level2:
-                    crabVriSuf.transform.Find("icon0").gameObject.SetActive(false);
-                    crabVriSuf.transform.Find("icon1").gameObject.SetActive(true);
-                    crabVriSuf.transform.Find("icon2").gameObject.SetActive(false);
+                    crab.transform.Find("icon0").gameObject.SetActive(false);
+                    crab.transform.Find("icon1").gameObject.SetActive(true);
+                    crab.transform.Find("icon2").gameObject.SetActive(false);
                     break;
                 case AwardCountLevel.Level3:
-                    crabVriSuf.transform.Find("icon0").gameObject.SetActive(false);
-                    crabVriSuf.transform.Find("icon1").gameObject.SetActive(false);
-                    crabVriSuf.transform.Find("icon2").gameObject.SetActive(true);
+                    crab.transform.Find("icon0").gameObject.SetActive(false);
+                    crab.transform.Find("icon1").gameObject.SetActive(false);
+                    crab.transform.Find("icon2").gameObject.SetActive(true);
                     break;
             }
 
             // The crab unit text comes from the text table by id, while the bean and phone credit
             // units are written directly into the code.
-            crabVriSuf.transform.Find("Label").gameObject.GetComponent<UILabel>().text = awardInfo.countVriSuf.ToString() + RALREVANTextManager.Instance.GetByID("260009");
+            crab.transform.Find("Label").gameObject.GetComponent<UILabel>().text = awardInfo.count.ToString() + RALREVANTextManager.Instance.GetByID("260009");
         }
 
         void setPhoneFees(RALREVANLuckyCardAwardInfo awardInfo)
         {
             // Phone credit has only two icon levels. Level3 or Null leave the icons unchanged.
-            switch (awardInfo.levelVriSuf)
+            switch (awardInfo.level)
             {
                 case AwardCountLevel.Null:
                     break;
                 case AwardCountLevel.Level1:
-                    phoneFeesVriSuf.transform.Find("icon0").gameObject.SetActive(true);
-                    phoneFeesVriSuf.transform.Find("icon1").gameObject.SetActive(false);
+                    phoneFees.transform.Find("icon0").gameObject.SetActive(true);
+                    phoneFees.transform.Find("icon1").gameObject.SetActive(false);
                     break;
                 case AwardCountLevel.Level2:
-                    phoneFeesVriSuf.transform.Find("icon0").gameObject.SetActive(false);
-                    phoneFeesVriSuf.transform.Find("icon1").gameObject.SetActive(true);
+                    phoneFees.transform.Find("icon0").gameObject.SetActive(false);
+                    phoneFees.transform.Find("icon1").gameObject.SetActive(true);
                     break;
             }
 
-            phoneFeesVriSuf.transform.Find("Label").gameObject.GetComponent<UILabel>().text = awardInfo.countVriSuf.ToString() + "元 话费";
+            phoneFees.transform.Find("Label").gameObject.GetComponent<UILabel>().text = awardInfo.count.ToString() + "元 话费";
         }
 
         /// <summary>
@@ -424,11 +424,11 @@ namespace BririBex
         /// <param name="color">Color.</param>
         public void setCardColor(Color color)
         {
-            frontVriSuf.GetComponent<UITexture>().color = color;
-            backVriSuf.GetComponent<UITexture>().color = color;
-            setSingleAwardColor(beanVriSuf, color);
-            setSingleAwardColor(crabVriSuf, color);
-            setSingleAwardColor(phoneFeesVriSuf, color);
+            front.GetComponent<UITexture>().color = color;
+            back.GetComponent<UITexture>().color = color;
+            setSingleAwardColor(bean, color);
+            setSingleAwardColor(crab, color);
+            setSingleAwardColor(phoneFees, color);
         }
 
         /// <summary>
@@ -498,26 +498,26 @@ namespace BririBex
         {
             //弧度
             float radians = UnityEngine.Random.Range(0.0f, 2.0f) * pi;
-            float newPositionX = positionVriSuf.x;
-            float newPositionY = positionVriSuf.y;
+            float newPositionX = position.x;
+            float newPositionY = position.y;
             if (radians >= 0 && radians <= 0.25f * pi)
             {
-                newPositionX = positionVriSuf.x + delta;
-                newPositionY = positionVriSuf.y + delta * Mathf.Tan(radians);
+                newPositionX = position.x + delta;
+                newPositionY = position.y + delta * Mathf.Tan(radians);
 
             }
             else if (radians > 0.25f * pi && radians <= 0.5f * pi)
             {
-                newPositionX = positionVriSuf.x + delta / Mathf.Tan(radians);
-                newPositionY = positionVriSuf.y + delta;
+                newPositionX = position.x + delta / Mathf.Tan(radians);
+                newPositionY = position.y + delta;
 
             }
             else if (radians > 0.5f * pi && radians <= 0.75f * pi)
             {
                 float aux = radians - 0.5f * pi;
 
-                newPositionX = positionVriSuf.x - delta * Mathf.Tan(aux);
-                newPositionY = positionVriSuf.y + delta;
+                newPositionX = position.x - delta * Mathf.Tan(aux);
+                newPositionY = position.y + delta;
 
 
             }
@@ -525,29 +525,29 @@ namespace BririBex
             {
                 //弧度的补角（辅助弧度）
                 float aux = pi - radians;
-                newPositionX = positionVriSuf.x - delta;
-                newPositionY = positionVriSuf.y + delta * Mathf.Tan(aux);
+                newPositionX = position.x - delta;
+                newPositionY = position.y + delta * Mathf.Tan(aux);
             }
             else if (radians > pi && radians <= 1.25f * pi)
             {
                 float aux = radians - pi;
-                newPositionX = positionVriSuf.x - delta;
-                newPositionY = positionVriSuf.y - delta * Mathf.Tan(aux);
+                newPositionX = position.x - delta;
+                newPositionY = position.y - delta * Mathf.Tan(aux);
             }
             else if (radians > 1.25f * pi && radians <= 1.5f * pi)
             {
                 // 求弧度 
                 float aux = 1.5f * pi - radians;
-                newPositionX = positionVriSuf.x - delta * Mathf.Tan(aux);
-                newPositionY = positionVriSuf.y - delta;
+                newPositionX = position.x - delta * Mathf.Tan(aux);
+                newPositionY = position.y - delta;
 
             }
             else if (radians > 1.5f * pi && radians <= 1.75f * pi)
             {
                 // 求弧度 
                 float aux = radians - 1.5f * pi;
-                newPositionX = positionVriSuf.x + delta * Mathf.Tan(aux);
-                newPositionY = positionVriSuf.y - delta;
+                newPositionX = position.x + delta * Mathf.Tan(aux);
+                newPositionY = position.y - delta;
 
             }
             else
@@ -555,46 +555,46 @@ namespace BririBex
                 // 求弧度 
                 float aux = (2f * pi) - radians;
 
-                newPositionX = positionVriSuf.x + delta;
-                newPositionY = positionVriSuf.y - delta * Mathf.Tan(aux);
+                newPositionX = position.x + delta;
+                newPositionY = position.y - delta * Mathf.Tan(aux);
 
 
             }
 
             // Clamps the step target to the square of half side delta around
-            // originalPositionVriSuf, so repeated steps can never drift further than 4 units from
+            // originalPosition, so repeated steps can never drift further than 4 units from
             // the rest position on either axis.
-            if (newPositionX > originalPositionVriSuf.x + delta)
+            if (newPositionX > originalPosition.x + delta)
             {
-                newPositionX = originalPositionVriSuf.x + delta;
+                newPositionX = originalPosition.x + delta;
             }
-            else if (newPositionX < originalPositionVriSuf.x - delta)
+            else if (newPositionX < originalPosition.x - delta)
             {
-                newPositionX = originalPositionVriSuf.x - delta;
+                newPositionX = originalPosition.x - delta;
             }
-            if (newPositionY > originalPositionVriSuf.y + delta)
+            if (newPositionY > originalPosition.y + delta)
             {
-                newPositionY = originalPositionVriSuf.y + delta;
+                newPositionY = originalPosition.y + delta;
             }
-            else if (newPositionY < originalPositionVriSuf.y - delta)
+            else if (newPositionY < originalPosition.y - delta)
             {
-                newPositionY = originalPositionVriSuf.y - delta;
+                newPositionY = originalPosition.y - delta;
             }
 
-            if (tPositionVriSuf != null)
+            if (tPosition != null)
             {
-                tPositionVriSuf.from = positionVriSuf;
+                tPosition.from = position;
                 // The new Vector3 takes a z of 0, so any z in the rest position is dropped after
                 // the first drift step.
-                tPositionVriSuf.to = new Vector3(newPositionX, newPositionY);
-                tPositionVriSuf.duration = 2f;
-                tPositionVriSuf.ResetToBeginning();
-                tPositionVriSuf.PlayForward();
+                tPosition.to = new Vector3(newPositionX, newPositionY);
+                tPosition.duration = 2f;
+                tPosition.ResetToBeginning();
+                tPosition.PlayForward();
             }
 
             // The next step starts from this target even if the 2 second tween has not reached it
             // yet.
-            positionVriSuf = new Vector3(newPositionX, newPositionY);
+            position = new Vector3(newPositionX, newPositionY);
         }
         #endregion LUA
 

@@ -46,7 +46,7 @@ namespace BririBex
 		{
 			this.ViewComponent = new RALREVANLuckyCardVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.LuckyCard));
 			this.ViewComponent.loadFinish += new Action(base.Prog_LoadFinish);
-			this.ViewComponent.closeViewVriSuf += new Action<GameObject>(this.CloseView);
+			this.ViewComponent.closeView += new Action<GameObject>(this.CloseView);
 			this.ViewComponent.Prog_Show(false);
 			base.Prog_Init();
 		}
@@ -54,7 +54,7 @@ namespace BririBex
 		public override void OnRemove()
 		{
 			this.ViewComponent.loadFinish -= new Action(base.Prog_LoadFinish);
-			this.ViewComponent.closeViewVriSuf -= new Action<GameObject>(this.CloseView);
+			this.ViewComponent.closeView -= new Action<GameObject>(this.CloseView);
 			base.OnRemove();
 		}
 
@@ -137,8 +137,8 @@ namespace BririBex
 				this.ViewComponent = null;
 				// The mask is reset and unlocked under this mediator's NAME, which must match the
 				// key used to lock it.
-				SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(200);
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock("LuckyCardMediator");
+				SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
+				SSWYUIMask.Instance.Prog_UnLock("LuckyCardMediator");
 			}
 		}
 	}

@@ -12,25 +12,25 @@ namespace BririBex
         {
         }
 
-        public GameObject[] lanternArrVriSuf;
-        public float frequencyVriSuf = 0.4f;
-        public RALREVANLuckyCardEvent[] cardEventArrVriSuf;
+        public GameObject[] lanternArr;
+        public float frequency = 0.4f;
+        public RALREVANLuckyCardEvent[] cardEventArr;
         GameObject msgTexture;
         GameObject timeLabel;
-        public GameObject alertResultRootVriSuf;
-        GameObject jiangpinVriSuf;
-        GameObject beanVriSuf;
-        GameObject crabVriSuf;
-        GameObject phoneFeesVriSuf;
-        public GameObject alertResultOthersVriSuf;
-        GameObject closeBtnVriSuf;
-        GameObject gotoGetAwardBtnVriSuf;
-        Action onTimeFinishCallBackVriSuf;
-        Action onAlertMediatorFinishVriSuf;   
-        public int readyCardCountVriSuf;
-        public Action<GameObject> closeViewVriSuf;
+        public GameObject alertResultRoot;
+        GameObject jiangpin;
+        GameObject bean;
+        GameObject crab;
+        GameObject phoneFees;
+        public GameObject alertResultOthers;
+        GameObject closeBtn;
+        GameObject gotoGetAwardBtn;
+        Action onTimeFinishCallBack;
+        Action onAlertMediatorFinish;   
+        public int readyCardCount;
+        public Action<GameObject> closeView;
         private bool _hasClicked;
-        public string[] itemStrArrVriSuf = new string[10] {
+        public string[] itemStrArr = new string[10] {
             "kuailedou_2000",
             "kuailedou_10000",
             "kuailedou_20000",
@@ -42,11 +42,11 @@ namespace BririBex
             "huafei_50",
             "huafei_100"
         };
-        public string itemStrSelectedVriSuf = "pangxie_30";
+        public string itemStrSelected = "pangxie_30";
 
         #region 初始化UI
 
-        private LuckyCardScript luckyCardScriptVriSuf;
+        private LuckyCardScript luckyCardScript;
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
@@ -55,8 +55,8 @@ namespace BririBex
             if (_view.GetComponent<LuckyCardScript>() == null)
             {
                
-                luckyCardScriptVriSuf = _view.AddComponent<LuckyCardScript>();
-                luckyCardScriptVriSuf.Set(this);
+                luckyCardScript = _view.AddComponent<LuckyCardScript>();
+                luckyCardScript.Set(this);
             }
 
             msgTexture = _view.transform.Find("msg/msgTexture").gameObject;
@@ -64,61 +64,61 @@ namespace BririBex
             timeLabel = _view.transform.Find("msg/timer").gameObject;
             timeLabel.SetActive(false);
             //关项弹窗属性初始化
-            alertResultRootVriSuf = _view.transform.Find("alertResultRoot").gameObject;
-            alertResultRootVriSuf.SetActive(false);
-            jiangpinVriSuf = alertResultRootVriSuf.transform.Find("jiangpin").gameObject;
-            jiangpinVriSuf.SetActive(true);
-            beanVriSuf = alertResultRootVriSuf.transform.Find("jiangpin/iconbk/item/kuailedou").gameObject;
-            beanVriSuf.SetActive(false);
-            crabVriSuf = alertResultRootVriSuf.transform.Find("jiangpin/iconbk/item/pangxie").gameObject;
-            crabVriSuf.SetActive(false);
-            phoneFeesVriSuf = alertResultRootVriSuf.transform.Find("jiangpin/iconbk/item/huafei").gameObject;
-            phoneFeesVriSuf.SetActive(false);
-            alertResultOthersVriSuf = alertResultRootVriSuf.transform.Find("others").gameObject;
-            alertResultOthersVriSuf.SetActive(false);
-            closeBtnVriSuf = alertResultRootVriSuf.transform.Find("others/CloseBtn").gameObject;
-            closeBtnVriSuf.SetActive(false);
-            gotoGetAwardBtnVriSuf = alertResultRootVriSuf.transform.Find("others/gotoGetAwardBtn").gameObject;
-            gotoGetAwardBtnVriSuf.SetActive(true);
-            UIEventListener.Get(closeBtnVriSuf).onClick = Prog_onCloseBtnClick;
-            EffectButtonEvent.SetButtonCallBack(gotoGetAwardBtnVriSuf, true, Prog_onGotoGetAwardBtnClick);
+            alertResultRoot = _view.transform.Find("alertResultRoot").gameObject;
+            alertResultRoot.SetActive(false);
+            jiangpin = alertResultRoot.transform.Find("jiangpin").gameObject;
+            jiangpin.SetActive(true);
+            bean = alertResultRoot.transform.Find("jiangpin/iconbk/item/kuailedou").gameObject;
+            bean.SetActive(false);
+            crab = alertResultRoot.transform.Find("jiangpin/iconbk/item/pangxie").gameObject;
+            crab.SetActive(false);
+            phoneFees = alertResultRoot.transform.Find("jiangpin/iconbk/item/huafei").gameObject;
+            phoneFees.SetActive(false);
+            alertResultOthers = alertResultRoot.transform.Find("others").gameObject;
+            alertResultOthers.SetActive(false);
+            closeBtn = alertResultRoot.transform.Find("others/CloseBtn").gameObject;
+            closeBtn.SetActive(false);
+            gotoGetAwardBtn = alertResultRoot.transform.Find("others/gotoGetAwardBtn").gameObject;
+            gotoGetAwardBtn.SetActive(true);
+            UIEventListener.Get(closeBtn).onClick = Prog_onCloseBtnClick;
+            EffectButtonEvent.SetButtonCallBack(gotoGetAwardBtn, true, Prog_onGotoGetAwardBtnClick);
             // Twenty lanterns: indexes 0 to 9 are the left column and 10 to 19 the right column of
             // the same number.
-            lanternArrVriSuf = new GameObject[20];
+            lanternArr = new GameObject[20];
             var lanternRootVri = _view.transform.Find("lanternRoot").gameObject;
             for (int i = 0; i < 10; i++)
             {
-                lanternArrVriSuf[i] = lanternRootVri.transform.Find("left/lantern" + i).gameObject;
-                lanternArrVriSuf[i + 10] = lanternRootVri.transform.Find("right/lantern" + i).gameObject;
-                lanternSetOff(lanternArrVriSuf[i]);
-                lanternSetOff(lanternArrVriSuf[i + 10]);
+                lanternArr[i] = lanternRootVri.transform.Find("left/lantern" + i).gameObject;
+                lanternArr[i + 10] = lanternRootVri.transform.Find("right/lantern" + i).gameObject;
+                lanternSetOff(lanternArr[i]);
+                lanternSetOff(lanternArr[i + 10]);
             }
-            _view.transform.Find("cardRoot/item/card/item/pangxie/icon0").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_05");
-            _view.transform.Find("cardRoot/item/card/item/pangxie/icon1").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_06");
-            _view.transform.Find("cardRoot/item/card/item/pangxie/icon2").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_07");
-            _view.transform.Find("alertResultRoot/jiangpin/iconbk/item/pangxie/icon0").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_05");
+            _view.transform.Find("cardRoot/item/card/item/pangxie/icon0").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_05");
+            _view.transform.Find("cardRoot/item/card/item/pangxie/icon1").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_06");
+            _view.transform.Find("cardRoot/item/card/item/pangxie/icon2").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_07");
+            _view.transform.Find("alertResultRoot/jiangpin/iconbk/item/pangxie/icon0").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_05");
   
-            _view.transform.Find("alertResultRoot/jiangpin/iconbk/item/pangxie/icon1").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_06");
-            _view.transform.Find("alertResultRoot/jiangpin/iconbk/item/pangxie/icon2").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_07");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("LuckyCardMediator", 29);
+            _view.transform.Find("alertResultRoot/jiangpin/iconbk/item/pangxie/icon1").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_06");
+            _view.transform.Find("alertResultRoot/jiangpin/iconbk/item/pangxie/icon2").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_07");
+            SSWYUIMask.Instance.Prog_Lock("LuckyCardMediator", 29);
             _hasClicked = false;
         }
         /// <summary>
-        /// Slots 0 to 9 read luckcardList through itemStrArrVriSuf, so the list needs at least ten
+        /// Slots 0 to 9 read luckcardList through itemStrArr, so the list needs at least ten
         /// entries. The card animation starts only after the hall reports its init is complete.
         /// </summary>
         public void Prog_initData(List<LuckCardItem> luckcardList, LuckCardItem itemSelected, Action callBack)
         {
-            onAlertMediatorFinishVriSuf = callBack;
+            onAlertMediatorFinish = callBack;
             var itemStrList = new List<string>();
             foreach (var item in luckcardList)
             {
                 string itemStr = Prog_analyseAwardStr(item);
                 itemStrList.Add(itemStr);
             }
-            itemStrArrVriSuf = itemStrList.ToArray();
-            itemStrSelectedVriSuf = Prog_analyseAwardStr(itemSelected);
-            setAwardUI(getAwardInfo(itemStrSelectedVriSuf));
+            itemStrArr = itemStrList.ToArray();
+            itemStrSelected = Prog_analyseAwardStr(itemSelected);
+            setAwardUI(getAwardInfo(itemStrSelected));
             Prog_initCardEventArr();
             // Removing before adding keeps repeated calls from subscribing twice, which would
             // start the draw twice.
@@ -180,7 +180,7 @@ namespace BririBex
         /// </summary>
         private void Prog_initCardEventArr()
         {
-            cardEventArrVriSuf = new RALREVANLuckyCardEvent[10];
+            cardEventArr = new RALREVANLuckyCardEvent[10];
             var eventer = _view.transform.Find("cardRoot/item/card").gameObject;
             eventer.SetActive(false);
             for (int i = 0; i < 10; i++)
@@ -191,11 +191,11 @@ namespace BririBex
                 card.SetActive(true);
                 card.AddComponent<UIEventListener>();
                 UIEventListener.Get(card).onClick = Prog_cardOnClick;
-                cardEventArrVriSuf[i] = new RALREVANLuckyCardEvent(card);
+                cardEventArr[i] = new RALREVANLuckyCardEvent(card);
                 // Stored negated. Prog_cardOnClick negates it back to get the slot position.
-                cardEventArrVriSuf[i].shufflePositionVriSuf = -1 * cardtransform.transform.localPosition;
-                cardEventArrVriSuf[i].SetAwardUI(getAwardInfo(itemStrArrVriSuf[i]));
-                cardEventArrVriSuf[i].EnableAward();
+                cardEventArr[i].shufflePosition = -1 * cardtransform.transform.localPosition;
+                cardEventArr[i].SetAwardUI(getAwardInfo(itemStrArr[i]));
+                cardEventArr[i].EnableAward();
             }
         }
         #endregion
@@ -206,7 +206,7 @@ namespace BririBex
         {
             if (go != null)
             {
-                closeViewVriSuf(go);
+                closeView(go);
             }
             // Stops the draw sound and resumes the looping background sound on both exit paths.
             RALREVANAudioClipManager.Instance.StopSound(49000202);
@@ -217,7 +217,7 @@ namespace BririBex
         {
             if (go != null)
             {
-                closeViewVriSuf(go);
+                closeView(go);
             }
             // Removing before adding keeps repeated clicks from stacking finish handlers on the
             // shared mediator.
@@ -246,7 +246,7 @@ namespace BririBex
         public void Prog_RemoveAllUpdateEventAndCoroutine()
         {
             Main.updateEvent -= timeCountDown;
-            luckyCardScriptVriSuf.StopAllCoroutines();
+            luckyCardScript.StopAllCoroutines();
         }
         /// <summary>
         /// 发牌开始的动画
@@ -255,8 +255,8 @@ namespace BririBex
         {
             // The first timer's callback also stops the timer, because timeCountDown does not
             // unsubscribe itself.
-            onTimeFinishCallBackVriSuf = Prog_showAwardsAtFirst;
-            onTimeFinishCallBackVriSuf += stopTimeCountDown;
+            onTimeFinishCallBack = Prog_showAwardsAtFirst;
+            onTimeFinishCallBack += stopTimeCountDown;
             // Cards show their prizes for 6 seconds before being turned face down.
             startTimeCountDown(6);
         }
@@ -267,11 +267,11 @@ namespace BririBex
         {
             LanternFlash();
 
-            foreach (var item in cardEventArrVriSuf)
+            foreach (var item in cardEventArr)
             {
                 // These flags live on the controller and are shared by every card, so the shuffle
                 // sound plays once per phase instead of once per card.
-                item.playShuffleSound1VriSuf = () =>
+                item.playShuffleSound1 = () =>
                     {
                         if (!hasPlayedShuffleSound1)
                         {
@@ -279,7 +279,7 @@ namespace BririBex
                             hasPlayedShuffleSound1 = true;
                         }
                     };
-                item.playShuffleSound2VriSuf = () =>
+                item.playShuffleSound2 = () =>
                 {
                     if (!hasPlayedShuffleSound2)
                     {
@@ -304,15 +304,15 @@ namespace BririBex
         /// </summary>
         private void Prog_clickRandomCardAfterTenSec()
         {
-            readyCardCountVriSuf++;
-            if (readyCardCountVriSuf == cardEventArrVriSuf.Length)
+            readyCardCount++;
+            if (readyCardCount == cardEventArr.Length)
             {
                 msgTexture.SetActive(true);
                 // Timer callbacks are replaced here rather than added, so only the random pick is
                 // left for this phase. The timer is stopped later by Prog_cardOnClick.
-                onTimeFinishCallBackVriSuf = Prog_clickRandomCard;
+                onTimeFinishCallBack = Prog_clickRandomCard;
                 startTimeCountDown(10);
-                readyCardCountVriSuf = 0;
+                readyCardCount = 0;
             }
 
         }
@@ -320,8 +320,8 @@ namespace BririBex
         private void Prog_clickRandomCard()
         {
             // The integer overload excludes the upper bound, so the index is always 0 to Length-1.
-            var id = UnityEngine.Random.Range(0, cardEventArrVriSuf.Length);
-            Prog_cardOnClick(cardEventArrVriSuf[id].cardVriSuf);
+            var id = UnityEngine.Random.Range(0, cardEventArr.Length);
+            Prog_cardOnClick(cardEventArr[id].card);
         }
 
         /// <summary>
@@ -341,22 +341,22 @@ namespace BririBex
 
             stopTimeCountDown();
             msgTexture.SetActive(false);
-            foreach (var item in cardEventArrVriSuf)
+            foreach (var item in cardEventArr)
             {
                 // Matching is by name. This relies on the clones being named card0 to card9 in
                 // Prog_initCardEventArr, so each name must stay unique.
-                if (item.cardVriSuf.name == card.name)
+                if (item.card.name == card.name)
                 {
                     item.SetCallBackOnTurnFinish(Prog_turnFrontOtherCards);
                     // Whichever card is picked, it is given the selected prize before it flips. So
-                    // the revealed prize is always itemStrSelectedVriSuf, not the prize that card
+                    // the revealed prize is always itemStrSelected, not the prize that card
                     // showed earlier.
-                    item.SetAwardUI(getAwardInfo(itemStrSelectedVriSuf));
+                    item.SetAwardUI(getAwardInfo(itemStrSelected));
                     item.onClick();
-                    // shufflePositionVriSuf holds the slot position negated, so negating it again
+                    // shufflePosition holds the slot position negated, so negating it again
                     // gives the slot's own local position. The result panel then tweens in from
                     // the picked card's spot.
-                    jiangpinVriSuf.GetComponent<TweenPosition>().from = -1 * item.shufflePositionVriSuf;
+                    jiangpin.GetComponent<TweenPosition>().from = -1 * item.shufflePosition;
 
                 }
                 if (!item.isSelected)
@@ -373,7 +373,7 @@ namespace BririBex
         /// </summary>
         private void Prog_turnFrontOtherCards()
         {
-            luckyCardScriptVriSuf.TurnFrontOtherCards();
+            luckyCardScript.TurnFrontOtherCards();
         }
 
         #endregion
@@ -433,10 +433,10 @@ namespace BririBex
             // removed do not fire it again.
             if (persecone < 0)
             {
-                if (onTimeFinishCallBackVriSuf != null)
+                if (onTimeFinishCallBack != null)
                 {
-                    onTimeFinishCallBackVriSuf();
-                    onTimeFinishCallBackVriSuf = null;
+                    onTimeFinishCallBack();
+                    onTimeFinishCallBack = null;
 
                 }
             }
@@ -480,24 +480,24 @@ namespace BririBex
         /// </summary>
         private void setAwardUI(RALREVANLuckyCardAwardInfo awardInfo)
         {
-            switch (awardInfo.typeVriSuf)
+            switch (awardInfo.type)
             {
                 case RALREVANAwardType.Bean:
-                    beanVriSuf.SetActive(true);
-                    crabVriSuf.SetActive(false);
-                    phoneFeesVriSuf.SetActive(false);
+                    bean.SetActive(true);
+                    crab.SetActive(false);
+                    phoneFees.SetActive(false);
                     setBean(awardInfo);
                     break;
                 case RALREVANAwardType.Crab:
-                    beanVriSuf.SetActive(false);
-                    crabVriSuf.SetActive(true);
-                    phoneFeesVriSuf.SetActive(false);
+                    bean.SetActive(false);
+                    crab.SetActive(true);
+                    phoneFees.SetActive(false);
                     setCrab(awardInfo);
                     break;
                 case RALREVANAwardType.PhoneFees:
-                    beanVriSuf.SetActive(false);
-                    crabVriSuf.SetActive(false);
-                    phoneFeesVriSuf.SetActive(true);
+                    bean.SetActive(false);
+                    crab.SetActive(false);
+                    phoneFees.SetActive(true);
                     setPhoneFees(awardInfo);
                     break;
             }
@@ -505,51 +505,51 @@ namespace BririBex
 
         private void setBean(RALREVANLuckyCardAwardInfo awardInfo)
         {
-            switch (awardInfo.levelVriSuf)
+            switch (awardInfo.level)
             {
                 case AwardCountLevel.Null: break;
                 case AwardCountLevel.Level1:
-                    beanVriSuf.transform.Find("icon0").gameObject.SetActive(true);
-                    beanVriSuf.transform.Find("icon1").gameObject.SetActive(false);
-                    beanVriSuf.transform.Find("icon2").gameObject.SetActive(false);
+                    bean.transform.Find("icon0").gameObject.SetActive(true);
+                    bean.transform.Find("icon1").gameObject.SetActive(false);
+                    bean.transform.Find("icon2").gameObject.SetActive(false);
                     break;
                 case AwardCountLevel.Level2:
-                    beanVriSuf.transform.Find("icon0").gameObject.SetActive(false);
-                    beanVriSuf.transform.Find("icon1").gameObject.SetActive(true);
-                    beanVriSuf.transform.Find("icon2").gameObject.SetActive(false);
+                    bean.transform.Find("icon0").gameObject.SetActive(false);
+                    bean.transform.Find("icon1").gameObject.SetActive(true);
+                    bean.transform.Find("icon2").gameObject.SetActive(false);
                     break;
                 case AwardCountLevel.Level3:
 
-                    beanVriSuf.transform.Find("icon0").gameObject.SetActive(false);
-                    beanVriSuf.transform.Find("icon1").gameObject.SetActive(false);
-                    beanVriSuf.transform.Find("icon2").gameObject.SetActive(true);
+                    bean.transform.Find("icon0").gameObject.SetActive(false);
+                    bean.transform.Find("icon1").gameObject.SetActive(false);
+                    bean.transform.Find("icon2").gameObject.SetActive(true);
                     break;
             }
-            beanVriSuf.transform.Find("Label").gameObject.GetComponent<UILabel>().text = awardInfo.countVriSuf.ToString() + "快乐豆";
+            bean.transform.Find("Label").gameObject.GetComponent<UILabel>().text = awardInfo.count.ToString() + "快乐豆";
         }
 
         private void setCrab(RALREVANLuckyCardAwardInfo awardInfo)
         {
-            switch (awardInfo.levelVriSuf)
+            switch (awardInfo.level)
             {
                 case AwardCountLevel.Null: break;
                 case AwardCountLevel.Level1:
-                    crabVriSuf.transform.Find("icon0").gameObject.SetActive(true);
-                    crabVriSuf.transform.Find("icon1").gameObject.SetActive(false);
-                    crabVriSuf.transform.Find("icon2").gameObject.SetActive(false);
+                    crab.transform.Find("icon0").gameObject.SetActive(true);
+                    crab.transform.Find("icon1").gameObject.SetActive(false);
+                    crab.transform.Find("icon2").gameObject.SetActive(false);
                     break;
                 case AwardCountLevel.Level2:
-                    crabVriSuf.transform.Find("icon0").gameObject.SetActive(false);
-                    crabVriSuf.transform.Find("icon1").gameObject.SetActive(true);
-                    crabVriSuf.transform.Find("icon2").gameObject.SetActive(false);
+                    crab.transform.Find("icon0").gameObject.SetActive(false);
+                    crab.transform.Find("icon1").gameObject.SetActive(true);
+                    crab.transform.Find("icon2").gameObject.SetActive(false);
                     break;
                 case AwardCountLevel.Level3:
-                    crabVriSuf.transform.Find("icon0").gameObject.SetActive(false);
-                    crabVriSuf.transform.Find("icon1").gameObject.SetActive(false);
-                    crabVriSuf.transform.Find("icon2").gameObject.SetActive(true);
+                    crab.transform.Find("icon0").gameObject.SetActive(false);
+                    crab.transform.Find("icon1").gameObject.SetActive(false);
+                    crab.transform.Find("icon2").gameObject.SetActive(true);
                     break;
             }
-            crabVriSuf.transform.Find("Label").gameObject.GetComponent<UILabel>().text = awardInfo.countVriSuf.ToString() +RALREVANTextManager.Instance.GetByID("260009");
+            crab.transform.Find("Label").gameObject.GetComponent<UILabel>().text = awardInfo.count.ToString() +RALREVANTextManager.Instance.GetByID("260009");
         }
 
         /// <summary>
@@ -558,19 +558,19 @@ namespace BririBex
         /// </summary>
         private void setPhoneFees(RALREVANLuckyCardAwardInfo awardInfo)
         {
-            switch (awardInfo.levelVriSuf)
+            switch (awardInfo.level)
             {
                 case AwardCountLevel.Null: break;
                 case AwardCountLevel.Level1:
-                    phoneFeesVriSuf.transform.Find("icon0").gameObject.SetActive(true);
-                    phoneFeesVriSuf.transform.Find("icon1").gameObject.SetActive(false);
+                    phoneFees.transform.Find("icon0").gameObject.SetActive(true);
+                    phoneFees.transform.Find("icon1").gameObject.SetActive(false);
                     break;
                 case AwardCountLevel.Level2:
-                    phoneFeesVriSuf.transform.Find("icon0").gameObject.SetActive(false);
-                    phoneFeesVriSuf.transform.Find("icon1").gameObject.SetActive(true);
+                    phoneFees.transform.Find("icon0").gameObject.SetActive(false);
+                    phoneFees.transform.Find("icon1").gameObject.SetActive(true);
                     break;
             }
-            phoneFeesVriSuf.transform.Find("Label").gameObject.GetComponent<UILabel>().text = awardInfo.countVriSuf.ToString() + "元 话费";
+            phoneFees.transform.Find("Label").gameObject.GetComponent<UILabel>().text = awardInfo.count.ToString() + "元 话费";
         }
 
         #endregion
@@ -579,7 +579,7 @@ namespace BririBex
 
         public void LanternFlash()
         {
-            luckyCardScriptVriSuf.LanternFlash();
+            luckyCardScript.LanternFlash();
         }
 
         /// <summary>
@@ -603,7 +603,7 @@ namespace BririBex
         /// </summary>
         public void ShowA(int a)
         {
-            this.frequencyVriSuf = a;
+            this.frequency = a;
         }
         #endregion
     }

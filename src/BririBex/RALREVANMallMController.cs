@@ -101,28 +101,28 @@ namespace BririBex
             proxy = GameFacade.Instance.RetrieveProxy("MallProxy") as RALREVANMallPController;
             ViewComponent = new RALREVANMallVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Mall));
             ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.setcategoryVriSuf += Prog_SetCategorySelectedEvent;
-            ViewComponent.setsortingVriSuf += Prog_SetSortingSelectedEvent;
-            ViewComponent.selectitemVriSuf += Prog_SelectItemEvent;
-            ViewComponent.secondsubmitVriSuf += Prog_Second_SubmitEvent;
-            ViewComponent.newaddresssubmitVriSuf += Prog_SendNewAddress_SubmitEvent;
-            ViewComponent.modifyaddresssubmitVriSuf += Prog_SendModifAddress_SubmitEvent;
-            ViewComponent.sendmainpagerequestVriSuf += Prog_Send_MainPage_RequestDragEvent;
-            ViewComponent.closeVriSuf += new RALREVANMallVController.ClosePanel(Prog_ClosePanel);
-            ViewComponent.deleteaddressVriSuf += new RALREVANMallVController.DeleteAddressBtnEvent(Prog_Send_DeleteAddressEvent);
-            ViewComponent.selectaddressVriSuf += new RALREVANMallVController.SelectAddressEvent(Prog_SelectAddressEvent);
-            ViewComponent.ordersubimtVriSuf += Prog_OrderSubimtEvent;
-            ViewComponent.scanningVriSuf += Prog_ScanningEvent;
-            ViewComponent.qqsubimtVriSuf += Prog_QQSubimtEvent;
-            ViewComponent.paysubimtVriSuf += Prog_PaySubimtEvent;
-            ViewComponent.phonesubimtVriSuf += Prog_PhoneSubimtEvent;
-            ViewComponent.generateorderseventVriSuf += new RALREVANMallVController.GenerateOrdersEvent(Prog_GenerateOrdersEvent);
-            ViewComponent.selectorderVriSuf += Prog_SelectOrdersEvent;
-            ViewComponent.flicjingsubmitVriSuf += Prog_FlickingSubmitEvent;
-            ViewComponent.getaddresslistVriSuf += Prog_Send_Goods_Address_List;
-            ViewComponent.shownewaddressVriSuf += Prog_ShowNewAddress;
-            ViewComponent.sharecircleVriSuf += Prog_ShareCircleBtn;
-            ViewComponent.sharefriendsVriSuf += Prog_ShareFriendsBtn;
+            ViewComponent.setcategory += Prog_SetCategorySelectedEvent;
+            ViewComponent.setsorting += Prog_SetSortingSelectedEvent;
+            ViewComponent.selectitem += Prog_SelectItemEvent;
+            ViewComponent.secondsubmit += Prog_Second_SubmitEvent;
+            ViewComponent.newaddresssubmit += Prog_SendNewAddress_SubmitEvent;
+            ViewComponent.modifyaddresssubmit += Prog_SendModifAddress_SubmitEvent;
+            ViewComponent.sendmainpagerequest += Prog_Send_MainPage_RequestDragEvent;
+            ViewComponent.close += new RALREVANMallVController.ClosePanel(Prog_ClosePanel);
+            ViewComponent.deleteaddress += new RALREVANMallVController.DeleteAddressBtnEvent(Prog_Send_DeleteAddressEvent);
+            ViewComponent.selectaddress += new RALREVANMallVController.SelectAddressEvent(Prog_SelectAddressEvent);
+            ViewComponent.ordersubimt += Prog_OrderSubimtEvent;
+            ViewComponent.scanning += Prog_ScanningEvent;
+            ViewComponent.qqsubimt += Prog_QQSubimtEvent;
+            ViewComponent.paysubimt += Prog_PaySubimtEvent;
+            ViewComponent.phonesubimt += Prog_PhoneSubimtEvent;
+            ViewComponent.generateordersevent += new RALREVANMallVController.GenerateOrdersEvent(Prog_GenerateOrdersEvent);
+            ViewComponent.selectorder += Prog_SelectOrdersEvent;
+            ViewComponent.flicjingsubmit += Prog_FlickingSubmitEvent;
+            ViewComponent.getaddresslist += Prog_Send_Goods_Address_List;
+            ViewComponent.shownewaddress += Prog_ShowNewAddress;
+            ViewComponent.sharecircle += Prog_ShareCircleBtn;
+            ViewComponent.sharefriends += Prog_ShareFriendsBtn;
             ViewComponent.beantocard += Prog_Beantocard;
             ViewComponent.beantodiamond += Prog_BeanToDiamond;
             ViewComponent.selectexpxtodou += Prog_SelectEXPxToDou;
@@ -132,9 +132,9 @@ namespace BririBex
             ViewComponent.selectshop += Prog_SelectShopEvent;
             ViewComponent.callphone += Prog_CallPhone;
             ViewComponent.shopaddr_select += Prog_Shopaddr_Select;
-            ViewComponent.sharepastqqVriSuf += Prog_SharePasteQQ;
-            ViewComponent.sharesavephotoVriSuf += Prog_ShareSavePhoto;
-            ViewComponent.sharesavepictureVriSuf += Prog_ShareSavePicture;
+            ViewComponent.sharepastqq += Prog_SharePasteQQ;
+            ViewComponent.sharesavephoto += Prog_ShareSavePhoto;
+            ViewComponent.sharesavepicture += Prog_ShareSavePicture;
 
             ViewComponent.Prog_Show();
             // The base init runs after the view is shown and its events are hooked.
@@ -244,10 +244,10 @@ namespace BririBex
                     case INITMAINDATA:
                         // The view's page index is copied from the proxy before items are added,
                         // so the restored list shows the page the proxy last loaded.
-                        ViewComponent.currmainpageindexVriSuf = proxy.currindexVriSuf;
+                        ViewComponent.currmainpageindex = proxy.currindex;
                         ViewComponent.ShowMallPanel();
                         ViewComponent.Prog_InitMainUI();
-                        ViewComponent.Prog_AddMallItem(RALREVANMallPController.GoodListVriSuf);
+                        ViewComponent.Prog_AddMallItem(RALREVANMallPController.GoodList);
                         break;
                     case SHOW:
                         // A plain SHOW resets the gold-exchange flag. It requests data and the
@@ -259,10 +259,10 @@ namespace BririBex
                         if (ViewComponent != null)
                         {
                             proxy.Send_Goods_Address_List();
-                            RALREVANGameCamera.InstanceVriSuf.Prog_LoacUICamera(1.0f);
-                            ViewComponent.currmainpageindexVriSuf = 1;
-                            ViewComponent.currcategoryVriSuf = "0";
-                            ViewComponent.currsortingVriSuf = "0";
+                            RALREVANGameCamera.Instance.Prog_LoacUICamera(1.0f);
+                            ViewComponent.currmainpageindex = 1;
+                            ViewComponent.currcategory = "0";
+                            ViewComponent.currsorting = "0";
                         }
 
                         break;
@@ -280,12 +280,12 @@ namespace BririBex
                     case DESTROY:
                         if (ViewComponent != null)
                         {
-                            proxy.pagelistVriSuf.Clear();
+                            proxy.pagelist.Clear();
                             ViewComponent.Prog_DectroyUpdateEvent();
                             ViewComponent.Prog_Destroy();
                             ViewComponent = null;
-                            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-                            RALREVANLoadWebTexture.InstanceVriSuf.Prog_Unload();
+                            SSWYUIMask.Instance.Prog_UnLock(NAME);
+                            RALREVANLoadWebTexture.Instance.Prog_Unload();
                             SendNotification("LobbyMediatorupdate role info");
                             var AlertProxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
                             // The award panel is reopened only when the mall was entered for an
@@ -371,7 +371,7 @@ namespace BririBex
                         ViewComponent.ShowEntityShopSuccessfulPanel();
                         break;
                     case SHOWORDERLISTPANEL:
-                        ViewComponent._orderitemlistVriSuf = notification.Body as List<OrdersItem>;
+                        ViewComponent._orderitemlist = notification.Body as List<OrdersItem>;
                         ViewComponent.ShowOrderListPanel();
                         break;
                     case GETGOODSEXPRESSINFO:
@@ -382,9 +382,9 @@ namespace BririBex
                         // with sorting "0" on the current page, and then the order list is
                         // requested.
                         ViewComponent.Prog_Show();
-                        proxy.currindexVriSuf = ViewComponent.currmainpageindexVriSuf;
-                        proxy.sortingVriSuf = "0";
-                        proxy.categoryVriSuf = "-1";
+                        proxy.currindex = ViewComponent.currmainpageindex;
+                        proxy.sorting = "0";
+                        proxy.category = "-1";
                         proxy.Send_Goods_List_Message("-1", "0");
                         Prog_GenerateOrdersEvent();
                         break;
@@ -506,13 +506,13 @@ namespace BririBex
         /// </summary>
         public void Prog_ceshi()
         {
-            proxy.currindexVriSuf = 1;
-            proxy.isrefreshVriSuf = true;
+            proxy.currindex = 1;
+            proxy.isrefresh = true;
             ViewComponent.Prog_DestroyItemList();
-            for (int i = 0; i < proxy.lastcurrindexVriSuf; i++)
+            for (int i = 0; i < proxy.lastcurrindex; i++)
             {
-                proxy.currindexVriSuf = 1 + i;
-                ViewComponent.currmainpageindexVriSuf = proxy.currindexVriSuf;
+                proxy.currindex = 1 + i;
+                ViewComponent.currmainpageindex = proxy.currindex;
                 proxy.Send_Goods_List_Message("-1", "0");
             }
         }
@@ -543,8 +543,8 @@ namespace BririBex
         {
             // Changing the category restarts at page 1 so the list is not appended to a stale
             // page.
-            ViewComponent.currmainpageindexVriSuf = 1;
-            Prog_Send_Goods_List(name, ViewComponent.sortingVriSuf, ViewComponent.currmainpageindexVriSuf);
+            ViewComponent.currmainpageindex = 1;
+            Prog_Send_Goods_List(name, ViewComponent.sorting, ViewComponent.currmainpageindex);
         }
         private void Prog_Send_Goods_Address_List()
         {
@@ -553,8 +553,8 @@ namespace BririBex
         private void Prog_SetSortingSelectedEvent(string name)
         {
             // Changing the sorting also restarts at page 1 for the same reason.
-            ViewComponent.currmainpageindexVriSuf = 1;
-            Prog_Send_Goods_List(ViewComponent.categoryVriSuf, name, ViewComponent.currmainpageindexVriSuf);
+            ViewComponent.currmainpageindex = 1;
+            Prog_Send_Goods_List(ViewComponent.category, name, ViewComponent.currmainpageindex);
         }
         /// <summary>
         /// The view's category index is one higher than the server's. For example, view "0" is sent
@@ -563,13 +563,13 @@ namespace BririBex
         /// </summary>
         private void Prog_Send_Goods_List(string category, string sorting, int index)
         {
-            proxy.currindexVriSuf = ViewComponent.currmainpageindexVriSuf;
-            proxy.sortingVriSuf = sorting;
+            proxy.currindex = ViewComponent.currmainpageindex;
+            proxy.sorting = sorting;
             // The adjusted category is kept on the proxy, and the request is then built from the
             // proxy's fields.
-            proxy.categoryVriSuf = (int.Parse(category) - 1).ToString();
+            proxy.category = (int.Parse(category) - 1).ToString();
 
-            proxy.Send_Goods_List_Message(proxy.categoryVriSuf, proxy.sortingVriSuf);
+            proxy.Send_Goods_List_Message(proxy.category, proxy.sorting);
         }
 
         private void Prog_SelectItemEvent(string id)
@@ -631,7 +631,7 @@ namespace BririBex
 
                             var pp = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
                             var myInfo = pp.MyInfo;
-                            RALREVANMallPController.goodsexchange.inputvalues = myInfo.PhoneVriSuf;
+                            RALREVANMallPController.goodsexchange.inputvalues = myInfo.Phone;
                             SendNotification(SHOWORDERCONFIRMPANEL, "5");
                             break;
                         case 6:
@@ -657,7 +657,7 @@ namespace BririBex
 
             // Exchanging requires a bound phone. Without one, the player is offered the binding
             // flow and no exchange is sent.
-            if (myInfo.IsBindingPhoneVriSuf == false)
+            if (myInfo.IsBindingPhone == false)
             {
                 SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("120138"), "返回", "去绑定", Prog_CloseAlert, Prog_ShwoBangding, BtnColor.red, BtnColor.green, true));
             }
@@ -791,7 +791,7 @@ namespace BririBex
         {
             // Same category offset as Prog_Send_Goods_List: view "1" is sent as "0". The page
             // comes from the view's current page index, not from the index argument.
-            proxy.currindexVriSuf = ViewComponent.currmainpageindexVriSuf;
+            proxy.currindex = ViewComponent.currmainpageindex;
             proxy.Send_Goods_List_Message((int.Parse(category) - 1).ToString(), sorting);
         }
 
@@ -853,7 +853,7 @@ namespace BririBex
                     // picker then starts at level "0" with id "1", and nearshop is set to 0.
                     if (RALREVANMallPController.goodsexchange.inputvalues.Substring(1, 2) == "~-")
                     {
-                        ViewComponent.nearshopVriSuf = 0;
+                        ViewComponent.nearshop = 0;
                         Prog_Shopaddr_Select("0", "1");
                     }
                     else
@@ -865,7 +865,7 @@ namespace BririBex
                         string[] waddress = str.Split('~');
                         if (waddress.Length > 0)
                         {
-                            ViewComponent.nearshopVriSuf = 1;
+                            ViewComponent.nearshop = 1;
                             SendNotification(SHOWCHOICELATELYSHOPPAGE);
                         }
                     }
@@ -1088,7 +1088,7 @@ namespace BririBex
         public void Prog_SetCurrPage()
         {
             // Resets the view to the first page without sending a request.
-            ViewComponent.currmainpageindexVriSuf = 1;
+            ViewComponent.currmainpageindex = 1;
         }
     }
 }

@@ -20,8 +20,8 @@ namespace BririBex
         /// Holds only the most recently loaded page of goods. Each list callback clears it before
         /// refilling it.
         /// </summary>
-        public static List<Goods> GoodListVriSuf = new List<Goods>();
-        public static Dictionary<string, Goods> AllGoodListVriSuf = new Dictionary<string, Goods>();
+        public static List<Goods> GoodList = new List<Goods>();
+        public static Dictionary<string, Goods> AllGoodList = new Dictionary<string, Goods>();
 
         /// <summary>
         /// Shared exchange state. The exchange callbacks overwrite its id, style, value, count,
@@ -36,7 +36,7 @@ namespace BririBex
 
         /// <summary>
         /// Taken from field 2 of the goods list reply. It is also the page number stored in
-        /// pagelistVriSuf for each good.
+        /// pagelist for each good.
         /// </summary>
         public static int pages = 1;
 
@@ -83,23 +83,23 @@ namespace BririBex
         public static bool isFlick = false;
 
 
-        public RALREVANAddressPController addressproxyVriSuf;
+        public RALREVANAddressPController addressproxy;
         //收件人背景信息
-        public ReceivingInfo recinfoVriSuf = new ReceivingInfo();
+        public ReceivingInfo recinfo = new ReceivingInfo();
 
-        public int currindexVriSuf = 1;
+        public int currindex = 1;
 
-        public string sortingVriSuf = string.Empty;
+        public string sorting = string.Empty;
 
-        public string categoryVriSuf = string.Empty;
+        public string category = string.Empty;
 
-        public int lastcurrindexVriSuf;
+        public int lastcurrindex;
 
-        public bool isrefreshVriSuf = false;
+        public bool isrefresh = false;
 
-        public List<string> pagelistVriSuf = new List<string>();
+        public List<string> pagelist = new List<string>();
 
-        private bool isModifyVriSuf = false;
+        private bool isModify = false;
 
         /// <summary>
         /// Never read or written in this class.
@@ -129,8 +129,8 @@ namespace BririBex
         {
             // The lock and loading display are keyed by NAME. The callback must release the same
             // key, or the mask stays up.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
 
             List<string> m_send_data = new List<string>();
             SupportConnect.SendToSupportServer(DataCommand.user_spot_can, m_send_data, OpenTradeCallBack);
@@ -142,8 +142,8 @@ namespace BririBex
         /// </summary>
         public void OpenTradeCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -158,8 +158,8 @@ namespace BririBex
 
         public void Open_GoodsDetail(string ItemID)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("MallProxy");
             List<string> m_send_data = new List<string>();
 
             _currDetailID = ItemID;
@@ -170,8 +170,8 @@ namespace BririBex
 
         public void OpenGoodsDetailCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -236,17 +236,17 @@ namespace BririBex
         /// </summary>
         public void InitMall()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
             award_id = string.Empty;
-            currindexVriSuf = 1;
-            sortingVriSuf = "0";
-            categoryVriSuf = "-1";
+            currindex = 1;
+            sorting = "0";
+            category = "-1";
             List<string> m_send_data = new List<string>();
 
-            m_send_data.Add(categoryVriSuf);
-            m_send_data.Add(sortingVriSuf);
-            m_send_data.Add(currindexVriSuf.ToString());
+            m_send_data.Add(category);
+            m_send_data.Add(sorting);
+            m_send_data.Add(currindex.ToString());
             SupportConnect.SendToSupportServer(DataCommand.get_present_list, m_send_data, GetInitGoods_ListCallBack);
             timeout = true;
         }
@@ -257,11 +257,11 @@ namespace BririBex
             // leaves an empty list.
             isAward = false;
             isFlick = false;
-            pagelistVriSuf.Clear();
-            GoodListVriSuf.Clear();
+            pagelist.Clear();
+            GoodList.Clear();
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -278,7 +278,7 @@ namespace BririBex
 
                 fewpages = int.Parse(listresult[3]);
 
-                lastcurrindexVriSuf = int.Parse(listresult[2]);
+                lastcurrindex = int.Parse(listresult[2]);
 
                 // A "-" at index 4 marks an empty page, and no goods are added.
                 if (listresult[4] == "-")
@@ -321,10 +321,10 @@ namespace BririBex
                             _goods.SalesTimer = string.Empty;
                         }
 
-                        // pagelistVriSuf stays index-aligned with GoodListVriSuf, one page entry
+                        // pagelist stays index-aligned with GoodList, one page entry
                         // per good.
-                        pagelistVriSuf.Add(pages.ToString());
-                        GoodListVriSuf.Add(_goods);
+                        pagelist.Add(pages.ToString());
+                        GoodList.Add(_goods);
                     }
                 }
 
@@ -347,15 +347,15 @@ namespace BririBex
 
         /// <summary>
         /// The _category and _sorting arguments are ignored. The request uses the stored
-        /// categoryVriSuf, sortingVriSuf and currindexVriSuf, so callers must set those first.
+        /// category, sorting and currindex, so callers must set those first.
         /// </summary>
         public void Send_Goods_List_Message(string _category, string _sorting)
         {
             List<string> m_send_data = new List<string>();
 
-            m_send_data.Add(categoryVriSuf);
-            m_send_data.Add(sortingVriSuf);
-            m_send_data.Add(currindexVriSuf.ToString());
+            m_send_data.Add(category);
+            m_send_data.Add(sorting);
+            m_send_data.Add(currindex.ToString());
             SupportConnect.SendToSupportServer(DataCommand.get_present_list, m_send_data, GetGoods_ListCallBack);
             // The init path sets timeout to true, and paging requests set it to false.
             timeout = false;
@@ -367,8 +367,8 @@ namespace BririBex
         /// </summary>
         public void Send_Goods_Detail_Message(string ItemID)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
 
@@ -380,8 +380,8 @@ namespace BririBex
 
         public void GetGoods_DetailCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -487,23 +487,23 @@ namespace BririBex
 
         /// <summary>
         /// The id "0" creates a new address, and any other id edits that address. The values are
-        /// also kept in recinfoVriSuf so the callback can send them on without another request.
+        /// also kept in recinfo so the callback can send them on without another request.
         /// </summary>
         public void Send_Goods_Address_Modify(string id, string p, string city, string area, string street, string name, string phone)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
-            recinfoVriSuf = new ReceivingInfo();
+            recinfo = new ReceivingInfo();
 
             if (id == "0")
             {
-                isModifyVriSuf = false;
+                isModify = false;
             }
             else
             {
-                isModifyVriSuf = true;
+                isModify = true;
             }
 
             m_send_data.Add(id);
@@ -515,20 +515,20 @@ namespace BririBex
             m_send_data.Add(phone);
 
 
-            recinfoVriSuf.id = id;
-            recinfoVriSuf.provinces = p;
-            recinfoVriSuf.city = city;
-            recinfoVriSuf.area = area;
-            recinfoVriSuf.address = street;
-            recinfoVriSuf.name = name;
-            recinfoVriSuf.phone = phone;
+            recinfo.id = id;
+            recinfo.provinces = p;
+            recinfo.city = city;
+            recinfo.area = area;
+            recinfo.address = street;
+            recinfo.name = name;
+            recinfo.phone = phone;
             SupportConnect.SendToSupportServer(DataCommand.operate_recipient_address, m_send_data, GetGoods_Goods_Address_ModifyCallBack);
         }
 
         public void Send_Goods_Address_Delete(string id)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
 
@@ -538,8 +538,8 @@ namespace BririBex
 
         public void Send_Goods_Exchange()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
 
@@ -567,8 +567,8 @@ namespace BririBex
 
         public void Send_Goods_LandMarkChoice_Exchange()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
 
@@ -591,8 +591,8 @@ namespace BririBex
 
         public void Get_Goods_LandMarkChoice_Exchange_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -637,8 +637,8 @@ namespace BririBex
         /// </summary>
         public void Send_Goods_ShopChoice_Exchange()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
 
@@ -656,8 +656,8 @@ namespace BririBex
 
         public void Get_Goods_ShopChoice_Exchange_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -686,8 +686,8 @@ namespace BririBex
         /// </summary>
         public void Send_Goods_Exchange_Check()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
 
@@ -727,16 +727,16 @@ namespace BririBex
 
         public void Send_Goods_Order_List()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("MallProxy");
 
             SupportConnect.SendToSupportServer(DataCommand.exchange_history_inquiry, null, Get_Goods_Order_List_CallBack);
         }
 
         public void Send_Goods_Express_Info(string id)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
 
@@ -753,8 +753,8 @@ namespace BririBex
 
         public void Send_Goods_Scan_Exchange(string SupermarketID, string PrizeID, string num)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
 
@@ -771,8 +771,8 @@ namespace BririBex
         /// </summary>
         public void Send_EXm_Main(string param= "")
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("MallProxy");
             List<string> m_send_data = null;
             if (param != string.Empty)
             {
@@ -788,8 +788,8 @@ namespace BririBex
 
         public void Send_EXm_PxToDou(string typeCode)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("MallProxy");
             List<string> m_send_data = new List<string>();
             m_send_data.Add(typeCode);
             // EXPxToDouID is static and must be set before this call. It is sent as-is, even when
@@ -810,23 +810,23 @@ namespace BririBex
 
         public void GetGoods_Goods_Address_ModifyCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
-                // isModifyVriSuf was fixed when the request was sent. It decides whether the
+                // isModify was fixed when the request was sent. It decides whether the
                 // stored address counts as an edit or as a new entry.
-                if (isModifyVriSuf)
+                if (isModify)
                 {
-                    SendNotification("MallMediatorModifyAddress", recinfoVriSuf);
+                    SendNotification("MallMediatorModifyAddress", recinfo);
                 }
                 else
                 {
                     // For a new address the server reply is the new id, which replaces the "0"
                     // that was sent.
-                    recinfoVriSuf.id = msg;
-                    SendNotification("MallMediatorNewAddress", recinfoVriSuf);
+                    recinfo.id = msg;
+                    SendNotification("MallMediatorNewAddress", recinfo);
                 }
             }
 
@@ -838,8 +838,8 @@ namespace BririBex
 
         public void GetGoods_Address_DeleteCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -857,8 +857,8 @@ namespace BririBex
         /// </summary>
         public void GetInit_Address_ListCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -897,16 +897,16 @@ namespace BririBex
 
                 fewpages = int.Parse(listresult[3]);
 
-                // pagelistVriSuf is cleared only when the reply's page value is 1. On later pages
-                // it keeps growing while GoodListVriSuf holds only the current page.
+                // pagelist is cleared only when the reply's page value is 1. On later pages
+                // it keeps growing while GoodList holds only the current page.
                 if (pages == 1)
                 {
-                    pagelistVriSuf.Clear();
+                    pagelist.Clear();
                 }
 
-                GoodListVriSuf.Clear();
+                GoodList.Clear();
 
-                lastcurrindexVriSuf = int.Parse(listresult[2]);
+                lastcurrindex = int.Parse(listresult[2]);
                 if (listresult[4] == "-")
                 {
 
@@ -943,12 +943,12 @@ namespace BririBex
                             _goods.SalesTimer = string.Empty;
                         }
 
-                        pagelistVriSuf.Add(pages.ToString());
-                        GoodListVriSuf.Add(_goods);
+                        pagelist.Add(pages.ToString());
+                        GoodList.Add(_goods);
                     }
                 }
 
-                SendNotification("MallMediatorGetGoodsList", GoodListVriSuf);
+                SendNotification("MallMediatorGetGoodsList", GoodList);
             }
 
             if (re_result == '0')
@@ -967,12 +967,12 @@ namespace BririBex
         private void RefPage()
         {
             List<string> m_send_data = new List<string>();
-            currindexVriSuf = 1;
+            currindex = 1;
             SendNotification("MallMediatorSetCurrPage");
 
-            m_send_data.Add(categoryVriSuf);
-            m_send_data.Add(sortingVriSuf);
-            m_send_data.Add(currindexVriSuf.ToString());
+            m_send_data.Add(category);
+            m_send_data.Add(sorting);
+            m_send_data.Add(currindex.ToString());
             SupportConnect.SendToSupportServer(DataCommand.get_present_list, m_send_data, GetGoods_ListCallBack);
 
             timeout = false;
@@ -980,8 +980,8 @@ namespace BririBex
 
         public void Get_Goods_Exchange_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1012,8 +1012,8 @@ namespace BririBex
 
         public void Get_Goods_Exchange_Check_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1103,8 +1103,8 @@ namespace BririBex
 
         public void Get_Goods_Order_List_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1154,8 +1154,8 @@ namespace BririBex
 
         public void Get_Goods_Express_Info_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1179,8 +1179,8 @@ namespace BririBex
 
         public void Get_Send_QRCODE_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1241,8 +1241,8 @@ namespace BririBex
 
         public void Get_Goods_Scan_Exchange_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1268,8 +1268,8 @@ namespace BririBex
         #region EXm
         public void GetEXm_Main_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1284,8 +1284,8 @@ namespace BririBex
 
         public void GetEXm_Main_Diamond_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1300,8 +1300,8 @@ namespace BririBex
 
         public void GetEXm_PxToDou_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1336,16 +1336,16 @@ namespace BririBex
         {
             string result = RALREVANConfigManager.instance.Get(RALREVANConfigManager.ConfigLib.area);
 
-            addressproxyVriSuf = Facade.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
+            addressproxy = Facade.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
 
-            addressproxyVriSuf.InitData(result);
+            addressproxy.InitData(result);
         }
 
         public void InitRewards(string goodsid)
         {
             isAward = true;
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("MallProxy");
             // Only the first comma-separated id is used. Any other ids in the string are ignored.
             string[] bag_goodsid_items = goodsid.Split(',');
             List<string> m_send_data = new List<string>();
@@ -1358,8 +1358,8 @@ namespace BririBex
 
         private void GetInitRewardsCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1419,8 +1419,8 @@ namespace BririBex
         {
             // Uses the "FlickingProxy" key rather than "MallProxy", so this lock is separate and
             // must be released under the same key.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("FlickingProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("FlickingProxy");
+            SSWYUIMask.Instance.Prog_Lock("FlickingProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("FlickingProxy");
 
             // The list is sized for the single order id it carries.
             List<string> m_send_data = new List<string>(1);
@@ -1430,8 +1430,8 @@ namespace BririBex
 
         private void ResendVerificationCodeCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("FlickingProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("FlickingProxy");
+            SSWYUIMask.Instance.Prog_UnLock("FlickingProxy");
+            SSWYUILoading.Instance.Prog_Hide("FlickingProxy");
 
             if (re_result == '1')
             {
@@ -1452,16 +1452,16 @@ namespace BririBex
         /// </summary>
         public void FlickInitMall(string id)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MallProxy");
-            currindexVriSuf = 1;
-            sortingVriSuf = "0";
-            categoryVriSuf = "-1";
+            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            currindex = 1;
+            sorting = "0";
+            category = "-1";
             List<string> m_send_data = new List<string>();
 
-            m_send_data.Add(categoryVriSuf);
-            m_send_data.Add(sortingVriSuf);
-            m_send_data.Add(currindexVriSuf.ToString());
+            m_send_data.Add(category);
+            m_send_data.Add(sorting);
+            m_send_data.Add(currindex.ToString());
             SupportConnect.SendToSupportServer(DataCommand.get_present_list, m_send_data, FlickGetInitGoods_ListCallBack);
             timeout = true;
             _currDetailID = id;
@@ -1473,8 +1473,8 @@ namespace BririBex
         /// </summary>
         public void FlickInitData(string id)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Prog_Show("MallProxy");
             List<string> m_send_data = new List<string>();
             m_send_data.Add(id);
             SupportConnect.SendToSupportServer(DataCommand.scan_qr_code, m_send_data, Get_Send_QRCODE_CallBack);
@@ -1507,13 +1507,13 @@ namespace BririBex
 
         public void FlickGetInitGoods_ListCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MallProxy");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
+            SSWYUILoading.Instance.Prog_Hide("MallProxy");
 
             // Cleared before the result check, the same as the normal init, but isAward and
             // isFlick are left unchanged here.
-            pagelistVriSuf.Clear();
-            GoodListVriSuf.Clear();
+            pagelist.Clear();
+            GoodList.Clear();
             if (re_result == '1')
             {
                 exchange = true;
@@ -1524,7 +1524,7 @@ namespace BririBex
                 pages = int.Parse(listresult[2]);
                 fewpages = int.Parse(listresult[3]);
 
-                lastcurrindexVriSuf = int.Parse(listresult[2]);
+                lastcurrindex = int.Parse(listresult[2]);
 
                 if (listresult[4] == "-")
                 {
@@ -1562,8 +1562,8 @@ namespace BririBex
                             _goods.SalesTimer = string.Empty;
                         }
 
-                        pagelistVriSuf.Add(pages.ToString());
-                        GoodListVriSuf.Add(_goods);
+                        pagelist.Add(pages.ToString());
+                        GoodList.Add(_goods);
                     }
                 }
 

@@ -136,7 +136,7 @@ namespace BririBex
             }
 		}
 
-		public event RALREVANMallVController.SharePasteQQBtn sharepastqqVriSuf
+		public event RALREVANMallVController.SharePasteQQBtn sharepastqq
 		{
 			add
 			{
@@ -164,7 +164,7 @@ namespace BririBex
             }
 		}
 
-		public event RALREVANMallVController.ShareSavePictureBtn sharesavepictureVriSuf
+		public event RALREVANMallVController.ShareSavePictureBtn sharesavepicture
 		{
 			add
 			{
@@ -192,7 +192,7 @@ namespace BririBex
             }
 		}
 
-		public event RALREVANMallVController.ShareSavePhotoBtn sharesavephotoVriSuf
+		public event RALREVANMallVController.ShareSavePhotoBtn sharesavephoto
 		{
 			add
 			{
@@ -228,19 +228,19 @@ namespace BririBex
 		{
 			set
 			{
-				this._slideroutVriSuf = value;
+				this._sliderout = value;
 			}
 		}
 
 		/// <summary>
-		/// This property is write-only like sliderout. It sets _bsendingDataVriSuf and has no
+		/// This property is write-only like sliderout. It sets _bsendingData and has no
 		/// getter.
 		/// </summary>
 		public bool sendingData
 		{
 			set
 			{
-				this._bsendingDataVriSuf = value;
+				this._bsendingData = value;
 			}
 		}
 	}

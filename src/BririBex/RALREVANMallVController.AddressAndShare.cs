@@ -31,15 +31,15 @@ namespace BririBex
                     // other entry gets submit and delete.
                     if(i==0)
                     {
-                        ModifyAddress_SubmitNorVriSuf.gameObject.SetActive(true);
-                        ModifyAddress_SubmitVriSuf.gameObject.SetActive(false);
-                        ModifyAddress_DeleteVriSuf.gameObject.SetActive(false);
+                        ModifyAddress_SubmitNor.gameObject.SetActive(true);
+                        ModifyAddress_Submit.gameObject.SetActive(false);
+                        ModifyAddress_Delete.gameObject.SetActive(false);
                     }
                     else
                     {
-                        ModifyAddress_SubmitNorVriSuf.gameObject.SetActive(false);
-                        ModifyAddress_SubmitVriSuf.gameObject.SetActive(true);
-                        ModifyAddress_DeleteVriSuf.gameObject.SetActive(true);
+                        ModifyAddress_SubmitNor.gameObject.SetActive(false);
+                        ModifyAddress_Submit.gameObject.SetActive(true);
+                        ModifyAddress_Delete.gameObject.SetActive(true);
                     }
                     
                 }
@@ -52,11 +52,11 @@ namespace BririBex
         /// <param name="go"></param>
         private void Prog_DeleteAddressEvent(UnityEngine.GameObject go)
         {
-            if(deleteaddressVriSuf != null)
+            if(deleteaddress != null)
             { 
-                // Deletion is handed to whoever subscribed to deleteaddressVriSuf. The local list
+                // Deletion is handed to whoever subscribed to deleteaddress. The local list
                 // is only changed later, through Prog_RefreshAddressList, with the same id.
-                deleteaddressVriSuf(go.transform.parent.Find("id").GetComponent<UILabel>().text);
+                deleteaddress(go.transform.parent.Find("id").GetComponent<UILabel>().text);
             }
         }
 
@@ -89,8 +89,8 @@ namespace BririBex
         /// </summary>
         public List<ReceivingInfo> Prog_receivinflist
         {
-            get { return ReceivinflistVriSuf; }
-            set { ReceivinflistVriSuf = value; }
+            get { return Receivinflist; }
+            set { Receivinflist = value; }
         }
 
         /// <summary>
@@ -135,22 +135,22 @@ namespace BririBex
             // leaves the field.
             if (state == false)
             {
-                string str = NewAddress_NameInputVriSuf.GetComponent<UIInput>().value;
+                string str = NewAddress_NameInput.GetComponent<UIInput>().value;
                 if (str == string.Empty)
                 {
-                    NewAddress_NameInputVriSuf.Find("error").gameObject.SetActive(true);
-                    NewAddress_NameInputVriSuf.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120083");
+                    NewAddress_NameInput.Find("error").gameObject.SetActive(true);
+                    NewAddress_NameInput.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120083");
                 }
                 else
                 {
-                    NewAddress_NameInputVriSuf.Find("error").gameObject.SetActive(false);
+                    NewAddress_NameInput.Find("error").gameObject.SetActive(false);
                 }
             }
             // While the field is being typed in, the error is hidden again, so it never shows
             // during editing.
-            if (NewAddress_NameInputVriSuf.GetComponent<UIInput>().isSelected)
+            if (NewAddress_NameInput.GetComponent<UIInput>().isSelected)
             {
-                NewAddress_NameInputVriSuf.Find("error").gameObject.SetActive(false);
+                NewAddress_NameInput.Find("error").gameObject.SetActive(false);
             }
         }
 
@@ -162,20 +162,20 @@ namespace BririBex
         {
             if (state == false)
             {
-                string str = NewAddress_AddressInputVriSuf.GetComponent<UIInput>().value;
+                string str = NewAddress_AddressInput.GetComponent<UIInput>().value;
                 if (str == string.Empty)
                 {
-                    NewAddress_AddressInputVriSuf.Find("error").gameObject.SetActive(true);
-                    NewAddress_AddressInputVriSuf.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120085");
+                    NewAddress_AddressInput.Find("error").gameObject.SetActive(true);
+                    NewAddress_AddressInput.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120085");
                 }
                 else
                 {
-                    NewAddress_AddressInputVriSuf.Find("error").gameObject.SetActive(false);
+                    NewAddress_AddressInput.Find("error").gameObject.SetActive(false);
                 }
             }
-            if (NewAddress_AddressInputVriSuf.GetComponent<UIInput>().isSelected)
+            if (NewAddress_AddressInput.GetComponent<UIInput>().isSelected)
             {
-                NewAddress_AddressInputVriSuf.Find("error").gameObject.SetActive(false);
+                NewAddress_AddressInput.Find("error").gameObject.SetActive(false);
             }
         }
 
@@ -187,22 +187,22 @@ namespace BririBex
         {
             if (state == false)
             {
-                string str = NewAddress_PhoneInputVriSuf.GetComponent<UIInput>().value;
+                string str = NewAddress_PhoneInput.GetComponent<UIInput>().value;
                 // The only check is a length of exactly 11 characters. An empty string already
                 // fails it, and the characters themselves are not checked.
                 if (str.Length != 11 || str == string.Empty)
                 {
-                    NewAddress_PhoneInputVriSuf.Find("error").gameObject.SetActive(true);
-                    NewAddress_PhoneInputVriSuf.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120084");
+                    NewAddress_PhoneInput.Find("error").gameObject.SetActive(true);
+                    NewAddress_PhoneInput.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120084");
                 }
                 else
                 {
-                    NewAddress_PhoneInputVriSuf.Find("error").gameObject.SetActive(false);
+                    NewAddress_PhoneInput.Find("error").gameObject.SetActive(false);
                 }
             }
-            if (NewAddress_PhoneInputVriSuf.GetComponent<UIInput>().isSelected)
+            if (NewAddress_PhoneInput.GetComponent<UIInput>().isSelected)
             {
-                NewAddress_PhoneInputVriSuf.Find("error").gameObject.SetActive(false);
+                NewAddress_PhoneInput.Find("error").gameObject.SetActive(false);
             }
         }
 
@@ -215,20 +215,20 @@ namespace BririBex
         {
             if (state == false)
             {
-                string str = ModifyAddress_NameInputVriSuf.GetComponent<UIInput>().value;
+                string str = ModifyAddress_NameInput.GetComponent<UIInput>().value;
                 if (str == string.Empty)
                 {
-                    ModifyAddress_NameInputVriSuf.Find("error").gameObject.SetActive(true);
-                    ModifyAddress_NameInputVriSuf.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120083");
+                    ModifyAddress_NameInput.Find("error").gameObject.SetActive(true);
+                    ModifyAddress_NameInput.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120083");
                 }
                 else
                 {
-                    ModifyAddress_NameInputVriSuf.Find("error").gameObject.SetActive(false);
+                    ModifyAddress_NameInput.Find("error").gameObject.SetActive(false);
                 }
             }
-            if (ModifyAddress_NameInputVriSuf.GetComponent<UIInput>().isSelected)
+            if (ModifyAddress_NameInput.GetComponent<UIInput>().isSelected)
             {
-                ModifyAddress_NameInputVriSuf.Find("error").gameObject.SetActive(false);
+                ModifyAddress_NameInput.Find("error").gameObject.SetActive(false);
             }
         }
 
@@ -240,20 +240,20 @@ namespace BririBex
         {
             if (state == false)
             {
-                string str = ModifyAddress_AddressInputVriSuf.GetComponent<UIInput>().value;
+                string str = ModifyAddress_AddressInput.GetComponent<UIInput>().value;
                 if (str == string.Empty)
                 {
-                    ModifyAddress_AddressInputVriSuf.Find("error").gameObject.SetActive(true);
-                    ModifyAddress_AddressInputVriSuf.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120085");
+                    ModifyAddress_AddressInput.Find("error").gameObject.SetActive(true);
+                    ModifyAddress_AddressInput.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120085");
                 }
                 else
                 {
-                    ModifyAddress_AddressInputVriSuf.Find("error").gameObject.SetActive(false);
+                    ModifyAddress_AddressInput.Find("error").gameObject.SetActive(false);
                 }
             }
-            if (ModifyAddress_AddressInputVriSuf.GetComponent<UIInput>().isSelected)
+            if (ModifyAddress_AddressInput.GetComponent<UIInput>().isSelected)
             {
-                ModifyAddress_AddressInputVriSuf.Find("error").gameObject.SetActive(false);
+                ModifyAddress_AddressInput.Find("error").gameObject.SetActive(false);
             }
         }
 
@@ -265,20 +265,20 @@ namespace BririBex
         {
             if(state==false)
             {
-                string str = ModifyAddress_PhoneInputVriSuf.GetComponent<UIInput>().value;
+                string str = ModifyAddress_PhoneInput.GetComponent<UIInput>().value;
                 if (str.Length!=11 || str == string.Empty)
                 {
-                    ModifyAddress_PhoneInputVriSuf.Find("error").gameObject.SetActive(true);
-                    ModifyAddress_PhoneInputVriSuf.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120084");
+                    ModifyAddress_PhoneInput.Find("error").gameObject.SetActive(true);
+                    ModifyAddress_PhoneInput.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120084");
                 }
                 else
                 {
-                    ModifyAddress_PhoneInputVriSuf.Find("error").gameObject.SetActive(false);
+                    ModifyAddress_PhoneInput.Find("error").gameObject.SetActive(false);
                 }
             }
-            if(ModifyAddress_PhoneInputVriSuf.GetComponent<UIInput>().isSelected)
+            if(ModifyAddress_PhoneInput.GetComponent<UIInput>().isSelected)
             {
-                ModifyAddress_PhoneInputVriSuf.Find("error").gameObject.SetActive(false);
+                ModifyAddress_PhoneInput.Find("error").gameObject.SetActive(false);
             }
         }
 
@@ -290,18 +290,18 @@ namespace BririBex
         {
             if (state == false)
             {
-                string str = PayInput_InputVriSuf.GetComponent<UIInput>().value;
+                string str = PayInput_Input.GetComponent<UIInput>().value;
                 // The whole value must consist of ASCII letters, digits or _ . @ ~ - with at least
                 // one character. For example, "AB-12_x" passes and "AB 12" fails because of the
                 // space.
                 if (!Regex.IsMatch(str, "^[0-9a-zA-Z_.@~-]+$") || str == string.Empty)
                 {
-                    PayInput_InputVriSuf.Find("error").gameObject.SetActive(true);
-                    PayInput_InputVriSuf.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120100");
+                    PayInput_Input.Find("error").gameObject.SetActive(true);
+                    PayInput_Input.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120100");
                 }
                 else
                 {
-                    PayInput_InputVriSuf.Find("error").gameObject.SetActive(false);
+                    PayInput_Input.Find("error").gameObject.SetActive(false);
                 }
             }
         }
@@ -316,20 +316,20 @@ namespace BririBex
             // branch, not just isSelected.
             if (state == false)
             {
-                string str = PhoneInput_InputVriSuf.GetComponent<UIInput>().value;
+                string str = PhoneInput_Input.GetComponent<UIInput>().value;
                 if (str.Length !=11 || str == string.Empty)
                 {
-                    PhoneInput_InputVriSuf.Find("error").gameObject.SetActive(true);
-                    PhoneInput_InputVriSuf.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120084");
+                    PhoneInput_Input.Find("error").gameObject.SetActive(true);
+                    PhoneInput_Input.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120084");
                 }
                 else
                 {
-                    PhoneInput_InputVriSuf.Find("error").gameObject.SetActive(false);
+                    PhoneInput_Input.Find("error").gameObject.SetActive(false);
                 }
             }
             else
             {
-                PhoneInput_InputVriSuf.Find("error").gameObject.SetActive(false);
+                PhoneInput_Input.Find("error").gameObject.SetActive(false);
             }
         }
 
@@ -341,16 +341,16 @@ namespace BririBex
         {
             if (state == false)
             {
-                string str = QQInput_InputVriSuf.GetComponent<UIInput>().value;
+                string str = QQInput_Input.GetComponent<UIInput>().value;
                 // Any value of 5 or more characters passes. Content is not checked.
                 if (str.Length < 5 || str == string.Empty)
                 {
-                    QQInput_InputVriSuf.Find("error").gameObject.SetActive(true);
-                    QQInput_InputVriSuf.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120102");
+                    QQInput_Input.Find("error").gameObject.SetActive(true);
+                    QQInput_Input.Find("error").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120102");
                 }
                 else
                 {
-                    QQInput_InputVriSuf.Find("error").gameObject.SetActive(false);
+                    QQInput_Input.Find("error").gameObject.SetActive(false);
                 }
             }
         }
@@ -425,7 +425,7 @@ namespace BririBex
         private void Prog_ShareFriendsBtn(UnityEngine.GameObject go)
         {
             // Sharing starts only when the coroutine field for this button is set.
-            if (sharefriendsVriSuf != null)
+            if (sharefriends != null)
             {
                 ShowSharePageToWeiChatPanel();
                 Prog_CreatShareTexture();
@@ -442,7 +442,7 @@ namespace BririBex
         /// <returns></returns>
         private void Prog_ShareCircleBtn(UnityEngine.GameObject go)
         {
-            if (sharecircleVriSuf != null)
+            if (sharecircle != null)
             {
                 ShowSharePageToWeiChatPanel();
                 Main.instance.StartCoroutine(Prog_Showsharecircle());
@@ -510,9 +510,9 @@ namespace BririBex
         /// <returns></returns>
         private void Prog_CreatShareTexture()
         {
-            UnityEngine.GameObject gameObject = SharePageToWeiChatPanelVriSuf.Find("TopBorder/iconbk/ShareTexture").gameObject;
+            UnityEngine.GameObject gameObject = SharePageToWeiChatPanel.Find("TopBorder/iconbk/ShareTexture").gameObject;
             // A new Texture2D is created on every call and replaces the previous mainTexture.
-            gameObject.GetComponent<UITexture>().mainTexture = Prog_CaptureCamera(SharePageToWeiChatPanelVriSuf.Find("TopBorder/iconbk/ShareCamera").GetComponent<Camera>());
+            gameObject.GetComponent<UITexture>().mainTexture = Prog_CaptureCamera(SharePageToWeiChatPanel.Find("TopBorder/iconbk/ShareCamera").GetComponent<Camera>());
         }
 
         /// <summary>返回关闭分享界面
@@ -521,7 +521,7 @@ namespace BririBex
         /// <param name="go"></param>
         private void Prog_CloseSharePanel(UnityEngine.GameObject go)
         {
-            SharePanelVriSuf.gameObject.SetActive(false);
+            SharePanel.gameObject.SetActive(false);
         }
         #endregion
 
@@ -532,7 +532,7 @@ namespace BririBex
         /// <param name="bshow"></param>
         private void Prog_AddressInputPage(bool bshow)
         {
-            AddressInputPanelVriSuf.gameObject.SetActive(bshow);
+            AddressInputPanel.gameObject.SetActive(bshow);
         }
 
         /// <summary>选择省和市的界面
@@ -542,21 +542,21 @@ namespace BririBex
         private void Prog_InitAddressInputPage(UnityEngine.GameObject go)
         {
             // Registers the back button so it closes this panel.
-            RALREVANInputMng.instance.Add(AddressInputPage_BackVriSuf.gameObject, Prog_CloseAddressInputPanel);
+            RALREVANInputMng.instance.Add(AddressInputPage_Back.gameObject, Prog_CloseAddressInputPanel);
             Prog_SetAddressInputPanel(true);
             // The address text is built up by appending, so it is cleared before a new province is
             // chosen.
             Prog_ClearAddressText();
-            addressproxyVriSuf = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
-            Dictionary<string, RALREVANAddressInfo> dict = addressproxyVriSuf.Provinces;
+            addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
+            Dictionary<string, RALREVANAddressInfo> dict = addressproxy.Provinces;
             List<string> list = new List<string>();
             List<string> listid = new List<string>();
             // The names and ids are filled in the same loop, so list[i] and listid[i] always
             // describe the same province. The order follows the dictionary's enumeration.
             foreach (RALREVANAddressInfo info in dict.Values)
             {
-                list.Add(info.NameVriSuf);
-                listid.Add(info.IDVriSuf);
+                list.Add(info.Name);
+                listid.Add(info.ID);
             }
             Prog_CreatAddressSelectList(list, listid, Prog_SelectProvincesbtn);
         }
@@ -573,20 +573,20 @@ namespace BririBex
             // Otherwise the back button returns to the previous panel.
             if (RALREVANMallPController.isAward)
             {
-                ChoiceLatelyShopPage_BackVriSuf.gameObject.SetActive(false);
-                RALREVANInputMng.instance.Add(ChoiceLatelyShopPage_CloseVriSuf.gameObject, Prog_BackOff_LobbyPanel);
+                ChoiceLatelyShopPage_Back.gameObject.SetActive(false);
+                RALREVANInputMng.instance.Add(ChoiceLatelyShopPage_Close.gameObject, Prog_BackOff_LobbyPanel);
             }
             else
             {
-                ChoiceLatelyShopPage_BackVriSuf.gameObject.SetActive(true);
-                RALREVANInputMng.instance.Add(ChoiceLatelyShopPage_BackVriSuf.gameObject, Prog_BackOff_SecondPanel);
+                ChoiceLatelyShopPage_Back.gameObject.SetActive(true);
+                RALREVANInputMng.instance.Add(ChoiceLatelyShopPage_Back.gameObject, Prog_BackOff_SecondPanel);
             }
 
             // The first two characters are a prefix and are dropped. The rest is a list of shops
             // separated by '~', each with comma-separated fields: 0 id, 1 name, 2 phone, 3
             // address, 4 icon code.
             string str = RALREVANMallPController.goodsexchange.inputvalues.Remove(0,2);
-            UIToggle[] uitoggle = ChoiceLatelyShopPage_shop1VriSuf.GetComponents<UIToggle>();
+            UIToggle[] uitoggle = ChoiceLatelyShopPage_shop1.GetComponents<UIToggle>();
             for (int i = 0; i < uitoggle.Length; i++)
             {
                 // Every UIToggle on the first shop is switched on, so shop 1 starts selected.
@@ -599,17 +599,17 @@ namespace BririBex
                 for (int i = 0; i < 2; i++)
                 {
                     string[] strinfo = strarray[i].Split(new char[] { ',' });
-                    ChoiceLatelyShopPanelVriSuf.Find("Information/Shop" + (i + 1)).gameObject.SetActive(true);
+                    ChoiceLatelyShopPanel.Find("Information/Shop" + (i + 1)).gameObject.SetActive(true);
 
-                    ChoiceLatelyShopPanelVriSuf.Find("Information/Shop" + (i + 1) + "/address").GetComponent<UILabel>().text = strinfo[3];
-                    ChoiceLatelyShopPanelVriSuf.Find("Information/Shop" + (i + 1) + "/shopid").GetComponent<UILabel>().text = strinfo[0];
-                    ChoiceLatelyShopPanelVriSuf.Find("Information/Shop" + (i + 1) + "/tel").GetComponent<UILabel>().text = "[u]电话：" + strinfo[2];
-                    ChoiceLatelyShopPanelVriSuf.Find("Information/Shop" + (i + 1) + "/shopanme").GetComponent<UILabel>().text = strinfo[1];
-                    UnityEngine.GameObject goTel = ChoiceLatelyShopPanelVriSuf.Find("Information/Shop" + (i + 1) + "/tel").gameObject;
-                    UnityEngine.GameObject goIcon = ChoiceLatelyShopPanelVriSuf.Find("Information/Shop" + (i + 1) + "/icon").gameObject;
+                    ChoiceLatelyShopPanel.Find("Information/Shop" + (i + 1) + "/address").GetComponent<UILabel>().text = strinfo[3];
+                    ChoiceLatelyShopPanel.Find("Information/Shop" + (i + 1) + "/shopid").GetComponent<UILabel>().text = strinfo[0];
+                    ChoiceLatelyShopPanel.Find("Information/Shop" + (i + 1) + "/tel").GetComponent<UILabel>().text = "[u]电话：" + strinfo[2];
+                    ChoiceLatelyShopPanel.Find("Information/Shop" + (i + 1) + "/shopanme").GetComponent<UILabel>().text = strinfo[1];
+                    UnityEngine.GameObject goTel = ChoiceLatelyShopPanel.Find("Information/Shop" + (i + 1) + "/tel").gameObject;
+                    UnityEngine.GameObject goIcon = ChoiceLatelyShopPanel.Find("Information/Shop" + (i + 1) + "/icon").gameObject;
                     // A tap on the phone label calls Prog_CallPhone.
                     UIEventListener.Get(goTel).onClick += Prog_CallPhone;
-                    goIcon.GetComponent<UITexture>().mainTexture = loadingVriSuf;
+                    goIcon.GetComponent<UITexture>().mainTexture = loading;
                     // An icon code of "-" means there is no image, so the loading texture stays in
                     // place.
                     if (strinfo[4] != "-")
@@ -635,36 +635,36 @@ namespace BririBex
                         }
                         // The image is fetched by shop id from the icon host's hall_img/shop
                         // folder.
-                        RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(goIcon, RALREVANEntry.getIconPath + "/hall_img/shop/" + strinfo[0] + "." + iconface
+                        RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(goIcon, RALREVANEntry.getIconPath + "/hall_img/shop/" + strinfo[0] + "." + iconface
                         , iconfacenumber, null, null);
                     }
                     else
                     {
-                        goIcon.GetComponent<UITexture>().mainTexture = loadingVriSuf;
+                        goIcon.GetComponent<UITexture>().mainTexture = loading;
                     }
                 }
             }
             else if (strarray.Length < 1)
             {
-                ChoiceLatelyShopPanelVriSuf.Find("Information/Shop1").gameObject.gameObject.SetActive(false);
-                ChoiceLatelyShopPanelVriSuf.Find("Information/Shop2").gameObject.gameObject.SetActive(false);
+                ChoiceLatelyShopPanel.Find("Information/Shop1").gameObject.gameObject.SetActive(false);
+                ChoiceLatelyShopPanel.Find("Information/Shop2").gameObject.gameObject.SetActive(false);
             }
             else
             {
-                ChoiceLatelyShopPanelVriSuf.Find("Information/Shop1").gameObject.SetActive(true);
-                ChoiceLatelyShopPanelVriSuf.Find("Information/Shop2").gameObject.SetActive(false);
+                ChoiceLatelyShopPanel.Find("Information/Shop1").gameObject.SetActive(true);
+                ChoiceLatelyShopPanel.Find("Information/Shop2").gameObject.SetActive(false);
                 // With exactly one shop, the last entry is also the only one, and it fills the
                 // Shop1 slot.
                 string[] strinfo = strarray[strarray.Length - 1].Split(new char[] { ',' });
-                ChoiceLatelyShopPanelVriSuf.Find("Information/Shop1").gameObject.SetActive(true);
-                ChoiceLatelyShopPanelVriSuf.Find("Information/Shop1/address").GetComponent<UILabel>().text = strinfo[3];
-                ChoiceLatelyShopPanelVriSuf.Find("Information/Shop1/shopid").GetComponent<UILabel>().text = strinfo[0];
-                ChoiceLatelyShopPanelVriSuf.Find("Information/Shop1/tel").GetComponent<UILabel>().text = "[u]电话：" + strinfo[2];
-                ChoiceLatelyShopPanelVriSuf.Find("Information/Shop1/shopanme").GetComponent<UILabel>().text = strinfo[1];
-                UnityEngine.GameObject goTel = ChoiceLatelyShopPanelVriSuf.Find("Information/Shop1/tel").gameObject;
-                UnityEngine.GameObject goIcon = ChoiceLatelyShopPanelVriSuf.Find("Information/Shop1/icon").gameObject;
+                ChoiceLatelyShopPanel.Find("Information/Shop1").gameObject.SetActive(true);
+                ChoiceLatelyShopPanel.Find("Information/Shop1/address").GetComponent<UILabel>().text = strinfo[3];
+                ChoiceLatelyShopPanel.Find("Information/Shop1/shopid").GetComponent<UILabel>().text = strinfo[0];
+                ChoiceLatelyShopPanel.Find("Information/Shop1/tel").GetComponent<UILabel>().text = "[u]电话：" + strinfo[2];
+                ChoiceLatelyShopPanel.Find("Information/Shop1/shopanme").GetComponent<UILabel>().text = strinfo[1];
+                UnityEngine.GameObject goTel = ChoiceLatelyShopPanel.Find("Information/Shop1/tel").gameObject;
+                UnityEngine.GameObject goIcon = ChoiceLatelyShopPanel.Find("Information/Shop1/icon").gameObject;
                 UIEventListener.Get(goTel).onClick += Prog_CallPhone;
-                goIcon.GetComponent<UITexture>().mainTexture = loadingVriSuf;
+                goIcon.GetComponent<UITexture>().mainTexture = loading;
                 if (strinfo[4] != "-")
                 {
                     string iconface = string.Empty;
@@ -681,17 +681,17 @@ namespace BririBex
                     {
                         iconface = "png";
                     }
-                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(goIcon, RALREVANEntry.getIconPath + "/hall_img/shop/" + strinfo[0] + "." + iconface
+                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(goIcon, RALREVANEntry.getIconPath + "/hall_img/shop/" + strinfo[0] + "." + iconface
                     , iconfacenumber, null, null);
                 }
                 else
                 {
-                    goIcon.GetComponent<UITexture>().mainTexture = loadingVriSuf;
+                    goIcon.GetComponent<UITexture>().mainTexture = loading;
                 }
             }
             // The shop in Shop1 becomes the current selection by default. If no entry filled it,
             // the label keeps its earlier text.
-            shopidVriSuf = ChoiceLatelyShopPanelVriSuf.Find("Information/Shop1/shopid").GetComponent<UILabel>().text;
+            shopid = ChoiceLatelyShopPanel.Find("Information/Shop1/shopid").GetComponent<UILabel>().text;
         }
         #endregion
 
@@ -704,14 +704,14 @@ namespace BririBex
         {
             // Appends to the current text, so picking province, then city, then area builds the
             // full address step by step.
-            AddressInputPanelVriSuf.Find("TopBorder/addresstext/text").GetComponent<UILabel>().text = Prog_GetAddressText() + str;
+            AddressInputPanel.Find("TopBorder/addresstext/text").GetComponent<UILabel>().text = Prog_GetAddressText() + str;
         }
         /// <summary>清除地址Text的值
         /// 
         /// </summary>
         private void Prog_ClearAddressText()
         {
-            AddressInputPanelVriSuf.Find("TopBorder/addresstext/text").GetComponent<UILabel>().text = string.Empty;
+            AddressInputPanel.Find("TopBorder/addresstext/text").GetComponent<UILabel>().text = string.Empty;
         }
 
         /// <summary>获得地址Text的值
@@ -720,7 +720,7 @@ namespace BririBex
         /// <returns></returns>
         private string Prog_GetAddressText()
         {
-            string str = AddressInputPanelVriSuf.Find("TopBorder/addresstext/text").GetComponent<UILabel>().text;
+            string str = AddressInputPanel.Find("TopBorder/addresstext/text").GetComponent<UILabel>().text;
             return str;
         }
 
@@ -737,7 +737,7 @@ namespace BririBex
             {
                 Prog_InitModifyAddressUI(Prog_receivinflist[0]);
             }
-            AddressInputPanelVriSuf.Find("AddressProgressBar").GetComponent<UISlider>().value = 0;
+            AddressInputPanel.Find("AddressProgressBar").GetComponent<UISlider>().value = 0;
             Prog_SetAddressInputPanel(false);
         }
         #endregion

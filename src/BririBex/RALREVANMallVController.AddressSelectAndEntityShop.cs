@@ -15,8 +15,8 @@ namespace BririBex
             Prog_DectoryAdreeItem();
             for (int i = 0; i < list.Count; i++)
             {
-                Transform _works = GameObject.Instantiate(AddressInputPanelVriSuf.Find("Item"));
-                _works.parent = AddressInputPanelVriSuf.Find("AddressScrollView/UITable");
+                Transform _works = GameObject.Instantiate(AddressInputPanel.Find("Item"));
+                _works.parent = AddressInputPanel.Find("AddressScrollView/UITable");
                 _works.gameObject.SetActive(true);
                 _works.localPosition = Vector3.zero;
                 _works.localScale = Vector3.one;
@@ -35,13 +35,13 @@ namespace BririBex
                 UIEventListener.Get(_works.gameObject).onClick += function;
                 _works.Find("address").GetComponent<UILabel>().text = list[i];
                 _works.Find("id").GetComponent<UILabel>().text = list1[i];
-                addresslistVriSuf.Add(_works);
+                addresslist.Add(_works);
             }
             // Repositions the grid and scrolls back to the top so a new list never opens at the
             // old scroll offset.
-            AddressInputPanelVriSuf.Find("AddressScrollView/UITable").GetComponent<UIGrid>().repositionNow = true;
-            AddressInputPanelVriSuf.Find("AddressScrollView").GetComponent<UIScrollView>().ResetPosition();
-            AddressInputPanelVriSuf.Find("AddressScrollView").GetComponent<UIScrollView>().Scroll(0f);
+            AddressInputPanel.Find("AddressScrollView/UITable").GetComponent<UIGrid>().repositionNow = true;
+            AddressInputPanel.Find("AddressScrollView").GetComponent<UIScrollView>().ResetPosition();
+            AddressInputPanel.Find("AddressScrollView").GetComponent<UIScrollView>().Scroll(0f);
 		}
         /// <summary>
         /// 选择省份
@@ -49,39 +49,39 @@ namespace BririBex
         /// <param name="go"></param>
 		private void Prog_SelectProvincesbtn(GameObject go)
 		{
-            addressproxyVriSuf = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
-            Dictionary<string, RALREVANAddressInfo> cityr = addressproxyVriSuf.GetCitys(go.transform.Find("id").GetComponent<UILabel>().text.Trim());
+            addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
+            Dictionary<string, RALREVANAddressInfo> cityr = addressproxy.GetCitys(go.transform.Find("id").GetComponent<UILabel>().text.Trim());
             List<string> list = new List<string>();
             List<string> list1 = new List<string>();
             foreach (var item in cityr.Values)
             {
-                list.Add(item.NameVriSuf);
-                list1.Add(item.IDVriSuf);
+                list.Add(item.Name);
+                list1.Add(item.ID);
             }
             //地址管理-地址界面的省份选择列表
-            if (NewAddressPanelVriSuf.gameObject.activeSelf)
-                NewAddress_ProvincesListVriSuf.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
-            if (ModifyAddressPanelVriSuf.gameObject.activeSelf)
-                ModifyAddress_ProvincesListVriSuf.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
+            if (NewAddressPanel.gameObject.activeSelf)
+                NewAddress_ProvincesList.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
+            if (ModifyAddressPanel.gameObject.activeSelf)
+                ModifyAddress_ProvincesList.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
             string idstr = go.transform.Find("id").GetComponent<UILabel>().text;
             Prog_SetAddressText(go.transform.Find("address").GetComponent<UILabel>().text.Trim());
             // For these three ids, picking the province finishes the selection: city and area ids
             // are set to "0" and the panel closes without showing a city list.
             if (idstr == "820000" || idstr == "810000" || idstr == "710000")
             {
-                if (NewAddressPanelVriSuf.gameObject.activeSelf)
+                if (NewAddressPanel.gameObject.activeSelf)
                 {
-                    NewAddress_CityListVriSuf.Find("id").GetComponent<UILabel>().text = "0";
-                    NewAddress_AreaListVriSuf.Find("id").GetComponent<UILabel>().text = "0";
-                    NewAddress_RegionInputVriSuf.GetComponent<UIInput>().value = Prog_GetAddressText();
+                    NewAddress_CityList.Find("id").GetComponent<UILabel>().text = "0";
+                    NewAddress_AreaList.Find("id").GetComponent<UILabel>().text = "0";
+                    NewAddress_RegionInput.GetComponent<UIInput>().value = Prog_GetAddressText();
                 }
-                if (ModifyAddressPanelVriSuf.gameObject.activeSelf)
+                if (ModifyAddressPanel.gameObject.activeSelf)
                 {
-					ModifyAddress_CityListVriSuf.Find("id").GetComponent<UILabel>().text = "0";
-					ModifyAddress_AreaListVriSuf.Find("id").GetComponent<UILabel>().text = "0";
-                    ModifyAddress_RegionInputVriSuf.GetComponent<UIInput>().value = Prog_GetAddressText();
+					ModifyAddress_CityList.Find("id").GetComponent<UILabel>().text = "0";
+					ModifyAddress_AreaList.Find("id").GetComponent<UILabel>().text = "0";
+                    ModifyAddress_RegionInput.GetComponent<UIInput>().value = Prog_GetAddressText();
 				}
-                AddressInputPanelVriSuf.Find("AddressProgressBar").GetComponent<UISlider>().value = 0f;
+                AddressInputPanel.Find("AddressProgressBar").GetComponent<UISlider>().value = 0f;
                 Prog_SetAddressInputPanel(false);
             }
             else if (idstr == "110000" || idstr == "120000" || idstr == "310000" || idstr == "500000")
@@ -89,21 +89,21 @@ namespace BririBex
                 // The fourth character becomes "1" and the last two are kept, so "110000" gives
                 // "110100"; the areas come from that derived id, and the city step is skipped.
                 idstr = idstr.Substring(0, idstr.Length - 3) + "1" + idstr.Substring(4, idstr.Length - 4);
-                Dictionary<string, RALREVANAddressInfo> cityr1 = addressproxyVriSuf.GetAreas(idstr);
+                Dictionary<string, RALREVANAddressInfo> cityr1 = addressproxy.GetAreas(idstr);
                 List<string> list2 = new List<string>();
                 List<string> list3 = new List<string>();
                 foreach (var item in cityr1.Values)
                 {
-                    list2.Add(item.NameVriSuf);
-                    list3.Add(item.IDVriSuf);
+                    list2.Add(item.Name);
+                    list3.Add(item.ID);
                 }
-                if (NewAddressPanelVriSuf.gameObject.activeSelf)
+                if (NewAddressPanel.gameObject.activeSelf)
                 {
-                    NewAddress_CityListVriSuf.Find("id").GetComponent<UILabel>().text = "0";
+                    NewAddress_CityList.Find("id").GetComponent<UILabel>().text = "0";
                 }
-                if (ModifyAddressPanelVriSuf.gameObject.activeSelf)
+                if (ModifyAddressPanel.gameObject.activeSelf)
                 {
-					ModifyAddress_CityListVriSuf.Find("id").GetComponent<UILabel>().text = "0";
+					ModifyAddress_CityList.Find("id").GetComponent<UILabel>().text = "0";
 				}
                 // Only the city id is reset to "0" here; the area id is set later, when an area is
                 // picked.
@@ -120,8 +120,8 @@ namespace BririBex
         /// <param name="go"></param>
 		private void Prog_SelectCitybtn(GameObject go)
 		{
-            addressproxyVriSuf = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
-            Dictionary<string, RALREVANAddressInfo> cityr = addressproxyVriSuf.GetAreas(go.transform.Find("id").GetComponent<UILabel>().text.Trim());
+            addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
+            Dictionary<string, RALREVANAddressInfo> cityr = addressproxy.GetAreas(go.transform.Find("id").GetComponent<UILabel>().text.Trim());
             Prog_SetAddressText(go.transform.Find("address").GetComponent<UILabel>().text.Trim());
             if (cityr.Count > 0)
             {
@@ -129,31 +129,31 @@ namespace BririBex
                 List<string> list1 = new List<string>();
                 foreach (var item in cityr.Values)
                 {
-                    list.Add(item.NameVriSuf);
-                    list1.Add(item.IDVriSuf);
+                    list.Add(item.Name);
+                    list1.Add(item.ID);
                 }
                 Prog_AddressListRefresh(list, list1, Prog_SelectArea);
             }
             else
             {
-                if (NewAddressPanelVriSuf.gameObject.activeSelf)
+                if (NewAddressPanel.gameObject.activeSelf)
                 {
-                    NewAddress_AreaListVriSuf.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
-                    NewAddress_RegionInputVriSuf.GetComponent<UIInput>().value = Prog_GetAddressText();
+                    NewAddress_AreaList.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
+                    NewAddress_RegionInput.GetComponent<UIInput>().value = Prog_GetAddressText();
                 }
-                if (ModifyAddressPanelVriSuf.gameObject.activeSelf)
+                if (ModifyAddressPanel.gameObject.activeSelf)
                 {
-                    ModifyAddress_AreaListVriSuf.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
-					ModifyAddress_RegionInputVriSuf.GetComponent<UIInput>().value = Prog_GetAddressText();
+                    ModifyAddress_AreaList.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
+					ModifyAddress_RegionInput.GetComponent<UIInput>().value = Prog_GetAddressText();
 				}
-                AddressInputPanelVriSuf.Find("AddressProgressBar").GetComponent<UISlider>().value = 0f;
+                AddressInputPanel.Find("AddressProgressBar").GetComponent<UISlider>().value = 0f;
                 Prog_SetAddressInputPanel(false);
             }
             //地址管理-地址界面的城市选择列表
-            if (NewAddressPanelVriSuf.gameObject.activeSelf)
-                NewAddress_CityListVriSuf.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
-            if (ModifyAddressPanelVriSuf.gameObject.activeSelf)
-                ModifyAddress_CityListVriSuf.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
+            if (NewAddressPanel.gameObject.activeSelf)
+                NewAddress_CityList.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
+            if (ModifyAddressPanel.gameObject.activeSelf)
+                ModifyAddress_CityList.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
         }
         /// <summary>
         /// 选择市区
@@ -162,19 +162,19 @@ namespace BririBex
 		private void Prog_SelectArea(GameObject go)
 		{
             Prog_SetAddressText(go.transform.Find("address").GetComponent<UILabel>().text.Trim());
-            if (NewAddressPanelVriSuf.gameObject.activeSelf)
+            if (NewAddressPanel.gameObject.activeSelf)
             {
-                NewAddress_AreaListVriSuf.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
-                NewAddress_RegionInputVriSuf.GetComponent<UIInput>().value = Prog_GetAddressText();
+                NewAddress_AreaList.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
+                NewAddress_RegionInput.GetComponent<UIInput>().value = Prog_GetAddressText();
             }
-            if (ModifyAddressPanelVriSuf.gameObject.activeSelf)
+            if (ModifyAddressPanel.gameObject.activeSelf)
             {
-			    ModifyAddress_AreaListVriSuf.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
-			    ModifyAddress_RegionInputVriSuf.GetComponent<UIInput>().value = Prog_GetAddressText();
+			    ModifyAddress_AreaList.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
+			    ModifyAddress_RegionInput.GetComponent<UIInput>().value = Prog_GetAddressText();
             }
 			// The progress bar is reset at every point where the panel closes, so the next
 			// selection starts from zero.
-			AddressInputPanelVriSuf.Find("AddressProgressBar").GetComponent<UISlider>().value = 0f;
+			AddressInputPanel.Find("AddressProgressBar").GetComponent<UISlider>().value = 0f;
             Prog_SetAddressInputPanel(false);
 		}
         /// <summary>
@@ -190,9 +190,9 @@ namespace BririBex
             }
             // The title is stored even when shopaddr_select is null, because the business-district
             // and landmark titles are built from it.
-            _choiceArea1_titelVriSuf = go.transform.Find("near").GetComponent<UILabel>().text;
+            _choiceArea1_titel = go.transform.Find("near").GetComponent<UILabel>().text;
 
-            ChoiceAreaList2Page_titelVriSuf.GetComponent<UILabel>().text = go.transform.Find("near").GetComponent<UILabel>().text;
+            ChoiceAreaList2Page_titel.GetComponent<UILabel>().text = go.transform.Find("near").GetComponent<UILabel>().text;
         }
         /// <summary>
         /// 选择商圈
@@ -205,13 +205,13 @@ namespace BririBex
                 string id = go.transform.Find("id").GetComponent<UILabel>().text;
                 // The business-district title is stored only when the callback exists, so the
                 // landmark title can show a stale value when shopaddr_select is null.
-                _choiceArea2_titelVriSuf = go.transform.Find("near").GetComponent<UILabel>().text;
+                _choiceArea2_titel = go.transform.Find("near").GetComponent<UILabel>().text;
 
                 shopaddr_select("2",id);
             }
             // This label is still set when the callback is null, joining the nearby-area title
             // with this item's text.
-            ChoicelandmarkList1Panel_titelVriSuf.GetComponent<UILabel>().text = _choiceArea1_titelVriSuf + "-" + go.transform.Find("near").GetComponent<UILabel>().text;
+            ChoicelandmarkList1Panel_titel.GetComponent<UILabel>().text = _choiceArea1_titel + "-" + go.transform.Find("near").GetComponent<UILabel>().text;
 		}
         /// <summary>
         /// 选择地标
@@ -227,11 +227,11 @@ namespace BririBex
                 try 
                 {
 
-                    _choiceLandMark1_titelVriSuf = go.transform.Find("name").GetComponent<UILabel>().text;
+                    _choiceLandMark1_titel = go.transform.Find("name").GetComponent<UILabel>().text;
                     // The bracketed hex codes are NGUI color tags: the text is grey, except the
                     // landmark name, which is green.
-                    ChoiceListShopPage_titelVriSuf.GetComponent<UILabel>().text = "[333333]-" + _choiceArea1_titelVriSuf + " - "
-                        + _choiceArea2_titelVriSuf + " - [109e2e]" + _choiceLandMark1_titelVriSuf + "附近[333333]-";
+                    ChoiceListShopPage_titel.GetComponent<UILabel>().text = "[333333]-" + _choiceArea1_titel + " - "
+                        + _choiceArea2_titel + " - [109e2e]" + _choiceLandMark1_titel + "附近[333333]-";
                     string id = go.transform.Find("id").GetComponent<UILabel>().text;
                     RALREVANMallPController.goodsexchange.LandMarks1 = id;
                     choicelandmark();
@@ -254,8 +254,8 @@ namespace BririBex
             Prog_DectoryAdreeItem();
             for (int i = 0; i < list.Count; i++)
             {
-                Transform _works = GameObject.Instantiate(AddressInputPanelVriSuf.Find("Item"));
-                _works.parent = AddressInputPanelVriSuf.Find("AddressScrollView/UITable");
+                Transform _works = GameObject.Instantiate(AddressInputPanel.Find("Item"));
+                _works.parent = AddressInputPanel.Find("AddressScrollView/UITable");
                 _works.gameObject.SetActive(true);
                 _works.localPosition = Vector3.zero;
                 _works.localScale = Vector3.one;
@@ -270,16 +270,16 @@ namespace BririBex
                 UIEventListener.Get(_works.gameObject).onClick += function;
                 _works.Find("address").GetComponent<UILabel>().text = list[i];
                 _works.Find("id").GetComponent<UILabel>().text = list1[i];
-                addresslistVriSuf.Add(_works);
+                addresslist.Add(_works);
             }
-            AddressInputPanelVriSuf.Find("AddressScrollView/UITable").GetComponent<UIGrid>().repositionNow = true;
-            AddressInputPanelVriSuf.Find("AddressScrollView").GetComponent<UIScrollView>().ResetPosition();
-            AddressInputPanelVriSuf.Find("AddressScrollView").GetComponent<UIScrollView>().Scroll(0f);
+            AddressInputPanel.Find("AddressScrollView/UITable").GetComponent<UIGrid>().repositionNow = true;
+            AddressInputPanel.Find("AddressScrollView").GetComponent<UIScrollView>().ResetPosition();
+            AddressInputPanel.Find("AddressScrollView").GetComponent<UIScrollView>().Scroll(0f);
 		}
 		
 		private void Prog_SetAddressInputPanel(bool bshow)
 		{
-            AddressInputPanelVriSuf.gameObject.SetActive(bshow);
+            AddressInputPanel.gameObject.SetActive(bshow);
 		}
 		
 		/// <summary>
@@ -288,44 +288,44 @@ namespace BririBex
 		/// </summary>
 		private void Prog_DectoryAdreeItem()
 		{
-            for (int i = 0; i < addresslistVriSuf.Count; i++)
+            for (int i = 0; i < addresslist.Count; i++)
             {
-                GameObject.Destroy(addresslistVriSuf[i].gameObject);
+                GameObject.Destroy(addresslist[i].gameObject);
             }
-            addresslistVriSuf.Clear();
+            addresslist.Clear();
 		}
         private void Prog_DectoryOrderListItem()
         {
-            for (int i = 0; i < OrderListVriSuf.Count; i++)
+            for (int i = 0; i < OrderList.Count; i++)
             {
-                Transform _works = (Transform)OrderListVriSuf[i];
+                Transform _works = (Transform)OrderList[i];
                 GameObject.Destroy(_works.gameObject);
             }
-            OrderListVriSuf.Clear();
+            OrderList.Clear();
         }
         private void Prog_DectoryNearItem()
         {
-            for (int i = 0; i < nearlist1VriSuf.Count; i++)
+            for (int i = 0; i < nearlist1.Count; i++)
             {
-                GameObject.Destroy(nearlist1VriSuf[i].gameObject);
+                GameObject.Destroy(nearlist1[i].gameObject);
             }
-            nearlist1VriSuf.Clear();
+            nearlist1.Clear();
         }
         private void Prog_DectorLandMark1Item() 
         {
-            for (int i = 0; i < landmark1VriSuf.Count; i++)
+            for (int i = 0; i < landmark1.Count; i++)
             {
-                GameObject.Destroy(landmark1VriSuf[i].gameObject);
+                GameObject.Destroy(landmark1[i].gameObject);
             }
-            landmark1VriSuf.Clear();
+            landmark1.Clear();
         }
         private void Prog_DectorLandMark2Item() 
         {
-            for (int i = 0; i < landmark2VriSuf.Count; i++)
+            for (int i = 0; i < landmark2.Count; i++)
             {
-                GameObject.Destroy(landmark2VriSuf[i].gameObject);
+                GameObject.Destroy(landmark2[i].gameObject);
             }
-            landmark2VriSuf.Clear();
+            landmark2.Clear();
         }
 		/// <summary>
 		/// 将数字变为文字如9万，9亿
@@ -354,15 +354,15 @@ namespace BririBex
         /// <param name="go"></param>
 		private void Prog_EntityShopAdd(GameObject go)
 		{
-            int result = int.Parse(Second_EntityShopVriSuf.Find("Amount/text").GetComponent<UILabel>().text);
+            int result = int.Parse(Second_EntityShop.Find("Amount/text").GetComponent<UILabel>().text);
             int len = 0;
-            // Checks the cost of one more item against PangXieVriSuf. With amount 2 and price 100,
+            // Checks the cost of one more item against PangXie. With amount 2 and price 100,
             // it needs 300.
             len = (1 + result) * Prog_GetPrizeValue();
-            if (len > Prog_GetPlayerInfo().PangXieVriSuf)
+            if (len > Prog_GetPlayerInfo().PangXie)
             {
                 shoplimittimer = 0f;
-                Second_EntityShopVriSuf.Find("errortips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120213");
+                Second_EntityShop.Find("errortips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120213");
                 return;
             }
             // Stock is read as text on every click, and int.Parse throws if Inventory is not
@@ -370,27 +370,27 @@ namespace BririBex
             if (int.Parse(RALREVANMallPController.detail.Inventory) <= result)
             {
                 shoplimittimer = 0f;
-                Second_EntityShopVriSuf.Find("errortips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120214");
+                Second_EntityShop.Find("errortips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120214");
                 return;
             }
-            if (_bLimitOfdaysVriSuf)
+            if (_bLimitOfdays)
             {
                 shoplimittimer = 0f;
-                Second_EntityShopVriSuf.Find("errortips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120215");
+                Second_EntityShop.Find("errortips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120215");
 				return;
             }
             result++;
             // After the increase, looks one step further ahead: if the next item could not be
             // bought, the active add button is swapped for its disabled twin.
             len = (1 + result) * Prog_GetPrizeValue();
-            if (int.Parse(RALREVANMallPController.detail.Inventory) <= result || len > Prog_GetPlayerInfo().PangXieVriSuf)
+            if (int.Parse(RALREVANMallPController.detail.Inventory) <= result || len > Prog_GetPlayerInfo().PangXie)
             {
-                Second_EntityShopVriSuf.Find("AddBtn").gameObject.SetActive(false);
-                Second_EntityShopVriSuf.Find("AddBtn1").gameObject.SetActive(true);
+                Second_EntityShop.Find("AddBtn").gameObject.SetActive(false);
+                Second_EntityShop.Find("AddBtn1").gameObject.SetActive(true);
             }
-            Second_EntityShopVriSuf.Find("ReduceBtn").gameObject.SetActive(true);
-            Second_EntityShopVriSuf.Find("ReduceBtn1").gameObject.SetActive(false);
-            Second_EntityShopVriSuf.Find("Amount/text").GetComponent<UILabel>().text = result.ToString();
+            Second_EntityShop.Find("ReduceBtn").gameObject.SetActive(true);
+            Second_EntityShop.Find("ReduceBtn1").gameObject.SetActive(false);
+            Second_EntityShop.Find("Amount/text").GetComponent<UILabel>().text = result.ToString();
 		}
         /// <summary>
         /// 实物商品加减
@@ -398,28 +398,28 @@ namespace BririBex
         /// <param name="go"></param>
 		private void Prog_EntityShopReduce(GameObject go)
 		{
-            int result = int.Parse(Second_EntityShopVriSuf.Find("Amount/text").GetComponent<UILabel>().text);
+            int result = int.Parse(Second_EntityShop.Find("Amount/text").GetComponent<UILabel>().text);
             if (result <= 1)
             {
                 shoplimittimer = 0f;
-                Second_EntityShopVriSuf.Find("errortips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120212");
+                Second_EntityShop.Find("errortips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120212");
                 return;
             }
-            if (_bLimitOfdaysVriSuf)
+            if (_bLimitOfdays)
             {
                 shoplimittimer = 0f;
-                Second_EntityShopVriSuf.Find("errortips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120215");
+                Second_EntityShop.Find("errortips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120215");
                 return;
             }
             result--;
             if (result <= 1)
             {
-                Second_EntityShopVriSuf.Find("ReduceBtn").gameObject.SetActive(false);
-                Second_EntityShopVriSuf.Find("ReduceBtn1").gameObject.SetActive(true);
+                Second_EntityShop.Find("ReduceBtn").gameObject.SetActive(false);
+                Second_EntityShop.Find("ReduceBtn1").gameObject.SetActive(true);
             }
-            Second_EntityShopVriSuf.Find("AddBtn").gameObject.SetActive(true);
-            Second_EntityShopVriSuf.Find("AddBtn1").gameObject.SetActive(false);
-            Second_EntityShopVriSuf.Find("Amount/text").GetComponent<UILabel>().text = result.ToString();
+            Second_EntityShop.Find("AddBtn").gameObject.SetActive(true);
+            Second_EntityShop.Find("AddBtn1").gameObject.SetActive(false);
+            Second_EntityShop.Find("Amount/text").GetComponent<UILabel>().text = result.ToString();
 		}
         /// <summary>
         /// 实物商品错误提示计时器
@@ -428,7 +428,7 @@ namespace BririBex
         {
             if (shoplimittimer > 2f)
             {
-                Second_EntityShopVriSuf.Find("errortips").GetComponent<UILabel>().text = string.Empty;
+                Second_EntityShop.Find("errortips").GetComponent<UILabel>().text = string.Empty;
             }
             else
             {
@@ -442,15 +442,15 @@ namespace BririBex
         {
             if (getvercodetime > 60f)
             {
-                EntityShopSuccessful_GetverCodeFVriSuf.gameObject.SetActive(false);
-                EntityShopSuccessful_GetverCodeTVriSuf.gameObject.SetActive(true);
+                EntityShopSuccessful_GetverCodeF.gameObject.SetActive(false);
+                EntityShopSuccessful_GetverCodeT.gameObject.SetActive(true);
             }
             else
             {
                 getvercodetime += Time.deltaTime;
-                EntityShopSuccessful_GetverCodeFVriSuf.gameObject.SetActive(true);
-                EntityShopSuccessful_GetverCodeTVriSuf.gameObject.SetActive(false);
-                EntityShopSuccessful_GetverCodeFVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("140013", (60 - (int)getvercodetime).ToString());
+                EntityShopSuccessful_GetverCodeF.gameObject.SetActive(true);
+                EntityShopSuccessful_GetverCodeT.gameObject.SetActive(false);
+                EntityShopSuccessful_GetverCodeF.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("140013", (60 - (int)getvercodetime).ToString());
             }
         }
         /// <summary>
@@ -460,7 +460,7 @@ namespace BririBex
 		public int Prog_GetEntityShopNum()
 		{
             int result = 1;
-            result = int.Parse(Second_EntityShopVriSuf.Find("Amount/text").GetComponent<UILabel>().text);
+            result = int.Parse(Second_EntityShop.Find("Amount/text").GetComponent<UILabel>().text);
             if (result > 0)
             {
                 return result;
@@ -478,21 +478,21 @@ namespace BririBex
 		private int Prog_GetPrizeValue()
 		{
             int result = 0;
-            if (int.Parse(_currdetailVriSuf.SalesValue) > 0)
+            if (int.Parse(_currdetail.SalesValue) > 0)
             {
-                result = int.Parse(_currdetailVriSuf.SalesValue);
+                result = int.Parse(_currdetail.SalesValue);
             }
             else
             {
-                result = int.Parse(_currdetailVriSuf.PrizeValue);
+                result = int.Parse(_currdetail.PrizeValue);
             }
             return result;
 		}
 		
 		private RALREVANPlayer Prog_GetPlayerInfo()
 		{
-            playerproxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-			return playerproxyVriSuf.MyInfo;
+            playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+			return playerproxy.MyInfo;
 		}
         /// <summary>
         /// 实物商品订单确认获取验证码
@@ -555,8 +555,8 @@ namespace BririBex
 		
 		private void Prog_TestShare(GameObject go)
 		{
-            SharePanelVriSuf.gameObject.SetActive(false);
-            SharePageToWeiChatPanelVriSuf.gameObject.SetActive(true);
+            SharePanel.gameObject.SetActive(false);
+            SharePageToWeiChatPanel.gameObject.SetActive(true);
 
             Main.instance.StartCoroutine(Prog_Showsharefriends());
 		}
@@ -572,11 +572,11 @@ namespace BririBex
 		/// </summary>
 		private void Prog_SetEntityShop(bool b)
 		{
-            Second_EntityShopVriSuf.gameObject.SetActive(b);
-            Second_InventoryVriSuf.gameObject.SetActive(!b);
-            Second_SupplierVriSuf.gameObject.SetActive(!b);
-            Second_EvaluationVriSuf.gameObject.SetActive(!b);
-            Second_FrequencyVriSuf.gameObject.SetActive(!b);
+            Second_EntityShop.gameObject.SetActive(b);
+            Second_Inventory.gameObject.SetActive(!b);
+            Second_Supplier.gameObject.SetActive(!b);
+            Second_Evaluation.gameObject.SetActive(!b);
+            Second_Frequency.gameObject.SetActive(!b);
 		}
         /// <summary>
         /// 按钮事件注册

@@ -12,65 +12,65 @@ namespace BririBex
 		public RALREVANMallVController(SSWYUIAsset asset)
             : base(asset)
         {
-            categoryVriSuf = "0";
-            sortingVriSuf = "0";
+            category = "0";
+            sorting = "0";
             // The main page index starts at 1, while category and sorting use the string "0".
-            currmainpageindexVriSuf = 1;
+            currmainpageindex = 1;
             // The current category and sorting start equal to the chosen ones set above.
-            currcategoryVriSuf = "0";
-            currsortingVriSuf = "0";
-            shopidVriSuf = string.Empty;
-            _panelVriSuf = new Dictionary<string, Transform>();
-            AllItemDataVriSuf = new ArrayList();
-            GoodsListInfoVriSuf = new ArrayList();
-            BImageListVriSuf = new ArrayList();
-            DImageListVriSuf = new ArrayList();
-            ConsigneeInfoObjListVriSuf = new ArrayList();
-            OrderListVriSuf = new ArrayList();
-            ReceivinflistVriSuf = new List<ReceivingInfo>();
-            _currdetailVriSuf = new Detail();
-            _orderitemlistVriSuf = new List<OrdersItem>();
-            addresslistVriSuf = new List<Transform>();
-            nearlist1VriSuf = new List<Transform>();
-            nearlist2VriSuf = new List<Transform>();
-            landmark1VriSuf = new List<Transform>();
-            landmark2VriSuf = new List<Transform>();
-            shoplistVriSuf = new List<Transform>();
-            ImageCacheListVriSuf = new ArrayList();
+            currcategory = "0";
+            currsorting = "0";
+            shopid = string.Empty;
+            _panel = new Dictionary<string, Transform>();
+            AllItemData = new ArrayList();
+            GoodsListInfo = new ArrayList();
+            BImageList = new ArrayList();
+            DImageList = new ArrayList();
+            ConsigneeInfoObjList = new ArrayList();
+            OrderList = new ArrayList();
+            Receivinflist = new List<ReceivingInfo>();
+            _currdetail = new Detail();
+            _orderitemlist = new List<OrdersItem>();
+            addresslist = new List<Transform>();
+            nearlist1 = new List<Transform>();
+            nearlist2 = new List<Transform>();
+            landmark1 = new List<Transform>();
+            landmark2 = new List<Transform>();
+            shoplist = new List<Transform>();
+            ImageCacheList = new ArrayList();
             // This flag and the one below start true.
-            _slideroutVriSuf = true;
-            _choiceListShop_titelVriSuf = string.Empty;
-            _choiceArea1_titelVriSuf = string.Empty;
-            _choiceArea2_titelVriSuf = string.Empty;
-            _choiceLandMark1_titelVriSuf = string.Empty;
-            _canSpringVriSuf = true;
+            _sliderout = true;
+            _choiceListShop_titel = string.Empty;
+            _choiceArea1_titel = string.Empty;
+            _choiceArea2_titel = string.Empty;
+            _choiceLandMark1_titel = string.Empty;
+            _canSpring = true;
         }
         /// <summary>
         /// Each event field stays null until a handler is attached, so it must be checked for null
         /// before it is raised.
         /// </summary>
-        public event SetCategorySelectedBtnEvent setcategoryVriSuf; //首页
-        public event SetSortingSelectedBtnEvent setsortingVriSuf;
-        public event SelectMallItemBtnEvent selectitemVriSuf;
-        public event Second_SubmitEvent secondsubmitVriSuf;
-        public event ClosePanel closeVriSuf; //close对应主页跳转页
-        public event DeleteAddressBtnEvent deleteaddressVriSuf;/****收货地址页面的按钮****/
-        public event SendNewAddress_SubmitEvent newaddresssubmitVriSuf;
-        public event SendModifyAddress_SubmitEvent modifyaddresssubmitVriSuf;
-        public event Send_MainPage_RequestEvent sendmainpagerequestVriSuf;
-        public event Send_Get_Address_ListEvent getaddresslistVriSuf;
-        public event ShowNewAddressBtnEvent shownewaddressVriSuf;//新增收货地址
-        public event SelectAddressEvent selectaddressVriSuf;
-        public event OrderSubimtEvent ordersubimtVriSuf;
-        public event QQSubimtEvent qqsubimtVriSuf;/****兑换礼品和流量的订购按钮回调****/
-        public event PaySubimtEvent paysubimtVriSuf;
-        public event PhoneSubimtEvent phonesubimtVriSuf;
-        public event ScanningEvent scanningVriSuf;
-        public event SelectOrdersEvent selectorderVriSuf;//开启生成服务器端订单
-		public event GenerateOrdersEvent generateorderseventVriSuf;//生成服务器端订单事件
-        public event FlickingSubmitEvent flicjingsubmitVriSuf;
-        public event ShareFriendsEvent sharefriendsVriSuf;/****商品分享按钮回调****/
-        public event ShareCircleEvent sharecircleVriSuf;
+        public event SetCategorySelectedBtnEvent setcategory; //首页
+        public event SetSortingSelectedBtnEvent setsorting;
+        public event SelectMallItemBtnEvent selectitem;
+        public event Second_SubmitEvent secondsubmit;
+        public event ClosePanel close; //close对应主页跳转页
+        public event DeleteAddressBtnEvent deleteaddress;/****收货地址页面的按钮****/
+        public event SendNewAddress_SubmitEvent newaddresssubmit;
+        public event SendModifyAddress_SubmitEvent modifyaddresssubmit;
+        public event Send_MainPage_RequestEvent sendmainpagerequest;
+        public event Send_Get_Address_ListEvent getaddresslist;
+        public event ShowNewAddressBtnEvent shownewaddress;//新增收货地址
+        public event SelectAddressEvent selectaddress;
+        public event OrderSubimtEvent ordersubimt;
+        public event QQSubimtEvent qqsubimt;/****兑换礼品和流量的订购按钮回调****/
+        public event PaySubimtEvent paysubimt;
+        public event PhoneSubimtEvent phonesubimt;
+        public event ScanningEvent scanning;
+        public event SelectOrdersEvent selectorder;//开启生成服务器端订单
+		public event GenerateOrdersEvent generateordersevent;//生成服务器端订单事件
+        public event FlickingSubmitEvent flicjingsubmit;
+        public event ShareFriendsEvent sharefriends;/****商品分享按钮回调****/
+        public event ShareCircleEvent sharecircle;
 		
     }
 }

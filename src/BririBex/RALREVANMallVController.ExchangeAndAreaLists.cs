@@ -9,7 +9,7 @@ namespace BririBex
         #region 对豆兑换
         public void Prog_InitBeanToCardUI(string msg)
         {
-            RALREVANInputMng.instance.Add(BeanToCard_BackOffVriSuf.gameObject, Prog_BackOff_MainPanel);
+            RALREVANInputMng.instance.Add(BeanToCard_BackOff.gameObject, Prog_BackOff_MainPanel);
             Prog_RefreshCarbExUserInfo();
             string[] msgv = msg.Split(',');
             int num = msgv.Length;
@@ -22,45 +22,45 @@ namespace BririBex
             {
                 if (msgv[3] == i.ToString())
                 {
-                    BeanToCardPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Bangtick").gameObject.SetActive(true);
+                    BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Bangtick").gameObject.SetActive(true);
                 }
                 else
                 {
-                    BeanToCardPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Bangtick").gameObject.SetActive(false);
+                    BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Bangtick").gameObject.SetActive(false);
                 }
                 // The rate is beans divided by cost, rounded up, so the tip never understates the
                 // rate. For example, a cost of 3 for 1000 beans shows 334.
-                BeanToCardPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/tips").GetComponent<UILabel>().text = "[555555]1" + RALREVANTextManager.Instance.GetByID("260009") + "=" + Math.Ceiling(double.Parse(msgv[5 + i * 2]) / double.Parse(msgv[4 + i * 2])).ToString() + "快乐豆";
-                BeanToCardPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[4 + i * 2]));
-                BeanToCardPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue/text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("260009");
-                BeanToCardPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Beanvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[5 + i * 2]));
+                BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/tips").GetComponent<UILabel>().text = "[555555]1" + RALREVANTextManager.Instance.GetByID("260009") + "=" + Math.Ceiling(double.Parse(msgv[5 + i * 2]) / double.Parse(msgv[4 + i * 2])).ToString() + "快乐豆";
+                BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[4 + i * 2]));
+                BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue/text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("260009");
+                BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Beanvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[5 + i * 2]));
 
-                GameObject btn = BeanToCardPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject;
+                GameObject btn = BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject;
                 EffectButtonEvent.Get(btn).SetTarget(btn, btn);
                 EffectButtonEvent.Get(btn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SelectEXPxToDou);
                 // The comparison parses the label text written just above, not the raw field. It
                 // only works while Prog_TransformTextUnit returns a plain integer string; any unit
                 // suffix makes int.Parse throw.
-                if (int.Parse(BeanToCardPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text) > playerVriSuf.PangXieVriSuf)
+                if (int.Parse(BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text) > player.PangXie)
                 {
                     // With the collider off the button cannot be pressed, so an exchange the
                     // player cannot afford is never raised.
-                    BeanToCardPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject.GetComponent<BoxCollider>().enabled = false;
-                    BeanToCardPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject.GetComponent<UISprite>().spriteName = "按钮置灰";
+                    BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject.GetComponent<BoxCollider>().enabled = false;
+                    BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject.GetComponent<UISprite>().spriteName = "按钮置灰";
                     EffectButtonEvent.Get(btn).ToggleHuXiEffect(false);
-                    BeanToCardPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/tip_NeedMoreCrab").gameObject.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120213");
+                    BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/tip_NeedMoreCrab").gameObject.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120213");
                 }
                 else
                 {
-                    BeanToCardPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject.GetComponent<BoxCollider>().enabled = true;
-                    BeanToCardPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject.GetComponent<UISprite>().spriteName = "大绿钮";
+                    BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject.GetComponent<BoxCollider>().enabled = true;
+                    BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject.GetComponent<UISprite>().spriteName = "大绿钮";
                     EffectButtonEvent.Get(btn).ToggleHuXiEffect(true);
-                    BeanToCardPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/tip_NeedMoreCrab").gameObject.GetComponent<UILabel>().text = string.Empty;
+                    BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/tip_NeedMoreCrab").gameObject.GetComponent<UILabel>().text = string.Empty;
                 }  
                 // These writes repeat the label values after the affordability check, so the
                 // labels end up showing the same text either way.
-                BeanToCardPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[4 + i * 2]));
-                BeanToCardPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Beanvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[5 + i * 2]));
+                BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[4 + i * 2]));
+                BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Beanvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[5 + i * 2]));
 
             }
         }
@@ -73,20 +73,20 @@ namespace BririBex
         public void Prog_RefreshCarbExUserInfo()
         {
             RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            playerVriSuf = playerProxy.MyInfo;
+            player = playerProxy.MyInfo;
 
-            BeanToCardPanelVriSuf.Find("TopBorder/CrabWallet/ID/text").GetComponent<UILabel>().text = playerVriSuf.NickVriSuf;
-            BeanToCardPanelVriSuf.Find("TopBorder/CrabWallet/Wallet").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
-            BeanToCardPanelVriSuf.Find("TopBorder/CrabWallet/Wallet/text").GetComponent<UILabel>().text = Prog_FN(playerVriSuf.PangXieVriSuf.ToString());
+            BeanToCardPanel.Find("TopBorder/CrabWallet/ID/text").GetComponent<UILabel>().text = player.Nick;
+            BeanToCardPanel.Find("TopBorder/CrabWallet/Wallet").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            BeanToCardPanel.Find("TopBorder/CrabWallet/Wallet/text").GetComponent<UILabel>().text = Prog_FN(player.PangXie.ToString());
 
-            BeanToDiamondPanelVriSuf.Find("TopBorder/CrabWallet/ID/text").GetComponent<UILabel>().text = playerVriSuf.NickVriSuf;
-            BeanToDiamondPanelVriSuf.Find("TopBorder/CrabWallet/Wallet").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
-            BeanToDiamondPanelVriSuf.Find("TopBorder/CrabWallet/Wallet/text").GetComponent<UILabel>().text = Prog_FN(playerVriSuf.PangXieVriSuf.ToString());
+            BeanToDiamondPanel.Find("TopBorder/CrabWallet/ID/text").GetComponent<UILabel>().text = player.Nick;
+            BeanToDiamondPanel.Find("TopBorder/CrabWallet/Wallet").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            BeanToDiamondPanel.Find("TopBorder/CrabWallet/Wallet/text").GetComponent<UILabel>().text = Prog_FN(player.PangXie.ToString());
 
         }
         public void Prog_InitBeanToDiamondUI(string msg)
         {
-            RALREVANInputMng.instance.Add(BeanToDiamond_BackOffVriSuf.gameObject, Prog_BackOff_MainPanel);
+            RALREVANInputMng.instance.Add(BeanToDiamond_BackOff.gameObject, Prog_BackOff_MainPanel);
             Prog_RefreshCarbExUserInfo();
             string[] msgv = msg.Split(',');
             int num = msgv.Length;
@@ -97,38 +97,38 @@ namespace BririBex
             {
                 if (msgv[3] == i.ToString())
                 {
-                    BeanToDiamondPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Bangtick").gameObject.SetActive(true);
+                    BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Bangtick").gameObject.SetActive(true);
                 }
                 else
                 {
-                    BeanToDiamondPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Bangtick").gameObject.SetActive(false);
+                    BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Bangtick").gameObject.SetActive(false);
                 }
                 // The rate is cost divided by diamonds, rounded up. For example, a cost of 10 for
                 // 3 diamonds shows 4 per diamond.
-                BeanToDiamondPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/tips").GetComponent<UILabel>().text = "[555555]" + Math.Ceiling(double.Parse(msgv[4 + i * 2]) / double.Parse(msgv[5 + i * 2])).ToString() + RALREVANTextManager.Instance.GetByID("260009") + "=1钻石";
-                BeanToDiamondPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[4 + i * 2]));
-                BeanToDiamondPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue/text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("260009");
-                BeanToDiamondPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Beanvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[5 + i * 2]));
-                BeanToDiamondPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Beanvalue/text").GetComponent<UILabel>().text = "钻石";
+                BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/tips").GetComponent<UILabel>().text = "[555555]" + Math.Ceiling(double.Parse(msgv[4 + i * 2]) / double.Parse(msgv[5 + i * 2])).ToString() + RALREVANTextManager.Instance.GetByID("260009") + "=1钻石";
+                BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[4 + i * 2]));
+                BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue/text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("260009");
+                BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Beanvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[5 + i * 2]));
+                BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Beanvalue/text").GetComponent<UILabel>().text = "钻石";
 
-                GameObject btn = BeanToDiamondPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject;
+                GameObject btn = BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject;
                 EffectButtonEvent.Get(btn).SetTarget(btn, btn);
                 EffectButtonEvent.Get(btn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SelectEXPxToDiamond);
                 // This has the same rule as the bean panel: the parsed label must be a plain
                 // integer, or int.Parse throws.
-                if (int.Parse(BeanToDiamondPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text) > playerVriSuf.PangXieVriSuf)
+                if (int.Parse(BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text) > player.PangXie)
                 {
-                    BeanToDiamondPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject.GetComponent<BoxCollider>().enabled = false;
-                    BeanToDiamondPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject.GetComponent<UISprite>().spriteName = "按钮置灰";
+                    BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject.GetComponent<BoxCollider>().enabled = false;
+                    BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject.GetComponent<UISprite>().spriteName = "按钮置灰";
                     EffectButtonEvent.Get(btn).ToggleHuXiEffect(false);
-                    BeanToDiamondPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/tip_NeedMoreCrab").gameObject.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120213");
+                    BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/tip_NeedMoreCrab").gameObject.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120213");
                 }
                 else
                 {
-                    BeanToDiamondPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject.GetComponent<BoxCollider>().enabled = true;
-                    BeanToDiamondPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject.GetComponent<UISprite>().spriteName = "大绿钮";
+                    BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject.GetComponent<BoxCollider>().enabled = true;
+                    BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject.GetComponent<UISprite>().spriteName = "大绿钮";
                     EffectButtonEvent.Get(btn).ToggleHuXiEffect(true);
-                    BeanToDiamondPanelVriSuf.Find("ItemScrollView/Grid/" + i.ToString() + "/tip_NeedMoreCrab").gameObject.GetComponent<UILabel>().text = string.Empty;
+                    BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/tip_NeedMoreCrab").gameObject.GetComponent<UILabel>().text = string.Empty;
                 }
             }
         }
@@ -142,25 +142,25 @@ namespace BririBex
             // The version is whatever follows the first two characters of LImageVersion. A value
             // of two characters or fewer leaves the version at 0. For example, "1_7" gives version
             // 7 with png.
-            if (_currdetailVriSuf.LImageVersion.Length > 2)
+            if (_currdetail.LImageVersion.Length > 2)
             {
-                version = int.Parse(_currdetailVriSuf.LImageVersion.Remove(0, 2));
+                version = int.Parse(_currdetail.LImageVersion.Remove(0, 2));
             }
 
             // The first character picks the file type: "0" gives jpg and "1" gives png. Any other
             // character leaves Postfix empty, so the URL ends in a bare dot. An empty
             // LImageVersion makes Substring throw.
-            if (_currdetailVriSuf.LImageVersion.Substring(0, 1) == "0")
+            if (_currdetail.LImageVersion.Substring(0, 1) == "0")
             {
                 Postfix = "jpg";
             }
-            else if (_currdetailVriSuf.LImageVersion.Substring(0, 1) == "1")
+            else if (_currdetail.LImageVersion.Substring(0, 1) == "1")
             {
                 Postfix = "png";
             }
 
-            GameObject shareiconGO = SharePageToWeiChatPanelVriSuf.Find("TopBorder/iconbk/shareicon").gameObject;
-            GameObject join = SharePageToWeiChatPanelVriSuf.Find("TopBorder/iconbk/icon").gameObject;
+            GameObject shareiconGO = SharePageToWeiChatPanel.Find("TopBorder/iconbk/shareicon").gameObject;
+            GameObject join = SharePageToWeiChatPanel.Find("TopBorder/iconbk/icon").gameObject;
             // The QR image is built from a server config entry. When it returns null, the share
             // icon keeps whatever texture it already had.
             Texture2D tx = Main.instance.Texture2dQrCode(RALREVANAssetsManager.Instance.SvrConfig[100100024].url);
@@ -170,12 +170,12 @@ namespace BririBex
             }
             // A placeholder is shown first, and the real image loads afterwards into the icon
             // object.
-            Order_CommodityiconVriSuf.GetComponent<UITexture>().mainTexture = loadingVriSuf;
-            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(join.gameObject, _currdetailVriSuf.url + _currdetailVriSuf.PrizeID + "/s_0." + Postfix, version);
+            Order_Commodityicon.GetComponent<UITexture>().mainTexture = loading;
+            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(join.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + Postfix, version);
 
-            SharePageToWeiChatPanelVriSuf.Find("TopBorder/iconbk/name").GetComponent<UILabel>().text = RALREVANMallPController.detail.PrizeName;
-            SharePageToWeiChatPanelVriSuf.Find("TopBorder/iconbk/icon/table").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120104");
-            SharePageToWeiChatPanelVriSuf.Find("TopBorder/iconbk/money").GetComponent<UILabel>().text = "￥" + RALREVANMallPController.detail.AgreementPrice;
+            SharePageToWeiChatPanel.Find("TopBorder/iconbk/name").GetComponent<UILabel>().text = RALREVANMallPController.detail.PrizeName;
+            SharePageToWeiChatPanel.Find("TopBorder/iconbk/icon/table").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120104");
+            SharePageToWeiChatPanel.Find("TopBorder/iconbk/money").GetComponent<UILabel>().text = "￥" + RALREVANMallPController.detail.AgreementPrice;
         }
 
         #endregion
@@ -188,63 +188,63 @@ namespace BririBex
         public void Prog_InitEntityShopConfirmUI()
         {
             Prog_SetPanelShow("EntityShopConfirmPanel");    //显示奖品信息页面
-            EntityShopConfirm_nameVriSuf.GetComponent<UILabel>().text = Prog_ChangeTheTextcolor(RALREVANMallPController.goodsexchange.name);    //奖品名字
-            // _currdetailVriSuf must be set before the image lookup below, because the share page
+            EntityShopConfirm_name.GetComponent<UILabel>().text = Prog_ChangeTheTextcolor(RALREVANMallPController.goodsexchange.name);    //奖品名字
+            // _currdetail must be set before the image lookup below, because the share page
             // reads the same field.
-            _currdetailVriSuf = RALREVANMallPController.detail;
+            _currdetail = RALREVANMallPController.detail;
             string Postfix = string.Empty;
             int version = 0;
             // LImageVersion is decoded the same way as on the share page: the first character sets
             // the file type and the characters after index 2 give the version.
-            if (_currdetailVriSuf.LImageVersion.Length > 2)
+            if (_currdetail.LImageVersion.Length > 2)
             {
-                version = int.Parse(_currdetailVriSuf.LImageVersion.Remove(0, 2));
+                version = int.Parse(_currdetail.LImageVersion.Remove(0, 2));
             }
-            if (_currdetailVriSuf.LImageVersion.Substring(0, 1) == "0")
+            if (_currdetail.LImageVersion.Substring(0, 1) == "0")
             {
                 Postfix = "jpg";
             }
-            else if (_currdetailVriSuf.LImageVersion.Substring(0, 1) == "1")
+            else if (_currdetail.LImageVersion.Substring(0, 1) == "1")
             {
                 Postfix = "png";
             }
-            EntityShopConfirm_iconVriSuf.GetComponent<UITexture>().mainTexture = loadingVriSuf;
-            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(EntityShopConfirm_iconVriSuf.gameObject, _currdetailVriSuf.url + _currdetailVriSuf.PrizeID + "/s_0." + Postfix, version);
+            EntityShopConfirm_icon.GetComponent<UITexture>().mainTexture = loading;
+            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(EntityShopConfirm_icon.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + Postfix, version);
 
-            playerproxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            playerVriSuf = playerproxyVriSuf.MyInfo;
+            playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            player = playerproxy.MyInfo;
             // The phone is masked as its first three characters, six stars, and then the
             // characters at index 9 and 10. For example, "12345678901" becomes "123******01". A
             // phone shorter than 11 characters makes Substring throw.
-            EntityShopConfirm_bdphoneVriSuf.GetComponent<UILabel>().text = playerVriSuf.PhoneVriSuf.Substring(0, 3) + "******" + playerVriSuf.PhoneVriSuf.Substring(9, 2);    //绑定手机
+            EntityShopConfirm_bdphone.GetComponent<UILabel>().text = player.Phone.Substring(0, 3) + "******" + player.Phone.Substring(9, 2);    //绑定手机
 
             // Award prizes hide the quantity and the price, so neither is parsed in that case.
             if (RALREVANMallPController.isAward)
             {
-                EntityShopConfirm_numVriSuf.gameObject.SetActive(false);
-                EntityShopConfirmPanelVriSuf.Find("Goods/pricetext").gameObject.SetActive(false);
+                EntityShopConfirm_num.gameObject.SetActive(false);
+                EntityShopConfirmPanel.Find("Goods/pricetext").gameObject.SetActive(false);
             }
             else
             {
-                EntityShopConfirm_numVriSuf.gameObject.SetActive(true);
-                EntityShopConfirmPanelVriSuf.Find("Goods/pricetext").gameObject.SetActive(true);
+                EntityShopConfirm_num.gameObject.SetActive(true);
+                EntityShopConfirmPanel.Find("Goods/pricetext").gameObject.SetActive(true);
 
-                EntityShopConfirm_numVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANMallPController.goodsexchange.num;   //奖品数量
+                EntityShopConfirm_num.Find("text").GetComponent<UILabel>().text = RALREVANMallPController.goodsexchange.num;   //奖品数量
 
                 // The total is unit value times quantity, computed in int. For example, 150 × 3
                 // shows 450. Non-numeric fields make int.Parse throw.
-                EntityShopConfirm_priceVriSuf.GetComponent<UILabel>().text = (int.Parse(RALREVANMallPController.goodsexchange.prizevalue) * int.Parse(RALREVANMallPController.goodsexchange.num)).ToString();   //奖品价格
+                EntityShopConfirm_price.GetComponent<UILabel>().text = (int.Parse(RALREVANMallPController.goodsexchange.prizevalue) * int.Parse(RALREVANMallPController.goodsexchange.num)).ToString();   //奖品价格
             }
-            string temp123 = _currdetailVriSuf.SupplierID;
+            string temp123 = _currdetail.SupplierID;
             // A one-character SupplierID is left-padded to two characters, so "5" looks up text
             // "120905". Longer IDs are used as they are.
             if (temp123.Length < 2)
             {
                 temp123 = "0" + temp123;
             }
-            EntityShopConfirm_supplierVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("1209" + temp123);   //领取方式
+            EntityShopConfirm_supplier.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("1209" + temp123);   //领取方式
 
-            EntityShopConfirm_tipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120136");
+            EntityShopConfirm_tips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120136");
 
             // The first two characters of inputvalues are dropped, and the rest is split on
             // commas. Field 0 is the shop id, field 1 the name, field 3 the address, and field 4
@@ -252,12 +252,12 @@ namespace BririBex
             // indexing throw.
             string[] shopSumsg = RALREVANMallPController.goodsexchange.inputvalues.Remove(0, 2).Split(',');
 
-            EntityShopConfirm_shopidVriSuf.GetComponent<UILabel>().text = shopSumsg[0];    //门店id
-            EntityShopConfirm_shopnameVriSuf.GetComponent<UILabel>().text = shopSumsg[1];    //门店名称
+            EntityShopConfirm_shopid.GetComponent<UILabel>().text = shopSumsg[0];    //门店id
+            EntityShopConfirm_shopname.GetComponent<UILabel>().text = shopSumsg[1];    //门店名称
 
-            EntityShopConfirm_shopaddressVriSuf.GetComponent<UILabel>().text = shopSumsg[3];    //门店地址
+            EntityShopConfirm_shopaddress.GetComponent<UILabel>().text = shopSumsg[3];    //门店地址
 
-            EntityShopConfirm_shopiconVriSuf.GetComponent<UITexture>().mainTexture = loadingVriSuf;
+            EntityShopConfirm_shopicon.GetComponent<UITexture>().mainTexture = loading;
             // "-" means the shop has no image, so the loading placeholder stays.
             if (shopSumsg[4] != "-")
             {
@@ -278,12 +278,12 @@ namespace BririBex
                 }
                 // The shop image is named after the shop id, and its version field is decoded like
                 // LImageVersion.
-                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(EntityShopConfirm_shopiconVriSuf.gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + shopSumsg[0] + "." + Postfix123, version123);
+                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(EntityShopConfirm_shopicon.gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + shopSumsg[0] + "." + Postfix123, version123);
             }
             else
             {
 
-                EntityShopConfirm_shopiconVriSuf.gameObject.GetComponent<UITexture>().mainTexture = loadingVriSuf;
+                EntityShopConfirm_shopicon.gameObject.GetComponent<UITexture>().mainTexture = loading;
             }
         }
 
@@ -296,7 +296,7 @@ namespace BririBex
             // The player info is refreshed before the event is raised, so handlers read the
             // current balance rather than the one from when the panel was built.
             RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            playerVriSuf = playerProxy.MyInfo;
+            player = playerProxy.MyInfo;
             if (selectexpxtodouHandler != null)
                 selectexpxtodouHandler(go);
         }
@@ -305,7 +305,7 @@ namespace BririBex
             // This refreshes the player info for the same reason as the bean handler, before the
             // diamond event is raised.
             RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            playerVriSuf = playerProxy.MyInfo;
+            player = playerProxy.MyInfo;
             if (selectexpxtodiamondHandler != null)
                 selectexpxtodiamondHandler(go);
         }
@@ -317,23 +317,23 @@ namespace BririBex
         /// </summary>
         private void Prog_SetNewAddress_AreaList(string text)
         {
-            addressproxyVriSuf = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
+            addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
             // The text is trimmed because it comes from a label that may carry whitespace.
-            Dictionary<string, RALREVANAddressInfo> comelist = addressproxyVriSuf.GetAreas(text.Trim());
+            Dictionary<string, RALREVANAddressInfo> comelist = addressproxy.GetAreas(text.Trim());
             List<string> itemlist = new List<string>();
             List<string> idlist = new List<string>();
             foreach (RALREVANAddressInfo info in comelist.Values)
             {
-                itemlist.Add(info.NameVriSuf);
-                idlist.Add(info.IDVriSuf);
+                itemlist.Add(info.Name);
+                idlist.Add(info.ID);
             }
             // The names and ids are built in the same dictionary order, so index k in one list
             // matches index k in the other.
-            NewAddress_AreaListVriSuf.GetComponent<UIPopupList>().items = itemlist;
+            NewAddress_AreaList.GetComponent<UIPopupList>().items = itemlist;
             // The first entry becomes the default selection, and its id goes into the hidden "id"
             // label. An empty result makes itemlist[0] throw.
-            NewAddress_AreaListVriSuf.GetComponent<UIPopupList>().value = itemlist[0];
-            NewAddress_AreaListVriSuf.transform.Find("id").GetComponent<UILabel>().text = idlist[0];
+            NewAddress_AreaList.GetComponent<UIPopupList>().value = itemlist[0];
+            NewAddress_AreaList.transform.Find("id").GetComponent<UILabel>().text = idlist[0];
         }
 
         /// <summary>
@@ -342,20 +342,20 @@ namespace BririBex
         /// <param name="text"></param>
         private void Prog_SetNewAddress_CityList(string text)
         {
-            addressproxyVriSuf = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
-            Dictionary<string, RALREVANAddressInfo> comelist = addressproxyVriSuf.GetCitys(text);
+            addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
+            Dictionary<string, RALREVANAddressInfo> comelist = addressproxy.GetCitys(text);
             List<string> itemlist = new List<string>();
             List<string> idlist = new List<string>();
             foreach (RALREVANAddressInfo info in comelist.Values)
             {
-                itemlist.Add(info.NameVriSuf);
-                idlist.Add(info.IDVriSuf);
+                itemlist.Add(info.Name);
+                idlist.Add(info.ID);
             }
-            NewAddress_CityListVriSuf.GetComponent<UIPopupList>().items = itemlist;
+            NewAddress_CityList.GetComponent<UIPopupList>().items = itemlist;
             // This keeps the same rules as the area list: the first city is preselected, and an
             // empty list throws.
-            NewAddress_CityListVriSuf.GetComponent<UIPopupList>().value = itemlist[0];
-            NewAddress_CityListVriSuf.transform.Find("id").GetComponent<UILabel>().text = idlist[0];
+            NewAddress_CityList.GetComponent<UIPopupList>().value = itemlist[0];
+            NewAddress_CityList.transform.Find("id").GetComponent<UILabel>().text = idlist[0];
         }
 
         /// <summary>
@@ -363,9 +363,9 @@ namespace BririBex
         /// </summary>
         private void Prog_NewAddressProvincesEvent()
         {
-            addressproxyVriSuf = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
+            addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
 
-            Dictionary<string, RALREVANAddressInfo> provinces = addressproxyVriSuf.Provinces;
+            Dictionary<string, RALREVANAddressInfo> provinces = addressproxy.Provinces;
 
             List<string> itemlist = new List<string>();
             List<string> idlist = new List<string>();
@@ -376,14 +376,14 @@ namespace BririBex
             {
                 // The selected name is matched back to its id. If no name matches, the "id" label
                 // keeps its previous value, and that stale id drives the city lookup below.
-                if (NewAddress_ProvincesListVriSuf.GetComponent<UIPopupList>().value == info.NameVriSuf)
+                if (NewAddress_ProvincesList.GetComponent<UIPopupList>().value == info.Name)
                 {
-                    NewAddress_ProvincesListVriSuf.transform.Find("id").GetComponent<UILabel>().text = info.IDVriSuf;
+                    NewAddress_ProvincesList.transform.Find("id").GetComponent<UILabel>().text = info.ID;
                 }
             }
             // Changing the province reloads the cities, and that also resets the city's default
             // selection and id.
-            Prog_SetNewAddress_CityList(NewAddress_ProvincesListVriSuf.transform.Find("id").GetComponent<UILabel>().text);
+            Prog_SetNewAddress_CityList(NewAddress_ProvincesList.transform.Find("id").GetComponent<UILabel>().text);
         }
 
         /// <summary>
@@ -391,24 +391,24 @@ namespace BririBex
         /// </summary>
         private void Prog_NewAddressCityEvent()
         {
-            addressproxyVriSuf = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
+            addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
 
             // Cities are looked up under the province id currently stored in its label, not under
             // the visible name.
-            Dictionary<string, RALREVANAddressInfo> citys = addressproxyVriSuf.GetCitys(NewAddress_ProvincesListVriSuf.transform.Find("id").GetComponent<UILabel>().text);
+            Dictionary<string, RALREVANAddressInfo> citys = addressproxy.GetCitys(NewAddress_ProvincesList.transform.Find("id").GetComponent<UILabel>().text);
 
             List<string> itemlist = new List<string>();
             List<string> idlist = new List<string>();
 
             foreach (RALREVANAddressInfo info in citys.Values)
             {
-                if (NewAddress_CityListVriSuf.GetComponent<UIPopupList>().value == info.NameVriSuf)
+                if (NewAddress_CityList.GetComponent<UIPopupList>().value == info.Name)
                 {
-                    NewAddress_CityListVriSuf.transform.Find("id").GetComponent<UILabel>().text = info.IDVriSuf;
+                    NewAddress_CityList.transform.Find("id").GetComponent<UILabel>().text = info.ID;
                 }
             }
             // Changing the city reloads the areas, so the area selection follows the new city.
-            Prog_SetNewAddress_AreaList(NewAddress_CityListVriSuf.transform.Find("id").GetComponent<UILabel>().text);
+            Prog_SetNewAddress_AreaList(NewAddress_CityList.transform.Find("id").GetComponent<UILabel>().text);
 
         }
 
@@ -417,20 +417,20 @@ namespace BririBex
         /// </summary>
         private void Prog_NewAddressAreaEvent()
         {
-            addressproxyVriSuf = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
+            addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
 
             // Areas are looked up under the stored city id, so the city must be resolved before
             // this runs.
-            Dictionary<string, RALREVANAddressInfo> area = addressproxyVriSuf.GetAreas(NewAddress_CityListVriSuf.transform.Find("id").GetComponent<UILabel>().text);
+            Dictionary<string, RALREVANAddressInfo> area = addressproxy.GetAreas(NewAddress_CityList.transform.Find("id").GetComponent<UILabel>().text);
 
             List<string> itemlist = new List<string>();
             List<string> idlist = new List<string>();
 
             foreach (RALREVANAddressInfo info in area.Values)
             {
-                if (NewAddress_AreaListVriSuf.GetComponent<UIPopupList>().value == info.NameVriSuf)
+                if (NewAddress_AreaList.GetComponent<UIPopupList>().value == info.Name)
                 {
-                    NewAddress_AreaListVriSuf.transform.Find("id").GetComponent<UILabel>().text = info.IDVriSuf;
+                    NewAddress_AreaList.transform.Find("id").GetComponent<UILabel>().text = info.ID;
                 }
             }
         }
@@ -442,9 +442,9 @@ namespace BririBex
         /// </summary>
         private void Prog_ModifyAddressProvincesEvent()
         {
-            addressproxyVriSuf = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
+            addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
 
-            Dictionary<string, RALREVANAddressInfo> provinces = addressproxyVriSuf.Provinces;
+            Dictionary<string, RALREVANAddressInfo> provinces = addressproxy.Provinces;
 
             List<string> itemlist = new List<string>();
             List<string> idlist = new List<string>();
@@ -453,10 +453,10 @@ namespace BririBex
             string cityid = string.Empty;
             foreach (RALREVANAddressInfo info in provinces.Values)
             {
-                if (ModifyAddress_ProvincesListVriSuf.GetComponent<UIPopupList>().value == info.NameVriSuf)
+                if (ModifyAddress_ProvincesList.GetComponent<UIPopupList>().value == info.Name)
                 {
-                    ModifyAddress_ProvincesListVriSuf.transform.Find("id").GetComponent<UILabel>().text = info.IDVriSuf;
-                    cityid = info.IDVriSuf;
+                    ModifyAddress_ProvincesList.transform.Find("id").GetComponent<UILabel>().text = info.ID;
+                    cityid = info.ID;
                 }
             }
 
@@ -468,7 +468,7 @@ namespace BririBex
             }
             else
             {
-                Prog_SetModifyAddress_CityList(ModifyAddress_ProvincesListVriSuf.transform.Find("id").GetComponent<UILabel>().text);
+                Prog_SetModifyAddress_CityList(ModifyAddress_ProvincesList.transform.Find("id").GetComponent<UILabel>().text);
             }
         }
 
@@ -479,27 +479,27 @@ namespace BririBex
         {
             // An id of "0" in the province label means no province is resolved, so no city lookup
             // is made.
-            if (ModifyAddress_ProvincesListVriSuf.transform.Find("id").GetComponent<UILabel>().text == "0")
+            if (ModifyAddress_ProvincesList.transform.Find("id").GetComponent<UILabel>().text == "0")
             {
                 return;
             }
-            addressproxyVriSuf = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
+            addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
 
-            Dictionary<string, RALREVANAddressInfo> citys = addressproxyVriSuf.GetCitys(ModifyAddress_ProvincesListVriSuf.transform.Find("id").GetComponent<UILabel>().text);
+            Dictionary<string, RALREVANAddressInfo> citys = addressproxy.GetCitys(ModifyAddress_ProvincesList.transform.Find("id").GetComponent<UILabel>().text);
 
             List<string> itemlist = new List<string>();
             List<string> idlist = new List<string>();
             string cityid = string.Empty;
             foreach (RALREVANAddressInfo info in citys.Values)
             {
-                if (ModifyAddress_CityListVriSuf.GetComponent<UIPopupList>().value == info.NameVriSuf)
+                if (ModifyAddress_CityList.GetComponent<UIPopupList>().value == info.Name)
                 {
-                    ModifyAddress_CityListVriSuf.transform.Find("id").GetComponent<UILabel>().text = info.IDVriSuf;
-                    cityid = info.IDVriSuf;
+                    ModifyAddress_CityList.transform.Find("id").GetComponent<UILabel>().text = info.ID;
+                    cityid = info.ID;
                 }
             }
             // Changing the city reloads the areas, as on the new-address page.
-            Prog_SetModifyAddress_AreaList(ModifyAddress_CityListVriSuf.transform.Find("id").GetComponent<UILabel>().text);
+            Prog_SetModifyAddress_AreaList(ModifyAddress_CityList.transform.Find("id").GetComponent<UILabel>().text);
         }
         /// <summary>
         /// 选中区执行的事件
@@ -507,13 +507,13 @@ namespace BririBex
         private void Prog_ModifyAddressAreaEvent()
         {
             // An id of "0" in the city label means no city is resolved, so no area lookup is made.
-            if (ModifyAddress_CityListVriSuf.transform.Find("id").GetComponent<UILabel>().text == "0")
+            if (ModifyAddress_CityList.transform.Find("id").GetComponent<UILabel>().text == "0")
             {
                 return;
             }
-            addressproxyVriSuf = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
+            addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
 
-            Dictionary<string, RALREVANAddressInfo> area = addressproxyVriSuf.GetAreas(ModifyAddress_CityListVriSuf.transform.Find("id").GetComponent<UILabel>().text);
+            Dictionary<string, RALREVANAddressInfo> area = addressproxy.GetAreas(ModifyAddress_CityList.transform.Find("id").GetComponent<UILabel>().text);
 
             List<string> itemlist = new List<string>();
             List<string> idlist = new List<string>();
@@ -522,9 +522,9 @@ namespace BririBex
             {
                 // Only the id label is updated here; this handler does not reload any list below
                 // it.
-                if (ModifyAddress_AreaListVriSuf.GetComponent<UIPopupList>().value == info.NameVriSuf)
+                if (ModifyAddress_AreaList.GetComponent<UIPopupList>().value == info.Name)
                 {
-                    ModifyAddress_AreaListVriSuf.transform.Find("id").GetComponent<UILabel>().text = info.IDVriSuf;
+                    ModifyAddress_AreaList.transform.Find("id").GetComponent<UILabel>().text = info.ID;
                 }
             }
         }

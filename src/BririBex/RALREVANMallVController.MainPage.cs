@@ -30,9 +30,9 @@ namespace BririBex
 
             // Must be detached along with the update handlers, or the scroll view keeps calling
             // this controller after teardown.
-            ItemScrollViewVriSuf.GetComponent<UIScrollView>().onDragFinished -= this.Prog_ItemDragFinished;
+            ItemScrollView.GetComponent<UIScrollView>().onDragFinished -= this.Prog_ItemDragFinished;
 
-            ItemScrollViewVriSuf.GetComponent<UIScrollView>().onDragStarted -= this.Prog_ItemDragStarted;
+            ItemScrollView.GetComponent<UIScrollView>().onDragStarted -= this.Prog_ItemDragStarted;
 
 
         }
@@ -47,10 +47,10 @@ namespace BririBex
             }
 
             // Releasing the drag at the bottom hides the more-items tip.
-            if (ItemProgressBarVriSuf.GetComponent<UIScrollBar>().value >= 0.999)
+            if (ItemProgressBar.GetComponent<UIScrollBar>().value >= 0.999)
             {
-                Main_MoretipsVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
-                Main_MoretipsVriSuf.GetComponent<UIPlayTween>().Play(true);
+                Main_Moretips.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
+                Main_Moretips.GetComponent<UIPlayTween>().Play(true);
 
             }
         }
@@ -66,12 +66,12 @@ namespace BririBex
             
             // Starting a drag on the last loaded page, with loading armed, shows the no-more-items
             // text 120015.
-            if (_canSpringVriSuf && RALREVANMallPController.fewpages == currmainpageindexVriSuf)
+            if (_canSpring && RALREVANMallPController.fewpages == currmainpageindex)
             {
 
-                Main_MoretipsVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
-                Main_MoretipsVriSuf.GetComponent<UIPlayTween>().Play(true);
-                Main_MoretipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120015");
+                Main_Moretips.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
+                Main_Moretips.GetComponent<UIPlayTween>().Play(true);
+                Main_Moretips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120015");
 
             }
 
@@ -91,7 +91,7 @@ namespace BririBex
             // The view is not built yet, so there is no scroll view to check.
             if (_view == null)
                 return;
-            SpringPanel springpanel = ItemScrollViewVriSuf.GetComponent<SpringPanel>();
+            SpringPanel springpanel = ItemScrollView.GetComponent<SpringPanel>();
             if (springpanel != null)
             {
                 
@@ -100,36 +100,36 @@ namespace BririBex
                 // the spring is settling, no send is pending, loading is re-armed, every loaded
                 // page was full (20 rows gives 20 % 10 == 0, but 17 rows stops loading), and more
                 // pages remain.
-                if (ItemProgressBarVriSuf.GetComponent<UIScrollBar>().value >= 0.999 &&
-                    springpanel.enabled && !_bsendingDataVriSuf && _canSpringVriSuf &&
-                    GoodsListInfoVriSuf.Count % 10 == 0 && RALREVANMallPController.fewpages > currmainpageindexVriSuf)
+                if (ItemProgressBar.GetComponent<UIScrollBar>().value >= 0.999 &&
+                    springpanel.enabled && !_bsendingData && _canSpring &&
+                    GoodsListInfo.Count % 10 == 0 && RALREVANMallPController.fewpages > currmainpageindex)
                 {
                     // Cleared before sending so the following frames, where the bar is still at
                     // the bottom, do not request the same page again. It is set back in the `<
                     // 0.999` branch below.
-                    _canSpringVriSuf = false;
-                    currmainpageindexVriSuf = currmainpageindexVriSuf + 1;
+                    _canSpring = false;
+                    currmainpageindex = currmainpageindex + 1;
                     Prog_Send_MainPage_RequestDragEvent();
                     Prog_SetItemUITableReposition();
 
 
                 }
             }
-            if (ItemScrollViewVriSuf.GetComponent<UIScrollView>().isDragging)
+            if (ItemScrollView.GetComponent<UIScrollView>().isDragging)
             {
               
                 // While dragging, text 120014 is shown if more pages remain, otherwise 120015.
-                if (RALREVANMallPController.fewpages > currmainpageindexVriSuf)
+                if (RALREVANMallPController.fewpages > currmainpageindex)
                 {                   
-                    Main_MoretipsVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
-                    Main_MoretipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120014");
-                    Main_MoretipsVriSuf.GetComponent<UIPlayTween>().Play(true);
+                    Main_Moretips.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
+                    Main_Moretips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120014");
+                    Main_Moretips.GetComponent<UIPlayTween>().Play(true);
                 }
                 else
                 {
-                    Main_MoretipsVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
-                    Main_MoretipsVriSuf.GetComponent<UIPlayTween>().Play(true);
-                    Main_MoretipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120015");
+                    Main_Moretips.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
+                    Main_Moretips.GetComponent<UIPlayTween>().Play(true);
+                    Main_Moretips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120015");
 
                 }
                 
@@ -138,14 +138,14 @@ namespace BririBex
         
             // Once the bar leaves the bottom, loading is re-armed. This allows exactly one page
             // request per arrival at the end.
-            if (ItemProgressBarVriSuf.GetComponent<UIScrollBar>().value < 0.999f)
+            if (ItemProgressBar.GetComponent<UIScrollBar>().value < 0.999f)
             {
-                if (!_canSpringVriSuf)
+                if (!_canSpring)
                 {
-                    _canSpringVriSuf = true;
+                    _canSpring = true;
                 }
-                Main_MoretipsVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
-                Main_MoretipsVriSuf.GetComponent<UIPlayTween>().Play(true);
+                Main_Moretips.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
+                Main_Moretips.GetComponent<UIPlayTween>().Play(true);
             }
            
                
@@ -164,11 +164,11 @@ namespace BririBex
 
 
 
-            // sendmainpagerequestVriSuf receives the page index as a string, which is already advanced by the caller.
-            if (sendmainpagerequestVriSuf != null)
+            // sendmainpagerequest receives the page index as a string, which is already advanced by the caller.
+            if (sendmainpagerequest != null)
             {
-                sendmainpagerequestVriSuf(currcategoryVriSuf, currsortingVriSuf,
-                       currmainpageindexVriSuf.ToString());
+                sendmainpagerequest(currcategory, currsorting,
+                       currmainpageindex.ToString());
             }
         }
 
@@ -183,11 +183,11 @@ namespace BririBex
             }
 
 
-            // Before the view exists, the request to show is kept in _isShowVriSuf instead of
+            // Before the view exists, the request to show is kept in _isShow instead of
             // being lost.
             if (_view == null)
             {
-                _isShowVriSuf = true;
+                _isShow = true;
             }
             else
             {
@@ -205,8 +205,8 @@ namespace BririBex
                 return;
             }
 
-            // The close request goes through closeVriSuf; nothing happens if it is unset.
-            if (closeVriSuf != null) closeVriSuf(true);
+            // The close request goes through close; nothing happens if it is unset.
+            if (close != null) close(true);
         }
 
         public void Prog_AddMallItem(List<Goods> goodslist)
@@ -219,22 +219,22 @@ namespace BririBex
                 return;
             }
 
-            Main_LoadingVriSuf.gameObject.SetActive(false);
+            Main_Loading.gameObject.SetActive(false);
 
             // An empty page shows the no-goods tip. It also reaches the rebuild branch below
             // whenever earlier pages are not fully counted.
             if (goodslist.Count > 0)
             {
-                Main_ticpsVriSuf.gameObject.SetActive(false);
+                Main_ticps.gameObject.SetActive(false);
             }
             else
             {
-                Main_ticpsVriSuf.gameObject.SetActive(true);
+                Main_ticps.gameObject.SetActive(true);
             }
 
             // A non-empty list shorter than 10 rows means the last load was a partial page, so
             // those rows are dropped before the new goods are placed.
-            if (GoodsListInfoVriSuf.Count < 10 && GoodsListInfoVriSuf.Count != 0)
+            if (GoodsListInfo.Count < 10 && GoodsListInfo.Count != 0)
             {
                 Prog_DestroyItemList();
 
@@ -243,15 +243,15 @@ namespace BririBex
             // rebuilds from scratch. For example, on page 2 with 10 rows built, 10 new goods give
             // 10 + 10 > 10, so they are appended. On page 1 with 10 rows built, 10 goods give 10 +
             // 0 = 10, so the list is destroyed and recreated.
-            if (goodslist.Count + (currmainpageindexVriSuf - 1) * 10 > GoodsListInfoVriSuf.Count)
+            if (goodslist.Count + (currmainpageindex - 1) * 10 > GoodsListInfo.Count)
             {
                 Prog_CreatItem(goodslist);
-                if (currmainpageindexVriSuf == 1)
+                if (currmainpageindex == 1)
                 {
                     // The view is only reset on the first page, so appending later pages keeps the
                     // player's scroll position.
-                    ItemScrollViewVriSuf.GetComponent<UIScrollView>().ResetPosition();
-                    ItemScrollViewVriSuf.GetComponent<UIScrollView>().Scroll(0);
+                    ItemScrollView.GetComponent<UIScrollView>().ResetPosition();
+                    ItemScrollView.GetComponent<UIScrollView>().Scroll(0);
                 }
 
                 
@@ -260,8 +260,8 @@ namespace BririBex
             {
                 Prog_DestroyItemList();
                 Prog_CreatItem(goodslist);
-                ItemScrollViewVriSuf.GetComponent<UIScrollView>().ResetPosition();
-                ItemScrollViewVriSuf.GetComponent<UIScrollView>().Scroll(0);
+                ItemScrollView.GetComponent<UIScrollView>().ResetPosition();
+                ItemScrollView.GetComponent<UIScrollView>().Scroll(0);
             }
             Prog_SetItemUITableReposition();
 
@@ -269,10 +269,10 @@ namespace BririBex
             //关闭话费商城
             if (RALREVANTextManager.Instance.GetByID("260019").Equals("0"))
             {
-                int num = GoodsListInfoVriSuf.Count;
+                int num = GoodsListInfo.Count;
                 for (int i = 1; i < num; i++)
                 {
-                    ((GameObject)GoodsListInfoVriSuf[i]).SetActive(false);
+                    ((GameObject)GoodsListInfo[i]).SetActive(false);
                 }
             }
             
@@ -318,31 +318,31 @@ namespace BririBex
 
 
 
-                if (goodslist.Count + (currmainpageindexVriSuf - 1) * 10 > GoodsListInfoVriSuf.Count)
+                if (goodslist.Count + (currmainpageindex - 1) * 10 > GoodsListInfo.Count)
 
                 {
-                    go = GameObject.Instantiate(ItemPrefabVriSuf.gameObject) as GameObject;
-                    go.transform.parent = ItemUITableVriSuf;
+                    go = GameObject.Instantiate(ItemPrefab.gameObject) as GameObject;
+                    go.transform.parent = ItemUITable;
                     // Zero-pads the row name to four digits: 7 gives "0007" and 42 gives "0042".
                     // Name order then matches creation order up to 9999 rows, and from 10000 rows
                     // on the plain number is used.
-                    if (GoodsListInfoVriSuf.Count.ToString().Length == 1)
+                    if (GoodsListInfo.Count.ToString().Length == 1)
                     {
-                        go.name = "000" + GoodsListInfoVriSuf.Count;
+                        go.name = "000" + GoodsListInfo.Count;
 
                     }
-                    else if (GoodsListInfoVriSuf.Count.ToString().Length == 2)
+                    else if (GoodsListInfo.Count.ToString().Length == 2)
                     {
-                        go.name = "00" + GoodsListInfoVriSuf.Count;
+                        go.name = "00" + GoodsListInfo.Count;
 
                     }
-                    else if (GoodsListInfoVriSuf.Count.ToString().Length == 3)
+                    else if (GoodsListInfo.Count.ToString().Length == 3)
                     {
-                        go.name = "0" + GoodsListInfoVriSuf.Count;
+                        go.name = "0" + GoodsListInfo.Count;
                     }
                     else
                     {
-                        go.name = GoodsListInfoVriSuf.Count.ToString();
+                        go.name = GoodsListInfo.Count.ToString();
 
                     }
 
@@ -351,7 +351,7 @@ namespace BririBex
                     // Each new row opens the item on click. Reused rows keep the handler they were
                     // given when created.
                     UIEventListener.Get(go).onClick += Prog_SelectMallItem;
-                    GoodsListInfoVriSuf.Add(go);
+                    GoodsListInfo.Add(go);
                 }
 
                 else
@@ -359,13 +359,13 @@ namespace BririBex
 
                     // Reuses an existing row instead of instantiating one, and reactivates it in
                     // case it was hidden.
-                    go = (GameObject)GoodsListInfoVriSuf[(currmainpageindexVriSuf - 1) + i];
+                    go = (GameObject)GoodsListInfo[(currmainpageindex - 1) + i];
                     go.SetActive(true);
 
                 }
 
                 Goods goods = goodslist[i];
-                go.transform.Find("Icon").GetComponent<UITexture>().mainTexture = loadingVriSuf;
+                go.transform.Find("Icon").GetComponent<UITexture>().mainTexture = loading;
 
                 go.transform.Find("ID").GetComponent<UILabel>().text = goods.PrizeID;
 
@@ -393,12 +393,12 @@ namespace BririBex
                     imageExt = "png";
                 }
 
-                go.transform.Find("Icon").gameObject.GetComponent<UITexture>().mainTexture = loadingVriSuf;
+                go.transform.Find("Icon").gameObject.GetComponent<UITexture>().mainTexture = loading;
 
                 // "-" means the item has no icon, so the loading texture stays.
                 if (goods.PrizeIcon != "-")
                 {
-                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(go.transform.Find("Icon").gameObject, goods.url + goods.PrizeID + "/s_0." + imageExt, imageScale);
+                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(go.transform.Find("Icon").gameObject, goods.url + goods.PrizeID + "/s_0." + imageExt, imageScale);
                 }
 
                 string goodsmoney = RALREVANTextManager.Instance.GetByID("260009");
@@ -549,15 +549,15 @@ namespace BririBex
             int i;
             // Objects are destroyed at frame end, but the list is cleared immediately. Counts read
             // afterward are therefore 0.
-            for (i = 0; i < GoodsListInfoVriSuf.Count; i++)
+            for (i = 0; i < GoodsListInfo.Count; i++)
             {
 
-                UnityEngine.Object.Destroy((GameObject)GoodsListInfoVriSuf[i]);
+                UnityEngine.Object.Destroy((GameObject)GoodsListInfo[i]);
 
 
             }
 
-            GoodsListInfoVriSuf.Clear();
+            GoodsListInfo.Clear();
         }
         public void Prog_DsstoryBImageList()
         {
@@ -573,15 +573,15 @@ namespace BririBex
 
 
             int i;
-            for (i = 0; i < BImageListVriSuf.Count; i++)
+            for (i = 0; i < BImageList.Count; i++)
             {
 
-                UnityEngine.Object.Destroy((GameObject)BImageListVriSuf[i]);
+                UnityEngine.Object.Destroy((GameObject)BImageList[i]);
 
 
             }
 
-            BImageListVriSuf.Clear();
+            BImageList.Clear();
         }
 
 
@@ -598,7 +598,7 @@ namespace BririBex
 
 
             // The table lays out its children on its next update, not at once.
-            ItemUITableVriSuf.GetComponent<UITable>().repositionNow = true;
+            ItemUITable.GetComponent<UITable>().repositionNow = true;
         }
 
 
@@ -617,42 +617,42 @@ namespace BririBex
             }
 
             // Throws on MyInfo access if the PlayerProxy is not registered or is of another type.
-            playerproxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            playerVriSuf = playerproxyVriSuf.MyInfo;
+            playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            player = playerproxy.MyInfo;
 
 
-            Main_WalletVriSuf.Find("text").GetComponent<UILabel>().text = Prog_FN(playerVriSuf.PangXieVriSuf.ToString());
+            Main_Wallet.Find("text").GetComponent<UILabel>().text = Prog_FN(player.PangXie.ToString());
 
-            Main_PlayerIDVriSuf.Find("text").GetComponent<UILabel>().text = playerVriSuf.NickVriSuf;
-            for (int i = 0; i < topSortingListVriSuf.Length; i++)
+            Main_PlayerID.Find("text").GetComponent<UILabel>().text = player.Nick;
+            for (int i = 0; i < topSortingList.Length; i++)
             {
-                topSortingListVriSuf[i].Find("selecticon").GetComponent<UISprite>().enabled = false;
+                topSortingList[i].Find("selecticon").GetComponent<UISprite>().enabled = false;
                 // Each sort tab is unselected and recoloured to [010101].
-                string param = Prog_ChangeTheTextcolor(topSortingListVriSuf[i].Find("text").GetComponent<UILabel>().text);
+                string param = Prog_ChangeTheTextcolor(topSortingList[i].Find("text").GetComponent<UILabel>().text);
 
-                topSortingListVriSuf[i].Find("text").GetComponent<UILabel>().text = "[010101]" + param;
+                topSortingList[i].Find("text").GetComponent<UILabel>().text = "[010101]" + param;
             }
-            for (int i = 0; i < leftCategoryListVriSuf.Length; i++)
+            for (int i = 0; i < leftCategoryList.Length; i++)
             {
 
                 if (i == 0)
                 {
-                    leftCategoryListVriSuf[i].GetComponent<UISprite>().spriteName =
+                    leftCategoryList[i].GetComponent<UISprite>().spriteName =
                         "红色按钮";
                     // The first category becomes the selected one. Its object name must be
                     // numeric, for example "01" gives "1", or int.Parse throws.
-                    categoryVriSuf = int.Parse(leftCategoryListVriSuf[i].name).ToString();
+                    category = int.Parse(leftCategoryList[i].name).ToString();
                     continue;
                 }
 
-                leftCategoryListVriSuf[i].GetComponent<UISprite>().spriteName =
+                leftCategoryList[i].GetComponent<UISprite>().spriteName =
                     "黄色按钮";
 
 
 
 
             }
-                ItemScrollViewVriSuf.GetComponent<UIScrollView>().ResetPosition();
+                ItemScrollView.GetComponent<UIScrollView>().ResetPosition();
 
         }
 
@@ -674,16 +674,16 @@ namespace BririBex
             yield return new WaitForEndOfFrame();
 
 
-            if (ItemProgressBarVriSuf.GetComponent<UIScrollBar>().value >= 0.99)
+            if (ItemProgressBar.GetComponent<UIScrollBar>().value >= 0.99)
             {
-                ItemProgressBarVriSuf.GetComponent<UIScrollBar>().value = 1;
+                ItemProgressBar.GetComponent<UIScrollBar>().value = 1;
             }
             else
             {
                 // Rounds the bar up to the next hundredth, so 0.123 becomes 0.13. Anything at or
                 // above 0.99 snaps to 1, which lets the 0.999 bottom checks fire.
-                ItemProgressBarVriSuf.GetComponent<UIScrollBar>().value =
-               Mathf.CeilToInt(ItemProgressBarVriSuf.GetComponent<UIScrollBar>().value * 100) * 0.01f;
+                ItemProgressBar.GetComponent<UIScrollBar>().value =
+               Mathf.CeilToInt(ItemProgressBar.GetComponent<UIScrollBar>().value * 100) * 0.01f;
             }
         }
         //隐藏回退
@@ -702,11 +702,11 @@ namespace BririBex
            // Gold-exchange mode always hides the back button, whatever flag says.
            if (RALREVANMallMController.IsByGoldExchange)
             {
-                Second_BackVriSuf.gameObject.SetActive(false);
+                Second_Back.gameObject.SetActive(false);
             }
             else
             {
-                Second_BackVriSuf.gameObject.SetActive(flag);
+                Second_Back.gameObject.SetActive(flag);
             }
         }
 

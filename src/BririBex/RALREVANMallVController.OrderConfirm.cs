@@ -10,47 +10,47 @@ namespace BririBex
         //初始化修改地址界面
         void Prog_InitModifyAddressUI(ReceivingInfo rinfo)
         {
-            ModifyAddress_NameInputVriSuf.Find("error").gameObject.SetActive(false);
-            ModifyAddress_PhoneInputVriSuf.Find("error").gameObject.SetActive(false);
-            ModifyAddress_AddressInputVriSuf.Find("error").gameObject.SetActive(false);
+            ModifyAddress_NameInput.Find("error").gameObject.SetActive(false);
+            ModifyAddress_PhoneInput.Find("error").gameObject.SetActive(false);
+            ModifyAddress_AddressInput.Find("error").gameObject.SetActive(false);
 
             // The address proxy is fetched fresh each time instead of relying on an earlier
             // lookup. That keeps this method usable as the first entry point to the panel.
-            addressproxyVriSuf = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
+            addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
 
-            var provinces = addressproxyVriSuf.Provinces;
+            var provinces = addressproxy.Provinces;
             List<string> values = new List<string>();
             List<string> pnames = new List<string>();
             // The display names and IDs are filled in the same dictionary order, so index i of one
             // list matches index i of the other. Only the name list is handed to the popup.
             foreach (var item in provinces.Values)
             {
-                values.Add(item.NameVriSuf);
-                pnames.Add(item.IDVriSuf);
+                values.Add(item.Name);
+                pnames.Add(item.ID);
             }
 
-            ModifyAddress_IDVriSuf.GetComponent<UILabel>().text = rinfo.id;
-            ModifyAddress_NameInputVriSuf.GetComponent<UIInput>().value = rinfo.name;
-            ModifyAddress_PhoneInputVriSuf.GetComponent<UIInput>().value = rinfo.phone;
-            ModifyAddress_AddressInputVriSuf.GetComponent<UIInput>().value = rinfo.address;
-            ModifyAddress_ProvincesListVriSuf.GetComponent<UIPopupList>().items = values;
+            ModifyAddress_ID.GetComponent<UILabel>().text = rinfo.id;
+            ModifyAddress_NameInput.GetComponent<UIInput>().value = rinfo.name;
+            ModifyAddress_PhoneInput.GetComponent<UIInput>().value = rinfo.phone;
+            ModifyAddress_AddressInput.GetComponent<UIInput>().value = rinfo.address;
+            ModifyAddress_ProvincesList.GetComponent<UIPopupList>().items = values;
             // The hidden "id" label under each popup holds the code for the selection, while the
             // popup value holds the readable name. The save path reads the code from the label,
             // not from the popup text.
-            ModifyAddress_ProvincesListVriSuf.transform.Find("id").GetComponent<UILabel>().text = rinfo.provinces;
+            ModifyAddress_ProvincesList.transform.Find("id").GetComponent<UILabel>().text = rinfo.provinces;
             // Province must be set before city and city before area. Each name lookup takes the
             // parent code, and setting a popup value may fire its change handler, which rebuilds
             // the child list.
-            ModifyAddress_ProvincesListVriSuf.GetComponent<UIPopupList>().value = Prog_GetProvinces(rinfo.provinces);
+            ModifyAddress_ProvincesList.GetComponent<UIPopupList>().value = Prog_GetProvinces(rinfo.provinces);
 
-            ModifyAddress_CityListVriSuf.transform.Find("id").GetComponent<UILabel>().text = rinfo.city;
-            ModifyAddress_CityListVriSuf.GetComponent<UIPopupList>().value = Prog_GetCity(rinfo.city,rinfo.provinces);
+            ModifyAddress_CityList.transform.Find("id").GetComponent<UILabel>().text = rinfo.city;
+            ModifyAddress_CityList.GetComponent<UIPopupList>().value = Prog_GetCity(rinfo.city,rinfo.provinces);
 
-            ModifyAddress_AreaListVriSuf.transform.Find("id").GetComponent<UILabel>().text = rinfo.area;
-            ModifyAddress_AreaListVriSuf.GetComponent<UIPopupList>().value = Prog_GetArea(rinfo.area,rinfo.city);
+            ModifyAddress_AreaList.transform.Find("id").GetComponent<UILabel>().text = rinfo.area;
+            ModifyAddress_AreaList.GetComponent<UIPopupList>().value = Prog_GetArea(rinfo.area,rinfo.city);
 
             // The summary field is just province, city and area names joined with no separator.
-            ModifyAddress_RegionInputVriSuf.GetComponent<UIInput>().value = Prog_GetProvinces(rinfo.provinces) + Prog_GetCity(rinfo.city,rinfo.provinces) + Prog_GetArea(rinfo.area,rinfo.city); 
+            ModifyAddress_RegionInput.GetComponent<UIInput>().value = Prog_GetProvinces(rinfo.provinces) + Prog_GetCity(rinfo.city,rinfo.provinces) + Prog_GetArea(rinfo.area,rinfo.city); 
 
         }
 
@@ -62,30 +62,30 @@ namespace BririBex
             {
                 return;
             }
-            addressproxyVriSuf = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
+            addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
 
-            Dictionary<string, RALREVANAddressInfo> values = addressproxyVriSuf.GetAreas(text.Trim());
+            Dictionary<string, RALREVANAddressInfo> values = addressproxy.GetAreas(text.Trim());
             List<string> show = new List<string>();
             List<string> ids = new List<string>();
 
             foreach (var item in values.Values)
             {
-                show.Add(item.NameVriSuf);
-                ids.Add(item.IDVriSuf);
+                show.Add(item.Name);
+                ids.Add(item.ID);
             }
             // This branch can never run, because "0" already returned above. Only the else branch
             // sets the label.
             if (text == "0")
             {
-                ModifyAddress_CityListVriSuf.transform.Find("id").GetComponent<UILabel>().text = text;
+                ModifyAddress_CityList.transform.Find("id").GetComponent<UILabel>().text = text;
             }
             else
             {
                 // When the city changes, the area code defaults to the first area of that city. If
                 // the city has no areas, ids[0] throws.
-                ModifyAddress_AreaListVriSuf.transform.Find("id").GetComponent<UILabel>().text = ids[0];
-                ModifyAddress_AreaListVriSuf.GetComponent<UIPopupList>().items = show;
-                ModifyAddress_AreaListVriSuf.GetComponent<UIPopupList>().value = show[0];
+                ModifyAddress_AreaList.transform.Find("id").GetComponent<UILabel>().text = ids[0];
+                ModifyAddress_AreaList.GetComponent<UIPopupList>().items = show;
+                ModifyAddress_AreaList.GetComponent<UIPopupList>().value = show[0];
             }
             
         }
@@ -96,27 +96,27 @@ namespace BririBex
             {
                 return;
             }
-            addressproxyVriSuf = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
+            addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
 
-            Dictionary<string, RALREVANAddressInfo> values = addressproxyVriSuf.GetCitys(text);
+            Dictionary<string, RALREVANAddressInfo> values = addressproxy.GetCitys(text);
             List<string> show = new List<string>();
             List<string> ids = new List<string>();
 
             foreach (var item in values.Values)
             {
-                show.Add(item.NameVriSuf);
-                ids.Add(item.IDVriSuf);
+                show.Add(item.Name);
+                ids.Add(item.ID);
             }
             if(text == "0"){
-                ModifyAddress_CityListVriSuf.transform.Find("id").GetComponent<UILabel>().text = text;
+                ModifyAddress_CityList.transform.Find("id").GetComponent<UILabel>().text = text;
             }
             else
             {
                 // When the province changes, the city code defaults to the first city in the
                 // returned dictionary. If the province has no cities, ids[0] throws.
-                ModifyAddress_CityListVriSuf.transform.Find("id").GetComponent<UILabel>().text = ids[0];
-                ModifyAddress_CityListVriSuf.GetComponent<UIPopupList>().items = show;
-                ModifyAddress_CityListVriSuf.GetComponent<UIPopupList>().value = show[0];
+                ModifyAddress_CityList.transform.Find("id").GetComponent<UILabel>().text = ids[0];
+                ModifyAddress_CityList.GetComponent<UIPopupList>().items = show;
+                ModifyAddress_CityList.GetComponent<UIPopupList>().value = show[0];
             }
 
         }
@@ -131,17 +131,17 @@ namespace BririBex
             // second panel.
             if (RALREVANMallPController.isAward)
             {
-                QQInput_BackVriSuf.gameObject.SetActive(false);
-                RALREVANInputMng.instance.Add(QQInput_CloseBtnVriSuf.gameObject, Prog_BackOff_LobbyPanel);
+                QQInput_Back.gameObject.SetActive(false);
+                RALREVANInputMng.instance.Add(QQInput_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
             }
             else
             {
-                QQInput_BackVriSuf.gameObject.SetActive(true);
-                RALREVANInputMng.instance.Add(QQInput_BackVriSuf.gameObject, Prog_BackOff_SecondPanel);
+                QQInput_Back.gameObject.SetActive(true);
+                RALREVANInputMng.instance.Add(QQInput_Back.gameObject, Prog_BackOff_SecondPanel);
             }
             
-			QQInput_tipsVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120115");
-			QQInput_InputVriSuf.Find("error").gameObject.SetActive(false);
+			QQInput_tips.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120115");
+			QQInput_Input.Find("error").gameObject.SetActive(false);
 		}
 
         //初始化账户界面
@@ -149,16 +149,16 @@ namespace BririBex
         {
             if (RALREVANMallPController.isAward)
             {
-                PayInput_BackVriSuf.gameObject.SetActive(false);
-                RALREVANInputMng.instance.Add(PayInput_CloseBtnVriSuf.gameObject, Prog_BackOff_LobbyPanel);
+                PayInput_Back.gameObject.SetActive(false);
+                RALREVANInputMng.instance.Add(PayInput_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
             }
             else
             {
-                PayInput_BackVriSuf.gameObject.SetActive(true);
-                RALREVANInputMng.instance.Add(PayInput_BackVriSuf.gameObject, Prog_BackOff_SecondPanel);
+                PayInput_Back.gameObject.SetActive(true);
+                RALREVANInputMng.instance.Add(PayInput_Back.gameObject, Prog_BackOff_SecondPanel);
             }
-            PayInput_tipsVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120118");
-            PayInput_InputVriSuf.Find("error").gameObject.SetActive(false);
+            PayInput_tips.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120118");
+            PayInput_Input.Find("error").gameObject.SetActive(false);
         }
 
 		/// <summary>
@@ -170,38 +170,38 @@ namespace BririBex
             RALREVANPlayer player = playerproxy.MyInfo;
             if (RALREVANMallPController.isAward)
             {
-                PhoneInput_BackVriSuf.gameObject.SetActive(false);
-                RALREVANInputMng.instance.Add(PhoneInput_CloseBtnVriSuf.gameObject, Prog_BackOff_LobbyPanel);
+                PhoneInput_Back.gameObject.SetActive(false);
+                RALREVANInputMng.instance.Add(PhoneInput_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
             }
             else
             {
-                PhoneInput_BackVriSuf.gameObject.SetActive(true);
-                RALREVANInputMng.instance.Add(PhoneInput_BackVriSuf.gameObject, Prog_BackOff_SecondPanel);
+                PhoneInput_Back.gameObject.SetActive(true);
+                RALREVANInputMng.instance.Add(PhoneInput_Back.gameObject, Prog_BackOff_SecondPanel);
             }
             // Styles 5 and 2 each swap in their own prompt. For any other style the label keeps
             // whatever text it had before.
             if(RALREVANMallPController.goodsexchange.style == "5") {
-		        PhoneInput_ticpVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120124");
+		        PhoneInput_ticp.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120124");
 		    }
 
             if (RALREVANMallPController.goodsexchange.style == "2")
             {
-                PhoneInput_ticpVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120121");
+                PhoneInput_ticp.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120121");
             }
             // Text entry 260018 works as a switch. When it is "0" the collider is disabled, so the
             // phone is shown but cannot be edited.
             if (RALREVANTextManager.Instance.GetByID("260018") == "0")
             {
-                PhoneInput_InputVriSuf.GetComponent<Collider>().enabled = false;
+                PhoneInput_Input.GetComponent<Collider>().enabled = false;
             }
             else
             {
-                PhoneInput_InputVriSuf.GetComponent<Collider>().enabled = true;
+                PhoneInput_Input.GetComponent<Collider>().enabled = true;
             }
             // This is prefilled from the stored player phone, so the player normally only confirms
             // it.
-            PhoneInput_InputVriSuf.GetComponent<UIInput>().value = player.PhoneVriSuf;
-			PhoneInput_InputVriSuf.Find("error").gameObject.SetActive(false);
+            PhoneInput_Input.GetComponent<UIInput>().value = player.Phone;
+			PhoneInput_Input.Find("error").gameObject.SetActive(false);
 		}
 
         /// <summary>
@@ -209,23 +209,23 @@ namespace BririBex
         /// </summary>
         public void Prog_InitVirtualSuccessful()
         {
-            string name = _currdetailVriSuf.PrizeName;
+            string name = _currdetail.PrizeName;
             // Style 9 adds the red-packet amount from the order to the prize name through a
             // formatted text entry.
             if (RALREVANMallPController.goodsexchange.style.Equals("9"))
             {
                 name = name + RALREVANTextManager.Instance.GetByID("120221", RALREVANMallPController.ordersinfo.WXHBValue);
             }
-            VirtualSuccessful_nameVriSuf.GetComponent<UILabel>().text = name;
-            VirtualSuccessful_oderidVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANMallPController.ordersinfo.ordernumber;
+            VirtualSuccessful_name.GetComponent<UILabel>().text = name;
+            VirtualSuccessful_oderid.Find("text").GetComponent<UILabel>().text = RALREVANMallPController.ordersinfo.ordernumber;
             // "-" in ShareNote means nothing to share, so the share/submit button is hidden.
-            if (_currdetailVriSuf.ShareNote != "-")
+            if (_currdetail.ShareNote != "-")
             {
-                VirtualSuccessful_SubmitVriSuf.gameObject.SetActive(true);
+                VirtualSuccessful_Submit.gameObject.SetActive(true);
             }
             else
             {
-                VirtualSuccessful_SubmitVriSuf.gameObject.SetActive(false);
+                VirtualSuccessful_Submit.gameObject.SetActive(false);
             }
 
             // Styles not listed here leave the tips and content labels from the previous time this
@@ -233,24 +233,24 @@ namespace BririBex
             switch (RALREVANMallPController.goodsexchange.style)
             {
                 case "2":
-                    VirtualSuccessful_tipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120123");
-                    VirtualSuccessful_contentVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120123", RALREVANMallPController.goodsexchange.inputvalues);
+                    VirtualSuccessful_tips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120123");
+                    VirtualSuccessful_content.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120123", RALREVANMallPController.goodsexchange.inputvalues);
                     break;
                 case "4":
-                    VirtualSuccessful_tipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120117");
-                    VirtualSuccessful_contentVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120117", RALREVANMallPController.goodsexchange.inputvalues);
+                    VirtualSuccessful_tips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120117");
+                    VirtualSuccessful_content.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120117", RALREVANMallPController.goodsexchange.inputvalues);
                     break;
                 case "5":
-                    VirtualSuccessful_contentVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120126", RALREVANMallPController.goodsexchange.inputvalues);
-                    VirtualSuccessful_tipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120126");
+                    VirtualSuccessful_content.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120126", RALREVANMallPController.goodsexchange.inputvalues);
+                    VirtualSuccessful_tips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120126");
                     break;
                 case "6":
-                    VirtualSuccessful_contentVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120120", RALREVANMallPController.goodsexchange.inputvalues);
-                    VirtualSuccessful_tipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120120");
+                    VirtualSuccessful_content.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120120", RALREVANMallPController.goodsexchange.inputvalues);
+                    VirtualSuccessful_tips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120120");
                     break;
                 case "9":
-                    VirtualSuccessful_tipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120220");
-                    VirtualSuccessful_contentVriSuf.Find("text").GetComponent<UILabel>().text = string.Empty;
+                    VirtualSuccessful_tips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120220");
+                    VirtualSuccessful_content.Find("text").GetComponent<UILabel>().text = string.Empty;
                     break;
             }
             string kuozhanming = string.Empty;
@@ -259,40 +259,40 @@ namespace BririBex
             // the cache version number. For "0_12" the cache version is 12 and the extension is
             // jpg. Only strings longer than two characters carry a version, otherwise it stays 0.
             // A non-numeric tail makes int.Parse throw.
-            if (_currdetailVriSuf.LImageVersion.Length > 2)
+            if (_currdetail.LImageVersion.Length > 2)
             {
-                ImageCacheList = int.Parse(_currdetailVriSuf.LImageVersion.Remove(0, 2));//获取图片版本
+                ImageCacheList = int.Parse(_currdetail.LImageVersion.Remove(0, 2));//获取图片版本
             }
             // An empty LImageVersion makes Substring throw here, because the length check above
             // only guards the version part.
-            if (_currdetailVriSuf.LImageVersion.Substring(0, 1) == "0")
+            if (_currdetail.LImageVersion.Substring(0, 1) == "0")
             {
                 kuozhanming = "jpg";
             }
-            else if (_currdetailVriSuf.LImageVersion.Substring(0, 1) == "1")
+            else if (_currdetail.LImageVersion.Substring(0, 1) == "1")
             {
                 kuozhanming = "png";
             }
             // The placeholder is set on the order-confirm icon, but the download below targets the
             // virtual-success icon. The success icon keeps whatever it showed until the load
             // finishes.
-            Order_CommodityiconVriSuf.GetComponent<UITexture>().mainTexture = loadingVriSuf;
+            Order_Commodityicon.GetComponent<UITexture>().mainTexture = loading;
             // The prize image URL is the detail url, then PrizeID, then "/s_0." and the extension.
             // The cache version is passed so the loader can tell a changed image from a cached
             // one.
-            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(VirtualSuccessful_IconVriSuf.gameObject, _currdetailVriSuf.url + _currdetailVriSuf.PrizeID + "/s_0." + kuozhanming, ImageCacheList);//加载奖品图片
+            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(VirtualSuccessful_Icon.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + kuozhanming, ImageCacheList);//加载奖品图片
 
             // exchange separates a points purchase from an award claim. Award claims get a fixed
             // title and no back button.
             if (RALREVANMallPController.exchange)
             {
-                VirtualSuccessfulPanelVriSuf.Find("Information/titel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120072");
-                VirtualSuccessful_BackVriSuf.gameObject.SetActive(true);
+                VirtualSuccessfulPanel.Find("Information/titel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120072");
+                VirtualSuccessful_Back.gameObject.SetActive(true);
             }
             else
             {
-                VirtualSuccessfulPanelVriSuf.Find("Information/titel").GetComponent<UILabel>().text = "领奖成功";
-                VirtualSuccessful_BackVriSuf.gameObject.SetActive(false);
+                VirtualSuccessfulPanel.Find("Information/titel").GetComponent<UILabel>().text = "领奖成功";
+                VirtualSuccessful_Back.gameObject.SetActive(false);
             }
         }
 
@@ -302,19 +302,19 @@ namespace BririBex
         void Prog_InitOrderConfirmUI()
         {
             // The current detail is cached here. The success and generate-order panels read
-            // _currdetailVriSuf later, so this panel must be initialised first.
-            _currdetailVriSuf = RALREVANMallPController.detail;
+            // _currdetail later, so this panel must be initialised first.
+            _currdetail = RALREVANMallPController.detail;
 
-            OrderConfirm_nameVriSuf.GetComponent<UILabel>().text = _currdetailVriSuf.PrizeName;
+            OrderConfirm_name.GetComponent<UILabel>().text = _currdetail.PrizeName;
 
             RALREVANPlayerPController playerPro = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            playerVriSuf = playerPro.MyInfo;
+            player = playerPro.MyInfo;
 
-            OrderConfirm_WalletVriSuf.Find("text").GetComponent<UILabel>().text = playerVriSuf.PangXieVriSuf.ToString();
+            OrderConfirm_Wallet.Find("text").GetComponent<UILabel>().text = player.PangXie.ToString();
 
             // The WeChat block is hidden by default and only style 9 turns it back on. This keeps
             // it from carrying over from an earlier order.
-            OrderConfirm_accountVriSuf.transform.parent.Find("MicroMsg").gameObject.SetActive(false);
+            OrderConfirm_account.transform.parent.Find("MicroMsg").gameObject.SetActive(false);
 
             switch (RALREVANMallPController.goodsexchange.style)
             {
@@ -326,8 +326,8 @@ namespace BririBex
                     break;
                 case "2":
 
-                    OrderConfirm_accountVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120044", RALREVANMallPController.goodsexchange.inputvalues);
-                    OrderConfirm_tipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120122");
+                    OrderConfirm_account.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120044", RALREVANMallPController.goodsexchange.inputvalues);
+                    OrderConfirm_tips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120122");
 
                     break;
                 case "3":
@@ -335,107 +335,107 @@ namespace BririBex
                     break;
                 case "4":
 
-                    OrderConfirm_accountVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120046", RALREVANMallPController.goodsexchange.inputvalues);
-                    OrderConfirm_tipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120116");
+                    OrderConfirm_account.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120046", RALREVANMallPController.goodsexchange.inputvalues);
+                    OrderConfirm_tips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120116");
                     break;
                 case "5":
-                    OrderConfirm_accountVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120044", RALREVANMallPController.goodsexchange.inputvalues);
-                    OrderConfirm_tipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120125");
+                    OrderConfirm_account.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120044", RALREVANMallPController.goodsexchange.inputvalues);
+                    OrderConfirm_tips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120125");
 
                     break;
                 case "6":
-                    OrderConfirm_accountVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120045", RALREVANMallPController.goodsexchange.inputvalues);
-                    OrderConfirm_tipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120119");
+                    OrderConfirm_account.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120045", RALREVANMallPController.goodsexchange.inputvalues);
+                    OrderConfirm_tips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120119");
                     break;
                 case "9":
-                    OrderConfirm_accountVriSuf.GetComponent<UILabel>().text = string.Empty;
-                    OrderConfirm_tipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120219");
+                    OrderConfirm_account.GetComponent<UILabel>().text = string.Empty;
+                    OrderConfirm_tips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120219");
                     // Style 9 pays out to the WeChat account, so the WeChat nickname and avatar
                     // are shown instead of a typed account.
-                    OrderConfirm_accountVriSuf.transform.parent.Find("MicroMsg/name").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetWxUserName();
-                    OrderConfirm_accountVriSuf.transform.parent.Find("MicroMsg").gameObject.SetActive(true);
-                    Prog_SetWxHeadIcon(OrderConfirm_accountVriSuf.transform.parent.Find("MicroMsg/Texture").gameObject, OrderConfirm_accountVriSuf.transform.parent.Find("MicroMsg/Texture").GetComponent<UITexture>().mainTexture, ElteNo.CBase.FriendTable.GetWxUserImage());
+                    OrderConfirm_account.transform.parent.Find("MicroMsg/name").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetWxUserName();
+                    OrderConfirm_account.transform.parent.Find("MicroMsg").gameObject.SetActive(true);
+                    Prog_SetWxHeadIcon(OrderConfirm_account.transform.parent.Find("MicroMsg/Texture").gameObject, OrderConfirm_account.transform.parent.Find("MicroMsg/Texture").GetComponent<UITexture>().mainTexture, ElteNo.CBase.FriendTable.GetWxUserImage());
                     break;
             }
 
-            OrderConfirm_numVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANMallPController.goodsexchange.num;
+            OrderConfirm_num.Find("text").GetComponent<UILabel>().text = RALREVANMallPController.goodsexchange.num;
 
             // An award claim has no quantity to show.
             if (RALREVANMallPController.isAward)
             {
-                OrderConfirm_numVriSuf.gameObject.SetActive(false);
+                OrderConfirm_num.gameObject.SetActive(false);
             }
             else
             {
-                OrderConfirm_numVriSuf.gameObject.SetActive(true);
+                OrderConfirm_num.gameObject.SetActive(true);
             }
 
             string kuozhanming = string.Empty;
             int ImageCacheList = 0;
-            if (_currdetailVriSuf.LImageVersion.Length > 2)
+            if (_currdetail.LImageVersion.Length > 2)
             {
-                ImageCacheList = int.Parse(_currdetailVriSuf.LImageVersion.Remove(0, 2));//获取图片版本
+                ImageCacheList = int.Parse(_currdetail.LImageVersion.Remove(0, 2));//获取图片版本
             }
-            if (_currdetailVriSuf.LImageVersion.Substring(0, 1) == "0")
+            if (_currdetail.LImageVersion.Substring(0, 1) == "0")
             {
                 kuozhanming = "jpg";
             }
-            else if (_currdetailVriSuf.LImageVersion.Substring(0, 1) == "1")
+            else if (_currdetail.LImageVersion.Substring(0, 1) == "1")
             {
                 kuozhanming = "png";
             }
-            OrderConfirm_iconVriSuf.GetComponent<UITexture>().mainTexture = loadingVriSuf;
-            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(OrderConfirm_iconVriSuf.gameObject, _currdetailVriSuf.url + _currdetailVriSuf.PrizeID + "/s_0." + kuozhanming, ImageCacheList);//加载奖品图片
+            OrderConfirm_icon.GetComponent<UITexture>().mainTexture = loading;
+            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(OrderConfirm_icon.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + kuozhanming, ImageCacheList);//加载奖品图片
             // A positive SalesValue means a discount. The list price and sale price are both shown
             // and the plain original-price row is hidden. A non-numeric SalesValue throws.
-            if (int.Parse(_currdetailVriSuf.SalesValue) > 0)
+            if (int.Parse(_currdetail.SalesValue) > 0)
             {
-                OrderConfirm_originalpriceVriSuf.gameObject.SetActive(false);
-                OrderConfirm_priceVriSuf.gameObject.SetActive(true);
-                OrderConfirm_priceVriSuf.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(_currdetailVriSuf.PrizeValue));
-                OrderConfirm_salesVriSuf.gameObject.SetActive(true);
-                OrderConfirm_salesVriSuf.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(_currdetailVriSuf.SalesValue));
+                OrderConfirm_originalprice.gameObject.SetActive(false);
+                OrderConfirm_price.gameObject.SetActive(true);
+                OrderConfirm_price.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(_currdetail.PrizeValue));
+                OrderConfirm_sales.gameObject.SetActive(true);
+                OrderConfirm_sales.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(_currdetail.SalesValue));
             }
             else
             {
                 if (RALREVANMallPController.isAward)
                 {
-                    OrderConfirm_originalpriceVriSuf.gameObject.SetActive(false);
+                    OrderConfirm_originalprice.gameObject.SetActive(false);
                 }
                 else
                 {
-                    OrderConfirm_originalpriceVriSuf.gameObject.SetActive(true);
+                    OrderConfirm_originalprice.gameObject.SetActive(true);
                 }
-                OrderConfirm_originalpriceVriSuf.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(_currdetailVriSuf.PrizeValue));
-                OrderConfirm_priceVriSuf.gameObject.SetActive(false);
-                OrderConfirm_salesVriSuf.gameObject.SetActive(false);
+                OrderConfirm_originalprice.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(_currdetail.PrizeValue));
+                OrderConfirm_price.gameObject.SetActive(false);
+                OrderConfirm_sales.gameObject.SetActive(false);
             }
             if (RALREVANMallMController.IsByGoldExchange)
             {
-                OrderConfirm_originalpriceVriSuf.Find("text/text").GetComponent<UILabel>().text = "快乐豆";
+                OrderConfirm_originalprice.Find("text/text").GetComponent<UILabel>().text = "快乐豆";
             }
             else
             {
-                OrderConfirm_originalpriceVriSuf.Find("text/text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("260009");
+                OrderConfirm_originalprice.Find("text/text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("260009");
             }
 
             if (RALREVANMallPController.exchange)
             {
-                OrderConfirm_SubmitVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120048");
+                OrderConfirm_Submit.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120048");
             }
             else
             {
-                OrderConfirm_SubmitVriSuf.Find("text").GetComponent<UILabel>().text = "领奖";
+                OrderConfirm_Submit.Find("text").GetComponent<UILabel>().text = "领奖";
             }
 
-            string supplier = _currdetailVriSuf.SupplierID;
+            string supplier = _currdetail.SupplierID;
             // Supplier IDs are padded to two digits to build the text key. Supplier "3" reads text
             // entry "120903".
             if (supplier.Length<2)
             {
                 supplier = "0" + supplier;
             }
-            OrderConfirm_SupplierVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("1209" + supplier);
+            OrderConfirm_Supplier.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("1209" + supplier);
         }
 
         void Prog_SetWxHeadIcon(GameObject go, Texture t, string sUrl)
@@ -449,7 +449,7 @@ namespace BririBex
                 go.GetComponent<UITexture>().mainTexture = t;
             }
             if(url != null && !url.Equals("-")){
-                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(go, url, -1);
+                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(go, url, -1);
             }
         }
         /// <summary>
@@ -457,35 +457,35 @@ namespace BririBex
         /// </summary>
         void Prog_InitGenerateOrdersUI()
         {
-            if (_currdetailVriSuf.ShareNote != "-")
+            if (_currdetail.ShareNote != "-")
             {
-                GenerateOrders_SubmitVriSuf.gameObject.SetActive(true);
+                GenerateOrders_Submit.gameObject.SetActive(true);
             }
             else
             {
-                GenerateOrders_SubmitVriSuf.gameObject.SetActive(false);
+                GenerateOrders_Submit.gameObject.SetActive(false);
             }
             string kuozhanming = string.Empty;
             int ImageCacheList = 0;
-            if(_currdetailVriSuf.LImageVersion.Length > 2)
+            if(_currdetail.LImageVersion.Length > 2)
             {
-                ImageCacheList = int.Parse(_currdetailVriSuf.LImageVersion.Remove(0, 2));//获取图片版本
+                ImageCacheList = int.Parse(_currdetail.LImageVersion.Remove(0, 2));//获取图片版本
             }
-            if(_currdetailVriSuf.LImageVersion.Substring(0,1) == "0")
+            if(_currdetail.LImageVersion.Substring(0,1) == "0")
             {
                 kuozhanming = "jpg";
             }
-            else if( _currdetailVriSuf.LImageVersion.Substring(0,1) == "1")
+            else if( _currdetail.LImageVersion.Substring(0,1) == "1")
             {
                 kuozhanming = "png";
             }
-            GenerateOrders_iconVriSuf.GetComponent<UITexture>().mainTexture = loadingVriSuf;
-            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(GenerateOrders_iconVriSuf.gameObject, _currdetailVriSuf.url + _currdetailVriSuf.PrizeID + "/s_0." + kuozhanming,ImageCacheList);//加载奖品图片
+            GenerateOrders_icon.GetComponent<UITexture>().mainTexture = loading;
+            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(GenerateOrders_icon.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + kuozhanming,ImageCacheList);//加载奖品图片
             // The bracketed hex prefixes are NGUI colour codes for the label text.
-            GenerateOrders_nameVriSuf.GetComponent<UILabel>().text = "[909090]" + _currdetailVriSuf.PrizeName;
-            GenerateOrders_ordernumberVriSuf.Find("text").GetComponent<UILabel>().text = "[333333]" + RALREVANMallPController.ordersinfo.ordernumber;
-            GenerateOrders_tipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120114");
-            GenerateOrders_tipsVriSuf.parent.Find("severtal").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120082");
+            GenerateOrders_name.GetComponent<UILabel>().text = "[909090]" + _currdetail.PrizeName;
+            GenerateOrders_ordernumber.Find("text").GetComponent<UILabel>().text = "[333333]" + RALREVANMallPController.ordersinfo.ordernumber;
+            GenerateOrders_tips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120114");
+            GenerateOrders_tips.parent.Find("severtal").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120082");
         }
 
         /// <summary>
@@ -493,51 +493,51 @@ namespace BririBex
         /// </summary>
         void Prog_InitEntityShopSuccessfulUI()
         {
-            if(_currdetailVriSuf.ShareNote != "-")
+            if(_currdetail.ShareNote != "-")
             {
-                EntityShopSuccessful_SubmitVriSuf.gameObject.SetActive(true);
+                EntityShopSuccessful_Submit.gameObject.SetActive(true);
             }
             else
             {
-                EntityShopSuccessful_SubmitVriSuf.gameObject.SetActive(false);
+                EntityShopSuccessful_Submit.gameObject.SetActive(false);
             }
             // The verification-code timer is reset whenever the pickup success page opens.
             getvercodetime = 0.0f;
             string kuozhanming = string.Empty;
             int ImageCacheList = 0;
-            if (_currdetailVriSuf.LImageVersion.Length > 2)
+            if (_currdetail.LImageVersion.Length > 2)
             {
-                ImageCacheList = int.Parse(_currdetailVriSuf.LImageVersion.Remove(0, 2));//获取图片版本
+                ImageCacheList = int.Parse(_currdetail.LImageVersion.Remove(0, 2));//获取图片版本
             }
-            if (_currdetailVriSuf.LImageVersion.Substring(0, 1) == "0")
+            if (_currdetail.LImageVersion.Substring(0, 1) == "0")
             {
                 kuozhanming = "jpg";
             }
-            else if (_currdetailVriSuf.LImageVersion.Substring(0, 1) == "1")
+            else if (_currdetail.LImageVersion.Substring(0, 1) == "1")
             {
                 kuozhanming = "png";
             }
 
             RALREVANPlayerPController playerPro = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            playerVriSuf = playerPro.MyInfo;
-            EntityShopSuccessful_IconVriSuf.GetComponent<UITexture>().mainTexture = loadingVriSuf;
-            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(EntityShopSuccessful_IconVriSuf.gameObject, _currdetailVriSuf.url + _currdetailVriSuf.PrizeID + "/s_0." + kuozhanming, ImageCacheList);//加载奖品图片
-            EntityShopSuccessful_NameVriSuf.GetComponent<UILabel>().text = _currdetailVriSuf.PrizeName;
+            player = playerPro.MyInfo;
+            EntityShopSuccessful_Icon.GetComponent<UITexture>().mainTexture = loading;
+            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(EntityShopSuccessful_Icon.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + kuozhanming, ImageCacheList);//加载奖品图片
+            EntityShopSuccessful_Name.GetComponent<UILabel>().text = _currdetail.PrizeName;
 
             // Masks the stored phone as first three digits, six asterisks, then the two characters
             // at positions 9 and 10. For "13812345678" that gives "138******78". A phone shorter
             // than 11 characters makes Substring throw.
-            EntityShopSuccessfulPanelVriSuf.Find("Information/codeicon/phone").GetComponent<UILabel>().text = playerVriSuf.PhoneVriSuf.Substring(0, 3) + "******" + playerVriSuf.PhoneVriSuf.Substring(9, 2);
-            EntityShopSuccessful_OderidVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120142");
-            EntityShopSuccessful_tipsVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120137");
+            EntityShopSuccessfulPanel.Find("Information/codeicon/phone").GetComponent<UILabel>().text = player.Phone.Substring(0, 3) + "******" + player.Phone.Substring(9, 2);
+            EntityShopSuccessful_Oderid.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120142");
+            EntityShopSuccessful_tips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120137");
 
             // The shop record is one semicolon-separated string. Index 0 is the shop image file
             // name, 1 is the shop name, 3 is the address and 4 is the image version or "-". Index
             // 2 is not read here. Fewer than five fields throws IndexOutOfRange.
             string[] shopdata = RALREVANMallPController.ordersinfo.shopdata.Split(';');
-            EntityShopSuccessful_shopnameVriSuf.GetComponent<UILabel>().text = shopdata[1];
-            EntityShopSuccessful_shopaddressVriSuf.GetComponent<UILabel>().text = shopdata[3];
-            EntityShopSuccessful_shopiconVriSuf.gameObject.GetComponent<UITexture>().mainTexture = loadingVriSuf;
+            EntityShopSuccessful_shopname.GetComponent<UILabel>().text = shopdata[1];
+            EntityShopSuccessful_shopaddress.GetComponent<UILabel>().text = shopdata[3];
+            EntityShopSuccessful_shopicon.gameObject.GetComponent<UITexture>().mainTexture = loading;
             if (shopdata[4] != "-")
             {
                 string kuozhanming2 = string.Empty;
@@ -560,11 +560,11 @@ namespace BririBex
                 // The shop picture URL is the icon root, then "/hall_img/shop/", then field 0, a
                 // dot and the extension. If the first character is neither 0 nor 1, the extension
                 // is empty and the URL ends in a bare dot.
-                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(EntityShopSuccessful_shopiconVriSuf.gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + shopdata[0] + "." + kuozhanming2, ImageCacheList2);//加载店铺图片
+                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(EntityShopSuccessful_shopicon.gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + shopdata[0] + "." + kuozhanming2, ImageCacheList2);//加载店铺图片
             }
             else
             {
-                EntityShopSuccessful_shopiconVriSuf.gameObject.GetComponent<UITexture>().mainTexture = loadingVriSuf;
+                EntityShopSuccessful_shopicon.gameObject.GetComponent<UITexture>().mainTexture = loading;
             }
         }
 		#endregion

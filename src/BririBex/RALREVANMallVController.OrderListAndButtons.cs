@@ -12,27 +12,27 @@ namespace BririBex
             // rows under the table.
             this.Prog_DectoryOrderListItem();
             // An empty order list shows the tips label in place of the header row.
-            if (this._orderitemlistVriSuf.Count > 0)
+            if (this._orderitemlist.Count > 0)
             {
-                this.OrderList_ticpsVriSuf.gameObject.SetActive(false);
-                this.OrderList_biaoti1VriSuf.gameObject.SetActive(true);
+                this.OrderList_ticps.gameObject.SetActive(false);
+                this.OrderList_biaoti1.gameObject.SetActive(true);
             }
             else
             {
-                this.OrderList_ticpsVriSuf.gameObject.SetActive(true);
-                this.OrderList_biaoti1VriSuf.gameObject.SetActive(false);
+                this.OrderList_ticps.gameObject.SetActive(true);
+                this.OrderList_biaoti1.gameObject.SetActive(false);
             }
             RALREVANPlayerPController proxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            this.playerVriSuf = proxy.MyInfo;
-            UILabel component = this.OrderList_WalletVriSuf.Find("text").GetComponent<UILabel>();
-            int gB_MoneyVriSuf = this.playerVriSuf.PangXieVriSuf;
+            this.player = proxy.MyInfo;
+            UILabel component = this.OrderList_Wallet.Find("text").GetComponent<UILabel>();
+            int gB_Money = this.player.PangXie;
             // The wallet balance is formatted through Prog_FN and followed by the currency text
             // with ID 260009.
-            component.text = this.Prog_FN(gB_MoneyVriSuf.ToString()) + RALREVANTextManager.Instance.GetByID("260009");
-            this.OrderList_PlayerIDVriSuf.Find("text").GetComponent<UILabel>().text = this.playerVriSuf.NickVriSuf;
-            for (int i = 0; i < this._orderitemlistVriSuf.Count; i++)
+            component.text = this.Prog_FN(gB_Money.ToString()) + RALREVANTextManager.Instance.GetByID("260009");
+            this.OrderList_PlayerID.Find("text").GetComponent<UILabel>().text = this.player.Nick;
+            for (int i = 0; i < this._orderitemlist.Count; i++)
             {
-                Transform item = UnityEngine.Object.Instantiate<Transform>(this.OrderList_IDItemVriSuf);
+                Transform item = UnityEngine.Object.Instantiate<Transform>(this.OrderList_IDItem);
                 // Single-digit indices get a leading zero so that names sort as "00".."09","10"...
                 // This keeps the UIGrid's name-based ordering in step with list order up to 99
                 // items. From 100 onward the names no longer sort numerically.
@@ -44,11 +44,11 @@ namespace BririBex
                 {
                     item.name = i.ToString();
                 }
-                item.parent = this.OrderList_ItemUITableVriSuf;
+                item.parent = this.OrderList_ItemUITable;
                 item.localPosition = Vector3.zero;
                 item.localScale = Vector3.one;
                 item.gameObject.SetActive(true);
-                item.Find("name").GetComponent<UILabel>().text = this._orderitemlistVriSuf[i].PrizeName;
+                item.Find("name").GetComponent<UILabel>().text = this._orderitemlist[i].PrizeName;
                 string suffix = string.Empty;
                 int versionNum2 = 0;
                 // OrdersIcon packs two things. The first character picks the image type ("0" is
@@ -56,37 +56,37 @@ namespace BririBex
                 // example, "1_7" gives png with version 7. A string of length 2 or less leaves the
                 // version at 0. Substring(0, 1) below throws on an empty string, and int.Parse
                 // throws if the tail is not numeric.
-                if (this._orderitemlistVriSuf[i].OrdersIcon.Length > 2)
+                if (this._orderitemlist[i].OrdersIcon.Length > 2)
                 {
-                    versionNum2 = int.Parse(this._orderitemlistVriSuf[i].OrdersIcon.Remove(0, 2));
+                    versionNum2 = int.Parse(this._orderitemlist[i].OrdersIcon.Remove(0, 2));
                 }
-                if (this._orderitemlistVriSuf[i].OrdersIcon.Substring(0, 1) == "0")
+                if (this._orderitemlist[i].OrdersIcon.Substring(0, 1) == "0")
                 {
                     suffix = "jpg";
                 }
-                else if (this._orderitemlistVriSuf[i].OrdersIcon.Substring(0, 1) == "1")
+                else if (this._orderitemlist[i].OrdersIcon.Substring(0, 1) == "1")
                 {
                     suffix = "png";
                 }
-                item.Find("Icon").GetComponent<UITexture>().mainTexture = this.loadingVriSuf;
+                item.Find("Icon").GetComponent<UITexture>().mainTexture = this.loading;
                 // Icon URL is built from the icon path, the prize ID and "s_0." plus the suffix.
                 // If OrdersIcon starts with anything other than "0" or "1", the suffix stays empty
                 // and the URL ends in a bare dot.
-                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(item.Find("Icon").gameObject, RALREVANEntry.getIconPath + "/jpImg/" + this._orderitemlistVriSuf[i].PrizeID + "/s_0." + suffix, versionNum2, null, null);
-                item.Find("amount").Find("text").GetComponent<UILabel>().text = this._orderitemlistVriSuf[i].PrizeValue + RALREVANTextManager.Instance.GetByID("260009");
-                if (int.Parse(this._orderitemlistVriSuf[i].PrizeValue) > 0)
+                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(item.Find("Icon").gameObject, RALREVANEntry.getIconPath + "/jpImg/" + this._orderitemlist[i].PrizeID + "/s_0." + suffix, versionNum2, null, null);
+                item.Find("amount").Find("text").GetComponent<UILabel>().text = this._orderitemlist[i].PrizeValue + RALREVANTextManager.Instance.GetByID("260009");
+                if (int.Parse(this._orderitemlist[i].PrizeValue) > 0)
                 {
                 }
-                item.Find("name").Find("id").GetComponent<UILabel>().text = this._orderitemlistVriSuf[i].OrdersID;
-                item.Find("ordertime").Find("text").GetComponent<UILabel>().text = this._orderitemlistVriSuf[i].OrdersTime;
-                item.Find("ordernumber").Find("text").GetComponent<UILabel>().text = this._orderitemlistVriSuf[i].OrdersNumber;
-                item.Find("orderstate").Find("text").GetComponent<UILabel>().text = this._orderitemlistVriSuf[i].OrdersState;
+                item.Find("name").Find("id").GetComponent<UILabel>().text = this._orderitemlist[i].OrdersID;
+                item.Find("ordertime").Find("text").GetComponent<UILabel>().text = this._orderitemlist[i].OrdersTime;
+                item.Find("ordernumber").Find("text").GetComponent<UILabel>().text = this._orderitemlist[i].OrdersNumber;
+                item.Find("orderstate").Find("text").GetComponent<UILabel>().text = this._orderitemlist[i].OrdersState;
                 // This writes the same player balance to Second_Wallet on every pass. It depends
                 // only on the player, not on the row.
-                UILabel label2 = this.Second_WalletVriSuf.Find("text").GetComponent<UILabel>();
-                gB_MoneyVriSuf = this.playerVriSuf.PangXieVriSuf;
-                label2.text = gB_MoneyVriSuf.ToString();
-                string str2 = this._orderitemlistVriSuf[i].OrdersState;
+                UILabel label2 = this.Second_Wallet.Find("text").GetComponent<UILabel>();
+                gB_Money = this.player.PangXie;
+                label2.text = gB_Money.ToString();
+                string str2 = this._orderitemlist[i].OrdersState;
                 if (str2 != null)
                 {
                     // State codes map to display text. "0" uses 120094, "1", "4" and "5" share
@@ -119,13 +119,13 @@ namespace BririBex
                 }
                 // Each instantiated row is tracked in OrderList so Prog_DectoryOrderListItem can
                 // remove it later.
-                this.OrderListVriSuf.Add(item);
+                this.OrderList.Add(item);
             }
             // Reposition the grid, then reset and scroll the view to the top, so the new rows are
             // laid out and shown from the first entry.
-            this.OrderList_ItemUITableVriSuf.GetComponent<UIGrid>().repositionNow = true;
-            this.OrderListPanelVriSuf.Find("ItemScrollView").GetComponent<UIScrollView>().ResetPosition();
-            this.OrderListPanelVriSuf.Find("ItemScrollView").GetComponent<UIScrollView>().Scroll(0f);
+            this.OrderList_ItemUITable.GetComponent<UIGrid>().repositionNow = true;
+            this.OrderListPanel.Find("ItemScrollView").GetComponent<UIScrollView>().ResetPosition();
+            this.OrderListPanel.Find("ItemScrollView").GetComponent<UIScrollView>().Scroll(0f);
         }
 
         /// <summary>
@@ -142,76 +142,76 @@ namespace BririBex
             else
             {
                 ReceivingInfo info = this.Prog_receivinflist[0];
-                this._currdetailVriSuf = RALREVANMallPController.detail;
-                this.Order_NameVriSuf.GetComponent<UILabel>().text = info.name;
-                this.Order_PhoneVriSuf.GetComponent<UILabel>().text = info.phone;
-                this.Order_AddressVriSuf.GetComponent<UILabel>().text = this.Prog_GetProvinces(info.provinces) + this.Prog_GetCity(info.city, info.provinces) + this.Prog_GetArea(info.area, info.city) + info.address;
-                this.Order_CommoditynameVriSuf.GetComponent<UILabel>().text = this._currdetailVriSuf.PrizeName;
+                this._currdetail = RALREVANMallPController.detail;
+                this.Order_Name.GetComponent<UILabel>().text = info.name;
+                this.Order_Phone.GetComponent<UILabel>().text = info.phone;
+                this.Order_Address.GetComponent<UILabel>().text = this.Prog_GetProvinces(info.provinces) + this.Prog_GetCity(info.city, info.provinces) + this.Prog_GetArea(info.area, info.city) + info.address;
+                this.Order_Commodityname.GetComponent<UILabel>().text = this._currdetail.PrizeName;
                 string suffix = string.Empty;
                 int versionNum = 0;
                 // LImageVersion uses the same encoding as OrdersIcon: first character jpg/png,
                 // digits from index 2 as the version.
-                if (this._currdetailVriSuf.LImageVersion.Length > 2)
+                if (this._currdetail.LImageVersion.Length > 2)
                 {
-                    versionNum = int.Parse(this._currdetailVriSuf.LImageVersion.Remove(0, 2));
+                    versionNum = int.Parse(this._currdetail.LImageVersion.Remove(0, 2));
                 }
-                if (this._currdetailVriSuf.LImageVersion.Substring(0, 1) == "0")
+                if (this._currdetail.LImageVersion.Substring(0, 1) == "0")
                 {
                     suffix = "jpg";
                 }
-                else if (this._currdetailVriSuf.LImageVersion.Substring(0, 1) == "1")
+                else if (this._currdetail.LImageVersion.Substring(0, 1) == "1")
                 {
                     suffix = "png";
                 }
-                this.Order_CommodityiconVriSuf.GetComponent<UITexture>().mainTexture = this.loadingVriSuf;
-                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(this.Order_CommodityiconVriSuf.gameObject, this._currdetailVriSuf.url + this._currdetailVriSuf.PrizeID + "/s_0." + suffix, versionNum, null, null);
+                this.Order_Commodityicon.GetComponent<UITexture>().mainTexture = this.loading;
+                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(this.Order_Commodityicon.gameObject, this._currdetail.url + this._currdetail.PrizeID + "/s_0." + suffix, versionNum, null, null);
                 // A positive SalesValue means a sale price applies. The sale label is shown, and
                 // the original price is hidden. Otherwise the original price is shown unless the
                 // prize is an award, in which case both price and quantity are hidden. int.Parse
                 // throws if SalesValue is empty or non-numeric.
-                if (int.Parse(this._currdetailVriSuf.SalesValue) > 0)
+                if (int.Parse(this._currdetail.SalesValue) > 0)
                 {
-                    this.Order_PriceVriSuf.gameObject.SetActive(false);
-                    this.Order_PriceVriSuf.Find("text").GetComponent<UILabel>().text = "[s][888888]" + this._currdetailVriSuf.PrizeValue;
-                    this.Order_SalesVriSuf.gameObject.SetActive(true);
-                    this.Order_SalesVriSuf.Find("text").GetComponent<UILabel>().text = this._currdetailVriSuf.SalesValue;
-                    this.Order_OriginalpriceVriSuf.gameObject.SetActive(false);
-                    this.Order_OriginalpriceVriSuf.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(this._currdetailVriSuf.PrizeValue));
+                    this.Order_Price.gameObject.SetActive(false);
+                    this.Order_Price.Find("text").GetComponent<UILabel>().text = "[s][888888]" + this._currdetail.PrizeValue;
+                    this.Order_Sales.gameObject.SetActive(true);
+                    this.Order_Sales.Find("text").GetComponent<UILabel>().text = this._currdetail.SalesValue;
+                    this.Order_Originalprice.gameObject.SetActive(false);
+                    this.Order_Originalprice.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(this._currdetail.PrizeValue));
                 }
                 else
                 {
-                    this.Order_PriceVriSuf.gameObject.SetActive(false);
-                    this.Order_PriceVriSuf.Find("text").GetComponent<UILabel>().text = "[s][888888]" + this._currdetailVriSuf.PrizeValue;
-                    this.Order_SalesVriSuf.gameObject.SetActive(false);
-                    this.Order_SalesVriSuf.Find("text").GetComponent<UILabel>().text = this._currdetailVriSuf.SalesValue;
+                    this.Order_Price.gameObject.SetActive(false);
+                    this.Order_Price.Find("text").GetComponent<UILabel>().text = "[s][888888]" + this._currdetail.PrizeValue;
+                    this.Order_Sales.gameObject.SetActive(false);
+                    this.Order_Sales.Find("text").GetComponent<UILabel>().text = this._currdetail.SalesValue;
                     if (RALREVANMallPController.isAward)
                     {
-                        this.Order_OriginalpriceVriSuf.gameObject.SetActive(false);
-                        this.OrderPanelVriSuf.Find("Information/SettlementInfo/num").gameObject.SetActive(false);
+                        this.Order_Originalprice.gameObject.SetActive(false);
+                        this.OrderPanel.Find("Information/SettlementInfo/num").gameObject.SetActive(false);
                     }
                     else
                     {
-                        this.Order_OriginalpriceVriSuf.gameObject.SetActive(true);
-                        this.OrderPanelVriSuf.Find("Information/SettlementInfo/num").gameObject.SetActive(true);
+                        this.Order_Originalprice.gameObject.SetActive(true);
+                        this.OrderPanel.Find("Information/SettlementInfo/num").gameObject.SetActive(true);
                     }
-                    this.Order_OriginalpriceVriSuf.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(this._currdetailVriSuf.PrizeValue));
+                    this.Order_Originalprice.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(this._currdetail.PrizeValue));
                     // The original-price unit text is the literal "快乐豆" for gold exchanges or
                     // style "8", and text 260009 for everything else.
                     if (RALREVANMallMController.IsByGoldExchange)
                     {
-                        this.Order_OriginalpriceVriSuf.Find("text/text").GetComponent<UILabel>().text = "快乐豆";
+                        this.Order_Originalprice.Find("text/text").GetComponent<UILabel>().text = "快乐豆";
                     }
                     else if (RALREVANMallPController.goodsexchange.style.Equals("8"))
                     {
-                        this.Order_OriginalpriceVriSuf.Find("text/text").GetComponent<UILabel>().text = "快乐豆";
+                        this.Order_Originalprice.Find("text/text").GetComponent<UILabel>().text = "快乐豆";
                     }
                     else
                     {
-                        this.Order_OriginalpriceVriSuf.Find("text/text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("260009");
+                        this.Order_Originalprice.Find("text/text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("260009");
                     }
                 }
-                RALREVANMallPController.goodsexchange.id = this._currdetailVriSuf.PrizeID;
-                string supplierID = this._currdetailVriSuf.SupplierID;
+                RALREVANMallPController.goodsexchange.id = this._currdetail.PrizeID;
+                string supplierID = this._currdetail.SupplierID;
                 // The supplier ID is padded to two digits to form text ID "1209" + ID. For
                 // example, supplier "3" looks up "120903". IDs of two or more digits are used as
                 // they are.
@@ -219,16 +219,16 @@ namespace BririBex
                 {
                     supplierID = "0" + supplierID;
                 }
-                this.Order_SupplierVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("1209" + supplierID);
+                this.Order_Supplier.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("1209" + supplierID);
                 // The charged value follows the same rule as the display: SalesValue when
                 // positive, otherwise PrizeValue.
-                if (int.Parse(this._currdetailVriSuf.SalesValue) > 0)
+                if (int.Parse(this._currdetail.SalesValue) > 0)
                 {
-                    RALREVANMallPController.goodsexchange.prizevalue = this._currdetailVriSuf.SalesValue;
+                    RALREVANMallPController.goodsexchange.prizevalue = this._currdetail.SalesValue;
                 }
                 else
                 {
-                    RALREVANMallPController.goodsexchange.prizevalue = this._currdetailVriSuf.PrizeValue;
+                    RALREVANMallPController.goodsexchange.prizevalue = this._currdetail.PrizeValue;
                 }
                 // The quantity is always "1", and inputvalues carries the address record ID for
                 // physical goods.
@@ -238,13 +238,13 @@ namespace BririBex
                 RALREVANMallPController.goodsexchange.name = info.name;
                 // The address is read from the label beside the next button, not from
                 // info.address. It must already hold the composed address before this point.
-                RALREVANMallPController.goodsexchange.address = this.Order_NextBtnVriSuf.parent.Find("address").GetComponent<UILabel>().text;
+                RALREVANMallPController.goodsexchange.address = this.Order_NextBtn.parent.Find("address").GetComponent<UILabel>().text;
             }
         }
 
         public void Prog_CloseCircleTips()
         {
-            this.SharePanelVriSuf.Find("BottomBorder/CircleBtn/tips").gameObject.SetActive(false);
+            this.SharePanel.Find("BottomBorder/CircleBtn/tips").gameObject.SetActive(false);
         }
 
         /// <summary>
@@ -254,37 +254,37 @@ namespace BririBex
         private void Prog_InitShareUI()
         {
             GameObject g;
-            this.SharePanelVriSuf.Find("TopBorder/iconbk/text").GetComponent<UILabel>().text = RALREVANMallPController.detail.PrizeName;
-            this.SharePanelVriSuf.Find("BottomBorder/CircleBtn/tips/text").GetComponent<UILabel>().text = "+" + RALREVANMallPController.detail.ShareReward;
+            this.SharePanel.Find("TopBorder/iconbk/text").GetComponent<UILabel>().text = RALREVANMallPController.detail.PrizeName;
+            this.SharePanel.Find("BottomBorder/CircleBtn/tips/text").GetComponent<UILabel>().text = "+" + RALREVANMallPController.detail.ShareReward;
             // A reward of "0" or an empty string hides the "+N" badge on the circle button.
             if ((RALREVANMallPController.detail.ShareReward == "0") || (RALREVANMallPController.detail.ShareReward == string.Empty))
             {
-                this.SharePanelVriSuf.Find("BottomBorder/CircleBtn/tips").gameObject.SetActive(false);
+                this.SharePanel.Find("BottomBorder/CircleBtn/tips").gameObject.SetActive(false);
             }
             else
             {
-                this.SharePanelVriSuf.Find("BottomBorder/CircleBtn/tips/text").GetComponent<UILabel>().text = "+" + RALREVANMallPController.detail.ShareReward;
-                this.SharePanelVriSuf.Find("BottomBorder/CircleBtn/tips").gameObject.SetActive(true);
+                this.SharePanel.Find("BottomBorder/CircleBtn/tips/text").GetComponent<UILabel>().text = "+" + RALREVANMallPController.detail.ShareReward;
+                this.SharePanel.Find("BottomBorder/CircleBtn/tips").gameObject.SetActive(true);
             }
             string suffix = string.Empty;
             int versionNum = 0;
-            if (this._currdetailVriSuf.LImageVersion.Length > 2)
+            if (this._currdetail.LImageVersion.Length > 2)
             {
-                versionNum = int.Parse(this._currdetailVriSuf.LImageVersion.Remove(0, 2));
+                versionNum = int.Parse(this._currdetail.LImageVersion.Remove(0, 2));
             }
-            if (this._currdetailVriSuf.LImageVersion.Substring(0, 1) == "0")
+            if (this._currdetail.LImageVersion.Substring(0, 1) == "0")
             {
                 suffix = "jpg";
             }
-            else if (this._currdetailVriSuf.LImageVersion.Substring(0, 1) == "1")
+            else if (this._currdetail.LImageVersion.Substring(0, 1) == "1")
             {
                 suffix = "png";
             }
-            g = this.SharePanelVriSuf.Find("TopBorder/iconbk/icon").gameObject;
+            g = this.SharePanel.Find("TopBorder/iconbk/icon").gameObject;
             // The loading placeholder is set on the order icon, while the real image loads into
             // the share panel icon g.
-            this.Order_CommodityiconVriSuf.GetComponent<UITexture>().mainTexture = this.loadingVriSuf;
-            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(g, this._currdetailVriSuf.url + this._currdetailVriSuf.PrizeID + "/s_0." + suffix, versionNum, null, null);
+            this.Order_Commodityicon.GetComponent<UITexture>().mainTexture = this.loading;
+            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(g, this._currdetail.url + this._currdetail.PrizeID + "/s_0." + suffix, versionNum, null, null);
         }
 
         private void Prog_InitFlickingUI()
@@ -314,13 +314,13 @@ namespace BririBex
         private void Prog_TopSortingPanelOpen(GameObject go)
         {
             string suffix;
-            if (!this._bTopSortingPanelOpenVriSuf)
+            if (!this._bTopSortingPanelOpen)
             {
-                this._bTopSortingPanelOpenVriSuf = true;
-                this.Main_TopSortingPanelVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
-                this.Main_TopSortingPanelVriSuf.GetComponent<UIPlayTween>().Play(true);
+                this._bTopSortingPanelOpen = true;
+                this.Main_TopSortingPanel.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
+                this.Main_TopSortingPanel.GetComponent<UIPlayTween>().Play(true);
                 this.Prog_SetMain_BlackBG_Open();
-                suffix = this.Prog_ChangeTheTextcolor(this.Main_TypeOfBtnVriSuf.Find("text").GetComponent<UILabel>().text);
+                suffix = this.Prog_ChangeTheTextcolor(this.Main_TypeOfBtn.Find("text").GetComponent<UILabel>().text);
             }
             else
             {
@@ -330,18 +330,18 @@ namespace BririBex
 
         private void Prog_TopSortingPanelClose(GameObject go)
         {
-            this.Main_TopSortingPanelVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
-            this.Main_TopSortingPanelVriSuf.GetComponent<UIPlayTween>().Play(true);
+            this.Main_TopSortingPanel.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
+            this.Main_TopSortingPanel.GetComponent<UIPlayTween>().Play(true);
         }
 
         private void Prog_SetMain_BlackBG_Open()
         {
-            this.Main_BlackBGVriSuf.gameObject.SetActive(true);
+            this.Main_BlackBG.gameObject.SetActive(true);
         }
 
         private void Prog_SetMain_BlackBG_Close()
         {
-            this.Main_BlackBGVriSuf.gameObject.SetActive(false);
+            this.Main_BlackBG.gameObject.SetActive(false);
         }
 
         private void Prog_InitCategoryData()
@@ -354,25 +354,25 @@ namespace BririBex
         /// </summary>
         private void Prog_SetCategorySelectedEvent(GameObject go)
         {
-            if (this.setcategoryVriSuf != null)
+            if (this.setcategory != null)
             {
-                this.setcategoryVriSuf(go.name);
-                this.Main_LoadingVriSuf.gameObject.SetActive(true);
-                this.currcategoryVriSuf = go.name;
+                this.setcategory(go.name);
+                this.Main_Loading.gameObject.SetActive(true);
+                this.currcategory = go.name;
                 this.Prog_SelectCategoryBtnEvent(go);
             }
         }
 
         private void Prog_SetSortingSelectedEvent(GameObject go)
         {
-            if (this.setsortingVriSuf != null)
+            if (this.setsorting != null)
             {
-                this.setsortingVriSuf(go.name);
-                this.Main_LoadingVriSuf.gameObject.SetActive(true);
+                this.setsorting(go.name);
+                this.Main_Loading.gameObject.SetActive(true);
                 // UI input is locked under "MallMediator" with value 20 while the sorted list
                 // loads.
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("MallMediator", 20);
-                this.currsortingVriSuf = go.name;
+                SSWYUIMask.Instance.Prog_Lock("MallMediator", 20);
+                this.currsorting = go.name;
                 this.Prog_TopSortingPanelClose(go);
                 this.Prog_CloseBlackBG();
                 this.Prog_SelectSortingBtnEvent(go);
@@ -384,10 +384,10 @@ namespace BririBex
         /// </summary>
         private void Prog_BackOff_LobbyPanel(GameObject go)
         {
-            if (this.closeVriSuf != null)
+            if (this.close != null)
             {
                 this.Prog_CloseBlackBGEvent(go);
-                this.closeVriSuf(true);
+                this.close(true);
             }
         }
 
@@ -397,10 +397,10 @@ namespace BririBex
         /// </summary>
         private void Prog_ScanningBtnEvent(GameObject go)
         {
-            if (this.scanningVriSuf != null)
+            if (this.scanning != null)
             {
                 this.Prog_SetPanelShow(string.Empty);
-                this.scanningVriSuf();
+                this.scanning();
             }
         }
 
@@ -418,11 +418,11 @@ namespace BririBex
         {
             this.Prog_SetPanelShow("MainPanel");
             RALREVANPlayerPController proxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            this.playerVriSuf = proxy.MyInfo;
-            UILabel component = this.Main_WalletVriSuf.Find("text").GetComponent<UILabel>();
-            int gB_MoneyVriSuf = this.playerVriSuf.PangXieVriSuf;
-            component.text = this.Prog_FN(gB_MoneyVriSuf.ToString());
-            RALREVANInputMng.instance.Add(this.Main_BackVriSuf.gameObject, new Action<GameObject>(this.Prog_BackOff_LobbyPanel));
+            this.player = proxy.MyInfo;
+            UILabel component = this.Main_Wallet.Find("text").GetComponent<UILabel>();
+            int gB_Money = this.player.PangXie;
+            component.text = this.Prog_FN(gB_Money.ToString());
+            RALREVANInputMng.instance.Add(this.Main_Back.gameObject, new Action<GameObject>(this.Prog_BackOff_LobbyPanel));
         }
 
         /// <summary>
@@ -431,15 +431,15 @@ namespace BririBex
         /// </summary>
         private void Prog_ShowSharePanel(GameObject go)
         {
-            this.VirtualSuccessful_SubmitVriSuf.gameObject.SetActive(false);
-            this.GenerateOrders_SubmitVriSuf.gameObject.SetActive(false);
-            this.EntityShopSuccessful_SubmitVriSuf.gameObject.SetActive(false);
-            this.SharePanelVriSuf.gameObject.SetActive(true);
-            this.SharePanelVriSuf.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
-            this.SharePanelVriSuf.GetComponent<UIPlayTween>().Play(true);
+            this.VirtualSuccessful_Submit.gameObject.SetActive(false);
+            this.GenerateOrders_Submit.gameObject.SetActive(false);
+            this.EntityShopSuccessful_Submit.gameObject.SetActive(false);
+            this.SharePanel.gameObject.SetActive(true);
+            this.SharePanel.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
+            this.SharePanel.GetComponent<UIPlayTween>().Play(true);
             this.Prog_InitShareUI();
             this.Prog_InitPageToWeiChat();
-            RALREVANInputMng.instance.Add(this.Share_CloseVriSuf.gameObject, new Action<GameObject>(this.Prog_CloseSharePanel));
+            RALREVANInputMng.instance.Add(this.Share_Close.gameObject, new Action<GameObject>(this.Prog_CloseSharePanel));
         }
 
         private void Prog_BackOff_OrderListPanel(GameObject go)
@@ -452,7 +452,7 @@ namespace BririBex
         /// </summary>
         private void Prog_BackOff_SecondPanel(GameObject go)
         {
-            this.GraphicDetails_ProgressBarVriSuf.GetComponent<UIProgressBar>().value = 0f;
+            this.GraphicDetails_ProgressBar.GetComponent<UIProgressBar>().value = 0f;
             this.ShowSecondPanel();
         }
 
@@ -479,17 +479,17 @@ namespace BririBex
 
         private void Prog_OrderSubimtBtnEvent(GameObject go)
         {
-            if (this.ordersubimtVriSuf != null)
+            if (this.ordersubimt != null)
             {
-                this.ordersubimtVriSuf();
+                this.ordersubimt();
             }
         }
 
         private void Prog_GenerateOrdersBtnEvent(GameObject go)
         {
-            if (this.generateorderseventVriSuf != null)
+            if (this.generateordersevent != null)
             {
-                this.generateorderseventVriSuf();
+                this.generateordersevent();
             }
         }
 
@@ -507,56 +507,56 @@ namespace BririBex
         /// </summary>
         private void Prog_QQSubimtBtnEvent(GameObject go)
         {
-            if (this.qqsubimtVriSuf != null)
+            if (this.qqsubimt != null)
             {
                 RALREVANMallPController.goodsexchange.num = "1";
-                RALREVANMallPController.goodsexchange.inputvalues = this.QQInput_InputVriSuf.GetComponent<UIInput>().value;
-                this.qqsubimtVriSuf();
+                RALREVANMallPController.goodsexchange.inputvalues = this.QQInput_Input.GetComponent<UIInput>().value;
+                this.qqsubimt();
             }
         }
 
         private void Prog_PaySubimtBtnEvent(GameObject go)
         {
-            if (this.paysubimtVriSuf != null)
+            if (this.paysubimt != null)
             {
                 RALREVANMallPController.goodsexchange.num = "1";
-                RALREVANMallPController.goodsexchange.inputvalues = this.PayInput_InputVriSuf.GetComponent<UIInput>().value;
-                this.paysubimtVriSuf();
+                RALREVANMallPController.goodsexchange.inputvalues = this.PayInput_Input.GetComponent<UIInput>().value;
+                this.paysubimt();
             }
         }
 
         private void Prog_PhoneSubimtBtnEvent(GameObject go)
         {
-            if (this.phonesubimtVriSuf != null)
+            if (this.phonesubimt != null)
             {
                 RALREVANMallPController.goodsexchange.num = "1";
-                RALREVANMallPController.goodsexchange.inputvalues = this.PhoneInput_InputVriSuf.GetComponent<UIInput>().value;
-                this.phonesubimtVriSuf();
+                RALREVANMallPController.goodsexchange.inputvalues = this.PhoneInput_Input.GetComponent<UIInput>().value;
+                this.phonesubimt();
             }
         }
 
         private void Prog_SendNewAddress_SubmitBtnEvent(GameObject go)
         {
-            if (this.newaddresssubmitVriSuf != null)
+            if (this.newaddresssubmit != null)
             {
                 // Type "0" is sent for every new address.
                 string type = "0";
-                string name = this.NewAddress_NameInputVriSuf.GetComponent<UIInput>().value;
-                string phone = this.NewAddress_PhoneInputVriSuf.GetComponent<UIInput>().value;
-                string provinces = this.NewAddress_ProvincesListVriSuf.Find("id").GetComponent<UILabel>().text;
-                string city = this.NewAddress_CityListVriSuf.Find("id").GetComponent<UILabel>().text;
-                string area = this.NewAddress_AreaListVriSuf.Find("id").GetComponent<UILabel>().text;
-                string address = this.NewAddress_AddressInputVriSuf.GetComponent<UIInput>().value;
+                string name = this.NewAddress_NameInput.GetComponent<UIInput>().value;
+                string phone = this.NewAddress_PhoneInput.GetComponent<UIInput>().value;
+                string provinces = this.NewAddress_ProvincesList.Find("id").GetComponent<UILabel>().text;
+                string city = this.NewAddress_CityList.Find("id").GetComponent<UILabel>().text;
+                string area = this.NewAddress_AreaList.Find("id").GetComponent<UILabel>().text;
+                string address = this.NewAddress_AddressInput.GetComponent<UIInput>().value;
                 // All spaces are stripped from the street address before the empty check, so an
                 // address made only of spaces is rejected.
                 address = address.Replace(" ", string.Empty);
-                string exec = this.NewAddress_RegionInputVriSuf.GetComponent<UIInput>().value;
+                string exec = this.NewAddress_RegionInput.GetComponent<UIInput>().value;
                 // Every field must be non-empty, including the region input, even though the
                 // region input is not sent. Otherwise alert 260008/120087 is shown and nothing is
                 // sent.
                 if (((((name != string.Empty) && (phone != string.Empty)) && ((provinces != string.Empty) && (city != string.Empty))) && (area != string.Empty)) && ((address != string.Empty) && (exec != string.Empty)))
                 {
-                    this.newaddresssubmitVriSuf(type, provinces, city, area, address, name, phone);
+                    this.newaddresssubmit(type, provinces, city, area, address, name, phone);
                 }
                 else
                 {
@@ -575,20 +575,20 @@ namespace BririBex
         /// </summary>
         private void Prog_SendModifyAddress_SubmitBtnEvent(GameObject go)
         {
-            if (this.modifyaddresssubmitVriSuf != null)
+            if (this.modifyaddresssubmit != null)
             {
-                string id = this.ModifyAddress_IDVriSuf.GetComponent<UILabel>().text;
-                string name = this.ModifyAddress_NameInputVriSuf.GetComponent<UIInput>().value;
-                string phone = this.ModifyAddress_PhoneInputVriSuf.GetComponent<UIInput>().value;
-                string provinces = this.ModifyAddress_ProvincesListVriSuf.Find("id").GetComponent<UILabel>().text;
-                string city = this.ModifyAddress_CityListVriSuf.Find("id").GetComponent<UILabel>().text;
-                string area = this.ModifyAddress_AreaListVriSuf.Find("id").GetComponent<UILabel>().text;
-                string address = this.ModifyAddress_AddressInputVriSuf.GetComponent<UIInput>().value;
+                string id = this.ModifyAddress_ID.GetComponent<UILabel>().text;
+                string name = this.ModifyAddress_NameInput.GetComponent<UIInput>().value;
+                string phone = this.ModifyAddress_PhoneInput.GetComponent<UIInput>().value;
+                string provinces = this.ModifyAddress_ProvincesList.Find("id").GetComponent<UILabel>().text;
+                string city = this.ModifyAddress_CityList.Find("id").GetComponent<UILabel>().text;
+                string area = this.ModifyAddress_AreaList.Find("id").GetComponent<UILabel>().text;
+                string address = this.ModifyAddress_AddressInput.GetComponent<UIInput>().value;
                 address = address.Replace(" ", string.Empty);
-                string exec = this.ModifyAddress_RegionInputVriSuf.GetComponent<UIInput>().value;
+                string exec = this.ModifyAddress_RegionInput.GetComponent<UIInput>().value;
                 if (((((name != string.Empty) && (phone != string.Empty)) && ((provinces != string.Empty) && (city != string.Empty))) && (area != string.Empty)) && ((address != string.Empty) && (exec != string.Empty)))
                 {
-                    this.modifyaddresssubmitVriSuf(id, provinces, city, area, address, name, phone);
+                    this.modifyaddresssubmit(id, provinces, city, area, address, name, phone);
                 }
                 else
                 {

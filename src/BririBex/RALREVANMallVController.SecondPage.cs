@@ -25,16 +25,16 @@ namespace BririBex
             ShowSecondPanel();
 
             // The player is fetched again on every call so the balances shown are current.
-            playerproxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            playerVriSuf = playerproxyVriSuf.MyInfo;
+            playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            player = playerproxy.MyInfo;
 
-            _currdetailVriSuf = msg;
+            _currdetail = msg;
 
-            Second_WalletVriSuf.Find("text").GetComponent<UILabel>().text = Prog_FN(playerVriSuf.PangXieVriSuf.ToString());
+            Second_Wallet.Find("text").GetComponent<UILabel>().text = Prog_FN(player.PangXie.ToString());
 
             //物品价格，分为有优惠价格和无优惠价格两种显示方式
 
-            Second_PriceVriSuf.Find("text").GetComponent<UILabel>().text = "[dd4400]" + SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(msg.PrizeValue));
+            Second_Price.Find("text").GetComponent<UILabel>().text = "[dd4400]" + SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(msg.PrizeValue));
             // The currency label falls back to the "260009" text unless PrizeVirtual is "8" or
             // forceGoldPay is set.
             string ybstr = RALREVANTextManager.Instance.GetByID("260009");
@@ -42,17 +42,17 @@ namespace BririBex
                 ybstr = "快乐豆";
             if (forceGoldPay)
                 ybstr = "快乐豆";
-            Second_PriceVriSuf.Find("text/text1").GetComponent<UILabel>().text = ybstr;
-            Second_IDVriSuf.Find("text").GetComponent<UILabel>().text = playerVriSuf.NickVriSuf;
+            Second_Price.Find("text/text1").GetComponent<UILabel>().text = ybstr;
+            Second_ID.Find("text").GetComponent<UILabel>().text = player.Nick;
            
             // Stock above 99 is shown as the fixed "充足" text instead of the number.
             if (int.Parse(msg.Inventory) > 99)
             {
-                Second_InventoryVriSuf.Find("text").GetComponent<UILabel>().text = "[333333]充足";
+                Second_Inventory.Find("text").GetComponent<UILabel>().text = "[333333]充足";
             }
             else
             {
-                Second_InventoryVriSuf.Find("text").GetComponent<UILabel>().text = "[333333]" + msg.Inventory;
+                Second_Inventory.Find("text").GetComponent<UILabel>().text = "[333333]" + msg.Inventory;
             }
 
             // This check runs after the label was set above, so zero or negative stock clears the
@@ -60,12 +60,12 @@ namespace BririBex
             // throws.
             if (int.Parse(msg.Inventory) < 1)
             {
-                Second_MarksVriSuf.gameObject.SetActive(true);
-                Second_InventoryVriSuf.Find("text").GetComponent<UILabel>().text = string.Empty;
+                Second_Marks.gameObject.SetActive(true);
+                Second_Inventory.Find("text").GetComponent<UILabel>().text = string.Empty;
             }
             else
             {
-                Second_MarksVriSuf.gameObject.SetActive(false);
+                Second_Marks.gameObject.SetActive(false);
             }
             // Price used for the affordability checks. A positive SalesValue wins over PrizeValue:
             // SalesValue "0" and PrizeValue "500" gives 500, while SalesValue "400" gives 400.
@@ -82,71 +82,71 @@ namespace BririBex
             //实物商品——商品操作块相关
             Prog_SetEntityShop(false);
             // The flag is reset on every call so a previous item's limit does not carry over.
-            _bLimitOfdaysVriSuf = false;
+            _bLimitOfdays = false;
             if (msg.LimitOfdays != "0")
             {
-                _bLimitOfdaysVriSuf = true;
-                Second_LimitTipsVriSuf.gameObject.SetActive(true);
-                Second_LimitTipsVriSuf.FindChild("text").GetComponent<UILabel>().text = msg.LimitOfdays;
+                _bLimitOfdays = true;
+                Second_LimitTips.gameObject.SetActive(true);
+                Second_LimitTips.FindChild("text").GetComponent<UILabel>().text = msg.LimitOfdays;
             }
             else
             {
-                Second_LimitTipsVriSuf.gameObject.SetActive(false);
+                Second_LimitTips.gameObject.SetActive(false);
             }
             // Entity goods get a fixed amount of 1 and the add/reduce button pairs. The
             // "1"-suffixed variants are shown whenever stock is below 1 or a daily limit is set.
             if (msg.PrizeVirtual == "0")
             {
-                Second_EntityShopVriSuf.Find("Amount/text").GetComponent<UILabel>().text = "1";
-                Second_LimitVriSuf.gameObject.SetActive(true);
-                Second_MarksVriSuf.gameObject.SetActive(false);
+                Second_EntityShop.Find("Amount/text").GetComponent<UILabel>().text = "1";
+                Second_Limit.gameObject.SetActive(true);
+                Second_Marks.gameObject.SetActive(false);
                 Prog_SetEntityShop(true);
 
-                Second_SalsVriSuf.gameObject.SetActive(false);
-                Second_NormalVriSuf.gameObject.SetActive(true);
-                Second_LimitVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120025");//前往兑奖
+                Second_Sals.gameObject.SetActive(false);
+                Second_Normal.gameObject.SetActive(true);
+                Second_Limit.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120025");//前往兑奖
 
-                Second_EntityShopVriSuf.Find("Inventory/text").GetComponent<UILabel>().text = msg.Inventory;
-                Second_EntityShopVriSuf.Find("Inventory1/text").GetComponent<UILabel>().text = msg.Inventory;
+                Second_EntityShop.Find("Inventory/text").GetComponent<UILabel>().text = msg.Inventory;
+                Second_EntityShop.Find("Inventory1/text").GetComponent<UILabel>().text = msg.Inventory;
 
-                Second_EntityShopVriSuf.Find("AddBtn").gameObject.SetActive(true);
-                Second_EntityShopVriSuf.Find("AddBtn1").gameObject.SetActive(false);
-                Second_EntityShopVriSuf.Find("ReduceBtn").gameObject.SetActive(false);
-                Second_EntityShopVriSuf.Find("ReduceBtn1").gameObject.SetActive(true);
+                Second_EntityShop.Find("AddBtn").gameObject.SetActive(true);
+                Second_EntityShop.Find("AddBtn1").gameObject.SetActive(false);
+                Second_EntityShop.Find("ReduceBtn").gameObject.SetActive(false);
+                Second_EntityShop.Find("ReduceBtn1").gameObject.SetActive(true);
                 if (int.Parse(msg.Inventory) > 99)
                 {
-                    Second_EntityShopVriSuf.Find("Inventory/text").GetComponent<UILabel>().text = "[333333]充足";
-                    Second_EntityShopVriSuf.Find("Inventory1/text").GetComponent<UILabel>().text = "[333333]充足";
+                    Second_EntityShop.Find("Inventory/text").GetComponent<UILabel>().text = "[333333]充足";
+                    Second_EntityShop.Find("Inventory1/text").GetComponent<UILabel>().text = "[333333]充足";
                 }
                 else
                 {
-                    Second_EntityShopVriSuf.Find("Inventory/text").GetComponent<UILabel>().text = "[333333]" + msg.Inventory;
-                    Second_EntityShopVriSuf.Find("Inventory1/text").GetComponent<UILabel>().text = "[333333]" + msg.Inventory;
+                    Second_EntityShop.Find("Inventory/text").GetComponent<UILabel>().text = "[333333]" + msg.Inventory;
+                    Second_EntityShop.Find("Inventory1/text").GetComponent<UILabel>().text = "[333333]" + msg.Inventory;
                 }
 
                 if (int.Parse(msg.Inventory) < 1)
                 {
-                    Second_EntityShopVriSuf.Find("AddBtn").gameObject.SetActive(false);
-                    Second_EntityShopVriSuf.Find("AddBtn1").gameObject.SetActive(true);
-                    Second_EntityShopVriSuf.Find("ReduceBtn").gameObject.SetActive(false);
-                    Second_EntityShopVriSuf.Find("ReduceBtn1").gameObject.SetActive(true);
+                    Second_EntityShop.Find("AddBtn").gameObject.SetActive(false);
+                    Second_EntityShop.Find("AddBtn1").gameObject.SetActive(true);
+                    Second_EntityShop.Find("ReduceBtn").gameObject.SetActive(false);
+                    Second_EntityShop.Find("ReduceBtn1").gameObject.SetActive(true);
 
-                    Second_EntityShopVriSuf.Find("Marks").gameObject.SetActive(true);
+                    Second_EntityShop.Find("Marks").gameObject.SetActive(true);
 
-                    Second_EntityShopVriSuf.Find("Inventory/text").GetComponent<UILabel>().text = string.Empty;
-                    Second_EntityShopVriSuf.Find("Inventory1/text").GetComponent<UILabel>().text = string.Empty;
+                    Second_EntityShop.Find("Inventory/text").GetComponent<UILabel>().text = string.Empty;
+                    Second_EntityShop.Find("Inventory1/text").GetComponent<UILabel>().text = string.Empty;
                 }
                 else
                 {
-                    Second_EntityShopVriSuf.Find("Marks").gameObject.SetActive(false);
+                    Second_EntityShop.Find("Marks").gameObject.SetActive(false);
                 }
                 //每日获取数量限制变化时(限量上架功能):
                 if (msg.LimitOfdays != "0")
                 {
-                    Second_EntityShopVriSuf.Find("AddBtn").gameObject.SetActive(false);
-                    Second_EntityShopVriSuf.Find("AddBtn1").gameObject.SetActive(true);
-                    Second_EntityShopVriSuf.Find("ReduceBtn").gameObject.SetActive(false);
-                    Second_EntityShopVriSuf.Find("ReduceBtn1").gameObject.SetActive(true);
+                    Second_EntityShop.Find("AddBtn").gameObject.SetActive(false);
+                    Second_EntityShop.Find("AddBtn1").gameObject.SetActive(true);
+                    Second_EntityShop.Find("ReduceBtn").gameObject.SetActive(false);
+                    Second_EntityShop.Find("ReduceBtn1").gameObject.SetActive(true);
                 }
             }
 
@@ -154,181 +154,181 @@ namespace BririBex
             // checked in order: remaining sale countdown, then too little currency, then out of
             // stock, then active sale timer, then normal. This overrides any visibility set
             // earlier in the PrizeVirtual "0" block. With forceGoldPay both currency checks
-            // compare MyBeanVriSuf.
+            // compare MyBean.
             if (forceGoldPay)
             {
                 if (msg.SalesRemainingTimer != "0")
                 {
-                    Second_LimitVriSuf.gameObject.SetActive(true);
-                    Second_SalsVriSuf.gameObject.SetActive(false);
-                    Second_NormalVriSuf.gameObject.SetActive(false);
-                    Second_LimitVriSuf.Find("text").GetComponent<UILabel>().text = Prog_ChangeTheMinutesToDay(msg.SalesRemainingTimer, string.Empty, string.Empty) + RALREVANTextManager.Instance.GetByID("120026");//倒计时结束上架
+                    Second_Limit.gameObject.SetActive(true);
+                    Second_Sals.gameObject.SetActive(false);
+                    Second_Normal.gameObject.SetActive(false);
+                    Second_Limit.Find("text").GetComponent<UILabel>().text = Prog_ChangeTheMinutesToDay(msg.SalesRemainingTimer, string.Empty, string.Empty) + RALREVANTextManager.Instance.GetByID("120026");//倒计时结束上架
                 }
-                else if (playerVriSuf.MyBeanVriSuf < PScore && !msg.PrizeVirtual.Equals("8"))
+                else if (player.MyBean < PScore && !msg.PrizeVirtual.Equals("8"))
                 {
-                    Second_LimitVriSuf.gameObject.SetActive(true);
-                    Second_SalsVriSuf.gameObject.SetActive(false);
-                    Second_NormalVriSuf.gameObject.SetActive(false);
-                    Second_EntityShopVriSuf.Find("AddBtn").gameObject.SetActive(false);
-                    Second_EntityShopVriSuf.Find("AddBtn1").gameObject.SetActive(true);
-                    Second_EntityShopVriSuf.Find("ReduceBtn").gameObject.SetActive(false);
-                    Second_EntityShopVriSuf.Find("ReduceBtn1").gameObject.SetActive(true);
-                    Second_LimitVriSuf.Find("text").GetComponent<UILabel>().text = "快乐豆不足";
+                    Second_Limit.gameObject.SetActive(true);
+                    Second_Sals.gameObject.SetActive(false);
+                    Second_Normal.gameObject.SetActive(false);
+                    Second_EntityShop.Find("AddBtn").gameObject.SetActive(false);
+                    Second_EntityShop.Find("AddBtn1").gameObject.SetActive(true);
+                    Second_EntityShop.Find("ReduceBtn").gameObject.SetActive(false);
+                    Second_EntityShop.Find("ReduceBtn1").gameObject.SetActive(true);
+                    Second_Limit.Find("text").GetComponent<UILabel>().text = "快乐豆不足";
                 }
-                else if (playerVriSuf.MyBeanVriSuf < PScore && msg.PrizeVirtual.Equals("8"))
+                else if (player.MyBean < PScore && msg.PrizeVirtual.Equals("8"))
                 {
-                    Second_LimitVriSuf.gameObject.SetActive(true);
-                    Second_SalsVriSuf.gameObject.SetActive(false);
-                    Second_NormalVriSuf.gameObject.SetActive(false);
-                    Second_EntityShopVriSuf.Find("AddBtn").gameObject.SetActive(false);
-                    Second_EntityShopVriSuf.Find("AddBtn1").gameObject.SetActive(true);
-                    Second_EntityShopVriSuf.Find("ReduceBtn").gameObject.SetActive(false);
-                    Second_EntityShopVriSuf.Find("ReduceBtn1").gameObject.SetActive(true);
-                    Second_LimitVriSuf.Find("text").GetComponent<UILabel>().text = "快乐豆不足";
+                    Second_Limit.gameObject.SetActive(true);
+                    Second_Sals.gameObject.SetActive(false);
+                    Second_Normal.gameObject.SetActive(false);
+                    Second_EntityShop.Find("AddBtn").gameObject.SetActive(false);
+                    Second_EntityShop.Find("AddBtn1").gameObject.SetActive(true);
+                    Second_EntityShop.Find("ReduceBtn").gameObject.SetActive(false);
+                    Second_EntityShop.Find("ReduceBtn1").gameObject.SetActive(true);
+                    Second_Limit.Find("text").GetComponent<UILabel>().text = "快乐豆不足";
                 }
                 else if (int.Parse(msg.Inventory) < 1)
                 {
-                    Second_LimitVriSuf.gameObject.SetActive(true);
-                    Second_SalsVriSuf.gameObject.SetActive(false);
-                    Second_NormalVriSuf.gameObject.SetActive(false);
+                    Second_Limit.gameObject.SetActive(true);
+                    Second_Sals.gameObject.SetActive(false);
+                    Second_Normal.gameObject.SetActive(false);
                     string chkTx = RALREVANTextManager.Instance.GetByID("120032");//暂时缺货
                     if (msg.PrizeVirtual.Equals("8"))
                         chkTx = RALREVANTextManager.Instance.GetByID("120217");//快乐豆不足
-                    Second_LimitVriSuf.Find("text").GetComponent<UILabel>().text = chkTx;
+                    Second_Limit.Find("text").GetComponent<UILabel>().text = chkTx;
                 }
                 else if (int.Parse(msg.SalesTimer) > 0)
                 {
-                    Second_LimitVriSuf.gameObject.SetActive(false);
-                    Second_SalsVriSuf.gameObject.SetActive(true);
-                    Second_NormalVriSuf.gameObject.SetActive(false);
+                    Second_Limit.gameObject.SetActive(false);
+                    Second_Sals.gameObject.SetActive(true);
+                    Second_Normal.gameObject.SetActive(false);
                 }
                 else
                 {
-                    Second_LimitVriSuf.gameObject.SetActive(false);
-                    Second_SalsVriSuf.gameObject.SetActive(false);
-                    Second_NormalVriSuf.gameObject.SetActive(true);
+                    Second_Limit.gameObject.SetActive(false);
+                    Second_Sals.gameObject.SetActive(false);
+                    Second_Normal.gameObject.SetActive(true);
                 }
             }
             else
             {
                 // Without forceGoldPay, items whose PrizeVirtual is not "8" are checked against
-                // PangXieVriSuf. Items with "8" are still checked against MyBeanVriSuf.
+                // PangXie. Items with "8" are still checked against MyBean.
                 if (msg.SalesRemainingTimer != "0")
                 {
-                    Second_LimitVriSuf.gameObject.SetActive(true);
-                    Second_SalsVriSuf.gameObject.SetActive(false);
-                    Second_NormalVriSuf.gameObject.SetActive(false);
-                    Second_LimitVriSuf.Find("text").GetComponent<UILabel>().text = Prog_ChangeTheMinutesToDay(msg.SalesRemainingTimer, string.Empty, string.Empty) + RALREVANTextManager.Instance.GetByID("120026");//倒计时结束上架
+                    Second_Limit.gameObject.SetActive(true);
+                    Second_Sals.gameObject.SetActive(false);
+                    Second_Normal.gameObject.SetActive(false);
+                    Second_Limit.Find("text").GetComponent<UILabel>().text = Prog_ChangeTheMinutesToDay(msg.SalesRemainingTimer, string.Empty, string.Empty) + RALREVANTextManager.Instance.GetByID("120026");//倒计时结束上架
                 }
-                else if (playerVriSuf.PangXieVriSuf < PScore && !msg.PrizeVirtual.Equals("8"))
+                else if (player.PangXie < PScore && !msg.PrizeVirtual.Equals("8"))
                 {
-                    Second_LimitVriSuf.gameObject.SetActive(true);
-                    Second_SalsVriSuf.gameObject.SetActive(false);
-                    Second_NormalVriSuf.gameObject.SetActive(false);
-                    Second_EntityShopVriSuf.Find("AddBtn").gameObject.SetActive(false);
-                    Second_EntityShopVriSuf.Find("AddBtn1").gameObject.SetActive(true);
-                    Second_EntityShopVriSuf.Find("ReduceBtn").gameObject.SetActive(false);
-                    Second_EntityShopVriSuf.Find("ReduceBtn1").gameObject.SetActive(true);
-                    Second_LimitVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120029");//螃蟹币不足
+                    Second_Limit.gameObject.SetActive(true);
+                    Second_Sals.gameObject.SetActive(false);
+                    Second_Normal.gameObject.SetActive(false);
+                    Second_EntityShop.Find("AddBtn").gameObject.SetActive(false);
+                    Second_EntityShop.Find("AddBtn1").gameObject.SetActive(true);
+                    Second_EntityShop.Find("ReduceBtn").gameObject.SetActive(false);
+                    Second_EntityShop.Find("ReduceBtn1").gameObject.SetActive(true);
+                    Second_Limit.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120029");//螃蟹币不足
                 }
-                else if (playerVriSuf.MyBeanVriSuf < PScore && msg.PrizeVirtual.Equals("8"))
+                else if (player.MyBean < PScore && msg.PrizeVirtual.Equals("8"))
                 {
-                    Second_LimitVriSuf.gameObject.SetActive(true);
-                    Second_SalsVriSuf.gameObject.SetActive(false);
-                    Second_NormalVriSuf.gameObject.SetActive(false);
-                    Second_EntityShopVriSuf.Find("AddBtn").gameObject.SetActive(false);
-                    Second_EntityShopVriSuf.Find("AddBtn1").gameObject.SetActive(true);
-                    Second_EntityShopVriSuf.Find("ReduceBtn").gameObject.SetActive(false);
-                    Second_EntityShopVriSuf.Find("ReduceBtn1").gameObject.SetActive(true);
-                    Second_LimitVriSuf.Find("text").GetComponent<UILabel>().text = "快乐豆不足";
+                    Second_Limit.gameObject.SetActive(true);
+                    Second_Sals.gameObject.SetActive(false);
+                    Second_Normal.gameObject.SetActive(false);
+                    Second_EntityShop.Find("AddBtn").gameObject.SetActive(false);
+                    Second_EntityShop.Find("AddBtn1").gameObject.SetActive(true);
+                    Second_EntityShop.Find("ReduceBtn").gameObject.SetActive(false);
+                    Second_EntityShop.Find("ReduceBtn1").gameObject.SetActive(true);
+                    Second_Limit.Find("text").GetComponent<UILabel>().text = "快乐豆不足";
                 }
                 else if (int.Parse(msg.Inventory) < 1)
                 {
-                    Second_LimitVriSuf.gameObject.SetActive(true);
-                    Second_SalsVriSuf.gameObject.SetActive(false);
-                    Second_NormalVriSuf.gameObject.SetActive(false);
+                    Second_Limit.gameObject.SetActive(true);
+                    Second_Sals.gameObject.SetActive(false);
+                    Second_Normal.gameObject.SetActive(false);
                     string chkTx = RALREVANTextManager.Instance.GetByID("120032");//暂时缺货
                     if (msg.PrizeVirtual.Equals("8"))
                         chkTx = RALREVANTextManager.Instance.GetByID("120217");//快乐豆不足
-                    Second_LimitVriSuf.Find("text").GetComponent<UILabel>().text = chkTx;
+                    Second_Limit.Find("text").GetComponent<UILabel>().text = chkTx;
                 }
                 else if (int.Parse(msg.SalesTimer) > 0)
                 {
-                    Second_LimitVriSuf.gameObject.SetActive(false);
-                    Second_SalsVriSuf.gameObject.SetActive(true);
-                    Second_NormalVriSuf.gameObject.SetActive(false);
+                    Second_Limit.gameObject.SetActive(false);
+                    Second_Sals.gameObject.SetActive(true);
+                    Second_Normal.gameObject.SetActive(false);
                 }
                 else
                 {
-                    Second_LimitVriSuf.gameObject.SetActive(false);
-                    Second_SalsVriSuf.gameObject.SetActive(false);
-                    Second_NormalVriSuf.gameObject.SetActive(true);
+                    Second_Limit.gameObject.SetActive(false);
+                    Second_Sals.gameObject.SetActive(false);
+                    Second_Normal.gameObject.SetActive(true);
                 }
             }
 
-            Second_SalstitelVriSuf.gameObject.SetActive(false);
-            Second_PreferentialInfoVriSuf.Find("text/text1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("260009");
+            Second_Salstitel.gameObject.SetActive(false);
+            Second_PreferentialInfo.Find("text/text1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("260009");
             // PrizeType values not listed here skip every case, so the icon and price widgets keep
             // the state from the previous item shown.
             switch (msg.PrizeType)//惯有
             {
                 case "0":
                     {
-                        Second_SalesIconVriSuf.Find("text").gameObject.SetActive(false);
-                        Second_SalesIconVriSuf.Find("Icon").gameObject.SetActive(false);
-                        Second_SalesIconVriSuf.Find("Icon1").gameObject.SetActive(false);
-                        Second_PreferentialInfoVriSuf.gameObject.SetActive(false);
-                        Second_EntityShopVriSuf.Find("Inventory").gameObject.SetActive(false);
-                        Second_EntityShopVriSuf.Find("Inventory1").gameObject.SetActive(true);
-                        Second_PriceVriSuf.gameObject.SetActive(true);
+                        Second_SalesIcon.Find("text").gameObject.SetActive(false);
+                        Second_SalesIcon.Find("Icon").gameObject.SetActive(false);
+                        Second_SalesIcon.Find("Icon1").gameObject.SetActive(false);
+                        Second_PreferentialInfo.gameObject.SetActive(false);
+                        Second_EntityShop.Find("Inventory").gameObject.SetActive(false);
+                        Second_EntityShop.Find("Inventory1").gameObject.SetActive(true);
+                        Second_Price.gameObject.SetActive(true);
                         break;
                     }
                 case "1":
                     {
-                        Second_SalesIconVriSuf.Find("Icon1").gameObject.SetActive(true);
-                        Second_SalesIconVriSuf.Find("Icon1").GetComponent<UISprite>().spriteName = "新";
-                        Second_SalesIconVriSuf.Find("text").gameObject.SetActive(false);
-                        Second_SalesIconVriSuf.Find("Icon").gameObject.SetActive(false);
-                        Second_PreferentialInfoVriSuf.gameObject.SetActive(false);
-                        Second_EntityShopVriSuf.Find("Inventory").gameObject.SetActive(false);
-                        Second_EntityShopVriSuf.Find("Inventory1").gameObject.SetActive(true);
-                        Second_PriceVriSuf.gameObject.SetActive(true);
+                        Second_SalesIcon.Find("Icon1").gameObject.SetActive(true);
+                        Second_SalesIcon.Find("Icon1").GetComponent<UISprite>().spriteName = "新";
+                        Second_SalesIcon.Find("text").gameObject.SetActive(false);
+                        Second_SalesIcon.Find("Icon").gameObject.SetActive(false);
+                        Second_PreferentialInfo.gameObject.SetActive(false);
+                        Second_EntityShop.Find("Inventory").gameObject.SetActive(false);
+                        Second_EntityShop.Find("Inventory1").gameObject.SetActive(true);
+                        Second_Price.gameObject.SetActive(true);
                         break;
                     }
                 case "2":
                     {
-                        Second_SalesIconVriSuf.Find("Icon1").gameObject.SetActive(true);
-                        Second_SalesIconVriSuf.Find("Icon1").GetComponent<UISprite>().spriteName = "荐";
-                        Second_SalesIconVriSuf.Find("text").gameObject.SetActive(false);
-                        Second_SalesIconVriSuf.Find("Icon").gameObject.SetActive(false);
-                        Second_PreferentialInfoVriSuf.gameObject.SetActive(false);
-                        Second_EntityShopVriSuf.Find("Inventory").gameObject.SetActive(false);
-                        Second_EntityShopVriSuf.Find("Inventory1").gameObject.SetActive(true);
-                        Second_PriceVriSuf.gameObject.SetActive(true);
+                        Second_SalesIcon.Find("Icon1").gameObject.SetActive(true);
+                        Second_SalesIcon.Find("Icon1").GetComponent<UISprite>().spriteName = "荐";
+                        Second_SalesIcon.Find("text").gameObject.SetActive(false);
+                        Second_SalesIcon.Find("Icon").gameObject.SetActive(false);
+                        Second_PreferentialInfo.gameObject.SetActive(false);
+                        Second_EntityShop.Find("Inventory").gameObject.SetActive(false);
+                        Second_EntityShop.Find("Inventory1").gameObject.SetActive(true);
+                        Second_Price.gameObject.SetActive(true);
                         break;
                     }
                 case "3":
                     {
-                        Second_SalesIconVriSuf.Find("Icon1").gameObject.SetActive(true);
-                        Second_SalesIconVriSuf.Find("Icon1").GetComponent<UISprite>().spriteName = "里-折";
-                        Second_SalesIconVriSuf.Find("text").gameObject.SetActive(true);
-                        Second_SalesIconVriSuf.Find("Icon").gameObject.SetActive(true);
-                        Second_SalstitelVriSuf.gameObject.SetActive(true);
+                        Second_SalesIcon.Find("Icon1").gameObject.SetActive(true);
+                        Second_SalesIcon.Find("Icon1").GetComponent<UISprite>().spriteName = "里-折";
+                        Second_SalesIcon.Find("text").gameObject.SetActive(true);
+                        Second_SalesIcon.Find("Icon").gameObject.SetActive(true);
+                        Second_Salstitel.gameObject.SetActive(true);
                         // SalesTimer is passed to Prog_ChangeTheMinutesToDay with white colour
                         // tags for both parts.
-                        Second_SalstitelVriSuf.Find("text").GetComponent<UILabel>().text = Prog_ChangeTheMinutesToDay(msg.SalesTimer, "[ffffff]", "[ffffff]");
-                        Second_EntityShopVriSuf.Find("Inventory").gameObject.SetActive(true);
-                        Second_EntityShopVriSuf.Find("Inventory1").gameObject.SetActive(false);
+                        Second_Salstitel.Find("text").GetComponent<UILabel>().text = Prog_ChangeTheMinutesToDay(msg.SalesTimer, "[ffffff]", "[ffffff]");
+                        Second_EntityShop.Find("Inventory").gameObject.SetActive(true);
+                        Second_EntityShop.Find("Inventory1").gameObject.SetActive(false);
 
                         double post = double.Parse(msg.SalesValue);
                         double prepost = double.Parse(msg.PrizeValue);
 
-                        Second_PreferentialInfoVriSuf.gameObject.SetActive(true);
-                        Second_PreferentialInfoVriSuf.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(post));
-                        Second_PreferentialInfoVriSuf.Find("text1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120021", "[s][333333]" + SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(prepost)) + RALREVANTextManager.Instance.GetByID("120018"));
-                        Second_PriceVriSuf.gameObject.SetActive(false);
+                        Second_PreferentialInfo.gameObject.SetActive(true);
+                        Second_PreferentialInfo.Find("text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(post));
+                        Second_PreferentialInfo.Find("text1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120021", "[s][333333]" + SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(prepost)) + RALREVANTextManager.Instance.GetByID("120018"));
+                        Second_Price.gameObject.SetActive(false);
                         //折扣数计算
-                        Second_SalesIconVriSuf.Find("text").GetComponent<UILabel>().text = ((post / prepost) * 10).ToString("0.0");
+                        Second_SalesIcon.Find("text").GetComponent<UILabel>().text = ((post / prepost) * 10).ToString("0.0");
                         break;
                     }
             }
@@ -347,10 +347,10 @@ namespace BririBex
             {
                 if (imgstr[i] != "-")
                 {
-                    GameObject image = GameObject.Instantiate(Second_ImageVriSuf.gameObject) as GameObject;
+                    GameObject image = GameObject.Instantiate(Second_Image.gameObject) as GameObject;
                     // Setting the parent keeps the world transform, so the local position and
                     // scale are reset after it.
-                    image.transform.parent = Second_TableVriSuf;
+                    image.transform.parent = Second_Table;
                     image.name = i.ToString();
                     image.transform.localPosition = Vector3.zero;
                     image.transform.localScale = Vector3.one;
@@ -369,23 +369,23 @@ namespace BririBex
                     {
                         suffix = ".png";
                     }
-                    image.transform.Find("Icon").gameObject.GetComponent<UITexture>().mainTexture = this.loadingVriSuf;
-                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(image.transform.Find("Icon").gameObject, msg.url + msg.PrizeID + "/b_" + i + suffix, loadtype);
+                    image.transform.Find("Icon").gameObject.GetComponent<UITexture>().mainTexture = this.loading;
+                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(image.transform.Find("Icon").gameObject, msg.url + msg.PrizeID + "/b_" + i + suffix, loadtype);
 
                     // Tracked so Prog_DsstoryBImageList can remove these clones the next time the
                     // page is filled.
-                    BImageListVriSuf.Add(image);
+                    BImageList.Add(image);
                 }
             }
             //有位置上的修改，所以手动reposition
-            Second_TableVriSuf.GetComponent<UITable>().repositionNow = true;
+            Second_Table.GetComponent<UITable>().repositionNow = true;
 
             // The progress bar restarts at zero before the icon coroutine runs.
-            Second_ProgressBarVriSuf.GetComponent<UIProgressBar>().value = 0.0f;
-            Main.instance.StartCoroutine(Prog_SnapIcon(Second_SalesIconVriSuf.Find("Icon1")));
+            Second_ProgressBar.GetComponent<UIProgressBar>().value = 0.0f;
+            Main.instance.StartCoroutine(Prog_SnapIcon(Second_SalesIcon.Find("Icon1")));
 
-            Second_NameVriSuf.GetComponent<UILabel>().text = "[333333]" + msg.PrizeName;
-            Second_NoteVriSuf.GetComponent<UILabel>().text = msg.Note;
+            Second_Name.GetComponent<UILabel>().text = "[333333]" + msg.PrizeName;
+            Second_Note.GetComponent<UILabel>().text = msg.Note;
 
             //供应商
             string ids = msg.SupplierID;
@@ -393,18 +393,18 @@ namespace BririBex
             // gives "120212". Longer IDs are used as they are.
             if (ids.Length < 2)
                 ids = "0" + ids;
-            Second_SupplierVriSuf.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("1202" + ids);
+            Second_Supplier.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("1202" + ids);
 
             //物品限量说明
-            Second_FrequencyVriSuf.Find("text").GetComponent<UILabel>().text = msg.Frequency;
+            Second_Frequency.Find("text").GetComponent<UILabel>().text = msg.Frequency;
             // The limit description is hidden for PrizeVirtual "0" even when Frequency has text.
             if (msg.Frequency == string.Empty || msg.PrizeVirtual == "0")
             {
-                Second_FrequencyVriSuf.gameObject.SetActive(false);
+                Second_Frequency.gameObject.SetActive(false);
             }
             else
             {
-                Second_FrequencyVriSuf.gameObject.SetActive(true);
+                Second_Frequency.gameObject.SetActive(true);
             }
 
             // When isFlick is set, the close button goes back to the lobby. With forceGoldPay it
@@ -412,7 +412,7 @@ namespace BririBex
             if (RALREVANMallPController.isFlick)
             {
                 SetSecondUIBackoff(false);
-                RALREVANInputMng.instance.Add(Second_CloseBtnVriSuf.gameObject, Prog_BackOff_LobbyPanel);
+                RALREVANInputMng.instance.Add(Second_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
             }
             else
             {
@@ -420,7 +420,7 @@ namespace BririBex
             }
             if (forceGoldPay)
             {
-                RALREVANInputMng.instance.Add(Second_CloseBtnVriSuf.gameObject, Prog_BackOff_LobbyPanel);//不闪购的返回到商店列表界面
+                RALREVANInputMng.instance.Add(Second_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);//不闪购的返回到商店列表界面
             }
             //数据保存
             Prog_SetOrderInformation();
@@ -432,32 +432,32 @@ namespace BririBex
         /// </summary>
         void Prog_SetOrderInformation()
         {
-            RALREVANMallPController.goodsexchange.id = _currdetailVriSuf.PrizeID;
-            RALREVANMallPController.goodsexchange.style = _currdetailVriSuf.PrizeVirtual;
+            RALREVANMallPController.goodsexchange.id = _currdetail.PrizeID;
+            RALREVANMallPController.goodsexchange.style = _currdetail.PrizeVirtual;
             RALREVANMallPController.goodsexchange.num = "1";
-            if (int.Parse(_currdetailVriSuf.SalesValue) > 0)
+            if (int.Parse(_currdetail.SalesValue) > 0)
             {
-                RALREVANMallPController.goodsexchange.prizevalue = _currdetailVriSuf.SalesValue;
+                RALREVANMallPController.goodsexchange.prizevalue = _currdetail.SalesValue;
             }
             else
             {
-                RALREVANMallPController.goodsexchange.prizevalue = _currdetailVriSuf.PrizeValue;
+                RALREVANMallPController.goodsexchange.prizevalue = _currdetail.PrizeValue;
             }
         }
 
         /// <summary>
         /// Fills the fixed detail slots from DImageVersion, using the same entry format as the B
-        /// images but with "d_" URLs. DImageListVriSuf needs at least as many entries as there are
+        /// images but with "d_" URLs. DImageList needs at least as many entries as there are
         /// ':'-separated parts, or the index goes out of range.
         /// </summary>
         void Prog_InitGraphicDetailsUI()
         {
-            string[] imgstr = _currdetailVriSuf.DImageVersion.Split(new char[] { ':' });
+            string[] imgstr = _currdetail.DImageVersion.Split(new char[] { ':' });
             int hasImgCount = 0;
             GameObject centerItem = null;
             for (int i = 0; i < imgstr.Length; i++)
             {
-                ((Transform)DImageListVriSuf[i]).Find("Icon").gameObject.GetComponent<UITexture>().mainTexture = this.loadingVriSuf;
+                ((Transform)DImageList[i]).Find("Icon").gameObject.GetComponent<UITexture>().mainTexture = this.loading;
                 if (imgstr[i] != "-")
                 {
                     string suffix = string.Empty;
@@ -474,23 +474,23 @@ namespace BririBex
                     {
                         suffix = ".png";
                     }
-                    string urlpath = _currdetailVriSuf.url + _currdetailVriSuf.PrizeID + "/d_" + i + suffix;
+                    string urlpath = _currdetail.url + _currdetail.PrizeID + "/d_" + i + suffix;
 
-                    ((Transform)DImageListVriSuf[i]).gameObject.SetActive(true);
-                    ((Transform)DImageListVriSuf[i]).Find("Icon").gameObject.GetComponent<UITexture>().mainTexture = this.loadingVriSuf;
+                    ((Transform)DImageList[i]).gameObject.SetActive(true);
+                    ((Transform)DImageList[i]).Find("Icon").gameObject.GetComponent<UITexture>().mainTexture = this.loading;
 
-                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(((Transform)DImageListVriSuf[i]).Find("Icon").gameObject, urlpath, loadtype);
+                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(((Transform)DImageList[i]).Find("Icon").gameObject, urlpath, loadtype);
                     // The first slot that has a picture becomes centerItem.
                     if (hasImgCount == 0)
                     {
-                        centerItem = ((Transform)DImageListVriSuf[i]).gameObject;
+                        centerItem = ((Transform)DImageList[i]).gameObject;
                     }
                     hasImgCount++;
                 }
                 else
                 {
-                    ((Transform)DImageListVriSuf[i]).gameObject.SetActive(false);
-                    ((Transform)DImageListVriSuf[i]).Find("Icon").gameObject.GetComponent<UITexture>().mainTexture = this.loadingVriSuf;
+                    ((Transform)DImageList[i]).gameObject.SetActive(false);
+                    ((Transform)DImageList[i]).Find("Icon").gameObject.GetComponent<UITexture>().mainTexture = this.loading;
                 }
             }
 
@@ -510,8 +510,8 @@ namespace BririBex
 
             // Scroll position is reset before the grid repositions so a new item starts at its
             // first picture.
-            GraphicDetailsPanelVriSuf.Find("PCItemScrollView").GetComponent<UIScrollView>().ResetPosition();
-            GraphicDetails_TableVriSuf.GetComponent<UIGrid>().repositionNow = true;
+            GraphicDetailsPanel.Find("PCItemScrollView").GetComponent<UIScrollView>().ResetPosition();
+            GraphicDetails_Table.GetComponent<UIGrid>().repositionNow = true;
         }
 
         /// <summary>
@@ -526,7 +526,7 @@ namespace BririBex
             }
 
             //进度条动态赋值
-            Main.instance.StartCoroutine(Prog_SnapIcon(Second_SalesIconVriSuf.Find("Icon1")));
+            Main.instance.StartCoroutine(Prog_SnapIcon(Second_SalesIcon.Find("Icon1")));
         }
 
         /// <summary>
@@ -535,40 +535,40 @@ namespace BririBex
         /// </summary>
         void Prog_InitNewAddressUI()
         {
-            NewAddress_NameInputVriSuf.Find("error").gameObject.SetActive(false);
-            NewAddress_PhoneInputVriSuf.Find("error").gameObject.SetActive(false);
-            NewAddress_AddressInputVriSuf.Find("error").gameObject.SetActive(false);
+            NewAddress_NameInput.Find("error").gameObject.SetActive(false);
+            NewAddress_PhoneInput.Find("error").gameObject.SetActive(false);
+            NewAddress_AddressInput.Find("error").gameObject.SetActive(false);
 
-            addressproxyVriSuf = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
+            addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
 
-            Dictionary<string, RALREVANAddressInfo> provinces = addressproxyVriSuf.Provinces;
+            Dictionary<string, RALREVANAddressInfo> provinces = addressproxy.Provinces;
             List<string> provincesselections = new List<string>();
             List<string> provincevalues = new List<string>();
             // Names and IDs are added in the same loop, so index k in one list matches index k in
             // the other. Their order follows the dictionary's enumeration.
             foreach (RALREVANAddressInfo addressinfo in provinces.Values)
             {
-                provincesselections.Add(addressinfo.NameVriSuf);
-                provincevalues.Add(addressinfo.IDVriSuf);
+                provincesselections.Add(addressinfo.Name);
+                provincevalues.Add(addressinfo.ID);
             }
 
             //地区
-            NewAddress_RegionInputVriSuf.GetComponent<UIInput>().value = string.Empty;
+            NewAddress_RegionInput.GetComponent<UIInput>().value = string.Empty;
             //姓名
-            NewAddress_NameInputVriSuf.GetComponent<UIInput>().value = string.Empty;
+            NewAddress_NameInput.GetComponent<UIInput>().value = string.Empty;
             //手机号
-            playerproxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            playerVriSuf = playerproxyVriSuf.MyInfo;
+            playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            player = playerproxy.MyInfo;
 
-            NewAddress_PhoneInputVriSuf.GetComponent<UIInput>().value = playerVriSuf.PhoneVriSuf;
+            NewAddress_PhoneInput.GetComponent<UIInput>().value = player.Phone;
             //详细地址
-            NewAddress_AddressInputVriSuf.GetComponent<UIInput>().value = string.Empty;
+            NewAddress_AddressInput.GetComponent<UIInput>().value = string.Empty;
             //绑定省份id
-            NewAddress_ProvincesListVriSuf.GetComponent<UIPopupList>().items = provincesselections;
+            NewAddress_ProvincesList.GetComponent<UIPopupList>().items = provincesselections;
             // Selects the first province by default. This needs at least one province, or indexing
             // [0] throws.
-            NewAddress_ProvincesListVriSuf.Find("id").GetComponent<UILabel>().text = provincevalues[0];
-            NewAddress_ProvincesListVriSuf.GetComponent<UIPopupList>().value = provincesselections[0];
+            NewAddress_ProvincesList.Find("id").GetComponent<UILabel>().text = provincevalues[0];
+            NewAddress_ProvincesList.GetComponent<UIPopupList>().value = provincesselections[0];
         }
     }
 }

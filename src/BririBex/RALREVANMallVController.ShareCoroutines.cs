@@ -11,7 +11,7 @@ namespace BririBex
         /// </summary>
         private byte[] Prog_GetSharePng()
         {
-            UITexture texture = SharePageToWeiChatPanelVriSuf.Find("TopBorder/iconbk/ShareTexture").GetComponent<UITexture>();
+            UITexture texture = SharePageToWeiChatPanel.Find("TopBorder/iconbk/ShareTexture").GetComponent<UITexture>();
             Texture2D tex = texture.mainTexture as Texture2D;
             return tex != null ? tex.EncodeToPNG() : new byte[0];
         }

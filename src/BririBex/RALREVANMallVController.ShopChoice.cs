@@ -24,26 +24,26 @@ namespace BririBex
 		public void Prog_ShowChoiceAreaList1Page(string msg)
         {
             // In award mode the back button is hidden and the close button returns to the lobby.
-            // Otherwise back depends on nearshopVriSuf. With 1 it returns to the recent-shop page.
+            // Otherwise back depends on nearshop. With 1 it returns to the recent-shop page.
             // With 0 it returns to the second panel, and the same action also runs when the
             // button's tween finishes. Other values register no back action.
             if (RALREVANMallPController.isAward)
             {
-                ChoiceAreaList1Page_BackVriSuf.gameObject.SetActive(false);
-                RALREVANInputMng.instance.Add(ChoiceAreaList1Page_CloseVriSuf.gameObject, Prog_BackOff_LobbyPanel);
+                ChoiceAreaList1Page_Back.gameObject.SetActive(false);
+                RALREVANInputMng.instance.Add(ChoiceAreaList1Page_Close.gameObject, Prog_BackOff_LobbyPanel);
             }
             else
             {
-                ChoiceAreaList1Page_BackVriSuf.gameObject.SetActive(true);
-                if (nearshopVriSuf == 1)
+                ChoiceAreaList1Page_Back.gameObject.SetActive(true);
+                if (nearshop == 1)
                 {
-                    RALREVANInputMng.instance.Add(ChoiceAreaList1Page_BackVriSuf.gameObject, Prog_BackOfChoiceLatelyShopPage);
+                    RALREVANInputMng.instance.Add(ChoiceAreaList1Page_Back.gameObject, Prog_BackOfChoiceLatelyShopPage);
                 }
-                if (nearshopVriSuf == 0)
+                if (nearshop == 0)
                 {
-                    RALREVANInputMng.instance.Add(ChoiceAreaList1Page_BackVriSuf.gameObject, Prog_BackOff_SecondPanel);
-                    EffectButtonEvent.Get(ChoiceAreaList1Page_BackVriSuf.gameObject).SetTarget(ChoiceAreaList1Page_BackVriSuf.gameObject);
-                    EffectButtonEvent.Get(ChoiceAreaList1Page_BackVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_SecondPanel);
+                    RALREVANInputMng.instance.Add(ChoiceAreaList1Page_Back.gameObject, Prog_BackOff_SecondPanel);
+                    EffectButtonEvent.Get(ChoiceAreaList1Page_Back.gameObject).SetTarget(ChoiceAreaList1Page_Back.gameObject);
+                    EffectButtonEvent.Get(ChoiceAreaList1Page_Back.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_SecondPanel);
                 }
             }
             // The panel is shown before the list is built, so the rows are filled while the panel
@@ -116,9 +116,9 @@ namespace BririBex
             // and the missing ones are cloned from the hidden template. Otherwise every pooled row
             // is hidden, and only the first value.Count rows are refilled and shown again, so
             // surplus rows stay hidden rather than destroyed.
-            if (nearlist1VriSuf.Count < value.Count)
+            if (nearlist1.Count < value.Count)
             {
-                int ret = nearlist1VriSuf.Count;
+                int ret = nearlist1.Count;
 
                 for (int i = 0; i < value.Count; i++)
                 {
@@ -128,7 +128,7 @@ namespace BririBex
 
                     if (i < ret)
                     {
-                        Transform prefab = nearlist1VriSuf[i];
+                        Transform prefab = nearlist1[i];
                         UIEventListener.Get(prefab.gameObject).onClick = function;
                         prefab.gameObject.SetActive(true);
                         prefab.Find("near").GetComponent<UILabel>().text = strtemp[1];
@@ -136,8 +136,8 @@ namespace BririBex
                     }
                     else
                     {
-                        Transform prefab = GameObject.Instantiate(ChoiceAreaList1PanelVriSuf.Find("Information/Next"));
-						prefab.parent = ChoiceAreaList1PanelVriSuf.Find("ItemScrollView/UITable");
+                        Transform prefab = GameObject.Instantiate(ChoiceAreaList1Panel.Find("Information/Next"));
+						prefab.parent = ChoiceAreaList1Panel.Find("ItemScrollView/UITable");
                         prefab.gameObject.SetActive(true);
                         prefab.localPosition = Vector3.zero;
                         prefab.localScale = Vector3.one;
@@ -164,15 +164,15 @@ namespace BririBex
                         prefab.Find("near").GetComponent<UILabel>().text = strtemp[1];
                         prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
 
-                        nearlist1VriSuf.Add(prefab);
+                        nearlist1.Add(prefab);
                     }
                 }
             }
             else
             {
-                for (int i = 0; i < nearlist1VriSuf.Count; i++)
+                for (int i = 0; i < nearlist1.Count; i++)
                 {
-                    Transform prefab = nearlist1VriSuf[i];
+                    Transform prefab = nearlist1[i];
                     prefab.gameObject.SetActive(false);
                     if (i < value.Count)
                     {
@@ -185,10 +185,10 @@ namespace BririBex
             }
             #endregion
 
-            ChoiceAreaList1PanelVriSuf.Find("ItemScrollView/UITable").GetComponent<UITable>().repositionNow = true;
+            ChoiceAreaList1Panel.Find("ItemScrollView/UITable").GetComponent<UITable>().repositionNow = true;
             // Only this first list resets its scroll position. The later lists only reposition
             // their table.
-            ChoiceAreaList1PanelVriSuf.Find("ItemScrollView").GetComponent<UIScrollView>().ResetPosition();
+            ChoiceAreaList1Panel.Find("ItemScrollView").GetComponent<UIScrollView>().ResetPosition();
         }
 
         public void Prog_CreatNaerList2(string msg, UIEventListener.VoidDelegate function = null)
@@ -198,20 +198,20 @@ namespace BririBex
             // Each page points its back button at the page before it. Area list 2 goes back to
             // area list 1, landmark list 1 goes back to area list 2, and the shop list goes back
             // to landmark list 1.
-            RALREVANInputMng.instance.Add(ChoiceAreaList2Page_BackVriSuf.gameObject, Prog_BackOfChoiceAreaList1Page);
+            RALREVANInputMng.instance.Add(ChoiceAreaList2Page_Back.gameObject, Prog_BackOfChoiceAreaList1Page);
             Prog_ShowChoiceAreaList2Page();
 
             #region  可复用
-            if (nearlist2VriSuf.Count < value.Count)
+            if (nearlist2.Count < value.Count)
             {
-                int ret = nearlist2VriSuf.Count;
+                int ret = nearlist2.Count;
 
                 for (int i = 0; i < value.Count; i++)
                 {
                     string[] strtemp = value[i].Split(',');
                     if (i < ret)
                     {
-                        Transform prefab = nearlist2VriSuf[i];
+                        Transform prefab = nearlist2[i];
                         UIEventListener.Get(prefab.gameObject).onClick = Prog_SelectShopArea;
                         prefab.gameObject.SetActive(true);
                         prefab.Find("near").GetComponent<UILabel>().text = strtemp[1];
@@ -219,8 +219,8 @@ namespace BririBex
                     }
                     else
                     {
-                        Transform prefab = GameObject.Instantiate(ChoiceAreaList2PanelVriSuf.Find("Information/Next"));
-                        prefab.parent = ChoiceAreaList2PanelVriSuf.Find("ItemScrollView/UITable");
+                        Transform prefab = GameObject.Instantiate(ChoiceAreaList2Panel.Find("Information/Next"));
+                        prefab.parent = ChoiceAreaList2Panel.Find("ItemScrollView/UITable");
                         prefab.gameObject.SetActive(true);
                         prefab.localPosition = Vector3.zero;
                         prefab.localScale = Vector3.one;
@@ -243,15 +243,15 @@ namespace BririBex
                         prefab.Find("near").GetComponent<UILabel>().text = strtemp[1];
                         prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
 
-                        nearlist2VriSuf.Add(prefab);
+                        nearlist2.Add(prefab);
                     }
                 }
             }
             else
             {
-                for (int i = 0; i < nearlist2VriSuf.Count; i++)
+                for (int i = 0; i < nearlist2.Count; i++)
                 {
-                    Transform prefab = nearlist2VriSuf[i];
+                    Transform prefab = nearlist2[i];
                     prefab.gameObject.SetActive(false);
                     if (i < value.Count)
                     {
@@ -266,11 +266,11 @@ namespace BririBex
             }
             #endregion
 
-            ChoiceAreaList2PanelVriSuf.Find("ItemScrollView/UITable").GetComponent<UITable>().repositionNow = true;
+            ChoiceAreaList2Panel.Find("ItemScrollView/UITable").GetComponent<UITable>().repositionNow = true;
 
             // The coroutine runs on Main.instance rather than this controller, so it is driven by
             // that object's lifetime. The _view checks inside it guard against the view closing.
-            Main.instance.StartCoroutine(Prog_ItemProgressBar_ProgressBarSetVal(ChoiceAreaList2PanelVriSuf.Find("UiSlider")));
+            Main.instance.StartCoroutine(Prog_ItemProgressBar_ProgressBarSetVal(ChoiceAreaList2Panel.Find("UiSlider")));
         }
 
         /// <summary>
@@ -278,20 +278,20 @@ namespace BririBex
         /// </summary>
         public void Prog_InitChoiceLandMark1(string msg)
         {
-            RALREVANInputMng.instance.Add(ChoicelandmarkList1Panel_BackVriSuf.gameObject, Prog_BackOfChoiceAreaList2Page);
+            RALREVANInputMng.instance.Add(ChoicelandmarkList1Panel_Back.gameObject, Prog_BackOfChoiceAreaList2Page);
 			Prog_ShowChoicelandmarkList1Page();
 
             #region 可复用
             List<string> value = Prog_ChangeArray(msg.Split(';'));
-            if (landmark1VriSuf.Count < value.Count)
+            if (landmark1.Count < value.Count)
             {
-                int ret = landmark1VriSuf.Count;
+                int ret = landmark1.Count;
                 for (int i = 0; i < value.Count; i++)
                 {
                     string[] strtemp = value[i].Split(',');
                     if (i < ret)
                     {
-                        Transform prefab = landmark1VriSuf[i];
+                        Transform prefab = landmark1[i];
                         UIEventListener.Get(prefab.gameObject).onClick = Prog_SelectLandMark;
                         prefab.gameObject.SetActive(true);
 
@@ -300,8 +300,8 @@ namespace BririBex
                     }
                     else
                     {
-                        Transform prefab = GameObject.Instantiate(ChoicelandmarkList1PanelVriSuf.Find("Information/Next"));
-						prefab.parent = ChoicelandmarkList1PanelVriSuf.Find("ItemScrollView/UITable");
+                        Transform prefab = GameObject.Instantiate(ChoicelandmarkList1Panel.Find("Information/Next"));
+						prefab.parent = ChoicelandmarkList1Panel.Find("ItemScrollView/UITable");
                         prefab.localPosition = Vector3.zero;
                         prefab.localScale = Vector3.one;
 
@@ -323,17 +323,17 @@ namespace BririBex
                         prefab.Find("name").GetComponent<UILabel>().text = strtemp[1];
                         prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
 
-                        landmark1VriSuf.Add(prefab);
+                        landmark1.Add(prefab);
                     }
 
-                    ChoicelandmarkList1PanelVriSuf.Find("ItemScrollView/UITable").GetComponent<UITable>().repositionNow = true;
+                    ChoicelandmarkList1Panel.Find("ItemScrollView/UITable").GetComponent<UITable>().repositionNow = true;
                 }
             }
             else
             {
-                for (int i = 0; i < landmark1VriSuf.Count; i++)
+                for (int i = 0; i < landmark1.Count; i++)
                 {
-                    Transform prefab = landmark1VriSuf[i];
+                    Transform prefab = landmark1[i];
                     prefab.gameObject.SetActive(false);
                     if (i < value.Count)
                     {
@@ -347,8 +347,8 @@ namespace BririBex
             }
             #endregion
 
-            ChoicelandmarkList1PanelVriSuf.Find("ItemScrollView/UITable").GetComponent<UITable>().repositionNow = true;
-            Main.instance.StartCoroutine(Prog_ItemProgressBar_ProgressBarSetVal(ChoicelandmarkList1PanelVriSuf.Find("UiSlider")));
+            ChoicelandmarkList1Panel.Find("ItemScrollView/UITable").GetComponent<UITable>().repositionNow = true;
+            Main.instance.StartCoroutine(Prog_ItemProgressBar_ProgressBarSetVal(ChoicelandmarkList1Panel.Find("UiSlider")));
         }
 
 		#endregion
@@ -393,7 +393,7 @@ namespace BririBex
         /// </summary>
         public void Prog_InitChoiceListShop()
         {
-            RALREVANInputMng.instance.Add(ChoiceListShopPage_BackVriSuf.gameObject, Prog_BackOfChoicelandmarkList1Page);
+            RALREVANInputMng.instance.Add(ChoiceListShopPage_Back.gameObject, Prog_BackOfChoicelandmarkList1Page);
 
             // The first two characters of inputvalues are stripped, then the rest is split into
             // one record per shop on '~'. Each record is "id,name,tel,address,pic" and needs all
@@ -408,16 +408,16 @@ namespace BririBex
             }
 
             #region 可复用
-            if (shoplistVriSuf.Count < value.Length)
+            if (shoplist.Count < value.Length)
             {
-                int ret = shoplistVriSuf.Count;
+                int ret = shoplist.Count;
                 for (int i = 0; i < value.Length; i++)
                 {
                     if (i < ret)
                     {
                         //店铺部分
-                        Transform prefab = shoplistVriSuf[i];
-                        prefab.parent = ChoiceListShopPanelVriSuf.Find("ItemScrollView/UITable");
+                        Transform prefab = shoplist[i];
+                        prefab.parent = ChoiceListShopPanel.Find("ItemScrollView/UITable");
                         prefab.gameObject.SetActive(true);
                         prefab.localPosition = Vector3.zero;
                         prefab.localScale = Vector3.one;
@@ -445,7 +445,7 @@ namespace BririBex
 
                         // The loading texture goes in first so the row shows a placeholder until
                         // the web texture replaces it.
-                        prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture = loadingVriSuf;
+                        prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture = loading;
                         // The picture field is "-" for no picture. Otherwise its first character
                         // picks the format, 0 for jpg and 1 for png. Everything from the third
                         // character on is parsed as the width passed to the loader. For example
@@ -470,14 +470,14 @@ namespace BririBex
                             }
                             // The image file is named after the shop id, under hall_img/shop on
                             // the icon path.
-                            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(prefab.Find("icon").gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + strtemp[0] + "." + pic, width);
+                            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(prefab.Find("icon").gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + strtemp[0] + "." + pic, width);
                         }
                     }
                     else
                     {
 
-                        Transform prefab = GameObject.Instantiate(ChoiceListShopPanelVriSuf.Find("Information/item"));
-                        prefab.parent = ChoiceListShopPanelVriSuf.Find("ItemScrollView/UITable");
+                        Transform prefab = GameObject.Instantiate(ChoiceListShopPanel.Find("Information/item"));
+                        prefab.parent = ChoiceListShopPanel.Find("ItemScrollView/UITable");
                         prefab.gameObject.SetActive(true);
                         prefab.localPosition = Vector3.zero;
                         prefab.localScale = Vector3.one;
@@ -501,7 +501,7 @@ namespace BririBex
                         GameObject im = prefab.transform.Find("tel").gameObject;
                         UIEventListener.Get(im).onClick += Prog_CallPhone;
 
-                        prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture = loadingVriSuf;
+                        prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture = loading;
                         if (strtemp[4] != "-")
                         {
                             string pic = string.Empty;
@@ -518,25 +518,25 @@ namespace BririBex
                             {
                                 pic = "png";
                             }
-                            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(prefab.Find("icon").gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + strtemp[0] + "." + pic, width);
+                            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(prefab.Find("icon").gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + strtemp[0] + "." + pic, width);
                         }
                         else
                         {
-                            prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture=loadingVriSuf;
+                            prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture=loading;
                         }
 
                         // The click sits on the "Next" child. Prog_SelectShop reads the shop id
                         // from that child's parent row.
                         UIEventListener.Get(prefab.transform.Find("Next").gameObject).onClick += Prog_SelectShop;
-                        shoplistVriSuf.Add(prefab);
+                        shoplist.Add(prefab);
                     }
                 }
             }
             else
             {
-                for (int i = 0; i < shoplistVriSuf.Count; i++)
+                for (int i = 0; i < shoplist.Count; i++)
                 {
-                    Transform prefab = shoplistVriSuf[i];
+                    Transform prefab = shoplist[i];
                     prefab.gameObject.SetActive(false);
                     if (i < value.Length)
                     {
@@ -551,7 +551,7 @@ namespace BririBex
 
                         prefab.Find("shopid").GetComponent<UILabel>().text = strtemp[0];
 
-                        prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture=loadingVriSuf;
+                        prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture=loading;
                         if (strtemp[4] != "-")
                         {
                             string pic = string.Empty;
@@ -569,11 +569,11 @@ namespace BririBex
                                 pic = "png";
                             }
                             //文件名为店铺ID
-                            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(prefab.Find("icon").gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + strtemp[0] + "." + pic, width);
+                            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(prefab.Find("icon").gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + strtemp[0] + "." + pic, width);
                         }
                         else
                         {
-                            prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture = loadingVriSuf;
+                            prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture = loading;
                         }
 
                         UIEventListener.Get(prefab.transform.Find("Next").gameObject).onClick = Prog_SelectShop;
@@ -583,9 +583,9 @@ namespace BririBex
             }
             #endregion
 
-            ChoiceListShopPanelVriSuf.Find("ItemScrollView/UITable").GetComponent<UITable>().repositionNow = true;
+            ChoiceListShopPanel.Find("ItemScrollView/UITable").GetComponent<UITable>().repositionNow = true;
 
-            Main.instance.StartCoroutine(Prog_ItemProgressBar_ProgressBarSetVal(ChoiceListShopPanelVriSuf.Find("UiSlider")));
+            Main.instance.StartCoroutine(Prog_ItemProgressBar_ProgressBarSetVal(ChoiceListShopPanel.Find("UiSlider")));
         }
 
         /// <summary>
@@ -597,8 +597,8 @@ namespace BririBex
             // the shop list before the callback runs, so the confirm page can return to it.
             if (selectshop != null)
             {
-				Prog_SetBtnNor(EntityShopConfirm_BackVriSuf.gameObject, Prog_BackOfChoiceListShopPage);
-				RALREVANInputMng.instance.Add(EntityShopConfirm_BackVriSuf.gameObject, Prog_BackOfChoiceListShopPage);
+				Prog_SetBtnNor(EntityShopConfirm_Back.gameObject, Prog_BackOfChoiceListShopPage);
+				RALREVANInputMng.instance.Add(EntityShopConfirm_Back.gameObject, Prog_BackOfChoiceListShopPage);
 
                 // The id shown in the row's hidden "shopid" label becomes the exchange's ShopID.
                 string value = go.transform.parent.Find("shopid").GetComponent<UILabel>().text;
@@ -612,12 +612,12 @@ namespace BririBex
         {
             if (selectshop != null)
             {
-				Prog_SetBtnNor(EntityShopConfirm_BackVriSuf.gameObject, Prog_BackOfChoiceLatelyShopPage);
-				RALREVANInputMng.instance.Add(EntityShopConfirm_BackVriSuf.gameObject, Prog_BackOfChoiceLatelyShopPage);
+				Prog_SetBtnNor(EntityShopConfirm_Back.gameObject, Prog_BackOfChoiceLatelyShopPage);
+				RALREVANInputMng.instance.Add(EntityShopConfirm_Back.gameObject, Prog_BackOfChoiceLatelyShopPage);
 
 				// Uses the id last stored by Prog_SelectLately rather than reading it from the
 				// clicked row.
-				string value = shopidVriSuf;
+				string value = shopid;
                 RALREVANMallPController.goodsexchange.ShopID = value;
 
                 selectshop.Invoke();
@@ -638,12 +638,12 @@ namespace BririBex
 
         void Prog_SelectLately(GameObject go)
         {
-            // If the row has no "shopid" child, the exception is swallowed and shopidVriSuf keeps
+            // If the row has no "shopid" child, the exception is swallowed and shopid keeps
             // its previous value.
             try
             {
                 string shopid = go.transform.Find("shopid").GetComponent<UILabel>().text;
-                shopidVriSuf = shopid;
+                this.shopid = shopid;
             }
             catch
             {

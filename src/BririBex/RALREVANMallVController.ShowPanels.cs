@@ -25,45 +25,45 @@ namespace BririBex
         //选择左侧分类按钮
         private void Prog_SelectCategoryBtnEvent(GameObject go)
         {
-            for (int i = 0; i < leftCategoryListVriSuf.Length; i++)
+            for (int i = 0; i < leftCategoryList.Length; i++)
             {
-                if (go.name == leftCategoryListVriSuf[i].name)
+                if (go.name == leftCategoryList[i].name)
                 {
                     // Parsing and then re-printing the name turns "03" into "3" and throws if a
                     // category button's name is not an integer.
-                    categoryVriSuf = int.Parse(go.name).ToString();
-                    leftCategoryListVriSuf[i].GetComponent<UISprite>().spriteName = "红色按钮";
+                    category = int.Parse(go.name).ToString();
+                    leftCategoryList[i].GetComponent<UISprite>().spriteName = "红色按钮";
                 }
                 else
                 {
-                    leftCategoryListVriSuf[i].GetComponent<UISprite>().spriteName = "黄色按钮";
+                    leftCategoryList[i].GetComponent<UISprite>().spriteName = "黄色按钮";
                 }
             }
         }
         //选择排序按钮
         private void Prog_SelectSortingBtnEvent(GameObject go)
         {
-            _bTopSortingPanelOpenVriSuf = false;
-            for (int i = 0; i < topSortingListVriSuf.Length; i++)
+            _bTopSortingPanelOpen = false;
+            for (int i = 0; i < topSortingList.Length; i++)
             {
-                if (go.name == topSortingListVriSuf[i].name)
+                if (go.name == topSortingList[i].name)
                 {
-                    topSortingListVriSuf[i].Find("selecticon").GetComponent<UISprite>().enabled = true;
+                    topSortingList[i].Find("selecticon").GetComponent<UISprite>().enabled = true;
                     // The old colour prefix is stripped before the new one is added, so tags never
                     // pile up when the same button is selected again and again.
-                    string str = Prog_ChangeTheTextcolor(topSortingListVriSuf[i].Find("text").GetComponent<UILabel>().text);
+                    string str = Prog_ChangeTheTextcolor(topSortingList[i].Find("text").GetComponent<UILabel>().text);
                     // Only the selected entry gets the orange tag and a visible icon. Every other
                     // entry is reset to dark text.
-                    topSortingListVriSuf[i].Find("text").GetComponent<UILabel>().text = "[fd4e02]" + str;
+                    topSortingList[i].Find("text").GetComponent<UILabel>().text = "[fd4e02]" + str;
                     // The sort key is the button's GameObject name, so the scene names of the
                     // sorting buttons act as the sort identifiers.
-                    sortingVriSuf = go.name.ToString();
+                    sorting = go.name.ToString();
                 }
                 else
                 {
-                    topSortingListVriSuf[i].Find("selecticon").GetComponent<UISprite>().enabled = false;
-                    string str = Prog_ChangeTheTextcolor(topSortingListVriSuf[i].Find("text").GetComponent<UILabel>().text);
-                    topSortingListVriSuf[i].Find("text").GetComponent<UILabel>().text = "[010101]" + str;
+                    topSortingList[i].Find("selecticon").GetComponent<UISprite>().enabled = false;
+                    string str = Prog_ChangeTheTextcolor(topSortingList[i].Find("text").GetComponent<UILabel>().text);
+                    topSortingList[i].Find("text").GetComponent<UILabel>().text = "[010101]" + str;
                 }
             }
             Prog_SetMain_BlackBG_Close();
@@ -99,10 +99,10 @@ namespace BririBex
         //选择地址按钮
         private void Prog_SelectAddressBtnEvent(GameObject go)
         {
-            if (null != selectaddressVriSuf)
+            if (null != selectaddress)
             {
                 // The address id is read from the "id" child label of the clicked row.
-                selectaddressVriSuf(go.transform.Find("id").GetComponent<UILabel>().text);
+                selectaddress(go.transform.Find("id").GetComponent<UILabel>().text);
             }
         }
         //分钟转天
@@ -169,16 +169,16 @@ namespace BririBex
         {
             string goodsname = go.transform.Find("Describing").GetComponent<UILabel>().text;
             // Two goods are matched by substrings of their displayed description rather than by
-            // ID, and they bypass selectitemVriSuf. Renaming those goods changes which path is
+            // ID, and they bypass selectitem. Renaming those goods changes which path is
             // taken.
             if (goodsname.Contains("螃蟹换钻")) {
                 beantodiamondHandler();
             }else if(goodsname.Contains("螃蟹换豆")){
                 beantocardHandler();
             }
-            else if (null != selectitemVriSuf)
+            else if (null != selectitem)
             {
-                selectitemVriSuf(go.transform.Find("ID").GetComponent<UILabel>().text);
+                selectitem(go.transform.Find("ID").GetComponent<UILabel>().text);
             }
             // Stored for every selection, including the two special goods, after the handler has
             // run.
@@ -187,15 +187,15 @@ namespace BririBex
         //选择订单
         private void Prog_SelectOrdersBtnEvent(GameObject go)
         {
-            if (null != selectorderVriSuf)
+            if (null != selectorder)
             {
                 // The three labels are read from the button's parent row and stored before
-                // selectorderVriSuf fires, so its handler can already see them. They are not stored
+                // selectorder fires, so its handler can already see them. They are not stored
                 // when no handler is subscribed.
                 RALREVANMallPController.expressinfo.PrizeName = go.transform.parent.Find("name").GetComponent<UILabel>().text;
                 RALREVANMallPController.expressinfo.PrizeValue = go.transform.parent.Find("amount").Find("text").GetComponent<UILabel>().text;
                 RALREVANMallPController.expressinfo.OrdersNumber = go.transform.parent.Find("ordernumber").Find("text").GetComponent<UILabel>().text;
-                selectorderVriSuf(go.transform.parent.Find("name").Find("id").GetComponent<UILabel>().text);
+                selectorder(go.transform.parent.Find("name").Find("id").GetComponent<UILabel>().text);
             }
 
         }
@@ -209,11 +209,11 @@ namespace BririBex
         {
             if (_view != null)
             {
-                playerproxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-                playerVriSuf = playerproxyVriSuf.MyInfo;
+                playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+                player = playerproxy.MyInfo;
                 // The proxy is fetched again on each call, so the wallet shows the latest currency
                 // total.
-                Main_WalletVriSuf.Find("text").GetComponent<UILabel>().text = Prog_FN(playerVriSuf.PangXieVriSuf.ToString());           
+                Main_Wallet.Find("text").GetComponent<UILabel>().text = Prog_FN(player.PangXie.ToString());           
                 Prog_SetPanelShow("MainPanel");
             }
         }
@@ -226,26 +226,26 @@ namespace BririBex
             shoplimittimer = 3f;
             if (RALREVANMallPController.exchange)
             {
-                SecondPanelVriSuf.Find("TopBorder/exchange").gameObject.SetActive(true);              
-                SecondPanelVriSuf.Find("TopBorder/Get").gameObject.SetActive(false);
+                SecondPanel.Find("TopBorder/exchange").gameObject.SetActive(true);              
+                SecondPanel.Find("TopBorder/Get").gameObject.SetActive(false);
                 // In exchange mode the back-off controls are set only when the flow did not start
                 // from isFlick. Otherwise they keep their earlier state.
                 if (!RALREVANMallPController.isFlick)
                 {
                     SetSecondUIBackoff(true);
                 }               
-                GenerateOrders_BackVriSuf.gameObject.SetActive(true);
+                GenerateOrders_Back.gameObject.SetActive(true);
             }
             else
             {
-                SecondPanelVriSuf.Find("TopBorder/exchange").gameObject.SetActive(false);
-                SecondPanelVriSuf.Find("TopBorder/Get").gameObject.SetActive(true);
+                SecondPanel.Find("TopBorder/exchange").gameObject.SetActive(false);
+                SecondPanel.Find("TopBorder/Get").gameObject.SetActive(true);
                 SetSecondUIBackoff(false);
-                GenerateOrders_BackVriSuf.gameObject.SetActive(false);
+                GenerateOrders_Back.gameObject.SetActive(false);
             }
             // Each Show method registers its own back or close handler, so the target of the back
             // key follows whichever panel was opened last.
-            RALREVANInputMng.instance.Add(Second_BackVriSuf.gameObject, Prog_BackOff_MainPanel);
+            RALREVANInputMng.instance.Add(Second_Back.gameObject, Prog_BackOff_MainPanel);
             Prog_SetPanelShow("SecondPanel");
         }
         /// <summary>
@@ -255,7 +255,7 @@ namespace BririBex
         {
             // The panel is shown first, then its back target is registered.
             Prog_SetPanelShow("GraphicDetailsPanel");
-            RALREVANInputMng.instance.Add(GraphicDetails_BackVriSuf.gameObject, Prog_BackOff_SecondPanel);
+            RALREVANInputMng.instance.Add(GraphicDetails_Back.gameObject, Prog_BackOff_SecondPanel);
         }
         /// <summary>
         /// 显示新地址页面
@@ -268,19 +268,19 @@ namespace BririBex
             // offered. Otherwise back returns through Prog_NewAddressBtn_Back.
             if (Prog_receivinflist.Count > 0)
             {
-                NewAddress_BackVriSuf.gameObject.SetActive(true);
-                RALREVANInputMng.instance.Add(NewAddress_BackVriSuf.gameObject, Prog_NewAddressBtn_Back);
+                NewAddress_Back.gameObject.SetActive(true);
+                RALREVANInputMng.instance.Add(NewAddress_Back.gameObject, Prog_NewAddressBtn_Back);
             }
             else
             {
                 if (!RALREVANMallPController.isAward)
                 {
-                    NewAddress_BackVriSuf.gameObject.SetActive(true);
-                    RALREVANInputMng.instance.Add(NewAddress_BackVriSuf.gameObject, Prog_NewAddressBtn_Back);
+                    NewAddress_Back.gameObject.SetActive(true);
+                    RALREVANInputMng.instance.Add(NewAddress_Back.gameObject, Prog_NewAddressBtn_Back);
                 }
                 else {
-                    NewAddress_BackVriSuf.gameObject.SetActive(false);
-                    RALREVANInputMng.instance.Add(NewAddress_CloseBtnVriSuf.gameObject, Prog_BackOff_LobbyPanel);
+                    NewAddress_Back.gameObject.SetActive(false);
+                    RALREVANInputMng.instance.Add(NewAddress_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
                 }
             }            
         }
@@ -304,7 +304,7 @@ namespace BririBex
         public void ShowModifyAddressPanel()
         {
             Prog_SetPanelShow("ModifyAddressPanel");
-            RALREVANInputMng.instance.Add(ModifyAddress_BackVriSuf.gameObject, Prog_BackOff_ConsigneeInfoEvent);
+            RALREVANInputMng.instance.Add(ModifyAddress_Back.gameObject, Prog_BackOff_ConsigneeInfoEvent);
         }
         /// <summary>
         /// 显示收货信息页面
@@ -313,7 +313,7 @@ namespace BririBex
         {
             Prog_SetPanelShow("ConsigneeInfoPanel");
             Prog_CreatAddressList(Prog_receivinflist);
-            RALREVANInputMng.instance.Add(ConsigneeInfo_BackVriSuf.gameObject, Prog_BackOff_OrderPanel);
+            RALREVANInputMng.instance.Add(ConsigneeInfo_Back.gameObject, Prog_BackOff_OrderPanel);
         }
         /// <summary>
         /// 显示订单页面
@@ -324,23 +324,23 @@ namespace BririBex
             Prog_InitOrderUI();
             if (RALREVANMallPController.exchange)
             {
-                OrderPanelVriSuf.Find("Information/SettlementInfo").gameObject.SetActive(true);
-                Order_GetVriSuf.gameObject.SetActive(false);
+                OrderPanel.Find("Information/SettlementInfo").gameObject.SetActive(true);
+                Order_Get.gameObject.SetActive(false);
             }
             else
             {
-                OrderPanelVriSuf.Find("Information/SettlementInfo").gameObject.SetActive(false);
-                Order_GetVriSuf.gameObject.SetActive(true);
+                OrderPanel.Find("Information/SettlementInfo").gameObject.SetActive(false);
+                Order_Get.gameObject.SetActive(true);
             }
             if (RALREVANMallPController.isAward)
             {
-                Order_BackVriSuf.gameObject.SetActive(false);
-                RALREVANInputMng.instance.Add(Order_CloseBtnVriSuf.gameObject, Prog_BackOff_LobbyPanel);
+                Order_Back.gameObject.SetActive(false);
+                RALREVANInputMng.instance.Add(Order_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
             }
             else
             {
-                Order_BackVriSuf.gameObject.SetActive(true);
-                RALREVANInputMng.instance.Add(Order_BackVriSuf.gameObject, Prog_BackOff_SecondPanel);
+                Order_Back.gameObject.SetActive(true);
+                RALREVANInputMng.instance.Add(Order_Back.gameObject, Prog_BackOff_SecondPanel);
             }
         }
         /// <summary>
@@ -358,34 +358,34 @@ namespace BririBex
                 case 1:
                     break;
                 case 2:
-                    RALREVANInputMng.instance.Add(OrderConfirm_BackVriSuf.gameObject, BackOfPhoneInputPage);
-                    Prog_SetBtnNor(OrderConfirm_BackVriSuf.gameObject, BackOfPhoneInputPage);
+                    RALREVANInputMng.instance.Add(OrderConfirm_Back.gameObject, BackOfPhoneInputPage);
+                    Prog_SetBtnNor(OrderConfirm_Back.gameObject, BackOfPhoneInputPage);
                     break;
                 case 3:
                     break;
                 case 4:
-                    RALREVANInputMng.instance.Add(OrderConfirm_BackVriSuf.gameObject, BackOfQQInputPage);
-                    Prog_SetBtnNor(OrderConfirm_BackVriSuf.gameObject, BackOfQQInputPage);                  
+                    RALREVANInputMng.instance.Add(OrderConfirm_Back.gameObject, BackOfQQInputPage);
+                    Prog_SetBtnNor(OrderConfirm_Back.gameObject, BackOfQQInputPage);                  
                     break;
                 // In award mode the back button is hidden and close leads to the lobby. Otherwise
                 // back returns to the second panel.
                 case 5:
                     if (RALREVANMallPController.isAward)
                     {
-                        OrderConfirm_BackVriSuf.gameObject.SetActive(false);
-                        RALREVANInputMng.instance.Add(OrderConfirm_CloseBtnVriSuf.gameObject, Prog_BackOff_LobbyPanel);
-                        Prog_SetBtnNor(OrderConfirm_CloseBtnVriSuf.gameObject, Prog_BackOff_LobbyPanel);
+                        OrderConfirm_Back.gameObject.SetActive(false);
+                        RALREVANInputMng.instance.Add(OrderConfirm_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
+                        Prog_SetBtnNor(OrderConfirm_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
                     }
                     else
                     {
-                        OrderConfirm_BackVriSuf.gameObject.SetActive(true);
-                        RALREVANInputMng.instance.Add(OrderConfirm_BackVriSuf.gameObject, Prog_BackOff_SecondPanel);
-                        Prog_SetBtnNor(OrderConfirm_BackVriSuf.gameObject, Prog_BackOff_SecondPanel);
+                        OrderConfirm_Back.gameObject.SetActive(true);
+                        RALREVANInputMng.instance.Add(OrderConfirm_Back.gameObject, Prog_BackOff_SecondPanel);
+                        Prog_SetBtnNor(OrderConfirm_Back.gameObject, Prog_BackOff_SecondPanel);
                     }
                     break;
                 case 6:
-                    RALREVANInputMng.instance.Add(OrderConfirm_BackVriSuf.gameObject, BackOfPayInputPage);
-                    Prog_SetBtnNor(OrderConfirm_BackVriSuf.gameObject, BackOfPayInputPage);
+                    RALREVANInputMng.instance.Add(OrderConfirm_Back.gameObject, BackOfPayInputPage);
+                    Prog_SetBtnNor(OrderConfirm_Back.gameObject, BackOfPayInputPage);
                     break;
                 // In both branches the input manager returns to the phone input page while the
                 // button's own handler goes to the second panel, so the back key and the click
@@ -393,15 +393,15 @@ namespace BririBex
                 case 9:
                     if (RALREVANMallPController.isAward)
                     {
-                        OrderConfirm_BackVriSuf.gameObject.SetActive(false);
-                        RALREVANInputMng.instance.Add(OrderConfirm_BackVriSuf.gameObject, BackOfPhoneInputPage);
-                        Prog_SetBtnNor(OrderConfirm_BackVriSuf.gameObject, Prog_BackOff_SecondPanel);
+                        OrderConfirm_Back.gameObject.SetActive(false);
+                        RALREVANInputMng.instance.Add(OrderConfirm_Back.gameObject, BackOfPhoneInputPage);
+                        Prog_SetBtnNor(OrderConfirm_Back.gameObject, Prog_BackOff_SecondPanel);
                     }
                     else
                     {
-                        OrderConfirm_BackVriSuf.gameObject.SetActive(true);
-                        RALREVANInputMng.instance.Add(OrderConfirm_BackVriSuf.gameObject, BackOfPhoneInputPage);
-                        Prog_SetBtnNor(OrderConfirm_BackVriSuf.gameObject, Prog_BackOff_SecondPanel);
+                        OrderConfirm_Back.gameObject.SetActive(true);
+                        RALREVANInputMng.instance.Add(OrderConfirm_Back.gameObject, BackOfPhoneInputPage);
+                        Prog_SetBtnNor(OrderConfirm_Back.gameObject, Prog_BackOff_SecondPanel);
                     }
                     break;
             }      
@@ -413,7 +413,7 @@ namespace BririBex
         {
             Prog_SetPanelShow("GenerateOrdersPanel");
             Prog_InitGenerateOrdersUI();
-            RALREVANInputMng.instance.Add(GenerateOrders_BackVriSuf.gameObject, Prog_GenerateOrdersBtnEvent);
+            RALREVANInputMng.instance.Add(GenerateOrders_Back.gameObject, Prog_GenerateOrdersBtnEvent);
         }
         /// <summary>
         /// 显示实物商城兑换成功页面
@@ -426,13 +426,13 @@ namespace BririBex
             // order generation.
             if (RALREVANMallPController.isFlick || RALREVANMallPController.isAward)
             {
-                EntityShopSuccessful_BackVriSuf.gameObject.SetActive(false);
-                RALREVANInputMng.instance.Add(EntityShopSuccessful_CloseVriSuf.gameObject, Prog_BackOff_LobbyPanel);
+                EntityShopSuccessful_Back.gameObject.SetActive(false);
+                RALREVANInputMng.instance.Add(EntityShopSuccessful_Close.gameObject, Prog_BackOff_LobbyPanel);
             }
             else
             {
-                EntityShopSuccessful_BackVriSuf.gameObject.SetActive(true);
-                RALREVANInputMng.instance.Add(EntityShopSuccessful_BackVriSuf.gameObject, Prog_GenerateOrdersBtnEvent);
+                EntityShopSuccessful_Back.gameObject.SetActive(true);
+                RALREVANInputMng.instance.Add(EntityShopSuccessful_Back.gameObject, Prog_GenerateOrdersBtnEvent);
             }
         }
         /// <summary>
@@ -445,12 +445,12 @@ namespace BririBex
             if (RALREVANMallPController.isAward)
             {
                 SetOrderListBackOff(false);
-                RALREVANInputMng.instance.Add(OrderList_CloseBtnVriSuf.gameObject, Prog_BackOff_LobbyPanel);
+                RALREVANInputMng.instance.Add(OrderList_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
             }
             else
             {
                 SetOrderListBackOff(true);
-                RALREVANInputMng.instance.Add(OrderList_BackVriSuf.gameObject, Prog_BackOff_MainPanel);
+                RALREVANInputMng.instance.Add(OrderList_Back.gameObject, Prog_BackOff_MainPanel);
             }
         }
         /// <summary>
@@ -461,11 +461,11 @@ namespace BririBex
             // IsByGoldExchange overrides flag and always hides the back button.
             if (RALREVANMallMController.IsByGoldExchange)
             {
-                OrderList_BackVriSuf.gameObject.SetActive(false);
+                OrderList_Back.gameObject.SetActive(false);
             }
             else
             {
-                OrderList_BackVriSuf.gameObject.SetActive(flag);
+                OrderList_Back.gameObject.SetActive(flag);
             }
         }
         /// <summary>
@@ -524,11 +524,11 @@ namespace BririBex
             Prog_InitVirtualSuccessful();
             if (RALREVANMallPController.isAward || RALREVANMallPController.isFlick)
             {
-                RALREVANInputMng.instance.Add(VirtualSuccessful_CloseBtnVriSuf.gameObject, Prog_BackOff_LobbyPanel);
+                RALREVANInputMng.instance.Add(VirtualSuccessful_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
             }
             else
             {
-                RALREVANInputMng.instance.Add(VirtualSuccessful_BackVriSuf.gameObject, Prog_GenerateOrdersBtnEvent);
+                RALREVANInputMng.instance.Add(VirtualSuccessful_Back.gameObject, Prog_GenerateOrdersBtnEvent);
             }
         }
         #endregion
@@ -560,9 +560,9 @@ namespace BririBex
         /// </summary>
         public void Prog_Second_SubmitBtnEvent(GameObject go)
         {
-            if (secondsubmitVriSuf != null)
+            if (secondsubmit != null)
             {
-                secondsubmitVriSuf();
+                secondsubmit();
             }
         }
         /// <summary>
@@ -572,7 +572,7 @@ namespace BririBex
         {
             // Exactly one panel stays active, the one whose key equals panelname. A name that is
             // not in the dictionary hides all of them.
-            foreach (KeyValuePair<string, Transform> kv in _panelVriSuf)
+            foreach (KeyValuePair<string, Transform> kv in _panel)
             {
                 if (kv.Key == panelname)
                 {
@@ -589,14 +589,14 @@ namespace BririBex
         /// </summary>
         public void Prog_CreatAddressList(List<ReceivingInfo> list)
         {
-            // The number of address slots is fixed by ConsigneeInfoObjListVriSuf. Entries beyond
+            // The number of address slots is fixed by ConsigneeInfoObjList. Entries beyond
             // it are not shown, and unused slots are hidden.
-            for (int i = 0; i < ConsigneeInfoObjListVriSuf.Count; i++)
+            for (int i = 0; i < ConsigneeInfoObjList.Count; i++)
             {
                 if (i < list.Count)
                 {
                     ReceivingInfo info = list[i];
-                    Transform trans = (Transform)ConsigneeInfoObjListVriSuf[i];
+                    Transform trans = (Transform)ConsigneeInfoObjList[i];
                     trans.gameObject.SetActive(true);
                     trans.Find("id").GetComponent<UILabel>().text = info.id;
                     // The address text is the province, city and area names joined together,
@@ -608,7 +608,7 @@ namespace BririBex
                 }
                 else
                 {
-                    Transform trans = (Transform)ConsigneeInfoObjListVriSuf[i];
+                    Transform trans = (Transform)ConsigneeInfoObjList[i];
                     trans.gameObject.SetActive(false);
                 }
             }
@@ -633,9 +633,9 @@ namespace BririBex
             // one wins. An unknown id gives an empty string.
             foreach (RALREVANAddressInfo i in dic.Values)
             {
-                if (id == i.IDVriSuf)
+                if (id == i.ID)
                 {
-                    pname = i.NameVriSuf;
+                    pname = i.Name;
                 }
             }
             return pname;
@@ -656,9 +656,9 @@ namespace BririBex
             Dictionary<string, RALREVANAddressInfo> dic = ps.GetCitys(pid);
             foreach (RALREVANAddressInfo i in dic.Values)
             {
-                if (cityid == i.IDVriSuf)
+                if (cityid == i.ID)
                 {
-                    cit = i.NameVriSuf;
+                    cit = i.Name;
                 }
             }
             return cit;
@@ -705,9 +705,9 @@ namespace BririBex
             string area = string.Empty;
             foreach (RALREVANAddressInfo i in dic.Values)
             {
-                if (areaid == i.IDVriSuf)
+                if (areaid == i.ID)
                 {
-                    area = i.NameVriSuf;
+                    area = i.Name;
                 }
             }
             return area;
@@ -717,9 +717,9 @@ namespace BririBex
         /// </summary>
         private void Prog_ShowNewAddressEvent(GameObject go)
         {
-            if (null != shownewaddressVriSuf)
+            if (null != shownewaddress)
             {
-                shownewaddressVriSuf();
+                shownewaddress();
             }
         }
 
@@ -730,7 +730,7 @@ namespace BririBex
         {
             // This checks for a subscriber but opens the panel directly, and it does not invoke
             // the event.
-            if (null != getaddresslistVriSuf)
+            if (null != getaddresslist)
             {
                 ShowConsigneeInfoPanel();
             }

@@ -10,32 +10,32 @@ namespace BririBex
     {
         #region 按钮选项及回调注册事件和取消事件
 
-        bool _isShowVriSuf;
+        bool _isShow;
 
         /// <summary>
         /// 网络请求需要的子类别
         /// </summary>
-        public string categoryVriSuf = "0";
+        public string category = "0";
 
         /// <summary>
         /// 网络请求需要的子类别
         /// </summary>
-        public string sortingVriSuf = "0";
+        public string sorting = "0";
 
         /// <summary>
         /// 主页根据游标获取数据的`当前页面下标
         /// </summary>
-        public int currmainpageindexVriSuf = 0;
+        public int currmainpageindex = 0;
 
         /// <summary>
         /// 主页根据游标获取数据的`当前分类游标
         /// </summary>
-        public string currcategoryVriSuf = "0";
+        public string currcategory = "0";
 
         /// <summary>
         /// 主页根据游标获取数据的`当前排序游标
         /// </summary>
-        public string currsortingVriSuf = "0";
+        public string currsorting = "0";
 
         //选择分类事件回调，每次选中分类按钮都会触发
         SetCategorySelectedBtnEvent setcategoryHandler;
@@ -178,7 +178,7 @@ namespace BririBex
 
         public System.Action<string> callphone;
 
-        private string shopidVriSuf = null;
+        private string shopid = null;
 
         /// <summary>
         /// 兑换1豆对应的经验值，即豆经验值比
@@ -195,56 +195,56 @@ namespace BririBex
         /// <summary>
         /// 商城UI集，根据这些UI来确定和移动每个UI
         /// </summary>
-        public Dictionary<string, Transform> _panelVriSuf = new Dictionary<string, Transform>();
+        public Dictionary<string, Transform> _panel = new Dictionary<string, Transform>();
 
-        Transform MallPanelVriSuf = null;                                 //商城主界面
-        Transform MainPanelVriSuf = null;                                 //商城首页
-        Transform SecondPanelVriSuf = null;                               //商品详细信息界面
-        Transform GraphicDetailsPanelVriSuf = null;                       //增媒图文详情界面
-        Transform NewAddressPanelVriSuf = null;                           //新建地址界面
-        Transform ModifyAddressPanelVriSuf = null;                        //修改地址界面
-        Transform ConsigneeInfoPanelVriSuf = null;                        //收件人信息界面
-        Transform QQInputPanelVriSuf = null;                              //填写QQ号界面
-        Transform PayInputPanelVriSuf = null;                            //填写支付宝账号界面
-        Transform PhoneInputPanelVriSuf = null;                          //填写手机号界面
-        Transform VirtualSuccessfulPanelVriSuf = null;                    //虚拟物品领取成功界面
-        Transform OrderPanelVriSuf = null;                                //订单界面
-        Transform OrderConfirmPanelVriSuf = null;                         //提交兑换界面
-        Transform GenerateOrdersPanelVriSuf = null;                       //提交实体店订单复核页面
-        Transform OrderListPanelVriSuf = null;                            //订单列表页面
-        Transform SharePanelVriSuf = null;                                //分享页面
-        Transform BeanToCardPanelVriSuf = null;                           //逛商城兑换卡券分享页面
-        Transform BeanToDiamondPanelVriSuf = null;                        //逛商城兑换钻石分享页面
-        Transform AddressInputPanelVriSuf = null;                         //配送点选择页面1
-        Transform EntityShopConfirmPanelVriSuf = null;                    //实体店领取提交页面
-        Transform EntityShopSuccessfulPanelVriSuf = null;                 //实体店兑换成功页面
-        Transform SharePageToWeiChatPanelVriSuf = null;                   //通过微信给朋友分享图片页面
-        Transform ChoiceLatelyShopPanelVriSuf = null;                     //选择最近的实体店页面
-        Transform ChoiceListShopPanelVriSuf = null;                       //选择列表实体店
-        Transform ChoiceAreaList1PanelVriSuf = null;                      //选择省份地区列表
-        Transform ChoiceAreaList2PanelVriSuf = null;                      //选择市地区列表
-        Transform ChoicelandmarkList1PanelVriSuf = null;                  //选择区地区列表
-        Transform ChoicelandmarkList2PanelVriSuf = null;                  //选择镇地区列表
+        Transform MallPanel = null;                                 //商城主界面
+        Transform MainPanel = null;                                 //商城首页
+        Transform SecondPanel = null;                               //商品详细信息界面
+        Transform GraphicDetailsPanel = null;                       //增媒图文详情界面
+        Transform NewAddressPanel = null;                           //新建地址界面
+        Transform ModifyAddressPanel = null;                        //修改地址界面
+        Transform ConsigneeInfoPanel = null;                        //收件人信息界面
+        Transform QQInputPanel = null;                              //填写QQ号界面
+        Transform PayInputPanel = null;                            //填写支付宝账号界面
+        Transform PhoneInputPanel = null;                          //填写手机号界面
+        Transform VirtualSuccessfulPanel = null;                    //虚拟物品领取成功界面
+        Transform OrderPanel = null;                                //订单界面
+        Transform OrderConfirmPanel = null;                         //提交兑换界面
+        Transform GenerateOrdersPanel = null;                       //提交实体店订单复核页面
+        Transform OrderListPanel = null;                            //订单列表页面
+        Transform SharePanel = null;                                //分享页面
+        Transform BeanToCardPanel = null;                           //逛商城兑换卡券分享页面
+        Transform BeanToDiamondPanel = null;                        //逛商城兑换钻石分享页面
+        Transform AddressInputPanel = null;                         //配送点选择页面1
+        Transform EntityShopConfirmPanel = null;                    //实体店领取提交页面
+        Transform EntityShopSuccessfulPanel = null;                 //实体店兑换成功页面
+        Transform SharePageToWeiChatPanel = null;                   //通过微信给朋友分享图片页面
+        Transform ChoiceLatelyShopPanel = null;                     //选择最近的实体店页面
+        Transform ChoiceListShopPanel = null;                       //选择列表实体店
+        Transform ChoiceAreaList1Panel = null;                      //选择省份地区列表
+        Transform ChoiceAreaList2Panel = null;                      //选择市地区列表
+        Transform ChoicelandmarkList1Panel = null;                  //选择区地区列表
+        Transform ChoicelandmarkList2Panel = null;                  //选择镇地区列表
 
 
 
         /// <summary>
         /// 商场页面
         /// </summary>
-        Transform Main_BackVriSuf = null;                                 //返回
-        Transform Main_ScanningBtnVriSuf = null;
-        Transform Main_HeadIconBtnVriSuf = null;                          //复制微信
-        Transform Main_LeftCategoryPanelVriSuf = null;                    //左侧分类栏
-        Transform Main_TopSortingPanelVriSuf = null;
-        Transform Main_BlackBGVriSuf = null;                              //黑色背景不透明遮挡
-        Transform Main_TypeOfBtnVriSuf = null;                            //分类类型按钮
-        Transform Main_ticpsVriSuf = null;                                //复制微信后的提示
-        Transform ItemPrefabVriSuf = null;                                //物品预设
-        Transform Main_WalletVriSuf = null;                               //钱包
-        Transform Main_PlayerIDVriSuf = null;                             //玩家ID
-        Transform Main_CloseBtnVriSuf = null;                             //关闭
-        Transform Main_LoadingVriSuf = null;                              //进度条
-        Transform Main_MoretipsVriSuf = null;                               //加载更多提示
+        Transform Main_Back = null;                                 //返回
+        Transform Main_ScanningBtn = null;
+        Transform Main_HeadIconBtn = null;                          //复制微信
+        Transform Main_LeftCategoryPanel = null;                    //左侧分类栏
+        Transform Main_TopSortingPanel = null;
+        Transform Main_BlackBG = null;                              //黑色背景不透明遮挡
+        Transform Main_TypeOfBtn = null;                            //分类类型按钮
+        Transform Main_ticps = null;                                //复制微信后的提示
+        Transform ItemPrefab = null;                                //物品预设
+        Transform Main_Wallet = null;                               //钱包
+        Transform Main_PlayerID = null;                             //玩家ID
+        Transform Main_CloseBtn = null;                             //关闭
+        Transform Main_Loading = null;                              //进度条
+        Transform Main_Moretips = null;                               //加载更多提示
 
 
 
@@ -254,473 +254,473 @@ namespace BririBex
         /// <summary>
         /// 商品详细信息界面
         /// </summary>
-        Transform Second_BackVriSuf = null;                               //返回
-        Transform Second_PriceVriSuf = null;                              //商品价格
-        Transform Second_InventoryVriSuf = null;                          //商品库存
-        Transform Second_MarksVriSuf = null;                              //商品标签
-        Transform Second_IDVriSuf = null;                                 //商品ID
-        Transform Second_WalletVriSuf = null;                             //钱包
-        Transform Second_EntityShopVriSuf = null;                         //实体店获取
-        Transform Second_LimitVriSuf = null;                              //限购
-        Transform Second_NormalVriSuf = null;                             //普通的提交条
-        Transform Second_SalsVriSuf = null;                               //打折的提交条
-        Transform Second_SalstitelVriSuf = null;                          //价格和标题
-        Transform Second_NorSubmitVriSuf = null;                          //普通的提交按钮
-        Transform Second_SalsSubmitVriSuf = null;                         //打折的提交按钮
-        Transform Second_NameVriSuf = null;                               //商品名称
-        Transform Second_NoteVriSuf = null;                               //提示
-        Transform Second_SalesIconVriSuf = null;                          //打折标签图片
-        Transform Second_PreferentialInfoVriSuf = null;                   //优惠信息
+        Transform Second_Back = null;                               //返回
+        Transform Second_Price = null;                              //商品价格
+        Transform Second_Inventory = null;                          //商品库存
+        Transform Second_Marks = null;                              //商品标签
+        Transform Second_ID = null;                                 //商品ID
+        Transform Second_Wallet = null;                             //钱包
+        Transform Second_EntityShop = null;                         //实体店获取
+        Transform Second_Limit = null;                              //限购
+        Transform Second_Normal = null;                             //普通的提交条
+        Transform Second_Sals = null;                               //打折的提交条
+        Transform Second_Salstitel = null;                          //价格和标题
+        Transform Second_NorSubmit = null;                          //普通的提交按钮
+        Transform Second_SalsSubmit = null;                         //打折的提交按钮
+        Transform Second_Name = null;                               //商品名称
+        Transform Second_Note = null;                               //提示
+        Transform Second_SalesIcon = null;                          //打折标签图片
+        Transform Second_PreferentialInfo = null;                   //优惠信息
 
-        Transform Second_ProgressBarVriSuf = null;                        //进度条
-        Transform Second_Details_SubmitVriSuf = null;                     //图文详情按钮
-        Transform Second_TableVriSuf = null;                              //移动表
-        Transform Second_ImageVriSuf = null;                              //图片
-        Transform Second_CloseBtnVriSuf = null;                           //关闭按钮
-        Transform Second_LimitTipsVriSuf = null;
-        Transform Second_SupplierVriSuf = null;                            //供应商
-        Transform Second_EvaluationVriSuf = null;                          //评价
-        Transform Second_FrequencyVriSuf = null;
+        Transform Second_ProgressBar = null;                        //进度条
+        Transform Second_Details_Submit = null;                     //图文详情按钮
+        Transform Second_Table = null;                              //移动表
+        Transform Second_Image = null;                              //图片
+        Transform Second_CloseBtn = null;                           //关闭按钮
+        Transform Second_LimitTips = null;
+        Transform Second_Supplier = null;                            //供应商
+        Transform Second_Evaluation = null;                          //评价
+        Transform Second_Frequency = null;
 
         /// <summary>
         /// 商品图文详情界面
         /// </summary>
-        Transform GraphicDetails_BackVriSuf = null;                       //返回
-        Transform GraphicDetails_ProgressBarVriSuf = null;                //进度条
-        Transform GraphicDetails_TableVriSuf = null;                      //移动表
-        Transform GraphicDetails_CloseBtnVriSuf = null;                   //关闭按钮
+        Transform GraphicDetails_Back = null;                       //返回
+        Transform GraphicDetails_ProgressBar = null;                //进度条
+        Transform GraphicDetails_Table = null;                      //移动表
+        Transform GraphicDetails_CloseBtn = null;                   //关闭按钮
 
         /// <summary>
         /// 新建地址界面
         /// </summary>
-        Transform NewAddress_BackVriSuf = null;                           //返回
-        Transform NewAddress_NameInputVriSuf = null;                      //姓名输入框
-        Transform NewAddress_PhoneInputVriSuf = null;                     //手机号输入框
-        Transform NewAddress_AddressInputVriSuf = null;                   //详细地址输入框
-        Transform NewAddress_CityListVriSuf = null;                       //市级列表选择按钮
-        Transform NewAddress_AreaListVriSuf = null;                       //区级列表选择按钮
-        Transform NewAddress_ProvincesListVriSuf = null;                  //省级列表选择按钮
-        Transform NewAddress_SubmitVriSuf = null;                         //提交
-        Transform NewAddress_CloseBtnVriSuf = null;                       //关闭按钮
-        Transform NewAddress_RegionInputVriSuf = null;                    //地区输入框
-        Transform NewAddress_sanjiaoVriSuf = null;                        //省市区选择按钮图片旋转动画
+        Transform NewAddress_Back = null;                           //返回
+        Transform NewAddress_NameInput = null;                      //姓名输入框
+        Transform NewAddress_PhoneInput = null;                     //手机号输入框
+        Transform NewAddress_AddressInput = null;                   //详细地址输入框
+        Transform NewAddress_CityList = null;                       //市级列表选择按钮
+        Transform NewAddress_AreaList = null;                       //区级列表选择按钮
+        Transform NewAddress_ProvincesList = null;                  //省级列表选择按钮
+        Transform NewAddress_Submit = null;                         //提交
+        Transform NewAddress_CloseBtn = null;                       //关闭按钮
+        Transform NewAddress_RegionInput = null;                    //地区输入框
+        Transform NewAddress_sanjiao = null;                        //省市区选择按钮图片旋转动画
         /// <summary>
         /// 修改地址界面
         /// </summary>
-        Transform ModifyAddress_BackVriSuf = null;                        //返回
-        Transform ModifyAddress_NameInputVriSuf = null;                   //姓名输入框
-        Transform ModifyAddress_PhoneInputVriSuf = null;                  //手机号输入框
-        Transform ModifyAddress_AddressInputVriSuf = null;                //详细地址输入框
-        Transform ModifyAddress_CityListVriSuf = null;                    //市级列表选择按钮
-        Transform ModifyAddress_AreaListVriSuf = null;                    //区级列表选择按钮
-        Transform ModifyAddress_DeleteVriSuf = null;                      //删除按钮
-        Transform ModifyAddress_SubmitVriSuf = null;                      //提交
-        Transform ModifyAddress_SubmitNorVriSuf = null;                    //普通提交
-        Transform ModifyAddress_ProvincesListVriSuf = null;               //省级列表选择按钮
-        Transform ModifyAddress_IDVriSuf = null;                          //地址ID
-        Transform ModifyAddress_CloseBtnVriSuf = null;                    //关闭按钮
-        Transform ModifyAddress_RegionInputVriSuf = null;                 //地区输入框
-        Transform ModifyAddress_sanjiaoVriSuf = null;                     //省市区选择按钮图片旋转动画
+        Transform ModifyAddress_Back = null;                        //返回
+        Transform ModifyAddress_NameInput = null;                   //姓名输入框
+        Transform ModifyAddress_PhoneInput = null;                  //手机号输入框
+        Transform ModifyAddress_AddressInput = null;                //详细地址输入框
+        Transform ModifyAddress_CityList = null;                    //市级列表选择按钮
+        Transform ModifyAddress_AreaList = null;                    //区级列表选择按钮
+        Transform ModifyAddress_Delete = null;                      //删除按钮
+        Transform ModifyAddress_Submit = null;                      //提交
+        Transform ModifyAddress_SubmitNor = null;                    //普通提交
+        Transform ModifyAddress_ProvincesList = null;               //省级列表选择按钮
+        Transform ModifyAddress_ID = null;                          //地址ID
+        Transform ModifyAddress_CloseBtn = null;                    //关闭按钮
+        Transform ModifyAddress_RegionInput = null;                 //地区输入框
+        Transform ModifyAddress_sanjiao = null;                     //省市区选择按钮图片旋转动画
         /// <summary>
         /// 收件人信息界面
         /// </summary>
-        Transform ConsigneeInfo_BackVriSuf = null;                        //返回
-        Transform ConsigneeInfo_NewAddressbtnVriSuf = null;                //新建按钮
-        Transform ConsigneeInfo_PrefabVriSuf = null;                      //物品预制
-        Transform ConsigneeInfo_ModifyVriSuf = null;                      //修改地址按钮
-        Transform ConsigneeInfo_DeleteVriSuf = null;                      //确定收获地址按钮
-        Transform ConsigneeInfo_ProgressBarVriSuf = null;                 //进度条
-        Transform ConsigneeInfo_UITableVriSuf = null;                 //滑动列表
-        Transform ConsigneeInfo_CloseBtnVriSuf = null;                    //关闭按钮
+        Transform ConsigneeInfo_Back = null;                        //返回
+        Transform ConsigneeInfo_NewAddressbtn = null;                //新建按钮
+        Transform ConsigneeInfo_Prefab = null;                      //物品预制
+        Transform ConsigneeInfo_Modify = null;                      //修改地址按钮
+        Transform ConsigneeInfo_Delete = null;                      //确定收获地址按钮
+        Transform ConsigneeInfo_ProgressBar = null;                 //进度条
+        Transform ConsigneeInfo_UITable = null;                 //滑动列表
+        Transform ConsigneeInfo_CloseBtn = null;                    //关闭按钮
 
         /// <summary>
         /// 下单界面
         /// </summary>
-        Transform Order_BackVriSuf = null;                                //返回
-        Transform Order_NameVriSuf = null;                                //收件人姓名
-        Transform Order_PhoneVriSuf = null;                               //收件人手机号
-        Transform Order_AddressVriSuf = null;                             //收件人地址
-        Transform Order_CommoditynameVriSuf = null;                       //商品名称
-        Transform Order_CommodityiconVriSuf = null;                       //商品图标
-        Transform Order_OriginalpriceVriSuf = null;                       //原价
-        Transform Order_SalesVriSuf = null;                               //折扣
-        Transform Order_PriceVriSuf = null;                               //价格
-        Transform Order_NextBtnVriSuf = null;                    //普通的提交按钮
-        Transform Order_SubmitVriSuf = null;                        //需要收件人信息的提交按钮
-        Transform Order_GetVriSuf = null;                        //实体店兑换的领取按钮
-        Transform Order_freightVriSuf = null;                   //运费
-        Transform Order_tipsVriSuf = null;                           //提示
-        Transform Order_CloseBtnVriSuf = null;                       //关闭按钮
-        Transform Order_SupplierVriSuf = null;                            //供应商
+        Transform Order_Back = null;                                //返回
+        Transform Order_Name = null;                                //收件人姓名
+        Transform Order_Phone = null;                               //收件人手机号
+        Transform Order_Address = null;                             //收件人地址
+        Transform Order_Commodityname = null;                       //商品名称
+        Transform Order_Commodityicon = null;                       //商品图标
+        Transform Order_Originalprice = null;                       //原价
+        Transform Order_Sales = null;                               //折扣
+        Transform Order_Price = null;                               //价格
+        Transform Order_NextBtn = null;                    //普通的提交按钮
+        Transform Order_Submit = null;                        //需要收件人信息的提交按钮
+        Transform Order_Get = null;                        //实体店兑换的领取按钮
+        Transform Order_freight = null;                   //运费
+        Transform Order_tips = null;                           //提示
+        Transform Order_CloseBtn = null;                       //关闭按钮
+        Transform Order_Supplier = null;                            //供应商
 
         /// <summary>
         /// 虚拟物品领取成功界面
         /// </summary>
-        Transform VirtualSuccessful_BackVriSuf = null;                    //返回
-        Transform VirtualSuccessful_HeadIconBtnVriSuf = null;             //复制微信
-        Transform VirtualSuccessful_SubmitVriSuf = null;                  //最终领取确定按钮
-        Transform VirtualSuccessful_IconVriSuf = null;                    //图标
-        Transform VirtualSuccessful_oderidVriSuf = null;                  //订单号
-        Transform VirtualSuccessful_nameVriSuf = null;                    //商品名称
-        Transform VirtualSuccessful_numVriSuf = null;                     //领取数量与领取方式
-        Transform VirtualSuccessful_tipsVriSuf = null;                    //提示
-        Transform VirtualSuccessful_contentVriSuf = null;                 //内容提示
-        Transform VirtualSuccessful_CloseBtnVriSuf = null;                //关闭按钮
+        Transform VirtualSuccessful_Back = null;                    //返回
+        Transform VirtualSuccessful_HeadIconBtn = null;             //复制微信
+        Transform VirtualSuccessful_Submit = null;                  //最终领取确定按钮
+        Transform VirtualSuccessful_Icon = null;                    //图标
+        Transform VirtualSuccessful_oderid = null;                  //订单号
+        Transform VirtualSuccessful_name = null;                    //商品名称
+        Transform VirtualSuccessful_num = null;                     //领取数量与领取方式
+        Transform VirtualSuccessful_tips = null;                    //提示
+        Transform VirtualSuccessful_content = null;                 //内容提示
+        Transform VirtualSuccessful_CloseBtn = null;                //关闭按钮
 
         /// <summary>
         /// 填写QQ号界面
         /// </summary>
-        Transform QQInput_BackVriSuf = null;                              //返回
-        Transform QQInput_SubmitVriSuf = null;                            //提交
-        Transform QQInput_InputVriSuf = null;                             //输入
-        Transform QQInput_CloseBtnVriSuf = null;                          //关闭按钮
-        Transform QQInput_tipsVriSuf = null;                              //提示
+        Transform QQInput_Back = null;                              //返回
+        Transform QQInput_Submit = null;                            //提交
+        Transform QQInput_Input = null;                             //输入
+        Transform QQInput_CloseBtn = null;                          //关闭按钮
+        Transform QQInput_tips = null;                              //提示
 
         /// <summary>
         /// 填写支付宝账号界面
         /// </summary>
-        Transform PayInput_BackVriSuf = null;                              //返回
-        Transform PayInput_SubmitVriSuf = null;                            //提交
-        Transform PayInput_InputVriSuf = null;                             //输入
-        Transform PayInput_CloseBtnVriSuf = null;                          //关闭按钮
-        Transform PayInput_tipsVriSuf = null;                             //提示
+        Transform PayInput_Back = null;                              //返回
+        Transform PayInput_Submit = null;                            //提交
+        Transform PayInput_Input = null;                             //输入
+        Transform PayInput_CloseBtn = null;                          //关闭按钮
+        Transform PayInput_tips = null;                             //提示
 
         /// <summary>
         /// 填写手机号界面
         /// </summary>
-        Transform PhoneInput_BackVriSuf = null;                              //返回
-        Transform PhoneInput_SubmitVriSuf = null;                            //提交
-        Transform PhoneInput_InputVriSuf = null;                             //输入
-        Transform PhoneInput_ticpVriSuf = null;                          //提示
-        Transform PhoneInput_CloseBtnVriSuf = null;                          //关闭按钮
+        Transform PhoneInput_Back = null;                              //返回
+        Transform PhoneInput_Submit = null;                            //提交
+        Transform PhoneInput_Input = null;                             //输入
+        Transform PhoneInput_ticp = null;                          //提示
+        Transform PhoneInput_CloseBtn = null;                          //关闭按钮
 
         /// <summary>
         /// 提交兑换界面
         /// </summary>
-        Transform OrderConfirm_BackVriSuf = null;                         //返回
-        Transform OrderConfirm_SubmitVriSuf = null;                       //确定
-        Transform OrderConfirm_nameVriSuf = null;                         //姓名
-        Transform OrderConfirm_accountVriSuf = null;                      //账号
-        Transform OrderConfirm_numVriSuf = null;                          //数量
-        Transform OrderConfirm_iconVriSuf = null;                         //图标
-        Transform OrderConfirm_originalpriceVriSuf = null;                //原价
-        Transform OrderConfirm_priceVriSuf = null;                        //价格
-        Transform OrderConfirm_salesVriSuf = null;                        //折扣
-        Transform OrderConfirm_WalletVriSuf = null;                       //钱包
-        Transform OrderConfirm_CloseBtnVriSuf = null;                     //关闭按钮
-        Transform OrderConfirm_tipsVriSuf = null;                     //提示
-        Transform OrderConfirm_SupplierVriSuf = null;                            //供应商
+        Transform OrderConfirm_Back = null;                         //返回
+        Transform OrderConfirm_Submit = null;                       //确定
+        Transform OrderConfirm_name = null;                         //姓名
+        Transform OrderConfirm_account = null;                      //账号
+        Transform OrderConfirm_num = null;                          //数量
+        Transform OrderConfirm_icon = null;                         //图标
+        Transform OrderConfirm_originalprice = null;                //原价
+        Transform OrderConfirm_price = null;                        //价格
+        Transform OrderConfirm_sales = null;                        //折扣
+        Transform OrderConfirm_Wallet = null;                       //钱包
+        Transform OrderConfirm_CloseBtn = null;                     //关闭按钮
+        Transform OrderConfirm_tips = null;                     //提示
+        Transform OrderConfirm_Supplier = null;                            //供应商
 
         /// <summary>
         /// 提交实体店订单复核页面
         /// </summary>
-        Transform EntityShopConfirm_BackVriSuf = null;           //返回按钮
-        Transform EntityShopConfirm_SubmitVriSuf = null;         //提交轮询按钮
-        Transform EntityShopConfirm_nameVriSuf = null;           //领取方式
-        Transform EntityShopConfirm_iconVriSuf = null;           //icon
-        Transform EntityShopConfirm_bdphoneVriSuf = null;        //其实就是玩家ID
-        Transform EntityShopConfirm_numVriSuf = null;            //选择领取数量
-        Transform EntityShopConfirm_CloseBtnVriSuf = null;       //关闭按钮
-        Transform EntityShopConfirm_priceVriSuf = null;          //价格
-        Transform EntityShopConfirm_supplierVriSuf = null;       //供应商
-        Transform EntityShopConfirm_tipsVriSuf = null;           //最大限额提示
+        Transform EntityShopConfirm_Back = null;           //返回按钮
+        Transform EntityShopConfirm_Submit = null;         //提交轮询按钮
+        Transform EntityShopConfirm_name = null;           //领取方式
+        Transform EntityShopConfirm_icon = null;           //icon
+        Transform EntityShopConfirm_bdphone = null;        //其实就是玩家ID
+        Transform EntityShopConfirm_num = null;            //选择领取数量
+        Transform EntityShopConfirm_CloseBtn = null;       //关闭按钮
+        Transform EntityShopConfirm_price = null;          //价格
+        Transform EntityShopConfirm_supplier = null;       //供应商
+        Transform EntityShopConfirm_tips = null;           //最大限额提示
 
-        Transform EntityShopConfirm_shopnameVriSuf = null;       //实体店名称
-        Transform EntityShopConfirm_shopaddressVriSuf = null;    //实体店地址
-        Transform EntityShopConfirm_shopidVriSuf = null;         //实体店ID
-        Transform EntityShopConfirm_shopiconVriSuf = null;       //实体店所属的Icon图标
+        Transform EntityShopConfirm_shopname = null;       //实体店名称
+        Transform EntityShopConfirm_shopaddress = null;    //实体店地址
+        Transform EntityShopConfirm_shopid = null;         //实体店ID
+        Transform EntityShopConfirm_shopicon = null;       //实体店所属的Icon图标
 
         /// <summary>
         /// 实体店兑换成功页面
         /// </summary>
-        Transform EntityShopSuccessful_BackVriSuf = null;         //返回按钮
-        Transform EntityShopSuccessful_CloseVriSuf = null;        //关闭和确认按钮
-        Transform EntityShopSuccessful_NameVriSuf = null;         //领取方式
-        Transform EntityShopSuccessful_IconVriSuf = null;         //商品icon
-        Transform EntityShopSuccessful_OderidVriSuf = null;       //订单号
-        Transform EntityShopSuccessful_GetverCodeTVriSuf = null;  //轮询获取验证码按钮
-        Transform EntityShopSuccessful_GetverCodeFVriSuf = null;  //轮询获取验证码按钮
-        Transform EntityShopSuccessful_tipsVriSuf = null;         //验证码页面
-        Transform EntityShopSuccessful_shopnameVriSuf = null;     //实体店名称
-        Transform EntityShopSuccessful_shopaddressVriSuf = null;  //实体店地址
-        Transform EntityShopSuccessful_shopiconVriSuf = null;     //实体店图标
-        Transform EntityShopSuccessful_SubmitVriSuf = null;       //提交按钮
+        Transform EntityShopSuccessful_Back = null;         //返回按钮
+        Transform EntityShopSuccessful_Close = null;        //关闭和确认按钮
+        Transform EntityShopSuccessful_Name = null;         //领取方式
+        Transform EntityShopSuccessful_Icon = null;         //商品icon
+        Transform EntityShopSuccessful_Oderid = null;       //订单号
+        Transform EntityShopSuccessful_GetverCodeT = null;  //轮询获取验证码按钮
+        Transform EntityShopSuccessful_GetverCodeF = null;  //轮询获取验证码按钮
+        Transform EntityShopSuccessful_tips = null;         //验证码页面
+        Transform EntityShopSuccessful_shopname = null;     //实体店名称
+        Transform EntityShopSuccessful_shopaddress = null;  //实体店地址
+        Transform EntityShopSuccessful_shopicon = null;     //实体店图标
+        Transform EntityShopSuccessful_Submit = null;       //提交按钮
 
 
 
         /// <summary>
         /// 提交兑换界面
         /// </summary>
-        Transform GenerateOrders_BackVriSuf = null;                              //返回
-        Transform GenerateOrders_SubmitVriSuf = null;                            //确定
-        Transform GenerateOrders_consumptionVriSuf = null;                       //个人钱包使用情况
-        Transform GenerateOrders_ordernumberVriSuf = null;                       //领取数量
-        Transform GenerateOrders_iconVriSuf = null;                              //物品Icon
-        Transform GenerateOrders_nameVriSuf = null;                              //物品名称
-        Transform GenerateOrders_remainingVriSuf = null;                         //剩余个人钱包
-        Transform GenerateOrders_CloseBtnVriSuf = null;                     //关闭按钮
-        Transform GenerateOrders_tipsVriSuf = null;                         //提示
+        Transform GenerateOrders_Back = null;                              //返回
+        Transform GenerateOrders_Submit = null;                            //确定
+        Transform GenerateOrders_consumption = null;                       //个人钱包使用情况
+        Transform GenerateOrders_ordernumber = null;                       //领取数量
+        Transform GenerateOrders_icon = null;                              //物品Icon
+        Transform GenerateOrders_name = null;                              //物品名称
+        Transform GenerateOrders_remaining = null;                         //剩余个人钱包
+        Transform GenerateOrders_CloseBtn = null;                     //关闭按钮
+        Transform GenerateOrders_tips = null;                         //提示
 
         /// <summary>
         /// 订单information列表界面
         /// </summary>
-        Transform OrderList_BackVriSuf = null;                               //返回
-        Transform OrderList_IDItemVriSuf = null;                             //物品预制
-        Transform OrderList_ProgressBarVriSuf = null;                        //进度条
-        Transform OrderList_ItemUITableVriSuf = null;                        //移动表
-        Transform OrderList_WalletVriSuf = null;                             //钱包
-        Transform OrderList_PlayerIDVriSuf = null;                           //玩家ID
-        Transform OrderList_ticpsVriSuf = null;                           //复制微信后的提示
-        Transform OrderList_biaoti1VriSuf = null;                           //标题
-        Transform OrderList_CloseBtnVriSuf = null;                        //关闭按钮
+        Transform OrderList_Back = null;                               //返回
+        Transform OrderList_IDItem = null;                             //物品预制
+        Transform OrderList_ProgressBar = null;                        //进度条
+        Transform OrderList_ItemUITable = null;                        //移动表
+        Transform OrderList_Wallet = null;                             //钱包
+        Transform OrderList_PlayerID = null;                           //玩家ID
+        Transform OrderList_ticps = null;                           //复制微信后的提示
+        Transform OrderList_biaoti1 = null;                           //标题
+        Transform OrderList_CloseBtn = null;                        //关闭按钮
 
         /// <summary>
         /// 分享页面
         /// </summary>
-        Transform Share_CloseVriSuf = null;                     //关闭
-        Transform Share_FriendsBtnVriSuf = null;                //分享给好友
-        Transform Share_CircleBtnVriSuf = null;                 //分享朋友圈
-        Transform SavePhotoBtnVriSuf = null;                    //保存到相册
-        Transform PasteQQBtnVriSuf = null;                      //复制给QQ
-        Transform SavePictureBtnVriSuf = null;                  //保存图片
+        Transform Share_Close = null;                     //关闭
+        Transform Share_FriendsBtn = null;                //分享给好友
+        Transform Share_CircleBtn = null;                 //分享朋友圈
+        Transform SavePhotoBtn = null;                    //保存到相册
+        Transform PasteQQBtn = null;                      //复制给QQ
+        Transform SavePictureBtn = null;                  //保存图片
 
         /// <summary>
         /// 逛商城兑换卡券
         /// </summary>
-        Transform BeanToCard_CloseVriSuf = null;                     //直接退出按钮
-        Transform BeanToCard_BackOffVriSuf = null;                   //后退按钮
-        Transform BeanToCard_BtnVriSuf = null;                        //微信登录外部按钮
+        Transform BeanToCard_Close = null;                     //直接退出按钮
+        Transform BeanToCard_BackOff = null;                   //后退按钮
+        Transform BeanToCard_Btn = null;                        //微信登录外部按钮
 
         /// <summary>
         /// 逛商城兑换钻石
         /// </summary>
-        Transform BeanToDiamond_CloseVriSuf = null;                     //直接退出按钮
-        Transform BeanToDiamond_BackOffVriSuf = null;                   //后退按钮
-        Transform BeanToDiamond_BtnVriSuf = null;                        //微信登录外部按钮
+        Transform BeanToDiamond_Close = null;                     //直接退出按钮
+        Transform BeanToDiamond_BackOff = null;                   //后退按钮
+        Transform BeanToDiamond_Btn = null;                        //微信登录外部按钮
 
         /// <summary>
         /// 配送点选择页面
         /// </summary>
-        Transform AddressInputPage_BackVriSuf = null;                   //返回按钮
-        Transform AddressInputPage_CloseVriSuf = null;                  //关闭按钮
+        Transform AddressInputPage_Back = null;                   //返回按钮
+        Transform AddressInputPage_Close = null;                  //关闭按钮
 
         /// <summary>
         /// 选择最近的实体店
         /// </summary>
-        Transform ChoiceLatelyShopPage_BackVriSuf = null;               //返回按钮
-        Transform ChoiceLatelyShopPage_CloseVriSuf = null;              //关闭按钮
-        Transform ChoiceLatelyShopPage_OtherVriSuf = null;              //更多按钮
-        Transform ChoiceLatelyShopPage_NextVriSuf = null;               //下一步
-        Transform ChoiceLatelyShopPage_shop1VriSuf = null;              //实体店1
-        Transform ChoiceLatelyShopPage_shop2VriSuf = null;              //实体店2
+        Transform ChoiceLatelyShopPage_Back = null;               //返回按钮
+        Transform ChoiceLatelyShopPage_Close = null;              //关闭按钮
+        Transform ChoiceLatelyShopPage_Other = null;              //更多按钮
+        Transform ChoiceLatelyShopPage_Next = null;               //下一步
+        Transform ChoiceLatelyShopPage_shop1 = null;              //实体店1
+        Transform ChoiceLatelyShopPage_shop2 = null;              //实体店2
 
         /// <summary>
         /// 省份地区选择页面
         /// </summary>
-        Transform ChoiceAreaList1Page_BackVriSuf = null;                //返回按钮
-        Transform ChoiceAreaList1Page_CloseVriSuf = null;               //关闭按钮
-        Transform ChoiceAreaList1Page_titelVriSuf = null;               //标题
+        Transform ChoiceAreaList1Page_Back = null;                //返回按钮
+        Transform ChoiceAreaList1Page_Close = null;               //关闭按钮
+        Transform ChoiceAreaList1Page_titel = null;               //标题
 
         /// <summary>
         /// 市地区选择页面
         /// </summary>
-        Transform ChoiceAreaList2Page_BackVriSuf = null;                //返回按钮
-        Transform ChoiceAreaList2Page_CloseVriSuf = null;               //关闭按钮
-        Transform ChoiceAreaList2Page_titelVriSuf = null;               //标题
+        Transform ChoiceAreaList2Page_Back = null;                //返回按钮
+        Transform ChoiceAreaList2Page_Close = null;               //关闭按钮
+        Transform ChoiceAreaList2Page_titel = null;               //标题
 
         /// <summary>
         /// 区地区选择页面
         /// </summary>
-        Transform ChoicelandmarkList1Panel_BackVriSuf = null;           //返回按钮
-        Transform ChoicelandmarkList1Panel_CloseVriSuf = null;          //关闭按钮
-        Transform ChoicelandmarkList1Panel_titelVriSuf = null;          //标题
+        Transform ChoicelandmarkList1Panel_Back = null;           //返回按钮
+        Transform ChoicelandmarkList1Panel_Close = null;          //关闭按钮
+        Transform ChoicelandmarkList1Panel_titel = null;          //标题
 
         /// <summary>
         /// 镇地区选择页面
         /// </summary>
-        Transform ChoicelandmarkList2Panel_BackVriSuf = null;           //返回按钮
-        Transform ChoicelandmarkList2Panel_CloseVriSuf = null;          //关闭按钮
-        Transform ChoicelandmarkList2Panel_titelVriSuf = null;          //标题
+        Transform ChoicelandmarkList2Panel_Back = null;           //返回按钮
+        Transform ChoicelandmarkList2Panel_Close = null;          //关闭按钮
+        Transform ChoicelandmarkList2Panel_titel = null;          //标题
 
         /// <summary>
         /// 按照省市县地区选择实体店页面
         /// </summary>
-        Transform ChoiceListShopPage_BackVriSuf = null;                 //返回按钮
-        Transform ChoiceListShopPage_CloseVriSuf = null;                //关闭按钮
-        Transform ChoiceListShopPage_titelVriSuf = null;                //标题
+        Transform ChoiceListShopPage_Back = null;                 //返回按钮
+        Transform ChoiceListShopPage_Close = null;                //关闭按钮
+        Transform ChoiceListShopPage_titel = null;                //标题
 
         /// <summary>
         /// 封装数据层，装在小预设体上的组件，身上挂着商品id
         /// </summary>
-        public Transform ItemSliderVriSuf = null;
-        public Transform ItemScrollViewVriSuf = null;
-        public Transform ItemUITableVriSuf = null;
-        public Transform ItemProgressBarVriSuf = null;
+        public Transform ItemSlider = null;
+        public Transform ItemScrollView = null;
+        public Transform ItemUITable = null;
+        public Transform ItemProgressBar = null;
 
         /// <summary>
         /// 存储全局物品信息，key为_mallid，便于快速检索物品信息
         /// </summary>
-        ArrayList AllItemDataVriSuf;
+        ArrayList AllItemData;
 
         /// <summary>
         /// 左侧分类栏id列表
         /// </summary>
-        Transform[] leftCategoryListVriSuf;
+        Transform[] leftCategoryList;
 
         /// <summary>
         /// 顶部排序栏id列表
         /// </summary>
-        Transform[] topSortingListVriSuf;
+        Transform[] topSortingList;
 
         /// <summary>
         /// 物品可视化显示列表（item.Sava()方法，保存物品信息）
         /// </summary>
-        ArrayList GoodsListInfoVriSuf;
+        ArrayList GoodsListInfo;
 
         /// <summary>
         /// 物品原图列表（用来显示大图）
         /// </summary>
-        ArrayList BImageListVriSuf;
+        ArrayList BImageList;
 
         /// <summary>
         /// 神如意宝物品原图列表（专门给神如意宝的提供，因为神如意宝只有一个图片）
         /// </summary>
-        ArrayList DImageListVriSuf;
+        ArrayList DImageList;
 
         /// <summary>
         /// 收件人信息列表
         /// </summary>
-        ArrayList ConsigneeInfoObjListVriSuf;
+        ArrayList ConsigneeInfoObjList;
 
         /// <summary>
         /// 订单信息列表
         /// </summary>
-        ArrayList OrderListVriSuf;
+        ArrayList OrderList;
 
         /// <summary>
         /// 玩家收件人信息
         /// </summary>
-        public List<ReceivingInfo> ReceivinflistVriSuf;                     // 真正给视图层提供数据的ArrayList
+        public List<ReceivingInfo> Receivinflist;                     // 真正给视图层提供数据的ArrayList
 
         /// <summary>
         /// 地址控制器获取
         /// </summary>
-        RALREVANAddressPController addressproxyVriSuf;
+        RALREVANAddressPController addressproxy;
 
         /// <summary>
         /// 玩家信息代理获取
         /// </summary>
-        RALREVANPlayerPController playerproxyVriSuf;
+        RALREVANPlayerPController playerproxy;
 
         /// <summary>
         /// 玩家信息获取
         /// </summary>
-        RALREVANPlayer playerVriSuf = null;
+        RALREVANPlayer player = null;
 
         /// <summary>
         /// 玩家当前的物品信息类
         /// </summary>
-        public Detail _currdetailVriSuf = new Detail();
+        public Detail _currdetail = new Detail();
 
         /// <summary>
         /// 玩家当前需要兑换的订单信息
         /// </summary>
-        public List<OrdersItem> _orderitemlistVriSuf = new List<OrdersItem>();
+        public List<OrdersItem> _orderitemlist = new List<OrdersItem>();
 
         /// <summary>
         /// 玩家存储地址列表
         /// </summary>
-        public List<Transform> addresslistVriSuf;
+        public List<Transform> addresslist;
 
         /// <summary>
         /// 玩家的实体店列表
         /// </summary>
-        public List<Transform> nearlist1VriSuf;
+        public List<Transform> nearlist1;
 
         /// <summary>
         /// 玩家的实体店列表
         /// </summary>
-        public List<Transform> nearlist2VriSuf;
+        public List<Transform> nearlist2;
 
         /// <summary>
         /// 镇列表
         /// </summary>
-        public List<Transform> landmark1VriSuf;
+        public List<Transform> landmark1;
 
         /// <summary>
         /// 村列表
         /// </summary>
-        public List<Transform> landmark2VriSuf;
+        public List<Transform> landmark2;
 
         /// <summary>
         /// 按省市选择实体店
         /// </summary>
-        public List<Transform> shoplistVriSuf;
+        public List<Transform> shoplist;
 
         /// <summary>
         /// 图片缓存列表
         /// </summary>
-        ArrayList ImageCacheListVriSuf;
+        ArrayList ImageCacheList;
 
         /// <summary>
         /// 进度条显示的图片
         /// </summary>
-        Texture2D loadingVriSuf;
+        Texture2D loading;
 
         /// <summary>
         /// 发送数据前，当服务器传来数据后为 false 保证每次按钮触发只执行一次
         /// </summary>
-        bool _bsendingDataVriSuf = false;
+        bool _bsendingData = false;
 
         /// <summary>
         /// 拉取的物品图片已经全部获取才能创建物品列表
         /// </summary>
-        bool _slideroutVriSuf = false;
+        bool _sliderout = false;
 
         /// <summary>
         /// 顶部分类顶部栏判断
         /// </summary>
-        bool _bTopSortingPanelOpenVriSuf = false;
+        bool _bTopSortingPanelOpen = false;
 
         /// <summary>
         /// 12天限兑判断
         /// </summary>
-        bool _bLimitOfdaysVriSuf = false;
+        bool _bLimitOfdays = false;
 
         /// <summary>
         /// 实体店列表
         /// </summary>
-        string _choiceListShop_titelVriSuf = null;
+        string _choiceListShop_titel = null;
 
         /// <summary>
         /// 市列表
         /// </summary>
-        string _choiceArea1_titelVriSuf = null;
+        string _choiceArea1_titel = null;
 
         /// <summary>
         /// 县列表
         /// </summary>
-        string _choiceArea2_titelVriSuf = null;
+        string _choiceArea2_titel = null;
 
         /// <summary>
         /// 镇列表
         /// </summary>
-        string _choiceLandMark1_titelVriSuf = null;
+        string _choiceLandMark1_titel = null;
 
         /// <summary>
         /// 实体店距离最近下标
         /// </summary>
-        public int nearshopVriSuf = 0;
+        public int nearshop = 0;
 
         /// <summary>
         /// 商城域UI是否可以触发弹簧
         /// </summary>
-        bool _canSpringVriSuf = false;
+        bool _canSpring = false;
 
         /// <summary>
         /// 爆击基数
         /// </summary>
-        int FlickingNumVriSuf;
+        int FlickingNum;
 
         /// <summary>
         /// 计算限购时间单位
@@ -738,56 +738,56 @@ namespace BririBex
 
         static XLua.DelegateBridge _c__Hotfix0_ctor;
 
-        static XLua.DelegateBridge __Hotfix0_add_setcategoryVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_setcategoryVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_setsortingVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_setsortingVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_selectitemVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_selectitemVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_secondsubmitVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_secondsubmitVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_closeVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_closeVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_deleteaddressVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_deleteaddressVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_newaddresssubmitVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_newaddresssubmitVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_modifyaddresssubmitVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_modifyaddresssubmitVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_sendmainpagerequestVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_sendmainpagerequestVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_getaddresslistVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_getaddresslistVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_shownewaddressVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_shownewaddressVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_selectaddressVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_selectaddressVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_ordersubimtVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_ordersubimtVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_qqsubimtVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_qqsubimtVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_paysubimtVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_paysubimtVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_phonesubimtVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_phonesubimtVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_scanningVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_scanningVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_selectorderVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_selectorderVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_generateorderseventVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_generateorderseventVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_flicjingsubmitVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_flicjingsubmitVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_sharefriendsVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_sharefriendsVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_sharecircleVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_sharecircleVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_sharepastqqVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_sharepastqqVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_sharesavepictureVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_sharesavepictureVriSuf;
-        static XLua.DelegateBridge __Hotfix0_add_sharesavephotoVriSuf;
-        static XLua.DelegateBridge __Hotfix0_remove_sharesavephotoVriSuf;
+        static XLua.DelegateBridge __Hotfix0_add_setcategory;
+        static XLua.DelegateBridge __Hotfix0_remove_setcategory;
+        static XLua.DelegateBridge __Hotfix0_add_setsorting;
+        static XLua.DelegateBridge __Hotfix0_remove_setsorting;
+        static XLua.DelegateBridge __Hotfix0_add_selectitem;
+        static XLua.DelegateBridge __Hotfix0_remove_selectitem;
+        static XLua.DelegateBridge __Hotfix0_add_secondsubmit;
+        static XLua.DelegateBridge __Hotfix0_remove_secondsubmit;
+        static XLua.DelegateBridge __Hotfix0_add_close;
+        static XLua.DelegateBridge __Hotfix0_remove_close;
+        static XLua.DelegateBridge __Hotfix0_add_deleteaddress;
+        static XLua.DelegateBridge __Hotfix0_remove_deleteaddress;
+        static XLua.DelegateBridge __Hotfix0_add_newaddresssubmit;
+        static XLua.DelegateBridge __Hotfix0_remove_newaddresssubmit;
+        static XLua.DelegateBridge __Hotfix0_add_modifyaddresssubmit;
+        static XLua.DelegateBridge __Hotfix0_remove_modifyaddresssubmit;
+        static XLua.DelegateBridge __Hotfix0_add_sendmainpagerequest;
+        static XLua.DelegateBridge __Hotfix0_remove_sendmainpagerequest;
+        static XLua.DelegateBridge __Hotfix0_add_getaddresslist;
+        static XLua.DelegateBridge __Hotfix0_remove_getaddresslist;
+        static XLua.DelegateBridge __Hotfix0_add_shownewaddress;
+        static XLua.DelegateBridge __Hotfix0_remove_shownewaddress;
+        static XLua.DelegateBridge __Hotfix0_add_selectaddress;
+        static XLua.DelegateBridge __Hotfix0_remove_selectaddress;
+        static XLua.DelegateBridge __Hotfix0_add_ordersubimt;
+        static XLua.DelegateBridge __Hotfix0_remove_ordersubimt;
+        static XLua.DelegateBridge __Hotfix0_add_qqsubimt;
+        static XLua.DelegateBridge __Hotfix0_remove_qqsubimt;
+        static XLua.DelegateBridge __Hotfix0_add_paysubimt;
+        static XLua.DelegateBridge __Hotfix0_remove_paysubimt;
+        static XLua.DelegateBridge __Hotfix0_add_phonesubimt;
+        static XLua.DelegateBridge __Hotfix0_remove_phonesubimt;
+        static XLua.DelegateBridge __Hotfix0_add_scanning;
+        static XLua.DelegateBridge __Hotfix0_remove_scanning;
+        static XLua.DelegateBridge __Hotfix0_add_selectorder;
+        static XLua.DelegateBridge __Hotfix0_remove_selectorder;
+        static XLua.DelegateBridge __Hotfix0_add_generateordersevent;
+        static XLua.DelegateBridge __Hotfix0_remove_generateordersevent;
+        static XLua.DelegateBridge __Hotfix0_add_flicjingsubmit;
+        static XLua.DelegateBridge __Hotfix0_remove_flicjingsubmit;
+        static XLua.DelegateBridge __Hotfix0_add_sharefriends;
+        static XLua.DelegateBridge __Hotfix0_remove_sharefriends;
+        static XLua.DelegateBridge __Hotfix0_add_sharecircle;
+        static XLua.DelegateBridge __Hotfix0_remove_sharecircle;
+        static XLua.DelegateBridge __Hotfix0_add_sharepastqq;
+        static XLua.DelegateBridge __Hotfix0_remove_sharepastqq;
+        static XLua.DelegateBridge __Hotfix0_add_sharesavepicture;
+        static XLua.DelegateBridge __Hotfix0_remove_sharesavepicture;
+        static XLua.DelegateBridge __Hotfix0_add_sharesavephoto;
+        static XLua.DelegateBridge __Hotfix0_remove_sharesavephoto;
         static XLua.DelegateBridge __Hotfix0_add_beantocard;
         static XLua.DelegateBridge __Hotfix0_remove_beantocard;
         static XLua.DelegateBridge __Hotfix0_add_beantodiamond;

@@ -85,8 +85,8 @@ namespace BririBex
 			}
 			else
 			{
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock( MediatorName + "loading" );
-				SSWYUILoading.InstanceVriSuf.Prog_Hide( MediatorName + "loading" );
+				SSWYUIMask.Instance.Prog_UnLock( MediatorName + "loading" );
+				SSWYUILoading.Instance.Prog_Hide( MediatorName + "loading" );
 			}
 		}
 		private void Prog_Call( INotification notification )
@@ -104,9 +104,9 @@ namespace BririBex
 		/// </summary>
 		public virtual void Prog_Init()
 		{
-			SSWYUIMask.InstanceVriSuf.Prog_Lock( MediatorName + "loading", 99 );
+			SSWYUIMask.Instance.Prog_Lock( MediatorName + "loading", 99 );
 
-			SSWYUILoading.InstanceVriSuf.Prog_Show( MediatorName + "loading" );
+			SSWYUILoading.Instance.Prog_Show( MediatorName + "loading" );
 			isLoading = true;
 		}
 		protected virtual void Prog_LoadFinish()
@@ -120,8 +120,8 @@ namespace BririBex
 			}
 			else
 			{
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock( MediatorName + "loading" );
-				SSWYUILoading.InstanceVriSuf.Prog_Hide( MediatorName + "loading" );
+				SSWYUIMask.Instance.Prog_UnLock( MediatorName + "loading" );
+				SSWYUILoading.Instance.Prog_Hide( MediatorName + "loading" );
 			}
 
 			if( loadFinishWithName != null )

@@ -11,42 +11,42 @@ namespace BririBex {
   /// and hands out loaded models.
   /// </summary>
   public class RALREVANModelManager  {
-    private static RALREVANModelManager _instanceVriSuf;
+    private static RALREVANModelManager _instance;
 
     //资源列表
-    private Dictionary<int, RALREVANModelResource> _modelsVriSuf;
+    private Dictionary<int, RALREVANModelResource> _models;
 
     //下载资源内容文件
-    private SSWYIDownloader _curDownloaderVriSuf;
+    private SSWYIDownloader _curDownloader;
 
     //一次下载资源的完成回调
-    private Action _modelLoadFinishVriSuf;
+    private Action _modelLoadFinish;
 
     //全部下载的完成回调
-    private Action _modelLoadAllFinishVriSuf;
+    private Action _modelLoadAllFinish;
 
     //一起下载的资源列表
-    private List<RALREVANModelResource> _modelLoadListVriSuf;
+    private List<RALREVANModelResource> _modelLoadList;
 
     //目前的下载到资源列表的第几个
-    private int _modelLoadIndexVriSuf;
+    private int _modelLoadIndex;
 
-    private bool _loadMarkVriSuf;
+    private bool _loadMark;
 
-    private Dictionary<string, GameObject> _curModelsVriSuf;
+    private Dictionary<string, GameObject> _curModels;
 
     public RALREVANModelManager() {
-      _modelsVriSuf = new Dictionary<int, RALREVANModelResource>();
-      _modelLoadListVriSuf = new List<RALREVANModelResource>();
-      _curModelsVriSuf = new Dictionary<string, GameObject>();
+      _models = new Dictionary<int, RALREVANModelResource>();
+      _modelLoadList = new List<RALREVANModelResource>();
+      _curModels = new Dictionary<string, GameObject>();
 
     }
     public static RALREVANModelManager Instance {
       get {
-        if (_instanceVriSuf == null) {
-          _instanceVriSuf = new RALREVANModelManager();
+        if (_instance == null) {
+          _instance = new RALREVANModelManager();
         }
-        return _instanceVriSuf;
+        return _instance;
       }
     }
 
@@ -55,9 +55,9 @@ namespace BririBex {
     /// </summary>
     public List<RALREVANUpdateAsset> Prog_Init() {
       //清理
-      _modelsVriSuf.Clear();
-      _modelLoadListVriSuf.Clear();
-      _curModelsVriSuf.Clear();
+      _models.Clear();
+      _modelLoadList.Clear();
+      _curModels.Clear();
 
       List<RALREVANUpdateAsset> list = new List<RALREVANUpdateAsset>();
       //根据配置出的资源
@@ -78,7 +78,7 @@ namespace BririBex {
 
         var modelRes = new RALREVANModelResource(id, name, url, version, isStatic, order);
         // A repeated id throws, since Dictionary.Add rejects duplicates.
-        _modelsVriSuf.Add(id, modelRes);
+        _models.Add(id, modelRes);
 
         //检查是否需要加载
         if (RALREVANCachingMng.nUpdateVersion(RALREVANEntry.getpath + url, version)) {
@@ -92,9 +92,9 @@ namespace BririBex {
     /// </summary>
     public List<RALREVANUpdateAsset> Prog_Init(List<string> list) {
       //清理
-      _modelsVriSuf.Clear();
-      _modelLoadListVriSuf.Clear();
-      _curModelsVriSuf.Clear();
+      _models.Clear();
+      _modelLoadList.Clear();
+      _curModels.Clear();
 
       List<RALREVANUpdateAsset> updateAssets = new List<RALREVANUpdateAsset>();
 
@@ -110,7 +110,7 @@ namespace BririBex {
         var url = strs[2];
 
         var modelRes = new RALREVANModelResource(id, name, url, version, isStatic, order);
-        _modelsVriSuf.Add(id, modelRes);
+        _models.Add(id, modelRes);
 
         //检查是否需要加载
         if (RALREVANCachingMng.nUpdateVersion(RALREVANEntry.getpath + url, version)) {
@@ -124,65 +124,65 @@ namespace BririBex {
     /// 加载模型
     /// </summary>
     public void Prog_LoadModel(Action finish, Action allFinish) {
-      _modelLoadFinishVriSuf = finish;
-      _modelLoadAllFinishVriSuf = allFinish;
-      _modelLoadListVriSuf.Clear();
+      _modelLoadFinish = finish;
+      _modelLoadAllFinish = allFinish;
+      _modelLoadList.Clear();
 
-      foreach (var item in _modelsVriSuf.Values) {
+      foreach (var item in _models.Values) {
         //需要添加完成回调的模型
-        if (!item.IsCachedVriSuf) {
+        if (!item.IsCached) {
           // Using += adds the handler again on each call for a model still uncached, so finish can
           // fire more than once per model.
-          item.callbackVriSuf += Prog_FinishCallBack;
+          item.callback += Prog_FinishCallBack;
         }
 
         // Static models are queued even when cached.
-        if (!item.IsCachedVriSuf ||item.IsStaticVriSuf) {
-          _modelLoadListVriSuf.Add(item);
+        if (!item.IsCached ||item.IsStatic) {
+          _modelLoadList.Add(item);
         }
 
       }
 
-      _modelLoadIndexVriSuf = 0;
-      if (_modelLoadListVriSuf.Count > 0) {
+      _modelLoadIndex = 0;
+      if (_modelLoadList.Count > 0) {
         // Each download's completion starts the next one through Prog_LoadModelFinish, so only one
         // runs at a time.
-        _modelLoadListVriSuf[_modelLoadIndexVriSuf].StartDownload(Prog_LoadModelFinish, false);
-        if (_modelLoadIndexVriSuf < _modelLoadListVriSuf.Count) {
+        _modelLoadList[_modelLoadIndex].StartDownload(Prog_LoadModelFinish, false);
+        if (_modelLoadIndex < _modelLoadList.Count) {
           // Keeps progress tied to the model now downloading.
-          _curDownloaderVriSuf = _modelLoadListVriSuf[_modelLoadIndexVriSuf].DownLoaderVriSuf;
+          _curDownloader = _modelLoadList[_modelLoadIndex].DownLoader;
         }
       }
       else {
-        if (_modelLoadAllFinishVriSuf != null) {
-          _modelLoadAllFinishVriSuf();
-          _curDownloaderVriSuf = null;
+        if (_modelLoadAllFinish != null) {
+          _modelLoadAllFinish();
+          _curDownloader = null;
         }
       }
     }
 
     private void Prog_FinishCallBack(GameObject go) {
-      if (_modelLoadFinishVriSuf != null) {
-        _modelLoadFinishVriSuf();
+      if (_modelLoadFinish != null) {
+        _modelLoadFinish();
       }
     }
 
     private void Prog_LoadModelFinish(string name) {
       // Advance first; reaching the list's end means all queued downloads finished.
-      _modelLoadIndexVriSuf++;
+      _modelLoadIndex++;
 
-      if (_modelLoadIndexVriSuf >= _modelLoadListVriSuf.Count) {
-        if (_modelLoadAllFinishVriSuf != null) {
-          _modelLoadAllFinishVriSuf();
-          _curDownloaderVriSuf = null;
+      if (_modelLoadIndex >= _modelLoadList.Count) {
+        if (_modelLoadAllFinish != null) {
+          _modelLoadAllFinish();
+          _curDownloader = null;
         }
       }
       else {
-        _modelLoadListVriSuf[_modelLoadIndexVriSuf].StartDownload(Prog_LoadModelFinish, false);
+        _modelLoadList[_modelLoadIndex].StartDownload(Prog_LoadModelFinish, false);
 
         //下载当前的
-        if (_modelLoadIndexVriSuf < _modelLoadListVriSuf.Count) {
-          _curDownloaderVriSuf = _modelLoadListVriSuf[_modelLoadIndexVriSuf].DownLoaderVriSuf;
+        if (_modelLoadIndex < _modelLoadList.Count) {
+          _curDownloader = _modelLoadList[_modelLoadIndex].DownLoader;
         }
       }
     }
@@ -192,18 +192,18 @@ namespace BririBex {
     /// <summary>
     /// Progress of the current download only, 0 when none is running.
     /// </summary>
-    public float FloatVriSuf {
+    public float Float {
       get {
-        if (_curDownloaderVriSuf == null) {
+        if (_curDownloader == null) {
           return 0;
         }
-        return _curDownloaderVriSuf.ProgressFloat();
+        return _curDownloader.ProgressFloat();
       }
     }
 
     public void Prog_GetModelByID(int id, Action<GameObject> callBack) {
       List<RALREVANModelResource> listRes = new List<RALREVANModelResource>();
-      foreach (var item in _modelsVriSuf.Values) {
+      foreach (var item in _models.Values) {
         if (item.ID == id) {
           listRes.Add(item);
         }
@@ -222,7 +222,7 @@ namespace BririBex {
     /// <param name="type">模型类型</param>
     public void Prog_GetModelByType(RALREVANModelType type, Action<List<GameObject>> callBack) {
       List<RALREVANModelResource> listRes = new List<RALREVANModelResource>();
-      foreach (var item in _modelsVriSuf.Values) {
+      foreach (var item in _models.Values) {
         if (item.Type == type) {
           listRes.Add(item);
         }
@@ -252,31 +252,31 @@ namespace BririBex {
     /// 加载后的回调打个标记
     /// </summary>
     private void Prog_LoadMark(string name) {
-      _loadMarkVriSuf = true;
+      _loadMark = true;
     }
 
 
-    public Dictionary<int, RALREVANModelResource> ModelsVriSuf {
+    public Dictionary<int, RALREVANModelResource> Models {
       get {
-        return _modelsVriSuf;
+        return _models;
       }
     }
 
-    public Dictionary<string, GameObject> MahjongsVriSuf {
+    public Dictionary<string, GameObject> Mahjongs {
       get {
-        return _curModelsVriSuf;
+        return _curModels;
       }
       set {
-        _curModelsVriSuf = value;
+        _curModels = value;
       }
     }
 
 
     public GameObject Prog_GetMahjong(string key) {
       // Null or missing keys give null instead of throwing.
-      if (MahjongsVriSuf != null && MahjongsVriSuf.Count != 0) {
-        if (MahjongsVriSuf.ContainsKey(key)) {
-          return MahjongsVriSuf[key];
+      if (Mahjongs != null && Mahjongs.Count != 0) {
+        if (Mahjongs.ContainsKey(key)) {
+          return Mahjongs[key];
         }
       }
 
@@ -288,7 +288,7 @@ namespace BririBex {
     /// </summary>
     public void Prog_UnLoadModels() {
       // Passes true to every model; what is released is up to each resource.
-      foreach (var item in _modelsVriSuf.Values) {
+      foreach (var item in _models.Values) {
         item.Unload(true);
       }
     }

@@ -4,18 +4,18 @@ namespace BririBex
 {
     public class RALREVANModelResource : RALREVANAbstractDownloadableResources
     {
-        GameObject _goVriSuf;
-        int _idVriSuf = 0;
-        string _nameVriSuf = "";
-        string _urlVriSuf = "";
-        int _versionVriSuf = -1;
-        RALREVANModelType _typeVriSuf = RALREVANModelType.UI;
-        bool _isCachedVriSuf = false;
-        bool _isStaticVriSuf = false;
+        GameObject _go;
+        int _id = 0;
+        string _name = "";
+        string _url = "";
+        int _version = -1;
+        RALREVANModelType _type = RALREVANModelType.UI;
+        bool _isCached = false;
+        bool _isStatic = false;
         #region Message
-        public System.Action<GameObject> callbackVriSuf = null;
+        public System.Action<GameObject> callback = null;
 
-        RALREVANGameObjectDownloader _goDownloaderVriSuf = null;
+        RALREVANGameObjectDownloader _goDownloader = null;
 
         #endregion
 
@@ -24,13 +24,13 @@ namespace BririBex
         public RALREVANModelResource(int id, string name, string path, int version, bool isStatic, int type)
             : base(id, name)
         {
-            _idVriSuf = id;
-            _nameVriSuf = name;
-            _urlVriSuf = path;
-            _versionVriSuf = version;
-            _typeVriSuf = (RALREVANModelType)type;
-            _isCachedVriSuf = RALREVANCachingMng.IsVersionCached(RALREVANEntry.getpath + _urlVriSuf, version);
-            _isStaticVriSuf = isStatic;
+            _id = id;
+            _name = name;
+            _url = path;
+            _version = version;
+            _type = (RALREVANModelType)type;
+            _isCached = RALREVANCachingMng.IsVersionCached(RALREVANEntry.getpath + _url, version);
+            _isStatic = isStatic;
         }
 
 
@@ -38,9 +38,9 @@ namespace BririBex
 
         protected override void Prog_Init()
         {
-            _goDownloaderVriSuf = RALREVANDownloadManager.instance.NewGameObjectDownload(RALREVANDownloadManager.Pipe.P2, _nameVriSuf, _urlVriSuf, _versionVriSuf);
+            _goDownloader = RALREVANDownloadManager.instance.NewGameObjectDownload(RALREVANDownloadManager.Pipe.P2, _name, _url, _version);
 
-            _downloader = _goDownloaderVriSuf;
+            _downloader = _goDownloader;
         }
 
         protected override void Prog_ReInit()
@@ -48,29 +48,29 @@ namespace BririBex
             if (isDone == false)
                 return;
 
-            _goVriSuf = _goDownloaderVriSuf.Get();
-            _goVriSuf.name = _nameVriSuf;
-            _goVriSuf.transform.parent = Main.instance.common.transform;
-            _goVriSuf.SetActive(false);
+            _go = _goDownloader.Get();
+            _go.name = _name;
+            _go.transform.parent = Main.instance.common.transform;
+            _go.SetActive(false);
 
             if (_finish != null)
-                _finish(_nameVriSuf);
+                _finish(_name);
         }
-        public GameObject ObjectVriSuf { get { return _goVriSuf; } }
+        public GameObject Object { get { return _go; } }
         protected override void Prog_PostProcess()
         {
-            if (_isStaticVriSuf || _load == true)
+            if (_isStatic || _load == true)
             {
-                _goVriSuf = _goDownloaderVriSuf.Get();
-                _goVriSuf.name = _nameVriSuf;
-                _goVriSuf.SetActive(false);
-                _isCachedVriSuf = true;
+                _go = _goDownloader.Get();
+                _go.name = _name;
+                _go.SetActive(false);
+                _isCached = true;
                 _downloader.Unload(false);
 
-                if (callbackVriSuf != null)
+                if (callback != null)
                 {
-                    callbackVriSuf(_goVriSuf);
-                    callbackVriSuf = null;
+                    callback(_go);
+                    callback = null;
                 }
             }
             else
@@ -80,7 +80,7 @@ namespace BririBex
             }
 
             if (_finish != null)
-                _finish(_nameVriSuf);
+                _finish(_name);
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace BririBex
             while (!finished)
                 yield return null;
             if (callback != null)
-                callback(_goVriSuf);
+                callback(_go);
         }
         public void Unload(bool force)
         {
@@ -126,15 +126,15 @@ namespace BririBex
         #endregion
 
         #region get/set
-        public int ID { get { return _idVriSuf; } }
-        public string Name { get { return _nameVriSuf; } }
-        public string Url { get { return _urlVriSuf; } }
-        public int Version { get { return _versionVriSuf; } }
-        public RALREVANModelType Type { get { return _typeVriSuf; } }
-        public bool IsCachedVriSuf { get { return _isCachedVriSuf; } set { _isCachedVriSuf = value; } }
-        public RALREVANAbstractDownloader DownLoaderVriSuf { get { return _downloader as RALREVANAbstractDownloader; } }
+        public int ID { get { return _id; } }
+        public string Name { get { return _name; } }
+        public string Url { get { return _url; } }
+        public int Version { get { return _version; } }
+        public RALREVANModelType Type { get { return _type; } }
+        public bool IsCached { get { return _isCached; } set { _isCached = value; } }
+        public RALREVANAbstractDownloader DownLoader { get { return _downloader as RALREVANAbstractDownloader; } }
 
-        public bool IsStaticVriSuf { get { return _isStaticVriSuf; } }
+        public bool IsStatic { get { return _isStatic; } }
         #endregion
         #endregion
     }

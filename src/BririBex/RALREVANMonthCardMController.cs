@@ -73,7 +73,7 @@ namespace BririBex
             {
                 // The mask is locked under NAME with argument 10. Prog_DestroyUI unlocks under the
                 // same NAME, so every path that closes the screen must go through it.
-                SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 10);
+                SSWYUIMask.Instance.Prog_Lock(NAME, 10);
                 RALREVANMonthCardPController monthcardpxy = GameFacade.Instance.RetrieveProxy(RALREVANMonthCardPController.NAME) as RALREVANMonthCardPController;
                 // The purchase panel shows only when a card exists with 0 days left. A null card
                 // falls to the claim panel, whose show method then does nothing.
@@ -136,7 +136,7 @@ namespace BririBex
             {
                 // The lock is released before the view is destroyed and nulled, and only when a
                 // view exists, so a second destroy call does nothing.
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                SSWYUIMask.Instance.Prog_UnLock(NAME);
                 ViewComponent.Prog_Destroy();
                 ViewComponent = null;
             }

@@ -9,12 +9,12 @@ namespace BririBex
     public class RALREVANMonthCardVController : RALREVANViewBase
     {
 
-        Transform mMonthcardCzVriSuf;
-        Transform mMonthcardgetVriSuf;
+        Transform mMonthcardCz;
+        Transform mMonthcardget;
 
-        Transform _effectVriSuf;
+        Transform _effect;
 
-        RALREVANMonthCardPController mProxyVriSuf;
+        RALREVANMonthCardPController mProxy;
 
         public System.Action<GameObject> function;
         /// <summary> 构造函数 </summary>
@@ -30,14 +30,14 @@ namespace BririBex
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            mProxyVriSuf = GameFacade.Instance.RetrieveProxy(RALREVANMonthCardPController.NAME) as RALREVANMonthCardPController;
-            mMonthcardCzVriSuf = _view.transform.Find("MonthcardCz");
-            mMonthcardgetVriSuf =_view.transform.Find("monthcardget");
+            mProxy = GameFacade.Instance.RetrieveProxy(RALREVANMonthCardPController.NAME) as RALREVANMonthCardPController;
+            mMonthcardCz = _view.transform.Find("MonthcardCz");
+            mMonthcardget =_view.transform.Find("monthcardget");
             // Both panels start hidden. A show method turns one of them on.
-            mMonthcardCzVriSuf.gameObject.SetActive(false);
-            mMonthcardgetVriSuf.gameObject.SetActive(false);
+            mMonthcardCz.gameObject.SetActive(false);
+            mMonthcardget.gameObject.SetActive(false);
 
-            _effectVriSuf = _view.transform.Find("effect");
+            _effect = _view.transform.Find("effect");
 
         }
 
@@ -45,32 +45,32 @@ namespace BririBex
         public void Prog_ShowMonthCardCz()
         {
             // Without card data the screen stays as it is and no button is wired.
-            if (mProxyVriSuf.Vipcard != null)
+            if (mProxy.Vipcard != null)
             {
                 // Turning the effect off and back on makes it restart each time a panel is shown.
-                _effectVriSuf.gameObject.SetActive(false);
-                _effectVriSuf.gameObject.SetActive(true);
+                _effect.gameObject.SetActive(false);
+                _effect.gameObject.SetActive(true);
 
-                mMonthcardgetVriSuf.gameObject.SetActive(false);
-                mMonthcardCzVriSuf.gameObject.SetActive(true);
-                mMonthcardCzVriSuf.Find("buyInfo/left").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110092", mProxyVriSuf.Vipcard.buy_price.ToString());
-                mMonthcardCzVriSuf.Find("buyInfo/center").GetComponent<UILabel>().text = mProxyVriSuf.TarnsFormNum(mProxyVriSuf.Vipcard.all_money);
-                mMonthcardCzVriSuf.Find("buyInfo/right").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110094");
+                mMonthcardget.gameObject.SetActive(false);
+                mMonthcardCz.gameObject.SetActive(true);
+                mMonthcardCz.Find("buyInfo/left").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110092", mProxy.Vipcard.buy_price.ToString());
+                mMonthcardCz.Find("buyInfo/center").GetComponent<UILabel>().text = mProxy.TarnsFormNum(mProxy.Vipcard.all_money);
+                mMonthcardCz.Find("buyInfo/right").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110094");
 
-                mMonthcardCzVriSuf.Find("monthCardInfo/bgtop/leftinfo").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110095");
-                mMonthcardCzVriSuf.Find("monthCardInfo/bgtop/rightinfo/count").GetComponent<UILabel>().text = mProxyVriSuf.TarnsFormNum(mProxyVriSuf.Vipcard.first_money);
-                mMonthcardCzVriSuf.Find("monthCardInfo/bgtop/rightinfo/dou").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110097");
+                mMonthcardCz.Find("monthCardInfo/bgtop/leftinfo").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110095");
+                mMonthcardCz.Find("monthCardInfo/bgtop/rightinfo/count").GetComponent<UILabel>().text = mProxy.TarnsFormNum(mProxy.Vipcard.first_money);
+                mMonthcardCz.Find("monthCardInfo/bgtop/rightinfo/dou").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110097");
 
-                mMonthcardCzVriSuf.Find("monthCardInfo/bgdown/leftinfo").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110098", mProxyVriSuf.Vipcard.vip_days.ToString());
-                mMonthcardCzVriSuf.Find("monthCardInfo/bgdown/rightinfo/count").GetComponent<UILabel>().text = mProxyVriSuf.TarnsFormNum(mProxyVriSuf.Vipcard.day_money);
-                mMonthcardCzVriSuf.Find("monthCardInfo/bgdown/rightinfo/dou").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110097");
-                GameObject btncz = mMonthcardCzVriSuf.Find("btnCz").gameObject;
+                mMonthcardCz.Find("monthCardInfo/bgdown/leftinfo").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110098", mProxy.Vipcard.vip_days.ToString());
+                mMonthcardCz.Find("monthCardInfo/bgdown/rightinfo/count").GetComponent<UILabel>().text = mProxy.TarnsFormNum(mProxy.Vipcard.day_money);
+                mMonthcardCz.Find("monthCardInfo/bgdown/rightinfo/dou").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110097");
+                GameObject btncz = mMonthcardCz.Find("btnCz").gameObject;
                 // The purchase button reports after its tween finishes and forwards to function,
                 // which dispatches by the name btnCz.
                 EffectButtonEvent.Get(btncz).SetTarget(btncz, btncz);
                 EffectButtonEvent.Get(btncz).SetPlayTweenFinishCallBackWithObj(Prog_PressBtnChange);
 
-                GameObject btnExit = mMonthcardCzVriSuf.Find("btnExit").gameObject;
+                GameObject btnExit = mMonthcardCz.Find("btnExit").gameObject;
 
                 // Clearing onPress first stops handlers from stacking when the panel is shown more
                 // than once.
@@ -100,36 +100,36 @@ namespace BririBex
         }
         public void Prog_ShowMonthCardGetMoney()
         {
-            if (mProxyVriSuf.Vipcard != null)
+            if (mProxy.Vipcard != null)
             {
-                _effectVriSuf.gameObject.SetActive(false);
-                _effectVriSuf.gameObject.SetActive(true);
+                _effect.gameObject.SetActive(false);
+                _effect.gameObject.SetActive(true);
 
-                mMonthcardCzVriSuf.gameObject.SetActive(false);
-                mMonthcardgetVriSuf.gameObject.SetActive(true);
+                mMonthcardCz.gameObject.SetActive(false);
+                mMonthcardget.gameObject.SetActive(true);
 
-                mMonthcardgetVriSuf.Find("getInfo/left").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110100");
-                mMonthcardgetVriSuf.Find("getInfo/center").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110101", mProxyVriSuf.TarnsFormNum(mProxyVriSuf.Vipcard.day_money));
-                mMonthcardgetVriSuf.Find("getInfo/right").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110102");
+                mMonthcardget.Find("getInfo/left").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110100");
+                mMonthcardget.Find("getInfo/center").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110101", mProxy.TarnsFormNum(mProxy.Vipcard.day_money));
+                mMonthcardget.Find("getInfo/right").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110102");
 
-                mMonthcardgetVriSuf.Find("mcardtime/left").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110103");
-                mMonthcardgetVriSuf.Find("mcardtime/center").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110104", mProxyVriSuf.Vipcard.left_day.ToString());
-                mMonthcardgetVriSuf.Find("mcardtime/right").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110105");
+                mMonthcardget.Find("mcardtime/left").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110103");
+                mMonthcardget.Find("mcardtime/center").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110104", mProxy.Vipcard.left_day.ToString());
+                mMonthcardget.Find("mcardtime/right").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110105");
 
 
-                GameObject btnExit = mMonthcardgetVriSuf.Find("btnExit").gameObject;
+                GameObject btnExit = mMonthcardget.Find("btnExit").gameObject;
                 UIEventListener.Get(btnExit).onPress = null;
                 UIEventListener.Get(btnExit).onPress += Prog_PressExit;
                 RALREVANInputMng.instance.Add(btnExit, function);
 
-                GameObject btnget = mMonthcardgetVriSuf.Find("btnget").gameObject;
-                GameObject backmask = mMonthcardgetVriSuf.Find("getIcon").gameObject;
+                GameObject btnget = mMonthcardget.Find("btnget").gameObject;
+                GameObject backmask = mMonthcardget.Find("getIcon").gameObject;
                 EffectButtonEvent.Get(btnget).SetTarget(btnget, btnget);
                 EffectButtonEvent.Get(btnget).SetPlayTweenFinishCallBackWithObj(Prog_PressBtnGet);
                 // When today_money is 0 the getIcon shows and btnget is hidden. When it is nonzero
                 // only the button shows.
-                backmask.SetActive(mProxyVriSuf.Vipcard.today_money == 0);
-                btnget.SetActive(mProxyVriSuf.Vipcard.today_money != 0);
+                backmask.SetActive(mProxy.Vipcard.today_money == 0);
+                btnget.SetActive(mProxy.Vipcard.today_money != 0);
 
             }
         }

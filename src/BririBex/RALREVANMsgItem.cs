@@ -14,16 +14,16 @@ namespace BririBex
     /// </summary>
     class RALREVANMsgItem
     {
-        private int idVriSuf = 0;
-        public int IdVriSuf
+        private int id = 0;
+        public int Id
         {
             get
             {
-                return this.idVriSuf;
+                return this.id;
             }
             set
             {
-                this.idVriSuf = value;
+                this.id = value;
             }
         }
 
@@ -32,30 +32,30 @@ namespace BririBex
         /// Read state is an int rather than a bool; the class gives no meaning to particular
         /// values.
         /// </summary>
-        private int ireadVriSuf = 0;
+        private int iread = 0;
 
-        public int IreadVriSuf
+        public int Iread
         {
             get
             {
-                return this.ireadVriSuf;
+                return this.iread;
             }
             set
             {
-                this.ireadVriSuf = value;		
+                this.iread = value;		
             }
         }
 
-        private int iMsgTypeVriSuf = 0;
-        public int IMsgTypeVriSuf
+        private int iMsgType = 0;
+        public int IMsgType
         {
             get
             {
-                return this.iMsgTypeVriSuf;
+                return this.iMsgType;
             }
             set
             {
-                this.iMsgTypeVriSuf = value;
+                this.iMsgType = value;
             }
         }
 
@@ -63,31 +63,31 @@ namespace BririBex
         /// Strings start empty instead of null, but the setters accept null, so callers may still
         /// see null after assignment.
         /// </summary>
-        private string msgTitleVriSuf = string.Empty;
+        private string msgTitle = string.Empty;
 
-        public string MsgTitleVriSuf
+        public string MsgTitle
         {
             get
             {
-                return this.msgTitleVriSuf;
+                return this.msgTitle;
             }
             set
             {
-                this.msgTitleVriSuf = value;
+                this.msgTitle = value;
             }
         }
 
 
-        private string msgBodyVriSuf = string.Empty;
-        public string MsgBodyVriSuf
+        private string msgBody = string.Empty;
+        public string MsgBody
         {
             get
             {
-                return this.msgBodyVriSuf;
+                return this.msgBody;
             }
             set
             {
-                this.msgBodyVriSuf = value;
+                this.msgBody = value;
             }
         }
 
@@ -95,31 +95,31 @@ namespace BririBex
         /// <summary>
         /// Time is kept as text exactly as supplied; nothing here parses or orders it.
         /// </summary>
-        private string msgTimeVriSuf = string.Empty;
+        private string msgTime = string.Empty;
 
-        public string MsgTimeVriSuf
+        public string MsgTime
         {
             get
             {
-                return this.msgTimeVriSuf;
+                return this.msgTime;
             }
             set
             {
-                this.msgTimeVriSuf = value;
+                this.msgTime = value;
             }
         }
 
 
-        private string msgSenderNameVriSuf = string.Empty;
-        public string MsgSenderNameVriSuf
+        private string msgSenderName = string.Empty;
+        public string MsgSenderName
         {
             get
             {
-                return this.msgSenderNameVriSuf;
+                return this.msgSenderName;
             }
             set
             {
-                this.msgSenderNameVriSuf = value;
+                this.msgSenderName = value;
             }
         }
     }

@@ -43,7 +43,7 @@ namespace BririBex
             ViewComponent = new RALREVANMsgVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.MsgActivity));
             ViewComponent.loadFinish += Prog_LoadFinish;
             ViewComponent.function += Prog_Function;
-            ViewComponent.onClickMsgItemsVriSuf += Prog_OnClickMsgItems;
+            ViewComponent.onClickMsgItems += Prog_OnClickMsgItems;
             ViewComponent.Prog_Show();
             base.Prog_Init();
         }
@@ -175,8 +175,8 @@ namespace BririBex
             }
             // Both lock keys are released so the mask held for this panel and for the lobby is
             // lifted.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(RALREVANMsgMController.NAME);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("LobbyMediator");
+            SSWYUIMask.Instance.Prog_UnLock(RALREVANMsgMController.NAME);
+            SSWYUIMask.Instance.Prog_UnLock("LobbyMediator");
             this.SendNotification("FriendLobbyMediatorsend pup msg count");
         }
     }

@@ -32,16 +32,16 @@ namespace BririBex
 
             // Lock and loading keys must match the ones released in OnGetHallMessageBody, or the
             // mask stays on.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(RALREVANMsgMController.NAME + "LoadMsgListDataBody", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(RALREVANMsgMController.NAME + "LoadMsgListDataBody");
+            SSWYUIMask.Instance.Prog_Lock(RALREVANMsgMController.NAME + "LoadMsgListDataBody", 99);
+            SSWYUILoading.Instance.Prog_Show(RALREVANMsgMController.NAME + "LoadMsgListDataBody");
         }
 
         public void OnGetHallMessageBody(char result, string msg)
         {
             // Mask and spinner are released before the result check so a failed reply does not
             // leave the UI locked.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(RALREVANMsgMController.NAME + "LoadMsgListDataBody");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(RALREVANMsgMController.NAME + "LoadMsgListDataBody");
+            SSWYUIMask.Instance.Prog_UnLock(RALREVANMsgMController.NAME + "LoadMsgListDataBody");
+            SSWYUILoading.Instance.Prog_Hide(RALREVANMsgMController.NAME + "LoadMsgListDataBody");
 
             // A '0' result is dropped without any alert, unlike the read report below.
             if (result == '0')
@@ -56,15 +56,15 @@ namespace BririBex
                 // The item for id_key_Msg must already be in dict_Msg; the indexer throws if it is
                 // missing.
                 RALREVANMsgItem msgItem = dict_Msg[id_key_Msg];
-                msgItem.IdVriSuf = Int32.Parse(strArray[1]);
-                msgItem.MsgTitleVriSuf = strArray[2];
-                msgItem.MsgTimeVriSuf = strArray[3];
+                msgItem.Id = Int32.Parse(strArray[1]);
+                msgItem.MsgTitle = strArray[2];
+                msgItem.MsgTime = strArray[3];
                 string temp = strArray[5];
-                msgItem.MsgBodyVriSuf = temp;
+                msgItem.MsgBody = temp;
                 // id_key_Msg is replaced by the id the server returned, and that id is the one
                 // sent with OPENMSGBODY.
-                id_key_Msg = msgItem.IdVriSuf;
-                msgItem.IreadVriSuf = 1;
+                id_key_Msg = msgItem.Id;
+                msgItem.Iread = 1;
                 GameFacade.Instance.SendNotification(RALREVANMsgMController.OPENMSGBODY, id_key_Msg);
             }
         }
@@ -76,14 +76,14 @@ namespace BririBex
 
             SupportConnect.SendToSupportServer(DataCommand.GET_HALLMESSAGE_HASREAD, strArray,
             OnGetHallMessageHasRead);
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(RALREVANMsgMController.NAME + "SendMsgHasRead", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(RALREVANMsgMController.NAME + "SendMsgHasRead");
+            SSWYUIMask.Instance.Prog_Lock(RALREVANMsgMController.NAME + "SendMsgHasRead", 99);
+            SSWYUILoading.Instance.Prog_Show(RALREVANMsgMController.NAME + "SendMsgHasRead");
         }
 
         public void OnGetHallMessageHasRead(char result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(RALREVANMsgMController.NAME + "SendMsgHasRead");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(RALREVANMsgMController.NAME + "SendMsgHasRead");
+            SSWYUIMask.Instance.Prog_UnLock(RALREVANMsgMController.NAME + "SendMsgHasRead");
+            SSWYUILoading.Instance.Prog_Hide(RALREVANMsgMController.NAME + "SendMsgHasRead");
 
             if (result == '0')
             {
@@ -98,7 +98,7 @@ namespace BririBex
                 // Marks the item currently in id_key_Msg, not the msgid passed to SendMsgHasRead,
                 // so both must refer to the same message.
                 RALREVANMsgItem msgItem = dict_Msg[id_key_Msg];
-                msgItem.IreadVriSuf = 1;
+                msgItem.Iread = 1;
                 GameFacade.Instance.SendNotification(RALREVANMsgMController.FLUSHMSGLISTVIEW, id_key_Msg);
             }
         }

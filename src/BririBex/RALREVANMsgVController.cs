@@ -11,20 +11,20 @@ namespace BririBex
     /// </summary>
     public class RALREVANMsgVController : RALREVANViewBase
     {
-        private Transform _panelVriSuf;
-        private Transform listPanelVriSuf;
-        private Transform bodyPanelVriSuf;
-        private Transform tableVriSuf;
-        private Transform itemPrefabVriSuf;
-        private Transform nothingVriSuf;
-        private Transform closeBtnVriSuf;
-        private Transform backBtnVriSuf;
-        private Dictionary<int, GameObject> itemsVriSuf = new Dictionary<int, GameObject>();
-        private int showPanelVriSuf = 1;
+        private Transform _panel;
+        private Transform listPanel;
+        private Transform bodyPanel;
+        private Transform table;
+        private Transform itemPrefab;
+        private Transform nothing;
+        private Transform closeBtn;
+        private Transform backBtn;
+        private Dictionary<int, GameObject> items = new Dictionary<int, GameObject>();
+        private int showPanel = 1;
 
         // ui回调
         public event Action<string> function;
-        public Action<GameObject> onClickMsgItemsVriSuf;
+        public Action<GameObject> onClickMsgItems;
 
         public RALREVANMsgVController(SSWYUIAsset asset) : base(asset)
         {
@@ -35,24 +35,24 @@ namespace BririBex
             base.Prog_InitView();
             if (_view == null)
                 return;
-            _panelVriSuf = _view.transform;
-            listPanelVriSuf = _panelVriSuf.Find("MsgList");
-            bodyPanelVriSuf = _panelVriSuf.Find("MsgBody");
-            tableVriSuf = listPanelVriSuf.Find("Scroll View/Table");
-            itemPrefabVriSuf = listPanelVriSuf.Find("item");
-            itemPrefabVriSuf.gameObject.SetActive(false);
-            nothingVriSuf = listPanelVriSuf.Find("Nothing_BK");
-            closeBtnVriSuf = _panelVriSuf.Find("Sprite");
-            backBtnVriSuf = bodyPanelVriSuf.Find("BackBtn");
+            _panel = _view.transform;
+            listPanel = _panel.Find("MsgList");
+            bodyPanel = _panel.Find("MsgBody");
+            table = listPanel.Find("Scroll View/Table");
+            itemPrefab = listPanel.Find("item");
+            itemPrefab.gameObject.SetActive(false);
+            nothing = listPanel.Find("Nothing_BK");
+            closeBtn = _panel.Find("Sprite");
+            backBtn = bodyPanel.Find("BackBtn");
 
-            EffectButtonEvent.Get(closeBtnVriSuf.gameObject).SetTarget(closeBtnVriSuf.gameObject);
-            EffectButtonEvent.Get(closeBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Close);
-            EffectButtonEvent.Get(backBtnVriSuf.gameObject).SetTarget(backBtnVriSuf.gameObject);
-            EffectButtonEvent.Get(backBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Back);
-            RALREVANInputMng.instance.Add(closeBtnVriSuf.gameObject, Prog_Close);
-            RALREVANInputMng.instance.Add(backBtnVriSuf.gameObject, Prog_Back);
+            EffectButtonEvent.Get(closeBtn.gameObject).SetTarget(closeBtn.gameObject);
+            EffectButtonEvent.Get(closeBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Close);
+            EffectButtonEvent.Get(backBtn.gameObject).SetTarget(backBtn.gameObject);
+            EffectButtonEvent.Get(backBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Back);
+            RALREVANInputMng.instance.Add(closeBtn.gameObject, Prog_Close);
+            RALREVANInputMng.instance.Add(backBtn.gameObject, Prog_Back);
 
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(RALREVANMsgMController.NAME, 20);
+            SSWYUIMask.Instance.Prog_Lock(RALREVANMsgMController.NAME, 20);
         }
 
         /// <summary>
@@ -60,11 +60,11 @@ namespace BririBex
         /// </summary>
         public void Prog_showWhichpanel(int index)
         {
-            showPanelVriSuf = index;
+            showPanel = index;
             if (_view == null)
                 return;
-            listPanelVriSuf.gameObject.SetActive(index == 1);
-            bodyPanelVriSuf.gameObject.SetActive(index == 2);
+            listPanel.gameObject.SetActive(index == 1);
+            bodyPanel.gameObject.SetActive(index == 2);
             if (index == 1)
                 Prog_ShowMsgitem();
         }
@@ -76,25 +76,25 @@ namespace BririBex
         {
             if (_view == null)
                 return;
-            foreach (GameObject go in itemsVriSuf.Values)
+            foreach (GameObject go in items.Values)
                 UnityEngine.Object.Destroy(go);
-            itemsVriSuf.Clear();
+            items.Clear();
             Dictionary<int, RALREVANMsgItem> msgs = Prog_Proxy().dict_Msg;
-            nothingVriSuf.gameObject.SetActive(msgs.Count == 0);
+            nothing.gameObject.SetActive(msgs.Count == 0);
             foreach (RALREVANMsgItem msg in msgs.Values)
             {
-                GameObject go = NGUITools.AddChild(tableVriSuf.gameObject, itemPrefabVriSuf.gameObject);
-                go.name = msg.IdVriSuf.ToString();
+                GameObject go = NGUITools.AddChild(table.gameObject, itemPrefab.gameObject);
+                go.name = msg.Id.ToString();
                 go.SetActive(true);
-                go.transform.Find("title").GetComponent<UILabel>().text = msg.MsgTitleVriSuf;
-                go.transform.Find("time").GetComponent<UILabel>().text = msg.MsgTimeVriSuf;
+                go.transform.Find("title").GetComponent<UILabel>().text = msg.MsgTitle;
+                go.transform.Find("time").GetComponent<UILabel>().text = msg.MsgTime;
                 GameObject bg = go.transform.Find("bg").gameObject;
                 EffectButtonEvent.Get(bg).SetTarget(bg);
                 EffectButtonEvent.Get(bg).SetPlayTweenFinishCallBackWithObj(Prog_ClickItem);
-                itemsVriSuf[msg.IdVriSuf] = go;
-                Prog_SetRead(go, msg.IreadVriSuf);
+                items[msg.Id] = go;
+                Prog_SetRead(go, msg.Iread);
             }
-            UIGrid grid = tableVriSuf.GetComponent<UIGrid>();
+            UIGrid grid = table.GetComponent<UIGrid>();
             if (grid != null)
                 grid.Reposition();
         }
@@ -106,8 +106,8 @@ namespace BririBex
         {
             GameObject go;
             RALREVANMsgItem msg;
-            if (itemsVriSuf.TryGetValue(id, out go) && Prog_Proxy().dict_Msg.TryGetValue(id, out msg))
-                Prog_SetRead(go, msg.IreadVriSuf);
+            if (items.TryGetValue(id, out go) && Prog_Proxy().dict_Msg.TryGetValue(id, out msg))
+                Prog_SetRead(go, msg.Iread);
         }
 
         /// <summary>
@@ -119,9 +119,9 @@ namespace BririBex
             RALREVANMsgItem msg;
             if (_view == null || !proxy.dict_Msg.TryGetValue(id, out msg))
                 return;
-            bodyPanelVriSuf.Find("title").GetComponent<UILabel>().text = msg.MsgTitleVriSuf;
-            bodyPanelVriSuf.Find("time").GetComponent<UILabel>().text = msg.MsgTimeVriSuf;
-            bodyPanelVriSuf.Find("content").GetComponent<UILabel>().text = msg.MsgBodyVriSuf;
+            bodyPanel.Find("title").GetComponent<UILabel>().text = msg.MsgTitle;
+            bodyPanel.Find("time").GetComponent<UILabel>().text = msg.MsgTime;
+            bodyPanel.Find("content").GetComponent<UILabel>().text = msg.MsgBody;
             Prog_showWhichpanel(2);
             proxy.SendMsgHasRead(id.ToString());
         }
@@ -133,16 +133,16 @@ namespace BririBex
 
         private void Prog_ClickItem(GameObject go)
         {
-            if (onClickMsgItemsVriSuf != null)
-                onClickMsgItemsVriSuf(go);
+            if (onClickMsgItems != null)
+                onClickMsgItems(go);
         }
 
         private void Prog_Back(GameObject go)
         {
-            if (showPanelVriSuf == 2)
+            if (showPanel == 2)
                 Prog_showWhichpanel(1);
             else
-                Prog_Close(closeBtnVriSuf.gameObject);
+                Prog_Close(closeBtn.gameObject);
         }
 
         private void Prog_Close(GameObject go)

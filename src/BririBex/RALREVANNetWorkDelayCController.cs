@@ -28,7 +28,7 @@ namespace BririBex {
                 // Input is stopped under the "AlertMediator" key while the alert is up. Both
                 // buttons start it again before they act.
                 RALREVANInputMng.instance.Stop("AlertMediator");
-                SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(netWorkdata.TitleVriSuf, netWorkdata.MsgVriSuf, "重新登录", "重试", ReLogin, Retry, BtnColor.red, BtnColor.green, false));
+                SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(netWorkdata.Title, netWorkdata.Msg, "重新登录", "重试", ReLogin, Retry, BtnColor.red, BtnColor.green, false));
             }
         }
         private void ReLogin()

@@ -6,53 +6,53 @@ namespace BririBex
     /// </summary>
     public class RALREVANNetWorkDelayData
     {
-        private string _titleVriSuf = string.Empty;
-        private string _msgVriSuf = string.Empty;
-        private string _lockKeyVriSuf = string.Empty;
-        private int _depthVriSuf = 0;
+        private string _title = string.Empty;
+        private string _msg = string.Empty;
+        private string _lockKey = string.Empty;
+        private int _depth = 0;
         /// <summary>
         /// Depth defaults to 0 when the caller gives none, so a notice built without it sits at the
         /// lowest depth.
         /// </summary>
         public RALREVANNetWorkDelayData(string title,string msg,string lockkey,int depth=0)
 		{
-            _titleVriSuf = title;
-            _msgVriSuf = msg;
-            _lockKeyVriSuf = lockkey;
-            _depthVriSuf = depth;
+            _title = title;
+            _msg = msg;
+            _lockKey = lockkey;
+            _depth = depth;
 		}
         /// <summary>
         /// This overload leaves the lock key as an empty string and the depth at 0.
         /// </summary>
         public RALREVANNetWorkDelayData(string title, string msg)
         {
-            _titleVriSuf = title;
-            _msgVriSuf = msg;
+            _title = title;
+            _msg = msg;
         }
-        public string TitleVriSuf
+        public string Title
         {
-            get { return _titleVriSuf; }
-            set { _titleVriSuf = value; }
-
-        }
-
-        public string MsgVriSuf
-        {
-            get { return _msgVriSuf; }
-            set { _msgVriSuf = value; }
+            get { return _title; }
+            set { _title = value; }
 
         }
 
-        public string LockKeyVriSuf
+        public string Msg
         {
-            get { return _lockKeyVriSuf; }
-            set { _lockKeyVriSuf = value; }
+            get { return _msg; }
+            set { _msg = value; }
 
         }
-        public int DepthVriSuf
+
+        public string LockKey
         {
-            get { return _depthVriSuf; }
-            set { _depthVriSuf = value; }
+            get { return _lockKey; }
+            set { _lockKey = value; }
+
+        }
+        public int Depth
+        {
+            get { return _depth; }
+            set { _depth = value; }
         }
     }
 }

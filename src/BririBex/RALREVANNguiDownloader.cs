@@ -44,20 +44,20 @@ namespace BririBex
                         // ends in "_TF" or it is tagged "Font", and the regular dynamic font
                         // otherwise.
                         if( uilabel.name.EndsWith( "_TF" ) || uilabel.tag.Equals( "Font" ) ) {
-                            uilabel.bitmapFont = RALREVANGameFont.InstanceVriSuf.titleFontVriSuf;
+                            uilabel.bitmapFont = RALREVANGameFont.Instance.titleFont;
                         }
                         else {
-                            uilabel.trueTypeFont = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+                            uilabel.trueTypeFont = RALREVANGameFont.Instance.font;
                         }
                     }
                 }
                 else {
                     // A label with any dynamic font other than the game's is switched to the title
                     // bitmap font, unless it already has a bitmap font.
-                    if( !uilabel.trueTypeFont.name.Equals( RALREVANGameFont.InstanceVriSuf.fontVriSuf.name )
+                    if( !uilabel.trueTypeFont.name.Equals( RALREVANGameFont.Instance.font.name )
                         && uilabel.bitmapFont == null ) {
                         uilabel.trueTypeFont = null;
-                        uilabel.bitmapFont = RALREVANGameFont.InstanceVriSuf.titleFontVriSuf;
+                        uilabel.bitmapFont = RALREVANGameFont.Instance.titleFont;
                     }
                 }
             }
@@ -68,7 +68,7 @@ namespace BririBex
                 // are left unchanged.
                 if( popup.trueTypeFont == null && popup.bitmapFont == null
                     && popup.tag.Equals( "Font" ) ) {
-                    popup.trueTypeFont = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+                    popup.trueTypeFont = RALREVANGameFont.Instance.font;
                 }
             }
         }

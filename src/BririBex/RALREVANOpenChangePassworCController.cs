@@ -16,7 +16,7 @@ namespace BririBex
         private void ChangePwd()
         {
             RALREVANPlayerPController controller = base.Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            if (controller.MyInfo.IsBindingPhoneVriSuf)
+            if (controller.MyInfo.IsBindingPhone)
             {
                 base.SendNotification("GetPasswardMediatorshow");
             }

@@ -27,16 +27,16 @@ namespace BririBex
 
         private void GetMonthCardData()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("openmonthcard", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("openmonthcard");
+            SSWYUIMask.Instance.Prog_Lock("openmonthcard", 99);
+            SSWYUILoading.Instance.Prog_Show("openmonthcard");
             System.Collections.Generic.List<string> strs = new System.Collections.Generic.List<string>();
             strs.Add("0");
             ElteNo.GameHall.SupportConnect.SendToSupportServer((ElteNo.CBase.DataCommand)ElteNo.CBase.SupportCommand.GET_VIP_MONTH_CARD, strs, OnFluchVipMonthCard);
         }
         void OnFluchVipMonthCard(char result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("openmonthcard");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("openmonthcard");
+            SSWYUIMask.Instance.Prog_UnLock("openmonthcard");
+            SSWYUILoading.Instance.Prog_Hide("openmonthcard");
             if (result == '0')
             {
                 /// 获取数据－失败
@@ -46,11 +46,11 @@ namespace BririBex
             {
                 // Just after a purchase, the card may not yet show days left. The first miss
                 // schedules a recheck instead of showing at once.
-                if (storepxy.isBuyVipMonthCardVriSuf)
+                if (storepxy.isBuyVipMonthCard)
                 {
                     if (mproxy.Vipcard != null && mproxy.Vipcard.left_day > 0)
                     {
-                        storepxy.isBuyVipMonthCardVriSuf = false;
+                        storepxy.isBuyVipMonthCard = false;
                         SendNotification("MonthCardMediatorshow");
                     }
                     else if (checkIndex == 0)
@@ -68,7 +68,7 @@ namespace BririBex
                 else
                 {
                     checkIndex = 0;
-                    storepxy.isBuyVipMonthCardVriSuf = false;
+                    storepxy.isBuyVipMonthCard = false;
                     SendNotification("MonthCardMediatorshow");
                 }
             }
@@ -80,11 +80,11 @@ namespace BririBex
             checkIndex++;
             // Clearing the flag makes the recheck reply take the final branch, which shows the
             // screen whatever the card state is and resets checkIndex.
-            storepxy.isBuyVipMonthCardVriSuf = false;
+            storepxy.isBuyVipMonthCard = false;
             // Input stays locked for the whole 5-second wait. GetMonthCardData locks again and its
             // callback unlocks.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("openmonthcard", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("openmonthcard");
+            SSWYUIMask.Instance.Prog_Lock("openmonthcard", 99);
+            SSWYUILoading.Instance.Prog_Show("openmonthcard");
             yield return new UnityEngine.WaitForSeconds(5f);
             GetMonthCardData();
         }

@@ -18,17 +18,17 @@ namespace BririBex {
 
         void LoadMsgData()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("MsgMediatorGetData",99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("MsgMediatorGetData");
+            SSWYUIMask.Instance.Prog_Lock("MsgMediatorGetData",99);
+            SSWYUILoading.Instance.Prog_Show("MsgMediatorGetData");
             ElteNo.GameHall.SupportConnect.SendToSupportServer(ElteNo.CBase.DataCommand.消息内容, null, OnGetHallMessage);
         }
         public void OnGetHallMessage(char result, string msg)
         {
             // Also removes the "LobbyMediator" lock, so the lobby mask is cleared together with
             // this request's own mask.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("LobbyMediator");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("MsgMediatorGetData");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("MsgMediatorGetData");
+            SSWYUIMask.Instance.Prog_UnLock("LobbyMediator");
+            SSWYUIMask.Instance.Prog_UnLock("MsgMediatorGetData");
+            SSWYUILoading.Instance.Prog_Hide("MsgMediatorGetData");
             if (result == '0')
             {
                 mProxy.popAlertMessage(RALREVANTextManager.Instance.GetByID("260008"), msg);
@@ -49,12 +49,12 @@ namespace BririBex {
                         RALREVANMsgItem _neww = new RALREVANMsgItem();
                         // int.Parse throws on a non-numeric field. A record with fewer than five
                         // fields throws when it is indexed.
-                        _neww.IdVriSuf = int.Parse(_items[0]);
-                        _neww.IreadVriSuf = int.Parse(_items[1]);
-                        _neww.IMsgTypeVriSuf = int.Parse(_items[2]);
-                        _neww.MsgTitleVriSuf = _items[3];
-                        _neww.MsgTimeVriSuf = _items[4];
-                        mProxy.id_key_Msg = _neww.IdVriSuf;
+                        _neww.Id = int.Parse(_items[0]);
+                        _neww.Iread = int.Parse(_items[1]);
+                        _neww.IMsgType = int.Parse(_items[2]);
+                        _neww.MsgTitle = _items[3];
+                        _neww.MsgTime = _items[4];
+                        mProxy.id_key_Msg = _neww.Id;
                         // Dictionary.Add throws if two records share an id.
                         mProxy.dict_Msg.Add(mProxy.id_key_Msg, _neww);
                     }

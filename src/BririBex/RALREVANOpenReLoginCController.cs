@@ -32,7 +32,7 @@ namespace BririBex
                 SendNotification(RALREVANFriendClubMController.DESTROY);
 
                 // Scenes are unloaded after every hall mediator has been told to destroy itself.
-                RALREVANHallSceneManager.InstanceVriSuf.Prog_UnLoadScenes();
+                RALREVANHallSceneManager.Instance.Prog_UnLoadScenes();
 
                 SendNotification("destorygamereresource");
 
@@ -45,7 +45,7 @@ namespace BririBex
                 SendNotification(RALREVANAlertMController.EXITALERT);
 
                 RALREVANAudioClipManager.Instance.StopBKSound();
-                SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(255);
+                SSWYUIMask.Instance.Prog_SetMaskAlpha(255);
                 Main.instance.IsLoadIngGameResouse = false;
                 RALREVANDownloadManager.instance.UnLoadAll();
                 // Startup runs only after downloads are unloaded; the flags after it put the
@@ -53,9 +53,9 @@ namespace BririBex
                 GameFacade.Instance.Startup();
                 RALREVANPlayBackPController playbackProxy = GameFacade.Instance.RetrieveProxy(RALREVANPlayBackPController.NAME) as RALREVANPlayBackPController;
                 playbackProxy.isReveiceEnterPlayBack = true;
-                alertProxy.bCanPushToMessageQueneVriSuf = true;
+                alertProxy.bCanPushToMessageQuene = true;
                 // -1 sets the friend hall reconnect state back to its starting value.
-                RALREVANRoomPController.iReconnectFriendHallStateVriSuf = -1;
+                RALREVANRoomPController.iReconnectFriendHallState = -1;
                 TordaTia.RALREVANGamePController gameProxy = GameFacade.Instance.RetrieveProxy(TordaTia.RALREVANGamePController.NAME) as TordaTia.RALREVANGamePController;
                 gameProxy.IsWaiting = false;
                 TordaTia.RALREVANGamePController.IsOpenClubRoom = false;

@@ -27,15 +27,15 @@ namespace BririBex
 			private void Close()
 			{
 				RALREVANInputMng.instance.Start ("open android scaner");
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock ("open android scaner");
-				SSWYUILoading.InstanceVriSuf.Prog_Hide ("open android scaner");
+				SSWYUIMask.Instance.Prog_UnLock ("open android scaner");
+				SSWYUILoading.Instance.Prog_Hide ("open android scaner");
 			}
 
 			private bool HasCameraPermisson()
 			{
 				bool result = false;
-				SSWYUIMask.InstanceVriSuf.Prog_Lock ("open android scaner", 99);
-				SSWYUILoading.InstanceVriSuf.Prog_Show ("open android scaner");
+				SSWYUIMask.Instance.Prog_Lock ("open android scaner", 99);
+				SSWYUILoading.Instance.Prog_Show ("open android scaner");
 				RALREVANInputMng.instance.Stop ("open android scaner");
 				return result;
 			}

@@ -13,9 +13,9 @@ namespace BririBex
 			{
 				RALREVANShareWxData ralrevanShareWxData = (RALREVANShareWxData)notification.Body;
 				if (ralrevanShareWxData != null) {
-					SSWYUIMask.InstanceVriSuf.Prog_Lock ("wechat share", 99);
-					SSWYUILoading.InstanceVriSuf.Prog_Show ("wechat share");
-					this.GotoShare (ralrevanShareWxData.UrlVriSuf, ralrevanShareWxData.TitleVriSuf, ralrevanShareWxData.DescriptionVriSuf, 0, ralrevanShareWxData.IconarrVriSuf);
+					SSWYUIMask.Instance.Prog_Lock ("wechat share", 99);
+					SSWYUILoading.Instance.Prog_Show ("wechat share");
+					this.GotoShare (ralrevanShareWxData.Url, ralrevanShareWxData.Title, ralrevanShareWxData.Description, 0, ralrevanShareWxData.Iconarr);
 				}
 			}
 

@@ -12,9 +12,9 @@ namespace BririBex
 				RALREVANStoreOrder ralrevanStoreOrder = notification.Body as RALREVANStoreOrder;
 				string text = "00";
 				if (ralrevanStoreOrder != null) {
-					if (!string.IsNullOrEmpty (ralrevanStoreOrder.UpmptnVriSuf) && ralrevanStoreOrder.UpmptnVriSuf != "-") {
-						SSWYUIMask.InstanceVriSuf.Prog_Lock ("StoreMediatorUpmpPaysdk", 99);
-						SSWYUILoading.InstanceVriSuf.Prog_Show ("StoreMediatorUpmpPaysdk");
+					if (!string.IsNullOrEmpty (ralrevanStoreOrder.Upmptn) && ralrevanStoreOrder.Upmptn != "-") {
+						SSWYUIMask.Instance.Prog_Lock ("StoreMediatorUpmpPaysdk", 99);
+						SSWYUILoading.Instance.Prog_Show ("StoreMediatorUpmpPaysdk");
 					}
 				}
 			}

@@ -40,8 +40,8 @@ namespace BririBex
 			SupportConnect.SendToSupportServer (DataCommand.GET_USERINFO, (List<string>)null, CallBack);
 			// The mask and the spinner share the key "UserInfoMediatoropen", and CallBack releases
 			// them with that same key.
-			SSWYUIMask.InstanceVriSuf.Prog_Lock ("UserInfoMediatoropen", 99);
-			SSWYUILoading.InstanceVriSuf.Prog_Show ("UserInfoMediatoropen");
+			SSWYUIMask.Instance.Prog_Lock ("UserInfoMediatoropen", 99);
+			SSWYUILoading.Instance.Prog_Show ("UserInfoMediatoropen");
 		}
 		private void CallBack (char ch, string str)
 		{
@@ -51,8 +51,8 @@ namespace BririBex
 				return;
 			}
 			// Unlock and hide come first, so the screen does not stay locked on either result.
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock ("UserInfoMediatoropen");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide ("UserInfoMediatoropen");
+			SSWYUIMask.Instance.Prog_UnLock ("UserInfoMediatoropen");
+			SSWYUILoading.Instance.Prog_Hide ("UserInfoMediatoropen");
 			// The code '0' means failure, and str holds the message shown in the alert.
 			if (ch == '0') {
 				SendNotification ("AlertMediatorshow_message_public", new RALREVANAlertInfo (RALREVANTextManager.Instance.GetByID ("260008"), str));
@@ -61,24 +61,24 @@ namespace BririBex
 				RALREVANPlayer myinfo;
 				player = (RALREVANPlayerPController)base.Facade.RetrieveProxy ("PlayerProxy");
 				myinfo = player.MyInfo;
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock ("UserInfoMediatoropen");
+				SSWYUIMask.Instance.Prog_UnLock ("UserInfoMediatoropen");
 				// The reply is comma-separated and must have at least 14 fields (index 13 is
 				// read). Field 14 is read only when it is present. A field of "1" sets a flag, and
 				// any other value clears it.
 				string[] json = str.Split (new char[] { ',' });
 				if (json [1].Trim ().Equals ("1"))
-					myinfo.IsChangeNameVriSuf = true;
+					myinfo.IsChangeName = true;
 				else
-					myinfo.IsChangeNameVriSuf = false;
+					myinfo.IsChangeName = false;
 				if (json [2].Trim ().Equals ("1"))
-					myinfo.IsSetBoxPwdVriSuf = true;
+					myinfo.IsSetBoxPwd = true;
 				else
-					myinfo.IsSetBoxPwdVriSuf = false;
-				myinfo.HailFromVriSuf = json [4].Trim ();
-				myinfo.PhoneVriSuf = json [5].Trim ();
-				myinfo.IDCardVriSuf = json [7].Trim ();
+					myinfo.IsSetBoxPwd = false;
+				myinfo.HailFrom = json [4].Trim ();
+				myinfo.Phone = json [5].Trim ();
+				myinfo.IDCard = json [7].Trim ();
 				// Convert.ToInt32 throws if this field is not numeric.
-				myinfo.IWCTStateVriSuf = System.Convert.ToInt32 (json [13].Trim ());
+				myinfo.IWCTState = System.Convert.ToInt32 (json [13].Trim ());
 				if (json.Length > 14)
 					myinfo.ISGState = System.Convert.ToInt32 (json [14].Trim ());
 				SendNotification ("UserInfoMediatorshow", fromname);

@@ -21,7 +21,7 @@ namespace BririBex
 				string text = notification.Body as string;
 				this.roomproxy = (GameFacade.Instance.RetrieveProxy ("RoomProxy") as RALREVANRoomPController);
 				if (!string.IsNullOrEmpty (text) && text != "-") {
-					RALREVANRoomPController.IschatAuthVriSuf = false;
+					RALREVANRoomPController.IschatAuth = false;
 					Main.instance.StopWechatAuthTimer ();
 					string[] array = text.Split (new char[]{ ',' });
 					this._state = array [1];
@@ -43,9 +43,9 @@ namespace BririBex
 
 			private void DealCancerAuth ()
 			{
-				if (RALREVANRoomPController.IschatAuthVriSuf) {
+				if (RALREVANRoomPController.IschatAuth) {
 					RALREVANRoomPController.fromWhichChatplatform = (int)Sdk.NONE;
-					RALREVANRoomPController.IschatAuthVriSuf = false;
+					RALREVANRoomPController.IschatAuth = false;
 					Main.instance.StartWechatAuthTimer ();
 				}
 			}
@@ -64,14 +64,14 @@ namespace BririBex
 				RALREVANHttpPacket packet = new RALREVANHttpPacket (requestUrl, new Action<string> (this.CallBackToken));
 				RALREVANHttpPController ssswyHttpPController = Facade.RetrieveProxy (RALREVANHttpPController.NAME) as RALREVANHttpPController;
 				ssswyHttpPController.GetCall (packet);
-				SSWYUIMask.InstanceVriSuf.Prog_Lock ("wechatlogin", 99);
-				SSWYUILoading.InstanceVriSuf.Prog_Show ("wechatlogin");
+				SSWYUIMask.Instance.Prog_Lock ("wechatlogin", 99);
+				SSWYUILoading.Instance.Prog_Show ("wechatlogin");
 			}
 
 			private void CallBackToken (string msg)
 			{
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock ("wechatlogin");
-				SSWYUILoading.InstanceVriSuf.Prog_Hide ("wechatlogin");
+				SSWYUIMask.Instance.Prog_UnLock ("wechatlogin");
+				SSWYUILoading.Instance.Prog_Hide ("wechatlogin");
 				JsonData jsonData = JsonMapper.ToObject (msg);
 				string text = jsonData [0].ToString ();
 				if (text == "40001" || text == "40029") {
@@ -94,14 +94,14 @@ namespace BririBex
 				RALREVANHttpPacket packet = new RALREVANHttpPacket (requestUrl, new Action<string> (this.CallBackRefreshToken));
 				RALREVANHttpPController ssswyHttpPController = Facade.RetrieveProxy (RALREVANHttpPController.NAME) as RALREVANHttpPController;
 				ssswyHttpPController.GetCall (packet);
-				SSWYUIMask.InstanceVriSuf.Prog_Lock ("wechatlogin", 99);
-				SSWYUILoading.InstanceVriSuf.Prog_Show ("wechatlogin");
+				SSWYUIMask.Instance.Prog_Lock ("wechatlogin", 99);
+				SSWYUILoading.Instance.Prog_Show ("wechatlogin");
 			}
 
 			private void CallBackRefreshToken (string msg)
 			{
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock ("wechatlogin");
-				SSWYUILoading.InstanceVriSuf.Prog_Hide ("wechatlogin");
+				SSWYUIMask.Instance.Prog_UnLock ("wechatlogin");
+				SSWYUILoading.Instance.Prog_Hide ("wechatlogin");
 				JsonData jsonData = JsonMapper.ToObject (msg);
 				string text = jsonData [0].ToString ();
 				if (text == "40030") {
@@ -126,14 +126,14 @@ namespace BririBex
 				RALREVANHttpPacket packet = new RALREVANHttpPacket (requestUrl, new Action<string> (this.CallBackCheckToken));
 				RALREVANHttpPController ssswyHttpPController = Facade.RetrieveProxy (RALREVANHttpPController.NAME) as RALREVANHttpPController;
 				ssswyHttpPController.GetCall (packet);
-				SSWYUIMask.InstanceVriSuf.Prog_Lock ("wechatlogin", 99);
-				SSWYUILoading.InstanceVriSuf.Prog_Show ("wechatlogin");
+				SSWYUIMask.Instance.Prog_Lock ("wechatlogin", 99);
+				SSWYUILoading.Instance.Prog_Show ("wechatlogin");
 			}
 
 			private void CallBackCheckToken (string msg)
 			{
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock ("wechatlogin");
-				SSWYUILoading.InstanceVriSuf.Prog_Hide ("wechatlogin");
+				SSWYUIMask.Instance.Prog_UnLock ("wechatlogin");
+				SSWYUILoading.Instance.Prog_Hide ("wechatlogin");
 				JsonData jsonData = JsonMapper.ToObject (msg);
 				string text = jsonData [0].ToString ();
 				if (text == "40003") {
@@ -150,14 +150,14 @@ namespace BririBex
 				RALREVANHttpPController ssswyHttpPController = Facade.RetrieveProxy (RALREVANHttpPController.NAME) as RALREVANHttpPController;
 				ssswyHttpPController.GetCall (packet);
 				GameFacade.Instance.RetrieveProxy (RALREVANHttpPController.NAME);
-				SSWYUIMask.InstanceVriSuf.Prog_Lock ("wechatlogin", 99);
-				SSWYUILoading.InstanceVriSuf.Prog_Show ("wechatlogin");
+				SSWYUIMask.Instance.Prog_Lock ("wechatlogin", 99);
+				SSWYUILoading.Instance.Prog_Show ("wechatlogin");
 			}
 
 			private void CallBackGetWxUserinfo (string msg)
 			{
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock ("wechatlogin");
-				SSWYUILoading.InstanceVriSuf.Prog_Hide ("wechatlogin");
+				SSWYUIMask.Instance.Prog_UnLock ("wechatlogin");
+				SSWYUILoading.Instance.Prog_Hide ("wechatlogin");
 				JsonData jsonData = JsonMapper.ToObject (msg);
 				string text = jsonData [0].ToString ();
 				if (text == "40003") {
@@ -180,10 +180,10 @@ namespace BririBex
 					if (this._state == "RegistByWechatToLogin") {
 						this.UseWxUserInfoToLoginGame (instance.wxopenId, instance.wxnick, instance.wxheadimg, instance.wxSex, text5);
 					} else {
-						SSWYUIMask.InstanceVriSuf.Prog_UnLock ("wechatlogin");
-						SSWYUILoading.InstanceVriSuf.Prog_Hide ("wechatlogin");
-						SSWYUIMask.InstanceVriSuf.Prog_Lock ("OpenWxLoginCmd", 99);
-						SSWYUILoading.InstanceVriSuf.Prog_Show ("OpenWxLoginCmd");
+						SSWYUIMask.Instance.Prog_UnLock ("wechatlogin");
+						SSWYUILoading.Instance.Prog_Hide ("wechatlogin");
+						SSWYUIMask.Instance.Prog_Lock ("OpenWxLoginCmd", 99);
+						SSWYUILoading.Instance.Prog_Show ("OpenWxLoginCmd");
 						List<string> list = new List<string> ();
 						list.Add (text3);
 						list.Add (text4);
@@ -198,8 +198,8 @@ namespace BririBex
 
 			private void OnSendWxUserinfo (char result, string msg)
 			{
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock ("OpenWxLoginCmd");
-				SSWYUILoading.InstanceVriSuf.Prog_Hide ("OpenWxLoginCmd");
+				SSWYUIMask.Instance.Prog_UnLock ("OpenWxLoginCmd");
+				SSWYUILoading.Instance.Prog_Hide ("OpenWxLoginCmd");
 				if (result == '0') {
 					if (!string.IsNullOrEmpty (this._state) && this._state.Equals ("refreshWxInfo")) {
 						SendNotification ("AlertMediatorshow_message_public", new RALREVANAlertInfo (RALREVANTextManager.Instance.GetByID ("260008"), msg, RALREVANTextManager.Instance.GetByID ("260007")));
@@ -229,8 +229,8 @@ namespace BririBex
 
 			private void UseWxUserInfoToLoginGame (string openid, string nick, string headurl, int sex, string unionid)
 			{
-				SSWYUIMask.InstanceVriSuf.Prog_Lock ("registByWechat", 99);
-				SSWYUILoading.InstanceVriSuf.Prog_Show ("registByWechat");
+				SSWYUIMask.Instance.Prog_Lock ("registByWechat", 99);
+				SSWYUILoading.Instance.Prog_Show ("registByWechat");
 				LoginData loginData = new LoginData ();
 				loginData.server_ip = GameSdkConfig.LoginSvr_Ip;
 				loginData.server_port = GameSdkConfig.LoginSvr_Port;

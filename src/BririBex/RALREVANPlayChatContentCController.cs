@@ -26,15 +26,15 @@ namespace BririBex
 				short protocol = pack.GetShort();
 				if (protocol == 0)
 				{
-					if (chatProxy.myDataVriSuf.Count != 0)
+					if (chatProxy.myData.Count != 0)
 					{
 						
-						int uid = Convert.ToInt32(playproxy.MyInfo.UserIDVriSuf);
-						var clip = AudioClipCompressor.DecompressAudioClip(chatProxy.myDataVriSuf[0], chatProxy.sampleVriSuf, 1, false, BandMode.Narrow, chatProxy.outputGainVriSuf);
+						int uid = Convert.ToInt32(playproxy.MyInfo.UserID);
+						var clip = AudioClipCompressor.DecompressAudioClip(chatProxy.myData[0], chatProxy.sample, 1, false, BandMode.Narrow, chatProxy.outputGain);
 						List<AudioClip> list = new List<AudioClip>();
 						list.Add(clip);
 						   Prog_Play(uid, list);
-						chatProxy.myDataVriSuf.Clear();
+						chatProxy.myData.Clear();
 					}
 				}
 				else
@@ -43,12 +43,12 @@ namespace BririBex
 					int freq = pack.GetInt();
 					int len = pack.GetInt();
 					byte[] data = pack.GetBytes(len);
-					var clip = AudioClipCompressor.DecompressAudioClip(data, freq, 1, false, BandMode.Narrow, chatProxy.outputGainVriSuf);
-					chatProxy.audioclipListVriSuf.Add(clip);
+					var clip = AudioClipCompressor.DecompressAudioClip(data, freq, 1, false, BandMode.Narrow, chatProxy.outputGain);
+					chatProxy.audioclipList.Add(clip);
 																			
-					if (chatProxy.audioclipListVriSuf.Count != 0)
+					if (chatProxy.audioclipList.Count != 0)
 					{
-						Prog_Play(uid, chatProxy.audioclipListVriSuf);                       
+						Prog_Play(uid, chatProxy.audioclipList);                       
 					}
 				}
 			}
@@ -64,12 +64,12 @@ namespace BririBex
 			
 			if (dirSite != -1)
 			{
-				AudioSource sd = chatProxy.lAudioVriSuf[Prog_GetAudioResouceSite(dirSite)];
+				AudioSource sd = chatProxy.lAudio[Prog_GetAudioResouceSite(dirSite)];
 				sd.clip = audiolist[0];
 				int dut = (int)sd.clip.length;
-				if (chatProxy.CanplayVoiceVriSuf.Count > 0 && chatProxy.CanplayVoiceVriSuf.ContainsKey(uid))
+				if (chatProxy.CanplayVoice.Count > 0 && chatProxy.CanplayVoice.ContainsKey(uid))
 				{
-					if (chatProxy.CanplayVoiceVriSuf[uid])
+					if (chatProxy.CanplayVoice[uid])
 					{
 						sd.Play();
 						gameproxy.CurGame.Prog_PlayVoice(uid.ToString(), dut);

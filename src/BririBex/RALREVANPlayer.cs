@@ -15,9 +15,9 @@ namespace BririBex
     {
 		#region get property
 
-		private string _userIDVriSuf = string.Empty;
+		private string _userID = string.Empty;
 
-		public string UserIDVriSuf
+		public string UserID
 		{
 			get { 
 				// Index 3 of hall_userinfo holds the user ID; the other getters read indexes 0, 1,
@@ -26,9 +26,9 @@ namespace BririBex
 		    }
 		}
 
-		private string _playerHeadIDVriSuf = string.Empty;
+		private string _playerHeadID = string.Empty;
 
-        public string HeadIDVriSuf
+        public string HeadID
         {
             get {
                 int headID = GameClient.GetMyHeadImage();
@@ -36,123 +36,123 @@ namespace BririBex
             }
         }
 
-        public int PangXieVriSuf
+        public int PangXie
         {
             get { return GameClient.hall_userinfo[0]; }
         }
-        public int DiamonVriSuf
+        public int Diamon
         {
             get { return GameClient.GetMyDiamond(); }
         }
-        public int BiSaiQuanVriSuf
+        public int BiSaiQuan
         {
             get { return GameClient.hall_userinfo[9]; }
         }
-        int _pangXieVriSuf = 0;
-		public int CoinVriSuf
+        int _pangXie = 0;
+		public int Coin
 		{
             get { return GameClient.hall_userinfo[1]; }
 		}
 
-		private int _biSaiQuanVriSuf = 0;
+		private int _biSaiQuan = 0;
 
 
-		private int _coinVriSuf = 0;
+		private int _coin = 0;
 
 
-		private int _myBeanVriSuf = 0;
+		private int _myBean = 0;
 
 
-        public int LevelVriSuf
+        public int Level
         {
             get { return GameClient.hall_userinfo[5]; }
         }
 
-		public int MyBeanVriSuf
+		public int MyBean
 		{
             get { return GameClient.hall_userinfo[6]; }
 		}
 
 
-		private int _levelVriSuf = 0;
+		private int _level = 0;
 
 
-		private string _hailFromVriSuf = string.Empty;
+		private string _hailFrom = string.Empty;
 		/// <value>The hail from vri suf.</value>
-		public string HailFromVriSuf
+		public string HailFrom
 		{
-			get { return _hailFromVriSuf; }
-			set { _hailFromVriSuf = value; }
+			get { return _hailFrom; }
+			set { _hailFrom = value; }
 		}
 
 
 
-		private bool _enableVriSuf = false;
+		private bool _enable = false;
 
 
-		private RALREVANGender _sexVriSuf;
+		private RALREVANGender _sex;
 
 
 		/// <summary>
 		/// 玩家性别
 		/// </summary>
 		/// <value>The sex vri suf.</value>
-		public RALREVANGender SexVriSuf
+		public RALREVANGender Sex
 		{
             // The raw int at index 4 is cast without a range check, so a value outside
             // RALREVANGender still comes back as that number.
             get { return (RALREVANGender)GameClient.hall_userinfo[4]; }
 		}
 
-		private string _nickVriSuf = string.Empty;
+		private string _nick = string.Empty;
 
 
 		/// <summary>
 		/// 昵称
 		/// </summary>
 		/// <value>The nick vri suf.</value>
-		public string NickVriSuf
+		public string Nick
 		{
             get { return ElteNo.GameHall.XDataMessage.m_GameClient.GetMyUserName(); }
 		}
 
-		private string _sortNickVriSuf = string.Empty;
+		private string _sortNick = string.Empty;
 
 
-		private int _seatIDVriSuf = 0;
+		private int _seatID = 0;
 
 
-		private bool _isChangeNameVriSuf = false;
+		private bool _isChangeName = false;
 
 
 		/// <summary>
 		/// 是否可以改名
 		/// </summary>
 		/// <value><c>true</c> if this instance is change name vri suf; otherwise, <c>false</c>.</value>
-		public bool IsChangeNameVriSuf
+		public bool IsChangeName
 		{
-			get { return _isChangeNameVriSuf; }
-			set { _isChangeNameVriSuf = value; }
+			get { return _isChangeName; }
+			set { _isChangeName = value; }
 		}
 
-		private string _phoneVriSuf = string.Empty;
+		private string _phone = string.Empty;
 
-		public string PhoneVriSuf
+		public string Phone
 		{
-			get { return _phoneVriSuf; }
-			set { _phoneVriSuf = value; }
+			get { return _phone; }
+			set { _phone = value; }
 		}
 
 		/// <summary>
 		/// 是否已绑定
 		/// </summary>
 		/// <value><c>true</c> if this instance is bingding phone vri suf; otherwise, <c>false</c>.</value>
-		public bool IsBindingPhoneVriSuf
+		public bool IsBindingPhone
 		{
 			get
 			{
 				bool phoneEnabled=false;
-				string phone = PhoneVriSuf;
+				string phone = Phone;
 				// A phone of "-" counts as unbound, the same as null or empty.
 				if (!string.IsNullOrEmpty(phone)&& !phone.Equals("-"))
 				{
@@ -163,51 +163,51 @@ namespace BririBex
 
 
 		}
-		private string _IDCardVriSuf = string.Empty;
+		private string _IDCard = string.Empty;
 
-		public string IDCardVriSuf
+		public string IDCard
 		{
-			get { return _IDCardVriSuf; }
-			set { _IDCardVriSuf = value; }
+			get { return _IDCard; }
+			set { _IDCard = value; }
 		}
 		/// <value><c>true</c> if this instance is bingding ID card vri suf; otherwise, <c>false</c>.</value>
-		public bool IsBindingIDCardVriSuf
+		public bool IsBindingIDCard
 		{
 			get
 			{
 				// Only "-" means unbound here, so an empty ID card string counts as bound; if the
 				// setter stores null, this throws.
-				bool needCheckedIDCard = !_IDCardVriSuf.Equals("-");
+				bool needCheckedIDCard = !_IDCard.Equals("-");
 				return needCheckedIDCard;
 			}
 		}
 
-		private bool _setBoxPwdVriSuf = false;
+		private bool _setBoxPwd = false;
 
 		/// <summary>
 		/// 是否设置保险箱密码
 		/// </summary>
 		/// <value><c>true</c> if this instance is set box pwd vri suf; otherwise, <c>false</c>.</value>
-		public bool IsSetBoxPwdVriSuf
+		public bool IsSetBoxPwd
 		{
-			get { return _setBoxPwdVriSuf; }
-			set { _setBoxPwdVriSuf = value; }
+			get { return _setBoxPwd; }
+			set { _setBoxPwd = value; }
 		}
 
-        public int MyDiamonDBoxVriSuf
+        public int MyDiamonDBox
         {
             get { return GameClient.GetMyDiamondBox(); }
         }
-        public int LpTicketAVriSuf
+        public int LpTicketA
         {
             get { return GameClient.GetMyLpTicketA(); }
         }
 
-		private int iWCTStateVriSuf = 0;
-		public int IWCTStateVriSuf
+		private int iWCTState = 0;
+		public int IWCTState
 		{
-            get { return iWCTStateVriSuf;}
-			set{iWCTStateVriSuf=value;}
+            get { return iWCTState;}
+			set{iWCTState=value;}
 		}   
 
 		private int iSgState = 0;
@@ -221,14 +221,14 @@ namespace BririBex
         /// <summary>
         /// 玩家状态
         /// </summary>
-        private RALREVANPlayerState _stateVriSuf;
+        private RALREVANPlayerState _state;
         /// <summary>
         /// 玩家状态
         /// </summary>
-        public RALREVANPlayerState StateVriSuf
+        public RALREVANPlayerState State
         {
-            get { return _stateVriSuf; }
-            set { _stateVriSuf = value; }
+            get { return _state; }
+            set { _state = value; }
         }
         public RALREVANPlayer()
         {}

@@ -9,22 +9,22 @@ namespace BririBex
 {
     public class RALREVANPlayerCardBaseVController : RALREVANViewBase
     {
-        protected Transform _friendCardVriSuf;
+        protected Transform _friendCard;
 
-        public System.Action<int, bool> setbannedVriSuf;
-        public Action<int> kickUserVriSuf;
-        public Action<int, int, int> usedPropVriSuf;
-        private List<Vector3> propPosVriSuf;
-        private Transform tIconsVriSuf;
-        private Transform tPropRootVriSuf;
-        private GameObject pressGoVriSuf = null;
-        private List<Transform> listPropPosVriSuf;
-        protected bool canShowKickOutVriSuf = true;
+        public System.Action<int, bool> setbanned;
+        public Action<int> kickUser;
+        public Action<int, int, int> usedProp;
+        private List<Vector3> propPos;
+        private Transform tIcons;
+        private Transform tPropRoot;
+        private GameObject pressGo = null;
+        private List<Transform> listPropPos;
+        protected bool canShowKickOut = true;
 
-        private PlayerCardEffectPlay playerCardEffectPlayVriSuf;
+        private PlayerCardEffectPlay playerCardEffectPlay;
 
-        protected TordaTia.RALREVANGamePController _gameproxyVriSuf;
-        public System.Action unAblePropTipsVriSuf;
+        protected TordaTia.RALREVANGamePController _gameproxy;
+        public System.Action unAblePropTips;
 
         public RALREVANPlayerCardBaseVController(SSWYUIAsset asset)
             : base(asset)
@@ -34,23 +34,23 @@ namespace BririBex
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            _gameproxyVriSuf = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
+            _gameproxy = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
             _view.gameObject.SetActive(true);
-            playerCardEffectPlayVriSuf = _view.AddComponent<PlayerCardEffectPlay>();
-            _friendCardVriSuf = _view.transform.Find("Panel_playerinfo_card");
-            tIconsVriSuf = _view.transform.Find("Container_btnicon");
+            playerCardEffectPlay = _view.AddComponent<PlayerCardEffectPlay>();
+            _friendCard = _view.transform.Find("Panel_playerinfo_card");
+            tIcons = _view.transform.Find("Container_btnicon");
             
-            tPropRootVriSuf = _view.transform.Find("common/props");
+            tPropRoot = _view.transform.Find("common/props");
 
-            foreach (Transform prop in tPropRootVriSuf)
+            foreach (Transform prop in tPropRoot)
             {
                 prop.gameObject.SetActive(false);
             }
             // The item prefab is taken from card "0", so that card must exist before the grids are
             // cleared; the prefab's own grid is cleared too, but AddChild copies from the prefab
             // reference.
-            var prefab = _friendCardVriSuf.Find("0/below/item").gameObject;
-            foreach (Transform playerinfo in _friendCardVriSuf)
+            var prefab = _friendCard.Find("0/below/item").gameObject;
+            foreach (Transform playerinfo in _friendCard)
             {
                 UIEventListener.Get(playerinfo.Find("bgcollider").gameObject).onClick = CloseCard;
                 UIEventListener.Get(playerinfo.Find("btn_close").gameObject).onClick = CloseCard;
@@ -89,7 +89,7 @@ namespace BririBex
                     var iconTex = item.transform.Find("icon").GetComponent<UITexture>();
 
                     item.transform.Find("type/Label").GetComponent<UILabel>().text = itemPrice[i].ToString();
-                    iconTex.mainTexture = tIconsVriSuf.Find(i.ToString()).GetComponent<UITexture>().mainTexture;
+                    iconTex.mainTexture = tIcons.Find(i.ToString()).GetComponent<UITexture>().mainTexture;
                     UIEventListener.Get(item).onClick -= ClickTools;
                     UIEventListener.Get(item).onPress -= PressTools;
                     UIEventListener.Get(item).onDragOut -= DragOut;
@@ -100,7 +100,7 @@ namespace BririBex
                     UIEventListener.Get(item).onDragOut += DragOut;
                 }
             }
-            playerCardEffectPlayVriSuf.Init(tPropRootVriSuf);
+            playerCardEffectPlay.Init(tPropRoot);
         }
         /// <summary>
         /// When props are not allowed, both press and release show the tip and close the card.
@@ -111,14 +111,14 @@ namespace BririBex
             {
                 if (flag)
                 {
-                    pressGoVriSuf = go;
+                    pressGo = go;
                     // Each press starts its own coroutine; a release before one second sets
-                    // pressGoVriSuf to null and ends it without sending anything.
+                    // pressGo to null and ends it without sending anything.
                     Main.instance.StartCoroutine(UseMoreProps());
                 }
                 else
                 {
-                    pressGoVriSuf = null;
+                    pressGo = null;
                 }
             }
             else
@@ -129,14 +129,14 @@ namespace BririBex
         }
         void ShowPropUnAbleTips()
         {
-            this.unAblePropTipsVriSuf();
+            this.unAblePropTips();
         }
         IEnumerator UseMoreProps()
         {
             // Holding a prop for more than one second sends a batch of ten; the check runs every
             // 0.1 s, so the batch fires between 1.0 and about 1.1 s after the press.
             var time = Time.realtimeSinceStartup;
-            while (pressGoVriSuf != null)
+            while (pressGo != null)
             {
                 yield return new WaitForSeconds(0.1f);
                 if (Time.realtimeSinceStartup - time > 1)
@@ -144,17 +144,17 @@ namespace BririBex
                     // The item sits four levels below its seat card (card/below/Panel/Grid/item),
                     // so the card's name is the seat index; a change to that hierarchy breaks this
                     // lookup.
-                    var site = pressGoVriSuf.transform.parent.parent.parent.parent;
+                    var site = pressGo.transform.parent.parent.parent.parent;
                     var iSite = Convert.ToInt32(site.name);
                     // The item name is the prop index 0..3 set in Prog_InitView, not a user id,
                     // despite the variable name.
-                    var uid = Convert.ToInt32(pressGoVriSuf.name);
+                    var uid = Convert.ToInt32(pressGo.name);
                     // Cleared before the callback so the loop stops and a later release or
                     // drag-out cannot send a second batch.
-                    pressGoVriSuf = null;
-                    if (this.usedPropVriSuf != null)
+                    pressGo = null;
+                    if (this.usedProp != null)
                     {
-                        this.usedPropVriSuf(iSite, uid, 10);
+                        this.usedProp(iSite, uid, 10);
                         this.CloseCard(null);
                     }
                     break;
@@ -163,7 +163,7 @@ namespace BririBex
         }
         void DragOut(GameObject go)
         {
-            pressGoVriSuf = null;
+            pressGo = null;
         }
         /// <summary>
         /// A tap sends one prop; the card closes whether or not props are allowed.
@@ -175,10 +175,10 @@ namespace BririBex
                 var site = go.transform.parent.parent.parent.parent;
                 var iSite = Convert.ToInt32(site.name);
                 var uid = Convert.ToInt32(go.name);
-                if (this.usedPropVriSuf != null)
+                if (this.usedProp != null)
                 {
                     // The third argument is the count: 1 for a tap, 10 for a long press.
-                    this.usedPropVriSuf(iSite, uid, 1);
+                    this.usedProp(iSite, uid, 1);
                 }
             }
             else
@@ -192,9 +192,9 @@ namespace BririBex
             // The button's parent is the seat card, whose name is the seat index.
             var site = go.transform.parent;
             var iSite = Convert.ToInt32(site.name);
-            if (this.kickUserVriSuf != null)
+            if (this.kickUser != null)
             {
-                this.kickUserVriSuf(iSite);
+                this.kickUser(iSite);
             }
             this.CloseCard(go);
         }
@@ -202,10 +202,10 @@ namespace BririBex
         {
             var site = g.transform.parent;
             var iSite = Convert.ToInt32(site.name);
-            if (this.setbannedVriSuf != null)
+            if (this.setbanned != null)
             {
                 // false here means the player is muted; CancleBanned passes true.
-                this.setbannedVriSuf(iSite, false);
+                this.setbanned(iSite, false);
             } 
             // Swaps the button for its opposite so the card shows the new mute state without
             // waiting for a reply.
@@ -216,9 +216,9 @@ namespace BririBex
         {
             var site = g.transform.parent;
             var iSite = Convert.ToInt32(site.name);
-            if (this.setbannedVriSuf != null)
+            if (this.setbanned != null)
             {
-                this.setbannedVriSuf(iSite, true);
+                this.setbanned(iSite, true);
             }
             g.SetActive(false);
             g.transform.parent.Find("btn_banned").gameObject.SetActive(true);
@@ -228,18 +228,18 @@ namespace BririBex
         /// </summary>
         private void CloseCard(GameObject go)
         {
-            this.pressGoVriSuf = null;
-            for (int i = 0; i < _friendCardVriSuf.childCount; ++i)
+            this.pressGo = null;
+            for (int i = 0; i < _friendCard.childCount; ++i)
             {
-                _friendCardVriSuf.GetChild(i).gameObject.SetActive(false);
+                _friendCard.GetChild(i).gameObject.SetActive(false);
             }
         }
 
         public void ShowPropEffect(RALREVANPropVo msg)
         {
             _view.gameObject.SetActive(true);
-            // listPropPosVriSuf stays null until InitPropPosition is called.
-            playerCardEffectPlayVriSuf.ShowPropEffect(msg,listPropPosVriSuf);
+            // listPropPos stays null until InitPropPosition is called.
+            playerCardEffectPlay.ShowPropEffect(msg,listPropPos);
         }
 
         IEnumerator WaitForDelete(GameObject go)
@@ -261,7 +261,7 @@ namespace BririBex
             RALREVANChatPController chatState = null;
             chatState = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
             _view.gameObject.SetActive(true);
-            Transform tsite = _friendCardVriSuf.Find(site.ToString());
+            Transform tsite = _friendCard.Find(site.ToString());
             if (gm != null)
             {
                 Vector3 position = new Vector3(0, 40, 0);
@@ -272,7 +272,7 @@ namespace BririBex
                 UILabel Label_AgentId = tsite.Find("Label_AgentId").GetComponent<UILabel>();
 
                 var table = ElteNo.GameHall.TableMessageEvent.m_gameTable;
-                var seat = _gameproxyVriSuf.GetSeat(site);
+                var seat = _gameproxy.GetSeat(site);
                 var tablesite = table != null ? table.GetTableSiteByDSite(seat) : null;
                 if (tablesite != null)
                 {
@@ -301,7 +301,7 @@ namespace BririBex
                 }
 
 
-                if (_gameproxyVriSuf.IsFriendTable)
+                if (_gameproxy.IsFriendTable)
                 {
                     Label_id.text = "ID:" + gm.iUserID.ToString();
                 }
@@ -315,12 +315,12 @@ namespace BririBex
                 TordaTia.RALREVANUtilityTools.Instance.LoadHeadImg(headimg, icon.gameObject, TordaTia.IMGSIZE.Large);
 
                 bool IsOwner = ElteNo.CBase.FriendTable.MyIsRoomOwner();
-                int gameCount = _gameproxyVriSuf.GetGameCount;
+                int gameCount = _gameproxy.GetGameCount;
                 // Kick is offered only before the first game and while no game is running, and
                 // only to the room owner unless DisableKickOut was called.
                 if (gameCount < 1 && !GameClient.IsOnPlaying())
                 {
-                    bool canKickOut = IsOwner && canShowKickOutVriSuf;
+                    bool canKickOut = IsOwner && canShowKickOut;
                     tsite.Find("btn_kickout").gameObject.SetActive(canKickOut);
                 }
                 else
@@ -345,8 +345,8 @@ namespace BririBex
                 tsite.Find("btn_banned").gameObject.SetActive(canSpeak);
                 tsite.Find("btn_canclebanned").gameObject.SetActive(!canSpeak);
                 // Turning the parent off and on again makes the newly shown card refresh.
-                _friendCardVriSuf.gameObject.SetActive(false);
-                _friendCardVriSuf.gameObject.SetActive(true);
+                _friendCard.gameObject.SetActive(false);
+                _friendCard.gameObject.SetActive(true);
             }
         }
         /// <summary>
@@ -354,7 +354,7 @@ namespace BririBex
         /// </summary>
         public void CloseCard(int site)
         {
-            var card = _friendCardVriSuf.Find(site.ToString());
+            var card = _friendCard.Find(site.ToString());
             if (card != null)
             {
                 card.gameObject.SetActive(false);
@@ -367,11 +367,11 @@ namespace BririBex
         /// </summary>
         public void SetRenderQuene(int num)
         {
-            var panel = _friendCardVriSuf.GetComponent<UIPanel>();
+            var panel = _friendCard.GetComponent<UIPanel>();
             panel.renderQueue = UIPanel.RenderQueue.StartAt;
             panel.startingRenderQueue = num;
 
-            foreach (Transform item in _friendCardVriSuf)
+            foreach (Transform item in _friendCard)
             {
                 var panelbg = item.Find("below/Panel").GetComponent<UIPanel>();
                 panelbg.renderQueue = UIPanel.RenderQueue.StartAt;
@@ -381,11 +381,11 @@ namespace BririBex
 
         public void SetPropPanelQuene(int num)
         {
-            var panel = tPropRootVriSuf.GetComponent<UIPanel>();
+            var panel = tPropRoot.GetComponent<UIPanel>();
             panel.renderQueue = UIPanel.RenderQueue.StartAt;
             // The prop panel is placed ten below num while its effect materials use num itself.
             panel.startingRenderQueue = num - 10;
-            ChangeEffectRanderQuene(tPropRootVriSuf, num);
+            ChangeEffectRanderQuene(tPropRoot, num);
         }
 
         /// <summary>
@@ -417,7 +417,7 @@ namespace BririBex
         {
             for (int i = 0; i < pos.Count; ++i)
             {
-                _friendCardVriSuf.GetChild(i).position = pos[i].position;
+                _friendCard.GetChild(i).position = pos[i].position;
             }
         }
         /// <summary>
@@ -425,11 +425,11 @@ namespace BririBex
         /// </summary>
         public void InitPropPosition(List<Transform> transPos)
         {
-            this.listPropPosVriSuf = transPos;
+            this.listPropPos = transPos;
         }
         public override void Prog_Hide()
         {
-            if (_friendCardVriSuf != null)
+            if (_friendCard != null)
             {
                 this.CloseCard(null);
             }
@@ -438,29 +438,29 @@ namespace BririBex
 
         public void HideCard()
         {
-            if (_friendCardVriSuf != null)
+            if (_friendCard != null)
             {
                 this.CloseCard(null);
             }
         }
         public void DisableKickOut()
         {
-            canShowKickOutVriSuf = false;
+            canShowKickOut = false;
         }
 
         public void DestroyEffect()
         {
-            if (tPropRootVriSuf == null)
+            if (tPropRoot == null)
                 return;
 
-            if (playerCardEffectPlayVriSuf != null)
+            if (playerCardEffectPlay != null)
             {
-                playerCardEffectPlayVriSuf.Stop();
+                playerCardEffectPlay.Stop();
             }
 
-            for (int i = 0; i < tPropRootVriSuf.childCount; ++i)
+            for (int i = 0; i < tPropRoot.childCount; ++i)
             {
-                var child = tPropRootVriSuf.GetChild(i).gameObject;
+                var child = tPropRoot.GetChild(i).gameObject;
                 // Only children whose names contain "effectplaying" are removed; the prop
                 // templates stay.
                 if (child.name.Contains("effectplaying"))
@@ -483,7 +483,7 @@ namespace BririBex
             base.Prog_InitView();
             // The coin area is shown and kick and mute buttons are hidden once here; this card's
             // ShowCard never turns them back on.
-            foreach (Transform playerinfo in _friendCardVriSuf)
+            foreach (Transform playerinfo in _friendCard)
             {
                 playerinfo.Find("dou").gameObject.SetActive(true);
                 playerinfo.Find("btn_kickout").gameObject.SetActive(false);
@@ -498,7 +498,7 @@ namespace BririBex
         public override void ShowCard(int site, ElteNo.CBase.GameMember gm)
         {
             _view.gameObject.SetActive(true);
-            Transform tsite = _friendCardVriSuf.Find(site.ToString());
+            Transform tsite = _friendCard.Find(site.ToString());
             if (gm != null)
             {
                 Vector3 position = new Vector3(0, 40, 0);
@@ -508,7 +508,7 @@ namespace BririBex
                 UILabel Label_id = tsite.Find("Label_id").GetComponent<UILabel>();
                 UILabel Label_AgentId = tsite.Find("Label_AgentId").GetComponent<UILabel>();
                  Label_AgentId.text = string.Empty;
-                if (_gameproxyVriSuf.IsFriendTable)
+                if (_gameproxy.IsFriendTable)
                 {
                     Label_id.text = "ID:" + gm.iUserID.ToString();
                 }
@@ -538,7 +538,7 @@ namespace BririBex
                 var table = ElteNo.GameHall.TableMessageEvent.m_gameTable;
                 if (table != null)
                 {
-                    var seat = _gameproxyVriSuf.GetSeat(site);
+                    var seat = _gameproxy.GetSeat(site);
                     TableSite cur_tableSite = table.GetTableSiteByDSite(seat);
                     // The portrait frame is hidden and the sex-based icon background is used
                     // instead.

@@ -72,11 +72,11 @@ namespace BririBex
 
             // Each handler attached here is detached again in OnRemove; add and remove them as a
             // pair.
-            this.ViewComponent.kickUserVriSuf += Prog_KickOut;
-            this.ViewComponent.usedPropVriSuf += Prog_UsedProp;
+            this.ViewComponent.kickUser += Prog_KickOut;
+            this.ViewComponent.usedProp += Prog_UsedProp;
             this.ViewComponent.loadFinish += Prog_LoadFinish;
-            this.ViewComponent.setbannedVriSuf += Prog_SetBanned;
-            this.ViewComponent.unAblePropTipsVriSuf += Prog_UnAblePropTips;
+            this.ViewComponent.setbanned += Prog_SetBanned;
+            this.ViewComponent.unAblePropTips += Prog_UnAblePropTips;
 
             // The card is built hidden and only appears when a SHOW notification arrives.
             this.ViewComponent.Prog_Show(false);
@@ -86,11 +86,11 @@ namespace BririBex
 
         public override void OnRemove()
         {
-            this.ViewComponent.kickUserVriSuf -= Prog_KickOut;
-            this.ViewComponent.usedPropVriSuf -= Prog_UsedProp;
+            this.ViewComponent.kickUser -= Prog_KickOut;
+            this.ViewComponent.usedProp -= Prog_UsedProp;
             this.ViewComponent.loadFinish -= Prog_LoadFinish;
-            this.ViewComponent.setbannedVriSuf -= Prog_SetBanned;
-            this.ViewComponent.unAblePropTipsVriSuf -= Prog_UnAblePropTips;
+            this.ViewComponent.setbanned -= Prog_SetBanned;
+            this.ViewComponent.unAblePropTips -= Prog_UnAblePropTips;
             base.OnRemove();
         }
 

@@ -275,7 +275,7 @@ namespace BririBex
                 RALREVANSharePController share = GameFacade.Instance.RetrieveProxy(RALREVANSharePController.NAME) as RALREVANSharePController; 
                 // The copy type must be set before setData and InitShareVedioCode, which work with
                 // these values.
-                share.copyTypeVriSuf = (int)SharePokerVideoType.Btn_CopyText;
+                share.copyType = (int)SharePokerVideoType.Btn_CopyText;
                 share.setData(playBackProxy.video_code, sGameType, sRoomNum, sGameTime, players, playBackProxy.iRecordID.ToString());
                 share.InitShareVedioCode();
             }

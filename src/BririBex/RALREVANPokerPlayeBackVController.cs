@@ -18,205 +18,205 @@ namespace BririBex {
 		/// <summary>
 		/// 扎鸡过特殊的编码类型
 		/// </summary>
-		public bool Check_ysWangsanVriSuf = false;
+		public bool Check_ysWangsan = false;
 		/// <summary>
 		/// 播放Proxy
 		/// </summary>
-		public RALREVANPlayBackPController playBackProxyVriSuf;
+		public RALREVANPlayBackPController playBackProxy;
 		#region 节点定义
 		/// <summary>
 		/// 玩家定义
 		/// </summary>
-		protected Transform peopleVriSuf;
+		protected Transform people;
 		/// <summary>
 		/// 手牌定义
 		/// </summary>
-		protected Transform handpokerVriSuf;
+		protected Transform handpoker;
 		/// <summary>
 		/// 菜单定义
 		/// </summary>
-		protected Transform menuVriSuf;
+		protected Transform menu;
 		/// <summary>
 		/// 出牌定义
 		/// </summary>
-		protected Transform sendPokerVriSuf;
+		protected Transform sendPoker;
 
 		/// <summary>
 		/// 玩家中的5人列表
 		/// </summary>
-		protected Transform peopleCenterVriSuf;
+		protected Transform peopleCenter;
 		/// <summary>
 		/// 玩家中的3人右下
 		/// </summary>
-		protected Transform peoplerightBottomVriSuf;
+		protected Transform peoplerightBottom;
 		/// <summary>
 		///玩家中的3人右上
 		/// </summary>
-		protected Transform peoplerightTopVriSuf;
+		protected Transform peoplerightTop;
 		/// <summary>
 		///玩家中的3人左上
 		/// </summary>
-		protected Transform peopleleftTopVriSuf;
+		protected Transform peopleleftTop;
 		/// <summary>
 		///玩家中的3人左下
 		/// </summary>
-		protected Transform peopleleftBottomVriSuf;
+		protected Transform peopleleftBottom;
 		/// <summary>
 		/// 玩家中的3人中上
 		/// </summary>
-		protected Transform peopleTop_midVriSuf;
+		protected Transform peopleTop_mid;
 		/// <summary>
 		/// 玩家中的4人右下
 		/// </summary>
-		protected Transform peoplerightBottom_fourVriSuf;
+		protected Transform peoplerightBottom_four;
 		/// <summary>
 		///玩家中的4人左下
 		/// </summary>
-		protected Transform peopleleftBottom_fourVriSuf;
+		protected Transform peopleleftBottom_four;
 		/// <summary>
 		/// 玩家中的4人中间
 		/// </summary>
-		protected Transform peopleCenter_fourVriSuf;
+		protected Transform peopleCenter_four;
 
 		/// <summary>
 		///手牌中通用的逻辑节点 
 		/// </summary>
-		protected Transform handpokercommonVriSuf;
+		protected Transform handpokercommon;
 		/// <summary>
 		/// 手牌中的5人节点
 		/// </summary>
-		protected Transform handpokerFivePeopleVriSuf;
+		protected Transform handpokerFivePeople;
 		/// <summary>
 		/// 手牌中的三人节点
 		/// </summary>
-		protected Transform handpokerThreePeopleVriSuf;
+		protected Transform handpokerThreePeople;
 		/// <summary>
 		/// 手牌中的四人节点
 		/// </summary>
-		protected Transform handpokerFourPeopleVriSuf;
+		protected Transform handpokerFourPeople;
 		/// <summary>
 		/// 菜单中的5人节点
 		/// </summary>
-		protected Transform menuFivePeopleVriSuf;
+		protected Transform menuFivePeople;
 		/// <summary>
 		/// 菜单中的3人节点
 		/// </summary>
-		protected Transform menuThreePeopleVriSuf;
+		protected Transform menuThreePeople;
 		/// <summary>
 		/// 菜单中的4人节点
 		/// </summary>
-		protected Transform menuFourPeopleVriSuf;
+		protected Transform menuFourPeople;
 		/// <summary>
 		/// 菜单中的公共上节点
 		/// </summary>
-		protected Transform menuTopVriSuf;
+		protected Transform menuTop;
 		/// <summary>
 		/// 菜单中的公共中间节点
 		/// </summary>
-		protected Transform menucenterVriSuf;
+		protected Transform menucenter;
 		/// <summary>
 		/// 菜单中的公共下节点
 		/// </summary>
-		protected Transform menuleftBottomVriSuf;
+		protected Transform menuleftBottom;
 		/// <summary>
 		/// 菜单中的公共右下
 		/// </summary>
-		protected Transform menurightBottomVriSuf;
+		protected Transform menurightBottom;
 		/// <summary>
 		/// 出牌中的5人节点
 		/// </summary>
-		protected Transform sendPokerFivePeopleVriSuf;
+		protected Transform sendPokerFivePeople;
 		/// <summary>
 		/// 出牌中的公共节点
 		/// </summary>
-		protected Transform sendPokercommonVriSuf;
+		protected Transform sendPokercommon;
 		/// <summary>
 		/// 出牌中的3人节点
 		/// </summary>
-		protected Transform sendPokerThreePeopleVriSuf;
+		protected Transform sendPokerThreePeople;
 		/// <summary>
 		/// 出牌中的4人节点
 		/// </summary>
-		protected Transform sendPokerFourPeopleVriSuf;
+		protected Transform sendPokerFourPeople;
 
 		/// <summary>
 		/// 分享按钮
 		/// </summary>
-		protected GameObject btnShareVriSuf;
+		protected GameObject btnShare;
 		/// <summary>
 		/// 退出按钮
 		/// </summary>
-		protected GameObject btnExitVriSuf;
+		protected GameObject btnExit;
 		/// <summary>
 		/// 播放按钮
 		/// </summary>
-		protected GameObject btnPlayVriSuf;
+		protected GameObject btnPlay;
 		/// <summary>
 		///停止按钮
 		/// </summary>
-		protected GameObject btnStopVriSuf;
+		protected GameObject btnStop;
 		/// <summary>
 		///上一步 
 		/// </summary>
-		protected GameObject btnLastVriSuf;
+		protected GameObject btnLast;
 		/// <summary>
 		/// 下一步
 		/// </summary>
-		protected GameObject brnNextVriSuf;
+		protected GameObject brnNext;
 		/// <summary>
 		/// 按钮滑块
 		/// </summary>
-		protected GameObject btnThumbVriSuf;
+		protected GameObject btnThumb;
 		/// <summary>
 		/// 进度条小标签
 		/// </summary>
-		protected GameObject stepSliderVriSuf;
+		protected GameObject stepSlider;
 		/// <summary>
 		/// 进度条信息文件
 		/// </summary>
-		protected GameObject stepTipsVriSuf;
+		protected GameObject stepTips;
 		/// <summary>
 		/// 进度条小标签文件
 		/// </summary>
-		protected UILabel curStepVriSuf;
+		protected UILabel curStep;
 		/// <summary>
 		/// 进度条信息文件中的文件
 		/// </summary>
-		protected UILabel stepTipsLabelVriSuf;
+		protected UILabel stepTipsLabel;
 		#endregion
 		public Action<GameObject> function;
 		/// <summary>
 		/// 玩家信息节点
 		/// </summary>
-		public Transform[] userInfoVriSuf;
+		public Transform[] userInfo;
 		/// <summary>
 		/// 玩家手中的牌
 		/// </summary>
-		public Transform[] handCardParentVriSuf;
+		public Transform[] handCardParent;
 		/// <summary>
 		/// 玩家出的牌
 		/// </summary>
-		public Transform[] sendCardParentVriSuf;
+		public Transform[] sendCardParent;
 		/// <summary>
 		/// 各玩家发牌即oper
 		/// </summary>
-		public Transform[] usertalkLabelVriSuf;
+		public Transform[] usertalkLabel;
 		/// <summary>
 		/// 玩家说话即opar
 		/// </summary>
-		public Transform[] minciLableVriSuf;
+		public Transform[] minciLable;
 		/// <summary>
 		/// 玩家动作图标
 		/// </summary>
-		public Transform[] eventiconVriSuf;
+		public Transform[] eventicon;
 		/// <summary>
 		/// 玩家当庄时的图标
 		/// </summary>
-		public Transform[] dizhuIconVriSuf;
+		public Transform[] dizhuIcon;
 		/// <summary>
 		/// 玩家隔牌出现的文字
 		/// </summary>
-		public Transform[] delaySendVriSuf;
+		public Transform[] delaySend;
 		/// <summary>
 		/// 复制的A牌节点
 		/// </summary>
@@ -224,103 +224,103 @@ namespace BririBex {
 		/// <summary>
 		/// 克隆的预设体
 		/// </summary>
-		public Transform pokerPrefebVriSuf;
+		public Transform pokerPrefeb;
 		/// <summary>
 		/// 引导节点
 		/// </summary>
-		public Transform guideVriSuf;
+		public Transform guide;
 		/// <summary>
 		/// A 暗地址
 		/// </summary>
-		public Transform pokerPrefeb_A_anVriSuf;
+		public Transform pokerPrefeb_A_an;
 		/// <summary>
 		/// A 红地址
 		/// </summary>
-		public Transform pokerPrefeb_A_hongVriSuf;
+		public Transform pokerPrefeb_A_hong;
 		/// <summary>
 		/// A 方地址
 		/// </summary>
-		public Transform pokerPrefeb_A_fangVriSuf;
+		public Transform pokerPrefeb_A_fang;
 		/// <summary>
 		/// 第一次王出来的时候站位数据
 		/// </summary>
-		public int ifitstKingPosiVriSuf = -1;
+		public int ifitstKingPosi = -1;
 		/// <summary>
 		/// 第二次王出来的时候的站位数据
 		/// </summary>
-		public int isecondKingPosiVriSuf = -1;
+		public int isecondKingPosi = -1;
 		/// <summary>
 		/// 明牌时的站位数据
 		/// </summary>
-		public int imingpaiSiteVriSuf = -1;
+		public int imingpaiSite = -1;
 		/// <summary>
 		/// 亮王的时候的站位数据
 		/// </summary>
-		public int iLiangWangSiteVriSuf = -1;
+		public int iLiangWangSite = -1;
 		/// <summary>
 		/// 揪王的时候的站位数据
 		/// </summary>
-		public int iJiuWangSiteVriSuf = -1;
+		public int iJiuWangSite = -1;
 		/// <summary>
 		/// 踹的时候的站位数据
 		/// </summary>
-		public int iChuaiSiteVriSuf = -1;
+		public int iChuaiSite = -1;
 		/// <summary>
 		/// 反踹时的站位数据
 		/// </summary>
-		public int iFanChuaiSiteVriSuf = -1;
+		public int iFanChuaiSite = -1;
 		/// <summary>
 		/// 叫牌的时候的站位数据
 		/// </summary>
-		public int iCallSiteVriSuf = -1;
+		public int iCallSite = -1;
 		/// <summary>
 		/// 叫朋友的时候的站位数据
 		/// </summary>
-		public int iCallFriendSiteVriSuf = -1;
+		public int iCallFriendSite = -1;
 		/// <summary>
 		/// 溜的时候的站位数据
 		/// </summary>
-		public int inianLiuSiteVriSuf = -1;
+		public int inianLiuSite = -1;
 		/// <summary>
 		/// 当前的游戏id
 		/// </summary>
-		public string curGameIdVriSuf = string.Empty;
+		public string curGameId = string.Empty;
 		/// <summary>
 		/// 需要手牌加隔片的数据
 		/// </summary>
-		public int[] clearTextArrayVriSuf;
+		public int[] clearTextArray;
 		/// <summary>
 		/// 当前的朋友牌
 		/// </summary>
-		public int iFriendCardVriSuf = -1;
+		public int iFriendCard = -1;
 		/// <summary>
 		/// 红A的数据
 		/// </summary>
-		public int iRed_AVriSuf = -1;
+		public int iRed_A = -1;
 		/// <summary>
 		/// 当前地主的位置
 		/// </summary>
-		public int isdizhuVriSuf=-1;
+		public int isdizhu=-1;
 		/// <summary>
 		/// 当前天要的位置
 		/// </summary>
-		public int istianyaoVriSuf=-1;
+		public int istianyao=-1;
 		/// <summary>
 		/// 当前天踹的位置
 		/// </summary>
-		public int[] istianchuaiVriSuf=null;
+		public int[] istianchuai=null;
 		/// <summary>
 		/// 游戏基础分 1
 		/// </summary>
-		public int ibase_scoreVriSuf = 0;
+		public int ibase_score = 0;
 		/// <summary>
 		/// 叫牌基础分，默认为1
 		/// </summary>
-		public int icallBase_scoreVriSuf=0;
+		public int icallBase_score=0;
 		/// <summary>
 		/// 倍数
 		/// </summary>
-		public int ibase_beishuVriSuf=1;
+		public int ibase_beishu=1;
 		/// <summary>
 		/// 创建房间Proxy
 		/// </summary>
@@ -338,7 +338,7 @@ namespace BririBex {
 		/// playback proxy is registered before this view is built.
 		/// </summary>
 		public RALREVANPokerPlayeBackVController(SSWYUIAsset asset) : base(asset) {
-			playBackProxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayBackProxy") as RALREVANPlayBackPController;
+			playBackProxy = GameFacade.Instance.RetrieveProxy("PlayBackProxy") as RALREVANPlayBackPController;
 
 			createRoomProxy = GameFacade.Instance.RetrieveProxy(Proxy.NAME) as RALREVANCreateRoomPController;
 		}
@@ -350,106 +350,106 @@ namespace BririBex {
 		protected override void Prog_InitView() {
 			base.Prog_InitView();
 			#region 主要面板激活情况
-			peopleVriSuf = _view.transform.Find("People");
-			handpokerVriSuf = _view.transform.Find("Handpoker");
-			menuVriSuf = _view.transform.Find("Menu");
-			sendPokerVriSuf = _view.transform.Find("SendPoker");
+			people = _view.transform.Find("People");
+			handpoker = _view.transform.Find("Handpoker");
+			menu = _view.transform.Find("Menu");
+			sendPoker = _view.transform.Find("SendPoker");
 			#endregion
 
 			#region 玩家信息激活情况
-			peopleCenterVriSuf = peopleVriSuf.Find("Center");
-			peopleCenter_fourVriSuf = peopleVriSuf.Find("Center_four");
-			peopleCenter_fourVriSuf.gameObject.SetActive(false);
+			peopleCenter = people.Find("Center");
+			peopleCenter_four = people.Find("Center_four");
+			peopleCenter_four.gameObject.SetActive(false);
 
-			peoplerightBottomVriSuf = peopleVriSuf.Find("rightBottom");
-			peoplerightTopVriSuf = peopleVriSuf.Find("rightTop");
-			peopleleftTopVriSuf = peopleVriSuf.Find("leftTop");
-			peopleleftBottomVriSuf = peopleVriSuf.Find("leftBottom");
-			peoplerightBottom_fourVriSuf = peopleVriSuf.Find("rightBottom_four");
-			peopleleftBottom_fourVriSuf = peopleVriSuf.Find("leftBottom_four");
+			peoplerightBottom = people.Find("rightBottom");
+			peoplerightTop = people.Find("rightTop");
+			peopleleftTop = people.Find("leftTop");
+			peopleleftBottom = people.Find("leftBottom");
+			peoplerightBottom_four = people.Find("rightBottom_four");
+			peopleleftBottom_four = people.Find("leftBottom_four");
 
-			peoplerightBottom_fourVriSuf.gameObject.SetActive(false);
-			peopleleftBottom_fourVriSuf.gameObject.SetActive(false);
+			peoplerightBottom_four.gameObject.SetActive(false);
+			peopleleftBottom_four.gameObject.SetActive(false);
 
-			peopleTop_midVriSuf = peopleVriSuf.Find("top_mid");
-			peopleTop_midVriSuf.gameObject.SetActive(false);
+			peopleTop_mid = people.Find("top_mid");
+			peopleTop_mid.gameObject.SetActive(false);
 			#endregion
 
 			#region 手牌激活情况
-			handpokercommonVriSuf = handpokerVriSuf.Find("common");
+			handpokercommon = handpoker.Find("common");
 
-			handpokerFivePeopleVriSuf = handpokerVriSuf.Find("FivePeople");
-			handpokerThreePeopleVriSuf = handpokerVriSuf.Find("ThreePeople");
-			handpokerFourPeopleVriSuf = handpokerVriSuf.Find("FourPeople");
-			handpokerFourPeopleVriSuf.gameObject.SetActive(false);
+			handpokerFivePeople = handpoker.Find("FivePeople");
+			handpokerThreePeople = handpoker.Find("ThreePeople");
+			handpokerFourPeople = handpoker.Find("FourPeople");
+			handpokerFourPeople.gameObject.SetActive(false);
 			#endregion
 
 			#region 菜单激活情况
-			menuFivePeopleVriSuf = menuVriSuf.Find("FivePeople");
-			menuThreePeopleVriSuf = menuVriSuf.Find("ThreePeople");
-			menuFourPeopleVriSuf = menuVriSuf.Find("FourPeople");
-			menuTopVriSuf = menuVriSuf.Find("Top");
-			menucenterVriSuf = menuVriSuf.Find("center");
-			menuleftBottomVriSuf = menuVriSuf.Find("leftBottom");
-			menurightBottomVriSuf = menuVriSuf.Find("rightBottom");
-			menuFourPeopleVriSuf.gameObject.SetActive(false);
+			menuFivePeople = menu.Find("FivePeople");
+			menuThreePeople = menu.Find("ThreePeople");
+			menuFourPeople = menu.Find("FourPeople");
+			menuTop = menu.Find("Top");
+			menucenter = menu.Find("center");
+			menuleftBottom = menu.Find("leftBottom");
+			menurightBottom = menu.Find("rightBottom");
+			menuFourPeople.gameObject.SetActive(false);
 			#endregion
 
 			#region 出牌激活情况
-			sendPokerFivePeopleVriSuf = sendPokerVriSuf.Find("FivePeople");
-			sendPokercommonVriSuf = sendPokerVriSuf.Find("common");
-			sendPokerThreePeopleVriSuf = sendPokerVriSuf.Find("ThreePeople");
-			sendPokerFourPeopleVriSuf = sendPokerVriSuf.Find("FourPeople");
-			sendPokerFourPeopleVriSuf.gameObject.SetActive(false);
+			sendPokerFivePeople = sendPoker.Find("FivePeople");
+			sendPokercommon = sendPoker.Find("common");
+			sendPokerThreePeople = sendPoker.Find("ThreePeople");
+			sendPokerFourPeople = sendPoker.Find("FourPeople");
+			sendPokerFourPeople.gameObject.SetActive(false);
 			#endregion
 
 			#region 菜单按钮事件
-			btnShareVriSuf = menuleftBottomVriSuf.Find("buttons/btnshare").gameObject;
-			btnExitVriSuf = menurightBottomVriSuf.Find("buttons/btnback").gameObject;
-			btnPlayVriSuf = menuleftBottomVriSuf.Find("buttons/btnplay").gameObject;
-			btnStopVriSuf = menuleftBottomVriSuf.Find("buttons/btnStop").gameObject;
-			btnLastVriSuf = menucenterVriSuf.Find("stepProgress/btnlast").gameObject;
-			brnNextVriSuf = menucenterVriSuf.Find("stepProgress/btnNext").gameObject;
-			stepSliderVriSuf = menucenterVriSuf.Find("stepProgress/Slider").gameObject;
-			btnThumbVriSuf = stepSliderVriSuf.transform.Find("Thumb").gameObject;
+			btnShare = menuleftBottom.Find("buttons/btnshare").gameObject;
+			btnExit = menurightBottom.Find("buttons/btnback").gameObject;
+			btnPlay = menuleftBottom.Find("buttons/btnplay").gameObject;
+			btnStop = menuleftBottom.Find("buttons/btnStop").gameObject;
+			btnLast = menucenter.Find("stepProgress/btnlast").gameObject;
+			brnNext = menucenter.Find("stepProgress/btnNext").gameObject;
+			stepSlider = menucenter.Find("stepProgress/Slider").gameObject;
+			btnThumb = stepSlider.transform.Find("Thumb").gameObject;
 			// Removing the handler before adding it keeps a single subscription if the view is
 			// initialised more than once.
-			UIEventListener.Get(btnThumbVriSuf).onPress -= OnpressThumb;
-			UIEventListener.Get(btnThumbVriSuf).onPress += OnpressThumb;
-			btnStopVriSuf.SetActive(false);
-			btnShareVriSuf.SetActive(false);
+			UIEventListener.Get(btnThumb).onPress -= OnpressThumb;
+			UIEventListener.Get(btnThumb).onPress += OnpressThumb;
+			btnStop.SetActive(false);
+			btnShare.SetActive(false);
 			
-			EffectButtonEvent.SetButtonCallBack(btnShareVriSuf,false,OnPressButtons,true);
-			EffectButtonEvent.SetButtonCallBack(btnExitVriSuf, false, OnPressButtons, true);
-			EffectButtonEvent.SetButtonCallBack(btnPlayVriSuf, false, OnPressButtons, true);
-			EffectButtonEvent.SetButtonCallBack(btnStopVriSuf, false, OnPressButtons, true);
-			EffectButtonEvent.SetButtonCallBack(btnLastVriSuf, false, OnPressButtons, false);
-			EffectButtonEvent.SetButtonCallBack(brnNextVriSuf, false, OnPressButtons, false);
+			EffectButtonEvent.SetButtonCallBack(btnShare,false,OnPressButtons,true);
+			EffectButtonEvent.SetButtonCallBack(btnExit, false, OnPressButtons, true);
+			EffectButtonEvent.SetButtonCallBack(btnPlay, false, OnPressButtons, true);
+			EffectButtonEvent.SetButtonCallBack(btnStop, false, OnPressButtons, true);
+			EffectButtonEvent.SetButtonCallBack(btnLast, false, OnPressButtons, false);
+			EffectButtonEvent.SetButtonCallBack(brnNext, false, OnPressButtons, false);
 
 			// The slider starts at 0 so its value and curStepIndex agree before the first step is
 			// played.
-			stepSliderVriSuf.GetComponent<UISlider>().value = 0f;
-			EventDelegate.Add(stepSliderVriSuf.GetComponent<UISlider>().onChange, onStepChanged);
+			stepSlider.GetComponent<UISlider>().value = 0f;
+			EventDelegate.Add(stepSlider.GetComponent<UISlider>().onChange, onStepChanged);
 			#endregion
 
 			#region 步骤数节点
-			curStepVriSuf = menucenterVriSuf.Find("stepProgress/Slider/Thumb/Label").GetComponent<UILabel>();
-			stepTipsVriSuf = menucenterVriSuf.Find("stepProgress/StepTip/Sprite").gameObject;
-			stepTipsLabelVriSuf = stepTipsVriSuf.transform.Find("Label").GetComponent<UILabel>();
+			curStep = menucenter.Find("stepProgress/Slider/Thumb/Label").GetComponent<UILabel>();
+			stepTips = menucenter.Find("stepProgress/StepTip/Sprite").gameObject;
+			stepTipsLabel = stepTips.transform.Find("Label").GetComponent<UILabel>();
 			#endregion
 
 			#region 获取预设体
-			pokerPrefebVriSuf = handpokercommonVriSuf.Find("poker/cardnomal");
-			pokerPrefeb_A_anVriSuf = handpokercommonVriSuf.Find("poker/show_A_an");
-			pokerPrefeb_A_hongVriSuf = handpokercommonVriSuf.Find("poker/show_A_hong");
-			pokerPrefeb_A_fangVriSuf = handpokercommonVriSuf.Find("poker/show_A_fang");
+			pokerPrefeb = handpokercommon.Find("poker/cardnomal");
+			pokerPrefeb_A_an = handpokercommon.Find("poker/show_A_an");
+			pokerPrefeb_A_hong = handpokercommon.Find("poker/show_A_hong");
+			pokerPrefeb_A_fang = handpokercommon.Find("poker/show_A_fang");
 			#endregion
 
 
 			#region 引导界面事件
-			guideVriSuf = _view.transform.Find("guide");
-			UIEventListener.Get(guideVriSuf.Find("Panel/mask").gameObject).onPress -= OnpressGuide;
-			UIEventListener.Get(guideVriSuf.Find("Panel/mask").gameObject).onPress += OnpressGuide;
+			guide = _view.transform.Find("guide");
+			UIEventListener.Get(guide.Find("Panel/mask").gameObject).onPress -= OnpressGuide;
+			UIEventListener.Get(guide.Find("Panel/mask").gameObject).onPress += OnpressGuide;
 
 			#endregion
 			#region 获取播放速度
@@ -471,7 +471,7 @@ namespace BririBex {
 		void OnpressGuide(GameObject go,bool pressed) {
 			// Any press on the mask closes the guide, so a quick tap is enough to dismiss it.
 			if (pressed) {
-				guideVriSuf.gameObject.SetActive(false);
+				guide.gameObject.SetActive(false);
 			}
 		}
 		/// <summary>
@@ -489,12 +489,12 @@ namespace BririBex {
 			if (_view != null) {
 				// The guide is shown only when the proxy asks for it; sampling the animation at
 				// time 0 restarts it from the first frame.
-				if (playBackProxyVriSuf.IsPlayBackGuide) {
-					Animation ani = guideVriSuf.Find("Panel/guide").GetComponent<Animation>();
+				if (playBackProxy.IsPlayBackGuide) {
+					Animation ani = guide.Find("Panel/guide").GetComponent<Animation>();
 					Main.instance.AnimationSample(ani, "guide", 0f);
 					ani.Play("guide");
-					guideVriSuf.Find("Panel/guide").gameObject.SetActive(true);
-					guideVriSuf.gameObject.SetActive(true);
+					guide.Find("Panel/guide").gameObject.SetActive(true);
+					guide.gameObject.SetActive(true);
 				}
 				
 			}
@@ -518,20 +518,20 @@ namespace BririBex {
 		private void onStepChanged() {
 			// Only previews the step while dragging. tempStep is applied to the proxy when the
 			// thumb is released. Example: value 0.5 with 37 steps gives (int)18.5 = 18.
-			float val = stepSliderVriSuf.GetComponent<UISlider>().value;
-			tempStep = (int)(val * playBackProxyVriSuf.totalStep);
+			float val = stepSlider.GetComponent<UISlider>().value;
+			tempStep = (int)(val * playBackProxy.totalStep);
 
-			curStepVriSuf.text = tempStep.ToString();
-			stepTipsLabelVriSuf.text = "第" + tempStep.ToString() + "步";
+			curStep.text = tempStep.ToString();
+			stepTipsLabel.text = "第" + tempStep.ToString() + "步";
 		}
 		/// <summary>
 		/// 下一步
 		/// </summary>
 		public virtual void NextStep() {
-			if (playBackProxyVriSuf.curStepIndex <= playBackProxyVriSuf.totalStep) {
-				playBackProxyVriSuf.curStepIndex++;
-                int last = playBackProxyVriSuf.curStepIndex - 1;
-                int tmpStepNum = playBackProxyVriSuf.curStepIndex;
+			if (playBackProxy.curStepIndex <= playBackProxy.totalStep) {
+				playBackProxy.curStepIndex++;
+                int last = playBackProxy.curStepIndex - 1;
+                int tmpStepNum = playBackProxy.curStepIndex;
                 UpdateHandCard(last);
                 UpdateSendCard(last);
                 ShowDelay(last);
@@ -540,27 +540,27 @@ namespace BririBex {
                 UpdateTableInfo(last);
                 // The slider position is the shown count over the total. Example: 3 of 12 steps
                 // gives 0.25.
-                stepSliderVriSuf.GetComponent<UISlider>().value =
-                    (float)playBackProxyVriSuf.curStepIndex / (float)playBackProxyVriSuf.totalStep;
+                stepSlider.GetComponent<UISlider>().value =
+                    (float)playBackProxy.curStepIndex / (float)playBackProxy.totalStep;
 
                 // The label never shows more than totalStep, even when the index has passed the
                 // end.
-                if (tmpStepNum >= playBackProxyVriSuf.totalStep) {
-                    tmpStepNum = playBackProxyVriSuf.totalStep;
+                if (tmpStepNum >= playBackProxy.totalStep) {
+                    tmpStepNum = playBackProxy.totalStep;
                 }
 
-                curStepVriSuf.text = tmpStepNum.ToString();
+                curStep.text = tmpStepNum.ToString();
 			}
 		}
 		/// <summary>
 		/// 上一步
 		/// </summary>
 		public virtual void LastStep() {
-			if (playBackProxyVriSuf.curStepIndex >= 0) {
-				playBackProxyVriSuf.curStepIndex--;
+			if (playBackProxy.curStepIndex >= 0) {
+				playBackProxy.curStepIndex--;
 				int last = -1;
-				if (playBackProxyVriSuf.curStepIndex > 0) {
-                    last = playBackProxyVriSuf.curStepIndex - 1;
+				if (playBackProxy.curStepIndex > 0) {
+                    last = playBackProxy.curStepIndex - 1;
                 }
 					
 				if (last < 0) {
@@ -575,11 +575,11 @@ namespace BririBex {
                 }
 					
 				// The count is clamped to 0 so the slider and label never show a negative step.
-				if (playBackProxyVriSuf.curStepIndex <= 0) {
-					playBackProxyVriSuf.curStepIndex = 0;
+				if (playBackProxy.curStepIndex <= 0) {
+					playBackProxy.curStepIndex = 0;
 				}
-				stepSliderVriSuf.GetComponent<UISlider>().value = (float)playBackProxyVriSuf.curStepIndex / (float)playBackProxyVriSuf.totalStep;
-				curStepVriSuf.text = playBackProxyVriSuf.curStepIndex.ToString();
+				stepSlider.GetComponent<UISlider>().value = (float)playBackProxy.curStepIndex / (float)playBackProxy.totalStep;
+				curStep.text = playBackProxy.curStepIndex.ToString();
 			}
 		}
 		/// <summary>
@@ -602,23 +602,23 @@ namespace BririBex {
 				ShowPlayButton();
 				StopAutoPlay();
 
-				stepTipsVriSuf.GetComponent<UISprite>().alpha =1f;
-				stepTipsVriSuf.GetComponent<TweenAlpha>().enabled=false;
-				stepTipsVriSuf.SetActive(true);
+				stepTips.GetComponent<UISprite>().alpha =1f;
+				stepTips.GetComponent<TweenAlpha>().enabled=false;
+				stepTips.SetActive(true);
 			} else {
-				playBackProxyVriSuf.curStepIndex = tempStep;
+				playBackProxy.curStepIndex = tempStep;
 
-				stepTipsVriSuf.GetComponent<TweenAlpha>().tweenFactor = 0f;
-				stepTipsVriSuf.GetComponent<TweenAlpha>().enabled = true;
-				stepTipsVriSuf.GetComponent<TweenAlpha>().PlayForward();
-                if (playBackProxyVriSuf.curStepIndex <= 0) {
+				stepTips.GetComponent<TweenAlpha>().tweenFactor = 0f;
+				stepTips.GetComponent<TweenAlpha>().enabled = true;
+				stepTips.GetComponent<TweenAlpha>().PlayForward();
+                if (playBackProxy.curStepIndex <= 0) {
                     InitStart();
                 } else {
-                    int last = playBackProxyVriSuf.curStepIndex - 1;
+                    int last = playBackProxy.curStepIndex - 1;
                     // tempStep equals totalStep when the slider is at 1, so the index is clamped
                     // to the last entry of step_list.
-                    if (last >= playBackProxyVriSuf.totalStep) {
-                        last = playBackProxyVriSuf.totalStep - 1;
+                    if (last >= playBackProxy.totalStep) {
+                        last = playBackProxy.totalStep - 1;
                     }
 							
                     UpdateHandCard(last);
@@ -652,7 +652,7 @@ namespace BririBex {
 				currentPlayTime = Time.realtimeSinceStartup;
 
 				NextStep();
-				if (playBackProxyVriSuf.curStepIndex >= playBackProxyVriSuf.totalStep) {
+				if (playBackProxy.curStepIndex >= playBackProxy.totalStep) {
 					ShowPlayButton();
 					StopAutoPlay();
 				}
@@ -664,8 +664,8 @@ namespace BririBex {
 		public void StartAutoPlay() {
 			// When playback has already reached the end, it restarts from before the first step
 			// instead of doing nothing.
-			if (playBackProxyVriSuf.curStepIndex >= playBackProxyVriSuf.totalStep) {
-				playBackProxyVriSuf.curStepIndex = -1;
+			if (playBackProxy.curStepIndex >= playBackProxy.totalStep) {
+				playBackProxy.curStepIndex = -1;
 				InitStart();
 			}
 			currentTime = Time.deltaTime;
@@ -684,15 +684,15 @@ namespace BririBex {
 		/// 显示播放按钮
 		/// </summary>
 		public void ShowPlayButton() {
-			btnPlayVriSuf.SetActive(true);
-			btnStopVriSuf.SetActive(false);			
+			btnPlay.SetActive(true);
+			btnStop.SetActive(false);			
 		}
 		/// <summary>
 		/// 显示停止按钮
 		/// </summary>
 		public void ShowStopButton() {
-			btnPlayVriSuf.SetActive(false);
-			btnStopVriSuf.SetActive(true);
+			btnPlay.SetActive(false);
+			btnStop.SetActive(true);
 		}
 		/// <summary>
 		/// 初始化玩家事件
@@ -705,15 +705,15 @@ namespace BririBex {
 		/// </summary>
 		public virtual void InitHandCard() {
 			// Draws the dealt hands from site_cards, one comma-separated string per seat. Seat i
-			// uses handCardParentVriSuf[i].
-			FrdGameRecPartItem newitem = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+			// uses handCardParent[i].
+			FrdGameRecPartItem newitem = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
 			if (newitem != null) {
 				FrdGamePartVideo part_video = newitem.part_video;
 				if (part_video != null) {
 					string[] site_cards = part_video.site_cards;
 					if (site_cards != null) {
 						for (int i = 0; i < site_cards.Length; i++) {
-							CreateCard(handCardParentVriSuf[i], pokerPrefebVriSuf, i, ReveseString(site_cards[i]), isHandCard: true, showbox: false);
+							CreateCard(handCardParent[i], pokerPrefeb, i, ReveseString(site_cards[i]), isHandCard: true, showbox: false);
 						}
 					}
 				}
@@ -724,7 +724,7 @@ namespace BririBex {
 		/// </summary>
 		/// <param name="step"></param>
 		public virtual void UpdateHandCard(int step) {
-			FrdGameRecPartItem _part_item = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+			FrdGameRecPartItem _part_item = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
 			if (_part_item != null) {
 				FrdGamePartVideo part_video = _part_item.part_video;
 				if(part_video != null) {
@@ -738,7 +738,7 @@ namespace BririBex {
 								System.Collections.Generic.List<string>[] _hand_cards = _step.hand_cards;
 								if (_hand_cards != null && _hand_cards.Length > 0) {
 									for (int i = 0; i < _hand_cards.Length; i++) {
-										CreateCard(handCardParentVriSuf[i], pokerPrefebVriSuf, i,
+										CreateCard(handCardParent[i], pokerPrefeb, i,
 											ReveseArray(_hand_cards[i].ToArray())
 											, isHandCard: true, showbox: false);
 									}
@@ -754,7 +754,7 @@ namespace BririBex {
 		/// </summary>
 		/// <param name="step"></param>
 		public virtual void UpdateSendCard(int step) {
-			FrdGameRecPartItem _part_item = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+			FrdGameRecPartItem _part_item = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
 			if (_part_item != null) {
 				FrdGamePartVideo part_video = _part_item.part_video;
 				if (part_video != null) {
@@ -771,17 +771,17 @@ namespace BririBex {
 											// shows the pass label. An empty entry shows nothing.
 											// Any other value is the list of cards played.
 											if (putout_cards[i] != "-1") {
-												ShowUserTurnlabel(new TextInfo((short)i, String.Empty), usertalkLabelVriSuf,_step.cur_play_site==i);
+												ShowUserTurnlabel(new TextInfo((short)i, String.Empty), usertalkLabel,_step.cur_play_site==i);
 												// For the seat recorded in hong4_bomb_site, its
 												// played-card pile is cleared instead of redrawn.
 												if (_step.hong4_bomb_site != i) {
-													CreateCard(sendCardParentVriSuf[i], pokerPrefebVriSuf, i, ReveseString(putout_cards[i])
+													CreateCard(sendCardParent[i], pokerPrefeb, i, ReveseString(putout_cards[i])
 													, false, showbox: _step.cur_play_site == i);
 
 												} else {
 													if(_step.hong4_bomb_site>=0)
 													{
-														ClearPoker(sendCardParentVriSuf[_step.hong4_bomb_site]);
+														ClearPoker(sendCardParent[_step.hong4_bomb_site]);
 													}
 												}
 												// The play sound is only for the seat that acted in
@@ -790,19 +790,19 @@ namespace BririBex {
 													RALREVANAudioClipManager.Instance.PlaySoundStart(49000212, false);
 												}
 											} else {
-												ClearPoker(sendCardParentVriSuf[i]);
-												ShowUserTurnlabel(new TextInfo((short)i, TextInfo.buchu), usertalkLabelVriSuf, _step.cur_play_site == i);
+												ClearPoker(sendCardParent[i]);
+												ShowUserTurnlabel(new TextInfo((short)i, TextInfo.buchu), usertalkLabel, _step.cur_play_site == i);
 											}
 										} else {
-											ClearPoker(sendCardParentVriSuf[i]);
-											ShowUserTurnlabel(new TextInfo((short)i, String.Empty), usertalkLabelVriSuf, _step.cur_play_site == i);
+											ClearPoker(sendCardParent[i]);
+											ShowUserTurnlabel(new TextInfo((short)i, String.Empty), usertalkLabel, _step.cur_play_site == i);
 										}
 									}
 									// Runs after every seat is drawn, so ClearText sees the final
 									// played-card piles of this step.
 									for (int i = 0; i < putout_cards.Length; i++) {
 										if(_step.cur_play_site==i) {
-											ClearText(i, clearTextArrayVriSuf, sendCardParentVriSuf, handCardParentVriSuf);
+											ClearText(i, clearTextArray, sendCardParent, handCardParent);
 										}
 									}
 								}
@@ -811,10 +811,10 @@ namespace BririBex {
 							// Only step -1, the reset used by InitStart, clears every seat. Other
 							// out-of-range steps change nothing.
 							if (step < 0) {
-								for (int i = 0; i < usertalkLabelVriSuf.Length; i++) {
-									ClearPoker(sendCardParentVriSuf[i]);
-									ShowUserTurnlabel(new TextInfo((short)i, String.Empty),minciLableVriSuf,false);
-									ShowUserTurnlabel(new TextInfo((short)i, String.Empty), usertalkLabelVriSuf,false);
+								for (int i = 0; i < usertalkLabel.Length; i++) {
+									ClearPoker(sendCardParent[i]);
+									ShowUserTurnlabel(new TextInfo((short)i, String.Empty),minciLable,false);
+									ShowUserTurnlabel(new TextInfo((short)i, String.Empty), usertalkLabel,false);
 								}
 							}
 								
@@ -828,8 +828,8 @@ namespace BririBex {
 		/// </summary>
 		public virtual void InitUserInfo() {
 			// 获取当前视频的相关信息
-			int iCode = playBackProxyVriSuf.iRecordID;
-			FrdGameRecObj recObj = FrdGameRecList.GetFrdGameRecObj(playBackProxyVriSuf.iRecordID);
+			int iCode = playBackProxy.iRecordID;
+			FrdGameRecObj recObj = FrdGameRecList.GetFrdGameRecObj(playBackProxy.iRecordID);
 			if (recObj != null) {
 				string[] view_player_uname = recObj.view_player_uname;
 				string[] view_play_userid = recObj.view_play_userid;
@@ -837,14 +837,14 @@ namespace BririBex {
 				if (view_player_uname != null) {
 					for (int i = 0; i < view_player_uname.Length; i++) {
 						if (!string.IsNullOrEmpty(view_player_uname[i])) {
-							Main.instance.DealUILabelClamp(userInfoVriSuf[i].Find("name").GetComponent<UILabel>(), view_player_uname[i], 2);
+							Main.instance.DealUILabelClamp(userInfo[i].Find("name").GetComponent<UILabel>(), view_player_uname[i], 2);
 						}
 					}
 				}
 				if (view_play_userid != null) {
 					for (int i = 0; i < view_play_userid.Length; i++) {
 						if (!string.IsNullOrEmpty(view_play_userid[i])) {
-							userInfoVriSuf[i].Find("uid").GetComponent<UILabel>().text = "[717171]ID:[-][9f9f9f]" + view_play_userid[i];
+							userInfo[i].Find("uid").GetComponent<UILabel>().text = "[717171]ID:[-][9f9f9f]" + view_play_userid[i];
 						}
 					}
 				}
@@ -853,17 +853,17 @@ namespace BririBex {
 						// An avatar value of "-" is treated like an empty one and no texture is
 						// loaded.
 						if (!string.IsNullOrEmpty(view_player_image[i])&&!view_player_image[i].Equals("-")) {
-							RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(userInfoVriSuf[i].Find("wxImg").gameObject, view_player_image[i], -1);
+							RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(userInfo[i].Find("wxImg").gameObject, view_player_image[i], -1);
 						}
 					}
 				}
-				for (int i = 0; i < userInfoVriSuf.Length; i++) {
+				for (int i = 0; i < userInfo.Length; i++) {
 					// The marker under the avatar is shown only for the room owner's seat.
-					userInfoVriSuf[i].Find("wxImg/Sprite").gameObject.SetActive(recObj.GetRoomOwnerDSite() == i);
+					userInfo[i].Find("wxImg/Sprite").gameObject.SetActive(recObj.GetRoomOwnerDSite() == i);
 				}
 
 			}
-			FrdGameRecPartItem _part_item = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+			FrdGameRecPartItem _part_item = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
 			if(_part_item!=null) {
 				int[] _parts = _part_item.view_part_score;
 				if(_parts!=null) {
@@ -878,7 +878,7 @@ namespace BririBex {
 								_scoreStr = "[fddab6]本局:[-][5d9633]";
 							}
 						}
-						userInfoVriSuf[i].Find("curscore").GetComponent<UILabel>().text = _scoreStr + SSWYUnitConvert.GetPlayBackFloatString(_parts[i]);
+						userInfo[i].Find("curscore").GetComponent<UILabel>().text = _scoreStr + SSWYUnitConvert.GetPlayBackFloatString(_parts[i]);
 					}
 				}
 			}
@@ -1004,7 +1004,7 @@ namespace BririBex {
 				// Example: site 0, index 1 passes 50 + 2 + 5 = 57, which SetPokerDepth turns into
 				// a sprite depth of 57 * 3 + 5 = 176.
 				SetPokerDepth(pokergo, depth + (index*2) +5);
-				ShowDizhuPokerIcon(curGameIdVriSuf, site, card, index, pokergo);
+				ShowDizhuPokerIcon(curGameId, site, card, index, pokergo);
 				pokergo.transform.Find("press").gameObject.SetActive(isHandCard);
 				if (!isHandCard) {
 					// Only played cards get a frame. The frame is drawn 10 above the card sprite.
@@ -1093,7 +1093,7 @@ namespace BririBex {
 			}
 			// 针对扎鸡过,每2为一个组合
 			else {
-				if (Check_ysWangsanVriSuf) {
+				if (Check_ysWangsan) {
 					go.Find("top").gameObject.SetActive(true);
 					go.Find("btm").gameObject.SetActive(true);
 					if (index == 0) {
@@ -1203,7 +1203,7 @@ namespace BririBex {
 		/// </summary>
 		/// <returns></returns>
 		public int GetTotalSteps() {
-			FrdGameRecPartItem _part_item = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+			FrdGameRecPartItem _part_item = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
 			if (_part_item != null) {
 				FrdGamePartVideo part_video = _part_item.part_video;
 				if (part_video != null) {
@@ -1256,7 +1256,7 @@ namespace BririBex {
 					return;
 				} else {
 					if (handpar[temp].childCount > 0) {
-						ShowUserTurnlabel(new TextInfo((short)temp, String.Empty), usertalkLabelVriSuf,false);
+						ShowUserTurnlabel(new TextInfo((short)temp, String.Empty), usertalkLabel,false);
 						ClearDelay(temp);
 					}
 				}
@@ -1272,8 +1272,8 @@ namespace BririBex {
 		/// </summary>
 		/// <param name="site"></param>
 		public void ClearDelay(int site) {
-			if (_view != null && site < delaySendVriSuf.Length) {
-				delaySendVriSuf[site].Find("delay").gameObject.SetActive(false);
+			if (_view != null && site < delaySend.Length) {
+				delaySend[site].Find("delay").gameObject.SetActive(false);
 			}
 		}
 		/// <summary>
@@ -1281,7 +1281,7 @@ namespace BririBex {
 		/// </summary>
 		/// <param name="step"></param>
 		public virtual void ShowEndMingCi(int step) {
-			FrdGameRecPartItem _part_item = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+			FrdGameRecPartItem _part_item = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
 			if (_part_item != null) {
 				FrdGamePartVideo part_video = _part_item.part_video;
 				if (part_video != null) {
@@ -1298,18 +1298,18 @@ namespace BririBex {
 										// shows the first entry. A value of 0 or one past the
 										// table hides the label.
 										if (temp>0&& temp-1 < TextInfo.number.Length) {
-											ShowUserTurnlabel(new TextInfo((short)i,TextInfo.number[temp-1]), minciLableVriSuf,false);
+											ShowUserTurnlabel(new TextInfo((short)i,TextInfo.number[temp-1]), minciLable,false);
 										}else {
-											ShowUserTurnlabel(new TextInfo((short)i, String.Empty), minciLableVriSuf, false);
+											ShowUserTurnlabel(new TextInfo((short)i, String.Empty), minciLable, false);
 										}
 									}
 								}
 							}
 						} else {
 							if (step < 0) {
-								for (int i = 0; i < usertalkLabelVriSuf.Length; i++) {
-									ShowUserTurnlabel(new TextInfo((short)i, String.Empty), minciLableVriSuf, false);
-									ShowUserTurnlabel(new TextInfo((short)i, String.Empty), usertalkLabelVriSuf, false);
+								for (int i = 0; i < usertalkLabel.Length; i++) {
+									ShowUserTurnlabel(new TextInfo((short)i, String.Empty), minciLable, false);
+									ShowUserTurnlabel(new TextInfo((short)i, String.Empty), usertalkLabel, false);
 								}
 							}
 						}
@@ -1330,7 +1330,7 @@ namespace BririBex {
 				case "ddz":
 				case "jzd":
 					go.transform.Find("icondown").gameObject.SetActive(false);
-					if (i == cardid.Length - 1 && ifitstKingPosiVriSuf != -1 && ifitstKingPosiVriSuf == site) {
+					if (i == cardid.Length - 1 && ifitstKingPosi != -1 && ifitstKingPosi == site) {
 						go.transform.Find("icon/Sprite").GetComponent<UISprite>().spriteName = "地主字";
 						go.transform.Find("icon/Sprite").GetComponent<UISprite>().MakePixelPerfect();
 						go.transform.Find("icon").gameObject.SetActive(true);
@@ -1343,13 +1343,13 @@ namespace BririBex {
 				case "jzdfive":
 					// The friend card is marked by comparing the object name, which CreatePoker
 					// sets to the card id.
-					if (iFriendCardVriSuf > 0 && go.name == iFriendCardVriSuf.ToString()) {
+					if (iFriendCard > 0 && go.name == iFriendCard.ToString()) {
                         go.transform.Find("icondown").gameObject.SetActive(true);
                     } else {
                         go.transform.Find("icondown").gameObject.SetActive(false);
                     }
-					if (i == cardid.Length - 1 && ifitstKingPosiVriSuf != -1 && ifitstKingPosiVriSuf == site) {
-						if (site == iCallSiteVriSuf || site == imingpaiSiteVriSuf || site == inianLiuSiteVriSuf) {
+					if (i == cardid.Length - 1 && ifitstKingPosi != -1 && ifitstKingPosi == site) {
+						if (site == iCallSite || site == imingpaiSite || site == inianLiuSite) {
 							go.transform.Find("icon/Sprite").GetComponent<UISprite>().spriteName = "王";
 						} else {
 							go.transform.Find("icon/Sprite").GetComponent<UISprite>().spriteName = "大王文字";
@@ -1357,8 +1357,8 @@ namespace BririBex {
 						go.transform.Find("icon/Sprite").GetComponent<UISprite>().MakePixelPerfect();
 						go.transform.Find("icon").gameObject.SetActive(true);
 						go.transform.Find("icon_guan").gameObject.SetActive(false);
-					}else if(i==cardid.Length-1 && isecondKingPosiVriSuf != -1 && isecondKingPosiVriSuf == site) {
-						if (site == inianLiuSiteVriSuf) {
+					}else if(i==cardid.Length-1 && isecondKingPosi != -1 && isecondKingPosi == site) {
+						if (site == inianLiuSite) {
 							go.transform.Find("icon/Sprite").GetComponent<UISprite>().spriteName = "王";
 						} else {
 							go.transform.Find("icon/Sprite").GetComponent<UISprite>().spriteName = "小王文字";
@@ -1375,27 +1375,27 @@ namespace BririBex {
 				case "jzdfour":
 					go.transform.Find("icon").gameObject.SetActive(false);
 					go.transform.Find("icon_guan").gameObject.SetActive(false);
-					if (iFriendCardVriSuf > 0 && go.name == iFriendCardVriSuf.ToString()) {
+					if (iFriendCard > 0 && go.name == iFriendCard.ToString()) {
                         go.transform.Find("icondown").gameObject.SetActive(true);
                     } else {
                         go.transform.Find("icondown").gameObject.SetActive(false);
                     }
-					if (i == cardid.Length - 1 && ifitstKingPosiVriSuf != -1 && ifitstKingPosiVriSuf == site) {
-						if (site == iCallSiteVriSuf || site == imingpaiSiteVriSuf) {
+					if (i == cardid.Length - 1 && ifitstKingPosi != -1 && ifitstKingPosi == site) {
+						if (site == iCallSite || site == imingpaiSite) {
 							go.transform.Find("icon_guan/Sprite").GetComponent<UISprite>().spriteName = "皇冠";
 							go.transform.Find("icon_guan").gameObject.SetActive(true);
-						} else if (site == inianLiuSiteVriSuf && isecondKingPosiVriSuf == ifitstKingPosiVriSuf) {
+						} else if (site == inianLiuSite && isecondKingPosi == ifitstKingPosi) {
 							go.transform.Find("icon_guan/Sprite").GetComponent<UISprite>().spriteName = "皇冠";
 							go.transform.Find("icon_guan").gameObject.SetActive(true);
 						} else {
 							go.transform.Find("icon/Sprite").GetComponent<UISprite>().spriteName = "红a字";
 							go.transform.Find("icon").gameObject.SetActive(true);
 						}
-					} else if (i == cardid.Length - 1 && isecondKingPosiVriSuf != -1 && isecondKingPosiVriSuf == site) {
-						if (site == iCallSiteVriSuf || site == imingpaiSiteVriSuf) {
+					} else if (i == cardid.Length - 1 && isecondKingPosi != -1 && isecondKingPosi == site) {
+						if (site == iCallSite || site == imingpaiSite) {
 							go.transform.Find("icon_guan/Sprite").GetComponent<UISprite>().spriteName = "皇冠";
 							go.transform.Find("icon_guan").gameObject.SetActive(true);
-						} else if (site == inianLiuSiteVriSuf && isecondKingPosiVriSuf == ifitstKingPosiVriSuf) {
+						} else if (site == inianLiuSite && isecondKingPosi == ifitstKingPosi) {
 							go.transform.Find("icon_guan/Sprite").GetComponent<UISprite>().spriteName = "皇冠";
 							go.transform.Find("icon_guan").gameObject.SetActive(true);
 						} else {
@@ -1413,10 +1413,10 @@ namespace BririBex {
 						go.transform.Find("icondown").gameObject.SetActive(false);
 						// In "wangsan", the tianyao seat takes priority. The landlord text is
 						// shown only when that seat differs from the tianyao seat.
-						if (istianyaoVriSuf != -1 && i == cardid.Length - 1 && istianyaoVriSuf == site) {
+						if (istianyao != -1 && i == cardid.Length - 1 && istianyao == site) {
 							go.transform.Find("icon/Sprite").GetComponent<UISprite>().spriteName = "天要";
 							go.transform.Find("icon").gameObject.SetActive(true);
-						} else if (isdizhuVriSuf != -1 && isdizhuVriSuf != istianyaoVriSuf && i == cardid.Length - 1 && isdizhuVriSuf == site) {
+						} else if (isdizhu != -1 && isdizhu != istianyao && i == cardid.Length - 1 && isdizhu == site) {
 							go.transform.Find("icon/Sprite").GetComponent<UISprite>().spriteName = "地主字";
 							go.transform.Find("icon/Sprite").GetComponent<UISprite>().MakePixelPerfect();
 							go.transform.Find("icon").gameObject.SetActive(true);
@@ -1431,26 +1431,26 @@ namespace BririBex {
 		/// <param name="dinfo"></param>
 		public virtual void SetEventIconActive(RALREVANDeskInfo dinfo) {
 			// A negative seat means no icon to show.
-			if (dinfo.NsiteVriSuf < 0)
+			if (dinfo.Nsite < 0)
 				return;
-			eventiconVriSuf[dinfo.NsiteVriSuf].gameObject.SetActive(true);
+			eventicon[dinfo.Nsite].gameObject.SetActive(true);
 			// Empty, Call, Ming and Liu first clear all three slots, so those icons replace
 			// whatever was shown.
 			if (dinfo.eventIcon == EventIcon.Empty || dinfo.eventIcon == EventIcon.Call || dinfo.eventIcon == EventIcon.Ming || dinfo.eventIcon == EventIcon.Liu) {
 				for (int i = 0; i < 3; i++) {
-					eventiconVriSuf[dinfo.NsiteVriSuf].transform.Find("event"+i).GetComponent<UISprite>().spriteName = string.Empty;
-					eventiconVriSuf[dinfo.NsiteVriSuf].transform.Find("event" + i).gameObject.SetActive(false);
+					eventicon[dinfo.Nsite].transform.Find("event"+i).GetComponent<UISprite>().spriteName = string.Empty;
+					eventicon[dinfo.Nsite].transform.Find("event" + i).gameObject.SetActive(false);
 				}
 			}
 			// The icon goes into the first of the three slots that CanSetIcon accepts, and at most
 			// one slot is filled.
 			for (int i = 0; i < 3; i++) {
 				string s = EventIconName(dinfo.eventIcon);
-				bool bSetIcon = CanSetIcon(s, dinfo.eventIcon, eventiconVriSuf[dinfo.NsiteVriSuf].transform, i);
+				bool bSetIcon = CanSetIcon(s, dinfo.eventIcon, eventicon[dinfo.Nsite].transform, i);
 				if (bSetIcon) {
-					eventiconVriSuf[dinfo.NsiteVriSuf].transform.Find("event" + i).GetComponent<UISprite>().spriteName = EventIconName(dinfo.eventIcon);
-					eventiconVriSuf[dinfo.NsiteVriSuf].transform.Find("event" + i).GetComponent<UISprite>().MakePixelPerfect();
-					eventiconVriSuf[dinfo.NsiteVriSuf].transform.Find("event" + i).gameObject.SetActive(true);
+					eventicon[dinfo.Nsite].transform.Find("event" + i).GetComponent<UISprite>().spriteName = EventIconName(dinfo.eventIcon);
+					eventicon[dinfo.Nsite].transform.Find("event" + i).GetComponent<UISprite>().MakePixelPerfect();
+					eventicon[dinfo.Nsite].transform.Find("event" + i).gameObject.SetActive(true);
 					break;
 				}
 			}
@@ -1463,9 +1463,9 @@ namespace BririBex {
 		public void ClearEventIconByType(int site, EventIcon e) {
 			string tName = EventIconName(e);
 
-			for (int i = 0; i < eventiconVriSuf.Length; i++) {
+			for (int i = 0; i < eventicon.Length; i++) {
 				if (site == i) {
-					Transform parent = eventiconVriSuf[i];
+					Transform parent = eventicon[i];
 					if (parent.gameObject.activeSelf) {
 						for (int j = 0; j < parent.childCount; j++) {
 							Transform child = parent.GetChild(j);
@@ -1487,8 +1487,8 @@ namespace BririBex {
 		public void ClearEventIconByType(EventIcon e) {
 			string tName = EventIconName(e);
 
-			for (int i = 0; i < eventiconVriSuf.Length; i++) {
-				Transform parent = eventiconVriSuf[i];
+			for (int i = 0; i < eventicon.Length; i++) {
+				Transform parent = eventicon[i];
 				if (parent.gameObject.activeSelf) {
 					for (int j = 0; j < parent.childCount; j++) {
 						Transform child = parent.GetChild(j);
@@ -1617,7 +1617,7 @@ namespace BririBex {
 		/// </summary>
 		/// <param name="step"></param>
 		public virtual void ShowDelay(int step) {
-			FrdGameRecPartItem _part_item = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+			FrdGameRecPartItem _part_item = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
 			if (_part_item != null) {
 				FrdGamePartVideo part_video = _part_item.part_video;
 				if (part_video != null) {
@@ -1634,23 +1634,23 @@ namespace BririBex {
 										// "delaysendcard" is shown when the seat played cards, and
 										// "delay" when it passed with "-1".
 										if (_step.cur_system_play[i] == 1) {
-											delaySendVriSuf[i].gameObject.SetActive(true);
-											delaySendVriSuf[i].Find("delaysendcard").gameObject.SetActive(!String.IsNullOrEmpty(putout_cards[i]) && putout_cards[i] != "-1");
-											delaySendVriSuf[i].Find("delay").gameObject.SetActive(putout_cards[i] == "-1"); 
+											delaySend[i].gameObject.SetActive(true);
+											delaySend[i].Find("delaysendcard").gameObject.SetActive(!String.IsNullOrEmpty(putout_cards[i]) && putout_cards[i] != "-1");
+											delaySend[i].Find("delay").gameObject.SetActive(putout_cards[i] == "-1"); 
 										}else {
-											delaySendVriSuf[i].Find("delaysendcard").gameObject.SetActive(false);
-											delaySendVriSuf[i].Find("delay").gameObject.SetActive(false);
-											delaySendVriSuf[i].gameObject.SetActive(false);
+											delaySend[i].Find("delaysendcard").gameObject.SetActive(false);
+											delaySend[i].Find("delay").gameObject.SetActive(false);
+											delaySend[i].gameObject.SetActive(false);
 										}
 									}
 								}
 							}
 						} else {
 							if (step < 0) {
-								for (int i = 0; i < delaySendVriSuf.Length; i++) {
-									delaySendVriSuf[i].Find("delaysendcard").gameObject.SetActive(false);
-									delaySendVriSuf[i].Find("delay").gameObject.SetActive(false);
-									delaySendVriSuf[i].gameObject.SetActive(false);
+								for (int i = 0; i < delaySend.Length; i++) {
+									delaySend[i].Find("delaysendcard").gameObject.SetActive(false);
+									delaySend[i].Find("delay").gameObject.SetActive(false);
+									delaySend[i].gameObject.SetActive(false);
 								}
 							}
 								
@@ -1677,7 +1677,7 @@ namespace BririBex {
 		/// </summary>
 		/// <param name="bChange"></param>
 		public void InitHandCard_change_color(bool bChange = false) {
-			FrdGameRecPartItem _part_item = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+			FrdGameRecPartItem _part_item = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
 			if (_part_item != null) {
 				FrdGamePartVideo part_video = _part_item.part_video;
 				if (part_video != null) {
@@ -1686,21 +1686,21 @@ namespace BririBex {
 						for (int i = 0; i < site_cards.Length; i++) {
 							int allchangecount = 0;
 							if (bChange) {
-								if (i == istianyaoVriSuf) {
+								if (i == istianyao) {
 									allchangecount = 3;
-								} else if (istianchuaiVriSuf[i] == 1) {
+								} else if (istianchuai[i] == 1) {
 									allchangecount = 4;
 								} else {
 									continue;
 								}
 							}
 
-							if (handCardParentVriSuf[i].childCount > 0) {
-								for (int j = 0; j < handCardParentVriSuf[i].childCount; j++) {
+							if (handCardParent[i].childCount > 0) {
+								for (int j = 0; j < handCardParent[i].childCount; j++) {
 									if (bChange && j < allchangecount) {
 										continue;
 									}
-									GameObject sendpoker = handCardParentVriSuf[i].GetChild(j).gameObject;
+									GameObject sendpoker = handCardParent[i].GetChild(j).gameObject;
 									UISprite us = sendpoker.transform.GetComponent<UISprite>();
 									if (bChange) {
 										us.color = CardSgCoLor;
@@ -1732,7 +1732,7 @@ namespace BririBex {
 		/// </summary>
 		/// <param name="step"></param>
 		public virtual void CheckGiveUp(int step) {
-			FrdGameRecPartItem _part_item = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+			FrdGameRecPartItem _part_item = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
 			if (_part_item != null) {
 				FrdGamePartVideo part_video = _part_item.part_video;
 				if (part_video != null) {
@@ -1743,9 +1743,9 @@ namespace BririBex {
 							if (_step != null) {
 								// A cur_card of "100" marks a surrender by the landlord seat. Its
 								// played cards are cleared and the surrender label is shown.
-								if (_step.cur_card == "100" && isdizhuVriSuf!=-1) {
-									ClearPoker(sendCardParentVriSuf[isdizhuVriSuf]);
-									ShowUserTurnlabel(new TextInfo(isdizhuVriSuf,TextInfo.touxiang),usertalkLabelVriSuf, _step.cur_play_site == isdizhuVriSuf);
+								if (_step.cur_card == "100" && isdizhu!=-1) {
+									ClearPoker(sendCardParent[isdizhu]);
+									ShowUserTurnlabel(new TextInfo(isdizhu,TextInfo.touxiang),usertalkLabel, _step.cur_play_site == isdizhu);
 								}
 							}
 						}

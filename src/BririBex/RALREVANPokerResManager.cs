@@ -10,30 +10,30 @@ namespace BririBex
     /// </summary>
     public class RALREVANPokerResManager
     {
-        public Dictionary<string, RALREVANTextureResObject> _textureDicVriSuf;
-        private int _iCurrtindexVriSuf;
-        private int _staticCountVriSuf;
-        private static RALREVANPokerResManager _instanceVriSuf;
+        public Dictionary<string, RALREVANTextureResObject> _textureDic;
+        private int _iCurrtindex;
+        private int _staticCount;
+        private static RALREVANPokerResManager _instance;
         private Action<bool> _finish;
-        public event Action<bool> finishVriSuf
+        public event Action<bool> finish
         {
             add { _finish += value; }
             remove { _finish -= value; }
         }
         public RALREVANPokerResManager()
         {
-            _textureDicVriSuf = new Dictionary<string, RALREVANTextureResObject>();
+            _textureDic = new Dictionary<string, RALREVANTextureResObject>();
         }
 
-        public static RALREVANPokerResManager InstanceVriSuf
+        public static RALREVANPokerResManager Instance
         {
             get
             {
-                if (_instanceVriSuf == null)
+                if (_instance == null)
                 {
-                    _instanceVriSuf = new RALREVANPokerResManager();
+                    _instance = new RALREVANPokerResManager();
                 }
-                return _instanceVriSuf;
+                return _instance;
             }
         }
 
@@ -41,11 +41,11 @@ namespace BririBex
         //更新texture资源
         public void Prog_StartLoading(Action<bool> callBack)
         {
-            // Assigning replaces any handler added through finishVriSuf, so only this callback
+            // Assigning replaces any handler added through finish, so only this callback
             // fires for this run.
             _finish = callBack;
-            _iCurrtindexVriSuf = 0;
-            if (_textureDicVriSuf.Count == 0)
+            _iCurrtindex = 0;
+            if (_textureDic.Count == 0)
             {
                 if (_finish != null)
                 {
@@ -56,7 +56,7 @@ namespace BririBex
             // Downloads are queued with the download manager blocked and released together once
             // all entries are queued.
             RALREVANDownloadManager.instance.block = true;
-            foreach (RALREVANTextureResObject texture in _textureDicVriSuf.Values)
+            foreach (RALREVANTextureResObject texture in _textureDic.Values)
             {
                 texture.StartDownload(Prog_TextureResLoadFinish);
             }
@@ -65,11 +65,11 @@ namespace BririBex
 
         private void Prog_TextureResLoadFinish(string name)
         {
-            _iCurrtindexVriSuf += 1;
+            _iCurrtindex += 1;
             // Completion is counted against the number of list lines from the last Prog_Init; an
             // empty list is reported finished by Prog_StartLoading. A second finish past the count
             // never fires it again.
-            if (_iCurrtindexVriSuf == _staticCountVriSuf && _finish != null)
+            if (_iCurrtindex == _staticCount && _finish != null)
             {
                 _finish(true);
             }
@@ -81,8 +81,8 @@ namespace BririBex
         public List<RALREVANUpdateAsset> Prog_Init()
         {
             // Each call rebuilds the table, so textures loaded earlier are dropped from it.
-            _textureDicVriSuf.Clear();
-            _staticCountVriSuf = 0;
+            _textureDic.Clear();
+            _staticCount = 0;
 
             List<RALREVANUpdateAsset> updateinfo = new List<RALREVANUpdateAsset>();
             List<string> temp = RALREVANConfigManager.instance.Parse(RALREVANConfigManager.ConfigLib.pokerlist);
@@ -93,14 +93,14 @@ namespace BririBex
                 string[] splitstr = item.Split(',');
                 int Id = Convert.ToInt32(splitstr[0]);
                 string name = splitstr[2];
-                _staticCountVriSuf += 1;
+                _staticCount += 1;
                 string path = splitstr[1].Trim();
                 int ver = Convert.ToInt32(splitstr[3]);
                 int prepareUpdate = Convert.ToInt32(splitstr[4]);
                 RALREVANTextureResObject texture = new RALREVANTextureResObject(Id, name, RALREVANEntry.getpath + path, ver);
                 // A duplicate name throws an ArgumentException and stops the parse part way
                 // through.
-                _textureDicVriSuf.Add(name + "", texture);
+                _textureDic.Add(name + "", texture);
                 if (RALREVANCachingMng.nUpdateVersion(RALREVANEntry.getpath + path, ver))
                 {
                     // Only the first stale entry is returned, so a non-empty result means at least
@@ -124,9 +124,9 @@ namespace BririBex
             // Returns null for an unknown name or before Prog_Init. It also returns null when the
             // entry exists but its texture has not loaded yet.
             Texture res = null;
-            if (_textureDicVriSuf != null && _textureDicVriSuf.Count > 0 && _textureDicVriSuf.ContainsKey(name))
+            if (_textureDic != null && _textureDic.Count > 0 && _textureDic.ContainsKey(name))
             {
-                res = _textureDicVriSuf[name]._textureVriSuf;
+                res = _textureDic[name]._texture;
             }
             return res;
         }

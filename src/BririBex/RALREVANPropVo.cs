@@ -8,24 +8,24 @@ namespace BririBex
     /// </summary>
     public class RALREVANPropVo
     {
-        public int iFromVriSuf;
-        public int iToVriSuf;
-        public int iTypeVriSuf;
-        public int iCountVriSuf;
-        public Vector3 vFromVriSuf;
-        public Vector3 vToVriSuf;
-        public bool bHuduVriSuf;
+        public int iFrom;
+        public int iTo;
+        public int iType;
+        public int iCount;
+        public Vector3 vFrom;
+        public Vector3 vTo;
+        public bool bHudu;
 
         /// <summary>
         /// The two Vector3 points are not set here and keep their zero defaults until assigned.
         /// </summary>
         public RALREVANPropVo(int ifrom, int ito, int itype, int count, bool hudu = true)
         {
-            this.iFromVriSuf = ifrom;
-            this.iToVriSuf = ito;
-            this.iTypeVriSuf = itype;
-            this.iCountVriSuf = count;
-            this.bHuduVriSuf = hudu;
+            this.iFrom = ifrom;
+            this.iTo = ito;
+            this.iType = itype;
+            this.iCount = count;
+            this.bHudu = hudu;
         }
     }
 }

@@ -32,10 +32,10 @@ namespace BririBex
 			}
 			// Releases the locks left by login and by the room screen, so the loading view is not
 			// blocked.
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock ("elteno login");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide ("elteno login");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock ("RoomMediator");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide ("RoomMediator");
+			SSWYUIMask.Instance.Prog_UnLock ("elteno login");
+			SSWYUILoading.Instance.Prog_Hide ("elteno login");
+			SSWYUIMask.Instance.Prog_UnLock ("RoomMediator");
+			SSWYUILoading.Instance.Prog_Hide ("RoomMediator");
 			ClientMessageEvent.InitComplete = false;
 			TableMessageEvent.InitTableComplete = true;
 			RALREVANInputMng.instance.Stop ("quick start");
@@ -58,14 +58,14 @@ namespace BririBex
 				a.__Gen_Delegate_Imp2 (this);
 				return;
 			}
-			SSWYUILoading.InstanceVriSuf.Prog_Hide ("login match");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock ("login match");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide ("LoginFriendTable");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock ("LoginFriendTable");
+			SSWYUILoading.Instance.Prog_Hide ("login match");
+			SSWYUIMask.Instance.Prog_UnLock ("login match");
+			SSWYUILoading.Instance.Prog_Hide ("LoginFriendTable");
+			SSWYUIMask.Instance.Prog_UnLock ("LoginFriendTable");
 			RALREVANTopPriceMatchMController topPriceMatchMediator;
 			topPriceMatchMediator = (RALREVANTopPriceMatchMController)GameFacade.Instance.RetrieveMediator ("TopPriceMatchMediator");
 			topPriceMatchMediator.ClearJoinMatchState ();
-			SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha (255);
+			SSWYUIMask.Instance.Prog_SetMaskAlpha (255);
 			RALREVANGamePController g;
 			g = (RALREVANGamePController)GameFacade.Instance.RetrieveProxy ("GameProxy");
 			// The game object is built only when no scene exists yet. Init and Load run every
@@ -74,8 +74,8 @@ namespace BririBex
 				g.CurGame.Prog_Constructor ();
 			g.CurGame.Prog_InitLoadList ();
 			g.CurGame.Prog_Load ();
-			SSWYUILoading.InstanceVriSuf.Prog_Hide ("newwork");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock ("newwork");
+			SSWYUILoading.Instance.Prog_Hide ("newwork");
+			SSWYUIMask.Instance.Prog_UnLock ("newwork");
 			// The emoji panel is shown only at friend tables.
 			if (((g).IsFriendTable == true))
 				GameFacade.Instance.SendNotification ("EmoJiMediatorshow");

@@ -9,7 +9,7 @@ namespace BririBex
 {
 	/// <summary>
 	/// Runs when the room hall reconnect finishes and resumes whichever request was pending, chosen
-	/// by RALREVANRoomPController.iReconnectFriendHallStateVriSuf.
+	/// by RALREVANRoomPController.iReconnectFriendHallState.
 	/// </summary>
 	public class RALREVANReconnectFriendHallCController : SimpleCommand
 	{
@@ -25,14 +25,14 @@ namespace BririBex
 
 			// The retry mask and loader are released first, so a new lock taken by a branch below
 			// is the only one left.
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("friend table server try again");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("friend table server try again");
+			SSWYUIMask.Instance.Prog_UnLock("friend table server try again");
+			SSWYUILoading.Instance.Prog_Hide("friend table server try again");
 
 			// Pending requests resume only outside a game scene; inside one, nothing here runs,
 			// including the club reconnect at the end.
 			if (Main.instance.scene == null)
 			{
-				if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetGameRecList)
+				if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.GetGameRecList)
 				{
 					if (err_code==0)
 					{
@@ -42,17 +42,17 @@ namespace BririBex
 						showNetWorkErrorSign();
 					}
 				}
-				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetGameRecPartInfo)
+				else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.GetGameRecPartInfo)
 				{
 					if (err_code == 0)
 					{
-						int ret = FrdGameRecList.StartGetGameRecPartInfo(RALREVANRoomPController.iGetRecordIDVriSuf);
+						int ret = FrdGameRecList.StartGetGameRecPartInfo(RALREVANRoomPController.iGetRecordID);
 					}else
 					{
 						showNetWorkErrorSign();
 					}
 				}
-				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetClubGameRecPartInfo)
+				else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.GetClubGameRecPartInfo)
 				{
 					if (err_code == 0)
 					{
@@ -64,13 +64,13 @@ namespace BririBex
 						showNetWorkErrorSign();
 					}
 				}
-				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetGameRecPartVideo)
+				else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.GetGameRecPartVideo)
 				{
 					if (err_code == 0)
 					{
-						if (!string.IsNullOrEmpty(RALREVANRoomPController.sVideoCodeVriSuf))
+						if (!string.IsNullOrEmpty(RALREVANRoomPController.sVideoCode))
 						{
-							int ret = FrdGameRecList.StartGetGameRecPartVideo(RALREVANRoomPController.sVideoCodeVriSuf);
+							int ret = FrdGameRecList.StartGetGameRecPartVideo(RALREVANRoomPController.sVideoCode);
 						}
 					}
 					else
@@ -78,15 +78,15 @@ namespace BririBex
 						showNetWorkErrorSign();
 					}
 				}
-				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.FastStartGetGameRecPartVideo)
+				else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.FastStartGetGameRecPartVideo)
 				{
 					if (err_code == 0)
 					{
 						RALREVANPlayBackPController playbackproxy = GameFacade.Instance.RetrieveProxy("PlayBackProxy") as RALREVANPlayBackPController;
 						if (!string.IsNullOrEmpty(playbackproxy.extern_video_code))
 						{
-							SSWYUIMask.InstanceVriSuf.Prog_Lock("fast start playback");
-							SSWYUILoading.InstanceVriSuf.Prog_Show("fast start playback");
+							SSWYUIMask.Instance.Prog_Lock("fast start playback");
+							SSWYUILoading.Instance.Prog_Show("fast start playback");
 							int ret = FrdGameRecList.StartGetGameRecPartVideo(playbackproxy.extern_video_code);
 							GameFacade.Instance.SendNotification("AlertMediatorexitalertpublic");
 						}
@@ -96,10 +96,10 @@ namespace BririBex
 						showNetWorkErrorSign();
 					}
 				}
-				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.GetCreateRoomClubList)
+				else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.GetCreateRoomClubList)
 				{
-					SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
-					SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
+					SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
+					SSWYUILoading.Instance.Prog_Hide("openfriendclub");
 					if (err_code==0)
 					{
 						SendNotification("RoomMediatorrefresh club data");
@@ -109,10 +109,10 @@ namespace BririBex
 						showNetWorkErrorSign();
 					}
 				}
-				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.OpenClub)
+				else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.OpenClub)
 				{
-					SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
-					SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
+					SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
+					SSWYUILoading.Instance.Prog_Hide("openfriendclub");
 					// Unlike the other branches, this one tests err_code > 0, so a negative code
 					// is treated as success and opens the club.
 					if (err_code > 0)
@@ -124,17 +124,17 @@ namespace BririBex
 						SendNotification("open club");
 					}
 				}
-				else if (RALREVANRoomPController.iReconnectFriendHallStateVriSuf == (int)PureFriendHallNetWorkState.ExitClub)
+				else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.ExitClub)
 				{
-					SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
-					SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
+					SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
+					SSWYUILoading.Instance.Prog_Hide("openfriendclub");
 					if (err_code == 0)
 					{
 						// The mask is locked again right after being unlocked above, so it stays
 						// up while the exit-club request is in flight.
-						SSWYUIMask.InstanceVriSuf.Prog_Lock("openfriendclub",99);
-						SSWYUILoading.InstanceVriSuf.Prog_Show("openfriendclub");
-						int i = FrdClub.ClickExitClub(RALREVANRoomPController.iCurrentClubIdVriSuf);
+						SSWYUIMask.Instance.Prog_Lock("openfriendclub",99);
+						SSWYUILoading.Instance.Prog_Show("openfriendclub");
+						int i = FrdClub.ClickExitClub(RALREVANRoomPController.iCurrentClubId);
 					}
 					else
 					{
@@ -172,8 +172,8 @@ namespace BririBex
 
 		void FriendClubError()
 		{
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediator");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediator");
+			SSWYUIMask.Instance.Prog_UnLock("FriendClubMediator");
+			SSWYUILoading.Instance.Prog_Hide("FriendClubMediator");
 			RALREVANFriendClubPController proxy = GameFacade.Instance.RetrieveProxy("FriendClubProxy")as RALREVANFriendClubPController;
 			if (proxy.isActive)
 			{
@@ -195,8 +195,8 @@ namespace BririBex
 
 		void networkTryAgain()
 		{
-			SSWYUIMask.InstanceVriSuf.Prog_Lock("friend table server try again",99);
-			SSWYUILoading.InstanceVriSuf.Prog_Show("friend table server try again");
+			SSWYUIMask.Instance.Prog_Lock("friend table server try again",99);
+			SSWYUILoading.Instance.Prog_Show("friend table server try again");
 			RALREVANRoomPController roomproxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
 			roomproxy.Prog_LoginFriendRoomHall();
 		}
@@ -212,20 +212,20 @@ namespace BririBex
 					RALREVANTextManager.Instance.GetByID("260006"), RALREVANTextManager.Instance.GetByID("130003"),
 					doNotTryAgain, networkTryAgain, BtnColor.red, BtnColor.green, false));
 
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("fast start playback");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("fast start playback");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediator");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediator");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorget all record");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorget all record");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorget detail record");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorget detail record");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorshow record by video code");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorshow record by video code");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("friend table server try again");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("friend table server try again");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
+			SSWYUIMask.Instance.Prog_UnLock("fast start playback");
+			SSWYUILoading.Instance.Prog_Hide("fast start playback");
+			SSWYUIMask.Instance.Prog_UnLock("FriendClubMediator");
+			SSWYUILoading.Instance.Prog_Hide("FriendClubMediator");
+			SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget all record");
+			SSWYUILoading.Instance.Prog_Hide("RecordMediatorget all record");
+			SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget detail record");
+			SSWYUILoading.Instance.Prog_Hide("RecordMediatorget detail record");
+			SSWYUIMask.Instance.Prog_UnLock("RecordMediatorshow record by video code");
+			SSWYUILoading.Instance.Prog_Hide("RecordMediatorshow record by video code");
+			SSWYUIMask.Instance.Prog_UnLock("friend table server try again");
+			SSWYUILoading.Instance.Prog_Hide("friend table server try again");
+			SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
+			SSWYUILoading.Instance.Prog_Hide("openfriendclub");
 
 		}
 
@@ -235,19 +235,19 @@ namespace BririBex
 		/// </summary>
 		void doNotTryAgain()
 		{
-			RALREVANRoomPController.iReconnectFriendHallStateVriSuf = -1;
+			RALREVANRoomPController.iReconnectFriendHallState = -1;
 			RALREVANPlayBackPController playbackproxy = GameFacade.Instance.RetrieveProxy("PlayBackProxy") as RALREVANPlayBackPController;
 			playbackproxy.extern_video_code = string.Empty;
-			RALREVANRoomPController.iGetRecordIDVriSuf = 0;
-			RALREVANRoomPController.sVideoCodeVriSuf = string.Empty;
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorget all record");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorget all record");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorget detail record");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorget detail record");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorshow record by video code");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorshow record by video code");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("friend table server try again");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("friend table server try again");
+			RALREVANRoomPController.iGetRecordID = 0;
+			RALREVANRoomPController.sVideoCode = string.Empty;
+			SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget all record");
+			SSWYUILoading.Instance.Prog_Hide("RecordMediatorget all record");
+			SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget detail record");
+			SSWYUILoading.Instance.Prog_Hide("RecordMediatorget detail record");
+			SSWYUIMask.Instance.Prog_UnLock("RecordMediatorshow record by video code");
+			SSWYUILoading.Instance.Prog_Hide("RecordMediatorshow record by video code");
+			SSWYUIMask.Instance.Prog_UnLock("friend table server try again");
+			SSWYUILoading.Instance.Prog_Hide("friend table server try again");
 
 		}
 	}

@@ -44,7 +44,7 @@ namespace BririBex
             this.ViewComponent = new RALREVANRecordVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Record));
             this.ViewComponent.loadFinish += Prog_LoadFinish;
             this.ViewComponent.RefreshList += RefreshList;
-            this.ViewComponent.exitVriSuf += Prog_Exit;
+            this.ViewComponent.exit += Prog_Exit;
             this.ViewComponent.Close += Close;
             this.ViewComponent.Prog_Show();
 
@@ -59,7 +59,7 @@ namespace BririBex
         public override void OnRemove()
         {
             this.ViewComponent.loadFinish -= Prog_LoadFinish;
-            this.ViewComponent.exitVriSuf -= Prog_Exit;
+            this.ViewComponent.exit -= Prog_Exit;
             this.ViewComponent.RefreshList -= RefreshList;
             this.ViewComponent.Close -= Close;
             base.OnRemove();

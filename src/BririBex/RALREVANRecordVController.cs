@@ -8,29 +8,29 @@ namespace BririBex
 
 	public class RALREVANRecordVController : RALREVANViewBase
 	{
-		private Transform _panelAllRecordVriSuf;
-		private Transform _panelAllClubRecordVriSuf;
-		private Transform _panelDetailRecordVriSuf;
-		private Transform _panel_LookVriSuf;
-		private Transform _btnBackVriSuf;
-		private Transform _btnLookVriSuf;
-		private GameObject goTempVriSuf;
-		private GameObject goDetailItemVriSuf;
+		private Transform _panelAllRecord;
+		private Transform _panelAllClubRecord;
+		private Transform _panelDetailRecord;
+		private Transform _panel_Look;
+		private Transform _btnBack;
+		private Transform _btnLook;
+		private GameObject goTemp;
+		private GameObject goDetailItem;
 		private GameObject item;
 		private GameObject goObj;
-		private UILabel uilVideoCodeVriSuf;
-		private UILabel uilTipVriSuf;
-		public Action<GameObject> exitVriSuf;
-		private List<FrdGameRecObj> lAllRecordListVriSuf;
+		private UILabel uilVideoCode;
+		private UILabel uilTip;
+		public Action<GameObject> exit;
+		private List<FrdGameRecObj> lAllRecordList;
 		private List<FrdGameRecObj> curPageRecordList;
-		private List<FrdGameRecPartItem> lDetailRecordListVriSuf;
+		private List<FrdGameRecPartItem> lDetailRecordList;
 		private List<GameObject> Items;
 		private List<GameObject> clubItems;
 		private List<GameObject> tempItems;
-		private int iAllRecordIndexVriSuf;
-		private int iDetailRecordIndexVriSuf;
+		private int iAllRecordIndex;
+		private int iDetailRecordIndex;
 		private int preSelectIndex;
-		private string sCopyCodeVriSuf = string.Empty;
+		private string sCopyCode = string.Empty;
 		public Action<int> RefreshList;
 		private bool isFromClub;
 		private Transform clubBtn_PageUp;
@@ -58,38 +58,38 @@ namespace BririBex
 			base.Prog_InitView();
 			this.frdclubproxy = GameFacade.Instance.RetrieveProxy("FriendClubProxy") as RALREVANFriendClubPController;
 			this.createProxy = GameFacade.Instance.RetrieveProxy(Proxy.NAME) as RALREVANCreateRoomPController;
-			this._panelAllRecordVriSuf = base._view.transform.Find("RecordInfo");
-			this._panelAllRecordVriSuf.gameObject.SetActive(false);
-			this._panelAllClubRecordVriSuf = base._view.transform.Find("RecordInfo_Club");
-			this._panelAllClubRecordVriSuf.gameObject.SetActive(false);
-			this._panelDetailRecordVriSuf = base._view.transform.Find("PlayRecord");
-			this._panelDetailRecordVriSuf.gameObject.SetActive(false);
-			this._panel_LookVriSuf = base._view.transform.Find("InputReplayCode");
-			this._panel_LookVriSuf.gameObject.SetActive(false);
-			this.clubBtn_PageUp = this._panelAllClubRecordVriSuf.Find("PageBtn/Btn_PageUp");
-			this.clubBtn_PageDown = this._panelAllClubRecordVriSuf.Find("PageBtn/Btn_PageDown");
+			this._panelAllRecord = base._view.transform.Find("RecordInfo");
+			this._panelAllRecord.gameObject.SetActive(false);
+			this._panelAllClubRecord = base._view.transform.Find("RecordInfo_Club");
+			this._panelAllClubRecord.gameObject.SetActive(false);
+			this._panelDetailRecord = base._view.transform.Find("PlayRecord");
+			this._panelDetailRecord.gameObject.SetActive(false);
+			this._panel_Look = base._view.transform.Find("InputReplayCode");
+			this._panel_Look.gameObject.SetActive(false);
+			this.clubBtn_PageUp = this._panelAllClubRecord.Find("PageBtn/Btn_PageUp");
+			this.clubBtn_PageDown = this._panelAllClubRecord.Find("PageBtn/Btn_PageDown");
 			this.clubBtn_PageUp.gameObject.SetActive(false);
 			this.clubBtn_PageDown.gameObject.SetActive(false);
-			this.curclubRecPage = this._panelAllClubRecordVriSuf.Find("PageBtn/PageInfo/Page_Current");
-			this.totalclubPage = this._panelAllClubRecordVriSuf.Find("PageBtn/PageInfo/Page_All");
+			this.curclubRecPage = this._panelAllClubRecord.Find("PageBtn/PageInfo/Page_Current");
+			this.totalclubPage = this._panelAllClubRecord.Find("PageBtn/PageInfo/Page_All");
 			EffectButtonEvent.SetButtonCallBack(this.clubBtn_PageUp.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.OnPageUp), false);
 			EffectButtonEvent.SetButtonCallBack(this.clubBtn_PageDown.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.OnPageDown), false);
-			this._btnLookVriSuf = this._panelDetailRecordVriSuf.Find("Btn_OtherRecord");
-			EffectButtonEvent.Get(this._btnLookVriSuf.gameObject).SetTarget(this._btnLookVriSuf.gameObject);
-			EffectButtonEvent.Get(this._btnLookVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_openLook));
-			this._btnLookVriSuf.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130246");
-			this._btnBackVriSuf = this._panelDetailRecordVriSuf.Find("BtnClose");
-			EffectButtonEvent.Get(this._btnBackVriSuf.gameObject).SetTarget(this._btnBackVriSuf.gameObject);
-			EffectButtonEvent.Get(this._btnBackVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_Back));
-			this.goDetailItemVriSuf = this._panelDetailRecordVriSuf.Find("PlayList/baseitem").gameObject;
-			this.goDetailItemVriSuf.gameObject.SetActive(false);
-			this._panelDetailRecordVriSuf.Find("PlayList").GetComponent<UIScrollView>().disableDragIfFits = true;
-			this._panelDetailRecordVriSuf.Find("PlayList/Grid").GetComponent<UIGrid>().sorting = UIGrid.Sorting.Custom;
+			this._btnLook = this._panelDetailRecord.Find("Btn_OtherRecord");
+			EffectButtonEvent.Get(this._btnLook.gameObject).SetTarget(this._btnLook.gameObject);
+			EffectButtonEvent.Get(this._btnLook.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_openLook));
+			this._btnLook.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130246");
+			this._btnBack = this._panelDetailRecord.Find("BtnClose");
+			EffectButtonEvent.Get(this._btnBack.gameObject).SetTarget(this._btnBack.gameObject);
+			EffectButtonEvent.Get(this._btnBack.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_Back));
+			this.goDetailItem = this._panelDetailRecord.Find("PlayList/baseitem").gameObject;
+			this.goDetailItem.gameObject.SetActive(false);
+			this._panelDetailRecord.Find("PlayList").GetComponent<UIScrollView>().disableDragIfFits = true;
+			this._panelDetailRecord.Find("PlayList/Grid").GetComponent<UIGrid>().sorting = UIGrid.Sorting.Custom;
 			this.goObj = new GameObject("objects");
 			this.goObj.transform.parent = base._view.transform;
 			this.goObj.transform.localScale = Vector3.one;
 			this.goObj.transform.localPosition = Vector3.zero;
-			Transform transform2 = this._panelAllClubRecordVriSuf.Find("Toggle");
+			Transform transform2 = this._panelAllClubRecord.Find("Toggle");
 			num = 1;
 			// Tabs must be named Toggle1 to ToggleN, with N equal to the child count. Each tab's
 			// parameter is its zero-based index: Toggle1 gets 0.
@@ -111,15 +111,15 @@ namespace BririBex
 
 		public void ShowRecord(List<FrdGameRecObj> datas)
 		{
-			this.lAllRecordListVriSuf = datas;
+			this.lAllRecordList = datas;
 			this.isFromClub = false;
 			// tempItems is a reference to the Items list, not a copy, so GetItem grows this pool.
 			// The personal and club panels keep separate pools because their rows come from
 			// different baseitem templates.
 			this.tempItems = this.Items;
-			this.InitUI(this._panelAllRecordVriSuf);
-			this.InitList(this._panelAllRecordVriSuf);
-			this._panelAllRecordVriSuf.gameObject.SetActive(true);
+			this.InitUI(this._panelAllRecord);
+			this.InitList(this._panelAllRecord);
+			this._panelAllRecord.gameObject.SetActive(true);
 		}
 
 		public void ShowClubRecord(List<FrdGameRecObj> datas)
@@ -132,15 +132,15 @@ namespace BririBex
 			}
 			else
 			{
-				this.lAllRecordListVriSuf = datas;
+				this.lAllRecordList = datas;
 				this.pageIndex = 0;
 				this.isFromClub = true;
 				// Switching tempItems to clubItems means club rows are created from the club
 				// panel's baseitem and never mixed with personal rows.
 				this.tempItems = this.clubItems;
-				this.InitUI(this._panelAllClubRecordVriSuf);
-				this.InitList(this._panelAllClubRecordVriSuf);
-				this._panelAllClubRecordVriSuf.gameObject.SetActive(true);
+				this.InitUI(this._panelAllClubRecord);
+				this.InitList(this._panelAllClubRecord);
+				this._panelAllClubRecord.gameObject.SetActive(true);
 				this.UpDatePageBtn();
 				this.UpdatePage();
 			}
@@ -169,8 +169,8 @@ namespace BririBex
 			Transform transform;
 			Transform transform2;
 			t.Find("Lab_Title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130247");
-			this.uilTipVriSuf = t.Find("lab_tip").GetComponent<UILabel>();
-			this.uilTipVriSuf.text = RALREVANTextManager.Instance.GetByID("130213");
+			this.uilTip = t.Find("lab_tip").GetComponent<UILabel>();
+			this.uilTip.text = RALREVANTextManager.Instance.GetByID("130213");
 			transform = t.Find("BtnClose");
 			EffectButtonEvent.SetButtonCallBack(transform.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_Exit), false);
 			transform2 = t.Find("Btn_OtherRecord");
@@ -195,7 +195,7 @@ namespace BririBex
 			int num4;
 			int num5;
 			int num6;
-			num = this.lAllRecordListVriSuf.Count;
+			num = this.lAllRecordList.Count;
 			transform = t.Find("RecordList");
 			transform.gameObject.SetActive(false);
 			this.item = t.Find("RecordList/baseitem").gameObject;
@@ -221,12 +221,12 @@ namespace BririBex
 			// switched on again at the end of this method.
 			if (num == 0)
 			{
-				this.uilTipVriSuf.gameObject.SetActive(true);
+				this.uilTip.gameObject.SetActive(true);
 				obj.SetActive(false);
 			}
 			else
 			{
-				this.uilTipVriSuf.gameObject.SetActive(false);
+				this.uilTip.gameObject.SetActive(false);
 				obj.SetActive(true);
 			}
 			Transform parent = obj.transform.Find("Grid");
@@ -240,7 +240,7 @@ namespace BririBex
 				obj2.transform.Find("GlassMask").GetComponent<UIDragScrollView>().scrollView = component;
 				obj4 = obj2.transform.Find("Btn_Record").gameObject;
 				EffectButtonEvent.SetButtonCallBack(obj4, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_openDetail), false);
-				obj5 = this.lAllRecordListVriSuf[num3];
+				obj5 = this.lAllRecordList[num3];
 				obj2.transform.Find("Lab_GameType").GetComponent<UILabel>().text = this.createProxy.GetGameName(obj5.gameid) + "（" + obj5.gamecount + "/" + obj5.part_num + "局）";
 				obj2.transform.Find("Lab_RoomNum").GetComponent<UILabel>().text = obj5.roomnum;
 				obj2.transform.Find("Lab_Time").GetComponent<UILabel>().text = this.Prog_changeTimeFormat(obj5.game_time);
@@ -295,7 +295,7 @@ namespace BririBex
 				}
 				num3++;
 			}
-			this._panelDetailRecordVriSuf.Find("ScrollBar").gameObject.SetActive(false);
+			this._panelDetailRecord.Find("ScrollBar").gameObject.SetActive(false);
 			obj.SetActive(true);
 			grid.repositionNow = true;
 		}
@@ -327,8 +327,8 @@ namespace BririBex
 			{
 				// Both page buttons stay hidden while the list is null or empty, even when more
 				// pages exist.
-				this.clubBtn_PageUp.gameObject.SetActive((this.frdclubproxy.currentPageRecord > 1) && ((this.lAllRecordListVriSuf != null) && (this.lAllRecordListVriSuf.Count > 0)));
-				this.clubBtn_PageDown.gameObject.SetActive((this.frdclubproxy.currentPageRecord < this.frdclubproxy.totalRecordPage) && ((this.lAllRecordListVriSuf != null) && (this.lAllRecordListVriSuf.Count > 0)));
+				this.clubBtn_PageUp.gameObject.SetActive((this.frdclubproxy.currentPageRecord > 1) && ((this.lAllRecordList != null) && (this.lAllRecordList.Count > 0)));
+				this.clubBtn_PageDown.gameObject.SetActive((this.frdclubproxy.currentPageRecord < this.frdclubproxy.totalRecordPage) && ((this.lAllRecordList != null) && (this.lAllRecordList.Count > 0)));
 			}
 		}
 
@@ -341,7 +341,7 @@ namespace BririBex
 				Transform parent = this.curclubRecPage.parent;
 				// The page counter's parent is hidden on an empty list, in the same way as the
 				// page buttons.
-				parent.gameObject.SetActive((this.lAllRecordListVriSuf != null) && (this.lAllRecordListVriSuf.Count > 0));
+				parent.gameObject.SetActive((this.lAllRecordList != null) && (this.lAllRecordList.Count > 0));
 			}
 		}
 
@@ -418,13 +418,13 @@ namespace BririBex
 
 		private void Prog_Exit(GameObject go)
 		{
-			this._panelAllRecordVriSuf.gameObject.SetActive(false);
-			this._panelAllClubRecordVriSuf.gameObject.SetActive(false);
+			this._panelAllRecord.gameObject.SetActive(false);
+			this._panelAllClubRecord.gameObject.SetActive(false);
 			// The delegate is copied to a local before the null check, so it is not read twice.
-			Action<GameObject> exitVriSuf = this.exitVriSuf;
-			if (exitVriSuf != null)
+			Action<GameObject> exit = this.exit;
+			if (exit != null)
 			{
-				exitVriSuf(go);
+				exit(go);
 			}
 		}
 
@@ -433,18 +433,18 @@ namespace BririBex
 			int num;
 			RALREVANRoomPController controller;
 			// The row index comes back from the parent GameObject's name, which InitList sets to
-			// the record's position in lAllRecordListVriSuf. Renaming rows, or parenting
+			// the record's position in lAllRecordList. Renaming rows, or parenting
 			// Btn_Record elsewhere, breaks this parse.
-			this.iAllRecordIndexVriSuf = Convert.ToInt32(go.transform.parent.name);
-			SSWYUIMask.InstanceVriSuf.Prog_Lock("RecordMediatorget detail record", 0x63);
-			SSWYUILoading.InstanceVriSuf.Prog_Show("RecordMediatorget detail record");
+			this.iAllRecordIndex = Convert.ToInt32(go.transform.parent.name);
+			SSWYUIMask.Instance.Prog_Lock("RecordMediatorget detail record", 0x63);
+			SSWYUILoading.Instance.Prog_Show("RecordMediatorget detail record");
 			// The static fields below are set whether or not the request starts. The friend hall
 			// login runs only when StartGetGameRecPartInfo returns a positive value.
-			num = FrdGameRecList.StartGetGameRecPartInfo(this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].recid);
+			num = FrdGameRecList.StartGetGameRecPartInfo(this.lAllRecordList[this.iAllRecordIndex].recid);
 			// State 2 goes with a record id, for opening per-round details.
 			// Prog_startGetGameRecordVideo uses state 3 with a replay code.
-			RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.GetGameRecPartInfo;
-			RALREVANRoomPController.iGetRecordIDVriSuf = this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].recid;
+			RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.GetGameRecPartInfo;
+			RALREVANRoomPController.iGetRecordID = this.lAllRecordList[this.iAllRecordIndex].recid;
 			if (num > 0)
 			{
 				controller = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
@@ -459,45 +459,45 @@ namespace BririBex
 			int num;
 			int num2;
 			// The round index is parsed from the detail row's name, set in Prog_InitDetailRecord.
-			// The room data comes from iAllRecordIndexVriSuf, which was set by the last
+			// The room data comes from iAllRecordIndex, which was set by the last
 			// Prog_openDetail.
-			this.iDetailRecordIndexVriSuf = Convert.ToInt32(go.transform.parent.name);
+			this.iDetailRecordIndex = Convert.ToInt32(go.transform.parent.name);
 			controller = GameFacade.Instance.RetrieveProxy("ShareProxy") as RALREVANSharePController;
 			str = string.Empty;
-			num = this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].site_count;
+			num = this.lAllRecordList[this.iAllRecordIndex].site_count;
 			num2 = 0;
 			while (num2 < num)
 			{
 				// Builds a list of player names separated by full-width commas, with no trailing
 				// comma. For example, three players give "A，B，C".
-				str = str + this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].player_uname[num2];
+				str = str + this.lAllRecordList[this.iAllRecordIndex].player_uname[num2];
 				if (num2 < (num - 1))
 				{
 					str = str + "，";
 				}
 				num2++;
 			}
-			controller.copyTypeVriSuf = (int)SharePokerVideoType.Btn_CopyText;
-			controller.setData(this.lDetailRecordListVriSuf[this.iDetailRecordIndexVriSuf].part_reconum, this.createProxy.GetGameName(this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].gameid), this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].roomnum, this.Prog_changeTimeFormat(this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].game_time), str, this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].recid.ToString());
+			controller.copyType = (int)SharePokerVideoType.Btn_CopyText;
+			controller.setData(this.lDetailRecordList[this.iDetailRecordIndex].part_reconum, this.createProxy.GetGameName(this.lAllRecordList[this.iAllRecordIndex].gameid), this.lAllRecordList[this.iAllRecordIndex].roomnum, this.Prog_changeTimeFormat(this.lAllRecordList[this.iAllRecordIndex].game_time), str, this.lAllRecordList[this.iAllRecordIndex].recid.ToString());
 			controller.InitShareVedioCode();
 		}
 
 		private void Prog_openLook(GameObject go)
 		{
-			this._panel_LookVriSuf.gameObject.SetActive(true);
+			this._panel_Look.gameObject.SetActive(true);
 			this.Prog_InitLook();
 		}
 
 		private void Prog_closeLook(GameObject go)
 		{
-			this._panel_LookVriSuf.gameObject.SetActive(false);
+			this._panel_Look.gameObject.SetActive(false);
 		}
 
 		private void Prog_openReplay(GameObject go)
 		{
 			// Reads the round index from the detail row's name, like Prog_openShare does.
-			this.iDetailRecordIndexVriSuf = Convert.ToInt32(go.transform.parent.name);
-			string sVideoCode = this.lDetailRecordListVriSuf[this.iDetailRecordIndexVriSuf].part_reconum;
+			this.iDetailRecordIndex = Convert.ToInt32(go.transform.parent.name);
+			string sVideoCode = this.lDetailRecordList[this.iDetailRecordIndex].part_reconum;
 			this.Prog_startGetGameRecordVideo(sVideoCode);
 		}
 
@@ -512,11 +512,11 @@ namespace BririBex
 			this.Prog_HideDetailRecord();
 			if (this.isFromClub)
 			{
-				this._panelAllClubRecordVriSuf.gameObject.SetActive(true);
+				this._panelAllClubRecord.gameObject.SetActive(true);
 			}
 			else
 			{
-				this._panelAllRecordVriSuf.gameObject.SetActive(true);
+				this._panelAllRecord.gameObject.SetActive(true);
 			}
 		}
 
@@ -526,7 +526,7 @@ namespace BririBex
 			// lists.
 			this.Prog_HideDetailRecord();
 			this.Prog_InitDetailRecord();
-			this._panelDetailRecordVriSuf.gameObject.SetActive(true);
+			this._panelDetailRecord.gameObject.SetActive(true);
 		}
 
 		private void Prog_HideDetailRecord()
@@ -538,14 +538,14 @@ namespace BririBex
 				// always carries on.
 				try
 				{
-					if (this._panelDetailRecordVriSuf != null)
+					if (this._panelDetailRecord != null)
 					{
-						transform = this._panelDetailRecordVriSuf.Find("PlayListClone");
+						transform = this._panelDetailRecord.Find("PlayListClone");
 						if (transform != null)
 						{
 							UnityEngine.Object.DestroyObject(transform.gameObject);
 						}
-						this._panelDetailRecordVriSuf.gameObject.SetActive(false);
+						this._panelDetailRecord.gameObject.SetActive(false);
 					}
 				}
 				catch
@@ -569,14 +569,14 @@ namespace BririBex
 			UIDragScrollView view;
 			// Round items are read from the record list entry matching the record id, so they must
 			// already be loaded for that id.
-			this.lDetailRecordListVriSuf = FrdGameRecList.GetFrdGameRecObj(this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf].recid).GetPartItemList();
-			num = this.lDetailRecordListVriSuf.Count;
-			this._panelDetailRecordVriSuf.Find("PlayList").gameObject.SetActive(false);
+			this.lDetailRecordList = FrdGameRecList.GetFrdGameRecObj(this.lAllRecordList[this.iAllRecordIndex].recid).GetPartItemList();
+			num = this.lDetailRecordList.Count;
+			this._panelDetailRecord.Find("PlayList").gameObject.SetActive(false);
 			// The PlayList template stays inactive and is cloned each time the detail panel is
 			// opened.
-			obj2 = UnityEngine.Object.Instantiate<GameObject>(this._panelDetailRecordVriSuf.Find("PlayList").gameObject);
+			obj2 = UnityEngine.Object.Instantiate<GameObject>(this._panelDetailRecord.Find("PlayList").gameObject);
 			obj2.name = "PlayListClone";
-			obj2.transform.parent = this._panelDetailRecordVriSuf.Find("PlayList").transform.parent;
+			obj2.transform.parent = this._panelDetailRecord.Find("PlayList").transform.parent;
 			// The clone sits 55 units below the template's parent origin, not at the template's
 			// own position.
 			obj2.transform.localPosition = new Vector3(0f, -55f, 0f);
@@ -584,23 +584,23 @@ namespace BririBex
 			obj2.transform.GetComponent<UIPanel>().clipOffset = Vector2.zero;
 			obj2.transform.localScale = Vector3.one;
 			scrollView = obj2.GetComponent<UIScrollView>();
-			obj3 = this.lAllRecordListVriSuf[this.iAllRecordIndexVriSuf];
-			this._panelDetailRecordVriSuf.Find("RoomInfo/Lab_RoomNum").GetComponent<UILabel>().text = obj3.roomnum;
-			this._panelDetailRecordVriSuf.Find("RoomInfo/Lab_GameType").GetComponent<UILabel>().text = this.createProxy.GetGameName(obj3.gameid) + "（" + obj3.gamecount + "/" + obj3.part_num + "局）";
-			this._panelDetailRecordVriSuf.Find("RoomInfo/Lab_Time").GetComponent<UILabel>().text = this.Prog_changeTimeFormat(obj3.game_time);
+			obj3 = this.lAllRecordList[this.iAllRecordIndex];
+			this._panelDetailRecord.Find("RoomInfo/Lab_RoomNum").GetComponent<UILabel>().text = obj3.roomnum;
+			this._panelDetailRecord.Find("RoomInfo/Lab_GameType").GetComponent<UILabel>().text = this.createProxy.GetGameName(obj3.gameid) + "（" + obj3.gamecount + "/" + obj3.part_num + "局）";
+			this._panelDetailRecord.Find("RoomInfo/Lab_Time").GetComponent<UILabel>().text = this.Prog_changeTimeFormat(obj3.game_time);
 			num2 = 0;
 			while (num2 < num)
 			{
-				this.goTempVriSuf = UnityEngine.Object.Instantiate<GameObject>(this.goDetailItemVriSuf);
+				this.goTemp = UnityEngine.Object.Instantiate<GameObject>(this.goDetailItem);
 				// The row name is the round index, which Prog_openShare and Prog_openReplay parse
 				// back.
-				this.goTempVriSuf.name = string.Empty + num2;
-				this.goTempVriSuf.transform.parent = obj2.transform.Find("Grid");
-				this.goTempVriSuf.transform.localPosition = Vector3.zero;
-				this.goTempVriSuf.transform.localScale = Vector3.one;
-				this.goTempVriSuf.gameObject.SetActive(true);
-				this.goTempVriSuf.transform.Find("GlassMask").GetComponent<UIDragScrollView>().scrollView = scrollView;
-				obj4 = this.goTempVriSuf.transform.Find("Btn_Share").gameObject;
+				this.goTemp.name = string.Empty + num2;
+				this.goTemp.transform.parent = obj2.transform.Find("Grid");
+				this.goTemp.transform.localPosition = Vector3.zero;
+				this.goTemp.transform.localScale = Vector3.one;
+				this.goTemp.gameObject.SetActive(true);
+				this.goTemp.transform.Find("GlassMask").GetComponent<UIDragScrollView>().scrollView = scrollView;
+				obj4 = this.goTemp.transform.Find("Btn_Share").gameObject;
 				EffectButtonEvent.Get(obj4).SetTarget(obj4);
 				EffectButtonEvent.Get(obj4).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_openShare));
 				if (obj3.gameid.Equals("lrmj"))
@@ -608,65 +608,65 @@ namespace BririBex
 					obj4.gameObject.SetActive(false);
 				}
 				obj4.gameObject.SetActive(false);
-				obj4 = this.goTempVriSuf.transform.Find("Btn_Replay").gameObject;
+				obj4 = this.goTemp.transform.Find("Btn_Replay").gameObject;
 				EffectButtonEvent.Get(obj4).SetTarget(obj4);
 				EffectButtonEvent.Get(obj4).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_openReplay));
 				if (obj3.gameid.Equals("lrmj"))
 				{
 					obj4.gameObject.SetActive(false);
 				}
-				item = this.lDetailRecordListVriSuf[num2];
+				item = this.lDetailRecordList[num2];
 				// The round number shown is 1-based. For example, index 0 shows as "1".
-				this.goTempVriSuf.transform.Find("Lab_Round").GetComponent<UILabel>().text = string.Empty + (num2 + 1);
-				this.goTempVriSuf.transform.Find("Lab_ReplayCode").GetComponent<UILabel>().text = string.Empty + item.part_reconum;
-				this.goTempVriSuf.transform.Find("Lab_ReplayCode/Lab_2").GetComponent<UILabel>().text = "回放码：";
+				this.goTemp.transform.Find("Lab_Round").GetComponent<UILabel>().text = string.Empty + (num2 + 1);
+				this.goTemp.transform.Find("Lab_ReplayCode").GetComponent<UILabel>().text = string.Empty + item.part_reconum;
+				this.goTemp.transform.Find("Lab_ReplayCode/Lab_2").GetComponent<UILabel>().text = "回放码：";
 				if (obj3.gameid.Equals("lrmj"))
 				{
-					this.goTempVriSuf.transform.Find("Lab_ReplayCode").gameObject.SetActive(false);
+					this.goTemp.transform.Find("Lab_ReplayCode").gameObject.SetActive(false);
 				}
 				num3 = obj3.site_count;
 				num4 = 0;
 				while (num4 < 5)
 				{
-					this.goTempVriSuf.transform.Find("Player" + num4).gameObject.SetActive(false);
+					this.goTemp.transform.Find("Player" + num4).gameObject.SetActive(false);
 					num4++;
 				}
 				num5 = 0;
 				while (num5 < num3)
 				{
-					this.goTempVriSuf.transform.Find("Player" + num5).gameObject.SetActive(true);
-					this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Name").GetComponent<UILabel>().text = obj3.player_uname[num5];
-					this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_PlayerId").GetComponent<UILabel>().text = "ID:" + obj3.player_uid[num5];
-					this.Prog_SetWxHeadIcon(this.goTempVriSuf.transform.Find("Player" + num5 + "/HeadIcon/headimg").gameObject, obj3.player_image[num5]);
+					this.goTemp.transform.Find("Player" + num5).gameObject.SetActive(true);
+					this.goTemp.transform.Find("Player" + num5 + "/Lab_Name").GetComponent<UILabel>().text = obj3.player_uname[num5];
+					this.goTemp.transform.Find("Player" + num5 + "/Lab_PlayerId").GetComponent<UILabel>().text = "ID:" + obj3.player_uid[num5];
+					this.Prog_SetWxHeadIcon(this.goTemp.transform.Find("Player" + num5 + "/HeadIcon/headimg").gameObject, obj3.player_image[num5]);
 					if (item.part_score[num5] > 0)
 					{
-						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").gameObject.SetActive(true);
-						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").GetComponent<UILabel>().text = "[6EF047]+" + SSWYUnitConvert.GetPlayBackFloatString(item.part_score[num5]);
+						this.goTemp.transform.Find("Player" + num5 + "/Lab_Score").gameObject.SetActive(true);
+						this.goTemp.transform.Find("Player" + num5 + "/Lab_Score").GetComponent<UILabel>().text = "[6EF047]+" + SSWYUnitConvert.GetPlayBackFloatString(item.part_score[num5]);
 					}
 					else if (item.part_score[num5] == 0)
 					{
-						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").gameObject.SetActive(true);
-						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").GetComponent<UILabel>().text = "[FFFFFF]" + SSWYUnitConvert.GetPlayBackFloatString(item.part_score[num5]);
+						this.goTemp.transform.Find("Player" + num5 + "/Lab_Score").gameObject.SetActive(true);
+						this.goTemp.transform.Find("Player" + num5 + "/Lab_Score").GetComponent<UILabel>().text = "[FFFFFF]" + SSWYUnitConvert.GetPlayBackFloatString(item.part_score[num5]);
 					}
 					else
 					{
-						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").gameObject.SetActive(true);
-						this.goTempVriSuf.transform.Find("Player" + num5 + "/Lab_Score").GetComponent<UILabel>().text = "[FF8E8E]" + SSWYUnitConvert.GetPlayBackFloatString(item.part_score[num5]);
+						this.goTemp.transform.Find("Player" + num5 + "/Lab_Score").gameObject.SetActive(true);
+						this.goTemp.transform.Find("Player" + num5 + "/Lab_Score").GetComponent<UILabel>().text = "[FF8E8E]" + SSWYUnitConvert.GetPlayBackFloatString(item.part_score[num5]);
 					}
 					num5++;
 				}
-				view = this.goTempVriSuf.transform.Find("bg").GetComponent<UIDragScrollView>();
+				view = this.goTemp.transform.Find("bg").GetComponent<UIDragScrollView>();
 				// Adds a drag component to the row background when it is missing, so dragging on
 				// the background also scrolls the list.
 				if (view == null)
 				{
-					view = this.goTempVriSuf.transform.Find("bg").gameObject.AddComponent<UIDragScrollView>();
+					view = this.goTemp.transform.Find("bg").gameObject.AddComponent<UIDragScrollView>();
 				}
 				view.scrollView = obj2.GetComponent<UIScrollView>();
 				num2++;
 			}
 			// Registers the back handler with the input manager each time the details are built.
-			RALREVANInputMng.instance.Add(this._btnBackVriSuf.gameObject, new Action<GameObject>(this.Prog_Back));
+			RALREVANInputMng.instance.Add(this._btnBack.gameObject, new Action<GameObject>(this.Prog_Back));
 			obj2.SetActive(true);
 		}
 
@@ -675,34 +675,34 @@ namespace BririBex
 			int num;
 			Transform transform;
 			GameObject obj2;
-			this._panel_LookVriSuf.Find("Lab_Title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130248");
-			this._panel_LookVriSuf.transform.Find("keyCode/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130249");
-			this.uilVideoCodeVriSuf = this._panel_LookVriSuf.Find("keyCode/Label_ReplayCode").GetComponent<UILabel>();
+			this._panel_Look.Find("Lab_Title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130248");
+			this._panel_Look.transform.Find("keyCode/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130249");
+			this.uilVideoCode = this._panel_Look.Find("keyCode/Label_ReplayCode").GetComponent<UILabel>();
 			num = 0;
 			// Exactly the first twelve children of keyboard are wired up. Names other than
 			// keycode0 to keycode9, Btn_delete and Btn_reinput are ignored by the handler.
 			while (num < 0xc)
 			{
-				transform = this._panel_LookVriSuf.Find("keyboard").GetChild(num);
+				transform = this._panel_Look.Find("keyboard").GetChild(num);
 				UIEventListener.Get(transform.gameObject).onClick = new UIEventListener.VoidDelegate(this.Prog_KeyCodeBtnEvent);
 				num++;
 			}
-			obj2 = this._panel_LookVriSuf.transform.Find("keyCode/Btn_Replay").gameObject;
+			obj2 = this._panel_Look.transform.Find("keyCode/Btn_Replay").gameObject;
 			EffectButtonEvent.Get(obj2).SetTarget(obj2);
 			EffectButtonEvent.Get(obj2).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_LookReplay));
-			obj2 = this._panel_LookVriSuf.transform.Find("BtnClose").gameObject;
+			obj2 = this._panel_Look.transform.Find("BtnClose").gameObject;
 			EffectButtonEvent.Get(obj2).SetTarget(obj2);
 			EffectButtonEvent.Get(obj2).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_closeLook));
 			RALREVANInputMng.instance.Add(obj2.gameObject, new Action<GameObject>(this.Prog_closeLook));
 			// Removing the handler before adding it keeps one subscription, because this method
 			// runs on every open of the code panel.
-			UIEventListener.Get(this._panel_LookVriSuf.transform.Find("keyCode/Input").gameObject).onSelect -= new UIEventListener.BoolDelegate(this.Prog_SelectInput);
-			UIEventListener.Get(this._panel_LookVriSuf.transform.Find("keyCode/Input").gameObject).onSelect += new UIEventListener.BoolDelegate(this.Prog_SelectInput);
-			this._panel_LookVriSuf.transform.Find("keyCode/Input").GetComponent<UIInput>().value = string.Empty;
-			this.uilVideoCodeVriSuf.transform.parent.Find("Label").gameObject.SetActive(true);
+			UIEventListener.Get(this._panel_Look.transform.Find("keyCode/Input").gameObject).onSelect -= new UIEventListener.BoolDelegate(this.Prog_SelectInput);
+			UIEventListener.Get(this._panel_Look.transform.Find("keyCode/Input").gameObject).onSelect += new UIEventListener.BoolDelegate(this.Prog_SelectInput);
+			this._panel_Look.transform.Find("keyCode/Input").GetComponent<UIInput>().value = string.Empty;
+			this.uilVideoCode.transform.parent.Find("Label").gameObject.SetActive(true);
 			// Input is capped at 10 characters, the same limit Prog_InputKeyCodeNum applies to the
 			// label.
-			this._panel_LookVriSuf.transform.Find("keyCode/Input").GetComponent<UIInput>().characterLimit = 10;
+			this._panel_Look.transform.Find("keyCode/Input").GetComponent<UIInput>().characterLimit = 10;
 		}
 
 		private void Prog_KeyCodeBtnEvent(GameObject go)
@@ -737,37 +737,37 @@ namespace BririBex
 		{
 			// Further digits are ignored once the code reaches 10 characters. The hidden UIInput
 			// mirrors the label text.
-			if (this.uilVideoCodeVriSuf.text.Length != 10)
+			if (this.uilVideoCode.text.Length != 10)
 			{
-				this.uilVideoCodeVriSuf.text = this.uilVideoCodeVriSuf.text + num;
-				this._panel_LookVriSuf.transform.Find("keyCode/Input").GetComponent<UIInput>().value = this.uilVideoCodeVriSuf.text;
-				if (this.uilVideoCodeVriSuf.text.Length > 0)
+				this.uilVideoCode.text = this.uilVideoCode.text + num;
+				this._panel_Look.transform.Find("keyCode/Input").GetComponent<UIInput>().value = this.uilVideoCode.text;
+				if (this.uilVideoCode.text.Length > 0)
 				{
 					// Hides the placeholder label once at least one digit has been typed.
-					this.uilVideoCodeVriSuf.transform.parent.Find("Label").gameObject.SetActive(false);
+					this.uilVideoCode.transform.parent.Find("Label").gameObject.SetActive(false);
 				}
 			}
 		}
 
 		private void Prog_InputKeyCodeDelete()
 		{
-			if (this.uilVideoCodeVriSuf.text.Length > 0)
+			if (this.uilVideoCode.text.Length > 0)
 			{
-				this.uilVideoCodeVriSuf.text = this.uilVideoCodeVriSuf.text.Substring(0, this.uilVideoCodeVriSuf.text.Length - 1);
-				this._panel_LookVriSuf.transform.Find("keyCode/Input").GetComponent<UIInput>().value = this.uilVideoCodeVriSuf.text;
-				if (this.uilVideoCodeVriSuf.text.Length == 0)
+				this.uilVideoCode.text = this.uilVideoCode.text.Substring(0, this.uilVideoCode.text.Length - 1);
+				this._panel_Look.transform.Find("keyCode/Input").GetComponent<UIInput>().value = this.uilVideoCode.text;
+				if (this.uilVideoCode.text.Length == 0)
 				{
 					// Shows the placeholder again when the last digit is removed.
-					this.uilVideoCodeVriSuf.transform.parent.Find("Label").gameObject.SetActive(true);
+					this.uilVideoCode.transform.parent.Find("Label").gameObject.SetActive(true);
 				}
 			}
 		}
 
 		private void Prog_InputKeyCodeReinput()
 		{
-			this.uilVideoCodeVriSuf.text = string.Empty;
-			this.uilVideoCodeVriSuf.transform.parent.Find("Label").gameObject.SetActive(true);
-			this._panel_LookVriSuf.transform.Find("keyCode/Input").GetComponent<UIInput>().value = this.uilVideoCodeVriSuf.text;
+			this.uilVideoCode.text = string.Empty;
+			this.uilVideoCode.transform.parent.Find("Label").gameObject.SetActive(true);
+			this._panel_Look.transform.Find("keyCode/Input").GetComponent<UIInput>().value = this.uilVideoCode.text;
 		}
 
 		private void Prog_ShareToWX(GameObject go)
@@ -782,7 +782,7 @@ namespace BririBex
 			else
 			{
 				string str5;
-				Texture2D tex = (Texture2D) RALREVANShareIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("share_10");
+				Texture2D tex = (Texture2D) RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_10");
 				GameRoom curGameRoom = GameClient.GetCurGameRoom();
 				string str = string.Empty;
 				string tg_code = FriendYhCode.tg_code;
@@ -812,7 +812,7 @@ namespace BririBex
 			}
 			else
 			{
-				string str = this.lDetailRecordListVriSuf[this.iDetailRecordIndexVriSuf].part_reconum;
+				string str = this.lDetailRecordList[this.iDetailRecordIndex].part_reconum;
 				// The code is stored under the "replay code" key and also placed on the system
 				// clipboard.
 				PlayerPrefs.SetString("replay code", str);
@@ -824,9 +824,9 @@ namespace BririBex
 		private void Prog_LookReplay(GameObject go)
 		{
 			// Nothing happens on an empty code.
-			if (!string.IsNullOrEmpty(this.uilVideoCodeVriSuf.text))
+			if (!string.IsNullOrEmpty(this.uilVideoCode.text))
 			{
-				this.Prog_startGetGameRecordVideo(this.uilVideoCodeVriSuf.text);
+				this.Prog_startGetGameRecordVideo(this.uilVideoCode.text);
 			}
 		}
 
@@ -837,13 +837,13 @@ namespace BririBex
 			if (!string.IsNullOrEmpty(videoCode))
 			{
 				// The mask and the loading indicator are shown under the same key string.
-				SSWYUIMask.InstanceVriSuf.Prog_Lock("RecordMediatorshow record by video code", 0x63);
-				SSWYUILoading.InstanceVriSuf.Prog_Show("RecordMediatorshow record by video code");
+				SSWYUIMask.Instance.Prog_Lock("RecordMediatorshow record by video code", 0x63);
+				SSWYUILoading.Instance.Prog_Show("RecordMediatorshow record by video code");
 				num = FrdGameRecList.StartGetGameRecPartVideo(videoCode);
 				// State 3 goes with a replay code in sVideoCode. The login runs only when
 				// StartGetGameRecPartVideo returns a positive value.
-				RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.GetGameRecPartVideo;
-				RALREVANRoomPController.sVideoCodeVriSuf = videoCode;
+				RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.GetGameRecPartVideo;
+				RALREVANRoomPController.sVideoCode = videoCode;
 				if (num > 0)
 				{
 					controller = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
@@ -858,18 +858,18 @@ namespace BririBex
 			// placeholder is shown only if the label is empty.
 			if (!state)
 			{
-				if (string.IsNullOrEmpty(this._panel_LookVriSuf.transform.Find("keyCode/Label_ReplayCode").GetComponent<UILabel>().text))
+				if (string.IsNullOrEmpty(this._panel_Look.transform.Find("keyCode/Label_ReplayCode").GetComponent<UILabel>().text))
 				{
-					this._panel_LookVriSuf.transform.Find("keyCode/Label").gameObject.SetActive(true);
+					this._panel_Look.transform.Find("keyCode/Label").gameObject.SetActive(true);
 				}
 				else
 				{
-					this._panel_LookVriSuf.transform.Find("keyCode/Label").gameObject.SetActive(false);
+					this._panel_Look.transform.Find("keyCode/Label").gameObject.SetActive(false);
 				}
 			}
 			else
 			{
-				this._panel_LookVriSuf.transform.Find("keyCode/Label").gameObject.SetActive(false);
+				this._panel_Look.transform.Find("keyCode/Label").gameObject.SetActive(false);
 			}
 		}
 	}

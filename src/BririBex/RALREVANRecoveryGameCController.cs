@@ -100,7 +100,7 @@ namespace BririBex
 								
 								var _GamePro = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
 								
-								if (!_GamePro.IsCurrengMahjongVriSuf)
+								if (!_GamePro.IsCurrengMahjong)
 								{
 									SendNotification("update championship state");
 								}

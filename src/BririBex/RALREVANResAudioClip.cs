@@ -5,16 +5,16 @@ namespace BririBex
     /// </summary>
     public class RALREVANResAudioClip : RALREVANAbstractDownloadableResources
     {
-        public UnityEngine.AudioClip _audioClipVriSuf;
-        private string _urlVriSuf;
-        private int _versionVriSuf;
-        private bool _isCachedVriSuf;
-        private bool _isStaticVriSuf;
-        public bool IsStaticVriSuf
+        public UnityEngine.AudioClip _audioClip;
+        private string _url;
+        private int _version;
+        private bool _isCached;
+        private bool _isStatic;
+        public bool IsStatic
         {
             get
             {
-                return this._isStaticVriSuf;
+                return this._isStatic;
             }
         }
         public RALREVANResAudioClip(int id, string name, string path, int version)
@@ -22,15 +22,15 @@ namespace BririBex
         {
             this._id = id;
             this._name = name;
-            this._urlVriSuf = path;
-            this._versionVriSuf = version;
+            this._url = path;
+            this._version = version;
             // The cache is checked against the full URL, built from the base path and the relative
             // path, at the given version.
-            this._isCachedVriSuf = RALREVANCachingMng.IsVersionCached(RALREVANEntry.getpath + this._urlVriSuf, version);
+            this._isCached = RALREVANCachingMng.IsVersionCached(RALREVANEntry.getpath + this._url, version);
         }
         protected override void Prog_Init()
         {
-            this._downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, this.name, this._urlVriSuf, this._versionVriSuf, UnityEngine.ThreadPriority.Low, null);
+            this._downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, this.name, this._url, this._version, UnityEngine.ThreadPriority.Low, null);
         }
         protected override void Prog_ReInit()
         {
@@ -46,9 +46,9 @@ namespace BririBex
             // so _finish may never fire.
             try
             {
-                if (this._audioClipVriSuf == null)
+                if (this._audioClip == null)
                 {
-                    this._audioClipVriSuf = this._downloader.GetAssetBundle().LoadAsset(this.id.ToString()) as UnityEngine.AudioClip;
+                    this._audioClip = this._downloader.GetAssetBundle().LoadAsset(this.id.ToString()) as UnityEngine.AudioClip;
                 }
                 if (this._finish != null)
                     this._finish(this.name);
@@ -87,7 +87,7 @@ namespace BririBex
         }
         public void Prog_PlayBKSoundStart(bool isloop = true)
         {
-            RALREVANUnitySound.Prog_AudioPlayBkSound(this._audioClipVriSuf, isloop);
+            RALREVANUnitySound.Prog_AudioPlayBkSound(this._audioClip, isloop);
         }
         public void Prog_StopBKSound()
         {
@@ -99,15 +99,15 @@ namespace BririBex
         }
         public void Prog_PlaySoundStart(bool isloop)
         {
-            RALREVANUnitySound.Prog_AudioPlaySound(this._audioClipVriSuf, isloop);
+            RALREVANUnitySound.Prog_AudioPlaySound(this._audioClip, isloop);
         }
         public void Prog_PlaySoundStop()
         {
-            RALREVANUnitySound.Prog_AudioPlayStop(this._audioClipVriSuf);
+            RALREVANUnitySound.Prog_AudioPlayStop(this._audioClip);
         }
         public void Prog_PlaySoundPause()
         {
-            RALREVANUnitySound.Prog_AudioPlayPause(this._audioClipVriSuf);
+            RALREVANUnitySound.Prog_AudioPlayPause(this._audioClip);
         }
     }
 }

@@ -29,7 +29,7 @@ namespace BririBex
 			// The loading view is finished one frame after all alerts close.
 			yield return new WaitForEndOfFrame();
 			
-			SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(200);
+			SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
 			
 			var loadmed = Facade.RetrieveMediator("LoadingMediator") as RALREVANLoadingMController;
 			
@@ -60,11 +60,11 @@ namespace BririBex
 			// Queued alerts are discarded and queueing reenabled before the mask and loading
 			// screen are released.
 			_AlertProxy.ClearQuenevent();
-			_AlertProxy.bCanPushToMessageQueneVriSuf = true;
+			_AlertProxy.bCanPushToMessageQuene = true;
 			
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("OpenWxLoginCmd");
+			SSWYUIMask.Instance.Prog_UnLock("OpenWxLoginCmd");
 			
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("OpenWxLoginCmd");
+			SSWYUILoading.Instance.Prog_Hide("OpenWxLoginCmd");
 		}
 	}
 }

@@ -38,7 +38,7 @@ namespace BririBex
             }
             RALREVANPlayerPController pProxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // The player is marked as in game again after the restored game is applied.
-            pProxy.MyInfo.StateVriSuf = RALREVANPlayerState.Game;
+            pProxy.MyInfo.State = RALREVANPlayerState.Game;
             SendNotification(RALREVANChallengTaskMController.CLOSECHALLENGTIPS);
         }
     }

@@ -46,7 +46,7 @@ namespace BririBex
         public const string CLOSEXYXMENU = NAME + "closexyxmenu";
 
 
-		private RALREVANRoomPController _roomproxyVriSuf;
+		private RALREVANRoomPController _roomproxy;
 
 		public event Action loadFinish;
 
@@ -64,13 +64,13 @@ namespace BririBex
 		{
 			ViewComponent = new RALREVANRoomVController (RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.RoomUIResource));
 			ViewComponent.loadFinish += Prog_LoadFinish;
-			ViewComponent.enterroomVriSuf += Prog_EnterRoomEvent;
-			ViewComponent.backoffmainpanelVriSuf += Prog_BackOffMainPanel;
-			ViewComponent.roomtypeselectVriSuf += Prog_RoomTypeSelectBtnEvent;
-			ViewComponent.showregistrationPanelVriSuf+=Prog_ShowRegistration;
-			ViewComponent.showtask_and_ticketsVriSuf += Prog_ShowTask_And_Tickets;
-			ViewComponent.openstoreVriSuf += Prog_OpenStore;
-			ViewComponent.creatfriendtableinfoVriSuf += Prog_CreatFriendTableInfo;
+			ViewComponent.enterroom += Prog_EnterRoomEvent;
+			ViewComponent.backoffmainpanel += Prog_BackOffMainPanel;
+			ViewComponent.roomtypeselect += Prog_RoomTypeSelectBtnEvent;
+			ViewComponent.showregistrationPanel+=Prog_ShowRegistration;
+			ViewComponent.showtask_and_tickets += Prog_ShowTask_And_Tickets;
+			ViewComponent.openstore += Prog_OpenStore;
+			ViewComponent.creatfriendtableinfo += Prog_CreatFriendTableInfo;
 			ViewComponent.openPollBall += GotoPollBall;
 			// base.Prog_Init runs after the handlers are wired, so a load that finishes during it
 			// still reaches Prog_LoadFinish.
@@ -83,13 +83,13 @@ namespace BririBex
 			// Each handler is taken off the same view it was added to in Prog_Init, so the view
 			// does not keep this mediator alive.
 			ViewComponent.loadFinish -= Prog_LoadFinish;
-			ViewComponent.enterroomVriSuf -= Prog_EnterRoomEvent;
-			ViewComponent.backoffmainpanelVriSuf -= Prog_BackOffMainPanel;
-			ViewComponent.roomtypeselectVriSuf -= Prog_RoomTypeSelectBtnEvent;
-			ViewComponent.showregistrationPanelVriSuf-=Prog_ShowRegistration;
-			ViewComponent.showtask_and_ticketsVriSuf -= Prog_ShowTask_And_Tickets;
-			ViewComponent.openstoreVriSuf -= Prog_OpenStore;
-			ViewComponent.creatfriendtableinfoVriSuf -= Prog_CreatFriendTableInfo;
+			ViewComponent.enterroom -= Prog_EnterRoomEvent;
+			ViewComponent.backoffmainpanel -= Prog_BackOffMainPanel;
+			ViewComponent.roomtypeselect -= Prog_RoomTypeSelectBtnEvent;
+			ViewComponent.showregistrationPanel-=Prog_ShowRegistration;
+			ViewComponent.showtask_and_tickets -= Prog_ShowTask_And_Tickets;
+			ViewComponent.openstore -= Prog_OpenStore;
+			ViewComponent.creatfriendtableinfo -= Prog_CreatFriendTableInfo;
 			ViewComponent.openPollBall -= GotoPollBall;
 			base.OnRemove ();
 		}
@@ -177,7 +177,7 @@ namespace BririBex
 					ViewComponent = null;
 					// The shared friend game record list is static, so it is cleared here or it
 					// would outlive the destroyed view.
-					RALREVANRoomPController.friendgamerecoVriSuf.Clear();
+					RALREVANRoomPController.friendgamereco.Clear();
 				}
            		break;
 			case INITROOMTYPE:
@@ -190,7 +190,7 @@ namespace BririBex
                 GameId_Type gtype = GlobalVar.GetGameIdType(wheelmsg [1]);
 				// The game type name must already be a key in the room proxy's room list, or this
 				// lookup throws.
-				ViewComponent.Prog_SetConfig (RALREVANRoomPController.gameroomListVriSuf [gtype.ToString()].game_csv, wheelmsg [1]);
+				ViewComponent.Prog_SetConfig (RALREVANRoomPController.gameroomList [gtype.ToString()].game_csv, wheelmsg [1]);
 				ViewComponent.Prog_ShowWheelPanel ();
 				break;
 			case HIDE:
@@ -214,39 +214,39 @@ namespace BririBex
 				ViewComponent.Prog_TicketEventToWhell (notification.Body.ToString());
            		break;
 			case QUICKSTART:
-                if (ViewComponent.gameroomlistVriSuf != null)
+                if (ViewComponent.gameroomlist != null)
                 {
 
                     // This repeats the outer null test; only the empty-list check adds anything
                     // here.
-                    if (ViewComponent.gameroomlistVriSuf == null || ViewComponent.gameroomlistVriSuf.Count == 0)
+                    if (ViewComponent.gameroomlist == null || ViewComponent.gameroomlist.Count == 0)
                     {
                         return;
                     }
-                    if (ViewComponent.room_typeVriSuf == string.Empty)
+                    if (ViewComponent.room_type == string.Empty)
                     {
                         return;
                     }
                     // The first room in the list decides the game id, and the recommended room is
                     // then worked out for that game and the current room type.
-                    _roomproxyVriSuf = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-                    _roomproxyVriSuf.gameidVriSuf = ViewComponent.gameroomlistVriSuf[0].gameid;
+                    _roomproxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
+                    _roomproxy.gameid = ViewComponent.gameroomlist[0].gameid;
                     //计算推荐场次
-                    _roomproxyVriSuf.roomidVriSuf =
-                            GameRoomList.GetRecommendRoomId(_roomproxyVriSuf.gameidVriSuf, int.Parse(ViewComponent.room_typeVriSuf)).ToString();
+                    _roomproxy.roomid =
+                            GameRoomList.GetRecommendRoomId(_roomproxy.gameid, int.Parse(ViewComponent.room_type)).ToString();
 
-                    if (ViewComponent.room_typeVriSuf == "2")
+                    if (ViewComponent.room_type == "2")
                     {
                         // Room type "2" opens sign-up for the recommended room's tile instead of
                         // entering the game, so no lock or loading screen is shown.
-                        Prog_ShowRegistration(ViewComponent.Prog_GetRoomObj(_roomproxyVriSuf.roomidVriSuf).gameObject);
+                        Prog_ShowRegistration(ViewComponent.Prog_GetRoomObj(_roomproxy.roomid).gameObject);
                     }
                     else
                     {
                         // The mask and loading screen are keyed by NAME, so whatever clears them
                         // after "select game" must use the same key.
-                        SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME,99);
-                        SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+                        SSWYUIMask.Instance.Prog_Lock(NAME,99);
+                        SSWYUILoading.Instance.Prog_Show(NAME);
                         //请求游戏切换接口
                         SendNotification("select game");
                     }
@@ -321,8 +321,8 @@ namespace BririBex
 
 		private void Prog_EnterRoomEvent (string roomid, string gameid, string match_signup)
 		{
-			_roomproxyVriSuf = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-			_roomproxyVriSuf.Prog_Send_EnterRoom_Info(roomid, gameid, match_signup, string.Empty);
+			_roomproxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
+			_roomproxy.Prog_Send_EnterRoom_Info(roomid, gameid, match_signup, string.Empty);
 		}
 
 		private void Prog_RoomTypeSelectBtnEvent()

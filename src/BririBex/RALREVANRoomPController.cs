@@ -11,9 +11,9 @@ namespace BririBex
 	{
 		public const string NAME = "RoomProxy";
 		public const string CONNECTFRIENDTABLE="RoomProxyconnect friend table";
-        public static Dictionary<string, RALREVANGameItemData> gameroomListVriSuf = new Dictionary<string, RALREVANGameItemData>();
-        public static Dictionary<string, RALREVANRoomConfigData> roomconfiglistVriSuf = new Dictionary<string, RALREVANRoomConfigData>();
-        public bool isFriendTableViewVriSuf
+        public static Dictionary<string, RALREVANGameItemData> gameroomList = new Dictionary<string, RALREVANGameItemData>();
+        public static Dictionary<string, RALREVANRoomConfigData> roomconfiglist = new Dictionary<string, RALREVANRoomConfigData>();
+        public bool isFriendTableView
         {
             get
             {
@@ -28,37 +28,37 @@ namespace BririBex
             get
             {
                 RALREVANRoomMController controller = Facade.RetrieveMediator("RoomMediator") as RALREVANRoomMController;
-                return !isFriendTableViewVriSuf && !controller.Prog_isFirstMenu();
+                return !isFriendTableView && !controller.Prog_isFirstMenu();
             }
         }
-        public static SSWYFTabelSvrInfo ftablesvrinfoVriSuf = new SSWYFTabelSvrInfo();
-        public static Dictionary<string, List<ElteNo.CBase.FriendGameReco>> friendgamerecoVriSuf = new Dictionary<string, List<ElteNo.CBase.FriendGameReco>>();
-        public static string currtablegameidVriSuf = string.Empty;
-        public static int iReconnectFriendHallStateVriSuf = -1;
-        public static int iGetRecordIDVriSuf = 0;
-        public static string sVideoCodeVriSuf = string.Empty;
-        public string roomidVriSuf;
-        public string gameidVriSuf;
-        public string codeVriSuf;
-        public string match_signupVriSuf;
-        public static int iCurrentClubIdVriSuf = 0;
-        public static string SelectGameTypeVriSuf = string.Empty;
-        public static string typeTempStringVriSuf = string.Empty;
-        public static bool bPersistentConnectionVriSuf = true;
-        public static bool IschatAuthVriSuf = false;
-        private string _friendTableRoomIdVriSuf = string.Empty;
-        public bool IsToFriendAuthVriSuf
+        public static SSWYFTabelSvrInfo ftablesvrinfo = new SSWYFTabelSvrInfo();
+        public static Dictionary<string, List<ElteNo.CBase.FriendGameReco>> friendgamereco = new Dictionary<string, List<ElteNo.CBase.FriendGameReco>>();
+        public static string currtablegameid = string.Empty;
+        public static int iReconnectFriendHallState = -1;
+        public static int iGetRecordID = 0;
+        public static string sVideoCode = string.Empty;
+        public string roomid;
+        public string gameid;
+        public string code;
+        public string match_signup;
+        public static int iCurrentClubId = 0;
+        public static string SelectGameType = string.Empty;
+        public static string typeTempString = string.Empty;
+        public static bool bPersistentConnection = true;
+        public static bool IschatAuth = false;
+        private string _friendTableRoomId = string.Empty;
+        public bool IsToFriendAuth
         {
-            get { return isToFriendAuthVriSuf; }
-            set { isToFriendAuthVriSuf = value; }
+            get { return isToFriendAuth; }
+            set { isToFriendAuth = value; }
         }
-        private bool isToFriendAuthVriSuf;
-        public bool EnterLobbyModeVriSuf
+        private bool isToFriendAuth;
+        public bool EnterLobbyMode
         {
-            get { return enterLobbyModeVriSuf; }
-            set { enterLobbyModeVriSuf = value; }
+            get { return enterLobbyMode; }
+            set { enterLobbyMode = value; }
         }
-        private bool enterLobbyModeVriSuf = true;
+        private bool enterLobbyMode = true;
         public RALREVANRoomPController()
             : base(NAME)
         {
@@ -279,17 +279,17 @@ namespace BririBex
             {
                 grade = 7;
             }
-            return RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("vip" + grade);
+            return RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("vip" + grade);
         }
         public string Prog_FriendTableRoomId
         {
             get
             {
-                return _friendTableRoomIdVriSuf;
+                return _friendTableRoomId;
             }
             set
             {
-                _friendTableRoomIdVriSuf = value;
+                _friendTableRoomId = value;
             }
         }
         /// <summary>
@@ -299,11 +299,11 @@ namespace BririBex
         /// </summary>
         public void Prog_Send_EnterRoom_Info(string _roomid, string _gameid, string _match_signup = "", string _code = "")
         {
-            roomidVriSuf = _roomid;
-            gameidVriSuf = _gameid;
-            codeVriSuf = _code;
+            roomid = _roomid;
+            gameid = _gameid;
+            code = _code;
             // A non-empty value must parse as an int, or int.Parse throws. A positive value stores
-            // "3" and any other value stores "1". An empty value leaves match_signupVriSuf as it
+            // "3" and any other value stores "1". An empty value leaves match_signup as it
             // was.
             if (_match_signup == string.Empty)
             {
@@ -311,29 +311,29 @@ namespace BririBex
             }
             else if (int.Parse(_match_signup) > 0)
             {
-                match_signupVriSuf = "3";
+                match_signup = "3";
             }
             else
             {
-                match_signupVriSuf = "1";
+                match_signup = "1";
             }
 
             TordaTia.Console.LogWarning("进到这来了：：：：：：：：：Send_EnterRoom_Info");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("RoomMediator", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("RoomMediator");
+            SSWYUIMask.Instance.Prog_Lock("RoomMediator", 99);
+            SSWYUILoading.Instance.Prog_Show("RoomMediator");
             SendNotification("select game");
             TordaTia.Console.LogWarning("进到这来了：：：：：：：：：Commands.SELECT_GAME完事");
 
         }
         /// <summary>
-        /// Rebuilds gameroomListVriSuf from the game_list config rows. The dictionary is static, so
+        /// Rebuilds gameroomList from the game_list config rows. The dictionary is static, so
         /// every instance of this proxy sees the result.
         /// </summary>
         public void Prog_InitGameInfo()
         {
             List<string> roominfolist = RALREVANConfigManager.instance.Parse(RALREVANConfigManager.ConfigLib.game_list);
 
-            gameroomListVriSuf.Clear();
+            gameroomList.Clear();
             foreach (string data in roominfolist)
             {
                 // string.Trim returns a new string, so this line leaves data unchanged. Each field
@@ -372,9 +372,9 @@ namespace BririBex
                 }
                 // Only the first row for each game_type is kept. The fields assigned after the Add
                 // still reach the stored item, because the dictionary holds the same object.
-                if (!gameroomListVriSuf.ContainsKey(itemdata.game_type))
+                if (!gameroomList.ContainsKey(itemdata.game_type))
                 {
-                    gameroomListVriSuf.Add(itemdata.game_type, itemdata);
+                    gameroomList.Add(itemdata.game_type, itemdata);
                 }
                 itemdata.gameswitch_grade_limit = txtdata[11].Trim();
                 itemdata.gameswitch_vipgrade_limit = txtdata[12].Trim();
@@ -383,14 +383,14 @@ namespace BririBex
             }
         }
         /// <summary>
-        /// Rebuilds roomconfiglistVriSuf from the roomtype_list config rows. The key is gameid
+        /// Rebuilds roomconfiglist from the roomtype_list config rows. The key is gameid
         /// followed by csv_name. Only the first row for each key is kept.
         /// </summary>
         public void Prog_InitRoomConfig()
         {
             List<string> roominfolist = RALREVANConfigManager.instance.Parse(RALREVANConfigManager.ConfigLib.roomtype_list);
 
-            roomconfiglistVriSuf.Clear();
+            roomconfiglist.Clear();
             foreach (string data in roominfolist)
             {
                 data.Trim('\r');
@@ -406,25 +406,25 @@ namespace BririBex
                 itemdata.game_ticp = txtdata[7].Trim();
                 itemdata.game_titel = txtdata[8].Trim();
                 itemdata.game_BK = txtdata[9].Trim();
-                if (!roomconfiglistVriSuf.ContainsKey(itemdata.gameid + itemdata.csv_name))
+                if (!roomconfiglist.ContainsKey(itemdata.gameid + itemdata.csv_name))
                 {
-                    roomconfiglistVriSuf.Add(itemdata.gameid + itemdata.csv_name, itemdata);
+                    roomconfiglist.Add(itemdata.gameid + itemdata.csv_name, itemdata);
                 }
             }
         }
         /// <summary>
-        /// Record lists are cached per game id in the static friendgamerecoVriSuf. A cached id only
+        /// Record lists are cached per game id in the static friendgamereco. A cached id only
         /// refreshes the view, with no server request, so the data loaded the first time is reused
         /// for the rest of the session.
         /// </summary>
         public void Prog_SendFriendGameReco(string gameid)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("RoomMediator", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("RoomMediator");
-            if (friendgamerecoVriSuf != null && friendgamerecoVriSuf.ContainsKey(gameid))
+            SSWYUIMask.Instance.Prog_Lock("RoomMediator", 99);
+            SSWYUILoading.Instance.Prog_Show("RoomMediator");
+            if (friendgamereco != null && friendgamereco.ContainsKey(gameid))
             {
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("RoomMediator");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("RoomMediator");
+                SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
+                SSWYUILoading.Instance.Prog_Hide("RoomMediator");
                 SendNotification("FriendLobbyMediatorCreatFriendRecordLits");
                 return;
             }
@@ -438,12 +438,12 @@ namespace BririBex
         /// </summary>
         public void Prog_SenFriendGameRecoInit(string gameid)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("RoomMediator", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("RoomMediator");
-            if (friendgamerecoVriSuf != null && friendgamerecoVriSuf.ContainsKey(gameid))
+            SSWYUIMask.Instance.Prog_Lock("RoomMediator", 99);
+            SSWYUILoading.Instance.Prog_Show("RoomMediator");
+            if (friendgamereco != null && friendgamereco.ContainsKey(gameid))
             {
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("RoomMediator");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("RoomMediator");
+                SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
+                SSWYUILoading.Instance.Prog_Hide("RoomMediator");
                 SendNotification("FriendLobbyMediatorInitFriendRecord");
                 return;
             }
@@ -453,8 +453,8 @@ namespace BririBex
         }
         public void Prog_GetInitFriendGameRecoCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RoomMediator");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("RoomMediator");
+            SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
+            SSWYUILoading.Instance.Prog_Hide("RoomMediator");
             if (re_result == '0')
             {
                 return;
@@ -463,35 +463,35 @@ namespace BririBex
             {
                 // A successful reply carries the game id in msg. It becomes the current id and the
                 // cache key.
-                currtablegameidVriSuf = msg;
-                if (!friendgamerecoVriSuf.ContainsKey(currtablegameidVriSuf))
+                currtablegameid = msg;
+                if (!friendgamereco.ContainsKey(currtablegameid))
                 {
-                    friendgamerecoVriSuf.Add(msg, FriendTable.GetFriendGameReco(currtablegameidVriSuf));
+                    friendgamereco.Add(msg, FriendTable.GetFriendGameReco(currtablegameid));
                 }
                 SendNotification("FriendLobbyMediatorInitFriendRecord");
             }
         }
         public void Prog_GetFriendGameRecoCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RoomMediator");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("RoomMediator");
+            SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
+            SSWYUILoading.Instance.Prog_Hide("RoomMediator");
             if (re_result == '0')
             {
                 // On failure, the records for the game id already current are cached and shown.
                 // This path does not return early the way the init callback does.
-                if (!friendgamerecoVriSuf.ContainsKey(currtablegameidVriSuf))
+                if (!friendgamereco.ContainsKey(currtablegameid))
                 {
-                    friendgamerecoVriSuf.Add(currtablegameidVriSuf, FriendTable.GetFriendGameReco(currtablegameidVriSuf));
+                    friendgamereco.Add(currtablegameid, FriendTable.GetFriendGameReco(currtablegameid));
                 }
                 SendNotification("FriendLobbyMediatorCreatFriendRecordLits");
 
             }
             else
             {
-                currtablegameidVriSuf = msg;
-                if (!friendgamerecoVriSuf.ContainsKey(currtablegameidVriSuf))
+                currtablegameid = msg;
+                if (!friendgamereco.ContainsKey(currtablegameid))
                 {
-                    friendgamerecoVriSuf.Add(msg, FriendTable.GetFriendGameReco(currtablegameidVriSuf));
+                    friendgamereco.Add(msg, FriendTable.GetFriendGameReco(currtablegameid));
                 }
                 SendNotification("FriendLobbyMediatorCreatFriendRecordLits");
 
@@ -598,7 +598,7 @@ namespace BririBex
 
         void CancerAuth()
         {
-            IschatAuthVriSuf = false;
+            IschatAuth = false;
             CheckCanEnterLobby();
         }
 
@@ -612,7 +612,7 @@ namespace BririBex
             if (Main.instance.scene == null && 
                 !Main.instance.IsLoadIngGameResouse)
             {
-                if(!RALREVANHallSceneManager.InstanceVriSuf.IsSceneLoadFinish)
+                if(!RALREVANHallSceneManager.Instance.IsSceneLoadFinish)
                 {
                     GameFacade.Instance.SendNotification("deal lobby messagebox", null);  //清除大厅的弹窗
                     GameFacade.Instance.SendNotification("enter lobby", "login hall");
@@ -628,7 +628,7 @@ namespace BririBex
         {
             // Set before the SDK call so that other code can tell an authorisation is in progress.
             // CancerAuth clears it when the player declines.
-            IschatAuthVriSuf = true;
+            IschatAuth = true;
        
 
             switch (sdk)
@@ -670,7 +670,7 @@ namespace BririBex
         {
             RALREVANPlayerPController controller = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // The key is built per user id, so each account keeps its own last authorisation time.
-            string idname = "GetWxAuth_PreDate" + controller.MyInfo.UserIDVriSuf;
+            string idname = "GetWxAuth_PreDate" + controller.MyInfo.UserID;
             PlayerPrefs.SetString(idname, DateTime.Now.ToString());
             PlayerPrefs.Save();
         }
@@ -719,9 +719,9 @@ namespace BririBex
            
             // The mask and loading screen are keyed to CONNECTFRIENDTABLE, so the code that
             // handles the connection result has to unlock using that same key.
-            bPersistentConnectionVriSuf = false;
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(CONNECTFRIENDTABLE, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(CONNECTFRIENDTABLE);
+            bPersistentConnection = false;
+            SSWYUIMask.Instance.Prog_Lock(CONNECTFRIENDTABLE, 99);
+            SSWYUILoading.Instance.Prog_Show(CONNECTFRIENDTABLE);
         }
         public void Prog_LogoutFriendRoomHall()
         {
@@ -741,7 +741,7 @@ namespace BririBex
         public void Prog_CreatFriendTable()
         {
             string sErrorInfo = string.Empty;
-            switch (ftablesvrinfoVriSuf.iPlatform)
+            switch (ftablesvrinfo.iPlatform)
             {
                 case 0:
                     sErrorInfo = RALREVANTextManager.Instance.GetByID("1302203");
@@ -756,7 +756,7 @@ namespace BririBex
                     sErrorInfo = RALREVANTextManager.Instance.GetByID("13022050");
                     break;
             }
-            if (ftablesvrinfoVriSuf.iClubID > 0)
+            if (ftablesvrinfo.iClubID > 0)
             {
                 RALREVANFriendClubPController controller = Facade.RetrieveProxy("FriendClubProxy") as RALREVANFriendClubPController;  //包间聊天平台  
                 FrdClubObj frdClub = controller.GetCurSlectClub();
@@ -764,7 +764,7 @@ namespace BririBex
             }
             else
             {
-                ChangeChatPlatform(ftablesvrinfoVriSuf.iPlatform, "createfrdroom", sErrorInfo);
+                ChangeChatPlatform(ftablesvrinfo.iPlatform, "createfrdroom", sErrorInfo);
             }
         }
         /// <summary>
@@ -773,29 +773,29 @@ namespace BririBex
         /// </summary>
         public void CreateFriendTableContinue()
         {
-            ElteNo.GameHall.XDataMessage.InitGameID(ftablesvrinfoVriSuf.game_id);
+            ElteNo.GameHall.XDataMessage.InitGameID(ftablesvrinfo.game_id);
 
             SendNotification("startupdategameassets", new UpdateAssetsInfo(Prog_UpdateFinish));
 
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("RoomMediator", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("RoomMediator");
+            SSWYUIMask.Instance.Prog_Lock("RoomMediator", 99);
+            SSWYUILoading.Instance.Prog_Show("RoomMediator");
         }
         private void Prog_UpdateFinish()
         {
-            int iret = FriendTable.CreateFriendRoom(ftablesvrinfoVriSuf.server_id, ftablesvrinfoVriSuf.part_select, ftablesvrinfoVriSuf.di_select, ftablesvrinfoVriSuf.costway_select, ftablesvrinfoVriSuf.playway_select, ftablesvrinfoVriSuf.disable_daoju, ftablesvrinfoVriSuf.isReqMobile,ftablesvrinfoVriSuf.isRegGps, ftablesvrinfoVriSuf.iClubID);
+            int iret = FriendTable.CreateFriendRoom(ftablesvrinfo.server_id, ftablesvrinfo.part_select, ftablesvrinfo.di_select, ftablesvrinfo.costway_select, ftablesvrinfo.playway_select, ftablesvrinfo.disable_daoju, ftablesvrinfo.isReqMobile,ftablesvrinfo.isRegGps, ftablesvrinfo.iClubID);
             // Any positive result releases the mask here. Result 0 keeps it locked while the game
             // starts. Results not listed below, such as 4 or values over 9, show no message.
             if (iret > 0)
             {
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("RoomMediator");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("RoomMediator");
+                SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
+                SSWYUILoading.Instance.Prog_Hide("RoomMediator");
             }
             switch (iret)
             {
                 case 0:
                     SendNotification("FriendLobbyMediatorFriendTableSvrInfo");
                     TordaTia.RALREVANGamePController game = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-                    game.Prog_InitGame(ftablesvrinfoVriSuf.game_id, ElteNo.SurpportServers.Core.Order.EnterGameModeFriendTable);
+                    game.Prog_InitGame(ftablesvrinfo.game_id, ElteNo.SurpportServers.Core.Order.EnterGameModeFriendTable);
                     break;
                 case 1:
                     SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("260008"), Prog_CreatFriendRoomCallBack));
@@ -826,8 +826,8 @@ namespace BririBex
         void Prog_CreatFriendRoomCallBack()
         {
             SendNotification("FriendLobbyMediatorFriendTableSvrInfo");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RoomMediator");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("RoomMediator");
+            SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
+            SSWYUILoading.Instance.Prog_Hide("RoomMediator");
         }
   
         public void Prog_JoinInFriendTable(string room_num)
@@ -839,13 +839,13 @@ namespace BririBex
             // The room id is stored so that Prog_JoinUpdateFinish can read it after the asset
             // update. It is cleared there whatever the result.
             Prog_FriendTableRoomId = room_num;
-            ftablesvrinfoVriSuf.game_id = ElteNo.CBase.FriendTable.GetFriendGameId(room_num);
-            XDataMessage.InitGameID(ftablesvrinfoVriSuf.game_id);
+            ftablesvrinfo.game_id = ElteNo.CBase.FriendTable.GetFriendGameId(room_num);
+            XDataMessage.InitGameID(ftablesvrinfo.game_id);
 
             SendNotification("startupdategameassets", new UpdateAssetsInfo(Prog_JoinUpdateFinish));
 
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("RoomMediator", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("RoomMediator");
+            SSWYUIMask.Instance.Prog_Lock("RoomMediator", 99);
+            SSWYUILoading.Instance.Prog_Show("RoomMediator");
         }
         private void Prog_JoinUpdateFinish()
         {
@@ -862,7 +862,7 @@ namespace BririBex
             {
                 case 0:
                     TordaTia.RALREVANGamePController gameController = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-                    gameController.Prog_InitGame(ftablesvrinfoVriSuf.game_id, ElteNo.SurpportServers.Core.Order.EnterGameModeFriendTable);
+                    gameController.Prog_InitGame(ftablesvrinfo.game_id, ElteNo.SurpportServers.Core.Order.EnterGameModeFriendTable);
                     Main.updateEvent -= Prog_WaitJoinedRoomGame;
                     Main.updateEvent += Prog_WaitJoinedRoomGame;
                     break;
@@ -886,26 +886,26 @@ namespace BririBex
                 return;
             Main.updateEvent -= Prog_WaitJoinedRoomGame;
             string gameid = FriendTable.GetFriendGameId(joinedRoomNum);
-            if (gameid == ftablesvrinfoVriSuf.game_id)
+            if (gameid == ftablesvrinfo.game_id)
                 return;
             // the rest of the room's login (On_LoginOk) waits in the queue until that game's assets are checked
             ClientMessageEvent.InitComplete = false;
-            ftablesvrinfoVriSuf.game_id = gameid;
+            ftablesvrinfo.game_id = gameid;
             XDataMessage.InitGameID(gameid);
             SendNotification("startupdategameassets", new UpdateAssetsInfo(Prog_JoinedRoomGameUpdateFinish));
         }
         private void Prog_JoinedRoomGameUpdateFinish()
         {
             TordaTia.RALREVANGamePController gameController = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-            gameController.Prog_InitGame(ftablesvrinfoVriSuf.game_id, ElteNo.SurpportServers.Core.Order.EnterGameModeFriendTable);
+            gameController.Prog_InitGame(ftablesvrinfo.game_id, ElteNo.SurpportServers.Core.Order.EnterGameModeFriendTable);
         }
         void Prog_JoinInFriendCallBack()
         {
             // The mask is made fully opaque before returning to the lobby, then unlocked.
-            SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(255);
+            SSWYUIMask.Instance.Prog_SetMaskAlpha(255);
             SendNotification("enter lobby");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RoomMediator");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("RoomMediator");
+            SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
+            SSWYUILoading.Instance.Prog_Hide("RoomMediator");
         }
 	}
 }

@@ -19,12 +19,12 @@ namespace BririBex
         #region Event
         public delegate void RoomTypeSelectEvent();
 
-        private RoomTypeSelectEvent _roomtypeselectEvtVriSuf;
-        public event RoomTypeSelectEvent roomtypeselectVriSuf
+        private RoomTypeSelectEvent _roomtypeselectEvt;
+        public event RoomTypeSelectEvent roomtypeselect
         {
             add
             {
-                RoomTypeSelectEvent roomtypeselectLocal = this._roomtypeselectEvtVriSuf;
+                RoomTypeSelectEvent roomtypeselectLocal = this._roomtypeselectEvt;
                 RoomTypeSelectEvent roomtypeselect2;
                 // Lock-free subscribe. Combine with the snapshot and publish it only if the field
                 // still holds that snapshot; if another thread changed the field in between, retry
@@ -33,7 +33,7 @@ namespace BririBex
                 {
                     roomtypeselect2 = roomtypeselectLocal;
                     roomtypeselectLocal = System.Threading.Interlocked.CompareExchange<RoomTypeSelectEvent>(
-                        ref this._roomtypeselectEvtVriSuf, 
+                        ref this._roomtypeselectEvt, 
                         (RoomTypeSelectEvent)System.Delegate.Combine(roomtypeselect2, value), 
                         roomtypeselectLocal
                     );
@@ -41,7 +41,7 @@ namespace BririBex
             }
             remove
             {
-                RoomTypeSelectEvent roomtypeselectLocal = this._roomtypeselectEvtVriSuf;
+                RoomTypeSelectEvent roomtypeselectLocal = this._roomtypeselectEvt;
                 RoomTypeSelectEvent roomtypeselect2;
                 // Same retry loop as add, using Delegate.Remove. Removing a handler that was never
                 // added leaves the list unchanged.
@@ -49,7 +49,7 @@ namespace BririBex
                 {
                     roomtypeselect2 = roomtypeselectLocal;
                     roomtypeselectLocal = System.Threading.Interlocked.CompareExchange<RoomTypeSelectEvent>(
-                        ref this._roomtypeselectEvtVriSuf, 
+                        ref this._roomtypeselectEvt, 
                         (RoomTypeSelectEvent)System.Delegate.Remove(roomtypeselect2, value), 
                         roomtypeselectLocal
                     );
@@ -64,13 +64,13 @@ namespace BririBex
         /// </summary>
         public delegate void EnterRoomEvent(string roomid, string gameid, string match_signup);
 
-        private EnterRoomEvent _enterroomEvtVriSuf;
+        private EnterRoomEvent _enterroomEvt;
 
-        public event EnterRoomEvent enterroomVriSuf
+        public event EnterRoomEvent enterroom
         {
             add
             {
-                EnterRoomEvent enterroomLocal = this._enterroomEvtVriSuf;
+                EnterRoomEvent enterroomLocal = this._enterroomEvt;
                 // Same compare-and-swap retry as the room type event, so concurrent subscriptions
                 // are not lost.
                 EnterRoomEvent enterroom2;
@@ -78,7 +78,7 @@ namespace BririBex
                 {
                     enterroom2 = enterroomLocal;
                     enterroomLocal = System.Threading.Interlocked.CompareExchange<EnterRoomEvent>(
-                        ref this._enterroomEvtVriSuf, 
+                        ref this._enterroomEvt, 
                         (EnterRoomEvent)System.Delegate.Combine(enterroom2, value), 
                         enterroomLocal
                     );
@@ -86,13 +86,13 @@ namespace BririBex
             }
             remove
             {
-                EnterRoomEvent enterroomLocal = this._enterroomEvtVriSuf;
+                EnterRoomEvent enterroomLocal = this._enterroomEvt;
                 EnterRoomEvent enterroom2;
                 do
                 {
                     enterroom2 = enterroomLocal;
                     enterroomLocal = System.Threading.Interlocked.CompareExchange<EnterRoomEvent>(
-                        ref this._enterroomEvtVriSuf, 
+                        ref this._enterroomEvt, 
                         (EnterRoomEvent)System.Delegate.Remove(enterroom2, value), 
                         enterroomLocal
                     );
@@ -101,19 +101,19 @@ namespace BririBex
         }
 
         public delegate void BackOffMainPanelEvent();
-        private BackOffMainPanelEvent _backoffmainpanelEvtVriSuf;
-        public event BackOffMainPanelEvent backoffmainpanelVriSuf
+        private BackOffMainPanelEvent _backoffmainpanelEvt;
+        public event BackOffMainPanelEvent backoffmainpanel
         {
             add
             {
-                BackOffMainPanelEvent backoffmainpanelLocal = this._backoffmainpanelEvtVriSuf;
+                BackOffMainPanelEvent backoffmainpanelLocal = this._backoffmainpanelEvt;
                 BackOffMainPanelEvent backoffmainpanel2;
                 // Same compare-and-swap retry pattern as the other events.
                 do
                 {
                     backoffmainpanel2 = backoffmainpanelLocal;
                     backoffmainpanelLocal = System.Threading.Interlocked.CompareExchange<BackOffMainPanelEvent>(
-                        ref this._backoffmainpanelEvtVriSuf, 
+                        ref this._backoffmainpanelEvt, 
                         (BackOffMainPanelEvent)System.Delegate.Combine(backoffmainpanel2, value),
                         backoffmainpanelLocal
                     );
@@ -121,14 +121,14 @@ namespace BririBex
             }
             remove
             {
-                BackOffMainPanelEvent backoffmainpanelLocal = this._backoffmainpanelEvtVriSuf;
+                BackOffMainPanelEvent backoffmainpanelLocal = this._backoffmainpanelEvt;
                 BackOffMainPanelEvent backoffmainpanel2;
                 do
                 {
                     backoffmainpanel2 = backoffmainpanelLocal;
                     backoffmainpanelLocal = System.Threading.Interlocked.CompareExchange<BackOffMainPanelEvent>
                     (
-                        ref this._backoffmainpanelEvtVriSuf,
+                        ref this._backoffmainpanelEvt,
                         (BackOffMainPanelEvent)System.Delegate.Remove(backoffmainpanel2, value), 
                         backoffmainpanelLocal
                     );
@@ -137,19 +137,19 @@ namespace BririBex
         }
 
         public delegate void ShowRegistrationPanelEvent(GameObject go);
-        private ShowRegistrationPanelEvent _showregistrationPanelEvtVriSuf;
-        public event ShowRegistrationPanelEvent showregistrationPanelVriSuf
+        private ShowRegistrationPanelEvent _showregistrationPanelEvt;
+        public event ShowRegistrationPanelEvent showregistrationPanel
         {
             add
             {
-                ShowRegistrationPanelEvent showregistrationPanelLocal = this._showregistrationPanelEvtVriSuf;
+                ShowRegistrationPanelEvent showregistrationPanelLocal = this._showregistrationPanelEvt;
                 ShowRegistrationPanelEvent showregistrationPanel2;
                 // Same compare-and-swap retry pattern as the other events.
                 do
                 {
                     showregistrationPanel2 = showregistrationPanelLocal;
                     showregistrationPanelLocal = System.Threading.Interlocked.CompareExchange<ShowRegistrationPanelEvent>(
-                        ref this._showregistrationPanelEvtVriSuf, 
+                        ref this._showregistrationPanelEvt, 
                         (ShowRegistrationPanelEvent)System.Delegate.Combine(showregistrationPanel2, value), 
                         showregistrationPanelLocal
                     );
@@ -158,13 +158,13 @@ namespace BririBex
             }
             remove 
             {
-                ShowRegistrationPanelEvent showregistrationPanelLocal = this._showregistrationPanelEvtVriSuf;
+                ShowRegistrationPanelEvent showregistrationPanelLocal = this._showregistrationPanelEvt;
                 ShowRegistrationPanelEvent showregistrationPanel2;
                 do
                 {
                     showregistrationPanel2 = showregistrationPanelLocal;
                     showregistrationPanelLocal = System.Threading.Interlocked.CompareExchange<ShowRegistrationPanelEvent>(
-                        ref this._showregistrationPanelEvtVriSuf, 
+                        ref this._showregistrationPanelEvt, 
                         (ShowRegistrationPanelEvent)System.Delegate.Remove(showregistrationPanel2, value), 
                         showregistrationPanelLocal
                     );
@@ -175,121 +175,121 @@ namespace BririBex
         #endregion
 
         #region Action
-        public Action _testVriSuf;
+        public Action _test;
 
         /// <summary>
         /// 俱乐部按钮触发事件
         /// </summary>
-        public Action openClubVriSuf;
+        public Action openClub;
 
         #endregion
 
         #region UI components
-        private Transform RoomPanelVriSuf;		//房间界面
-		private Transform GamePanelVriSuf;		//游戏选择界面
-		private Transform MainPanelVriSuf;		//场所选择界面
-		private Transform NormalPanelVriSuf;	//房间选择界面
-		private Transform WheelPanelVriSuf;     //赛事界面
-		private Transform GameUpdateCloseBtnVriSuf;			//游戏更新面板关闭按钮
-		private Transform GameUpdateDownBtnVriSuf;			//游戏更新面板下载按钮
-		private Transform FriendBtnVriSuf;					//好友房按钮
-		private Transform MainPanel_SliderVriSuf;	//基层界面左侧栏
-		private Transform GamePanel_SliderVriSuf;	//一层界面左侧栏
-		private Transform MainPanel_BackOffVriSuf;	//基层界面返回按钮
-		private Transform SecondPanel_SliderVriSuf;	//二层界面左侧栏
-		private Transform SecondPanel_UiTableVriSuf;//房间列表触控列表
-		private Transform SecondPanel_UiTable1VriSuf;//记牌器房间列表触控列表
-		private Transform SecondPanel_BackOffVriSuf;//二层界面返回按钮
-		private Transform Wheel_SliderVriSuf;		//三层界面左侧栏
-		private Transform Wheel_UiTableVriSuf;      //房间列表触控列表
-		private Transform Wheel_BackOffVriSuf;		//赛事界面返回按钮
-		private Transform Wheel_RulesVriSuf;		//规则显示与关闭按钮
-		private Transform Wheel_RulesCloseVriSuf;	//规则显关闭按钮
-		private Transform Wheel_bk2VriSuf;			//麻将规则载体
-        private Transform GameScrollVriSuf;         //游戏选择面板
-        private Transform MainScrollVriSuf;         //场所选择面板
-        private Transform WheelScrollVriSuf;        //房间选择触控
-        private Transform NormalScrollVriSuf;       //赛事面板拖动空间
-        private Transform GamePanel_titelVriSuf;    //游戏题标
-        private Transform MainPanel_titelVriSuf;    //场所题标
-        private Transform NormalPanel_titelVriSuf;  //房间题标
-        private Transform WheelPanel_titelVriSuf;   //赛事题标
-        private Transform RulesPanelCloseVriSuf;    //规则关闭按钮
+        private Transform RoomPanel;		//房间界面
+		private Transform GamePanel;		//游戏选择界面
+		private Transform MainPanel;		//场所选择界面
+		private Transform NormalPanel;	//房间选择界面
+		private Transform WheelPanel;     //赛事界面
+		private Transform GameUpdateCloseBtn;			//游戏更新面板关闭按钮
+		private Transform GameUpdateDownBtn;			//游戏更新面板下载按钮
+		private Transform FriendBtn;					//好友房按钮
+		private Transform MainPanel_Slider;	//基层界面左侧栏
+		private Transform GamePanel_Slider;	//一层界面左侧栏
+		private Transform MainPanel_BackOff;	//基层界面返回按钮
+		private Transform SecondPanel_Slider;	//二层界面左侧栏
+		private Transform SecondPanel_UiTable;//房间列表触控列表
+		private Transform SecondPanel_UiTable1;//记牌器房间列表触控列表
+		private Transform SecondPanel_BackOff;//二层界面返回按钮
+		private Transform Wheel_Slider;		//三层界面左侧栏
+		private Transform Wheel_UiTable;      //房间列表触控列表
+		private Transform Wheel_BackOff;		//赛事界面返回按钮
+		private Transform Wheel_Rules;		//规则显示与关闭按钮
+		private Transform Wheel_RulesClose;	//规则显关闭按钮
+		private Transform Wheel_bk2;			//麻将规则载体
+        private Transform GameScroll;         //游戏选择面板
+        private Transform MainScroll;         //场所选择面板
+        private Transform WheelScroll;        //房间选择触控
+        private Transform NormalScroll;       //赛事面板拖动空间
+        private Transform GamePanel_titel;    //游戏题标
+        private Transform MainPanel_titel;    //场所题标
+        private Transform NormalPanel_titel;  //房间题标
+        private Transform WheelPanel_titel;   //赛事题标
+        private Transform RulesPanelClose;    //规则关闭按钮
 
-        private Transform RedDiamondVriSuf;
+        private Transform RedDiamond;
         #endregion
 
         /// <summary>
         /// Maps a panel key ("GamePanel", "MainPanel", "NormalPanel", "WheelPanel") to its root.
         /// Prog_SetPanelShow activates exactly one of these and deactivates the rest.
         /// </summary>
-        public Dictionary<string, Transform> _panelVriSuf;
+        public Dictionary<string, Transform> _panel;
 		
-		private List<Transform> _roomtypelistVriSuf;		//场所按钮列表
-		private List<GameObject> _normalroomlistVriSuf;		//房间按钮列表
-		private List<GameObject> _friendrecordlistVriSuf;	//房间列表
-		private List<Transform> _wheelroomlistVriSuf;		//赛事按钮列表
+		private List<Transform> _roomtypelist;		//场所按钮列表
+		private List<GameObject> _normalroomlist;		//房间按钮列表
+		private List<GameObject> _friendrecordlist;	//房间列表
+		private List<Transform> _wheelroomlist;		//赛事按钮列表
 		/// <summary>
 		/// 房间列表3
 		/// </summary>
-		private List<GameObject> _normalthreeroomlistVriSuf;
+		private List<GameObject> _normalthreeroomlist;
 
-        private RALREVANPlayerPController _playerproxyVriSuf;
+        private RALREVANPlayerPController _playerproxy;
         #region UI Prefabs
-        private Transform GameTypePrefabVriSuf;						//游戏按钮预制
-		private Transform RoomPrefabVriSuf;							//房间按钮预制
-		private Transform NorItemprefabVriSuf;						//房间预制
-		private Transform WhellItemprefabVriSuf;					//赛事预制
+        private Transform GameTypePrefab;						//游戏按钮预制
+		private Transform RoomPrefab;							//房间按钮预制
+		private Transform NorItemprefab;						//房间预制
+		private Transform WhellItemprefab;					//赛事预制
         #endregion
 
 
-        public List<Transform> gamelistVriSuf;						//关闭游戏按钮列表
-		public List<GameRoomType> gameroomtypelistVriSuf;			//场所类型列表
-		public List<GameRoom> gameroomlistVriSuf;					//房间列表
-		public string room_typeVriSuf;							//场所ID
-		public string suite_countVriSuf;							//套桌ID
-		public string gameidVriSuf;								//游戏ID
-		private string gametypeVriSuf;                            //游戏类型
-		private string gamecsvVriSuf;								//游戏配置表
+        public List<Transform> gamelist;						//关闭游戏按钮列表
+		public List<GameRoomType> gameroomtypelist;			//场所类型列表
+		public List<GameRoom> gameroomlist;					//房间列表
+		public string room_type;							//场所ID
+		public string suite_count;							//套桌ID
+		public string gameid;								//游戏ID
+		private string gametype;                            //游戏类型
+		private string gamecsv;								//游戏配置表
 		
-		private Transform currgameitemVriSuf;						//当前游戏按钮
-		private Transform currroomVriSuf;							//当前场所按钮
-        private Transform currgameroomVriSuf;//当前房间按钮
+		private Transform currgameitem;						//当前游戏按钮
+		private Transform currroom;							//当前场所按钮
+        private Transform currgameroom;//当前房间按钮
 
-        private Transform blackforceVriSuf;		                    //游戏按钮遮罩
+        private Transform blackforce;		                    //游戏按钮遮罩
 
-        public Action<bool> showtask_and_ticketsVriSuf;
+        public Action<bool> showtask_and_tickets;
 
-        public Action openstoreVriSuf;
-        public Action creatfriendtableinfoVriSuf;
+        public Action openstore;
+        public Action creatfriendtableinfo;
         public Action openPollBall;
 
-        private float refroomtimerVriSuf;                             //房间列表刷新定时器
-		private List<string> friendcodeVriSuf;                    //好友房管理ID
+        private float refroomtimer;                             //房间列表刷新定时器
+		private List<string> friendcode;                    //好友房管理ID
 
-        private bool  isUpdateVriSuf;
+        private bool  isUpdate;
 
-        private int iShowPageVriSuf;
-        private GameObject btnShareAwardVriSuf;
+        private int iShowPage;
+        private GameObject btnShareAward;
         private RALREVANCreateRoomPController createRoomProxy;
         private GameId_Type myEnumB;
         private RALREVANConfigManager.ConfigLib myEnumA;
 
         public RALREVANRoomVController(SSWYUIAsset asset) : base(asset)
 		{
-			_roomtypelistVriSuf = new List<Transform>();
-			_normalroomlistVriSuf = new List<GameObject>();
-			_friendrecordlistVriSuf = new List<GameObject>();
-			_wheelroomlistVriSuf = new List<Transform>();
-            _normalthreeroomlistVriSuf = new List<GameObject>();
-            gamelistVriSuf = new List<Transform>();
+			_roomtypelist = new List<Transform>();
+			_normalroomlist = new List<GameObject>();
+			_friendrecordlist = new List<GameObject>();
+			_wheelroomlist = new List<Transform>();
+            _normalthreeroomlist = new List<GameObject>();
+            gamelist = new List<Transform>();
 
-            room_typeVriSuf = string.Empty;
-            suite_countVriSuf = string.Empty;
-            gameidVriSuf = string.Empty;
-            gametypeVriSuf = string.Empty;
-            gamecsvVriSuf = string.Empty;
-            friendcodeVriSuf = new List<string>();
+            room_type = string.Empty;
+            suite_count = string.Empty;
+            gameid = string.Empty;
+            gametype = string.Empty;
+            gamecsv = string.Empty;
+            friendcode = new List<string>();
         }
 
 		/// <summary>
@@ -301,138 +301,138 @@ namespace BririBex
 			base.Prog_InitView();
 
 			//初始化数据代理
-			_playerproxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+			_playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             createRoomProxy = GameFacade.Instance.RetrieveProxy(RALREVANCreateRoomPController.NAME) as RALREVANCreateRoomPController;
 
-			_roomtypelistVriSuf.Clear();
-			friendcodeVriSuf.Clear();
-            _normalthreeroomlistVriSuf.Clear();
+			_roomtypelist.Clear();
+			friendcode.Clear();
+            _normalthreeroomlist.Clear();
 
-			gameroomlistVriSuf = new List<GameRoom>();
-			_panelVriSuf = new Dictionary<string, Transform>();
-			gameroomtypelistVriSuf = new List<GameRoomType>();
+			gameroomlist = new List<GameRoom>();
+			_panel = new Dictionary<string, Transform>();
+			gameroomtypelist = new List<GameRoomType>();
 
             //界面集合
-            RoomPanelVriSuf = _view.transform;
-            GamePanelVriSuf = RoomPanelVriSuf.Find("RoomPanel/GamePage");
-            GameScrollVriSuf = GamePanelVriSuf.Find("SelectGameScroll");
+            RoomPanel = _view.transform;
+            GamePanel = RoomPanel.Find("RoomPanel/GamePage");
+            GameScroll = GamePanel.Find("SelectGameScroll");
 
-            _panelVriSuf.Add("GamePanel", GamePanelVriSuf);
-            MainPanelVriSuf = RoomPanelVriSuf.Find("RoomPanel/MainPage");
-            _panelVriSuf.Add("MainPanel", MainPanelVriSuf);
-            MainScrollVriSuf = MainPanelVriSuf.Find("SelectRoomScroll");
-            NormalPanelVriSuf = RoomPanelVriSuf.Find("RoomPanel/NormalPage");
-            _panelVriSuf.Add("NormalPanel", NormalPanelVriSuf);
-            NormalScrollVriSuf = NormalPanelVriSuf.Find("SelectRoomScroll");
-            WheelPanelVriSuf = RoomPanelVriSuf.Find("RoomPanel/WheelPage"); //界面
+            _panel.Add("GamePanel", GamePanel);
+            MainPanel = RoomPanel.Find("RoomPanel/MainPage");
+            _panel.Add("MainPanel", MainPanel);
+            MainScroll = MainPanel.Find("SelectRoomScroll");
+            NormalPanel = RoomPanel.Find("RoomPanel/NormalPage");
+            _panel.Add("NormalPanel", NormalPanel);
+            NormalScroll = NormalPanel.Find("SelectRoomScroll");
+            WheelPanel = RoomPanel.Find("RoomPanel/WheelPage"); //界面
 
             // The registration panel starts hidden; it is shown only through the
             // showregistrationPanel event.
-            WheelPanelVriSuf.transform.Find("RegistrationPanel").gameObject.SetActive(false);
+            WheelPanel.transform.Find("RegistrationPanel").gameObject.SetActive(false);
 
-            _panelVriSuf.Add("WheelPanel", WheelPanelVriSuf);
-            WheelScrollVriSuf = WheelPanelVriSuf.Find("SelectRoomScroll");
+            _panel.Add("WheelPanel", WheelPanel);
+            WheelScroll = WheelPanel.Find("SelectRoomScroll");
             //按钮
-            blackforceVriSuf = GamePanelVriSuf.Find("forcebk");
-			GamePanel_SliderVriSuf = GamePanelVriSuf.Find("Slider");
-			GameUpdateCloseBtnVriSuf = GamePanelVriSuf.Find("Updatetips/Close");
-            RedDiamondVriSuf = RoomPanelVriSuf.Find("RoomPanel/FriendPage/Red_Diamond");
+            blackforce = GamePanel.Find("forcebk");
+			GamePanel_Slider = GamePanel.Find("Slider");
+			GameUpdateCloseBtn = GamePanel.Find("Updatetips/Close");
+            RedDiamond = RoomPanel.Find("RoomPanel/FriendPage/Red_Diamond");
 
-            EffectButtonEvent.Get(GameUpdateCloseBtnVriSuf.gameObject).SetTarget(GameUpdateCloseBtnVriSuf.gameObject);
-            EffectButtonEvent.Get(GameUpdateCloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_CloseUpdatePanel);
-            EffectButtonEvent.Get(GameUpdateCloseBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(GameUpdateCloseBtn.gameObject).SetTarget(GameUpdateCloseBtn.gameObject);
+            EffectButtonEvent.Get(GameUpdateCloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_CloseUpdatePanel);
+            EffectButtonEvent.Get(GameUpdateCloseBtn.gameObject).IsPressTruePlaySound = false;
 
-            GameUpdateDownBtnVriSuf = GamePanelVriSuf.Find("Updatetips/DownLoadBtn");
-            EffectButtonEvent.Get(GameUpdateDownBtnVriSuf.gameObject).SetTarget(GameUpdateDownBtnVriSuf.gameObject);
-            EffectButtonEvent.Get(GameUpdateDownBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_DownLoadStart);
+            GameUpdateDownBtn = GamePanel.Find("Updatetips/DownLoadBtn");
+            EffectButtonEvent.Get(GameUpdateDownBtn.gameObject).SetTarget(GameUpdateDownBtn.gameObject);
+            EffectButtonEvent.Get(GameUpdateDownBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_DownLoadStart);
 
-            FriendBtnVriSuf = RoomPanelVriSuf.Find("RoomPanel/Friend");
-            EffectButtonEvent.Get(FriendBtnVriSuf.gameObject).SetTarget(FriendBtnVriSuf.gameObject, FriendBtnVriSuf.gameObject, ButtonEvent.Trigger.OnClick);
-            EffectButtonEvent.Get(FriendBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowFriendPanel);
-            EffectButtonEvent.Get(FriendBtnVriSuf.gameObject).ToggleHuXiEffect(false);
+            FriendBtn = RoomPanel.Find("RoomPanel/Friend");
+            EffectButtonEvent.Get(FriendBtn.gameObject).SetTarget(FriendBtn.gameObject, FriendBtn.gameObject, ButtonEvent.Trigger.OnClick);
+            EffectButtonEvent.Get(FriendBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowFriendPanel);
+            EffectButtonEvent.Get(FriendBtn.gameObject).ToggleHuXiEffect(false);
 
             string friend_code = RALREVANTextManager.Instance.GetByID("260036");
             // Text 260036 works as a switch: the value "0" hides the friend room button, and any
             // other value shows it.
-            FriendBtnVriSuf.gameObject.SetActive(((!friend_code.Equals("0")) ? true : false));
+            FriendBtn.gameObject.SetActive(((!friend_code.Equals("0")) ? true : false));
 
-            MainPanel_SliderVriSuf = MainPanelVriSuf.Find("Slider");
-            MainPanel_BackOffVriSuf = MainPanelVriSuf.Find("BackOff");
-            EffectButtonEvent.Get(MainPanel_BackOffVriSuf.gameObject).SetTarget(MainPanel_BackOffVriSuf.gameObject);
-            EffectButtonEvent.Get(MainPanel_BackOffVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOffGameListPanel);
-            EffectButtonEvent.Get(MainPanel_BackOffVriSuf.gameObject).IsPressTruePlaySound = false;
+            MainPanel_Slider = MainPanel.Find("Slider");
+            MainPanel_BackOff = MainPanel.Find("BackOff");
+            EffectButtonEvent.Get(MainPanel_BackOff.gameObject).SetTarget(MainPanel_BackOff.gameObject);
+            EffectButtonEvent.Get(MainPanel_BackOff.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOffGameListPanel);
+            EffectButtonEvent.Get(MainPanel_BackOff.gameObject).IsPressTruePlaySound = false;
 
-            SecondPanel_SliderVriSuf = NormalPanelVriSuf.Find("Slider");
-            SecondPanel_BackOffVriSuf = NormalPanelVriSuf.Find("BackOff");
-            EffectButtonEvent.Get(SecondPanel_BackOffVriSuf.gameObject).SetTarget(SecondPanel_BackOffVriSuf.gameObject);
-            EffectButtonEvent.Get(SecondPanel_BackOffVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOffMainPanel);
-            EffectButtonEvent.Get(SecondPanel_BackOffVriSuf.gameObject).IsPressTruePlaySound = false;
-            SecondPanel_UiTableVriSuf = NormalPanelVriSuf.Find("SelectRoomScroll/UiGrid");
-            SecondPanel_UiTable1VriSuf = NormalPanelVriSuf.Find("SelectRoomScroll1/UiGrid");
-            NorItemprefabVriSuf = NormalPanelVriSuf.Find("0");
+            SecondPanel_Slider = NormalPanel.Find("Slider");
+            SecondPanel_BackOff = NormalPanel.Find("BackOff");
+            EffectButtonEvent.Get(SecondPanel_BackOff.gameObject).SetTarget(SecondPanel_BackOff.gameObject);
+            EffectButtonEvent.Get(SecondPanel_BackOff.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOffMainPanel);
+            EffectButtonEvent.Get(SecondPanel_BackOff.gameObject).IsPressTruePlaySound = false;
+            SecondPanel_UiTable = NormalPanel.Find("SelectRoomScroll/UiGrid");
+            SecondPanel_UiTable1 = NormalPanel.Find("SelectRoomScroll1/UiGrid");
+            NorItemprefab = NormalPanel.Find("0");
 
-            Wheel_SliderVriSuf = WheelPanelVriSuf.Find("Slider");
-            Wheel_BackOffVriSuf = WheelPanelVriSuf.Find("BackOff");
-            EffectButtonEvent.Get(Wheel_BackOffVriSuf.gameObject).SetTarget(Wheel_BackOffVriSuf.gameObject);
-            EffectButtonEvent.Get(Wheel_BackOffVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOffMainPanel);
-            EffectButtonEvent.Get(Wheel_BackOffVriSuf.gameObject).IsPressTruePlaySound = false;
+            Wheel_Slider = WheelPanel.Find("Slider");
+            Wheel_BackOff = WheelPanel.Find("BackOff");
+            EffectButtonEvent.Get(Wheel_BackOff.gameObject).SetTarget(Wheel_BackOff.gameObject);
+            EffectButtonEvent.Get(Wheel_BackOff.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOffMainPanel);
+            EffectButtonEvent.Get(Wheel_BackOff.gameObject).IsPressTruePlaySound = false;
 
-            Wheel_RulesVriSuf = WheelPanelVriSuf.Find("btn_rules");
-            Wheel_RulesCloseVriSuf = WheelPanelVriSuf.Find("center/Panel/CloseBtn");
-            EffectButtonEvent.Get(Wheel_RulesCloseVriSuf.gameObject).SetTarget(Wheel_RulesCloseVriSuf.gameObject);
-            EffectButtonEvent.Get(Wheel_RulesCloseVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_HideWheel_Rules);
-            EffectButtonEvent.Get(Wheel_RulesCloseVriSuf.gameObject).IsPressTruePlaySound = false;
+            Wheel_Rules = WheelPanel.Find("btn_rules");
+            Wheel_RulesClose = WheelPanel.Find("center/Panel/CloseBtn");
+            EffectButtonEvent.Get(Wheel_RulesClose.gameObject).SetTarget(Wheel_RulesClose.gameObject);
+            EffectButtonEvent.Get(Wheel_RulesClose.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_HideWheel_Rules);
+            EffectButtonEvent.Get(Wheel_RulesClose.gameObject).IsPressTruePlaySound = false;
 
-            Wheel_bk2VriSuf = WheelPanelVriSuf.Find("center/Panel/bk/bk2");
+            Wheel_bk2 = WheelPanel.Find("center/Panel/bk/bk2");
 
-            EffectButtonEvent.Get(Wheel_RulesVriSuf.gameObject).SetTarget(Wheel_RulesVriSuf.gameObject);
-            EffectButtonEvent.Get(Wheel_RulesVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowWheel_Rules);
+            EffectButtonEvent.Get(Wheel_Rules.gameObject).SetTarget(Wheel_Rules.gameObject);
+            EffectButtonEvent.Get(Wheel_Rules.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowWheel_Rules);
 
-            Wheel_UiTableVriSuf = WheelPanelVriSuf.Find("SelectRoomScroll/UiGrid");
+            Wheel_UiTable = WheelPanel.Find("SelectRoomScroll/UiGrid");
 
-            WheelPanelVriSuf.Find("center").gameObject.SetActive(false);
-            blackforceVriSuf.gameObject.SetActive(false);
-            WhellItemprefabVriSuf = WheelPanelVriSuf.Find("0");
+            WheelPanel.Find("center").gameObject.SetActive(false);
+            blackforce.gameObject.SetActive(false);
+            WhellItemprefab = WheelPanel.Find("0");
 
             #region 界面上方标题图片
-            GamePanel_titelVriSuf = GamePanelVriSuf.Find("titel");
-            MainPanel_titelVriSuf = MainPanelVriSuf.Find("titel");
-            NormalPanel_titelVriSuf = NormalPanelVriSuf.Find("titel");
-            WheelPanel_titelVriSuf = WheelPanelVriSuf.Find("titel");
-            GamePanel_titelVriSuf.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("打牌吧titel");
-            GamePanel_titelVriSuf.GetComponent<UITexture>().MakePixelPerfect();
+            GamePanel_titel = GamePanel.Find("titel");
+            MainPanel_titel = MainPanel.Find("titel");
+            NormalPanel_titel = NormalPanel.Find("titel");
+            WheelPanel_titel = WheelPanel.Find("titel");
+            GamePanel_titel.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("打牌吧titel");
+            GamePanel_titel.GetComponent<UITexture>().MakePixelPerfect();
             #endregion
 
             //场所事件
-            for (int i = 0; i < MainPanelVriSuf.Find("SelectRoomScroll/Table").childCount; i++)
+            for (int i = 0; i < MainPanel.Find("SelectRoomScroll/Table").childCount; i++)
 			{
-				Transform gameroomtype = MainPanelVriSuf.Find("SelectRoomScroll/Table/" + i.ToString());
+				Transform gameroomtype = MainPanel.Find("SelectRoomScroll/Table/" + i.ToString());
                 EffectButtonEvent.Get(gameroomtype.gameObject).SetTarget(gameroomtype.gameObject, gameroomtype.gameObject, ButtonEvent.Trigger.OnClick);
                 EffectButtonEvent.Get(gameroomtype.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_RoomTypeSelectBtnEvent);
                 EffectButtonEvent.Get(gameroomtype.gameObject).ToggleHuXiEffect(false);
-                _roomtypelistVriSuf.Add(gameroomtype);
+                _roomtypelist.Add(gameroomtype);
 			}
 			//游戏类型事件
-			EffectButtonEvent.SetButtonCallBack(GamePanelVriSuf.Find("xyx/other/close").gameObject, false, CLoseXyxMenu, false);
+			EffectButtonEvent.SetButtonCallBack(GamePanel.Find("xyx/other/close").gameObject, false, CLoseXyxMenu, false);
 
-            // gamelistVriSuf is filled in the same order this dictionary is enumerated.
+            // gamelist is filled in the same order this dictionary is enumerated.
             // Prog_InitGameTypeListUI indexes it by that order, so every entry must have
             // resParentPoint "nomal" or "xyx". An entry with any other value adds nothing and
             // shifts all later indices.
-            foreach (var gameobj in RALREVANRoomPController.gameroomListVriSuf)
+            foreach (var gameobj in RALREVANRoomPController.gameroomList)
             {
                 int gamepos = Convert.ToInt32(gameobj.Value.ui_pos);
                 if (gameobj.Value.resParentPoint == "nomal")
                 {
-                    Transform game = GamePanelVriSuf.Find("SelectGameScroll/Table/" + gamepos);
+                    Transform game = GamePanel.Find("SelectGameScroll/Table/" + gamepos);
                     game.gameObject.SetActive(false);
-                    gamelistVriSuf.Add(game);
+                    gamelist.Add(game);
                 }
                 else if (gameobj.Value.resParentPoint == "xyx")
                 {
-                    Transform game = GamePanelVriSuf.Find("xyx/" + gamepos);
+                    Transform game = GamePanel.Find("xyx/" + gamepos);
                     game.gameObject.SetActive(false);
-                    gamelistVriSuf.Add(game);
+                    gamelist.Add(game);
                 }
 
                 #region 游戏小喇叭
@@ -456,11 +456,11 @@ namespace BririBex
 			//赛事事件
 			for (int i = 0; i < 6; i++)
 			{
-				Transform room = WheelPanelVriSuf.Find("SelectRoomScroll/UiGrid/" + (i + 1));
+				Transform room = WheelPanel.Find("SelectRoomScroll/UiGrid/" + (i + 1));
                 EffectButtonEvent.Get(room.gameObject).SetTarget(room.gameObject, room.gameObject, ButtonEvent.Trigger.OnClick);
                 EffectButtonEvent.Get(room.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowRegistrationPanel);
                 EffectButtonEvent.Get(room.gameObject).ToggleHuXiEffect(false);
-                _wheelroomlistVriSuf.Add(room);
+                _wheelroomlist.Add(room);
 
 		    }
 		}
@@ -548,12 +548,12 @@ namespace BririBex
         /// <param name="go"></param>
 		private void Prog_BackOffMainPanel(GameObject go)
 		{
-			if(_backoffmainpanelEvtVriSuf!=null)
-				_backoffmainpanelEvtVriSuf();
+			if(_backoffmainpanelEvt!=null)
+				_backoffmainpanelEvt();
 
             // A game with a single room type skips the room-type page (see
             // Prog_InitRoomTypeListUI), so going back returns straight to the game list.
-            if (gameroomtypelistVriSuf.Count == 1)
+            if (gameroomtypelist.Count == 1)
             {
                 Prog_ShowGameListPanel();
             }
@@ -562,16 +562,16 @@ namespace BririBex
                 Prog_ShowMainPanel();
                 // These game types also show the mahjong helper on the room-type page. The same
                 // list appears in Prog_UpdateFinish, and both must stay in step.
-                if (gametypeVriSuf == GameId_Type.huazhongmajiang.ToString() ||
-                    gametypeVriSuf == GameId_Type.chaozhou_mahjong.ToString() ||
-                    gametypeVriSuf == GameId_Type.spzhajh.ToString() ||
-                    gametypeVriSuf == GameId_Type.hainan_mahjong.ToString() ||
-                    gametypeVriSuf == GameId_Type.hserxieer.ToString() ||
-                    gametypeVriSuf == GameId_Type.huanxianghazha.ToString() || 
-                    gametypeVriSuf == GameId_Type.changshahongzhong.ToString() ||
-                    gametypeVriSuf == GameId_Type.yanshan_mahjong.ToString() ||
-                    gametypeVriSuf == GameId_Type.mengcun_mahjong.ToString() ||
-                    gametypeVriSuf == GameId_Type.tdh_mahjong.ToString())
+                if (gametype == GameId_Type.huazhongmajiang.ToString() ||
+                    gametype == GameId_Type.chaozhou_mahjong.ToString() ||
+                    gametype == GameId_Type.spzhajh.ToString() ||
+                    gametype == GameId_Type.hainan_mahjong.ToString() ||
+                    gametype == GameId_Type.hserxieer.ToString() ||
+                    gametype == GameId_Type.huanxianghazha.ToString() || 
+                    gametype == GameId_Type.changshahongzhong.ToString() ||
+                    gametype == GameId_Type.yanshan_mahjong.ToString() ||
+                    gametype == GameId_Type.mengcun_mahjong.ToString() ||
+                    gametype == GameId_Type.tdh_mahjong.ToString())
                 {
                     GameFacade.Instance.SendNotification("LobbyMediatorSetMajhongHeloShow");
                 }
@@ -597,10 +597,10 @@ namespace BririBex
         {
             // Registers the close button with the input manager so the back input also closes the
             // rules.
-            RALREVANInputMng.instance.Add(Wheel_RulesCloseVriSuf.gameObject, Prog_HideWheel_Rules);
+            RALREVANInputMng.instance.Add(Wheel_RulesClose.gameObject, Prog_HideWheel_Rules);
 
-            WheelPanelVriSuf.Find("center/Panel/text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("230110");
-            WheelPanelVriSuf.Find("center").gameObject.SetActive(true);
+            WheelPanel.Find("center/Panel/text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("230110");
+            WheelPanel.Find("center").gameObject.SetActive(true);
         }
 
         #region 游戏界面方法
@@ -609,13 +609,13 @@ namespace BririBex
 			// Restarts input and removes the "RoomMediator" mask lock taken while checking or
 			// prompting for an update.
 			RALREVANInputMng.instance.Start();
-			GamePanelVriSuf.Find("Updatetips").gameObject.SetActive(false);
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("RoomMediator");
+			GamePanel.Find("Updatetips").gameObject.SetActive(false);
+			SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
 		}
 		private void Prog_DownLoadStart(GameObject go)
 		{
             //只有在更新时才有这个操作
-			isUpdateVriSuf = true;
+			isUpdate = true;
 			// StartUpdate gets Prog_UpdateFinish as its completion callback. The flag set above
 			// makes that callback show the closing alert.
 			RALREVANAssetsManager.Instance.StartUpdate(Prog_UpdateFinish);
@@ -630,7 +630,7 @@ namespace BririBex
 
 		public void Prog_HideWheel_Rules(GameObject go)
 		{
-			WheelPanelVriSuf.Find("center").gameObject.SetActive(false);
+			WheelPanel.Find("center").gameObject.SetActive(false);
 		}
 		public void Prog_HideRulesPanel(GameObject go)
 		{
@@ -638,8 +638,8 @@ namespace BririBex
 
 		private void Prog_ShowRegistrationPanel(GameObject go)
 		{
-			if (_showregistrationPanelEvtVriSuf != null)
-				_showregistrationPanelEvtVriSuf(go);
+			if (_showregistrationPanelEvt != null)
+				_showregistrationPanelEvt(go);
 		}
 		
 		public void Prog_InitGameTypeListUI()
@@ -648,23 +648,23 @@ namespace BririBex
 				return;
 			
 			string friend_code = RALREVANTextManager.Instance.GetByID("260036");
-			FriendBtnVriSuf.gameObject.SetActive(((!friend_code.Equals("0")) ? true : false));
+			FriendBtn.gameObject.SetActive(((!friend_code.Equals("0")) ? true : false));
 
             int playervipgrade = GameClient.GetMyVipGrade();
 
             RALREVANPlayerPController playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            int playerlevel = playerproxy.MyInfo.LevelVriSuf;
+            int playerlevel = playerproxy.MyInfo.Level;
 
             int i = 0;
             // i follows the dictionary's enumeration order. This must match the order
-            // gamelistVriSuf was filled in Prog_InitView.
-            foreach (var item in RALREVANRoomPController.gameroomListVriSuf)
+            // gamelist was filled in Prog_InitView.
+            foreach (var item in RALREVANRoomPController.gameroomList)
             {
                 // game_state "-1" hides the game. "1" shows it opaque and clickable. "0" shows it
                 // at 40% alpha with its collider disabled, plus the "watie" overlay.
                 if (item.Value.game_state != "-1")
                 {
-                    gamelistVriSuf[i].gameObject.SetActive(false);
+                    gamelist[i].gameObject.SetActive(false);
 
                     // Mahjong games use their own gate (IsShowGameByMahjong), which can skip the
                     // level check entirely.
@@ -672,11 +672,11 @@ namespace BririBex
                     {
                         if (IsShowGameByMahjong(item))
                         {
-                            gamelistVriSuf[i].gameObject.SetActive(true);
+                            gamelist[i].gameObject.SetActive(true);
                         }
                         else
                         {
-                            gamelistVriSuf[i].gameObject.SetActive(false);
+                            gamelist[i].gameObject.SetActive(false);
                         }
                         
                     }
@@ -696,36 +696,36 @@ namespace BririBex
 
                         if (playerlevel >= playergrade_limit && playervipgrade >= vipgrade_limit)
                         {
-                            gamelistVriSuf[i].gameObject.SetActive(true);
+                            gamelist[i].gameObject.SetActive(true);
                         }
                         else
                         {
-                            gamelistVriSuf[i].gameObject.SetActive(false);
+                            gamelist[i].gameObject.SetActive(false);
                         }
                     }
 
                     if (item.Value.game_state == "1")
                     {
-                        gamelistVriSuf[i].Find("game_icon").GetComponent<UITexture>().color = new Color(1f, 1f, 1f, 1f);
-                        gamelistVriSuf[i].Find("game_icon").GetComponent<Collider>().enabled = true;
+                        gamelist[i].Find("game_icon").GetComponent<UITexture>().color = new Color(1f, 1f, 1f, 1f);
+                        gamelist[i].Find("game_icon").GetComponent<Collider>().enabled = true;
                     }
                     if (item.Value.game_state == "0")
                     {
-                        gamelistVriSuf[i].Find("game_icon").GetComponent<UITexture>().color = new Color(1f, 1f, 1f, 0.4f);
-                        gamelistVriSuf[i].Find("game_icon").GetComponent<Collider>().enabled = false;//敲掉碰撞器
+                        gamelist[i].Find("game_icon").GetComponent<UITexture>().color = new Color(1f, 1f, 1f, 0.4f);
+                        gamelist[i].Find("game_icon").GetComponent<Collider>().enabled = false;//敲掉碰撞器
                     }
 
                     // "buyu" is always hidden here, whatever its state or limits.
                     if (item.Value.game_type.Equals("buyu"))
                     {
-                        gamelistVriSuf[i].gameObject.SetActive(false);
+                        gamelist[i].gameObject.SetActive(false);
                     }
 
-                    Prog_SetGameItem(gamelistVriSuf[i].gameObject, item.Value);
+                    Prog_SetGameItem(gamelist[i].gameObject, item.Value);
                 }
                 else
                 {
-                    gamelistVriSuf[i].gameObject.SetActive(false);
+                    gamelist[i].gameObject.SetActive(false);
                 }
                 //序列累加
                 i++;
@@ -745,7 +745,7 @@ namespace BririBex
                 int playervipgrade = GameClient.GetMyVipGrade();
 
                 RALREVANPlayerPController playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-                int playerlevel = playerproxy.MyInfo.LevelVriSuf;
+                int playerlevel = playerproxy.MyInfo.Level;
 
                 if (FrdCenterClient.GetGameHiddenGrade() > 0)
                 {
@@ -796,7 +796,7 @@ namespace BririBex
                 go.transform.Find("game_icon/SharkeEffect").gameObject.SetActive(true);
             }
 
-			go.transform.Find("game_icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName(data.game_icon);
+			go.transform.Find("game_icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName(data.game_icon);
 			go.transform.Find("game_icon").GetComponent<UITexture>().MakePixelPerfect();
 			go.transform.Find("progress").gameObject.SetActive(false);
 			go.transform.Find("game_icon/loading_icon").gameObject.SetActive(false);
@@ -977,18 +977,18 @@ namespace BririBex
 				GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("130210"), RALREVANTextManager.Instance.GetByID("130211"), RALREVANTextManager.Instance.GetByID("130212")));
 				return;
 			}
-			if(gameroomlistVriSuf!=null)
-				gameroomlistVriSuf.Clear();
-			currgameitemVriSuf = go.transform;
+			if(gameroomlist!=null)
+				gameroomlist.Clear();
+			currgameitem = go.transform;
 			// The "check version" notification is expected to lead back to
-			// Prog_SelectGameCallBack, which reads currgameitemVriSuf set just above.
+			// Prog_SelectGameCallBack, which reads currgameitem set just above.
 			GameFacade.Instance.SendNotification("check version", go);
 		}
 		public void Prog_SelectGameCallBack()
 		{
 			// The UI camera stays locked until Prog_UpdateFinish unlocks it.
-			RALREVANGameCamera.InstanceVriSuf.Prog_LockUICamera();
-			var type = currgameitemVriSuf.Find("game_csv").GetComponent<UILabel>().text;
+			RALREVANGameCamera.Instance.Prog_LockUICamera();
+			var type = currgameitem.Find("game_csv").GetComponent<UILabel>().text;
 			if (type == "xyx")
 			{
 				PopXyxMenu();
@@ -1001,8 +1001,8 @@ namespace BririBex
 			{
 				// game_csv must name a ConfigLib member, or Enum.Parse throws.
 				RALREVANConfigManager.ConfigLib enumA = (RALREVANConfigManager.ConfigLib)Enum.Parse(typeof(RALREVANConfigManager.ConfigLib), type);
-				string gid_type = currgameitemVriSuf.Find("type").GetComponent<UILabel>().text;
-				RALREVANRoomPController.SelectGameTypeVriSuf=gid_type;
+				string gid_type = currgameitem.Find("type").GetComponent<UILabel>().text;
+				RALREVANRoomPController.SelectGameType=gid_type;
 				Prog_SetConfig(type, gid_type);
 			}
 		}
@@ -1015,12 +1015,12 @@ namespace BririBex
         private void PopXyxMenu()
         {
             if(_view!=null)
-                GamePanelVriSuf.Find("xyx").gameObject.SetActive(true);
+                GamePanel.Find("xyx").gameObject.SetActive(true);
         }
         public void CLoseXyxMenu(GameObject go)
         {
             if (_view != null)
-                GamePanelVriSuf.Find("xyx").gameObject.SetActive(false);
+                GamePanel.Find("xyx").gameObject.SetActive(false);
         }
         private static Dictionary<string, int> switchMap;
 
@@ -1048,57 +1048,57 @@ namespace BririBex
 			{
 				str=gid_type;
 			}
-            gametypeVriSuf = str.ToString();
+            gametype = str.ToString();
 
 
             // These mahjong types set a negative selector string on the room proxy. Every other
             // type clears it to empty.
-            if (gametypeVriSuf.Equals("mahjong"))
+            if (gametype.Equals("mahjong"))
             {
-                RALREVANRoomPController.SelectGameTypeVriSuf = "-1";
+                RALREVANRoomPController.SelectGameType = "-1";
             }
-            else if (gametypeVriSuf == GameId_Type.yanshan_mahjong.ToString())
+            else if (gametype == GameId_Type.yanshan_mahjong.ToString())
             {
-                RALREVANRoomPController.SelectGameTypeVriSuf = "-15";
+                RALREVANRoomPController.SelectGameType = "-15";
             }
-            else if (gametypeVriSuf == GameId_Type.mengcun_mahjong.ToString())
+            else if (gametype == GameId_Type.mengcun_mahjong.ToString())
             {
-                RALREVANRoomPController.SelectGameTypeVriSuf = "-17";
+                RALREVANRoomPController.SelectGameType = "-17";
             }
-            else if (gametypeVriSuf == GameId_Type.tdh_mahjong.ToString())
+            else if (gametype == GameId_Type.tdh_mahjong.ToString())
             {
-                RALREVANRoomPController.SelectGameTypeVriSuf = "-20";
+                RALREVANRoomPController.SelectGameType = "-20";
             }
             else
             {
-                RALREVANRoomPController.SelectGameTypeVriSuf = string.Empty;
+                RALREVANRoomPController.SelectGameType = string.Empty;
             }
             
-            gamecsvVriSuf = configlib;
+            gamecsv = configlib;
 
             myEnumA = (RALREVANConfigManager.ConfigLib)Enum.Parse(typeof(RALREVANConfigManager.ConfigLib), configlib);
 			// The stripped type must name a GameId_Type member, or Enum.Parse throws.
 			myEnumB = (GameId_Type)Enum.Parse(typeof(GameId_Type), str.ToString());
-			gameidVriSuf = GlobalVar.GetGameID(myEnumB);
-			XDataMessage.InitGameID(gameidVriSuf);
+			gameid = GlobalVar.GetGameID(myEnumB);
+			XDataMessage.InitGameID(gameid);
 			
 			RALREVANAssetsManager.Instance.CheckUpdateList(Prog_CheckUpdateListCallback);
 			RALREVANInputMng.instance.Stop();
 			// Input is stopped and the UI is masked until the update check finishes and
 			// Prog_UpdateFinish or Prog_CloseUpdatePanel releases them.
-			SSWYUIMask.InstanceVriSuf.Prog_Lock("RoomMediator", 99);
-			SSWYUILoading.InstanceVriSuf.Prog_Show("RoomMediator");
+			SSWYUIMask.Instance.Prog_Lock("RoomMediator", 99);
+			SSWYUILoading.Instance.Prog_Show("RoomMediator");
 		}
 		private void Prog_CheckUpdateListCallback(bool update, int sizeSum)
 		{
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("RoomMediator");
+			SSWYUILoading.Instance.Prog_Hide("RoomMediator");
 			if(update)
 			{
                 // A LAN connection (usually Wi-Fi) downloads at once without asking.
                 if (Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork)
                 {
 					//wifi环境
-                    Prog_DownLoadStart(GameUpdateDownBtnVriSuf.gameObject);
+                    Prog_DownLoadStart(GameUpdateDownBtn.gameObject);
                 }
                 else
                 {
@@ -1113,7 +1113,7 @@ namespace BririBex
                     }
                     else
                     {
-                        Prog_DownLoadStart(GameUpdateDownBtnVriSuf.gameObject);
+                        Prog_DownLoadStart(GameUpdateDownBtn.gameObject);
                     }
                 }
 			}
@@ -1123,10 +1123,10 @@ namespace BririBex
 				// loads it again with the same arguments.
 				string room_type = RALREVANConfigManager.instance.GetCur((uint)myEnumA);
 
-				GameRoomList.InitRoomList(room_type, gameidVriSuf);
-				gameroomtypelistVriSuf = GameRoomList.GetRoomTypeList();
+				GameRoomList.InitRoomList(room_type, gameid);
+				gameroomtypelist = GameRoomList.GetRoomTypeList();
 				
-				isUpdateVriSuf = false;
+				isUpdate = false;
 
 				Prog_UpdateFinish();
 			}
@@ -1140,29 +1140,29 @@ namespace BririBex
 			//游戏库初始化
 			string room_type = RALREVANConfigManager.instance.GetCur((uint)myEnumA);
 
-			GameRoomList.InitRoomList(room_type, gameidVriSuf);
-			gameroomtypelistVriSuf = GameRoomList.GetRoomTypeList();
+			GameRoomList.InitRoomList(room_type, gameid);
+			gameroomtypelist = GameRoomList.GetRoomTypeList();
 			
 			RALREVANInputMng.instance.Start();
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("RoomMediator");
-			RALREVANGameCamera.InstanceVriSuf.Prog_UnLockUICamera();
+			SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
+			RALREVANGameCamera.Instance.Prog_UnLockUICamera();
 			Main.updateEvent-=Prog_UpdateProgress;
 
-            if (gameidVriSuf == GameId_Type.nn.ToString() || gameidVriSuf == GameId_Type.sg2.ToString())
+            if (gameid == GameId_Type.nn.ToString() || gameid == GameId_Type.sg2.ToString())
             {
-                FriendBtnVriSuf.gameObject.SetActive(false);
+                FriendBtn.gameObject.SetActive(false);
             }
 
             // These two games have no room-type page; room "0" is entered at once. The enter event
             // must have a subscriber here.
-            if (gameidVriSuf == "dwkp" || gameidVriSuf == "hhdz")
+            if (gameid == "dwkp" || gameid == "hhdz")
             {
-                _enterroomEvtVriSuf("0", gameidVriSuf, string.Empty);
+                _enterroomEvt("0", gameid, string.Empty);
             }
             else
             {
                 //更新房间背景
-                string bkname = currgameitemVriSuf.transform.Find("bkname").GetComponent<UILabel>().text;
+                string bkname = currgameitem.transform.Find("bkname").GetComponent<UILabel>().text;
                 GameFacade.Instance.SendNotification("CommonLobbyMediatorset room background", bkname);
 
                 Prog_ShowMainPanel();
@@ -1170,28 +1170,28 @@ namespace BririBex
             }
 
 
-            if (gametypeVriSuf == GameId_Type.huazhongmajiang.ToString() ||
-                gametypeVriSuf == GameId_Type.chaozhou_mahjong.ToString() ||
-                gametypeVriSuf == GameId_Type.spzhajh.ToString() ||
-                gametypeVriSuf == GameId_Type.hainan_mahjong.ToString() ||
-                gametypeVriSuf == GameId_Type.hserxieer.ToString() ||
-                gametypeVriSuf == GameId_Type.huanxianghazha.ToString() ||
-                gametypeVriSuf == GameId_Type.changshahongzhong.ToString() ||
-                gametypeVriSuf == GameId_Type.yanshan_mahjong.ToString() ||
-                gametypeVriSuf == GameId_Type.mengcun_mahjong.ToString() ||
-                gametypeVriSuf == GameId_Type.tdh_mahjong.ToString())
+            if (gametype == GameId_Type.huazhongmajiang.ToString() ||
+                gametype == GameId_Type.chaozhou_mahjong.ToString() ||
+                gametype == GameId_Type.spzhajh.ToString() ||
+                gametype == GameId_Type.hainan_mahjong.ToString() ||
+                gametype == GameId_Type.hserxieer.ToString() ||
+                gametype == GameId_Type.huanxianghazha.ToString() ||
+                gametype == GameId_Type.changshahongzhong.ToString() ||
+                gametype == GameId_Type.yanshan_mahjong.ToString() ||
+                gametype == GameId_Type.mengcun_mahjong.ToString() ||
+                gametype == GameId_Type.tdh_mahjong.ToString())
             {
                 GameFacade.Instance.SendNotification("LobbyMediatorSetMajhongHeloShow");
             }
 
             // Moves the mask back under the game panel and hides it. Prog_UpdateProgress showed it
             // while downloading.
-            blackforceVriSuf.parent = GamePanelVriSuf;
-            blackforceVriSuf.localPosition = Vector3.zero;
-            blackforceVriSuf.gameObject.SetActive(false);
+            blackforce.parent = GamePanel;
+            blackforce.localPosition = Vector3.zero;
+            blackforce.gameObject.SetActive(false);
 
-            currgameitemVriSuf.parent.Find("progress").gameObject.SetActive(false);
-			if(isUpdateVriSuf)
+            currgameitem.parent.Find("progress").gameObject.SetActive(false);
+			if(isUpdate)
 				GameFacade.Instance.SendNotification("AlertMediatorshowmanualtweenalert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("130028"), false));
 		}
         /// <summary>
@@ -1200,25 +1200,25 @@ namespace BririBex
         public void Prog_InitRoomTypeListUI()
 		{
             //好友房去掉
-            FriendBtnVriSuf.gameObject.SetActive(false);
+            FriendBtn.gameObject.SetActive(false);
             GameFacade.Instance.SendNotification("LobbyMediatorSetTipsTimeHide");
 
             //事件
-            RALREVANInputMng.instance.Add(MainPanel_BackOffVriSuf.gameObject, Prog_BackOffGameListPanel);
+            RALREVANInputMng.instance.Add(MainPanel_BackOff.gameObject, Prog_BackOffGameListPanel);
 
             //房间类型按钮管理
             int index=0;
 
-			for (int i = 0; i < _roomtypelistVriSuf.Count; i++)
+			for (int i = 0; i < _roomtypelist.Count; i++)
 			{
-				_roomtypelistVriSuf[i].gameObject.SetActive(false);
+				_roomtypelist[i].gameObject.SetActive(false);
 			}
 
             string specialtag = string.Empty;
 
             // The last four characters of the game type, compared with "_djs" below. The tag stays
             // empty for types shorter than four characters.
-            string nameinfo = currgameitemVriSuf.Find("type").GetComponent<UILabel>().text;
+            string nameinfo = currgameitem.Find("type").GetComponent<UILabel>().text;
 
             if (nameinfo.Length >= 4)
             {
@@ -1228,22 +1228,22 @@ namespace BririBex
 
             // index advances only when some button slot matches the room type's ui_pos. Every room
             // type must map to a ui_pos from 0 to slot count - 1; otherwise this loop never ends.
-            while (gameroomtypelistVriSuf.Count>index)
+            while (gameroomtypelist.Count>index)
 			{
-				for (int i = 0; i < _roomtypelistVriSuf.Count; i++)
+				for (int i = 0; i < _roomtypelist.Count; i++)
 				{
 					// The config key is site_count + room_type + game csv; for example site 4 and
-					// type 1 with csv X give "41X". The key must exist in roomconfiglistVriSuf.
-					string game_key = gameroomtypelistVriSuf[index].site_count.ToString()+gameroomtypelistVriSuf[index].room_type.ToString()+gamecsvVriSuf;
+					// type 1 with csv X give "41X". The key must exist in roomconfiglist.
+					string game_key = gameroomtypelist[index].site_count.ToString()+gameroomtypelist[index].room_type.ToString()+gamecsv;
 
-                    string ui_pos = RALREVANRoomPController.roomconfiglistVriSuf[game_key].ui_pos;
+                    string ui_pos = RALREVANRoomPController.roomconfiglist[game_key].ui_pos;
 
 					if(i.ToString()==ui_pos)
 					{
                         // For "_djs" games whose game id does not have "4" as its second
                         // character, the type is placed in slot 0 whatever its ui_pos. The game id
                         // must have at least two characters.
-                        if (gameidVriSuf.Substring(1, 1) != "4" && specialtag == "_djs")
+                        if (gameid.Substring(1, 1) != "4" && specialtag == "_djs")
                         {
                             curindex = 0;
                         }
@@ -1252,36 +1252,36 @@ namespace BririBex
                             curindex = i;
                         }
 
-                        _roomtypelistVriSuf[curindex].gameObject.SetActive(true);
-                        _roomtypelistVriSuf[curindex].Find("site").GetComponent<UILabel>().text = gameroomtypelistVriSuf[index].site_count.ToString();
-                        _roomtypelistVriSuf[curindex].Find("type").GetComponent<UILabel>().text = gameroomtypelistVriSuf[index].room_type.ToString();
+                        _roomtypelist[curindex].gameObject.SetActive(true);
+                        _roomtypelist[curindex].Find("site").GetComponent<UILabel>().text = gameroomtypelist[index].site_count.ToString();
+                        _roomtypelist[curindex].Find("type").GetComponent<UILabel>().text = gameroomtypelist[index].room_type.ToString();
 
-                        int room_type_num = int.Parse(_roomtypelistVriSuf[curindex].Find("type").GetComponent<UILabel>().text);
+                        int room_type_num = int.Parse(_roomtypelist[curindex].Find("type").GetComponent<UILabel>().text);
 
 						
-						_roomtypelistVriSuf[curindex].Find("icon1").GetComponent<UISprite>().spriteName = RALREVANRoomPController.roomconfiglistVriSuf[game_key].iconbk;
-						_roomtypelistVriSuf[curindex].Find("icon1").GetComponent<UISprite>().MakePixelPerfect();
-						_roomtypelistVriSuf[curindex].Find("icon1/icon2").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName(RALREVANRoomPController.roomconfiglistVriSuf[game_key].icon);
-						_roomtypelistVriSuf[curindex].Find("icon1/icon2").GetComponent<UITexture>().MakePixelPerfect();
-						_roomtypelistVriSuf[curindex].Find("text").GetComponent<UILabel>().text = RALREVANRoomPController.roomconfiglistVriSuf[game_key].game_name;
-						_roomtypelistVriSuf[curindex].Find("text/text").GetComponent<UILabel>().text = RALREVANRoomPController.roomconfiglistVriSuf[game_key].game_ticp;
+						_roomtypelist[curindex].Find("icon1").GetComponent<UISprite>().spriteName = RALREVANRoomPController.roomconfiglist[game_key].iconbk;
+						_roomtypelist[curindex].Find("icon1").GetComponent<UISprite>().MakePixelPerfect();
+						_roomtypelist[curindex].Find("icon1/icon2").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName(RALREVANRoomPController.roomconfiglist[game_key].icon);
+						_roomtypelist[curindex].Find("icon1/icon2").GetComponent<UITexture>().MakePixelPerfect();
+						_roomtypelist[curindex].Find("text").GetComponent<UILabel>().text = RALREVANRoomPController.roomconfiglist[game_key].game_name;
+						_roomtypelist[curindex].Find("text/text").GetComponent<UILabel>().text = RALREVANRoomPController.roomconfiglist[game_key].game_ticp;
 
 						// A room type with no rooms is greyed with sprite "av5" and its collider
 						// disabled.
-						if(GameRoomList.GetGameRoomList(room_type_num, gameroomtypelistVriSuf[index].site_count).Count<1)
+						if(GameRoomList.GetGameRoomList(room_type_num, gameroomtypelist[index].site_count).Count<1)
 						{
-							_roomtypelistVriSuf[curindex].GetComponent<UISprite>().spriteName="av5";
-							_roomtypelistVriSuf[curindex].transform.GetComponent<Collider>().enabled = false;
+							_roomtypelist[curindex].GetComponent<UISprite>().spriteName="av5";
+							_roomtypelist[curindex].transform.GetComponent<Collider>().enabled = false;
 						}
 						else
 						{
 							// The button color is applied only when btncolor has more than one
 							// character. Otherwise the sprite and collider keep their previous
 							// state.
-							if (RALREVANRoomPController.roomconfiglistVriSuf[game_key].btncolor.Length > 1)
+							if (RALREVANRoomPController.roomconfiglist[game_key].btncolor.Length > 1)
 							{
-								_roomtypelistVriSuf[curindex].GetComponent<UISprite>().spriteName = RALREVANRoomPController.roomconfiglistVriSuf[game_key].btncolor;
-								_roomtypelistVriSuf[curindex].transform.GetComponent<Collider>().enabled = true;
+								_roomtypelist[curindex].GetComponent<UISprite>().spriteName = RALREVANRoomPController.roomconfiglist[game_key].btncolor;
+								_roomtypelist[curindex].transform.GetComponent<Collider>().enabled = true;
 							}
 						}
 
@@ -1295,19 +1295,19 @@ namespace BririBex
 
 			// A single room type is selected automatically and its rooms are built one frame
 			// later. The room-type event must have a subscriber here.
-			if(gameroomtypelistVriSuf.Count==1)
+			if(gameroomtypelist.Count==1)
 			{
-				room_typeVriSuf = _roomtypelistVriSuf[0].Find("type").GetComponent<UILabel>().text;
-				suite_countVriSuf = _roomtypelistVriSuf[0].Find("site").GetComponent<UILabel>().text;
+				room_type = _roomtypelist[0].Find("type").GetComponent<UILabel>().text;
+				suite_count = _roomtypelist[0].Find("site").GetComponent<UILabel>().text;
 
-				_roomtypeselectEvtVriSuf();
+				_roomtypeselectEvt();
 				Prog_GetGameRoomList();
 				Main.instance.StartCoroutine(Prog_tt());
 			}
             
-            // gametypeVriSuf must be a key of gameroomListVriSuf for the title lookup.
-            MainPanel_titelVriSuf.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName(RALREVANRoomPController.gameroomListVriSuf[gametypeVriSuf].game_titel); 
-            MainPanel_titelVriSuf.GetComponent<UITexture>().MakePixelPerfect();
+            // gametype must be a key of gameroomList for the title lookup.
+            MainPanel_titel.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName(RALREVANRoomPController.gameroomList[gametype].game_titel); 
+            MainPanel_titel.GetComponent<UITexture>().MakePixelPerfect();
             Prog_SetUICamera(true);
 		}
 
@@ -1328,9 +1328,9 @@ namespace BririBex
 		{
             int num = 0;
             int showIndex = 0;
-            for (int i = 0; i < gameroomlistVriSuf.Count; i++)
+            for (int i = 0; i < gameroomlist.Count; i++)
 			{
-				if (gameroomlistVriSuf[i].IsShow)
+				if (gameroomlist[i].IsShow)
 				{
                     if (num == 0)
                         showIndex = i;
@@ -1338,14 +1338,14 @@ namespace BririBex
 				}
 			}
 
-			string bkname = RALREVANRoomPController.roomconfiglistVriSuf[suite_countVriSuf + room_typeVriSuf + gamecsvVriSuf].game_BK + "_bk";
+			string bkname = RALREVANRoomPController.roomconfiglist[suite_count + room_type + gamecsv].game_BK + "_bk";
             // A challenge room type ("挑战场") with exactly one visible room is entered directly. The
             // visible entry is used.
             if (bkname.Contains("挑战场") && num==1)
             {
-                _enterroomEvtVriSuf(gameroomlistVriSuf[showIndex].room_id.ToString(), gameroomlistVriSuf[showIndex].gameid, string.Empty);
+                _enterroomEvt(gameroomlist[showIndex].room_id.ToString(), gameroomlist[showIndex].gameid, string.Empty);
 
-                bkname= RALREVANRoomPController.roomconfiglistVriSuf[suite_countVriSuf + room_typeVriSuf + gamecsvVriSuf].game_ticp;
+                bkname= RALREVANRoomPController.roomconfiglist[suite_count + room_type + gamecsv].game_ticp;
                 // The background name drops "挑战场" and appends "titel_bk"; for example "X挑战场" gives
                 // "Xtitel_bk".
                 bkname= bkname.Replace("挑战场", string.Empty) + "titel_bk";
@@ -1353,35 +1353,35 @@ namespace BririBex
                 //更新房间背景
                 GameFacade.Instance.SendNotification("CommonLobbyMediatorset room background", bkname);
                 // Resets the room list refresh timer.
-                refroomtimerVriSuf = 0f;
+                refroomtimer = 0f;
                 return;
             }
 
             Prog_ShowSecondPanel();
-            NormalScrollVriSuf.gameObject.SetActive(true);
+            NormalScroll.gameObject.SetActive(true);
             Prog_CreatFourNorRoom(num);
 
-            if (room_typeVriSuf != String.Empty && suite_countVriSuf != String.Empty)
+            if (room_type != String.Empty && suite_count != String.Empty)
             {
-                string keystr = suite_countVriSuf + room_typeVriSuf + gamecsvVriSuf;
+                string keystr = suite_count + room_type + gamecsv;
                 
-                NormalPanel_titelVriSuf.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName(RALREVANRoomPController.roomconfiglistVriSuf[keystr].game_titel);
-                NormalPanel_titelVriSuf.GetComponent<UITexture>().MakePixelPerfect();
+                NormalPanel_titel.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName(RALREVANRoomPController.roomconfiglist[keystr].game_titel);
+                NormalPanel_titel.GetComponent<UITexture>().MakePixelPerfect();
 
-                if (RALREVANRoomPController.roomconfiglistVriSuf[keystr].game_ticp.Contains("麻将挑战场"))
+                if (RALREVANRoomPController.roomconfiglist[keystr].game_ticp.Contains("麻将挑战场"))
                 {
-                    bkname = RALREVANRoomPController.roomconfiglistVriSuf[keystr].game_BK.Replace("挑战场", string.Empty) + "titel_bk";
+                    bkname = RALREVANRoomPController.roomconfiglist[keystr].game_BK.Replace("挑战场", string.Empty) + "titel_bk";
                 }
-                else if (RALREVANRoomPController.roomconfiglistVriSuf[keystr].game_ticp.Contains("挑战场"))
+                else if (RALREVANRoomPController.roomconfiglist[keystr].game_ticp.Contains("挑战场"))
                 {
-                    bkname = RALREVANRoomPController.roomconfiglistVriSuf[keystr].game_BK.Replace("挑战场", string.Empty) + "titel_bk";
+                    bkname = RALREVANRoomPController.roomconfiglist[keystr].game_BK.Replace("挑战场", string.Empty) + "titel_bk";
                 }
                 
 
                 //更新房间背景
                 GameFacade.Instance.SendNotification("CommonLobbyMediatorset room background", bkname);
             }
-            refroomtimerVriSuf = 0f;
+            refroomtimer = 0f;
 		}
 		
         private IEnumerator Prog_ItemProgressBar_ProgressBarSetVal(GameObject go)
@@ -1389,7 +1389,7 @@ namespace BririBex
             yield return new WaitForSeconds(0.1f);
             if (_view != null)
             {
-                SecondPanel_UiTableVriSuf.GetComponent<UITable>().repositionNow = true;
+                SecondPanel_UiTable.GetComponent<UITable>().repositionNow = true;
 
                 if (go != null && go.GetComponent<UIProgressBar>()!=null)
                 {
@@ -1405,32 +1405,32 @@ namespace BririBex
 		private void Prog_CreatThreeNorRoom(int room)
 		{
             int num = 0;
-            for (int i = 0; i < gameroomlistVriSuf.Count; i++)
+            for (int i = 0; i < gameroomlist.Count; i++)
 			{
-				if (gameroomlistVriSuf[i].IsShow)
+				if (gameroomlist[i].IsShow)
 				{
 					// Pool objects are taken in visible order (num), while the name uses the
 					// source index plus one. The name picks the title color in the switch below.
-					GameObject obj = _normalthreeroomlistVriSuf[num];
+					GameObject obj = _normalthreeroomlist[num];
 
 					obj.name = (i + 1).ToString();
 					EffectButtonEvent.Get(obj.transform.GetChild(0).gameObject).SetTarget(obj.transform.GetChild(0).gameObject, obj.transform.GetChild(0).gameObject, ButtonEvent.Trigger.OnClick);
 					EffectButtonEvent.Get(obj.transform.GetChild(0).gameObject).SetPlayTweenFinishCallBackWithObj(Prog_EnterRoomBtnEvent);
                     EffectButtonEvent.Get(obj.transform.GetChild(0).gameObject).ToggleHuXiEffect(false);
 
-					obj.transform.Find("roomtitles").GetComponent<UILabel>().text = gameroomlistVriSuf[i].match_award_desc;
+					obj.transform.Find("roomtitles").GetComponent<UILabel>().text = gameroomlist[i].match_award_desc;
 
                     obj.transform.Find("awardicon").gameObject.SetActive(true);
                     obj.transform.Find("tawardicon").gameObject.SetActive(true);
 
-					if (gameroomlistVriSuf[i].match_award_type == 1)
+					if (gameroomlist[i].match_award_type == 1)
 					{
 						obj.transform.Find("awardicon").GetComponent<UISprite>().spriteName = string.Empty;
-						obj.transform.Find("tawardicon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+						obj.transform.Find("tawardicon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
 					}
-					else if (gameroomlistVriSuf[i].match_award_type == 0)
+					else if (gameroomlist[i].match_award_type == 0)
 					{
-						obj.transform.Find("awardicon").GetComponent<UISprite>().spriteName = "awardsicon" + gameroomlistVriSuf[i].match_award_type.ToString();
+						obj.transform.Find("awardicon").GetComponent<UISprite>().spriteName = "awardsicon" + gameroomlist[i].match_award_type.ToString();
 						obj.transform.Find("awardicon").GetComponent<UISprite>().MakePixelPerfect();
 						obj.transform.Find("tawardicon").GetComponent<UITexture>().mainTexture = null;
 					}
@@ -1467,7 +1467,7 @@ namespace BririBex
 
 					// A base score below 1 marks a free room; the label shows "免费赚豆" in a smaller
 					// font.
-					if (gameroomlistVriSuf[i].base_score<1)
+					if (gameroomlist[i].base_score<1)
 					{
 						obj.transform.Find("score").GetComponent<UILabel>().text = "免费赚豆";
 						obj.transform.Find("score").GetComponent<UILabel>().fontSize = 35;
@@ -1477,18 +1477,18 @@ namespace BririBex
 						obj.transform.Find("score").GetComponent<UILabel>().fontSize = 44;
 					}
 					                    
-                    obj.transform.Find("gameid").GetComponent<UILabel>().text = gameroomlistVriSuf[i].gameid;
-					obj.transform.Find("roomid").GetComponent<UILabel>().text = gameroomlistVriSuf[i].room_id.ToString();
+                    obj.transform.Find("gameid").GetComponent<UILabel>().text = gameroomlist[i].gameid;
+					obj.transform.Find("roomid").GetComponent<UILabel>().text = gameroomlist[i].room_id.ToString();
 					
-					obj.transform.Find("roomtitles").GetComponent<UILabel>().text = Prog_GetRoomGradeName(gameroomlistVriSuf[i].room_grade);
+					obj.transform.Find("roomtitles").GetComponent<UILabel>().text = Prog_GetRoomGradeName(gameroomlist[i].room_grade);
 					switch (GlobalVar.GetGameIdType(GlobalVar.GAME_ID))
 					{
 						case GameId_Type.chaozhou_mahjong:
-						case GameId_Type.huazhongmajiang: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlistVriSuf[i].min_input_value); break;
-						case GameId_Type.nn: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlistVriSuf[i].min_input_value); break;
-						case GameId_Type.sg2: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlistVriSuf[i].min_input_value); break;
-						case GameId_Type.niuniu: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlistVriSuf[i].min_input_value); break;
-                        case GameId_Type.ebg: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlistVriSuf[i].min_input_value); break;
+						case GameId_Type.huazhongmajiang: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
+						case GameId_Type.nn: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
+						case GameId_Type.sg2: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
+						case GameId_Type.niuniu: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
+                        case GameId_Type.ebg: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
 					}
 					num++;
 				}
@@ -1501,49 +1501,49 @@ namespace BririBex
 		/// </summary>
 		private void Prog_CreatItemRoom(int num)
 		{
-			while (_normalroomlistVriSuf.Count < num)
+			while (_normalroomlist.Count < num)
 			{
 				for (int i = 0; i < 6; i++)
 				{
-					GameObject obj = UnityEngine.Object.Instantiate(NorItemprefabVriSuf.gameObject) as GameObject;
+					GameObject obj = UnityEngine.Object.Instantiate(NorItemprefab.gameObject) as GameObject;
 					obj.name = i.ToString();
-					obj.transform.parent =  SecondPanel_UiTableVriSuf.transform;
+					obj.transform.parent =  SecondPanel_UiTable.transform;
 					obj.transform.localScale = Vector3.one;
 					obj.transform.localEulerAngles = Vector3.zero;
-					_normalroomlistVriSuf.Add(obj);
+					_normalroomlist.Add(obj);
 				}
 			}
 		}
 
 		private void Prog_CreatFourNorRoom(int room)
 		{
-			Prog_CreatItemRoom(gameroomlistVriSuf.Count);
-			for (int i = 0; i < _normalroomlistVriSuf.Count; i++)
+			Prog_CreatItemRoom(gameroomlist.Count);
+			for (int i = 0; i < _normalroomlist.Count; i++)
 			{
-                _normalroomlistVriSuf[i].SetActive(false);
+                _normalroomlist[i].SetActive(false);
 			}
-            for (int i = 0; i < gameroomlistVriSuf.Count; i++)
+            for (int i = 0; i < gameroomlist.Count; i++)
 			{
-				if (gameroomlistVriSuf[i].IsShow)
+				if (gameroomlist[i].IsShow)
 				{
-					// Items are indexed by the room's position in gameroomlistVriSuf, not by its
+					// Items are indexed by the room's position in gameroomlist, not by its
 					// visible count, so every visible index must be below the pool size.
-					GameObject obj = _normalroomlistVriSuf[i];
+					GameObject obj = _normalroomlist[i];
                     obj.SetActive(true);
                     EffectButtonEvent.Get(obj.transform.GetChild(0).gameObject).SetTarget(obj.transform.GetChild(0).gameObject, obj.transform.GetChild(0).gameObject, ButtonEvent.Trigger.OnClick);
                     EffectButtonEvent.Get(obj.transform.GetChild(0).gameObject).SetPlayTweenFinishCallBackWithObj(Prog_EnterRoomBtnEvent);
                     EffectButtonEvent.Get(obj.transform.GetChild(0).gameObject).ToggleHuXiEffect(false);
 
                     obj = obj.transform.GetChild(0).gameObject;
-                    obj.transform.Find("title").GetComponent<UILabel>().text = Prog_GetRoomGradeName(gameroomlistVriSuf[i].room_grade);
+                    obj.transform.Find("title").GetComponent<UILabel>().text = Prog_GetRoomGradeName(gameroomlist[i].room_grade);
 
-                    obj.transform.Find("roomtitles").GetComponent<UILabel>().text = gameroomlistVriSuf[i].match_award_desc;
+                    obj.transform.Find("roomtitles").GetComponent<UILabel>().text = gameroomlist[i].match_award_desc;
                     obj.transform.Find("awardicon").gameObject.SetActive(true);
                     obj.transform.Find("tawardicon").gameObject.SetActive(true);
 
 					// Rooms with open_lptask get an extra child "1" holding an award icon. It is
 					// created once, then only toggled.
-					if (gameroomlistVriSuf[i].open_lptask == 1)
+					if (gameroomlist[i].open_lptask == 1)
 					{
 						if (obj.transform.Find("1") != null)
 						{
@@ -1559,13 +1559,13 @@ namespace BririBex
 
 							// The border and localpos values set here are not applied; the shared
 							// position and scale below are used for every icon type.
-							if (gameroomlistVriSuf[i].lp_award_type == 0)
+							if (gameroomlist[i].lp_award_type == 0)
 							{
 								imagename = "宝箱icon";
 								border = new Vector4(0f, 0f, 160f, 137f);
 								localpos = new Vector3(72f, 48f, 0f);
 							}
-							else if (gameroomlistVriSuf[i].lp_award_type == 1)
+							else if (gameroomlist[i].lp_award_type == 1)
 							{
 								imagename = "快乐豆icon";
 							}
@@ -1577,7 +1577,7 @@ namespace BririBex
 							}
 
 							UITexture goimage = go.transform.gameObject.AddComponent<UITexture>();
-							goimage.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName(imagename);
+							goimage.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName(imagename);
 							go.transform.gameObject.GetComponent<UIWidget>().depth = 3;
 							go.transform.localPosition = new Vector3(5f, -22f, 0f);
 							goimage.MakePixelPerfect();
@@ -1592,14 +1592,14 @@ namespace BririBex
 						}
 					}
 
-					if (gameroomlistVriSuf[i].match_award_type == 1)
+					if (gameroomlist[i].match_award_type == 1)
 					{
 						obj.transform.Find("awardicon").GetComponent<UISprite>().spriteName = string.Empty;
-						obj.transform.Find("tawardicon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+						obj.transform.Find("tawardicon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
 					}
-					else if (gameroomlistVriSuf[i].match_award_type == 0)
+					else if (gameroomlist[i].match_award_type == 0)
 					{
-						obj.transform.Find("awardicon").GetComponent<UISprite>().spriteName = "awardsicon" + gameroomlistVriSuf[i].match_award_type.ToString();
+						obj.transform.Find("awardicon").GetComponent<UISprite>().spriteName = "awardsicon" + gameroomlist[i].match_award_type.ToString();
 						obj.transform.Find("awardicon").GetComponent<UISprite>().MakePixelPerfect();
 						obj.transform.Find("tawardicon").GetComponent<UITexture>().mainTexture = null;
 					}
@@ -1634,7 +1634,7 @@ namespace BririBex
 					// Sprite name is the parent's name + 1; for example parent "0" gives "1".
 					obj.GetComponent<UISprite>().spriteName = (int.Parse(obj.transform.parent.name) + 1).ToString();
 
-					if (gameroomlistVriSuf[i].base_score<1)
+					if (gameroomlist[i].base_score<1)
 					{
 						obj.transform.Find("score").GetComponent<UILabel>().text = "免费赚豆";
 						obj.transform.Find("score").GetComponent<UILabel>().fontSize = 35;
@@ -1644,8 +1644,8 @@ namespace BririBex
 						obj.transform.Find("score").GetComponent<UILabel>().fontSize = 44;
 					}
 					
-					obj.transform.Find("gameid").GetComponent<UILabel>().text = gameroomlistVriSuf[i].gameid;
-					obj.transform.Find("roomid").GetComponent<UILabel>().text = gameroomlistVriSuf[i].room_id.ToString();
+					obj.transform.Find("gameid").GetComponent<UILabel>().text = gameroomlist[i].gameid;
+					obj.transform.Find("roomid").GetComponent<UILabel>().text = gameroomlist[i].room_id.ToString();
 
 					switch (GlobalVar.GetGameIdType(GlobalVar.GAME_ID))
 					{
@@ -1658,17 +1658,17 @@ namespace BririBex
 						case GameId_Type.tdh_mahjong:
 						case GameId_Type.yanshan_mahjong:
 						case GameId_Type.hainan_mahjong:
-						case GameId_Type.huanxianghazha: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlistVriSuf[i].min_input_value); break;
-						case GameId_Type.nn: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlistVriSuf[i].min_input_value); break;
-						case GameId_Type.sg2: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlistVriSuf[i].min_input_value); break;
-						case GameId_Type.niuniu: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlistVriSuf[i].min_input_value); break;
-                        case GameId_Type.ebg: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlistVriSuf[i].min_input_value); break;
+						case GameId_Type.huanxianghazha: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
+						case GameId_Type.nn: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
+						case GameId_Type.sg2: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
+						case GameId_Type.niuniu: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
+                        case GameId_Type.ebg: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
                     }
 					// Rooms with open_lptask hide the score and show lp_room_name as the title.
-					if (gameroomlistVriSuf[i].open_lptask == 1)
+					if (gameroomlist[i].open_lptask == 1)
 					{
 						obj.transform.Find("score").gameObject.SetActive(false);
-						obj.transform.Find("title").GetComponent<UILabel>().text = gameroomlistVriSuf[i].lp_room_name;
+						obj.transform.Find("title").GetComponent<UILabel>().text = gameroomlist[i].lp_room_name;
 					}
 					else
 					{
@@ -1678,7 +1678,7 @@ namespace BririBex
 				}
 			}
 
-			SecondPanel_UiTableVriSuf.GetComponent<UITable>().repositionNow = true;
+			SecondPanel_UiTable.GetComponent<UITable>().repositionNow = true;
 		}
 
 		/// <summary>
@@ -1713,21 +1713,21 @@ namespace BririBex
 
 		private void Prog_DestroyNorList()
 		{
-			for (int i = 0; i < _normalroomlistVriSuf.Count; i++)
+			for (int i = 0; i < _normalroomlist.Count; i++)
 			{
 				// Only the GameObjects are destroyed, then the list is cleared; a later
 				// Prog_CreatItemRoom rebuilds the pool.
-				UnityEngine.Object.DestroyObject(_normalroomlistVriSuf[i]);
+				UnityEngine.Object.DestroyObject(_normalroomlist[i]);
 			}
-			_normalroomlistVriSuf.Clear();
+			_normalroomlist.Clear();
 		}
 		private void Prog_DestroyWheelList()
 		{
-			for (int i = 0; i < _wheelroomlistVriSuf.Count; i++)
+			for (int i = 0; i < _wheelroomlist.Count; i++)
 			{
-				UnityEngine.Object.DestroyObject(_wheelroomlistVriSuf[i]);
+				UnityEngine.Object.DestroyObject(_wheelroomlist[i]);
 			}
-			_wheelroomlistVriSuf.Clear();
+			_wheelroomlist.Clear();
 		}
 
 		/// <summary>
@@ -1747,41 +1747,41 @@ namespace BririBex
         /// </summary>
 		public void Prog_InitWheelRoomListUI()
 		{
-			if (gameroomlistVriSuf.Count == 0)
+			if (gameroomlist.Count == 0)
 			{
                 // With no list loaded yet, the rooms for room type 2 and suite 4 are used.
-                gameroomlistVriSuf = GameRoomList.GetGameRoomList((int.Parse("2")), (int.Parse("4")));
+                gameroomlist = GameRoomList.GetGameRoomList((int.Parse("2")), (int.Parse("4")));
             }
 
             string[] match_showexp = RALREVANTextManager.Instance.GetByID("260033").Split(';');
             string[] match_reg_time = RALREVANTextManager.Instance.GetByID("260034").Split(';');
 
-            for (int i = 0; i < _wheelroomlistVriSuf.Count; i++)
+            for (int i = 0; i < _wheelroomlist.Count; i++)
 			{
-				Transform room = _wheelroomlistVriSuf[i];
+				Transform room = _wheelroomlist[i];
 
-                if (i < gameroomlistVriSuf.Count)
+                if (i < gameroomlist.Count)
 				{
-                    Prog_WheelJackpotConversion(gameroomlistVriSuf[i].match_award_max.ToString(), room.FindChild("reward_icon"), gameroomlistVriSuf[i].match_award_type);
+                    Prog_WheelJackpotConversion(gameroomlist[i].match_award_max.ToString(), room.FindChild("reward_icon"), gameroomlist[i].match_award_type);
 
                     room.gameObject.SetActive(true);
-                    room.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlistVriSuf[i].match_award_max);
-                    room.Find("score/text").GetComponent<UILabel>().text = gameroomlistVriSuf[i].match_award_max.ToString();
-                    room.Find("gameid").GetComponent<UILabel>().text = gameroomlistVriSuf[i].gameid;
-                    room.Find("roomid").GetComponent<UILabel>().text = gameroomlistVriSuf[i].room_id.ToString();
-					room.Find("text1").GetComponent<UILabel>().text = gameroomlistVriSuf[i].match_award_type.ToString();
+                    room.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].match_award_max);
+                    room.Find("score/text").GetComponent<UILabel>().text = gameroomlist[i].match_award_max.ToString();
+                    room.Find("gameid").GetComponent<UILabel>().text = gameroomlist[i].gameid;
+                    room.Find("roomid").GetComponent<UILabel>().text = gameroomlist[i].room_id.ToString();
+					room.Find("text1").GetComponent<UILabel>().text = gameroomlist[i].match_award_type.ToString();
 					//奖励类型
 					GameObject dou = room.Find("RoomName_dou").gameObject;
 					GameObject crab = room.Find("RoomName_crab").gameObject;
 					GameObject dia = room.Find("RoomName_zuan").gameObject;
 
-					dou.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("快乐豆场");
-					crab.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("螃蟹场");
-					dia.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("钻石场");
+					dou.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("快乐豆场");
+					crab.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("螃蟹场");
+					dia.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("钻石场");
                     dou.SetActive(false);
                     crab.SetActive(false);
                     dia.SetActive(false);
-                    switch (gameroomlistVriSuf[i].match_award_type)
+                    switch (gameroomlist[i].match_award_type)
 					{
 						case 0:
 							dou.SetActive(true);
@@ -1804,33 +1804,33 @@ namespace BririBex
 						room.Find("online").gameObject.SetActive(false);
 					}
 
-					room.Find("online/text").GetComponent<UILabel>().text = gameroomlistVriSuf[i].user_count.ToString();
+					room.Find("online/text").GetComponent<UILabel>().text = gameroomlist[i].user_count.ToString();
 
 					// Cost 0 shows a free room. A held ticket for this game and room shows the
 					// ticket count instead of the cost. Otherwise the cost is shown in beans.
-					if (gameroomlistVriSuf[i].match_join_cost == 0)
+					if (gameroomlist[i].match_join_cost == 0)
 					{
 						room.Find("roomtitles").GetComponent<UILabel>().text = "免费场";
                         room.Find("roomtitles/text").gameObject.SetActive(false);
 						room.Find("tickets").GetComponent<UISprite>().alpha = 0;
 						room.Find("tickets/text").GetComponent<UILabel>().text = "0";
 					}
-					else if (MyTableInfo.GetMatchTicket(gameroomlistVriSuf[i].gameid, gameroomlistVriSuf[i].room_id) >= 1)
+					else if (MyTableInfo.GetMatchTicket(gameroomlist[i].gameid, gameroomlist[i].room_id) >= 1)
 					{
 						room.Find("roomtitles").gameObject.SetActive(false);
 						room.Find("tickets").gameObject.SetActive(true);
-						int num = MyTableInfo.GetMatchTicket(gameroomlistVriSuf[i].gameid, gameroomlistVriSuf[i].room_id);
+						int num = MyTableInfo.GetMatchTicket(gameroomlist[i].gameid, gameroomlist[i].room_id);
 						room.Find("tickets/text").GetComponent<UILabel>().text = num.ToString();
 					}
 					else
 					{
 						room.Find("roomtitles").gameObject.SetActive(true);
-						room.Find("roomtitles").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlistVriSuf[i].match_join_cost) + "豆";
+						room.Find("roomtitles").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].match_join_cost) + "豆";
 						room.Find("tickets").gameObject.SetActive(false);
 						room.Find("tickets/text").GetComponent<UILabel>().text = "0";
 					}
 
-                    if (!gameroomlistVriSuf[i].IsShow)
+                    if (!gameroomlist[i].IsShow)
                     {
                         room.gameObject.SetActive(false);
                     }
@@ -1848,15 +1848,15 @@ namespace BririBex
             // Positions the slider one frame later, after the slot activations above take effect.
             Main.instance.StartCoroutine(Prog_WheelSlider());
 
-            if (room_typeVriSuf != string.Empty && suite_countVriSuf != string.Empty)
+            if (room_type != string.Empty && suite_count != string.Empty)
             {
-                string keystr = suite_countVriSuf + room_typeVriSuf + gamecsvVriSuf;
+                string keystr = suite_count + room_type + gamecsv;
 
-                WheelPanel_titelVriSuf.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName(RALREVANRoomPController.roomconfiglistVriSuf[keystr].game_titel);
-                WheelPanel_titelVriSuf.GetComponent<UITexture>().MakePixelPerfect();
+                WheelPanel_titel.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName(RALREVANRoomPController.roomconfiglist[keystr].game_titel);
+                WheelPanel_titel.GetComponent<UITexture>().MakePixelPerfect();
 
                 //更新房间背景
-                GameFacade.Instance.SendNotification("CommonLobbyMediatorset room background", RALREVANRoomPController.roomconfiglistVriSuf[keystr].game_titel + "_bk");
+                GameFacade.Instance.SendNotification("CommonLobbyMediatorset room background", RALREVANRoomPController.roomconfiglist[keystr].game_titel + "_bk");
             }
         }
 
@@ -1867,7 +1867,7 @@ namespace BririBex
             if (_view != null)
             {
                 int gridobjCount = 0;
-                foreach (var item in _wheelroomlistVriSuf)
+                foreach (var item in _wheelroomlist)
                 {
                     if (item.gameObject.activeSelf)
                     {
@@ -1875,20 +1875,20 @@ namespace BririBex
                     }
                 }
 
-                if (Wheel_SliderVriSuf.GetComponent<UISlider>() != null)
+                if (Wheel_Slider.GetComponent<UISlider>() != null)
                 {
                     //三个房间时应该初始定位到中间房间位置
                     if (gridobjCount <= 3)
                     {
-                        Wheel_SliderVriSuf.GetComponent<UISlider>().value = 0.5f;
+                        Wheel_Slider.GetComponent<UISlider>().value = 0.5f;
                     }
                     else
                     {
                         //等大于 4 个房间时，应该定位到最右
-                        Wheel_SliderVriSuf.GetComponent<UISlider>().value = 0f;
+                        Wheel_Slider.GetComponent<UISlider>().value = 0f;
                     }
 
-                    Wheel_UiTableVriSuf.GetComponent<UITable>().repositionNow = true;
+                    Wheel_UiTable.GetComponent<UITable>().repositionNow = true;
                 }
 
             }
@@ -1896,27 +1896,27 @@ namespace BririBex
 
         /// <summary>
         /// Fills the update prompt for the current game type, which must be a key of
-        /// gameroomListVriSuf. Sizes of 0 or less show "0 M".
+        /// gameroomList. Sizes of 0 or less show "0 M".
         /// </summary>
         private void Prog_InitUpdatetips(float size)
 		{
-			RALREVANGameItemData data = RALREVANRoomPController.gameroomListVriSuf[gametypeVriSuf];
+			RALREVANGameItemData data = RALREVANRoomPController.gameroomList[gametype];
 
-			GamePanelVriSuf.Find("Updatetips").gameObject.SetActive(true);
-			GamePanelVriSuf.Find("Updatetips/Icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName(data.game_icon);
+			GamePanel.Find("Updatetips").gameObject.SetActive(true);
+			GamePanel.Find("Updatetips/Icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName(data.game_icon);
 			
 			//更新提示
-			GamePanelVriSuf.Find("Updatetips/text/text").GetComponent<UILabel>().text = "【" + data.game_name + "】";
+			GamePanel.Find("Updatetips/text/text").GetComponent<UILabel>().text = "【" + data.game_name + "】";
 			if (size > 0)
 			{
-				GamePanelVriSuf.Find("Updatetips/text1/text").GetComponent<UILabel>().text = size.ToString("0.0")+" M";
+				GamePanel.Find("Updatetips/text1/text").GetComponent<UILabel>().text = size.ToString("0.0")+" M";
 			}
 			else
 			{
-				GamePanelVriSuf.Find("Updatetips/text1/text").GetComponent<UILabel>().text = "0 M";
+				GamePanel.Find("Updatetips/text1/text").GetComponent<UILabel>().text = "0 M";
 			}
 			// Lock level 10 while the prompt is open; the check itself used 99.
-			SSWYUIMask.InstanceVriSuf.Prog_Lock("RoomMediator", 10);
+			SSWYUIMask.Instance.Prog_Lock("RoomMediator", 10);
 		}
 		/// <summary>
 		/// Chooses a unit by the length of the number's text. Under 5 characters it is shown as is.
@@ -1963,12 +1963,12 @@ namespace BririBex
 		}
 		public void Prog_TicketEventToWhell(string roomid)
 		{
-			foreach (Transform room in _wheelroomlistVriSuf)
+			foreach (Transform room in _wheelroomlist)
 			{
 				if (room.Find("roomid").GetComponent<UILabel>().text == roomid)
 				{
-					if(_showregistrationPanelEvtVriSuf!=null)
-						_showregistrationPanelEvtVriSuf(room.gameObject);
+					if(_showregistrationPanelEvt!=null)
+						_showregistrationPanelEvt(room.gameObject);
 				}
 			}
 		}
@@ -2023,7 +2023,7 @@ namespace BririBex
 						tagtext = tra.FindChild("6").gameObject.AddComponent<UITexture>();
 					tagtext.enabled = true;
 					tagtext.depth = 6;
-					tagtext.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_09");
+					tagtext.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
 					tagtext.MakePixelPerfect();
 					tagsprite.enabled = false;
 					break;
@@ -2042,23 +2042,23 @@ namespace BririBex
 		/// </summary>
 		public void Prog_GetGameRoomList()
 		{
-			if (room_typeVriSuf != String.Empty && suite_countVriSuf != String.Empty)
+			if (room_type != String.Empty && suite_count != String.Empty)
 			{
-				gameroomlistVriSuf = GameRoomList.GetGameRoomList(int.Parse(room_typeVriSuf), int.Parse(suite_countVriSuf));
+				gameroomlist = GameRoomList.GetGameRoomList(int.Parse(room_type), int.Parse(suite_count));
 			}
 		}
 
         private void Prog_RoomTypeSelectBtnEvent(GameObject go)
         {
-            currroomVriSuf = go.transform;
+            currroom = go.transform;
             Prog_RoomTypeSelectBackCall();
         }
 
         private void Prog_RoomTypeSelectBackCall()
         {
-            room_typeVriSuf = currroomVriSuf.Find("type").GetComponent<UILabel>().text;
-            suite_countVriSuf = currroomVriSuf.Find("site").GetComponent<UILabel>().text;
-            Prog_EnterRoom(room_typeVriSuf, suite_countVriSuf);
+            room_type = currroom.Find("type").GetComponent<UILabel>().text;
+            suite_count = currroom.Find("site").GetComponent<UILabel>().text;
+            Prog_EnterRoom(room_type, suite_count);
         }
 
 
@@ -2069,32 +2069,32 @@ namespace BririBex
         /// <param name="suitecount"></param>
         public void Prog_EnterRoom(string roomtype, string suitecount)
 		{
-			room_typeVriSuf = roomtype;
-			suite_countVriSuf = suitecount;
+			room_type = roomtype;
+			suite_count = suitecount;
 
 			Prog_GetGameRoomList();
             // The room-type event is skipped for room type "3", suite "0", and the "34" and "44"
             // top-prize keys.
-            if (_roomtypeselectEvtVriSuf != null && room_typeVriSuf != "3" && suite_countVriSuf != "0" && suite_countVriSuf + room_typeVriSuf != "34" && suite_countVriSuf + room_typeVriSuf != "44")
+            if (_roomtypeselectEvt != null && room_type != "3" && suite_count != "0" && suite_count + room_type != "34" && suite_count + room_type != "44")
             {
-                _roomtypeselectEvtVriSuf();
+                _roomtypeselectEvt();
             }
 
             // The key is suite count + room type; for example suite "4" with type "2" gives "42",
             // which opens the tournament page.
-            switch (suite_countVriSuf + room_typeVriSuf)
+            switch (suite_count + room_type)
 			{
 				case "41":
-					if (room_typeVriSuf != String.Empty)
+					if (room_type != String.Empty)
 					{						
 						// "41" merges rooms from a paired game id with the game's own rooms. The
 						// paired id is "lr" + game id, except that "hhmj" pairs with "lrmj".
-						string lrgameid = (gameidVriSuf == "hhmj" ? "lrmj" : "lr" + gameidVriSuf);
-						gameroomlistVriSuf = GameRoomList.GetGameRoomList(lrgameid, int.Parse(room_typeVriSuf));
+						string lrgameid = (gameid == "hhmj" ? "lrmj" : "lr" + gameid);
+						gameroomlist = GameRoomList.GetGameRoomList(lrgameid, int.Parse(room_type));
 					}
-					if (gameidVriSuf != string.Empty && suite_countVriSuf != string.Empty)
+					if (gameid != string.Empty && suite_count != string.Empty)
 					{
-						gameroomlistVriSuf.AddRange(GameRoomList.GetGameRoomList(gameidVriSuf, int.Parse(room_typeVriSuf)));
+						gameroomlist.AddRange(GameRoomList.GetGameRoomList(gameid, int.Parse(room_type)));
 					}
 					GameFacade.Instance.SendNotification("LobbyMediatorSetMajhongHeloHide");
 					Prog_InitNormalRoomListUI();
@@ -2116,7 +2116,7 @@ namespace BririBex
 					break;
 				case "43":
 					RALREVANPlayerPController playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-					if (playerproxy.MyInfo.IsBindingPhoneVriSuf)
+					if (playerproxy.MyInfo.IsBindingPhone)
 					{
 						Prog_ShowInvitationPanel();
 						Prog_InitInvitationUI();
@@ -2131,8 +2131,8 @@ namespace BririBex
 					RALREVANRoomPController roomproxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
 					// The top-prize cases use the first room of the list and require it to be
 					// non-empty.
-					roomproxy.gameidVriSuf = gameroomlistVriSuf[0].gameid;
-					roomproxy.roomidVriSuf = gameroomlistVriSuf[0].room_id.ToString();
+					roomproxy.gameid = gameroomlist[0].gameid;
+					roomproxy.roomid = gameroomlist[0].room_id.ToString();
                     GameFacade.Instance.SendNotification("toppricematch");
                     break;
 				case "6":
@@ -2154,7 +2154,7 @@ namespace BririBex
 
         private void Prog_EnterRoomBtnEvent(GameObject go)
         {
-            if (_enterroomEvtVriSuf != null)
+            if (_enterroomEvt != null)
             {
                 string roomid = go.transform.Find("roomid").GetComponent<UILabel>().text;
                 string gameid = go.transform.Find("gameid").GetComponent<UILabel>().text;
@@ -2170,7 +2170,7 @@ namespace BririBex
                     match_signup = string.Empty;
                 }
 
-                _enterroomEvtVriSuf(roomid, gameid, match_signup);
+                _enterroomEvt(roomid, gameid, match_signup);
             }
         }
 
@@ -2178,29 +2178,29 @@ namespace BririBex
 		{
 			Prog_SetUICamera(true);
 
-			if (_enterroomEvtVriSuf != null)
+			if (_enterroomEvt != null)
 			{
-				string roomid = currgameroomVriSuf.transform.Find("roomid").GetComponent<UILabel>().text;
-				string gameid = currgameroomVriSuf.transform.Find("gameid").GetComponent<UILabel>().text;
+				string roomid = currgameroom.transform.Find("roomid").GetComponent<UILabel>().text;
+				string gameid = currgameroom.transform.Find("gameid").GetComponent<UILabel>().text;
 				string match_signup = string.Empty;
-				if (currgameroomVriSuf.transform.Find("tickets"))
+				if (currgameroom.transform.Find("tickets"))
 				{
-					match_signup = currgameroomVriSuf.transform.Find("tickets").GetComponent<UILabel>().text;
+					match_signup = currgameroom.transform.Find("tickets").GetComponent<UILabel>().text;
 				}
 				else 
 				{
 					match_signup = string.Empty;
 				}
 
-                _enterroomEvtVriSuf(roomid, gameid, match_signup);
+                _enterroomEvt(roomid, gameid, match_signup);
 			}
 		}
 
         public void Prog_ShowMainPanel()
         {
-            if (showtask_and_ticketsVriSuf != null)
+            if (showtask_and_tickets != null)
             {
-                showtask_and_ticketsVriSuf(true);
+                showtask_and_tickets(true);
             }
 
             // Hides the lobby's second-level UI while the room-type page is open.
@@ -2209,14 +2209,14 @@ namespace BririBex
             GameFacade.Instance.SendNotification("LobbyMediatortop menu active1",false);//任务按钮
 
             Prog_SetPanelShow("MainPanel");
-            if (MainPanel_SliderVriSuf == null)
+            if (MainPanel_Slider == null)
             {
                 return;
             }
 
             // The slider is reset after 0.1 s, presumably once the newly shown scroll view has
             // laid out. It is skipped if the view or slider is gone by then.
-            Main.instance.StartCoroutine(Prog_MainPanel_SliderSetVal(MainPanel_SliderVriSuf.gameObject));
+            Main.instance.StartCoroutine(Prog_MainPanel_SliderSetVal(MainPanel_Slider.gameObject));
         }
 
         private IEnumerator Prog_MainPanel_SliderSetVal(GameObject go)
@@ -2233,20 +2233,20 @@ namespace BririBex
 			if(_view==null)
 				return;
 
-            if (showtask_and_ticketsVriSuf != null)
+            if (showtask_and_tickets != null)
             {
-                showtask_and_ticketsVriSuf(false);
+                showtask_and_tickets(false);
             }
 
             string friend_code = RALREVANTextManager.Instance.GetByID("260036");
-            FriendBtnVriSuf.gameObject.SetActive(((!friend_code.Equals("0")) ? true : false));
+            FriendBtn.gameObject.SetActive(((!friend_code.Equals("0")) ? true : false));
 
             GameFacade.Instance.SendNotification("LobbyMediatortop menu active1", true);
 
             //设置麻将界面不显示
             GameFacade.Instance.SendNotification("LobbyMediatorSetMajhongHeloHide");
 
-            Main.instance.StartCoroutine(Prog_GamePanel_SliderSetVal(GamePanel_SliderVriSuf.gameObject));
+            Main.instance.StartCoroutine(Prog_GamePanel_SliderSetVal(GamePanel_Slider.gameObject));
 
             //调用LobbyMediator接口在下次场景返回时显示下层ui
             RALREVANLobbyVController.SetTopAndBottomSideBarActive();
@@ -2267,12 +2267,12 @@ namespace BririBex
         public void Prog_ShowSecondPanel()
 		{
 			Prog_SetPanelShow("NormalPanel");
-			RALREVANInputMng.instance.Add(SecondPanel_BackOffVriSuf.gameObject, Prog_BackOffMainPanel);
+			RALREVANInputMng.instance.Add(SecondPanel_BackOff.gameObject, Prog_BackOffMainPanel);
 		}
 
 		public void Prog_ShowWheelPanel()
 		{
-			RALREVANInputMng.instance.Add(Wheel_BackOffVriSuf.gameObject, Prog_BackOffMainPanel);
+			RALREVANInputMng.instance.Add(Wheel_BackOff.gameObject, Prog_BackOffMainPanel);
 			
 			//从第二次进入时起不显示规则界面
 			if (PlayerPrefs.GetFloat("RoomMediatorrules", 1f) > 0f)
@@ -2281,7 +2281,7 @@ namespace BririBex
 			}
 
 			Prog_InitWheelRoomListUI();
-            Wheel_SliderVriSuf.GetComponent<UISlider>().value = 0f;
+            Wheel_Slider.GetComponent<UISlider>().value = 0f;
             Prog_SetPanelShow("WheelPanel");
             PlayerPrefs.SetFloat("RoomMediatorrules", 0f);
 			PlayerPrefs.Save();
@@ -2300,9 +2300,9 @@ namespace BririBex
 		public void Prog_SetPanelShow(string panelname)
 		{
 			//遍历面板
-			if (_panelVriSuf != null)
+			if (_panel != null)
 			{
-				foreach (KeyValuePair<string, Transform> item in _panelVriSuf)
+				foreach (KeyValuePair<string, Transform> item in _panel)
 				{
 					//显示目标面板
 					if (item.Key == panelname)
@@ -2332,9 +2332,9 @@ namespace BririBex
 			if(_view != null)
 			{
 				//遍历面板
-				if (_panelVriSuf != null)
+				if (_panel != null)
 				{
-					foreach (KeyValuePair<string, Transform> item in _panelVriSuf)
+					foreach (KeyValuePair<string, Transform> item in _panel)
 					{
 						//显示目标面板
 						if (item.Key == name)
@@ -2352,7 +2352,7 @@ namespace BririBex
 
 		public Transform Prog_GetRoomObj(string roomid)
 		{
-			foreach (Transform room in _wheelroomlistVriSuf)
+			foreach (Transform room in _wheelroomlist)
 			{
 				if (room.Find("roomid").GetComponent<UILabel>().text == roomid)
 				{
@@ -2368,14 +2368,14 @@ namespace BririBex
 		/// </summary>
 		private void Prog_UpdateProgress()
 		{
-			currgameitemVriSuf.parent.Find("progress").gameObject.SetActive(true);
+			currgameitem.parent.Find("progress").gameObject.SetActive(true);
 
-			blackforceVriSuf.localPosition = Vector3.zero;
-			blackforceVriSuf.gameObject.SetActive(true);
-			currgameitemVriSuf.parent.Find("progress").GetComponent<UIProgressBar>().value = RALREVANAssetsManager.Instance.curUpdateProgress;
+			blackforce.localPosition = Vector3.zero;
+			blackforce.gameObject.SetActive(true);
+			currgameitem.parent.Find("progress").GetComponent<UIProgressBar>().value = RALREVANAssetsManager.Instance.curUpdateProgress;
 			
-			currgameitemVriSuf.parent.Find("progress/molecular").GetComponent<UILabel>().text = (RALREVANAssetsManager.Instance.curUpdateIndex + 1).ToString();
-			currgameitemVriSuf.parent.Find("progress/denominator").GetComponent<UILabel>().text = (RALREVANAssetsManager.Instance.totalUpdateCount).ToString();
+			currgameitem.parent.Find("progress/molecular").GetComponent<UILabel>().text = (RALREVANAssetsManager.Instance.curUpdateIndex + 1).ToString();
+			currgameitem.parent.Find("progress/denominator").GetComponent<UILabel>().text = (RALREVANAssetsManager.Instance.totalUpdateCount).ToString();
 		}
 
 
@@ -2391,7 +2391,7 @@ namespace BririBex
         public void Prog_Refresh_RoomList()
         {
 			// The room-type page has no room list to refresh.
-			if (MainPanelVriSuf.gameObject.activeSelf)
+			if (MainPanel.gameObject.activeSelf)
 			{
 				return;
 			}
@@ -2399,10 +2399,10 @@ namespace BririBex
             Prog_GetGameRoomList();
             // Type "0" rebuilds the normal list only while its page is visible. Type "2" re-opens
             // the tournament page, which also re-runs the rules check.
-            switch (this.room_typeVriSuf)
+            switch (this.room_type)
             {
                 case "0":
-                    if (NormalPanelVriSuf.gameObject.activeSelf)
+                    if (NormalPanel.gameObject.activeSelf)
                     {
                        Prog_InitNormalRoomListUI();
                     }
@@ -2420,9 +2420,9 @@ namespace BririBex
 		void Prog_SetUICamera(bool show)
 		{
 			if(show)
-				RALREVANGameCamera.InstanceVriSuf.Prog_UnLockUICamera();
+				RALREVANGameCamera.Instance.Prog_UnLockUICamera();
 			else
-				RALREVANGameCamera.InstanceVriSuf.Prog_LockUICamera();
+				RALREVANGameCamera.Instance.Prog_LockUICamera();
 		}
 
 		public bool Prog_isFirstMenu()
@@ -2443,28 +2443,28 @@ namespace BririBex
                 int red_num = GameClient.GetMyRedDiamond();
                 string rednumtext = red_num.ToString();
 
-				RedDiamondVriSuf.gameObject.SetActive(true);
-				RedDiamondVriSuf.Find("red_d").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100155", rednumtext);
-				RedDiamondVriSuf.Find("tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100156");
+				RedDiamond.gameObject.SetActive(true);
+				RedDiamond.Find("red_d").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100155", rednumtext);
+				RedDiamond.Find("tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100156");
             }
             else 
             {
-				RedDiamondVriSuf.gameObject.SetActive(false);
+				RedDiamond.gameObject.SetActive(false);
             }
         }
 
         private void Prog_ShowFriendPanel(GameObject go)
 		{
-			if (creatfriendtableinfoVriSuf != null)
+			if (creatfriendtableinfo != null)
 			{
-                creatfriendtableinfoVriSuf();
+                creatfriendtableinfo();
 			}
 		}
 
 		public void HideNormalHallUI()
 		{
             UnityEngine.Debug.Log("HideNormalHallUI----------------------------------");
-			this.FriendBtnVriSuf.gameObject.SetActive(false);
+			this.FriendBtn.gameObject.SetActive(false);
 			this.Prog_SetPanelShow(string.Empty);
 		}
         #endregion

@@ -103,9 +103,9 @@ namespace BririBex
         /// <summary>   加载完成 </summary>
         public event System.Action loadFinish;
 
-        RALREVANSafeBoxPController proxyVriSuf;
+        RALREVANSafeBoxPController proxy;
        
-        RALREVANPlayerPController playerproxyVriSuf;
+        RALREVANPlayerPController playerproxy;
 
         /// <summary>
         /// Maps the digit strings "0" to "5" to the same integers.
@@ -140,7 +140,7 @@ namespace BririBex
         {
             ViewComponent = new RALREVANSafeBoxVController(RALREVANAssetsManager.Instance.
                 GetUIAsset(SSWYUILib.SafeBox));
-            ViewComponent.closeVriSuf += Prog_ClosePanel;///< 关闭界面事件
+            ViewComponent.close += Prog_ClosePanel;///< 关闭界面事件
             ViewComponent.take += Prog_Take;///< 取款
             ViewComponent.deposit += Prog_Deposit;///< 存款
             ViewComponent.loadFinish += Prog_LoadFinish;
@@ -229,8 +229,8 @@ namespace BririBex
                         ViewComponent.Prog_ShowUI();
                         // The proxy is looked up again on every use rather than cached once, so
                         // the "SafeBoxProxy" registration is read at the moment of sending.
-                        proxyVriSuf = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
-                        proxyVriSuf.Send_UBank_Main_Message();
+                        proxy = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
+                        proxy.Send_UBank_Main_Message();
                     break;
                 // The null check lets DESTROY arrive twice; the UI mask unlock for NAME still runs
                 // on every DESTROY, even when no view exists.
@@ -243,7 +243,7 @@ namespace BririBex
                         // Prog_Init builds a new view.
                         ViewComponent = null;
                     }
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     break;
                 case CLOSE:
                     Prog_ClosePanel();
@@ -326,13 +326,13 @@ namespace BririBex
             // goes to the proxy unparsed.
             if (type == 0)
             {
-                proxyVriSuf = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
-                proxyVriSuf.Send_UBank_Save_Money_Message(vaule);
+                proxy = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
+                proxy.Send_UBank_Save_Money_Message(vaule);
             }
             else
             {
-                proxyVriSuf = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
-                proxyVriSuf.Send_UBank_Save_Pxie_Message(vaule);
+                proxy = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
+                proxy.Send_UBank_Save_Pxie_Message(vaule);
             }
         }
 
@@ -352,10 +352,10 @@ namespace BririBex
         /// <summary>  显示存兑界面  </summary>
         void Prog_ShowDouPanel()
         {
-            playerproxyVriSuf = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            RALREVANPlayer playMe = playerproxyVriSuf.MyInfo;
+            playerproxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            RALREVANPlayer playMe = playerproxy.MyInfo;
             ///< 判断是否已设置保险柜密码
-            if (playMe.IsSetBoxPwdVriSuf)
+            if (playMe.IsSetBoxPwd)
             {
                 SendNotification(RALREVANSafeBoxMController.DOUDATAINIT, RALREVANSafeBoxPController._bankinfo);
             }
@@ -367,10 +367,10 @@ namespace BririBex
         /// <summary>  显示胖协界面 </summary>
         void Prog_ShowPangXiePanel()
         {
-            playerproxyVriSuf = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            var playMe = playerproxyVriSuf.MyInfo;
+            playerproxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            var playMe = playerproxy.MyInfo;
             ///< 判断是否已设置保险柜密码
-            if (playMe.IsSetBoxPwdVriSuf)
+            if (playMe.IsSetBoxPwd)
             {
                 SendNotification(RALREVANSafeBoxMController.PANGXIEDATAINIT, RALREVANSafeBoxPController._bankinfo);
             }
@@ -385,15 +385,15 @@ namespace BririBex
             // The currency for the withdrawal comes from a static field on the view, set when the
             // player picked a panel, not from the take event. 0 means coins; anything else means
             // the second currency.
-            if (RALREVANSafeBoxVController.safeTypeVriSuf == 0)
+            if (RALREVANSafeBoxVController.safeType == 0)
             {
-                proxyVriSuf = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
-                proxyVriSuf.Send_UBank_Get_Money_Message(codevaule);
+                proxy = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
+                proxy.Send_UBank_Get_Money_Message(codevaule);
             }
             else
             {
-                proxyVriSuf = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
-                proxyVriSuf.Send_UBank_Get_Pxie_Message(codevaule);
+                proxy = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
+                proxy.Send_UBank_Get_Pxie_Message(codevaule);
             }
         }
         /// <summary>   忘记安全码 </summary>
@@ -406,14 +406,14 @@ namespace BririBex
         {
             // This overload takes no code and requests a reset. Prog_RP_NextBtnEvent calls the
             // overload with a code to continue the reset.
-            proxyVriSuf = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
-            proxyVriSuf.Send_ReSetBankPsw_Message();
+            proxy = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
+            proxy.Send_ReSetBankPsw_Message();
         }
 
         private void Prog_SetsecurityEvent(string code)
         {
-            proxyVriSuf = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
-            proxyVriSuf.Send_USet_SetBankPsw_Message(code);
+            proxy = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
+            proxy.Send_USet_SetBankPsw_Message(code);
         }
 
         private void Prog_BindingEvent()
@@ -433,14 +433,14 @@ namespace BririBex
 
         private void Prog_RP_NextBtnEvent(string code)
         {
-            proxyVriSuf = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
-            proxyVriSuf.Send_ReSetBankPsw_Message(code);
+            proxy = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
+            proxy.Send_ReSetBankPsw_Message(code);
         }
 
         private void Prog_SetNewBankPswEvent(string code)
         {
-            proxyVriSuf = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
-            proxyVriSuf.Send_SetNewBankPsw_Message(code);
+            proxy = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
+            proxy.Send_SetNewBankPsw_Message(code);
         }
 
         /// <summary>

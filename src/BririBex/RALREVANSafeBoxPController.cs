@@ -8,7 +8,7 @@ namespace BririBex
     public class RALREVANSafeBoxPController : Proxy
     {
         public const string NAME = "SafeBoxProxy";
-        private static RALREVANSafeBoxPController _instanceVriSuf;
+        private static RALREVANSafeBoxPController _instance;
         /// <summary>
         /// Replaced whole by each Main_023 reply; empty until the first one arrives.
         /// </summary>
@@ -17,17 +17,17 @@ namespace BririBex
         /// Static and shared by every instance; the screens set it before a withdrawal is sent, and
         /// it starts as "0".
         /// </summary>
-        public static string extractvalueVriSuf = "0"; //保存安全柜提取的值
-        public static string safecodeVriSuf = "0";
-        private RALREVANPlayerPController playerproxyVriSuf;
-        private string safevalVriSuf;
+        public static string extractvalue = "0"; //保存安全柜提取的值
+        public static string safecode = "0";
+        private RALREVANPlayerPController playerproxy;
+        private string safeval;
 
         /// <summary>
         /// 构造函数
         /// </summary>
         public RALREVANSafeBoxPController() : base(NAME)
         {
-            safevalVriSuf = string.Empty;
+            safeval = string.Empty;
         }
 
         /// <summary>
@@ -37,8 +37,8 @@ namespace BririBex
         {
             // Each send locks input under NAME and shows loading; only the matching callback
             // unlocks it, so with no reply the screen stays locked.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.Main_010, null, GetUSet_MainCallBack);
         }
 
@@ -50,8 +50,8 @@ namespace BririBex
         {
             // The mask and loading screen are released before the result is checked, so they clear
             // for any result code; a code other than '0' or '1' shows nothing more.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             if (re_result == '1') //接口调用成功，带回成功信息
                 GameFacade.Instance.SendNotification("SafeBoxMediatorShowUI", msg);
             if (re_result == '0') //接口调用失败，带回失败信息
@@ -61,8 +61,8 @@ namespace BririBex
 
         public void Send_UBank_Main_Message()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.Main_023, null, GetUBank_MainCallBack);
         }
 
@@ -72,18 +72,18 @@ namespace BririBex
         /// </summary>
         public void GetUBank_MainCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             // Splits the reply on commas before re_result is checked, so a failure reply is parsed
             // too; the read of index 5 below is skipped when there are fewer than six fields.
             _bankinfo = ParsingData(msg);
-            playerproxyVriSuf = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            playerproxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // Holds the player proxy registered as "PlayerProxy"; if none is registered, the cast
             // gives null and reading MyInfo throws.
-            var myroleinfo = playerproxyVriSuf.MyInfo;
+            var myroleinfo = playerproxy.MyInfo;
             //1	设置过密码0没有
             if (_bankinfo.Count > 5)
-                myroleinfo.IsSetBoxPwdVriSuf = _bankinfo[5] == "1";
+                myroleinfo.IsSetBoxPwd = _bankinfo[5] == "1";
             // Sent on every reply, failure included, so the screens pick up the password flag set
             // just above.
             SendNotification("update role info");
@@ -91,7 +91,7 @@ namespace BririBex
             {
                 // A player without a bound phone is sent to the binding panel before the safe box
                 // select panel can open.
-                if (!myroleinfo.IsBindingPhoneVriSuf)
+                if (!myroleinfo.IsBindingPhone)
                     GameFacade.Instance.SendNotification("SafeBoxMediatorShowBindingPanel");
                 else
                     SendNotification("SafeBoxMediatorShowSelectPanel");
@@ -128,11 +128,11 @@ namespace BririBex
         /// </summary>
         public void Send_UBank_Save_Money_Message(string vaule)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
             // Kept so the success alert can show the amount; a second send before the reply
             // arrives overwrites it, and the alert then shows the later value.
-            safevalVriSuf = vaule;
+            safeval = vaule;
             var list = new List<string>();
             list.Add(vaule);
             SupportConnect.SendToSupportServer(DataCommand.Main_024, list, SaveBankMoneyCallBack);
@@ -143,9 +143,9 @@ namespace BririBex
         /// </summary>
         public void Send_UBank_Save_Pxie_Message(string vaule)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
-            safevalVriSuf = vaule;
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
+            safeval = vaule;
             var list = new List<string>();
             list.Add(vaule);
             SupportConnect.SendToSupportServer(DataCommand.Main_026, list, SaveBankPxieCallBack);
@@ -156,13 +156,13 @@ namespace BririBex
         /// </summary>
         public void Send_UBank_Get_Money_Message(string vaule)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
-            // A withdrawal sends and reports the static extractvalueVriSuf as the amount, not the
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
+            // A withdrawal sends and reports the static extractvalue as the amount, not the
             // argument; the argument goes second, so the amount must be set before this call.
-            safevalVriSuf = extractvalueVriSuf;
+            safeval = extractvalue;
             var list = new List<string>();
-            list.Add(extractvalueVriSuf);
+            list.Add(extractvalue);
             list.Add(vaule);
             SupportConnect.SendToSupportServer(DataCommand.Main_025, list, GetBankMoneyCallBack);
         }
@@ -172,13 +172,13 @@ namespace BririBex
         /// </summary>
         public void Send_UBank_Get_Pxie_Message(string vaule)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
-            // As with money, the amount comes from extractvalueVriSuf, and vaule is only the
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
+            // As with money, the amount comes from extractvalue, and vaule is only the
             // second field.
-            safevalVriSuf = extractvalueVriSuf;
+            safeval = extractvalue;
             var list = new List<string>();
-            list.Add(extractvalueVriSuf);
+            list.Add(extractvalue);
             list.Add(vaule);
             SupportConnect.SendToSupportServer(DataCommand.Main_027, list, GetBankPxieCallBack);
         }
@@ -188,8 +188,8 @@ namespace BririBex
         /// </summary>
         public void Send_USet_SetBankPsw_Message(string pw)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
             var list = new List<string>();
             list.Add(pw);
             SupportConnect.SendToSupportServer(DataCommand.Main_020, list, SetBankPswCallBack);
@@ -200,8 +200,8 @@ namespace BririBex
         /// </summary>
         public void Send_ReSetBankPsw_Message()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
             var list = new List<string>();
             // Main_022 has three steps chosen by the first field: "0" asks for recovery info, "1"
             // checks the code, "2" sets the new password.
@@ -211,33 +211,33 @@ namespace BririBex
 
         public void Send_ReSetBankPsw_Message(string code)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
             var list = new List<string>();
             list.Add("1");
             // Stored so step "2" can resend the same code; step "2" then sends "0" unless step "1"
             // ran first.
-            safecodeVriSuf = code;
+            safecode = code;
             list.Add(code);
             SupportConnect.SendToSupportServer(DataCommand.Main_022, list, SetBankCodeCallBack);
         }
 
         public void Send_SetNewBankPsw_Message(string code)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
             var list = new List<string>();
             list.Add("2");
             // Field order is step, earlier code, new password.
-            list.Add(safecodeVriSuf);
+            list.Add(safecode);
             list.Add(code);
             SupportConnect.SendToSupportServer(DataCommand.Main_022, list, SetNewBankPswCallBack);
         }
 
         public void GetReSetBankPswCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             if (re_result == '1') //接口调用成功，带回成功信息
                 SendNotification("SafeBoxMediatorGetRetrieveInfo", msg);
 
@@ -248,8 +248,8 @@ namespace BririBex
 
         public void SetBankCodeCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             if (re_result == '1') //接口调用成功，带回成功信息
                 SendNotification("SafeBoxMediatorShowSetNewSecurityPanel");
 
@@ -260,8 +260,8 @@ namespace BririBex
 
         public void SetNewBankPswCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             // On success the alert gets a close action, so confirming it closes the safe box
             // screen.
             if (re_result == '1') //接口调用成功，带回成功信息
@@ -282,15 +282,15 @@ namespace BririBex
 
         public void SetBankPswCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             if (re_result == '1') //接口调用成功，带回成功信息
             {
-                playerproxyVriSuf = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-                var myroleinfo = playerproxyVriSuf.MyInfo;
+                playerproxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+                var myroleinfo = playerproxy.MyInfo;
                 // Marked locally without asking the server again, so the select panel opens at
                 // once.
-                myroleinfo.IsSetBoxPwdVriSuf = true;
+                myroleinfo.IsSetBoxPwd = true;
                 SendNotification("SafeBoxMediatorShowSelectPanel");
             }
 
@@ -301,17 +301,17 @@ namespace BririBex
 
         public void GetBankMoneyCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             if (re_result == '1') //接口调用成功，带回成功信息
             {
-                playerproxyVriSuf = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+                playerproxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
                 // Refreshes role info before the alert, so the screens already show the new totals
                 // when it appears.
                 SendNotification("update role info");
                 SendNotification("AlertMediatorshow_message_public",
                     new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("100069"),
-                        RALREVANTextManager.Instance.GetByID("100068", safevalVriSuf),
+                        RALREVANTextManager.Instance.GetByID("100068", safeval),
                         RALREVANTextManager.Instance.GetByID("100070"), ClosePanel));
             }
 
@@ -322,8 +322,8 @@ namespace BririBex
 
         public void GetBankPxieCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             // Unlike the other callbacks, any result other than '0' counts as success here, so an
             // unexpected result code still shows the withdrawal alert.
             if (re_result == '0')
@@ -338,29 +338,29 @@ namespace BririBex
                 SendNotification("update role info");
                 SendNotification("AlertMediatorshow_message_public",
                     new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("100069"),
-                        RALREVANTextManager.Instance.GetByID("100066", safevalVriSuf),
+                        RALREVANTextManager.Instance.GetByID("100066", safeval),
                         RALREVANTextManager.Instance.GetByID("100070"), ClosePanel));
             }
         }
 
         public void SaveBankMoneyCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             if (re_result == '1') //接口调用成功，带回成功信息
             {
-                playerproxyVriSuf = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-                var myroleinfo = playerproxyVriSuf.MyInfo;
+                playerproxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+                var myroleinfo = playerproxy.MyInfo;
                 // The first reply field is parsed as an int and the held coins are subtracted; a
                 // field that is not an integer throws FormatException, and the difference is not
                 // used below.
-                var coin = int.Parse(msg.Split(',')[0]) - myroleinfo.CoinVriSuf;
+                var coin = int.Parse(msg.Split(',')[0]) - myroleinfo.Coin;
 
                 SendNotification("update role info");
 
                 SendNotification("AlertMediatorshow_message_public",
                     new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("100069"),
-                        RALREVANTextManager.Instance.GetByID("100067", safevalVriSuf),
+                        RALREVANTextManager.Instance.GetByID("100067", safeval),
                         RALREVANTextManager.Instance.GetByID("100070"), ClosePanel));
             }
 
@@ -371,14 +371,14 @@ namespace BririBex
 
         public void SaveBankPxieCallBack(char re_result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             if (re_result == '1') //接口调用成功，带回成功信息
             {
                 SendNotification("update role info");
                 SendNotification("AlertMediatorshow_message_public",
                     new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("100069"),
-                        RALREVANTextManager.Instance.GetByID("100065", safevalVriSuf),
+                        RALREVANTextManager.Instance.GetByID("100065", safeval),
                         RALREVANTextManager.Instance.GetByID("100070"), ClosePanel));
             }
 

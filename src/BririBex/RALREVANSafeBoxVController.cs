@@ -17,10 +17,10 @@ namespace BririBex
 		/// Currency selector passed to deposit and take: 0 when the S_Dou button was chosen, 1 when
 		/// the S_Pangxie button was chosen. It is static, so it is shared by every instance.
 		/// </summary>
-		public  static int    safeTypeVriSuf                = 0;
+		public  static int    safeType                = 0;
 
 		public delegate void ClosePanel();
-		public event ClosePanel closeVriSuf;
+		public event ClosePanel close;
 		public delegate void S_PangxieBtnEvent();
 		public event S_PangxieBtnEvent s_pangxie;
 		public delegate void S_DouBtnEvent();
@@ -47,312 +47,312 @@ namespace BririBex
 
 		#region 基础功能  
 
-		bool                                            _isShowVriSuf                            = false;
-		int                                             baoxianxVriSuf;
-		int                                             suishenVriSuf;
-		int                                             cankaoVriSuf;
-		float                                           timerVriSuf;
-		float                                           errortimerVriSuf;
+		bool                                            _isShow                            = false;
+		int                                             baoxianx;
+		int                                             suishen;
+		int                                             cankao;
+		float                                           timer;
+		float                                           errortimer;
 
-		public Dictionary<string, Transform>            _panelVriSuf;
+		public Dictionary<string, Transform>            _panel;
 
-		Transform                                       SafeBoxPanelVriSuf;
-		Transform                                       BindingPenlVriSuf;
-		Transform                                       SelectPenlVriSuf;
-		Transform                                       ExtractStoragePenlVriSuf;
-		Transform                                       RetrievePanelVriSuf;
-		Transform                                       SetSecurityPanelVriSuf;
-		Transform                                       SetNewSecurityPanelVriSuf;
-		Transform                                       InputSecurityPanelVriSuf;
-		Transform                                       InputVerCodePanelVriSuf;
-		Transform                                       SuccessfulPanelVriSuf;
+		Transform                                       SafeBoxPanel;
+		Transform                                       BindingPenl;
+		Transform                                       SelectPenl;
+		Transform                                       ExtractStoragePenl;
+		Transform                                       RetrievePanel;
+		Transform                                       SetSecurityPanel;
+		Transform                                       SetNewSecurityPanel;
+		Transform                                       InputSecurityPanel;
+		Transform                                       InputVerCodePanel;
+		Transform                                       SuccessfulPanel;
 
-		Transform                                       BD_BindingBtnVriSuf;
-		Transform                                       BD_BackBtnVriSuf;
-		Transform                                       BD_CloseBtnVriSuf;
+		Transform                                       BD_BindingBtn;
+		Transform                                       BD_BackBtn;
+		Transform                                       BD_CloseBtn;
 
-		Transform                                       SEL_S_DouBtnVriSuf;
-		Transform                                       SEL_S_PangxieBtnVriSuf;
-		Transform                                       SEL_CloseBtnVriSuf;
+		Transform                                       SEL_S_DouBtn;
+		Transform                                       SEL_S_PangxieBtn;
+		Transform                                       SEL_CloseBtn;
 
-		Transform                                       ES_DepositPageVriSuf;
-		Transform                                       ES_TakePageVriSuf;
-		Transform                                       ES_CloseBtnVriSuf;
-		Transform                                       DeposiAddbtnVriSuf;
-		Transform                                       DeposiReductionbtnVriSuf;
-		Transform                                       DeposiInputVriSuf;
-		Transform                                       DepositbtnVriSuf;
-		Transform                                       DepositRemindVriSuf;
-		Transform                                       TakeAddbtnVriSuf;
-		Transform                                       TakeReductionbtnVriSuf;
-		Transform                                       TakeInputVriSuf;
-		Transform                                       TakebtnVriSuf;
-		Transform                                       TakeRemindVriSuf;
-		Transform                                       DepBK_textVriSuf;
-		Transform                                       TakeBK_textVriSuf;
-		Transform                                       DepositTabVriSuf;
-		Transform                                       TakeTabVriSuf;
-		Transform                                       ES_BackOffBtnVriSuf;
+		Transform                                       ES_DepositPage;
+		Transform                                       ES_TakePage;
+		Transform                                       ES_CloseBtn;
+		Transform                                       DeposiAddbtn;
+		Transform                                       DeposiReductionbtn;
+		Transform                                       DeposiInput;
+		Transform                                       Depositbtn;
+		Transform                                       DepositRemind;
+		Transform                                       TakeAddbtn;
+		Transform                                       TakeReductionbtn;
+		Transform                                       TakeInput;
+		Transform                                       Takebtn;
+		Transform                                       TakeRemind;
+		Transform                                       DepBK_text;
+		Transform                                       TakeBK_text;
+		Transform                                       DepositTab;
+		Transform                                       TakeTab;
+		Transform                                       ES_BackOffBtn;
 
-		Transform                                       RP_CloseBtnVriSuf;
-		Transform                                       RP_RetrieveInputVriSuf;
-		Transform                                       RP_NetBtnVriSuf;
-		Transform                                       RP_GetverCodebtnTVriSuf;
-		Transform                                       RP_GetverCodebtnFVriSuf;
-		Transform                                       RP_VerPromptVriSuf;
-		Transform                                       RP_BackOffBtnVriSuf;
-		Transform                                       RP_ErrorBtnVriSuf;
+		Transform                                       RP_CloseBtn;
+		Transform                                       RP_RetrieveInput;
+		Transform                                       RP_NetBtn;
+		Transform                                       RP_GetverCodebtnT;
+		Transform                                       RP_GetverCodebtnF;
+		Transform                                       RP_VerPrompt;
+		Transform                                       RP_BackOffBtn;
+		Transform                                       RP_ErrorBtn;
 
-		Transform                                       SS_DeterminebtnVriSuf;
-		Transform                                       SS_CloseBtnVriSuf;
-		Transform                                       SS_SetSecurityInputVriSuf;
-		Transform                                       SS_ErrorBtnVriSuf;
+		Transform                                       SS_Determinebtn;
+		Transform                                       SS_CloseBtn;
+		Transform                                       SS_SetSecurityInput;
+		Transform                                       SS_ErrorBtn;
 
-		Transform                                       SNS_DeterminebtnVriSuf;
-		Transform                                       SNS_CloseBtnVriSuf;
-		Transform                                       SNS_SetNewSecurityInputVriSuf;
-		Transform                                       SNS_ErrorBtnVriSuf;
+		Transform                                       SNS_Determinebtn;
+		Transform                                       SNS_CloseBtn;
+		Transform                                       SNS_SetNewSecurityInput;
+		Transform                                       SNS_ErrorBtn;
 
-		Transform                                       IS_DeterminebtnVriSuf;
-		Transform                                       IS_CloseBtnVriSuf;
-		Transform                                       IS_ForgetbtnVriSuf;
-		Transform                                       IS_InputSecurityInputVriSuf;
-		Transform                                       IS_ErrorBtnVriSuf;
+		Transform                                       IS_Determinebtn;
+		Transform                                       IS_CloseBtn;
+		Transform                                       IS_Forgetbtn;
+		Transform                                       IS_InputSecurityInput;
+		Transform                                       IS_ErrorBtn;
 
-		Transform                                       IV_CloseBtnVriSuf;
-		Transform                                       IV_VerPromptVriSuf;
-		Transform                                       IV_BackOffVriSuf;
-		Transform                                       IV_GetverCodebtnTVriSuf;
-		Transform                                       IV_GetverCodebtnFVriSuf;
-		Transform                                       IV_InputVerCodeInputVriSuf;
-		Transform                                       IV_CompletebtnVriSuf;
+		Transform                                       IV_CloseBtn;
+		Transform                                       IV_VerPrompt;
+		Transform                                       IV_BackOff;
+		Transform                                       IV_GetverCodebtnT;
+		Transform                                       IV_GetverCodebtnF;
+		Transform                                       IV_InputVerCodeInput;
+		Transform                                       IV_Completebtn;
 
-		Transform                                       SF_CloseBtnVriSuf;
-		Transform                                       SF_TipsVriSuf;
-		Transform                                       SF_OkBtnVriSuf;
+		Transform                                       SF_CloseBtn;
+		Transform                                       SF_Tips;
+		Transform                                       SF_OkBtn;
 
 		/// <summary>
-		/// flagVriSuf keeps the repeat coroutine alive. TakeaddVriSuf picks which stepper it
-		/// drives, and moneyVriSuf is the current step multiplier.
+		/// flag keeps the repeat coroutine alive. Takeadd picks which stepper it
+		/// drives, and money is the current step multiplier.
 		/// </summary>
-		bool                                            bReductionEventVriSuf;
-		bool                                            bAddEventVriSuf;
+		bool                                            bReductionEvent;
+		bool                                            bAddEvent;
 		/// <summary>
 		/// Unit selector for the steppers. 1 means a unit of 100, and any other value means 100000.
 		/// The two data-init methods set it.
 		/// </summary>
 		int                                             safetype;
-		bool                                            flagVriSuf;
-		int                                             TakeaddVriSuf;
-		int                                             moneyVriSuf;
-		float                                           currtimerVriSuf;
-		float                                           lasttimerVriSuf;
+		bool                                            flag;
+		int                                             Takeadd;
+		int                                             money;
+		float                                           currtimer;
+		float                                           lasttimer;
 
 		public RALREVANSafeBoxVController(SSWYUIAsset asset) : 
 			base (asset)
 		{
-			_panelVriSuf                                            = new Dictionary<string, Transform> ();
+			_panel                                            = new Dictionary<string, Transform> ();
 		}
 
 		/// <summary>
 		/// Looks up every sub-panel and button by its hierarchy path. Each path must exist, or the
 		/// following Find or GetComponent call throws. Every sub-panel is registered in
-		/// _panelVriSuf so that Prog_SetPanelShow can switch between them.
+		/// _panel so that Prog_SetPanelShow can switch between them.
 		/// </summary>
 		protected override void Prog_InitView ()
 		{
 			base.Prog_InitView ();
-			this.SafeBoxPanelVriSuf                                = _view.transform;
-			this.BindingPenlVriSuf                                 = this.SafeBoxPanelVriSuf.transform.Find("SafeBoxPanel/BindingPenl");
-			this.BindingPenlVriSuf.transform.Find ("BK/text").GetComponent<UILabel> ().text                = RALREVANTextManager.Instance.GetByID ("100009");
-            this.BindingPenlVriSuf.transform.Find ("BackBtn/text").GetComponent<UILabel> ().text           = RALREVANTextManager.Instance.GetByID ("100010");
-            this.BindingPenlVriSuf.transform.Find ("BindingBtn/text").GetComponent<UILabel> ().text        = RALREVANTextManager.Instance.GetByID ("100011");
-            this._panelVriSuf.Add ("BindingPenl",this.BindingPenlVriSuf);
-            this.BD_BindingBtnVriSuf                               = this.BindingPenlVriSuf.Find("BindingBtn");
-			EffectButtonEvent.Get (this.BD_BindingBtnVriSuf.gameObject).SetTarget (this.BD_BindingBtnVriSuf.gameObject,
-				this.BD_BindingBtnVriSuf.gameObject);
+			this.SafeBoxPanel                                = _view.transform;
+			this.BindingPenl                                 = this.SafeBoxPanel.transform.Find("SafeBoxPanel/BindingPenl");
+			this.BindingPenl.transform.Find ("BK/text").GetComponent<UILabel> ().text                = RALREVANTextManager.Instance.GetByID ("100009");
+            this.BindingPenl.transform.Find ("BackBtn/text").GetComponent<UILabel> ().text           = RALREVANTextManager.Instance.GetByID ("100010");
+            this.BindingPenl.transform.Find ("BindingBtn/text").GetComponent<UILabel> ().text        = RALREVANTextManager.Instance.GetByID ("100011");
+            this._panel.Add ("BindingPenl",this.BindingPenl);
+            this.BD_BindingBtn                               = this.BindingPenl.Find("BindingBtn");
+			EffectButtonEvent.Get (this.BD_BindingBtn.gameObject).SetTarget (this.BD_BindingBtn.gameObject,
+				this.BD_BindingBtn.gameObject);
 
-			EffectButtonEvent.Get (this.BD_BindingBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_BindingEvent);
-			this.BD_BackBtnVriSuf                                  = this.BindingPenlVriSuf.Find("BackBtn");
-			EffectButtonEvent.Get (this.BD_BackBtnVriSuf.gameObject).SetTarget (this.BD_BackBtnVriSuf.gameObject,
-				this.BD_BackBtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.BD_BackBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
-			EffectButtonEvent.Get (this.BD_BackBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+			EffectButtonEvent.Get (this.BD_BindingBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_BindingEvent);
+			this.BD_BackBtn                                  = this.BindingPenl.Find("BackBtn");
+			EffectButtonEvent.Get (this.BD_BackBtn.gameObject).SetTarget (this.BD_BackBtn.gameObject,
+				this.BD_BackBtn.gameObject);
+			EffectButtonEvent.Get (this.BD_BackBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
+			EffectButtonEvent.Get (this.BD_BackBtn.gameObject).IsPressTruePlaySound = false;
 
-			this.BD_CloseBtnVriSuf                                 = this.BindingPenlVriSuf.Find("CloseBtn");
-			EffectButtonEvent.Get (this.BD_CloseBtnVriSuf.gameObject).SetTarget (this.BD_CloseBtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.BD_CloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
-			EffectButtonEvent.Get (this.BD_CloseBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+			this.BD_CloseBtn                                 = this.BindingPenl.Find("CloseBtn");
+			EffectButtonEvent.Get (this.BD_CloseBtn.gameObject).SetTarget (this.BD_CloseBtn.gameObject);
+			EffectButtonEvent.Get (this.BD_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
+			EffectButtonEvent.Get (this.BD_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
-			this.SelectPenlVriSuf                                  = this.SafeBoxPanelVriSuf.transform.Find("SafeBoxPanel/SelectPenl");
-			this.SelectPenlVriSuf.transform.Find ("liner1/icon").GetComponent<UITexture> ().mainTexture                 = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
-			this._panelVriSuf.Add("SelectPenl",this.SelectPenlVriSuf);
-			this.SEL_S_DouBtnVriSuf                                = this.SelectPenlVriSuf.Find("S_DouBtn");
-			this.SEL_S_DouBtnVriSuf.Find ("text").GetComponent<UILabel> ().text         = RALREVANTextManager.Instance.GetByID ("100019");
-			EffectButtonEvent.Get (this.SEL_S_DouBtnVriSuf.gameObject).SetTarget (this.SEL_S_DouBtnVriSuf.gameObject,
-				this.SEL_S_DouBtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.SEL_S_DouBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_S_Dou_Event);
+			this.SelectPenl                                  = this.SafeBoxPanel.transform.Find("SafeBoxPanel/SelectPenl");
+			this.SelectPenl.transform.Find ("liner1/icon").GetComponent<UITexture> ().mainTexture                 = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+			this._panel.Add("SelectPenl",this.SelectPenl);
+			this.SEL_S_DouBtn                                = this.SelectPenl.Find("S_DouBtn");
+			this.SEL_S_DouBtn.Find ("text").GetComponent<UILabel> ().text         = RALREVANTextManager.Instance.GetByID ("100019");
+			EffectButtonEvent.Get (this.SEL_S_DouBtn.gameObject).SetTarget (this.SEL_S_DouBtn.gameObject,
+				this.SEL_S_DouBtn.gameObject);
+			EffectButtonEvent.Get (this.SEL_S_DouBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_S_Dou_Event);
 	
-			this.SEL_S_PangxieBtnVriSuf                            = this.SelectPenlVriSuf.Find("S_PangxieBtn");
-			this.SEL_S_PangxieBtnVriSuf.Find ("text").GetComponent<UILabel> ().text      = RALREVANTextManager.Instance.GetByID ("100020");
-			EffectButtonEvent.Get (this.SEL_S_PangxieBtnVriSuf.gameObject).SetTarget (this.SEL_S_PangxieBtnVriSuf.gameObject,
-				this.SEL_S_PangxieBtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.SEL_S_PangxieBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_S_PangXie_Event);
+			this.SEL_S_PangxieBtn                            = this.SelectPenl.Find("S_PangxieBtn");
+			this.SEL_S_PangxieBtn.Find ("text").GetComponent<UILabel> ().text      = RALREVANTextManager.Instance.GetByID ("100020");
+			EffectButtonEvent.Get (this.SEL_S_PangxieBtn.gameObject).SetTarget (this.SEL_S_PangxieBtn.gameObject,
+				this.SEL_S_PangxieBtn.gameObject);
+			EffectButtonEvent.Get (this.SEL_S_PangxieBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_S_PangXie_Event);
 
-			this.SEL_CloseBtnVriSuf                                = this.SelectPenlVriSuf.Find("CloseBtn");
-			EffectButtonEvent.Get (this.SEL_CloseBtnVriSuf.gameObject).SetTarget (this.SEL_CloseBtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.SEL_CloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
-			EffectButtonEvent.Get (this.SEL_CloseBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+			this.SEL_CloseBtn                                = this.SelectPenl.Find("CloseBtn");
+			EffectButtonEvent.Get (this.SEL_CloseBtn.gameObject).SetTarget (this.SEL_CloseBtn.gameObject);
+			EffectButtonEvent.Get (this.SEL_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
+			EffectButtonEvent.Get (this.SEL_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
-			this.ExtractStoragePenlVriSuf                          = this.SafeBoxPanelVriSuf.transform.Find("SafeBoxPanel/ExtractStoragePenl");
-			this._panelVriSuf.Add("ExtractStoragePenl",this.ExtractStoragePenlVriSuf);
-			this.ES_DepositPageVriSuf                              = this.ExtractStoragePenlVriSuf.Find("DepositPage");
-			this.ES_TakePageVriSuf                                 = this.ExtractStoragePenlVriSuf.Find("TakePage");
-			this.ES_CloseBtnVriSuf                                 = this.ExtractStoragePenlVriSuf.Find("CloseBtn");
-			EffectButtonEvent.Get (this.ES_CloseBtnVriSuf.gameObject).SetTarget (this.ES_CloseBtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.ES_CloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
-			EffectButtonEvent.Get (this.ES_CloseBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+			this.ExtractStoragePenl                          = this.SafeBoxPanel.transform.Find("SafeBoxPanel/ExtractStoragePenl");
+			this._panel.Add("ExtractStoragePenl",this.ExtractStoragePenl);
+			this.ES_DepositPage                              = this.ExtractStoragePenl.Find("DepositPage");
+			this.ES_TakePage                                 = this.ExtractStoragePenl.Find("TakePage");
+			this.ES_CloseBtn                                 = this.ExtractStoragePenl.Find("CloseBtn");
+			EffectButtonEvent.Get (this.ES_CloseBtn.gameObject).SetTarget (this.ES_CloseBtn.gameObject);
+			EffectButtonEvent.Get (this.ES_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
+			EffectButtonEvent.Get (this.ES_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
-			this.ES_BackOffBtnVriSuf                               = this.ExtractStoragePenlVriSuf.Find("BackOff");
-			EffectButtonEvent.Get (this.ES_BackOffBtnVriSuf.gameObject).SetTarget (this.ES_BackOffBtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.ES_BackOffBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_BackOff_SelectPenl);
-			EffectButtonEvent.Get (this.ES_BackOffBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+			this.ES_BackOffBtn                               = this.ExtractStoragePenl.Find("BackOff");
+			EffectButtonEvent.Get (this.ES_BackOffBtn.gameObject).SetTarget (this.ES_BackOffBtn.gameObject);
+			EffectButtonEvent.Get (this.ES_BackOffBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_BackOff_SelectPenl);
+			EffectButtonEvent.Get (this.ES_BackOffBtn.gameObject).IsPressTruePlaySound = false;
 
-			this.DeposiAddbtnVriSuf                                = this.ES_DepositPageVriSuf.Find("Addbtn");
-			EffectButtonEvent.Get (this.DeposiAddbtnVriSuf.gameObject).SetTarget (this.DeposiAddbtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.DeposiAddbtnVriSuf.gameObject).SetPressCallBackBool (Prog_DeposiAdd);
+			this.DeposiAddbtn                                = this.ES_DepositPage.Find("Addbtn");
+			EffectButtonEvent.Get (this.DeposiAddbtn.gameObject).SetTarget (this.DeposiAddbtn.gameObject);
+			EffectButtonEvent.Get (this.DeposiAddbtn.gameObject).SetPressCallBackBool (Prog_DeposiAdd);
 
-			this.DeposiReductionbtnVriSuf                          = this.ES_DepositPageVriSuf.Find("Reductionbtn");
-			EffectButtonEvent.Get (this.DeposiReductionbtnVriSuf.gameObject).SetTarget (this.DeposiReductionbtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.DeposiReductionbtnVriSuf.gameObject).SetPressCallBackBool (Prog_DeposiReduction);
+			this.DeposiReductionbtn                          = this.ES_DepositPage.Find("Reductionbtn");
+			EffectButtonEvent.Get (this.DeposiReductionbtn.gameObject).SetTarget (this.DeposiReductionbtn.gameObject);
+			EffectButtonEvent.Get (this.DeposiReductionbtn.gameObject).SetPressCallBackBool (Prog_DeposiReduction);
 
-			this.DeposiInputVriSuf                                 = this.ES_DepositPageVriSuf.Find("DeposiInput");
-			this.DepositbtnVriSuf                                  = this.ES_DepositPageVriSuf.Find("Depositbtn");
-			EffectButtonEvent.Get (this.DepositbtnVriSuf.gameObject).SetTarget (this.DepositbtnVriSuf.gameObject, this.DepositbtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.DepositbtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_DepositEvent);
+			this.DeposiInput                                 = this.ES_DepositPage.Find("DeposiInput");
+			this.Depositbtn                                  = this.ES_DepositPage.Find("Depositbtn");
+			EffectButtonEvent.Get (this.Depositbtn.gameObject).SetTarget (this.Depositbtn.gameObject, this.Depositbtn.gameObject);
+			EffectButtonEvent.Get (this.Depositbtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_DepositEvent);
 
-			this.DepositRemindVriSuf                               = this.ES_DepositPageVriSuf.Find("Remind");
-			this.DepositTabVriSuf                                  = this.ExtractStoragePenlVriSuf.Find("Table/Deposit");
-			this.TakeAddbtnVriSuf                                  = this.ES_TakePageVriSuf.Find("Addbtn");
-			EffectButtonEvent.Get (this.TakeAddbtnVriSuf.gameObject).SetTarget (this.TakeAddbtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.TakeAddbtnVriSuf.gameObject).SetPressCallBackBool (Prog_TakeAdd);
+			this.DepositRemind                               = this.ES_DepositPage.Find("Remind");
+			this.DepositTab                                  = this.ExtractStoragePenl.Find("Table/Deposit");
+			this.TakeAddbtn                                  = this.ES_TakePage.Find("Addbtn");
+			EffectButtonEvent.Get (this.TakeAddbtn.gameObject).SetTarget (this.TakeAddbtn.gameObject);
+			EffectButtonEvent.Get (this.TakeAddbtn.gameObject).SetPressCallBackBool (Prog_TakeAdd);
 
-			this.TakeReductionbtnVriSuf                            = this.ES_TakePageVriSuf.Find("Reductionbtn");
-			EffectButtonEvent.Get (this.TakeReductionbtnVriSuf.gameObject).SetTarget (this.TakeReductionbtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.TakeReductionbtnVriSuf.gameObject).SetPressCallBackBool (Prog_TakeReduction);
+			this.TakeReductionbtn                            = this.ES_TakePage.Find("Reductionbtn");
+			EffectButtonEvent.Get (this.TakeReductionbtn.gameObject).SetTarget (this.TakeReductionbtn.gameObject);
+			EffectButtonEvent.Get (this.TakeReductionbtn.gameObject).SetPressCallBackBool (Prog_TakeReduction);
 
-			this.TakeInputVriSuf                                   = this.ES_TakePageVriSuf.Find("TakeInput");
-			this.TakebtnVriSuf                                     = this.ES_TakePageVriSuf.Find("Takebtn");
-			EffectButtonEvent.Get (this.TakebtnVriSuf.gameObject).SetTarget (this.TakebtnVriSuf.gameObject, this.TakebtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.TakebtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_TakeEvent);
+			this.TakeInput                                   = this.ES_TakePage.Find("TakeInput");
+			this.Takebtn                                     = this.ES_TakePage.Find("Takebtn");
+			EffectButtonEvent.Get (this.Takebtn.gameObject).SetTarget (this.Takebtn.gameObject, this.Takebtn.gameObject);
+			EffectButtonEvent.Get (this.Takebtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_TakeEvent);
 
-			this.TakeRemindVriSuf                                  = this.ES_TakePageVriSuf.Find("Remind");
-			this.TakeTabVriSuf                                     = this.ExtractStoragePenlVriSuf.Find("Table/Take");
-			this.RetrievePanelVriSuf                               = this.SafeBoxPanelVriSuf.transform.Find("SafeBoxPanel/RetrievePanel");
-			this._panelVriSuf.Add("RetrievePanel",this.RetrievePanelVriSuf);
-			this.RP_CloseBtnVriSuf                                 = this.RetrievePanelVriSuf.Find("CloseBtn");
-			EffectButtonEvent.Get (this.RP_CloseBtnVriSuf.gameObject).SetTarget (this.RP_CloseBtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.RP_CloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
-			EffectButtonEvent.Get (this.RP_CloseBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+			this.TakeRemind                                  = this.ES_TakePage.Find("Remind");
+			this.TakeTab                                     = this.ExtractStoragePenl.Find("Table/Take");
+			this.RetrievePanel                               = this.SafeBoxPanel.transform.Find("SafeBoxPanel/RetrievePanel");
+			this._panel.Add("RetrievePanel",this.RetrievePanel);
+			this.RP_CloseBtn                                 = this.RetrievePanel.Find("CloseBtn");
+			EffectButtonEvent.Get (this.RP_CloseBtn.gameObject).SetTarget (this.RP_CloseBtn.gameObject);
+			EffectButtonEvent.Get (this.RP_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
+			EffectButtonEvent.Get (this.RP_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
-			this.RP_BackOffBtnVriSuf                               = this.RetrievePanelVriSuf.Find("BackOff");
-			EffectButtonEvent.Get (this.RP_BackOffBtnVriSuf.gameObject).SetTarget (this.RP_BackOffBtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.RP_BackOffBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_BackOff_ExtractStoragePenl);
-			EffectButtonEvent.Get (this.RP_BackOffBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+			this.RP_BackOffBtn                               = this.RetrievePanel.Find("BackOff");
+			EffectButtonEvent.Get (this.RP_BackOffBtn.gameObject).SetTarget (this.RP_BackOffBtn.gameObject);
+			EffectButtonEvent.Get (this.RP_BackOffBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_BackOff_ExtractStoragePenl);
+			EffectButtonEvent.Get (this.RP_BackOffBtn.gameObject).IsPressTruePlaySound = false;
 
-			this.RP_RetrieveInputVriSuf                            = this.RetrievePanelVriSuf.Find("RetrieveInput");
-			UIEventListener.Get (this.RP_RetrieveInputVriSuf.gameObject).onSelect += this.Prog_RP_SetInput_OnValueChange;
-			this.RP_NetBtnVriSuf                                   = this.RetrievePanelVriSuf.Find("NetBtn");
-			EffectButtonEvent.Get (this.RP_NetBtnVriSuf.gameObject).SetTarget (this.RP_NetBtnVriSuf.gameObject, this.RP_NetBtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.RP_NetBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_RP_NextEvent);
+			this.RP_RetrieveInput                            = this.RetrievePanel.Find("RetrieveInput");
+			UIEventListener.Get (this.RP_RetrieveInput.gameObject).onSelect += this.Prog_RP_SetInput_OnValueChange;
+			this.RP_NetBtn                                   = this.RetrievePanel.Find("NetBtn");
+			EffectButtonEvent.Get (this.RP_NetBtn.gameObject).SetTarget (this.RP_NetBtn.gameObject, this.RP_NetBtn.gameObject);
+			EffectButtonEvent.Get (this.RP_NetBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_RP_NextEvent);
 
-			this.RP_GetverCodebtnTVriSuf                           = this.RetrievePanelVriSuf.Find("GetverCodebtnT");
-			EffectButtonEvent.Get (this.RP_GetverCodebtnTVriSuf.gameObject).SetTarget (this.RP_GetverCodebtnTVriSuf.gameObject, this.RP_GetverCodebtnTVriSuf.gameObject);
-			EffectButtonEvent.Get (this.RP_GetverCodebtnTVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_GetverCodeEvent);
+			this.RP_GetverCodebtnT                           = this.RetrievePanel.Find("GetverCodebtnT");
+			EffectButtonEvent.Get (this.RP_GetverCodebtnT.gameObject).SetTarget (this.RP_GetverCodebtnT.gameObject, this.RP_GetverCodebtnT.gameObject);
+			EffectButtonEvent.Get (this.RP_GetverCodebtnT.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_GetverCodeEvent);
 
-			this.RP_ErrorBtnVriSuf                                 = this.RetrievePanelVriSuf.Find("Error");
-			this.RP_GetverCodebtnFVriSuf                           = this.RetrievePanelVriSuf.Find("GetverCodebtnF");
-			this.RP_VerPromptVriSuf                                = this.RetrievePanelVriSuf.Find("VerPrompt");
-			this.SetSecurityPanelVriSuf                            = this.SafeBoxPanelVriSuf.transform.Find("SafeBoxPanel/SetSecurityPanel");
-			this._panelVriSuf.Add("SetSecurityPanel",this.SetSecurityPanelVriSuf);
-			this.SS_DeterminebtnVriSuf                             = this.SetSecurityPanelVriSuf.Find("Determinebtn");
-			EffectButtonEvent.Get (this.SS_DeterminebtnVriSuf.gameObject).SetTarget (this.SS_DeterminebtnVriSuf.gameObject, this.SS_DeterminebtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.SS_DeterminebtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_SetSecurityEvent);
+			this.RP_ErrorBtn                                 = this.RetrievePanel.Find("Error");
+			this.RP_GetverCodebtnF                           = this.RetrievePanel.Find("GetverCodebtnF");
+			this.RP_VerPrompt                                = this.RetrievePanel.Find("VerPrompt");
+			this.SetSecurityPanel                            = this.SafeBoxPanel.transform.Find("SafeBoxPanel/SetSecurityPanel");
+			this._panel.Add("SetSecurityPanel",this.SetSecurityPanel);
+			this.SS_Determinebtn                             = this.SetSecurityPanel.Find("Determinebtn");
+			EffectButtonEvent.Get (this.SS_Determinebtn.gameObject).SetTarget (this.SS_Determinebtn.gameObject, this.SS_Determinebtn.gameObject);
+			EffectButtonEvent.Get (this.SS_Determinebtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_SetSecurityEvent);
 
-			this.SS_CloseBtnVriSuf                                 = this.SetSecurityPanelVriSuf.Find("CloseBtn");
-			EffectButtonEvent.Get (this.SS_CloseBtnVriSuf.gameObject).SetTarget (this.SS_CloseBtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.SS_CloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_ShwoAlertInfo);
-			EffectButtonEvent.Get (this.SS_CloseBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+			this.SS_CloseBtn                                 = this.SetSecurityPanel.Find("CloseBtn");
+			EffectButtonEvent.Get (this.SS_CloseBtn.gameObject).SetTarget (this.SS_CloseBtn.gameObject);
+			EffectButtonEvent.Get (this.SS_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_ShwoAlertInfo);
+			EffectButtonEvent.Get (this.SS_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
-			this.SS_SetSecurityInputVriSuf                         = this.SetSecurityPanelVriSuf.Find("SetSecurityPanelInput");
-			UIEventListener.Get (this.SS_SetSecurityInputVriSuf.gameObject).onSelect += this.Prog_SS_SetSecurityInput_OnValueChange;
-			this.SS_ErrorBtnVriSuf                                 = this.SetSecurityPanelVriSuf.Find("Error");
-			this.SetNewSecurityPanelVriSuf                         = this.SafeBoxPanelVriSuf.transform.Find("SafeBoxPanel/SetNewSecurityPanel");
-			this._panelVriSuf.Add("SetNewSecurityPanel",this.SetNewSecurityPanelVriSuf);
-			this.SNS_DeterminebtnVriSuf                            = this.SetNewSecurityPanelVriSuf.Find("Determinebtn");
-			EffectButtonEvent.Get (this.SNS_DeterminebtnVriSuf.gameObject).SetTarget (this.SNS_DeterminebtnVriSuf.gameObject, this.SNS_DeterminebtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.SNS_DeterminebtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_SetNewBankPswEvent);
+			this.SS_SetSecurityInput                         = this.SetSecurityPanel.Find("SetSecurityPanelInput");
+			UIEventListener.Get (this.SS_SetSecurityInput.gameObject).onSelect += this.Prog_SS_SetSecurityInput_OnValueChange;
+			this.SS_ErrorBtn                                 = this.SetSecurityPanel.Find("Error");
+			this.SetNewSecurityPanel                         = this.SafeBoxPanel.transform.Find("SafeBoxPanel/SetNewSecurityPanel");
+			this._panel.Add("SetNewSecurityPanel",this.SetNewSecurityPanel);
+			this.SNS_Determinebtn                            = this.SetNewSecurityPanel.Find("Determinebtn");
+			EffectButtonEvent.Get (this.SNS_Determinebtn.gameObject).SetTarget (this.SNS_Determinebtn.gameObject, this.SNS_Determinebtn.gameObject);
+			EffectButtonEvent.Get (this.SNS_Determinebtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_SetNewBankPswEvent);
 
-			this.SNS_CloseBtnVriSuf                                = this.SetNewSecurityPanelVriSuf.Find("CloseBtn");
-			EffectButtonEvent.Get (this.SNS_CloseBtnVriSuf.gameObject).SetTarget (this.SNS_CloseBtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.SNS_CloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_ShwoAlertInfo);
-			EffectButtonEvent.Get (this.SNS_CloseBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+			this.SNS_CloseBtn                                = this.SetNewSecurityPanel.Find("CloseBtn");
+			EffectButtonEvent.Get (this.SNS_CloseBtn.gameObject).SetTarget (this.SNS_CloseBtn.gameObject);
+			EffectButtonEvent.Get (this.SNS_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_ShwoAlertInfo);
+			EffectButtonEvent.Get (this.SNS_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
-			this.SNS_SetNewSecurityInputVriSuf                     = this.SetNewSecurityPanelVriSuf.Find("SetNewSecurityInput");
-			UIEventListener.Get (this.SNS_SetNewSecurityInputVriSuf.gameObject).onSelect += this.Prog_SNS_SetNewSecurityInput_OnValueChange;
-			this.SNS_ErrorBtnVriSuf                                = this.SetNewSecurityPanelVriSuf.Find("Error");
-			this.InputSecurityPanelVriSuf                          = this.SafeBoxPanelVriSuf.transform.Find("SafeBoxPanel/InputSecurityPanel");
-			this._panelVriSuf.Add("InputSecurityPanel",this.InputSecurityPanelVriSuf);
-			this.IS_DeterminebtnVriSuf                             = this.InputSecurityPanelVriSuf.Find("Determinebtn");
-			EffectButtonEvent.Get (this.IS_DeterminebtnVriSuf.gameObject).SetTarget (this.IS_DeterminebtnVriSuf.gameObject, this.IS_DeterminebtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.IS_DeterminebtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_SubmitInputSecurityCodeEvent);
+			this.SNS_SetNewSecurityInput                     = this.SetNewSecurityPanel.Find("SetNewSecurityInput");
+			UIEventListener.Get (this.SNS_SetNewSecurityInput.gameObject).onSelect += this.Prog_SNS_SetNewSecurityInput_OnValueChange;
+			this.SNS_ErrorBtn                                = this.SetNewSecurityPanel.Find("Error");
+			this.InputSecurityPanel                          = this.SafeBoxPanel.transform.Find("SafeBoxPanel/InputSecurityPanel");
+			this._panel.Add("InputSecurityPanel",this.InputSecurityPanel);
+			this.IS_Determinebtn                             = this.InputSecurityPanel.Find("Determinebtn");
+			EffectButtonEvent.Get (this.IS_Determinebtn.gameObject).SetTarget (this.IS_Determinebtn.gameObject, this.IS_Determinebtn.gameObject);
+			EffectButtonEvent.Get (this.IS_Determinebtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_SubmitInputSecurityCodeEvent);
 
-			this.IS_CloseBtnVriSuf                                 = this.InputSecurityPanelVriSuf.Find("CloseBtn");
+			this.IS_CloseBtn                                 = this.InputSecurityPanel.Find("CloseBtn");
 			// This close button is wired both through onClick and through the tween-finish
 			// callback, so a single press can invoke Prog_CloseEvent twice.
-			UIEventListener.Get (this.IS_CloseBtnVriSuf.gameObject).onClick      += this.Prog_CloseEvent;
-			EffectButtonEvent.Get (this.IS_CloseBtnVriSuf.gameObject).SetTarget (this.IS_CloseBtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.IS_CloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
-			EffectButtonEvent.Get (this.IS_CloseBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+			UIEventListener.Get (this.IS_CloseBtn.gameObject).onClick      += this.Prog_CloseEvent;
+			EffectButtonEvent.Get (this.IS_CloseBtn.gameObject).SetTarget (this.IS_CloseBtn.gameObject);
+			EffectButtonEvent.Get (this.IS_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
+			EffectButtonEvent.Get (this.IS_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
-			this.IS_ForgetbtnVriSuf                                = this.InputSecurityPanelVriSuf.Find("Forgetbtn");
-			EffectButtonEvent.Get (this.IS_ForgetbtnVriSuf.gameObject).SetTarget (this.IS_ForgetbtnVriSuf.gameObject, this.IS_ForgetbtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.IS_ForgetbtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_ForgetCoedEvent);
+			this.IS_Forgetbtn                                = this.InputSecurityPanel.Find("Forgetbtn");
+			EffectButtonEvent.Get (this.IS_Forgetbtn.gameObject).SetTarget (this.IS_Forgetbtn.gameObject, this.IS_Forgetbtn.gameObject);
+			EffectButtonEvent.Get (this.IS_Forgetbtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_ForgetCoedEvent);
 
-			this.IS_ErrorBtnVriSuf                                 = this.InputSecurityPanelVriSuf.Find("Error");
-			this.IS_InputSecurityInputVriSuf                       = this.InputSecurityPanelVriSuf.Find("InputSecurityInput");
-			UIEventListener.Get (this.IS_InputSecurityInputVriSuf.gameObject).onSelect += this.Prog_SecurityInput_OnValueChange;
-			this.InputVerCodePanelVriSuf                           = this.SafeBoxPanelVriSuf.transform.Find("SafeBoxPanel/InputVerCodePanel");
-			this._panelVriSuf.Add("InputVerCodePanel",this.InputVerCodePanelVriSuf);
-			this.IV_CloseBtnVriSuf                                 = this.InputVerCodePanelVriSuf.Find("CloseBtn");
-			EffectButtonEvent.Get (this.IV_CloseBtnVriSuf.gameObject).SetTarget (this.IV_CloseBtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.IV_CloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
-			EffectButtonEvent.Get (this.IV_CloseBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+			this.IS_ErrorBtn                                 = this.InputSecurityPanel.Find("Error");
+			this.IS_InputSecurityInput                       = this.InputSecurityPanel.Find("InputSecurityInput");
+			UIEventListener.Get (this.IS_InputSecurityInput.gameObject).onSelect += this.Prog_SecurityInput_OnValueChange;
+			this.InputVerCodePanel                           = this.SafeBoxPanel.transform.Find("SafeBoxPanel/InputVerCodePanel");
+			this._panel.Add("InputVerCodePanel",this.InputVerCodePanel);
+			this.IV_CloseBtn                                 = this.InputVerCodePanel.Find("CloseBtn");
+			EffectButtonEvent.Get (this.IV_CloseBtn.gameObject).SetTarget (this.IV_CloseBtn.gameObject);
+			EffectButtonEvent.Get (this.IV_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
+			EffectButtonEvent.Get (this.IV_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
-			this.IV_VerPromptVriSuf                                = this.InputVerCodePanelVriSuf.Find("VerPrompt");
-			this.IV_BackOffVriSuf                                  = this.InputVerCodePanelVriSuf.Find("BackOff");
-			this.IV_GetverCodebtnTVriSuf                           = this.InputVerCodePanelVriSuf.Find("GetverCodebtnT");
-			this.IV_GetverCodebtnFVriSuf                           = this.InputVerCodePanelVriSuf.Find("GetverCodebtnF");
-			this.IV_InputVerCodeInputVriSuf                        = this.InputVerCodePanelVriSuf.Find("InputVerCodeInput");
-			this.IV_CompletebtnVriSuf                              = this.InputVerCodePanelVriSuf.Find("Completebtn");
-			this.SuccessfulPanelVriSuf                             = this.SafeBoxPanelVriSuf.transform.Find("SafeBoxPanel/SuccessfulPanel");
-			this._panelVriSuf.Add("SuccessfulPanel",this.SuccessfulPanelVriSuf);
-			this.SF_CloseBtnVriSuf                                 = this.SuccessfulPanelVriSuf.Find("CloseBtn");
-			EffectButtonEvent.Get (this.SF_CloseBtnVriSuf.gameObject).SetTarget (this.SF_CloseBtnVriSuf.gameObject);
-			EffectButtonEvent.Get (this.SF_CloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
-			EffectButtonEvent.Get (this.SF_CloseBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+			this.IV_VerPrompt                                = this.InputVerCodePanel.Find("VerPrompt");
+			this.IV_BackOff                                  = this.InputVerCodePanel.Find("BackOff");
+			this.IV_GetverCodebtnT                           = this.InputVerCodePanel.Find("GetverCodebtnT");
+			this.IV_GetverCodebtnF                           = this.InputVerCodePanel.Find("GetverCodebtnF");
+			this.IV_InputVerCodeInput                        = this.InputVerCodePanel.Find("InputVerCodeInput");
+			this.IV_Completebtn                              = this.InputVerCodePanel.Find("Completebtn");
+			this.SuccessfulPanel                             = this.SafeBoxPanel.transform.Find("SafeBoxPanel/SuccessfulPanel");
+			this._panel.Add("SuccessfulPanel",this.SuccessfulPanel);
+			this.SF_CloseBtn                                 = this.SuccessfulPanel.Find("CloseBtn");
+			EffectButtonEvent.Get (this.SF_CloseBtn.gameObject).SetTarget (this.SF_CloseBtn.gameObject);
+			EffectButtonEvent.Get (this.SF_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
+			EffectButtonEvent.Get (this.SF_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
-			this.SF_TipsVriSuf                                     = this.SuccessfulPanelVriSuf.Find("Tips");
-			this.SF_OkBtnVriSuf                                    = this.SuccessfulPanelVriSuf.Find("OK");
-			UIEventListener.Get (this.SF_OkBtnVriSuf.gameObject).onClick         += this.Prog_CloseEvent;
+			this.SF_Tips                                     = this.SuccessfulPanel.Find("Tips");
+			this.SF_OkBtn                                    = this.SuccessfulPanel.Find("OK");
+			UIEventListener.Get (this.SF_OkBtn.gameObject).onClick         += this.Prog_CloseEvent;
 			// Applies a show request that arrived before the view existed (see Prog_ShowUI).
-			if(_isShowVriSuf){
+			if(_isShow){
 				_view.SetActive(true);
 			}
 			// Drives the verification countdown every frame. Prog_DectroyUpdateEvent must remove
 			// it when the screen closes, or the handler keeps running on a closed view.
 			Main.updateEvent += Prog_SetTime;
-			SSWYUIMask.InstanceVriSuf.Prog_Lock ("SafeBoxMediator" ,39);
+			SSWYUIMask.Instance.Prog_Lock ("SafeBoxMediator" ,39);
 		}
 
 
@@ -375,7 +375,7 @@ namespace BririBex
 		public void Prog_ShowUI()
 		{
 			if (null == _view) {
-				_isShowVriSuf = true;
+				_isShow = true;
 			}
 			else {
 				_view.SetActive(true);
@@ -389,7 +389,7 @@ namespace BririBex
 		public void Prog_SetPanelShow(string panelname)
 		{
 			Prog_SetErrorClose();
-			foreach (KeyValuePair<string, Transform> keyValue in this._panelVriSuf)
+			foreach (KeyValuePair<string, Transform> keyValue in this._panel)
 			{
 				if (keyValue.Key == panelname)
 					keyValue.Value.gameObject.SetActive(true);
@@ -404,10 +404,10 @@ namespace BririBex
 		/// <param name="go"></param>
 		void Prog_CloseEvent(GameObject go)
 		{
-			if (null != closeVriSuf)
+			if (null != close)
 			{
 				Prog_DectroyUpdateEvent();
-				closeVriSuf();
+				close();
 			}
 		}
 
@@ -418,7 +418,7 @@ namespace BririBex
 		void Prog_CloseTip()
 		{
 			RALREVANInputMng.instance.Start("SafeBoxMediator");
-			RALREVANInputMng.instance.Add(this.SS_CloseBtnVriSuf.gameObject,Prog_ShwoAlertInfo);
+			RALREVANInputMng.instance.Add(this.SS_CloseBtn.gameObject,Prog_ShwoAlertInfo);
 			this.Prog_CloseEvent (null);
 		}
 
@@ -443,7 +443,7 @@ namespace BririBex
 		void Prog_CloseAlertInfo()
 		{
 			RALREVANInputMng.instance.Start("SafeBoxMediator");
-			RALREVANInputMng.instance.Add(this.SS_CloseBtnVriSuf.gameObject,Prog_ShwoAlertInfo);
+			RALREVANInputMng.instance.Add(this.SS_CloseBtn.gameObject,Prog_ShwoAlertInfo);
 		}
 
 		/// <summary>
@@ -468,10 +468,10 @@ namespace BririBex
 			{
 				// The safe password must be 6 to 12 characters; other lengths show an error and
 				// submit nothing.
-				if (this.IS_InputSecurityInputVriSuf.gameObject.GetComponent<UIInput>().value.Length >= 6 &&
-					this.IS_InputSecurityInputVriSuf.gameObject.GetComponent<UIInput>().value.Length <= 12) {
-					submit_security(this.IS_InputSecurityInputVriSuf.gameObject.GetComponent<UIInput> ().value);
-					this.IS_ErrorBtnVriSuf.gameObject.SetActive (false);
+				if (this.IS_InputSecurityInput.gameObject.GetComponent<UIInput>().value.Length >= 6 &&
+					this.IS_InputSecurityInput.gameObject.GetComponent<UIInput>().value.Length <= 12) {
+					submit_security(this.IS_InputSecurityInput.gameObject.GetComponent<UIInput> ().value);
+					this.IS_ErrorBtn.gameObject.SetActive (false);
 				}
 				else{
 					Prog_ErrorIS(RALREVANTextManager.Instance.GetByID("100038"));
@@ -487,70 +487,70 @@ namespace BririBex
 		{
 			if (state)
 			{
-				this.IS_ErrorBtnVriSuf.gameObject.SetActive(false);
-				this.IS_ErrorBtnVriSuf.Find("text").GetComponent<UILabel>().text = string.Empty;
+				this.IS_ErrorBtn.gameObject.SetActive(false);
+				this.IS_ErrorBtn.Find("text").GetComponent<UILabel>().text = string.Empty;
 			}
-			else if (this.IS_InputSecurityInputVriSuf.GetComponent<UIInput>().value == string.Empty)
+			else if (this.IS_InputSecurityInput.GetComponent<UIInput>().value == string.Empty)
 			{
-				this.IS_ErrorBtnVriSuf.gameObject.SetActive(true);
+				this.IS_ErrorBtn.gameObject.SetActive(true);
 				Prog_ErrorIS(RALREVANTextManager.Instance.GetByID("100038"));
 			}
 			else
 			{
-				this.IS_ErrorBtnVriSuf.gameObject.SetActive(false);
-				this.IS_ErrorBtnVriSuf.Find("text").GetComponent<UILabel>().text = string.Empty;
+				this.IS_ErrorBtn.gameObject.SetActive(false);
+				this.IS_ErrorBtn.Find("text").GetComponent<UILabel>().text = string.Empty;
 			}
 		}
 		void Prog_SS_SetSecurityInput_OnValueChange(GameObject go, bool state)
 		{
 			if (state)
 			{
-				this.SS_ErrorBtnVriSuf.gameObject.SetActive(false);
+				this.SS_ErrorBtn.gameObject.SetActive(false);
 			}
-			else if (this.SS_SetSecurityInputVriSuf.GetComponent<UIInput>().value == string.Empty)
+			else if (this.SS_SetSecurityInput.GetComponent<UIInput>().value == string.Empty)
 			{
-				this.SS_ErrorBtnVriSuf.gameObject.SetActive(true);
+				this.SS_ErrorBtn.gameObject.SetActive(true);
 				Prog_ErrorSS(RALREVANTextManager.Instance.GetByID("100054VerPrompt"));
 			}
 			else
 			{
-				this.SS_ErrorBtnVriSuf.gameObject.SetActive(false);
-				this.SS_ErrorBtnVriSuf.Find("text").GetComponent<UILabel>().text = string.Empty;
+				this.SS_ErrorBtn.gameObject.SetActive(false);
+				this.SS_ErrorBtn.Find("text").GetComponent<UILabel>().text = string.Empty;
 			}
 		}
 		void Prog_SNS_SetNewSecurityInput_OnValueChange(GameObject go, bool state)
 		{
 			if (state)
 			{
-				this.SNS_ErrorBtnVriSuf.gameObject.SetActive(false);
+				this.SNS_ErrorBtn.gameObject.SetActive(false);
 
 			}
-			else if (this.SNS_SetNewSecurityInputVriSuf.GetComponent<UIInput>().value == string.Empty)
+			else if (this.SNS_SetNewSecurityInput.GetComponent<UIInput>().value == string.Empty)
 			{
-				this.SNS_ErrorBtnVriSuf.gameObject.SetActive(true);
+				this.SNS_ErrorBtn.gameObject.SetActive(true);
 				Prog_ErrorSNS(RALREVANTextManager.Instance.GetByID("100053"));
 			}
 			else
 			{
-				this.SNS_ErrorBtnVriSuf.gameObject.SetActive(false);
-				this.SNS_ErrorBtnVriSuf.Find("text").GetComponent<UILabel>().text = string.Empty;
+				this.SNS_ErrorBtn.gameObject.SetActive(false);
+				this.SNS_ErrorBtn.Find("text").GetComponent<UILabel>().text = string.Empty;
 			}
 		}
 		void Prog_RP_SetInput_OnValueChange(GameObject go, bool state)
 		{
 			if (state)
 			{
-				this.RP_ErrorBtnVriSuf.gameObject.SetActive(false);
+				this.RP_ErrorBtn.gameObject.SetActive(false);
 			}
-			else if (this.RP_RetrieveInputVriSuf.GetComponent<UIInput>().value == string.Empty)
+			else if (this.RP_RetrieveInput.GetComponent<UIInput>().value == string.Empty)
 			{
-				this.RP_ErrorBtnVriSuf.gameObject.SetActive(true);
+				this.RP_ErrorBtn.gameObject.SetActive(true);
 				Prog_ErrorRP(RALREVANTextManager.Instance.GetByID("100049"));
 			}
 			else 
 			{
-				this.RP_ErrorBtnVriSuf.gameObject.SetActive(false);
-				this.RP_ErrorBtnVriSuf.Find("text").GetComponent<UILabel>().text = string.Empty;
+				this.RP_ErrorBtn.gameObject.SetActive(false);
+				this.RP_ErrorBtn.Find("text").GetComponent<UILabel>().text = string.Empty;
 			}
 		}
 		/// <summary>
@@ -582,20 +582,20 @@ namespace BririBex
 			RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 
 			var myinfo        = playerProxy.MyInfo; 
-			if(myinfo.IsSetBoxPwdVriSuf)//记录已经设置过密码
+			if(myinfo.IsSetBoxPwd)//记录已经设置过密码
 			{
 				if (null != s_dou)
 				{
 					// The selector is set before the event is raised, so later deposit and take
 					// calls carry currency 0.
-					safeTypeVriSuf = 0;
+					safeType = 0;
 					s_dou();
 					Prog_InitUI();
-					RALREVANInputMng.instance.Add(this.ES_BackOffBtnVriSuf.gameObject,Prog_BackOff_SelectPenl);
+					RALREVANInputMng.instance.Add(this.ES_BackOffBtn.gameObject,Prog_BackOff_SelectPenl);
 				}
 			}else{//没有设置过密码，引导玩家先设置密码。
 	
-				RALREVANInputMng.instance.Add(this.SS_CloseBtnVriSuf.gameObject,Prog_ShwoAlertInfo);
+				RALREVANInputMng.instance.Add(this.SS_CloseBtn.gameObject,Prog_ShwoAlertInfo);
 				Prog_SetPanelShow("SetSecurityPanel");
 			}
 		}
@@ -608,19 +608,19 @@ namespace BririBex
 		{
 			RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 			var myinfo        = playerProxy.MyInfo; 
-			if(myinfo.IsSetBoxPwdVriSuf)//记录已经设置过密码
+			if(myinfo.IsSetBoxPwd)//记录已经设置过密码
 			{
 				if (null != s_pangxie)
 				{
 					// Same flow as S_Dou, with currency 1.
-					safeTypeVriSuf = 1;
+					safeType = 1;
 					s_pangxie();
 					Prog_InitUI();
-					RALREVANInputMng.instance.Add(this.ES_BackOffBtnVriSuf.gameObject,Prog_BackOff_SelectPenl);
+					RALREVANInputMng.instance.Add(this.ES_BackOffBtn.gameObject,Prog_BackOff_SelectPenl);
 				}
 			}else{//没有设置过密码，引导玩家先设置密码。
 				Prog_SetPanelShow("SetSecurityPanel");
-				RALREVANInputMng.instance.Add(this.SS_CloseBtnVriSuf.gameObject,Prog_ShwoAlertInfo);
+				RALREVANInputMng.instance.Add(this.SS_CloseBtn.gameObject,Prog_ShwoAlertInfo);
 			}
 
 		}
@@ -636,12 +636,12 @@ namespace BririBex
 			if (null != rpnext)
 			{
 				// The verification code must be exactly 4 characters before it is forwarded.
-				if (this.RP_RetrieveInputVriSuf.GetComponent<UIInput>().value.Length == 4) {
-					rpnext(this.RP_RetrieveInputVriSuf.GetComponent<UIInput>().value);
+				if (this.RP_RetrieveInput.GetComponent<UIInput>().value.Length == 4) {
+					rpnext(this.RP_RetrieveInput.GetComponent<UIInput>().value);
 				}
 				else{
 					Prog_ErrorRP(RALREVANTextManager.Instance.GetByID("100049"));
-					errortimerVriSuf = 0f;
+					errortimer = 0f;
 				}
 			}
 		}
@@ -651,9 +651,9 @@ namespace BririBex
 			{
 				// The new password follows the same 6 to 12 length rule as the other password
 				// panels.
-				if (this.SNS_SetNewSecurityInputVriSuf.gameObject.GetComponent<UIInput>().value.Length >= 6 &&
-					this.SNS_SetNewSecurityInputVriSuf.gameObject.GetComponent<UIInput>().value.Length <= 12) {
-					determinebtn(this.SNS_SetNewSecurityInputVriSuf.gameObject.GetComponent<UIInput> ().value);
+				if (this.SNS_SetNewSecurityInput.gameObject.GetComponent<UIInput>().value.Length >= 6 &&
+					this.SNS_SetNewSecurityInput.gameObject.GetComponent<UIInput>().value.Length <= 12) {
+					determinebtn(this.SNS_SetNewSecurityInput.gameObject.GetComponent<UIInput> ().value);
 				}
 				else{
 					Prog_ErrorSNS(RALREVANTextManager.Instance.GetByID("100053"));
@@ -661,16 +661,16 @@ namespace BririBex
 			}
 		}
 		/// <summary>
-		/// The take amount is also stored in RALREVANSafeBoxPController.extractvalueVriSuf, for use
+		/// The take amount is also stored in RALREVANSafeBoxPController.extractvalue, for use
 		/// after the password check. Prog_InitISPanel resets it to "0".
 		/// </summary>
 		void Prog_TakeEvent(GameObject go)
 		{
             if (null != take)
             {
-                RALREVANInputMng.instance.Add(IS_CloseBtnVriSuf.gameObject,Prog_CloseEvent);
-                take(safeTypeVriSuf , TakeInputVriSuf.Find("Label").GetComponent<UILabel>().text);
-                RALREVANSafeBoxPController.extractvalueVriSuf = TakeInputVriSuf.Find("Label").GetComponent<UILabel>().text;
+                RALREVANInputMng.instance.Add(IS_CloseBtn.gameObject,Prog_CloseEvent);
+                take(safeType , TakeInput.Find("Label").GetComponent<UILabel>().text);
+                RALREVANSafeBoxPController.extractvalue = TakeInput.Find("Label").GetComponent<UILabel>().text;
             }    
 		}
 		void Prog_DepositEvent(GameObject go)
@@ -678,7 +678,7 @@ namespace BririBex
 
 			if (null != deposit)
 			{
-				deposit(safeTypeVriSuf , this.DeposiInputVriSuf.Find("Label").GetComponent<UILabel>().text);
+				deposit(safeType , this.DeposiInput.Find("Label").GetComponent<UILabel>().text);
 			}
 		}
 		void Prog_SetSecurityEvent(GameObject go)
@@ -687,9 +687,9 @@ namespace BririBex
 			{
 
 				// Setting a first password uses the same 6 to 12 length rule.
-				if (this.SS_SetSecurityInputVriSuf.GetComponent<UIInput>().value.Length <= 12 &&
-					this.SS_SetSecurityInputVriSuf.GetComponent<UIInput>().value.Length >= 6) {
-					setsecurity(this.SS_SetSecurityInputVriSuf.GetComponent<UIInput>().value);
+				if (this.SS_SetSecurityInput.GetComponent<UIInput>().value.Length <= 12 &&
+					this.SS_SetSecurityInput.GetComponent<UIInput>().value.Length >= 6) {
+					setsecurity(this.SS_SetSecurityInput.GetComponent<UIInput>().value);
 				} else {
 					Prog_ErrorSS (RALREVANTextManager.Instance.GetByID ("100016"));
 				}
@@ -699,7 +699,7 @@ namespace BririBex
 		{
 			if (null != forgetcode)
 			{
-				RALREVANInputMng.instance.Add(RP_BackOffBtnVriSuf.gameObject,Prog_BackOff_ExtractStoragePenl);
+				RALREVANInputMng.instance.Add(RP_BackOffBtn.gameObject,Prog_BackOff_ExtractStoragePenl);
 				forgetcode();
 			}
 		}
@@ -726,7 +726,7 @@ namespace BririBex
 
             // With nothing carried, the method returns early and the label and buttons stay
             // unchanged.
-            if (suishenVriSuf == 0)
+            if (suishen == 0)
             {
                 return;
             }
@@ -735,62 +735,62 @@ namespace BririBex
                 // When the carried balance is below a full step, only whole units move. Example
                 // with unit 100000 and speed 4: carried 250000 gives sum 200000, and 50000 stays
                 // carried. A carried balance below one unit moves nothing.
-                if (suishenVriSuf < suimoney)
+                if (suishen < suimoney)
                 {
-                    if (suishenVriSuf % (safetype == 1 ? 100 : 100000) >= 0)
+                    if (suishen % (safetype == 1 ? 100 : 100000) >= 0)
                     {
-                        if (suishenVriSuf / (safetype == 1 ? 100 : 100000) > 0)
+                        if (suishen / (safetype == 1 ? 100 : 100000) > 0)
                         {
-                            sum = suishenVriSuf - suishenVriSuf % (safetype == 1 ? 100 : 100000);
-                            suishenVriSuf -= sum;
+                            sum = suishen - suishen % (safetype == 1 ? 100 : 100000);
+                            suishen -= sum;
                            
                         }
                     }
                 }
                 else{
                     sum = suimoney;
-                    suishenVriSuf -=suimoney;
+                    suishen -=suimoney;
                 }
             }
             
           // The label text must hold a plain integer. Prog_InitUI seeds it with "0", and int.Parse
           // throws on anything else.
-          int money=(int.Parse(this.DeposiInputVriSuf.Find("Label").GetComponent<UILabel>().text)+sum);
-          this.DeposiInputVriSuf.Find("Label").GetComponent<UILabel>().text = money.ToString();
-          this.DepositRemindVriSuf.gameObject.GetComponent<UILabel>().text = "[888888]随身携带的 :[11ff11][108801]"
-                                                                            + Prog_FN(suishenVriSuf.ToString()) + " " + danwei;
-			Prog_SetBtnColor (true, this.DepositbtnVriSuf);
-            if (int.Parse(this.DeposiInputVriSuf.Find("Label").GetComponent<UILabel>().text) < sum)
+          int money=(int.Parse(this.DeposiInput.Find("Label").GetComponent<UILabel>().text)+sum);
+          this.DeposiInput.Find("Label").GetComponent<UILabel>().text = money.ToString();
+          this.DepositRemind.gameObject.GetComponent<UILabel>().text = "[888888]随身携带的 :[11ff11][108801]"
+                                                                            + Prog_FN(suishen.ToString()) + " " + danwei;
+			Prog_SetBtnColor (true, this.Depositbtn);
+            if (int.Parse(this.DeposiInput.Find("Label").GetComponent<UILabel>().text) < sum)
             {
-                this.DeposiReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号按下灰";
-                this.DeposiReductionbtnVriSuf.GetComponent<Collider>().enabled = false;
-                flagVriSuf = false;
+                this.DeposiReductionbtn.GetComponent<UISprite>().spriteName = "减号按下灰";
+                this.DeposiReductionbtn.GetComponent<Collider>().enabled = false;
+                flag = false;
             }
             else
             {
-                this.DeposiReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号正常";
-                this.DeposiReductionbtnVriSuf.GetComponent<Collider>().enabled = true;
+                this.DeposiReductionbtn.GetComponent<UISprite>().spriteName = "减号正常";
+                this.DeposiReductionbtn.GetComponent<Collider>().enabled = true;
             }
             // The plus button stays enabled only while at least one full unit is still carried.
-            // Clearing flagVriSuf stops the running repeat.
-            if (suishenVriSuf >= 0)
+            // Clearing flag stops the running repeat.
+            if (suishen >= 0)
             {
-                if (suishenVriSuf >= (safetype == 1 ? 100 : 100000))
+                if (suishen >= (safetype == 1 ? 100 : 100000))
                 {
-                    this.DeposiAddbtnVriSuf.GetComponent<UISprite>().spriteName = "加号正常";
-                    this.DeposiAddbtnVriSuf.GetComponent<Collider>().enabled = true;
+                    this.DeposiAddbtn.GetComponent<UISprite>().spriteName = "加号正常";
+                    this.DeposiAddbtn.GetComponent<Collider>().enabled = true;
                 }
                 else
                 {
-                    this.DeposiAddbtnVriSuf.GetComponent<UISprite>().spriteName = "加号按下灰";
-                    this.DeposiAddbtnVriSuf.GetComponent<Collider>().enabled = false;
-                    flagVriSuf = false;
+                    this.DeposiAddbtn.GetComponent<UISprite>().spriteName = "加号按下灰";
+                    this.DeposiAddbtn.GetComponent<Collider>().enabled = false;
+                    flag = false;
                 }
             }
             else
             {
-                this.DeposiAddbtnVriSuf.GetComponent<UISprite>().spriteName = "加号正常";
-                this.DeposiAddbtnVriSuf.GetComponent<Collider>().enabled = true;
+                this.DeposiAddbtn.GetComponent<UISprite>().spriteName = "加号正常";
+                this.DeposiAddbtn.GetComponent<Collider>().enabled = true;
             }
 		}
 		/// <summary>
@@ -817,60 +817,60 @@ namespace BririBex
             }
             suimoney *= speed;
 			// A zero deposit amount leaves everything unchanged.
-			if (int.Parse (this.DeposiInputVriSuf.Find ("Label").GetComponent<UILabel> ().text) == 0) {
+			if (int.Parse (this.DeposiInput.Find ("Label").GetComponent<UILabel> ().text) == 0) {
 				return;
 			} else {
-				if (int.Parse (this.DeposiInputVriSuf.Find ("Label").GetComponent<UILabel> ().text) < suimoney) {
-					int temp = int.Parse (this.DeposiInputVriSuf.Find ("Label").GetComponent<UILabel> ().text);
+				if (int.Parse (this.DeposiInput.Find ("Label").GetComponent<UILabel> ().text) < suimoney) {
+					int temp = int.Parse (this.DeposiInput.Find ("Label").GetComponent<UILabel> ().text);
 					if (safetype == 1) {
 						if (temp < suimoney) {
 							sum = temp;
-							suishenVriSuf += temp;
+							suishen += temp;
 						}
 					} else if (temp < suimoney) {
 						sum = temp;
-						suishenVriSuf += temp;
+						suishen += temp;
 					}
 				} else {
 					sum = suimoney;
-					suishenVriSuf += suimoney;
+					suishen += suimoney;
 				}
 			}
-           int money=(int.Parse(this.DeposiInputVriSuf.Find("Label").GetComponent<UILabel>().text)-sum);
-              this.DeposiInputVriSuf.Find("Label").GetComponent<UILabel>().text = money.ToString();
-              this.DepositRemindVriSuf.gameObject.GetComponent<UILabel>().text = "[888888]随身携带的 :[11ff11][108801]"
-                                                                + Prog_FN(suishenVriSuf.ToString())+" "+danwei;
+           int money=(int.Parse(this.DeposiInput.Find("Label").GetComponent<UILabel>().text)-sum);
+              this.DeposiInput.Find("Label").GetComponent<UILabel>().text = money.ToString();
+              this.DepositRemind.gameObject.GetComponent<UILabel>().text = "[888888]随身携带的 :[11ff11][108801]"
+                                                                + Prog_FN(suishen.ToString())+" "+danwei;
        
 			// At zero the confirm button and the minus button are greyed out, and the repeat is
 			// stopped.
-			if (int.Parse (this.DeposiInputVriSuf.Find ("Label").GetComponent<UILabel> ().text) <= 0) {
-				Prog_SetBtnColor (false, this.DepositbtnVriSuf);
+			if (int.Parse (this.DeposiInput.Find ("Label").GetComponent<UILabel> ().text) <= 0) {
+				Prog_SetBtnColor (false, this.Depositbtn);
 			}
-            if (int.Parse(this.DeposiInputVriSuf.Find("Label").GetComponent<UILabel>().text) <= 0)
+            if (int.Parse(this.DeposiInput.Find("Label").GetComponent<UILabel>().text) <= 0)
             {
-                this.DeposiReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号按下灰";
-                this.DeposiReductionbtnVriSuf.GetComponent<Collider>().enabled = false;
-                flagVriSuf = false;
+                this.DeposiReductionbtn.GetComponent<UISprite>().spriteName = "减号按下灰";
+                this.DeposiReductionbtn.GetComponent<Collider>().enabled = false;
+                flag = false;
             }
             else
             {
-                this.DeposiReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号正常";
-                this.DeposiReductionbtnVriSuf.GetComponent<Collider>().enabled = true;
+                this.DeposiReductionbtn.GetComponent<UISprite>().spriteName = "减号正常";
+                this.DeposiReductionbtn.GetComponent<Collider>().enabled = true;
             }
 
             // This compares against the whole multiplied step, not a single unit, so after a fast
             // hold the plus button can grey out while some units are still carried.
-            if (suishenVriSuf >= suimoney)
+            if (suishen >= suimoney)
             {
                
-                this.DeposiAddbtnVriSuf.GetComponent<UISprite>().spriteName = "加号正常";
-                this.DeposiAddbtnVriSuf.GetComponent<Collider>().enabled = true;
+                this.DeposiAddbtn.GetComponent<UISprite>().spriteName = "加号正常";
+                this.DeposiAddbtn.GetComponent<Collider>().enabled = true;
             }
             else
             {
-                this.DeposiAddbtnVriSuf.GetComponent<UISprite>().spriteName = "加号按下灰";
-                this.DeposiAddbtnVriSuf.GetComponent<Collider>().enabled = false;
-                flagVriSuf = false;
+                this.DeposiAddbtn.GetComponent<UISprite>().spriteName = "加号按下灰";
+                this.DeposiAddbtn.GetComponent<Collider>().enabled = false;
+                flag = false;
             }
             
           }
@@ -896,58 +896,58 @@ namespace BririBex
             baoxianmoney *= speed;
 
             // An empty safe leaves everything unchanged.
-            if (baoxianxVriSuf == 0)
+            if (baoxianx == 0)
             {
                 return;
             }
             else
             {
-                if (baoxianxVriSuf < baoxianmoney)
+                if (baoxianx < baoxianmoney)
                 {
-                    sum = baoxianxVriSuf;
-                    baoxianxVriSuf -= sum;
+                    sum = baoxianx;
+                    baoxianx -= sum;
                     
                 }
                 else
                 {
-                    baoxianxVriSuf = baoxianxVriSuf - baoxianmoney;
+                    baoxianx = baoxianx - baoxianmoney;
                     sum = baoxianmoney;
                 }
             }
             
-           int money=int.Parse(this.TakeInputVriSuf.Find("Label").GetComponent<UILabel>().text)+sum;
-           this.TakeInputVriSuf.Find("Label").GetComponent<UILabel>().text = money.ToString();
-            this.TakeRemindVriSuf.gameObject.GetComponent<UILabel>().text = "[888888]保险箱里的 :[11ff11][108801]" + Prog_FN(baoxianxVriSuf.ToString()) + " " + danwei;
+           int money=int.Parse(this.TakeInput.Find("Label").GetComponent<UILabel>().text)+sum;
+           this.TakeInput.Find("Label").GetComponent<UILabel>().text = money.ToString();
+            this.TakeRemind.gameObject.GetComponent<UILabel>().text = "[888888]保险箱里的 :[11ff11][108801]" + Prog_FN(baoxianx.ToString()) + " " + danwei;
 
-			Prog_SetBtnColor (true, this.TakebtnVriSuf);
-            if (int.Parse(this.TakeInputVriSuf.Find("Label").GetComponent<UILabel>().text) < sum)
+			Prog_SetBtnColor (true, this.Takebtn);
+            if (int.Parse(this.TakeInput.Find("Label").GetComponent<UILabel>().text) < sum)
             {
-                this.TakeReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号按下灰";
-                this.TakeReductionbtnVriSuf.GetComponent<Collider>().enabled = false;
-                flagVriSuf = false;
+                this.TakeReductionbtn.GetComponent<UISprite>().spriteName = "减号按下灰";
+                this.TakeReductionbtn.GetComponent<Collider>().enabled = false;
+                flag = false;
             }
             else
             {
-                this.TakeReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号正常";
-                this.TakeReductionbtnVriSuf.GetComponent<Collider>().enabled = true;
+                this.TakeReductionbtn.GetComponent<UISprite>().spriteName = "减号正常";
+                this.TakeReductionbtn.GetComponent<Collider>().enabled = true;
             }
 
             // Once the safe is empty, the plus button greys out and the repeat stops.
-            if (baoxianxVriSuf <= 0)
+            if (baoxianx <= 0)
             {
-                this.TakeAddbtnVriSuf.GetComponent<UISprite>().spriteName = "加号按下灰";
-                this.TakeAddbtnVriSuf.GetComponent<Collider>().enabled = false;
-                flagVriSuf = false;
+                this.TakeAddbtn.GetComponent<UISprite>().spriteName = "加号按下灰";
+                this.TakeAddbtn.GetComponent<Collider>().enabled = false;
+                flag = false;
             }
             else
             {
-                this.TakeAddbtnVriSuf.GetComponent<UISprite>().spriteName = "加号正常";
-                this.TakeAddbtnVriSuf.GetComponent<Collider>().enabled = true;
+                this.TakeAddbtn.GetComponent<UISprite>().spriteName = "加号正常";
+                this.TakeAddbtn.GetComponent<Collider>().enabled = true;
             }
 
           }
 		/// <summary>
-		/// Moves one step from the take amount back to the safe. cankaoVriSuf is rewritten on every
+		/// Moves one step from the take amount back to the safe. cankao is rewritten on every
 		/// call, so it keeps no state between calls.
 		/// </summary>
 		public void Prog_TakeReductionbtnEvent(int speed)
@@ -956,18 +956,18 @@ namespace BririBex
             string danwei = string.Empty;
             if(safetype ==1)
             {
-                cankaoVriSuf = 100;
+                cankao = 100;
                 danwei = RALREVANTextManager.Instance.GetByID("260009");
             }
             else
             {
-                cankaoVriSuf = 100000;
+                cankao = 100000;
                 danwei = "快乐豆";
             }
 
-            cankaoVriSuf = cankaoVriSuf*speed;
+            cankao = cankao*speed;
 
-           int  ALLSUM = int.Parse(this.TakeInputVriSuf.Find("Label").GetComponent<UILabel>().text);
+           int  ALLSUM = int.Parse(this.TakeInput.Find("Label").GetComponent<UILabel>().text);
            if (ALLSUM == 0)
             {
               return;
@@ -981,84 +981,84 @@ namespace BririBex
                 if (ALLSUM % (safetype == 1 ? 100 : 100000) != 0)
                 {
                     sum = ALLSUM % (safetype == 1 ? 100 : 100000);
-                    baoxianxVriSuf += sum;
+                    baoxianx += sum;
                 }
                 else
                 {
                     // A whole-unit amount below the multiplied step returns entirely to the safe.
-                    if (ALLSUM < cankaoVriSuf)
+                    if (ALLSUM < cankao)
                     {
                         if (safetype == 1)
                         {
-                            if (ALLSUM < cankaoVriSuf)
+                            if (ALLSUM < cankao)
                             {
                                 sum = ALLSUM;
-                                baoxianxVriSuf += ALLSUM;
+                                baoxianx += ALLSUM;
                             }
                         }
                         else
                         {
-                            if (ALLSUM < cankaoVriSuf)
+                            if (ALLSUM < cankao)
                             {
                                 sum = ALLSUM;
-                                baoxianxVriSuf += ALLSUM;
+                                baoxianx += ALLSUM;
                             }
                         }
 
                     }
                     else
                     {
-                        sum = cankaoVriSuf;
-                        baoxianxVriSuf += cankaoVriSuf;
+                        sum = cankao;
+                        baoxianx += cankao;
                     }
                 }
 
             }
-           int money=(int.Parse(this.TakeInputVriSuf.Find("Label").GetComponent<UILabel>().text)-sum);
-           this.TakeInputVriSuf.Find("Label").GetComponent<UILabel>().text = money.ToString();
-            this.TakeRemindVriSuf.gameObject.GetComponent<UILabel>().text = "[888888]保险箱里的 :[11ff11][108801]" + Prog_FN(baoxianxVriSuf.ToString()) + " " + danwei;
+           int money=(int.Parse(this.TakeInput.Find("Label").GetComponent<UILabel>().text)-sum);
+           this.TakeInput.Find("Label").GetComponent<UILabel>().text = money.ToString();
+            this.TakeRemind.gameObject.GetComponent<UILabel>().text = "[888888]保险箱里的 :[11ff11][108801]" + Prog_FN(baoxianx.ToString()) + " " + danwei;
         
 
 			// At zero the confirm button and the minus button are greyed out, and the repeat is
 			// stopped.
-			if (int.Parse (this.TakeInputVriSuf.Find ("Label").GetComponent<UILabel> ().text) <= 0) {
-				Prog_SetBtnColor (false, this.TakebtnVriSuf);
+			if (int.Parse (this.TakeInput.Find ("Label").GetComponent<UILabel> ().text) <= 0) {
+				Prog_SetBtnColor (false, this.Takebtn);
 			}
-            if (int.Parse(this.TakeInputVriSuf.Find("Label").GetComponent<UILabel>().text) <= 0)
+            if (int.Parse(this.TakeInput.Find("Label").GetComponent<UILabel>().text) <= 0)
             {
-                this.TakeReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号按下灰";
-                this.TakeReductionbtnVriSuf.GetComponent<Collider>().enabled = false;
-                flagVriSuf = false;
+                this.TakeReductionbtn.GetComponent<UISprite>().spriteName = "减号按下灰";
+                this.TakeReductionbtn.GetComponent<Collider>().enabled = false;
+                flag = false;
             }
             else
             {
-                this.TakeReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号正常";
-                this.TakeReductionbtnVriSuf.GetComponent<Collider>().enabled = true;
+                this.TakeReductionbtn.GetComponent<UISprite>().spriteName = "减号正常";
+                this.TakeReductionbtn.GetComponent<Collider>().enabled = true;
             }
-            if (baoxianxVriSuf > 0)
+            if (baoxianx > 0)
             {
-                this.TakeAddbtnVriSuf.GetComponent<UISprite>().spriteName = "加号正常";
-                this.TakeAddbtnVriSuf.GetComponent<Collider>().enabled = true;
+                this.TakeAddbtn.GetComponent<UISprite>().spriteName = "加号正常";
+                this.TakeAddbtn.GetComponent<Collider>().enabled = true;
             }
             else
             {
 
-                this.TakeAddbtnVriSuf.GetComponent<UISprite>().spriteName = "加号按下灰";
-                this.TakeAddbtnVriSuf.GetComponent<Collider>().enabled = false;
-                flagVriSuf = false;
+                this.TakeAddbtn.GetComponent<UISprite>().spriteName = "加号按下灰";
+                this.TakeAddbtn.GetComponent<Collider>().enabled = false;
+                flag = false;
             }
 
         }
 
 		public void Prog_ShowBindingPanel()
 		{
-			RALREVANInputMng.instance.Add(this.BD_CloseBtnVriSuf.gameObject,Prog_CloseEvent);
+			RALREVANInputMng.instance.Add(this.BD_CloseBtn.gameObject,Prog_CloseEvent);
 			Prog_SetPanelShow("BindingPenl");
 		}
 
 		public void Prog_ShowSelectPenl()
 		{
-			RALREVANInputMng.instance.Add(this.SEL_CloseBtnVriSuf.gameObject,Prog_CloseEvent);
+			RALREVANInputMng.instance.Add(this.SEL_CloseBtn.gameObject,Prog_CloseEvent);
 			Prog_SetPanelShow("SelectPenl");
 		}
 		public void Prog_ShowExtractStoragePanel()
@@ -1079,7 +1079,7 @@ namespace BririBex
 		}
 		public void Prog_ShowSetNewSecurityPanel()
 		{
-			RALREVANInputMng.instance.Add(this.SNS_CloseBtnVriSuf.gameObject,Prog_ShwoAlertInfo);
+			RALREVANInputMng.instance.Add(this.SNS_CloseBtn.gameObject,Prog_ShwoAlertInfo);
 			Prog_SetPanelShow("SetNewSecurityPanel");
 		}
 		public void Prog_ShowInputSecurityPanel()
@@ -1106,47 +1106,47 @@ namespace BririBex
 		public void Prog_DouDataInit(List<string> msg)
 		{
 			Prog_ShowExtractStoragePanel();
-			suishenVriSuf=int.Parse(msg[0]);
-			baoxianxVriSuf=int.Parse(msg[2]);
-            this.DeposiReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号按下灰";
-            this.DeposiReductionbtnVriSuf.GetComponent<Collider>().enabled = false;
-            this.TakeReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号按下灰";
-            this.TakeReductionbtnVriSuf.GetComponent<Collider>().enabled = false;
+			suishen=int.Parse(msg[0]);
+			baoxianx=int.Parse(msg[2]);
+            this.DeposiReductionbtn.GetComponent<UISprite>().spriteName = "减号按下灰";
+            this.DeposiReductionbtn.GetComponent<Collider>().enabled = false;
+            this.TakeReductionbtn.GetComponent<UISprite>().spriteName = "减号按下灰";
+            this.TakeReductionbtn.GetComponent<Collider>().enabled = false;
 
             // Deposit-plus starts enabled only with at least one full 100000 unit carried.
             // Take-plus needs any non-zero safe balance.
-            if (suishenVriSuf == 0 || suishenVriSuf < 100000)
+            if (suishen == 0 || suishen < 100000)
             {
-                this.DeposiAddbtnVriSuf.GetComponent<UISprite>().spriteName = "加号按下灰";
-                this.DeposiAddbtnVriSuf.GetComponent<Collider>().enabled = false;
+                this.DeposiAddbtn.GetComponent<UISprite>().spriteName = "加号按下灰";
+                this.DeposiAddbtn.GetComponent<Collider>().enabled = false;
             }else
             {
-                this.DeposiAddbtnVriSuf.GetComponent<UISprite>().spriteName = "加号正常";
-                this.DeposiAddbtnVriSuf.GetComponent<Collider>().enabled = true;
+                this.DeposiAddbtn.GetComponent<UISprite>().spriteName = "加号正常";
+                this.DeposiAddbtn.GetComponent<Collider>().enabled = true;
             }
 
-            if (baoxianxVriSuf == 0)
+            if (baoxianx == 0)
             {
-                this.TakeAddbtnVriSuf.GetComponent<UISprite>().spriteName = "加号按下灰";
-                this.TakeAddbtnVriSuf.GetComponent<Collider>().enabled = false;
+                this.TakeAddbtn.GetComponent<UISprite>().spriteName = "加号按下灰";
+                this.TakeAddbtn.GetComponent<Collider>().enabled = false;
             }
             else
             {
-                this.TakeAddbtnVriSuf.GetComponent<UISprite>().spriteName = "加号正常";
-                this.TakeAddbtnVriSuf.GetComponent<Collider>().enabled = true;
+                this.TakeAddbtn.GetComponent<UISprite>().spriteName = "加号正常";
+                this.TakeAddbtn.GetComponent<Collider>().enabled = true;
             }
             // safetype is set after the panel is shown and the buttons are prepared, so it only
             // affects the steppers once the user presses one.
             safetype = 0;
-			this.ES_DepositPageVriSuf.Find ("BK/text").GetComponent<UILabel> ().text                  = string.Empty;
+			this.ES_DepositPage.Find ("BK/text").GetComponent<UILabel> ().text                  = string.Empty;
 
-			this.ES_TakePageVriSuf.Find ("BK/text").GetComponent<UILabel> ().text                     = string.Empty;
-			this.ES_DepositPageVriSuf.Find ("BK/text").GetComponent<UILabel> ().text                  = RALREVANTextManager.Instance.GetByID("100027");
-			this.DepositRemindVriSuf.gameObject.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100023",
-				Prog_FN (suishenVriSuf.ToString ()));
+			this.ES_TakePage.Find ("BK/text").GetComponent<UILabel> ().text                     = string.Empty;
+			this.ES_DepositPage.Find ("BK/text").GetComponent<UILabel> ().text                  = RALREVANTextManager.Instance.GetByID("100027");
+			this.DepositRemind.gameObject.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100023",
+				Prog_FN (suishen.ToString ()));
 			
-			this.TakeRemindVriSuf.gameObject.GetComponent<UILabel>().text = "[888888]保险箱里的 :[108801]"
-				+ Prog_FN (baoxianxVriSuf.ToString ()) + " 快乐豆";
+			this.TakeRemind.gameObject.GetComponent<UILabel>().text = "[888888]保险箱里的 :[108801]"
+				+ Prog_FN (baoxianx.ToString ()) + " 快乐豆";
 		}
 
 		/// <summary>
@@ -1157,40 +1157,40 @@ namespace BririBex
 		{
             safetype = 1;
             Prog_ShowExtractStoragePanel();
-            suishenVriSuf = int.Parse(msg[1]);
-            baoxianxVriSuf = int.Parse(msg[3]);
-            this.DeposiReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号按下灰";
-            this.DeposiReductionbtnVriSuf.GetComponent<Collider>().enabled = false;
-            this.TakeReductionbtnVriSuf.GetComponent<UISprite>().spriteName = "减号按下灰";
-            this.TakeReductionbtnVriSuf.GetComponent<Collider>().enabled = false;
+            suishen = int.Parse(msg[1]);
+            baoxianx = int.Parse(msg[3]);
+            this.DeposiReductionbtn.GetComponent<UISprite>().spriteName = "减号按下灰";
+            this.DeposiReductionbtn.GetComponent<Collider>().enabled = false;
+            this.TakeReductionbtn.GetComponent<UISprite>().spriteName = "减号按下灰";
+            this.TakeReductionbtn.GetComponent<Collider>().enabled = false;
 
 
-            if (suishenVriSuf == 0 || suishenVriSuf < 100)
+            if (suishen == 0 || suishen < 100)
             {
-                this.DeposiAddbtnVriSuf.GetComponent<UISprite>().spriteName = "加号按下灰";
-                this.DeposiAddbtnVriSuf.GetComponent<Collider>().enabled = false;
+                this.DeposiAddbtn.GetComponent<UISprite>().spriteName = "加号按下灰";
+                this.DeposiAddbtn.GetComponent<Collider>().enabled = false;
             }
             else
             {
-                this.DeposiAddbtnVriSuf.GetComponent<UISprite>().spriteName = "加号正常";
-                this.DeposiAddbtnVriSuf.GetComponent<Collider>().enabled = true;
+                this.DeposiAddbtn.GetComponent<UISprite>().spriteName = "加号正常";
+                this.DeposiAddbtn.GetComponent<Collider>().enabled = true;
             }
-            if (baoxianxVriSuf == 0)
+            if (baoxianx == 0)
             {
-                this.TakeAddbtnVriSuf.GetComponent<UISprite>().spriteName = "加号按下灰";
-                this.TakeAddbtnVriSuf.GetComponent<Collider>().enabled = false;
+                this.TakeAddbtn.GetComponent<UISprite>().spriteName = "加号按下灰";
+                this.TakeAddbtn.GetComponent<Collider>().enabled = false;
             }
             else
             {
-                this.TakeAddbtnVriSuf.GetComponent<UISprite>().spriteName = "加号正常";
-                this.TakeAddbtnVriSuf.GetComponent<Collider>().enabled = true;
+                this.TakeAddbtn.GetComponent<UISprite>().spriteName = "加号正常";
+                this.TakeAddbtn.GetComponent<Collider>().enabled = true;
             }
-			this.ES_TakePageVriSuf.Find ("BK/text").GetComponent<UILabel> ().text                   = string.Empty;
-			this.ES_DepositPageVriSuf.Find ("BK/text").GetComponent<UILabel> ().text                = RALREVANTextManager.Instance.GetByID("100030");
-			this.DepositRemindVriSuf.gameObject.GetComponent<UILabel>().text = "[888888]随身携带的 :[108801]"
-				+ Prog_FN (suishenVriSuf.ToString ()) + RALREVANTextManager.Instance.GetByID("260009");
-			this.TakeRemindVriSuf.gameObject.GetComponent<UILabel>().text = "[888888]保险箱里的 :[108801]"
-				+ Prog_FN (baoxianxVriSuf.ToString ()) + RALREVANTextManager.Instance.GetByID("260009");
+			this.ES_TakePage.Find ("BK/text").GetComponent<UILabel> ().text                   = string.Empty;
+			this.ES_DepositPage.Find ("BK/text").GetComponent<UILabel> ().text                = RALREVANTextManager.Instance.GetByID("100030");
+			this.DepositRemind.gameObject.GetComponent<UILabel>().text = "[888888]随身携带的 :[108801]"
+				+ Prog_FN (suishen.ToString ()) + RALREVANTextManager.Instance.GetByID("260009");
+			this.TakeRemind.gameObject.GetComponent<UILabel>().text = "[888888]保险箱里的 :[108801]"
+				+ Prog_FN (baoxianx.ToString ()) + RALREVANTextManager.Instance.GetByID("260009");
 		}
 		/// <summary>
 		/// 设置存储取出等按钮是否变灰
@@ -1221,18 +1221,18 @@ namespace BririBex
 		/// </summary>
 		void Prog_InitUI()
 		{
-			this.DeposiInputVriSuf.Find("Label").GetComponent<UILabel>().text = "0";
-			Prog_SetBtnColor(false,this.DepositbtnVriSuf);
-			Prog_SetBtnColor(false,this.TakebtnVriSuf);
-            this.TakeInputVriSuf.Find("Label").GetComponent<UILabel>().text = "0";
+			this.DeposiInput.Find("Label").GetComponent<UILabel>().text = "0";
+			Prog_SetBtnColor(false,this.Depositbtn);
+			Prog_SetBtnColor(false,this.Takebtn);
+            this.TakeInput.Find("Label").GetComponent<UILabel>().text = "0";
 
-			this.DepositTabVriSuf.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			this.DepositTab.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		}
 
 		void Prog_InitISPanel()
 		{
-			this.IS_InputSecurityInputVriSuf.gameObject.GetComponent<UIInput>().value = string.Empty;
-			RALREVANSafeBoxPController.extractvalueVriSuf = "0";
+			this.IS_InputSecurityInput.gameObject.GetComponent<UIInput>().value = string.Empty;
+			RALREVANSafeBoxPController.extractvalue = "0";
 		}
 
 		/// <summary>
@@ -1241,30 +1241,30 @@ namespace BririBex
 		public void Prog_InitRetrievePanel()
 		{
 
-			this.RP_RetrieveInputVriSuf.GetComponent<UIInput>().value = string.Empty;
-			this.RP_GetverCodebtnTVriSuf.gameObject.SetActive(true);
-			this.RP_GetverCodebtnFVriSuf.gameObject.SetActive(false);
+			this.RP_RetrieveInput.GetComponent<UIInput>().value = string.Empty;
+			this.RP_GetverCodebtnT.gameObject.SetActive(true);
+			this.RP_GetverCodebtnF.gameObject.SetActive(false);
 			RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 			var myinfo        = playerProxy.MyInfo; 
-			if(myinfo.IsBindingPhoneVriSuf)
+			if(myinfo.IsBindingPhone)
 			{
 				// Masks the bound phone as its first 3 characters, six asterisks, and characters 9
-				// and 10. PhoneVriSuf must be at least 11 characters long, or Substring throws.
-				this.RP_VerPromptVriSuf.Find ("Label").GetComponent<UILabel> ().text            = RALREVANTextManager.Instance.GetByID("100045",
-					myinfo.PhoneVriSuf.Substring(0,3)+"******"+myinfo.PhoneVriSuf.Substring(9,2));
+				// and 10. Phone must be at least 11 characters long, or Substring throws.
+				this.RP_VerPrompt.Find ("Label").GetComponent<UILabel> ().text            = RALREVANTextManager.Instance.GetByID("100045",
+					myinfo.Phone.Substring(0,3)+"******"+myinfo.Phone.Substring(9,2));
 			}
 
-			timerVriSuf = 0;
+			timer = 0;
 		}
 
 		void Prog_InitSetNewSecurityPanel()
 		{
-			this.SNS_SetNewSecurityInputVriSuf.GetComponent<UIInput>().value = string.Empty;
+			this.SNS_SetNewSecurityInput.GetComponent<UIInput>().value = string.Empty;
 		}
 
 		void Prog_InitSetsecurityPanel()
 		{
-			this.SS_SetSecurityInputVriSuf.GetComponent<UIInput>().value = string.Empty;
+			this.SS_SetSecurityInput.GetComponent<UIInput>().value = string.Empty;
 		}
 		/// <summary>
 		/// 获取验证信息
@@ -1276,10 +1276,10 @@ namespace BririBex
 			string[] array=msg.Split(',');
 			RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 			var myinfo        = playerProxy.MyInfo; 
-			if(myinfo.IsBindingPhoneVriSuf)
+			if(myinfo.IsBindingPhone)
 			{
-				this.RP_VerPromptVriSuf.Find ("Label").GetComponent<UILabel> ().text            = RALREVANTextManager.Instance.GetByID("100064",
-					myinfo.PhoneVriSuf.Substring(0,3)+"******"+myinfo.PhoneVriSuf.Substring(9,2));
+				this.RP_VerPrompt.Find ("Label").GetComponent<UILabel> ().text            = RALREVANTextManager.Instance.GetByID("100064",
+					myinfo.Phone.Substring(0,3)+"******"+myinfo.Phone.Substring(9,2));
 				
 			}
 			Prog_GetverCodecountdown();
@@ -1289,9 +1289,9 @@ namespace BririBex
 		/// </summary>
 		public void Prog_GetverCodecountdown()
 		{
-			this.RP_GetverCodebtnTVriSuf.gameObject.SetActive(false);
-			this.RP_GetverCodebtnFVriSuf.gameObject.SetActive(true);
-			timerVriSuf = 0;
+			this.RP_GetverCodebtnT.gameObject.SetActive(false);
+			this.RP_GetverCodebtnF.gameObject.SetActive(true);
+			timer = 0;
 		}
 
 		/// <summary>
@@ -1300,7 +1300,7 @@ namespace BririBex
 		public void Prog_InitSuccessfulPanel(string msg)
 		{
 			Prog_ShowSuccessfulPanel();
-			this.SF_TipsVriSuf.GetComponent<UILabel>().text = "[666666]" + msg;
+			this.SF_Tips.GetComponent<UILabel>().text = "[666666]" + msg;
 		}
 
 		/// <summary>
@@ -1311,14 +1311,14 @@ namespace BririBex
 		void Prog_SetTime()
 		{
 			// Only counts while a requested countdown is showing.
-			if (!this.RP_GetverCodebtnFVriSuf.gameObject.activeSelf)
+			if (!this.RP_GetverCodebtnF.gameObject.activeSelf)
 			{
 				return;
 			}
-			if(timerVriSuf <= 60)
+			if(timer <= 60)
 			{
-				timerVriSuf += Time.deltaTime;
-				this.RP_GetverCodebtnFVriSuf.Find("Label").GetComponent<UILabel>().text = (60-(int)timerVriSuf).ToString()+ "秒后重新获取";
+				timer += Time.deltaTime;
+				this.RP_GetverCodebtnF.Find("Label").GetComponent<UILabel>().text = (60-(int)timer).ToString()+ "秒后重新获取";
 			}else{
 				Prog_InitRetrievePanel();
 			}
@@ -1328,46 +1328,46 @@ namespace BririBex
 		/// </summary>
 		void Prog_SetErrorClose()
 		{
-			this.RP_ErrorBtnVriSuf.gameObject.SetActive(false);
-			this.SS_ErrorBtnVriSuf.gameObject.SetActive(false);
-			this.SNS_ErrorBtnVriSuf.gameObject.SetActive(false);
-			this.IS_ErrorBtnVriSuf.gameObject.SetActive(false);
+			this.RP_ErrorBtn.gameObject.SetActive(false);
+			this.SS_ErrorBtn.gameObject.SetActive(false);
+			this.SNS_ErrorBtn.gameObject.SetActive(false);
+			this.IS_ErrorBtn.gameObject.SetActive(false);
 		}
 		/// <summary>
 		/// 验证码提示错误信息
 		/// </summary>
 		public void Prog_ErrorRP(string msg)
 		{
-			errortimerVriSuf = 0f;
-			this.RP_ErrorBtnVriSuf.gameObject.SetActive(true);
-			this.RP_ErrorBtnVriSuf.Find("text").GetComponent<UILabel>().text = msg;
+			errortimer = 0f;
+			this.RP_ErrorBtn.gameObject.SetActive(true);
+			this.RP_ErrorBtn.Find("text").GetComponent<UILabel>().text = msg;
 		}
 		/// <summary>
 		/// 设置安全码提示错误信息
 		/// </summary>
 		public void Prog_ErrorSS(string msg)
 		{
-			errortimerVriSuf = 0f;
-			this.SS_ErrorBtnVriSuf.gameObject.SetActive(true);
-			this.SS_ErrorBtnVriSuf.Find("text").GetComponent<UILabel>().text = msg;
+			errortimer = 0f;
+			this.SS_ErrorBtn.gameObject.SetActive(true);
+			this.SS_ErrorBtn.Find("text").GetComponent<UILabel>().text = msg;
 		}
 		/// <summary>
 		/// 设置新安全码提示错误信息
 		/// </summary>
 		public void Prog_ErrorSNS(string msg)
 		{
-			errortimerVriSuf = 0f;
-			this.SNS_ErrorBtnVriSuf.gameObject.SetActive(true);
-			this.SNS_ErrorBtnVriSuf.Find("text").GetComponent<UILabel>().text = msg;
+			errortimer = 0f;
+			this.SNS_ErrorBtn.gameObject.SetActive(true);
+			this.SNS_ErrorBtn.Find("text").GetComponent<UILabel>().text = msg;
 		}
 		/// <summary>
 		/// 输入安全码提示错误信息
 		/// </summary>
 		public void Prog_ErrorIS(string msg)
 		{
-			errortimerVriSuf = 0f;
-			this.IS_ErrorBtnVriSuf.gameObject.SetActive(true);
-			this.IS_ErrorBtnVriSuf.Find("text").GetComponent<UILabel>().text = msg;
+			errortimer = 0f;
+			this.IS_ErrorBtn.gameObject.SetActive(true);
+			this.IS_ErrorBtn.Find("text").GetComponent<UILabel>().text = msg;
 
 		}
 
@@ -1377,8 +1377,8 @@ namespace BririBex
 		/// </summary>
 		public void Prog_InputSecurityClear()
 		{
-			if (this.IS_InputSecurityInputVriSuf.GetComponent<UIInput> ()) {
-				this.IS_InputSecurityInputVriSuf.GetComponent<UIInput> ().value = string.Empty;
+			if (this.IS_InputSecurityInput.GetComponent<UIInput> ()) {
+				this.IS_InputSecurityInput.GetComponent<UIInput> ().value = string.Empty;
 			}
 		}
 
@@ -1389,15 +1389,15 @@ namespace BririBex
         /// <param name="isPress"></param>
 		private void Prog_DeposiAdd(GameObject go,bool isPress)
 		{
-            TakeaddVriSuf = 1;
+            Takeadd = 1;
             if (isPress)
             {
-                flagVriSuf = true;
-                lasttimerVriSuf = Time.time;
+                flag = true;
+                lasttimer = Time.time;
                 Main.instance.StartCoroutine(Prog_ExecutePress());
             }else{
-                flagVriSuf = false;
-                moneyVriSuf = 0;
+                flag = false;
+                money = 0;
             }
 		}
 
@@ -1406,15 +1406,15 @@ namespace BririBex
 		/// </summary>
 		private void Prog_DeposiReduction(GameObject go,bool isPress)
 		{
-            TakeaddVriSuf = 2;
+            Takeadd = 2;
             if (isPress)
             {
-                flagVriSuf = true;
-                lasttimerVriSuf = Time.time;
+                flag = true;
+                lasttimer = Time.time;
                 Main.instance.StartCoroutine(Prog_ExecutePress());
             }else{
-                flagVriSuf = false;
-                moneyVriSuf = 0;
+                flag = false;
+                money = 0;
             }
 		}
 
@@ -1423,16 +1423,16 @@ namespace BririBex
 		/// </summary>
 		private void Prog_TakeAdd(GameObject go, bool isPress)
 		{
-            TakeaddVriSuf = 3;
+            Takeadd = 3;
             if (isPress)
             {
 
-                flagVriSuf = true;
-                lasttimerVriSuf = Time.time;
+                flag = true;
+                lasttimer = Time.time;
                 Main.instance.StartCoroutine(Prog_ExecutePress());
             }else{
-                flagVriSuf = false;
-                moneyVriSuf = 0;
+                flag = false;
+                money = 0;
             }
 		}
 
@@ -1441,15 +1441,15 @@ namespace BririBex
 		/// </summary>
 		private void Prog_TakeReduction(GameObject go, bool isPress)
 		{
-            TakeaddVriSuf = 4;
+            Takeadd = 4;
             if (isPress)
             {
-                flagVriSuf = true;
-                lasttimerVriSuf = Time.time;
+                flag = true;
+                lasttimer = Time.time;
                 Main.instance.StartCoroutine(Prog_ExecutePress());
             }else{
-                flagVriSuf = false;
-                moneyVriSuf = 0;
+                flag = false;
+                money = 0;
             }
 		}
         /// <summary>
@@ -1462,29 +1462,29 @@ namespace BririBex
             // nothing.
             if (null != _view)
             {
-                moneyVriSuf = 1;
-                Prog_SetAddCumulative(moneyVriSuf);
+                money = 1;
+                Prog_SetAddCumulative(money);
                 yield return new WaitForSeconds(0.2f);
                 // The loop ends when the button is released, or when a step handler greys out a
-                // button and clears flagVriSuf. Without that clearing, the coroutine would keep
+                // button and clears flag. Without that clearing, the coroutine would keep
                 // ticking against a disabled button.
-                while (flagVriSuf)
+                while (flag)
                 {
-                    currtimerVriSuf = Time.time;
-                    // lasttimerVriSuf is set when the press starts, so this measures how long the
+                    currtimer = Time.time;
+                    // lasttimer is set when the press starts, so this measures how long the
                     // button has been held.
-                    if ((currtimerVriSuf - lasttimerVriSuf) > 1.5f)
+                    if ((currtimer - lasttimer) > 1.5f)
                     {
                         // The multiplier grows without a cap for as long as the button is held.
                         // The step handlers clamp the actual amount to what is available.
-                        moneyVriSuf = moneyVriSuf + moneyVriSuf;
-                        Prog_SetAddCumulative(Mathf.RoundToInt(moneyVriSuf));
+                        money = money + money;
+                        Prog_SetAddCumulative(Mathf.RoundToInt(money));
                         yield return new WaitForSeconds(0.1f);
                     }
                     else
                     {
-                        moneyVriSuf = 1;
-                        Prog_SetAddCumulative(moneyVriSuf);
+                        money = 1;
+                        Prog_SetAddCumulative(money);
                         yield return new WaitForSeconds(0.1f);
                     }
                 }
@@ -1496,7 +1496,7 @@ namespace BririBex
         /// <param name="money"></param>
         private void Prog_SetAddCumulative(int money)
         {
-            switch (TakeaddVriSuf)
+            switch (Takeadd)
             {
                 case 0: break;
                 case 1: Prog_DeposiAddbtnEvent(money); break;

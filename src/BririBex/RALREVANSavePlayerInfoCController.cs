@@ -20,7 +20,7 @@ namespace BririBex
             RALREVANAccount account = notification.Body as RALREVANAccount;
             RALREVANAccountPController proxy = Facade.RetrieveProxy("AccountProxy") as RALREVANAccountPController;
 
-            proxy.SavePlayerInfo(account.UserNameVriSuf, account.PSWVriSuf, account.MD5PWDVriSuf);
+            proxy.SavePlayerInfo(account.UserName, account.PSW, account.MD5PWD);
         }
     }
 }

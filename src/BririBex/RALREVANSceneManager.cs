@@ -5,21 +5,21 @@ namespace BririBex
 {
     public class RALREVANSceneManager
     {
-        private List<RALREVANSceneResource> _scenesVriSuf;
-        private static RALREVANSceneManager _instanceVriSuf = null;
+        private List<RALREVANSceneResource> _scenes;
+        private static RALREVANSceneManager _instance = null;
         public RALREVANSceneManager()
         {
-            _scenesVriSuf = new List<RALREVANSceneResource>();
+            _scenes = new List<RALREVANSceneResource>();
         }
-        public static RALREVANSceneManager InstanceVriSuf
+        public static RALREVANSceneManager Instance
         {
             get
             {
-                if (_instanceVriSuf == null)
+                if (_instance == null)
                 {
-                    _instanceVriSuf = new RALREVANSceneManager();
+                    _instance = new RALREVANSceneManager();
                 }
-                return _instanceVriSuf;
+                return _instance;
             }
         }
         UInt32 _Key;
@@ -49,7 +49,7 @@ namespace BririBex
             else
             {
                 _Key = key;
-                _scenesVriSuf.Clear();
+                _scenes.Clear();
 
                 foreach (string s in lstConfig)
                 {
@@ -60,7 +60,7 @@ namespace BririBex
                     string path = array[2];
 
                     RALREVANSceneResource newScene = new RALREVANSceneResource(id, array[1], path, version);
-                    _scenesVriSuf.Add(newScene);
+                    _scenes.Add(newScene);
 
                     if (RALREVANCachingMng.nUpdateVersion(RALREVANEntry.getpath + newScene.Url, newScene.Version))
                     {
@@ -76,34 +76,34 @@ namespace BririBex
         }
         public void Prog_LoadCurrentScene(Action callBack)
         {
-            if(_scenesVriSuf.Count == 0)
+            if(_scenes.Count == 0)
             {
                 return;
             }
 
-            _scenesVriSuf[0].callback = callBack; 
-            _scenesVriSuf[0].StartDownload();
+            _scenes[0].callback = callBack; 
+            _scenes[0].StartDownload();
         }
         public void Prog_UnLoadScenes()
         {
-            for (int i = 0; i < _scenesVriSuf.Count; ++i)
+            for (int i = 0; i < _scenes.Count; ++i)
             {
-                Scene s = SceneManager.GetSceneByName(_scenesVriSuf[i].Name);
+                Scene s = SceneManager.GetSceneByName(_scenes[i].Name);
                 if (s.isLoaded)
                 {
-                    SceneManager.UnloadScene(_scenesVriSuf[i].Name);
+                    SceneManager.UnloadScene(_scenes[i].Name);
                 }
                 
-                _scenesVriSuf[i].Unload(true);
+                _scenes[i].Unload(true);
             }
-            _scenesVriSuf.Clear();
+            _scenes.Clear();
             _Key = 0;
         }
         public void Prog_Clear()
         {
-            if (_scenesVriSuf != null)
+            if (_scenes != null)
             {
-                _scenesVriSuf.Clear();
+                _scenes.Clear();
             }
             _Key = 0;
         }

@@ -4,12 +4,12 @@ namespace BririBex
 
     public class RALREVANScoreBoardVController : RALREVANViewBase
     {
-        private Transform _historyVriSuf;
-        private Transform _currentVriSuf;
-        private Transform _hgridVriSuf;
-        private Transform _cgridVriSuf;
-        private GameObject _itemVriSuf;
-        private UILabel _timeVriSuf;
+        private Transform _history;
+        private Transform _current;
+        private Transform _hgrid;
+        private Transform _cgrid;
+        private GameObject _item;
+        private UILabel _time;
 
         public RALREVANScoreBoardVController(SSWYUIAsset asset) : base(asset)
         {
@@ -21,30 +21,30 @@ namespace BririBex
             base.Prog_InitView();
             // Both panels are looked up by child name; a renamed child makes Find return null and
             // the next line throw.
-            _historyVriSuf = _view.transform.Find("HistoricalRecord");
-            _currentVriSuf = _view.transform.Find("CurrentRecord");
-            var click = _historyVriSuf.Find("CloseBtn").gameObject;
+            _history = _view.transform.Find("HistoricalRecord");
+            _current = _view.transform.Find("CurrentRecord");
+            var click = _history.Find("CloseBtn").gameObject;
             // Only the history panel's close button is wired, yet the handler hides both panels.
             UIEventListener.Get(click).onClick += Prog_OnClose;
-            _hgridVriSuf = _view.transform.Find("ScrollView/UiGrid");
+            _hgrid = _view.transform.Find("ScrollView/UiGrid");
             // Both grid fields resolve to the same "ScrollView/UiGrid" child.
-            _cgridVriSuf = _view.transform.Find("ScrollView/UiGrid");
-            _itemVriSuf = _view.transform.Find("ScrollView/item").gameObject;
-            _timeVriSuf = _view.transform.Find("titelbk/timeover/text").GetComponent<UILabel>();
+            _cgrid = _view.transform.Find("ScrollView/UiGrid");
+            _item = _view.transform.Find("ScrollView/item").gameObject;
+            _time = _view.transform.Find("titelbk/timeover/text").GetComponent<UILabel>();
         }
 
         public void Prog_ShowUI()
         {
             _view.SetActive(true);
-            _historyVriSuf.gameObject.SetActive(true);
-            _currentVriSuf.gameObject.SetActive(true);
+            _history.gameObject.SetActive(true);
+            _current.gameObject.SetActive(true);
         }
 
         private void Prog_OnClose(GameObject go)
         {
             // Hides the two panels and the root view; a later SHOW reactivates all of them.
-            _historyVriSuf.gameObject.SetActive(false);
-            _currentVriSuf.gameObject.SetActive(false);
+            _history.gameObject.SetActive(false);
+            _current.gameObject.SetActive(false);
             _view.SetActive(false);
         }
 

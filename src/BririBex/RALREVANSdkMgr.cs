@@ -131,7 +131,7 @@ namespace BririBex
 		/// </summary>
 		public void SGSdkShareImage(RALREVANShareWxData data)
 		{
-			if(data == null || data.IconarrVriSuf == null)
+			if(data == null || data.Iconarr == null)
 			{
 				Main.instance.StartCoroutine(ScreenShortDate(Sdk.SG));
 			}
@@ -184,7 +184,7 @@ namespace BririBex
 			case Sdk.SG:
 				// SG gets the raw full-screen JPG bytes, not the resized copy.
 				RALREVANShareWxData data = new RALREVANShareWxData();
-				data.IconarrVriSuf = jpgBytes;
+				data.Iconarr = jpgBytes;
 				SendImageWithData(data);
 				break;
 			default:
@@ -400,7 +400,7 @@ namespace BririBex
 		/// </summary>
 		void ExitDownLoad()
 		{
-			RALREVANRoomPController.IschatAuthVriSuf = false;
+			RALREVANRoomPController.IschatAuth = false;
 			var roomProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
 			roomProxy.CheckCanEnterLobby();
 		}
@@ -412,7 +412,7 @@ namespace BririBex
 				Application.OpenURL("http://www.meetqs.com");
 				// Marks that the player left for a download page, so returning can be handled
 				// through ExitDownLoad.
-				RALREVANRoomPController.IschatAuthVriSuf = true;
+				RALREVANRoomPController.IschatAuth = true;
 			}
 		}
 
@@ -420,7 +420,7 @@ namespace BririBex
 		{
 			if(!IsInstallMOSdk())
 			{
-				RALREVANRoomPController.IschatAuthVriSuf = true;
+				RALREVANRoomPController.IschatAuth = true;
 				//跳转
 				Application.OpenURL("http://www.mostonetech.com/download");
 			}
@@ -430,7 +430,7 @@ namespace BririBex
 		{
 			if(!IsInstallSgChat())
 			{
-				RALREVANRoomPController.IschatAuthVriSuf = true;
+				RALREVANRoomPController.IschatAuth = true;
             	string url = "https://about.xianliao.updrips.com/html/xianliao_H5/details.html?language=zh_CN&id=_2002";
 				Application.OpenURL(url);
 			}
@@ -477,8 +477,8 @@ namespace BririBex
 		/// </summary>
 		public void UnLock()
 		{
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("ToOtherApp");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("ToOtherApp");
+			SSWYUIMask.Instance.Prog_UnLock("ToOtherApp");
+            SSWYUILoading.Instance.Prog_Hide("ToOtherApp");
 		}
 	}
 }

@@ -30,25 +30,25 @@ namespace BririBex
             if (!gameProxy.IsWaiting)
             {
                 gameProxy.IsWaiting = true;
-                int roomid = Convert.ToInt32(roomProxy.roomidVriSuf);
-                ElteNo.CBase.GameRoom curroom = ElteNo.CBase.GameRoomList.GetRoomById(roomProxy.gameidVriSuf, roomid);
+                int roomid = Convert.ToInt32(roomProxy.roomid);
+                ElteNo.CBase.GameRoom curroom = ElteNo.CBase.GameRoomList.GetRoomById(roomProxy.gameid, roomid);
                 // Throws if no room matches the id.
-                gameProxy.Prog_InitGame(roomProxy.gameidVriSuf, curroom.room_Type);
-                ElteNo.GameHall.XDataMessage.InitGameID(roomProxy.gameidVriSuf);
+                gameProxy.Prog_InitGame(roomProxy.gameid, curroom.room_Type);
+                ElteNo.GameHall.XDataMessage.InitGameID(roomProxy.gameid);
                 // An empty match_signup means a normal login; otherwise it is parsed as the match
                 // id.
-                if (string.IsNullOrEmpty(roomProxy.match_signupVriSuf))//如果不是顶级联赛晋级赛
+                if (string.IsNullOrEmpty(roomProxy.match_signup))//如果不是顶级联赛晋级赛
                 {
                     // A room code switches the login to room type 5 with that code.
-                    if (string.IsNullOrEmpty(roomProxy.codeVriSuf))
-                        ElteNo.GameHall.XDataMessage.m_GameClient.startLoginGameRoom(roomProxy.gameidVriSuf, roomid);
+                    if (string.IsNullOrEmpty(roomProxy.code))
+                        ElteNo.GameHall.XDataMessage.m_GameClient.startLoginGameRoom(roomProxy.gameid, roomid);
                     else
-                        ElteNo.GameHall.XDataMessage.m_GameClient.startLoginGameRoom(roomProxy.gameidVriSuf, roomid, 5, roomProxy.codeVriSuf);
+                        ElteNo.GameHall.XDataMessage.m_GameClient.startLoginGameRoom(roomProxy.gameid, roomid, 5, roomProxy.code);
                 }
                 else
                 {
-                    int matchid = Convert.ToInt32(roomProxy.match_signupVriSuf);
-                    ElteNo.GameHall.XDataMessage.m_GameClient.startLoginGameRoom(roomProxy.gameidVriSuf, roomid, matchid);
+                    int matchid = Convert.ToInt32(roomProxy.match_signup);
+                    ElteNo.GameHall.XDataMessage.m_GameClient.startLoginGameRoom(roomProxy.gameid, roomid, matchid);
                 }
             }
         }

@@ -42,11 +42,11 @@ namespace BririBex
                 num,
                 "123456"
             };
-            if ((RALREVANBindingNumMController.CurTimeVriSuf == -1) || (RALREVANBindingNumMController.CurTimeVriSuf == 0))
+            if ((RALREVANBindingNumMController.CurTime == -1) || (RALREVANBindingNumMController.CurTime == 0))
             {
                 // Countdown is set before the coroutine starts, so a second request in the same
                 // frame sees 60 and is not sent.
-                RALREVANBindingNumMController.CurTimeVriSuf = 60;
+                RALREVANBindingNumMController.CurTime = 60;
                 Main.instance.StartCoroutine(this.WaitForSecond());
                 SupportConnect.SendToSupportServer(DataCommand.cfBindSendMessage, list, new SupportConnCallBack(this.CallBack));
             }
@@ -62,10 +62,10 @@ namespace BririBex
         /// </summary>
         private IEnumerator WaitForSecond()
         {
-            while (RALREVANBindingNumMController.CurTimeVriSuf != 0)
+            while (RALREVANBindingNumMController.CurTime != 0)
             {
-                RALREVANBindingNumMController.CurTimeVriSuf--;
-                this.SendNotification("BindingNumMediatorupdate time", RALREVANBindingNumMController.CurTimeVriSuf);
+                RALREVANBindingNumMController.CurTime--;
+                this.SendNotification("BindingNumMediatorupdate time", RALREVANBindingNumMController.CurTime);
                 yield return new WaitForSeconds(1f);
             }
         }

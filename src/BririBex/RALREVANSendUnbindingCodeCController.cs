@@ -21,10 +21,10 @@ namespace BririBex
         {
             // Lock and loading share the key "SendUnbindingCodeCmd"; CallBack releases both with
             // the same key, so the strings must stay identical.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("SendUnbindingCodeCmd", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("SendUnbindingCodeCmd");
+            SSWYUIMask.Instance.Prog_Lock("SendUnbindingCodeCmd", 99);
+            SSWYUILoading.Instance.Prog_Show("SendUnbindingCodeCmd");
             var player = (RALREVANPlayerPController)GameFacade.Instance.RetrieveProxy("PlayerProxy");
-            num = player.MyInfo.PhoneVriSuf;
+            num = player.MyInfo.Phone;
             // Request payload: "0" selects the send-code mode (the unbind command sends "1"),
             // followed by the bound phone number and a fixed third field.
             List<string> list = new List<string> { "0", num, "123456" };
@@ -33,16 +33,16 @@ namespace BririBex
 
         private void CallBack(char ch, string str)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("SendUnbindingCodeCmd");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("SendUnbindingCodeCmd");
+            SSWYUIMask.Instance.Prog_UnLock("SendUnbindingCodeCmd");
+            SSWYUILoading.Instance.Prog_Hide("SendUnbindingCodeCmd");
             if (ch.Equals('1'))
             {
                 // A new 60-second countdown starts only when none is running (-1 before first use,
                 // 0 once finished), so a repeat success mid-countdown does not start a second
                 // coroutine.
-                if (RALREVANBindingNumMController.CurTimeVriSuf == -1 || RALREVANBindingNumMController.CurTimeVriSuf == 0)
+                if (RALREVANBindingNumMController.CurTime == -1 || RALREVANBindingNumMController.CurTime == 0)
                 {
-                    RALREVANBindingNumMController.CurTimeVriSuf = 60;
+                    RALREVANBindingNumMController.CurTime = 60;
                     Main.instance.StartCoroutine(WaitForSecond());
                     this.SendNotification("BindingNumMediatorshow unbinding vcode", num); 
                 }
@@ -60,12 +60,12 @@ namespace BririBex
 
         private IEnumerator WaitForSecond() 
         {
-            // Ticks once per second from 60 down to 0; setting CurTimeVriSuf to 0 elsewhere ends
+            // Ticks once per second from 60 down to 0; setting CurTime to 0 elsewhere ends
             // the loop at its next check.
-            while (RALREVANBindingNumMController.CurTimeVriSuf != 0) 
+            while (RALREVANBindingNumMController.CurTime != 0) 
             {
-                RALREVANBindingNumMController.CurTimeVriSuf--;
-                this.SendNotification("BindingNumMediatorupdate time", RALREVANBindingNumMController.CurTimeVriSuf);
+                RALREVANBindingNumMController.CurTime--;
+                this.SendNotification("BindingNumMediatorupdate time", RALREVANBindingNumMController.CurTime);
                 yield return new WaitForSeconds(1);   
             }
         } 

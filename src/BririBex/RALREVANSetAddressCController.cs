@@ -30,16 +30,16 @@ namespace BririBex
                 RALREVANAddressInfo curArea = addressProxy.Area[addressProxy.CurArea];
                 list.Add(addressProxy.CurProvince);
                 list.Add(addressProxy.CurCity);
-                list.Add(curCity.IDVriSuf.Trim());
+                list.Add(curCity.ID.Trim());
                 // When province and city share the same short name, the city name is dropped so
                 // the prefix is not repeated, e.g. short name plus district only.
-                if (curProv2.SmallNameVriSuf != string.Empty && curProv2.SmallNameVriSuf.Equals(curCity2.SmallNameVriSuf))
+                if (curProv2.SmallName != string.Empty && curProv2.SmallName.Equals(curCity2.SmallName))
                 {
-                    name = curProv2.SmallNameVriSuf + curArea.NameVriSuf;
+                    name = curProv2.SmallName + curArea.Name;
                 }
                 else
                 {
-                    name = curProv2.SmallNameVriSuf + curCity2.NameVriSuf + curArea.NameVriSuf;
+                    name = curProv2.SmallName + curCity2.Name + curArea.Name;
                 }
                 list.Add(name);
             }
@@ -50,8 +50,8 @@ namespace BririBex
                 RALREVANAddressInfo curCity3 = addressProxy.Citys[addressProxy.CurCity];
                 list.Add(addressProxy.CurProvince);
                 list.Add(addressProxy.CurCity);
-                list.Add(curCity.IDVriSuf.Trim());
-                name = curProv3.SmallNameVriSuf + curCity3.NameVriSuf;
+                list.Add(curCity.ID.Trim());
+                name = curProv3.SmallName + curCity3.Name;
                 list.Add(name);
             }
             else
@@ -76,14 +76,14 @@ namespace BririBex
                 {
                     list.Add("0");
                 }
-                name = addressProxy.Provinces[addressProxy.CurProvince].NameVriSuf;
+                name = addressProxy.Provinces[addressProxy.CurProvince].Name;
                 list.Add(name);
             }
             // The name is processed here, before sending, so the success callback can store the
             // result as the player's home region without recomputing it.
             msg = RALREVANAddressPController.DealString(name);
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("set address", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("set address");
+            SSWYUIMask.Instance.Prog_Lock("set address", 99);
+            SSWYUILoading.Instance.Prog_Show("set address");
             SupportConnect.SendToSupportServer(DataCommand.SETADDR, list, CallBack);
         }
 
@@ -93,13 +93,13 @@ namespace BririBex
         /// </summary>
         private void CallBack(char ch, string str)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("set address");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("set address");
+            SSWYUIMask.Instance.Prog_UnLock("set address");
+            SSWYUILoading.Instance.Prog_Hide("set address");
             if (ch.Equals('1'))
             {
                 var proxyP = (RALREVANPlayerPController)Facade.RetrieveProxy("PlayerProxy");
                 RALREVANPlayer info = proxyP.MyInfo;
-                info.HailFromVriSuf = msg;
+                info.HailFrom = msg;
                 this.SendNotification("UserInfoMediatorupdate role info");
                 this.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), "修改所在地成功"));
                 this.SendNotification("SetAddressMediatorhide");

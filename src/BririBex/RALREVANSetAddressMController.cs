@@ -57,7 +57,7 @@ namespace BririBex
             base.Prog_LoadFinish();
 
             //新scene 重新加 mask
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 14);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 14);
         }
 
         public override IList<string> ListNotificationInterests()
@@ -119,7 +119,7 @@ namespace BririBex
         {
             // Unlock must use the same NAME key passed to Prog_Lock, otherwise the interface stays
             // locked after the screen closes.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
             ViewComponent.Prog_Destroy();
             ViewComponent = null;
 

@@ -6,114 +6,114 @@ namespace BririBex
 {
     public class RALREVANSetAddressVController : RALREVANViewBase
     {
-        private Transform _panelVriSuf = null;
+        private Transform _panel = null;
 
-        private Transform _provinceVriSuf = null;
-        private Transform _cityVriSuf = null;
-        private Transform _areaVriSuf = null;
+        private Transform _province = null;
+        private Transform _city = null;
+        private Transform _area = null;
 
-        private GameObject _itemVriSuf = null;
+        private GameObject _item = null;
 
-        private GameObject _btnProvinceVriSuf = null;
-        private GameObject _btnCityVriSuf = null;
-        private GameObject _btnAreaVriSuf = null;
-        private GameObject _btnBackVriSuf = null;
+        private GameObject _btnProvince = null;
+        private GameObject _btnCity = null;
+        private GameObject _btnArea = null;
+        private GameObject _btnBack = null;
 
-        private GameObject _bgProvinceVriSuf = null;
-        private GameObject _bgCityVriSuf = null;
-        private GameObject _bgAreaVriSuf = null;
+        private GameObject _bgProvince = null;
+        private GameObject _bgCity = null;
+        private GameObject _bgArea = null;
 
-        private GameObject _lablemsgBgVriSuf=null;
+        private GameObject _lablemsgBg=null;
 
-        private string _sProvinceVriSuf = string.Empty;
-        private string _sCityVriSuf = string.Empty;
-        private string _sAreaVriSuf = string.Empty;
+        private string _sProvince = string.Empty;
+        private string _sCity = string.Empty;
+        private string _sArea = string.Empty;
 
         public event Action<bool> exit;
 
         public event Action<string> eArea;
 
-        private Vector3 RePositionVriSuf = new Vector3(0, 0, 0);
-        private Vector2 ReOffsetVriSuf = new Vector2(0, 0);
+        private Vector3 RePosition = new Vector3(0, 0, 0);
+        private Vector2 ReOffset = new Vector2(0, 0);
 
         public RALREVANSetAddressVController(SSWYUIAsset asset)
            : base(asset)
         {
         }
 
-        private RALREVANAddressPController proxyVriSuf;
+        private RALREVANAddressPController proxy;
 
-        private UILabel _msgVriSuf;
-        private string titleVriSuf = "当前所在地：";
+        private UILabel _msg;
+        private string title = "当前所在地：";
 
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
 
-            _panelVriSuf = _view.transform;
+            _panel = _view.transform;
             // The list panels use depth 16, above this panel's 15, so they draw over the
             // background.
-            _panelVriSuf.GetComponent<UIPanel>().depth = 15;
+            _panel.GetComponent<UIPanel>().depth = 15;
 
-            _provinceVriSuf = _panelVriSuf.Find("province");
-            _provinceVriSuf.GetComponent<UIPanel>().depth = 16;
+            _province = _panel.Find("province");
+            _province.GetComponent<UIPanel>().depth = 16;
 
-            _cityVriSuf = _panelVriSuf.Find("city");
-            _cityVriSuf.GetComponent<UIPanel>().depth = 16;
+            _city = _panel.Find("city");
+            _city.GetComponent<UIPanel>().depth = 16;
 
-            _areaVriSuf = _panelVriSuf.Find("area");
-            _areaVriSuf.GetComponent<UIPanel>().depth = 16;
+            _area = _panel.Find("area");
+            _area.GetComponent<UIPanel>().depth = 16;
 
-            _itemVriSuf = _panelVriSuf.Find("item").gameObject;
+            _item = _panel.Find("item").gameObject;
 
-            _btnProvinceVriSuf = _panelVriSuf.Find("btn_province").gameObject;
-            _btnCityVriSuf = _panelVriSuf.Find("btn_city").gameObject;
-            _btnAreaVriSuf = _panelVriSuf.Find("btn_finish").gameObject;
-            _btnBackVriSuf = _panelVriSuf.Find("btn_back").gameObject;
+            _btnProvince = _panel.Find("btn_province").gameObject;
+            _btnCity = _panel.Find("btn_city").gameObject;
+            _btnArea = _panel.Find("btn_finish").gameObject;
+            _btnBack = _panel.Find("btn_back").gameObject;
 
-            _btnBackVriSuf.SetActive(false);
+            _btnBack.SetActive(false);
 
-            _msgVriSuf = _panelVriSuf.Find("Label_msg").GetComponent<UILabel>();
+            _msg = _panel.Find("Label_msg").GetComponent<UILabel>();
 
-            _msgVriSuf.text = string.Empty;
-            _lablemsgBgVriSuf = _msgVriSuf.transform.Find("lablebg").gameObject;
+            _msg.text = string.Empty;
+            _lablemsgBg = _msg.transform.Find("lablebg").gameObject;
             Prog_UpdateIsShowLableBg();
 
-            proxyVriSuf = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
+            proxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
 
-            UIEventListener.Get(_panelVriSuf.Find("btnExit").gameObject).onClick += Prog_ExitAddress;
-            RALREVANInputMng.instance.Add(_panelVriSuf.Find("btnExit").gameObject, Prog_ExitAddress);
-            UIEventListener.Get(_panelVriSuf.Find("btn_back").gameObject).onClick += Prog_Exit;
+            UIEventListener.Get(_panel.Find("btnExit").gameObject).onClick += Prog_ExitAddress;
+            RALREVANInputMng.instance.Add(_panel.Find("btnExit").gameObject, Prog_ExitAddress);
+            UIEventListener.Get(_panel.Find("btn_back").gameObject).onClick += Prog_Exit;
 
             // All step buttons start grey with their colliders off. A button is enabled only once
             // a selection exists at its level.
-            Prog_UpdateBtnState(_btnProvinceVriSuf, false);
-            Prog_UpdateBtnState(_btnCityVriSuf, false);
-            Prog_UpdateBtnState(_btnAreaVriSuf, false);
+            Prog_UpdateBtnState(_btnProvince, false);
+            Prog_UpdateBtnState(_btnCity, false);
+            Prog_UpdateBtnState(_btnArea, false);
 
-            UIEventListener.Get(_btnProvinceVriSuf).onClick += Prog_ClickProvince;
-            UIEventListener.Get(_btnCityVriSuf).onClick += Prog_ClickCity;
-            UIEventListener.Get(_btnAreaVriSuf).onClick += Prog_ClickArea;
+            UIEventListener.Get(_btnProvince).onClick += Prog_ClickProvince;
+            UIEventListener.Get(_btnCity).onClick += Prog_ClickCity;
+            UIEventListener.Get(_btnArea).onClick += Prog_ClickArea;
 
-            _bgProvinceVriSuf = _view.transform.Find("bgProvince").gameObject;
-            _bgCityVriSuf = _view.transform.Find("bgCity").gameObject;
-            _bgAreaVriSuf = _view.transform.Find("bgArea").gameObject;
+            _bgProvince = _view.transform.Find("bgProvince").gameObject;
+            _bgCity = _view.transform.Find("bgCity").gameObject;
+            _bgArea = _view.transform.Find("bgArea").gameObject;
 
-            _bgProvinceVriSuf.SetActive(true);
-            _bgCityVriSuf.SetActive(false);
-            _bgAreaVriSuf.SetActive(false);
+            _bgProvince.SetActive(true);
+            _bgCity.SetActive(false);
+            _bgArea.SetActive(false);
         }
 
         private void Prog_UpdateIsShowLableBg()
         {
             // The label background is shown only while there is message text.
-            if (_msgVriSuf.text== string.Empty)
+            if (_msg.text== string.Empty)
             {
-                _lablemsgBgVriSuf.SetActive(false);
+                _lablemsgBg.SetActive(false);
             }
             else
             {
-                _lablemsgBgVriSuf.SetActive(true);
+                _lablemsgBg.SetActive(true);
             }
         }
 
@@ -142,7 +142,7 @@ namespace BririBex
         /// </summary>
         public void Prog_SetBtnBackHide()
         {
-            _panelVriSuf.Find("btn_back").gameObject.SetActive(false);
+            _panel.Find("btn_back").gameObject.SetActive(false);
         }
 
         public void ShowUI()
@@ -151,75 +151,75 @@ namespace BririBex
             // The panel offset and clip offset are both set back to zero together, so the list
             // starts at the top. If only one of them changed, the clipping would slide away from
             // the content.
-            _provinceVriSuf.transform.localPosition = RePositionVriSuf;
-            _provinceVriSuf.transform.GetComponent<UIPanel>().clipOffset = ReOffsetVriSuf;
+            _province.transform.localPosition = RePosition;
+            _province.transform.GetComponent<UIPanel>().clipOffset = ReOffset;
             // Province items are built once and reused. The city and area grids are rebuilt each
             // time because their contents depend on the parent choice.
-            if (_provinceVriSuf.Find("Grid").childCount == 0)
+            if (_province.Find("Grid").childCount == 0)
             {
-                var p = proxyVriSuf.Provinces;
+                var p = proxy.Provinces;
                 //遍历省份
                 foreach (RALREVANAddressInfo s in p.Values)
                 {
-                    GameObject go = NGUITools.AddChild(_provinceVriSuf.Find("Grid").gameObject, _itemVriSuf);
+                    GameObject go = NGUITools.AddChild(_province.Find("Grid").gameObject, _item);
                     go.SetActive(true);
                     // The item is named with its address id, and the select handlers read the id
                     // back from go.name. The name must stay unchanged.
-                    go.name = s.IDVriSuf;
+                    go.name = s.ID;
                     UILabel lab = go.transform.Find("Label").GetComponent<UILabel>();
-                    lab.text = s.SmallNameVriSuf;
+                    lab.text = s.SmallName;
                     UIEventListener.Get(go).onActivate += Prog_SelectProvince;
                 }
             }
-            _bgProvinceVriSuf.SetActive(true);
-            _bgCityVriSuf.SetActive(false);
-            _bgAreaVriSuf.SetActive(false);
+            _bgProvince.SetActive(true);
+            _bgCity.SetActive(false);
+            _bgArea.SetActive(false);
 
-            _btnBackVriSuf.SetActive(false);
+            _btnBack.SetActive(false);
 
-            _provinceVriSuf.Find("Grid").GetComponent<UIGrid>().repositionNow = true;
-            _provinceVriSuf.GetComponent<UIScrollView>().ResetPosition();
-            _provinceVriSuf.GetComponent<UIPanel>().Refresh();
+            _province.Find("Grid").GetComponent<UIGrid>().repositionNow = true;
+            _province.GetComponent<UIScrollView>().ResetPosition();
+            _province.GetComponent<UIPanel>().Refresh();
 
             // ReSetData runs each time the screen opens, so a new selection starts from an empty
             // proxy state.
-            proxyVriSuf.ReSetData();
+            proxy.ReSetData();
 
-            _msgVriSuf.text = string.Empty;
+            _msg.text = string.Empty;
             Prog_UpdateIsShowLableBg();
 
-            _provinceVriSuf.gameObject.SetActive(true);
-            _cityVriSuf.gameObject.SetActive(false);
-            _areaVriSuf.gameObject.SetActive(false);
+            _province.gameObject.SetActive(true);
+            _city.gameObject.SetActive(false);
+            _area.gameObject.SetActive(false);
 
-            _btnProvinceVriSuf.SetActive(true);
-            _btnCityVriSuf.SetActive(false);
-            _btnAreaVriSuf.SetActive(false);
+            _btnProvince.SetActive(true);
+            _btnCity.SetActive(false);
+            _btnArea.SetActive(false);
         }
 
         private void Prog_ShowCity(Dictionary<string, RALREVANAddressInfo> citys)
         {
-            _provinceVriSuf.gameObject.SetActive(false);
-            _btnProvinceVriSuf.SetActive(false);
-            _btnCityVriSuf.SetActive(true);
+            _province.gameObject.SetActive(false);
+            _btnProvince.SetActive(false);
+            _btnCity.SetActive(true);
 
-            _bgProvinceVriSuf.SetActive(false);
-            _bgCityVriSuf.SetActive(true);
-            _bgAreaVriSuf.SetActive(false);
+            _bgProvince.SetActive(false);
+            _bgCity.SetActive(true);
+            _bgArea.SetActive(false);
 
-            _btnBackVriSuf.SetActive(true);
+            _btnBack.SetActive(true);
 
 
-            _cityVriSuf.transform.localPosition = RePositionVriSuf;
-            _cityVriSuf.transform.GetComponent<UIPanel>().clipOffset = ReOffsetVriSuf;
-            if (_cityVriSuf.Find("Grid").childCount != 0)
+            _city.transform.localPosition = RePosition;
+            _city.transform.GetComponent<UIPanel>().clipOffset = ReOffset;
+            if (_city.Find("Grid").childCount != 0)
             {
-                for (int i = 0, n = _cityVriSuf.Find("Grid").childCount; i < n; i++)
+                for (int i = 0, n = _city.Find("Grid").childCount; i < n; i++)
                 {
                     // Each pass removes child 0 immediately, so the indices of the remaining
                     // children shift down; n is read once because childCount shrinks on every
                     // pass.
-                    Transform child = _cityVriSuf.Find("Grid").GetChild(0);
+                    Transform child = _city.Find("Grid").GetChild(0);
                     // DestroyImmediate is used so the Grid is empty before the new items are added
                     // in the same frame; Destroy would leave the old children in place until the
                     // frame ends, and the grid would lay them out together with the new ones.
@@ -230,51 +230,51 @@ namespace BririBex
 
             foreach (RALREVANAddressInfo s in citys.Values)
             {
-                GameObject go = NGUITools.AddChild(_cityVriSuf.Find("Grid").gameObject, _itemVriSuf);
-                go.name = s.IDVriSuf;
+                GameObject go = NGUITools.AddChild(_city.Find("Grid").gameObject, _item);
+                go.name = s.ID;
                 UILabel lab = go.transform.Find("Label").GetComponent<UILabel>();
-                lab.text = s.NameVriSuf;
+                lab.text = s.Name;
                 UIEventListener.Get(go).onActivate += Prog_SelectCity;
                 go.SetActive(true);
             }
 
             // This removes any SpringPanel left by an earlier scroll animation, so it cannot drag
             // the panel away from the position that is reset below.
-            var sp = _cityVriSuf.GetComponent<SpringPanel>();
+            var sp = _city.GetComponent<SpringPanel>();
             if (sp != null)
             {
                 UnityEngine.Object.Destroy(sp);
             }
-            _cityVriSuf.Find("Grid").GetComponent<UIGrid>().repositionNow = true;
-            _cityVriSuf.GetComponent<UIScrollView>().ResetPosition();
-            _cityVriSuf.GetComponent<UIPanel>().Refresh();
+            _city.Find("Grid").GetComponent<UIGrid>().repositionNow = true;
+            _city.GetComponent<UIScrollView>().ResetPosition();
+            _city.GetComponent<UIPanel>().Refresh();
 
 
-            _cityVriSuf.gameObject.SetActive(true);
+            _city.gameObject.SetActive(true);
         }
 
         private void Prog_ShowArea(Dictionary<string, RALREVANAddressInfo> areas)
         {
-            _cityVriSuf.gameObject.SetActive(false);
-            _btnCityVriSuf.SetActive(false);
-            _btnAreaVriSuf.SetActive(true);
+            _city.gameObject.SetActive(false);
+            _btnCity.SetActive(false);
+            _btnArea.SetActive(true);
 
-            _bgProvinceVriSuf.SetActive(false);
-            _bgCityVriSuf.SetActive(false);
-            _bgAreaVriSuf.SetActive(true);
+            _bgProvince.SetActive(false);
+            _bgCity.SetActive(false);
+            _bgArea.SetActive(true);
 
-            _btnBackVriSuf.SetActive(true);
+            _btnBack.SetActive(true);
 
-            _areaVriSuf.transform.localPosition = RePositionVriSuf;
-            _areaVriSuf.transform.GetComponent<UIPanel>().clipOffset = ReOffsetVriSuf;
-            if (_areaVriSuf.Find("Grid").childCount != 0)
+            _area.transform.localPosition = RePosition;
+            _area.transform.GetComponent<UIPanel>().clipOffset = ReOffset;
+            if (_area.Find("Grid").childCount != 0)
             {
-                for (int i = 0, n = _areaVriSuf.Find("Grid").childCount; i < n; i++)
+                for (int i = 0, n = _area.Find("Grid").childCount; i < n; i++)
                 {
                     // Each pass removes child 0 immediately, so the indices of the remaining
                     // children shift down; n is read once because childCount shrinks on every
                     // pass.
-                    Transform child = _areaVriSuf.Find("Grid").GetChild(0);
+                    Transform child = _area.Find("Grid").GetChild(0);
                     UnityEngine.Object.DestroyImmediate(child.gameObject);
                 }
             }
@@ -282,20 +282,20 @@ namespace BririBex
 
             foreach (RALREVANAddressInfo s in areas.Values)
             {
-                GameObject go = NGUITools.AddChild(_areaVriSuf.Find("Grid").gameObject, _itemVriSuf);
-                go.name = s.IDVriSuf;
+                GameObject go = NGUITools.AddChild(_area.Find("Grid").gameObject, _item);
+                go.name = s.ID;
                 UILabel lab = go.transform.Find("Label").GetComponent<UILabel>();
-                lab.text = s.NameVriSuf;
+                lab.text = s.Name;
                 UIEventListener.Get(go).onActivate += Prog_SelectArea;
                 go.SetActive(true);
             }
 
-            _areaVriSuf.Find("Grid").GetComponent<UIGrid>().repositionNow = true;
-            _areaVriSuf.GetComponent<UIScrollView>().ResetPosition();
-            _areaVriSuf.GetComponent<UIPanel>().Refresh();
+            _area.Find("Grid").GetComponent<UIGrid>().repositionNow = true;
+            _area.GetComponent<UIScrollView>().ResetPosition();
+            _area.GetComponent<UIPanel>().Refresh();
 
 
-            _areaVriSuf.gameObject.SetActive(true);
+            _area.gameObject.SetActive(true);
         }
 
         private void Prog_ExitAddress(GameObject go)
@@ -309,35 +309,35 @@ namespace BririBex
         {
             // The level is read from which list is active. At the province level there is nothing
             // to go back to, so back closes the screen.
-            if (_provinceVriSuf.gameObject.activeSelf)
+            if (_province.gameObject.activeSelf)
             {
                 if (exit != null)
                 {
                     exit(true);
                 }
             }
-            else if (_cityVriSuf.gameObject.activeSelf)
+            else if (_city.gameObject.activeSelf)
             {
-                _sCityVriSuf = string.Empty;
+                _sCity = string.Empty;
                 // ShowUI clears the message label and calls proxy ReSetData, so the text is saved
                 // before the call and put back after. The label then still shows the address
                 // chosen so far.
-                string msg = _msgVriSuf.text;
+                string msg = _msg.text;
                 ShowUI();
-                _msgVriSuf.text = msg;
+                _msg.text = msg;
                 Prog_UpdateIsShowLableBg();
             }
             else
             {
                 // Going back from the area list clears the area choice and rebuilds the city list
-                // for the current province. _sCityVriSuf is kept.
-                _sAreaVriSuf = string.Empty;
-                proxyVriSuf.CurArea = string.Empty;
-                _areaVriSuf.gameObject.SetActive(false);
-                _bgAreaVriSuf.SetActive(false);
+                // for the current province. _sCity is kept.
+                _sArea = string.Empty;
+                proxy.CurArea = string.Empty;
+                _area.gameObject.SetActive(false);
+                _bgArea.SetActive(false);
 
-                _btnAreaVriSuf.gameObject.SetActive(false);
-                Prog_ShowCity(proxyVriSuf.GetCitys(_sProvinceVriSuf));
+                _btnArea.gameObject.SetActive(false);
+                Prog_ShowCity(proxy.GetCitys(_sProvince));
             }
         }
 
@@ -346,36 +346,36 @@ namespace BririBex
             if (flag)
             {
                 string id = go.name;
-                _sProvinceVriSuf = id;
-                proxyVriSuf.CurProvince = _sProvinceVriSuf;
-                _msgVriSuf.text = titleVriSuf + proxyVriSuf.Address;
+                _sProvince = id;
+                proxy.CurProvince = _sProvince;
+                _msg.text = title + proxy.Address;
                 Prog_UpdateIsShowLableBg();
                 // When the province has cities, only the province button stays visible, so the
                 // next step is the city list. Otherwise the finish button is shown directly, and
                 // Prog_ClickArea falls through to its empty-grid branch.
-                if (!string.IsNullOrEmpty(_sProvinceVriSuf) && proxyVriSuf.GetCitys(_sProvinceVriSuf).Count != 0)
+                if (!string.IsNullOrEmpty(_sProvince) && proxy.GetCitys(_sProvince).Count != 0)
                 {
                     // Any area left over from an earlier pass is cleared, so finish cannot report
                     // an area that belongs to a different province.
-                    _sAreaVriSuf = string.Empty;
-                    proxyVriSuf.CurArea = string.Empty;
-                    _btnProvinceVriSuf.gameObject.SetActive(true);
-                    _btnCityVriSuf.gameObject.SetActive(false);
-                    _btnAreaVriSuf.gameObject.SetActive(false);
+                    _sArea = string.Empty;
+                    proxy.CurArea = string.Empty;
+                    _btnProvince.gameObject.SetActive(true);
+                    _btnCity.gameObject.SetActive(false);
+                    _btnArea.gameObject.SetActive(false);
 
-                    Prog_UpdateBtnState(_btnProvinceVriSuf, true);
+                    Prog_UpdateBtnState(_btnProvince, true);
 
                 }
                 else
                 {
-                    _sAreaVriSuf = string.Empty;
-                    _sCityVriSuf = string.Empty;
-                    proxyVriSuf.CurArea = string.Empty;
-                    proxyVriSuf.CurCity = string.Empty;
-                    _btnProvinceVriSuf.gameObject.SetActive(false);
-                    _btnCityVriSuf.gameObject.SetActive(false);
-                    _btnAreaVriSuf.gameObject.SetActive(true);
-                    Prog_UpdateBtnState(_btnAreaVriSuf, true);
+                    _sArea = string.Empty;
+                    _sCity = string.Empty;
+                    proxy.CurArea = string.Empty;
+                    proxy.CurCity = string.Empty;
+                    _btnProvince.gameObject.SetActive(false);
+                    _btnCity.gameObject.SetActive(false);
+                    _btnArea.gameObject.SetActive(true);
+                    Prog_UpdateBtnState(_btnArea, true);
                 }
             }
         }
@@ -385,25 +385,25 @@ namespace BririBex
             if (flag)
             {
                 string id = go.name;
-                _sCityVriSuf = id;
-                proxyVriSuf.CurCity = _sCityVriSuf;
-                _msgVriSuf.text = titleVriSuf + proxyVriSuf.Address;
+                _sCity = id;
+                proxy.CurCity = _sCity;
+                _msg.text = title + proxy.Address;
                 Prog_UpdateIsShowLableBg();
                 // When the city has no areas, the finish button is enabled right away, and the
                 // area list is never shown for this city.
-                if (proxyVriSuf.GetAreas(_sCityVriSuf).Count == 0)
+                if (proxy.GetAreas(_sCity).Count == 0)
                 {
-                    _sAreaVriSuf = string.Empty;
-                    proxyVriSuf.CurArea = string.Empty;
-                    _btnCityVriSuf.gameObject.SetActive(false);
-                    _btnAreaVriSuf.gameObject.SetActive(true);
-                    Prog_UpdateBtnState(_btnAreaVriSuf, true);
+                    _sArea = string.Empty;
+                    proxy.CurArea = string.Empty;
+                    _btnCity.gameObject.SetActive(false);
+                    _btnArea.gameObject.SetActive(true);
+                    Prog_UpdateBtnState(_btnArea, true);
                 }
                 else
                 {
-                    _btnCityVriSuf.gameObject.SetActive(true);
-                    _btnAreaVriSuf.gameObject.SetActive(false);
-                    Prog_UpdateBtnState(_btnCityVriSuf, true);
+                    _btnCity.gameObject.SetActive(true);
+                    _btnArea.gameObject.SetActive(false);
+                    Prog_UpdateBtnState(_btnCity, true);
                 }
             }
         }
@@ -413,28 +413,28 @@ namespace BririBex
             if (flag)
             {
                 string id = go.name;
-                _sAreaVriSuf = id;
-                proxyVriSuf.CurArea = _sAreaVriSuf;
-                _msgVriSuf.text = titleVriSuf + proxyVriSuf.Address;
+                _sArea = id;
+                proxy.CurArea = _sArea;
+                _msg.text = title + proxy.Address;
                 Prog_UpdateIsShowLableBg();
-                Prog_UpdateBtnState(_btnAreaVriSuf, true);
+                Prog_UpdateBtnState(_btnArea, true);
             }
         }
 
 
         private void Prog_ClickProvince(GameObject go)
         {
-            if (!string.IsNullOrEmpty(_sProvinceVriSuf))
+            if (!string.IsNullOrEmpty(_sProvince))
             {
-                Prog_ShowCity(proxyVriSuf.GetCitys(_sProvinceVriSuf));
+                Prog_ShowCity(proxy.GetCitys(_sProvince));
             }
         }
 
         private void Prog_ClickCity(GameObject go)
         {
-            if (!string.IsNullOrEmpty(_sCityVriSuf))
+            if (!string.IsNullOrEmpty(_sCity))
             {
-                Prog_ShowArea(proxyVriSuf.GetAreas(_sCityVriSuf));
+                Prog_ShowArea(proxy.GetAreas(_sCity));
             }
         }
 
@@ -444,29 +444,29 @@ namespace BririBex
         /// </summary>
         private void Prog_ClickArea(GameObject go)
         {
-            if (!string.IsNullOrEmpty(_sAreaVriSuf))
+            if (!string.IsNullOrEmpty(_sArea))
             {
                 if (eArea != null)
                 {
-                    proxyVriSuf.CurArea = _sAreaVriSuf;
-                    proxyVriSuf.CurCity = _sCityVriSuf;
-                    proxyVriSuf.CurProvince = _sProvinceVriSuf;
-                    eArea(_sAreaVriSuf);
+                    proxy.CurArea = _sArea;
+                    proxy.CurCity = _sCity;
+                    proxy.CurProvince = _sProvince;
+                    eArea(_sArea);
                 }
             }
-            else if (!_areaVriSuf.gameObject.activeSelf || _areaVriSuf.Find("Grid").childCount == 0)
+            else if (!_area.gameObject.activeSelf || _area.Find("Grid").childCount == 0)
             {
-                // _sCityVriSuf may be empty here if the province had no cities. In that case an
+                // _sCity may be empty here if the province had no cities. In that case an
                 // empty id is sent through eArea.
-                _sAreaVriSuf = _sCityVriSuf;
+                _sArea = _sCity;
                 //泰州麻将第一手是获取市地址，没有区域选择
 
                 if (eArea != null)
                 {
-                    proxyVriSuf.CurArea = _sAreaVriSuf;
-                    proxyVriSuf.CurCity = _sCityVriSuf;
-                    proxyVriSuf.CurProvince = _sProvinceVriSuf;
-                    eArea(_sAreaVriSuf);
+                    proxy.CurArea = _sArea;
+                    proxy.CurCity = _sCity;
+                    proxy.CurProvince = _sProvince;
+                    eArea(_sArea);
                 }
             }
         }

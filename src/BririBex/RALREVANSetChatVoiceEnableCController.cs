@@ -19,13 +19,13 @@ namespace BririBex
 			if (notification.Body != null)
 			{
 				RALREVANChatPack pack = (RALREVANChatPack)notification.Body;
-				if (!chatProxy.CanplayVoiceVriSuf.ContainsKey(pack.userId))
+				if (!chatProxy.CanplayVoice.ContainsKey(pack.userId))
 				{
-					chatProxy.CanplayVoiceVriSuf.Add(pack.userId, pack.canPlayVoice);
+					chatProxy.CanplayVoice.Add(pack.userId, pack.canPlayVoice);
 				}
 				else
 				{
-					chatProxy.CanplayVoiceVriSuf[pack.userId] = pack.canPlayVoice;
+					chatProxy.CanplayVoice[pack.userId] = pack.canPlayVoice;
 				}
 			}
 		}

@@ -44,18 +44,18 @@ namespace BririBex
         {
             // Show and hide use the same lock name, so a hide request must carry the name the show
             // used. Depth is read only when showing.
-            if (storeLoadingUi.IsShowloadingVriSuf)
+            if (storeLoadingUi.IsShowloading)
             {
                 // Locking the screen comes before the indicator is shown, and unlocking comes
                 // before it is hidden. Both instances are reached through their singletons and are
                 // assumed to exist by the time a request arrives.
-                SSWYUIMask.InstanceVriSuf.Prog_Lock(storeLoadingUi.LockNameVriSuf, storeLoadingUi.DepthVriSuf);
-                SSWYUILoading.InstanceVriSuf.Prog_Show(storeLoadingUi.LockNameVriSuf);
+                SSWYUIMask.Instance.Prog_Lock(storeLoadingUi.LockName, storeLoadingUi.Depth);
+                SSWYUILoading.Instance.Prog_Show(storeLoadingUi.LockName);
             }
             else
             {
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock(storeLoadingUi.LockNameVriSuf);
-                SSWYUILoading.InstanceVriSuf.Prog_Hide(storeLoadingUi.LockNameVriSuf);
+                SSWYUIMask.Instance.Prog_UnLock(storeLoadingUi.LockName);
+                SSWYUILoading.Instance.Prog_Hide(storeLoadingUi.LockName);
             }
         }
     }

@@ -111,7 +111,7 @@ namespace BririBex
                     // unlike HIDE, which goes through Prog_Exit.
                     if (ViewComponent != null)
                     {
-                        SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                        SSWYUIMask.Instance.Prog_UnLock(NAME);
                         ViewComponent.Prog_Destroy();
                         ViewComponent = null;
                     }
@@ -131,7 +131,7 @@ namespace BririBex
         /// </summary>
         private void Prog_Exit()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
             ViewComponent.Prog_Hide();
             ViewComponent.Prog_Destroy();
             ViewComponent = null;
@@ -139,7 +139,7 @@ namespace BririBex
 
         private void Prog_ExitCenter()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
             ViewComponent.Prog_Hide();
             ViewComponent.Prog_Destroy();
             ViewComponent = null;

@@ -6,7 +6,7 @@ namespace BririBex
 
     public class RALREVANSetVoiceVController : RALREVANViewBase
     {
-        Transform _panelVriSuf;
+        Transform _panel;
 
         // 定义事件
         public event Action exit;
@@ -33,24 +33,24 @@ namespace BririBex
             base.Prog_InitView();
 
             // 初始化
-            _panelVriSuf = _view.transform;
+            _panel = _view.transform;
             // The exit button reaches both the press-tween callback and the input manager; its
             // press sound is off here.
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_exit").gameObject).SetTarget(_panelVriSuf.Find("btn_exit").gameObject);
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
-            UIEventListener.Get(_panelVriSuf.Find("effect_btn").gameObject).onClick += Prog_SetEffect;
-            UIEventListener.Get(_panelVriSuf.Find("vibration_btn").gameObject).onClick += Prog_SetVibration;
-            UIEventListener.Get(_panelVriSuf.Find("music_btn").gameObject).onClick += Prog_SetBackground;
+            EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).SetTarget(_panel.Find("btn_exit").gameObject);
+            EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+            EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
+            UIEventListener.Get(_panel.Find("effect_btn").gameObject).onClick += Prog_SetEffect;
+            UIEventListener.Get(_panel.Find("vibration_btn").gameObject).onClick += Prog_SetVibration;
+            UIEventListener.Get(_panel.Find("music_btn").gameObject).onClick += Prog_SetBackground;
 
             // Handled separately from the tween callback, so exitcenter fires apart from exit.
-            RALREVANInputMng.instance.Add(_panelVriSuf.Find("btn_exit").gameObject, Prog_ExitCenter);
+            RALREVANInputMng.instance.Add(_panel.Find("btn_exit").gameObject, Prog_ExitCenter);
 
             Prog_InitBtn();
 
             // The lock sits one depth below this panel so the mask blocks input behind it but not
             // the panel itself.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("SetVoiceMediator", _view.GetComponent<UIPanel>().depth - 1);
+            SSWYUIMask.Instance.Prog_Lock("SetVoiceMediator", _view.GetComponent<UIPanel>().depth - 1);
         }
 
         public void ShowUI()
@@ -114,11 +114,11 @@ namespace BririBex
         {
             // A stored value above zero means on; with no saved key, effects and music default on
             // and vibration off.
-            _panelVriSuf.Find("effect_btn").gameObject.GetComponent<UIToggle>().value =
+            _panel.Find("effect_btn").gameObject.GetComponent<UIToggle>().value =
             PlayerPrefs.GetFloat("SetVoiceMediatoreffect", 1) > 0 ? true : false;
-            _panelVriSuf.Find("vibration_btn").gameObject.GetComponent<UIToggle>().value =
+            _panel.Find("vibration_btn").gameObject.GetComponent<UIToggle>().value =
             PlayerPrefs.GetFloat("SetVoiceMediatorvibration", 0) > 0 ? true : false;
-            _panelVriSuf.Find("music_btn").gameObject.GetComponent<UIToggle>().value =
+            _panel.Find("music_btn").gameObject.GetComponent<UIToggle>().value =
             PlayerPrefs.GetFloat("SetVoiceMediatorbg", 1) > 0 ? true : false;
         }
     }

@@ -35,7 +35,7 @@ namespace BririBex
             {
                 // Clears the pending-auth flag first so DealCancerAuth does nothing for this round
                 // once a real result has arrived.
-                RALREVANRoomPController.IschatAuthVriSuf = false;
+                RALREVANRoomPController.IschatAuth = false;
                 string[] appData = retsult.Split(',');
                 _state = appData[1];
                 if(appData[0] != "fail" && appData[0] != "SGAUTH")
@@ -70,7 +70,7 @@ namespace BririBex
         private void DealCancerAuth()
         {
             //当游戏暂停，然后返回认证结果的时候处理
-            if(RALREVANRoomPController.IschatAuthVriSuf)
+            if(RALREVANRoomPController.IschatAuth)
             {
                 if(RALREVANRoomPController.fromWhichChatplatform == (int)Sdk.SG)
                 {
@@ -78,7 +78,7 @@ namespace BririBex
                     mRALREVANRoomPController.Prog_FriendTableRoomId = string.Empty;
                 }
                 RALREVANRoomPController.fromWhichChatplatform = (int)Sdk.NONE;
-                RALREVANRoomPController.IschatAuthVriSuf = false;
+                RALREVANRoomPController.IschatAuth = false;
                 Main.instance.StartWechatAuthTimer();
             }
         }
@@ -100,8 +100,8 @@ namespace BririBex
             RALREVANHttpPController mRALREVANHttpPController = Facade.RetrieveProxy(RALREVANHttpPController.NAME) as RALREVANHttpPController;
             mRALREVANHttpPController.PostCall (call);
 
-            SSWYUIMask.InstanceVriSuf.Prog_Lock ("wechatlogin");
-            SSWYUILoading.InstanceVriSuf.Prog_Show ("wechatlogin");
+            SSWYUIMask.Instance.Prog_Lock ("wechatlogin");
+            SSWYUILoading.Instance.Prog_Show ("wechatlogin");
         }
         /// <summary>
         /// 获取调用接口KEY回调
@@ -109,8 +109,8 @@ namespace BririBex
         /// <param name="msg"></param>
         private void CallBackToken(string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock ("wechatlogin");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide ("wechatlogin");
+            SSWYUIMask.Instance.Prog_UnLock ("wechatlogin");
+            SSWYUILoading.Instance.Prog_Hide ("wechatlogin");
 
             JsonData jsonobj = JsonMapper.ToObject (msg);
             string errorcode,errorinfo;
@@ -152,8 +152,8 @@ namespace BririBex
             RALREVANHttpPacket call = new RALREVANHttpPacket (url, sform, CallBackRefreshToken);
             RALREVANHttpPController mRALREVANHttpPController = Facade.RetrieveProxy(RALREVANHttpPController.NAME) as RALREVANHttpPController;
             mRALREVANHttpPController.PostCall (call);
-            SSWYUIMask.InstanceVriSuf.Prog_Lock ("wechatlogin",99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show ("wechatlogin");
+            SSWYUIMask.Instance.Prog_Lock ("wechatlogin",99);
+            SSWYUILoading.Instance.Prog_Show ("wechatlogin");
         }
 
         /// <summary>
@@ -161,8 +161,8 @@ namespace BririBex
         /// </summary>
         private void CallBackRefreshToken(string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock ("wechatlogin");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide ("wechatlogin");
+            SSWYUIMask.Instance.Prog_UnLock ("wechatlogin");
+            SSWYUILoading.Instance.Prog_Hide ("wechatlogin");
 
             JsonData jsonobj = JsonMapper.ToObject (msg);
             string errorcode,errorinfo;
@@ -192,13 +192,13 @@ namespace BririBex
             RALREVANHttpPacket call = new RALREVANHttpPacket (url, sform, CallBackGetWxUserinfo);
             RALREVANHttpPController mRALREVANHttpPController = Facade.RetrieveProxy(RALREVANHttpPController.NAME) as RALREVANHttpPController;
             mRALREVANHttpPController.PostCall (call);
-            SSWYUIMask.InstanceVriSuf.Prog_Lock ("wechatlogin",99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show ("wechatlogin");
+            SSWYUIMask.Instance.Prog_Lock ("wechatlogin",99);
+            SSWYUILoading.Instance.Prog_Show ("wechatlogin");
         }
         private void CallBackGetWxUserinfo(string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock ("wechatlogin");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide ("wechatlogin");
+            SSWYUIMask.Instance.Prog_UnLock ("wechatlogin");
+            SSWYUILoading.Instance.Prog_Hide ("wechatlogin");
 
             JsonData jsonobj = JsonMapper.ToObject (msg);
             string errorcode,errorinfo;
@@ -237,11 +237,11 @@ namespace BririBex
 
                     // Releases "wechatlogin" again before taking the separate "OpenWxLoginCmd"
                     // lock that covers the report.
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("wechatlogin");
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("wechatlogin");
+                    SSWYUIMask.Instance.Prog_UnLock("wechatlogin");
+                    SSWYUILoading.Instance.Prog_Hide("wechatlogin");
                     //获取token没问题，可以上报
-                    SSWYUIMask.InstanceVriSuf.Prog_Lock ("OpenWxLoginCmd",99);
-                    SSWYUILoading.InstanceVriSuf.Prog_Show("OpenWxLoginCmd");
+                    SSWYUIMask.Instance.Prog_Lock ("OpenWxLoginCmd",99);
+                    SSWYUILoading.Instance.Prog_Show("OpenWxLoginCmd");
                     // Parameter order is nick, avatar, openid, unionid, sex, then channel type
                     // "1". The support server reads them by position.
                     List<string> param=new List<string> ();
@@ -263,8 +263,8 @@ namespace BririBex
         /// the lobby's profile display, then continues whatever action asked for the auth.
         /// </summary>
         private void OnSendSgUserinfo(char result, string msg) {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("OpenWxLoginCmd");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("OpenWxLoginCmd");
+            SSWYUIMask.Instance.Prog_UnLock("OpenWxLoginCmd");
+            SSWYUILoading.Instance.Prog_Hide("OpenWxLoginCmd");
 
             if (result == '0') {
                 if ((!string.IsNullOrEmpty(_state))&&_state.Contains("refreshWxInfo")) {
@@ -309,8 +309,8 @@ namespace BririBex
         /// "registByWechat" lock taken here is not released in this class.
         /// </summary>
         private void UseSgChatUserInfoToLoginGame(string openid,string nick,string headurl,int sex){
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("registByWechat",99);                
-            SSWYUILoading.InstanceVriSuf.Prog_Show("registByWechat"); 
+            SSWYUIMask.Instance.Prog_Lock("registByWechat",99);                
+            SSWYUILoading.Instance.Prog_Show("registByWechat"); 
             LoginData data = new LoginData();
             data.server_ip = GameSdkConfig.LoginSvr_Ip;
             data.server_port = GameSdkConfig.LoginSvr_Port;

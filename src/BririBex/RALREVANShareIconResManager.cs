@@ -9,30 +9,30 @@ namespace BririBex
     /// </summary>
     public class RALREVANShareIconResManager
     {
-        public Dictionary<string, RALREVANTextureResObject> _textureDicVriSuf;
+        public Dictionary<string, RALREVANTextureResObject> _textureDic;
         private int _iCurrtindex;
         private int _staticCount;
-        private static RALREVANShareIconResManager _instanceVriSuf;
+        private static RALREVANShareIconResManager _instance;
         private Action<bool> _finish;
-        public event Action<bool> finishVriSuf
+        public event Action<bool> finish
         {
             add { _finish += value; }
             remove { _finish -= value; }
         }
         public RALREVANShareIconResManager()
         {
-            _textureDicVriSuf = new Dictionary<string, RALREVANTextureResObject>();
+            _textureDic = new Dictionary<string, RALREVANTextureResObject>();
         }
 
-        public static RALREVANShareIconResManager InstanceVriSuf
+        public static RALREVANShareIconResManager Instance
         {
             get
             {
-                if (_instanceVriSuf == null)
+                if (_instance == null)
                 {
-                    _instanceVriSuf = new RALREVANShareIconResManager();
+                    _instance = new RALREVANShareIconResManager();
                 }
-                return _instanceVriSuf;
+                return _instance;
             }
         }
 
@@ -40,10 +40,10 @@ namespace BririBex
         //更新texture资源
         public void Prog_StartLoading(Action<bool> callBack)
         {
-            // Replaces any handler added through finishVriSuf for this run.
+            // Replaces any handler added through finish for this run.
             _finish = callBack;
             _iCurrtindex = 0;
-            if (_textureDicVriSuf.Count == 0)
+            if (_textureDic.Count == 0)
             {
                 if (_finish != null)
                 {
@@ -54,7 +54,7 @@ namespace BririBex
             // Blocks the download manager while every entry is queued, then releases them
             // together.
             RALREVANDownloadManager.instance.block = true;
-            foreach (RALREVANTextureResObject texture in _textureDicVriSuf.Values)
+            foreach (RALREVANTextureResObject texture in _textureDic.Values)
             {
                 texture.StartDownload(Prog_TextureResLoadFinish);
             }
@@ -78,7 +78,7 @@ namespace BririBex
         public List<RALREVANUpdateAsset> Prog_Init()
         {
             // Clears the previous entries and count before the list is read again.
-            _textureDicVriSuf.Clear();
+            _textureDic.Clear();
             _staticCount = 0;
 
             List<RALREVANUpdateAsset> updateinfo = new List<RALREVANUpdateAsset>();
@@ -96,7 +96,7 @@ namespace BririBex
                 int prepareUpdate = Convert.ToInt32(splitstr[4]);
                 RALREVANTextureResObject texture = new RALREVANTextureResObject(Id, name, RALREVANEntry.getpath + path, ver);
                 // A repeated name throws an ArgumentException and leaves the table half filled.
-                _textureDicVriSuf.Add(name + "", texture);
+                _textureDic.Add(name + "", texture);
                 if (RALREVANCachingMng.nUpdateVersion(RALREVANEntry.getpath + path, ver))
                 {
                     // At most one stale entry is reported, which only tells the caller an update
@@ -120,9 +120,9 @@ namespace BririBex
             Debug.Log("texture :" + name);
             Texture res = null;
             // Null when the name is unknown or the texture is not loaded yet.
-            if (_textureDicVriSuf != null && _textureDicVriSuf.Count > 0 && _textureDicVriSuf.ContainsKey(name))
+            if (_textureDic != null && _textureDic.Count > 0 && _textureDic.ContainsKey(name))
             {
-                res = _textureDicVriSuf[name]._textureVriSuf;
+                res = _textureDic[name]._texture;
             }
             return res;
         }

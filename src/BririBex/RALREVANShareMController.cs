@@ -38,7 +38,7 @@ namespace BririBex
             this.ViewComponent.loadFinish += Prog_LoadFinish;
             // The view's exit event maps to DESTROY, which tears the view down rather than just
             // hiding it.
-            this.ViewComponent.exitVriSuf += Exit;
+            this.ViewComponent.exit += Exit;
 
             //播放动画
             this.ViewComponent.Prog_Show();
@@ -59,7 +59,7 @@ namespace BririBex
             // Assumes the view still exists; after DESTROY sets ViewComponent to null this would
             // throw.
             this.ViewComponent.loadFinish -= Prog_LoadFinish;
-            this.ViewComponent.exitVriSuf -= Exit;
+            this.ViewComponent.exit -= Exit;
             this.ViewComponent.shareInvite -= ShareInvite;
             this.ViewComponent.shareImage -= ShareImage;
             this.ViewComponent.sharePlayBack -= SharePlayBack;

@@ -19,22 +19,22 @@ namespace BririBex
         public new const string NAME = "ShareProxy";
         public RALREVANSharePController() : base(NAME)
         {
-            nSharetObjectiveVriSuf = -1;
-            nshareTypeVriSuf = -1;
-            shareGoodsIdVriSuf = string.Empty;
-            matchidVriSuf = string.Empty;
-            gameidVriSuf = string.Empty;
-            roomidVriSuf = string.Empty;
-            partidVriSuf = string.Empty;
-            shareTitleVriSuf = string.Empty;
-            titleVriSuf = string.Empty;
-            contentVriSuf = string.Empty;
-            videoCodeVriSuf = string.Empty;
-            gameNameVriSuf = string.Empty;
-            roomNumVriSuf = string.Empty;
-            dateTimeVriSuf = string.Empty;
-            playernameVriSuf = string.Empty;
-            ClubIDVriSuf = string.Empty;
+            nSharetObjective = -1;
+            nshareType = -1;
+            shareGoodsId = string.Empty;
+            matchid = string.Empty;
+            gameid = string.Empty;
+            roomid = string.Empty;
+            partid = string.Empty;
+            shareTitle = string.Empty;
+            title = string.Empty;
+            content = string.Empty;
+            videoCode = string.Empty;
+            gameName = string.Empty;
+            roomNum = string.Empty;
+            dateTime = string.Empty;
+            playername = string.Empty;
+            ClubID = string.Empty;
             roomChatplatForm = string.Empty;
         }
 
@@ -44,12 +44,12 @@ namespace BririBex
         /// </summary>
         public void setData(string s1, string s2, string s3, string s4, string s5, string s6)
         {
-            this.videoCodeVriSuf = s1;
-            this.gameNameVriSuf = s2;
-            this.roomNumVriSuf = s3;
-            this.dateTimeVriSuf = s4;
-            this.playernameVriSuf = s5;
-            this.iRecIdVriSuf = System.Convert.ToInt32(s6);
+            this.videoCode = s1;
+            this.gameName = s2;
+            this.roomNum = s3;
+            this.dateTime = s4;
+            this.playername = s5;
+            this.iRecId = System.Convert.ToInt32(s6);
         }
 
         /// <summary>
@@ -58,14 +58,14 @@ namespace BririBex
         /// </summary>
         public void InitData()
         {
-            nSharetObjectiveVriSuf = -1;
-            nshareTypeVriSuf = -1;
-            shareGoodsIdVriSuf = string.Empty;
-            matchidVriSuf = string.Empty;
-            gameidVriSuf = string.Empty;
-            roomidVriSuf = string.Empty;
-            partidVriSuf = string.Empty;
-            shareTitleVriSuf = string.Empty;
+            nSharetObjective = -1;
+            nshareType = -1;
+            shareGoodsId = string.Empty;
+            matchid = string.Empty;
+            gameid = string.Empty;
+            roomid = string.Empty;
+            partid = string.Empty;
+            shareTitle = string.Empty;
         }
 
 
@@ -75,30 +75,30 @@ namespace BririBex
         /// </summary>
         public void SetShareParam(Shareobjective sobjective, int shareType)
         {
-            nSharetObjectiveVriSuf = (int)sobjective;
-            nshareTypeVriSuf = shareType;
+            nSharetObjective = (int)sobjective;
+            nshareType = shareType;
         }
         public void SetShareParam(Shareobjective sobjective, string goodsId, int type)
         {
-            nSharetObjectiveVriSuf = (int)sobjective;
-            nshareTypeVriSuf = type;
-            shareGoodsIdVriSuf = goodsId;
+            nSharetObjective = (int)sobjective;
+            nshareType = type;
+            shareGoodsId = goodsId;
         }
 
         public void SetShareParam(Shareobjective sobjective, int sType, string gameid, string roomid, string partid, string title)
         {
-            nSharetObjectiveVriSuf = (int)sobjective;
-            nshareTypeVriSuf = sType;
-            gameidVriSuf = gameid;
-            roomidVriSuf = roomid;
-            partidVriSuf = partid;
-            shareTitleVriSuf = title;
+            nSharetObjective = (int)sobjective;
+            nshareType = sType;
+            this.gameid = gameid;
+            this.roomid = roomid;
+            this.partid = partid;
+            shareTitle = title;
         }
         public void SetShareParam(Shareobjective sobjective, int matchid, int type)
         {
-            nSharetObjectiveVriSuf = (int)sobjective;
-            nshareTypeVriSuf = type;
-            matchidVriSuf = matchid.ToString();
+            nSharetObjective = (int)sobjective;
+            nshareType = type;
+            this.matchid = matchid.ToString();
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace BririBex
         /// </summary>
         public void GetShareAward()
         {
-            switch (nSharetObjectiveVriSuf)
+            switch (nSharetObjective)
             {
                 case (int)Shareobjective.NomalGameShare:
                     GetGameShareAward();
@@ -116,7 +116,7 @@ namespace BririBex
                     GetMallShareAward();
                     break;
                 case (int)Shareobjective.EveryDayShare:
-                    SendNotification("share request award", nshareTypeVriSuf);
+                    SendNotification("share request award", nshareType);
                     break;
                 case (int)Shareobjective.GetAwardShare:
                     GetAwardShare();
@@ -136,29 +136,29 @@ namespace BririBex
         {
             // The mall claim is only sent when the share type is 1; other types return without
             // locking the UI.
-            if (1 == nshareTypeVriSuf)
+            if (1 == nshareType)
             {
                 List<string> sl = new List<string>();
-                sl.Add(shareGoodsIdVriSuf);
+                sl.Add(shareGoodsId);
                 ElteNo.GameHall.SupportConnect.SendToSupportServer((ElteNo.CBase.DataCommand)ElteNo.CBase.DataCommand.COMMAND_GETSHARE_MALL, sl, new SupportConnCallBack(OnGetMallShareAward));
                 // Lock and loading are released in OnGetMallShareAward; if no reply ever comes
                 // they stay on.
-                SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-                SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+                SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+                SSWYUILoading.Instance.Prog_Show(NAME);
             }
         }
 
         private void GetAwardShare()
         {
-            if (1 == nshareTypeVriSuf)
+            if (1 == nshareType)
             {
                 List<string> sl = new List<string>();
                 // The leading 4 is sent as the first parameter ahead of the goods id.
                 sl.Add(4.ToString());
-                sl.Add(shareGoodsIdVriSuf);
+                sl.Add(shareGoodsId);
                 ElteNo.GameHall.SupportConnect.SendToSupportServer((ElteNo.CBase.DataCommand)ElteNo.CBase.DataCommand.COMMAND_GETSHARE_MALL, sl, new SupportConnCallBack(OnGetMallShareAward));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-                SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+                SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+                SSWYUILoading.Instance.Prog_Show(NAME);
             }
         }
 
@@ -171,7 +171,7 @@ namespace BririBex
             List<string> sl = new List<string>();
             // The leading 2 is sent as the first parameter ahead of the match id.
             sl.Add(2.ToString());
-            sl.Add(matchidVriSuf);
+            sl.Add(matchid);
             ElteNo.GameHall.SupportConnect.SendToSupportServer((ElteNo.CBase.DataCommand)ElteNo.CBase.DataCommand.COMMAND_GETSHARE_MALL, sl, new SupportConnCallBack(OnGetChampGameShareAward));
         }
 
@@ -195,8 +195,8 @@ namespace BririBex
         {
             // Unlocks before checking the result so every reply, even one with an unknown code,
             // releases the UI.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             if (result == '0')
             {
                 SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
@@ -209,15 +209,15 @@ namespace BririBex
 
         private void GetGameShareAward()
         {
-            if (1 == nshareTypeVriSuf)
+            if (1 == nshareType)
             {
                 List<string> sl = new List<string>();
                 // Always "1" here because of the guard above.
-                sl.Add(nshareTypeVriSuf.ToString());
-                sl.Add(gameidVriSuf);
-                sl.Add(roomidVriSuf);
-                sl.Add(partidVriSuf);
-                sl.Add(shareTitleVriSuf);
+                sl.Add(nshareType.ToString());
+                sl.Add(gameid);
+                sl.Add(roomid);
+                sl.Add(partid);
+                sl.Add(shareTitle);
                 ElteNo.GameHall.SupportConnect.SendToSupportServer((ElteNo.CBase.DataCommand)ElteNo.CBase.DataCommand.COMMAND_GETSHARE_MALL, sl, new SupportConnCallBack(OnGetGameShareAward));
             }
         }
@@ -261,7 +261,7 @@ namespace BririBex
         }
 
         /// <summary>
-        /// Builds a replay share from the record matching iRecIdVriSuf; if no such record exists,
+        /// Builds a replay share from the record matching iRecId; if no such record exists,
         /// nothing is shown.
         /// </summary>
         public void InitShareVedioCode()
@@ -270,9 +270,9 @@ namespace BririBex
             string url = net_WebTurnUrl.url;
             // The video code is appended straight after the configured URL, so that URL must
             // already end in a form that takes another query parameter, such as "?" or "&".
-            string Text1 = url + "videocode=" + videoCodeVriSuf;
+            string Text1 = url + "videocode=" + videoCode;
             string Text2 = "130186";
-            FrdGameRecObj obj = FrdGameRecList.GetFrdGameRecObj(iRecIdVriSuf);
+            FrdGameRecObj obj = FrdGameRecList.GetFrdGameRecObj(iRecId);
             string playerName = string.Empty;
             string roomNum = string.Empty;
             string gameName = string.Empty;
@@ -309,12 +309,12 @@ namespace BririBex
                         }
                     }
                 }
-                string Title = RALREVANTextManager.Instance.GetByID(Text2, videoCodeVriSuf);
+                string Title = RALREVANTextManager.Instance.GetByID(Text2, videoCode);
                 string Description = RALREVANTextManager.Instance.GetByID("130188", datatime, roomNum)
                     + gameName + playerName;
                 // Assumes the "share_01" texture is loaded and readable; a null Icon throws here.
-                var Icon = RALREVANShareIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("share_01") as Texture2D;
-                var data = new RALREVANShareWxData(videoCodeVriSuf, Title, Text1, Description, Icon.EncodeToJPG());
+                var Icon = RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_01") as Texture2D;
+                var data = new RALREVANShareWxData(videoCode, Title, Text1, Description, Icon.EncodeToJPG());
                 GameFacade.Instance.SendNotification("ShareMediatorshow", new ShareDispath(ShareTarget.SharePlayBack, data, SharePlayBack));
             }
         }
@@ -330,10 +330,10 @@ namespace BririBex
                     GameFacade.Instance.SendNotification("opensharecodetofriend", data);
                     break;
                 case Sdk.MO:
-                    PureSingleton<RALREVANSdkMgr>.Instance.MOSdkShareInviteVedioCode(data.Id, data.TitleVriSuf, data.DescriptionVriSuf, data.UrlVriSuf, string.Empty, data.IconarrVriSuf);
+                    PureSingleton<RALREVANSdkMgr>.Instance.MOSdkShareInviteVedioCode(data.Id, data.Title, data.Description, data.Url, string.Empty, data.Iconarr);
                     break;
                 case Sdk.CN:
-                    PureSingleton<RALREVANSdkMgr>.Instance.CNSdkShareInviteVedioCode(data.Id, data.TitleVriSuf, data.DescriptionVriSuf, data.UrlVriSuf, string.Empty, data.IconarrVriSuf);
+                    PureSingleton<RALREVANSdkMgr>.Instance.CNSdkShareInviteVedioCode(data.Id, data.Title, data.Description, data.Url, string.Empty, data.Iconarr);
                     break;
                 case Sdk.SG:
                     PureSingleton<RALREVANSdkMgr>.Instance.SGSdkSharePlayBackCodeLink(data);
@@ -341,26 +341,26 @@ namespace BririBex
             }
         }
 
-        private int nSharetObjectiveVriSuf;
-        private int nshareTypeVriSuf;
-        private string shareGoodsIdVriSuf;
-        private string matchidVriSuf;
-        private string gameidVriSuf;
-        private string roomidVriSuf;
-        private string partidVriSuf;
-        private string shareTitleVriSuf;
+        private int nSharetObjective;
+        private int nshareType;
+        private string shareGoodsId;
+        private string matchid;
+        private string gameid;
+        private string roomid;
+        private string partid;
+        private string shareTitle;
 
-        public int iRecIdVriSuf;
-        public string titleVriSuf;
-        public string contentVriSuf;
-        public string videoCodeVriSuf;
-        public string gameNameVriSuf;
-        public string roomNumVriSuf;
-        public string dateTimeVriSuf;
-        public string playernameVriSuf;
-        public string ClubIDVriSuf;
+        public int iRecId;
+        public string title;
+        public string content;
+        public string videoCode;
+        public string gameName;
+        public string roomNum;
+        public string dateTime;
+        public string playername;
+        public string ClubID;
         public string roomChatplatForm;
-        public int copyTypeVriSuf;
+        public int copyType;
 
         private static DelegateBridge _c__Hotfix0_ctor;
 

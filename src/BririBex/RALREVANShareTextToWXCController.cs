@@ -26,7 +26,7 @@ namespace BririBex
         }
 
         /// <summary>
-        /// copyTypeVriSuf 1 copies replay text, 2 copies a room invitation; any other value copies
+        /// copyType 1 copies replay text, 2 copies a room invitation; any other value copies
         /// an empty string and shows an empty message.
         /// </summary>
         public override void Execute(INotification notification)
@@ -34,13 +34,13 @@ namespace BririBex
             string content = string.Empty;
             string message = string.Empty;
             RALREVANSharePController proxy = GameFacade.Instance.RetrieveProxy(RALREVANSharePController.NAME) as RALREVANSharePController;
-            if (proxy.copyTypeVriSuf == (int)SharePokerVideoType.Btn_CopyText)
+            if (proxy.copyType == (int)SharePokerVideoType.Btn_CopyText)
             {
-                content = RALREVANTextManager.Instance.GetByID("130203", proxy.videoCodeVriSuf, proxy.gameNameVriSuf, proxy.roomNumVriSuf, proxy.dateTimeVriSuf, proxy.playernameVriSuf);
+                content = RALREVANTextManager.Instance.GetByID("130203", proxy.videoCode, proxy.gameName, proxy.roomNum, proxy.dateTime, proxy.playername);
                 UnityEngine.PlayerPrefs.SetString("replay code", content);
                 message = RALREVANTextManager.Instance.GetByID("130197");
             }
-            else if (proxy.copyTypeVriSuf == 2)
+            else if (proxy.copyType == 2)
             {
                 var plat = "微信";
                 // roomChatplatForm "1"–"3" choose another chat app name; any other value,
@@ -50,13 +50,13 @@ namespace BririBex
                 else if (proxy.roomChatplatForm == "3") { plat = "吹牛"; }
                 // Without a club id the plain room text is used; with one, the club variant. The
                 // club id itself is not passed into either text.
-                if (String.IsNullOrEmpty(proxy.ClubIDVriSuf))
+                if (String.IsNullOrEmpty(proxy.ClubID))
                 {
-                    content = RALREVANTextManager.Instance.GetByID("330025", proxy.gameNameVriSuf, proxy.titleVriSuf, proxy.roomNumVriSuf, proxy.contentVriSuf, plat);
+                    content = RALREVANTextManager.Instance.GetByID("330025", proxy.gameName, proxy.title, proxy.roomNum, proxy.content, plat);
                 }
                 else
                 {
-                    content = RALREVANTextManager.Instance.GetByID("130242", proxy.gameNameVriSuf, proxy.titleVriSuf, proxy.roomNumVriSuf, proxy.contentVriSuf,plat);
+                    content = RALREVANTextManager.Instance.GetByID("130242", proxy.gameName, proxy.title, proxy.roomNum, proxy.content,plat);
                 }
 
                 // PlayerPrefs keeps the text after restart; Save below flushes it to disk at once.

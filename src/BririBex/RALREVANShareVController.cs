@@ -10,13 +10,13 @@ namespace BririBex
     /// one mask and sends each button press out through a public callback.
     /// </summary>
     public class RALREVANShareVController : RALREVANViewBase {
-        private Transform _panelShareVriSuf;
-        private Transform _btnShareVriSuf;
-        private Transform _btnExitVriSuf;
-        private Transform _btnCopyVriSuf;
-        private GameObject goTempVriSuf;
-        private UILabel uilVideoCodeVriSuf;
-        private RALREVANSharePController spVriSuf;
+        private Transform _panelShare;
+        private Transform _btnShare;
+        private Transform _btnExit;
+        private Transform _btnCopy;
+        private GameObject goTemp;
+        private UILabel uilVideoCode;
+        private RALREVANSharePController sp;
 
         private Transform mask;
         private Transform Panel_Invite;
@@ -51,7 +51,7 @@ namespace BririBex
         /// The callbacks are called with the pressed button, so a handler can tell which channel
         /// was chosen from the button's name.
         /// </summary>
-        public Action<GameObject> exitVriSuf;
+        public Action<GameObject> exit;
 
         /// <summary>
         /// Invoked by Prog_ShareInvite with no null check, so it must be assigned before any invite
@@ -63,7 +63,7 @@ namespace BririBex
 
         public Action<GameObject> sharePlayBack;
 
-        private string sCopyCodeVriSuf = string.Empty;
+        private string sCopyCode = string.Empty;
 
         public RALREVANShareVController(SSWYUIAsset asset) : base(asset)
         {
@@ -75,7 +75,7 @@ namespace BririBex
             base.Prog_InitView();
             // The share proxy holds the copy type, replay code and record id that Prog_Share and
             // Prog_Exit read.
-            spVriSuf = GameFacade.Instance.RetrieveProxy("ShareProxy") as RALREVANSharePController;
+            sp = GameFacade.Instance.RetrieveProxy("ShareProxy") as RALREVANSharePController;
 
 
             // The child names below must match the view prefab. Find returns null for a missing
@@ -240,13 +240,13 @@ namespace BririBex
 
         private void Prog_Exit(GameObject go)
         {
-            if (exitVriSuf != null)
+            if (exit != null)
             {
                 // The copy type is reset to 0 before the exit callback runs, so a later Prog_Share
                 // takes neither branch until it is set again. This only happens when a callback is
                 // assigned.
-                spVriSuf.copyTypeVriSuf = 0;
-                exitVriSuf(go);
+                sp.copyType = 0;
+                exit(go);
             }
         }
 
@@ -268,15 +268,15 @@ namespace BririBex
         {
             // Copy type 1 shares a replay code with a title, a link and a description. Copy type 2
             // shares a room id through a notification.
-            if (spVriSuf.copyTypeVriSuf == (int)SharePokerVideoType.Btn_CopyText)
+            if (sp.copyType == (int)SharePokerVideoType.Btn_CopyText)
             {
                 RALREVANAssetsManager.Asset val = RALREVANAssetsManager.Instance.SvrConfig[100100039u];
                 string url = val.url;
                 // The link is the configured URL with "videocode=<code>" appended directly, so the
                 // configured URL must already end in "?" or "&".
-                string urlString = url + "videocode=" + spVriSuf.videoCodeVriSuf;
+                string urlString = url + "videocode=" + sp.videoCode;
                 string moneyTextid = "130186";
-                FrdGameRecObj gameRecObj = FrdGameRecList.GetFrdGameRecObj(spVriSuf.iRecIdVriSuf);
+                FrdGameRecObj gameRecObj = FrdGameRecList.GetFrdGameRecObj(sp.iRecId);
 
                 string userNames = string.Empty;
                 string roomNum = string.Empty;
@@ -326,15 +326,15 @@ namespace BririBex
                 }
 
 
-                string title = RALREVANTextManager.Instance.GetByID(moneyTextid, spVriSuf.videoCodeVriSuf);
+                string title = RALREVANTextManager.Instance.GetByID(moneyTextid, sp.videoCode);
                 // The game name and player names are appended to the formatted text with no
                 // separator.
                 string description = RALREVANTextManager.Instance.GetByID("130188", time, roomNum) + gameName + userNames;
-                Texture2D shareTexture = RALREVANShareIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("share_01") as Texture2D;
+                Texture2D shareTexture = RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_01") as Texture2D;
                 // The share icon is encoded to JPG bytes here. The cast throws if the resource is
                 // not a Texture2D, and EncodeToJPG needs a readable texture.
                 RALREVANShareWxData vedioCodedata =
-                    new RALREVANShareWxData(spVriSuf.videoCodeVriSuf, title, urlString,description, shareTexture.EncodeToJPG());
+                    new RALREVANShareWxData(sp.videoCode, title, urlString,description, shareTexture.EncodeToJPG());
                 
                 // Only the button named Btn_ShareToCN goes to Sdk.MO. Every other button,
                 // including Btn_ShareToSG, is sent as Sdk.WX.
@@ -347,7 +347,7 @@ namespace BririBex
                 // ToShareVedioCode is the callback that receives the chosen channel and the data
                 // to send.
                 RALREVANSdkMgr.Instance.DealSdkButtonClick(channel, vedioCodedata,ToShareVedioCode);
-            }else if (spVriSuf.copyTypeVriSuf == 2)
+            }else if (sp.copyType == 2)
             {
                 // For copy type 2, only the MicroMsg and CN buttons send a notification. Any other
                 // button name does nothing.
@@ -375,10 +375,10 @@ namespace BririBex
                 case Sdk.MO:
                     PureSingleton<RALREVANSdkMgr>.Instance.MOSdkShareInviteVedioCode(
                         data.Id,
-                        data.TitleVriSuf,
-                        data.DescriptionVriSuf,
-                        data.UrlVriSuf,
-                        "",data.IconarrVriSuf);
+                        data.Title,
+                        data.Description,
+                        data.Url,
+                        "",data.Iconarr);
                     break;
             }
         }
@@ -403,8 +403,8 @@ namespace BririBex
         private void Prog_LookReplay(GameObject go)
         {
             // An empty code label means no lookup is started.
-            if (string.IsNullOrEmpty(uilVideoCodeVriSuf.text)) return;
-            Prog_startGetGameRecordVideo(uilVideoCodeVriSuf.text);
+            if (string.IsNullOrEmpty(uilVideoCode.text)) return;
+            Prog_startGetGameRecordVideo(uilVideoCode.text);
         }
         
         private void Prog_startGetGameRecordVideo(string videoCode)
@@ -413,8 +413,8 @@ namespace BririBex
             // room-hall login follows only when the result is positive.
             int iRet = ElteNo.CBase.FrdGameRecList.StartGetGameRecPartVideo(videoCode);
             // State 3 and the code are static, so they stay set after this object is gone.
-            RALREVANRoomPController.iReconnectFriendHallStateVriSuf = (int)PureFriendHallNetWorkState.GetGameRecPartVideo;
-            RALREVANRoomPController.sVideoCodeVriSuf = videoCode;
+            RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.GetGameRecPartVideo;
+            RALREVANRoomPController.sVideoCode = videoCode;
 
             if (iRet > 0)
             {

@@ -6,33 +6,33 @@ namespace BririBex
     /// </summary>
     public class RALREVANShareWxData
     {
-        string urlVriSuf;
-        string titleVriSuf;
-        string descriptionVriSuf;
-        byte[] iconarrVriSuf;
+        string url;
+        string title;
+        string description;
+        byte[] iconarr;
         string id;
         string _token;
         int chatPlatForm;
         #region 扩展
-        public string UrlVriSuf
+        public string Url
         {
-            get { return urlVriSuf; }
-            set { urlVriSuf = value; }
+            get { return url; }
+            set { url = value; }
         }
-        public string TitleVriSuf
+        public string Title
         {
-            get { return titleVriSuf; }
-            set { titleVriSuf = value; }
+            get { return title; }
+            set { title = value; }
         }
-        public string DescriptionVriSuf
+        public string Description
         {
-            get { return descriptionVriSuf; }
-            set { descriptionVriSuf = value; }
+            get { return description; }
+            set { description = value; }
         }
-        public byte[] IconarrVriSuf
+        public byte[] Iconarr
         {
-            get { return iconarrVriSuf; }
-            set { iconarrVriSuf = value; }
+            get { return iconarr; }
+            set { iconarr = value; }
         }
         public string Id
         {
@@ -54,39 +54,39 @@ namespace BririBex
         #endregion
         public RALREVANShareWxData()
         {
-            urlVriSuf = string.Empty;
-            titleVriSuf = string.Empty;
-            descriptionVriSuf = string.Empty;
+            url = string.Empty;
+            title = string.Empty;
+            description = string.Empty;
             id = string.Empty;
             _token = string.Empty;
         }
         public RALREVANShareWxData(string title, string url, string description, byte[] arr)
         {
-            urlVriSuf = string.Empty;
-            titleVriSuf = string.Empty;
-            descriptionVriSuf = string.Empty;
+            this.url = string.Empty;
+            this.title = string.Empty;
+            this.description = string.Empty;
             id = string.Empty;
             _token = string.Empty;
 
-            titleVriSuf = title;
-            urlVriSuf = url;
-            descriptionVriSuf = description;
-            iconarrVriSuf = arr;
+            this.title = title;
+            this.url = url;
+            this.description = description;
+            iconarr = arr;
 
         }
         public RALREVANShareWxData(string id, string title, string url, string description, byte[] arr)
         {
-            urlVriSuf = string.Empty;
-            titleVriSuf = string.Empty;
-            descriptionVriSuf = string.Empty;
+            this.url = string.Empty;
+            this.title = string.Empty;
+            this.description = string.Empty;
             this.id = string.Empty;
             _token = string.Empty;
 
-            titleVriSuf = title;
-            urlVriSuf = url;
+            this.title = title;
+            this.url = url;
             this.id = id;
-            descriptionVriSuf = description;
-            iconarrVriSuf = arr;
+            this.description = description;
+            iconarr = arr;
 
         }
         /// <summary>
@@ -94,17 +94,17 @@ namespace BririBex
         /// </summary>
         public RALREVANShareWxData(string id, int plat, string title, string url, string description, byte[] arr)
         {
-            urlVriSuf = string.Empty;
-            titleVriSuf = string.Empty;
-            descriptionVriSuf = string.Empty;
+            this.url = string.Empty;
+            this.title = string.Empty;
+            this.description = string.Empty;
             this.id = string.Empty;
             _token = string.Empty;
 
-            titleVriSuf = title;
-            urlVriSuf = url;
+            this.title = title;
+            this.url = url;
             this.id = id;
-            descriptionVriSuf = description;
-            iconarrVriSuf = arr;
+            this.description = description;
+            iconarr = arr;
             chatPlatForm = plat;
         }
     }

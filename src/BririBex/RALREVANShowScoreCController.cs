@@ -16,7 +16,7 @@ namespace BririBex
             TordaTia.RALREVANGamePController gameProxy = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
             RALREVANPlayerPController pProxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             //数据统计成就依赖于玩家状态
-            pProxy.MyInfo.StateVriSuf = RALREVANPlayerState.GameEnd;
+            pProxy.MyInfo.State = RALREVANPlayerState.GameEnd;
             // Player state is set to GameEnd before settlement runs, because statistics and
             // achievements read it.
             gameProxy.SetMajongAutoPlay();

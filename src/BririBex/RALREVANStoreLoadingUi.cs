@@ -10,13 +10,13 @@ namespace BririBex
     public class RALREVANStoreLoadingUi
     {
         // The is showloading vri suf.
-        private bool _isShowloadingVriSuf;
+        private bool _isShowloading;
 
         // The name of the lock vri suf.
-        private string _lockNameVriSuf;
+        private string _lockName;
 
         // The depth vri suf.
-        private int _depthVriSuf;
+        private int _depth;
 
         // Init the specified isshow, name and depth.
 
@@ -33,10 +33,10 @@ namespace BririBex
         {
             // The empty default is overwritten on the next lines, so a null name is stored as null
             // and is passed on as the lock name.
-            _lockNameVriSuf = string.Empty;
-            _isShowloadingVriSuf = isshow;
-            _lockNameVriSuf = name;
-            _depthVriSuf = depth;
+            _lockName = string.Empty;
+            _isShowloading = isshow;
+            _lockName = name;
+            _depth = depth;
         }
 
         // Gets the is showloading vri suf.
@@ -46,13 +46,13 @@ namespace BririBex
         /// Gets a value indicating whether this <see cref="BririBex.RALREVANStoreLoadingUi"/> is showloading vri suf.
         /// </summary>
         /// <value><c>true</c> if is showloading vri suf; otherwise, <c>false</c>.</value>
-        public bool IsShowloadingVriSuf
+        public bool IsShowloading
         {
             get {
-                return _isShowloadingVriSuf;
+                return _isShowloading;
             }
             set {
-                _isShowloadingVriSuf = value;
+                _isShowloading = value;
             }
         }
 
@@ -63,13 +63,13 @@ namespace BririBex
         /// Gets the name of the lock vri suf.
         /// </summary>
         /// <value>The name of the lock vri suf.</value>
-        public string LockNameVriSuf
+        public string LockName
         {
             get {
-                return _lockNameVriSuf;
+                return _lockName;
             }
             set {
-                _lockNameVriSuf = value;
+                _lockName = value;
             }
         }
 
@@ -80,13 +80,13 @@ namespace BririBex
         /// Gets the depth vri suf.
         /// </summary>
         /// <value>The depth vri suf.</value>
-        public int DepthVriSuf
+        public int Depth
         {
             get {
-                return _depthVriSuf;
+                return _depth;
             }
             set {
-                _depthVriSuf = value;
+                _depth = value;
             }
         }
     }

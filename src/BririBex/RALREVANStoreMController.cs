@@ -56,12 +56,12 @@ namespace BririBex
             ViewComponent = new RALREVANStoreVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Store));
             ViewComponent.loadFinish += Prog_LoadFinish;
             ViewComponent.function += Prog_Function;
-            ViewComponent.exitVriSuf += Exit;
-            ViewComponent.onsubmitsdkVriSuf += Prog_opensdk;
-            ViewComponent.backToCzNetPanelVriSuf += Prog_BackToCzNetPanel;
-            ViewComponent.onClickCzCardBtnVriSuf += Prog_OnClickCzCardBtn;
-            ViewComponent.onClickCzCardMoneyVriSuf += Prog_OnClickCzCardMoney;
-            ViewComponent.backFromCardInputViewVriSuf += Prog_BackFromCardInputView;
+            ViewComponent.exit += Exit;
+            ViewComponent.onsubmitsdk += Prog_opensdk;
+            ViewComponent.backToCzNetPanel += Prog_BackToCzNetPanel;
+            ViewComponent.onClickCzCardBtn += Prog_OnClickCzCardBtn;
+            ViewComponent.onClickCzCardMoney += Prog_OnClickCzCardMoney;
+            ViewComponent.backFromCardInputView += Prog_BackFromCardInputView;
             ViewComponent.Prog_Show();
             base.Prog_Init();
         }
@@ -73,12 +73,12 @@ namespace BririBex
         {
             ViewComponent.loadFinish -= Prog_LoadFinish;
             ViewComponent.function -= Prog_Function;
-            ViewComponent.exitVriSuf -= Exit;
-            ViewComponent.onsubmitsdkVriSuf -= Prog_opensdk;
-            ViewComponent.backToCzNetPanelVriSuf -= Prog_BackToCzNetPanel;
-            ViewComponent.onClickCzCardBtnVriSuf -= Prog_OnClickCzCardBtn;
-            ViewComponent.onClickCzCardMoneyVriSuf -= Prog_OnClickCzCardMoney;
-            ViewComponent.backFromCardInputViewVriSuf -= Prog_BackFromCardInputView;
+            ViewComponent.exit -= Exit;
+            ViewComponent.onsubmitsdk -= Prog_opensdk;
+            ViewComponent.backToCzNetPanel -= Prog_BackToCzNetPanel;
+            ViewComponent.onClickCzCardBtn -= Prog_OnClickCzCardBtn;
+            ViewComponent.onClickCzCardMoney -= Prog_OnClickCzCardMoney;
+            ViewComponent.backFromCardInputView -= Prog_BackFromCardInputView;
             base.OnRemove();
         }
 
@@ -161,7 +161,7 @@ namespace BririBex
                     // A month-card or favourable-recharge purchase skips the pack list and goes
                     // straight to choosing a pay type. The null check does not guard the else
                     // branch, which also calls into the view.
-                    if (ViewComponent != null && !showProxy.isBuyVipMonthCardVriSuf && !showProxy.isRechargeFavourableVriSuf)
+                    if (ViewComponent != null && !showProxy.isBuyVipMonthCard && !showProxy.isRechargeFavourable)
                     {
                         ViewComponent.Prog_updateStoreView();
                         // The body must be a boxed int here; any other type throws on the unboxing
@@ -184,7 +184,7 @@ namespace BririBex
                 case HIDE:
                     SendNotification("LobbyMediatorshow vip grade");
                     ViewComponent.Prog_Hide();
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
                     break;
                 // DESTROY can arrive when the view is already gone, for example right after Exit.
                 // Only the lobby notification is then sent, so a second destroy does no harm.
@@ -195,11 +195,11 @@ namespace BririBex
                         ViewComponent.Prog_moveTab(0);
                         ViewComponent.Prog_Destroy();
                         ViewComponent = null;
-                        SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                        SSWYUIMask.Instance.Prog_UnLock(NAME);
                         // The proxy's pending refresh and data callback are cleared so no callback
                         // reaches a destroyed view.
-                        storeProxy.isNeedUpdateDataVriSuf = false;
-                        storeProxy.getDataCallBackVriSuf = null;
+                        storeProxy.isNeedUpdateData = false;
+                        storeProxy.getDataCallBack = null;
                     }
                     SendNotification("LobbyMediatorshow vip grade");
                     break;
@@ -209,7 +209,7 @@ namespace BririBex
                 case SHOWCZ_NETPAYTYPELIST:
                     // Entering the pay-type list from a notification always sets the recharge type
                     // from the favourable recharge item before the page is drawn.
-                    storeProxy.czTypeVriSuf = ElteNo.CBase.RechargeItem_Yh.cz_type;
+                    storeProxy.czType = ElteNo.CBase.RechargeItem_Yh.cz_type;
                     ViewComponent.Prog_showPayType();
                     break;
                 case OPENALIPAYSDKTOPAY:
@@ -299,13 +299,13 @@ namespace BririBex
                 case "tab0":
                     // Switching to the tab that is already shown is ignored, so the panel is not
                     // rebuilt.
-                    if (storeProxy.iCurrentViewIndexVriSuf != 0)
+                    if (storeProxy.iCurrentViewIndex != 0)
                     {
                         ViewComponent.Prog_showCzpanel(0);
                     }
                     break;
                 case "tab1":
-                    if (storeProxy.iCurrentViewIndexVriSuf != 1)
+                    if (storeProxy.iCurrentViewIndex != 1)
                     {
                         ViewComponent.Prog_showCzpanel(1);
                     }
@@ -329,9 +329,9 @@ namespace BririBex
         {
             RALREVANStorePController storeProxy = Facade.RetrieveProxy("StoreProxy") as RALREVANStorePController;
             // The browser opens only when the proxy holds a non-empty payment URL.
-            if (!string.IsNullOrEmpty(storeProxy.alipayUrlWindowsVriSuf))
+            if (!string.IsNullOrEmpty(storeProxy.alipayUrlWindows))
             {
-                Application.OpenURL(storeProxy.alipayUrlWindowsVriSuf);
+                Application.OpenURL(storeProxy.alipayUrlWindows);
             }
         }
 
@@ -342,11 +342,11 @@ namespace BririBex
         private void Prog_ExitStore()
         {
             RALREVANStorePController storeProxy = Facade.RetrieveProxy("StoreProxy") as RALREVANStorePController;
-            storeProxy.isBuyVipMonthCardVriSuf = false;
-            storeProxy.isRechargeFavourableVriSuf = false;
+            storeProxy.isBuyVipMonthCard = false;
+            storeProxy.isRechargeFavourable = false;
             SendNotification("LobbyMediatorshow vip grade");
             SendNotification(DESTROY);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
             // Only when a scene is active does leaving the store also return to the hall;
             // otherwise destroying the view and unlocking the mask is the whole exit.
             if (Main.instance.scene != null)
@@ -372,41 +372,41 @@ namespace BririBex
         private void Prog_OpenPaySdk(int type)
         {
             RALREVANStorePController storeProxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
-            if (storeProxy.czTypeVriSuf == 0)
+            if (storeProxy.czType == 0)
             {
                 switch (type)
                 {
                     case 0:
-                        storeProxy.CZGetQeOrderInfo(storeProxy.dItemVriSuf[storeProxy.idsVriSuf].NetPriceVriSuf);
+                        storeProxy.CZGetQeOrderInfo(storeProxy.dItem[storeProxy.ids].NetPrice);
                         break;
                     case 1:
-                        storeProxy.CZGetBabaOrderInfo(storeProxy.dItemVriSuf[storeProxy.idsVriSuf].NetPriceVriSuf);
+                        storeProxy.CZGetBabaOrderInfo(storeProxy.dItem[storeProxy.ids].NetPrice);
                         break;
                     case 2:
-                        storeProxy.CzGetUpmpOrderInfo(storeProxy.dItemVriSuf[storeProxy.idsVriSuf].NetPriceVriSuf);
+                        storeProxy.CzGetUpmpOrderInfo(storeProxy.dItem[storeProxy.ids].NetPrice);
                         break;
                     case 3:
-                        storeProxy.GetAppStorePayInfo(storeProxy.dItemVriSuf[storeProxy.idsVriSuf].NetPriceVriSuf, storeProxy.czTypeVriSuf);
+                        storeProxy.GetAppStorePayInfo(storeProxy.dItem[storeProxy.ids].NetPrice, storeProxy.czType);
                         break;
                     default:
                         break;
                 }
             }
-            if (storeProxy.czTypeVriSuf == 1)
+            if (storeProxy.czType == 1)
             {
                 switch (type)
                 {
                     case 0:
-                        storeProxy.CZGetQeOrderInfo(storeProxy.diaondmItemVriSuf[storeProxy.idsVriSuf].NetPriceVriSuf);
+                        storeProxy.CZGetQeOrderInfo(storeProxy.diaondmItem[storeProxy.ids].NetPrice);
                         break;
                     case 1:
-                        storeProxy.CZGetBabaOrderInfo(storeProxy.diaondmItemVriSuf[storeProxy.idsVriSuf].NetPriceVriSuf);
+                        storeProxy.CZGetBabaOrderInfo(storeProxy.diaondmItem[storeProxy.ids].NetPrice);
                         break;
                     case 2:
-                        storeProxy.CzGetUpmpOrderInfo(storeProxy.diaondmItemVriSuf[storeProxy.idsVriSuf].NetPriceVriSuf);
+                        storeProxy.CzGetUpmpOrderInfo(storeProxy.diaondmItem[storeProxy.ids].NetPrice);
                         break;
                     case 3:
-                        storeProxy.GetAppStorePayInfo(storeProxy.diaondmItemVriSuf[storeProxy.idsVriSuf].NetPriceVriSuf, storeProxy.czTypeVriSuf);
+                        storeProxy.GetAppStorePayInfo(storeProxy.diaondmItem[storeProxy.ids].NetPrice, storeProxy.czType);
                         break;
                     default:
                         break;
@@ -435,14 +435,14 @@ namespace BririBex
                 RALREVANStorePController storeProxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
                 // A month-card purchase closes the store and opens the month-card screen. Any
                 // other purchase marks the data for update and returns to the net-pay page.
-                if (storeProxy.isBuyVipMonthCardVriSuf)
+                if (storeProxy.isBuyVipMonthCard)
                 {
                     SendNotification(DESTROY);
                     SendNotification("openmonthcard");
                 }
                 else
                 {
-                    storeProxy.isNeedUpdateDataVriSuf = true;
+                    storeProxy.isNeedUpdateData = true;
                     ViewComponent.Prog_BackToNetPage();
                 }
                 storeProxy.flushPlayerDou();
@@ -460,7 +460,7 @@ namespace BririBex
             RALREVANStorePController storeProxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
             // The card button's GameObject name is its card index and must parse as an int; it is
             // stored on the proxy before the pay view opens.
-            storeProxy.idcardVriSuf = int.Parse(go.name);
+            storeProxy.idcard = int.Parse(go.name);
             ViewComponent.Prog_PopPayView(go);
         }
 

@@ -30,26 +30,26 @@ namespace BririBex
         /// Clicks closer together than this are taken as one.
         /// </summary>
         const float SUBMIT_INTERVAL = 0.5f;
-        static float lastSubmitTimeVriSuf = -SUBMIT_INTERVAL;
+        static float lastSubmitTime = -SUBMIT_INTERVAL;
 
-        internal Dictionary<int, RALREVANItem> dItemVriSuf = new Dictionary<int, RALREVANItem>();
-        internal Dictionary<int, RALREVANItem> diaondmItemVriSuf = new Dictionary<int, RALREVANItem>();
-        internal Dictionary<int, RALREVANItemPayType> dItemTypeVriSuf = new Dictionary<int, RALREVANItemPayType>();
-        internal Dictionary<int, RALREVANCzCardType> dCardtypeVriSuf = new Dictionary<int, RALREVANCzCardType>();
+        internal Dictionary<int, RALREVANItem> dItem = new Dictionary<int, RALREVANItem>();
+        internal Dictionary<int, RALREVANItem> diaondmItem = new Dictionary<int, RALREVANItem>();
+        internal Dictionary<int, RALREVANItemPayType> dItemType = new Dictionary<int, RALREVANItemPayType>();
+        internal Dictionary<int, RALREVANCzCardType> dCardtype = new Dictionary<int, RALREVANCzCardType>();
 
         /// <summary>
         /// 0 beans, 1 diamonds.
         /// </summary>
-        public int czTypeVriSuf;
-        public int idsVriSuf;
-        public int idTypeVriSuf;
-        public int idcardVriSuf;
-        public int iCurrentViewIndexVriSuf;
-        public bool isNeedUpdateDataVriSuf;
-        public bool isBuyVipMonthCardVriSuf;
-        public bool isRechargeFavourableVriSuf;
-        public Action<int> getDataCallBackVriSuf;
-        public string alipayUrlWindowsVriSuf = string.Empty;
+        public int czType;
+        public int ids;
+        public int idType;
+        public int idcard;
+        public int iCurrentViewIndex;
+        public bool isNeedUpdateData;
+        public bool isBuyVipMonthCard;
+        public bool isRechargeFavourable;
+        public Action<int> getDataCallBack;
+        public string alipayUrlWindows = string.Empty;
 
         public RALREVANStorePController() : base(NAME)
         {
@@ -62,9 +62,9 @@ namespace BririBex
         public static bool CanSumitForm()
         {
             float now = Time.realtimeSinceStartup;
-            if (now - lastSubmitTimeVriSuf < SUBMIT_INTERVAL)
+            if (now - lastSubmitTime < SUBMIT_INTERVAL)
                 return false;
-            lastSubmitTimeVriSuf = now;
+            lastSubmitTime = now;
             return true;
         }
 
@@ -74,17 +74,17 @@ namespace BririBex
         /// </summary>
         public void InitLib()
         {
-            dCardtypeVriSuf.Clear();
+            dCardtype.Clear();
             foreach (string line in RALREVANConfigManager.instance.Parse(RALREVANConfigManager.ConfigLib.cz_card))
             {
                 string[] c = line.Trim().Split(',');
-                dCardtypeVriSuf.Add(int.Parse(c[0]), new RALREVANCzCardType(int.Parse(c[0]), c[1], int.Parse(c[2]), c[3], c[4], int.Parse(c[5])));
+                dCardtype.Add(int.Parse(c[0]), new RALREVANCzCardType(int.Parse(c[0]), c[1], int.Parse(c[2]), c[3], c[4], int.Parse(c[5])));
             }
-            dItemTypeVriSuf.Clear();
-            dItemTypeVriSuf.Add(PAY_QE, new RALREVANItemPayType(PAY_QE, "微信支付-灰", 1, "微信支付", "微信支付", "wx"));
-            dItemTypeVriSuf.Add(PAY_BABA, new RALREVANItemPayType(PAY_BABA, "支付宝-灰", 1, "支付宝", "支付宝", "alipay"));
-            dItemTypeVriSuf.Add(PAY_UPMP, new RALREVANItemPayType(PAY_UPMP, "银联-灰", 1, "银联", "银联", "upmp"));
-            dItemTypeVriSuf.Add(PAY_APPSTORE, new RALREVANItemPayType(PAY_APPSTORE, "苹果支付-灰", RechargeItemList.Is_IOS_Cz ? 1 : 0, "苹果支付", "苹果支付", "appstore"));
+            dItemType.Clear();
+            dItemType.Add(PAY_QE, new RALREVANItemPayType(PAY_QE, "微信支付-灰", 1, "微信支付", "微信支付", "wx"));
+            dItemType.Add(PAY_BABA, new RALREVANItemPayType(PAY_BABA, "支付宝-灰", 1, "支付宝", "支付宝", "alipay"));
+            dItemType.Add(PAY_UPMP, new RALREVANItemPayType(PAY_UPMP, "银联-灰", 1, "银联", "银联", "upmp"));
+            dItemType.Add(PAY_APPSTORE, new RALREVANItemPayType(PAY_APPSTORE, "苹果支付-灰", RechargeItemList.Is_IOS_Cz ? 1 : 0, "苹果支付", "苹果支付", "appstore"));
         }
 
         /// <summary>
@@ -95,15 +95,15 @@ namespace BririBex
         /// </summary>
         public void OPenStore(int dianshu, Action<int> callback)
         {
-            getDataCallBackVriSuf = callback;
+            getDataCallBack = callback;
             int recommend = RechargeItemList.GetCurRecommendIndex(dianshu);
-            dItemVriSuf = Prog_BuildItems(RechargeItemList.rechargeItemList, 0, recommend);
-            diaondmItemVriSuf = Prog_BuildItems(RechargeItemList.diamond_rechargeItemList, 1, -1);
+            dItem = Prog_BuildItems(RechargeItemList.rechargeItemList, 0, recommend);
+            diaondmItem = Prog_BuildItems(RechargeItemList.diamond_rechargeItemList, 1, -1);
             RALREVANMediatorBase store = Facade.RetrieveMediator("StoreMediator") as RALREVANMediatorBase;
             if (callback != null && store != null && store.isNull)
-                SendNotification("StoreMediatorshow", czTypeVriSuf);
-            if (getDataCallBackVriSuf != null)
-                getDataCallBackVriSuf(czTypeVriSuf);
+                SendNotification("StoreMediatorshow", czType);
+            if (getDataCallBack != null)
+                getDataCallBack(czType);
         }
 
         private Dictionary<int, RALREVANItem> Prog_BuildItems(List<RechargeItem> list, int cz_type, int recommend)
@@ -123,11 +123,11 @@ namespace BririBex
         /// </summary>
         public void OpenStoreByRechargeFavourable(Action<bool> callback)
         {
-            isRechargeFavourableVriSuf = true;
-            czTypeVriSuf = RechargeItem_Yh.cz_type;
+            isRechargeFavourable = true;
+            czType = RechargeItem_Yh.cz_type;
             OPenStore(-1, null);
             Prog_ChooseOffer(RechargeItem_Yh.cz_price);
-            SendNotification("StoreMediatorshow", czTypeVriSuf);
+            SendNotification("StoreMediatorshow", czType);
             if (callback != null)
                 callback(true);
         }
@@ -137,11 +137,11 @@ namespace BririBex
         /// </summary>
         public void OpenStoreWithMonthCard()
         {
-            isBuyVipMonthCardVriSuf = true;
-            czTypeVriSuf = 0;
+            isBuyVipMonthCard = true;
+            czType = 0;
             OPenStore(-1, null);
             Prog_ChooseOffer(GameClient.GetVipMonthCard().buy_price);
-            SendNotification("StoreMediatorshow", czTypeVriSuf);
+            SendNotification("StoreMediatorshow", czType);
         }
 
         /// <summary>
@@ -150,9 +150,9 @@ namespace BririBex
         /// </summary>
         private void Prog_ChooseOffer(int price)
         {
-            int ids = (czTypeVriSuf == 0 ? RechargeItemList.rechargeItemList : RechargeItemList.diamond_rechargeItemList).FindIndex(r => r.pay_value == price);
+            int ids = (czType == 0 ? RechargeItemList.rechargeItemList : RechargeItemList.diamond_rechargeItemList).FindIndex(r => r.pay_value == price);
             if (ids >= 0)
-                idsVriSuf = ids;
+                this.ids = ids;
         }
 
         /// <summary>
@@ -163,7 +163,7 @@ namespace BririBex
             var player = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             SendNotification("update role info");
             if (player != null)
-                SendNotification("StoreMediatorupdatestoredou", czTypeVriSuf == 0 ? player.MyInfo.MyBeanVriSuf : player.MyInfo.DiamonVriSuf);
+                SendNotification("StoreMediatorupdatestoredou", czType == 0 ? player.MyInfo.MyBean : player.MyInfo.Diamon);
             SendNotification("StoreMediatorupdateflushbutton");
         }
 
@@ -173,16 +173,16 @@ namespace BririBex
         /// </summary>
         public void UpdatePlayerInforCzSucess(string msg)
         {
-            if (isBuyVipMonthCardVriSuf)
+            if (isBuyVipMonthCard)
             {
-                isBuyVipMonthCardVriSuf = false;
+                isBuyVipMonthCard = false;
                 var mc = Facade.RetrieveProxy("MonthCardProxy") as RALREVANMonthCardPController;
                 if (mc != null)
                     mc.OnMonthCardCzSucess();
             }
             else
             {
-                isRechargeFavourableVriSuf = false;
+                isRechargeFavourable = false;
                 string[] ret = msg.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 if (ret.Length >= 3)
                 {
@@ -201,7 +201,7 @@ namespace BririBex
                             RALREVANTextManager.Instance.GetByID("111028", SSWYUnitConvert.TransformTextUnit(amount))));
                     }
                 }
-                isNeedUpdateDataVriSuf = true;
+                isNeedUpdateData = true;
             }
             SendNotification("update role info");
             SendNotification("FriendLobbyMediatorupdatefriendpagediamonds");
@@ -215,14 +215,14 @@ namespace BririBex
         /// </summary>
         public void SendCzFailOrCancleToServer(string flag)
         {
-            bool onPayChannels = isBuyVipMonthCardVriSuf || isRechargeFavourableVriSuf;
-            isBuyVipMonthCardVriSuf = false;
-            isRechargeFavourableVriSuf = false;
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            bool onPayChannels = isBuyVipMonthCard || isRechargeFavourable;
+            isBuyVipMonthCard = false;
+            isRechargeFavourable = false;
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
             SendNotification("StoreMediatorbacktonetpage");
             if (onPayChannels)
-                SendNotification("StoreMediatorcz_netlist", czTypeVriSuf);
+                SendNotification("StoreMediatorcz_netlist", czType);
         }
 
         /// <summary>
@@ -251,8 +251,8 @@ namespace BririBex
         //银联
         public void CzGetUpmpOrderInfo(int price)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("StoreProxyUpmpPaysdk", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("StoreProxyUpmpPaysdk");
+            SSWYUIMask.Instance.Prog_Lock("StoreProxyUpmpPaysdk", 99);
+            SSWYUILoading.Instance.Prog_Show("StoreProxyUpmpPaysdk");
             Main.instance.GetUpmoPayResult("-");
             SendCzFailOrCancleToServer("0");
         }

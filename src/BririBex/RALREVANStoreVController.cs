@@ -7,42 +7,42 @@ using ElteNo.CBase;
 namespace BririBex {
 	internal class RALREVANStoreVController : RALREVANViewBase {
 		public delegate void Submit(GameObject go);
-		public Action<GameObject> backToCzNetPanelVriSuf;
-		public Action<GameObject> backFromCardInputViewVriSuf;
-		public Action<GameObject> backFromCardPageViewVriSuf;
-		private bool _isInitVriSuf = false;
-		public bool isFromDapibaVriSuf = false;
-		private Transform BottomVriSuf;
-		private Transform TopVriSuf;
-		private Transform TopRightVriSuf;
-		private Transform tableBoxVriSuf;
-		private Transform cz_netpageVriSuf;
-		private Transform cz_diamondspageVriSuf;
-		private Transform ItemNetVriSuf;
-		private Transform bg_diVriSuf;
-		private Transform cz_cardVriSuf;
-		private Transform ItemcardVriSuf;
-		private Transform cz_card_activeVriSuf;
-		private Transform Item_payBtnVriSuf;
-		private Transform _titleVriSuf;
-		private UILabel curDouVriSuf;
-		private UIToggle tab0ToggleVriSuf;
-		private UIToggle tab1ToggleVriSuf;
-		private GameObject btnExitVriSuf;
-		public List<GameObject> litemVriSuf = new List<GameObject>();
-		public List<GameObject> litemPaytypeNetVriSuf = new List<GameObject>();
-		public List<GameObject> litemDapai8VriSuf = new List<GameObject>();
-		public List<GameObject> litemCzCardTypeVriSuf = new List<GameObject>();
-		private Transform _ScrollBarVriSuf;
-		private Transform _btnScrollBarUpVriSuf;
-		private Transform _btnScrollDownVriSuf;
-		public int currentpageVriSuf = 1;
-		private string textTempVriSuf = string.Empty;
+		public Action<GameObject> backToCzNetPanel;
+		public Action<GameObject> backFromCardInputView;
+		public Action<GameObject> backFromCardPageView;
+		private bool _isInit = false;
+		public bool isFromDapiba = false;
+		private Transform Bottom;
+		private Transform Top;
+		private Transform TopRight;
+		private Transform tableBox;
+		private Transform cz_netpage;
+		private Transform cz_diamondspage;
+		private Transform ItemNet;
+		private Transform bg_di;
+		private Transform cz_card;
+		private Transform Itemcard;
+		private Transform cz_card_active;
+		private Transform Item_payBtn;
+		private Transform _title;
+		private UILabel curDou;
+		private UIToggle tab0Toggle;
+		private UIToggle tab1Toggle;
+		private GameObject btnExit;
+		public List<GameObject> litem = new List<GameObject>();
+		public List<GameObject> litemPaytypeNet = new List<GameObject>();
+		public List<GameObject> litemDapai8 = new List<GameObject>();
+		public List<GameObject> litemCzCardType = new List<GameObject>();
+		private Transform _ScrollBar;
+		private Transform _btnScrollBarUp;
+		private Transform _btnScrollDown;
+		public int currentpage = 1;
+		private string textTemp = string.Empty;
         #region 微信支付二维码
-        private GameObject _qrCodePayVriSuf;
-		private GameObject _wechatPayVriSuf;
-		private GameObject _alipayVriSuf;
-		private GameObject _btnExitQrcodePayVriSuf;
+        private GameObject _qrCodePay;
+		private GameObject _wechatPay;
+		private GameObject _alipay;
+		private GameObject _btnExitQrcodePay;
         #endregion
         public delegate void ClosePayActiveBox();
 
@@ -57,22 +57,22 @@ namespace BririBex {
 		public delegate void OPenCardTypePay(GameObject go);
 
 		#region vip信息
-		GameObject vipInfoObjVriSuf;
+		GameObject vipInfoObj;
 		#endregion
 
-		GameObject btnChongzhiVriSuf;
-		GameObject btn_realcardVriSuf;
-		GameObject btn_backVriSuf;
-		GameObject btn_BindingAgentCodeVriSuf;
-		GameObject agentCodeLabelVriSuf;
-		GameObject agentCodeVriSuf;
-		public static bool isCanClickOpenSDkVriSuf = true;     //支付选项是否能点击
+		GameObject btnChongzhi;
+		GameObject btn_realcard;
+		GameObject btn_back;
+		GameObject btn_BindingAgentCode;
+		GameObject agentCodeLabel;
+		GameObject agentCode;
+		public static bool isCanClickOpenSDk = true;     //支付选项是否能点击
 
 		#region vip
-		UITexture uitextureCurrVriSuf;
-		UITexture uitextureNextVriSuf;
-		UILabel uilabelInfoVriSuf;
-		UISlider uisliderVriSuf;
+		UITexture uitextureCurr;
+		UITexture uitextureNext;
+		UILabel uilabelInfo;
+		UISlider uislider;
 		private float scrollValue = 0.2f;
 		private GameObject curBuyOnclick;
 		#endregion
@@ -83,15 +83,15 @@ namespace BririBex {
 		}
 		public event Action<GameObject> function;
 
-		public event OnSugmitSDk onsubmitsdkVriSuf;
+		public event OnSugmitSDk onsubmitsdk;
 
-		public event Action<bool> exitVriSuf;
+		public event Action<bool> exit;
 
-		public event OnClickCzCardBtn onClickCzCardBtnVriSuf;
+		public event OnClickCzCardBtn onClickCzCardBtn;
 
-		public event OnClickCzCardMoney onClickCzCardMoneyVriSuf;
+		public event OnClickCzCardMoney onClickCzCardMoney;
 
-		public event ClosePayActiveBox closePayActiveBoxVriSuf;
+		public event ClosePayActiveBox closePayActiveBox;
 
 		/// <summary>
 		/// This looks up every child by path and wires the buttons. The prefab must contain each
@@ -99,109 +99,109 @@ namespace BririBex {
 		/// </summary>
 		protected override void Prog_InitView() {
 			base.Prog_InitView();
-			TopVriSuf = _view.transform.Find("Top");
-			btnExitVriSuf = _view.transform.Find("btnExit").gameObject;
-			EffectButtonEvent.Get(btnExitVriSuf).SetTarget(btnExitVriSuf);
-			EffectButtonEvent.Get(btnExitVriSuf).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
-			EffectButtonEvent.Get(btnExitVriSuf).IsPressTruePlaySound = false;
-			RALREVANInputMng.instance.Add(btnExitVriSuf, function);
-			TopRightVriSuf = _view.transform.Find("TopRight");
-			tableBoxVriSuf = _view.transform.Find("tableBox");
-			cz_netpageVriSuf = _view.transform.Find("cz_netpage");
-			cz_netpageVriSuf.gameObject.SetActive(true);
-			cz_diamondspageVriSuf = _view.transform.Find("cz_diamondspage");
-			cz_diamondspageVriSuf.gameObject.SetActive(false);
-			ItemNetVriSuf = _view.transform.Find("ItemNet");
-			Item_payBtnVriSuf = _view.transform.Find("Item_payBtn");
-			Item_payBtnVriSuf.gameObject.SetActive(false);
-			cz_cardVriSuf = _view.transform.Find("cz_card");
-			cz_cardVriSuf.gameObject.SetActive(false);
-			ItemcardVriSuf = _view.transform.Find("Itemcard");
-			ItemcardVriSuf.gameObject.SetActive(false);
-			cz_card_activeVriSuf = _view.transform.Find("cz_card_active");
-			cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().value = string.Empty;
-			cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().value = string.Empty;
+			Top = _view.transform.Find("Top");
+			btnExit = _view.transform.Find("btnExit").gameObject;
+			EffectButtonEvent.Get(btnExit).SetTarget(btnExit);
+			EffectButtonEvent.Get(btnExit).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(btnExit).IsPressTruePlaySound = false;
+			RALREVANInputMng.instance.Add(btnExit, function);
+			TopRight = _view.transform.Find("TopRight");
+			tableBox = _view.transform.Find("tableBox");
+			cz_netpage = _view.transform.Find("cz_netpage");
+			cz_netpage.gameObject.SetActive(true);
+			cz_diamondspage = _view.transform.Find("cz_diamondspage");
+			cz_diamondspage.gameObject.SetActive(false);
+			ItemNet = _view.transform.Find("ItemNet");
+			Item_payBtn = _view.transform.Find("Item_payBtn");
+			Item_payBtn.gameObject.SetActive(false);
+			cz_card = _view.transform.Find("cz_card");
+			cz_card.gameObject.SetActive(false);
+			Itemcard = _view.transform.Find("Itemcard");
+			Itemcard.gameObject.SetActive(false);
+			cz_card_active = _view.transform.Find("cz_card_active");
+			cz_card_active.Find("Inputnum").GetComponent<UIInput>().value = string.Empty;
+			cz_card_active.Find("Inputpwd").GetComponent<UIInput>().value = string.Empty;
 			// Both input labels get the same rectangle and are clamped, so long card numbers stay
 			// inside the field.
-			cz_card_activeVriSuf.Find("Inputnum/Label").GetComponent<UIWidget>().SetRect(277, -43, 422, 26);
-			cz_card_activeVriSuf.Find("Inputnum/Label").GetComponent<UILabel>().overflowMethod = UILabel.Overflow.ClampContent;
-			cz_card_activeVriSuf.Find("Inputpwd/Label").GetComponent<UIWidget>().SetRect(277, -43, 422, 26);
-			cz_card_activeVriSuf.Find("Inputpwd/Label").GetComponent<UILabel>().overflowMethod = UILabel.Overflow.ClampContent;
-			cz_card_activeVriSuf.gameObject.SetActive(false);
-			bg_diVriSuf = _view.transform.Find("BG/bg_di");
-			BottomVriSuf = _view.transform.Find("Bottom");
-			_titleVriSuf = _view.transform.Find("BG/title");
-			_titleVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110045");
-			_titleVriSuf.gameObject.SetActive(true);
+			cz_card_active.Find("Inputnum/Label").GetComponent<UIWidget>().SetRect(277, -43, 422, 26);
+			cz_card_active.Find("Inputnum/Label").GetComponent<UILabel>().overflowMethod = UILabel.Overflow.ClampContent;
+			cz_card_active.Find("Inputpwd/Label").GetComponent<UIWidget>().SetRect(277, -43, 422, 26);
+			cz_card_active.Find("Inputpwd/Label").GetComponent<UILabel>().overflowMethod = UILabel.Overflow.ClampContent;
+			cz_card_active.gameObject.SetActive(false);
+			bg_di = _view.transform.Find("BG/bg_di");
+			Bottom = _view.transform.Find("Bottom");
+			_title = _view.transform.Find("BG/title");
+			_title.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110045");
+			_title.gameObject.SetActive(true);
 
-			EffectButtonEvent.Get(BottomVriSuf.Find("info/btnFlush").gameObject).SetTarget(BottomVriSuf.Find("info/btnFlush").gameObject);
-			EffectButtonEvent.Get(BottomVriSuf.Find("info/btnFlush").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
-			EffectButtonEvent.Get(BottomVriSuf.Find("btnCallServer").gameObject).SetTarget(BottomVriSuf.Find("btnCallServer").gameObject);
-			EffectButtonEvent.Get(BottomVriSuf.Find("btnCallServer").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
-			tab0ToggleVriSuf = tableBoxVriSuf.Find("tab0").GetComponent<UIToggle>();
-			tab1ToggleVriSuf = tableBoxVriSuf.Find("tab1").GetComponent<UIToggle>();
+			EffectButtonEvent.Get(Bottom.Find("info/btnFlush").gameObject).SetTarget(Bottom.Find("info/btnFlush").gameObject);
+			EffectButtonEvent.Get(Bottom.Find("info/btnFlush").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(Bottom.Find("btnCallServer").gameObject).SetTarget(Bottom.Find("btnCallServer").gameObject);
+			EffectButtonEvent.Get(Bottom.Find("btnCallServer").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			tab0Toggle = tableBox.Find("tab0").GetComponent<UIToggle>();
+			tab1Toggle = tableBox.Find("tab1").GetComponent<UIToggle>();
 			// The tab toggles are registered in UIToggle.list and started by hand here.
 			// Prog_Destroy removes exactly these two toggles again.
-			UIToggle.list.Add(tab0ToggleVriSuf);
-			tab0ToggleVriSuf.Start();
-			UIToggle.list.Add(tab1ToggleVriSuf);
-			tab1ToggleVriSuf.Start();
+			UIToggle.list.Add(tab0Toggle);
+			tab0Toggle.Start();
+			UIToggle.list.Add(tab1Toggle);
+			tab1Toggle.Start();
 
-			UIEventListener.Get(tableBoxVriSuf.Find("tab0").gameObject).onClick += Prog_OnTabClick;
-			UIEventListener.Get(tableBoxVriSuf.Find("tab1").gameObject).onClick += Prog_OnTabClick;
+			UIEventListener.Get(tableBox.Find("tab0").gameObject).onClick += Prog_OnTabClick;
+			UIEventListener.Get(tableBox.Find("tab1").gameObject).onClick += Prog_OnTabClick;
 
 			RALREVANPlayerPController porxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-			curDouVriSuf = BottomVriSuf.Find("info/LableDou").GetComponent<UILabel>();
-            curDouVriSuf.text = porxy.MyInfo.MyBeanVriSuf.ToString();
-			BottomVriSuf.Find("info/TitleDou").GetComponent<UISprite>().MakePixelPerfect();
+			curDou = Bottom.Find("info/LableDou").GetComponent<UILabel>();
+            curDou.text = porxy.MyInfo.MyBean.ToString();
+			Bottom.Find("info/TitleDou").GetComponent<UISprite>().MakePixelPerfect();
 
-			BottomVriSuf.Find("btnCallServer").gameObject.SetActive(false);
+			Bottom.Find("btnCallServer").gameObject.SetActive(false);
 
-			_qrCodePayVriSuf = _view.transform.Find("smzf").gameObject;
-			_qrCodePayVriSuf.SetActive(false);
-			_wechatPayVriSuf = _qrCodePayVriSuf.transform.Find("wechatpay").gameObject;
-			_alipayVriSuf = _qrCodePayVriSuf.transform.Find("Alipay").gameObject;
+			_qrCodePay = _view.transform.Find("smzf").gameObject;
+			_qrCodePay.SetActive(false);
+			_wechatPay = _qrCodePay.transform.Find("wechatpay").gameObject;
+			_alipay = _qrCodePay.transform.Find("Alipay").gameObject;
 
-			_btnExitQrcodePayVriSuf = _qrCodePayVriSuf.transform.Find("btnExit/btnExitQrcode").gameObject;
-			EffectButtonEvent.Get(_btnExitQrcodePayVriSuf).SetTarget(_btnExitQrcodePayVriSuf);
-			EffectButtonEvent.Get(_btnExitQrcodePayVriSuf).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
-			EffectButtonEvent.Get(_btnExitQrcodePayVriSuf).IsPressTruePlaySound = false;
+			_btnExitQrcodePay = _qrCodePay.transform.Find("btnExit/btnExitQrcode").gameObject;
+			EffectButtonEvent.Get(_btnExitQrcodePay).SetTarget(_btnExitQrcodePay);
+			EffectButtonEvent.Get(_btnExitQrcodePay).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(_btnExitQrcodePay).IsPressTruePlaySound = false;
 
-			_ScrollBarVriSuf = cz_netpageVriSuf.transform.Find("Scroll Bar");
+			_ScrollBar = cz_netpage.transform.Find("Scroll Bar");
 
 			#region vip信息
-			vipInfoObjVriSuf = BottomVriSuf.transform.Find("VIPinfo").gameObject;
-			uitextureCurrVriSuf = BottomVriSuf.transform.Find("VIPinfo/VIP_current").GetComponent<UITexture>();
-			uitextureNextVriSuf = BottomVriSuf.transform.Find("VIPinfo/VIP_next").GetComponent<UITexture>();
-			uisliderVriSuf = BottomVriSuf.transform.Find("VIPinfo/Progress Bar").GetComponent<UISlider>();
-			uilabelInfoVriSuf = BottomVriSuf.transform.Find("VIPinfo/Lab_TipTable").GetComponent<UILabel>();
+			vipInfoObj = Bottom.transform.Find("VIPinfo").gameObject;
+			uitextureCurr = Bottom.transform.Find("VIPinfo/VIP_current").GetComponent<UITexture>();
+			uitextureNext = Bottom.transform.Find("VIPinfo/VIP_next").GetComponent<UITexture>();
+			uislider = Bottom.transform.Find("VIPinfo/Progress Bar").GetComponent<UISlider>();
+			uilabelInfo = Bottom.transform.Find("VIPinfo/Lab_TipTable").GetComponent<UILabel>();
 			#endregion
 			Prog_UpdateCzMainTitle();
 
 			// The modal mask is locked one depth below the store panel, so it blocks input behind
 			// the store but not the store itself.
-			SSWYUIMask.InstanceVriSuf.Prog_Lock("StoreMediator", _view.GetComponent<UIPanel>().depth - 1);
+			SSWYUIMask.Instance.Prog_Lock("StoreMediator", _view.GetComponent<UIPanel>().depth - 1);
 			//充值记录
-			btn_realcardVriSuf = BottomVriSuf.Find("btn_realcard").gameObject;
-			EffectButtonEvent.Get(btn_realcardVriSuf).SetTarget(btn_realcardVriSuf);
-			EffectButtonEvent.Get(btn_realcardVriSuf).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
-			EffectButtonEvent.Get(btn_realcardVriSuf).IsPressTruePlaySound = false;
-			btn_realcardVriSuf.SetActive(false);
+			btn_realcard = Bottom.Find("btn_realcard").gameObject;
+			EffectButtonEvent.Get(btn_realcard).SetTarget(btn_realcard);
+			EffectButtonEvent.Get(btn_realcard).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(btn_realcard).IsPressTruePlaySound = false;
+			btn_realcard.SetActive(false);
 
 			//返回
-			btn_backVriSuf = cz_cardVriSuf.transform.Find("btnBack").gameObject;
-			EffectButtonEvent.Get(btn_backVriSuf).SetTarget(btn_backVriSuf);
-			EffectButtonEvent.Get(btn_backVriSuf).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
-			EffectButtonEvent.Get(btn_backVriSuf).IsPressTruePlaySound = false;
+			btn_back = cz_card.transform.Find("btnBack").gameObject;
+			EffectButtonEvent.Get(btn_back).SetTarget(btn_back);
+			EffectButtonEvent.Get(btn_back).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(btn_back).IsPressTruePlaySound = false;
 
 			//绑定代理码
-			btn_BindingAgentCodeVriSuf = BottomVriSuf.Find("AgentCode/btn_BindingAgentCode").gameObject;
-			btn_BindingAgentCodeVriSuf.SetActive(false);
-			agentCodeLabelVriSuf = BottomVriSuf.Find("AgentCode/Lab_BindingCode").gameObject;
-			agentCodeLabelVriSuf.SetActive(false);
-			agentCodeVriSuf = BottomVriSuf.Find("AgentCode").gameObject;
-			EffectButtonEvent.Get(btn_BindingAgentCodeVriSuf).SetTarget(btn_BindingAgentCodeVriSuf);
-			EffectButtonEvent.Get(btn_BindingAgentCodeVriSuf).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			btn_BindingAgentCode = Bottom.Find("AgentCode/btn_BindingAgentCode").gameObject;
+			btn_BindingAgentCode.SetActive(false);
+			agentCodeLabel = Bottom.Find("AgentCode/Lab_BindingCode").gameObject;
+			agentCodeLabel.SetActive(false);
+			agentCode = Bottom.Find("AgentCode").gameObject;
+			EffectButtonEvent.Get(btn_BindingAgentCode).SetTarget(btn_BindingAgentCode);
+			EffectButtonEvent.Get(btn_BindingAgentCode).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
 		}
 		public void ShowUI() {
 			if (_view == null) {
@@ -216,10 +216,10 @@ namespace BririBex {
 		/// </summary>
 		private void Prog_PressScrollBarDown(GameObject go, bool isPress) {
 			if (isPress) {
-				if (_ScrollBarVriSuf.GetComponent<UIScrollBar>().value < 1) {
-					_ScrollBarVriSuf.GetComponent<UIScrollBar>().value = _ScrollBarVriSuf.GetComponent<UIScrollBar>().value + scrollValue;
+				if (_ScrollBar.GetComponent<UIScrollBar>().value < 1) {
+					_ScrollBar.GetComponent<UIScrollBar>().value = _ScrollBar.GetComponent<UIScrollBar>().value + scrollValue;
 				} else {
-					_ScrollBarVriSuf.GetComponent<UIScrollBar>().value = 1;
+					_ScrollBar.GetComponent<UIScrollBar>().value = 1;
 				}
 			}
 		}
@@ -228,10 +228,10 @@ namespace BririBex {
 		/// </summary>
 		private void Prog_PressScrollBarUp(GameObject go, bool isPress) {
 			if (isPress) {
-				if (_ScrollBarVriSuf.GetComponent<UIScrollBar>().value > 0) {
-					_ScrollBarVriSuf.GetComponent<UIScrollBar>().value = _ScrollBarVriSuf.GetComponent<UIScrollBar>().value - scrollValue;
+				if (_ScrollBar.GetComponent<UIScrollBar>().value > 0) {
+					_ScrollBar.GetComponent<UIScrollBar>().value = _ScrollBar.GetComponent<UIScrollBar>().value - scrollValue;
 				} else {
-					_ScrollBarVriSuf.GetComponent<UIScrollBar>().value = 0;
+					_ScrollBar.GetComponent<UIScrollBar>().value = 0;
 				}
 			}
 		}
@@ -262,11 +262,11 @@ namespace BririBex {
 				return;
 			}
 			if (isClick) {
-				BottomVriSuf.Find("info/btnFlush").GetComponent<Collider>().enabled = true;
-				BottomVriSuf.Find("info/btnFlush/Sprite").GetComponent<UISprite>().spriteName = "store_22";
+				Bottom.Find("info/btnFlush").GetComponent<Collider>().enabled = true;
+				Bottom.Find("info/btnFlush/Sprite").GetComponent<UISprite>().spriteName = "store_22";
 			} else {
-				BottomVriSuf.Find("info/btnFlush").GetComponent<Collider>().enabled = false;
-				BottomVriSuf.Find("info/btnFlush/Sprite").GetComponent<UISprite>().spriteName = "store_33";
+				Bottom.Find("info/btnFlush").GetComponent<Collider>().enabled = false;
+				Bottom.Find("info/btnFlush/Sprite").GetComponent<UISprite>().spriteName = "store_33";
 				Prog_UpdateFlushBtn();
 			}
 		}
@@ -324,18 +324,18 @@ namespace BririBex {
 
 		private void Prog_Exit(GameObject go) {
 			if (go != null) {
-				exitVriSuf(true);
+				exit(true);
 			}
 		}
 
 		public void Prog_moveTab(int flag) {
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
 			if (flag == 0) {
-				poxy.czTypeVriSuf = 0;
-				tab0ToggleVriSuf.value = true;
+				poxy.czType = 0;
+				tab0Toggle.value = true;
 			} else {
-				poxy.czTypeVriSuf = 1;
-				tab1ToggleVriSuf.value = true;
+				poxy.czType = 1;
+				tab1Toggle.value = true;
 			}
 		}
 
@@ -345,20 +345,20 @@ namespace BririBex {
 		/// </summary>
 		public void Prog_showCz_netList(int type) {
 			Prog_UpdateCzMainTitle();
-			btn_realcardVriSuf.SetActive(false);
+			btn_realcard.SetActive(false);
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
-			if (poxy.isNeedUpdateDataVriSuf) {
-				poxy.isNeedUpdateDataVriSuf = false;
+			if (poxy.isNeedUpdateData) {
+				poxy.isNeedUpdateData = false;
 				poxy.OPenStore(-1, Prog_CallBack);
 			} else {
 				if (type == 0) {
 
 					Prog_ShowVip();
 					Prog_ShowList(type);
-					poxy.iCurrentViewIndexVriSuf = 0;
+					poxy.iCurrentViewIndex = 0;
 				} else {
 					Prog_CreatDiamondsList(type);
-					poxy.iCurrentViewIndexVriSuf = 1;
+					poxy.iCurrentViewIndex = 1;
 				}
 			}
 
@@ -369,41 +369,41 @@ namespace BririBex {
 		}
 		private void Prog_CreatDiamondsList(int type) {
 			int i;
-			_titleVriSuf.gameObject.SetActive(true);
-			_titleVriSuf.GetComponent<UILabel>().text = "充值钻石";
-			BottomVriSuf.Find("info/TitleDou").GetComponent<UISprite>().spriteName = "选项卡-钻石";
-			BottomVriSuf.Find("info/TitleDou").GetComponent<UISprite>().MakePixelPerfect();
+			_title.gameObject.SetActive(true);
+			_title.GetComponent<UILabel>().text = "充值钻石";
+			Bottom.Find("info/TitleDou").GetComponent<UISprite>().spriteName = "选项卡-钻石";
+			Bottom.Find("info/TitleDou").GetComponent<UISprite>().MakePixelPerfect();
 			RALREVANPlayerPController porxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-			Prog_updateDouInstore(porxy.MyInfo.DiamonVriSuf);
+			Prog_updateDouInstore(porxy.MyInfo.Diamon);
 			_view.gameObject.SetActive(true);
 			Prog_moveTab(type);
-			cz_cardVriSuf.gameObject.SetActive(false);
-			cz_card_activeVriSuf.gameObject.SetActive(false);
-			cz_netpageVriSuf.gameObject.SetActive(false);
-			cz_diamondspageVriSuf.gameObject.SetActive(true);
+			cz_card.gameObject.SetActive(false);
+			cz_card_active.gameObject.SetActive(false);
+			this.cz_netpage.gameObject.SetActive(false);
+			cz_diamondspage.gameObject.SetActive(true);
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
-			Dictionary<int, RALREVANItem>.ValueCollection value = poxy.diaondmItemVriSuf.Values;
-			Transform pageGird = cz_diamondspageVriSuf.Find("panel/gird");
+			Dictionary<int, RALREVANItem>.ValueCollection value = poxy.diaondmItem.Values;
+			Transform pageGird = cz_diamondspage.Find("panel/gird");
 			Transform page = pageGird;
-			Transform cz_netpage = cz_diamondspageVriSuf;
-			// litemVriSuf is one pool shared by the bean page and the diamond page. Items are
+			Transform cz_netpage = cz_diamondspage;
+			// litem is one pool shared by the bean page and the diamond page. Items are
 			// reparented onto whichever grid is being shown. If the counts match, the items are
 			// reused. An empty pool is filled. A larger pool is hidden first, and then the update
 			// pass turns the needed items back on.
-			if (litemVriSuf.Count == value.Count) {
+			if (litem.Count == value.Count) {
 				Prog_updateItemList(value, page, poxy, type);
-			} else if (litemVriSuf.Count == 0) {
+			} else if (litem.Count == 0) {
 				Prog_createItemList(value, page, poxy, type);
-			} else if (litemVriSuf.Count > value.Count) {
-				for (i = 0; i < litemVriSuf.Count; i++) {
-					litemVriSuf[i].SetActive(false);
+			} else if (litem.Count > value.Count) {
+				for (i = 0; i < litem.Count; i++) {
+					litem[i].SetActive(false);
 				}
 				Prog_updateItemList(value, page, poxy, type);
 			} else {
 				i = 0;
 				foreach (RALREVANItem item in value) {
-					if (i >= litemVriSuf.Count) {
-						litemVriSuf.Add(GameObject.Instantiate(ItemNetVriSuf.gameObject));
+					if (i >= litem.Count) {
+						litem.Add(GameObject.Instantiate(ItemNet.gameObject));
 					}
 					i++;
 				}
@@ -420,57 +420,57 @@ namespace BririBex {
 			// Otherwise the bind button is shown only when the 260032 text value is not "0" and
 			// the iOS recharge path is not in use.
 			if (FriendYhCode.yh_code != null) {
-				btn_BindingAgentCodeVriSuf.SetActive(false);
-				agentCodeLabelVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350081", FriendYhCode.yh_code);
-				agentCodeLabelVriSuf.SetActive(true);
+				btn_BindingAgentCode.SetActive(false);
+				agentCodeLabel.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350081", FriendYhCode.yh_code);
+				agentCodeLabel.SetActive(true);
 			} else {
 				// The iOS recharge path never shows the bind button.
-				btn_BindingAgentCodeVriSuf.SetActive(!RALREVANTextManager.Instance.GetByID("260032").Equals("0") && !RechargeItemList.Is_IOS_Cz);
+				btn_BindingAgentCode.SetActive(!RALREVANTextManager.Instance.GetByID("260032").Equals("0") && !RechargeItemList.Is_IOS_Cz);
 			}
-			agentCodeVriSuf.SetActive(!RALREVANTextManager.Instance.GetByID("260032").Equals("0"));
+			agentCode.SetActive(!RALREVANTextManager.Instance.GetByID("260032").Equals("0"));
 			// A promotion code hides the whole agent-code area, whatever the lines above set.
 			if (FriendYhCode.tg_code != null) {
-				agentCodeVriSuf.SetActive(false);
+				agentCode.SetActive(false);
 			}
 
 		}
 		private void Prog_ShowList(int type) {
 			if (!RechargeItemList.Is_IOS_Cz) {
-				btn_realcardVriSuf.SetActive(true);
+				btn_realcard.SetActive(true);
 			}
-			_titleVriSuf.gameObject.SetActive(true);
-			_titleVriSuf.GetComponent<UILabel>().text = "充值快乐豆";
-			BottomVriSuf.Find("info/TitleDou").GetComponent<UISprite>().spriteName = "store_28";
-			BottomVriSuf.Find("info/TitleDou").GetComponent<UISprite>().MakePixelPerfect();
+			_title.gameObject.SetActive(true);
+			_title.GetComponent<UILabel>().text = "充值快乐豆";
+			Bottom.Find("info/TitleDou").GetComponent<UISprite>().spriteName = "store_28";
+			Bottom.Find("info/TitleDou").GetComponent<UISprite>().MakePixelPerfect();
 			RALREVANPlayerPController porxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-			Prog_updateDouInstore(porxy.MyInfo.MyBeanVriSuf);
+			Prog_updateDouInstore(porxy.MyInfo.MyBean);
 			_view.gameObject.SetActive(true);
 			Prog_moveTab(type);
-			cz_cardVriSuf.gameObject.SetActive(false);
-			cz_card_activeVriSuf.gameObject.SetActive(false);
-			cz_netpageVriSuf.gameObject.SetActive(true);
-			cz_diamondspageVriSuf.gameObject.SetActive(false);
+			cz_card.gameObject.SetActive(false);
+			cz_card_active.gameObject.SetActive(false);
+			this.cz_netpage.gameObject.SetActive(true);
+			cz_diamondspage.gameObject.SetActive(false);
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
-			Dictionary<int, RALREVANItem>.ValueCollection value = poxy.dItemVriSuf.Values;
-			Transform pageGird = cz_netpageVriSuf.Find("panel/gird");
+			Dictionary<int, RALREVANItem>.ValueCollection value = poxy.dItem.Values;
+			Transform pageGird = this.cz_netpage.Find("panel/gird");
 			Transform page = pageGird;
-			Transform cz_netpage = cz_netpageVriSuf;
+			Transform cz_netpage = this.cz_netpage;
 			// This is the same pool rule as the diamond list. The same GameObjects move between
 			// the two grids.
-			if (litemVriSuf.Count == value.Count) {
+			if (litem.Count == value.Count) {
 				Prog_updateItemList(value, page, poxy, type);
-			} else if (litemVriSuf.Count == 0) {
+			} else if (litem.Count == 0) {
 				Prog_createItemList(value, page, poxy, type);
-			} else if (litemVriSuf.Count > value.Count) {
-				for (int i = 0; i < litemVriSuf.Count; i++) {
-					litemVriSuf[i].SetActive(false);
+			} else if (litem.Count > value.Count) {
+				for (int i = 0; i < litem.Count; i++) {
+					litem[i].SetActive(false);
 				}
 				Prog_updateItemList(value, page, poxy, type);
 			} else {
 				int i = 0;
 				foreach (RALREVANItem item in value) {
-					if (i >= litemVriSuf.Count) {
-						litemVriSuf.Add(GameObject.Instantiate(ItemNetVriSuf.gameObject));
+					if (i >= litem.Count) {
+						litem.Add(GameObject.Instantiate(ItemNet.gameObject));
 					}
 					i++;
 				}
@@ -486,21 +486,21 @@ namespace BririBex {
 			cz_netpage.gameObject.SetActive(true);
 
 			// The agent-code area belongs only to the diamond page.
-			agentCodeVriSuf.SetActive(false);
+			agentCode.SetActive(false);
 		}
 
 		private void Prog_UpdateCzMainTitle() {
 			if (RechargeItemList.can_cz_diamond) {
-				tableBoxVriSuf.gameObject.SetActive(true);
+				tableBox.gameObject.SetActive(true);
 			} else {
-				_titleVriSuf.gameObject.SetActive(true);
-				tableBoxVriSuf.gameObject.SetActive(false);
+				_title.gameObject.SetActive(true);
+				tableBox.gameObject.SetActive(false);
 			}
 		}
 
 		/// <summary>
 		/// The items are filled in order from the pool. The pool must hold at least value.Count
-		/// items, or litemVriSuf[i] throws ArgumentOutOfRangeException.
+		/// items, or litem[i] throws ArgumentOutOfRangeException.
 		/// </summary>
 		private void Prog_updateItemList(Dictionary<int, RALREVANItem>.ValueCollection value, Transform pageGird, RALREVANStorePController poxy, int type) {
 			int i = 0;
@@ -513,8 +513,8 @@ namespace BririBex {
 				UILabel zengsongLable;
 				UILabel priceLabel;
 				UISprite btnSpr;
-				go = litemVriSuf[i];
-				go.name = item.NetczIdVriSuf.ToString();
+				go = litem[i];
+				go.name = item.NetczId.ToString();
 				// The item is reparented because the pool may last have been shown on the other
 				// page's grid.
 				go.transform.parent = pageGird.transform;
@@ -544,7 +544,7 @@ namespace BririBex {
 				genDouLabel = go.transform.Find("doubox/doulable").GetComponent<UILabel>();
 				zengsongLable = go.transform.Find("zengsongLable").GetComponent<UILabel>();
 				priceLabel = go.transform.Find("btn_cz/pricelable").GetComponent<UILabel>();
-				priceLabel.text = item.NetPriceVriSuf.ToString("￥0");
+				priceLabel.text = item.NetPrice.ToString("￥0");
 				btnSpr = go.transform.Find("btn_cz/Sprite").GetComponent<UISprite>();
 				btnSpr.spriteName = btnsprName;
 				Transform percent_duih = go.transform.Find("percent_duihuan");
@@ -555,19 +555,19 @@ namespace BririBex {
                 UIEventListener.Get(go.transform.Find("btn_cz").gameObject).onClick += Prog_OnBuyClick;
 
                 if (type == 0) {
-					genDouLabel.text = RALREVANTextManager.Instance.GetByID("110004", Prog_TarnsFormNum(item.NetCountVriSuf));
-					if (item.NetGiveVriSuf > 0) {
+					genDouLabel.text = RALREVANTextManager.Instance.GetByID("110004", Prog_TarnsFormNum(item.NetCount));
+					if (item.NetGive > 0) {
 						percent_duih.gameObject.SetActive(true);
-						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", SSWYUnitConvert.TransformTextUnit(item.NetGiveVriSuf));
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", SSWYUnitConvert.TransformTextUnit(item.NetGive));
 						go.transform.Find("Label2").gameObject.SetActive(true);
-						go.transform.Find("Label2").GetComponent<UILabel>().text = item.AwardTypeVriSuf;
-						string num = item.AwardTypeVriSuf == "挑战券" ? RALREVANTextManager.Instance.GetByID("260024"):string.Empty;
+						go.transform.Find("Label2").GetComponent<UILabel>().text = item.AwardType;
+						string num = item.AwardType == "挑战券" ? RALREVANTextManager.Instance.GetByID("260024"):string.Empty;
 
-						go.transform.Find("Label_zengsong").GetComponent<UILabel>().text = "赠" + item.send_precentVriSuf + "%";
+						go.transform.Find("Label_zengsong").GetComponent<UILabel>().text = "赠" + item.send_precent + "%";
 						go.transform.Find("Label_zengsong").gameObject.SetActive(true);
 
 
-						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().spriteName = item.AwardTypeVriSuf;
+						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().spriteName = item.AwardType;
 						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().MakePixelPerfect();
 						go.transform.Find("Spr_zengsong").gameObject.SetActive(true);
 					} else {
@@ -579,24 +579,24 @@ namespace BririBex {
 						go.transform.Find("Label_zengsong").gameObject.SetActive(false);
 
 					}
-					if (item.NetczRecommend_indexVriSuf != -1) {
+					if (item.NetczRecommend_index != -1) {
 
-						zengsongLable.text = RALREVANTextManager.Instance.GetByID("110005", Prog_TarnsFormNum(item.NetGiveVriSuf));
-						zengsongLable.GetComponent<UILabel>().gameObject.SetActive(item.NetGiveVriSuf != 0);
-						zengsongLable.transform.Find("Sprite").gameObject.SetActive(item.NetGiveVriSuf != 0);
+						zengsongLable.text = RALREVANTextManager.Instance.GetByID("110005", Prog_TarnsFormNum(item.NetGive));
+						zengsongLable.GetComponent<UILabel>().gameObject.SetActive(item.NetGive != 0);
+						zengsongLable.transform.Find("Sprite").gameObject.SetActive(item.NetGive != 0);
 
 						// The bonus is counted along with the base amount, and the result is
 						// rounded down to a whole hundred. Example: (60000 + 6000) / 6 = 11000,
 						// which stays 11000; (12345 + 0) / 1 = 12345, which becomes 12300. This is
 						// integer division, so a package with a price of 0 throws
 						// DivideByZeroException.
-						int dh = (item.NetCountVriSuf + item.NetGiveVriSuf) / item.NetPriceVriSuf;
+						int dh = (item.NetCount + item.NetGive) / item.NetPrice;
 						dh = dh - dh % 100;
 						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", SSWYUnitConvert.TransformTextUnit(dh));
-						go.transform.Find("fire/fireIcon").gameObject.SetActive(item.NetPreferential_infoVriSuf != null && !item.NetPreferential_infoVriSuf.Equals("0"));
-						go.transform.Find("fire/lable").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110007", item.NetPreferential_infoVriSuf);
+						go.transform.Find("fire/fireIcon").gameObject.SetActive(item.NetPreferential_info != null && !item.NetPreferential_info.Equals("0"));
+						go.transform.Find("fire/lable").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110007", item.NetPreferential_info);
 						go.transform.Find("fire/fireIcon").GetComponent<UISprite>().MakePixelPerfect();
-						go.transform.Find("fire/lable").gameObject.SetActive(item.NetPreferential_infoVriSuf != null && !item.NetPreferential_infoVriSuf.Equals("0"));
+						go.transform.Find("fire/lable").gameObject.SetActive(item.NetPreferential_info != null && !item.NetPreferential_info.Equals("0"));
 					} else {
 						zengsongLable.text = string.Empty;
 						zengsongLable.transform.Find("Sprite").gameObject.SetActive(false);
@@ -604,35 +604,35 @@ namespace BririBex {
 						// With no recommendation index, the rate uses only the base amount.
 						// Example: 30000 / 3 = 10000, which stays 10000 after rounding down to a
 						// whole hundred.
-						int dh = item.NetCountVriSuf / item.NetPriceVriSuf; dh = dh - dh % 100;
+						int dh = item.NetCount / item.NetPrice; dh = dh - dh % 100;
 						go.transform.Find("fire/lable").GetComponent<UILabel>().text = string.Empty;
 						go.transform.Find("fire/fireIcon").gameObject.SetActive(false);
 					}
 				} else if (type == 1) {
-					genDouLabel.text = RALREVANTextManager.Instance.GetByID("111004", Prog_TarnsFormNum(item.NetCountVriSuf));
-					zengsongLable.text = RALREVANTextManager.Instance.GetByID("111005", Prog_TarnsFormNum(item.NetGiveVriSuf));
-					zengsongLable.transform.Find("Sprite").gameObject.SetActive(item.NetGiveVriSuf != 0);
+					genDouLabel.text = RALREVANTextManager.Instance.GetByID("111004", Prog_TarnsFormNum(item.NetCount));
+					zengsongLable.text = RALREVANTextManager.Instance.GetByID("111005", Prog_TarnsFormNum(item.NetGive));
+					zengsongLable.transform.Find("Sprite").gameObject.SetActive(item.NetGive != 0);
 					zengsongLable.gameObject.SetActive(false);
 					go.transform.Find("fire/lable").GetComponent<UILabel>().text = string.Empty;
 					go.transform.Find("fire/fireIcon").gameObject.SetActive(false);
 					// Diamond packages are not rounded to hundreds. The rate is the integer
 					// quotient. Example: (100 + 10) / 6 = 18.
-					int dh = (item.NetCountVriSuf + item.NetGiveVriSuf) / item.NetPriceVriSuf;
+					int dh = (item.NetCount + item.NetGive) / item.NetPrice;
 					percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("111006", Prog_GetDuanhuanBiLi(dh));
 					percentDuiHuanLB.gameObject.SetActive(false);
 					go.transform.Find("Spr_zengsong").gameObject.SetActive(false);
-					if (item.NetGiveVriSuf > 0) {
+					if (item.NetGive > 0) {
 						percent_duih.gameObject.SetActive(true);
-						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("111006", SSWYUnitConvert.TransformTextUnit(item.NetGiveVriSuf));
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("111006", SSWYUnitConvert.TransformTextUnit(item.NetGive));
 						go.transform.Find("Label2").gameObject.SetActive(true);
 						go.transform.Find("Label_zengsong").gameObject.SetActive(true);
-						go.transform.Find("Label2").GetComponent<UILabel>().text = item.AwardTypeVriSuf;
+						go.transform.Find("Label2").GetComponent<UILabel>().text = item.AwardType;
 						
-						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().spriteName = item.AwardTypeVriSuf;
+						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().spriteName = item.AwardType;
 						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().MakePixelPerfect();
-						string num = item.AwardTypeVriSuf == "挑战券" ? RALREVANTextManager.Instance.GetByID("260024") : string.Empty;
+						string num = item.AwardType == "挑战券" ? RALREVANTextManager.Instance.GetByID("260024") : string.Empty;
 
-						go.transform.Find("Label_zengsong").GetComponent<UILabel>().text = "赠" + item.send_precentVriSuf + "%";
+						go.transform.Find("Label_zengsong").GetComponent<UILabel>().text = "赠" + item.send_precent + "%";
 						go.transform.Find("Spr_zengsong").gameObject.SetActive(true);
 					} else {
 						percent_duih.gameObject.SetActive(false);
@@ -691,7 +691,7 @@ namespace BririBex {
 		}
 
 		/// <summary>
-		/// This builds one item per package from the ItemNet template and adds it to litemVriSuf.
+		/// This builds one item per package from the ItemNet template and adds it to litem.
 		/// It is called only for an empty pool; a smaller pool is grown by the show methods.
 		/// </summary>
 		private void Prog_createItemList(Dictionary<int, RALREVANItem>.ValueCollection value, Transform pageGird, RALREVANStorePController poxy, int type) {
@@ -704,7 +704,7 @@ namespace BririBex {
 				UILabel zengsongLable;
 				UILabel priceLabel;
 				UISprite btnSpr;
-				go = GameObject.Instantiate(ItemNetVriSuf.gameObject);
+				go = GameObject.Instantiate(ItemNet.gameObject);
 				go.SetActive(false);
 				go.SetActive(true);
 				go.transform.parent = pageGird.transform;
@@ -715,24 +715,24 @@ namespace BririBex {
 				genDouLabel = go.transform.Find("doubox/doulable").GetComponent<UILabel>();
 				zengsongLable = go.transform.Find("zengsongLable").GetComponent<UILabel>();
 				priceLabel = go.transform.Find("btn_cz/pricelable").GetComponent<UILabel>();
-				priceLabel.text = item.NetPriceVriSuf.ToString("￥0");
+				priceLabel.text = item.NetPrice.ToString("￥0");
 				UIEventListener.Get(go.transform.Find("btn_cz").gameObject).onClick -= Prog_OnBuyClick;
 				UIEventListener.Get(go.transform.Find("btn_cz").gameObject).onClick += Prog_OnBuyClick;
 				Transform percent_duih = go.transform.Find("percent_duihuan");
 				UILabel percentDuiHuanLB = percent_duih.GetComponent<UILabel>();
 				percent_duih.gameObject.SetActive(false);
 				if (type == 0) {
-					if (item.NetGiveVriSuf > 0) {
+					if (item.NetGive > 0) {
 						percent_duih.gameObject.SetActive(true);
-						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", SSWYUnitConvert.TransformTextUnit(item.NetGiveVriSuf));
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", SSWYUnitConvert.TransformTextUnit(item.NetGive));
 						go.transform.Find("Label2").gameObject.SetActive(true);
-						go.transform.Find("Label2").GetComponent<UILabel>().text = item.AwardTypeVriSuf;
-						string num = item.AwardTypeVriSuf == "挑战券" ? RALREVANTextManager.Instance.GetByID("260024") : string.Empty;
+						go.transform.Find("Label2").GetComponent<UILabel>().text = item.AwardType;
+						string num = item.AwardType == "挑战券" ? RALREVANTextManager.Instance.GetByID("260024") : string.Empty;
 
-						go.transform.Find("Label_zengsong").GetComponent<UILabel>().text = "赠" + item.send_precentVriSuf + "%";
+						go.transform.Find("Label_zengsong").GetComponent<UILabel>().text = "赠" + item.send_precent + "%";
 						go.transform.Find("Label_zengsong").gameObject.SetActive(true);
 
-						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().spriteName = item.AwardTypeVriSuf;
+						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().spriteName = item.AwardType;
 						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().MakePixelPerfect();
 						go.transform.Find("Spr_zengsong").gameObject.SetActive(true);
 					} else {
@@ -744,57 +744,57 @@ namespace BririBex {
 						go.transform.Find("Label_zengsong").gameObject.SetActive(false);
 
 					}
-					genDouLabel.text = RALREVANTextManager.Instance.GetByID("110004", Prog_TarnsFormNum(item.NetCountVriSuf));
-					if (item.NetczRecommend_indexVriSuf != -1) {
-						zengsongLable.text = RALREVANTextManager.Instance.GetByID("110005", Prog_TarnsFormNum(item.NetGiveVriSuf));
-						zengsongLable.transform.Find("Sprite").gameObject.SetActive(item.NetGiveVriSuf != 0);
+					genDouLabel.text = RALREVANTextManager.Instance.GetByID("110004", Prog_TarnsFormNum(item.NetCount));
+					if (item.NetczRecommend_index != -1) {
+						zengsongLable.text = RALREVANTextManager.Instance.GetByID("110005", Prog_TarnsFormNum(item.NetGive));
+						zengsongLable.transform.Find("Sprite").gameObject.SetActive(item.NetGive != 0);
 
-						zengsongLable.GetComponent<UILabel>().gameObject.SetActive(item.NetGiveVriSuf != 0);
+						zengsongLable.GetComponent<UILabel>().gameObject.SetActive(item.NetGive != 0);
 						// This is the same rate rule as the update pass: (count + give) / price,
 						// with the remainder below 100 dropped. Example: (20000 + 1550) / 2 =
 						// 10775, which becomes 10700.
-						int dh = (item.NetCountVriSuf + item.NetGiveVriSuf) / item.NetPriceVriSuf;
+						int dh = (item.NetCount + item.NetGive) / item.NetPrice;
 						dh = dh - dh % 100;
 						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", SSWYUnitConvert.TransformTextUnit(dh));
-						go.transform.Find("fire/fireIcon").gameObject.SetActive(!item.NetPreferential_infoVriSuf.Equals("0"));
-						go.transform.Find("fire/lable").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110007", item.NetPreferential_infoVriSuf);
+						go.transform.Find("fire/fireIcon").gameObject.SetActive(!item.NetPreferential_info.Equals("0"));
+						go.transform.Find("fire/lable").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110007", item.NetPreferential_info);
 
 						go.transform.Find("fire/fireIcon").GetComponent<UISprite>().MakePixelPerfect();
-						go.transform.Find("fire/lable").gameObject.SetActive(!item.NetPreferential_infoVriSuf.Equals("0"));
+						go.transform.Find("fire/lable").gameObject.SetActive(!item.NetPreferential_info.Equals("0"));
 					} else {
 						zengsongLable.text = string.Empty;
 						zengsongLable.transform.Find("Sprite").gameObject.SetActive(false);
 
 						// With no recommendation, the bonus is left out of the rate. Example:
 						// 10050 / 1 = 10050, which becomes 10000.
-						int dh = item.NetCountVriSuf / item.NetPriceVriSuf; dh = dh - dh % 100;
+						int dh = item.NetCount / item.NetPrice; dh = dh - dh % 100;
 						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", SSWYUnitConvert.TransformTextUnit(dh));
 						go.transform.Find("fire/lable").GetComponent<UILabel>().text = string.Empty;
 						go.transform.Find("fire/fireIcon").gameObject.SetActive(false);
 					}
 				} else if (type == 1) {
-					genDouLabel.text = RALREVANTextManager.Instance.GetByID("111004", Prog_TarnsFormNum(item.NetCountVriSuf));
-					zengsongLable.text = RALREVANTextManager.Instance.GetByID("111005", Prog_TarnsFormNum(item.NetGiveVriSuf));
-					zengsongLable.transform.Find("Sprite").gameObject.SetActive(item.NetGiveVriSuf != 0);
+					genDouLabel.text = RALREVANTextManager.Instance.GetByID("111004", Prog_TarnsFormNum(item.NetCount));
+					zengsongLable.text = RALREVANTextManager.Instance.GetByID("111005", Prog_TarnsFormNum(item.NetGive));
+					zengsongLable.transform.Find("Sprite").gameObject.SetActive(item.NetGive != 0);
 					zengsongLable.gameObject.SetActive(false);
 					go.transform.Find("fire/lable").GetComponent<UILabel>().text = string.Empty;
 					go.transform.Find("fire/fireIcon").gameObject.SetActive(false);
-					int dh = (item.NetCountVriSuf + item.NetGiveVriSuf) / item.NetPriceVriSuf;
+					int dh = (item.NetCount + item.NetGive) / item.NetPrice;
 					percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("111006", SSWYUnitConvert.TransformTextUnit(dh));
 					percentDuiHuanLB.gameObject.SetActive(false);
 					go.transform.Find("Spr_zengsong").gameObject.SetActive(false);
-					if (item.NetGiveVriSuf > 0) {
+					if (item.NetGive > 0) {
 						percent_duih.gameObject.SetActive(true);
-						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", SSWYUnitConvert.TransformTextUnit(item.NetGiveVriSuf));
+						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", SSWYUnitConvert.TransformTextUnit(item.NetGive));
 
 						go.transform.Find("Label2").gameObject.SetActive(true);
 						go.transform.Find("Label_zengsong").gameObject.SetActive(true);
 
-						go.transform.Find("Label2").GetComponent<UILabel>().text = item.AwardTypeVriSuf;
-						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().spriteName = item.AwardTypeVriSuf;
+						go.transform.Find("Label2").GetComponent<UILabel>().text = item.AwardType;
+						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().spriteName = item.AwardType;
 						go.transform.Find("Spr_zengsong").GetComponent<UISprite>().MakePixelPerfect();
-						string num = item.AwardTypeVriSuf == "挑战券" ? RALREVANTextManager.Instance.GetByID("260024") : string.Empty;
-						go.transform.Find("Label_zengsong").GetComponent<UILabel>().text = "赠" + item.send_precentVriSuf + "%";
+						string num = item.AwardType == "挑战券" ? RALREVANTextManager.Instance.GetByID("260024") : string.Empty;
+						go.transform.Find("Label_zengsong").GetComponent<UILabel>().text = "赠" + item.send_precent + "%";
 						go.transform.Find("Spr_zengsong").gameObject.SetActive(true);
 					} else {
 						percent_duih.gameObject.SetActive(false);
@@ -806,7 +806,7 @@ namespace BririBex {
 				Prog_UpdateDuihuanPercentLablePos(zengsongLable, percentDuiHuanLB);
 				// The package id is stored in the object's name. The buy flow and the icon sprite
 				// name both read it back from there.
-				go.name = item.NetczIdVriSuf.ToString();
+				go.name = item.NetczId.ToString();
 				name = string.Empty;
 				if (type == 0) {
 					name = "快乐豆-" + (Convert.ToInt32(go.name) + 1);
@@ -823,32 +823,32 @@ namespace BririBex {
 				go.GetComponent<UISprite>().spriteName = name;
 				// New items are left active so that the grid lays them out.
 				go.gameObject.SetActive(true);
-				litemVriSuf.Add(go);
+				litem.Add(go);
 			}
 		}
 
 		/// <summary>
 		/// This is the entry point for a package's buy button. A text-table value of "0" for 260032
 		/// turns the agent-code flow off, and the click goes straight to the card-money handler.
-		/// Otherwise only diamond purchases (czTypeVriSuf 1) from a player with neither code, on a
+		/// Otherwise only diamond purchases (czType 1) from a player with neither code, on a
 		/// non-iOS recharge path, go through the bind prompt.
 		/// </summary>
 		public void Prog_OnBuyClick(GameObject go) {
 			if (go != null) {
 				RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse("049000000"), false);
 				if (RALREVANTextManager.Instance.GetByID("260032").Equals("0")) {
-					this.onClickCzCardMoneyVriSuf(go);
+					this.onClickCzCardMoney(go);
 				} else {
 					RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
-					if (poxy.czTypeVriSuf == 1) {
+					if (poxy.czType == 1) {
 						///判断下代理码脚本是否配置
 						if (FriendYhCode.yh_code == null && FriendYhCode.tg_code == null && !RechargeItemList.Is_IOS_Cz) {
 							Prog_PopBindAgentCodeAlert(go);
 						} else {
-							this.onClickCzCardMoneyVriSuf(go);
+							this.onClickCzCardMoney(go);
 						}
 					} else {
-						this.onClickCzCardMoneyVriSuf(go);
+						this.onClickCzCardMoney(go);
 					}
 				}
 			}
@@ -868,7 +868,7 @@ namespace BririBex {
 			curBuyOnclick = go;
 			var porxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 			string tip = RALREVANTextManager.Instance.GetByID("350080");
-			string prefName = "PopBindAgentCodeAlert" + porxy.MyInfo.UserIDVriSuf;
+			string prefName = "PopBindAgentCodeAlert" + porxy.MyInfo.UserID;
 			string alertdate = PlayerPrefs.GetString(prefName);
 			// If no time is stored yet, this is the first prompt. The current time is saved and
 			// the dialog is shown right away.
@@ -881,7 +881,7 @@ namespace BririBex {
 				int AlertTime = RALREVANDateConvert.DateDiffReturnMinute(Convert.ToDateTime(alertdate), DateTime.Now);
 				if (AlertTime < Convert.ToInt32(tip)) {
 					if (go != null) {
-						this.onClickCzCardMoneyVriSuf(go);
+						this.onClickCzCardMoney(go);
 					}
 					return;
 				} else {
@@ -924,7 +924,7 @@ namespace BririBex {
 		/// </summary>
 		void Prog_CancerBind() {
 			if (curBuyOnclick != null) {
-				this.onClickCzCardMoneyVriSuf(curBuyOnclick);
+				this.onClickCzCardMoney(curBuyOnclick);
 			}
 		}
 
@@ -943,15 +943,15 @@ namespace BririBex {
 			// from it is the page root, and that root's name picks the net, diamond or card flow.
 			// Any other root name does nothing.
 			string gridGo = ((((go.transform.parent).transform.parent).transform.parent).gameObject).name;
-			btn_realcardVriSuf.SetActive(false);
+			btn_realcard.SetActive(false);
 			switch (gridGo) {
 				case "cz_netpage":
 				case "cz_diamondspage":
 
-					// go.name was set to NetczIdVriSuf when the item was created. int.Parse throws
+					// go.name was set to NetczId when the item was created. int.Parse throws
 					// if the name is not an integer.
 					int index = int.Parse(go.name);
-					poxy.idsVriSuf = index;
+					poxy.ids = index;
 					this.Prog_openPaytypeNetUI(poxy);
 					break;
 				case "cz_card":
@@ -972,60 +972,60 @@ namespace BririBex {
 		/// </summary>
 		public void Prog_openPaytypecardUI(RALREVANStorePController poxy, GameObject go) {
 			Prog_flushInputCom();
-			cz_card_activeVriSuf.gameObject.SetActive(true);
-			tableBoxVriSuf.gameObject.SetActive(false);
-			_titleVriSuf.gameObject.SetActive(false);
-			cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().enabled = true;
-			cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().enabled = true;
-			GameObject btnback = cz_card_activeVriSuf.transform.Find("btnBack").gameObject;
+			cz_card_active.gameObject.SetActive(true);
+			tableBox.gameObject.SetActive(false);
+			_title.gameObject.SetActive(false);
+			cz_card_active.Find("Inputnum").GetComponent<UIInput>().enabled = true;
+			cz_card_active.Find("Inputpwd").GetComponent<UIInput>().enabled = true;
+			GameObject btnback = cz_card_active.transform.Find("btnBack").gameObject;
 			EffectButtonEvent.Get(btnback).SetTarget(btnback);
 			EffectButtonEvent.Get(btnback).IsPressTruePlaySound = false;
 			EffectButtonEvent.Get(btnback).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnBackFromInputNum));
-			UIEventListener.Get(cz_card_activeVriSuf.Find("Inputnum").gameObject).onSelect -= Prog_SelectAccount;
-			UIEventListener.Get(cz_card_activeVriSuf.Find("Inputpwd").gameObject).onSelect -= Prog_SelectPwd;
-			UIEventListener.Get(cz_card_activeVriSuf.Find("Inputnum").gameObject).onSelect += Prog_SelectAccount;
-			UIEventListener.Get(cz_card_activeVriSuf.Find("Inputpwd").gameObject).onSelect += Prog_SelectPwd;
-			RALREVANInputMng.instance.Add(btnback, backFromCardInputViewVriSuf);
+			UIEventListener.Get(cz_card_active.Find("Inputnum").gameObject).onSelect -= Prog_SelectAccount;
+			UIEventListener.Get(cz_card_active.Find("Inputpwd").gameObject).onSelect -= Prog_SelectPwd;
+			UIEventListener.Get(cz_card_active.Find("Inputnum").gameObject).onSelect += Prog_SelectAccount;
+			UIEventListener.Get(cz_card_active.Find("Inputpwd").gameObject).onSelect += Prog_SelectPwd;
+			RALREVANInputMng.instance.Add(btnback, backFromCardInputView);
 			// The card-type page is hidden by going three levels up from the pressed item. This is
 			// the same hierarchy depth the pay-view routing uses.
 			go.transform.parent.parent.parent.gameObject.SetActive(false);
 			// This flag sends the back button to the card-type list instead of panel 3.
-			isFromDapibaVriSuf = true;
-			GameObject cz_cardpriceInfo = cz_card_activeVriSuf.Find("cz_cardpriceInfo").gameObject;
-			// poxy.idcardVriSuf must already name the chosen card type in dCardtypeVriSuf.
-			cz_cardpriceInfo.transform.Find("channeltitle").GetComponent<UILabel>().text = poxy.dCardtypeVriSuf[poxy.idcardVriSuf].ChanelnameVriSuf;
-			cz_card_activeVriSuf.transform.Find("cz_icon").GetComponent<UISprite>().spriteName = poxy.dCardtypeVriSuf[poxy.idcardVriSuf].SpNameVriSuf.Trim();
-			cz_card_activeVriSuf.transform.Find("cz_icon").GetComponent<UISprite>().MakePixelPerfect();
-			EffectButtonEvent.Get(cz_card_activeVriSuf.Find("btnChongzhi").gameObject).SetTarget(cz_card_activeVriSuf.Find("btnChongzhi").gameObject);
-			EffectButtonEvent.Get(cz_card_activeVriSuf.Find("btnChongzhi").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_onclickChongzhi));
+			isFromDapiba = true;
+			GameObject cz_cardpriceInfo = cz_card_active.Find("cz_cardpriceInfo").gameObject;
+			// poxy.idcard must already name the chosen card type in dCardtype.
+			cz_cardpriceInfo.transform.Find("channeltitle").GetComponent<UILabel>().text = poxy.dCardtype[poxy.idcard].Chanelname;
+			cz_card_active.transform.Find("cz_icon").GetComponent<UISprite>().spriteName = poxy.dCardtype[poxy.idcard].SpName.Trim();
+			cz_card_active.transform.Find("cz_icon").GetComponent<UISprite>().MakePixelPerfect();
+			EffectButtonEvent.Get(cz_card_active.Find("btnChongzhi").gameObject).SetTarget(cz_card_active.Find("btnChongzhi").gameObject);
+			EffectButtonEvent.Get(cz_card_active.Find("btnChongzhi").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_onclickChongzhi));
         }
 
 		private void Prog_OnBackFromInputNum(GameObject go) {
 			if (go != null) {
-				backFromCardInputViewVriSuf(go);
+				backFromCardInputView(go);
 			}
 		}
 		private void Prog_SelectAccount(GameObject go, bool isSelecte) {
 			if (!isSelecte) {
-				cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().RemoveFocus();
-				cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().isSelected = false;
+				cz_card_active.Find("Inputnum").GetComponent<UIInput>().RemoveFocus();
+				cz_card_active.Find("Inputnum").GetComponent<UIInput>().isSelected = false;
 			} else {
-				cz_card_activeVriSuf.Find("errorInfo").gameObject.SetActive(false);
+				cz_card_active.Find("errorInfo").gameObject.SetActive(false);
 			}
 		}
 		private void Prog_SelectPwd(GameObject go, bool isSelecte) {
 			Debug.Log(go.name + "," + isSelecte);
 			if (!isSelecte) {
-				cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().RemoveFocus();
-				cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().isSelected = false;
+				cz_card_active.Find("Inputpwd").GetComponent<UIInput>().RemoveFocus();
+				cz_card_active.Find("Inputpwd").GetComponent<UIInput>().isSelected = false;
 			} else {
-				cz_card_activeVriSuf.Find("errorInfo").gameObject.SetActive(false);
+				cz_card_active.Find("errorInfo").gameObject.SetActive(false);
 			}
 		}
 
 		void Prog_HideDapi8CzInoItem( ) {
-			for ( int i = 0 ; i < litemDapai8VriSuf.Count ; i++ ) {
-				litemDapai8VriSuf[i].SetActive(false);
+			for ( int i = 0 ; i < litemDapai8.Count ; i++ ) {
+				litemDapai8[i].SetActive(false);
 			}
 		}
 
@@ -1037,9 +1037,9 @@ namespace BririBex {
 		{
 			if (RALREVANStorePController.CanSumitForm()) {
 				RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
-				int cardtype = poxy.dCardtypeVriSuf[poxy.idcardVriSuf].Cz_type_idVriSuf;
-				string num = cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().value;
-				string pwd = cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().value;
+				int cardtype = poxy.dCardtype[poxy.idcard].Cz_type_id;
+				string num = cz_card_active.Find("Inputnum").GetComponent<UIInput>().value;
+				string pwd = cz_card_active.Find("Inputpwd").GetComponent<UIInput>().value;
 				List<string> list = new List<string>();
 				list.Add(cardtype.ToString());
 				list.Add(num);
@@ -1052,27 +1052,27 @@ namespace BririBex {
 		/// values in place.
 		/// </summary>
 		public void Prog_undateCz_cardrenturnerror(string error) {
-			cz_card_activeVriSuf.Find("errorInfo").gameObject.SetActive(true);
-			cz_card_activeVriSuf.Find("errorInfo/info").GetComponent<UILabel>().text = error;
+			cz_card_active.Find("errorInfo").gameObject.SetActive(true);
+			cz_card_active.Find("errorInfo/info").GetComponent<UILabel>().text = error;
 			Prog_ReSetInput();
 		}
 		public void Prog_OnClickClosePaytype(GameObject go) {
-			closePayActiveBoxVriSuf();
+			closePayActiveBox();
 		}
 
 		/// <summary>
 		/// This switches from the package list to the pay-method panel for the package in
-		/// poxy.idsVriSuf. idsVriSuf must be a key in the dictionary for the current tab, or the
+		/// poxy.ids. ids must be a key in the dictionary for the current tab, or the
 		/// lookup throws KeyNotFoundException.
 		/// </summary>
 		public void Prog_showPayType() {
-			btn_realcardVriSuf.SetActive(false);
+			btn_realcard.SetActive(false);
 			Transform NetPanel = _view.transform.Find("cznetPanel");
 			NetPanel.gameObject.SetActive(true);
-			tableBoxVriSuf.gameObject.SetActive(false);
-			_titleVriSuf.gameObject.SetActive(false);
-			cz_netpageVriSuf.gameObject.SetActive(false);
-			cz_diamondspageVriSuf.gameObject.SetActive(false);
+			tableBox.gameObject.SetActive(false);
+			_title.gameObject.SetActive(false);
+			cz_netpage.gameObject.SetActive(false);
+			cz_diamondspage.gameObject.SetActive(false);
 			GameObject backBtn = _view.transform.Find("cznetPanel/btnBack").gameObject;
 			EffectButtonEvent.Get(backBtn).SetTarget(backBtn);
 			EffectButtonEvent.Get(backBtn).IsPressTruePlaySound = false;
@@ -1086,35 +1086,35 @@ namespace BririBex {
 			// The headline amount includes the bonus. Example: 60000 + 6000 gives 66000, which is
 			// shown as "6.6" plus the 260003 suffix.
 			int tp = 0;
-			if ( poxy.czTypeVriSuf == 0 ) {
-				tp = poxy.dItemVriSuf[poxy.idsVriSuf].NetCountVriSuf + poxy.dItemVriSuf[poxy.idsVriSuf].NetGiveVriSuf;
+			if ( poxy.czType == 0 ) {
+				tp = poxy.dItem[poxy.ids].NetCount + poxy.dItem[poxy.ids].NetGive;
 			} else {
-				tp = poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetCountVriSuf + poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetGiveVriSuf;
+				tp = poxy.diaondmItem[poxy.ids].NetCount + poxy.diaondmItem[poxy.ids].NetGive;
 			}
 			string strtext;
-			if ( poxy.czTypeVriSuf == 0 ) {
+			if ( poxy.czType == 0 ) {
 				strtext = RALREVANTextManager.Instance.GetByID("110012", Prog_TarnsFormNum(tp));
 			} else {
 				strtext = RALREVANTextManager.Instance.GetByID("111012", Prog_TarnsFormNum(tp));
 			}
 			// A month-card purchase or a discounted recharge replaces the headline text and hides
 			// the back button. The discount check runs second, so it wins when both are set.
-			if ( poxy.isBuyVipMonthCardVriSuf ) {
+			if ( poxy.isBuyVipMonthCard ) {
 				_view.transform.Find("cznetPanel/tips/btnLabel").gameObject.SetActive(false);
 				backBtn.SetActive(false);
 				strtext = RALREVANTextManager.Instance.GetByID("110083");
 			}
-			if ( poxy.isRechargeFavourableVriSuf ) {
+			if ( poxy.isRechargeFavourable ) {
 				_view.transform.Find("cznetPanel/tips/btnLabel").gameObject.SetActive(false);
 				backBtn.SetActive(false);
 				strtext = strtext = RALREVANTextManager.Instance.GetByID("110116", RechargeItem_Yh.cz_title);
 			}
 
 			buy.text = strtext;
-			if (poxy.czTypeVriSuf == 0) {
-				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", Prog_TarnsFormNum(poxy.dItemVriSuf[poxy.idsVriSuf].NetPriceVriSuf));
+			if (poxy.czType == 0) {
+				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", Prog_TarnsFormNum(poxy.dItem[poxy.ids].NetPrice));
 			} else {
-				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", Prog_TarnsFormNum(poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetPriceVriSuf));
+				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", Prog_TarnsFormNum(poxy.diaondmItem[poxy.ids].NetPrice));
 			}
 
 			GameObject btnGo = _view.transform.Find("cznetPanel/tips/btnLabel").gameObject;
@@ -1124,19 +1124,19 @@ namespace BririBex {
 			UIEventListener.Get(btnGo).onPress = Prog_Onpress;
 			// The pay-method pool uses the same reuse rule as the package lists. Equal counts
 			// reuse the items, a larger pool is hidden first, and an empty pool is filled.
-			if ( litemPaytypeNetVriSuf.Count == poxy.dItemTypeVriSuf.Count ) {
+			if ( litemPaytypeNet.Count == poxy.dItemType.Count ) {
 				Prog_updatePaytypeNetItem(poxy);
-			} else if ( litemPaytypeNetVriSuf.Count >= poxy.dItemTypeVriSuf.Count ) {
-				for ( int i = 0 ; i < litemPaytypeNetVriSuf.Count ; i++ ) {
-					litemPaytypeNetVriSuf[i].SetActive(false);
+			} else if ( litemPaytypeNet.Count >= poxy.dItemType.Count ) {
+				for ( int i = 0 ; i < litemPaytypeNet.Count ; i++ ) {
+					litemPaytypeNet[i].SetActive(false);
 				}
 				Prog_updatePaytypeNetItem(poxy);
-			} else if ( litemPaytypeNetVriSuf.Count == 0 ) {
+			} else if ( litemPaytypeNet.Count == 0 ) {
 				Prog_createPayTypenetItem(poxy);
 			} else {
 				int i = 0;
-				foreach ( RALREVANItemPayType item in poxy.dItemTypeVriSuf.Values ) {
-					if ( i < litemPaytypeNetVriSuf.Count ) {
+				foreach ( RALREVANItemPayType item in poxy.dItemType.Values ) {
+					if ( i < litemPaytypeNet.Count ) {
 						Prog_updatePaytypeNetItem(poxy);
 					} else {
 						Prog_createPayTypenetItem(poxy);
@@ -1146,7 +1146,7 @@ namespace BririBex {
 			}
 			// This is the same condition as the buy click. Opening the diamond pay panel can show
 			// the bind prompt too. No button is passed, so canceling does not start a purchase.
-			if (poxy.czTypeVriSuf == 1 && FriendYhCode.yh_code == null && FriendYhCode.tg_code == null && !RechargeItemList.Is_IOS_Cz ) {
+			if (poxy.czType == 1 && FriendYhCode.yh_code == null && FriendYhCode.tg_code == null && !RechargeItemList.Is_IOS_Cz ) {
 				curBuyOnclick = null;
 				if (!RALREVANTextManager.Instance.GetByID("260032").Equals("0")) {
 					Prog_PopBindAgentCodeAlert(null);
@@ -1161,26 +1161,26 @@ namespace BririBex {
 			UILabel buy = NetPanel.Find("tips/buyinfo/buy").GetComponent<UILabel>();
 			UILabel pricelable = NetPanel.Find("tips/buyinfo/price").GetComponent<UILabel>();
 			int tp = 0;
-			if ( poxy.czTypeVriSuf == 0 ) {
+			if ( poxy.czType == 0 ) {
 				// The bonus is counted only for packages that have a recommendation index.
-				if ( poxy.dItemVriSuf.ContainsKey(poxy.idsVriSuf) && poxy.dItemVriSuf[poxy.idsVriSuf].NetczRecommend_indexVriSuf != -1 ) {
-					tp = poxy.dItemVriSuf[poxy.idsVriSuf].NetCountVriSuf + poxy.dItemVriSuf[poxy.idsVriSuf].NetGiveVriSuf;
+				if ( poxy.dItem.ContainsKey(poxy.ids) && poxy.dItem[poxy.ids].NetczRecommend_index != -1 ) {
+					tp = poxy.dItem[poxy.ids].NetCount + poxy.dItem[poxy.ids].NetGive;
 				} else {
-					tp = poxy.dItemVriSuf[poxy.idsVriSuf].NetCountVriSuf;
+					tp = poxy.dItem[poxy.ids].NetCount;
 				}
 			} else {
-				if ( poxy.diaondmItemVriSuf.ContainsKey(poxy.idsVriSuf) && poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetczRecommend_indexVriSuf != -1 ) {
-					tp = poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetCountVriSuf + poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetGiveVriSuf;
+				if ( poxy.diaondmItem.ContainsKey(poxy.ids) && poxy.diaondmItem[poxy.ids].NetczRecommend_index != -1 ) {
+					tp = poxy.diaondmItem[poxy.ids].NetCount + poxy.diaondmItem[poxy.ids].NetGive;
 				} else {
-					tp = poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetCountVriSuf;
+					tp = poxy.diaondmItem[poxy.ids].NetCount;
 				}
 			}
-			if ( poxy.czTypeVriSuf == 0 ) {
+			if ( poxy.czType == 0 ) {
 				buy.text = RALREVANTextManager.Instance.GetByID("110012", Prog_TarnsFormNum(tp));
-				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", Prog_TarnsFormNum(poxy.dItemVriSuf[poxy.idsVriSuf].NetPriceVriSuf));
+				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", Prog_TarnsFormNum(poxy.dItem[poxy.ids].NetPrice));
 			} else {
 				buy.text = RALREVANTextManager.Instance.GetByID("111012", Prog_TarnsFormNum(tp));
-				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", Prog_TarnsFormNum(poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetPriceVriSuf));
+				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", Prog_TarnsFormNum(poxy.diaondmItem[poxy.ids].NetPrice));
 			}
 		}
 		/// <summary>
@@ -1188,10 +1188,10 @@ namespace BririBex {
 		/// from the name.
 		/// </summary>
 		private void Prog_createPayTypenetItem(RALREVANStorePController poxy) {
-			foreach ( RALREVANItemPayType item in poxy.dItemTypeVriSuf.Values ) {
-				GameObject go = GameObject.Instantiate(Item_payBtnVriSuf.gameObject);
+			foreach ( RALREVANItemPayType item in poxy.dItemType.Values ) {
+				GameObject go = GameObject.Instantiate(Item_payBtn.gameObject);
 				go.SetActive(true);
-				go.name = item.IdVriSuf.ToString();
+				go.name = item.Id.ToString();
 				go.transform.parent = _view.transform.Find("cznetPanel/PayTypeview/table");
 				go.transform.localPosition = Vector3.zero;
 				go.transform.localScale = Vector3.one;
@@ -1199,25 +1199,25 @@ namespace BririBex {
 				GameObject enableIcon = go.transform.Find("enableicon").gameObject;
 				ableIcon.SetActive(false);
 				enableIcon.SetActive(false);
-				// OpenVriSuf 0 shows the disabled icon and turns off the collider, so the button
+				// Open 0 shows the disabled icon and turns off the collider, so the button
 				// cannot be pressed.
-				if (item.OpenVriSuf == 0) {
+				if (item.Open == 0) {
 					ableIcon.SetActive(false);
 					enableIcon.SetActive(true);
-					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.DisAblenameVriSuf.Trim();
+					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.DisAblename.Trim();
 					go.GetComponent<Collider>().enabled = false;
 				} else {
 					ableIcon.SetActive(true);
 					enableIcon.SetActive(false);
-					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.SpNameVriSuf.Trim();
+					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.SpName.Trim();
 					go.GetComponent<Collider>().enabled = true;
 					Prog_UpdateWxPatBtn(go, item);
 				}
-				go.transform.Find("title").GetComponent<UILabel>().text = item.Type_lablenameVriSuf;
+				go.transform.Find("title").GetComponent<UILabel>().text = item.Type_lablename;
 				go.transform.Find("icon").GetComponent<UISprite>().MakePixelPerfect();
 				UIEventListener.Get(go).onPress = null;
 				UIEventListener.Get(go).onPress = Prog_OnSuOpenSDk;
-				litemPaytypeNetVriSuf.Add(go);
+				litemPaytypeNet.Add(go);
 			}
 		}
 
@@ -1227,27 +1227,27 @@ namespace BririBex {
 		/// </summary>
 		private void Prog_updatePaytypeNetItem(RALREVANStorePController poxy) {
 			int i = 0;
-			foreach ( RALREVANItemPayType item in poxy.dItemTypeVriSuf.Values ) {
-				GameObject go = litemPaytypeNetVriSuf[i];
+			foreach ( RALREVANItemPayType item in poxy.dItemType.Values ) {
+				GameObject go = litemPaytypeNet[i];
 				go.SetActive(true);
-				go.name = item.IdVriSuf.ToString();
+				go.name = item.Id.ToString();
 				GameObject ableIcon = go.transform.Find("ableicon").gameObject;
 				GameObject enableIcon = go.transform.Find("enableicon").gameObject;
 				ableIcon.SetActive(false);
 				enableIcon.SetActive(false);
-				if (item.OpenVriSuf == 0) {
+				if (item.Open == 0) {
 					ableIcon.SetActive(false);
 					enableIcon.SetActive(true);
-					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.DisAblenameVriSuf.Trim();
+					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.DisAblename.Trim();
 					go.GetComponent<Collider>().enabled = false;
 				} else {
 					ableIcon.SetActive(true);
 					enableIcon.SetActive(false);
-					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.SpNameVriSuf.Trim();
+					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.SpName.Trim();
 					go.GetComponent<Collider>().enabled = true;
 					Prog_UpdateWxPatBtn(go, item);
 				}
-				go.transform.Find("title").GetComponent<UILabel>().text = item.Type_lablenameVriSuf;
+				go.transform.Find("title").GetComponent<UILabel>().text = item.Type_lablename;
 				go.transform.Find("icon").GetComponent<UISprite>().MakePixelPerfect();
 				UIEventListener.Get(go).onPress = null;
 				UIEventListener.Get(go).onPress = Prog_OnSuOpenSDk;
@@ -1259,7 +1259,7 @@ namespace BririBex {
 		/// </summary>
 		public void Prog_UpdateWxPatBtn(GameObject obj, RALREVANItemPayType it) {
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
-			if (it.IdVriSuf == 0) {
+			if (it.Id == 0) {
 				GameObject ableIcon = obj.transform.Find("ableicon").gameObject;
 				GameObject enableIcon = obj.transform.Find("enableicon").gameObject;
 				ableIcon.SetActive(false);
@@ -1267,17 +1267,17 @@ namespace BririBex {
 				if (Main.instance.IsSuportWxPay()) {
 					ableIcon.SetActive(true);
 					enableIcon.SetActive(false);
-					obj.transform.Find("icon").GetComponent<UISprite>().spriteName = it.SpNameVriSuf.Trim();
+					obj.transform.Find("icon").GetComponent<UISprite>().spriteName = it.SpName.Trim();
 					obj.GetComponent<Collider>().enabled = true;
 				} else {
 					ableIcon.SetActive(false);
 					enableIcon.SetActive(true);
-					obj.transform.Find("icon").GetComponent<UISprite>().spriteName = it.DisAblenameVriSuf.Trim();
+					obj.transform.Find("icon").GetComponent<UISprite>().spriteName = it.DisAblename.Trim();
 					obj.GetComponent<Collider>().enabled = false;
 				}
 				ableIcon.SetActive(true);
 				enableIcon.SetActive(false);
-				obj.transform.Find("icon").GetComponent<UISprite>().spriteName = it.SpNameVriSuf.Trim();
+				obj.transform.Find("icon").GetComponent<UISprite>().spriteName = it.SpName.Trim();
 				obj.GetComponent<Collider>().enabled = true;
 			} 
 		}
@@ -1288,7 +1288,7 @@ namespace BririBex {
 		/// </summary>
 		public void Prog_BackFromInputViewByIsFromElteNo() {
 			Prog_flushInputCom();
-			if (isFromDapibaVriSuf) {
+			if (isFromDapiba) {
 				Prog_showcz_cardList();
 			} else {
 				Prog_showCzpanel(3);
@@ -1297,127 +1297,127 @@ namespace BririBex {
 
 		private void Prog_OnBackToCzNet(GameObject go) {
 			if (go != null) {
-				backToCzNetPanelVriSuf (go);
+				backToCzNetPanel (go);
 			}
 		}
 		public void Prog_BackToNetPage() {
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
-			Prog_showCz_netList(poxy.czTypeVriSuf);
+			Prog_showCz_netList(poxy.czType);
 			_view.transform.Find("cznetPanel").gameObject.SetActive(false);
 			Prog_UpdateCzMainTitle();
 		}
 
 		/// <summary>
-		/// The pay-type id is read from the button name, which was set to item.IdVriSuf. The id is
+		/// The pay-type id is read from the button name, which was set to item.Id. The id is
 		/// stored before the closed check, so a closed method still becomes the current selection.
 		/// </summary>
 		private void Prog_OnSuOpenSDk(GameObject go, bool ispress) {
 			int index = int.Parse(go.name);
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
-			poxy.idTypeVriSuf = index;
-			// A method with OpenVriSuf 0 is disabled and never submits, even if its collider is
+			poxy.idType = index;
+			// A method with Open 0 is disabled and never submits, even if its collider is
 			// enabled somewhere else.
-			if (poxy.dItemTypeVriSuf[poxy.idTypeVriSuf].OpenVriSuf == 0) {
+			if (poxy.dItemType[poxy.idType].Open == 0) {
 				return;
 			}
 			// Submission happens only on press-down, and only when the store controller allows a
 			// new form.
 			if (go != null && ispress && RALREVANStorePController.CanSumitForm()) {
-				onsubmitsdkVriSuf(go);
+				onsubmitsdk(go);
 			}
 		}
 
 		/// <summary>
 		/// The card-type list is rebuilt only when the counts differ. The create pass adds to
-		/// litemCzCardTypeVriSuf and does not replace it.
+		/// litemCzCardType and does not replace it.
 		/// </summary>
 		public void Prog_showcz_cardList() {
 			Prog_closeCardInputActive();
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
 
-			if (litemCzCardTypeVriSuf.Count == poxy.dCardtypeVriSuf.Count) {
+			if (litemCzCardType.Count == poxy.dCardtype.Count) {
 				Prog_UpdateCzCardlist(poxy);
 			} else {
 				Prog_CreateCzCardlist(poxy);
 			}
-			cz_netpageVriSuf.gameObject.SetActive(false);
-			cz_diamondspageVriSuf.gameObject.SetActive(false);
-			btn_realcardVriSuf.SetActive(false);
+			cz_netpage.gameObject.SetActive(false);
+			cz_diamondspage.gameObject.SetActive(false);
+			btn_realcard.SetActive(false);
 
-			tableBoxVriSuf.gameObject.SetActive(false);
-			cz_cardVriSuf.gameObject.SetActive(true);
-			_titleVriSuf.gameObject.SetActive(false);
+			tableBox.gameObject.SetActive(false);
+			cz_card.gameObject.SetActive(true);
+			_title.gameObject.SetActive(false);
 		}
 
 		private void Prog_UpdateCzCardlist(RALREVANStorePController poxy) {
 			int i = 0;
-			foreach (RALREVANCzCardType item in poxy.dCardtypeVriSuf.Values) {
-				GameObject go = litemCzCardTypeVriSuf[i];
+			foreach (RALREVANCzCardType item in poxy.dCardtype.Values) {
+				GameObject go = litemCzCardType[i];
 				go.SetActive(true);
-				go.name = item.IdVriSuf.ToString();
-				go.transform.parent = cz_cardVriSuf.transform.Find("panel/gird").transform;
+				go.name = item.Id.ToString();
+				go.transform.parent = cz_card.transform.Find("panel/gird").transform;
 				GameObject ableIcon = go.transform.Find("ableicon").gameObject;
 				GameObject enableIcon = go.transform.Find("enableicon").gameObject;
 				ableIcon.SetActive(false);
 				enableIcon.SetActive(false);
-				// Only IopenVriSuf 1 enables a card type. Any other value shows the disabled icon
+				// Only Iopen 1 enables a card type. Any other value shows the disabled icon
 				// and turns off the collider.
-				if (item.IopenVriSuf == 1) {
+				if (item.Iopen == 1) {
 					ableIcon.SetActive(true);
 					enableIcon.SetActive(false);
-					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.SpNameVriSuf.Trim();
+					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.SpName.Trim();
 					go.GetComponent<Collider>().enabled = true;
 				} else {
 					ableIcon.SetActive(false);
 					enableIcon.SetActive(true);
-					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.DisnameVriSuf.Trim();
+					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.Disname.Trim();
 					go.GetComponent<Collider>().enabled = false;
 				}
-				go.transform.Find("cz_title").GetComponent<UILabel>().text = item.ChanelnameVriSuf.Trim();
+				go.transform.Find("cz_title").GetComponent<UILabel>().text = item.Chanelname.Trim();
 				go.transform.Find("icon").GetComponent<UISprite>().MakePixelPerfect();
 				go.SetActive(true);
-				_titleVriSuf.gameObject.SetActive(true);
+				_title.gameObject.SetActive(true);
 				UIEventListener.Get(go).onPress = null;
 				UIEventListener.Get(go).onPress = Prog_OPenCardPay;
 				i++;
 			}
 		}
 		private void Prog_CreateCzCardlist(RALREVANStorePController poxy) {
-			foreach (RALREVANCzCardType item in poxy.dCardtypeVriSuf.Values) {
-				GameObject go = GameObject.Instantiate(ItemcardVriSuf.gameObject);
+			foreach (RALREVANCzCardType item in poxy.dCardtype.Values) {
+				GameObject go = GameObject.Instantiate(Itemcard.gameObject);
 				go.SetActive(true);
-				go.name = item.IdVriSuf.ToString();
-				go.transform.parent = cz_cardVriSuf.transform.Find("panel/gird").transform;
+				go.name = item.Id.ToString();
+				go.transform.parent = cz_card.transform.Find("panel/gird").transform;
 				go.transform.localPosition = Vector3.zero;
 				go.transform.localScale = Vector3.one;
 				GameObject ableIcon = go.transform.Find("ableicon").gameObject;
 				GameObject enableIcon = go.transform.Find("enableicon").gameObject;
 				ableIcon.SetActive(false);
 				enableIcon.SetActive(false);
-				if (item.IopenVriSuf == 1) {
+				if (item.Iopen == 1) {
 					ableIcon.SetActive(true);
 					enableIcon.SetActive(false);
-					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.SpNameVriSuf.Trim();
+					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.SpName.Trim();
 					go.GetComponent<Collider>().enabled = true;
 				} else {
 					ableIcon.SetActive(false);
 					enableIcon.SetActive(true);
-					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.DisnameVriSuf.Trim();
+					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.Disname.Trim();
 					go.GetComponent<Collider>().enabled = false;
 				}
-				go.transform.Find("cz_title").GetComponent<UILabel>().text = item.ChanelnameVriSuf.Trim();
+				go.transform.Find("cz_title").GetComponent<UILabel>().text = item.Chanelname.Trim();
 				go.transform.Find("icon").GetComponent<UISprite>().MakePixelPerfect();
 				go.SetActive(true);
-				_titleVriSuf.gameObject.SetActive(true);
+				_title.gameObject.SetActive(true);
 				UIEventListener.Get(go).onPress = null;
 				UIEventListener.Get(go).onPress = Prog_OPenCardPay;
-				litemCzCardTypeVriSuf.Add(go);
+				litemCzCardType.Add(go);
 			}
 		}
 
 		public void Prog_OPenCardPay(GameObject go, bool ispress) {
 			if (go != null && ispress) {
-				onClickCzCardBtnVriSuf(go);
+				onClickCzCardBtn(go);
 			}
 		}
 
@@ -1431,14 +1431,14 @@ namespace BririBex {
 			Prog_UpdateCzMainTitle();
 			switch ( type ) {
 				case 0:
-					cz_netpageVriSuf.gameObject.SetActive(false);
-					cz_cardVriSuf.gameObject.SetActive(true);
-					cz_cardVriSuf.gameObject.SetActive(false);
+					cz_netpage.gameObject.SetActive(false);
+					cz_card.gameObject.SetActive(true);
+					cz_card.gameObject.SetActive(false);
 					Prog_showCz_netList(type);
 					break;
 				case 1:
-					cz_netpageVriSuf.gameObject.SetActive(true);
-					cz_cardVriSuf.gameObject.SetActive(false);
+					cz_netpage.gameObject.SetActive(true);
+					cz_card.gameObject.SetActive(false);
 					Prog_showCz_netList(type);
 					break;
 				default:
@@ -1448,12 +1448,12 @@ namespace BririBex {
 
 
 		public void Prog_closeCardInputActive() {
-			cz_card_activeVriSuf.gameObject.SetActive(false);
-			cz_card_activeVriSuf.Find("errorInfo").gameObject.SetActive(false);
+			cz_card_active.gameObject.SetActive(false);
+			cz_card_active.Find("errorInfo").gameObject.SetActive(false);
 		}
 		public void Prog_updateDouInstore(int iDou) {
 			if (_view != null) {
-				BottomVriSuf.Find("info/LableDou").GetComponent<UILabel>().text = iDou.ToString();
+				Bottom.Find("info/LableDou").GetComponent<UILabel>().text = iDou.ToString();
 			}
 
 		}
@@ -1461,15 +1461,15 @@ namespace BririBex {
 			RALREVANPlayerPController porxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
 			// The balance shown follows the current tab: beans for 0 and diamonds for 1.
-			if (poxy.czTypeVriSuf == 0) {
-				Prog_updateDouInstore(porxy.MyInfo.MyBeanVriSuf);
+			if (poxy.czType == 0) {
+				Prog_updateDouInstore(porxy.MyInfo.MyBean);
 			}
-			if (poxy.czTypeVriSuf == 1) {
-				Prog_updateDouInstore(porxy.MyInfo.DiamonVriSuf);
-				BottomVriSuf.Find("info/TitleDou").GetComponent<UISprite>().spriteName = "选项卡-钻石";
-				BottomVriSuf.Find("info/TitleDou").GetComponent<UISprite>().MakePixelPerfect();
+			if (poxy.czType == 1) {
+				Prog_updateDouInstore(porxy.MyInfo.Diamon);
+				Bottom.Find("info/TitleDou").GetComponent<UISprite>().spriteName = "选项卡-钻石";
+				Bottom.Find("info/TitleDou").GetComponent<UISprite>().MakePixelPerfect();
 			}
-			if (vipInfoObjVriSuf.activeSelf)
+			if (vipInfoObj.activeSelf)
 			{
 				Prog_ShowVip();
 			}
@@ -1479,8 +1479,8 @@ namespace BririBex {
 		}
 
 		public void Prog_flushInputCom() {
-			cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().value = string.Empty;
-			cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().value = string.Empty;
+			cz_card_active.Find("Inputnum").GetComponent<UIInput>().value = string.Empty;
+			cz_card_active.Find("Inputpwd").GetComponent<UIInput>().value = string.Empty;
 			Prog_ReSetInput();
 			_view.transform.Find("cz_card_active/errorInfo").gameObject.SetActive(false);
 		}
@@ -1490,13 +1490,13 @@ namespace BririBex {
 		/// placeholder.
 		/// </summary>
 		private void Prog_ReSetInput() {
-			cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().RemoveFocus();
-			cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().RemoveFocus();
-			cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().isSelected = false;
-			cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().isSelected = false;
+			cz_card_active.Find("Inputnum").GetComponent<UIInput>().RemoveFocus();
+			cz_card_active.Find("Inputpwd").GetComponent<UIInput>().RemoveFocus();
+			cz_card_active.Find("Inputpwd").GetComponent<UIInput>().isSelected = false;
+			cz_card_active.Find("Inputnum").GetComponent<UIInput>().isSelected = false;
 			UIInput.selection = null;
-			cz_card_activeVriSuf.Find("Inputnum").GetComponent<UIInput>().UpdateLabel();
-			cz_card_activeVriSuf.Find("Inputpwd").GetComponent<UIInput>().UpdateLabel();
+			cz_card_active.Find("Inputnum").GetComponent<UIInput>().UpdateLabel();
+			cz_card_active.Find("Inputpwd").GetComponent<UIInput>().UpdateLabel();
 		}
 
 		/// <summary>
@@ -1528,50 +1528,50 @@ namespace BririBex {
 				return;
 			}
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
-			_qrCodePayVriSuf.SetActive(true);
-			_wechatPayVriSuf.SetActive(true);
-			_alipayVriSuf.SetActive(false);
-			UILabel title = _qrCodePayVriSuf.transform.Find("title").GetComponent<UILabel>();
+			_qrCodePay.SetActive(true);
+			_wechatPay.SetActive(true);
+			_alipay.SetActive(false);
+			UILabel title = _qrCodePay.transform.Find("title").GetComponent<UILabel>();
 			title.text = RALREVANTextManager.Instance.GetByID("110052");
-			_wechatPayVriSuf.transform.Find("tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110053");
-			_wechatPayVriSuf.transform.Find("operinfo/info1/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110054");
-			_wechatPayVriSuf.transform.Find("operinfo/info2/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110055");
-			_wechatPayVriSuf.transform.Find("operinfo/info3/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110056");
+			_wechatPay.transform.Find("tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110053");
+			_wechatPay.transform.Find("operinfo/info1/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110054");
+			_wechatPay.transform.Find("operinfo/info2/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110055");
+			_wechatPay.transform.Find("operinfo/info3/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110056");
 			int douCount = 0;
 			string strPayInfo = string.Empty;
 			// A month card shows only the price and text 110084. A discount shows the discount
 			// price and title. Otherwise the price is shown with the full amount including the
 			// bonus.
-			if (poxy.czTypeVriSuf == 0) {
-				douCount = poxy.dItemVriSuf[poxy.idsVriSuf].NetCountVriSuf + poxy.dItemVriSuf[poxy.idsVriSuf].NetGiveVriSuf;
+			if (poxy.czType == 0) {
+				douCount = poxy.dItem[poxy.ids].NetCount + poxy.dItem[poxy.ids].NetGive;
 				RALREVANStorePController poxyE = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
-				if (poxyE.isBuyVipMonthCardVriSuf) {
-					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(poxy.dItemVriSuf[poxy.idsVriSuf].NetPriceVriSuf)) + RALREVANTextManager.Instance.GetByID("110084");
-				} else if (poxyE.isRechargeFavourableVriSuf) {
+				if (poxyE.isBuyVipMonthCard) {
+					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(poxy.dItem[poxy.ids].NetPrice)) + RALREVANTextManager.Instance.GetByID("110084");
+				} else if (poxyE.isRechargeFavourable) {
 					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(RechargeItem_Yh.cz_price)) + "  " + RALREVANTextManager.Instance.GetByID("110118", RechargeItem_Yh.cz_title);
 				} else {
-					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(poxy.dItemVriSuf[poxy.idsVriSuf].NetPriceVriSuf)) + "  " + RALREVANTextManager.Instance.GetByID("110067", Prog_TarnsFormNum(douCount));
+					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(poxy.dItem[poxy.ids].NetPrice)) + "  " + RALREVANTextManager.Instance.GetByID("110067", Prog_TarnsFormNum(douCount));
 				}
 			} else {
-				douCount = poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetCountVriSuf + poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetGiveVriSuf;
+				douCount = poxy.diaondmItem[poxy.ids].NetCount + poxy.diaondmItem[poxy.ids].NetGive;
 				RALREVANStorePController poxyE = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
-				if (poxyE.isBuyVipMonthCardVriSuf) {
-					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetPriceVriSuf)) + RALREVANTextManager.Instance.GetByID("110084");
-				} else if (poxyE.isRechargeFavourableVriSuf) {
+				if (poxyE.isBuyVipMonthCard) {
+					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(poxy.diaondmItem[poxy.ids].NetPrice)) + RALREVANTextManager.Instance.GetByID("110084");
+				} else if (poxyE.isRechargeFavourable) {
 					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(RechargeItem_Yh.cz_price)) + "  " + RALREVANTextManager.Instance.GetByID("110118", RechargeItem_Yh.cz_title);
 				} else {
-					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(poxy.diaondmItemVriSuf[poxy.idsVriSuf].NetPriceVriSuf)) + "  " + RALREVANTextManager.Instance.GetByID("110117", Prog_TarnsFormNum(douCount));
+					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(poxy.diaondmItem[poxy.ids].NetPrice)) + "  " + RALREVANTextManager.Instance.GetByID("110117", Prog_TarnsFormNum(douCount));
 				}
 			}
-			_wechatPayVriSuf.transform.Find("payinfo").GetComponent<UILabel>().text = strPayInfo;
-			SSWYUIMask.InstanceVriSuf.Prog_Lock("StoreMediatorqrCodePay", 14);
+			_wechatPay.transform.Find("payinfo").GetComponent<UILabel>().text = strPayInfo;
+			SSWYUIMask.Instance.Prog_Lock("StoreMediatorqrCodePay", 14);
 			// The QR texture is generated from the payment data string every time the panel opens.
 			Texture2D tex2d = Main.instance.Texture2dQrCode(data);
-			UITexture uit = _wechatPayVriSuf.transform.Find("qrcode").GetComponent<UITexture>();
+			UITexture uit = _wechatPay.transform.Find("qrcode").GetComponent<UITexture>();
 			uit.mainTexture = tex2d;
-			RALREVANInputMng.instance.Add(_btnExitQrcodePayVriSuf, function);
-			GameObject btnOK = _wechatPayVriSuf.transform.Find("btnok").gameObject;
-			GameObject btnCont = _wechatPayVriSuf.transform.Find("btncontinue").gameObject;
+			RALREVANInputMng.instance.Add(_btnExitQrcodePay, function);
+			GameObject btnOK = _wechatPay.transform.Find("btnok").gameObject;
+			GameObject btnCont = _wechatPay.transform.Find("btncontinue").gameObject;
 			EffectButtonEvent.Get(btnOK).SetTarget(btnOK, btnOK);
 			EffectButtonEvent.Get(btnOK).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnclikBtnOk));
 			EffectButtonEvent.Get(btnCont).SetTarget(btnCont, btnCont);
@@ -1598,25 +1598,25 @@ namespace BririBex {
 			if (string.IsNullOrEmpty(data)) {
 				return;
 			}
-			_qrCodePayVriSuf.SetActive(true);
-			_wechatPayVriSuf.SetActive(false);
-			_alipayVriSuf.SetActive(true);
-			UILabel title = _qrCodePayVriSuf.transform.Find("title").GetComponent<UILabel>();
+			_qrCodePay.SetActive(true);
+			_wechatPay.SetActive(false);
+			_alipay.SetActive(true);
+			UILabel title = _qrCodePay.transform.Find("title").GetComponent<UILabel>();
 			title.text = RALREVANTextManager.Instance.GetByID("110057");
-			_alipayVriSuf.transform.Find("icon_l/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110058");
-			_alipayVriSuf.transform.Find("operinfo_l/info1/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110061");
-			_alipayVriSuf.transform.Find("operinfo_l/info2/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110062");
-			_alipayVriSuf.transform.Find("operinfo_l/info3/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110063");
-			_alipayVriSuf.transform.Find("icon_r/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110059");
-			_alipayVriSuf.transform.Find("pcpayicon/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110060");
-			SSWYUIMask.InstanceVriSuf.Prog_Lock("StoreMediatorqrCodePay", 14);
+			_alipay.transform.Find("icon_l/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110058");
+			_alipay.transform.Find("operinfo_l/info1/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110061");
+			_alipay.transform.Find("operinfo_l/info2/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110062");
+			_alipay.transform.Find("operinfo_l/info3/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110063");
+			_alipay.transform.Find("icon_r/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110059");
+			_alipay.transform.Find("pcpayicon/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110060");
+			SSWYUIMask.Instance.Prog_Lock("StoreMediatorqrCodePay", 14);
 			Texture2D tex2d = Main.instance.Texture2dQrCode(data);
-			UITexture uit = _alipayVriSuf.transform.Find("qrcode").GetComponent<UITexture>();
+			UITexture uit = _alipay.transform.Find("qrcode").GetComponent<UITexture>();
 			uit.mainTexture = tex2d;
-			GameObject loginAlipay = _alipayVriSuf.transform.Find("loginAlipay").gameObject;
+			GameObject loginAlipay = _alipay.transform.Find("loginAlipay").gameObject;
 			EffectButtonEvent.Get(loginAlipay).SetTarget(loginAlipay);
 			EffectButtonEvent.Get(loginAlipay).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
-			RALREVANInputMng.instance.Add(_btnExitQrcodePayVriSuf, function);
+			RALREVANInputMng.instance.Add(_btnExitQrcodePay, function);
 
 		}
 		#endregion
@@ -1624,10 +1624,10 @@ namespace BririBex {
 		/// 点击二维码UI后退修改各按钮点击状态
 		/// </summary>
 		public void Prog_ExitQrCodeUI() {
-			_qrCodePayVriSuf.SetActive(false);
-			_wechatPayVriSuf.SetActive(false);
-			_alipayVriSuf.SetActive(false);
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("StoreMediatorqrCodePay");
+			_qrCodePay.SetActive(false);
+			_wechatPay.SetActive(false);
+			_alipay.SetActive(false);
+			SSWYUIMask.Instance.Prog_UnLock("StoreMediatorqrCodePay");
 		}
 
 		public override void Prog_Destroy() {
@@ -1638,9 +1638,9 @@ namespace BririBex {
 			// The list is walked from the end, so RemoveAt does not shift entries that are still
 			// to be checked.
 			for ( int i = UIToggle.list.size - 1 ; i >= 0 ; i-- ) {
-				if ( UIToggle.list[i].Equals(tab0ToggleVriSuf) ) {
+				if ( UIToggle.list[i].Equals(tab0Toggle) ) {
 					UIToggle.list.RemoveAt(i);
-				} else if ( UIToggle.list[i].Equals(tab1ToggleVriSuf) ) {
+				} else if ( UIToggle.list[i].Equals(tab1Toggle) ) {
 					UIToggle.list.RemoveAt(i);
 				}
 			}

@@ -148,7 +148,7 @@ namespace BririBex
 
             // The dictionary must hold gameid, filled by InitSvrInfo; an unknown id throws
             // KeyNotFoundException.
-            RALREVANRoomPController.ftablesvrinfoVriSuf.server_id = dictFriendTableInfo[gameid].server_id;
+            RALREVANRoomPController.ftablesvrinfo.server_id = dictFriendTableInfo[gameid].server_id;
             clubTip.SetActive(false);
             if (RALREVANCreateRoomMController.IsAutomatic || RALREVANCreateRoomMController.IsAutomaticModify)
             {
@@ -188,7 +188,7 @@ namespace BririBex
         public void Refresh(string gameid, bool isRefreshCache)
         {
             _gameid = gameid;
-            RALREVANRoomPController.ftablesvrinfoVriSuf.server_id = this.dictFriendTableInfo[gameid].server_id;
+            RALREVANRoomPController.ftablesvrinfo.server_id = this.dictFriendTableInfo[gameid].server_id;
             if (this.IsCanUseCache && isRefreshCache)
             {
                 this.UnToggleSelected();
@@ -204,7 +204,7 @@ namespace BririBex
 
             this.InitSvrInfo();
 
-            RALREVANRoomPController.ftablesvrinfoVriSuf.server_id = this.dictFriendTableInfo[clubRoomSet.gameid].server_id;
+            RALREVANRoomPController.ftablesvrinfo.server_id = this.dictFriendTableInfo[clubRoomSet.gameid].server_id;
             clubTip.SetActive(false);
             // Club modify always uses the automatic pay layout before the saved settings are
             // ticked on top.
@@ -484,7 +484,7 @@ namespace BririBex
 
         public void SetPlayWays()
         {
-            RALREVANRoomPController.ftablesvrinfoVriSuf.costway_select = this.GetSelectPlayWay;
+            RALREVANRoomPController.ftablesvrinfo.costway_select = this.GetSelectPlayWay;
             // Only visible, ticked rows count; if several are ticked the last index wins.
             for (int i = 0; i < turn.childCount; i++)
             {
@@ -494,7 +494,7 @@ namespace BririBex
                     UIToggle mbTb = mbTransform.GetComponent<UIToggle>();
                     if (mbTb.value)
                     {
-                        RALREVANRoomPController.ftablesvrinfoVriSuf.part_select = i;
+                        RALREVANRoomPController.ftablesvrinfo.part_select = i;
                     }
                 }
             }
@@ -507,14 +507,14 @@ namespace BririBex
                     UIToggle roomTb = logonTransform.GetComponent<UIToggle>();
                     if (roomTb.value)
                     {
-                        RALREVANRoomPController.ftablesvrinfoVriSuf.iPlatform = i;
+                        RALREVANRoomPController.ftablesvrinfo.iPlatform = i;
                     }
                 }
 			}
 
             // Both flags are reset before scanning so an unticked restriction is sent as false.
-            RALREVANRoomPController.ftablesvrinfoVriSuf.disable_daoju = false;
-            RALREVANRoomPController.ftablesvrinfoVriSuf.isReqMobile = false;
+            RALREVANRoomPController.ftablesvrinfo.disable_daoju = false;
+            RALREVANRoomPController.ftablesvrinfo.isReqMobile = false;
 
             for (int i = 0; i < limit.childCount; i++)
             {
@@ -529,11 +529,11 @@ namespace BririBex
                         // position.
                         if(id.text == "NoItem")
                         {
-                            RALREVANRoomPController.ftablesvrinfoVriSuf.disable_daoju = true;
+                            RALREVANRoomPController.ftablesvrinfo.disable_daoju = true;
                         }
                         if(id.text == "MobileNum")
                         {
-                            RALREVANRoomPController.ftablesvrinfoVriSuf.isReqMobile = true;
+                            RALREVANRoomPController.ftablesvrinfo.isReqMobile = true;
                         }
                     }
                 }

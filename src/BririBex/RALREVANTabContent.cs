@@ -401,9 +401,9 @@ namespace BririBex
                     }
                 }
             }
-            RALREVANRoomPController.ftablesvrinfoVriSuf.playway_select = playway_select;
+            RALREVANRoomPController.ftablesvrinfo.playway_select = playway_select;
             // The base score is sent as its index within diFenRange, not as the label text.
-            RALREVANRoomPController.ftablesvrinfoVriSuf.di_select = lbDifen != null ? GetIndex(lbDifen.text) : 0;
+            RALREVANRoomPController.ftablesvrinfo.di_select = lbDifen != null ? GetIndex(lbDifen.text) : 0;
         }
 
         /// <summary>

@@ -45,13 +45,13 @@ namespace BririBex
             ViewComponent.loadFinish += Prog_LoadFinish;
             ViewComponent.Prog_Show();
 
-            ViewComponent.closeVriSuf += Prog_Close;
-            ViewComponent.receiveVriSuf += Prog_RecevieEvent;
-            ViewComponent.flickingVriSuf += Prog_JumpToFlicking;
-            ViewComponent.gameVriSuf += Prog_JumpToGame;
-            ViewComponent.mallgoodsVriSuf += Prog_JumpToMall;
-            ViewComponent.stroeVriSuf += Prog_JumpToStore;
-            ViewComponent.sendtoflikingVriSuf += Prog_SendToFlicjing;
+            ViewComponent.close += Prog_Close;
+            ViewComponent.receive += Prog_RecevieEvent;
+            ViewComponent.flicking += Prog_JumpToFlicking;
+            ViewComponent.game += Prog_JumpToGame;
+            ViewComponent.mallgoods += Prog_JumpToMall;
+            ViewComponent.stroe += Prog_JumpToStore;
+            ViewComponent.sendtofliking += Prog_SendToFlicjing;
             base.Prog_Init();
         }
 
@@ -128,7 +128,7 @@ namespace BririBex
                             ViewComponent = null;
                         }
 
-                        SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                        SSWYUIMask.Instance.Prog_UnLock(NAME);
                     }
                     break;
                 case INITUI:
@@ -152,7 +152,7 @@ namespace BririBex
             ViewComponent.Prog_Destroy();
             ViewComponent = null;
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
         }
 
         private void Prog_RecevieEvent(string taskid)
@@ -180,7 +180,7 @@ namespace BririBex
         {
             // The flag is set before DESTROY and the QR code request, so the flicking proxy can
             // tell the scan came from a task.
-            RALREVANTaskPController.isTaskVriSuf = true;
+            RALREVANTaskPController.isTask = true;
             SendNotification(DESTROY);
             RALREVANFlickingPController flickController = GameFacade.Instance.RetrieveProxy("FlickingProxy") as RALREVANFlickingPController;
             flickController.Send_QRCODE(qrcode);

@@ -11,7 +11,7 @@ namespace BririBex
     public class RALREVANTaskPController : Proxy
     {
         public new const string NAME = "TaskProxy";
-        public static bool isTaskVriSuf = false;
+        public static bool isTask = false;
         public RALREVANTaskPController() : base(NAME) { }
 
         //向服务器获取任务列表
@@ -19,8 +19,8 @@ namespace BririBex
         {
             // Each request locks the mask and shows loading under NAME, and its reply callback
             // releases both under the same key, so lock and unlock stay paired.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
 
             List<string> data = new List<string>(1);
             data.Add(GlobalVar.GAME_ID);
@@ -31,22 +31,22 @@ namespace BririBex
         //返回获取任务列表请求   
         public void OnGetTask(char result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
 
             // Only '1' and '0' are handled; any other result code just clears the lock with no UI
             // change.
             if (result == '1')
             {
-                List<TaskItem> itemVriSuf;
-                itemVriSuf = TaskList.GetTaskList(0);
+                List<TaskItem> item;
+                item = TaskList.GetTaskList(0);
 
                 // SHOW goes out before INITUI so the mediator has a view to fill with the list.
                 SendNotification(RALREVANTaskMController.SHOW);
 
                 SendNotification("FriendLobbyMediatorsend pup msg count");
 
-                SendNotification(RALREVANTaskMController.INITUI, itemVriSuf);
+                SendNotification(RALREVANTaskMController.INITUI, item);
             }
             if (result == '0')
             {
@@ -62,8 +62,8 @@ namespace BririBex
         //领取任务请求
         public void Receive(string taskid)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
             List<string> data = new List<string>(1);
             data.Add(taskid);
             SupportConnect.SendToSupportServer(DataCommand.GIVEAWARDFORTASK, data, GetRewards);
@@ -72,8 +72,8 @@ namespace BririBex
         //返回领取任务请求
         public void GetRewards(char result, string msg)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUILoading.Instance.Prog_Hide(NAME);
 
             if (result == '0')
             {
@@ -93,7 +93,7 @@ namespace BririBex
         private void JumpToFlicking(string qrcode)
         {
             SendNotification(RALREVANTaskMController.DESTROY);
-            isTaskVriSuf = true;
+            isTask = true;
             RALREVANFlickingPController flickController = GameFacade.Instance.RetrieveProxy("FlickingProxy") as RALREVANFlickingPController;
             flickController.Send_QRCODE(qrcode);
         }
@@ -104,8 +104,8 @@ namespace BririBex
         /// </summary>
         public void RefreshTask()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
 
             List<string> data = new List<string>(1);
             data.Add(GlobalVar.GAME_ID);

@@ -15,35 +15,35 @@ namespace BririBex
     {
         #region Fields
 
-        private bool _isShowVriSuf;
-        private Transform _panelVriSuf;
+        private bool _isShow;
+        private Transform _panel;
 
         // ui回调
-        public Action closeVriSuf;
+        public Action close;
         public Action<GameObject> close111;
-        public Action<string> flickingVriSuf;
-        public Action<string> receiveVriSuf;
-        public Action<string> sendtoflikingVriSuf;
-        public Action<string> stroeVriSuf;
-        public Action<string, string, string> gameVriSuf;
-        public Action<string> mallgoodsVriSuf;
+        public Action<string> flicking;
+        public Action<string> receive;
+        public Action<string> sendtofliking;
+        public Action<string> stroe;
+        public Action<string, string, string> game;
+        public Action<string> mallgoods;
 
         // UI预知找点引用
-        private Transform UiSliderVriSuf;
-        private Transform ItemPrefabVriSuf;
-        private Transform Nothing_BKVriSuf;
-        private Transform BK3VriSuf;
+        private Transform UiSlider;
+        private Transform ItemPrefab;
+        private Transform Nothing_BK;
+        private Transform BK3;
 
         // 按鈕引用
-        private Transform CloseBtnVriSuf;
+        private Transform CloseBtn;
 
-        private Transform TableVriSuf;
+        private Transform Table;
 
-        private List<GameObject> ItemListVriSuf = new List<GameObject>();
+        private List<GameObject> ItemList = new List<GameObject>();
 
-        private float timerVriSuf = 0f;    //计时器
+        private float timer = 0f;    //计时器
 
-        private Texture2D loadingVriSuf;   //加载图专用
+        private Texture2D loading;   //加载图专用
 
         public event Function function;
 
@@ -58,37 +58,37 @@ namespace BririBex
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            _panelVriSuf = _view.transform;
-            Nothing_BKVriSuf = _panelVriSuf.Find("TaskPanel/Nothing_BK");
-            BK3VriSuf = _panelVriSuf.Find("TaskPanel/Nothing_BK");
-            UiSliderVriSuf = _panelVriSuf.Find("TaskPanel/UiSlider");
-            CloseBtnVriSuf = _panelVriSuf.Find("TaskPanel/CloseBtn");
-            ItemPrefabVriSuf = _panelVriSuf.Find("TaskPanel/0");
+            _panel = _view.transform;
+            Nothing_BK = _panel.Find("TaskPanel/Nothing_BK");
+            BK3 = _panel.Find("TaskPanel/Nothing_BK");
+            UiSlider = _panel.Find("TaskPanel/UiSlider");
+            CloseBtn = _panel.Find("TaskPanel/CloseBtn");
+            ItemPrefab = _panel.Find("TaskPanel/0");
 
             //设置按钮事件
-            EffectButtonEvent.Get(CloseBtnVriSuf.gameObject).SetTarget(CloseBtnVriSuf.gameObject);
-            EffectButtonEvent.Get(CloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Close);
-            EffectButtonEvent.Get(CloseBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(CloseBtn.gameObject).SetTarget(CloseBtn.gameObject);
+            EffectButtonEvent.Get(CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Close);
+            EffectButtonEvent.Get(CloseBtn.gameObject).IsPressTruePlaySound = false;
 
-            TableVriSuf = _panelVriSuf.Find("TaskPanel/Panel/SelectTaskScroll/Table");
-            loadingVriSuf = Resources.Load("load/loading") as Texture2D;
-            RALREVANInputMng.instance.Add(CloseBtnVriSuf.gameObject, Prog_Close);
+            Table = _panel.Find("TaskPanel/Panel/SelectTaskScroll/Table");
+            loading = Resources.Load("load/loading") as Texture2D;
+            RALREVANInputMng.instance.Add(CloseBtn.gameObject, Prog_Close);
 
             // ShowUI may be called before the view exists; the flag it set is applied here once
             // the view is built.
-            if (_isShowVriSuf)
+            if (_isShow)
             {
                 _view.SetActive(true);
             }
 
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("TaskMediator", 20);
+            SSWYUIMask.Instance.Prog_Lock("TaskMediator", 20);
         }
 
         public void ShowUI()
         {
             if (_view == null)
             {
-                _isShowVriSuf = true;
+                _isShow = true;
             }
             else
             {
@@ -107,15 +107,15 @@ namespace BririBex
             // and slider reset.
             if (task_list.Count < 1)
             {
-                Nothing_BKVriSuf.gameObject.SetActive(true);
+                Nothing_BK.gameObject.SetActive(true);
                 return;
             }
-            Nothing_BKVriSuf.gameObject.SetActive(false);
+            Nothing_BK.gameObject.SetActive(false);
             for (int i = 0; i < task_list.Count; i++)
             {
                 //创建item
-                GameObject go = GameObject.Instantiate(ItemPrefabVriSuf.gameObject) as GameObject;
-                go.transform.parent = TableVriSuf;
+                GameObject go = GameObject.Instantiate(ItemPrefab.gameObject) as GameObject;
+                go.transform.parent = Table;
                 go.transform.localPosition = Vector3.zero;
                 go.transform.localScale = Vector3.one;
                 // Single-digit indexes get a leading zero so names sort as 00..09 before 10; the
@@ -129,16 +129,16 @@ namespace BririBex
                     go.name = i.ToString();
                 }
                 //设置item各项属性
-                go.transform.Find("Icon").GetComponent<UITexture>().mainTexture = loadingVriSuf;
+                go.transform.Find("Icon").GetComponent<UITexture>().mainTexture = loading;
                 if (task_list[i].task_type == 0)
                 {
                     // Type 0 icons are keyed by goods id; other types by icon id plus version in
                     // the file name.
-                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(go.transform.Find("Icon").gameObject, RALREVANEntry.getIconPath + "/jpImg/" + task_list[i].goods_id + "/taskicon.png", task_list[i].task_icon_vesion, null, null);
+                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(go.transform.Find("Icon").gameObject, RALREVANEntry.getIconPath + "/jpImg/" + task_list[i].goods_id + "/taskicon.png", task_list[i].task_icon_vesion, null, null);
                 }
                 else
                 {
-                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(go.transform.Find("Icon").gameObject, RALREVANEntry.getIconPath + "/taskImg/" + task_list[i].task_icon_id + "_" + task_list[i].task_icon_vesion + ".png", task_list[i].task_icon_vesion, null, null);
+                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(go.transform.Find("Icon").gameObject, RALREVANEntry.getIconPath + "/taskImg/" + task_list[i].task_icon_id + "_" + task_list[i].task_icon_vesion + ".png", task_list[i].task_icon_vesion, null, null);
                 }
                 // These hidden labels carry the task's ids on the row itself; the click handlers
                 // later read them through go.transform.parent, so the buttons must stay direct
@@ -226,10 +226,10 @@ namespace BririBex
                     go.transform.Find("Overdue").gameObject.SetActive(false);
                 }
                 //添加进Table
-                ItemListVriSuf.Add(go);
+                ItemList.Add(go);
             }
             // NGUI re-lays out the table on its next update, after all rows have been parented.
-            TableVriSuf.GetComponent<UITable>().repositionNow = true;
+            Table.GetComponent<UITable>().repositionNow = true;
             //Prog_SliderSetVal就不需要取消UI update来报无效引用异常了
             Main.instance.StartCoroutine(Prog_SliderSetVal());
         }
@@ -246,7 +246,7 @@ namespace BririBex
                 if (_view != null)
                 {
                     // PRQA S 3270 ++
-                    UiSliderVriSuf.GetComponent<UISlider>().value = 0;
+                    UiSlider.GetComponent<UISlider>().value = 0;
                     // PRQA S 3270 --
                 }
                 break;
@@ -255,11 +255,11 @@ namespace BririBex
 
         private void Prog_DestroyItemList()
         {
-            for (int i = 0; i < ItemListVriSuf.Count; i++)
+            for (int i = 0; i < ItemList.Count; i++)
             {
-                UnityEngine.Object.Destroy(ItemListVriSuf[i]);
+                UnityEngine.Object.Destroy(ItemList[i]);
             }
-            ItemListVriSuf.Clear();
+            ItemList.Clear();
         }
 
         private void Prog_SetProgressBar(UIProgressBar pbar, float molecular, float denominator)
@@ -316,22 +316,22 @@ namespace BririBex
         //计时器
         private void Prog_DataTime()
         {
-            timerVriSuf += UnityEngine.Time.deltaTime;
+            timer += UnityEngine.Time.deltaTime;
             // Fires about once per 60 seconds of accumulated frame time, matching the one-minute
             // step of the countdown below.
-            if (timerVriSuf >= 60)
+            if (timer >= 60)
             {
                 Prog_SendTimerChange();
-                timerVriSuf = 0;
+                timer = 0;
             }
         }
 
         //计时器改变数据
         private void Prog_SendTimerChange()
         {
-            for (int i = 0; i < ItemListVriSuf.Count; i++)
+            for (int i = 0; i < ItemList.Count; i++)
             {
-                GameObject go = ItemListVriSuf[i].gameObject;
+                GameObject go = ItemList[i].gameObject;
                 // Reads the remaining minutes back from the "Submit/timer/timer" label and counts
                 // it down by one per call, so that label must hold a plain integer or int.Parse
                 // throws.
@@ -352,9 +352,9 @@ namespace BririBex
         //关闭按钮事件
         private void Prog_Close(GameObject go)
         {
-            if (closeVriSuf!=null)
+            if (close!=null)
             {
-                closeVriSuf();
+                close();
             }
         }
 
@@ -414,8 +414,8 @@ namespace BririBex
         private void Prog_ReceiveBtnEvent(GameObject go)   //PRQA S 3219
         {
             string num = go.transform.parent.Find("taskid").GetComponent<UILabel>().text;
-            if (receiveVriSuf!= null){
-                receiveVriSuf(num);
+            if (receive!= null){
+                receive(num);
             }
         }
 
@@ -425,9 +425,9 @@ namespace BririBex
             string shopid, goodsid;
             shopid = go.transform.parent.Find("shopid").GetComponent<UILabel>().text;
             goodsid = go.transform.parent.Find("goodsid").GetComponent<UILabel>().text;
-            if (sendtoflikingVriSuf!=null) {
+            if (sendtofliking!=null) {
                 // The shop id and goods id are sent as one string joined by an underscore.
-                sendtoflikingVriSuf(shopid + "_" + goodsid);
+                sendtofliking(shopid + "_" + goodsid);
             }
         }
 
@@ -440,9 +440,9 @@ namespace BririBex
         {
             // Sends the clicked button's own object name, not a goods id read from the row.
             string goods = go.name;
-            if (mallgoodsVriSuf!=null)
+            if (mallgoods!=null)
             {
-                mallgoodsVriSuf(goods);
+                mallgoods(goods);
             }
         }
         //码子商店跳转
@@ -450,9 +450,9 @@ namespace BririBex
         {
             // Always sends an empty string.
             string goods = string.Empty;
-            if (stroeVriSuf!=null)
+            if (stroe!=null)
             {
-                stroeVriSuf(goods);
+                stroe(goods);
             }
         }
         //有料跳转
@@ -460,8 +460,8 @@ namespace BririBex
         {
             string goods = string.Empty;
             goods = go.name;
-            if (flickingVriSuf!=null)
-                flickingVriSuf(goods);
+            if (flicking!=null)
+                flicking(goods);
         }
         //局数跳转
         public void Prog_JumpToGame(GameObject go)      //PRQA S 3219
@@ -470,9 +470,9 @@ namespace BririBex
             gameid = go.transform.parent.Find("gameid").GetComponent<UILabel>().text;
             roomid = go.transform.parent.Find("roomid").GetComponent<UILabel>().text;
             tickets = go.transform.parent.Find("tickets").GetComponent<UILabel>().text;
-            if (gameVriSuf!=null)
+            if (game!=null)
             {
-                gameVriSuf(gameid, roomid, tickets);
+                game(gameid, roomid, tickets);
             }
         }
 

@@ -9,30 +9,30 @@ namespace BririBex
     /// </summary>
     public class RALREVANTextureResManager
     {
-        public Dictionary<string, RALREVANTextureResObject> _textureDicVriSuf;
-        private int _iCurrtindexVriSuf;
-        private int _staticCountVriSuf;
-        private static RALREVANTextureResManager _instanceVriSuf;
+        public Dictionary<string, RALREVANTextureResObject> _textureDic;
+        private int _iCurrtindex;
+        private int _staticCount;
+        private static RALREVANTextureResManager _instance;
         private Action<bool> _finish;
-        public event Action<bool> finishVriSuf
+        public event Action<bool> finish
         {
             add { _finish += value; }
             remove { _finish -= value; }
         }
         public RALREVANTextureResManager()
         {
-            _textureDicVriSuf = new Dictionary<string, RALREVANTextureResObject>();
+            _textureDic = new Dictionary<string, RALREVANTextureResObject>();
         }
 
-        public static RALREVANTextureResManager InstanceVriSuf
+        public static RALREVANTextureResManager Instance
         {
             get
             {
-                if (_instanceVriSuf == null)
+                if (_instance == null)
                 {
-                    _instanceVriSuf = new RALREVANTextureResManager();
+                    _instance = new RALREVANTextureResManager();
                 }
-                return _instanceVriSuf;
+                return _instance;
             }
         }
 
@@ -40,10 +40,10 @@ namespace BririBex
         //更新texture资源
         public void Prog_StartLoading(Action<bool> callBack)
         {
-            // Replaces any handler added through finishVriSuf for this run.
+            // Replaces any handler added through finish for this run.
             _finish = callBack;
-            _iCurrtindexVriSuf = 0;
-            if (_textureDicVriSuf.Count == 0)
+            _iCurrtindex = 0;
+            if (_textureDic.Count == 0)
             {
                 if (_finish != null)
                 {
@@ -54,7 +54,7 @@ namespace BririBex
             // Blocks the download manager while every entry is queued, then releases them
             // together.
             RALREVANDownloadManager.instance.block = true;
-            foreach (RALREVANTextureResObject texture in _textureDicVriSuf.Values)
+            foreach (RALREVANTextureResObject texture in _textureDic.Values)
             {
                 texture.StartDownload(Prog_TextureResLoadFinish);
             }
@@ -63,10 +63,10 @@ namespace BririBex
 
         private void Prog_TextureResLoadFinish(string name)
         {
-            _iCurrtindexVriSuf += 1;
+            _iCurrtindex += 1;
             // The count is compared with the entries from the last Prog_Init. An empty list is
             // reported finished by Prog_StartLoading.
-            if (_iCurrtindexVriSuf == _staticCountVriSuf && _finish != null)
+            if (_iCurrtindex == _staticCount && _finish != null)
             {
                 _finish(true);
             }
@@ -78,8 +78,8 @@ namespace BririBex
         public List<RALREVANUpdateAsset> Prog_Init()
         {
             // Clears the previous entries and count before the list is read again.
-            _textureDicVriSuf.Clear();
-            _staticCountVriSuf = 0;
+            _textureDic.Clear();
+            _staticCount = 0;
 
             List<RALREVANUpdateAsset> updateinfo = new List<RALREVANUpdateAsset>();
             List<string> temp = RALREVANConfigManager.instance.Parse(RALREVANConfigManager.ConfigLib.texturelist);
@@ -90,13 +90,13 @@ namespace BririBex
                 string[] splitstr = item.Split(',');
                 int Id = Convert.ToInt32(splitstr[0]);
                 string name = splitstr[2];
-                _staticCountVriSuf += 1;
+                _staticCount += 1;
                 string path = splitstr[1].Trim();
                 int ver = Convert.ToInt32(splitstr[3]);
                 int prepareUpdate = Convert.ToInt32(splitstr[4]);
                 RALREVANTextureResObject texture = new RALREVANTextureResObject(Id, name, RALREVANEntry.getpath + path, ver);
                 // A repeated name throws an ArgumentException and leaves the table half filled.
-                _textureDicVriSuf.Add(name + "", texture);
+                _textureDic.Add(name + "", texture);
                 if (RALREVANCachingMng.nUpdateVersion(RALREVANEntry.getpath + path, ver))
                 {
                     // At most one stale entry is reported, which only tells the caller an update
@@ -119,9 +119,9 @@ namespace BririBex
         {
             Texture res = null;
             // Null when the name is unknown or the texture is not loaded yet.
-            if (_textureDicVriSuf != null && _textureDicVriSuf.Count > 0 && _textureDicVriSuf.ContainsKey(name))
+            if (_textureDic != null && _textureDic.Count > 0 && _textureDic.ContainsKey(name))
             {
-                res = _textureDicVriSuf[name]._textureVriSuf;
+                res = _textureDic[name]._texture;
             }
             return res;
         }

@@ -7,21 +7,21 @@ namespace BririBex
     /// </summary>
     public class RALREVANTextureResObject : RALREVANAbstractDownloadableResources
     {
-        public Texture _textureVriSuf;
-        private string _urlVriSuf;
-        private int _versionVriSuf;
+        public Texture _texture;
+        private string _url;
+        private int _version;
         public RALREVANTextureResObject(int id, string name, string path, int version) : base(id, name)
         {
             this._id = id;
             this._name = name;
-            _urlVriSuf = path;
-            _versionVriSuf = version;
+            _url = path;
+            _version = version;
         }
 
         protected override void Prog_Init()
         {
             // Queued on pipe P0 at low thread priority, keyed by name, URL and version.
-            _downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, name, _urlVriSuf, _versionVriSuf, ThreadPriority.Low, null);
+            _downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, name, _url, _version, ThreadPriority.Low, null);
         }
 
         protected override void Prog_ReInit()
@@ -39,9 +39,9 @@ namespace BririBex
         private void Prog_LoadTextureRes()
         {
             // Loads from the bundle only once. Later calls keep the cached texture.
-            if (_textureVriSuf == null)
+            if (_texture == null)
             {
-                _textureVriSuf = _downloader.GetAssetBundle().LoadAsset(name) as Texture;
+                _texture = _downloader.GetAssetBundle().LoadAsset(name) as Texture;
             }
             if (_finish != null)
             {

@@ -29,7 +29,7 @@ namespace BririBex
         public const string INITLIST = NAME + "InitList";
         public const string GETTICKETSDATA = NAME + "GetTicketsData";
 
-        private RALREVANTicketsPController ticketproxyVriSuf;
+        private RALREVANTicketsPController ticketproxy;
 
         public RALREVANTicketsMController() : base(NAME)
         {
@@ -49,9 +49,9 @@ namespace BririBex
 
             ViewComponent.Prog_Show();
 
-            ViewComponent.closepageVriSuf += Prog_Exit;
-            ViewComponent.selectsortVriSuf += Prog_SelectTypeSort;
-            ViewComponent.submiteventVriSuf += Prog_SubmitEvent;
+            ViewComponent.closepage += Prog_Exit;
+            ViewComponent.selectsort += Prog_SelectTypeSort;
+            ViewComponent.submitevent += Prog_SubmitEvent;
 
             base.Prog_Init();
         }
@@ -77,9 +77,9 @@ namespace BririBex
 
             base.Prog_LoadFinish();
 
-            ticketproxyVriSuf =
+            ticketproxy =
                 GameFacade.Instance.RetrieveProxy(RALREVANTicketsPController.NAME) as RALREVANTicketsPController;
-            ticketproxyVriSuf.GetMatchTicketList();
+            ticketproxy.GetMatchTicketList();
         }
 
         public override IList<string> ListNotificationInterests()
@@ -134,9 +134,9 @@ namespace BririBex
                     ViewComponent.Prog_InitTicketsList((List<MatchTicket>) notification.Body);
                     break;
                 case GETTICKETSDATA:
-                    ticketproxyVriSuf =
+                    ticketproxy =
                         GameFacade.Instance.RetrieveProxy(RALREVANTicketsPController.NAME) as RALREVANTicketsPController;
-                    ticketproxyVriSuf.GetMatchTicketList();
+                    ticketproxy.GetMatchTicketList();
                     break;
             }
         }
@@ -160,14 +160,14 @@ namespace BririBex
                 ViewComponent = null;
             }
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
         }
 
         void Prog_SelectTypeSort(string type)
         {
-            ticketproxyVriSuf =
+            ticketproxy =
                 GameFacade.Instance.RetrieveProxy(RALREVANTicketsPController.NAME) as RALREVANTicketsPController;
-            ticketproxyVriSuf.SetSortType(type);
+            ticketproxy.SetSortType(type);
         }
 
         /// <summary>

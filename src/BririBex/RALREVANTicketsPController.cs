@@ -17,7 +17,7 @@ namespace BririBex
         /// <summary>
         /// Zero until SetSortType is called; passed on to MatchTicketList on each result.
         /// </summary>
-        public int sort_typeVriSuf;
+        public int sort_type;
 
         public RALREVANTicketsPController() : base(NAME)
         {
@@ -38,7 +38,7 @@ namespace BririBex
             // what it had.
             if (result == '1')
             {
-                List<MatchTicket> list = MatchTicketList.GetMatchTicketList(sort_typeVriSuf);
+                List<MatchTicket> list = MatchTicketList.GetMatchTicketList(sort_type);
 
                 SendNotification(RALREVANTicketsMController.INITLIST, list);
             }
@@ -47,7 +47,7 @@ namespace BririBex
         public void SetSortType(string type)
         {
             // int.Parse throws on non-numeric text, and then the list is not re-fetched.
-            sort_typeVriSuf = int.Parse(type);
+            sort_type = int.Parse(type);
 
             GetMatchTicketList();
         }

@@ -14,31 +14,31 @@ namespace BririBex
     [Hotfix]
     public class RALREVANTicketsVController : RALREVANViewBase
     {
-        private Transform TicketsPanelVriSuf;
-        private Transform CloseBtnVriSuf;
-        private Transform Btn1VriSuf;
-        private Transform Btn2VriSuf;
-        private Transform TopBoderVriSuf;
-        private Transform textVriSuf;
-        private Transform BK2VriSuf;
-        private Transform BK3VriSuf;
-        private Transform UiSliderVriSuf;
-        private GameObject ItemVriSuf;
+        private Transform TicketsPanel;
+        private Transform CloseBtn;
+        private Transform Btn1;
+        private Transform Btn2;
+        private Transform TopBoder;
+        private Transform text;
+        private Transform BK2;
+        private Transform BK3;
+        private Transform UiSlider;
+        private GameObject Item;
         public delegate void ClosePageEvent();
-        public event ClosePageEvent closepageVriSuf;
+        public event ClosePageEvent closepage;
         public delegate void SubmitEvent(string gameid, string roomid, string ticketid);
-        public event SubmitEvent submiteventVriSuf;
+        public event SubmitEvent submitevent;
         public delegate void SelectSortEvent(string type);
-        public event SelectSortEvent selectsortVriSuf;
+        public event SelectSortEvent selectsort;
         /// <summary>
         /// Rows cloned from the template; cleared and destroyed together on each rebuild.
         /// </summary>
-        private List<GameObject> ItemListVriSuf = new List<GameObject>();
+        private List<GameObject> ItemList = new List<GameObject>();
         /// <summary>
         /// Seconds accumulated since the last countdown tick; reset to zero on rebuild so a fresh
         /// list gets a full minute.
         /// </summary>
-        private float timerVriSuf;
+        private float timer;
 
         public RALREVANTicketsVController(SSWYUIAsset asset) : base(asset)
         {
@@ -48,38 +48,38 @@ namespace BririBex
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            TicketsPanelVriSuf = _view.transform;
+            TicketsPanel = _view.transform;
 
-            UiSliderVriSuf = TicketsPanelVriSuf.Find("TicketsPanel/UiSlider");
-            CloseBtnVriSuf = TicketsPanelVriSuf.Find("TicketsPanel/CloseBtn");
+            UiSlider = TicketsPanel.Find("TicketsPanel/UiSlider");
+            CloseBtn = TicketsPanel.Find("TicketsPanel/CloseBtn");
             // The close button's handler runs when its press tween finishes, not on the press
             // itself.
-            EffectButtonEvent.Get(CloseBtnVriSuf.gameObject).SetTarget(CloseBtnVriSuf.gameObject);
-            EffectButtonEvent.Get(CloseBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Close);
-            EffectButtonEvent.Get(CloseBtnVriSuf.gameObject).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(CloseBtn.gameObject).SetTarget(CloseBtn.gameObject);
+            EffectButtonEvent.Get(CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Close);
+            EffectButtonEvent.Get(CloseBtn.gameObject).IsPressTruePlaySound = false;
 
             // The template row stays in the hierarchy; only its clones go into the grid.
-            ItemVriSuf = TicketsPanelVriSuf.Find("TicketsPanel/Item").gameObject;
-            EffectButtonEvent.Get(ItemVriSuf.transform.Find("Submit").gameObject).SetTarget(ItemVriSuf.transform.Find("Submit").gameObject, ItemVriSuf.transform.Find("Submit").gameObject);
-            EffectButtonEvent.Get(ItemVriSuf.transform.Find("Submit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SubmitBtnEvent);
+            Item = TicketsPanel.Find("TicketsPanel/Item").gameObject;
+            EffectButtonEvent.Get(Item.transform.Find("Submit").gameObject).SetTarget(Item.transform.Find("Submit").gameObject, Item.transform.Find("Submit").gameObject);
+            EffectButtonEvent.Get(Item.transform.Find("Submit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SubmitBtnEvent);
 
 
-            TopBoderVriSuf = TicketsPanelVriSuf.Find("TicketsPanel/TopBoder");
-            Btn1VriSuf = TicketsPanelVriSuf.Find("TicketsPanel/TopBoder/Btn1");
-            UIEventListener.Get(Btn1VriSuf.gameObject).onClick += Prog_SelectBtnEvent;
-            Btn2VriSuf = TicketsPanelVriSuf.Find("TicketsPanel/TopBoder/Btn2");
-            UIEventListener.Get(Btn2VriSuf.gameObject).onClick += Prog_SelectBtnEvent;
-            textVriSuf = TicketsPanelVriSuf.Find("TicketsPanel/TopBoder/text");
-            BK2VriSuf = TicketsPanelVriSuf.Find("TicketsPanel/BK1/BK2");
-            BK3VriSuf = TicketsPanelVriSuf.Find("TicketsPanel/BK1/BK3");
+            TopBoder = TicketsPanel.Find("TicketsPanel/TopBoder");
+            Btn1 = TicketsPanel.Find("TicketsPanel/TopBoder/Btn1");
+            UIEventListener.Get(Btn1.gameObject).onClick += Prog_SelectBtnEvent;
+            Btn2 = TicketsPanel.Find("TicketsPanel/TopBoder/Btn2");
+            UIEventListener.Get(Btn2.gameObject).onClick += Prog_SelectBtnEvent;
+            text = TicketsPanel.Find("TicketsPanel/TopBoder/text");
+            BK2 = TicketsPanel.Find("TicketsPanel/BK1/BK2");
+            BK3 = TicketsPanel.Find("TicketsPanel/BK1/BK3");
 
             // Registers the same close handler for the input manager, so closing through it takes
             // the same path as the button.
-            RALREVANInputMng.instance.Add(CloseBtnVriSuf.gameObject, Prog_Close);
+            RALREVANInputMng.instance.Add(CloseBtn.gameObject, Prog_Close);
             // Subscribed here and removed only by Prog_RemoveUpdateEvent; the owner must call that
             // before dropping the view, or the tick keeps firing.
             Main.updateEvent += Prog_DataTime;
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("TicketsMediator", 12);
+            SSWYUIMask.Instance.Prog_Lock("TicketsMediator", 12);
         }
         public void ShowUI()
         {
@@ -101,7 +101,7 @@ namespace BririBex
             }
             for (int i = 0; i < ticketList.Count; i++)
             {
-                GameObject temp = GameObject.Instantiate(ItemVriSuf);
+                GameObject temp = GameObject.Instantiate(Item);
                 // Each clone gets a click listener on top of the tween callback it may already
                 // carry from the template.
                 UIEventListener.Get(temp.transform.Find("Submit").gameObject).onClick += Prog_SubmitBtnEvent;
@@ -116,7 +116,7 @@ namespace BririBex
                 {
                     temp.name = "Item" + i.ToString();
                 }
-                temp.transform.parent = TicketsPanelVriSuf.Find("TicketsPanel/SelectRoomScroll/Grid");
+                temp.transform.parent = TicketsPanel.Find("TicketsPanel/SelectRoomScroll/Grid");
                 temp.transform.localPosition = Vector3.zero;
                 temp.transform.localScale = Vector3.one;
                 temp.transform.Find("Gametimetips/text").GetComponent<UILabel>().text = string.Empty;
@@ -178,12 +178,12 @@ namespace BririBex
                 temp.transform.Find("Submit/timer/timer").GetComponent<UILabel>().text = ticketList[i].ex_time.ToString();
                 temp.transform.Find("Submit/timer/text").GetComponent<UILabel>().text = Prog_ConversionTime(ticketList[i].ex_time);
 
-                ItemListVriSuf.Add(temp);
+                ItemList.Add(temp);
             }
 
             // The grid lays the new rows out on its next update.
-            TicketsPanelVriSuf.Find("TicketsPanel/SelectRoomScroll/Grid").GetComponent<UITable>().repositionNow = true;
-            if (UiSliderVriSuf == null) return;
+            TicketsPanel.Find("TicketsPanel/SelectRoomScroll/Grid").GetComponent<UITable>().repositionNow = true;
+            if (UiSlider == null) return;
             Main.instance.StartCoroutine(Prog_ItemProgressBar_ProgressBarSetVal());
         }
         /// <summary>
@@ -194,13 +194,13 @@ namespace BririBex
         {
             yield return new WaitForSeconds(0.03f);
             if (_view != null)
-                UiSliderVriSuf.GetComponent<UISlider>().value = 0;
+                UiSlider.GetComponent<UISlider>().value = 0;
         }
         void Prog_Close(GameObject go)
         {
-            if (closepageVriSuf != null)
+            if (closepage != null)
             {
-                closepageVriSuf();
+                closepage();
             }
         }
         /// <summary>
@@ -209,31 +209,31 @@ namespace BririBex
         /// </summary>
         void Prog_SubmitBtnEvent(GameObject go)
         {
-            if (submiteventVriSuf != null)
+            if (submitevent != null)
             {
                 string gameid = go.transform.parent.Find("gameid").GetComponent<UILabel>().text;
                 string roomid = go.transform.parent.Find("roomid").GetComponent<UILabel>().text;
                 string ticketid= go.transform.parent.Find("tickerid").GetComponent<UILabel>().text;
-                submiteventVriSuf(gameid, roomid, ticketid);
+                submitevent(gameid, roomid, ticketid);
             }
         }
         void Prog_SelectBtnEvent(GameObject go)
         {
-            if (selectsortVriSuf != null)
+            if (selectsort != null)
             {
                 // The sort type comes from a hidden "type" label under each sort button.
                 string type = go.transform.Find("type").GetComponent<UILabel>().text;
-                selectsortVriSuf(type);
+                selectsort(type);
             }
         }
         void Prog_DestroyItem()
         {
-            timerVriSuf = 0;
-            for (int i = 0; i < ItemListVriSuf.Count; i++)
+            timer = 0;
+            for (int i = 0; i < ItemList.Count; i++)
             {
-                GameObject.DestroyObject(ItemListVriSuf[i]);
+                GameObject.DestroyObject(ItemList[i]);
             }
-            ItemListVriSuf.Clear();
+            ItemList.Clear();
         }
         /// <summary>
         /// true shows the sort buttons and text and hides the empty-state backgrounds; false does
@@ -241,11 +241,11 @@ namespace BririBex
         /// </summary>
         void Prog_SetNoTickets(bool bshow)
         {
-            BK2VriSuf.gameObject.SetActive(!bshow);
-            BK3VriSuf.gameObject.SetActive(!bshow);
-            Btn1VriSuf.gameObject.SetActive(bshow);
-            Btn2VriSuf.gameObject.SetActive(bshow);
-            textVriSuf.gameObject.SetActive(bshow);
+            BK2.gameObject.SetActive(!bshow);
+            BK3.gameObject.SetActive(!bshow);
+            Btn1.gameObject.SetActive(bshow);
+            Btn2.gameObject.SetActive(bshow);
+            text.gameObject.SetActive(bshow);
         }
         /// <summary>
         /// Takes minutes. 1500 gives 1天1小时; 150 gives 2小时30分; under 60 gives an empty string, and
@@ -272,12 +272,12 @@ namespace BririBex
         }
         void Prog_DataTime()
         {
-            timerVriSuf += Time.deltaTime;
+            timer += Time.deltaTime;
             // Ticks once per 60 seconds, in step with the minutes the labels count.
-            if (timerVriSuf >= 60)
+            if (timer >= 60)
             {
                 Prog_SendTimerChange();
-                timerVriSuf = 0f;
+                timer = 0f;
             }
         }
         public void Prog_RemoveUpdateEvent()
@@ -286,9 +286,9 @@ namespace BririBex
         }
         void Prog_SendTimerChange()
         {
-            for (int i = 0; i < ItemListVriSuf.Count; i++)
+            for (int i = 0; i < ItemList.Count; i++)
             {
-                GameObject temp = ItemListVriSuf[i];
+                GameObject temp = ItemList[i];
                 int timer = int.Parse(temp.transform.Find("Submit/timer/timer").GetComponent<UILabel>().text);
                 // No floor here; the count goes below zero, and Prog_ConversionTime then shows
                 // nothing.

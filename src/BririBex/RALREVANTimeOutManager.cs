@@ -10,16 +10,16 @@ namespace BririBex
     {
         public delegate void TimeOutDelegate();
         //单例
-        private static RALREVANTimeOutManager _instanceVriSuf;
+        private static RALREVANTimeOutManager _instance;
         public static RALREVANTimeOutManager Instance
         {
             get
             {
-                if (_instanceVriSuf == null)
+                if (_instance == null)
                 {
-                    _instanceVriSuf = new RALREVANTimeOutManager();
+                    _instance = new RALREVANTimeOutManager();
                 }
-                return _instanceVriSuf;
+                return _instance;
             }
         }
 

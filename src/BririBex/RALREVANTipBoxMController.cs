@@ -85,7 +85,7 @@ namespace BririBex
                     {
                         // Releases the UI mask lock taken under this mediator's name before the
                         // view goes away.
-                        SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+                        SSWYUIMask.Instance.Prog_UnLock(NAME);
                         ViewComponent.Prog_Destroy();
                         ViewComponent = null;
                     }

@@ -11,13 +11,13 @@ namespace BririBex
 		public override void Execute(INotification notification)
 		{
 			RALREVANRoomPController roomProxy = Facade.RetrieveProxy ("RoomProxy") as RALREVANRoomPController;
-			// roomidVriSuf must hold an integer value, or Convert.ToInt32 throws.
-			int roomid = Convert.ToInt32 (roomProxy.roomidVriSuf);
-			XDataMessage.m_GameClient.startLoginGameRoom (roomProxy.gameidVriSuf, roomid);
+			// roomid must hold an integer value, or Convert.ToInt32 throws.
+			int roomid = Convert.ToInt32 (roomProxy.roomid);
+			XDataMessage.m_GameClient.startLoginGameRoom (roomProxy.gameid, roomid);
 
 			// The "toppricematch" lock is taken here, but nothing in this class releases it.
-			SSWYUILoading.InstanceVriSuf.Prog_Show("toppricematch");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("toppricematch",99);
+			SSWYUILoading.Instance.Prog_Show("toppricematch");
+            SSWYUIMask.Instance.Prog_Lock("toppricematch",99);
 		}
 	}
 
@@ -31,11 +31,11 @@ namespace BririBex
 			// under the same key.
 			bool isShow=Convert.ToBoolean(notification.Body);
 			if (isShow) {
-				SSWYUILoading.InstanceVriSuf.Prog_Show ("top price match giveup mask");
-				SSWYUIMask.InstanceVriSuf.Prog_Lock ("top price match giveup mask",99);
+				SSWYUILoading.Instance.Prog_Show ("top price match giveup mask");
+				SSWYUIMask.Instance.Prog_Lock ("top price match giveup mask",99);
 			} else {
-                SSWYUILoading.InstanceVriSuf.Prog_Hide ("top price match giveup mask");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock ("top price match giveup mask");
+                SSWYUILoading.Instance.Prog_Hide ("top price match giveup mask");
+                SSWYUIMask.Instance.Prog_UnLock ("top price match giveup mask");
 			}
 		}
 	}

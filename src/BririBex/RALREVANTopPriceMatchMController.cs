@@ -32,61 +32,61 @@ namespace BririBex
         public const string REFRESHGOLD = NAME + "refresh gold";
         public RALREVANTopPriceMatchMController() : base(NAME)
         {
-            _curRetireMatchIdVriSuf = -1;
-            _retrieMatchCallBackIdVriSuf = -1;
-            _retrieErrorCodeVriSuf = -1;
+            _curRetireMatchId = -1;
+            _retrieMatchCallBackId = -1;
+            _retrieErrorCode = -1;
         }
-        private int _curRetireMatchIdVriSuf;
+        private int _curRetireMatchId;
 
-        public int curRetireMatchIdVriSuf
+        public int curRetireMatchId
         {
             get
             {
-                return _curRetireMatchIdVriSuf;
+                return _curRetireMatchId;
             }
 
             set
             {
-                _curRetireMatchIdVriSuf = value;
+                _curRetireMatchId = value;
             }
         }
 
 
-        private bool _isWaitingStartVriSuf;
+        private bool _isWaitingStart;
 
-        public bool isWaitingStartVriSuf
+        public bool isWaitingStart
         {
             get
             {
-                return _isWaitingStartVriSuf;
+                return _isWaitingStart;
             }
 
             set
             {
-                _isWaitingStartVriSuf = value;
+                _isWaitingStart = value;
             }
         }
 
 
-        private bool isJoinMatchVriSuf;
+        private bool isJoinMatch;
 
-        public bool IsJoinMatchVriSuf
+        public bool IsJoinMatch
         {
             get
             {
-                return isJoinMatchVriSuf;
+                return isJoinMatch;
             }
 
             set
             {
-                isJoinMatchVriSuf = value;
+                isJoinMatch = value;
             }
         }
-        private int _retrieMatchCallBackIdVriSuf;
-        private int _retrieErrorCodeVriSuf;
-        private float _timeVriSuf;
-        private float countdownVriSuf;
-        private int startMatchIdVriSuf;
+        private int _retrieMatchCallBackId;
+        private int _retrieErrorCode;
+        private float _time;
+        private float countdown;
+        private int startMatchId;
 
         /// <summary>
         /// Builds the view and binds its load, exit and withdraw events before showing it; OnRemove
@@ -146,7 +146,7 @@ namespace BririBex
         public void ClearJoinMatchState()
         {
             //<<< 开始 
-            isJoinMatchVriSuf = false;
+            isJoinMatch = false;
             //-->> 结束 
         }
 
@@ -162,7 +162,7 @@ namespace BririBex
             //<<< 开始 
             if (notification.Name == CANCLECOUNTDOWN)
             {
-                countdownVriSuf = 0f;
+                countdown = 0f;
                 Main.updateEvent -= Prog_UpdateTime;
                 return;
             }
@@ -178,7 +178,7 @@ namespace BririBex
                 // with no countdown alert.
                 if (ViewComponent != null && ViewComponent.Prog_IsCurrentMatch(matchid))
                 {
-                    startMatchIdVriSuf = matchid;
+                    startMatchId = matchid;
                     Prog_StartMatchCallBack();
                 }
                 else
@@ -186,10 +186,10 @@ namespace BririBex
                     // A start notice for a match that is not the one on screen opens the
                     // ten-second join-or-give-up alert; at zero Prog_UpdateTime joins
                     // automatically.
-                    countdownVriSuf = 10f;
+                    countdown = 10f;
                     // The countdown is measured against real time, so it keeps its length when
                     // Time.timeScale changes or a frame stalls.
-                    _timeVriSuf = Time.realtimeSinceStartup;
+                    _time = Time.realtimeSinceStartup;
                     // Removing before adding keeps exactly one Prog_UpdateTime subscription, so a
                     // second start notice restarts the countdown instead of ticking it twice as
                     // fast.
@@ -294,7 +294,7 @@ namespace BririBex
                 ViewComponent = null;
             }
 
-            isWaitingStartVriSuf = false;
+            isWaitingStart = false;
             Prog_CancleRetrie();
             //-->> 结束                     
         }
@@ -318,16 +318,16 @@ namespace BririBex
         {
             //<<< 开始
             //加载界面提示，最长20秒
-            SSWYUILoading.InstanceVriSuf.Prog_Show(RECEIVESIGNMESSAGE, 21);
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(RECEIVESIGNMESSAGE, 20);
+            SSWYUILoading.Instance.Prog_Show(RECEIVESIGNMESSAGE, 21);
+            SSWYUIMask.Instance.Prog_Lock(RECEIVESIGNMESSAGE, 20);
             //-->> 结束                     
         }
 
         public void Prog_ShowSignUpCallBack(int matchid, int msgType)
         {
             //<<< 开始
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(RECEIVESIGNMESSAGE);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(RECEIVESIGNMESSAGE);
+            SSWYUILoading.Instance.Prog_Hide(RECEIVESIGNMESSAGE);
+            SSWYUIMask.Instance.Prog_UnLock(RECEIVESIGNMESSAGE);
 
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             ChampMatchObj matchObj = room.GetMatchObj(matchid);
@@ -452,7 +452,7 @@ namespace BririBex
         private void Prog_Retrie(int matchid)
         {
             //<<< 开始
-            _curRetireMatchIdVriSuf = matchid;
+            _curRetireMatchId = matchid;
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             room.ClickMatchQuit(matchid);
             Prog_SignUpLock();
@@ -462,11 +462,11 @@ namespace BririBex
         public void Prog_RetireCallBack(int matchid, int err_code)
         {
             //<<< 开始
-            _retrieMatchCallBackIdVriSuf = matchid;
-            _retrieErrorCodeVriSuf = err_code;
+            _retrieMatchCallBackId = matchid;
+            _retrieErrorCode = err_code;
 
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(RECEIVESIGNMESSAGE);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(RECEIVESIGNMESSAGE);
+            SSWYUILoading.Instance.Prog_Hide(RECEIVESIGNMESSAGE);
+            SSWYUIMask.Instance.Prog_UnLock(RECEIVESIGNMESSAGE);
             switch (err_code)
             {
                 // Code 0 is a successful withdrawal; the tip text depends on the match's bm_type.
@@ -523,8 +523,8 @@ namespace BririBex
         private void Prog_AlertConfirm_RetireClearCallBack()
         {
             //<<< 开始
-            isWaitingStartVriSuf = false;
-            _curRetireMatchIdVriSuf = -1;
+            isWaitingStart = false;
+            _curRetireMatchId = -1;
             Prog_CancleRetrie();
             //-->> 结束                     
         }
@@ -536,11 +536,11 @@ namespace BririBex
         private void Prog_AlertConfirm_RetireCallBack()
         {
             //<<< 开始
-            if (isWaitingStartVriSuf)
+            if (isWaitingStart)
             {
-                isWaitingStartVriSuf = false;
-                _curRetireMatchIdVriSuf = -1;
-                XDataMessage.clientMsgEvent.On_ChampMatchStart(_retrieMatchCallBackIdVriSuf, 1);
+                isWaitingStart = false;
+                _curRetireMatchId = -1;
+                XDataMessage.clientMsgEvent.On_ChampMatchStart(_retrieMatchCallBackId, 1);
             }
             Prog_CancleRetrie();
             //-->> 结束                     
@@ -553,9 +553,9 @@ namespace BririBex
         public void Prog_CancleRetrie()
         {
             //<<< 开始
-            _retrieMatchCallBackIdVriSuf = -1;
-            _retrieErrorCodeVriSuf = -1;
-            _curRetireMatchIdVriSuf = -1;
+            _retrieMatchCallBackId = -1;
+            _retrieErrorCode = -1;
+            _curRetireMatchId = -1;
             //-->> 结束                     
         }
 
@@ -567,7 +567,7 @@ namespace BririBex
         {
             //<<< 开始
             RALREVANInputMng.instance.Start();
-            countdownVriSuf = 0f;
+            countdown = 0f;
             Main.updateEvent -= Prog_UpdateTime;
 
             GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(
@@ -609,7 +609,7 @@ namespace BririBex
         public void Prog_MatchStartAlert(int matchid)
         {
             //<<< 开始
-            startMatchIdVriSuf = matchid;
+            startMatchId = matchid;
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             ChampMatchObj matchObj = room.GetMatchObj(matchid);
             
@@ -618,7 +618,7 @@ namespace BririBex
             // running countdown is stopped.
             if (matchObj.GetGamePartStartTime() < 10)
             {
-                countdownVriSuf = 0f;
+                countdown = 0f;
                 Main.updateEvent -= Prog_UpdateTime;
                 return;
             }
@@ -669,7 +669,7 @@ namespace BririBex
                 RALREVANTextManager.Instance.GetByID("260008"),
                 RALREVANTextManager.Instance.GetByID("250040", gameName, matchName),
                 RALREVANTextManager.Instance.GetByID("250042"),
-                RALREVANTextManager.Instance.GetByID("250041") + " (" + countdownVriSuf + ")",
+                RALREVANTextManager.Instance.GetByID("250041") + " (" + countdown + ")",
                 Prog_GiveupMatchCallBack,
                 Prog_StartMatchCallBack,
                 BtnColor.red,
@@ -682,13 +682,13 @@ namespace BririBex
         private void Prog_UpdateTime()
         {
             //<<< 开始
-            countdownVriSuf = 10f - (Time.realtimeSinceStartup - _timeVriSuf);
+            countdown = 10f - (Time.realtimeSinceStartup - _time);
 
             // The first frame past zero clamps the value, joins the match and unsubscribes, so the
             // automatic join fires only once.
-            if (countdownVriSuf < 0f)
+            if (countdown < 0f)
             {
-                countdownVriSuf = 0f;
+                countdown = 0f;
                 Prog_StartMatchCallBack();
                 Main.updateEvent -= Prog_UpdateTime;
             }
@@ -698,41 +698,41 @@ namespace BririBex
         private string Prog_GetRefreshText()
         {
             //<<< 开始
-            if (countdownVriSuf == 0f)
+            if (countdown == 0f)
             {
                 return string.Empty;
             }
-            return RALREVANTextManager.Instance.GetByID("250041") + " (" + Mathf.RoundToInt(countdownVriSuf) + ")";
+            return RALREVANTextManager.Instance.GetByID("250041") + " (" + Mathf.RoundToInt(countdown) + ")";
             //-->> 结束                     
         }
 
         private void Prog_StartMatchCallBack()
         {
             //<<< 开始
-            isJoinMatchVriSuf = true;
+            isJoinMatch = true;
             //UI加载界面强制关闭
-            SSWYUILoading.InstanceVriSuf.Prog_ForceHide();
+            SSWYUILoading.Instance.Prog_ForceHide();
             //UI遮罩强制关闭
-            SSWYUIMask.InstanceVriSuf.Prog_ForceUnLock();
+            SSWYUIMask.Instance.Prog_ForceUnLock();
             // The loading screen is forced down and the mask fully opaque first, so earlier named
             // locks cannot hide or outlast the "login match" lock.
-            SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(255);
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
-            SSWYUILoading.InstanceVriSuf.Prog_Show("login match");
+            SSWYUIMask.Instance.Prog_SetMaskAlpha(255);
+            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
+            SSWYUILoading.Instance.Prog_Show("login match");
             // The "login match" lock is released in this class only when preparing the join
             // fails; Prog_LoginMatch only unlocks the download and sign-up locks.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("login match", 99);
+            SSWYUIMask.Instance.Prog_Lock("login match", 99);
 
             RALREVANInputMng.instance.Start();
             // Joining also stops the countdown, whether it came from the button, Prog_UpdateTime
             // or Prog_StartMatch.
-            countdownVriSuf = 0f;
+            countdown = 0f;
             Main.updateEvent -= Prog_UpdateTime;
 
             try
             {
                 MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
-                ChampMatchObj matchObj = room.GetMatchObj(startMatchIdVriSuf);
+                ChampMatchObj matchObj = room.GetMatchObj(startMatchId);
 
                 //清理前一个游戏的不必要资源
                 if (Main.instance.scene != null)
@@ -765,9 +765,9 @@ namespace BririBex
             catch (Exception e)
             {
                 Debug.LogError(e);
-                isJoinMatchVriSuf = false;
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("login match");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("login match");
+                isJoinMatch = false;
+                SSWYUILoading.Instance.Prog_Hide("login match");
+                SSWYUIMask.Instance.Prog_UnLock("login match");
             }
             //-->> 结束                     
         }
@@ -776,7 +776,7 @@ namespace BririBex
         {
             //<<< 开始
             var room = XDataMessage.m_GameClient.curMatchRoom;
-            var matchObj = room.GetMatchObj(startMatchIdVriSuf);
+            var matchObj = room.GetMatchObj(startMatchId);
 
             // A negative game-part start time means the match has already begun, so giving up is
             // replaced by a notice that refreshes the sign-up list.
@@ -794,9 +794,9 @@ namespace BririBex
             // confirmation first, and cancelling reopens the start alert.
             if (matchObj.bm_type == 0)
             {
-                countdownVriSuf = 0f;
+                countdown = 0f;
                 Main.updateEvent -= Prog_UpdateTime;
-                room.ClickMatchGiveUp(startMatchIdVriSuf);
+                room.ClickMatchGiveUp(startMatchId);
 
                 // This mask is raised only after the give-up request is sent; the server reply
                 // arrives as GIVEUPMATCHMESSAGE.
@@ -822,15 +822,15 @@ namespace BririBex
         {
             //<<< 开始
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
-            room.LoginMatch(startMatchIdVriSuf);
+            room.LoginMatch(startMatchId);
 
             //关闭资源下载遮罩
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("DownDescriptionPic");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("DownDescriptionPic");
+            SSWYUILoading.Instance.Prog_Hide("DownDescriptionPic");
+            SSWYUIMask.Instance.Prog_UnLock("DownDescriptionPic");
 
             //关闭比赛介绍
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(SHOWSIGNUP);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(SHOWSIGNUP);
+            SSWYUILoading.Instance.Prog_Hide(SHOWSIGNUP);
+            SSWYUIMask.Instance.Prog_UnLock(SHOWSIGNUP);
             //-->> 结束                     
         }
 
@@ -845,7 +845,7 @@ namespace BririBex
         {
             //<<< 开始
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
-            room.ClickMatchGiveUp(startMatchIdVriSuf);
+            room.ClickMatchGiveUp(startMatchId);
 
             SendNotification("top price match giveup mask", true);
             //-->> 结束                     
@@ -854,7 +854,7 @@ namespace BririBex
         private void Prog_GiveupCancle()
         {
             //<<< 开始
-            Prog_MatchStartAlert(startMatchIdVriSuf);
+            Prog_MatchStartAlert(startMatchId);
             //-->> 结束                     
         }
 
@@ -864,7 +864,7 @@ namespace BririBex
         public void Prog_StartMatch(int matchid)
         {
             //<<< 开始
-            startMatchIdVriSuf = matchid;
+            startMatchId = matchid;
             Prog_StartMatchCallBack();
             //-->> 结束                     
         }

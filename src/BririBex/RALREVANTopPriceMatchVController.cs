@@ -17,32 +17,32 @@ namespace BririBex
     [Hotfix]
     public class RALREVANTopPriceMatchVController : RALREVANViewBase
     {
-        private RALREVANTopPriceMatchMController topPriceMatchMediatorVriSuf;
+        private RALREVANTopPriceMatchMController topPriceMatchMediator;
         public Action Exit;
         public Action<int> RetrieCallBack;
-        private GameObject signUpListVriSuf;
-        private GameObject signUpVriSuf;
-        private GameObject advertisementVriSuf;
-        private GameObject detailsVriSuf;
-        private GameObject inputMatchTicketsVriSuf;
-        private GameObject backgroundVriSuf;
-        private UIGrid signUpListTableVriSuf;
-        private UIGrid signUpRankingListTableVriSuf;
-        private GameObject elementSignUpListVriSuf;
-        private GameObject elementSignUpRankingListVriSuf;
-        private UITableData signUpListTableDataVriSuf;
-        private UITableData signUpRankingTableDataVriSuf;
-        private UIInput uiInputTicketsVriSuf;
-        private GameObject startTimeNodeVriSuf;
-        private UILabel startTimeVriSuf;
-        private UILabel signUpCountVriSuf;
-        private ChampMatchObj currentMatchVriSuf;
-        private int currentMatchIdVriSuf;
-        private string[] btnSignUpSpriteNamesVriSuf = new string[] { "公用-主要操作按钮-绿色-正常", "退-赛" };
-        private string[] btnDetailSpriteNamesVriSuf = new string[] { "详-情", "已报名" };
-        private int adTimeVriSuf;
-        private string adPicTypeVriSuf = string.Empty;
-        private string adPicVersionVriSuf = string.Empty;
+        private GameObject signUpList;
+        private GameObject signUp;
+        private GameObject advertisement;
+        private GameObject details;
+        private GameObject inputMatchTickets;
+        private GameObject background;
+        private UIGrid signUpListTable;
+        private UIGrid signUpRankingListTable;
+        private GameObject elementSignUpList;
+        private GameObject elementSignUpRankingList;
+        private UITableData signUpListTableData;
+        private UITableData signUpRankingTableData;
+        private UIInput uiInputTickets;
+        private GameObject startTimeNode;
+        private UILabel startTime;
+        private UILabel signUpCount;
+        private ChampMatchObj currentMatch;
+        private int currentMatchId;
+        private string[] btnSignUpSpriteNames = new string[] { "公用-主要操作按钮-绿色-正常", "退-赛" };
+        private string[] btnDetailSpriteNames = new string[] { "详-情", "已报名" };
+        private int adTime;
+        private string adPicType = string.Empty;
+        private string adPicVersion = string.Empty;
 
         public RALREVANTopPriceMatchVController(SSWYUIAsset asset) : base(asset)
         {
@@ -55,21 +55,21 @@ namespace BririBex
             // The child paths below must match the prefab hierarchy exactly. Transform.Find
             // returns null for a wrong path, and the following .gameObject or GetComponent call
             // then throws.
-            this.signUpListVriSuf = this._view.transform.Find("signUpList").gameObject;
-            this.signUpListTableVriSuf = this.signUpListVriSuf.transform.Find("list/panel/table").GetComponent<UIGrid>();
-            this.elementSignUpListVriSuf = this.signUpListVriSuf.transform.Find("list/element").gameObject;
+            this.signUpList = this._view.transform.Find("signUpList").gameObject;
+            this.signUpListTable = this.signUpList.transform.Find("list/panel/table").GetComponent<UIGrid>();
+            this.elementSignUpList = this.signUpList.transform.Find("list/element").gameObject;
             // Each UITableData pairs a grid with a template element and parents the cloned rows
             // under the grid's own transform. BindData later fills one clone per resource row.
-            this.signUpListTableDataVriSuf = new UITableData(this.signUpListTableVriSuf, this.elementSignUpListVriSuf, this.signUpListTableVriSuf.transform);
-            this.signUpVriSuf = this._view.transform.Find("signUp").gameObject;
-            this.signUpRankingListTableVriSuf = this.signUpVriSuf.transform.Find("list/panel/table").GetComponent<UIGrid>();
-            this.elementSignUpRankingListVriSuf = this.signUpVriSuf.transform.Find("list/element").gameObject;
-            this.signUpRankingTableDataVriSuf = new UITableData(this.signUpRankingListTableVriSuf, this.elementSignUpRankingListVriSuf, this.signUpRankingListTableVriSuf.transform);
-            this.advertisementVriSuf = this._view.transform.Find("Advertisement").gameObject;
-            this.detailsVriSuf = this._view.transform.Find("Details").gameObject;
-            this.inputMatchTicketsVriSuf = this._view.transform.Find("InputMatchTickets").gameObject;
-            this.uiInputTicketsVriSuf = this.inputMatchTicketsVriSuf.transform.Find("Input").GetComponent<UIInput>();
-            this.backgroundVriSuf = this._view.transform.Find("background").gameObject;
+            this.signUpListTableData = new UITableData(this.signUpListTable, this.elementSignUpList, this.signUpListTable.transform);
+            this.signUp = this._view.transform.Find("signUp").gameObject;
+            this.signUpRankingListTable = this.signUp.transform.Find("list/panel/table").GetComponent<UIGrid>();
+            this.elementSignUpRankingList = this.signUp.transform.Find("list/element").gameObject;
+            this.signUpRankingTableData = new UITableData(this.signUpRankingListTable, this.elementSignUpRankingList, this.signUpRankingListTable.transform);
+            this.advertisement = this._view.transform.Find("Advertisement").gameObject;
+            this.details = this._view.transform.Find("Details").gameObject;
+            this.inputMatchTickets = this._view.transform.Find("InputMatchTickets").gameObject;
+            this.uiInputTickets = this.inputMatchTickets.transform.Find("Input").GetComponent<UIInput>();
+            this.background = this._view.transform.Find("background").gameObject;
             // Removing Prog_RefreshTime first keeps the start countdown off until a match is
             // opened in Prog_ShowSignUp. The clock label handler is attached for the life of the
             // view and detached only by Prog_DectroyUpdateEvent.
@@ -80,7 +80,7 @@ namespace BririBex
         [Hotfix]
         public void Prog_SetMediator(RALREVANTopPriceMatchMController mediator)
         {
-            this.topPriceMatchMediatorVriSuf = mediator;
+            this.topPriceMatchMediator = mediator;
         }
 
         [Hotfix]
@@ -95,8 +95,8 @@ namespace BririBex
         [Hotfix]
         public void Prog_DownDescriptionPic(string type, string iconid, string version)
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Show("DownDescriptionPic");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("DownDescriptionPic", 99);
+            SSWYUILoading.Instance.Prog_Show("DownDescriptionPic");
+            SSWYUIMask.Instance.Prog_Lock("DownDescriptionPic", 99);
             string str = string.Empty;
             // A type of "0" gives a .jpg file and "1" gives a .png file. Any other value leaves
             // the extension empty, so the path ends at the icon id.
@@ -112,7 +112,7 @@ namespace BririBex
             }
             // int.Parse throws on a version that is not a plain integer, for example "v2". In that
             // case the spinner and lock shown above are never released.
-            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(this.advertisementVriSuf.transform.Find("Texture").GetComponent<UITexture>().gameObject, RALREVANEntry.getIconPath + "/hall_img/champ_match/" + iconid + str, int.Parse(version), new Action<int>(this.Prog_ShowAdvertisement), null);
+            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(this.advertisement.transform.Find("Texture").GetComponent<UITexture>().gameObject, RALREVANEntry.getIconPath + "/hall_img/champ_match/" + iconid + str, int.Parse(version), new Action<int>(this.Prog_ShowAdvertisement), null);
         }
 
         [Hotfix]
@@ -136,7 +136,7 @@ namespace BririBex
         [Hotfix]
         public void Prog_HideInputTickets(GameObject g)
         {
-            this.inputMatchTicketsVriSuf.SetActive(false);
+            this.inputMatchTickets.SetActive(false);
         }
 
         [Hotfix]
@@ -229,20 +229,20 @@ namespace BririBex
                 // If the banner object is gone, input must still be restarted. Input was stopped
                 // when the advert was requested, and skipping the restart would leave the screen
                 // unresponsive.
-                if (this.advertisementVriSuf == null)
+                if (this.advertisement == null)
                 {
                     RALREVANInputMng.instance.Start();
                     yield break;
                 }
-                this.advertisementVriSuf.transform.Find("lb_count").GetComponent<UILabel>().text = (second - (i + 1)).ToString();
+                this.advertisement.transform.Find("lb_count").GetComponent<UILabel>().text = (second - (i + 1)).ToString();
                 yield return new WaitForSeconds(1f);
             }
-            if (this.advertisementVriSuf != null)
+            if (this.advertisement != null)
             {
                 // Restarts input before hiding the banner, ending the pause begun in
                 // Prog_BtnDetails_CallBack.
                 RALREVANInputMng.instance.Start();
-                this.advertisementVriSuf.SetActive(false);
+                this.advertisement.SetActive(false);
             }
         }
 
@@ -252,16 +252,16 @@ namespace BririBex
         /// </summary>
         public void Prog_ShowAdvertisement(int sucess)
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("DownDescriptionPic");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("DownDescriptionPic");
+            SSWYUILoading.Instance.Prog_Hide("DownDescriptionPic");
+            SSWYUIMask.Instance.Prog_UnLock("DownDescriptionPic");
             if (sucess == 1)
             {
-                this.advertisementVriSuf.SetActive(true);
-                this.advertisementVriSuf.transform.Find("lb_count").GetComponent<UILabel>().text = this.adTimeVriSuf.ToString();
+                this.advertisement.SetActive(true);
+                this.advertisement.transform.Find("lb_count").GetComponent<UILabel>().text = this.adTime.ToString();
                 // The coroutine runs on Main.instance rather than on this view. It therefore keeps
                 // running even if this view's objects are deactivated, which is why it re-checks
                 // the banner for null each second.
-                Main.instance.StartCoroutine(this.Prog_DelayHideAdvertisement(this.adTimeVriSuf));
+                Main.instance.StartCoroutine(this.Prog_DelayHideAdvertisement(this.adTime));
             }
             else
             {
@@ -269,7 +269,7 @@ namespace BririBex
                 // Prog_BtnDetails_CallBack is restarted here, since the countdown coroutine
                 // does not run on this path.
                 RALREVANInputMng.instance.Start();
-                this.advertisementVriSuf.SetActive(false);
+                this.advertisement.SetActive(false);
             }
         }
 
@@ -280,16 +280,16 @@ namespace BririBex
             // does not sit next to new input.
             if (state)
             {
-                this.inputMatchTicketsVriSuf.transform.Find("lb_errorTip").GetComponent<UILabel>().gameObject.SetActive(false);
+                this.inputMatchTickets.transform.Find("lb_errorTip").GetComponent<UILabel>().gameObject.SetActive(false);
             }
         }
 
         [Hotfix]
         public bool Prog_IsCurrentMatch(int matchid)
         {
-            if (this.signUpVriSuf.activeSelf)
+            if (this.signUp.activeSelf)
             {
-                GameObject g = this.signUpVriSuf.transform.Find("right/BtnSignUp").gameObject;
+                GameObject g = this.signUp.transform.Find("right/BtnSignUp").gameObject;
                 object parameter = EffectButtonEvent.Get(g).parameter;
                 if (parameter != null)
                 {
@@ -319,34 +319,34 @@ namespace BririBex
         public void Prog_RefreshDateTime()
         {
             DateTime now = DateTime.Now;
-            this.signUpVriSuf.transform.Find("background_head/time/lb_tip").GetComponent<UILabel>().text = now.ToString("HH:mm");
-            this.signUpListVriSuf.transform.Find("background_head/time/lb_tip").GetComponent<UILabel>().text = now.ToString("HH:mm");
+            this.signUp.transform.Find("background_head/time/lb_tip").GetComponent<UILabel>().text = now.ToString("HH:mm");
+            this.signUpList.transform.Find("background_head/time/lb_tip").GetComponent<UILabel>().text = now.ToString("HH:mm");
         }
 
         [Hotfix]
         public void Prog_RefreshGold()
         {
             RALREVANPlayerPController controller = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            UILabel component = this.signUpVriSuf.transform.Find("background_head/rightTop/gold/Label").GetComponent<UILabel>();
-            UILabel local2 = this.signUpListVriSuf.transform.Find("background_head/rightTop/gold/Label").GetComponent<UILabel>();
-            Debug.Log("RefreshGold" + controller.MyInfo.MyBeanVriSuf);
-            component.text = controller.MyInfo.MyBeanVriSuf.ToString();
-            local2.text = controller.MyInfo.MyBeanVriSuf.ToString();
+            UILabel component = this.signUp.transform.Find("background_head/rightTop/gold/Label").GetComponent<UILabel>();
+            UILabel local2 = this.signUpList.transform.Find("background_head/rightTop/gold/Label").GetComponent<UILabel>();
+            Debug.Log("RefreshGold" + controller.MyInfo.MyBean);
+            component.text = controller.MyInfo.MyBean.ToString();
+            local2.text = controller.MyInfo.MyBean.ToString();
         }
 
         [Hotfix]
         private void Prog_RefreshTime()
         {
-            if ((this.startTimeVriSuf != null) && (this.currentMatchVriSuf != null))
+            if ((this.startTime != null) && (this.currentMatch != null))
             {
-                int startLeaveTime = this.currentMatchVriSuf.GetStartLeaveTime();
-                this.startTimeVriSuf.text = RALREVANDateConvert.DateDiff(startLeaveTime);
-                this.signUpCountVriSuf.text = this.Prog_StringToColor(this.currentMatchVriSuf.bm_user_count.ToString());
+                int startLeaveTime = this.currentMatch.GetStartLeaveTime();
+                this.startTime.text = RALREVANDateConvert.DateDiff(startLeaveTime);
+                this.signUpCount.text = this.Prog_StringToColor(this.currentMatch.bm_user_count.ToString());
                 // Once the start time has passed, the countdown row is hidden and the handler
                 // removes itself. It runs again only after Prog_ShowSignUp re-adds it.
                 if (startLeaveTime < 0)
                 {
-                    this.signUpVriSuf.transform.Find("right/StartTime").gameObject.SetActive(false);
+                    this.signUp.transform.Find("right/StartTime").gameObject.SetActive(false);
                     Main.updateEvent -= new Action(this.Prog_RefreshTime);
                     return;
                 }
@@ -363,8 +363,8 @@ namespace BririBex
                 return;
             }
             this._view.SetActive(true);
-            this.signUpListVriSuf.SetActive(true);
-            this.backgroundVriSuf.SetActive(true);
+            this.signUpList.SetActive(true);
+            this.background.SetActive(true);
             string title = string.Empty;
             // The header sprite is chosen by game type. JZDFIVE and JZDFOUR leave the title empty,
             // so the sprite name is blank for those games.
@@ -415,20 +415,20 @@ namespace BririBex
                     title = "麻将";
                     break;
             }
-            GameObject btnBack = this.signUpListVriSuf.transform.Find("background_head/leftTop/Btnback").gameObject;
+            GameObject btnBack = this.signUpList.transform.Find("background_head/leftTop/Btnback").gameObject;
             EffectButtonEvent.SetButtonCallBack(btnBack, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnBack_CallBack), false);
-            UISprite titleSprite = this.signUpListVriSuf.transform.Find("background_head/title").GetComponent<UISprite>();
+            UISprite titleSprite = this.signUpList.transform.Find("background_head/title").GetComponent<UISprite>();
             titleSprite.spriteName = title;
             titleSprite.MakePixelPerfect();
-            GameObject btnRecharge = this.signUpListVriSuf.transform.Find("background_head/rightTop/gold/BtnRecharge").gameObject;
+            GameObject btnRecharge = this.signUpList.transform.Find("background_head/rightTop/gold/BtnRecharge").gameObject;
             EffectButtonEvent.SetButtonCallBack(btnRecharge, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnRecharge_CallBack), true);
-            UILabel goldLabel = this.signUpListVriSuf.transform.Find("background_head/rightTop/gold/Label").GetComponent<UILabel>();
+            UILabel goldLabel = this.signUpList.transform.Find("background_head/rightTop/gold/Label").GetComponent<UILabel>();
             RALREVANPlayerPController controller = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            goldLabel.text = controller.MyInfo.MyBeanVriSuf.ToString();
+            goldLabel.text = controller.MyInfo.MyBean.ToString();
             // Registers the back button with the input manager so that the hardware back or escape
             // key triggers the same exit as tapping it.
             RALREVANInputMng.instance.Add(btnBack, new Action<GameObject>(this.Prog_BtnBack_CallBack));
-            GameObject tip = this.signUpListVriSuf.transform.Find("list/lb_tip").gameObject;
+            GameObject tip = this.signUpList.transform.Find("list/lb_tip").gameObject;
             tip.SetActive(false);
             List<ChampMatchObj> matchList = room.GetChampMatchList();
             if (matchList == null || matchList.Count == 0)
@@ -479,7 +479,7 @@ namespace BririBex
                 // row.
                 if (match.bm_state == 0)
                 {
-                    row[4] = this.Prog_CreateDetailsButton(this.btnDetailSpriteNamesVriSuf[0], "详情");
+                    row[4] = this.Prog_CreateDetailsButton(this.btnDetailSpriteNames[0], "详情");
                 }
                 else if (match.bm_state == 1)
                 {
@@ -487,11 +487,11 @@ namespace BririBex
                     // listed rows this branch therefore always shows the signed-up button.
                     if (match.GetStartLeaveTime() < 0)
                     {
-                        row[4] = this.Prog_CreateDetailsButton(this.btnDetailSpriteNamesVriSuf[0], "进入");
+                        row[4] = this.Prog_CreateDetailsButton(this.btnDetailSpriteNames[0], "进入");
                     }
                     else
                     {
-                        row[4] = this.Prog_CreateDetailsButton(this.btnDetailSpriteNamesVriSuf[1], "已报名");
+                        row[4] = this.Prog_CreateDetailsButton(this.btnDetailSpriteNames[1], "已报名");
                     }
                 }
                 row[5] = new LabelResource { uiName = "lb_id", val = match.match_id.ToString() };
@@ -507,7 +507,7 @@ namespace BririBex
             {
                 tip.SetActive(false);
             }
-            this.signUpListTableDataVriSuf.BindData(rows);
+            this.signUpListTableData.BindData(rows);
         }
 
         private ButtonResource Prog_CreateDetailsButton(string spriteName, string text)
@@ -600,7 +600,7 @@ namespace BririBex
             UILabel idLabel = g.transform.parent.Find("lb_id").GetComponent<UILabel>();
             if (label.text == "进入")
             {
-                this.topPriceMatchMediatorVriSuf.Prog_StartMatch(Convert.ToInt32(idLabel.text));
+                this.topPriceMatchMediator.Prog_StartMatch(Convert.ToInt32(idLabel.text));
             }
             else
             {
@@ -621,10 +621,10 @@ namespace BririBex
                     string[] settings = match.adbann_setting.Split(new char[] { '_' });
                     if (settings.Length >= 3)
                     {
-                        this.adTimeVriSuf = Convert.ToInt32(settings[0]);
-                        this.adPicTypeVriSuf = settings[1];
-                        this.adPicVersionVriSuf = settings[2];
-                        this.Prog_DownDescriptionPic(this.adPicTypeVriSuf, idLabel.text, this.adPicVersionVriSuf);
+                        this.adTime = Convert.ToInt32(settings[0]);
+                        this.adPicType = settings[1];
+                        this.adPicVersion = settings[2];
+                        this.Prog_DownDescriptionPic(this.adPicType, idLabel.text, this.adPicVersion);
                         // Input is paused while the advert loads and shows. The countdown
                         // coroutine, or a failed load, restarts it.
                         RALREVANInputMng.instance.Stop();
@@ -632,15 +632,15 @@ namespace BririBex
                 }
                 // This spinner and lock stay until the sign-up reply is handled under the same
                 // key.
-                SSWYUILoading.InstanceVriSuf.Prog_Show("TopPriceMatchMediatorshow sign up");
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("TopPriceMatchMediatorshow sign up", 99);
+                SSWYUILoading.Instance.Prog_Show("TopPriceMatchMediatorshow sign up");
+                SSWYUIMask.Instance.Prog_Lock("TopPriceMatchMediatorshow sign up", 99);
             }
         }
 
         [Hotfix]
         private void Prog_BtnRecharge_CallBack(GameObject g)
         {
-            this.topPriceMatchMediatorVriSuf.Prog_ShowRecharge();
+            this.topPriceMatchMediator.Prog_ShowRecharge();
         }
 
         [Hotfix]
@@ -675,7 +675,7 @@ namespace BririBex
         [Hotfix]
         public void Prog_ShowSignUp(int matchid)
         {
-            this.currentMatchIdVriSuf = matchid;
+            this.currentMatchId = matchid;
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             ChampMatchObj match = room.GetMatchObj(matchid);
             if (match == null)
@@ -689,22 +689,22 @@ namespace BririBex
                 GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("250096"), RALREVANTextManager.Instance.GetByID("250092"), RALREVANTextManager.Instance.GetByID("250097"), new Action(this.Prog_AlertMatchLoginFail_CallBack)));
                 return;
             }
-            this.currentMatchVriSuf = match;
-            this.signUpListVriSuf.SetActive(false);
-            this.backgroundVriSuf.SetActive(true);
-            this.signUpVriSuf.SetActive(true);
-            GameObject btnBack = this.signUpVriSuf.transform.Find("background_head/leftTop/Btnback").gameObject;
+            this.currentMatch = match;
+            this.signUpList.SetActive(false);
+            this.background.SetActive(true);
+            this.signUp.SetActive(true);
+            GameObject btnBack = this.signUp.transform.Find("background_head/leftTop/Btnback").gameObject;
             EffectButtonEvent.SetButtonCallBack(btnBack, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnBackSignUp_CallBack), false);
-            UILabel title = this.signUpVriSuf.transform.Find("background_head/title").GetComponent<UILabel>();
+            UILabel title = this.signUp.transform.Find("background_head/title").GetComponent<UILabel>();
             title.text = match.match_name;
-            GameObject btnRecharge = this.signUpVriSuf.transform.Find("background_head/rightTop/gold/BtnRecharge").gameObject;
+            GameObject btnRecharge = this.signUp.transform.Find("background_head/rightTop/gold/BtnRecharge").gameObject;
             EffectButtonEvent.SetButtonCallBack(btnRecharge, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnRecharge_CallBack), true);
-            UILabel goldLabel = this.signUpVriSuf.transform.Find("background_head/rightTop/gold/Label").GetComponent<UILabel>();
+            UILabel goldLabel = this.signUp.transform.Find("background_head/rightTop/gold/Label").GetComponent<UILabel>();
             RALREVANPlayerPController controller = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            goldLabel.text = controller.MyInfo.MyBeanVriSuf.ToString();
-            GameObject btnDescription = this.signUpVriSuf.transform.Find("background_head/leftTop/BtnDescription").gameObject;
+            goldLabel.text = controller.MyInfo.MyBean.ToString();
+            GameObject btnDescription = this.signUp.transform.Find("background_head/leftTop/BtnDescription").gameObject;
             EffectButtonEvent.SetButtonCallBack(btnDescription, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnDescription_CallBack), true);
-            GameObject btnSignUp = this.signUpVriSuf.transform.Find("right/BtnSignUp").gameObject;
+            GameObject btnSignUp = this.signUp.transform.Find("right/BtnSignUp").gameObject;
             // The match object is attached as the button parameter, and Prog_IsCurrentMatch reads
             // it back from there.
             EffectButtonEvent.SetButtonCallBack(btnSignUp, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnSignUp_CallBack), true);
@@ -727,12 +727,12 @@ namespace BririBex
                 }
             }
             RALREVANInputMng.instance.Add(btnBack, new Action<GameObject>(this.Prog_BtnBackSignUp_CallBack));
-            this.signUpVriSuf.transform.Find("right/MatchTime/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250008");
-            this.signUpVriSuf.transform.Find("right/MatchTimeLength/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250009");
-            this.signUpVriSuf.transform.Find("right/SignUpCount/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250010");
-            this.signUpVriSuf.transform.Find("right/SignUpFree/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250011");
-            this.signUpVriSuf.transform.Find("right/StartTime/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250012");
-            UILabel matchTime = this.signUpVriSuf.transform.Find("right/MatchTime/Label_time").GetComponent<UILabel>();
+            this.signUp.transform.Find("right/MatchTime/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250008");
+            this.signUp.transform.Find("right/MatchTimeLength/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250009");
+            this.signUp.transform.Find("right/SignUpCount/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250010");
+            this.signUp.transform.Find("right/SignUpFree/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250011");
+            this.signUp.transform.Find("right/StartTime/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250012");
+            UILabel matchTime = this.signUp.transform.Find("right/MatchTime/Label_time").GetComponent<UILabel>();
             string date = string.Empty;
             DateTime startTime = DateTime.Now;
             try
@@ -744,18 +744,18 @@ namespace BririBex
             {
             }
             matchTime.text = RALREVANTextManager.Instance.GetByID("250105", date);
-            UILabel matchTimeLength = this.signUpVriSuf.transform.Find("right/MatchTimeLength/Label_time").GetComponent<UILabel>();
+            UILabel matchTimeLength = this.signUp.transform.Find("right/MatchTimeLength/Label_time").GetComponent<UILabel>();
             matchTimeLength.text = RALREVANTextManager.Instance.GetByID("250104", match.GetMatchTimeLong().ToString());
-            this.signUpCountVriSuf = this.signUpVriSuf.transform.Find("right/SignUpCount/Label_count").GetComponent<UILabel>();
-            this.signUpCountVriSuf.text = RALREVANTextManager.Instance.GetByID("250103", match.bm_user_count.ToString());
-            UILabel signUpFree = this.signUpVriSuf.transform.Find("right/SignUpFree/Label_free").GetComponent<UILabel>();
+            this.signUpCount = this.signUp.transform.Find("right/SignUpCount/Label_count").GetComponent<UILabel>();
+            this.signUpCount.text = RALREVANTextManager.Instance.GetByID("250103", match.bm_user_count.ToString());
+            UILabel signUpFree = this.signUp.transform.Find("right/SignUpFree/Label_free").GetComponent<UILabel>();
             signUpFree.text = this.Prog_GetSignUpMode(match.bm_type, match.bm_value);
-            this.startTimeNodeVriSuf = this.signUpVriSuf.transform.Find("right/StartTime").gameObject;
-            this.startTimeNodeVriSuf.SetActive(true);
-            this.signUpVriSuf.transform.Find("right/StartTime").gameObject.SetActive(true);
-            this.startTimeVriSuf = this.signUpVriSuf.transform.Find("right/StartTime/lb_time").GetComponent<UILabel>();
+            this.startTimeNode = this.signUp.transform.Find("right/StartTime").gameObject;
+            this.startTimeNode.SetActive(true);
+            this.signUp.transform.Find("right/StartTime").gameObject.SetActive(true);
+            this.startTime = this.signUp.transform.Find("right/StartTime/lb_time").GetComponent<UILabel>();
             int startLeaveTime = match.GetStartLeaveTime();
-            this.startTimeVriSuf.text = RALREVANDateConvert.DateDiff(startLeaveTime);
+            this.startTime.text = RALREVANDateConvert.DateDiff(startLeaveTime);
             // Removing the handler before adding it keeps a single subscription when the page is
             // reopened. A second subscription would run the countdown twice per frame.
             Main.updateEvent -= new Action(this.Prog_RefreshTime);
@@ -792,7 +792,7 @@ namespace BririBex
                 row[5] = new ObjectResource { uiName = "bg", active = even };
                 rows.Add(row);
             }
-            this.signUpRankingTableDataVriSuf.BindData(rows);
+            this.signUpRankingTableData.BindData(rows);
         }
 
         [Hotfix]
@@ -806,8 +806,8 @@ namespace BririBex
         {
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             room.UpdateChampMatchList();
-            SSWYUILoading.InstanceVriSuf.Prog_Show("toppricematch");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("toppricematch", 99);
+            SSWYUILoading.Instance.Prog_Show("toppricematch");
+            SSWYUIMask.Instance.Prog_Lock("toppricematch", 99);
         }
 
         [Hotfix]
@@ -824,7 +824,7 @@ namespace BririBex
         {
             UILabel label = g.transform.Find("Label").GetComponent<UILabel>();
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
-            ChampMatchObj match = room.GetMatchObj(this.currentMatchIdVriSuf);
+            ChampMatchObj match = room.GetMatchObj(this.currentMatchId);
             if (label.text == "报名")
             {
                 int signUpLeaveTime = match.GetSignUpLeaveTime();
@@ -858,14 +858,14 @@ namespace BririBex
             }
             else if (label.text == "进入")
             {
-                this.topPriceMatchMediatorVriSuf.Prog_StartMatch(this.currentMatchIdVriSuf);
+                this.topPriceMatchMediator.Prog_StartMatch(this.currentMatchId);
             }
         }
 
         [Hotfix]
         private void Prog_ClickLept()
         {
-            this.Prog_Retire(this.currentMatchIdVriSuf);
+            this.Prog_Retire(this.currentMatchId);
         }
 
         [Hotfix]
@@ -877,8 +877,8 @@ namespace BririBex
         public void Prog_SignUp(string tickets)
         {
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
-            room.ClickMatchSignUp(this.currentMatchIdVriSuf, tickets);
-            this.topPriceMatchMediatorVriSuf.Prog_SignUpLock();
+            room.ClickMatchSignUp(this.currentMatchId, tickets);
+            this.topPriceMatchMediator.Prog_SignUpLock();
         }
 
         [Hotfix]
@@ -894,7 +894,7 @@ namespace BririBex
         public void Prog_ShowRecharge(int matchid)
         {
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
-            ChampMatchObj match = room.GetMatchObj(this.currentMatchIdVriSuf);
+            ChampMatchObj match = room.GetMatchObj(this.currentMatchId);
             if (match.bm_type != 2)
             {
                 return;
@@ -906,23 +906,23 @@ namespace BririBex
         [Hotfix]
         public void Prog_SetBtnSignUpState(int state)
         {
-            UISprite sprite = this.signUpVriSuf.transform.Find("right/BtnSignUp").GetComponent<UISprite>();
-            UILabel label = this.signUpVriSuf.transform.Find("right/BtnSignUp/Label").GetComponent<UILabel>();
+            UISprite sprite = this.signUp.transform.Find("right/BtnSignUp").GetComponent<UISprite>();
+            UILabel label = this.signUp.transform.Find("right/BtnSignUp/Label").GetComponent<UILabel>();
             if (state == 0)
             {
-                sprite.spriteName = this.btnSignUpSpriteNamesVriSuf[0];
+                sprite.spriteName = this.btnSignUpSpriteNames[0];
                 EffectButtonEvent.Get(sprite.gameObject).ToggleHuXiEffect(true);
                 label.text = "报名";
             }
             else if (state == 1)
             {
-                sprite.spriteName = this.btnSignUpSpriteNamesVriSuf[1];
+                sprite.spriteName = this.btnSignUpSpriteNames[1];
                 EffectButtonEvent.Get(sprite.gameObject).ToggleHuXiEffect(false);
                 label.text = "退赛";
             }
             else if (state == 2)
             {
-                sprite.spriteName = this.btnSignUpSpriteNamesVriSuf[0];
+                sprite.spriteName = this.btnSignUpSpriteNames[0];
                 EffectButtonEvent.Get(sprite.gameObject).ToggleHuXiEffect(true);
                 label.text = "进入";
             }
@@ -932,7 +932,7 @@ namespace BririBex
         public void Prog_AlertNotSignUpTime()
         {
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
-            ChampMatchObj match = room.GetMatchObj(this.currentMatchIdVriSuf);
+            ChampMatchObj match = room.GetMatchObj(this.currentMatchId);
             GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("250023", this.Prog_MinuteToHour(match.GetStartSignUpTime())), RALREVANTextManager.Instance.GetByID("250088"), new Action(this.Prog_AlertConfirm_CallBack)));
         }
 
@@ -950,7 +950,7 @@ namespace BririBex
         [Hotfix]
         private void Prog_BtnDescription_CallBack(GameObject g)
         {
-            this.topPriceMatchMediatorVriSuf.Prog_ShowMatchDescription(this.currentMatchIdVriSuf.ToString());
+            this.topPriceMatchMediator.Prog_ShowMatchDescription(this.currentMatchId.ToString());
         }
 
         [Hotfix]
@@ -967,10 +967,10 @@ namespace BririBex
         public void Prog_ShowDescription(string msg)
         {
             string[] parts = msg.Split(new char[] { ',' });
-            this.detailsVriSuf.SetActive(true);
-            GameObject btnClose = this.detailsVriSuf.transform.Find("BtnClose").gameObject;
+            this.details.SetActive(true);
+            GameObject btnClose = this.details.transform.Find("BtnClose").gameObject;
             EffectButtonEvent.SetButtonCallBack(btnClose, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnCloseDescription_CallBack), false);
-            UILabel message = this.detailsVriSuf.transform.Find("Lb_message").GetComponent<UILabel>();
+            UILabel message = this.details.transform.Find("Lb_message").GetComponent<UILabel>();
             RALREVANInputMng.instance.Add(btnClose, new Action<GameObject>(this.Prog_BtnCloseDescription_CallBack));
             message.gameObject.SetActive(true);
             message.text = parts[1];
@@ -979,17 +979,17 @@ namespace BririBex
         [Hotfix]
         private void Prog_BtnCloseDescription_CallBack(GameObject g)
         {
-            this.detailsVriSuf.SetActive(false);
+            this.details.SetActive(false);
         }
 
         [Hotfix]
         public void Prog_ShowInputMatchTickets()
         {
-            this.inputMatchTicketsVriSuf.SetActive(true);
+            this.inputMatchTickets.SetActive(true);
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
-            ChampMatchObj match = room.GetMatchObj(this.currentMatchIdVriSuf);
-            GameObject tip = this.inputMatchTicketsVriSuf.transform.Find("lb_tip").gameObject;
-            UILabel inputTip = this.inputMatchTicketsVriSuf.transform.Find("lb_inputTip").GetComponent<UILabel>();
+            ChampMatchObj match = room.GetMatchObj(this.currentMatchId);
+            GameObject tip = this.inputMatchTickets.transform.Find("lb_tip").gameObject;
+            UILabel inputTip = this.inputMatchTickets.transform.Find("lb_inputTip").GetComponent<UILabel>();
             inputTip.text = RALREVANTextManager.Instance.GetByID("250014");
             UILabel tipLabel = tip.GetComponent<UILabel>();
             if (string.IsNullOrEmpty(match.bm_notify))
@@ -1001,37 +1001,37 @@ namespace BririBex
                 tip.SetActive(true);
                 tipLabel.text = match.bm_notify;
             }
-            this.inputMatchTicketsVriSuf.transform.Find("lb_errorTip").gameObject.SetActive(false);
-            GameObject btnClose = this.inputMatchTicketsVriSuf.transform.Find("BtnClose").gameObject;
+            this.inputMatchTickets.transform.Find("lb_errorTip").gameObject.SetActive(false);
+            GameObject btnClose = this.inputMatchTickets.transform.Find("BtnClose").gameObject;
             RALREVANInputMng.instance.Add(btnClose, new Action<GameObject>(this.Prog_HideInputTickets));
             EffectButtonEvent.SetButtonCallBack(btnClose, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_HideInputTickets), true);
-            GameObject btnSubmit = this.inputMatchTicketsVriSuf.transform.Find("BtnSubmit").gameObject;
+            GameObject btnSubmit = this.inputMatchTickets.transform.Find("BtnSubmit").gameObject;
             EffectButtonEvent.SetButtonCallBack(btnSubmit, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnSubmit_CallBack), true);
-            UIEventListener.Get(this.uiInputTicketsVriSuf.gameObject).onSelect = new UIEventListener.BoolDelegate(this.Prog_InputTicketsSelect);
-            this.uiInputTicketsVriSuf.value = string.Empty;
+            UIEventListener.Get(this.uiInputTickets.gameObject).onSelect = new UIEventListener.BoolDelegate(this.Prog_InputTicketsSelect);
+            this.uiInputTickets.value = string.Empty;
         }
 
         [Hotfix]
         private void Prog_BtnSubmit_CallBack(GameObject g)
         {
-            GameObject errorTip = this.inputMatchTicketsVriSuf.transform.Find("lb_errorTip").gameObject;
+            GameObject errorTip = this.inputMatchTickets.transform.Find("lb_errorTip").gameObject;
             UILabel errorLabel = errorTip.GetComponent<UILabel>();
             // A code is accepted only when it is exactly 6 characters after trimming. The empty
             // check is already covered by the length test.
-            if (this.uiInputTicketsVriSuf.value.Trim() == string.Empty || this.uiInputTicketsVriSuf.value.Trim().Length != 6)
+            if (this.uiInputTickets.value.Trim() == string.Empty || this.uiInputTickets.value.Trim().Length != 6)
             {
                 errorTip.SetActive(true);
                 errorLabel.text = RALREVANTextManager.Instance.GetByID("250017");
                 return;
             }
-            this.Prog_SignUp(this.uiInputTicketsVriSuf.value.Trim());
+            this.Prog_SignUp(this.uiInputTickets.value.Trim());
         }
 
         [Hotfix]
         public void Prog_ShowInputTicketsError(string msg)
         {
-            this.inputMatchTicketsVriSuf.SetActive(true);
-            UILabel errorLabel = this.inputMatchTicketsVriSuf.transform.Find("lb_errorTip").GetComponent<UILabel>();
+            this.inputMatchTickets.SetActive(true);
+            UILabel errorLabel = this.inputMatchTickets.transform.Find("lb_errorTip").GetComponent<UILabel>();
             errorLabel.gameObject.SetActive(true);
             errorLabel.text = msg;
         }

@@ -24,26 +24,26 @@ namespace BririBex
             list.Add(info.Key);
             list.Add(info.Value);
             SupportConnect.SendToSupportServer(DataCommand.GETPHONEVCODE, list, CallBack);
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("unbinding num", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("unbinding num");
+            SSWYUIMask.Instance.Prog_Lock("unbinding num", 99);
+            SSWYUILoading.Instance.Prog_Show("unbinding num");
         }
 
 
         private void CallBack(char ch, string str)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("unbinding num");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("unbinding num");
+            SSWYUIMask.Instance.Prog_UnLock("unbinding num");
+            SSWYUILoading.Instance.Prog_Hide("unbinding num");
             if (ch.Equals('1'))
             {
                 // On success the reply is comma-separated and the player's new phone value is
                 // taken from the second field, so it needs at least two fields.
                 string[] strs = str.Split(',');
                 RALREVANPlayerPController proxyP = (RALREVANPlayerPController)GameFacade.Instance.RetrieveProxy("PlayerProxy");
-                proxyP.MyInfo.PhoneVriSuf = strs[1];
+                proxyP.MyInfo.Phone = strs[1];
                 this.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("200056"), RALREVANTextManager.Instance.GetByID("200057"), CloseBinding));
                 // Setting the shared countdown to 0 stops any running code-request timer at its
                 // next tick and allows a new one.
-                RALREVANBindingNumMController.CurTimeVriSuf = 0;
+                RALREVANBindingNumMController.CurTime = 0;
                 GameFacade.Instance.SendNotification("update role info");
             }
             else

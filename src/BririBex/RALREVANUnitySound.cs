@@ -14,32 +14,32 @@ namespace BririBex
      public class RALREVANUnitySound
     {
 
-        private static float efvolumeVriSuf = 1f;
-        private static float bkvolumeVriSuf = 1f;
-        private static RALREVANUnitySound _instanceVriSuf;
+        private static float efvolume = 1f;
+        private static float bkvolume = 1f;
+        private static RALREVANUnitySound _instance;
 
         #region 音量处理
 
-        private static bool _isVibrateVriSuf = true;
-        public static bool isVibrateVriSuf
+        private static bool _isVibrate = true;
+        public static bool isVibrate
         {
-            set { _isVibrateVriSuf = value; }
-            get { return _isVibrateVriSuf; }
+            set { _isVibrate = value; }
+            get { return _isVibrate; }
         }
 
-        public static RALREVANUnitySound instanceVriSuf
+        public static RALREVANUnitySound instance
         {
-            get { if (_instanceVriSuf == null) _instanceVriSuf = new RALREVANUnitySound(); return _instanceVriSuf; }
+            get { if (_instance == null) _instance = new RALREVANUnitySound(); return _instance; }
         }
 
         #endregion
 
         #region 加载音效
 
-        public AudioClip audioVriSuf;
+        public AudioClip audio;
 
         //处理可能的多次播放，将再次取AudioSource资源播放
-        public static Dictionary<int, AudioSource> _audiolistVriSuf = new Dictionary<int, AudioSource>();
+        public static Dictionary<int, AudioSource> _audiolist = new Dictionary<int, AudioSource>();
         /// <summary>
         /// Reuses the first effect source that is not playing. A new source is created only when
         /// all existing ones are busy, so several effects can overlap.
@@ -47,16 +47,16 @@ namespace BririBex
         public static void Prog_AudioPlaySound(AudioClip ac, bool isloop)
         {
             int index = 0;
-            for (int i = 0; i < _audiolistVriSuf.Count; i++)
+            for (int i = 0; i < _audiolist.Count; i++)
             {
                 // A paused source also reports isPlaying as false, so it can be taken over here
                 // and its paused clip is dropped.
-                if (!_audiolistVriSuf[i].isPlaying)
+                if (!_audiolist[i].isPlaying)
                 {
-                    _audiolistVriSuf[i].volume = efvolumeVriSuf;
-                    _audiolistVriSuf[i].clip = ac;
-                    _audiolistVriSuf[i].loop = isloop;
-                    _audiolistVriSuf[i].Play();
+                    _audiolist[i].volume = efvolume;
+                    _audiolist[i].clip = ac;
+                    _audiolist[i].loop = isloop;
+                    _audiolist[i].Play();
                     index = i;
                     return;
                 }
@@ -70,16 +70,16 @@ namespace BririBex
                 // e.g. the third one is "2AudioSource".
                 GameObject go = new GameObject();
                 go.transform.parent = GameObject.Find("GameWorld").transform;
-                go.transform.name = _audiolistVriSuf.Count + "AudioSource";
+                go.transform.name = _audiolist.Count + "AudioSource";
                 go.AddComponent<AudioSource>();
-                go.GetComponent<AudioSource>().volume = efvolumeVriSuf;
+                go.GetComponent<AudioSource>().volume = efvolume;
                 go.GetComponent<AudioSource>().clip = ac;
                 go.GetComponent<AudioSource>().loop = isloop;
                 go.GetComponent<AudioSource>().Play();
                 // The key equals the old Count, which keeps the keys contiguous. The volume comes
                 // from the shared effect volume at play time, so later Prog_SetSoundVal(float)
                 // calls do not change sounds already playing.
-                _audiolistVriSuf.Add(_audiolistVriSuf.Count, go.GetComponent<AudioSource>());
+                _audiolist.Add(_audiolist.Count, go.GetComponent<AudioSource>());
             }
         }
 
@@ -94,7 +94,7 @@ namespace BririBex
         /// </summary>
         public static void Prog_AudioPlayBkSound(AudioClip ac, bool isloop = true)
         {
-            GameObject.Find("GameWorld").GetComponent<AudioSource>().volume = bkvolumeVriSuf;
+            GameObject.Find("GameWorld").GetComponent<AudioSource>().volume = bkvolume;
             GameObject.Find("GameWorld").GetComponent<AudioSource>().loop = isloop;
             GameObject.Find("GameWorld").GetComponent<AudioSource>().clip = ac;
             if (!GameObject.Find("GameWorld").GetComponent<AudioSource>().isPlaying)
@@ -208,15 +208,15 @@ namespace BririBex
         /// </summary>
         public static void Prog_SetSoundVal(float val)
         {
-            efvolumeVriSuf = val;
+            efvolume = val;
         }
         /// <summary>
         /// Unlike the effect volume, this is applied to the background source at once.
         /// </summary>
         public static void Prog_SetBKSoundVal(float val)
         {
-            bkvolumeVriSuf = val;
-            GameObject.Find("GameWorld").GetComponent<AudioSource>().volume = bkvolumeVriSuf;
+            bkvolume = val;
+            GameObject.Find("GameWorld").GetComponent<AudioSource>().volume = bkvolume;
         }
         #endregion
 
@@ -227,7 +227,7 @@ namespace BririBex
         /// </summary>
         public static void Prog_Vibrate()
         {
-            if (_isVibrateVriSuf)
+            if (_isVibrate)
             {
             }
         }
@@ -239,21 +239,21 @@ namespace BririBex
         /// <summary>
         /// 获取声音
         /// </summary>
-        public float EfVolumeVriSuf
+        public float EfVolume
         {
             get{
-                return efvolumeVriSuf;
+                return efvolume;
             }
         }
 
         /// <summary>
         /// 获取背景音
         /// </summary>
-        public float BkVolumeVriSuf
+        public float BkVolume
         {
             get
             {
-                return bkvolumeVriSuf;
+                return bkvolume;
             }
         }
         /// <summary>
@@ -263,7 +263,7 @@ namespace BririBex
         {
             // Clamped to 0..1, e.g. 1.4 becomes 1. The index must be an existing key, or the
             // dictionary lookup throws.
-            _audiolistVriSuf[index].volume = Mathf.Clamp01(val);
+            _audiolist[index].volume = Mathf.Clamp01(val);
 
         }
 
@@ -272,7 +272,7 @@ namespace BririBex
         /// </summary>
         public static AudioSource Prog_GetAudioSource(AudioClip ac)
         {
-            foreach (KeyValuePair<int, AudioSource> kv in _audiolistVriSuf)
+            foreach (KeyValuePair<int, AudioSource> kv in _audiolist)
             {
                 if (kv.Value.clip == ac)
                 {

@@ -197,7 +197,7 @@ namespace BririBex
                     {
                         // The unlock key is NAME ("UserInfoMediator"), which is the same key the
                         // view locks with in Prog_InitView.
-                        SSWYUIMask.InstanceVriSuf.Prog_UnLock(RALREVANUserInfoMController.NAME);
+                        SSWYUIMask.Instance.Prog_UnLock(RALREVANUserInfoMController.NAME);
                         RALREVANBindingNumMController bind = GameFacade.Instance.RetrieveMediator("BindingNumMediator") as RALREVANBindingNumMController;
                         // Detaching here stops a late binding result from touching a destroyed
                         // view.

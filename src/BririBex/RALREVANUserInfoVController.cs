@@ -11,7 +11,7 @@ namespace BririBex
     /// </summary>
     public class RALREVANUserInfoVController : RALREVANViewBase
     {
-        private Transform _panelVriSuf;
+        private Transform _panel;
         public RALREVANUserInfoVController(SSWYUIAsset asset):base(asset)
         {
         }
@@ -22,54 +22,54 @@ namespace BririBex
 
         public event System.Action exitcenter;
 
-        private RALREVANRoomPController roomProxyVriSuf;
+        private RALREVANRoomPController roomProxy;
 
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            roomProxyVriSuf = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-            _panelVriSuf = _view.transform;
+            roomProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
+            _panel = _view.transform;
             // Depth 10 sits above the mask locked at 9 below, so the panel stays clickable over
             // the mask.
-            _panelVriSuf.GetComponent<UIPanel>().depth = 10;
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_changename").gameObject).SetTarget(_panelVriSuf.Find("btn_changename").gameObject);
+            _panel.GetComponent<UIPanel>().depth = 10;
+            EffectButtonEvent.Get(_panel.Find("btn_changename").gameObject).SetTarget(_panel.Find("btn_changename").gameObject);
             // The callback fires when the press tween finishes, not at press time.
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_changename").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
+            EffectButtonEvent.Get(_panel.Find("btn_changename").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
 
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_binding_idcard").gameObject).SetTarget(_panelVriSuf.Find("btn_binding_idcard").gameObject);
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_binding_idcard").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
+            EffectButtonEvent.Get(_panel.Find("btn_binding_idcard").gameObject).SetTarget(_panel.Find("btn_binding_idcard").gameObject);
+            EffectButtonEvent.Get(_panel.Find("btn_binding_idcard").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
 
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_changepwd").gameObject).SetTarget(_panelVriSuf.Find("btn_changepwd").gameObject);
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_changepwd").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
+            EffectButtonEvent.Get(_panel.Find("btn_changepwd").gameObject).SetTarget(_panel.Find("btn_changepwd").gameObject);
+            EffectButtonEvent.Get(_panel.Find("btn_changepwd").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
 
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_bindling_phone").gameObject).SetTarget(_panelVriSuf.Find("btn_bindling_phone").gameObject);
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_bindling_phone").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
+            EffectButtonEvent.Get(_panel.Find("btn_bindling_phone").gameObject).SetTarget(_panel.Find("btn_bindling_phone").gameObject);
+            EffectButtonEvent.Get(_panel.Find("btn_bindling_phone").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
 
-            EffectButtonEvent.Get(_panelVriSuf.FindChild("btn_unbundling_phone").gameObject).SetTarget(_panelVriSuf.FindChild("btn_unbundling_phone").gameObject);
-            EffectButtonEvent.Get(_panelVriSuf.FindChild("btn_unbundling_phone").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
+            EffectButtonEvent.Get(_panel.FindChild("btn_unbundling_phone").gameObject).SetTarget(_panel.FindChild("btn_unbundling_phone").gameObject);
+            EffectButtonEvent.Get(_panel.FindChild("btn_unbundling_phone").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
 
-            EffectButtonEvent.Get(_panelVriSuf.Find("bg_photo").gameObject).SetTarget(_panelVriSuf.Find("bg_photo").gameObject);
-            EffectButtonEvent.Get(_panelVriSuf.Find("bg_photo").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
+            EffectButtonEvent.Get(_panel.Find("bg_photo").gameObject).SetTarget(_panel.Find("bg_photo").gameObject);
+            EffectButtonEvent.Get(_panel.Find("bg_photo").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
 
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_changeHead").gameObject).SetTarget(_panelVriSuf.Find("btn_changeHead").gameObject);
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_changeHead").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
+            EffectButtonEvent.Get(_panel.Find("btn_changeHead").gameObject).SetTarget(_panel.Find("btn_changeHead").gameObject);
+            EffectButtonEvent.Get(_panel.Find("btn_changeHead").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
 
-            EffectButtonEvent.Get(_panelVriSuf.Find("btnExit").gameObject).SetTarget(_panelVriSuf.Find("btnExit").gameObject);
-            EffectButtonEvent.Get(_panelVriSuf.Find("btnExit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
+            EffectButtonEvent.Get(_panel.Find("btnExit").gameObject).SetTarget(_panel.Find("btnExit").gameObject);
+            EffectButtonEvent.Get(_panel.Find("btnExit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
             // btnExit plays no press sound.
-            EffectButtonEvent.Get(_panelVriSuf.Find("btnExit").gameObject).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_panel.Find("btnExit").gameObject).IsPressTruePlaySound = false;
 
-            GameObject bg = _panelVriSuf.Find("bg_photo").gameObject;
+            GameObject bg = _panel.Find("bg_photo").gameObject;
             RALREVANPlayerPController proxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             RALREVANPlayer playerInfo = proxy.MyInfo;
             // Only head IDs of 1 to 8 characters get the portrait. The icon is looked up with a
             // leading "0", and the last character picks the frame sprite. For example, "12" looks
             // up "012" and sets sprite "2" and "vip_bg2".
-            if (playerInfo.HeadIDVriSuf.Length < 9 && playerInfo.HeadIDVriSuf.Length != 0)
+            if (playerInfo.HeadID.Length < 9 && playerInfo.HeadID.Length != 0)
             {
-                bg.transform.Find("photo").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID("0" + playerInfo.HeadIDVriSuf);
-                bg.GetComponent<UISprite>().spriteName = playerInfo.HeadIDVriSuf.Substring(playerInfo.HeadIDVriSuf.Length - 1, 1);
-                _panelVriSuf.Find("VIPlevel/VIPbg").GetComponent<UISprite>().spriteName = "vip_bg" + playerInfo.HeadIDVriSuf.Substring(playerInfo.HeadIDVriSuf.Length - 1, 1);
+                bg.transform.Find("photo").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID("0" + playerInfo.HeadID);
+                bg.GetComponent<UISprite>().spriteName = playerInfo.HeadID.Substring(playerInfo.HeadID.Length - 1, 1);
+                _panel.Find("VIPlevel/VIPbg").GetComponent<UISprite>().spriteName = "vip_bg" + playerInfo.HeadID.Substring(playerInfo.HeadID.Length - 1, 1);
             }
 
             string is_local = RALREVANTextManager.Instance.GetByID("260051");
@@ -77,20 +77,20 @@ namespace BririBex
             // empty text leaves it as it is in the prefab.
             if (!string.IsNullOrEmpty(is_local))
             {
-                _panelVriSuf.Find("VIPlevel").gameObject.SetActive(is_local == "1");
+                _panel.Find("VIPlevel").gameObject.SetActive(is_local == "1");
             }
 
             // Registers btnExit with the input manager so it goes through Prog_ExitCenter (the
             // exitcenter event).
-            RALREVANInputMng.instance.Add(_panelVriSuf.Find("btnExit").gameObject, Prog_ExitCenter);
+            RALREVANInputMng.instance.Add(_panel.Find("btnExit").gameObject, Prog_ExitCenter);
             // The lock key must equal the mediator's NAME, because DESTROY unlocks by that key.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("UserInfoMediator", 9);
-            EffectButtonEvent.SetButtonCallBack(_panelVriSuf.Find("btn_changeAccount").gameObject, false, Prog_ButtonClick, true);
-            _panelVriSuf.Find("btn_changeAccount").gameObject.SetActive(true);
+            SSWYUIMask.Instance.Prog_Lock("UserInfoMediator", 9);
+            EffectButtonEvent.SetButtonCallBack(_panel.Find("btn_changeAccount").gameObject, false, Prog_ButtonClick, true);
+            _panel.Find("btn_changeAccount").gameObject.SetActive(true);
 
-            _panelVriSuf.Find("Label_playerid").GetComponent<UILabel>().text = playerInfo.UserIDVriSuf;
+            _panel.Find("Label_playerid").GetComponent<UILabel>().text = playerInfo.UserID;
             // The MicroMsg binding button is always hidden.
-            _panelVriSuf.Find("btn_binding_MicroMsg").gameObject.SetActive(false);
+            _panel.Find("btn_binding_MicroMsg").gameObject.SetActive(false);
 
         }
 
@@ -99,7 +99,7 @@ namespace BririBex
             GameFacade.Instance.SendNotification("openwechatauth", "refreshWxInfo");
             // After requesting authorization, the code simulates a btnExit press, which the
             // mediator handles as DESTROY.
-            Prog_ButtonClick(_panelVriSuf.Find("btnExit").gameObject);
+            Prog_ButtonClick(_panel.Find("btnExit").gameObject);
         }
         private void Prog_tongbu(GameObject go)
         {
@@ -138,7 +138,7 @@ namespace BririBex
         {
             PureSingleton<RALREVANSdkMgr>.Instance.GetSgSdkAuth("refreshWxInfo");
             // Closes the panel the same way as Prog_SendWxAuthorizationCall.
-            Prog_ButtonClick(_panelVriSuf.Find("btnExit").gameObject);
+            Prog_ButtonClick(_panel.Find("btnExit").gameObject);
         }
 
         public void Prog_ShowUI(RALREVANPlayer info)
@@ -152,64 +152,64 @@ namespace BririBex
         /// </summary>
         public void Prog_UpdateInfo(RALREVANPlayer info)
         {
-            UILabel Name = _panelVriSuf.Find("Label_name").GetComponent<UILabel>();
+            UILabel Name = _panel.Find("Label_name").GetComponent<UILabel>();
             // The [490500] prefix is an NGUI colour tag that sets the nickname colour.
-            Name.text = "[490500]" + info.NickVriSuf;
-            GameObject btn_change_name = _panelVriSuf.Find("btn_changename").gameObject;
-            btn_change_name.SetActive(info.IsChangeNameVriSuf);
-            UILabel Lv = _panelVriSuf.Find("Label_lv").GetComponent<UILabel>();
-            Lv.text = info.LevelVriSuf.ToString();
-            UILabel PhoneNum = _panelVriSuf.Find("Label_phone").GetComponent<UILabel>();
-            string phone = Prog_DealPhoneNum(info.PhoneVriSuf);
+            Name.text = "[490500]" + info.Nick;
+            GameObject btn_change_name = _panel.Find("btn_changename").gameObject;
+            btn_change_name.SetActive(info.IsChangeName);
+            UILabel Lv = _panel.Find("Label_lv").GetComponent<UILabel>();
+            Lv.text = info.Level.ToString();
+            UILabel PhoneNum = _panel.Find("Label_phone").GetComponent<UILabel>();
+            string phone = Prog_DealPhoneNum(info.Phone);
             // An unbound phone first gets text 200020. The bindinfo block then adds text 200108
             // below it.
-            PhoneNum.text = (info.IsBindingPhoneVriSuf) ? phone : RALREVANTextManager.Instance.GetByID("200020");
+            PhoneNum.text = (info.IsBindingPhone) ? phone : RALREVANTextManager.Instance.GetByID("200020");
             // The label is hidden and the bindinfo nodes reset before anything is shown, so state
             // left from an earlier call does not carry over.
             PhoneNum.gameObject.SetActive(false);
-            _panelVriSuf.transform.Find("bindinfo").gameObject.SetActive(false);
-            _panelVriSuf.transform.Find("bindinfo/Sprite").gameObject.SetActive(false);
+            _panel.transform.Find("bindinfo").gameObject.SetActive(false);
+            _panel.transform.Find("bindinfo/Sprite").gameObject.SetActive(false);
             PhoneNum.gameObject.SetActive(true);
-            if (info.IsBindingPhoneVriSuf)
+            if (info.IsBindingPhone)
             {
                 PhoneNum.text = phone;
             }
             else
             {
-                _panelVriSuf.transform.Find("bindinfo").gameObject.SetActive(true);
-                _panelVriSuf.transform.Find("bindinfo/Label_unbind").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200108");
+                _panel.transform.Find("bindinfo").gameObject.SetActive(true);
+                _panel.transform.Find("bindinfo/Label_unbind").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200108");
             }
 
-            GameObject btn_unbundling_phone = _panelVriSuf.Find("btn_unbundling_phone").gameObject;
-            // The bind and unbind buttons are mutually exclusive and follow IsBindingPhoneVriSuf.
-            btn_unbundling_phone.SetActive(info.IsBindingPhoneVriSuf);
-            GameObject btn_bindling_phone = _panelVriSuf.Find("btn_bindling_phone").gameObject;
-            btn_bindling_phone.SetActive(!info.IsBindingPhoneVriSuf);
-            UILabel IDCard = _panelVriSuf.Find("Label_idcard").GetComponent<UILabel>();
+            GameObject btn_unbundling_phone = _panel.Find("btn_unbundling_phone").gameObject;
+            // The bind and unbind buttons are mutually exclusive and follow IsBindingPhone.
+            btn_unbundling_phone.SetActive(info.IsBindingPhone);
+            GameObject btn_bindling_phone = _panel.Find("btn_bindling_phone").gameObject;
+            btn_bindling_phone.SetActive(!info.IsBindingPhone);
+            UILabel IDCard = _panel.Find("Label_idcard").GetComponent<UILabel>();
             // When an ID card is bound, 14 stars are shown followed by its last four characters,
-            // so IDCardVriSuf must then hold at least 4 characters.
-            IDCard.text = (info.IsBindingIDCardVriSuf) == true ? "**************" + info.IDCardVriSuf.Substring(info.IDCardVriSuf.Length - 4) : RALREVANTextManager.Instance.GetByID("200019");
-            GameObject btn_binding_idcard = _panelVriSuf.Find("btn_binding_idcard").gameObject;
-            btn_binding_idcard.SetActive(!info.IsBindingIDCardVriSuf);
-            GameObject bg = _panelVriSuf.Find("bg_photo").gameObject;
+            // so IDCard must then hold at least 4 characters.
+            IDCard.text = (info.IsBindingIDCard) == true ? "**************" + info.IDCard.Substring(info.IDCard.Length - 4) : RALREVANTextManager.Instance.GetByID("200019");
+            GameObject btn_binding_idcard = _panel.Find("btn_binding_idcard").gameObject;
+            btn_binding_idcard.SetActive(!info.IsBindingIDCard);
+            GameObject bg = _panel.Find("bg_photo").gameObject;
             // Unlike Prog_InitView, this check excludes "0" rather than empty, so an empty head ID
             // fails at the Substring below.
-            if (info.HeadIDVriSuf.Length < 9 && info.HeadIDVriSuf != "0")
+            if (info.HeadID.Length < 9 && info.HeadID != "0")
             {
-                bg.transform.Find("photo").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID("0" + info.HeadIDVriSuf);
-                _panelVriSuf.Find("VIPlevel/VIPbg").GetComponent<UISprite>().spriteName = "vip_bg" + info.HeadIDVriSuf.Substring(info.HeadIDVriSuf.Length - 1, 1);
+                bg.transform.Find("photo").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID("0" + info.HeadID);
+                _panel.Find("VIPlevel/VIPbg").GetComponent<UISprite>().spriteName = "vip_bg" + info.HeadID.Substring(info.HeadID.Length - 1, 1);
             }
-            if (info.HeadIDVriSuf == "0")
+            if (info.HeadID == "0")
             {
                 // Head ID "0" clears the portrait. The frame is still set from its last character,
                 // giving sprite "0".
                 bg.transform.Find("photo").GetComponent<UITexture>().mainTexture = null;
             }
-            bg.GetComponent<UISprite>().spriteName = info.HeadIDVriSuf.Substring(info.HeadIDVriSuf.Length - 1, 1);
+            bg.GetComponent<UISprite>().spriteName = info.HeadID.Substring(info.HeadID.Length - 1, 1);
 
-            var myVipGrade = roomProxyVriSuf.Prog_GetMyVipGrade;
+            var myVipGrade = roomProxy.Prog_GetMyVipGrade;
             // The badge texture always comes from the room proxy, whatever the head ID is.
-            _panelVriSuf.transform.Find("VIPlevel").GetComponent<UITexture>().mainTexture = roomProxyVriSuf.Prog_GetVipIcon(); ;
+            _panel.transform.Find("VIPlevel").GetComponent<UITexture>().mainTexture = roomProxy.Prog_GetVipIcon(); ;
         }
 
         public void Prog_BackCenter(GameObject go)

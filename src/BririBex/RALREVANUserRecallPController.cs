@@ -41,9 +41,9 @@ namespace BririBex
         /// </summary>
         public void RequestShowUserRecall()
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Show(LockKey);
+            SSWYUILoading.Instance.Prog_Show(LockKey);
 
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(LockKey, 99);
+            SSWYUIMask.Instance.Prog_Lock(LockKey, 99);
 
             List<string> contentList = new List<string>();
             // "0" is the USER_BACK_STATUS request type from the list above.
@@ -70,9 +70,9 @@ namespace BririBex
         private void ResponseUserRecall(char result, string msg)
         {
             // Lock is released before branching so both failure and success free the UI.
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(LockKey);
+            SSWYUILoading.Instance.Prog_Hide(LockKey);
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(LockKey);
+            SSWYUIMask.Instance.Prog_UnLock(LockKey);
 
             if (result == '0')
             {
@@ -116,9 +116,9 @@ namespace BririBex
         /// </summary>
         public void RequestUserRecallList()
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Show(recallListLockKey, 109);
+            SSWYUILoading.Instance.Prog_Show(recallListLockKey, 109);
 
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(recallListLockKey, 108);
+            SSWYUIMask.Instance.Prog_Lock(recallListLockKey, 108);
 
             List<string> contentList = new List<string>();
             // "5" is the USER_BACK_RANK request type.
@@ -129,9 +129,9 @@ namespace BririBex
 
         private void ResponseUserRecallList(char result, string msg)
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(recallListLockKey);
+            SSWYUILoading.Instance.Prog_Hide(recallListLockKey);
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(recallListLockKey);
+            SSWYUIMask.Instance.Prog_UnLock(recallListLockKey);
 
             if (result == '0')
             {
@@ -155,9 +155,9 @@ namespace BririBex
         /// </summary>
         public void RequestGetAward(string awardVal)
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Show(getAwardKey, 109);
+            SSWYUILoading.Instance.Prog_Show(getAwardKey, 109);
 
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(getAwardKey, 108);
+            SSWYUIMask.Instance.Prog_Lock(getAwardKey, 108);
 
             List<string> contentList = new List<string>();
             // The caller supplies the request type itself as awardVal, so it must be one of the
@@ -175,9 +175,9 @@ namespace BririBex
         /// <param name="msg"></param>
         private void ResponseGetAward(char result, string msg)
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(getAwardKey);
+            SSWYUILoading.Instance.Prog_Hide(getAwardKey);
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(getAwardKey);
+            SSWYUIMask.Instance.Prog_UnLock(getAwardKey);
 
             if (result == '0')
             {
@@ -195,9 +195,9 @@ namespace BririBex
         /// <param name="username">介绍人姓名</param>
         public void RequestGetAwardOldUserBack(string username)
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Show(getAwardOldUserBackKey, 122);
+            SSWYUILoading.Instance.Prog_Show(getAwardOldUserBackKey, 122);
 
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(getAwardOldUserBackKey, 121);
+            SSWYUIMask.Instance.Prog_Lock(getAwardOldUserBackKey, 121);
 
             List<string> contentList = new List<string>();
             // "6" is USER_BACK_GET_AWARD, sent with the referrer's name as the second entry.
@@ -215,9 +215,9 @@ namespace BririBex
         /// <param name="msg"></param>
         private void ResponseGetAwardOldUserBack(char result, string msg)
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Hide(getAwardOldUserBackKey);
+            SSWYUILoading.Instance.Prog_Hide(getAwardOldUserBackKey);
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(getAwardOldUserBackKey);
+            SSWYUIMask.Instance.Prog_UnLock(getAwardOldUserBackKey);
 
             if (result == '0')
             {

@@ -17,28 +17,28 @@ namespace BririBex
         /// Mask lock keys. Each Prog_Lock must be paired with a Prog_UnLock on the same key, or the
         /// mask stays up after the window closes.
         /// </summary>
-        private string LockKeyVriSuf = "UserRecall";
-        private string recallListLockKeyVriSuf = "recalllist";
+        private string LockKey = "UserRecall";
+        private string recallListLockKey = "recalllist";
 
-        private GameObject userRecallObjectVriSuf;
-        private Transform btnCloseVriSuf;
-        private UITextSelect uitextSelectVriSuf;
-        private UILabel urlLabelVriSuf;
-        private UILabel titleVriSuf;
+        private GameObject userRecallObject;
+        private Transform btnClose;
+        private UITextSelect uitextSelect;
+        private UILabel urlLabel;
+        private UILabel title;
         /// <summary>
         /// Slot 0 is the crab header background and slot 1 is the coin header background. Exactly
         /// one of them is shown, chosen by award type.
         /// </summary>
-        private GameObject[] titleSpritesVriSuf = new GameObject[2];
-        private UILabel[] personCountLabelsVriSuf;
-        private UISprite[] processSpritesVriSuf;//进度条
-        private Award[] awardsVriSuf;
-        private UIGrid uiTableVriSuf;
-        private GameObject elementVriSuf;//列表item
-        private GameObject recallListVriSuf;//召回列表
-        private List<GameObject> listDataVriSuf = new List<GameObject>();//保存玩家列表
-        private int selectGetAwardIndexVriSuf;//保存点击的索引
-        private float perMoveSpeedVriSuf = 0.1f;//每个像素的移动时间
+        private GameObject[] titleSprites = new GameObject[2];
+        private UILabel[] personCountLabels;
+        private UISprite[] processSprites;//进度条
+        private Award[] awards;
+        private UIGrid uiTable;
+        private GameObject element;//列表item
+        private GameObject recallList;//召回列表
+        private List<GameObject> listData = new List<GameObject>();//保存玩家列表
+        private int selectGetAwardIndex;//保存点击的索引
+        private float perMoveSpeed = 0.1f;//每个像素的移动时间
 
         /// <summary>
         /// 退出事件
@@ -55,11 +55,11 @@ namespace BririBex
         /// </summary>
         public Action<string> RequestGetAward;
 
-        private UITableData uiTableDataVriSuf;
+        private UITableData uiTableData;
         //奖励icon
-        private string[] goldSpriteNameVriSuf = { "快乐豆1", "快乐豆1", "快乐豆2", "快乐豆3" };
+        private string[] goldSpriteName = { "快乐豆1", "快乐豆1", "快乐豆2", "快乐豆3" };
 
-        private string[] carbSpriteNameVriSuf = { "螃蟹1", "螃蟹1", "螃蟹2", "螃蟹3" };
+        private string[] carbSpriteName = { "螃蟹1", "螃蟹1", "螃蟹2", "螃蟹3" };
         #region /**构造*/
 
         public RALREVANUserRecallVController(SSWYUIAsset asset) : base(asset)
@@ -74,12 +74,12 @@ namespace BririBex
         /// </summary>
         public class Award
         {
-            public int countVriSuf;
-            public UILabel carbCountVriSuf;
-            public UISprite iconVriSuf;
-            public GameObject haveReceiveIconVriSuf;
-            public GameObject receiveBtnVriSuf;
-            public GameObject receiveGreyBtnVriSuf;
+            public int count;
+            public UILabel carbCount;
+            public UISprite icon;
+            public GameObject haveReceiveIcon;
+            public GameObject receiveBtn;
+            public GameObject receiveGreyBtn;
         }
 
         #region /**方法*/
@@ -90,9 +90,9 @@ namespace BririBex
         {
             base.Prog_InitView();
 
-            userRecallObjectVriSuf = _view.transform.Find("Award_windows").gameObject;
+            userRecallObject = _view.transform.Find("Award_windows").gameObject;
 
-            btnCloseVriSuf = _view.transform.Find("Award_windows/Button");
+            btnClose = _view.transform.Find("Award_windows/Button");
 
 
             Transform rewardsTransform = null;
@@ -100,66 +100,66 @@ namespace BririBex
 
             rewardsTransform = _view.transform.Find("Award_windows/process/items");
             sliderTransform = _view.transform.Find("Award_windows/process/slider/items");
-            uitextSelectVriSuf = _view.transform.Find("Award_windows/RecallMethod/left/Input").GetComponent<UITextSelect>();
+            uitextSelect = _view.transform.Find("Award_windows/RecallMethod/left/Input").GetComponent<UITextSelect>();
 
-            urlLabelVriSuf = _view.transform.Find("Award_windows/RecallMethod/left/Input/Label").GetComponent<UILabel>();
+            urlLabel = _view.transform.Find("Award_windows/RecallMethod/left/Input/Label").GetComponent<UILabel>();
 
 
             Transform copyBtnTransform = _view.transform.Find("Award_windows/RecallMethod/left/Button_copy");
             EffectButtonEvent.SetButtonCallBack(copyBtnTransform.gameObject, true, Prog_CopyCallBack, true);
 
-            titleVriSuf = userRecallObjectVriSuf.transform.Find("Label_title").GetComponent<UILabel>();
-            titleSpritesVriSuf[0] = userRecallObjectVriSuf.transform.Find("background/bg_top").gameObject;
-            titleSpritesVriSuf[1] = userRecallObjectVriSuf.transform.Find("background/bg_top_gold").gameObject;
+            title = userRecallObject.transform.Find("Label_title").GetComponent<UILabel>();
+            titleSprites[0] = userRecallObject.transform.Find("background/bg_top").gameObject;
+            titleSprites[1] = userRecallObject.transform.Find("background/bg_top_gold").gameObject;
 
-            EffectButtonEvent.SetButtonCallBack(btnCloseVriSuf.gameObject, false, Prog_CloseUserRecall, false);
+            EffectButtonEvent.SetButtonCallBack(btnClose.gameObject, false, Prog_CloseUserRecall, false);
 
-            UIEventListener.Get(userRecallObjectVriSuf.transform.Find("Label").gameObject).onClick = Prog_MyRecall_CallBack;
+            UIEventListener.Get(userRecallObject.transform.Find("Label").gameObject).onClick = Prog_MyRecall_CallBack;
 
             // Children are looked up by name "0", "1" and so on. Every child must be named with
             // its own index, or Find returns null and initialisation fails.
-            awardsVriSuf = new Award[rewardsTransform.childCount];
+            awards = new Award[rewardsTransform.childCount];
             for (int i = 0; i < rewardsTransform.childCount; i++)
             {
                 Transform itemTransform = rewardsTransform.Find(i.ToString());
                 Award award = new Award();
 
-                award.carbCountVriSuf = itemTransform.Find("Label_count").GetComponent<UILabel>();
-                award.haveReceiveIconVriSuf = itemTransform.Find("Sprite_right").gameObject;
-                award.receiveBtnVriSuf = itemTransform.Find("Button").gameObject;
-                award.receiveGreyBtnVriSuf = itemTransform.Find("Button_grey").gameObject;
-                award.iconVriSuf = itemTransform.Find("Sprite_icon").GetComponent<UISprite>();
-                EffectButtonEvent.SetButtonCallBack(award.receiveBtnVriSuf, true, Prog_GetAward, true);
-                awardsVriSuf[i] = award;
+                award.carbCount = itemTransform.Find("Label_count").GetComponent<UILabel>();
+                award.haveReceiveIcon = itemTransform.Find("Sprite_right").gameObject;
+                award.receiveBtn = itemTransform.Find("Button").gameObject;
+                award.receiveGreyBtn = itemTransform.Find("Button_grey").gameObject;
+                award.icon = itemTransform.Find("Sprite_icon").GetComponent<UISprite>();
+                EffectButtonEvent.SetButtonCallBack(award.receiveBtn, true, Prog_GetAward, true);
+                awards[i] = award;
             }
-            processSpritesVriSuf = new UISprite[sliderTransform.childCount];
+            processSprites = new UISprite[sliderTransform.childCount];
             for (int i = 0; i < sliderTransform.childCount; i++)
             {
                 Transform sliderItemTransform = sliderTransform.Find(i.ToString());
-                processSpritesVriSuf[i] = sliderItemTransform.GetComponent<UISprite>();
+                processSprites[i] = sliderItemTransform.GetComponent<UISprite>();
             }
 
 
             // Four tier labels are assumed. Label_0 is never written by Prog_InitAward.
-            personCountLabelsVriSuf = new UILabel[4];
-            personCountLabelsVriSuf[0] = userRecallObjectVriSuf.transform.Find("process/slider/Label_0").GetComponent<UILabel>();
-            personCountLabelsVriSuf[1] = userRecallObjectVriSuf.transform.Find("process/slider/Label_1").GetComponent<UILabel>();
-            personCountLabelsVriSuf[2] = userRecallObjectVriSuf.transform.Find("process/slider/Label_2").GetComponent<UILabel>();
-            personCountLabelsVriSuf[3] = userRecallObjectVriSuf.transform.Find("process/slider/Label_3").GetComponent<UILabel>();
+            personCountLabels = new UILabel[4];
+            personCountLabels[0] = userRecallObject.transform.Find("process/slider/Label_0").GetComponent<UILabel>();
+            personCountLabels[1] = userRecallObject.transform.Find("process/slider/Label_1").GetComponent<UILabel>();
+            personCountLabels[2] = userRecallObject.transform.Find("process/slider/Label_2").GetComponent<UILabel>();
+            personCountLabels[3] = userRecallObject.transform.Find("process/slider/Label_3").GetComponent<UILabel>();
             //召回列表
 
-            recallListVriSuf = _view.transform.Find("RecallResult").gameObject;
-            Transform recallListButtonTransform = recallListVriSuf.transform.Find("Button");
+            recallList = _view.transform.Find("RecallResult").gameObject;
+            Transform recallListButtonTransform = recallList.transform.Find("Button");
             EffectButtonEvent.SetButtonCallBack(recallListButtonTransform.gameObject, false, Prog_CloseRecallList, false);
 
-            Transform tableTransform = recallListVriSuf.transform.Find("table/list/ChildPanel/Table");
-            uiTableVriSuf = tableTransform.GetComponent<UIGrid>();
-            elementVriSuf = tableTransform.Find("element 1").gameObject;
-            uiTableDataVriSuf = new UITableData(uiTableVriSuf, elementVriSuf, uiTableVriSuf.transform);
+            Transform tableTransform = recallList.transform.Find("table/list/ChildPanel/Table");
+            uiTable = tableTransform.GetComponent<UIGrid>();
+            element = tableTransform.Find("element 1").gameObject;
+            uiTableData = new UITableData(uiTable, element, uiTable.transform);
 
             // The main window mask is locked as soon as the view is built and is released in
             // Prog_Close or Prog_CloseUserRecall.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(LockKeyVriSuf, 19);
+            SSWYUIMask.Instance.Prog_Lock(LockKey, 19);
         }
 
         public void ShowUI()
@@ -178,7 +178,7 @@ namespace BririBex
             string title = RALREVANTextManager.Instance.GetByID("130091");
             string reason = RALREVANTextManager.Instance.GetByID("130092");
 
-            Texture2D logo = (Texture2D)RALREVANShareIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("share_07");
+            Texture2D logo = (Texture2D)RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_07");
             GameFacade.Instance.SendNotification("opensharecodetofriend", new RALREVANShareWxData(title, url, reason, logo.EncodeToJPG()));
         }
 
@@ -191,7 +191,7 @@ namespace BririBex
             string userName = ElteNo.GameHall.XDataMessage.m_GameClient.GetMyUserName();
             string url = RALREVANAssetsManager.Instance.SvrConfig[100100016u].url + "?c=Recall&a=index&userid=" + userId + "&username=" + WWW.EscapeURL(userName);
 
-            Texture2D logo = (Texture2D)RALREVANShareIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("share_07");
+            Texture2D logo = (Texture2D)RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_07");
             GameFacade.Instance.SendNotification("opensharecodetocircle", new RALREVANShareWxData(desStr, url, title, logo.EncodeToJPG()));
         }
 
@@ -205,7 +205,7 @@ namespace BririBex
             // The copy goes through Unity's TextEditor clipboard: the content is set, the editor
             // is focused, then Copy is called.
             TextEditor te = new TextEditor();
-            te.content = new GUIContent(uitextSelectVriSuf.value);
+            te.content = new GUIContent(uitextSelect.value);
             te.OnFocus();
             te.Copy();
         }
@@ -224,7 +224,7 @@ namespace BririBex
 
             // The index is remembered so Prog_UpdataAward can mark this tier when the server
             // confirms. Clicking another tier first would overwrite it.
-            selectGetAwardIndexVriSuf = index;
+            selectGetAwardIndex = index;
             if (RequestGetAward != null)
             {
                 // The server expects 1-based tiers, so tier 0 is sent as "1".
@@ -237,39 +237,39 @@ namespace BririBex
         {
             // Only the active button is hidden. The grey button is already hidden for a tier that
             // could be claimed.
-            awardsVriSuf[selectGetAwardIndexVriSuf].receiveBtnVriSuf.SetActive(false);
-            awardsVriSuf[selectGetAwardIndexVriSuf].haveReceiveIconVriSuf.SetActive(true);
+            awards[selectGetAwardIndex].receiveBtn.SetActive(false);
+            awards[selectGetAwardIndex].haveReceiveIcon.SetActive(true);
         }
         /// <summary>
         /// 显示玩家召回界面
         /// </summary>
         public void Prog_ShowUserRecall()
         {
-            userRecallObjectVriSuf.SetActive(true);
+            userRecallObject.SetActive(true);
 
             string userId = ElteNo.GameHall.XDataMessage.m_GameClient.GetMyUserId();
             string userName = ElteNo.GameHall.XDataMessage.m_GameClient.GetMyUserName();
             string url = RALREVANAssetsManager.Instance.SvrConfig[100100016u].url + "?c=Recall&a=index&userid=" + userId + "&username=" + WWW.EscapeURL(userName);
 
-            urlLabelVriSuf.text = url;
-            uitextSelectVriSuf.value = url;
+            urlLabel.text = url;
+            uitextSelect.value = url;
 
             //创建二维码
-            userRecallObjectVriSuf.transform.Find("RecallMethod/right/Sprite_sign").GetComponent<UITexture>().mainTexture = Main.instance.Texture2dQrCode(urlLabelVriSuf.text);
+            userRecallObject.transform.Find("RecallMethod/right/Sprite_sign").GetComponent<UITexture>().mainTexture = Main.instance.Texture2dQrCode(urlLabel.text);
 
             // The "my recalls" link is shown only once at least one player has returned.
             if (UserReCall.recall_ucount < 1)
             {
-                userRecallObjectVriSuf.transform.Find("Label").gameObject.SetActive(false);
+                userRecallObject.transform.Find("Label").gameObject.SetActive(false);
             }
             else
             {
-                userRecallObjectVriSuf.transform.Find("Label").gameObject.SetActive(true);
+                userRecallObject.transform.Find("Label").gameObject.SetActive(true);
             }
 
             // Registers the close button with the input manager, which lets it be triggered by
             // keys as well as clicks.
-            RALREVANInputMng.instance.Add(btnCloseVriSuf.gameObject, Prog_CloseUserRecall);
+            RALREVANInputMng.instance.Add(btnClose.gameObject, Prog_CloseUserRecall);
             Prog_InitAward();
             Prog_InitProcess();
         }
@@ -280,15 +280,15 @@ namespace BririBex
 
             if (type == 0)
             {
-                titleVriSuf.text = "召回老玩家领螃蟹";
-                titleSpritesVriSuf[0].SetActive(true);
-                titleSpritesVriSuf[1].SetActive(false);
+                title.text = "召回老玩家领螃蟹";
+                titleSprites[0].SetActive(true);
+                titleSprites[1].SetActive(false);
             }
             else if (type == 1)
             {
-                titleVriSuf.text = "召回老玩家领快乐豆";
-                titleSpritesVriSuf[0].SetActive(false);
-                titleSpritesVriSuf[1].SetActive(true);
+                title.text = "召回老玩家领快乐豆";
+                titleSprites[0].SetActive(false);
+                titleSprites[1].SetActive(true);
             }
 
             int index = 1;
@@ -296,26 +296,26 @@ namespace BririBex
             // children or icon names (four), or the index goes out of range.
             for (int i = 0; i < UserReCall.aword_value.Length; i++)
             {
-                awardsVriSuf[i].countVriSuf = UserReCall.aword_value[i];
+                awards[i].count = UserReCall.aword_value[i];
 
                 if (type == 0)
                 {
-                    awardsVriSuf[i].carbCountVriSuf.text = UserReCall.aword_value[i] + "只";
-                    awardsVriSuf[i].iconVriSuf.spriteName = carbSpriteNameVriSuf[index - 1];
-                    awardsVriSuf[i].iconVriSuf.MakePixelPerfect();
+                    awards[i].carbCount.text = UserReCall.aword_value[i] + "只";
+                    awards[i].icon.spriteName = carbSpriteName[index - 1];
+                    awards[i].icon.MakePixelPerfect();
                 }
                 else
                 {
-                    awardsVriSuf[i].carbCountVriSuf.text = UserReCall.aword_value[i] + "豆";
-                    awardsVriSuf[i].iconVriSuf.spriteName = goldSpriteNameVriSuf[index - 1];
-                    awardsVriSuf[i].iconVriSuf.MakePixelPerfect();
+                    awards[i].carbCount.text = UserReCall.aword_value[i] + "豆";
+                    awards[i].icon.spriteName = goldSpriteName[index - 1];
+                    awards[i].icon.MakePixelPerfect();
                 }
 
                 // Tier 0 has no person-count label update, which leaves the fixed start label
                 // alone.
                 if (i != 0)
                 {
-                    personCountLabelsVriSuf[i].text = UserReCall.aword_ucount[i].ToString();
+                    personCountLabels[i].text = UserReCall.aword_ucount[i].ToString();
                 }
 
                 Debug.Log("ElteNo.CBase.UserReCall.get_aword_state[i]" + UserReCall.get_aword_state[i]);
@@ -325,24 +325,24 @@ namespace BririBex
                 if (UserReCall.get_aword_state[i] == 1)
                 {
 
-                    awardsVriSuf[i].receiveBtnVriSuf.SetActive(false);
-                    awardsVriSuf[i].receiveGreyBtnVriSuf.SetActive(false);
-                    awardsVriSuf[i].haveReceiveIconVriSuf.SetActive(true);
+                    awards[i].receiveBtn.SetActive(false);
+                    awards[i].receiveGreyBtn.SetActive(false);
+                    awards[i].haveReceiveIcon.SetActive(true);
                 }
                 else
                 {
                     Debug.Log("ElteNo.CBase.UserReCall.recall_ucount" + UserReCall.recall_ucount);
                     if (UserReCall.recall_ucount >= UserReCall.aword_ucount[i])
                     {
-                        awardsVriSuf[i].receiveBtnVriSuf.SetActive(true);
-                        awardsVriSuf[i].receiveGreyBtnVriSuf.SetActive(false);
-                        awardsVriSuf[i].haveReceiveIconVriSuf.SetActive(false);
+                        awards[i].receiveBtn.SetActive(true);
+                        awards[i].receiveGreyBtn.SetActive(false);
+                        awards[i].haveReceiveIcon.SetActive(false);
                     }
                     else
                     {
-                        awardsVriSuf[i].receiveGreyBtnVriSuf.SetActive(true);
-                        awardsVriSuf[i].receiveBtnVriSuf.SetActive(false);
-                        awardsVriSuf[i].haveReceiveIconVriSuf.SetActive(false);
+                        awards[i].receiveGreyBtn.SetActive(true);
+                        awards[i].receiveBtn.SetActive(false);
+                        awards[i].haveReceiveIcon.SetActive(false);
                     }
                 }
                 index++;
@@ -355,13 +355,13 @@ namespace BririBex
             // Segment 0 is skipped, so the i == 0 branch never runs. Segment i is lit when i - 1 <
             // num. For example, with num 2, segments 1 and 2 are lit and the rest are dimmed to
             // alpha 0.1.
-            for (int i = 1; i < processSpritesVriSuf.Length; i++)
+            for (int i = 1; i < processSprites.Length; i++)
             {
-                Color color = processSpritesVriSuf[i].color;
+                Color color = processSprites[i].color;
                 if (i == 0)
                 {
                     color.a = 1f;
-                    processSpritesVriSuf[i].color = color;
+                    processSprites[i].color = color;
                 }
                 else
                 {
@@ -373,7 +373,7 @@ namespace BririBex
                     {
                         color.a = 0.1f;
                     }
-                    processSpritesVriSuf[i].color = color;
+                    processSprites[i].color = color;
                 }
             }
         }
@@ -396,13 +396,13 @@ namespace BririBex
                 return;
             }
 
-            GameObject buttonObject = recallListVriSuf.transform.Find("Button").gameObject;
+            GameObject buttonObject = recallList.transform.Find("Button").gameObject;
 
             RALREVANInputMng.instance.Add(buttonObject, Prog_CloseRecallList);
 
             // The list has its own mask key, so closing the list leaves the main window locked.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(recallListLockKeyVriSuf, 23);
-            recallListVriSuf.SetActive(true);
+            SSWYUIMask.Instance.Prog_Lock(recallListLockKey, 23);
+            recallList.SetActive(true);
 
             // Entries are separated by ';'. Within an entry the fields are split on a full-width
             // comma, name first and then time. An entry with fewer than two fields throws.
@@ -418,7 +418,7 @@ namespace BririBex
                 result.Add(list);
             }
 
-            uiTableDataVriSuf.BindData(result);
+            uiTableData.BindData(result);
         }
         /// <summary>
         /// Closing from the window's button. It raises Exit, which lets the mediator destroy the
@@ -426,9 +426,9 @@ namespace BririBex
         /// </summary>
         public void Prog_CloseUserRecall(GameObject g)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(LockKeyVriSuf);
-            userRecallObjectVriSuf.SetActive(false);
-            recallListVriSuf.SetActive(false);
+            SSWYUIMask.Instance.Prog_UnLock(LockKey);
+            userRecallObject.SetActive(false);
+            recallList.SetActive(false);
             if (Exit != null)
             {
                 Exit();
@@ -436,8 +436,8 @@ namespace BririBex
         }
         public void Prog_CloseRecallList(GameObject g)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(recallListLockKeyVriSuf);
-            recallListVriSuf.SetActive(false);
+            SSWYUIMask.Instance.Prog_UnLock(recallListLockKey);
+            recallList.SetActive(false);
         }
 
         /// <summary>
@@ -446,12 +446,12 @@ namespace BririBex
         /// </summary>
         public void Prog_Close()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(LockKeyVriSuf);
-            userRecallObjectVriSuf.SetActive(false);
-            recallListVriSuf.SetActive(false);
+            SSWYUIMask.Instance.Prog_UnLock(LockKey);
+            userRecallObject.SetActive(false);
+            recallList.SetActive(false);
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(recallListLockKeyVriSuf);
-            recallListVriSuf.SetActive(false);
+            SSWYUIMask.Instance.Prog_UnLock(recallListLockKey);
+            recallList.SetActive(false);
         }
         #endregion
     }

@@ -79,7 +79,7 @@ public class RALREVANViewBase : LuaViewBase
 
             // Lua script for this screen is optional; without it the view still loads and
             // loadFinish still fires.
-            RALREVANLuaRes res = RALREVANLuaResManager.InstanceVriSuf.GetAssetsByUIName(_name);
+            RALREVANLuaRes res = RALREVANLuaResManager.Instance.GetAssetsByUIName(_name);
             if (res != null)
             {
                 string strText = string.Empty;

@@ -56,11 +56,11 @@ public class RALREVANViewLocalBase
                     // get the default true-type font.
                     if (label.name.EndsWith("_TF") || label.tag.Equals("Font"))
                     {
-                        label.bitmapFont = RALREVANGameFont.InstanceVriSuf.titleFontVriSuf;
+                        label.bitmapFont = RALREVANGameFont.Instance.titleFont;
                     }
                     else
                     {
-                        label.trueTypeFont = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+                        label.trueTypeFont = RALREVANGameFont.Instance.font;
                     }
                 }
             }
@@ -68,12 +68,12 @@ public class RALREVANViewLocalBase
             {
                 // A true-type font other than the game default is swapped for the title bitmap
                 // font, unless a bitmap font is already set.
-                if (!label.trueTypeFont.name.Equals(RALREVANGameFont.InstanceVriSuf.fontVriSuf.name))
+                if (!label.trueTypeFont.name.Equals(RALREVANGameFont.Instance.font.name))
                 {
                     if (label.bitmapFont == null)
                     {
                         label.trueTypeFont = null;
-                        label.bitmapFont = RALREVANGameFont.InstanceVriSuf.titleFontVriSuf;
+                        label.bitmapFont = RALREVANGameFont.Instance.titleFont;
                     }
                 }
             }
@@ -86,7 +86,7 @@ public class RALREVANViewLocalBase
             {
                 if (popuplist.tag.Equals("Font"))
                 {
-                    popuplist.trueTypeFont = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+                    popuplist.trueTypeFont = RALREVANGameFont.Instance.font;
                 }
             }
 		}

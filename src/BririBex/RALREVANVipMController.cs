@@ -90,7 +90,7 @@ namespace BririBex
                 case SHOW:
                     // Holds the mask under this mediator's NAME. Exit releases it under the same
                     // key, so the lock and unlock strings must stay equal.
-                    SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 14);
+                    SSWYUIMask.Instance.Prog_Lock(NAME, 14);
                     ViewComponent.ShowUI();
                     break;
                 case DESTROY:
@@ -106,7 +106,7 @@ namespace BririBex
                 ViewComponent.Prog_Destroy();
                 ViewComponent = null;
             }
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
             // Tells the lobby to refresh its tier display after this screen closes.
             SendNotification("LobbyMediatorshow vip grade");
         }

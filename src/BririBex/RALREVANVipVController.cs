@@ -12,18 +12,18 @@ namespace BririBex
     public class RALREVANVipVController : RALREVANViewBase
     {
         public System.Action<string> buttonEvent;
-        private RALREVANRoomPController roomProxyVriSuf;
-        private GameObject gridObjVriSuf;
-        private GameObject elementObjVriSuf;
-        private UIGrid uigrideVriSuf;
-        private UIScrollView uiscrollViewVriSuf;
-        private UIScrollBar uiscrollbarVriSuf;
-        private GameObject vipInfoObjVriSuf;
+        private RALREVANRoomPController roomProxy;
+        private GameObject gridObj;
+        private GameObject elementObj;
+        private UIGrid uigride;
+        private UIScrollView uiscrollView;
+        private UIScrollBar uiscrollbar;
+        private GameObject vipInfoObj;
         private GameObject btnChongzhi;
-        private UITexture uitextureCurrVriSuf;
-        private UITexture uitextureNextVriSuf;
-        private UILabel uilabelInfoVriSuf;
-        private UISlider uisliderVriSuf;
+        private UITexture uitextureCurr;
+        private UITexture uitextureNext;
+        private UILabel uilabelInfo;
+        private UISlider uislider;
 
         public RALREVANVipVController(SSWYUIAsset asset) : base(asset)
         {
@@ -33,19 +33,19 @@ namespace BririBex
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            roomProxyVriSuf = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-            gridObjVriSuf = _view.transform.Find("ScrollView/Grid").gameObject;
-            elementObjVriSuf = _view.transform.Find("Object").gameObject;
-            uigrideVriSuf = gridObjVriSuf.GetComponent<UIGrid>();
-            uiscrollViewVriSuf = _view.transform.Find("ScrollView").GetComponent<UIScrollView>();
-            uiscrollbarVriSuf = _view.transform.Find("Scroll Bar").GetComponent<UIScrollBar>();
+            roomProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
+            gridObj = _view.transform.Find("ScrollView/Grid").gameObject;
+            elementObj = _view.transform.Find("Object").gameObject;
+            uigride = gridObj.GetComponent<UIGrid>();
+            uiscrollView = _view.transform.Find("ScrollView").GetComponent<UIScrollView>();
+            uiscrollbar = _view.transform.Find("Scroll Bar").GetComponent<UIScrollBar>();
             EffectButtonEvent.SetButtonCallBack(_view.transform.Find("btn_close").gameObject, false, Prog_ButtonClick, false);
             RALREVANInputMng.instance.Add(_view.transform.Find("btn_close").gameObject, Prog_ButtonClick);
-            vipInfoObjVriSuf = _view.transform.Find("VIPinfo").gameObject;
-            uitextureCurrVriSuf = _view.transform.Find("VIPinfo/VIP_current").GetComponent<UITexture>();
-            uitextureNextVriSuf = _view.transform.Find("VIPinfo/VIP_next").GetComponent<UITexture>();
-            uisliderVriSuf = _view.transform.Find("VIPinfo/Progress Bar").GetComponent<UISlider>();
-            uilabelInfoVriSuf = _view.transform.Find("VIPinfo/Lab_TipTable").GetComponent<UILabel>();
+            vipInfoObj = _view.transform.Find("VIPinfo").gameObject;
+            uitextureCurr = _view.transform.Find("VIPinfo/VIP_current").GetComponent<UITexture>();
+            uitextureNext = _view.transform.Find("VIPinfo/VIP_next").GetComponent<UITexture>();
+            uislider = _view.transform.Find("VIPinfo/Progress Bar").GetComponent<UISlider>();
+            uilabelInfo = _view.transform.Find("VIPinfo/Lab_TipTable").GetComponent<UILabel>();
             btnChongzhi = _view.transform.Find("btn_chongzhi").gameObject;
             EffectButtonEvent.SetButtonCallBack(btnChongzhi, true, Prog_ButtonClick, false);
         }
@@ -55,32 +55,32 @@ namespace BririBex
             _view.SetActive(true);
             // Tier 7 is treated as the top tier. Every lower tier shows a progress bar toward
             // grade + 1.
-            if (roomProxyVriSuf.Prog_GetMyVipGrade != 7)
+            if (roomProxy.Prog_GetMyVipGrade != 7)
             {
-                uilabelInfoVriSuf.text = RALREVANTextManager.Instance.GetByID("180013", roomProxyVriSuf.Prog_GetMyVipGrade.ToString(), (roomProxyVriSuf.Prog_GetMyVipGrade + 1).ToString(), roomProxyVriSuf.Prog_GetNextVipNeedMoney.ToString());
-                uitextureCurrVriSuf.mainTexture = roomProxyVriSuf.Prog_GetVipIcon();
-                uitextureNextVriSuf.mainTexture = roomProxyVriSuf.Prog_GetVipIcon(roomProxyVriSuf.Prog_GetMyVipGrade + 1);
-                vipInfoObjVriSuf.SetActive(true);
+                uilabelInfo.text = RALREVANTextManager.Instance.GetByID("180013", roomProxy.Prog_GetMyVipGrade.ToString(), (roomProxy.Prog_GetMyVipGrade + 1).ToString(), roomProxy.Prog_GetNextVipNeedMoney.ToString());
+                uitextureCurr.mainTexture = roomProxy.Prog_GetVipIcon();
+                uitextureNext.mainTexture = roomProxy.Prog_GetVipIcon(roomProxy.Prog_GetMyVipGrade + 1);
+                vipInfoObj.SetActive(true);
                 // Text entry 180015 is a ';'-separated list indexed by tier, and field [1] of each
                 // entry is the amount that tier needs for the next one. The list needs at least
                 // grade + 1 entries. A total of 0 makes the slider value NaN.
                 var allvipinfo = RALREVANTextManager.Instance.GetByID("180015").Split(';');
-                int total = Convert.ToInt32(allvipinfo[roomProxyVriSuf.Prog_GetMyVipGrade].Split(',')[1]);
+                int total = Convert.ToInt32(allvipinfo[roomProxy.Prog_GetMyVipGrade].Split(',')[1]);
                 // Amount already paid toward the next tier. For example, a total of 1000 with 250
                 // still needed gives 750, so the slider is at 0.75.
-                int index = total - roomProxyVriSuf.Prog_GetNextVipNeedMoney;
-                uisliderVriSuf.value = index * 1f / total;
+                int index = total - roomProxy.Prog_GetNextVipNeedMoney;
+                uislider.value = index * 1f / total;
 
             }
             else
             {
-                uilabelInfoVriSuf.text = string.Empty;
-                vipInfoObjVriSuf.SetActive(true);
+                uilabelInfo.text = string.Empty;
+                vipInfoObj.SetActive(true);
                 // At the top tier, the "current" slot shows the previous tier's icon and the
                 // "next" slot shows the player's own tier, with the bar full.
-                uitextureCurrVriSuf.mainTexture = roomProxyVriSuf.Prog_GetVipIcon(roomProxyVriSuf.Prog_GetMyVipGrade - 1);
-                uitextureNextVriSuf.mainTexture = roomProxyVriSuf.Prog_GetVipIcon();
-                uisliderVriSuf.value = 1f;
+                uitextureCurr.mainTexture = roomProxy.Prog_GetVipIcon(roomProxy.Prog_GetMyVipGrade - 1);
+                uitextureNext.mainTexture = roomProxy.Prog_GetVipIcon();
+                uislider.value = 1f;
             }
             // The array has eight slots, but only indices 0 to 6 are filled. Each call adds seven
             // more clones under the grid, and earlier clones are not removed here.
@@ -90,7 +90,7 @@ namespace BririBex
             {
                 GameObject clone = Prog_CreateElement(j);
                 clones[j] = clone;
-                if (i == roomProxyVriSuf.Prog_GetMyVipGrade)
+                if (i == roomProxy.Prog_GetMyVipGrade)
                 {
                     clone.transform.Find("bg_currentVIP").gameObject.SetActive(true);
                     clone.transform.Find("bg_VIP").gameObject.SetActive(false);
@@ -115,10 +115,10 @@ namespace BririBex
                 }
                 j++;
             }
-            uigrideVriSuf.Reposition();
+            uigride.Reposition();
             // Runs on Main's coroutine host rather than on this view, so it keeps running whatever
             // the view's own object is doing.
-            Main.instance.StartCoroutine(Prog_SetSlider(roomProxyVriSuf.Prog_GetMyVipGrade));
+            Main.instance.StartCoroutine(Prog_SetSlider(roomProxy.Prog_GetMyVipGrade));
         }
 
         /// <summary>
@@ -131,26 +131,26 @@ namespace BririBex
             if (index < 4)
             {
                 yield return new WaitForEndOfFrame();
-                uiscrollbarVriSuf.value = 0;
+                uiscrollbar.value = 0;
             }
             else if (index >= 5)
             {
                 yield return new WaitForEndOfFrame();
-                uiscrollbarVriSuf.value = 1;
+                uiscrollbar.value = 1;
             }
             else
             {
                 yield return new WaitForEndOfFrame();
-                uiscrollbarVriSuf.value = index / 8f;
+                uiscrollbar.value = index / 8f;
             }
         }
 
         private GameObject Prog_CreateElement(int index)
         {
-            var currentElement = UnityEngine.Object.Instantiate(elementObjVriSuf);
+            var currentElement = UnityEngine.Object.Instantiate(elementObj);
             // Sets the parent with transform.parent and then resets local position and scale.
             // Without the reset, the clone keeps its world transform under the grid.
-            currentElement.transform.parent = gridObjVriSuf.transform;
+            currentElement.transform.parent = gridObj.transform;
             currentElement.transform.localPosition = Vector3.zero;
             currentElement.transform.localScale = Vector3.one;
             currentElement.name = "vip" + index;

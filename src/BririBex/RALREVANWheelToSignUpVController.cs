@@ -23,13 +23,13 @@ namespace BririBex
 
         #region Member
         //构造方法接收的参数判断，如果为T则立马打开界面
-        private bool _isShowVriSuf = false;
+        private bool _isShow = false;
 
         //界面上的控件
-        private UnityEngine.Transform Wheel_bk2VriSuf;
-        private UnityEngine.Transform WheelToSignUpPanelVriSuf;
-        private UnityEngine.Transform RegistrationCloseVriSuf;
-        private UnityEngine.Transform SignBtnVriSuf;
+        private UnityEngine.Transform Wheel_bk2;
+        private UnityEngine.Transform WheelToSignUpPanel;
+        private UnityEngine.Transform RegistrationClose;
+        private UnityEngine.Transform SignBtn;
         #endregion
 
         #region constructor & deconstructor
@@ -47,18 +47,18 @@ namespace BririBex
             base.Prog_InitView();
             // The lookups below use fixed child paths under the prefab root, and each one must
             // exist there.
-            WheelToSignUpPanelVriSuf = _view.transform;
-            Wheel_bk2VriSuf = WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/bk/bk2");
-            RegistrationCloseVriSuf = WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/CloseBtn");
-            EffectButtonEvent.Get(RegistrationCloseVriSuf.gameObject).SetTarget(RegistrationCloseVriSuf.gameObject);
-            EffectButtonEvent.Get(RegistrationCloseVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_CloseWheelToSignUpPanel);
+            WheelToSignUpPanel = _view.transform;
+            Wheel_bk2 = WheelToSignUpPanel.Find("WheelToSignUpPanel/bk/bk2");
+            RegistrationClose = WheelToSignUpPanel.Find("WheelToSignUpPanel/CloseBtn");
+            EffectButtonEvent.Get(RegistrationClose.gameObject).SetTarget(RegistrationClose.gameObject);
+            EffectButtonEvent.Get(RegistrationClose.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_CloseWheelToSignUpPanel);
 
-            SignBtnVriSuf = WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/SignBtn");
-            EffectButtonEvent.Get(SignBtnVriSuf.gameObject).SetTarget(SignBtnVriSuf.gameObject, SignBtnVriSuf.gameObject);
-            EffectButtonEvent.Get(SignBtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_EnterRoomBtnEvent);
+            SignBtn = WheelToSignUpPanel.Find("WheelToSignUpPanel/SignBtn");
+            EffectButtonEvent.Get(SignBtn.gameObject).SetTarget(SignBtn.gameObject, SignBtn.gameObject);
+            EffectButtonEvent.Get(SignBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_EnterRoomBtnEvent);
 
             // This applies a ShowUI call that came in before the view had loaded.
-            if (_isShowVriSuf)
+            if (_isShow)
             {
                 _view.SetActive(true);
                 Prog_ShowRegistrationPanel();
@@ -72,7 +72,7 @@ namespace BririBex
             // Until the view exists, showing is only recorded in a flag. Prog_InitView applies it
             // later.
             if (_view == null)
-                _isShowVriSuf = true;
+                _isShow = true;
             else
             {
                 _view.SetActive(true);
@@ -82,7 +82,7 @@ namespace BririBex
 
         public void Prog_SetRenderQueue()
         {
-            UIPanel _panel = WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel").GetComponent<UIPanel>();
+            UIPanel _panel = WheelToSignUpPanel.Find("WheelToSignUpPanel").GetComponent<UIPanel>();
             _panel.renderQueue = UIPanel.RenderQueue.StartAt;
             _panel.startingRenderQueue = 2990;
         }
@@ -92,7 +92,7 @@ namespace BririBex
         private void Prog_ShowRegistrationPanel()
         {
             // The close button is registered with the input manager each time the panel is shown.
-            RALREVANInputMng.instance.Add(RegistrationCloseVriSuf.gameObject, Prog_CloseWheelToSignUpPanel);
+            RALREVANInputMng.instance.Add(RegistrationClose.gameObject, Prog_CloseWheelToSignUpPanel);
             Prog_InitRegistrationUI();
         }
         /// <summary>
@@ -145,13 +145,13 @@ namespace BririBex
             // For example, "12万" has 3 characters, so slots 1 and 2 show the sprite and slots 3 to
             // 5 show "1", "2" and "万".
             int varleng = str.Length;
-            Transform gift = WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/icon/reward_icon");
+            Transform gift = WheelToSignUpPanel.Find("WheelToSignUpPanel/icon/reward_icon");
             int minusNumber = 5 - varleng;
             int index = 0;
 
             for (int i = 0; i < 5; i++)
             {
-                GameObject go = WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/icon/reward_icon/" + (i + 1).ToString()).gameObject;
+                GameObject go = WheelToSignUpPanel.Find("WheelToSignUpPanel/icon/reward_icon/" + (i + 1).ToString()).gameObject;
                 if (i < minusNumber)
                 {
                     go.GetComponent<UISprite>().enabled = true;
@@ -189,7 +189,7 @@ namespace BririBex
                     // This repeats the earlier enable so a newly added texture is also turned on.
                     _texture.enabled = true;
                     _texture.depth = 6;
-                    _texture.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_09");
+                    _texture.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
                     _texture.MakePixelPerfect();
                     _sprite.enabled = false;
                     break;
@@ -222,7 +222,7 @@ namespace BririBex
                     _awardstr = "钻石";
                     break;
             }
-            WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/titel").GetComponent<UILabel>().text = _awardstr
+            WheelToSignUpPanel.Find("WheelToSignUpPanel/titel").GetComponent<UILabel>().text = _awardstr
                 + "转轮赛【" + RALREVANWheelToSignUpPController.whelldata.titel + "场】";
 
             // score must parse as a double. It is shortened with the same digit-count rule as the
@@ -244,54 +244,54 @@ namespace BririBex
                 // labels with the colours swapped.
                 if (int.Parse(_texttickets) > 0)
                 {
-                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/money")
+                    WheelToSignUpPanel.Find("WheelToSignUpPanel/Tooltip/money")
                         .GetComponent<UISprite>().spriteName = "灰";
-                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/money/text")
+                    WheelToSignUpPanel.Find("WheelToSignUpPanel/Tooltip/money/text")
                         .GetComponent<UILabel>().text = _signstr.Remove(_signstr.Length - 1, 1) + "快乐豆";
-                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/money/text")
+                    WheelToSignUpPanel.Find("WheelToSignUpPanel/Tooltip/money/text")
                         .GetComponent<UILabel>().color = new Color(0.5f, 0.5f, 0.5f, 1);
-                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/money/select")
+                    WheelToSignUpPanel.Find("WheelToSignUpPanel/Tooltip/money/select")
                         .gameObject.SetActive(false);
 
-                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/tickets")
+                    WheelToSignUpPanel.Find("WheelToSignUpPanel/Tooltip/tickets")
                         .GetComponent<UISprite>().spriteName = "红";
-                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/tickets/text")
+                    WheelToSignUpPanel.Find("WheelToSignUpPanel/Tooltip/tickets/text")
                         .GetComponent<UILabel>().text = "转轮赛门票1张";
-                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/tickets/text")
+                    WheelToSignUpPanel.Find("WheelToSignUpPanel/Tooltip/tickets/text")
                         .GetComponent<UILabel>().color = Color.white;
-                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/tickets/select")
+                    WheelToSignUpPanel.Find("WheelToSignUpPanel/Tooltip/tickets/select")
                         .gameObject.SetActive(true);
 
                 }
                 else
                 {
-                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/money")
+                    WheelToSignUpPanel.Find("WheelToSignUpPanel/Tooltip/money")
                         .GetComponent<UISprite>().spriteName = "红";
-                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/money/text")
+                    WheelToSignUpPanel.Find("WheelToSignUpPanel/Tooltip/money/text")
                         .GetComponent<UILabel>().text = _signstr.Remove(_signstr.Length - 1, 1) + "快乐豆";
-                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/money/text")
+                    WheelToSignUpPanel.Find("WheelToSignUpPanel/Tooltip/money/text")
                         .GetComponent<UILabel>().color = Color.white;
-                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/money/select")
+                    WheelToSignUpPanel.Find("WheelToSignUpPanel/Tooltip/money/select")
                         .gameObject.SetActive(true);
 
-                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/tickets")
+                    WheelToSignUpPanel.Find("WheelToSignUpPanel/Tooltip/tickets")
                         .GetComponent<UISprite>().spriteName = "灰";
-                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/tickets/text")
+                    WheelToSignUpPanel.Find("WheelToSignUpPanel/Tooltip/tickets/text")
                         .GetComponent<UILabel>().text = "转轮赛门票1张";
-                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/tickets/text")
+                    WheelToSignUpPanel.Find("WheelToSignUpPanel/Tooltip/tickets/text")
                         .GetComponent<UILabel>().color = new Color(0.5f, 0.5f, 0.5f, 1);
-                    WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/Tooltip/tickets/select")
+                    WheelToSignUpPanel.Find("WheelToSignUpPanel/Tooltip/tickets/select")
                         .gameObject.SetActive(false);
                 }
 
                 //赋值的地方
-                WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/SignBtn/gameid")
+                WheelToSignUpPanel.Find("WheelToSignUpPanel/SignBtn/gameid")
                     .GetComponent<UILabel>().text = RALREVANWheelToSignUpPController.whelldata.gameid;
                 // The sign-up button's hidden labels are what Prog_EnterRoomBtnEvent reads back
                 // when the player taps it.
-                WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/SignBtn/roomid")
+                WheelToSignUpPanel.Find("WheelToSignUpPanel/SignBtn/roomid")
                     .GetComponent<UILabel>().text = RALREVANWheelToSignUpPController.whelldata.roomid;
-                WheelToSignUpPanelVriSuf.Find("WheelToSignUpPanel/SignBtn/tickets")
+                WheelToSignUpPanel.Find("WheelToSignUpPanel/SignBtn/tickets")
                     .GetComponent<UILabel>().text = RALREVANWheelToSignUpPController.whelldata.tickets;
 
             }
@@ -332,7 +332,7 @@ namespace BririBex
         public bool Prog_GetMatchSignUpActive()
         {
             // This reports the active state of the root object in the hierarchy.
-            return WheelToSignUpPanelVriSuf.gameObject.activeInHierarchy;
+            return WheelToSignUpPanel.gameObject.activeInHierarchy;
         }
         #endregion
     }

@@ -25,43 +25,43 @@ namespace BririBex
         private Color grey = new Color32(159, 159, 159, 255);
         private Color white = Color.white;
 
-        private int currentCountVriSuf = 0;//程序开始界面分辨率已点击次数
-        private int currentIndexVriSuf = 0;//界面分辨率保留
+        private int currentCount = 0;//程序开始界面分辨率已点击次数
+        private int currentIndex = 0;//界面分辨率保留
 
-        private UISprite windowFrameSpriteVriSuf;
+        private UISprite windowFrameSprite;
 
-        private GameObject selectObjVriSuf;//分辨率选中的背景框
-        private GameObject[] btnObjsVriSuf = new GameObject[4];//分辨率按钮
-        private UILabel[] labelsVriSuf = new UILabel[4];//四个按钮label
-        private Transform[] btnPositionsVriSuf = new Transform[4];//按钮转到的位置
+        private GameObject selectObj;//分辨率选中的背景框
+        private GameObject[] btnObjs = new GameObject[4];//分辨率按钮
+        private UILabel[] labels = new UILabel[4];//四个按钮label
+        private Transform[] btnPositions = new Transform[4];//按钮转到的位置
 
-        private float[] percentVriSuf = new float[] { 0.4f, 0.5f, 0.6f, 0.9f };//分辨率百分比
+        private float[] percent = new float[] { 0.4f, 0.5f, 0.6f, 0.9f };//分辨率百分比
 
-        private GameObject minObjectVriSuf;//用于显示最大化最小化按钮使用
+        private GameObject minObject;//用于显示最大化最小化按钮使用
 
-        private System.Drawing.Point lastPointVriSuf;
-        private System.Drawing.Point currPointVriSuf;
+        private System.Drawing.Point lastPoint;
+        private System.Drawing.Point currPoint;
 
-        private string defaultSelectVriSuf = "defaultSelect";
+        private string defaultSelect = "defaultSelect";
 
-        private Process processVriSuf;//子进程
+        private Process process;//子进程
 
-        private System.IntPtr selfIntPtrVriSuf = System.IntPtr.Zero;
-        private GameObject commonObjVriSuf;
-        private GameObject gamewordObjVriSuf;
+        private System.IntPtr selfIntPtr = System.IntPtr.Zero;
+        private GameObject commonObj;
+        private GameObject gamewordObj;
 
-        private int preSelectIndexVriSuf = -1;//上次选中的分辨率
+        private int preSelectIndex = -1;//上次选中的分辨率
 
         [DllImport("user32.dll")]
         public static extern IntPtr FindWindow(string lpClassName, string lpWindowName);//通过找到窗口名查出该窗口句柄
 
 
-        private string _nameVriSuf = string.Empty;
+        private string _name = string.Empty;
         //---Property---
-        private Camera wCameraVriSuf;
+        private Camera wCamera;
         public Camera Prog_WinCamera
         {
-            get { return wCameraVriSuf; }
+            get { return wCamera; }
         }
         //---Constructor---
         public RALREVANWindowframeMController() : base(NAME) { }
@@ -70,7 +70,7 @@ namespace BririBex
         [XLua.Hotfix]
         public override void Prog_Init()
         {
-            _nameVriSuf = RALREVANTextManager.Instance.GetByID("280040");
+            _name = RALREVANTextManager.Instance.GetByID("280040");
         }
 
         [XLua.Hotfix]
@@ -118,20 +118,20 @@ namespace BririBex
 
         private void ShowUI()
         {
-            commonObjVriSuf = GameObject.Find("common");
-            gamewordObjVriSuf = Main.instance.gameObject;
+            commonObj = GameObject.Find("common");
+            gamewordObj = Main.instance.gameObject;
 
             var perfab = Resources.Load<GameObject>("windows/Windows");
             var item = GameObject.Instantiate(perfab);
             item.transform.parent = Main.instance.gameObject.transform;            // set this GameObject as a child to it's parent GameObject
             item.transform.localPosition = Vector3.zero;        // set the pref to it's parent GameObject's position
-            windowFrameSpriteVriSuf = item.transform.Find("LeftTop/Sprite").GetComponent<UISprite>();
+            windowFrameSprite = item.transform.Find("LeftTop/Sprite").GetComponent<UISprite>();
 
             var closeObj = item.transform.Find("RightTop/Btn_close");
             UIEventListener.Get(closeObj.gameObject).onClick += Prog_BtnClose;
 
             var minObj = item.transform.Find("RightTop/Btn_min");
-            minObjectVriSuf = minObj.gameObject;
+            minObject = minObj.gameObject;
             UIEventListener.Get(minObj.gameObject).onClick += Prog_BtnMin;
 
             var lightObj = item.transform.Find("RightTop/Btn_light");
@@ -146,30 +146,30 @@ namespace BririBex
             //下拉列表
             var listObj = item.transform.Find("RightTop/ScreenSize/List");
             var sliderObj = item.transform.Find("RightTop/ScreenSize/List/slide");
-            selectObjVriSuf = item.transform.Find("RightTop/ScreenSize/List/slide/select").gameObject;
+            selectObj = item.transform.Find("RightTop/ScreenSize/List/slide/select").gameObject;
             var btnObjs = new GameObject[4];
             for (int i = 0; i < 4; i++)
             {
                 var btn = listObj.Find(i + "/Button");//获得Button的Transform
                 btnObjs[i] = btn.gameObject;
-                labelsVriSuf[i] = btn.GetComponentInChildren<UILabel>();  //获得里面的Label
-                labelsVriSuf[i].color = grey;
+                labels[i] = btn.GetComponentInChildren<UILabel>();  //获得里面的Label
+                labels[i].color = grey;
                 var listener = UIEventListener.Get(btn.gameObject);
                 listener.onClick = Prog_list_click;
                 //绑定鼠标浮动事件
                 listener.onHover = Prog_list_hover;
                 var obj = sliderObj.Find(i.ToString());
-                btnPositionsVriSuf[i] = obj;
+                btnPositions[i] = obj;
             }
 
             //从缓存里读数据
-            string v = PlayerPrefs.GetString(defaultSelectVriSuf);
+            string v = PlayerPrefs.GetString(defaultSelect);
             //获取度默认分辨率
-            for (int i = 0; i < percentVriSuf.Length; i++)
+            for (int i = 0; i < percent.Length; i++)
             {
                 // Buttons whose percentage gives a width outside the allowed range get their
                 // collider disabled, so they cannot be clicked or hovered.
-                btnObjs[i].GetComponent<Collider>().enabled = Prog_isResolutionAvailable(percentVriSuf[i]);
+                btnObjs[i].GetComponent<Collider>().enabled = Prog_isResolutionAvailable(percent[i]);
             }
             var res = Screen.currentResolution;
             // On screens 1024 wide or narrower the largest percentage (index 3) is forced,
@@ -180,7 +180,7 @@ namespace BririBex
             }
             else if (v == string.Empty)
             {
-                if (Prog_isResolutionAvailable(percentVriSuf[1]))
+                if (Prog_isResolutionAvailable(percent[1]))
                 {
                     Prog_SetSelect(1);
                 }
@@ -194,12 +194,12 @@ namespace BririBex
 
                 // The saved value is trusted as "prefix-index". A value with no '-' or a
                 // non-number in it throws here, and an index outside 0 to 3 throws when
-                // percentVriSuf is indexed.
+                // percent is indexed.
                 var tmp = v.Split('-');
-                currentIndexVriSuf = Convert.ToInt32(tmp[1]);
-                if (Prog_isResolutionAvailable(percentVriSuf[currentIndexVriSuf]))
+                currentIndex = Convert.ToInt32(tmp[1]);
+                if (Prog_isResolutionAvailable(percent[currentIndex]))
                 {
-                    Prog_SetSelect(currentIndexVriSuf);
+                    Prog_SetSelect(currentIndex);
                 }
                 else
                 {
@@ -209,14 +209,14 @@ namespace BririBex
 
             //启动SSWYWindowsOpeator脚本
             RALREVANWindowsOpeator.Create();
-            wCameraVriSuf = item.transform.Find("Camera").GetComponent<Camera>();
+            wCamera = item.transform.Find("Camera").GetComponent<Camera>();
         }
 
         private int Prog_GetAvailableResolutionIndex()
         {
-            for (int i = 0; i < percentVriSuf.Length; i++)
+            for (int i = 0; i < percent.Length; i++)
             {
-                if (Prog_isResolutionAvailable(percentVriSuf[i])) return i;
+                if (Prog_isResolutionAvailable(percent[i])) return i;
             }
             // If no percentage fits the 960 to 1728 range, index 1 is returned anyway, so a size
             // outside the range can still be applied.
@@ -245,8 +245,8 @@ namespace BririBex
         /// </summary>
         public void Prog_RefreshLabel()
         {
-            var long0 = commonObjVriSuf.GetComponentsInChildren<UILabel>();
-            var long1 = gamewordObjVriSuf.GetComponentsInChildren<UILabel>();
+            var long0 = commonObj.GetComponentsInChildren<UILabel>();
+            var long1 = gamewordObj.GetComponentsInChildren<UILabel>();
             var maxCount = long1.Length > long0.Length ? long1.Length : long0.Length;
 
             // Walks both label arrays in a single loop up to the longer length. The bounds checks
@@ -270,9 +270,9 @@ namespace BririBex
         private void Prog_CheckProcessExist()
         {
             // This only restarts a helper that this object launched itself and that has since
-            // exited. processVriSuf is never assigned here, so the method returns at once.
-            if (processVriSuf == null) return;
-            if (processVriSuf.HasExited)//如果运行结束,重新打开一次
+            // exited. process is never assigned here, so the method returns at once.
+            if (process == null) return;
+            if (process.HasExited)//如果运行结束,重新打开一次
             {
                 Prog_OpenProcess();
             }
@@ -304,26 +304,26 @@ namespace BririBex
         private void Prog_SetSelect(int index)
         {
             // While the loading screen is active, only the first call is let through, because
-            // currentCountVriSuf is 0 only until a selection has run once. Later clicks during
+            // currentCount is 0 only until a selection has run once. Later clicks during
             // loading are ignored.
-            if (SSWYUILoading.InstanceVriSuf.isActiveVriSuf == true)
+            if (SSWYUILoading.Instance.isActive == true)
             {
-                if (currentCountVriSuf != 0) return;
+                if (currentCount != 0) return;
             }
-            currentCountVriSuf++;
+            currentCount++;
             // Choosing the index that is already selected does nothing after the counter has been
             // bumped. This means a repeat click never resizes the window again or rewrites
             // PlayerPrefs.
-            if (preSelectIndexVriSuf == index) return;
+            if (preSelectIndex == index) return;
 
-            preSelectIndexVriSuf = index;
-            labelsVriSuf[index].color = white;
-            TweenPosition.Begin(selectObjVriSuf, 0.2f, btnPositionsVriSuf[index].localPosition, false);
+            preSelectIndex = index;
+            labels[index].color = white;
+            TweenPosition.Begin(selectObj, 0.2f, btnPositions[index].localPosition, false);
             // The choice is saved as "select-N". ShowUI reads it back by splitting on '-' and
             // taking part [1], so the two formats must change together.
-            PlayerPrefs.SetString(defaultSelectVriSuf, "select-" + index);
+            PlayerPrefs.SetString(defaultSelect, "select-" + index);
             PlayerPrefs.Save();
-            Prog_SetResolution(percentVriSuf[index]);
+            Prog_SetResolution(percent[index]);
             Main.instance.StartCoroutine(Prog_DelayRefreshLabel());//协成必须在MonoBehavior里面执行，这里我们是Init脚本，所以在Main中协成执行
         }
 
@@ -388,17 +388,17 @@ namespace BririBex
             if (flag)
             {
                 //亮灯
-                hWindow = RALREVANWindowsOpeator.FindWindow(null, _nameVriSuf);
+                hWindow = RALREVANWindowsOpeator.FindWindow(null, _name);
                 if (hWindow == 0)
                 {
                     hWindow = RALREVANWindowsOpeator.FindWindow("TESTWIN", null);
                 }
-                minObjectVriSuf.SetActive(true);
+                minObject.SetActive(true);
                 str = "off";
             }
             else
             {
-                hWindow = RALREVANWindowsOpeator.FindWindow(null, _nameVriSuf);
+                hWindow = RALREVANWindowsOpeator.FindWindow(null, _name);
                 if (hWindow == 0)
                 {
                     hWindow = RALREVANWindowsOpeator.FindWindow("TESTWIN", null);
@@ -411,7 +411,7 @@ namespace BririBex
                     Prog_OpenProcess();
                 }
 
-                minObjectVriSuf.SetActive(false);
+                minObject.SetActive(false);
             }
             // Flag is toggled even when no helper window was found. The light state and the
             // minimise button can therefore change without any message being sent.
@@ -438,7 +438,7 @@ namespace BririBex
         public void Prog_OffLight()
         {
             var mySelf = RALREVANWindowsOpeator.GetForegroundWindow();
-            var hWindow = RALREVANWindowsOpeator.FindWindow(null, _nameVriSuf);
+            var hWindow = RALREVANWindowsOpeator.FindWindow(null, _name);
             if (hWindow == 0)
             {
                 hWindow = RALREVANWindowsOpeator.FindWindow("TESTWIN", null);
@@ -448,7 +448,7 @@ namespace BririBex
                 return;
             }
             string str = "off"; //关闭灯光
-            minObjectVriSuf.SetActive(true);
+            minObject.SetActive(true);
             flag = false;
             var data = Encoding.Default.GetBytes(str);
             int len = data.Length;//注意此处扩大传递字符的长度，防止汉字长度不够
@@ -484,7 +484,7 @@ namespace BririBex
         [XLua.Hotfix]
         public void Prog_CloseOnOffLight()
         {
-            var hWindow = RALREVANWindowsOpeator.FindWindow(null, _nameVriSuf);
+            var hWindow = RALREVANWindowsOpeator.FindWindow(null, _name);
             if (hWindow == 0)
             {
                 hWindow = RALREVANWindowsOpeator.FindWindow("TESTWIN", null);
@@ -512,21 +512,21 @@ namespace BririBex
         {
             // The window handle is captured on the first drag and reused afterwards, since
             // GetForegroundWindow could later return another window.
-            if (selfIntPtrVriSuf == System.IntPtr.Zero)
+            if (selfIntPtr == System.IntPtr.Zero)
             {
-                selfIntPtrVriSuf = RALREVANWindowsOpeator.GetForegroundWindow();
+                selfIntPtr = RALREVANWindowsOpeator.GetForegroundWindow();
             }
             System.Drawing.Point tmp = new System.Drawing.Point();
-            RALREVANWindowsOpeator.GetCursorPos(out currPointVriSuf);
-            tmp.X = currPointVriSuf.X - lastPointVriSuf.X;
-            tmp.Y = currPointVriSuf.Y - lastPointVriSuf.Y;
+            RALREVANWindowsOpeator.GetCursorPos(out currPoint);
+            tmp.X = currPoint.X - lastPoint.X;
+            tmp.Y = currPoint.Y - lastPoint.Y;
 
             RALREVANWindowsOpeator.RECT oldRect = new RALREVANWindowsOpeator.RECT();
-            RALREVANWindowsOpeator.GetWindowRect(selfIntPtrVriSuf, ref oldRect);
+            RALREVANWindowsOpeator.GetWindowRect(selfIntPtr, ref oldRect);
 
             // The last point moves forward on each drag event, so each move applies only the
             // cursor change since the previous event, in screen pixels.
-            lastPointVriSuf = currPointVriSuf;
+            lastPoint = currPoint;
 
             var taskbar = new RALREVANWindowsOpeator.RECT();
             var taskbarHandle = FindWindow("Shell_TrayWnd", null);
@@ -549,27 +549,27 @@ namespace BririBex
                 if (taskbar.Top <= 0 && taskbar.Left <= 0 && taskbar.Right >= Result)
                 {
                     yOffset = taskbar.Bottom - taskbar.Top;
-                    RALREVANWindowsOpeator.SetWindowPos(selfIntPtrVriSuf, 0, oldRect.Left + tmp.X, oldRect.Top + tmp.Y, Screen.width, Screen.height, 0x0040);
+                    RALREVANWindowsOpeator.SetWindowPos(selfIntPtr, 0, oldRect.Left + tmp.X, oldRect.Top + tmp.Y, Screen.width, Screen.height, 0x0040);
                 }
                 if (taskbar.Bottom >= Height && taskbar.Left <= 0 && taskbar.Right >= Result)
                 {
-                    RALREVANWindowsOpeator.SetWindowPos(selfIntPtrVriSuf, 0, oldRect.Left + tmp.X, oldRect.Top + tmp.Y, Screen.width, Screen.height, 0x0040);
+                    RALREVANWindowsOpeator.SetWindowPos(selfIntPtr, 0, oldRect.Left + tmp.X, oldRect.Top + tmp.Y, Screen.width, Screen.height, 0x0040);
                 }
                 if (taskbar.Left <= 0 && taskbar.Bottom >= Height && taskbar.Top <= 0)
                 {
                     xOffset = taskbar.Right - taskbar.Left;
-                    RALREVANWindowsOpeator.SetWindowPos(selfIntPtrVriSuf, 0, oldRect.Left + tmp.X, oldRect.Top + tmp.Y, Screen.width, Screen.height, 0x0040);
+                    RALREVANWindowsOpeator.SetWindowPos(selfIntPtr, 0, oldRect.Left + tmp.X, oldRect.Top + tmp.Y, Screen.width, Screen.height, 0x0040);
                 }
 
                 if (taskbar.Top <= 0 && taskbar.Bottom >= Height && taskbar.Right >= Result)
                 {
                     xOffset = taskbar.Right - taskbar.Left;
-                    RALREVANWindowsOpeator.SetWindowPos(selfIntPtrVriSuf, 0, oldRect.Left + tmp.X, oldRect.Top + tmp.Y, Screen.width, Screen.height, 0x0040);
+                    RALREVANWindowsOpeator.SetWindowPos(selfIntPtr, 0, oldRect.Left + tmp.X, oldRect.Top + tmp.Y, Screen.width, Screen.height, 0x0040);
                 }
             }
             else
             {
-                RALREVANWindowsOpeator.SetWindowPos(selfIntPtrVriSuf, 0, oldRect.Left + tmp.X, oldRect.Top + tmp.Y, Screen.width, Screen.height, 0x0040);
+                RALREVANWindowsOpeator.SetWindowPos(selfIntPtr, 0, oldRect.Left + tmp.X, oldRect.Top + tmp.Y, Screen.width, Screen.height, 0x0040);
             }
         }
 
@@ -581,7 +581,7 @@ namespace BririBex
             // Resets the drag origin on both press and release, so the next drag starts from where
             // the cursor is now.
             RALREVANWindowsOpeator.GetCursorPos(out tmp);
-            lastPointVriSuf = tmp;
+            lastPoint = tmp;
         }
         #endregion
 
@@ -596,9 +596,9 @@ namespace BririBex
             // The list index comes from the button's parent name ("0" to "3"), which matches how
             // ShowUI finds the buttons.
             var tmp = Convert.ToInt32(g.transform.parent.name);
-            currentIndexVriSuf = tmp;
+            currentIndex = tmp;
             Prog_SetLabelsGrey();
-            labelsVriSuf[tmp].color = white;
+            labels[tmp].color = white;
             Prog_SetSelect(tmp);
         }
 
@@ -614,7 +614,7 @@ namespace BririBex
             var label = g.transform.Find("Label").GetComponent<UILabel>();
             // The selected entry stays white on hover exit. The others turn white on hover and
             // back to grey when the hover ends.
-            if (tmp == currentIndexVriSuf)
+            if (tmp == currentIndex)
             {
                 label.color = white;
             }
@@ -637,9 +637,9 @@ namespace BririBex
         [XLua.Hotfix]
         private void Prog_SetLabelsGrey()
         {
-            for (var i = 0; i < labelsVriSuf.Length; i++)
+            for (var i = 0; i < labels.Length; i++)
             {
-                labelsVriSuf[i].color = grey;
+                labels[i].color = grey;
             }
         }
         #endregion

@@ -9,7 +9,7 @@ namespace BririBex
 {
 	public class RALREVANYsWangsanPlayBackVController : RALREVANPokerPlayeBackVController
 	{
-		private bool _bColor_changeVriSuf;
+		private bool _bColor_change;
 
 		private static XLua.DelegateBridge _c__Hotfix0_ctor;
 
@@ -40,20 +40,20 @@ namespace BririBex
 		public RALREVANYsWangsanPlayBackVController(SSWYUIAsset asset)
 			: base(asset)
 		{
-			Check_ysWangsanVriSuf = true;
+			Check_ysWangsan = true;
 			// Seat arrays hold exactly four entries, indexed 0 to 3 in the order center,
 			// right-bottom, top-mid, left-bottom as wired in Prog_InitView.
-			userInfoVriSuf = new Transform[4];
-			handCardParentVriSuf = new Transform[4];
-			sendCardParentVriSuf = new Transform[4];
-			usertalkLabelVriSuf = new Transform[4];
-			minciLableVriSuf = new Transform[4];
-			eventiconVriSuf = new Transform[4];
-			delaySendVriSuf = new Transform[4];
-			dizhuIconVriSuf = new Transform[4];
+			userInfo = new Transform[4];
+			handCardParent = new Transform[4];
+			sendCardParent = new Transform[4];
+			usertalkLabel = new Transform[4];
+			minciLable = new Transform[4];
+			eventicon = new Transform[4];
+			delaySend = new Transform[4];
+			dizhuIcon = new Transform[4];
 			// A value of -1 means the seat has no tianchuai marker; InitPlayerEvent sets a seat to
 			// 1 when the recorded data flags it.
-			istianchuaiVriSuf = new int[4] { -1, -1, -1, -1 };
+			istianchuai = new int[4] { -1, -1, -1, -1 };
 			// When a hotfix delegate is registered it runs after the base fields are set, so it
 			// sees the four-seat arrays already allocated.
 			XLua.DelegateBridge obj = _c__Hotfix0_ctor;
@@ -79,65 +79,65 @@ namespace BririBex
 			// The base view must be built first, because the layout roots used below are assigned
 			// there.
 			base.Prog_InitView();
-			peoplerightTopVriSuf.gameObject.SetActive(false);
-			peopleleftTopVriSuf.gameObject.SetActive(false);
-			peopleCenterVriSuf.gameObject.SetActive(false);
-			peopleCenter_fourVriSuf.gameObject.SetActive(true);
-			peoplerightBottomVriSuf.gameObject.SetActive(false);
-			peopleleftBottomVriSuf.gameObject.SetActive(false);
-			peopleTop_midVriSuf.gameObject.SetActive(true);
-			peoplerightBottom_fourVriSuf.gameObject.SetActive(true);
-			peopleleftBottom_fourVriSuf.gameObject.SetActive(true);
-			handpokerFourPeopleVriSuf.gameObject.SetActive(true);
-			handpokerFivePeopleVriSuf.gameObject.SetActive(false);
-			handpokerThreePeopleVriSuf.gameObject.SetActive(false);
-			menuFivePeopleVriSuf.gameObject.SetActive(false);
-			menuThreePeopleVriSuf.gameObject.SetActive(false);
-			menuFourPeopleVriSuf.gameObject.SetActive(true);
-			sendPokerFourPeopleVriSuf.gameObject.SetActive(true);
-			sendPokerFivePeopleVriSuf.gameObject.SetActive(false);
-			sendPokerThreePeopleVriSuf.gameObject.SetActive(false);
-			userInfoVriSuf[0] = peopleCenter_fourVriSuf.Find("userinfo");
-			userInfoVriSuf[1] = peoplerightBottom_fourVriSuf.Find("userinfo");
-			userInfoVriSuf[2] = peopleTop_midVriSuf.Find("userinfo");
-			userInfoVriSuf[3] = peopleleftBottom_fourVriSuf.Find("userinfo");
-			handCardParentVriSuf[0] = handpokerFourPeopleVriSuf.Find("center/handpoker");
-			handCardParentVriSuf[1] = handpokerFourPeopleVriSuf.Find("rightbottom/handpoker");
-			handCardParentVriSuf[2] = handpokerFourPeopleVriSuf.Find("top_mid/handpoker");
-			handCardParentVriSuf[3] = handpokerFourPeopleVriSuf.Find("leftbottom/handpoker");
-			sendCardParentVriSuf[0] = sendPokerFourPeopleVriSuf.Find("center/card/gird");
-			sendCardParentVriSuf[1] = sendPokerFourPeopleVriSuf.Find("rightBottom/card/gird");
-			sendCardParentVriSuf[2] = sendPokerFourPeopleVriSuf.Find("top_mid/card/gird");
-			sendCardParentVriSuf[3] = sendPokerFourPeopleVriSuf.Find("leftBottom/card/gird");
-			usertalkLabelVriSuf[0] = menuFourPeopleVriSuf.Find("center/text/textlist");
-			usertalkLabelVriSuf[1] = menuFourPeopleVriSuf.Find("rightBottom/text/textlist");
-			usertalkLabelVriSuf[2] = menuFourPeopleVriSuf.Find("top_mid/text/textlist");
-			usertalkLabelVriSuf[3] = menuFourPeopleVriSuf.Find("leftBottom/text/textlist");
-			minciLableVriSuf[0] = menuFourPeopleVriSuf.Find("center/text/textmingci");
-			minciLableVriSuf[1] = menuFourPeopleVriSuf.Find("rightBottom/text/textmingci");
-			minciLableVriSuf[2] = menuFourPeopleVriSuf.Find("top_mid/text/textmingci");
-			minciLableVriSuf[3] = menuFourPeopleVriSuf.Find("leftBottom/text/textmingci");
-			eventiconVriSuf[0] = peopleCenter_fourVriSuf.Find("eventIcon");
-			eventiconVriSuf[1] = peoplerightBottom_fourVriSuf.Find("eventIcon");
-			eventiconVriSuf[2] = peopleTop_midVriSuf.Find("eventIcon");
-			eventiconVriSuf[3] = peopleleftBottom_fourVriSuf.Find("eventIcon");
-			delaySendVriSuf[0] = menuFourPeopleVriSuf.Find("center/delay");
-			delaySendVriSuf[1] = menuFourPeopleVriSuf.Find("rightBottom/delay");
-			delaySendVriSuf[2] = menuFourPeopleVriSuf.Find("top_mid/delay");
-			delaySendVriSuf[3] = menuFourPeopleVriSuf.Find("leftBottom/delay");
-			dizhuIconVriSuf[0] = peopleCenter_fourVriSuf.Find("dizhupan/dizhu");
-			dizhuIconVriSuf[1] = peoplerightBottom_fourVriSuf.Find("dizhupan/dizhu");
-			dizhuIconVriSuf[2] = peopleTop_midVriSuf.Find("dizhupan/dizhu");
-			dizhuIconVriSuf[3] = peopleleftBottom_fourVriSuf.Find("dizhupan/dizhu");
-			clearTextArrayVriSuf = new int[4] { 0, 1, 2, 3 };
+			peoplerightTop.gameObject.SetActive(false);
+			peopleleftTop.gameObject.SetActive(false);
+			peopleCenter.gameObject.SetActive(false);
+			peopleCenter_four.gameObject.SetActive(true);
+			peoplerightBottom.gameObject.SetActive(false);
+			peopleleftBottom.gameObject.SetActive(false);
+			peopleTop_mid.gameObject.SetActive(true);
+			peoplerightBottom_four.gameObject.SetActive(true);
+			peopleleftBottom_four.gameObject.SetActive(true);
+			handpokerFourPeople.gameObject.SetActive(true);
+			handpokerFivePeople.gameObject.SetActive(false);
+			handpokerThreePeople.gameObject.SetActive(false);
+			menuFivePeople.gameObject.SetActive(false);
+			menuThreePeople.gameObject.SetActive(false);
+			menuFourPeople.gameObject.SetActive(true);
+			sendPokerFourPeople.gameObject.SetActive(true);
+			sendPokerFivePeople.gameObject.SetActive(false);
+			sendPokerThreePeople.gameObject.SetActive(false);
+			userInfo[0] = peopleCenter_four.Find("userinfo");
+			userInfo[1] = peoplerightBottom_four.Find("userinfo");
+			userInfo[2] = peopleTop_mid.Find("userinfo");
+			userInfo[3] = peopleleftBottom_four.Find("userinfo");
+			handCardParent[0] = handpokerFourPeople.Find("center/handpoker");
+			handCardParent[1] = handpokerFourPeople.Find("rightbottom/handpoker");
+			handCardParent[2] = handpokerFourPeople.Find("top_mid/handpoker");
+			handCardParent[3] = handpokerFourPeople.Find("leftbottom/handpoker");
+			sendCardParent[0] = sendPokerFourPeople.Find("center/card/gird");
+			sendCardParent[1] = sendPokerFourPeople.Find("rightBottom/card/gird");
+			sendCardParent[2] = sendPokerFourPeople.Find("top_mid/card/gird");
+			sendCardParent[3] = sendPokerFourPeople.Find("leftBottom/card/gird");
+			usertalkLabel[0] = menuFourPeople.Find("center/text/textlist");
+			usertalkLabel[1] = menuFourPeople.Find("rightBottom/text/textlist");
+			usertalkLabel[2] = menuFourPeople.Find("top_mid/text/textlist");
+			usertalkLabel[3] = menuFourPeople.Find("leftBottom/text/textlist");
+			minciLable[0] = menuFourPeople.Find("center/text/textmingci");
+			minciLable[1] = menuFourPeople.Find("rightBottom/text/textmingci");
+			minciLable[2] = menuFourPeople.Find("top_mid/text/textmingci");
+			minciLable[3] = menuFourPeople.Find("leftBottom/text/textmingci");
+			eventicon[0] = peopleCenter_four.Find("eventIcon");
+			eventicon[1] = peoplerightBottom_four.Find("eventIcon");
+			eventicon[2] = peopleTop_mid.Find("eventIcon");
+			eventicon[3] = peopleleftBottom_four.Find("eventIcon");
+			delaySend[0] = menuFourPeople.Find("center/delay");
+			delaySend[1] = menuFourPeople.Find("rightBottom/delay");
+			delaySend[2] = menuFourPeople.Find("top_mid/delay");
+			delaySend[3] = menuFourPeople.Find("leftBottom/delay");
+			dizhuIcon[0] = peopleCenter_four.Find("dizhupan/dizhu");
+			dizhuIcon[1] = peoplerightBottom_four.Find("dizhupan/dizhu");
+			dizhuIcon[2] = peopleTop_mid.Find("dizhupan/dizhu");
+			dizhuIcon[3] = peopleleftBottom_four.Find("dizhupan/dizhu");
+			clearTextArray = new int[4] { 0, 1, 2, 3 };
 			// The step count is taken only after the seat nodes exist, and playback restarts at
 			// step 0.
-			playBackProxyVriSuf.totalStep = GetTotalSteps();
-			playBackProxyVriSuf.curStepIndex = 0;
-			curGameIdVriSuf = "wangsan";
+			playBackProxy.totalStep = GetTotalSteps();
+			playBackProxy.curStepIndex = 0;
+			curGameId = "wangsan";
 			// Every seat starts with an empty event icon, so markers left over from an earlier
 			// replay never show.
-			for (int i = 0; i < eventiconVriSuf.Length; i++)
+			for (int i = 0; i < eventicon.Length; i++)
 			{
 				SetEventIconActive(new RALREVANDeskInfo(i, EventIcon.Empty));
 			}
@@ -153,15 +153,15 @@ namespace BririBex
 			}
 			// The replay uses the five-people room label for its header, and the three-people one
 			// stays hidden.
-			menuTopVriSuf.Find("roomInfo/3people").gameObject.SetActive(false);
-			FrdGameRecObj frdGameRecObj = FrdGameRecList.GetFrdGameRecObj(playBackProxyVriSuf.iRecordID);
+			menuTop.Find("roomInfo/3people").gameObject.SetActive(false);
+			FrdGameRecObj frdGameRecObj = FrdGameRecList.GetFrdGameRecObj(playBackProxy.iRecordID);
 			if (frdGameRecObj == null)
 			{
 				return;
 			}
 			// If the record or its part is missing, the header is left unset rather than partly
 			// filled.
-			FrdGameRecPartItem frdGamePartItem = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+			FrdGameRecPartItem frdGamePartItem = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
 			if (frdGamePartItem == null)
 			{
 				return;
@@ -171,8 +171,8 @@ namespace BririBex
 			{
 				// The header joins the game name, the room number, a day string and the time as
 				// HH:mm, all taken from one game_time value.
-				menuTopVriSuf.Find("roomInfo/5people/Label").GetComponent<UILabel>().text = "【" + createRoomProxy.GetGameName(frdGameRecObj.gameid) + "】房号:" + frdGameRecObj.roomnum + " " + RALREVANDateConvert.ConvertDateToDayString(Convert.ToDateTime(part_video.game_time)) + Convert.ToDateTime(part_video.game_time).ToString("HH:mm");
-				menuTopVriSuf.Find("roomInfo/5people").gameObject.SetActive(true);
+				menuTop.Find("roomInfo/5people/Label").GetComponent<UILabel>().text = "【" + createRoomProxy.GetGameName(frdGameRecObj.gameid) + "】房号:" + frdGameRecObj.roomnum + " " + RALREVANDateConvert.ConvertDateToDayString(Convert.ToDateTime(part_video.game_time)) + Convert.ToDateTime(part_video.game_time).ToString("HH:mm");
+				menuTop.Find("roomInfo/5people").gameObject.SetActive(true);
 			}
 		}
 
@@ -197,7 +197,7 @@ namespace BririBex
 				obj.__Gen_Delegate_Imp2(this);
 				return;
 			}
-			FrdGameRecObj frdGameRecObj = FrdGameRecList.GetFrdGameRecObj(playBackProxyVriSuf.iRecordID);
+			FrdGameRecObj frdGameRecObj = FrdGameRecList.GetFrdGameRecObj(playBackProxy.iRecordID);
 			if (frdGameRecObj != null)
 			{
 				List<int> spePlayWaysItem = frdGameRecObj.spePlayWaysItem;
@@ -209,7 +209,7 @@ namespace BririBex
 					int num = spePlayWaysItem[i];
 					text = text + "[" + createRoomProxy.GetPlayWayName(RALREVANConstant.GAMEID_WANGSAN, num.ToString()) + "]";
 				}
-				peopleCenter_fourVriSuf.Find("speTips/Label").GetComponent<UILabel>().text = text;
+				peopleCenter_four.Find("speTips/Label").GetComponent<UILabel>().text = text;
 			}
 		}
 
@@ -226,7 +226,7 @@ namespace BririBex
 				obj.__Gen_Delegate_Imp2(this);
 				return;
 			}
-			FrdGameRecPartItem frdGamePartItem = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+			FrdGameRecPartItem frdGamePartItem = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
 			if (frdGamePartItem == null)
 			{
 				return;
@@ -241,8 +241,8 @@ namespace BririBex
 			{
 				return;
 			}
-			isdizhuVriSuf = game_init_data[0];
-			istianyaoVriSuf = game_init_data[1];
+			isdizhu = game_init_data[0];
+			istianyao = game_init_data[1];
 			// num counts the seats from 0 while i walks over 4..7. For example, game_init_data[6]
 			// == 5 makes seat 2 the fanchuai seat.
 			int num = 0;
@@ -250,11 +250,11 @@ namespace BririBex
 			{
 				if (game_init_data[i] == 1)
 				{
-					iChuaiSiteVriSuf = num;
+					iChuaiSite = num;
 				}
 				if (game_init_data[i] == 5)
 				{
-					iFanChuaiSiteVriSuf = num;
+					iFanChuaiSite = num;
 				}
 				num++;
 			}
@@ -264,31 +264,31 @@ namespace BririBex
 				{
 					// The seat index is the offset from 8, so index 10 maps to seat 2.
 					num = j - 8;
-					istianchuaiVriSuf[num] = 1;
+					istianchuai[num] = 1;
 				}
 			}
-			for (int k = 0; k < dizhuIconVriSuf.Length; k++)
+			for (int k = 0; k < dizhuIcon.Length; k++)
 			{
 				// Only the seat that matches the dizhu index shows its icon. An index outside 0..3
 				// hides all four icons.
-				dizhuIconVriSuf[k].gameObject.SetActive(k == isdizhuVriSuf);
+				dizhuIcon[k].gameObject.SetActive(k == isdizhu);
 			}
 			// Icons are set in this order: fanchuai, then tianchuai, then chuai. A seat that holds
 			// more than one marker ends up showing the one set last.
-			if (iFanChuaiSiteVriSuf != -1)
+			if (iFanChuaiSite != -1)
 			{
-				SetEventIconActive(new RALREVANDeskInfo(iFanChuaiSiteVriSuf, EventIcon.FanChuai));
+				SetEventIconActive(new RALREVANDeskInfo(iFanChuaiSite, EventIcon.FanChuai));
 			}
-			for (int l = 0; l < istianchuaiVriSuf.Length; l++)
+			for (int l = 0; l < istianchuai.Length; l++)
 			{
-				if (istianchuaiVriSuf[l] != -1)
+				if (istianchuai[l] != -1)
 				{
 					SetEventIconActive(new RALREVANDeskInfo(l, EventIcon.Chuai));
 				}
 			}
-			if (iChuaiSiteVriSuf != -1)
+			if (iChuaiSite != -1)
 			{
-				SetEventIconActive(new RALREVANDeskInfo(iChuaiSiteVriSuf, EventIcon.Chuai));
+				SetEventIconActive(new RALREVANDeskInfo(iChuaiSite, EventIcon.Chuai));
 			}
 			// Dealing happens here, so a rewind through InitPlayerEvent also redeals the hands.
 			InitHandCard();
@@ -302,7 +302,7 @@ namespace BririBex
 				obj.__Gen_Delegate_Imp2(this);
 				return;
 			}
-			FrdGameRecPartItem frdGamePartItem = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+			FrdGameRecPartItem frdGamePartItem = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
 			if (frdGamePartItem != null)
 			{
 				FrdGamePartVideo part_video = frdGamePartItem.part_video;
@@ -312,10 +312,10 @@ namespace BririBex
 					if (site_cards != null)
 					{
 						// site_cards is indexed by seat, so more than four entries would run past
-						// handCardParentVriSuf.
+						// handCardParent.
 						for (int i = 0; i < site_cards.Length; i++)
 						{
-							CreateCard(handCardParentVriSuf[i], pokerPrefebVriSuf, i, site_cards[i], true, false);
+							CreateCard(handCardParent[i], pokerPrefeb, i, site_cards[i], true, false);
 						}
 					}
 				}
@@ -323,7 +323,7 @@ namespace BririBex
 			// The first color pass runs manually. The flag then makes the next UpdateHandCard run
 			// one non-manual pass and clear it again.
 			InitHandCard_change_color(true);
-			_bColor_changeVriSuf = true;
+			_bColor_change = true;
 		}
 
 		public override void UpdateHandCard(int step)
@@ -335,10 +335,10 @@ namespace BririBex
 				return;
 			}
 			base.UpdateHandCard(step);
-			if (_bColor_changeVriSuf)
+			if (_bColor_change)
 			{
 				InitHandCard_change_color(false);
-				_bColor_changeVriSuf = false;
+				_bColor_change = false;
 			}
 		}
 
@@ -401,7 +401,7 @@ namespace BririBex
 				obj.__Gen_Delegate_Imp81(this, step);
 				return;
 			}
-			FrdGameRecPartItem frdGamePartItem = FrdGameRecList.GetFrdGamePartItem(playBackProxyVriSuf.video_code);
+			FrdGameRecPartItem frdGamePartItem = FrdGameRecList.GetFrdGamePartItem(playBackProxy.video_code);
 			if (frdGamePartItem == null)
 			{
 				return;

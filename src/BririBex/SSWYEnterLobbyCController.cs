@@ -49,7 +49,7 @@ namespace BririBex
                             Main.instance.SetCurUiInterFace((int)SSWYMainUIInterfaceState.Hall);
                             roomMediator.Prog_LeaveFriendHallToNormalHall();
                         }
-                        SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(200);
+                        SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
                         return;
                     }
 
@@ -57,27 +57,27 @@ namespace BririBex
                     {
                         Main.instance.SetCurUiInterFace((int)SSWYMainUIInterfaceState.Hall);
                         GameClient.ChangeHallToPlatform(0);
-                        SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(200);
+                        SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
                         return;
                     }
                 }
             }
 
             // Re-entry guard: a second entry while the first is in progress is dropped.
-            if (SSWYUIMask.InstanceVriSuf.IsExitsKey("enter lobby lock")) return;
+            if (SSWYUIMask.Instance.IsExitsKey("enter lobby lock")) return;
 
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("enter lobby lock");
+            SSWYUIMask.Instance.Prog_Lock("enter lobby lock");
             _roomPro.Prog_FriendTableRoomId = string.Empty; //好友桌房号清空
             // Reset to true in OnLoadFinish once the hall is ready.
             ClientMessageEvent.InitComplete = false;
 
             // Releases locks left over from login and network waits, so they cannot block the
             // hall.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("login");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("elteno login");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("elteno login");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("newwork");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("newwork");
+            SSWYUIMask.Instance.Prog_UnLock("login");
+            SSWYUIMask.Instance.Prog_UnLock("elteno login");
+            SSWYUILoading.Instance.Prog_Hide("elteno login");
+            SSWYUILoading.Instance.Prog_Hide("newwork");
+            SSWYUIMask.Instance.Prog_UnLock("newwork");
 
             loadingMediator = (RALREVANLoadingMController)GameFacade.Instance.RetrieveMediator("LoadingMediator");
             RALREVANInputMng.instance.Start();
@@ -102,9 +102,9 @@ namespace BririBex
             var packageGiftMediator = (RALREVANPackageGiftMController)GameFacade.Instance.RetrieveMediator("PackageGiftMediator");
             packageGiftMediator.loadFinishWithName -= OnLoadFinish;
 
-            SSWYUILoading.InstanceVriSuf.Prog_Show("LoadHallScene");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("LoadHallScene", 99);
-            RALREVANHallSceneManager.InstanceVriSuf.Prog_LoadCurrentScene(SceneLoadFinish); //进入大厅
+            SSWYUILoading.Instance.Prog_Show("LoadHallScene");
+            SSWYUIMask.Instance.Prog_Lock("LoadHallScene", 99);
+            RALREVANHallSceneManager.Instance.Prog_LoadCurrentScene(SceneLoadFinish); //进入大厅
         }
 
         private IEnumerator SetProgress()
@@ -118,8 +118,8 @@ namespace BririBex
 
         private void SceneLoadFinish()
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("LoadHallScene");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("LoadHallScene");
+            SSWYUILoading.Instance.Prog_Hide("LoadHallScene");
+            SSWYUIMask.Instance.Prog_UnLock("LoadHallScene");
 
             SendNotification("CommonLobbyMediatorload");
             SendNotification("LobbyMediatorload");
@@ -138,17 +138,17 @@ namespace BririBex
         private void EnterLobby()
         {
             RALREVANRoomPController _roomPro = (RALREVANRoomPController)GameFacade.Instance.RetrieveProxy("RoomProxy");
-            _roomPro.IsToFriendAuthVriSuf = false;
+            _roomPro.IsToFriendAuth = false;
 
             // On return from a game, the mode saved in the game proxy decides the lobby.
             if (message == "back lobby")
             {
                 TordaTia.RALREVANGamePController _gamePro = (TordaTia.RALREVANGamePController)Facade.RetrieveProxy("GameProxy");
-                if (_gamePro.LoginHallModeVriSuf == "login to hall")
+                if (_gamePro.LoginHallMode == "login to hall")
                 {
                     NormalHall();
                 }
-                else if (_gamePro.LoginHallModeVriSuf == "login to friend hall")
+                else if (_gamePro.LoginHallMode == "login to friend hall")
                 {
                     // Without WeChat user info the normal hall is shown, and the friend lobby is
                     // requested once loading ends.
@@ -158,20 +158,20 @@ namespace BririBex
                     }
                     else
                     {
-                        _roomPro.IsToFriendAuthVriSuf = true;
+                        _roomPro.IsToFriendAuth = true;
                         NormalHall();
                     }
                 }
-                _roomPro.EnterLobbyModeVriSuf = false;
+                _roomPro.EnterLobbyMode = false;
             }
             else if (message == "login hall")
             {
-                _roomPro.EnterLobbyModeVriSuf = true;
+                _roomPro.EnterLobbyMode = true;
                 InHall();
             }
             else
             {
-                _roomPro.EnterLobbyModeVriSuf = false;
+                _roomPro.EnterLobbyMode = false;
                 InHall();
             }
 
@@ -210,7 +210,7 @@ namespace BririBex
                     string inModel = _roomPro.Prog_GetLoginHallMode();
                     if (inModel == "login to friend hall")
                     {
-                        _roomPro.IsToFriendAuthVriSuf = true;
+                        _roomPro.IsToFriendAuth = true;
                     }
                     NormalHall();
                 }
@@ -227,11 +227,11 @@ namespace BririBex
             TableMessageEvent.ClearMessage();
             ClientMessageEvent.InitComplete = true;
             Main.instance.IsLoadIngGameResouse = false;
-            SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(200);
+            SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
 
             // Releases both entry locks, so the enter-lobby guard allows the next entry.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("back lobby lock");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("enter lobby lock");
+            SSWYUIMask.Instance.Prog_UnLock("back lobby lock");
+            SSWYUIMask.Instance.Prog_UnLock("enter lobby lock");
 
             SendNotification("update role info");
             var _roomPro = (RALREVANRoomPController)GameFacade.Instance.RetrieveProxy("RoomProxy");
@@ -239,17 +239,17 @@ namespace BririBex
             // A hall logout cancels the forced switch to the friend lobby.
             if (_alertPro.IsHallLogOut)
             {
-                _roomPro.IsToFriendAuthVriSuf = false;
+                _roomPro.IsToFriendAuth = false;
             }
 
-            if (_roomPro.IsToFriendAuthVriSuf) //强制跳转到好友桌大厅
+            if (_roomPro.IsToFriendAuth) //强制跳转到好友桌大厅
             {
                 _alertPro.ClearQuenevent();
-                _alertPro.bCanPushToMessageQueneVriSuf = true;
+                _alertPro.bCanPushToMessageQuene = true;
                 GameFacade.Instance.SendNotification("AlertMediatorexitallalert");
 
-                SSWYUIMask.InstanceVriSuf.Prog_ForceUnLock();
-                SSWYUILoading.InstanceVriSuf.Prog_ForceHide();
+                SSWYUIMask.Instance.Prog_ForceUnLock();
+                SSWYUILoading.Instance.Prog_ForceHide();
                 SendNotification("FriendLobbyMediatorSendFriendTableInfo");
             }
             else //普通大厅重新进重播码则从重播码开始玩
@@ -262,7 +262,7 @@ namespace BririBex
                 }
             }
 
-            _alertPro.bCanPushToMessageQueneVriSuf = true;
+            _alertPro.bCanPushToMessageQuene = true;
             RALREVANInputMng.instance.Start();
             SendNotification("LoadingMediatordestroy");
         }

@@ -60,25 +60,25 @@ namespace BririBex
         /// </summary>
         public void On_FriendRoom_Club(int act,int op_code,int clubid)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediator");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediator");
+            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediator");
+            SSWYUILoading.Instance.Prog_Hide("FriendClubMediator");
 
             if (Main.instance.scene != null || Main.instance.IsLoadIngGameResouse)
             {
                 if (act == (int)CLubAc.add)
                 {
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
+                    SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
+                    SSWYUILoading.Instance.Prog_Hide("openfriendclub");
                 }
                 else if (act == (int)CLubAc.change)
                 {
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediatorchangclub");
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediatorchangclub");
+                    SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorchangclub");
+                    SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorchangclub");
                 }
                 else if (act == (int)CLubAc.leave)
                 {
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediatorleave");
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediatorleave");
+                    SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorleave");
+                    SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorleave");
                 }
                 return;
             }
@@ -94,8 +94,8 @@ namespace BririBex
             // above, since the open request may have locked either.
             if (act == (int)CLubAc.add)
             {
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("openfriendclub");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("openfriendclub");
+                SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
+                SSWYUILoading.Instance.Prog_Hide("openfriendclub");
                 if (op_code > 0)
                 {
                     switch (op_code)
@@ -137,8 +137,8 @@ namespace BririBex
             }
             else if (act == (int)CLubAc.change)
             {
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediatorchangclub");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediatorchangclub");
+                SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorchangclub");
+                SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorchangclub");
                 if (op_code == 0)
                 {
                     bFrdClubConnect = true;
@@ -152,8 +152,8 @@ namespace BririBex
             }
             else if (act == (int)CLubAc.leave)
             {
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediatorleave");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediatorleave");
+                SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorleave");
+                SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorleave");
                 
                 if (op_code > 0)
                 {
@@ -204,8 +204,8 @@ namespace BririBex
         /// </summary>
         public void On_FriendRoom_Club_Score(int clubid,int err_code,string roomnum)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediatorRunTimeScore");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediatorRunTimeScore");
+            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorRunTimeScore");
+            SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorRunTimeScore");
             if (Main.instance.scene != null || Main.instance.IsLoadIngGameResouse) return;
              
             if (err_code == 0)
@@ -248,8 +248,8 @@ namespace BririBex
         /// </summary>
         public void On_FriendRoom_Club_Close(int clubid,int err_code,string roomnum)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediatorcancerroom");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediatorcancerroom");
+            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorcancerroom");
+            SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorcancerroom");
             if (Main.instance.scene != null || Main.instance.IsLoadIngGameResouse) return;
              
             if(err_code == 0)
@@ -340,8 +340,8 @@ namespace BririBex
         /// </summary>
         public void DisConnectSever()
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediator");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediator");
+            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediator");
+            SSWYUILoading.Instance.Prog_Hide("FriendClubMediator");
             bFrdClubConnect = false;
             SendNotification("login friendhall", 100);
         }
@@ -408,7 +408,7 @@ namespace BririBex
                 tempDay = currentDay;
                 currentPageRecord = 1; 
             }
-            if(RALREVANRoomPController.bPersistentConnectionVriSuf)
+            if(RALREVANRoomPController.bPersistentConnection)
             {
                 // The mask and spinner are raised only when the request was started (return 0).
                 // The reply handler releases them under the same "FriendClubMediator" key, so the
@@ -416,32 +416,32 @@ namespace BririBex
                 int func_ret = FrdClub.StartGetClubGameRecList(currentClubID, day, currentPageRecord);
                 if (func_ret == 0)
                 {
-                    SSWYUIMask.InstanceVriSuf.Prog_Lock("FriendClubMediator", 99);
-                    SSWYUILoading.InstanceVriSuf.Prog_Show("FriendClubMediator");
+                    SSWYUIMask.Instance.Prog_Lock("FriendClubMediator", 99);
+                    SSWYUILoading.Instance.Prog_Show("FriendClubMediator");
                 }
                 else
                 {                   
                     // The reconnect state is recorded before the reconnect so that the friend-hall
                     // login can tell what was being fetched. A successful record-list reply resets
                     // it to -1.
-                    RALREVANRoomPController.iReconnectFriendHallStateVriSuf = Convert.ToInt32(PureFriendHallNetWorkState.GetClubGameRecPartInfo);
+                    RALREVANRoomPController.iReconnectFriendHallState = Convert.ToInt32(PureFriendHallNetWorkState.GetClubGameRecPartInfo);
                     DisConnectSever();
                 }
             }
             else
             {
-                RALREVANRoomPController.iReconnectFriendHallStateVriSuf = Convert.ToInt32(PureFriendHallNetWorkState.GetClubGameRecPartInfo);
+                RALREVANRoomPController.iReconnectFriendHallState = Convert.ToInt32(PureFriendHallNetWorkState.GetClubGameRecPartInfo);
                 DisConnectSever();
             }
         }
 
         public void On_FriendRoom_Club_RecoList(int clubid,int cday,int err_code,int pagenum)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("FriendClubMediator");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("FriendClubMediator");
+            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediator");
+            SSWYUILoading.Instance.Prog_Hide("FriendClubMediator");
             // The pending-reconnect marker is cleared on every reply, before the scene check, so a
             // reply that arrives in-game still ends the pending state.
-            RALREVANRoomPController.iReconnectFriendHallStateVriSuf = -1;
+            RALREVANRoomPController.iReconnectFriendHallState = -1;
             // Mask and spinner are released before this check, so the UI is unlocked even when the
             // reply is ignored while a game scene is open or game resources are loading.
             if (Main.instance.scene != null || Main.instance.IsLoadIngGameResouse) return;

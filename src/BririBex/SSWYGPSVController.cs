@@ -77,7 +77,7 @@ namespace BririBex
                     panel.renderQueue = UIPanel.RenderQueue.StartAt;
                     // Panels are drawn from a fixed render queue so they sort above the table; the
                     // mahjong layout uses a higher starting queue than other tables.
-                    if (gameProxy.IsCurrengMahjongVriSuf)
+                    if (gameProxy.IsCurrengMahjong)
                     {
                         panel.startingRenderQueue = 2860;
                     }

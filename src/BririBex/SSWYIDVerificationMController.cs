@@ -148,7 +148,7 @@ namespace BririBex
 				case DESTROY:
 				// Unlocks the mask before destroying the view so the screen does not stay blocked;
 				// the null check lets DESTROY arrive after the view is already gone.
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+				SSWYUIMask.Instance.Prog_UnLock(NAME);
                 if (ViewComponent != null)
                 {
                     ViewComponent.Prog_Destroy();
@@ -184,7 +184,7 @@ namespace BririBex
                     RALREVANPlayerPController _playerPController = this.Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
                     // Stores the verified ID on the cached player info, then asks the user info
                     // view to refresh before the success alert is shown.
-                    _playerPController.MyInfo.IDCardVriSuf = str[1];
+                    _playerPController.MyInfo.IDCard = str[1];
                     SendNotification("UserInfoMediatorupdate role info");
                     // Closing the success alert leads to Prog_Exit(true), which raises dealfinish.
                     SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("200071"), Prog_Callback));
@@ -216,7 +216,7 @@ namespace BririBex
         {
             // On failure the view is destroyed and "open id verification" is sent, so the form
             // reopens empty for another attempt; dealfinish is not raised.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
             ViewComponent.Prog_Destroy();
             ViewComponent = null;
             SendNotification("open id verification");
@@ -252,7 +252,7 @@ namespace BririBex
 			}
             // Unlocks the mask before destroying the view; ViewComponent must not be null here,
             // because the view is used without a check.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.Prog_UnLock(NAME);
 			ViewComponent.Prog_Destroy();
 			ViewComponent = null;
 

@@ -14,10 +14,10 @@ namespace BririBex
     /// </summary>
     public class SSWYIDVerificationVController : RALREVANViewBase
     {
-        UnityEngine.Transform _panelVriSuf;
-        UIInput _inputNameVriSuf;
-        UIInput _IDVriSuf;
-        UILabel _titleVriSuf;
+        UnityEngine.Transform _panel;
+        UIInput _inputName;
+        UIInput _ID;
+        UILabel _title;
 
         #region 事件
 
@@ -46,32 +46,32 @@ namespace BririBex
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            _panelVriSuf = _view.transform;
+            _panel = _view.transform;
             // The panel depth of 15 sits one above the mask depth of 14 set below, so the form is
             // drawn over the mask.
-            _panelVriSuf.GetComponent<UIPanel>().depth = 15;
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_exit").gameObject).SetTarget(_panelVriSuf.Find("btn_exit").gameObject);
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitVew);
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
+            _panel.GetComponent<UIPanel>().depth = 15;
+            EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).SetTarget(_panel.Find("btn_exit").gameObject);
+            EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitVew);
+            EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
             // Also routes exitBox from RALREVANInputMng for this exit button, which the mediator
             // handles as a close.
-            RALREVANInputMng.instance.Add(_panelVriSuf.Find("btn_exit").gameObject, exitBox);
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_finish").gameObject).SetTarget(_panelVriSuf.Find("btn_finish").gameObject);
-            EffectButtonEvent.Get(_panelVriSuf.Find("btn_finish").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OKClick);
-            _inputNameVriSuf = _panelVriSuf.Find("input_name").GetComponent<UIInput>();
-            _IDVriSuf = _panelVriSuf.Find("input_id").GetComponent<UIInput>();
-            _titleVriSuf = _panelVriSuf.Find("title").GetComponent<UILabel>();
-            _titleVriSuf.text = RALREVANTextManager.Instance.GetByID("200067");
-            EventDelegate.Add(_IDVriSuf.onChange, Prog_OnValueChangeId);
-            UIEventListener.Get(_inputNameVriSuf.gameObject).onSelect += Prog_SelectName;
-            UIEventListener.Get(_IDVriSuf.gameObject).onSelect += Prog_SelectID;
-            _inputNameVriSuf.value = string.Empty;
-            _inputNameVriSuf.transform.Find("error").gameObject.SetActive(false);
-            _IDVriSuf.value = string.Empty;
-            _IDVriSuf.transform.Find("error").gameObject.SetActive(false);
+            RALREVANInputMng.instance.Add(_panel.Find("btn_exit").gameObject, exitBox);
+            EffectButtonEvent.Get(_panel.Find("btn_finish").gameObject).SetTarget(_panel.Find("btn_finish").gameObject);
+            EffectButtonEvent.Get(_panel.Find("btn_finish").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OKClick);
+            _inputName = _panel.Find("input_name").GetComponent<UIInput>();
+            _ID = _panel.Find("input_id").GetComponent<UIInput>();
+            _title = _panel.Find("title").GetComponent<UILabel>();
+            _title.text = RALREVANTextManager.Instance.GetByID("200067");
+            EventDelegate.Add(_ID.onChange, Prog_OnValueChangeId);
+            UIEventListener.Get(_inputName.gameObject).onSelect += Prog_SelectName;
+            UIEventListener.Get(_ID.gameObject).onSelect += Prog_SelectID;
+            _inputName.value = string.Empty;
+            _inputName.transform.Find("error").gameObject.SetActive(false);
+            _ID.value = string.Empty;
+            _ID.transform.Find("error").gameObject.SetActive(false);
             // The mask lock is keyed by the mediator NAME; every close path unlocks with the same
             // key.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(SSWYIDVerificationMController.NAME, 14);
+            SSWYUIMask.Instance.Prog_Lock(SSWYIDVerificationMController.NAME, 14);
         }
 
         /// <summary>
@@ -79,9 +79,9 @@ namespace BririBex
         /// </summary>
         void Prog_OnValueChangeName()
         {
-            string _nameText = _inputNameVriSuf.value;
+            string _nameText = _inputName.value;
             string _isName = string.Empty;
-            _nameText = _inputNameVriSuf.value;
+            _nameText = _inputName.value;
             string curText = string.Empty;
             curText = Regex.Replace(_nameText, "[^-x00-xff ~!@#$%&*()_+|\\={};:'\"/?.,<>]", "aa");
             Debug.Log(_isName.Length);
@@ -97,7 +97,7 @@ namespace BririBex
                         TextLenght += 2;//中文
                     if (TextLenght > 14)
                     {
-                        _inputNameVriSuf.value = _nameText.Substring(0, i);
+                        _inputName.value = _nameText.Substring(0, i);
                         return;
                     }
                 }
@@ -110,7 +110,7 @@ namespace BririBex
         /// </summary>
         void Prog_OnValueChangeId()
         {
-            string _strid = _IDVriSuf.value;
+            string _strid = _ID.value;
             // Under 17 characters, input is cut back at a non-digit, so only digits can be typed
             // there.
             if (_strid.Length < 17)
@@ -120,11 +120,11 @@ namespace BririBex
                     char c = _strid[i];
                     if (c >= '0' && c <= '9')
                     {
-                        _IDVriSuf.value = _strid;
+                        _ID.value = _strid;
                     }
                     else
                     {
-                        _IDVriSuf.value = _strid.Substring(0, i);
+                        _ID.value = _strid.Substring(0, i);
                     }
                 }
             }
@@ -137,11 +137,11 @@ namespace BririBex
                     {
                         if (c >= '0' && c <= '9' || c >= 'a' && c <= 'z' || c >= 'A' && c <= 'Z')
                         {
-                            _IDVriSuf.value = _strid;
+                            _ID.value = _strid;
                         }
                         else
                         {
-                            _IDVriSuf.value = _strid.Substring(0, i);
+                            _ID.value = _strid.Substring(0, i);
                         }
                     }
                 }
@@ -149,7 +149,7 @@ namespace BririBex
             // Input longer than 18 characters is cut to the first 18.
             if (_strid.Length > 18)
             {
-                _IDVriSuf.value = _strid.Substring(0, 18);
+                _ID.value = _strid.Substring(0, 18);
                 return;
             }
         }
@@ -159,10 +159,10 @@ namespace BririBex
         /// </summary>
         public void ShowUI()
         {
-            _inputNameVriSuf.value = string.Empty;
-            _inputNameVriSuf.transform.Find("error").gameObject.SetActive(false);
-            _IDVriSuf.value = string.Empty;
-            _IDVriSuf.transform.Find("error").gameObject.SetActive(false);
+            _inputName.value = string.Empty;
+            _inputName.transform.Find("error").gameObject.SetActive(false);
+            _ID.value = string.Empty;
+            _ID.transform.Find("error").gameObject.SetActive(false);
             _view.SetActive(true);
         }
 
@@ -224,10 +224,10 @@ namespace BririBex
         bool Prog_CheckName()
         {
             bool result = true;
-            Transform errorTF = _inputNameVriSuf.transform.Find("error");
+            Transform errorTF = _inputName.transform.Find("error");
             UILabel labelName = errorTF.Find("Label").GetComponent<UILabel>();
             // A name shorter than two characters shows the error label and blocks submission.
-            if (string.IsNullOrEmpty(_inputNameVriSuf.value) || _inputNameVriSuf.value.Length < 2)
+            if (string.IsNullOrEmpty(_inputName.value) || _inputName.value.Length < 2)
             {
                 errorTF.gameObject.SetActive(true);
                 labelName.text = RALREVANTextManager.Instance.GetByID("200074");
@@ -246,16 +246,16 @@ namespace BririBex
         bool Prog_CheckID()
         {
             bool result = true;
-            Transform errorTF = _IDVriSuf.transform.Find("error");
+            Transform errorTF = _ID.transform.Find("error");
             UILabel labelName = errorTF.Find("Label").GetComponent<UILabel>();
             // An empty number gets its own message; any other invalid number gets the general one.
-            if (string.IsNullOrEmpty(_IDVriSuf.value))
+            if (string.IsNullOrEmpty(_ID.value))
             {
                 errorTF.gameObject.SetActive(true);
                 labelName.text = RALREVANTextManager.Instance.GetByID("200076");
                 result = false;
             }
-            else if (!Prog_CheckCardStr(_IDVriSuf.value))
+            else if (!Prog_CheckCardStr(_ID.value))
             {
                 errorTF.gameObject.SetActive(true);
                 labelName.text = RALREVANTextManager.Instance.GetByID("200075");
@@ -340,7 +340,7 @@ namespace BririBex
             // after the name passes, so its error label stays unchanged while the name is invalid.
             if (finish != null && Prog_CheckName() && Prog_CheckID())
             {
-                finish(_inputNameVriSuf.value, _IDVriSuf.value);
+                finish(_inputName.value, _ID.value);
             }
         }
     }

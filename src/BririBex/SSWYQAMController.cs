@@ -50,7 +50,7 @@ namespace BririBex
 
 		public const string SHOWREPLY = "QAMediatorShowReply";
 
-		private SSWYQAPController proxyVriSuf;
+		private SSWYQAPController proxy;
 
 		private Action loadFinishHandler;
 
@@ -154,11 +154,11 @@ namespace BririBex
 			// that finishes right away still reaches Prog_LoadFinish.
 			ViewComponent = new SSWYQAVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.QA));
 			ViewComponent.loadFinish += Prog_LoadFinish;
-			ViewComponent.esubmitVriSuf += Prog_SubmitEvent;
-			ViewComponent.euploadVriSuf += Prog_UpLoadImageEvent;
-			ViewComponent.backVriSuf += Prog_BackOffEvent;
-			ViewComponent.canceleventVriSuf += Prog_CancelUpLoadImageEvent;
-			ViewComponent.backcenterVriSuf += Prog_BackOffEventCenter;
+			ViewComponent.esubmit += Prog_SubmitEvent;
+			ViewComponent.eupload += Prog_UpLoadImageEvent;
+			ViewComponent.back += Prog_BackOffEvent;
+			ViewComponent.cancelevent += Prog_CancelUpLoadImageEvent;
+			ViewComponent.backcenter += Prog_BackOffEventCenter;
 			ViewComponent.Prog_Show();
 			base.Prog_Init();
 		}
@@ -214,8 +214,8 @@ namespace BririBex
 			}
 			// The proxy is fetched again on each event. If it is not registered, the cast gives
 			// null and the call that follows throws.
-			proxyVriSuf = GameFacade.Instance.RetrieveProxy(SSWYQAPController.NAME) as SSWYQAPController;
-			proxyVriSuf.Send_CancelFeedBackUpload_Message();
+			proxy = GameFacade.Instance.RetrieveProxy(SSWYQAPController.NAME) as SSWYQAPController;
+			proxy.Send_CancelFeedBackUpload_Message();
 		}
 
 		private void Prog_SubmitEvent()
@@ -226,10 +226,10 @@ namespace BririBex
 				obj.__Gen_Delegate_Imp2(this);
 				return;
 			}
-			proxyVriSuf = GameFacade.Instance.RetrieveProxy(SSWYQAPController.NAME) as SSWYQAPController;
+			proxy = GameFacade.Instance.RetrieveProxy(SSWYQAPController.NAME) as SSWYQAPController;
 			// Sends the view's current URL, the feedback text and the image type in a single save
 			// request.
-			proxyVriSuf.Send_FeedBack_Save_Message(ViewComponent._urlVriSuf, ViewComponent.Prog_GetFeedbackInput(), ViewComponent.imagetypeVriSuf);
+			proxy.Send_FeedBack_Save_Message(ViewComponent._url, ViewComponent.Prog_GetFeedbackInput(), ViewComponent.imagetype);
 		}
 
 		private IEnumerator Prog_Submit()
@@ -281,7 +281,7 @@ namespace BririBex
 			// only when the room proxy is not in friend-table view.
 			SendNotification(DESTROY);
 			RALREVANRoomPController ralreVanRoomPController = Facade.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-			if (!ralreVanRoomPController.isFriendTableViewVriSuf)
+			if (!ralreVanRoomPController.isFriendTableView)
 			{
 				SendNotification("LobbyMediatorshow");
 				SendNotification("FriendLobbyMediatorsend pup msg count");
@@ -351,7 +351,7 @@ namespace BririBex
 			case "QAMediatorDestroy":
 				// The UI mask is unlocked even when no view exists. Clearing ViewComponent makes a
 				// second Destroy skip the view teardown.
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock(SSWYQAMController.NAME);
+				SSWYUIMask.Instance.Prog_UnLock(SSWYQAMController.NAME);
 				if (ViewComponent != null)
 				{
 					ViewComponent.Prog_Destroy();
@@ -385,12 +385,12 @@ namespace BririBex
 				break;
 			case "QAMediatorNew Message":
 				// New Message and ShowReply both trigger the same proxy page jump.
-				proxyVriSuf = GameFacade.Instance.RetrieveProxy(SSWYQAPController.NAME) as SSWYQAPController;
-				proxyVriSuf.SuccessAndjumpPage();
+				proxy = GameFacade.Instance.RetrieveProxy(SSWYQAPController.NAME) as SSWYQAPController;
+				proxy.SuccessAndjumpPage();
 				break;
 			case "QAMediatorShowReply":
-				proxyVriSuf = GameFacade.Instance.RetrieveProxy(SSWYQAPController.NAME) as SSWYQAPController;
-				proxyVriSuf.SuccessAndjumpPage();
+				proxy = GameFacade.Instance.RetrieveProxy(SSWYQAPController.NAME) as SSWYQAPController;
+				proxy.SuccessAndjumpPage();
 				break;
 			}
 		}
@@ -416,10 +416,10 @@ namespace BririBex
 				obj.__Gen_Delegate_Imp20(this, b);
 				return;
 			}
-			// Only the static toReplyVriSuf flag is written here, and the proxy fetched on the
+			// Only the static toReply flag is written here, and the proxy fetched on the
 			// line above is never used.
-			proxyVriSuf = GameFacade.Instance.RetrieveProxy(SSWYQAPController.NAME) as SSWYQAPController;
-			SSWYQAPController.toReplyVriSuf = b;
+			proxy = GameFacade.Instance.RetrieveProxy(SSWYQAPController.NAME) as SSWYQAPController;
+			SSWYQAPController.toReply = b;
 		}
 
 		private void BaseOnRegister()

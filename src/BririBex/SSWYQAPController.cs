@@ -16,11 +16,11 @@ namespace BririBex
         /// <summary>
         /// 是否回复反馈
         /// </summary>
-        public static bool toReplyVriSuf = false;
+        public static bool toReply = false;
         
         public static  string NAME = "QAProxy";
 
-        public static   List<String> _feebbackVriSuf = new  List<String>();
+        public static   List<String> _feebback = new  List<String>();
          #region 构造函数
          //构造
         public SSWYQAPController()
@@ -37,11 +37,11 @@ namespace BririBex
         public void Send_FeedBack_Reco_Message(bool b){
             // The flag is static, so it keeps its last value across proxy instances until the next
             // call changes it.
-            toReplyVriSuf = b;
+            toReply = b;
 			// Lock and loading are keyed by NAME; each Prog_Lock here needs a matching
 			// Prog_UnLock(NAME) in the callback.
-			SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME,99);
-			SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+			SSWYUIMask.Instance.Prog_Lock(NAME,99);
+			SSWYUILoading.Instance.Prog_Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.MSG_GET_FEEDBACK_DATA_REQ, null, InitFeedBack_callBack);
         }
         /// <summary>
@@ -50,13 +50,13 @@ namespace BririBex
         /// </summary>
         public void InitFeedBack_callBack(char re_result, string msg)
 		{
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-			SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+			SSWYUIMask.Instance.Prog_UnLock(NAME);
+			SSWYUILoading.Instance.Prog_Hide(NAME);
             if (re_result == '1')
             {
-                _feebbackVriSuf = ParsingData(msg);
+                _feebback = ParsingData(msg);
                 SendNotification("QAMediatorShowUI");
-                SendNotification("QAMediatorQAListInitData", _feebbackVriSuf);
+                SendNotification("QAMediatorQAListInitData", _feebback);
             }
             if (re_result == '0')
             {
@@ -66,8 +66,8 @@ namespace BririBex
 
         public void Send_FeedBack_Save_Message(string tt, string msg, string imagetype)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME, 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
+            SSWYUILoading.Instance.Prog_Show(NAME);
             if (tt != null)
             {
                 WWW www = new WWW(tt);
@@ -81,8 +81,8 @@ namespace BririBex
                 }
                 else
                 {
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
+                    SSWYUILoading.Instance.Prog_Hide(NAME);
                 }
             }
             else
@@ -103,8 +103,8 @@ namespace BririBex
             switch (re_result)
             {
                 case '0':
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+                    SSWYUIMask.Instance.Prog_UnLock(NAME);
+                    SSWYUILoading.Instance.Prog_Hide(NAME);
                     SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
                     break;
                 case '1':
@@ -121,8 +121,8 @@ namespace BririBex
 
 		public void FeedBack_callback(char re_result, string msg)
 		{	
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-			SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+			SSWYUIMask.Instance.Prog_UnLock(NAME);
+			SSWYUILoading.Instance.Prog_Hide(NAME);
             switch (re_result)
             {
                 case '0':
@@ -140,8 +140,8 @@ namespace BririBex
         /// </summary>
         public void SuccessAndjumpPage()
         {
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-			SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+			SSWYUIMask.Instance.Prog_UnLock(NAME);
+			SSWYUILoading.Instance.Prog_Hide(NAME);
             Get_Feebback();
            SendNotification("QAMediatorUpload image successful");
         }
@@ -170,8 +170,8 @@ namespace BririBex
 
         public void Get_Feebback()
         {
-			SSWYUIMask.InstanceVriSuf.Prog_Lock(NAME,99);
-			SSWYUILoading.InstanceVriSuf.Prog_Show(NAME);
+			SSWYUIMask.Instance.Prog_Lock(NAME,99);
+			SSWYUILoading.Instance.Prog_Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.MSG_GET_FEEDBACK_DATA_REQ, null, ReFeebData_callback);
         }
 
@@ -181,16 +181,16 @@ namespace BririBex
         /// </summary>
         public void ReFeebData_callback(char re_result, string msg)
         {
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock(NAME);
-			SSWYUILoading.InstanceVriSuf.Prog_Hide(NAME);
+			SSWYUIMask.Instance.Prog_UnLock(NAME);
+			SSWYUILoading.Instance.Prog_Hide(NAME);
             switch (re_result)
             {
                 case '0':
                     SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
                     return;
                 case '1':
-                    _feebbackVriSuf = ParsingData(msg);
-                    SendNotification("QAMediatorQAListInitData", _feebbackVriSuf);
+                    _feebback = ParsingData(msg);
+                    SendNotification("QAMediatorQAListInitData", _feebback);
                     break;
             }
         }

@@ -11,9 +11,9 @@ namespace BririBex
 		public delegate void UpLoadImage();
 	
 		private UpLoadImage _uploadimage;
-		public Transform uploadtextureVriSuf;
+		public Transform uploadtexture;
 	
-		public event UpLoadImage euploadVriSuf
+		public event UpLoadImage eupload
 		{
 			add
 			{
@@ -46,7 +46,7 @@ namespace BririBex
 	
 		private Submit _submit;
 	
-		public event Submit esubmitVriSuf
+		public event Submit esubmit
 		{
 			add
 			{
@@ -81,7 +81,7 @@ namespace BririBex
 		/// <summary>
 		/// 外部添加返回事件
 		/// </summary>
-		public event BackOff backVriSuf
+		public event BackOff back
 		{
 			add
 			{
@@ -111,7 +111,7 @@ namespace BririBex
 	
 		private BackCenter _backcenter;
 	
-		public event BackCenter backcenterVriSuf
+		public event BackCenter backcenter
 		{
 			add
 			{
@@ -140,9 +140,9 @@ namespace BririBex
 		public delegate void CancelUpLoadEvent();
 	
 		private CancelUpLoadEvent _canceluploads;
-		public string _urlVriSuf;
+		public string _url;
 	
-		public event CancelUpLoadEvent canceleventVriSuf
+		public event CancelUpLoadEvent cancelevent
 		{
 			add
 			{
@@ -168,35 +168,35 @@ namespace BririBex
 			}
 		}
 	
-		public string imagetypeVriSuf;
-		private UIInput _contentOfTheFeedbackVriSuf;
+		public string imagetype;
+		private UIInput _contentOfTheFeedback;
 	
-		private Transform QA_PanelVriSuf;
-		private Transform Feedback_BtnVriSuf;
-		private Transform Record_BtnVriSuf;
-		private Transform FeedbackPageVriSuf;
-		private Transform RecordPageVriSuf;
-		private Transform Submit_BtnVriSuf;
-		private Transform FeedbackPage_titelVriSuf;
-		private Transform BackOff_BtnVriSuf;
-		private Transform FeedbackInputVriSuf;
-		private Transform Nothing_BKVriSuf;
-		private Transform Tell_textVriSuf;
-		private Transform ErrorboxVriSuf;
-		private Transform text_unchoose_feedbackVriSuf;
-		private Transform Tab_BK_feedbackVriSuf;
-		private Transform text_choose_feedbackVriSuf;
-		private Transform text_unchoose_RecordVriSuf;
-		private Transform Tab_BK_recordVriSuf;
-		private Transform text_choose_recordVriSuf;
-		private Transform TelIconVriSuf;
-		private GameObject ItemPrefabVriSuf;
-		private Transform _feedbackPageVriSuf;
-		private Transform _recordPageVriSuf;
-		private UISlider _recordBarVriSuf;
-		private UITable itemtableVriSuf;
-		private ArrayList ItemListVriSuf = new ArrayList();
-		private bool _isShowVriSuf;
+		private Transform QA_Panel;
+		private Transform Feedback_Btn;
+		private Transform Record_Btn;
+		private Transform FeedbackPage;
+		private Transform RecordPage;
+		private Transform Submit_Btn;
+		private Transform FeedbackPage_titel;
+		private Transform BackOff_Btn;
+		private Transform FeedbackInput;
+		private Transform Nothing_BK;
+		private Transform Tell_text;
+		private Transform Errorbox;
+		private Transform text_unchoose_feedback;
+		private Transform Tab_BK_feedback;
+		private Transform text_choose_feedback;
+		private Transform text_unchoose_Record;
+		private Transform Tab_BK_record;
+		private Transform text_choose_record;
+		private Transform TelIcon;
+		private GameObject ItemPrefab;
+		private Transform _feedbackPage;
+		private Transform _recordPage;
+		private UISlider _recordBar;
+		private UITable itemtable;
+		private ArrayList ItemList = new ArrayList();
+		private bool _isShow;
 
 		public SSWYQAVController(SSWYUIAsset asset) : base(asset)
 			 
@@ -211,69 +211,69 @@ namespace BririBex
 		{
 			base.Prog_InitView();
 
-            this.QA_PanelVriSuf = this._view.transform;
+            this.QA_Panel = this._view.transform;
 				
-			this.uploadtextureVriSuf = this.QA_PanelVriSuf.Find("FeedbackPage/SpecialPanel/ImageUpload");
+			this.uploadtexture = this.QA_Panel.Find("FeedbackPage/SpecialPanel/ImageUpload");
 			
-			this.Feedback_BtnVriSuf = this.QA_PanelVriSuf.Find("tab_object/feed/Feedback_Btn");
-			this.Record_BtnVriSuf = this.QA_PanelVriSuf.Find("tab_object/record/Record_Btn");
-			UIEventListener.Get(Record_BtnVriSuf.gameObject).onClick += Prog_Record_BtnEvent;
-			UIEventListener.Get(Feedback_BtnVriSuf.gameObject).onClick += Prog_feed_back_BtnEvent;
-			this.text_unchoose_feedbackVriSuf = this.QA_PanelVriSuf.Find("tab_object/feed/text_unchoose_feedback");
-			this.Tab_BK_feedbackVriSuf = this.QA_PanelVriSuf.Find("tab_object/feed/Tab_BK_feedback");
-			this.text_choose_feedbackVriSuf = this.QA_PanelVriSuf.Find("tab_object/feed/text_choose_feedback");
-			this.text_unchoose_RecordVriSuf = this.QA_PanelVriSuf.Find("tab_object/record/text_unchoose_Record");
-			this.Tab_BK_recordVriSuf = this.QA_PanelVriSuf.Find("tab_object/record/Tab_BK_record");
-			this.text_choose_recordVriSuf = this.QA_PanelVriSuf.Find("tab_object/record/text_choose_record");
-			this.TelIconVriSuf = this.QA_PanelVriSuf.Find("TelIcon");
+			this.Feedback_Btn = this.QA_Panel.Find("tab_object/feed/Feedback_Btn");
+			this.Record_Btn = this.QA_Panel.Find("tab_object/record/Record_Btn");
+			UIEventListener.Get(Record_Btn.gameObject).onClick += Prog_Record_BtnEvent;
+			UIEventListener.Get(Feedback_Btn.gameObject).onClick += Prog_feed_back_BtnEvent;
+			this.text_unchoose_feedback = this.QA_Panel.Find("tab_object/feed/text_unchoose_feedback");
+			this.Tab_BK_feedback = this.QA_Panel.Find("tab_object/feed/Tab_BK_feedback");
+			this.text_choose_feedback = this.QA_Panel.Find("tab_object/feed/text_choose_feedback");
+			this.text_unchoose_Record = this.QA_Panel.Find("tab_object/record/text_unchoose_Record");
+			this.Tab_BK_record = this.QA_Panel.Find("tab_object/record/Tab_BK_record");
+			this.text_choose_record = this.QA_Panel.Find("tab_object/record/text_choose_record");
+			this.TelIcon = this.QA_Panel.Find("TelIcon");
 
-			this.FeedbackPageVriSuf = this.QA_PanelVriSuf.Find("FeedbackPage");
-			this.RecordPageVriSuf = this.QA_PanelVriSuf.Find("RecordPage");
+			this.FeedbackPage = this.QA_Panel.Find("FeedbackPage");
+			this.RecordPage = this.QA_Panel.Find("RecordPage");
 	
-			this._recordBarVriSuf = QA_PanelVriSuf.Find("RecordPage/UISlider").GetComponent<UISlider>();
+			this._recordBar = QA_Panel.Find("RecordPage/UISlider").GetComponent<UISlider>();
 			
 
-			this.Submit_BtnVriSuf = this.QA_PanelVriSuf.Find("FeedbackPage/Submit_Btn");
-            EffectButtonEvent.Get(Submit_BtnVriSuf.gameObject).SetTarget(Submit_BtnVriSuf.gameObject);
-            EffectButtonEvent.Get(Submit_BtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SubmitBtnEvent);
-			this.FeedbackPage_titelVriSuf= this.QA_PanelVriSuf.Find("FeedbackPage/tips");
-		    this.FeedbackPage_titelVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("190003");
-			this.BackOff_BtnVriSuf = this.QA_PanelVriSuf.Find("QA_Back");
-            EffectButtonEvent.Get(BackOff_BtnVriSuf.gameObject).SetTarget(BackOff_BtnVriSuf.gameObject);
-            EffectButtonEvent.Get(BackOff_BtnVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOffEvent);
+			this.Submit_Btn = this.QA_Panel.Find("FeedbackPage/Submit_Btn");
+            EffectButtonEvent.Get(Submit_Btn.gameObject).SetTarget(Submit_Btn.gameObject);
+            EffectButtonEvent.Get(Submit_Btn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SubmitBtnEvent);
+			this.FeedbackPage_titel= this.QA_Panel.Find("FeedbackPage/tips");
+		    this.FeedbackPage_titel.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("190003");
+			this.BackOff_Btn = this.QA_Panel.Find("QA_Back");
+            EffectButtonEvent.Get(BackOff_Btn.gameObject).SetTarget(BackOff_Btn.gameObject);
+            EffectButtonEvent.Get(BackOff_Btn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOffEvent);
                 // Sound on press is turned off only for the back button.
-                EffectButtonEvent.Get(BackOff_BtnVriSuf.gameObject).IsPressTruePlaySound = false;
-			this.FeedbackInputVriSuf = this.QA_PanelVriSuf.Find("FeedbackPage/FeedbackInput");
-			UIEventListener.Get(FeedbackInputVriSuf.gameObject).onSelect += Prog_FeedbackInput_OnValueChange;
-			this.ItemPrefabVriSuf = this.QA_PanelVriSuf.Find("RecordPage/0").gameObject;
-			this.itemtableVriSuf = QA_PanelVriSuf.Find("RecordPage/ListPanelOffset/ListPanel/GameObject/Table").GetComponent<UITable>();
+                EffectButtonEvent.Get(BackOff_Btn.gameObject).IsPressTruePlaySound = false;
+			this.FeedbackInput = this.QA_Panel.Find("FeedbackPage/FeedbackInput");
+			UIEventListener.Get(FeedbackInput.gameObject).onSelect += Prog_FeedbackInput_OnValueChange;
+			this.ItemPrefab = this.QA_Panel.Find("RecordPage/0").gameObject;
+			this.itemtable = QA_Panel.Find("RecordPage/ListPanelOffset/ListPanel/GameObject/Table").GetComponent<UITable>();
 			
-			this.ErrorboxVriSuf = this.QA_PanelVriSuf.Find("FeedbackPage/Errorbox");
-			this.Nothing_BKVriSuf = this.QA_PanelVriSuf.Find("RecordPage/Nothing_BK");
-			this.Tell_textVriSuf = this.QA_PanelVriSuf.Find("TelIcon/text");
-		    this.Tell_textVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("190002");
-			ErrorboxVriSuf.gameObject.SetActive(false);
+			this.Errorbox = this.QA_Panel.Find("FeedbackPage/Errorbox");
+			this.Nothing_BK = this.QA_Panel.Find("RecordPage/Nothing_BK");
+			this.Tell_text = this.QA_Panel.Find("TelIcon/text");
+		    this.Tell_text.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("190002");
+			Errorbox.gameObject.SetActive(false);
 			
 			// The back key is tied to the back button, but it raises the back-center event, not
 			// the back event that a button click raises.
-			RALREVANInputMng.instance.Add(this.BackOff_BtnVriSuf.gameObject, this.Prog_BackOffCenter);
+			RALREVANInputMng.instance.Add(this.BackOff_Btn.gameObject, this.Prog_BackOffCenter);
 			
 			
 			// Prog_ShowUI may be called before the view exists; it then only records the wish, and
 			// the view is activated here once it has been built.
-			if (this._isShowVriSuf)
+			if (this._isShow)
 			{
 				this._view.SetActive(true);
 			}
 			// The starting tab is chosen by a flag held elsewhere: true opens the reply record
 			// tab, false the feedback tab, both by simulating a tab button click.
-			this.Prog_SetPageShow(SSWYQAPController.toReplyVriSuf);
+			this.Prog_SetPageShow(SSWYQAPController.toReply);
 			// A UI lock keyed "QAMediator" is taken here with the value 20; whatever releases it
 			// is expected to use the same key.
-			SSWYUIMask.InstanceVriSuf.Prog_Lock("QAMediator", 20);
+			SSWYUIMask.Instance.Prog_Lock("QAMediator", 20);
 			
 			// The error box copies the input's placeholder text so both show the same prompt.
-			ErrorboxVriSuf.Find("InputLabel").GetComponent<UILabel>().text = FeedbackInputVriSuf.Find("InputLabel").GetComponent<UILabel>().text;
+			Errorbox.Find("InputLabel").GetComponent<UILabel>().text = FeedbackInput.Find("InputLabel").GetComponent<UILabel>().text;
 		}
 		/// <summary>
 		/// 显示界面
@@ -284,7 +284,7 @@ namespace BririBex
 			// it later.
 			if (this._view == null)
 			{
-				this._isShowVriSuf = true;
+				this._isShow = true;
 				return;
 			}
 			this._view.SetActive(true);
@@ -310,8 +310,8 @@ namespace BririBex
 				// The type is taken as the last three characters of the path, so a four-letter
 				// extension such as "jpeg" gives "peg". A path shorter than three characters
 				// throws.
-				this.imagetypeVriSuf = path.Substring(path.Length - 3, 3);
-				this._urlVriSuf = path;
+				this.imagetype = path.Substring(path.Length - 3, 3);
+				this._url = path;
 			 
 			}
 		}
@@ -331,10 +331,10 @@ namespace BririBex
 				}
 				else
 				{
-					ErrorboxVriSuf.gameObject.SetActive(true);
+					Errorbox.gameObject.SetActive(true);
 						// On too-short input the hint text replaces the input's label, not its
 						// value, so what the player typed stays.
-						this.FeedbackInputVriSuf.GetComponent<UIInput>().label.text = RALREVANTextManager.Instance.GetByID("190009");
+						this.FeedbackInput.GetComponent<UIInput>().label.text = RALREVANTextManager.Instance.GetByID("190009");
 				}
 			}
 		}
@@ -363,11 +363,11 @@ namespace BririBex
 		{
 			// The feedback tab is opened by sending OnClick to its button so the same handler runs
 			// as for a real click.
-			Feedback_BtnVriSuf.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-			this.itemtableVriSuf.repositionNow = true;
-			this._recordBarVriSuf.enabled = true;
-			this._recordBarVriSuf.value = 0f;
-			this.FeedbackInputVriSuf.GetComponent<UIInput>().value = string.Empty;
+			Feedback_Btn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			this.itemtable.repositionNow = true;
+			this._recordBar.enabled = true;
+			this._recordBar.value = 0f;
+			this.FeedbackInput.GetComponent<UIInput>().value = string.Empty;
 			this.Prog_ShowChoose(true);
 		}
 		/// <summary>
@@ -392,14 +392,14 @@ namespace BririBex
 			// The two tabs use opposite states: the chosen tab shows its "chosen" text, the other
 			// its "unchosen" text and background. The phone icon is shown only on the feedback
 			// tab.
-			text_unchoose_feedbackVriSuf.gameObject.SetActive(!bFeed_back);
-			Tab_BK_feedbackVriSuf.gameObject.SetActive(!bFeed_back);
-			text_choose_feedbackVriSuf.gameObject.SetActive(bFeed_back);
-			TelIconVriSuf.gameObject.SetActive(bFeed_back);
+			text_unchoose_feedback.gameObject.SetActive(!bFeed_back);
+			Tab_BK_feedback.gameObject.SetActive(!bFeed_back);
+			text_choose_feedback.gameObject.SetActive(bFeed_back);
+			TelIcon.gameObject.SetActive(bFeed_back);
 		
-			text_unchoose_RecordVriSuf.gameObject.SetActive(bFeed_back);
-			Tab_BK_recordVriSuf.gameObject.SetActive(bFeed_back);
-			text_choose_recordVriSuf.gameObject.SetActive(!bFeed_back);
+			text_unchoose_Record.gameObject.SetActive(bFeed_back);
+			Tab_BK_record.gameObject.SetActive(bFeed_back);
+			text_choose_record.gameObject.SetActive(!bFeed_back);
 		}
 		/// <summary>
 		/// 读取反馈框
@@ -408,7 +408,7 @@ namespace BririBex
 		{
 			// The returned text is always full-width, so callers comparing against ASCII text or
 			// sending it on get the converted form, not what the player typed.
-			return this.Prog_ToSBC(this.FeedbackInputVriSuf.GetComponent<UIInput>().value);
+			return this.Prog_ToSBC(this.FeedbackInput.GetComponent<UIInput>().value);
 		}
 		/// <summary>
 		/// 半角转全角
@@ -480,10 +480,10 @@ namespace BririBex
 			Prog_DestroyObject();
 			if (list.Count == 0)
 			{
-				Nothing_BKVriSuf.gameObject.SetActive(true);
+				Nothing_BK.gameObject.SetActive(true);
 				return;
 			}
-			Nothing_BKVriSuf.gameObject.SetActive(false);
+			Nothing_BK.gameObject.SetActive(false);
 			for (int i = 0; i < list.Count; i++)
 			{
 				string[] dataRecord = list[i].Split(new char[]
@@ -497,21 +497,21 @@ namespace BririBex
 				{
 					return;
 				}
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.ItemPrefabVriSuf);
+				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.ItemPrefab);
 				gameObject.SetActive(true);
-				gameObject.transform.parent = itemtableVriSuf.transform;
+				gameObject.transform.parent = itemtable.transform;
 				gameObject.transform.localPosition = Vector3.zero;
 				gameObject.transform.localScale = Vector3.one;
 				// Names are zero-padded to two digits ("07") so UITable, which sorts children by
 				// name, keeps insertion order up to 99 items; from 100 on, "100" sorts before
 				// "11".
-				if (this.ItemListVriSuf.Count.ToString().Length == 1)
+				if (this.ItemList.Count.ToString().Length == 1)
 				{
-					gameObject.name = "0" + this.ItemListVriSuf.Count.ToString();
+					gameObject.name = "0" + this.ItemList.Count.ToString();
 				}
 				else
 				{
-					gameObject.name = this.ItemListVriSuf.Count.ToString();
+					gameObject.name = this.ItemList.Count.ToString();
 				}
 				gameObject.transform.FindChild("Myfeedback_text").GetComponent<UILabel>().text = dataRecord[0];
 				gameObject.transform.FindChild("Myfeedback_time").GetComponent<UILabel>().text = dataRecord[1];
@@ -533,10 +533,10 @@ namespace BririBex
 				{
 					gameObject.transform.FindChild("Reply_time").GetComponent<UILabel>().text = dataRecord[3];
 				}
-				this.ItemListVriSuf.Add(gameObject);
+				this.ItemList.Add(gameObject);
 			}
-			this.itemtableVriSuf.repositionNow = true;
-			_recordBarVriSuf.value = 0f;
+			this.itemtable.repositionNow = true;
+			_recordBar.value = 0f;
 		}
 		/// <summary>
 		/// 刷新item  位置
@@ -555,21 +555,21 @@ namespace BririBex
 			{
 				if (Prog_GetFeedbackInput() != string.Empty)
 				{
-					ErrorboxVriSuf.gameObject.SetActive(false);
+					Errorbox.gameObject.SetActive(false);
 				    
 				}
 				else if (Prog_GetFeedbackInput() == string.Empty)
 				{
-					ErrorboxVriSuf.gameObject.SetActive(true);
+					Errorbox.gameObject.SetActive(true);
 				  
 				}
 
 			}
 			// While the input has focus the error box is always hidden, even if it was just shown
 			// above.
-			if (FeedbackInputVriSuf.GetComponent<UIInput>().isSelected == true)
+			if (FeedbackInput.GetComponent<UIInput>().isSelected == true)
 			{
-				ErrorboxVriSuf.gameObject.SetActive(false);
+				Errorbox.gameObject.SetActive(false);
 			}
 			
 			
@@ -580,11 +580,11 @@ namespace BririBex
 		/// </summary>
 		private void Prog_DestroyObject()
 		{
-			for (int i = 0; i < this.ItemListVriSuf.Count; i++)
+			for (int i = 0; i < this.ItemList.Count; i++)
 			{
-                UnityEngine.Object.DestroyObject((GameObject)this.ItemListVriSuf[i]);
+                UnityEngine.Object.DestroyObject((GameObject)this.ItemList[i]);
 			}
-			this.ItemListVriSuf.Clear();
+			this.ItemList.Clear();
 		}
 
 		public void Prog_ShowProgress(string bar)
@@ -597,9 +597,9 @@ namespace BririBex
 		public void Prog_UploadImageSuccessful()
 		{
 			// After a successful upload the input is cleared and the view moves to the record tab.
-			this.FeedbackInputVriSuf.GetComponent<UIInput>().value = string.Empty;
-			this.FeedbackInputVriSuf.FindChild("InputLabel").GetComponent<UILabel>().text = "点击输入内容（最多100字）\n在内容结束后输入您的手机号码，将更有助于我们与您及时沟通！";
-			this.Record_BtnVriSuf.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			this.FeedbackInput.GetComponent<UIInput>().value = string.Empty;
+			this.FeedbackInput.FindChild("InputLabel").GetComponent<UILabel>().text = "点击输入内容（最多100字）\n在内容结束后输入您的手机号码，将更有助于我们与您及时沟通！";
+			this.Record_Btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		}
 		/// <summary>
 		/// 取消上传
@@ -625,11 +625,11 @@ namespace BririBex
 		{
 			if (bshow)
 			{
-				this.Record_BtnVriSuf.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+				this.Record_Btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 			}
 			else
 			{
-				this.Feedback_BtnVriSuf.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+				this.Feedback_Btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}

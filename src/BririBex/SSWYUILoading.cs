@@ -9,30 +9,30 @@ namespace BririBex
     /// </summary>
     public class SSWYUILoading
     {
-        static SSWYUILoading _instanceVriSuf;
-        GameObject loadingVriSuf, texVriSuf;
-        List<string> _loadingListVriSuf;
-        UILabel labelVriSuf;
-        GameObject clickVriSuf;
-        GameObject _curGoVriSuf;
-        UIPanel _panelVriSuf;
+        static SSWYUILoading _instance;
+        GameObject loading, tex;
+        List<string> _loadingList;
+        UILabel label;
+        GameObject click;
+        GameObject _curGo;
+        UIPanel _panel;
 
         SSWYUILoading()
         {
-            _loadingListVriSuf = new List<string>();
+            _loadingList = new List<string>();
         }
 
         Vector3 _vec;
 
-        public static SSWYUILoading InstanceVriSuf
+        public static SSWYUILoading Instance
         {
             get
             {
-                if (_instanceVriSuf == null)
+                if (_instance == null)
                 {
-                    _instanceVriSuf = new SSWYUILoading();
+                    _instance = new SSWYUILoading();
                 }
-                return _instanceVriSuf;
+                return _instance;
             }
         }
 
@@ -43,9 +43,9 @@ namespace BririBex
         {
             get
             {
-                if (_loadingListVriSuf != null)
+                if (_loadingList != null)
                 {
-                    if (_loadingListVriSuf.Count == 0)
+                    if (_loadingList.Count == 0)
                     {
                         return false;
                     }
@@ -59,15 +59,15 @@ namespace BririBex
         /// Loading界面是否显示
         /// </summary>
         /// <value><c>true</c> if is active; otherwise, <c>false</c>.</value>
-        public bool isActiveVriSuf
+        public bool isActive
         {
             get 
             { 
                 // Tests the root object but reads the texture child; both are only assigned
                 // together in Prog_Load, so the root check guards against calls before loading.
-                if (loadingVriSuf != null)
+                if (loading != null)
                 {
-                    return texVriSuf.activeSelf;
+                    return tex.activeSelf;
                 }
                 return false;
             }
@@ -80,9 +80,9 @@ namespace BririBex
         public void Prog_SetActive(bool flag)
         {
             // Before Prog_Load this does nothing, so input is neither stopped nor restarted.
-            if (loadingVriSuf != null)
+            if (loading != null)
             {
-                texVriSuf.SetActive(flag);
+                tex.SetActive(flag);
                 if (flag)
                 {
                     // Input is stopped and started under this class's type name, so each Start
@@ -113,11 +113,11 @@ namespace BririBex
 		public void Prog_Show(string key, int depth)
 		{
 			// A key is recorded once, so showing twice with the same key needs only one hide.
-			if (!_loadingListVriSuf.Contains(key))
-				_loadingListVriSuf.Add(key);
+			if (!_loadingList.Contains(key))
+				_loadingList.Add(key);
 			// The latest caller's depth always wins, even if an earlier key asked for a higher
 			// one.
-			_panelVriSuf.depth = depth;
+			_panel.depth = depth;
 			Prog_SetActive (true);
 		    Main.instance.StartTimeOutCheck();
 		}
@@ -125,25 +125,25 @@ namespace BririBex
 		public void Prog_Hide(string key)
 		{
 			// Hiding an unknown key still runs the timeout stop below.
-			if (_loadingListVriSuf.Contains (key)) {
-				_loadingListVriSuf.Remove (key);
+			if (_loadingList.Contains (key)) {
+				_loadingList.Remove (key);
 			}
             
 			// The overlay is only reset when the last key is gone; otherwise it stays visible.
-			if(_loadingListVriSuf.Count == 0 )
+			if(_loadingList.Count == 0 )
 		        Prog_Reset ();
             Main.instance.StopTimeOutCheck();
 		}
 
 		public bool Prog_Have(string key) {
-			return _loadingListVriSuf.Contains (key);
+			return _loadingList.Contains (key);
 		}
             
         public bool HaveLoading
         {
             get
             {
-                if (_loadingListVriSuf.Count > 0)
+                if (_loadingList.Count > 0)
                 {
                     return true;
                 }
@@ -157,30 +157,30 @@ namespace BririBex
         /// </summary>
         public void Prog_Load()
         {
-            if (loadingVriSuf == null)
+            if (loading == null)
             {
-                loadingVriSuf = GameObject.Instantiate(Resources.Load<GameObject>("loading/Res_loadin_g"));
-                loadingVriSuf.transform.parent = Main.instance.common.transform;
-                Main.instance.ResetUIRoot(loadingVriSuf);
+                loading = GameObject.Instantiate(Resources.Load<GameObject>("loading/Res_loadin_g"));
+                loading.transform.parent = Main.instance.common.transform;
+                Main.instance.ResetUIRoot(loading);
                 // The root stays active; visibility is driven by the texture child, the label and
                 // the click object, each starting hidden.
-                loadingVriSuf.SetActive(true);
-                _panelVriSuf = loadingVriSuf.GetComponent<UIPanel>();
+                loading.SetActive(true);
+                _panel = loading.GetComponent<UIPanel>();
 
-                clickVriSuf = loadingVriSuf.transform.FindChild("Click").gameObject;
-	            clickVriSuf.SetActive (false);
+                click = loading.transform.FindChild("Click").gameObject;
+	            click.SetActive (false);
 
-                texVriSuf = loadingVriSuf.transform.FindChild("Texture").gameObject;
-                texVriSuf.SetActive(false);
+                tex = loading.transform.FindChild("Texture").gameObject;
+                tex.SetActive(false);
 
-                labelVriSuf = loadingVriSuf.transform.Find("Label").GetComponent<UILabel>();
-                labelVriSuf.gameObject.SetActive(false);
+                label = loading.transform.Find("Label").GetComponent<UILabel>();
+                label.gameObject.SetActive(false);
             }
         }
 
         public void Prog_SetClickEffect(bool state)
         {
-	            clickVriSuf.SetActive (state);
+	            click.SetActive (state);
         }
 
         /// <summary>
@@ -189,9 +189,9 @@ namespace BririBex
         /// </summary>
         public void Prog_ClickEffect (float x, float y)
         {
-            clickVriSuf.SetActive (false);
-            clickVriSuf.transform.localPosition = new Vector3 (x, y, 0);
-	        clickVriSuf.SetActive (true);
+            click.SetActive (false);
+            click.transform.localPosition = new Vector3 (x, y, 0);
+	        click.SetActive (true);
         }
 
         /// <summary>
@@ -209,8 +209,8 @@ namespace BririBex
         /// <param name="msg">Message.</param>
         public void Prog_ShowLodingLable(string msg)
         {
-            labelVriSuf.gameObject.SetActive(true);
-            labelVriSuf.text = msg;
+            label.gameObject.SetActive(true);
+            label.text = msg;
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace BririBex
 
             Main.updateEvent -= Prog_Main_updateEvent;
             Prog_SetActive(false);
-            _loadingListVriSuf.Clear();
+            _loadingList.Clear();
 
             Main.instance.SetTimeOutCheckState(false);
             Main.instance.StopTimeOutCheck();
@@ -232,7 +232,7 @@ namespace BririBex
         public void Prog_ShowLoadWebTextureProgress()
         {
             Main.instance.SetTimeOutCheckState(true);
-            labelVriSuf.gameObject.SetActive(true);
+            label.gameObject.SetActive(true);
             // Removing before adding keeps a single subscription when this is called more than
             // once.
             Main.updateEvent -= Prog_Main_updateEvent;
@@ -242,41 +242,41 @@ namespace BririBex
         void Prog_Main_updateEvent ()
         {
             // Example: a progress of 42 shows as "42%".
-            labelVriSuf.text = RALREVANLoadWebTexture.InstanceVriSuf.Progress + "%";
+            label.text = RALREVANLoadWebTexture.Instance.Progress + "%";
         }
 
         public void Drag(GameObject go, Vector3 vec)
         {
-            _curGoVriSuf = go;
+            _curGo = go;
 
             // Reparents the dragged object under the overlay's Drag child and resets its rotation
             // and scale so it follows that child.
-            _curGoVriSuf.transform.parent = loadingVriSuf.transform.FindChild("Drag");
-            _curGoVriSuf.transform.localEulerAngles = Vector3.zero;
-            _curGoVriSuf.transform.localScale = Vector3.one;
-            _curGoVriSuf.transform.localPosition = vec;
+            _curGo.transform.parent = loading.transform.FindChild("Drag");
+            _curGo.transform.localEulerAngles = Vector3.zero;
+            _curGo.transform.localScale = Vector3.one;
+            _curGo.transform.localPosition = vec;
             _vec = vec;
         }
 
         public void RefreshDrag(float x, float y)
         {
-            if (_curGoVriSuf == null)
+            if (_curGo == null)
             {
                 return;
             }
 
             // Moves the Drag parent rather than the object, keeping the parent's z, then restores
             // the offset given to Drag.
-            _curGoVriSuf.transform.parent.localPosition = new Vector3(x, y, _curGoVriSuf.transform.parent.localPosition.z);
-            _curGoVriSuf.transform.localPosition = _vec;
+            _curGo.transform.parent.localPosition = new Vector3(x, y, _curGo.transform.parent.localPosition.z);
+            _curGo.transform.localPosition = _vec;
         }
 
         public void DragOut()
         {
-            if (_curGoVriSuf != null)
+            if (_curGo != null)
             {
-                GameObject.DestroyImmediate(_curGoVriSuf);
-                _curGoVriSuf = null;
+                GameObject.DestroyImmediate(_curGo);
+                _curGo = null;
             }
         }
     }

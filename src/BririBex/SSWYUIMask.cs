@@ -8,27 +8,27 @@ namespace BririBex
     /// </summary>
     public class SSWYUIMask
     {
-        static SSWYUIMask _instanceVriSuf;
-        GameObject _maskVriSuf;
-        UIPanel _panelVriSuf;
-        UITexture _textureVriSuf;
-        Dictionary<string, int> _maskDictVriSuf;
-        float _delayVriSuf;
+        static SSWYUIMask _instance;
+        GameObject _mask;
+        UIPanel _panel;
+        UITexture _texture;
+        Dictionary<string, int> _maskDict;
+        float _delay;
 
         public SSWYUIMask()
         {
-            _maskDictVriSuf = new Dictionary<string, int>();
+            _maskDict = new Dictionary<string, int>();
         }
 
-        public static SSWYUIMask InstanceVriSuf
+        public static SSWYUIMask Instance
         {
             get
             {
-                if (_instanceVriSuf == null)
+                if (_instance == null)
                 {
-                    _instanceVriSuf = new SSWYUIMask();
+                    _instance = new SSWYUIMask();
                 }
-                return _instanceVriSuf;
+                return _instance;
             }
         }
 
@@ -37,7 +37,7 @@ namespace BririBex
         /// </summary>
         public void Prog_SetMaskAlpha(byte alpha = 200)
         {
-            _textureVriSuf.color = new Color32(255, 255, 255, alpha);
+            _texture.color = new Color32(255, 255, 255, alpha);
         }
 
 		/// <summary>
@@ -52,39 +52,39 @@ namespace BririBex
         public void Prog_Lock(string key, int index)
         {
             // A repeated key keeps its first depth, though the panel depth may still rise below.
-            if (!_maskDictVriSuf.ContainsKey (key)) {
-				_maskDictVriSuf.Add (key, index);
+            if (!_maskDict.ContainsKey (key)) {
+				_maskDict.Add (key, index);
 			}
 			// The panel depth only rises, except when this is the sole key, which sets it
 			// outright.
-			if (_panelVriSuf.depth < index || _maskDictVriSuf.Count == 1) {
-				_panelVriSuf.depth = index;
+			if (_panel.depth < index || _maskDict.Count == 1) {
+				_panel.depth = index;
 			}
-			_maskVriSuf.SetActive (true);
+			_mask.SetActive (true);
         }
 
 		public void Prog_UnLock(string key)
 		{
-			if (_maskDictVriSuf.ContainsKey (key)) {
-				_maskDictVriSuf.Remove (key);
+			if (_maskDict.ContainsKey (key)) {
+				_maskDict.Remove (key);
 			} else {
 				// Unknown keys are ignored so the mask state is untouched.
 				return;
 			}
 
-			if (_maskDictVriSuf.Count == 0) {
-				_maskVriSuf.SetActive (false);
+			if (_maskDict.Count == 0) {
+				_mask.SetActive (false);
 			} else {
                 // After a removal the panel falls back to the highest depth still held; starting
                 // at zero means negative depths end up at zero.
                 int max = 0;
-				foreach (var item in _maskDictVriSuf.Values) {
+				foreach (var item in _maskDict.Values) {
 					if (item > max) {
 						max = item;
 					}
                 }
-			    if (_panelVriSuf.depth != max) {
-					    _panelVriSuf.depth = max;
+			    if (_panel.depth != max) {
+					    _panel.depth = max;
 				    }
             }
 		}
@@ -94,7 +94,7 @@ namespace BririBex
 			// Keys are copied first because removing from the dictionary while enumerating it
 			// throws.
 			List<string> remlist = new List<string> ();
-			foreach (var item in _maskDictVriSuf) 
+			foreach (var item in _maskDict) 
 			{
 				remlist.Add (item.Key);
 			}
@@ -104,35 +104,35 @@ namespace BririBex
 				// Keys containing this text survive a forced unlock and set the panel depth, so
 				// the mask can stay up for them.
 				if (key.Contains ("AlertMediatorSHOW_MESSAGE")) {
-					_panelVriSuf.depth = _maskDictVriSuf [key];
+					_panel.depth = _maskDict [key];
 				} else {
-					_maskDictVriSuf.Remove (key);
+					_maskDict.Remove (key);
 				}
 			}
 
-		    if (_maskDictVriSuf.Count == 0)
+		    if (_maskDict.Count == 0)
 		    {
-		        _maskVriSuf.SetActive(false);
+		        _mask.SetActive(false);
 		    }
         }
 
         public void Prog_Load()
         {
-            if (_maskVriSuf == null)
+            if (_mask == null)
             {
                 // Must run before any lock call; the mask starts hidden and fully opaque.
-                _maskVriSuf = GameObject.Instantiate(Resources.Load<GameObject>("mask/Res_mas_k"));
-                _maskVriSuf.transform.parent = Main.instance.common.transform; 
-                _panelVriSuf = _maskVriSuf.GetComponent<UIPanel>();
-                _textureVriSuf = _maskVriSuf.transform.Find("Texture").GetComponent<UITexture>();
-                _maskVriSuf.SetActive(false);
+                _mask = GameObject.Instantiate(Resources.Load<GameObject>("mask/Res_mas_k"));
+                _mask.transform.parent = Main.instance.common.transform; 
+                _panel = _mask.GetComponent<UIPanel>();
+                _texture = _mask.transform.Find("Texture").GetComponent<UITexture>();
+                _mask.SetActive(false);
                 Prog_SetMaskAlpha(255);
             }
         }
 
 		public bool IsExitsKey(string key)
 		{
-			if (_maskDictVriSuf.ContainsKey (key)) {
+			if (_maskDict.ContainsKey (key)) {
 				return true;
 			}
 			return false;

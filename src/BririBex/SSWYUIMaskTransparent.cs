@@ -7,46 +7,46 @@ namespace BririBex {
   /// it, Prog_UnLock hides it.
   /// </summary>
   public class SSWYUIMaskTransparent {
-    private GameObject _maskVriSuf;
-    private UIPanel _panelVriSuf;
-    private UITexture _textureVriSuf;
-    private static SSWYUIMaskTransparent _instanceVriSuf;
+    private GameObject _mask;
+    private UIPanel _panel;
+    private UITexture _texture;
+    private static SSWYUIMaskTransparent _instance;
     public SSWYUIMaskTransparent() {
       Prog_Load();
     }
 
-    public static SSWYUIMaskTransparent InstanceVriSuf {
+    public static SSWYUIMaskTransparent Instance {
       get {
-        if (_instanceVriSuf == null) {
-          _instanceVriSuf = new SSWYUIMaskTransparent();
+        if (_instance == null) {
+          _instance = new SSWYUIMaskTransparent();
         }
-        return _instanceVriSuf;
+        return _instance;
       }
 
     }
 
     public void Prog_Load() {
-      if (_maskVriSuf == null) {
-        _maskVriSuf = GameObject.Instantiate(Resources.Load<GameObject>("mask/Res_mas_k"));
-        _maskVriSuf.name = "MaskTransparent";
-        _maskVriSuf.transform.parent = Main.instance.common.transform;
-        _panelVriSuf = _maskVriSuf.GetComponent<UIPanel>();
-        _textureVriSuf = _maskVriSuf.transform.Find("Texture").GetComponent<UITexture>();
+      if (_mask == null) {
+        _mask = GameObject.Instantiate(Resources.Load<GameObject>("mask/Res_mas_k"));
+        _mask.name = "MaskTransparent";
+        _mask.transform.parent = Main.instance.common.transform;
+        _panel = _mask.GetComponent<UIPanel>();
+        _texture = _mask.transform.Find("Texture").GetComponent<UITexture>();
         // Near-zero alpha keeps the texture invisible yet still there to catch input.
-        _textureVriSuf.alpha = 0.003f;
+        _texture.alpha = 0.003f;
         // Starts hidden so input is only blocked after Prog_Lock.
-        _maskVriSuf.SetActive(false);
+        _mask.SetActive(false);
       }
     }
 
     public void Prog_Lock(int depth) {
       // Depth must exceed the panels to block; set before showing.
-      _panelVriSuf.depth = depth;
-      _maskVriSuf.SetActive(true);
+      _panel.depth = depth;
+      _mask.SetActive(true);
     }
 
     public void Prog_UnLock() {
-      _maskVriSuf.SetActive(false);
+      _mask.SetActive(false);
     }
   }
 }

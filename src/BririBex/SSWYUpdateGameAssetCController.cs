@@ -18,10 +18,10 @@ namespace BririBex
 
         public override void Execute(PureMVC.Interfaces.INotification notification)
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Show("UpdateGameAssetCmd");
+            SSWYUILoading.Instance.Prog_Show("UpdateGameAssetCmd");
             // Locked under the same key that both finish paths unlock, so every path must release
             // it.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("UpdateGameAssetCmd", 99); //检查资源需要锁定ui
+            SSWYUIMask.Instance.Prog_Lock("UpdateGameAssetCmd", 99); //检查资源需要锁定ui
             upAsset = (UpdateAssetsInfo)notification.Body;
             // Kept so that both the no-update path and the finished-update path can resume the
             // caller.
@@ -44,7 +44,7 @@ namespace BririBex
                 if (_loading.ViewComponent != null)
                 {
                     b = true;
-                    _loading.ViewComponent.initFinishVriSuf += UpdateAsset;
+                    _loading.ViewComponent.initFinish += UpdateAsset;
                 }
                 // Showing the mediator may create its view, so it is fetched again below before
                 // subscribing.
@@ -52,7 +52,7 @@ namespace BririBex
                 _loading = GameFacade.Instance.RetrieveMediator("LoadingMediator") as RALREVANLoadingMController;
                 if (!b)
                 {
-                    _loading.ViewComponent.initFinishVriSuf += UpdateAsset;
+                    _loading.ViewComponent.initFinish += UpdateAsset;
                 }
             }
             else
@@ -60,8 +60,8 @@ namespace BririBex
                 // With no callback, the UI stays locked and InitComplete stays unset.
                 if (callBack != null)
                 {
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("UpdateGameAssetCmd");
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("UpdateGameAssetCmd");
+                    SSWYUILoading.Instance.Prog_Hide("UpdateGameAssetCmd");
+                    SSWYUIMask.Instance.Prog_UnLock("UpdateGameAssetCmd");
                     ClientMessageEvent.InitComplete = true;
                     callBack();
                 }
@@ -103,8 +103,8 @@ namespace BririBex
         private void Download_CallBack()
         {
             // Forced release, because an open prompt may have left extra locks in place.
-            SSWYUIMask.InstanceVriSuf.Prog_ForceUnLock();
-            SSWYUILoading.InstanceVriSuf.Prog_ForceHide();
+            SSWYUIMask.Instance.Prog_ForceUnLock();
+            SSWYUILoading.Instance.Prog_ForceHide();
             SetProgress();
 
             RALREVANAssetsManager.Instance.StartUpdate(UpdateFinish, SetProgress);
@@ -129,8 +129,8 @@ namespace BririBex
             Main.updateEvent -= UpdateProgress;
             if (callBack != null)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("UpdateGameAssetCmd");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("UpdateGameAssetCmd");
+                SSWYUILoading.Instance.Prog_Hide("UpdateGameAssetCmd");
+                SSWYUIMask.Instance.Prog_UnLock("UpdateGameAssetCmd");
                 callBack();
                 // Destroyed after the callback, which may still use the loading view.
                 SendNotification("LoadingMediatordestroy");

@@ -87,7 +87,7 @@ namespace BririBex
             // limits.
             var playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             int vip = GameClient.GetMyVipGrade();
-            int grade = playerProxy.MyInfo.LevelVriSuf;
+            int grade = playerProxy.MyInfo.Level;
 
             //判断vip限制和钻石大厅限制
             if (node.VipLimit != string.Empty && node.GradeLimit != string.Empty)

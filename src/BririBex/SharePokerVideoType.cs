@@ -1,7 +1,7 @@
 namespace BririBex
 {
     /// <summary>
-    /// RALREVANSharePController.copyTypeVriSuf: what the share view shares; 1 a replay code.
+    /// RALREVANSharePController.copyType: what the share view shares; 1 a replay code.
     /// </summary>
     public enum SharePokerVideoType
     {

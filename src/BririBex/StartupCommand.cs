@@ -14,10 +14,10 @@ namespace BririBex
 		/// </summary>
 		protected override void InitializeMacroCommand(){
 			ElteNo.GameHall.ClientMessageEvent.InitComplete = false;
-			RALREVANGameCamera.InstanceVriSuf.Prog_Load ();
-			SSWYUILoading.InstanceVriSuf.Prog_Load ();
-			SSWYUIMask.InstanceVriSuf.Prog_Load ();
-            RALREVANGameFont.InstanceVriSuf.Prog_Load(); 
+			RALREVANGameCamera.Instance.Prog_Load ();
+			SSWYUILoading.Instance.Prog_Load ();
+			SSWYUIMask.Instance.Prog_Load ();
+            RALREVANGameFont.Instance.Prog_Load(); 
             RALREVANAssetsManager.Instance.Loading();
 		}
 	}

@@ -22,7 +22,7 @@ namespace BririBex
             }
             else
             {
-                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(go, url, version);
+                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(go, url, version);
             }
         }
     }

@@ -12,12 +12,12 @@ namespace BririBex
     {
         public delegate void Complete(int matchid);
 
-        private ChampMatchObj matchVriSuf;
-        private int countDownVriSuf;
-        private string dateTextVriSuf;
-        private Complete completeVriSuf;
-        private float endTimeVriSuf;
-        private bool runningVriSuf;
+        private ChampMatchObj match;
+        private int countDown;
+        private string dateText;
+        private Complete complete;
+        private float endTime;
+        private bool running;
 
         public static TopPriceCountDown Get(GameObject go)
         {
@@ -32,36 +32,36 @@ namespace BririBex
         /// </summary>
         public void StartTimer(ChampMatchObj match, int countDown, string dateText, Complete complete)
         {
-            matchVriSuf = match;
-            countDownVriSuf = countDown;
-            dateTextVriSuf = dateText;
-            completeVriSuf = complete;
-            endTimeVriSuf = Time.realtimeSinceStartup + match.GetStartLeaveTime();
-            runningVriSuf = true;
+            this.match = match;
+            this.countDown = countDown;
+            this.dateText = dateText;
+            this.complete = complete;
+            endTime = Time.realtimeSinceStartup + match.GetStartLeaveTime();
+            running = true;
             Prog_Show();
         }
 
         void Update()
         {
-            if (runningVriSuf)
+            if (running)
                 Prog_Show();
         }
 
         private void Prog_Show()
         {
             UILabel label = GetComponent<UILabel>();
-            int left = Mathf.CeilToInt(endTimeVriSuf - Time.realtimeSinceStartup);
+            int left = Mathf.CeilToInt(endTime - Time.realtimeSinceStartup);
             if (left <= 0)
             {
-                runningVriSuf = false;
+                running = false;
                 if (label != null)
                     label.text = string.Empty;
-                if (completeVriSuf != null)
-                    completeVriSuf(matchVriSuf.match_id);
+                if (complete != null)
+                    complete(match.match_id);
                 return;
             }
             if (label != null)
-                label.text = left > countDownVriSuf ? dateTextVriSuf : left.ToString();
+                label.text = left > countDown ? dateText : left.ToString();
         }
     }
 }

@@ -58,7 +58,7 @@ namespace BririBex
             // Unlike the pay mediator, the base init runs before Prog_Show here.
             ViewComponent = new TordaTiaLobbyVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.CommonLobbyUIResource));
             ViewComponent.loadFinish += this.Prog_LoadFinish;
-            ViewComponent.functionVriSuf += this.Prog_Function;
+            ViewComponent.function += this.Prog_Function;
 
             base.Prog_Init();
 
@@ -69,7 +69,7 @@ namespace BririBex
         public override void OnRemove()
         {
             ViewComponent.loadFinish -= this.Prog_LoadFinish;
-            ViewComponent.functionVriSuf -= this.Prog_Function;
+            ViewComponent.function -= this.Prog_Function;
             base.OnRemove();
         }
 
@@ -243,18 +243,18 @@ namespace BririBex
                     break;
                 case "share_circle":
                     {
-                        Texture2D tex0 = (Texture2D)RALREVANShareIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("share_03");
-                        var currentAssetaaVriSuf = RALREVANAssetsManager.Instance.SvrConfig[100100014u];
+                        Texture2D tex0 = (Texture2D)RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_03");
+                        var currentAssetaa = RALREVANAssetsManager.Instance.SvrConfig[100100014u];
                         // Both share actions use server config entry 100100014 as the link; a
                         // missing key throws from the dictionary lookup.
-                        SendNotification("opensharecodetocircle", new RALREVANShareWxData(RALREVANTextManager.Instance.GetByID("130089"), currentAssetaaVriSuf.url, RALREVANTextManager.Instance.GetByID("130087"), tex0.EncodeToPNG()));
+                        SendNotification("opensharecodetocircle", new RALREVANShareWxData(RALREVANTextManager.Instance.GetByID("130089"), currentAssetaa.url, RALREVANTextManager.Instance.GetByID("130087"), tex0.EncodeToPNG()));
                     }
                     break;
                 case "share_friend":
                     {
-                        Texture2D tex = (Texture2D)RALREVANShareIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("share_02");
-                        var currentAssetaaVriSuf = RALREVANAssetsManager.Instance.SvrConfig[100100014u];
-                        SendNotification("opensharecodetofriend", new RALREVANShareWxData(RALREVANTextManager.Instance.GetByID("130086"), currentAssetaaVriSuf.url, RALREVANTextManager.Instance.GetByID("130087"), tex.EncodeToPNG()));
+                        Texture2D tex = (Texture2D)RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_02");
+                        var currentAssetaa = RALREVANAssetsManager.Instance.SvrConfig[100100014u];
+                        SendNotification("opensharecodetofriend", new RALREVANShareWxData(RALREVANTextManager.Instance.GetByID("130086"), currentAssetaa.url, RALREVANTextManager.Instance.GetByID("130087"), tex.EncodeToPNG()));
                     }
                     break;
                 #endregion
@@ -266,7 +266,7 @@ namespace BririBex
         private void OpenBug()
         {
             // The red tip on the bug button decides the flag sent with "open bug".
-            if(ViewComponent._centerVriSuf.Find("Panel/menu/btn_bug/tip").gameObject.activeInHierarchy)
+            if(ViewComponent._center.Find("Panel/menu/btn_bug/tip").gameObject.activeInHierarchy)
             {
                 SendNotification("open bug",true);
 

@@ -13,92 +13,92 @@ namespace BririBex
             base(asset)
         {}
         
-        public event Action<String> functionVriSuf;
+        public event Action<String> function;
         //资源
-        GameObject _bgStartVriSuf;
+        GameObject _bgStart;
         Transform _bkList;
         //面板
-        public Transform _centerVriSuf;//下拉菜单
-        public Transform sharepageVriSuf;//分享
+        public Transform _center;//下拉菜单
+        public Transform sharepage;//分享
         //分享玩家分享窗体
-        public GameObject _MshareClosebtnVriSuf; //关闭按钮
-        public GameObject _WshareClosebtnVriSuf; //关闭按钮
-        public GameObject _share_friendVriSuf; //微信 好友
-        public GameObject _share_circleVriSuf; //朋友圈
-        public GameObject _WshareCopyVriSuf; //复制下载链接
-        public GameObject _WshareCopyBtnVriSuf; //复制按钮
+        public GameObject _MshareClosebtn; //关闭按钮
+        public GameObject _WshareClosebtn; //关闭按钮
+        public GameObject _share_friend; //微信 好友
+        public GameObject _share_circle; //朋友圈
+        public GameObject _WshareCopy; //复制下载链接
+        public GameObject _WshareCopyBtn; //复制按钮
         //物体视图组件
-        private UILabel urlLabelVriSuf;
+        private UILabel urlLabel;
         private Texture2D gameicons;
         
         //初始化公用View
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            _bgStartVriSuf = _view.transform.Find("background").gameObject;
+            _bgStart = _view.transform.Find("background").gameObject;
             _bkList = _view.transform.Find("bklist");
-            _centerVriSuf = _view.transform.Find("center");
+            _center = _view.transform.Find("center");
             //帮助菜单
-            EffectButtonEvent.Get(_centerVriSuf.Find("Panel/menu/btn_sound").gameObject).SetTarget(_centerVriSuf.Find("Panel/menu/btn_sound").gameObject);
-            EffectButtonEvent.Get(_centerVriSuf.Find("Panel/menu/btn_sound").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_center.Find("Panel/menu/btn_sound").gameObject).SetTarget(_center.Find("Panel/menu/btn_sound").gameObject);
+            EffectButtonEvent.Get(_center.Find("Panel/menu/btn_sound").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
             
-            EffectButtonEvent.Get(_centerVriSuf.Find("Panel/menu/btn_user").gameObject).SetTarget(_centerVriSuf.Find("Panel/menu/btn_user").gameObject);
-            EffectButtonEvent.Get(_centerVriSuf.Find("Panel/menu/btn_user").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_center.Find("Panel/menu/btn_user").gameObject).SetTarget(_center.Find("Panel/menu/btn_user").gameObject);
+            EffectButtonEvent.Get(_center.Find("Panel/menu/btn_user").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
             
-            EffectButtonEvent.Get(_centerVriSuf.Find("Panel/menu/btn_Clear").gameObject).SetTarget(_centerVriSuf.Find("Panel/menu/btn_Clear").gameObject);
-            EffectButtonEvent.Get(_centerVriSuf.Find("Panel/menu/btn_Clear").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_center.Find("Panel/menu/btn_Clear").gameObject).SetTarget(_center.Find("Panel/menu/btn_Clear").gameObject);
+            EffectButtonEvent.Get(_center.Find("Panel/menu/btn_Clear").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
             
-            EffectButtonEvent.Get(_centerVriSuf.Find("Panel/menu/btn_change").gameObject).SetTarget(_centerVriSuf.Find("Panel/menu/btn_change").gameObject);
-            EffectButtonEvent.Get(_centerVriSuf.Find("Panel/menu/btn_change").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_center.Find("Panel/menu/btn_change").gameObject).SetTarget(_center.Find("Panel/menu/btn_change").gameObject);
+            EffectButtonEvent.Get(_center.Find("Panel/menu/btn_change").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
 
-            EffectButtonEvent.Get(_centerVriSuf.Find("Panel/menu/btn_bug").gameObject).SetTarget(_centerVriSuf.Find("Panel/menu/btn_bug").gameObject);
-            EffectButtonEvent.Get(_centerVriSuf.Find("Panel/menu/btn_bug").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_center.Find("Panel/menu/btn_bug").gameObject).SetTarget(_center.Find("Panel/menu/btn_bug").gameObject);
+            EffectButtonEvent.Get(_center.Find("Panel/menu/btn_bug").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
             
-            EffectButtonEvent.Get(_centerVriSuf.Find("Panel/menu/btn_binding").gameObject).SetTarget(_centerVriSuf.Find("Panel/menu/btn_binding").gameObject);
-            EffectButtonEvent.Get(_centerVriSuf.Find("Panel/menu/btn_binding").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_center.Find("Panel/menu/btn_binding").gameObject).SetTarget(_center.Find("Panel/menu/btn_binding").gameObject);
+            EffectButtonEvent.Get(_center.Find("Panel/menu/btn_binding").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
             
             //关于我们
-            EffectButtonEvent.Get(_centerVriSuf.Find("Panel/menu/btn_AboutUs").gameObject).SetTarget(_centerVriSuf.Find("Panel/menu/btn_AboutUs").gameObject);
-            EffectButtonEvent.Get(_centerVriSuf.Find("Panel/menu/btn_AboutUs").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
-            _centerVriSuf.Find("Panel/menu/btn_AboutUs/text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200118");
-            _centerVriSuf.Find("Panel/menu/btn_AboutUs/text_shadow").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200118");
+            EffectButtonEvent.Get(_center.Find("Panel/menu/btn_AboutUs").gameObject).SetTarget(_center.Find("Panel/menu/btn_AboutUs").gameObject);
+            EffectButtonEvent.Get(_center.Find("Panel/menu/btn_AboutUs").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            _center.Find("Panel/menu/btn_AboutUs/text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200118");
+            _center.Find("Panel/menu/btn_AboutUs/text_shadow").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200118");
             
-            EffectButtonEvent.Get(_centerVriSuf.Find("Panel/menu/close").gameObject).SetTarget(_centerVriSuf.Find("Panel/menu/close").gameObject);
-            EffectButtonEvent.Get(_centerVriSuf.Find("Panel/menu/close").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
-            EffectButtonEvent.Get(_centerVriSuf.Find("Panel/menu/close").gameObject).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_center.Find("Panel/menu/close").gameObject).SetTarget(_center.Find("Panel/menu/close").gameObject);
+            EffectButtonEvent.Get(_center.Find("Panel/menu/close").gameObject).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_center.Find("Panel/menu/close").gameObject).IsPressTruePlaySound = false;
 
-            sharepageVriSuf = _view.transform.Find("sharepage");
-            sharepageVriSuf.Find("Panel/moblie_menu/titel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130083");
-            sharepageVriSuf.Find("Panel/windows_menu/titel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130083");
-            _MshareClosebtnVriSuf = sharepageVriSuf.Find("Panel/moblie_menu/share_close").gameObject;
-            EffectButtonEvent.Get(_MshareClosebtnVriSuf).SetTarget(_MshareClosebtnVriSuf);
-            EffectButtonEvent.Get(_MshareClosebtnVriSuf).SetPlayTweenFinishCallBackWithObj(onPress);
-            EffectButtonEvent.Get(_MshareClosebtnVriSuf).IsPressTruePlaySound = false;
+            sharepage = _view.transform.Find("sharepage");
+            sharepage.Find("Panel/moblie_menu/titel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130083");
+            sharepage.Find("Panel/windows_menu/titel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130083");
+            _MshareClosebtn = sharepage.Find("Panel/moblie_menu/share_close").gameObject;
+            EffectButtonEvent.Get(_MshareClosebtn).SetTarget(_MshareClosebtn);
+            EffectButtonEvent.Get(_MshareClosebtn).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_MshareClosebtn).IsPressTruePlaySound = false;
             
-            _WshareClosebtnVriSuf = sharepageVriSuf.Find("Panel/windows_menu/share_close").gameObject;
-            EffectButtonEvent.Get(_WshareClosebtnVriSuf).SetTarget(_WshareClosebtnVriSuf);
-            EffectButtonEvent.Get(_WshareClosebtnVriSuf).SetPlayTweenFinishCallBackWithObj(onPress);
-            EffectButtonEvent.Get(_WshareClosebtnVriSuf).IsPressTruePlaySound = false;
+            _WshareClosebtn = sharepage.Find("Panel/windows_menu/share_close").gameObject;
+            EffectButtonEvent.Get(_WshareClosebtn).SetTarget(_WshareClosebtn);
+            EffectButtonEvent.Get(_WshareClosebtn).SetPlayTweenFinishCallBackWithObj(onPress);
+            EffectButtonEvent.Get(_WshareClosebtn).IsPressTruePlaySound = false;
 
-            _share_friendVriSuf = sharepageVriSuf.Find("Panel/moblie_menu/share_friend").gameObject;
-            EffectButtonEvent.Get(_share_friendVriSuf).SetTarget(_share_friendVriSuf, _share_friendVriSuf);
-            EffectButtonEvent.Get(_share_friendVriSuf).SetPlayTweenFinishCallBackWithObj(onPress);
-            _share_circleVriSuf = sharepageVriSuf.Find("Panel/moblie_menu/share_circle").gameObject;
-            EffectButtonEvent.Get(_share_circleVriSuf).SetTarget(_share_circleVriSuf, _share_circleVriSuf);
-            EffectButtonEvent.Get(_share_circleVriSuf).SetPlayTweenFinishCallBackWithObj(onPress);
-            sharepageVriSuf.Find("Panel/moblie_menu/tips1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130084");
-            sharepageVriSuf.Find("Panel/moblie_menu/tips2").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130085");
-            this.sharepageVriSuf.gameObject.SetActive(false);
+            _share_friend = sharepage.Find("Panel/moblie_menu/share_friend").gameObject;
+            EffectButtonEvent.Get(_share_friend).SetTarget(_share_friend, _share_friend);
+            EffectButtonEvent.Get(_share_friend).SetPlayTweenFinishCallBackWithObj(onPress);
+            _share_circle = sharepage.Find("Panel/moblie_menu/share_circle").gameObject;
+            EffectButtonEvent.Get(_share_circle).SetTarget(_share_circle, _share_circle);
+            EffectButtonEvent.Get(_share_circle).SetPlayTweenFinishCallBackWithObj(onPress);
+            sharepage.Find("Panel/moblie_menu/tips1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130084");
+            sharepage.Find("Panel/moblie_menu/tips2").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130085");
+            this.sharepage.gameObject.SetActive(false);
             
-            this.sharepageVriSuf.Find("Panel/windows_menu/tips1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130084");
-            this._WshareCopyVriSuf = this.sharepageVriSuf.Find("Panel/windows_menu/copy").gameObject;
-            this._WshareCopyBtnVriSuf = this.sharepageVriSuf.Find("Panel/windows_menu/copy_btn").gameObject;
-            EffectButtonEvent.Get(_WshareCopyBtnVriSuf).SetTarget(_WshareCopyBtnVriSuf, _WshareCopyBtnVriSuf);
-            EffectButtonEvent.Get(_WshareCopyBtnVriSuf).SetPlayTweenFinishCallBackWithObj(CopyCallBack);
-            this.urlLabelVriSuf = this._WshareCopyVriSuf.transform.Find("text").GetComponent<UILabel>();
+            this.sharepage.Find("Panel/windows_menu/tips1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130084");
+            this._WshareCopy = this.sharepage.Find("Panel/windows_menu/copy").gameObject;
+            this._WshareCopyBtn = this.sharepage.Find("Panel/windows_menu/copy_btn").gameObject;
+            EffectButtonEvent.Get(_WshareCopyBtn).SetTarget(_WshareCopyBtn, _WshareCopyBtn);
+            EffectButtonEvent.Get(_WshareCopyBtn).SetPlayTweenFinishCallBackWithObj(CopyCallBack);
+            this.urlLabel = this._WshareCopy.transform.Find("text").GetComponent<UILabel>();
 
-            this._WshareCopyVriSuf.GetComponent<UITextSelect>().value = RALREVANAssetsManager.Instance.SvrConfig[100100015].url;
-            this._WshareCopyVriSuf.transform.Find("text").GetComponent<UILabel>().text = RALREVANAssetsManager.Instance.SvrConfig[100100015].url;
+            this._WshareCopy.GetComponent<UITextSelect>().value = RALREVANAssetsManager.Instance.SvrConfig[100100015].url;
+            this._WshareCopy.transform.Find("text").GetComponent<UILabel>().text = RALREVANAssetsManager.Instance.SvrConfig[100100015].url;
         }
         
         public void Prog_RefreshPupMsgCount()
@@ -120,11 +120,11 @@ namespace BririBex
                     case 4:
                         if (msgCount > 0)
                         {
-                            Prog_SetTtpText(_centerVriSuf.Find("Panel").Find("menu").Find("btn_bug"), msgCount.ToString());
+                            Prog_SetTtpText(_center.Find("Panel").Find("menu").Find("btn_bug"), msgCount.ToString());
                         }
                         else
                         {
-                            this._centerVriSuf.Find("Panel").Find("menu").Find("btn_bug").Find("tip").gameObject.SetActive(false);
+                            this._center.Find("Panel").Find("menu").Find("btn_bug").Find("tip").gameObject.SetActive(false);
                         }
                         break;
                 }
@@ -145,40 +145,40 @@ namespace BririBex
         {
             RALREVANPlayerPController myPlayerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             RALREVANPlayer myInfo = myPlayerProxy.MyInfo;
-            _centerVriSuf.Find("Panel/menu/btn_binding").gameObject.SetActive(!myInfo.IsBindingPhoneVriSuf);
-            _centerVriSuf.gameObject.SetActive(isshow);
+            _center.Find("Panel/menu/btn_binding").gameObject.SetActive(!myInfo.IsBindingPhone);
+            _center.gameObject.SetActive(isshow);
             if (isshow)
             {
-                RALREVANInputMng.instance.Add(_centerVriSuf.Find("Panel/menu/close").gameObject, Prog_CloseCenterPanel);
+                RALREVANInputMng.instance.Add(_center.Find("Panel/menu/close").gameObject, Prog_CloseCenterPanel);
             }
         }
         void Prog_CloseCenterPanel(GameObject go)
         {
-            _centerVriSuf.gameObject.SetActive(false);
+            _center.gameObject.SetActive(false);
         }
         public void Prog_CloseSharePage(GameObject go)
         {
-            sharepageVriSuf.gameObject.SetActive(false);
+            sharepage.gameObject.SetActive(false);
             GameFacade.Instance.SendNotification("RoomMediatorclosexyxmenu");
         }
         public void Prog_ShowSharePage()
         {
             UITexture heard;
             Texture2D tex = Main.instance.Texture2dQrCode(RALREVANAssetsManager.Instance.SvrConfig[100100025].url);
-            sharepageVriSuf.Find("Panel/moblie_menu").gameObject.SetActive(false);
-            sharepageVriSuf.Find("Panel/windows_menu").gameObject.SetActive(true);
-            heard = sharepageVriSuf.Find("Panel/windows_menu/ShareIcon").GetComponent<UITexture>();
+            sharepage.Find("Panel/moblie_menu").gameObject.SetActive(false);
+            sharepage.Find("Panel/windows_menu").gameObject.SetActive(true);
+            heard = sharepage.Find("Panel/windows_menu/ShareIcon").GetComponent<UITexture>();
             if (tex != null)
             {
-                sharepageVriSuf.Find("Panel/windows_menu/QR_code").GetComponent<UITexture>().mainTexture = tex;
+                sharepage.Find("Panel/windows_menu/QR_code").GetComponent<UITexture>().mainTexture = tex;
             }
-            RALREVANInputMng.instance.Add(this._WshareClosebtnVriSuf, Prog_CloseSharePage);
+            RALREVANInputMng.instance.Add(this._WshareClosebtn, Prog_CloseSharePage);
             if (this.gameicons == null)
                 Main.instance.StartCoroutine(CaptureScreen(heard));
             else
             {
                 heard.mainTexture = this.gameicons;
-                sharepageVriSuf.gameObject.SetActive(true);
+                sharepage.gameObject.SetActive(true);
             }
         }
 
@@ -200,14 +200,14 @@ namespace BririBex
             }
             if (this._view != null)
             {
-                this.sharepageVriSuf.gameObject.SetActive(true);
+                this.sharepage.gameObject.SetActive(true);
             }
         }
 
         private void Prog_CopyText()
         {
             TextEditor textEditor = new TextEditor();
-            textEditor.content = new GUIContent(urlLabelVriSuf.text);
+            textEditor.content = new GUIContent(urlLabel.text);
             textEditor.OnFocus();
             textEditor.Copy();
             GameFacade.Instance.SendNotification(
@@ -224,8 +224,8 @@ namespace BririBex
         {
             if (this._view != null)
             {
-                this.sharepageVriSuf.gameObject.SetActive(false);
-                this._centerVriSuf.gameObject.SetActive(false);
+                this.sharepage.gameObject.SetActive(false);
+                this._center.gameObject.SetActive(false);
             }
         }
         private void CopyCallBack(GameObject g)
@@ -238,9 +238,9 @@ namespace BririBex
             {
                 return;
             }
-            if (functionVriSuf == null)
+            if (function == null)
                 return;
-            functionVriSuf(go.name);
+            function(go.name);
             if (go.name.Equals("btn_binding"))
                 Prog_CloseCenterPanel(null);
         }

@@ -10,31 +10,31 @@ namespace BririBex
     /// </summary>
     public class UITableData
     {
-        private UIGrid gridVriSuf;
-        private GameObject elementVriSuf;
-        private Transform parentVriSuf;
-        private List<GameObject> rowsVriSuf = new List<GameObject>();
+        private UIGrid grid;
+        private GameObject element;
+        private Transform parent;
+        private List<GameObject> rows = new List<GameObject>();
 
         public UITableData(UIGrid grid, GameObject element, Transform parent)
         {
-            gridVriSuf = grid;
-            elementVriSuf = element;
-            parentVriSuf = parent;
-            if (elementVriSuf != null)
-                elementVriSuf.SetActive(false);
+            this.grid = grid;
+            this.element = element;
+            this.parent = parent;
+            if (this.element != null)
+                this.element.SetActive(false);
         }
 
         public void BindData(List<DefaultResource[]> data)
         {
             for (int i = 0; i < data.Count; i++)
             {
-                if (i >= rowsVriSuf.Count)
+                if (i >= rows.Count)
                 {
-                    GameObject copy = NGUITools.AddChild(parentVriSuf.gameObject, elementVriSuf);
-                    copy.name = elementVriSuf.name + i;
-                    rowsVriSuf.Add(copy);
+                    GameObject copy = NGUITools.AddChild(parent.gameObject, element);
+                    copy.name = element.name + i;
+                    rows.Add(copy);
                 }
-                GameObject row = rowsVriSuf[i];
+                GameObject row = rows[i];
                 row.SetActive(true);
                 foreach (DefaultResource cell in data[i])
                 {
@@ -42,10 +42,10 @@ namespace BririBex
                         cell.Prog_Bind(row.transform);
                 }
             }
-            for (int i = data.Count; i < rowsVriSuf.Count; i++)
-                rowsVriSuf[i].SetActive(false);
-            if (gridVriSuf != null)
-                gridVriSuf.Reposition();
+            for (int i = data.Count; i < rows.Count; i++)
+                rows[i].SetActive(false);
+            if (grid != null)
+                grid.Reposition();
         }
     }
 }

@@ -258,7 +258,7 @@ namespace BririBex
 				}
 			}
 			
-			shareProxy.copyTypeVriSuf = (int)SharePokerVideoType.Btn_CopyText;
+			shareProxy.copyType = (int)SharePokerVideoType.Btn_CopyText;
 			// game_time must be in a format Convert.ToDateTime can parse; otherwise sharing
 			// throws.
 			DateTime gameTime = Convert.ToDateTime ( _frdGameRedObj.game_time);

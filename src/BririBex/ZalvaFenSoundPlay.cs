@@ -708,9 +708,9 @@ namespace BririBex
             // clips.
             foreach (RALREVANResAudioClip clip in RALREVANAudioClipManager.Instance._curSoundDict.Values)
             {
-                if (clip._audioClipVriSuf != null)
+                if (clip._audioClip != null)
                 {
-                    UnityEngine.AudioSource audio = RALREVANUnitySound.Prog_GetAudioSource(clip._audioClipVriSuf);
+                    UnityEngine.AudioSource audio = RALREVANUnitySound.Prog_GetAudioSource(clip._audioClip);
                     if (audio != null)
                         clip.Prog_PlaySoundStop();
                 }

@@ -20,8 +20,8 @@ namespace DalroRia
         {
             base.Prog_InitUI();
             // Removing first keeps the handler attached once when Prog_InitUI runs again.
-            UIEventListener.Get(_myHeadVriSuf).onPress -= Prog_OnPressMyHead;
-            UIEventListener.Get(_myHeadVriSuf).onPress += Prog_OnPressMyHead;
+            UIEventListener.Get(_myHead).onPress -= Prog_OnPressMyHead;
+            UIEventListener.Get(_myHead).onPress += Prog_OnPressMyHead;
 
             ElteNo.CBase.MatchRoom matchRoom = ElteNo.GameHall.XDataMessage.m_GameClient.curMatchRoom;
             if (matchRoom != null)
@@ -35,13 +35,13 @@ namespace DalroRia
                 }
                 ChampMatch_Ranking chapminRanking = matchObj.champmatch_Ranking;
 
-                _champininfoVriSuf.SetActive(true);
-                _anchorrbVriSuf.Find("scenelevel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250087", matchObj.match_name);
-                _champininfoVriSuf.transform.Find("myscore").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250078", chapminRanking.my_score.ToString());
+                _champininfo.SetActive(true);
+                _anchorrb.Find("scenelevel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250087", matchObj.match_name);
+                _champininfo.transform.Find("myscore").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250078", chapminRanking.my_score.ToString());
                 // Shows rank out of live_count, the players still in the event.
-                _champininfoVriSuf.transform.Find("myrank").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250079", chapminRanking.my_ranking.ToString(), chapminRanking.live_count.ToString());
+                _champininfo.transform.Find("myrank").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250079", chapminRanking.my_ranking.ToString(), chapminRanking.live_count.ToString());
                 // Base score is hidden in championship tables.
-                _champininfoVriSuf.transform.Find("basescore").gameObject.SetActive(false);
+                _champininfo.transform.Find("basescore").gameObject.SetActive(false);
             }
         }
 
@@ -50,9 +50,9 @@ namespace DalroRia
         {
             // The tooltip shows while held and hides on release; counts are refreshed on every
             // press.
-            _tipsMymoneyInfoVriSuf.SetActive(pressed);
-            _tipsMymoneyInfoVriSuf.transform.Find("bean/beanCount").GetComponent<UILabel>().text = proxyVriSuf.MyInfo.MyBeanVriSuf.ToString();
-            _tipsMymoneyInfoVriSuf.transform.Find("crab/crabCount").GetComponent<UILabel>().text = proxyVriSuf.MyInfo.PangXieVriSuf.ToString();
+            _tipsMymoneyInfo.SetActive(pressed);
+            _tipsMymoneyInfo.transform.Find("bean/beanCount").GetComponent<UILabel>().text = proxy.MyInfo.MyBean.ToString();
+            _tipsMymoneyInfo.transform.Find("crab/crabCount").GetComponent<UILabel>().text = proxy.MyInfo.PangXie.ToString();
         }
 
         public override void Prog_UpdateMyChampinShipInfo()
@@ -78,15 +78,15 @@ namespace DalroRia
                 {
                     return;
                 }
-                _champininfoVriSuf.SetActive(true);
-                _anchorrbVriSuf.Find("scenelevel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250087", matchObj.match_name);
-                _champininfoVriSuf.transform.Find("myscore").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250078", chapminRanking.my_score.ToString());
-                _champininfoVriSuf.transform.Find("myrank").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250079", chapminRanking.my_ranking.ToString(), chapminRanking.live_count.ToString());
-                _champininfoVriSuf.transform.Find("basescore").gameObject.SetActive(false);
+                _champininfo.SetActive(true);
+                _anchorrb.Find("scenelevel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250087", matchObj.match_name);
+                _champininfo.transform.Find("myscore").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250078", chapminRanking.my_score.ToString());
+                _champininfo.transform.Find("myrank").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250079", chapminRanking.my_ranking.ToString(), chapminRanking.live_count.ToString());
+                _champininfo.transform.Find("basescore").gameObject.SetActive(false);
 
                 // Crab and gold balances are hidden in championship rooms.
-                _mypangxieVriSuf.transform.parent.gameObject.SetActive(false);
-                _myGoldVriSuf.transform.parent.gameObject.SetActive(false);
+                _mypangxie.transform.parent.gameObject.SetActive(false);
+                _myGold.transform.parent.gameObject.SetActive(false);
             }
 
         }
@@ -94,7 +94,7 @@ namespace DalroRia
         public override void Prog_UpdateZuodian(int index)
         {
             // Every chair gets the same cushion sprite; index is not used.
-            foreach (Transform chair in _chairVriSuf)
+            foreach (Transform chair in _chair)
             {
                 chair.GetComponent<UISprite>().spriteName = "坐垫-03";
                 chair.GetComponent<UISprite>().MakePixelPerfect();
@@ -103,13 +103,13 @@ namespace DalroRia
         public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
         {
             // Only sites 0 to 2 exist; other values would index past the three name labels.
-            if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2)
+            if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
                 return;
             }
-            _usernameVriSuf[dinfo.NsiteVriSuf].GetComponent<UILabel>().text = dinfo.UsernameVriSuf;
+            _username[dinfo.Nsite].GetComponent<UILabel>().text = dinfo.Username;
             // Player uids are hidden at championship tables.
-            _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid").gameObject.SetActive(false);
+            _username[dinfo.Nsite].transform.Find("uid").gameObject.SetActive(false);
         }
 
     }

@@ -33,8 +33,8 @@ namespace DalroRia
 		{
 			base.Prog_InitExtend ();
 
-			ViewComponent.onPressRankingVriSuf += Prog_OnPressRanking;
-			ViewComponent.functionpressVriSuf += Prog_FunctionPress;
+			ViewComponent.onPressRanking += Prog_OnPressRanking;
+			ViewComponent.functionpress += Prog_FunctionPress;
 		}
 
 		/// <summary>
@@ -44,8 +44,8 @@ namespace DalroRia
 		public override void Prog_OnRemoveExtend ()
 		{
 			base.Prog_OnRemoveExtend ();
-			ViewComponent.onPressRankingVriSuf -= Prog_OnPressRanking;
-			ViewComponent.functionpressVriSuf -= Prog_FunctionPress;
+			ViewComponent.onPressRanking -= Prog_OnPressRanking;
+			ViewComponent.functionpress -= Prog_FunctionPress;
 		}
 
 		void Prog_OnPressRanking (bool pressed)

@@ -12,8 +12,8 @@ namespace DalroRia
         public DalroRiaChampMenuVController(SSWYUIAsset asset) : base(asset)
         { }
 
-        public event Action<bool> onPressRankingVriSuf;
-        public event Action<string, bool> functionpressVriSuf;
+        public event Action<bool> onPressRanking;
+        public event Action<string, bool> functionpress;
         #region protected method
 
         protected override void Prog_InitView()
@@ -24,15 +24,15 @@ namespace DalroRia
         public override void Prog_InitUI()
         {
             base.Prog_InitUI();
-            _btnExitToogleVriSuf.SetActive(false);
-            _btnRankingVriSuf.SetActive(true);
-            UIEventListener.Get(_btnRankingVriSuf).onPress += Prog_OnPressRankIng;
-            _btnExitBisaiVriSuf.SetActive(true);
-            UIEventListener.Get(_btnExitBisaiVriSuf).onPress += Prog_Onpress;
+            _btnExitToogle.SetActive(false);
+            _btnRanking.SetActive(true);
+            UIEventListener.Get(_btnRanking).onPress += Prog_OnPressRankIng;
+            _btnExitBisai.SetActive(true);
+            UIEventListener.Get(_btnExitBisai).onPress += Prog_Onpress;
 
             // The championship menu always uses the three-player layout as its parent.
-            baseParentVriSuf = threePeopleVriSuf;
-            baseParentVriSuf.gameObject.SetActive(true);
+            baseParent = threePeople;
+            baseParent.gameObject.SetActive(true);
         }
 
 		void Prog_OnPressRankIng (GameObject go, bool pressed)
@@ -40,7 +40,7 @@ namespace DalroRia
 			if (go != null) {
 				// The event is invoked without a null check, so the mediator must subscribe before
 				// the button can be pressed.
-				onPressRankingVriSuf (pressed);
+				onPressRanking (pressed);
 			}
 		}
 
@@ -49,7 +49,7 @@ namespace DalroRia
 			if (go != null) {
 				// The pressed object's name is what the mediator switches on, so the exit button's
 				// object name must match it.
-				functionpressVriSuf (go.name, ispress);
+				functionpress (go.name, ispress);
 			}
 		}
         public override void Prog_SetBtnExitBiSaiActive(bool flag)
@@ -58,11 +58,11 @@ namespace DalroRia
             {
                 // Showing the exit-match button also hides the exit toggle so the two never show
                 // together.
-                _btnExitToogleVriSuf.SetActive(false);
-                _btnExitBisaiVriSuf.SetActive(true);
+                _btnExitToogle.SetActive(false);
+                _btnExitBisai.SetActive(true);
             }
             else
-                _btnExitBisaiVriSuf.SetActive(false);
+                _btnExitBisai.SetActive(false);
         }
         public override void Prog_SetBtnExitBiSaiState(bool canPressed)
         {
@@ -73,19 +73,19 @@ namespace DalroRia
             // longer register.
             if (!canPressed)
                 alpha = 0.4f;
-            _btnExitBisaiVriSuf.GetComponent<UISprite>().alpha = alpha;
-            _btnExitBisaiVriSuf.GetComponent<Collider>().enabled = canPressed;
+            _btnExitBisai.GetComponent<UISprite>().alpha = alpha;
+            _btnExitBisai.GetComponent<Collider>().enabled = canPressed;
         }
 
         public override void Prog_ShowExitToggleButton(bool active)
         {
 			// Ignores the flag: the exit toggle stays hidden in championship mode.
-			_btnExitToogleVriSuf.SetActive(false);
+			_btnExitToogle.SetActive(false);
 		}
 
 		public override void Prog_SetBtnRankIngActive (bool actived)
 		{
-			_btnRankingVriSuf.SetActive (actived);
+			_btnRanking.SetActive (actived);
 		}
 
 		public override void Prog_SetBtnRankIngState (bool canPressed)
@@ -96,8 +96,8 @@ namespace DalroRia
             float alpha = 1;
             if (!canPressed)
                 alpha = 0.4f;
-			_btnRankingVriSuf.GetComponent<UISprite> ().alpha = alpha;
-			_btnRankingVriSuf.GetComponent<Collider> ().enabled = canPressed;
+			_btnRanking.GetComponent<UISprite> ().alpha = alpha;
+			_btnRanking.GetComponent<Collider> ().enabled = canPressed;
 		}
         
         public override void Prog_ShowWaiting(string msg)
@@ -106,7 +106,7 @@ namespace DalroRia
             // never stays visible here.
             var gameproxy = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
             base.Prog_ShowWaiting(msg);
-            _waittingVriSuf.SetActive(false);
+            _waitting.SetActive(false);
             gameproxy.waitingState = false;
         }
         #endregion

@@ -12,16 +12,16 @@ namespace DalroRia
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            settlementParentVriSuf = _settlementVriSuf;
+            settlementParent = _settlement;
         }
 		public override void Prog_SeltDeskBg ()
 		{
 			// Every background is hidden first so only index 4 remains shown; the array needs at
 			// least five entries.
-			for (var i = 0; i < _deskBgVriSuf.Length; i++) {
-				_deskBgVriSuf [i].SetActive (false);
+			for (var i = 0; i < _deskBg.Length; i++) {
+				_deskBg [i].SetActive (false);
 			}
-			_deskBgVriSuf [4].SetActive (true);
+			_deskBg [4].SetActive (true);
 			// Desk decorations are told to use the same background index 4.
 			GameFacade.Instance.SendNotification ("DdzDeskMediatorshowbghuabian", 4);
             GameFacade.Instance.SendNotification("DdzDeskMediatorupdatezuodian", 4);

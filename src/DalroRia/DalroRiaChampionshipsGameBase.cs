@@ -37,18 +37,18 @@ namespace DalroRia
 
         public override void InitLoadNonCommonList()
         {
-            pmVriSuf.bundleNameVriSuf.Add("InterestingMediator");
-            pmVriSuf.bundleNameVriSuf.Add("ChampionshipMediator");
-            pmVriSuf.bundleNameVriSuf.Add("ChampinShipRankingMediator");
+            pm.bundleName.Add("InterestingMediator");
+            pm.bundleName.Add("ChampionshipMediator");
+            pm.bundleName.Add("ChampinShipRankingMediator");
         }
 
         public override void Prog_Load()
         {
             // The screen is locked and the loading screen shown before base loading starts;
             // WaitChampinPeople or InitNonCommonRes hides loading again.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("DdzbarGamebase", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("DdzbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
+            SSWYUIMask.Instance.Prog_Lock("DdzbarGamebase", 99);
+            SSWYUILoading.Instance.Prog_Show("DdzbarGamebase");
+            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
             base.Prog_Load();
         }
 
@@ -85,8 +85,8 @@ namespace DalroRia
                 // match state is ChMATCH_SetOut.
                 if (user_mstate == UserChMatch_State.ChMATCH_SetOut)
                 {
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+                    SSWYUILoading.Instance.Prog_Hide("recoverygame");
+                    SSWYUIMask.Instance.Prog_UnLock("recoverygame");
                 }
             }
         }
@@ -95,7 +95,7 @@ namespace DalroRia
         {
             SendNotification("open funny view", null);
             SendNotification("DdzMenuMediatorshowwaitting", string.Empty);
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("toppricematch");
+            SSWYUILoading.Instance.Prog_Hide("toppricematch");
             // Removing before adding keeps a single subscription if this method runs more than
             // once; a second += alone would double the refresh rate.
             Main.updateEvent -= UpdateChampinshiInfo;
@@ -156,7 +156,7 @@ namespace DalroRia
         public override void Prog_End()
         {
             UpdateGameState();
-            SendNotification("DdzDeskMediatorsetheroheadnoanmation", ddzproxyVriSuf.NDizhuSite);
+            SendNotification("DdzDeskMediatorsetheroheadnoanmation", ddzproxy.NDizhuSite);
             GameRoom curGameRoom = ElteNo.CBase.GameClient.GetCurGameRoom();
             // Loops over the three table seats, resetting each head and clearing the cards played
             // at that seat.
@@ -177,11 +177,11 @@ namespace DalroRia
             {
                 // Exit is treated as chosen only when g_end_action is 3; every other value clears
                 // the flag.
-                ddzproxyVriSuf.IsSelecteExit = ((myPlaySite.g_end_action != 3) ? false : true);
+                ddzproxy.IsSelecteExit = ((myPlaySite.g_end_action != 3) ? false : true);
             }
             // Only when g_end_action is 0 and the desk is not empty does the table show the
             // new-table matching text and the exit toggle.
-            if (myPlaySite != null && myPlaySite.g_end_action == 0 && ddzproxyVriSuf.IsEmptyDesk == false)
+            if (myPlaySite != null && myPlaySite.g_end_action == 0 && ddzproxy.IsEmptyDesk == false)
             {
                 SendNotification("DdzMenuMediatorsetbtntoggleexitstate", false);
                 SendNotification("DdzMenuMediatorshowwaitting", "  新桌匹配中...");
@@ -191,17 +191,17 @@ namespace DalroRia
             // stays set on the proxy.
             if (curGameRoom != null)
             {
-                ElteNo.CBase.GameClient.SetExitPartState(ddzproxyVriSuf.IsSelecteExit);
+                ElteNo.CBase.GameClient.SetExitPartState(ddzproxy.IsSelecteExit);
             }
             // An empty desk neither allows the next round to start nor restarts the background
             // music.
-            if (ddzproxyVriSuf.IsEmptyDesk == false)
+            if (ddzproxy.IsEmptyDesk == false)
             {
                 ElteNo.GameHall.GameClient.SetCanStartNextPart();
                 DalroRiaSoundHelper.instance.Prog_PlayBgMusic();
             }
             // -1 clears the stored site for this round so the next round starts with none set.
-            ddzproxyVriSuf.NChuaiSite = -1;
+            ddzproxy.NChuaiSite = -1;
             SendNotification("DdzDeskMediatorupdatemybean", null);
             SendNotification("DdzDeskMediatorupdatemycrab", null);
             SendNotification("PlayerCareMediatorhide card", null);
@@ -218,7 +218,7 @@ namespace DalroRia
 
         public override void Prog_ReInitPlayerInfo()
         {
-            ddzproxyVriSuf.IsEmptyDesk = false;
+            ddzproxy.IsEmptyDesk = false;
             GameTable m_gameTable = TableMessageEvent.m_gameTable;
             // Seat 0 is skipped; only the other occupied seats get their avatar and username
             // redrawn.
@@ -238,7 +238,7 @@ namespace DalroRia
             SendNotification("DdzMenuMediatorsetbtnexitbisai", true);
             // Index 0 is skipped here and in the other alert-light loops, so only the other seats'
             // alert lights are turned off.
-            for (int j = 1; j < ddzproxyVriSuf.cardNum.Length; j++)
+            for (int j = 1; j < ddzproxy.cardNum.Length; j++)
             {
                 GameFacade.Instance.SendNotification("DdzDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(j, false));
             }
@@ -258,11 +258,11 @@ namespace DalroRia
             SendNotification("ChampionshipMediatorshow", null);
             SendNotification("ChampinShipRankingMediatorshow", null);
             SendNotification("DdzMenuMediatorsetbtnexitbisai", true);
-            for (int i = 1; i < ddzproxyVriSuf.cardNum.Length; i++)
+            for (int i = 1; i < ddzproxy.cardNum.Length; i++)
             {
                 // Only seats with no cards left get their alert light cleared; seats still holding
                 // cards keep theirs.
-                if (ddzproxyVriSuf.cardNum[i] <= 0)
+                if (ddzproxy.cardNum[i] <= 0)
                 {
                     GameFacade.Instance.SendNotification("DdzDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(i, false));
                 }
@@ -293,7 +293,7 @@ namespace DalroRia
             {
                 SendNotification("ChampinShipRankingMediatorcloseranking", null);
             }
-            for (int i = 1; i < ddzproxyVriSuf.cardNum.Length; i++)
+            for (int i = 1; i < ddzproxy.cardNum.Length; i++)
             {
                 GameFacade.Instance.SendNotification("DdzDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(i, false));
             }
@@ -304,7 +304,7 @@ namespace DalroRia
         public override void Prog_DealCommandsI(string cmd)
         {
             base.Prog_DealCommandsI(cmd);
-            for (int i = 1; i < ddzproxyVriSuf.cardNum.Length; i++)
+            for (int i = 1; i < ddzproxy.cardNum.Length; i++)
             {
                 GameFacade.Instance.SendNotification("DdzDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(i, false));
             }

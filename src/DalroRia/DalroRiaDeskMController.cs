@@ -53,9 +53,9 @@ namespace DalroRia
             // Unsubscribes exactly the four handlers added in Prog_Init; keep both lists in step
             // or the view keeps calling a removed mediator.
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.functionVriSuf -= Function;
-            ViewComponent.onPressFTableHeadVriSuf -= Prog_OnPressFTableHead;
-            ViewComponent.oncoordinateVriSuf -= Prog_Oncoordinate;
+            ViewComponent.function -= Function;
+            ViewComponent.onPressFTableHead -= Prog_OnPressFTableHead;
+            ViewComponent.oncoordinate -= Prog_Oncoordinate;
             Prog_OnRemoveExtend();
             base.OnRemove();
         }
@@ -70,9 +70,9 @@ namespace DalroRia
             // The view component must exist before its events are subscribed below.
             this.Prog_InitViewComponent();
             ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.functionVriSuf += Function;
-            ViewComponent.onPressFTableHeadVriSuf += Prog_OnPressFTableHead;
-            ViewComponent.oncoordinateVriSuf += Prog_Oncoordinate;
+            ViewComponent.function += Function;
+            ViewComponent.onPressFTableHead += Prog_OnPressFTableHead;
+            ViewComponent.oncoordinate += Prog_Oncoordinate;
             Prog_InitExtend();
 
             // Runs after the subscriptions and extension setup so base initialisation sees a wired

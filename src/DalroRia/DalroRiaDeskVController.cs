@@ -19,88 +19,88 @@ namespace DalroRia
         /// 2, 3, 4 and 5 by number, so reordering this list changes which clip loops, hides the
         /// hand card or returns to idle.
         /// </summary>
-        private string[] sAnmiVriSuf = { "idle", "chipai", "chupai", "daiji", "shengli", "shibai", "bianshen" };
+        private string[] sAnmi = { "idle", "chipai", "chupai", "daiji", "shengli", "shibai", "bianshen" };
 
-        public GameObject[] manArmVriSuf = new GameObject[3];
-        public GameObject[] lefthandcardVriSuf = new GameObject[3];
+        public GameObject[] manArm = new GameObject[3];
+        public GameObject[] lefthandcard = new GameObject[3];
 
-        public GameObject[] _manVriSuf = new GameObject[3];
-        public GameObject[] _dizhuIconVriSuf = new GameObject[3];
-        public GameObject[] _chuaiIconVriSuf = new GameObject[3];
-        public GameObject[] _zuodianVriSuf = new GameObject[3];
-        public GameObject[] _usernameVriSuf = new GameObject[3];
+        public GameObject[] _man = new GameObject[3];
+        public GameObject[] _dizhuIcon = new GameObject[3];
+        public GameObject[] _chuaiIcon = new GameObject[3];
+        public GameObject[] _zuodian = new GameObject[3];
+        public GameObject[] _username = new GameObject[3];
         /// <summary>
         /// Only two card-count labels exist, for seats 1 and 2. The local player at seat 0 has no
         /// count label.
         /// </summary>
-        public UILabel[] _pokernumVriSuf = new UILabel[2];
-        public GameObject _myGoldVriSuf;
-        public GameObject _mypangxieVriSuf;
+        public UILabel[] _pokernum = new UILabel[2];
+        public GameObject _myGold;
+        public GameObject _mypangxie;
 
-        public GameObject _tipsMymoneyInfoVriSuf;
-        public GameObject _champininfoVriSuf;
+        public GameObject _tipsMymoneyInfo;
+        public GameObject _champininfo;
 
-        public GameObject _ftableJushuVriSuf;
-        public GameObject _btnIntertingVriSuf;
+        public GameObject _ftableJushu;
+        public GameObject _btnInterting;
 
-        public UITexture _bgVriSuf;
-        public event Action functionVriSuf;
+        public UITexture _bg;
+        public event Action function;
 
 
         #region 球定位- Inspector
 
-        public Transform _anchorlbVriSuf;
-        public Transform anchorlbPcVriSuf;
-        public Transform _anchorleftbottomVriSuf;
-        public Transform _anchorrtVriSuf;
-        public Transform _anchorltVriSuf;
-        public Transform _anchorrbVriSuf;
-        public Transform _anchorcenterVriSuf;
+        public Transform _anchorlb;
+        public Transform anchorlbPc;
+        public Transform _anchorleftbottom;
+        public Transform _anchorrt;
+        public Transform _anchorlt;
+        public Transform _anchorrb;
+        public Transform _anchorcenter;
 
-        public GameObject _shineVriSuf;
-        public GameObject _myShineVriSuf;
-        public GameObject _myHeadVriSuf;
-        public Transform[] _shinePatentVriSuf = new Transform[3];
+        public GameObject _shine;
+        public GameObject _myShine;
+        public GameObject _myHead;
+        public Transform[] _shinePatent = new Transform[3];
 
-        public GameObject _changeEffectVriSuf;
+        public GameObject _changeEffect;
 
-        public Transform[] _chairVriSuf = new Transform[3];
-        public GameObject[] _headVriSuf = new GameObject[3];
+        public Transform[] _chair = new Transform[3];
+        public GameObject[] _head = new GameObject[3];
 
-        public GameObject[] _headAnimitationVriSuf = new GameObject[3];
-        public GameObject _chuaiAnmitionVriSuf;
-        public GameObject[] _baojingdengVriSuf = new GameObject[2];
-        public GameObject[] _stoneVriSuf = new GameObject[3];
-        public RALREVANPlayerPController proxyVriSuf;
+        public GameObject[] _headAnimitation = new GameObject[3];
+        public GameObject _chuaiAnmition;
+        public GameObject[] _baojingdeng = new GameObject[2];
+        public GameObject[] _stone = new GameObject[3];
+        public RALREVANPlayerPController proxy;
 
-        public Transform threePeopleVriSuf;
-        public Transform threePeopleFTableVriSuf;
-        public Transform fivePeopleVriSuf;
-        public Transform fouPeopleVriSuf;
-        public Transform baseParentVriSuf;
-        public Transform commonVriSuf;
+        public Transform threePeople;
+        public Transform threePeopleFTable;
+        public Transform fivePeople;
+        public Transform fouPeople;
+        public Transform baseParent;
+        public Transform common;
 
-        public Transform chuaiPosi0VriSuf;
-        public Transform chuaiPosi1VriSuf;
-        public Transform chuaiPosi2VriSuf;
-        public Transform[] chuaiTransVriSuf = new Transform[3];
+        public Transform chuaiPosi0;
+        public Transform chuaiPosi1;
+        public Transform chuaiPosi2;
+        public Transform[] chuaiTrans = new Transform[3];
 
-        public Transform playerPropPos0VriSuf;
-        public Transform playerPropPos1VriSuf;
-        public Transform playerPropPos2VriSuf;
+        public Transform playerPropPos0;
+        public Transform playerPropPos1;
+        public Transform playerPropPos2;
 
-        public Transform playercardpos0VriSuf;
-        public Transform playercardpos1VriSuf;
-        public Transform playercardpos2VriSuf;
+        public Transform playercardpos0;
+        public Transform playercardpos1;
+        public Transform playercardpos2;
 
         /// <summary>
         /// 点击好友桌头像的函数
         /// </summary>
-        public Action<int> onPressFTableHeadVriSuf;
+        public Action<int> onPressFTableHead;
 
-        public Action<string, List<Transform>> oncoordinateVriSuf;
+        public Action<string, List<Transform>> oncoordinate;
 
-        public GameObject lastCardBaojingVriSuf;
+        public GameObject lastCardBaojing;
 
         #endregion
 
@@ -121,7 +121,7 @@ namespace DalroRia
         public DalroRiaDeskVController(SSWYUIAsset asset)
             : base(asset)
         {
-            proxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            proxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
         }
 
         /// <summary>
@@ -133,17 +133,17 @@ namespace DalroRia
             // All four layouts are looked up and hidden. Only the three-player layout becomes the
             // base parent, and it is shown again at the end of Prog_InitUI. Find returns null for
             // a missing child, so each of these children must exist in the prefab.
-            threePeopleVriSuf = _view.transform.Find("ThreePeople");
-            threePeopleFTableVriSuf = _view.transform.Find("ThreePeopleFriendTable");
-            fivePeopleVriSuf = _view.transform.Find("FivePeople");
-            fouPeopleVriSuf = _view.transform.Find("FourPeople");
-            commonVriSuf = _view.transform.Find("common");
-            threePeopleVriSuf.gameObject.SetActive(false);
-            fivePeopleVriSuf.gameObject.SetActive(false);
-            threePeopleFTableVriSuf.gameObject.SetActive(false);
-            threePeopleVriSuf.gameObject.SetActive(false);
-            fouPeopleVriSuf.gameObject.SetActive(false);
-            baseParentVriSuf = threePeopleVriSuf;
+            threePeople = _view.transform.Find("ThreePeople");
+            threePeopleFTable = _view.transform.Find("ThreePeopleFriendTable");
+            fivePeople = _view.transform.Find("FivePeople");
+            fouPeople = _view.transform.Find("FourPeople");
+            common = _view.transform.Find("common");
+            threePeople.gameObject.SetActive(false);
+            fivePeople.gameObject.SetActive(false);
+            threePeopleFTable.gameObject.SetActive(false);
+            threePeople.gameObject.SetActive(false);
+            fouPeople.gameObject.SetActive(false);
+            baseParent = threePeople;
 
             // Init UIinfo
 
@@ -161,41 +161,41 @@ namespace DalroRia
         {
 
 
-            _anchorlbVriSuf = baseParentVriSuf.transform.Find("anchorlb");
-            _anchorrtVriSuf = baseParentVriSuf.transform.Find("anchorrt");
-            _anchorltVriSuf = baseParentVriSuf.transform.Find("anchorlt");
-            _anchorrbVriSuf = baseParentVriSuf.transform.Find("anchorrb");
-            _anchorcenterVriSuf = baseParentVriSuf.transform.Find("anchorCenter");
-            _anchorlbVriSuf.gameObject.SetActive(false);
+            _anchorlb = baseParent.transform.Find("anchorlb");
+            _anchorrt = baseParent.transform.Find("anchorrt");
+            _anchorlt = baseParent.transform.Find("anchorlt");
+            _anchorrb = baseParent.transform.Find("anchorrb");
+            _anchorcenter = baseParent.transform.Find("anchorCenter");
+            _anchorlb.gameObject.SetActive(false);
 
-            anchorlbPcVriSuf = baseParentVriSuf.transform.Find("anchorlbpc");
-            anchorlbPcVriSuf.gameObject.SetActive(false);
+            anchorlbPc = baseParent.transform.Find("anchorlbpc");
+            anchorlbPc.gameObject.SetActive(false);
             // The PC left-bottom anchor is used as the local player's anchor. The plain
             // left-bottom anchor stays hidden.
-            _anchorleftbottomVriSuf = anchorlbPcVriSuf;
-            anchorlbPcVriSuf.gameObject.SetActive(true);
+            _anchorleftbottom = anchorlbPc;
+            anchorlbPc.gameObject.SetActive(true);
 
-            _anchorleftbottomVriSuf.Find("pangxie/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+            _anchorleftbottom.Find("pangxie/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
 
-            _manVriSuf[0] = _anchorleftbottomVriSuf.Find("chair/man").gameObject;
-            _manVriSuf[1] = _anchorrtVriSuf.Find("chair/man").gameObject;
-            _manVriSuf[2] = _anchorltVriSuf.Find("chair/man").gameObject;
+            _man[0] = _anchorleftbottom.Find("chair/man").gameObject;
+            _man[1] = _anchorrt.Find("chair/man").gameObject;
+            _man[2] = _anchorlt.Find("chair/man").gameObject;
 
-            _chairVriSuf[0] = _anchorleftbottomVriSuf.Find("chair");
-            _chairVriSuf[1] = _anchorrtVriSuf.Find("chair");
-            _chairVriSuf[2] = _anchorltVriSuf.Find("chair");
+            _chair[0] = _anchorleftbottom.Find("chair");
+            _chair[1] = _anchorrt.Find("chair");
+            _chair[2] = _anchorlt.Find("chair");
 
             // 单人头像
-            _headVriSuf[0] = _anchorleftbottomVriSuf.Find("chair/man/headobj/head").gameObject;
-            _headVriSuf[1] = _anchorrtVriSuf.Find("chair/man/headobj/head").gameObject;
-            _headVriSuf[2] = _anchorltVriSuf.Find("chair/man/headobj/head").gameObject;
+            _head[0] = _anchorleftbottom.Find("chair/man/headobj/head").gameObject;
+            _head[1] = _anchorrt.Find("chair/man/headobj/head").gameObject;
+            _head[2] = _anchorlt.Find("chair/man/headobj/head").gameObject;
             // 人头动画
-            _headAnimitationVriSuf[0] = _anchorleftbottomVriSuf.Find("chair/man/headobj").gameObject;
-            _headAnimitationVriSuf[1] = _anchorrtVriSuf.Find("chair/man/headobj").gameObject;
-            _headAnimitationVriSuf[2] = _anchorltVriSuf.Find("chair/man/headobj").gameObject;
+            _headAnimitation[0] = _anchorleftbottom.Find("chair/man/headobj").gameObject;
+            _headAnimitation[1] = _anchorrt.Find("chair/man/headobj").gameObject;
+            _headAnimitation[2] = _anchorlt.Find("chair/man/headobj").gameObject;
             // Head animators start disabled. Prog_ChangeEffect re-enables them to replay the head
             // animation.
-            foreach (GameObject go in _headVriSuf)
+            foreach (GameObject go in _head)
             {
                 go.GetComponent<Animator>().enabled = false;
             }
@@ -211,88 +211,88 @@ namespace DalroRia
             };
             for (int i = 0; i < 3; i++)
             {
-                var anim = _headVriSuf[i].AddComponent<SSWYHeadAnimation>();
-                anim.Init(i, _headVriSuf[i], (float[])rotateinfo[i]);
+                var anim = _head[i].AddComponent<SSWYHeadAnimation>();
+                anim.Init(i, _head[i], (float[])rotateinfo[i]);
             }
 
             // Only the local player's character starts visible. The others are shown through
             // Prog_SetManActive.
-            foreach (GameObject go in _manVriSuf)
+            foreach (GameObject go in _man)
             {
                 go.SetActive(false);
             }
-            _manVriSuf[0].SetActive(true);
+            _man[0].SetActive(true);
 
 
-            manArmVriSuf[0] = _anchorleftbottomVriSuf.Find("chair/man/ddz").gameObject;
-            manArmVriSuf[1] = _anchorrtVriSuf.Find("chair/man/ddz").gameObject;
-            manArmVriSuf[2] = _anchorltVriSuf.Find("chair/man/ddz").gameObject;
+            manArm[0] = _anchorleftbottom.Find("chair/man/ddz").gameObject;
+            manArm[1] = _anchorrt.Find("chair/man/ddz").gameObject;
+            manArm[2] = _anchorlt.Find("chair/man/ddz").gameObject;
 
-            lefthandcardVriSuf[0] = manArmVriSuf[0].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
-            lefthandcardVriSuf[1] = manArmVriSuf[1].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
-            lefthandcardVriSuf[2] = manArmVriSuf[2].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcard[0] = manArm[0].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcard[1] = manArm[1].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcard[2] = manArm[2].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
 
-            _dizhuIconVriSuf[0] = _anchorleftbottomVriSuf.Find("dizhupan/dizhu").gameObject;
-            _dizhuIconVriSuf[1] = _anchorrtVriSuf.Find("dizhupan/dizhu").gameObject;
-            _dizhuIconVriSuf[2] = _anchorltVriSuf.Find("dizhupan/dizhu").gameObject;
-            foreach (GameObject go in _dizhuIconVriSuf)
+            _dizhuIcon[0] = _anchorleftbottom.Find("dizhupan/dizhu").gameObject;
+            _dizhuIcon[1] = _anchorrt.Find("dizhupan/dizhu").gameObject;
+            _dizhuIcon[2] = _anchorlt.Find("dizhupan/dizhu").gameObject;
+            foreach (GameObject go in _dizhuIcon)
             {
                 go.SetActive(false);
             }
-            _chuaiIconVriSuf[0] = _anchorleftbottomVriSuf.Find("chuai").gameObject;
-            _chuaiIconVriSuf[1] = _anchorrtVriSuf.Find("chuai").gameObject;
-            _chuaiIconVriSuf[2] = _anchorltVriSuf.Find("chuai").gameObject;
+            _chuaiIcon[0] = _anchorleftbottom.Find("chuai").gameObject;
+            _chuaiIcon[1] = _anchorrt.Find("chuai").gameObject;
+            _chuaiIcon[2] = _anchorlt.Find("chuai").gameObject;
 
-            foreach (GameObject go in _chuaiIconVriSuf)
+            foreach (GameObject go in _chuaiIcon)
             {
                 go.SetActive(false);
             }
-            _pokernumVriSuf[0] = _anchorrtVriSuf.Find("pokernum/Label").GetComponent<UILabel>();
-            _pokernumVriSuf[1] = _anchorltVriSuf.Find("pokernum/Label").GetComponent<UILabel>();
-            foreach (UILabel l in _pokernumVriSuf)
+            _pokernum[0] = _anchorrt.Find("pokernum/Label").GetComponent<UILabel>();
+            _pokernum[1] = _anchorlt.Find("pokernum/Label").GetComponent<UILabel>();
+            foreach (UILabel l in _pokernum)
             {
                 l.text = string.Empty;
             }
-            _zuodianVriSuf[0] = _anchorleftbottomVriSuf.Find("chair").gameObject;
-            _zuodianVriSuf[1] = _anchorrtVriSuf.Find("chair").gameObject;
-            _zuodianVriSuf[2] = _anchorltVriSuf.Find("chair").gameObject;
+            _zuodian[0] = _anchorleftbottom.Find("chair").gameObject;
+            _zuodian[1] = _anchorrt.Find("chair").gameObject;
+            _zuodian[2] = _anchorlt.Find("chair").gameObject;
 
-            _stoneVriSuf[0] = _anchorleftbottomVriSuf.Find("chair/stone").gameObject;
-            _stoneVriSuf[1] = _anchorrtVriSuf.Find("chair/stone").gameObject;
-            _stoneVriSuf[2] = _anchorltVriSuf.Find("chair/stone").gameObject;
-            foreach (GameObject go in _stoneVriSuf)
+            _stone[0] = _anchorleftbottom.Find("chair/stone").gameObject;
+            _stone[1] = _anchorrt.Find("chair/stone").gameObject;
+            _stone[2] = _anchorlt.Find("chair/stone").gameObject;
+            foreach (GameObject go in _stone)
             {
                 go.SetActive(false);
             }
 
 
-            _usernameVriSuf[0] = _anchorleftbottomVriSuf.Find("name").gameObject;
-            _usernameVriSuf[1] = _anchorrtVriSuf.Find("name").gameObject;
-            _usernameVriSuf[2] = _anchorltVriSuf.Find("name").gameObject;
-            foreach (GameObject go in _usernameVriSuf)
+            _username[0] = _anchorleftbottom.Find("name").gameObject;
+            _username[1] = _anchorrt.Find("name").gameObject;
+            _username[2] = _anchorlt.Find("name").gameObject;
+            foreach (GameObject go in _username)
             {
                 go.GetComponent<UILabel>().text = string.Empty;
             }
             for (int i = 0; i < 3; i++)
             {
-                _usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = string.Empty;
+                _username[i].transform.Find("uid").GetComponent<UILabel>().text = string.Empty;
             }
             // The name label is filled with the local player's nickname only after all labels have
             // been cleared above.
-            _usernameVriSuf[0].GetComponent<UILabel>().text = proxyVriSuf.MyInfo.NickVriSuf;
-            _tipsMymoneyInfoVriSuf = _anchorleftbottomVriSuf.transform.Find("tips").gameObject;
-            _tipsMymoneyInfoVriSuf.SetActive(false);
-            _anchorleftbottomVriSuf.transform.Find("tips/crab").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+            _username[0].GetComponent<UILabel>().text = proxy.MyInfo.Nick;
+            _tipsMymoneyInfo = _anchorleftbottom.transform.Find("tips").gameObject;
+            _tipsMymoneyInfo.SetActive(false);
+            _anchorleftbottom.transform.Find("tips/crab").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
 
-            _champininfoVriSuf = _anchorleftbottomVriSuf.transform.Find("champininfo").gameObject;
-            _champininfoVriSuf.SetActive(false);
+            _champininfo = _anchorleftbottom.transform.Find("champininfo").gameObject;
+            _champininfo.SetActive(false);
 
-            _myGoldVriSuf = _anchorleftbottomVriSuf.Find("gold/Label").gameObject;
-            _myGoldVriSuf.transform.parent.gameObject.SetActive(false);
-            _mypangxieVriSuf = _anchorleftbottomVriSuf.Find("pangxie/Label").gameObject;
-            _mypangxieVriSuf.transform.parent.gameObject.SetActive(false);
+            _myGold = _anchorleftbottom.Find("gold/Label").gameObject;
+            _myGold.transform.parent.gameObject.SetActive(false);
+            _mypangxie = _anchorleftbottom.Find("pangxie/Label").gameObject;
+            _mypangxie.transform.parent.gameObject.SetActive(false);
 
-            _myHeadVriSuf = _anchorleftbottomVriSuf.transform.Find("chair/man/headobj/head").gameObject;
+            _myHead = _anchorleftbottom.transform.Find("chair/man/headobj/head").gameObject;
 
 
 
@@ -301,43 +301,43 @@ namespace DalroRia
             var room = GameClient.GetCurGameRoom();
             if (room != null)
             {
-                _anchorrbVriSuf.Find("scenelevel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250087", room.room_name);
+                _anchorrb.Find("scenelevel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250087", room.room_name);
             }
             else
             {
-                _anchorrbVriSuf.Find("scenelevel").GetComponent<UILabel>().text = "斗地主";
+                _anchorrb.Find("scenelevel").GetComponent<UILabel>().text = "斗地主";
             }
-            _mypangxieVriSuf.transform.parent.gameObject.SetActive(true);
-            _myGoldVriSuf.transform.parent.gameObject.SetActive(true);
+            _mypangxie.transform.parent.gameObject.SetActive(true);
+            _myGold.transform.parent.gameObject.SetActive(true);
 
-            UILabel l1 = _mypangxieVriSuf.GetComponent<UILabel>();
-            int pangxie = proxyVriSuf.MyInfo.PangXieVriSuf;
+            UILabel l1 = _mypangxie.GetComponent<UILabel>();
+            int pangxie = proxy.MyInfo.PangXie;
             l1.text = pangxie.ToString();
-            UILabel l2 = _myGoldVriSuf.GetComponent<UILabel>();
+            UILabel l2 = _myGold.GetComponent<UILabel>();
             int mywealth = GameClient.GetMyCurMoney();
             l2.text = mywealth.ToString();
-            _btnIntertingVriSuf = _anchorleftbottomVriSuf.Find("btninsterting").gameObject;
-            ButtonEvent b_btnIntertingVriSuf = ButtonEvent.Get(_btnIntertingVriSuf);
+            _btnInterting = _anchorleftbottom.Find("btninsterting").gameObject;
+            ButtonEvent b_btnInterting = ButtonEvent.Get(_btnInterting);
             // The button action fires when its tween finishes, not on press. Its press sound is
             // turned off.
-            b_btnIntertingVriSuf.SetPlayTweenFinishCallBack(Prog_Onpress);
-            b_btnIntertingVriSuf.IsPressTruePlaySound = false;
+            b_btnInterting.SetPlayTweenFinishCallBack(Prog_Onpress);
+            b_btnInterting.IsPressTruePlaySound = false;
 
 
-            _shineVriSuf = commonVriSuf.Find("shineAnimition").gameObject;
-            _myShineVriSuf = _anchorleftbottomVriSuf.Find("myshine").gameObject;
-            _myShineVriSuf.SetActive(false);
-            _shinePatentVriSuf[0] = _anchorleftbottomVriSuf.Find("chair/shine");
-            _shinePatentVriSuf[1] = _anchorrtVriSuf.Find("chair/shine");
-            _shinePatentVriSuf[2] = _anchorltVriSuf.Find("chair/shine");
+            _shine = common.Find("shineAnimition").gameObject;
+            _myShine = _anchorleftbottom.Find("myshine").gameObject;
+            _myShine.SetActive(false);
+            _shinePatent[0] = _anchorleftbottom.Find("chair/shine");
+            _shinePatent[1] = _anchorrt.Find("chair/shine");
+            _shinePatent[2] = _anchorlt.Find("chair/shine");
 
-            _changeEffectVriSuf = commonVriSuf.Find("change_effect").gameObject;
+            _changeEffect = common.Find("change_effect").gameObject;
 
-            _chuaiAnmitionVriSuf = commonVriSuf.Find("chuaiAnim").gameObject;
-            _chuaiAnmitionVriSuf.SetActive(false);
+            _chuaiAnmition = common.Find("chuaiAnim").gameObject;
+            _chuaiAnmition.SetActive(false);
 
-            _baojingdengVriSuf[0] = _anchorrtVriSuf.Find("jingdeng/jingao").gameObject;
-            _baojingdengVriSuf[1] = _anchorltVriSuf.Find("jingdeng/jingao").gameObject;
+            _baojingdeng[0] = _anchorrt.Find("jingdeng/jingao").gameObject;
+            _baojingdeng[1] = _anchorlt.Find("jingdeng/jingao").gameObject;
 
             // Disabling and re-enabling the panel makes NGUI rebuild it, so the widgets changed
             // above are drawn with their new state.
@@ -349,55 +349,55 @@ namespace DalroRia
                 DalroRiaChangeHeroScript.Instance.Set(this);
             }
           
-            chuaiPosi0VriSuf = _anchorleftbottomVriSuf.Find("chair/chuaiPosi");
-            chuaiPosi1VriSuf = _anchorrtVriSuf.Find("chair/chuaiPosi");
-            chuaiPosi2VriSuf = _anchorltVriSuf.Find("chair/chuaiPosi");
-            chuaiTransVriSuf[0] = chuaiPosi0VriSuf;
-            chuaiTransVriSuf[1] = chuaiPosi1VriSuf;
-            chuaiTransVriSuf[2] = chuaiPosi2VriSuf;
+            chuaiPosi0 = _anchorleftbottom.Find("chair/chuaiPosi");
+            chuaiPosi1 = _anchorrt.Find("chair/chuaiPosi");
+            chuaiPosi2 = _anchorlt.Find("chair/chuaiPosi");
+            chuaiTrans[0] = chuaiPosi0;
+            chuaiTrans[1] = chuaiPosi1;
+            chuaiTrans[2] = chuaiPosi2;
 
             // Only the heads at seats 1 and 2 report taps, on press only (not again on release).
-            // onPressFTableHeadVriSuf must be assigned before a tap, or the call throws.
-            UIEventListener.Get(_headVriSuf[1]).onPress += Prog_OnPressUserHead1;
-            UIEventListener.Get(_headVriSuf[2]).onPress += Prog_OnPressUserHead2;
+            // onPressFTableHead must be assigned before a tap, or the call throws.
+            UIEventListener.Get(_head[1]).onPress += Prog_OnPressUserHead1;
+            UIEventListener.Get(_head[2]).onPress += Prog_OnPressUserHead2;
 
-            playerPropPos0VriSuf = _anchorleftbottomVriSuf.Find("chair/playerPropPos0");
-            playerPropPos1VriSuf = _anchorrtVriSuf.Find("chair/man/playerPropPos1");
-            playerPropPos2VriSuf = _anchorltVriSuf.Find("chair/man/playerPropPos2");
+            playerPropPos0 = _anchorleftbottom.Find("chair/playerPropPos0");
+            playerPropPos1 = _anchorrt.Find("chair/man/playerPropPos1");
+            playerPropPos2 = _anchorlt.Find("chair/man/playerPropPos2");
 
-            playercardpos0VriSuf = _anchorleftbottomVriSuf.Find("playercardpos0");
-            playercardpos1VriSuf = _anchorrtVriSuf.Find("playercardpos1");
-            playercardpos2VriSuf = _anchorltVriSuf.Find("playercardpos2");
+            playercardpos0 = _anchorleftbottom.Find("playercardpos0");
+            playercardpos1 = _anchorrt.Find("playercardpos1");
+            playercardpos2 = _anchorlt.Find("playercardpos2");
 
-            _ftableJushuVriSuf = _anchorrbVriSuf.Find("totalprogress").gameObject;
-            _ftableJushuVriSuf.SetActive(false);
+            _ftableJushu = _anchorrb.Find("totalprogress").gameObject;
+            _ftableJushu.SetActive(false);
 
-            lastCardBaojingVriSuf = commonVriSuf.Find("shengyupaishu_effect").gameObject;
-            lastCardBaojingVriSuf.gameObject.SetActive(false);
+            lastCardBaojing = common.Find("shengyupaishu_effect").gameObject;
+            lastCardBaojing.gameObject.SetActive(false);
             // Each card-count label's parent gets a copy of the remaining-cards effect named
             // "last", created only once. Prog_ShowBaoJingDeng finds it by that name, so the name
             // must not change.
-            if (_pokernumVriSuf[0].transform.parent.Find("last") == null)
+            if (_pokernum[0].transform.parent.Find("last") == null)
             {
-                GameObject go = NGUITools.AddChild(_pokernumVriSuf[0].transform.parent.gameObject, lastCardBaojingVriSuf);
+                GameObject go = NGUITools.AddChild(_pokernum[0].transform.parent.gameObject, lastCardBaojing);
                 go.name = "last";
             }
-            if (_pokernumVriSuf[1].transform.parent.Find("last") == null)
+            if (_pokernum[1].transform.parent.Find("last") == null)
             {
-                GameObject go = NGUITools.AddChild(_pokernumVriSuf[1].transform.parent.gameObject, lastCardBaojingVriSuf);
+                GameObject go = NGUITools.AddChild(_pokernum[1].transform.parent.gameObject, lastCardBaojing);
                 go.name = "last";
             }
 
-            baseParentVriSuf.gameObject.SetActive(true);
+            baseParent.gameObject.SetActive(true);
         }
 
         void Prog_OnPressUserHead1(GameObject go, bool pressed)
         {
-            if (pressed) onPressFTableHeadVriSuf(1);
+            if (pressed) onPressFTableHead(1);
         }
         void Prog_OnPressUserHead2(GameObject go, bool pressed)
         {
-            if (pressed) onPressFTableHeadVriSuf(2);
+            if (pressed) onPressFTableHead(2);
         }
         public virtual void Prog_UpdateMyChampinShipInfo()
         {
@@ -423,13 +423,13 @@ namespace DalroRia
         public void Prog_ShowDeskHuabian(int index)
         {
             bool isAc = false;
-            foreach (GameObject go in _stoneVriSuf)
+            foreach (GameObject go in _stone)
             {
                 go.SetActive(isAc);
             }
 
-            _anchorrtVriSuf.Find("chair/huabian").gameObject.SetActive(isAc);
-            _anchorltVriSuf.Find("chair/huabian").gameObject.SetActive(isAc);
+            _anchorrt.Find("chair/huabian").gameObject.SetActive(isAc);
+            _anchorlt.Find("chair/huabian").gameObject.SetActive(isAc);
         }
 
         /// <summary>
@@ -440,7 +440,7 @@ namespace DalroRia
         {
             // Every seat's cushion gets the same sprite, and the index argument is not read.
             // MakePixelPerfect resizes each cushion to the new sprite.
-            foreach (Transform t in _chairVriSuf)
+            foreach (Transform t in _chair)
             {
                 t.GetComponent<UISprite>().spriteName = "坐垫-04";
                 t.GetComponent<UISprite>().MakePixelPerfect();
@@ -452,9 +452,9 @@ namespace DalroRia
         /// </summary>
         void Prog_Onpress()
         {
-            // functionVriSuf must have a subscriber, or this call throws. Table messages are then
+            // function must have a subscriber, or this call throws. Table messages are then
             // delayed by 0.22 seconds.
-            functionVriSuf();
+            function();
 
             TableMessageEvent.SetMessageDelayTime(0.22f);
         }
@@ -468,11 +468,11 @@ namespace DalroRia
         public void Prog_SetManActive(RALREVANDeskInfo dinfo)
         {
             // Seat indices outside 0..2 are ignored.
-            if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2)
+            if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
                 return;
             }
-            _manVriSuf[dinfo.NsiteVriSuf].SetActive(dinfo.ActicveVriSuf);
+            _man[dinfo.Nsite].SetActive(dinfo.Acticve);
         }
 
         /// <summary>
@@ -482,14 +482,14 @@ namespace DalroRia
         {
             DalroRiaDeskPController desk = GameFacade.Instance.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
 
-            if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2)
+            if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
                 return;
             }
             Prog_SetAllDizhuIconHide();
-            if (dinfo.NsiteVriSuf == desk.NDizhuSite && dinfo.ActicveVriSuf)
+            if (dinfo.Nsite == desk.NDizhuSite && dinfo.Acticve)
             {
-                _dizhuIconVriSuf[dinfo.NsiteVriSuf].SetActive(true);
+                _dizhuIcon[dinfo.Nsite].SetActive(true);
             }
         }
 
@@ -500,7 +500,7 @@ namespace DalroRia
         {
             for (int i = 0; i < 3; i++)
             {
-                _dizhuIconVriSuf[i].SetActive(false);
+                _dizhuIcon[i].SetActive(false);
             }
         }
 
@@ -510,19 +510,19 @@ namespace DalroRia
         /// <param name="dinfo"></param>
         public void Prog_SetChuaiIconActive(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2)
+            if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
                 return;
             }
-            _chuaiIconVriSuf[dinfo.NsiteVriSuf].SetActive(dinfo.ActicveVriSuf);
+            _chuaiIcon[dinfo.Nsite].SetActive(dinfo.Acticve);
 
-            if (dinfo.ChuaiTypeVriSuf == 0)
+            if (dinfo.ChuaiType == 0)
             {
-                _chuaiIconVriSuf[dinfo.NsiteVriSuf].GetComponent<UISprite>().spriteName = "踹";
+                _chuaiIcon[dinfo.Nsite].GetComponent<UISprite>().spriteName = "踹";
             }
             else
             {
-                _chuaiIconVriSuf[dinfo.NsiteVriSuf].GetComponent<UISprite>().spriteName = "反踹";
+                _chuaiIcon[dinfo.Nsite].GetComponent<UISprite>().spriteName = "反踹";
             }
         }
 
@@ -531,7 +531,7 @@ namespace DalroRia
         /// </summary>
         public void Prog_SetAllChuaiOrFanChuaiIconHide()
         {
-            foreach (GameObject go in _chuaiIconVriSuf)
+            foreach (GameObject go in _chuaiIcon)
             {
                 go.SetActive(false);
             }
@@ -539,25 +539,25 @@ namespace DalroRia
 
         public void Prog_SetShineActive(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2)
+            if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
                 return;
             }
             // There is one shared shine object. It is re-parented to the given seat each time, so
             // only one seat can show it at once. For seat 0 it is hidden again and the separate
             // local-player shine is used instead.
-            GameObject shine_Animition = _shineVriSuf;
-            shine_Animition.SetActive(dinfo.ActicveVriSuf);
-            shine_Animition.transform.parent = _shinePatentVriSuf[dinfo.NsiteVriSuf];
+            GameObject shine_Animition = _shine;
+            shine_Animition.SetActive(dinfo.Acticve);
+            shine_Animition.transform.parent = _shinePatent[dinfo.Nsite];
             shine_Animition.transform.localPosition = Vector3.zero;
-            if (dinfo.NsiteVriSuf == 0)
+            if (dinfo.Nsite == 0)
             {
-                _myShineVriSuf.SetActive(dinfo.ActicveVriSuf);
+                _myShine.SetActive(dinfo.Acticve);
                 shine_Animition.SetActive(false);
             }
             else
             {
-                _myShineVriSuf.SetActive(false);
+                _myShine.SetActive(false);
             }
         }
 
@@ -570,19 +570,19 @@ namespace DalroRia
             // Card counts are indexed by dinfo site 0..1 directly into the two labels. Seat 0's
             // label is the right-top anchor, seat 1's is the left-top anchor. A count of -1 clears
             // the label.
-            if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 1)
+            if (dinfo.Nsite < 0 || dinfo.Nsite > 1)
             {
                 return;
             }
             else
             {
-                if (dinfo.PokernumVriSuf == -1)
+                if (dinfo.Pokernum == -1)
                 {
-                    _pokernumVriSuf[dinfo.NsiteVriSuf].text = string.Empty;
+                    _pokernum[dinfo.Nsite].text = string.Empty;
                 }
                 else
                 {
-                    _pokernumVriSuf[dinfo.NsiteVriSuf].text = dinfo.PokernumVriSuf.ToString();
+                    _pokernum[dinfo.Nsite].text = dinfo.Pokernum.ToString();
                 }
             }
 
@@ -594,21 +594,21 @@ namespace DalroRia
         /// <param name="dinfo"></param>
         public virtual void Prog_SetUsername(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2)
+            if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
                 return;
             }
-            _usernameVriSuf[dinfo.NsiteVriSuf].GetComponent<UILabel>().text = dinfo.UsernameVriSuf;
+            _username[dinfo.Nsite].GetComponent<UILabel>().text = dinfo.Username;
         }
 
 
         public void Prog_SetMyGold(string gold)
         {
-            _myGoldVriSuf.GetComponent<UILabel>().text = gold;
+            _myGold.GetComponent<UILabel>().text = gold;
         }
         public void Prog_SetMyPangxie(string pangxie)
         {
-            _mypangxieVriSuf.GetComponent<UILabel>().text = pangxie;
+            _mypangxie.GetComponent<UILabel>().text = pangxie;
         }
 
 
@@ -619,39 +619,39 @@ namespace DalroRia
             // Any index past the end of the clip-name table falls back to 0 ("idle"). Negative
             // values are not handled here. The site is not range-checked either, so it must be
             // 0..2.
-            if (dinfo.NAnmitypeVriSuf >= sAnmiVriSuf.Length)
+            if (dinfo.NAnmitype >= sAnmi.Length)
             {
-                dinfo.NAnmitypeVriSuf = 0;
+                dinfo.NAnmitype = 0;
             }
-            manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().Play(sAnmiVriSuf[dinfo.NAnmitypeVriSuf]);
+            manArm[dinfo.Nsite].GetComponent<Animation>().Play(sAnmi[dinfo.NAnmitype]);
 
             // Only index 3 ("daiji") loops. Every other clip plays once.
-            if (dinfo.NAnmitypeVriSuf == 3)
+            if (dinfo.NAnmitype == 3)
             {
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().wrapMode = WrapMode.Loop;
+                manArm[dinfo.Nsite].GetComponent<Animation>().wrapMode = WrapMode.Loop;
             }
             else
             {
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().wrapMode = WrapMode.Once;
+                manArm[dinfo.Nsite].GetComponent<Animation>().wrapMode = WrapMode.Once;
             }
             // Indices 0, 4 and 5 ("idle", "shengli", "shibai") hide the card in the left hand. All
             // other animations show it.
-            if (dinfo.NAnmitypeVriSuf == 0 || dinfo.NAnmitypeVriSuf == 4 || dinfo.NAnmitypeVriSuf == 5)
+            if (dinfo.NAnmitype == 0 || dinfo.NAnmitype == 4 || dinfo.NAnmitype == 5)
             {
-                lefthandcardVriSuf[dinfo.NsiteVriSuf].SetActive(false);
+                lefthandcard[dinfo.Nsite].SetActive(false);
             }
             else
             {
-                lefthandcardVriSuf[dinfo.NsiteVriSuf].SetActive(true);
+                lefthandcard[dinfo.Nsite].SetActive(true);
             }
 
-            if (dinfo.NAnmitypeVriSuf == 2)
+            if (dinfo.NAnmitype == 2)
             {
                 // "chupai" plays at half speed. The speed is set after Play, on the clip's state.
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>()["chupai"].speed = 0.5f;
+                manArm[dinfo.Nsite].GetComponent<Animation>()["chupai"].speed = 0.5f;
             }
 
-            if (dinfo.NAnmitypeVriSuf == 4 || dinfo.NAnmitypeVriSuf == 5)
+            if (dinfo.NAnmitype == 4 || dinfo.NAnmitype == 5)
             {
                 // Only one-shot clips at index 4 and 5 return to idle afterwards. The other clips
                 // either loop (index 3) or stay on their last frame.
@@ -667,7 +667,7 @@ namespace DalroRia
             {
                 // The clip length is taken from the clip just started by name. If the lookup
                 // throws, the wait is zero and idle starts on the next frame.
-                curTime = manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>()[sAnmiVriSuf[dinfo.NAnmitypeVriSuf]].length;
+                curTime = manArm[dinfo.Nsite].GetComponent<Animation>()[sAnmi[dinfo.NAnmitype]].length;
             }
             catch
             {
@@ -677,7 +677,7 @@ namespace DalroRia
 
             try
             {
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().Play(sAnmiVriSuf[0]);
+                manArm[dinfo.Nsite].GetComponent<Animation>().Play(sAnmi[0]);
             }
             catch
             {
@@ -691,11 +691,11 @@ namespace DalroRia
         /// <param name="site"></param>
         public void Prog_ChangeEffect(int site)
         {
-            GameObject effect = _changeEffectVriSuf;
+            GameObject effect = _changeEffect;
             effect.SetActive(true);
             // There is one shared change effect, moved under the given seat's head. Scale and
             // rotation are reset because re-parenting keeps the world transform.
-            effect.transform.parent = _headVriSuf[site].transform;
+            effect.transform.parent = _head[site].transform;
             effect.transform.localPosition = Vector3.zero;
             effect.transform.localScale = Vector3.one;
 
@@ -704,15 +704,15 @@ namespace DalroRia
 
 
 
-            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-512";
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
+            _head[site].GetComponent<UISprite>().spriteName = "ddz-512";
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
 
             // Toggling the object and the Animator off and on restarts the head animation from the
             // start.
-            _headVriSuf[site].gameObject.SetActive(false);
-            _headVriSuf[site].gameObject.SetActive(true);
-            _headVriSuf[site].GetComponent<Animator>().enabled = false;
-            _headVriSuf[site].GetComponent<Animator>().enabled = true;
+            _head[site].gameObject.SetActive(false);
+            _head[site].gameObject.SetActive(true);
+            _head[site].GetComponent<Animator>().enabled = false;
+            _head[site].GetComponent<Animator>().enabled = true;
 
             if (DalroRiaChangeHeroScript.Instance != null)
             {
@@ -739,14 +739,14 @@ namespace DalroRia
             {
                 if (i == site)
                 {
-                    _headVriSuf[i].GetComponent<UISprite>().spriteName = "ddz-513";
+                    _head[i].GetComponent<UISprite>().spriteName = "ddz-513";
                 }
                 else
                 {
-                    _headVriSuf[i].GetComponent<UISprite>().spriteName = "ddz-512";
+                    _head[i].GetComponent<UISprite>().spriteName = "ddz-512";
                 }
-                _headVriSuf[i].transform.Find("Sprite").GetComponent<UISprite>().alpha = 0.01f;
-                _headVriSuf[i].GetComponent<UISprite>().MakePixelPerfect();
+                _head[i].transform.Find("Sprite").GetComponent<UISprite>().alpha = 0.01f;
+                _head[i].GetComponent<UISprite>().MakePixelPerfect();
             }
         }
 
@@ -757,13 +757,13 @@ namespace DalroRia
                 return;
             }
 
-            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-512";
-            _headVriSuf[site].GetComponent<UISprite>().MakePixelPerfect();
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
+            _head[site].GetComponent<UISprite>().spriteName = "ddz-512";
+            _head[site].GetComponent<UISprite>().MakePixelPerfect();
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
             // An alpha byte of 1 out of 255 leaves the overlay nearly transparent but still
             // active.
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().color = new Color32(255, 255, 255, 1);
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().MakePixelPerfect();
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().color = new Color32(255, 255, 255, 1);
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().MakePixelPerfect();
         }
 
 
@@ -779,7 +779,7 @@ namespace DalroRia
             }
             // Nsite is used unchecked as an index. It must be 0..2 and the head must carry the
             // animation component added in Prog_InitUI.
-            _headVriSuf[hinfo.Nsite].GetComponent<SSWYHeadAnimation>().Play(hinfo.Targetsite);
+            _head[hinfo.Nsite].GetComponent<SSWYHeadAnimation>().Play(hinfo.Targetsite);
         }
 
         /// <summary>
@@ -790,7 +790,7 @@ namespace DalroRia
         {
             if (hinfo.Active)
             {
-                _headAnimitationVriSuf[hinfo.Nsite].GetComponent<Animation>().GetComponent<Animation>().Play("head_no");
+                _headAnimitation[hinfo.Nsite].GetComponent<Animation>().GetComponent<Animation>().Play("head_no");
             }
         }
 
@@ -806,7 +806,7 @@ namespace DalroRia
             }
             try
             {
-                _headAnimitationVriSuf[target].GetComponent<Animation>().GetComponent<Animation>().Play("head_chuai");
+                _headAnimitation[target].GetComponent<Animation>().GetComponent<Animation>().Play("head_chuai");
                 Prog_PlayHeroAnmi(new RALREVANDeskInfo(target, AnmiName.bianshen));
             }
             catch
@@ -960,9 +960,9 @@ namespace DalroRia
                 {
                     return;
                 }
-                _chuaiAnmitionVriSuf.SetActive(true);
+                _chuaiAnmition.SetActive(true);
 
-                TweenPosition chuaiTween = _chuaiAnmitionVriSuf.GetComponent<TweenPosition>();
+                TweenPosition chuaiTween = _chuaiAnmition.GetComponent<TweenPosition>();
                 // Resetting the factor to zero before setting from/to makes each kick start at the
                 // kicker, even if the previous tween finished or was cut short. World space is
                 // needed because the markers sit under different seat anchors.
@@ -973,11 +973,11 @@ namespace DalroRia
                 // the target's seat. For example, seat 2 kicking seat 0 uses "start/chuaiPosi2_0"
                 // under seat 2 and "end/chuaiPosi2_0" under seat 0. A missing marker throws, and
                 // the catch below swallows it, so the kick silently does not play.
-                _chuaiAnmitionVriSuf.transform.position = chuaiTransVriSuf[souse].Find("start/chuaiPosi" + souse + "_" + target).position;
-                chuaiTween.from = chuaiTransVriSuf[souse].Find("start/chuaiPosi" + souse + "_" + target).position;
-                chuaiTween.to = chuaiTransVriSuf[target].Find("end/chuaiPosi" + souse + "_" + target).position;
+                _chuaiAnmition.transform.position = chuaiTrans[souse].Find("start/chuaiPosi" + souse + "_" + target).position;
+                chuaiTween.from = chuaiTrans[souse].Find("start/chuaiPosi" + souse + "_" + target).position;
+                chuaiTween.to = chuaiTrans[target].Find("end/chuaiPosi" + souse + "_" + target).position;
                 chuaiTween.PlayForward();
-                _chuaiAnmitionVriSuf.transform.rotation = chuaiTransVriSuf[target].Find("end/chuaiPosi" + souse + "_" + target).rotation;
+                _chuaiAnmition.transform.rotation = chuaiTrans[target].Find("end/chuaiPosi" + souse + "_" + target).rotation;
                 // The coroutine runs on Main.instance rather than on this controller, which is not
                 // a MonoBehaviour. It hides the kick object again after 0.5 seconds in total.
                 Main.instance.StartCoroutine(Prog_ChuaiFinish(target));
@@ -997,7 +997,7 @@ namespace DalroRia
             DalroRiaSoundHelper.instance.Prog_PlayEffectSound("01");
             yield return new WaitForSeconds(0.15f);
             Prog_PlayHeroInChuai(target);
-            _chuaiAnmitionVriSuf.SetActive(false);
+            _chuaiAnmition.SetActive(false);
         }
 
         /// <summary>
@@ -1007,7 +1007,7 @@ namespace DalroRia
         public void Prog_ShowBaoJingDeng(RALREVANDeskInfo dinfo)
         {
             int index = 0;
-            if (dinfo.NsiteVriSuf == 0)
+            if (dinfo.Nsite == 0)
             {
                 return;
             }
@@ -1015,10 +1015,10 @@ namespace DalroRia
             // Seat numbers are shifted down by one here: seat 1 uses label 0 and seat 2 uses label
             // 1. Seat 0 has no warning light. This mapping differs from Prog_SetPokerNum, which
             // uses the site unshifted.
-            index = dinfo.NsiteVriSuf - 1;
-            if (index < _pokernumVriSuf.Length)
+            index = dinfo.Nsite - 1;
+            if (index < _pokernum.Length)
             {
-                _pokernumVriSuf[index].transform.parent.Find("last").gameObject.SetActive(dinfo.ActicveVriSuf);
+                _pokernum[index].transform.parent.Find("last").gameObject.SetActive(dinfo.Acticve);
             }
         }
 
@@ -1037,14 +1037,14 @@ namespace DalroRia
             else
             {
                 disColor.a = 102;
-                _btnIntertingVriSuf.GetComponent<ButtonEvent>().DisableColor = disColor;
+                _btnInterting.GetComponent<ButtonEvent>().DisableColor = disColor;
             }
-            _btnIntertingVriSuf.GetComponent<ButtonEvent>().isEnabled = active;
+            _btnInterting.GetComponent<ButtonEvent>().isEnabled = active;
         }
 
         public void Prog_UpdateMyBean()
         {
-            UILabel l1 = _myGoldVriSuf.GetComponent<UILabel>();
+            UILabel l1 = _myGold.GetComponent<UILabel>();
             int tmp = GameClient.GetMyCurMoney();
             l1.text = tmp.ToString();
         }
@@ -1052,21 +1052,21 @@ namespace DalroRia
         public void Prog_UpdateMyCrab()
         {
             RALREVANPlayerPController pp = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            UILabel l2 = _mypangxieVriSuf.GetComponent<UILabel>();
-            int tmp = pp.MyInfo.PangXieVriSuf;
+            UILabel l2 = _mypangxie.GetComponent<UILabel>();
+            int tmp = pp.MyInfo.PangXie;
             l2.text = tmp.ToString();
         }
         /// <summary>
-        /// Reports the three card positions to listeners in seat order 0, 1, 2. oncoordinateVriSuf
+        /// Reports the three card positions to listeners in seat order 0, 1, 2. oncoordinate
         /// must be assigned before this is called.
         /// </summary>
         public virtual void Prog_InitPlayerCardPosition()
         {
-            List<Transform> presentVriSuf = new List<Transform>();
-            presentVriSuf.Add(playercardpos0VriSuf);
-            presentVriSuf.Add(playercardpos1VriSuf);
-            presentVriSuf.Add(playercardpos2VriSuf);
-            oncoordinateVriSuf("playerCard", presentVriSuf);
+            List<Transform> present = new List<Transform>();
+            present.Add(playercardpos0);
+            present.Add(playercardpos1);
+            present.Add(playercardpos2);
+            oncoordinate("playerCard", present);
         }
 
 
@@ -1075,11 +1075,11 @@ namespace DalroRia
         /// </summary>
         public virtual void Prog_InitPlayerPropPosition()
         {
-            List<Transform> presentVriSuf = new List<Transform>();
-            presentVriSuf.Add(playerPropPos0VriSuf);
-            presentVriSuf.Add(playerPropPos1VriSuf);
-            presentVriSuf.Add(playerPropPos2VriSuf);
-            oncoordinateVriSuf("PlayerProp", presentVriSuf);
+            List<Transform> present = new List<Transform>();
+            present.Add(playerPropPos0);
+            present.Add(playerPropPos1);
+            present.Add(playerPropPos2);
+            oncoordinate("PlayerProp", present);
         }
         public virtual void Prog_ShowFtableScore()
         {
@@ -1091,7 +1091,7 @@ namespace DalroRia
         /// </summary>
         public virtual void Prog_SetFtableJuShu()
         {
-            _ftableJushuVriSuf.SetActive(false);
+            _ftableJushu.SetActive(false);
         }
         //显示聊天信息
         public virtual void Prog_ShowPlayerChattips(ChatInfo info)

@@ -11,18 +11,18 @@ namespace DalroRia
 
     public class DalroRiaFriendGameBase : DalroRiabarGamebase
     {
-        private BririBex.RALREVANChatPController chatproxyVriSuf;
+        private BririBex.RALREVANChatPController chatproxy;
 
         public DalroRiaFriendGameBase()
         {
-            this.chatproxyVriSuf = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
+            this.chatproxy = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
         }
 
         public override void DelayExcueCommandL(object msg)
         {
             string s = msg as string;
-            this.ddzproxyVriSuf._nSetHeroHeadCount = 0;
-            RALREVANPokerManager.instance.jCountVriSuf = 0;
+            this.ddzproxy._nSetHeroHeadCount = 0;
+            RALREVANPokerManager.instance.jCount = 0;
             // The first character of s is a single-digit flag and the rest is a comma-separated
             // list. For example, "12,-1,-1,5,6,7,8" gives d = 1 and strArray[0] = "2". At least
             // seven fields must follow the flag, or the copy loop below throws.
@@ -65,16 +65,16 @@ namespace DalroRia
                     // flag plays no animation.
                     if (num3 == 0)
                     {
-                        if ((k == this.ddzproxyVriSuf.NDizhuSite) && (d == 1))
+                        if ((k == this.ddzproxy.NDizhuSite) && (d == 1))
                         {
                             base.SendNotification("DdzDeskMediatorplayherpanmition", new RALREVANDeskInfo(k, AnmiName.shengli));
                         }
-                        else if ((k != this.ddzproxyVriSuf.NDizhuSite) && (d == 1))
+                        else if ((k != this.ddzproxy.NDizhuSite) && (d == 1))
                         {
                             base.SendNotification("DdzDeskMediatorplayherpanmition", new RALREVANDeskInfo(k, AnmiName.shibai));
                         }
                     }
-                    else if (this.ddzproxyVriSuf.NDizhuSite != k)
+                    else if (this.ddzproxy.NDizhuSite != k)
                     {
                         base.SendNotification("DdzDeskMediatorplayherpanmition", new RALREVANDeskInfo(k, AnmiName.shibai));
                     }
@@ -89,8 +89,8 @@ namespace DalroRia
             }
             // The settlement panel gets all eight slots, including the raw flag character.
             base.SendNotification("DdzSettlementMediatorshowsettlementscore", strArray2);
-            this.ddzproxyVriSuf.IsShowDipai = false;
-            this.ddzproxyVriSuf.IsTuoGuanIng = false;
+            this.ddzproxy.IsShowDipai = false;
+            this.ddzproxy.IsTuoGuanIng = false;
             base.SendNotification("DdzDeskMediatorhidealldizhuicon");
             base.SendNotification("PlayerCareMediatorhide card");
             base.SendNotification("openluckybox", LuckyType.Update);
@@ -103,7 +103,7 @@ namespace DalroRia
             string item = string.Empty;
             string siteid = string.Empty;
             base.SendNotification("DdzMenuMediatorsetemojibtn");
-            this.ddzproxyVriSuf.IsEmptyDesk = false;
+            this.ddzproxy.IsEmptyDesk = false;
             GameTable m_gameTable = TableMessageEvent.m_gameTable;
             // Each seat is first drawn as empty and unnamed, then redrawn only if it is occupied,
             // so a seat whose player has left never keeps a stale name.
@@ -175,7 +175,7 @@ namespace DalroRia
                 base.SendNotification("GPSMediatorFlushPlayer", item, "1");
             }
             base.SendNotification("openluckybox", LuckyType.OpenFtableLuckBox);
-            if ((FriendTable.GetGameCount() > 0) && !this.ddzproxyVriSuf.IsOnPlaying)
+            if ((FriendTable.GetGameCount() > 0) && !this.ddzproxy.IsOnPlaying)
             {
                 base.SendNotification("DdzMenuMediatorupdatedifen", FriendTable.GetCurDifen());
             }
@@ -193,7 +193,7 @@ namespace DalroRia
         private void UpdateReadyState()
         {
             string str = string.Empty;
-            for (int i = 0; i < this.ddzproxyVriSuf.SiteCount; i++)
+            for (int i = 0; i < this.ddzproxy.SiteCount; i++)
             {
                 TableSite tableSiteByDSite = FriendTable.GetTableSiteByDSite(i);
                 if (tableSiteByDSite != null)
@@ -231,9 +231,9 @@ namespace DalroRia
 
         public override void InitLoadNonCommonList()
         {
-            this.pmVriSuf.bundleNameVriSuf.Add("LuckBoxMediator");
-            this.pmVriSuf.bundleNameVriSuf.Add("ChatMediator");
-            this.pmVriSuf.bundleNameVriSuf.Add("DdzFriendTableMediator");
+            this.pm.bundleName.Add("LuckBoxMediator");
+            this.pm.bundleName.Add("ChatMediator");
+            this.pm.bundleName.Add("DdzFriendTableMediator");
         }
 
         public override void InitNonCommonRes()
@@ -291,7 +291,7 @@ namespace DalroRia
             RALREVANPlayerPController controller = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // Both ids must hold numeric text, or Convert.ToInt32 throws before the client leaves
             // chat and the lobby transition runs.
-            int userID = Convert.ToInt32(controller.MyInfo.UserIDVriSuf);
+            int userID = Convert.ToInt32(controller.MyInfo.UserID);
             int roomID = Convert.ToInt32(FriendTable.GetCurFriendTableId());
             base.SendNotification("leavechatroom", new RALREVANChatPack(userID, roomID));
             base.SendNotification("disconnectchatservercmd");
@@ -345,11 +345,11 @@ namespace DalroRia
             base.SendNotification("DdzDeskMediatorupdatefriendtablegameprogress");
             // These release the loading screens and masks raised under the same keys, including
             // the "recoverygame" lock taken in Prog_WaitPeople.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("DdzbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("DdzbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("toppricematch");
+            SSWYUIMask.Instance.Prog_UnLock("DdzbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("DdzbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Prog_Hide("toppricematch");
             base.SendNotification("DdzDeskMediatorshowfriendtablescore");
         }
 
@@ -372,7 +372,7 @@ namespace DalroRia
             // then sees a count of 0 or less, so it always clears that lamp.
             for (int i = 0; i < 3; i++)
             {
-                this.ddzproxyVriSuf.cardNum[i] = -1;
+                this.ddzproxy.cardNum[i] = -1;
             }
             // The multiplier and base score are restored only once the room has played at least
             // one game.
@@ -396,21 +396,21 @@ namespace DalroRia
             base.SendNotification("DdzPokerMediatorcleardipai");
             base.SendNotification("DdzMenuMediatorsettopinfoactive", true);
             base.SendNotification("DdzDeskMediatorhideallchuaiorfanhcuaiicons");
-            for (int j = 0; j < this.ddzproxyVriSuf.SiteCount; j++)
+            for (int j = 0; j < this.ddzproxy.SiteCount; j++)
             {
                 base.SendNotification("DdzDeskMediatorplayherpanmition", new RALREVANDeskInfo(j, AnmiName.Idle));
                 base.SendNotification("DdzDeskMediatorsetnomalhead", j);
                 base.SendNotification("DdzPokerMediatorclearsendpokerbysite", j);
                 base.SendNotification("DdzMenuMediatorshowtimeclock", new TimeInfo(j, -1f, false));
                 base.SendNotification("DdzMenuMediatorstarttimeerbank", new TimeInfo(j, -1f, false));
-                if ((j > 0) && (!this.ddzproxyVriSuf.IsOnPlaying || (this.ddzproxyVriSuf.cardNum[j] > 3) || (this.ddzproxyVriSuf.cardNum[j] <= 0)))
+                if ((j > 0) && (!this.ddzproxy.IsOnPlaying || (this.ddzproxy.cardNum[j] > 3) || (this.ddzproxy.cardNum[j] <= 0)))
                 {
                     base.SendNotification("DdzDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(j, false));
                 }
             }
             base.SendNotification("DdzHandPokerMediatorclearmyhandpoker");
             ElteNo.GameHall.GameClient.sendPlayAction("Q");
-            if (!this.ddzproxyVriSuf.IsOnPlaying)
+            if (!this.ddzproxy.IsOnPlaying)
             {
                 base.SendNotification("DdzMenuMediatorshoworhidecancertuoguan", false);
             }
@@ -421,9 +421,9 @@ namespace DalroRia
             base.SendNotification("DdzDeskMediatorhideallchuaiorfanhcuaiicons");
             DalroRiaSoundHelper.instance.Prog_StopDdzBkMusic();
             // -1 marks these three roles as unassigned until the next hand sets them.
-            this.ddzproxyVriSuf.NChuaiSite = -1;
-            this.ddzproxyVriSuf.NDizhuSite = -1;
-            this.ddzproxyVriSuf.NWhichtalk = -1;
+            this.ddzproxy.NChuaiSite = -1;
+            this.ddzproxy.NDizhuSite = -1;
+            this.ddzproxy.NWhichtalk = -1;
             base.SendNotification("LuckBoxMediatorsetbtnboxenable", true);
             base.SendNotification("openluckybox", LuckyType.Update);
             base.SendNotification("DdzSettlementMediatorsetftablebuttons", false);
@@ -586,10 +586,10 @@ namespace DalroRia
         {
             // Restoring an interrupted game: the settlement buttons show only when no hand is in
             // progress.
-            base.SendNotification("DdzSettlementMediatorsetftablebuttons", !this.ddzproxyVriSuf.IsOnPlaying);
+            base.SendNotification("DdzSettlementMediatorsetftablebuttons", !this.ddzproxy.IsOnPlaying);
             base.SendNotification("DdzDeskMediatorshowfriendtablescore");
             base.Prog_Restitution(cmd);
-            if (!this.ddzproxyVriSuf.IsOnPlaying)
+            if (!this.ddzproxy.IsOnPlaying)
             {
                 base.SendNotification("DdzPokerMediatorcleardipai");
                 this.UpdateReadyState();
@@ -617,7 +617,7 @@ namespace DalroRia
             base.SendNotification("DdzDeskMediatorupdatefriendtablegameprogress");
             base.SendNotification("DdzDeskMediatorshowfriendtablescore");
             // Every seat's time bank is stopped, since no turn is running after settlement.
-            for (int i = 0; i < this.ddzproxyVriSuf.SiteCount; i++)
+            for (int i = 0; i < this.ddzproxy.SiteCount; i++)
             {
                 base.SendNotification("DdzMenuMediatorstarttimeerbank", new TimeInfo(i, -1f, false));
             }
@@ -645,11 +645,11 @@ namespace DalroRia
             XDataMessage.click_site_down();
             // When the server allows recovery, the screen is locked under the "recoverygame" key.
             // Prog_DealCards releases it.
-            if (this.ddzproxyVriSuf.CanRecoveryGame)
+            if (this.ddzproxy.CanRecoveryGame)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame");
-                SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 99);
+                SSWYUILoading.Instance.Prog_Show("recoverygame");
+                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
                 XDataMessage.m_GameClient.CanRecoveryGame();
             }
             base.SendNotification("DdzMenuMediatorshowemptydeskmens", false);

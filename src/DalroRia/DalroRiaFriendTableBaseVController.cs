@@ -12,21 +12,21 @@ namespace DalroRia
 {
 	public class DalroRiaFriendTableBaseVController : RALREVANViewLocalBase
 	{
-        public GameObject _itemVriSuf;
-        public GameObject btnBackVriSuf;
-        public GameObject btnShareVriSuf;
-        public GameObject btnSavePhotoVriSuf;
-        public Transform _sviewparVriSuf;
-		public Action onPressExitRunningAccountVriSuf;
-		public List<GameObject> itemViewVriSuf;
-		public Action<string> onPressfTableButtonsVriSuf;
-		public Action<global::BririBex.Sdk> initShareFinishVriSuf;
-		public DalroRiaFriendTableBaseVController(SSWYUIAsset asset) : base(asset){ this.itemViewVriSuf=new List<GameObject>(); }
-		public Transform threePeopleVriSuf;
-		public Transform fivePeopleVriSuf;
-		public Transform baseParentVriSuf;
-		public Transform totalSetmentVriSuf;
-		public Transform baseItemVriSuf;
+        public GameObject _item;
+        public GameObject btnBack;
+        public GameObject btnShare;
+        public GameObject btnSavePhoto;
+        public Transform _sviewpar;
+		public Action onPressExitRunningAccount;
+		public List<GameObject> itemView;
+		public Action<string> onPressfTableButtons;
+		public Action<global::BririBex.Sdk> initShareFinish;
+		public DalroRiaFriendTableBaseVController(SSWYUIAsset asset) : base(asset){ this.itemView=new List<GameObject>(); }
+		public Transform threePeople;
+		public Transform fivePeople;
+		public Transform baseParent;
+		public Transform totalSetment;
+		public Transform baseItem;
 		protected override void Prog_InitView()
 		{
 			base.Prog_InitView ();
@@ -34,21 +34,21 @@ namespace DalroRia
 		}
 		protected virtual void Prog_InitUI()
 		{
-			baseParentVriSuf = threePeopleVriSuf;
-			totalSetmentVriSuf = _view.transform.Find ("totalSettment");
-			totalSetmentVriSuf.gameObject.SetActive (false);
-			baseItemVriSuf = totalSetmentVriSuf.Find ("baseitem");
-			btnBackVriSuf = totalSetmentVriSuf.transform.Find ("buttons/btnback").gameObject;
-			btnShareVriSuf = totalSetmentVriSuf.transform.Find ("buttons/btnshare").gameObject;
-            btnSavePhotoVriSuf = totalSetmentVriSuf.transform.Find("buttons/btnSaveToPhoto").gameObject;
-            btnSavePhotoVriSuf.gameObject.SetActive(false);
+			baseParent = threePeople;
+			totalSetment = _view.transform.Find ("totalSettment");
+			totalSetment.gameObject.SetActive (false);
+			baseItem = totalSetment.Find ("baseitem");
+			btnBack = totalSetment.transform.Find ("buttons/btnback").gameObject;
+			btnShare = totalSetment.transform.Find ("buttons/btnshare").gameObject;
+            btnSavePhoto = totalSetment.transform.Find("buttons/btnSaveToPhoto").gameObject;
+            btnSavePhoto.gameObject.SetActive(false);
 			Prog_ShareButtonInit ();
-			EffectButtonEvent.Get (btnBackVriSuf).SetTarget (btnBackVriSuf, btnBackVriSuf);
-			EffectButtonEvent.Get(btnBackVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
-			EffectButtonEvent.Get (btnShareVriSuf).SetTarget (btnShareVriSuf, btnShareVriSuf);
-			EffectButtonEvent.Get(btnShareVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
-            EffectButtonEvent.Get(btnSavePhotoVriSuf).SetTarget(btnSavePhotoVriSuf, btnSavePhotoVriSuf);
-            EffectButtonEvent.Get(btnSavePhotoVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+			EffectButtonEvent.Get (btnBack).SetTarget (btnBack, btnBack);
+			EffectButtonEvent.Get(btnBack).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+			EffectButtonEvent.Get (btnShare).SetTarget (btnShare, btnShare);
+			EffectButtonEvent.Get(btnShare).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(btnSavePhoto).SetTarget(btnSavePhoto, btnSavePhoto);
+            EffectButtonEvent.Get(btnSavePhoto).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
 		}
 		/// <summary>
 		/// Handlers receive the button's GameObject name, such as "btnback", so renaming these
@@ -56,9 +56,9 @@ namespace DalroRia
 		/// </summary>
 		void Prog_OnPressfTableButtons(GameObject go)
 		{
-            if (onPressfTableButtonsVriSuf != null)
+            if (onPressfTableButtons != null)
             {
-                onPressfTableButtonsVriSuf(go.name);
+                onPressfTableButtons(go.name);
             }
 		}
 		/// <summary>
@@ -67,13 +67,13 @@ namespace DalroRia
 		/// </summary>
 		public virtual void Prog_ClearItemView()
 		{
-			if (this.itemViewVriSuf!=null && this.itemViewVriSuf.Count > 0)
+			if (this.itemView!=null && this.itemView.Count > 0)
 			{
-				foreach (GameObject item in itemViewVriSuf)
+				foreach (GameObject item in itemView)
 				{
 					GameObject.DestroyImmediate (item);
 				}
-				itemViewVriSuf.Clear ();
+				itemView.Clear ();
 			}
 		}
 		public virtual void Prog_ShowfTableEndSettleMent()
@@ -85,9 +85,9 @@ namespace DalroRia
 			// no results screen is built.
 			if (FriendTable.GetFriendGameState() <= (int)PririRex.FriendTable_Step_Type.FINISH)
 				return;
-			var threePeopleGO = totalSetmentVriSuf.Find ("Panel_infolist/Grid_3");
-			var fourPeopleGO = totalSetmentVriSuf.Find ("Panel_infolist/Grid_4");
-			var fivePeopleGO = totalSetmentVriSuf.Find ("Panel_infolist/Grid_5");
+			var threePeopleGO = totalSetment.Find ("Panel_infolist/Grid_3");
+			var fourPeopleGO = totalSetment.Find ("Panel_infolist/Grid_4");
+			var fivePeopleGO = totalSetment.Find ("Panel_infolist/Grid_5");
 			// Game types not listed in the switch fall back to the three-seat grid.
 			Transform parent = threePeopleGO;
 			GameId_Type gameIdType = GlobalVar.GetGameIdType (GlobalVar.GAME_ID);
@@ -110,13 +110,13 @@ namespace DalroRia
 				}
 			}
 			parent.gameObject.SetActive (true);
-			totalSetmentVriSuf.Find ("titlebg/SpriteJzd_3").gameObject.SetActive (gameIdType == GameId_Type.DDZ_JINGDIAN);
-			totalSetmentVriSuf.Find ("titlebg/SpriteDdz").gameObject.SetActive (gameIdType == GameId_Type.DDZ_JINGDIAN_QUART);
-			totalSetmentVriSuf.Find ("titlebg/SpriteJzd_5").gameObject.SetActive (gameIdType == GameId_Type.DDZ_SIT);
-			totalSetmentVriSuf.Find ("titlebg/SpriteJzd_4").gameObject.SetActive (gameIdType == GameId_Type.DDZ_WUREN);
-			totalSetmentVriSuf.Find ("logo").GetComponent<UITexture> ().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName ("jiesuan-logo");
-			totalSetmentVriSuf.Find ("logo").GetComponent<UITexture> ().MakePixelPerfect ();
-			totalSetmentVriSuf.Find ("logo").gameObject.SetActive (false);
+			totalSetment.Find ("titlebg/SpriteJzd_3").gameObject.SetActive (gameIdType == GameId_Type.DDZ_JINGDIAN);
+			totalSetment.Find ("titlebg/SpriteDdz").gameObject.SetActive (gameIdType == GameId_Type.DDZ_JINGDIAN_QUART);
+			totalSetment.Find ("titlebg/SpriteJzd_5").gameObject.SetActive (gameIdType == GameId_Type.DDZ_SIT);
+			totalSetment.Find ("titlebg/SpriteJzd_4").gameObject.SetActive (gameIdType == GameId_Type.DDZ_WUREN);
+			totalSetment.Find ("logo").GetComponent<UITexture> ().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName ("jiesuan-logo");
+			totalSetment.Find ("logo").GetComponent<UITexture> ().MakePixelPerfect ();
+			totalSetment.Find ("logo").gameObject.SetActive (false);
 			// Rows from an earlier showing are removed first so that calling this again does not
 			// duplicate players.
 			if (parent.childCount > 0) {
@@ -127,7 +127,7 @@ namespace DalroRia
 			// Every per-player array is indexed by the same i as score, so each must be at least
 			// as long as score. proxy_code is the only one checked for null.
 			for (int i = 0; i<cls.score.Length; i++) {
-				GameObject gameObject = NGUITools.AddChild (parent.gameObject, baseItemVriSuf.gameObject);
+				GameObject gameObject = NGUITools.AddChild (parent.gameObject, baseItem.gameObject);
 				gameObject.name = i.ToString ();
 				// The score is truncated to an int only to pick win or lose styling; the label
 				// text below formats the original value, so a score of -0.5 becomes 0 and is shown
@@ -187,7 +187,7 @@ namespace DalroRia
 					gameObject.transform.Find ("cost/bg1/Label1").GetComponent<UILabel> ().text = num5.ToString ();
 				}
 				gameObject.transform.Find ("cost/bg2/Label2").GetComponent<UILabel> ().text = "+" + num3;
-				gameObject.transform.Find ("cost/bg2/iconpx").GetComponent<UITexture> ().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName ("common_09");
+				gameObject.transform.Find ("cost/bg2/iconpx").GetComponent<UITexture> ().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName ("common_09");
 				gameObject.transform.Find ("cost/bg2/iconpx").gameObject.SetActive (award_type == 1);
 				gameObject.transform.Find ("cost/bg2/iconzs").gameObject.SetActive (award_type == 0);
 				gameObject.transform.Find ("cost/bg2/Award_FangZhu").gameObject.SetActive (award_obj == 1);
@@ -244,24 +244,24 @@ namespace DalroRia
 			// The award_obj values 1, 2 and 4 match the owner, big winner and random award nodes
 			// set per row. Any other positive value shows awardinfo without setting its text.
 			if (award_obj == 1) {
-				totalSetmentVriSuf.transform.Find ("awardinfo/Label").GetComponent<UILabel> ().text = RALREVANTextManager.Instance.GetByID ("330011", text2.ToString ());
+				totalSetment.transform.Find ("awardinfo/Label").GetComponent<UILabel> ().text = RALREVANTextManager.Instance.GetByID ("330011", text2.ToString ());
 			} else {
 				if (award_obj == 2) {
-					totalSetmentVriSuf.transform.Find ("awardinfo/Label").GetComponent<UILabel> ().text = RALREVANTextManager.Instance.GetByID ("330010", text2.ToString ());
+					totalSetment.transform.Find ("awardinfo/Label").GetComponent<UILabel> ().text = RALREVANTextManager.Instance.GetByID ("330010", text2.ToString ());
 				} else {
 					if (award_obj == 4) {
-						totalSetmentVriSuf.transform.Find ("awardinfo/Label").GetComponent<UILabel> ().text = RALREVANTextManager.Instance.GetByID ("330012", text2.ToString ());
+						totalSetment.transform.Find ("awardinfo/Label").GetComponent<UILabel> ().text = RALREVANTextManager.Instance.GetByID ("330012", text2.ToString ());
 					}
 				}
 			}
-			totalSetmentVriSuf.transform.Find ("awardinfo").gameObject.SetActive (award_obj > 0);
-			totalSetmentVriSuf.transform.Find ("roomid").GetComponent<UILabel> ().text = RALREVANTextManager.Instance.GetByID ("310005", FriendTable.GetCurFriendTableId ());
-			totalSetmentVriSuf.transform.Find ("total/Label").GetComponent<UILabel> ().text = RALREVANTextManager.Instance.GetByID ("310006") + FriendTable.GetGameCount ().ToString () + "/" + FriendTable.GetMaxGameCount () + "        底分:" + RALREVANGamePController.GetCurDiFenByFriend ();
-			totalSetmentVriSuf.Find ("time").GetComponent<UILabel> ().text = cls.room_ex_time;
+			totalSetment.transform.Find ("awardinfo").gameObject.SetActive (award_obj > 0);
+			totalSetment.transform.Find ("roomid").GetComponent<UILabel> ().text = RALREVANTextManager.Instance.GetByID ("310005", FriendTable.GetCurFriendTableId ());
+			totalSetment.transform.Find ("total/Label").GetComponent<UILabel> ().text = RALREVANTextManager.Instance.GetByID ("310006") + FriendTable.GetGameCount ().ToString () + "/" + FriendTable.GetMaxGameCount () + "        底分:" + RALREVANGamePController.GetCurDiFenByFriend ();
+			totalSetment.Find ("time").GetComponent<UILabel> ().text = cls.room_ex_time;
 			// This resets the buttons, logo and mask in case a share capture had changed them
 			// earlier.
 			Prog_ShareButtonInit ();
-			totalSetmentVriSuf.gameObject.SetActive (true);
+			totalSetment.gameObject.SetActive (true);
 			// The connection is closed only after the screen is fully filled and shown.
 			FriendTable.GameOverToCloseConnect ();
 			GameFacade.Instance.SendNotification ("openluckybox", LuckyType.ToPlayEffect);
@@ -272,7 +272,7 @@ namespace DalroRia
 			{
 				return;
 			}
-			totalSetmentVriSuf.gameObject.SetActive (false);
+			totalSetment.gameObject.SetActive (false);
 		}
 		/// <summary>
 		/// 结算分享
@@ -281,14 +281,14 @@ namespace DalroRia
 		{
             // The buttons are hidden and the logo and mask are swapped before the callback so the
             // shared image shows the results without controls.
-            btnBackVriSuf.SetActive(false);
-            btnShareVriSuf.SetActive(false);
-            btnSavePhotoVriSuf.SetActive(false);
-            totalSetmentVriSuf.Find("logo").gameObject.SetActive(true);
-            totalSetmentVriSuf.Find("bg/mask").gameObject.SetActive(false);
-            if (initShareFinishVriSuf != null)
+            btnBack.SetActive(false);
+            btnShare.SetActive(false);
+            btnSavePhoto.SetActive(false);
+            totalSetment.Find("logo").gameObject.SetActive(true);
+            totalSetment.Find("bg/mask").gameObject.SetActive(false);
+            if (initShareFinish != null)
             {
-                initShareFinishVriSuf(sdk);
+                initShareFinish(sdk);
             }
 		}
 		//分享界面按钮设置
@@ -296,15 +296,15 @@ namespace DalroRia
 		{
 			// This puts back the normal view after a share: the back and save buttons are visible,
 			// while the share button and logo stay hidden.
-			btnBackVriSuf.SetActive (true);
-			btnShareVriSuf.SetActive (false);
-			totalSetmentVriSuf.Find ("logo").gameObject.SetActive (false);
-			totalSetmentVriSuf.Find ("bg/mask").gameObject.SetActive (true);
+			btnBack.SetActive (true);
+			btnShare.SetActive (false);
+			totalSetment.Find ("logo").gameObject.SetActive (false);
+			totalSetment.Find ("bg/mask").gameObject.SetActive (true);
 
-            btnSavePhotoVriSuf.SetActive(false);
-			btnShareVriSuf.SetActive (false);
-			btnSavePhotoVriSuf.SetActive (true);
-			btnSavePhotoVriSuf.transform.Find ("Label").GetComponent<UILabel> ().text = "保存图片";
+            btnSavePhoto.SetActive(false);
+			btnShare.SetActive (false);
+			btnSavePhoto.SetActive (true);
+			btnSavePhoto.transform.Find ("Label").GetComponent<UILabel> ().text = "保存图片";
 		}
 	}
 }

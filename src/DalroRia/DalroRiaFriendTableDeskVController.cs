@@ -16,18 +16,18 @@ namespace DalroRia
     /// </summary>
     public class DalroRiaFriendTableDeskVController : DalroRiaDeskVController
     {
-		private Transform chatTips0VriSuf;
-		private Transform chatTips1VriSuf;
-		private Transform chatTips2VriSuf;
-		private Transform[] chatTipsVriSuf;
-		private Texture                _mWxHeadDeaufltVriSuf;
+		private Transform chatTips0;
+		private Transform chatTips1;
+		private Transform chatTips2;
+		private Transform[] chatTips;
+		private Texture                _mWxHeadDeauflt;
 
         public DalroRiaFriendTableDeskVController(BririBex.SSWYUIAsset asset)
             : base(asset)
         {
 			// Three voice-tip holders, one per seat, indexed by the same seat number that
 			// Prog_ShowPlayerChattips gets back from the game table.
-			chatTipsVriSuf = new Transform[3];
+			chatTips = new Transform[3];
         }
 
 		protected override void Prog_InitView()
@@ -37,46 +37,46 @@ namespace DalroRia
 
 		public override void Prog_InitUI()
 		{
-			// This must be set first, because every Find below resolves through baseParentVriSuf.
-			baseParentVriSuf = threePeopleFTableVriSuf;
+			// This must be set first, because every Find below resolves through baseParent.
+			baseParent = threePeopleFTable;
 
-			this._anchorlbVriSuf = this.baseParentVriSuf.transform.Find("anchorlb");
-			this._anchorrtVriSuf = this.baseParentVriSuf.transform.Find("anchorrt");
-			this._anchorltVriSuf = this.baseParentVriSuf.transform.Find("anchorlt");
-			this._anchorrbVriSuf = this.baseParentVriSuf.transform.Find("anchorrb");
-			this._anchorcenterVriSuf = this.baseParentVriSuf.transform.Find ("anchorCenter");
+			this._anchorlb = this.baseParent.transform.Find("anchorlb");
+			this._anchorrt = this.baseParent.transform.Find("anchorrt");
+			this._anchorlt = this.baseParent.transform.Find("anchorlt");
+			this._anchorrb = this.baseParent.transform.Find("anchorrb");
+			this._anchorcenter = this.baseParent.transform.Find ("anchorCenter");
 			
 			// The plain "anchorlb" node stays hidden. The "anchorlbpc" node becomes the
 			// bottom-left anchor, and all later bottom-left lookups go through
-			// _anchorleftbottomVriSuf.
-			this._anchorlbVriSuf.gameObject.SetActive(false);
+			// _anchorleftbottom.
+			this._anchorlb.gameObject.SetActive(false);
 
-			this.anchorlbPcVriSuf = this.baseParentVriSuf.transform.Find("anchorlbpc");
-			this.anchorlbPcVriSuf.gameObject.SetActive(false);
+			this.anchorlbPc = this.baseParent.transform.Find("anchorlbpc");
+			this.anchorlbPc.gameObject.SetActive(false);
 			
-			this._anchorleftbottomVriSuf = this.anchorlbPcVriSuf;
-			this.anchorlbPcVriSuf.gameObject.SetActive(true);
+			this._anchorleftbottom = this.anchorlbPc;
+			this.anchorlbPc.gameObject.SetActive(true);
 			//金色底框
-			this._anchorleftbottomVriSuf.Find("pangxie/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName ("common_01");
+			this._anchorleftbottom.Find("pangxie/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName ("common_01");
 
-			this._manVriSuf[0] = _anchorleftbottomVriSuf.Find("chair/man").gameObject;
-			this._manVriSuf[1] = this._anchorrtVriSuf.Find("chair/man").gameObject;
-			this._manVriSuf[2] = this._anchorltVriSuf.Find("chair/man").gameObject;
+			this._man[0] = _anchorleftbottom.Find("chair/man").gameObject;
+			this._man[1] = this._anchorrt.Find("chair/man").gameObject;
+			this._man[2] = this._anchorlt.Find("chair/man").gameObject;
 
-			this._chairVriSuf[0] =  this._anchorleftbottomVriSuf.Find("chair").transform;
-			this._chairVriSuf[1] =  this._anchorrtVriSuf.Find("chair").transform;
-			this._chairVriSuf[2] =  this._anchorltVriSuf.Find("chair").transform;
+			this._chair[0] =  this._anchorleftbottom.Find("chair").transform;
+			this._chair[1] =  this._anchorrt.Find("chair").transform;
+			this._chair[2] =  this._anchorlt.Find("chair").transform;
 
-			this._headVriSuf[0] = this._anchorleftbottomVriSuf.Find("chair/man/headobj/head").gameObject;
-			this._headVriSuf[1] = this._anchorrtVriSuf.Find("chair/man/headobj/head").gameObject;
-			this._headVriSuf[2] = this._anchorltVriSuf.Find("chair/man/headobj/head").gameObject;
+			this._head[0] = this._anchorleftbottom.Find("chair/man/headobj/head").gameObject;
+			this._head[1] = this._anchorrt.Find("chair/man/headobj/head").gameObject;
+			this._head[2] = this._anchorlt.Find("chair/man/headobj/head").gameObject;
 			
-			this._headAnimitationVriSuf[0] = this._anchorleftbottomVriSuf.Find("chair/man/headobj").gameObject;
-			this._headAnimitationVriSuf[1] = this._anchorrtVriSuf.Find("chair/man/headobj").gameObject;
-			this._headAnimitationVriSuf[2] = this._anchorltVriSuf.Find("chair/man/headobj").gameObject;
+			this._headAnimitation[0] = this._anchorleftbottom.Find("chair/man/headobj").gameObject;
+			this._headAnimitation[1] = this._anchorrt.Find("chair/man/headobj").gameObject;
+			this._headAnimitation[2] = this._anchorlt.Find("chair/man/headobj").gameObject;
             // The head Animator is switched off before SSWYHeadAnimation is added, so the two
             // do not both drive the head.
-            foreach (var item in _headVriSuf)
+            foreach (var item in _head)
             {
                 item.GetComponent<Animator>().enabled = false;
             }
@@ -89,105 +89,105 @@ namespace DalroRia
 			for (int i = 0; i < 3; i++)
 			{
 
-				SSWYHeadAnimation anim = _headVriSuf[i].AddComponent<SSWYHeadAnimation>();
+				SSWYHeadAnimation anim = _head[i].AddComponent<SSWYHeadAnimation>();
 				object[] parmAs =new object[] {p0,p1,p2};
-				anim.Init(i,_headVriSuf[i],(float[])parmAs[i]);
+				anim.Init(i,_head[i],(float[])parmAs[i]);
 			}
 
 			// Only the local seat's figure is shown at start. The other two stay hidden until
 			// something activates them.
-			for (int i = 0; i < _manVriSuf.Length; i++)
+			for (int i = 0; i < _man.Length; i++)
 			{
 				if (i == 0)
 				{
-					_manVriSuf[i].SetActive(true);
+					_man[i].SetActive(true);
 				}
 				else
 				{
-					_manVriSuf[i].SetActive(false);
+					_man[i].SetActive(false);
 				}
 			}
 
 			// 手上拿的牌的区域
-			manArmVriSuf[0] = this._anchorleftbottomVriSuf.Find("chair/man/ddz").gameObject;
-			manArmVriSuf[1] = this._anchorrtVriSuf.Find("chair/man/ddz").gameObject;
-			manArmVriSuf[2] = this._anchorltVriSuf.Find("chair/man/ddz").gameObject;
+			manArm[0] = this._anchorleftbottom.Find("chair/man/ddz").gameObject;
+			manArm[1] = this._anchorrt.Find("chair/man/ddz").gameObject;
+			manArm[2] = this._anchorlt.Find("chair/man/ddz").gameObject;
 			
-			lefthandcardVriSuf[0] = manArmVriSuf[0].transform.Find ("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
-			lefthandcardVriSuf[1] = manArmVriSuf[1].transform.Find ("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
-			lefthandcardVriSuf[2] = manArmVriSuf[2].transform.Find ("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+			lefthandcard[0] = manArm[0].transform.Find ("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+			lefthandcard[1] = manArm[1].transform.Find ("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+			lefthandcard[2] = manArm[2].transform.Find ("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
 			
-			this._dizhuIconVriSuf[0] = this._anchorleftbottomVriSuf.Find("dizhupan/dizhu").gameObject;
-			this._dizhuIconVriSuf[1] = this._anchorrtVriSuf.Find("dizhupan/dizhu").gameObject;
-			this._dizhuIconVriSuf[2] = this._anchorltVriSuf.Find("dizhupan/dizhu").gameObject;
-			foreach (GameObject dizhuIcon in this._dizhuIconVriSuf)
+			this._dizhuIcon[0] = this._anchorleftbottom.Find("dizhupan/dizhu").gameObject;
+			this._dizhuIcon[1] = this._anchorrt.Find("dizhupan/dizhu").gameObject;
+			this._dizhuIcon[2] = this._anchorlt.Find("dizhupan/dizhu").gameObject;
+			foreach (GameObject dizhuIcon in this._dizhuIcon)
 			{
 				dizhuIcon.SetActive(false);
 			}
 			
-			this._chuaiIconVriSuf[0] = this._anchorleftbottomVriSuf.Find("chuai").gameObject;
-			this._chuaiIconVriSuf[1] = this._anchorrtVriSuf.Find("chuai").gameObject;
-			this._chuaiIconVriSuf[2] = this._anchorltVriSuf.Find("chuai").gameObject;
-			foreach (GameObject chuaiIcon in this._chuaiIconVriSuf)
+			this._chuaiIcon[0] = this._anchorleftbottom.Find("chuai").gameObject;
+			this._chuaiIcon[1] = this._anchorrt.Find("chuai").gameObject;
+			this._chuaiIcon[2] = this._anchorlt.Find("chuai").gameObject;
+			foreach (GameObject chuaiIcon in this._chuaiIcon)
 			{
 				chuaiIcon.SetActive(false);
 			}
 		
 			// This array has only two entries, for the right-top and left-top seats. The local
 			// player gets no card-count label here.
-			this._pokernumVriSuf[0] = this._anchorrtVriSuf.Find ("pokernum/Label").GetComponent<UILabel> ();
-			this._pokernumVriSuf[1] = this._anchorltVriSuf.Find ("pokernum/Label").GetComponent<UILabel> ();
-			foreach (UILabel pokernum in this._pokernumVriSuf) {
+			this._pokernum[0] = this._anchorrt.Find ("pokernum/Label").GetComponent<UILabel> ();
+			this._pokernum[1] = this._anchorlt.Find ("pokernum/Label").GetComponent<UILabel> ();
+			foreach (UILabel pokernum in this._pokernum) {
 				pokernum.text = string.Empty;
 				pokernum.transform.parent.gameObject.SetActive (false);
 			}
 
 
-			this._zuodianVriSuf[0] = this._anchorleftbottomVriSuf.Find("chair").gameObject;
-			this._zuodianVriSuf[1] = this._anchorrtVriSuf.Find("chair").gameObject;
-			this._zuodianVriSuf[2] = this._anchorltVriSuf.Find("chair").gameObject;
+			this._zuodian[0] = this._anchorleftbottom.Find("chair").gameObject;
+			this._zuodian[1] = this._anchorrt.Find("chair").gameObject;
+			this._zuodian[2] = this._anchorlt.Find("chair").gameObject;
 
 
-			this._stoneVriSuf[0] = this._anchorleftbottomVriSuf.Find("chair/stone").gameObject;
-			this._stoneVriSuf[1] = this._anchorrtVriSuf.Find("chair/stone").gameObject;
-			this._stoneVriSuf[2] = this._anchorltVriSuf.Find("chair/stone").gameObject;
-			foreach (GameObject stoneVriSuf in this._stoneVriSuf)
+			this._stone[0] = this._anchorleftbottom.Find("chair/stone").gameObject;
+			this._stone[1] = this._anchorrt.Find("chair/stone").gameObject;
+			this._stone[2] = this._anchorlt.Find("chair/stone").gameObject;
+			foreach (GameObject stone in this._stone)
 			{
-				stoneVriSuf.SetActive(false);
+				stone.SetActive(false);
 			}
 
 
 
 
-		    this._anchorleftbottomVriSuf.Find("tips/crab").GetComponent<UITexture>().mainTexture =  RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName ("common_01");
+		    this._anchorleftbottom.Find("tips/crab").GetComponent<UITexture>().mainTexture =  RALREVANTextureResManager.Instance.Prog_GetCurTextureByName ("common_01");
 			//tips字段
-			this._tipsMymoneyInfoVriSuf = this._anchorleftbottomVriSuf.Find ("tips").gameObject;
-			this._tipsMymoneyInfoVriSuf.SetActive (false);
+			this._tipsMymoneyInfo = this._anchorleftbottom.Find ("tips").gameObject;
+			this._tipsMymoneyInfo.SetActive (false);
 			//冠亚军后的冠亚军信息
-			this._champininfoVriSuf = this._anchorleftbottomVriSuf.Find ("champininfo").gameObject;
-			this._champininfoVriSuf.SetActive (false);
+			this._champininfo = this._anchorleftbottom.Find ("champininfo").gameObject;
+			this._champininfo.SetActive (false);
 
-		    this._myGoldVriSuf = this._anchorleftbottomVriSuf.Find ("gold/Label").gameObject;
-		    this._myGoldVriSuf.transform.parent.gameObject.SetActive(false);
-		    this._mypangxieVriSuf = this._anchorleftbottomVriSuf.Find ("pangxie/Label").gameObject;
-		    this._mypangxieVriSuf.transform.parent.gameObject.SetActive(false);
-			this._myHeadVriSuf = this._anchorleftbottomVriSuf.Find("chair/man/headobj/head").gameObject;
-			this._btnIntertingVriSuf = this._anchorleftbottomVriSuf.Find("btninsterting").gameObject;
-			this._btnIntertingVriSuf.SetActive(false);
+		    this._myGold = this._anchorleftbottom.Find ("gold/Label").gameObject;
+		    this._myGold.transform.parent.gameObject.SetActive(false);
+		    this._mypangxie = this._anchorleftbottom.Find ("pangxie/Label").gameObject;
+		    this._mypangxie.transform.parent.gameObject.SetActive(false);
+			this._myHead = this._anchorleftbottom.Find("chair/man/headobj/head").gameObject;
+			this._btnInterting = this._anchorleftbottom.Find("btninsterting").gameObject;
+			this._btnInterting.SetActive(false);
 
-		    this._shineVriSuf = this.commonVriSuf.Find("shineAnimition").gameObject;
-			this._myShineVriSuf = this._anchorleftbottomVriSuf.Find("myshine").gameObject;
-			this._myShineVriSuf.SetActive(false);
-			this._shinePatentVriSuf[0] = this._anchorleftbottomVriSuf.Find("chair/shine");
-			this._shinePatentVriSuf[1] = this._anchorrtVriSuf.Find("chair/shine");
-			this._shinePatentVriSuf[2] = this._anchorltVriSuf.Find("chair/shine");
+		    this._shine = this.common.Find("shineAnimition").gameObject;
+			this._myShine = this._anchorleftbottom.Find("myshine").gameObject;
+			this._myShine.SetActive(false);
+			this._shinePatent[0] = this._anchorleftbottom.Find("chair/shine");
+			this._shinePatent[1] = this._anchorrt.Find("chair/shine");
+			this._shinePatent[2] = this._anchorlt.Find("chair/shine");
 
-			this._changeEffectVriSuf = this.commonVriSuf.Find("change_effect").gameObject;
-			this._chuaiAnmitionVriSuf = this.commonVriSuf.Find("chuaiAnim").gameObject;
-			this._chuaiAnmitionVriSuf.SetActive(false);
+			this._changeEffect = this.common.Find("change_effect").gameObject;
+			this._chuaiAnmition = this.common.Find("chuaiAnim").gameObject;
+			this._chuaiAnmition.SetActive(false);
 
-			this._baojingdengVriSuf[0] = this._anchorrtVriSuf.Find("jingdeng/jingao").gameObject;
-			this._baojingdengVriSuf[1] = this._anchorltVriSuf.Find("jingdeng/jingao").gameObject;
+			this._baojingdeng[0] = this._anchorrt.Find("jingdeng/jingao").gameObject;
+			this._baojingdeng[1] = this._anchorlt.Find("jingdeng/jingao").gameObject;
 
 
 			// Turning the UIPanel off and on again makes NGUI run its disable and enable steps.
@@ -195,29 +195,29 @@ namespace DalroRia
 			this._view.GetComponent<UIPanel>().enabled = false;
 			this._view.GetComponent<UIPanel>().enabled = true;
 
-			this._ftableJushuVriSuf = _anchorrbVriSuf.Find("totalprogress").gameObject;
-			this._ftableJushuVriSuf.SetActive(false);
+			this._ftableJushu = _anchorrb.Find("totalprogress").gameObject;
+			this._ftableJushu.SetActive(false);
 			
-			this.chuaiPosi0VriSuf = this._anchorleftbottomVriSuf.Find ("chair/chuaiPosi");
-			this.chuaiPosi1VriSuf = this._anchorrtVriSuf.Find ("chair/chuaiPosi");
-			this.chuaiPosi2VriSuf = this._anchorltVriSuf.Find ("chair/chuaiPosi");
-			this.chuaiTransVriSuf[0] = this.chuaiPosi0VriSuf;
-			this.chuaiTransVriSuf[1] = this.chuaiPosi1VriSuf;
-			this.chuaiTransVriSuf[2] = this.chuaiPosi2VriSuf;
+			this.chuaiPosi0 = this._anchorleftbottom.Find ("chair/chuaiPosi");
+			this.chuaiPosi1 = this._anchorrt.Find ("chair/chuaiPosi");
+			this.chuaiPosi2 = this._anchorlt.Find ("chair/chuaiPosi");
+			this.chuaiTrans[0] = this.chuaiPosi0;
+			this.chuaiTrans[1] = this.chuaiPosi1;
+			this.chuaiTrans[2] = this.chuaiPosi2;
 
-			this._btnIntertingVriSuf.SetActive(false);
+			this._btnInterting.SetActive(false);
 
-			this._usernameVriSuf[0] = this._anchorleftbottomVriSuf.Find ("userinfo").gameObject;
-			this._usernameVriSuf[1] = this._anchorrtVriSuf.Find ("userinfo").gameObject;
-			this._usernameVriSuf[2] = this._anchorltVriSuf.Find ("userinfo").gameObject;
+			this._username[0] = this._anchorleftbottom.Find ("userinfo").gameObject;
+			this._username[1] = this._anchorrt.Find ("userinfo").gameObject;
+			this._username[2] = this._anchorlt.Find ("userinfo").gameObject;
             // The default avatar is read from seat 1's wxImg before any head image is loaded into
             // it.
-            _mWxHeadDeaufltVriSuf = _usernameVriSuf[1].transform.Find("wxImg").GetComponent<UITexture>().mainTexture;
+            _mWxHeadDeauflt = _username[1].transform.Find("wxImg").GetComponent<UITexture>().mainTexture;
 
 
-			for (int i = 0; i < this._usernameVriSuf.Length; i++)
+			for (int i = 0; i < this._username.Length; i++)
 			{
-				GameObject username = this._usernameVriSuf[i];
+				GameObject username = this._username[i];
 				username.transform.Find("name").GetComponent<UILabel>().text = string.Empty;
 				username.transform.Find("name").gameObject.SetActive(false);
 				username.transform.Find("uid").GetComponent<UILabel>().text = string.Empty;
@@ -235,79 +235,79 @@ namespace DalroRia
 
             // These repeat the hiding done earlier, so the gold and crab labels are still hidden
             // after the per-seat loop.
-            _myGoldVriSuf.transform.parent.gameObject.SetActive(false);
-            _mypangxieVriSuf.transform.parent.gameObject.SetActive(false);
+            _myGold.transform.parent.gameObject.SetActive(false);
+            _mypangxie.transform.parent.gameObject.SetActive(false);
 			
-			this._anchorrbVriSuf.Find("scenelevel").GetComponent<UILabel>().text = "斗地主";
+			this._anchorrb.Find("scenelevel").GetComponent<UILabel>().text = "斗地主";
 
 			//// 玩家头像按下提示
-			UIEventListener.Get(_headVriSuf[1]).onPress += Prog_OnPressUserHead1;
-			UIEventListener.Get(_headVriSuf[2]).onPress += Prog_OnPressUserHead2;
+			UIEventListener.Get(_head[1]).onPress += Prog_OnPressUserHead1;
+			UIEventListener.Get(_head[2]).onPress += Prog_OnPressUserHead2;
 
-            UIEventListener.Get(_usernameVriSuf[1].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead1;
-            UIEventListener.Get(_usernameVriSuf[2].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead2;
+            UIEventListener.Get(_username[1].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead1;
+            UIEventListener.Get(_username[2].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead2;
 
             //道出牌位置
-			 playerPropPos0VriSuf = this._anchorleftbottomVriSuf.Find("chair/playerPropPos0");
-			 playerPropPos1VriSuf = this._anchorrtVriSuf.Find("chair/man/playerPropPos1");
-			 playerPropPos2VriSuf = this._anchorltVriSuf.Find("chair/man/playerPropPos2");
+			 playerPropPos0 = this._anchorleftbottom.Find("chair/playerPropPos0");
+			 playerPropPos1 = this._anchorrt.Find("chair/man/playerPropPos1");
+			 playerPropPos2 = this._anchorlt.Find("chair/man/playerPropPos2");
 
 			 //别人出牌位置
-			 playercardpos0VriSuf = this._anchorleftbottomVriSuf.Find("playercardpos0");
-			 playercardpos1VriSuf = this._anchorrtVriSuf.Find("playercardpos1");
-			 playercardpos2VriSuf = this._anchorltVriSuf.Find("playercardpos2");
+			 playercardpos0 = this._anchorleftbottom.Find("playercardpos0");
+			 playercardpos1 = this._anchorrt.Find("playercardpos1");
+			 playercardpos2 = this._anchorlt.Find("playercardpos2");
 
-			 chatTips0VriSuf = this._anchorleftbottomVriSuf.Find("chattips");
-			 chatTips1VriSuf = this._anchorrtVriSuf.Find("chattips");
-			 chatTips2VriSuf = this._anchorltVriSuf.Find("chattips");
+			 chatTips0 = this._anchorleftbottom.Find("chattips");
+			 chatTips1 = this._anchorrt.Find("chattips");
+			 chatTips2 = this._anchorlt.Find("chattips");
 
-			chatTipsVriSuf[0] = chatTips0VriSuf;
-			chatTipsVriSuf[1] = chatTips1VriSuf;
-			chatTipsVriSuf[2] = chatTips2VriSuf;
+			chatTips[0] = chatTips0;
+			chatTips[1] = chatTips1;
+			chatTips[2] = chatTips2;
 
-			foreach (var item in chatTipsVriSuf) {
+			foreach (var item in chatTips) {
 				item.gameObject.SetActive(false);
 			}
-			_ftableJushuVriSuf.transform.Find("difen").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
-			_ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString( RALREVANGamePController.GetCurDiFenByFriend());
-			baseParentVriSuf.Find("Object/Label").GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
+			_ftableJushu.transform.Find("difen").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
+			_ftableJushu.transform.Find("difennum").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString( RALREVANGamePController.GetCurDiFenByFriend());
+			baseParent.Find("Object/Label").GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
 
 
-            lastCardBaojingVriSuf = commonVriSuf.Find("shengyupaishu_effect").gameObject;
-            lastCardBaojingVriSuf.gameObject.SetActive(false);
+            lastCardBaojing = common.Find("shengyupaishu_effect").gameObject;
+            lastCardBaojing.gameObject.SetActive(false);
             // The "last" check stops a second warning-effect copy from being added under a
             // card-count node when Prog_InitUI runs again.
-            if (_pokernumVriSuf[0].transform.parent.Find("last") == null)
+            if (_pokernum[0].transform.parent.Find("last") == null)
             {
-                var item0 = NGUITools.AddChild(_pokernumVriSuf[0].transform.parent.gameObject, lastCardBaojingVriSuf);
+                var item0 = NGUITools.AddChild(_pokernum[0].transform.parent.gameObject, lastCardBaojing);
                 item0.name = "last";
             }
-            if (_pokernumVriSuf[1].transform.parent.Find("last") == null)
+            if (_pokernum[1].transform.parent.Find("last") == null)
             {
-                var item0 = NGUITools.AddChild(_pokernumVriSuf[1].transform.parent.gameObject, lastCardBaojingVriSuf);
+                var item0 = NGUITools.AddChild(_pokernum[1].transform.parent.gameObject, lastCardBaojing);
                 item0.name = "last";
             }
             // The parent is activated only after every child has been found and set to its start
             // state.
-            baseParentVriSuf.gameObject.SetActive(true);
+            baseParent.gameObject.SetActive(true);
            // The hero-change script may not exist in this scene, so Set is only called when an
            // instance is present.
            if (DalroRiaChangeHeroScript.Instance != null)
             {
                 DalroRiaChangeHeroScript.Instance.Set(this);
             }
-           // The GPS warning nodes are found under _anchorltVriSuf and _anchorrtVriSuf, so this
+           // The GPS warning nodes are found under _anchorlt and _anchorrt, so this
            // must run after those anchors are assigned.
            Prog_SetGpsWarningParnent();
         }
 
 		private void Prog_OnPressUserHead1(GameObject go,bool pressed)
 		{
-			onPressFTableHeadVriSuf(1);
+			onPressFTableHead(1);
 		}
 		private void Prog_OnPressUserHead2(GameObject go, bool pressed)
 		{
-			onPressFTableHeadVriSuf(2);
+			onPressFTableHead(2);
 		}
 
 		public override void Prog_ShowFtableScore()
@@ -316,7 +316,7 @@ namespace DalroRia
 			// visible.
 			for (int i = 0; i < 3; i++) {
 				TableSite site = FriendTable.GetTableSiteByDSite(i);
-				_usernameVriSuf[i].transform.Find("uid").gameObject.SetActive(true);
+				_username[i].transform.Find("uid").gameObject.SetActive(true);
 				if (site != null) {
 					string sign = "+";
 					// A "+" is added only for a positive score. For example, 5 shows as "+5", and
@@ -327,9 +327,9 @@ namespace DalroRia
 					else {
 						sign =  string.Empty;
 					}
-					this._usernameVriSuf[i].transform.Find ("uid").GetComponent<UILabel> ().text = sign +  SSWYUnitConvert.GetFloatString(site.getCurMoney());
+					this._username[i].transform.Find ("uid").GetComponent<UILabel> ().text = sign +  SSWYUnitConvert.GetFloatString(site.getCurMoney());
 				} else {
-					this._usernameVriSuf[i].transform.Find ("uid").GetComponent<UILabel> ().text = string.Empty;
+					this._username[i].transform.Find ("uid").GetComponent<UILabel> ().text = string.Empty;
 				}
 			}
 		}
@@ -337,12 +337,12 @@ namespace DalroRia
 		public override void Prog_SetFtableJuShu ()
 		{
 			base.Prog_SetFtableJuShu ();
-			this._ftableJushuVriSuf.SetActive(true);
+			this._ftableJushu.SetActive(true);
 			// This fills the round counter. For example, the fourth game of eight reads "4" beside
 			// "/8".
-			_ftableJushuVriSuf.transform.Find ("Label").GetComponent<UILabel> ().text = RALREVANTextManager.Instance.GetByID("310006");
-			this._ftableJushuVriSuf.transform.Find ("cur").GetComponent<UILabel> ().text = FriendTable.GetGameCount ().ToString ();
-			this._ftableJushuVriSuf.transform.Find ("total").GetComponent<UILabel> ().text = "/" + FriendTable.GetMaxGameCount ().ToString ();
+			_ftableJushu.transform.Find ("Label").GetComponent<UILabel> ().text = RALREVANTextManager.Instance.GetByID("310006");
+			this._ftableJushu.transform.Find ("cur").GetComponent<UILabel> ().text = FriendTable.GetGameCount ().ToString ();
+			this._ftableJushu.transform.Find ("total").GetComponent<UILabel> ().text = "/" + FriendTable.GetMaxGameCount ().ToString ();
 		} 
 
 		public override void Prog_ShowPlayerChattips(ChatInfo info)
@@ -354,15 +354,15 @@ namespace DalroRia
 			int site = gameTable.getUserDSiteByUID (uid);
 			// A site of -1 means the uid has no seat at this table, so no tip is shown.
 			if (site != - 1) {
-				chatTipsVriSuf[site].Find("time").gameObject.SetActive(true);
-				chatTipsVriSuf[site].Find("time").GetComponent<UILabel>().text = length.ToString();
+				chatTips[site].Find("time").gameObject.SetActive(true);
+				chatTips[site].Find("time").GetComponent<UILabel>().text = length.ToString();
 				// DelayHideTip is added once and then reused. Each new message only resets its
 				// delay to the new voice length.
-				if(chatTipsVriSuf[site].GetComponent<DelayHideTip>() == null){
-					chatTipsVriSuf[site].gameObject.AddComponent<DelayHideTip>();
+				if(chatTips[site].GetComponent<DelayHideTip>() == null){
+					chatTips[site].gameObject.AddComponent<DelayHideTip>();
 				}
-				chatTipsVriSuf[site].GetComponent<DelayHideTip>().delaytime = length;
-				chatTipsVriSuf[site].gameObject.SetActive(true);
+				chatTips[site].GetComponent<DelayHideTip>().delaytime = length;
+				chatTips[site].gameObject.SetActive(true);
 			}
 		}
 
@@ -370,30 +370,30 @@ namespace DalroRia
 		public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
 		{
             // A negative seat means the player has no place at this table, so nothing is changed.
-            if (dinfo.NsiteVriSuf >= 0)
+            if (dinfo.Nsite >= 0)
             {
-                UILabel name = this._usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("name").GetComponent<UILabel>() as UILabel;
+                UILabel name = this._username[dinfo.Nsite].transform.Find("name").GetComponent<UILabel>() as UILabel;
                 // An empty user name is treated as an empty seat. The avatar and uid are hidden
                 // and the name is cleared.
-                if (!string.IsNullOrEmpty(dinfo.UsernameVriSuf))
+                if (!string.IsNullOrEmpty(dinfo.Username))
                 {
-                    string url = dinfo.UserimageVriSuf;
-                    PureSingleton<RALREVANUtilityTools>.Instance.LoadHeadImg(url, _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg").gameObject, IMGSIZE.Small);
+                    string url = dinfo.Userimage;
+                    PureSingleton<RALREVANUtilityTools>.Instance.LoadHeadImg(url, _username[dinfo.Nsite].transform.Find("wxImg").gameObject, IMGSIZE.Small);
 
                     // The "Sprite" under wxImg is shown only on the seat that FriendTable reports
                     // as the room owner.
-                    if (FriendTable.GetRoomOwnerSite() == dinfo.NsiteVriSuf)
+                    if (FriendTable.GetRoomOwnerSite() == dinfo.Nsite)
                     {
-                        _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg/Sprite").gameObject.SetActive(true);
+                        _username[dinfo.Nsite].transform.Find("wxImg/Sprite").gameObject.SetActive(true);
                     }
                     else
                     {
-                        _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg/Sprite").gameObject.SetActive(false);
+                        _username[dinfo.Nsite].transform.Find("wxImg/Sprite").gameObject.SetActive(false);
                     }
-                    this._usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg").gameObject.SetActive(true);
+                    this._username[dinfo.Nsite].transform.Find("wxImg").gameObject.SetActive(true);
 
-                    name.gameObject.SetActive(!string.IsNullOrEmpty(dinfo.UsernameVriSuf));
-                    name.text = dinfo.UsernameVriSuf;
+                    name.gameObject.SetActive(!string.IsNullOrEmpty(dinfo.Username));
+                    name.text = dinfo.Username;
 
                     string leftstr = name.text;
                     string newstr = string.Empty;
@@ -410,12 +410,12 @@ namespace DalroRia
                     name.text=newstr;
                     // While a name is shown, the score (uid) label is hidden until
                     // Prog_ShowFtableScore shows it again.
-                    this._usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid").gameObject.SetActive(false);
+                    this._username[dinfo.Nsite].transform.Find("uid").gameObject.SetActive(false);
                 }
                 else
                 {
-                    this._usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg").gameObject.SetActive(false);
-                    this._usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid").gameObject.SetActive(false);
+                    this._username[dinfo.Nsite].transform.Find("wxImg").gameObject.SetActive(false);
+                    this._username[dinfo.Nsite].transform.Find("uid").gameObject.SetActive(false);
                     name.text = string.Empty;
                 }
                 this.SetChatIcon(dinfo);
@@ -440,10 +440,10 @@ namespace DalroRia
 			// either way.
 			if (_view != null)
 			{
-				this.baseParentVriSuf.Find("Object/Label").GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
+				this.baseParent.Find("Object/Label").GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
 			
-				this._ftableJushuVriSuf.transform.Find("difen").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
-				this._ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text =  SSWYUnitConvert.GetFloatString( FriendTable.GetCurDifen().ToString() );
+				this._ftableJushu.transform.Find("difen").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
+				this._ftableJushu.transform.Find("difennum").GetComponent<UILabel>().text =  SSWYUnitConvert.GetFloatString( FriendTable.GetCurDifen().ToString() );
 
 			}
 			FriendEndScore endScore = FriendTable.GetFriendEndScore ();
@@ -465,9 +465,9 @@ namespace DalroRia
 				// The parameter strings are passed to GPS_proxy as they are, one per warning node:
 				// "2,1" goes with the left-top anchor and "1,0" with the right-top anchor.
 				string para = "2,1";
-				proxy.SetParent (_anchorltVriSuf.Find ("GPSAlert").gameObject, para);
+				proxy.SetParent (_anchorlt.Find ("GPSAlert").gameObject, para);
 				para = "1,0";
-				proxy.SetParent (_anchorrtVriSuf.Find ("GPSAlert").gameObject, para);
+				proxy.SetParent (_anchorrt.Find ("GPSAlert").gameObject, para);
 				// The config check runs only after both warning parents are registered.
 				proxy.Check_Gps_config ();
 			}
@@ -476,18 +476,18 @@ namespace DalroRia
 		public override void Prog_SetPokerNum(RALREVANDeskInfo dinfo)
 		{
 			// A negative seat is ignored. Its value is used directly as an index into the
-			// two-entry _pokernumVriSuf array.
-			if (dinfo.NsiteVriSuf < 0)
+			// two-entry _pokernum array.
+			if (dinfo.Nsite < 0)
 				return;
 			// A card count of -1 clears and hides the counter. Any other value, including 0, is
 			// shown.
-			if (dinfo.PokernumVriSuf == -1) {
-				this._pokernumVriSuf [dinfo.NsiteVriSuf].text = string.Empty;
-				this._pokernumVriSuf[dinfo.NsiteVriSuf].transform.parent.gameObject.SetActive (false);
+			if (dinfo.Pokernum == -1) {
+				this._pokernum [dinfo.Nsite].text = string.Empty;
+				this._pokernum[dinfo.Nsite].transform.parent.gameObject.SetActive (false);
 			} else {
 
-				this._pokernumVriSuf [dinfo.NsiteVriSuf].text = dinfo.PokernumVriSuf.ToString ();
-				this._pokernumVriSuf[dinfo.NsiteVriSuf].transform.parent.gameObject.SetActive (true);
+				this._pokernum [dinfo.Nsite].text = dinfo.Pokernum.ToString ();
+				this._pokernum[dinfo.Nsite].transform.parent.gameObject.SetActive (true);
 			}
 		}
     }

@@ -30,8 +30,8 @@ namespace DalroRia {
             SSWYUIAsset uIAsset = RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.DdzFriendTable);
             ViewComponent = new DalroRiaFriendTableBaseVController(uIAsset);
             ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.onPressfTableButtonsVriSuf += Prog_OnPressfTableButtons;
-            ViewComponent.initShareFinishVriSuf+=Prog_InitShareFinish;
+            ViewComponent.onPressfTableButtons += Prog_OnPressfTableButtons;
+            ViewComponent.initShareFinish+=Prog_InitShareFinish;
             base.Prog_Init();
             ViewComponent.Prog_Show(false);
         }
@@ -41,8 +41,8 @@ namespace DalroRia {
         /// </summary>
         public override void OnRemove() {
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.onPressfTableButtonsVriSuf -= Prog_OnPressfTableButtons;
-            ViewComponent.initShareFinishVriSuf -= Prog_InitShareFinish;
+            ViewComponent.onPressfTableButtons -= Prog_OnPressfTableButtons;
+            ViewComponent.initShareFinish -= Prog_InitShareFinish;
             base.OnRemove();
         }
 

@@ -24,26 +24,26 @@ namespace DalroRia
         {
             base.Prog_InitExtend();
             DalroRiaFriendTableMenuVController viewComponent = this.ViewComponent;
-            viewComponent.setMicPosVriSuf = (Action<Transform>) Delegate.Combine(viewComponent.setMicPosVriSuf, new Action<Transform>(this.Prog_SetMicPos));
+            viewComponent.setMicPos = (Action<Transform>) Delegate.Combine(viewComponent.setMicPos, new Action<Transform>(this.Prog_SetMicPos));
             DalroRiaFriendTableMenuVController controller2 = this.ViewComponent;
-            controller2.setLuckBoxPosVriSuf = (Action<Transform>) Delegate.Combine(controller2.setLuckBoxPosVriSuf, new Action<Transform>(this.Prog_SetLuckBoxPos));
+            controller2.setLuckBoxPos = (Action<Transform>) Delegate.Combine(controller2.setLuckBoxPos, new Action<Transform>(this.Prog_SetLuckBoxPos));
             DalroRiaFriendTableMenuVController controller3 = this.ViewComponent;
-            controller3.onPressfTableButtonsVriSuf = (Action<GameObject>) Delegate.Combine(controller3.onPressfTableButtonsVriSuf, new Action<GameObject>(this.Prog_OnPressfTableButtons));
+            controller3.onPressfTableButtons = (Action<GameObject>) Delegate.Combine(controller3.onPressfTableButtons, new Action<GameObject>(this.Prog_OnPressfTableButtons));
             DalroRiaFriendTableMenuVController controller4 = this.ViewComponent;
-            controller4.bgfunctionnomalVriSuf += new Action<string, bool>(this.OnPressTopBg);
+            controller4.bgfunctionnomal += new Action<string, bool>(this.OnPressTopBg);
         }
 
         public override void Prog_OnRemoveExtend()
         {
             base.Prog_OnRemoveExtend();
             DalroRiaFriendTableMenuVController viewComponent = this.ViewComponent;
-            viewComponent.setMicPosVriSuf = (Action<Transform>) Delegate.Remove(viewComponent.setMicPosVriSuf, new Action<Transform>(this.Prog_SetMicPos));
+            viewComponent.setMicPos = (Action<Transform>) Delegate.Remove(viewComponent.setMicPos, new Action<Transform>(this.Prog_SetMicPos));
             DalroRiaFriendTableMenuVController controller2 = this.ViewComponent;
-            controller2.setLuckBoxPosVriSuf = (Action<Transform>) Delegate.Remove(controller2.setLuckBoxPosVriSuf, new Action<Transform>(this.Prog_SetLuckBoxPos));
+            controller2.setLuckBoxPos = (Action<Transform>) Delegate.Remove(controller2.setLuckBoxPos, new Action<Transform>(this.Prog_SetLuckBoxPos));
             DalroRiaFriendTableMenuVController controller3 = this.ViewComponent;
-            controller3.onPressfTableButtonsVriSuf = (Action<GameObject>) Delegate.Remove(controller3.onPressfTableButtonsVriSuf, new Action<GameObject>(this.Prog_OnPressfTableButtons));
+            controller3.onPressfTableButtons = (Action<GameObject>) Delegate.Remove(controller3.onPressfTableButtons, new Action<GameObject>(this.Prog_OnPressfTableButtons));
             DalroRiaFriendTableMenuVController controller4 = this.ViewComponent;
-            controller4.bgfunctionnomalVriSuf -= new Action<string, bool>(this.OnPressTopBg);
+            controller4.bgfunctionnomal -= new Action<string, bool>(this.OnPressTopBg);
         }
 
         private void Prog_OnPressfTableButtons(GameObject go)
@@ -115,7 +115,7 @@ namespace DalroRia
             try
             {
                 string str = ElteNo.CBase.FriendTable.GetCurFriendTableId();
-                Texture2D textured = (Texture2D) BririBex.RALREVANShareIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("share_04");
+                Texture2D textured = (Texture2D) BririBex.RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_04");
                 int playerNum = 0;
                 int site_count = 0;
                 int num4 = 0;
@@ -182,20 +182,20 @@ namespace DalroRia
                 // The share proxy is filled before the share page is shown so that
                 // copy-to-clipboard uses this room's data; a missing "ShareProxy" throws here and
                 // is swallowed.
-                controller.copyTypeVriSuf = 2;
-                controller.titleVriSuf = BririBex.RALREVANTextManager.Instance.GetByID("330042", num4.ToString());
-                controller.roomNumVriSuf = ElteNo.CBase.FriendTable.GetCurFriendTableId();
-                controller.gameNameVriSuf = gameName;
-                controller.contentVriSuf = content;
+                controller.copyType = 2;
+                controller.title = BririBex.RALREVANTextManager.Instance.GetByID("330042", num4.ToString());
+                controller.roomNum = ElteNo.CBase.FriendTable.GetCurFriendTableId();
+                controller.gameName = gameName;
+                controller.content = content;
                 // The club id is reset to empty first so a club id from a previous invite never
                 // leaks into a non-club room.
-                controller.ClubIDVriSuf = string.Empty;
+                controller.ClubID = string.Empty;
                 controller.roomChatplatForm = chatPlatForm.ToString();
                 if (ElteNo.CBase.FriendTable.GetClubId() > 0)
                 {
                     // Club ids are padded to at least four digits, e.g. club 57 becomes "0057";
                     // longer ids stay unchanged.
-                    controller.ClubIDVriSuf = ElteNo.CBase.FriendTable.GetClubId().ToString().PadLeft(4, '0');
+                    controller.ClubID = ElteNo.CBase.FriendTable.GetClubId().ToString().PadLeft(4, '0');
                 }
                 // The share icon is sent as JPG bytes; the icon texture must be readable or
                 // encoding fails, and the catch then drops the invite.
@@ -222,7 +222,7 @@ namespace DalroRia
                     return;
 
                 case BririBex.Sdk.MO:
-                    BririBex.PureSingleton<BririBex.RALREVANSdkMgr>.Instance.MOSdkShareInviteRoom(shareData.Id, shareData.ChatPlatForm, shareData.TitleVriSuf, shareData.DescriptionVriSuf, shareData.UrlVriSuf, string.Empty, shareData.IconarrVriSuf);
+                    BririBex.PureSingleton<BririBex.RALREVANSdkMgr>.Instance.MOSdkShareInviteRoom(shareData.Id, shareData.ChatPlatForm, shareData.Title, shareData.Description, shareData.Url, string.Empty, shareData.Iconarr);
                     return;
 
                 case BririBex.Sdk.SG:
@@ -230,7 +230,7 @@ namespace DalroRia
                     return;
 
                 case BririBex.Sdk.CN:
-                    BririBex.PureSingleton<BririBex.RALREVANSdkMgr>.Instance.CNSdkShareInviteRoom(shareData.Id, shareData.ChatPlatForm, shareData.TitleVriSuf, shareData.DescriptionVriSuf, shareData.UrlVriSuf, string.Empty, shareData.IconarrVriSuf);
+                    BririBex.PureSingleton<BririBex.RALREVANSdkMgr>.Instance.CNSdkShareInviteRoom(shareData.Id, shareData.ChatPlatForm, shareData.Title, shareData.Description, shareData.Url, string.Empty, shareData.Iconarr);
                     return;
             }
         }
@@ -277,16 +277,16 @@ namespace DalroRia
             // texts can format it differently.
             string content = instance.GetByID(str4, maxGameCount.ToString(), TordaTia.RALREVANGamePController.GetCurDiFenByFriend()) + description;
             BririBex.RALREVANSharePController controller = BririBex.GameFacade.Instance.RetrieveProxy("ShareProxy") as BririBex.RALREVANSharePController;
-            controller.copyTypeVriSuf = 2;
-            controller.titleVriSuf = BririBex.RALREVANTextManager.Instance.GetByID("330042", num4.ToString());
-            controller.roomNumVriSuf = ElteNo.CBase.FriendTable.GetCurFriendTableId();
-            controller.gameNameVriSuf = gameName;
-            controller.contentVriSuf = content;
+            controller.copyType = 2;
+            controller.title = BririBex.RALREVANTextManager.Instance.GetByID("330042", num4.ToString());
+            controller.roomNum = ElteNo.CBase.FriendTable.GetCurFriendTableId();
+            controller.gameName = gameName;
+            controller.content = content;
             controller.roomChatplatForm = ElteNo.CBase.FriendTable.cur_chat_platform.ToString();
-            controller.ClubIDVriSuf = string.Empty;
+            controller.ClubID = string.Empty;
             if (ElteNo.CBase.FriendTable.GetClubId() > 0)
             {
-                controller.ClubIDVriSuf = ElteNo.CBase.FriendTable.GetClubId().ToString().PadLeft(4, '0');
+                controller.ClubID = ElteNo.CBase.FriendTable.GetClubId().ToString().PadLeft(4, '0');
             }
         }
 

@@ -12,21 +12,21 @@ namespace DalroRia
     /// </summary>
     public class DalroRiaFriendTableMenuVController : DalroRiaMenuVController
     {
-        public Action<Transform> setMicPosVriSuf;
-        public Action<Transform> setLuckBoxPosVriSuf;
-        public Action<GameObject> onPressfTableButtonsVriSuf;
-        private Transform _anchorbtmVriSuf;
-        private GameObject _timerBankerVriSuf;
+        public Action<Transform> setMicPos;
+        public Action<Transform> setLuckBoxPos;
+        public Action<GameObject> onPressfTableButtons;
+        private Transform _anchorbtm;
+        private GameObject _timerBanker;
         private int tbankcurrsecond;
         private int tbankpersecone;
 
-        public event Action<string, bool> bgfunctionnomalVriSuf;
+        public event Action<string, bool> bgfunctionnomal;
 
         public DalroRiaFriendTableMenuVController(SSWYUIAsset asset) : base(asset)
         {
             // One countdown parent per seat; seats 0 to 2 index this array, so every slot must be
             // filled before a countdown or lag bubble is shown.
-            this.timeParentVriSuf = new Transform[3];
+            this.timeParent = new Transform[3];
         }
 
         private bool CanShowLeaveRoomButton
@@ -45,60 +45,60 @@ namespace DalroRia
             base.Prog_InitView();
             // Everything found below is looked up under the three-player layout, so these paths
             // must exist there or Find returns null and .gameObject throws.
-            this.baseParentVriSuf = this.threePeopleVriSuf;
-            this._anchorbtmVriSuf = this.baseParentVriSuf.transform.Find("anchorbtm");
-            this._btnFtableLuckBoxVriSuf = this.baseParentVriSuf.transform.Find("anchorright/btnluckbox").gameObject;
-            this._btnMicVriSuf = this.baseParentVriSuf.transform.Find("anchorright/btnmic").gameObject;
-            this._btnMicPcVriSuf = this.baseParentVriSuf.transform.Find("anchorright/btnmicpc").gameObject;
-            this._btnExitVriSuf.SetActive(false);
-            this._btnExitToogleVriSuf.SetActive(false);
-            this._btnExitBisaiVriSuf.SetActive(false);
-            this._anchortopVriSuf.gameObject.SetActive(false);
-            this._timerBankerVriSuf = this.commonVriSuf.Find("Progress Bar1").gameObject;
-            this._friendtablebuttonsVriSuf = this.commonVriSuf.transform.Find("friendtablebuttons").gameObject;
-            this._btnftbleBackLobbyVriSuf = this._friendtablebuttonsVriSuf.transform.Find("btnback").gameObject;
-            this._btnfTablereadyVriSuf = this._friendtablebuttonsVriSuf.transform.Find("btnready").gameObject;
-            this._btnfTableCancerReadyVriSuf = this._friendtablebuttonsVriSuf.transform.Find("btncancerready").gameObject;
-            this._btnfTableCancerRoomVriSuf = this._friendtablebuttonsVriSuf.transform.Find("btncancerroom").gameObject;
-            this._btnLeaveRoomVriSuf = this._friendtablebuttonsVriSuf.transform.Find("btnLeaveRoom").gameObject;
-            this._btnInvite = this._friendtablebuttonsVriSuf.transform.Find("btnInvite").gameObject;
+            this.baseParent = this.threePeople;
+            this._anchorbtm = this.baseParent.transform.Find("anchorbtm");
+            this._btnFtableLuckBox = this.baseParent.transform.Find("anchorright/btnluckbox").gameObject;
+            this._btnMic = this.baseParent.transform.Find("anchorright/btnmic").gameObject;
+            this._btnMicPc = this.baseParent.transform.Find("anchorright/btnmicpc").gameObject;
+            this._btnExit.SetActive(false);
+            this._btnExitToogle.SetActive(false);
+            this._btnExitBisai.SetActive(false);
+            this._anchortop.gameObject.SetActive(false);
+            this._timerBanker = this.common.Find("Progress Bar1").gameObject;
+            this._friendtablebuttons = this.common.transform.Find("friendtablebuttons").gameObject;
+            this._btnftbleBackLobby = this._friendtablebuttons.transform.Find("btnback").gameObject;
+            this._btnfTableready = this._friendtablebuttons.transform.Find("btnready").gameObject;
+            this._btnfTableCancerReady = this._friendtablebuttons.transform.Find("btncancerready").gameObject;
+            this._btnfTableCancerRoom = this._friendtablebuttons.transform.Find("btncancerroom").gameObject;
+            this._btnLeaveRoom = this._friendtablebuttons.transform.Find("btnLeaveRoom").gameObject;
+            this._btnInvite = this._friendtablebuttons.transform.Find("btnInvite").gameObject;
             this._btnInvite.SetActive(false);
-            this._btnftbleBackLobbyVriSuf.SetActive(false);
-            this._topbgVriSuf.GetComponent<Collider>().enabled = true;
+            this._btnftbleBackLobby.SetActive(false);
+            this._topbg.GetComponent<Collider>().enabled = true;
             // Removing before adding keeps a single handler when the view is initialised more than
             // once.
-            UIEventListener.Get(this._topbgVriSuf).onPress -= new UIEventListener.BoolDelegate(this.Prog_Onpress);
-            UIEventListener.Get(this._topbgVriSuf).onPress += new UIEventListener.BoolDelegate(this.Prog_Onpress);
-            this._btnfTablereadyVriSuf.SetActive(false);
-            this._btnfTableCancerRoomVriSuf.SetActive(false);
-            this._friendtablebuttonsVriSuf.SetActive(true);
-            this._btnfTableCancerReadyVriSuf.SetActive(false);
+            UIEventListener.Get(this._topbg).onPress -= new UIEventListener.BoolDelegate(this.Prog_Onpress);
+            UIEventListener.Get(this._topbg).onPress += new UIEventListener.BoolDelegate(this.Prog_Onpress);
+            this._btnfTableready.SetActive(false);
+            this._btnfTableCancerRoom.SetActive(false);
+            this._friendtablebuttons.SetActive(true);
+            this._btnfTableCancerReady.SetActive(false);
             // Only the room owner sees cancel-room; this runs after the blanket SetActive(false)
             // above, so the owner check wins.
-            this._btnfTableCancerRoomVriSuf.SetActive(FriendTable.MyIsRoomOwner());
-            this._btnLeaveRoomVriSuf.SetActive(this.CanShowLeaveRoomButton);
+            this._btnfTableCancerRoom.SetActive(FriendTable.MyIsRoomOwner());
+            this._btnLeaveRoom.SetActive(this.CanShowLeaveRoomButton);
             // Back is shown only to non-owners, the same rule as the in-round refresh.
-            this._btnftbleBackLobbyVriSuf.SetActive(!FriendTable.MyIsRoomOwner());
-            EffectButtonEvent.Get(this._btnfTableCancerReadyVriSuf).SetTarget(this._btnfTableCancerReadyVriSuf, this._btnfTableCancerReadyVriSuf);
-            EffectButtonEvent.Get(this._btnfTableCancerReadyVriSuf).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons));
-            EffectButtonEvent.Get(this._btnfTableCancerRoomVriSuf).SetTarget(this._btnfTableCancerRoomVriSuf, this._btnfTableCancerRoomVriSuf);
-            EffectButtonEvent.Get(this._btnfTableCancerRoomVriSuf).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons));
-            EffectButtonEvent.Get(this._btnLeaveRoomVriSuf).SetTarget(this._btnLeaveRoomVriSuf, this._btnLeaveRoomVriSuf);
-            EffectButtonEvent.Get(this._btnLeaveRoomVriSuf).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons));
-            EffectButtonEvent.Get(this._btnftbleBackLobbyVriSuf).SetTarget(this._btnftbleBackLobbyVriSuf, this._btnftbleBackLobbyVriSuf);
-            EffectButtonEvent.Get(this._btnftbleBackLobbyVriSuf).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons));
-            EffectButtonEvent.Get(this._btnfTablereadyVriSuf).SetTarget(this._btnfTablereadyVriSuf, this._btnfTablereadyVriSuf);
-            EffectButtonEvent.Get(this._btnfTablereadyVriSuf).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons));
+            this._btnftbleBackLobby.SetActive(!FriendTable.MyIsRoomOwner());
+            EffectButtonEvent.Get(this._btnfTableCancerReady).SetTarget(this._btnfTableCancerReady, this._btnfTableCancerReady);
+            EffectButtonEvent.Get(this._btnfTableCancerReady).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons));
+            EffectButtonEvent.Get(this._btnfTableCancerRoom).SetTarget(this._btnfTableCancerRoom, this._btnfTableCancerRoom);
+            EffectButtonEvent.Get(this._btnfTableCancerRoom).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons));
+            EffectButtonEvent.Get(this._btnLeaveRoom).SetTarget(this._btnLeaveRoom, this._btnLeaveRoom);
+            EffectButtonEvent.Get(this._btnLeaveRoom).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons));
+            EffectButtonEvent.Get(this._btnftbleBackLobby).SetTarget(this._btnftbleBackLobby, this._btnftbleBackLobby);
+            EffectButtonEvent.Get(this._btnftbleBackLobby).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons));
+            EffectButtonEvent.Get(this._btnfTableready).SetTarget(this._btnfTableready, this._btnfTableready);
+            EffectButtonEvent.Get(this._btnfTableready).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons));
             EffectButtonEvent.SetButtonCallBack(this._btnInvite, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons), true);
-            this._btnMicTransVriSuf = this._btnMicVriSuf;
+            this._btnMicTrans = this._btnMic;
             // The second assignment replaces the first, so the mic position comes from the
             // btnmicpc button.
-            this._btnMicTransVriSuf = this._btnMicPcVriSuf;
-            this.btnEmoji = this.baseParentVriSuf.transform.Find("anchorlb/btnEmoji").gameObject;
+            this._btnMicTrans = this._btnMicPc;
+            this.btnEmoji = this.baseParent.transform.Find("anchorlb/btnEmoji").gameObject;
             this.btnEmoji.gameObject.SetActive(false);
             EffectButtonEvent.SetButtonCallBack(this.btnEmoji.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons), true);
             this.Prog_UpdateFTableStartGameButton();
-            this.baseParentVriSuf.gameObject.SetActive(true);
+            this.baseParent.gameObject.SetActive(true);
             // Unsubscribing first keeps exactly one per-frame countdown handler after a re-init;
             // it stays until the time-bank clock is stopped.
             Main.updateEvent -= new Action(this.Prog_TimebankRefreshTime);
@@ -109,8 +109,8 @@ namespace DalroRia
         {
             if (go != null)
             {
-                // Throws if nothing subscribed to bgfunctionnomalVriSuf.
-                this.bgfunctionnomalVriSuf(go.name, ispress);
+                // Throws if nothing subscribed to bgfunctionnomal.
+                this.bgfunctionnomal(go.name, ispress);
             }
         }
 
@@ -118,24 +118,24 @@ namespace DalroRia
         {
             // Forwards every room button and the emoji button to one handler, which tells them
             // apart by the GameObject.
-            this.onPressfTableButtonsVriSuf(go);
+            this.onPressfTableButtons(go);
         }
 
         public void Prog_InitMIcPosition()
         {
-            this.setMicPosVriSuf(this._btnMicTransVriSuf.transform);
+            this.setMicPos(this._btnMicTrans.transform);
         }
 
         public void Prog_InitFtableLuckBoxPosition()
         {
-            this.setLuckBoxPosVriSuf(this._btnFtableLuckBoxVriSuf.transform);
+            this.setLuckBoxPos(this._btnFtableLuckBox.transform);
         }
 
         public override void Prog_UpdateReadyButton(bool isReady)
         {
             base.Prog_UpdateReadyButton(isReady);
             // Ready is shown only while the player is not yet ready.
-            this._btnfTablereadyVriSuf.SetActive(!isReady);
+            this._btnfTableready.SetActive(!isReady);
             if (FriendTable.GetFriendGameState() == 0)
             {
                 this._btnInvite.SetActive(false);
@@ -145,14 +145,14 @@ namespace DalroRia
         public override void Prog_SetfTableMenuButtonsActive(bool flag)
         {
             base.Prog_SetfTableMenuButtonsActive(flag);
-            this._friendtablebuttonsVriSuf.SetActive(flag);
+            this._friendtablebuttons.SetActive(flag);
             // Button visibility is refreshed only when the friend game state is 0; in other states
             // only the container is toggled.
             if (flag && (FriendTable.GetFriendGameState() == 0))
             {
-                this._btnfTableCancerRoomVriSuf.SetActive(FriendTable.MyIsRoomOwner());
-                this._btnLeaveRoomVriSuf.SetActive(this.CanShowLeaveRoomButton);
-                this._btnftbleBackLobbyVriSuf.SetActive(!FriendTable.MyIsRoomOwner());
+                this._btnfTableCancerRoom.SetActive(FriendTable.MyIsRoomOwner());
+                this._btnLeaveRoom.SetActive(this.CanShowLeaveRoomButton);
+                this._btnftbleBackLobby.SetActive(!FriendTable.MyIsRoomOwner());
             }
         }
 
@@ -162,13 +162,13 @@ namespace DalroRia
             base.Prog_ShowWaiting(msg);
             // The waiting panel the base shows is hidden right away and the proxy's waiting flag
             // cleared, so friend tables never show it.
-            this._waittingVriSuf.SetActive(false);
+            this._waitting.SetActive(false);
             controller.waitingState = false;
         }
 
         public override void Prog_ShowExitToggleButton(bool active)
         {
-            this._btnExitToogleVriSuf.SetActive(false);
+            this._btnExitToogle.SetActive(false);
         }
 
         public override void Prog_StartTimerBank(TimeInfo tinfo)
@@ -177,32 +177,32 @@ namespace DalroRia
             // hidden instead.
             if ((tinfo.Nsite < 0) || (tinfo.Nsite > 2))
             {
-                this._timerBankerVriSuf.SetActive(false);
+                this._timerBanker.SetActive(false);
             }
             else
             {
                 // Moves the one shared countdown bar under the seat whose turn it is and resets
                 // its offset and scale there.
-                this._timerBankerVriSuf.transform.parent = this.timeParentVriSuf[tinfo.Nsite];
-                this._timerBankerVriSuf.transform.localPosition = Vector3.zero;
-                this._timerBankerVriSuf.transform.localScale = Vector3.one;
+                this._timerBanker.transform.parent = this.timeParent[tinfo.Nsite];
+                this._timerBanker.transform.localPosition = Vector3.zero;
+                this._timerBanker.transform.localScale = Vector3.one;
                 // A new turn clears that seat's lag bubble.
                 GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip", tinfo.Nsite);
                 if (!tinfo.Isactive)
                 {
-                    if (this._timerBankerVriSuf.activeSelf)
+                    if (this._timerBanker.activeSelf)
                     {
-                        this._timerBankerVriSuf.SetActive(false);
+                        this._timerBanker.SetActive(false);
                     }
                 }
                 else
                 {
-                    this._timerBankerVriSuf.SetActive(true);
+                    this._timerBanker.SetActive(true);
                 }
-                this.dproxyVriSuf.ExpTimeBank = tinfo.DutTime;
+                this.dproxy.ExpTimeBank = tinfo.DutTime;
                 // Remaining and total time both start at the turn length; a total of 0 or less
                 // makes the label show "0".
-                this.dproxyVriSuf.ExpTimeBankTotalTime = tinfo.DutTime;
+                this.dproxy.ExpTimeBankTotalTime = tinfo.DutTime;
                 this.tbankcurrsecond = 0;
             }
         }
@@ -211,20 +211,20 @@ namespace DalroRia
         {
             try
             {
-                this.dproxyVriSuf.ExpTimeBank -= Time.deltaTime;
+                this.dproxy.ExpTimeBank -= Time.deltaTime;
                 // Rounds to the nearest second: 2.4 s left shows 2, 2.6 s shows 3.
-                this.tbankcurrsecond = (int) (this.dproxyVriSuf.ExpTimeBank + 0.5);
-                if (this._timerBankerVriSuf.gameObject.activeSelf)
+                this.tbankcurrsecond = (int) (this.dproxy.ExpTimeBank + 0.5);
+                if (this._timerBanker.gameObject.activeSelf)
                 {
-                    if ((this.tbankcurrsecond <= 0) || (this.dproxyVriSuf.ExpTimeBankTotalTime <= 0f))
+                    if ((this.tbankcurrsecond <= 0) || (this.dproxy.ExpTimeBankTotalTime <= 0f))
                     {
                         // Remaining time keeps falling below zero each frame, so the label is
                         // clamped at "0".
-                        this._timerBankerVriSuf.transform.Find("bg1/Label").GetComponent<UILabel>().text = "0";
+                        this._timerBanker.transform.Find("bg1/Label").GetComponent<UILabel>().text = "0";
                     }
                     else
                     {
-                        this._timerBankerVriSuf.transform.Find("bg1/Label").GetComponent<UILabel>().text = this.tbankcurrsecond.ToString();
+                        this._timerBanker.transform.Find("bg1/Label").GetComponent<UILabel>().text = this.tbankcurrsecond.ToString();
                     }
                 }
                 if (this.tbankcurrsecond != this.tbankpersecone)
@@ -240,27 +240,27 @@ namespace DalroRia
         protected override void Prog_ShowNetWorkDelay(int va)
         {
             // Only code -5 counts as a lag, and only during play with a seat above 0 on turn.
-            if ((va == -5) && (this.dproxyVriSuf.NWhichtalk > 0) && this.dproxyVriSuf.IsOnPlaying)
+            if ((va == -5) && (this.dproxy.NWhichtalk > 0) && this.dproxy.IsOnPlaying)
             {
                 TipDirection direct = TipDirection.LeftBottom;
                 BubbleType bubbleType = BubbleType.Type2;
-                if (this.dproxyVriSuf.NWhichtalk == 1)
+                if (this.dproxy.NWhichtalk == 1)
                 {
                     direct = TipDirection.RightBottom;
                     bubbleType = BubbleType.Type2;
                 }
-                else if (this.dproxyVriSuf.NWhichtalk == 2)
+                else if (this.dproxy.NWhichtalk == 2)
                 {
                     direct = TipDirection.LeftBottom;
                     bubbleType = BubbleType.Type2;
                 }
                 // No lag bubble while that seat's countdown bar is visible under it.
-                if ((this.timeParentVriSuf[this.dproxyVriSuf.NWhichtalk].childCount > 0) && (this.timeParentVriSuf[this.dproxyVriSuf.NWhichtalk].Find("Progress Bar1") != null) && this.timeParentVriSuf[this.dproxyVriSuf.NWhichtalk].Find("Progress Bar1").gameObject.activeSelf)
+                if ((this.timeParent[this.dproxy.NWhichtalk].childCount > 0) && (this.timeParent[this.dproxy.NWhichtalk].Find("Progress Bar1") != null) && this.timeParent[this.dproxy.NWhichtalk].Find("Progress Bar1").gameObject.activeSelf)
                 {
                     return;
                 }
                 // Bubble uses the seat's talk anchor with empty text; the last argument is 2000.
-                GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(this.dproxyVriSuf.NWhichtalk, direct, this._talkVriSuf[this.dproxyVriSuf.NWhichtalk].transform, string.Empty, bubbleType, 2000));
+                GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(this.dproxy.NWhichtalk, direct, this._talk[this.dproxy.NWhichtalk].transform, string.Empty, bubbleType, 2000));
             }
         }
 
@@ -274,13 +274,13 @@ namespace DalroRia
             if (string.IsNullOrEmpty(score))
             {
                 // An empty stake clears the text but leaves the top bar's visibility unchanged.
-                this._difennumVriSuf.text = string.Empty;
+                this._difennum.text = string.Empty;
             }
             else
             {
-                this._difennumVriSuf.text = SSWYUnitConvert.GetFloatString(score);
+                this._difennum.text = SSWYUnitConvert.GetFloatString(score);
                 // The top bar, hidden at init, is shown only once a stake arrives.
-                this._anchortopVriSuf.gameObject.SetActive(true);
+                this._anchortop.gameObject.SetActive(true);
             }
         }
 
@@ -293,7 +293,7 @@ namespace DalroRia
                 if (friendEndScore != null)
                 {
                     // Top bar is hidden only when an end score exists.
-                    this._anchortopVriSuf.gameObject.SetActive(false);
+                    this._anchortop.gameObject.SetActive(false);
                 }
             }
         }

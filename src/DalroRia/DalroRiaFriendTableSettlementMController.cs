@@ -34,13 +34,13 @@ namespace DalroRia
             base.Prog_InitExtend();
             // Subscribed here and removed in Prog_OnRemoveExtend; both must stay paired or presses
             // are handled twice after re-registration.
-            this.ViewComponent.onPressfTableSettleMentButtonsVriSuf += new Action<string>(this.Prog_OnPressfTableSettleMentButtons);
+            this.ViewComponent.onPressfTableSettleMentButtons += new Action<string>(this.Prog_OnPressfTableSettleMentButtons);
         }
 
         public override void Prog_OnRemoveExtend()
         {
             base.Prog_OnRemoveExtend();
-            this.ViewComponent.onPressfTableSettleMentButtonsVriSuf -= new Action<string>(this.Prog_OnPressfTableSettleMentButtons);
+            this.ViewComponent.onPressfTableSettleMentButtons -= new Action<string>(this.Prog_OnPressfTableSettleMentButtons);
         }
 
         public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)

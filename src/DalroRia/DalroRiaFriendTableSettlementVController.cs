@@ -13,12 +13,12 @@ namespace DalroRia
     /// </summary>
     public class DalroRiaFriendTableSettlementVController : DalroRiaSettlementVController
     {
-        UILabel cancerRoomLableTextVriSuf;
-        public GameObject setttmentBtnTipsVriSuf;
+        UILabel cancerRoomLableText;
+        public GameObject setttmentBtnTips;
 
-        public Action<string> onPressfTableSettleMentButtonsVriSuf;
+        public Action<string> onPressfTableSettleMentButtons;
 
-        string cancerRoomTextVriSuf = string.Empty;
+        string cancerRoomText = string.Empty;
 
         #region attribute
 
@@ -35,48 +35,48 @@ namespace DalroRia
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            baseParentVriSuf = this.threePeopleVriSuf;
-            settlementfTableVriSuf = baseParentVriSuf.transform.Find("settlemen_fTable").gameObject;
-            settlementParentVriSuf = settlementfTableVriSuf;
-            settlementBtnsVriSuf = baseParentVriSuf.transform.Find("fTablebuttons");
-            btnCancerRoomVriSuf = settlementBtnsVriSuf.Find("btnCancerRoom");
-            btnContinueVriSuf = settlementBtnsVriSuf.Find("btnContinue");
-            settlementBtnsVriSuf.gameObject.SetActive(true);
-            _anchorltVriSuf = settlementfTableVriSuf.transform.Find("anchorlt");
-            _anchorrtVriSuf = settlementfTableVriSuf.transform.Find("anchorrt");
-            _anchorcenterVriSuf = settlementfTableVriSuf.transform.Find("anchorcenter");
-            _anchorbtmVriSuf = settlementfTableVriSuf.transform.Find("anchorbtm");
+            baseParent = this.threePeople;
+            settlementfTable = baseParent.transform.Find("settlemen_fTable").gameObject;
+            settlementParent = settlementfTable;
+            settlementBtns = baseParent.transform.Find("fTablebuttons");
+            btnCancerRoom = settlementBtns.Find("btnCancerRoom");
+            btnContinue = settlementBtns.Find("btnContinue");
+            settlementBtns.gameObject.SetActive(true);
+            _anchorlt = settlementfTable.transform.Find("anchorlt");
+            _anchorrt = settlementfTable.transform.Find("anchorrt");
+            _anchorcenter = settlementfTable.transform.Find("anchorcenter");
+            _anchorbtm = settlementfTable.transform.Find("anchorbtm");
 
             // Slot 0 is the bottom anchor, 1 the right-top and 2 the left-top. Prog_ShowScore
             // fills them in the same order from score[1..3].
-            _failInfoVriSuf[0] = _anchorbtmVriSuf.Find("scorefail").gameObject;
-            _failInfoVriSuf[1] = _anchorrtVriSuf.Find("scorefail").gameObject;
-            _failInfoVriSuf[2] = _anchorltVriSuf.Find("scorefail").gameObject;
+            _failInfo[0] = _anchorbtm.Find("scorefail").gameObject;
+            _failInfo[1] = _anchorrt.Find("scorefail").gameObject;
+            _failInfo[2] = _anchorlt.Find("scorefail").gameObject;
 
-            _sucessInfoVriSuf[0] = _anchorbtmVriSuf.Find("scoresucess").gameObject;
-            _sucessInfoVriSuf[1] = _anchorrtVriSuf.Find("scoresucess").gameObject;
-            _sucessInfoVriSuf[2] = _anchorltVriSuf.Find("scoresucess").gameObject;
+            _sucessInfo[0] = _anchorbtm.Find("scoresucess").gameObject;
+            _sucessInfo[1] = _anchorrt.Find("scoresucess").gameObject;
+            _sucessInfo[2] = _anchorlt.Find("scoresucess").gameObject;
 
-            _youwinParVriSuf = _anchorcenterVriSuf.Find("youwin").gameObject;
-            _youwinParVriSuf.SetActive(false);
-            _youWinanmitionVriSuf = _anchorcenterVriSuf.Find("youwin/niyingle").gameObject;
-            _youWinanmitionVriSuf.SetActive(false);
+            _youwinPar = _anchorcenter.Find("youwin").gameObject;
+            _youwinPar.SetActive(false);
+            _youWinanmition = _anchorcenter.Find("youwin/niyingle").gameObject;
+            _youWinanmition.SetActive(false);
 
-            _bgVriSuf = settlementfTableVriSuf.transform.Find("background/deskbg").gameObject;
-            _bgVriSuf.SetActive(false);
+            _bg = settlementfTable.transform.Find("background/deskbg").gameObject;
+            _bg.SetActive(false);
 
-            _chuntianAnmitionVriSuf = settlementParentVriSuf.transform.Find("chuntiananmition/chuntian").gameObject;
-            _chuntianVriSuf = _chuntianAnmitionVriSuf.transform.Find("chuantian").gameObject;
-            _fanchuntianVriSuf = _chuntianAnmitionVriSuf.transform.Find("fanchuntian").gameObject;
+            _chuntianAnmition = settlementParent.transform.Find("chuntiananmition/chuntian").gameObject;
+            _chuntian = _chuntianAnmition.transform.Find("chuantian").gameObject;
+            _fanchuntian = _chuntianAnmition.transform.Find("fanchuntian").gameObject;
 
-            setttmentBtnTipsVriSuf = btnCancerRoomVriSuf.transform.Find("tips").gameObject;
-            setttmentBtnTipsVriSuf.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330008");
-            setttmentBtnTipsVriSuf.SetActive(false);
+            setttmentBtnTips = btnCancerRoom.transform.Find("tips").gameObject;
+            setttmentBtnTips.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330008");
+            setttmentBtnTips.SetActive(false);
 
-            EffectButtonEvent.Get(btnCancerRoomVriSuf.gameObject).SetTarget(btnCancerRoomVriSuf.gameObject, btnCancerRoomVriSuf.gameObject);
-            EffectButtonEvent.Get(btnCancerRoomVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableSettleMentButtons);
-            EffectButtonEvent.Get(btnContinueVriSuf.gameObject).SetTarget(btnContinueVriSuf.gameObject, btnContinueVriSuf.gameObject);
-            EffectButtonEvent.Get(btnContinueVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableSettleMentButtons);
+            EffectButtonEvent.Get(btnCancerRoom.gameObject).SetTarget(btnCancerRoom.gameObject, btnCancerRoom.gameObject);
+            EffectButtonEvent.Get(btnCancerRoom.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableSettleMentButtons);
+            EffectButtonEvent.Get(btnContinue.gameObject).SetTarget(btnContinue.gameObject, btnContinue.gameObject);
+            EffectButtonEvent.Get(btnContinue.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableSettleMentButtons);
 
             // The script is optional; when no instance exists, spring and win animations are never
             // started from this view.
@@ -85,15 +85,15 @@ namespace DalroRia
                 DalroRiaSettmentScript.Instance.Prog_SetPrarm(this);
             }
 
-            commonVriSuf.transform.Find("Tips").transform.localPosition = new Vector3(0, 160, 0);
+            common.transform.Find("Tips").transform.localPosition = new Vector3(0, 160, 0);
             // The room number and rule text start empty and are only filled by
             // Prog_ShowSpecialTips.
-            roomidVriSuf.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
-            roomidVriSuf.GetComponent<UILabel>().text = string.Empty;
+            roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
+            roomid.GetComponent<UILabel>().text = string.Empty;
 
-            cancerRoomLableTextVriSuf = btnCancerRoomVriSuf.transform.Find("Label").GetComponent<UILabel>();
+            cancerRoomLableText = btnCancerRoom.transform.Find("Label").GetComponent<UILabel>();
 
-            cancerRoomTextVriSuf = RALREVANTextManager.Instance.GetByID("330009");
+            cancerRoomText = RALREVANTextManager.Instance.GetByID("330009");
 
             // Sets the button state from the current table state straight away, so the screen is
             // correct before any score arrives.
@@ -106,8 +106,8 @@ namespace DalroRia
         /// </summary>
         public void Prog_GASetGameName(bool flag)
         {
-            commonVriSuf.Find("gametype/Label_gametype").GetComponent<UILabel>().text = "斗地主";
-            commonVriSuf.Find("gametype").gameObject.SetActive(flag);
+            common.Find("gametype/Label_gametype").GetComponent<UILabel>().text = "斗地主";
+            common.Find("gametype").gameObject.SetActive(flag);
         }
 
         /// <summary>
@@ -116,15 +116,15 @@ namespace DalroRia
         /// </summary>
         void Prog_OnPressfTableSettleMentButtons(GameObject go)
         {
-            onPressfTableSettleMentButtonsVriSuf(go.name);
+            onPressfTableSettleMentButtons(go.name);
         }
 
         public override void Prog_SetFTableButtonsActive(bool flag)
         {
             base.Prog_SetFTableButtonsActive(flag);
-            settlementBtnsVriSuf.gameObject.SetActive(flag);
+            settlementBtns.gameObject.SetActive(flag);
             Prog_UpdateCancerRoomBtn(flag);
-            btnContinueVriSuf.gameObject.SetActive(flag);
+            btnContinue.gameObject.SetActive(flag);
         }
 
         /// <summary>
@@ -133,9 +133,9 @@ namespace DalroRia
         /// </summary>
         void Prog_UpdateCancerRoomBtn(bool flag)
         {
-            settlementBtnsVriSuf.gameObject.SetActive(flag);
-            btnCancerRoomVriSuf.gameObject.SetActive(flag);
-            cancerRoomLableTextVriSuf.text = cancerRoomTextVriSuf;
+            settlementBtns.gameObject.SetActive(flag);
+            btnCancerRoom.gameObject.SetActive(flag);
+            cancerRoomLableText.text = cancerRoomText;
             if (flag && FriendTable.GetPartEndWaitTime() >= 0)
             {
                 // Removing before adding keeps at most one subscription, so repeated calls never
@@ -155,10 +155,10 @@ namespace DalroRia
         /// </summary>
         void Prog_UpdateCancerRoomTime()
         {
-            cancerRoomLableTextVriSuf.text = cancerRoomTextVriSuf + " " + FriendTable.GetPartEndWaitTime();
+            cancerRoomLableText.text = cancerRoomText + " " + FriendTable.GetPartEndWaitTime();
             if (FriendTable.GetPartEndWaitTime() <= 0)
             {
-                cancerRoomLableTextVriSuf.text = cancerRoomTextVriSuf + " " + 0;
+                cancerRoomLableText.text = cancerRoomText + " " + 0;
                 Main.updateEvent -= Prog_UpdateCancerRoomTime;
             }
         }
@@ -175,17 +175,17 @@ namespace DalroRia
             {
                 if (FriendTable.GetGameCount() == 0)
                 {
-                    settlementBtnsVriSuf.gameObject.SetActive(false);
+                    settlementBtns.gameObject.SetActive(false);
                 }
                 else
                 {
                     if (tableSite.g_site_state == (int)USER_STATE.READY)
                     {
-                        btnContinueVriSuf.gameObject.SetActive(false);
+                        btnContinue.gameObject.SetActive(false);
                     }
                     else
                     {
-                        btnContinueVriSuf.gameObject.SetActive(true);
+                        btnContinue.gameObject.SetActive(true);
                     }
                     Prog_UpdateCancerRoomBtn(true);
                 }
@@ -224,14 +224,14 @@ namespace DalroRia
                 // 不启用道具
                 bottomDes = bottomDes + "  [" + createRoomProxy.GetCommonPlayWayName(gameId, "NoItem", CommonType.limit) + "]";
             }
-            roomidVriSuf.transform.Find("specialLabel").GetComponent<UILabel>().text = bottomDes;
-            roomidVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310005", FriendTable.GetCurFriendTableId());//房号显示
-            commonVriSuf.transform.Find("Tips").gameObject.SetActive(true);
+            roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = bottomDes;
+            roomid.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310005", FriendTable.GetCurFriendTableId());//房号显示
+            common.transform.Find("Tips").gameObject.SetActive(true);
         }
 
         public override void Prog_SeltDeskBg()
         {
-            _deskBgVriSuf[0].SetActive(true);
+            _deskBg[0].SetActive(true);
             GameFacade.Instance.SendNotification("DdzDeskMediatorshowbghuabian", 0);
             GameFacade.Instance.SendNotification("DdzDeskMediatorupdatezuodian", 0);
         }
@@ -239,28 +239,28 @@ namespace DalroRia
         public override void Prog_CloseFTableSettlement()
         {
             base.Prog_CloseFTableSettlement();
-            settlementParentVriSuf.gameObject.SetActive(false);
+            settlementParent.gameObject.SetActive(false);
             // Three seats, matching the fixed three-element success and fail arrays.
             for (int i = 0; i < 3; i++)
             {
-                _sucessInfoVriSuf[i].SetActive(false);
-                _failInfoVriSuf[i].SetActive(false);
+                _sucessInfo[i].SetActive(false);
+                _failInfo[i].SetActive(false);
             }
-            _youwinParVriSuf.SetActive(false);
-            _youWinanmitionVriSuf.SetActive(false);
+            _youwinPar.SetActive(false);
+            _youWinanmition.SetActive(false);
         }
 
         public override void Prog_SetSettmentBtnTipsActive(bool flag)
         {
-            setttmentBtnTipsVriSuf.SetActive(flag);
+            setttmentBtnTips.SetActive(flag);
         }
 
         public void Prog_HideRoomInfo()
         {
             if (_view != null)
             {
-                commonVriSuf.transform.Find("Tips").gameObject.SetActive(false);
-                commonVriSuf.Find("RoomClubInfo").gameObject.SetActive(false);
+                common.transform.Find("Tips").gameObject.SetActive(false);
+                common.Find("RoomClubInfo").gameObject.SetActive(false);
             }
         }
 
@@ -275,7 +275,7 @@ namespace DalroRia
                 return;
             // The background stays hidden until Prog_ShowScore fades it in, so it never flashes
             // before the animation.
-            _bgVriSuf.SetActive(false);
+            _bg.SetActive(false);
             if (score[4].Equals("0")) Prog_ShowScore(score);
             else
             {
@@ -285,25 +285,25 @@ namespace DalroRia
                     DalroRiaSettmentScript.Instance.Prog_StartPlayChuntianAnmition(new PureDdzSettmentInfo(mulNum, score));
                 }
             }
-            settlementParentVriSuf.SetActive(true);
+            settlementParent.SetActive(true);
         }
 
         public override void Prog_ShowScore(string[] score)
         {
-            settlementParentVriSuf.SetActive(true);
-            _bgVriSuf.SetActive(true);
+            settlementParent.SetActive(true);
+            _bg.SetActive(true);
             // Resetting tweenFactor to 0 makes the fade restart from transparent on every showing,
             // not only the first.
-            _bgVriSuf.GetComponent<TweenAlpha>().tweenFactor = 0;
-            _bgVriSuf.GetComponent<TweenAlpha>().PlayForward();
+            _bg.GetComponent<TweenAlpha>().tweenFactor = 0;
+            _bg.GetComponent<TweenAlpha>().PlayForward();
             int type = Convert.ToInt32(score[0]);
             DalroRiaDeskPController deskProxy_DDZ_FriendTable = (GameFacade.Instance.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController);
             ElteNo.CBase.GameRoom gameRoom = ElteNo.CBase.GameClient.GetCurGameRoom();
             if (gameRoom != null)
             {
-                _bgVriSuf.transform.Find("fengdingLabel").GetComponent<UILabel>().text = "本房封顶：" + gameRoom.max_lose_win;
+                _bg.transform.Find("fengdingLabel").GetComponent<UILabel>().text = "本房封顶：" + gameRoom.max_lose_win;
                 // A cap of 0 hides the label, so rooms with no cap show no line.
-                _bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(gameRoom.max_lose_win != 0);
+                _bg.transform.Find("fengdingLabel").gameObject.SetActive(gameRoom.max_lose_win != 0);
             }
             bool playSucessSound = false;
             // score[0] is the type and score[1..3] are the per-seat scores. The array must hold at
@@ -311,8 +311,8 @@ namespace DalroRia
             string[] scoresArray = { score[1], score[2], score[3] };
             for (int i = 0; i < scoresArray.Length; i++)
             {
-                _sucessInfoVriSuf[i].SetActive(false);
-                _failInfoVriSuf[i].SetActive(false);
+                _sucessInfo[i].SetActive(false);
+                _failInfo[i].SetActive(false);
                 int scoreOfPlayer = int.Parse(scoresArray[i]);
                 //胜负效果
                 if (scoreOfPlayer > 0)

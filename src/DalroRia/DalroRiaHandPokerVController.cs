@@ -210,19 +210,19 @@ namespace DalroRia
 		private IEnumerator Prog_PlayPokerSelfRoutine(string[] data0, string[] data1)
 		{
 			RALREVANPokerManager instance = RALREVANPokerManager.instance;
-			// While a deal runs, isSendOverVriSuf is false and isSendPokerVriSuf is true.
+			// While a deal runs, isSendOver is false and isSendPoker is true.
 			// Prog_UpdateMypokersRoutine waits on these two flags, so every path that completes
 			// the deal has to restore them.
-			instance.isSendOverVriSuf = false;
-			instance.isSendPokerVriSuf = true;
+			instance.isSendOver = false;
+			instance.isSendPoker = true;
 			float lSize = instance.Prog_UpdateCellwidthByPokercount(data0.Length);
 			// An empty desk stops the deal sound and ends the coroutine at once. The sending flags
 			// are restored first, so a waiting rebuild is released.
 			if (ddzproxyvar.IsEmptyDesk)
 			{
 				DalroRiaSoundHelper.instance.Prog_StopEffectSound("07");
-				instance.isSendOverVriSuf = true;
-				instance.isSendPokerVriSuf = false;
+				instance.isSendOver = true;
+				instance.isSendPoker = false;
 				yield break;
 			}
 			try
@@ -234,19 +234,19 @@ namespace DalroRia
 					// id throws, and the empty catch ends the creation loop at that point.
 					if (id > 0 && id < 55)
 					{
-						instance.lMyPokerVriSuf.Add(instance.Prog_CreatePokerById(id, _pokerparvar.transform, _pokernomalvar));
-						instance.lMyPokerVriSuf[instance.lMyPokerVriSuf.Count - 1].gameObject.SetActive(false);
+						instance.lMyPoker.Add(instance.Prog_CreatePokerById(id, _pokerparvar.transform, _pokernomalvar));
+						instance.lMyPoker[instance.lMyPoker.Count - 1].gameObject.SetActive(false);
 					}
 				}
 			}
 			catch
 			{
 			}
-			for (int j = 0; j < instance.lMyPokerVriSuf.Count; j++)
+			for (int j = 0; j < instance.lMyPoker.Count; j++)
 			{
 				try
 				{
-					GameObject gameObject = instance.lMyPokerVriSuf[j];
+					GameObject gameObject = instance.lMyPoker[j];
 					// Lays the cards out centred on x = 0, a step of lSize apart: x = lSize*j -
 					// lSize*n/2 + lSize/2. With lSize 40 and n = 3, the cards sit at -40, 0 and
 					// 40.
@@ -290,8 +290,8 @@ namespace DalroRia
 			}
 			// Marks the deal as finished, which releases any Prog_UpdateMypokersRoutine waiting on
 			// these flags.
-			instance.isSendOverVriSuf = true;
-			instance.isSendPokerVriSuf = false;
+			instance.isSendOver = true;
+			instance.isSendPoker = false;
 		}
 
 		private void Prog_ReFreshMypoker(string[] data)
@@ -313,9 +313,9 @@ namespace DalroRia
 			}
 			RALREVANPokerManager instance = RALREVANPokerManager.instance;
 			float num = instance.Prog_UpdateCellwidthByPokercount(data.Length);
-			for (int i = 0; i < instance.lMyPokerVriSuf.Count; i++)
+			for (int i = 0; i < instance.lMyPoker.Count; i++)
 			{
-				GameObject go = instance.lMyPokerVriSuf[i];
+				GameObject go = instance.lMyPoker[i];
 				go.SetActive(true);
 				// Flips each card from face-down (-180° about Y) to face-up over 0.3 s. Renaming
 				// the card to its id here is what later name-based matching depends on.
@@ -347,9 +347,9 @@ namespace DalroRia
 			if (!ispress)
 			{
 				int num = 0;
-				for (int i = 0; i < instance.lMyPokerVriSuf.Count; i++)
+				for (int i = 0; i < instance.lMyPoker.Count; i++)
 				{
-					Transform transform = instance.lMyPokerVriSuf[i].transform;
+					Transform transform = instance.lMyPoker[i].transform;
 					bool flag = instance.Prog_IsPokerPressIconShow(transform);
 					// On release, a highlighted card that is already raised drops back to 0. A
 					// highlighted card that is not raised goes up to 25 and is counted. num counts
@@ -486,8 +486,8 @@ namespace DalroRia
 			// Highlights every card between the pressed card and the current card, inclusive, and
 			// clears all the others. The hand list is in display order, so list index equals
 			// screen order.
-			int num = instance.lMyPokerVriSuf.IndexOf(pressGo);
-			int num2 = instance.lMyPokerVriSuf.IndexOf(go);
+			int num = instance.lMyPoker.IndexOf(pressGo);
+			int num2 = instance.lMyPoker.IndexOf(go);
 			if (num2 == -1)
 			{
 				return;
@@ -496,15 +496,15 @@ namespace DalroRia
 			// runs.
 			int num3 = (num2 <= num) ? num2 : num;
 			int num4 = (num2 > num) ? num2 : num;
-			for (int i = 0; i < instance.lMyPokerVriSuf.Count; i++)
+			for (int i = 0; i < instance.lMyPoker.Count; i++)
 			{
 				if (i < num3 || i > num4)
 				{
-					instance.Prog_SetPokerColor(instance.lMyPokerVriSuf[i], false);
+					instance.Prog_SetPokerColor(instance.lMyPoker[i], false);
 				}
 				else
 				{
-					instance.Prog_SetPokerColor(instance.lMyPokerVriSuf[i], true);
+					instance.Prog_SetPokerColor(instance.lMyPoker[i], true);
 				}
 			}
 		}
@@ -526,19 +526,19 @@ namespace DalroRia
 				string[] array = msg.Split(',');
 				for (int i = 0; i < array.Length; i++)
 				{
-					for (int j = 0; j < instance.lMyPokerVriSuf.Count; j++)
+					for (int j = 0; j < instance.lMyPoker.Count; j++)
 					{
 						// Convert.ToInt32 throws on a name that is not numeric. Nothing here
 						// catches that.
 						int num = Convert.ToInt32(array[i]);
-						int num2 = Convert.ToInt32(instance.lMyPokerVriSuf[j].name);
+						int num2 = Convert.ToInt32(instance.lMyPoker[j].name);
 						if (num == num2)
 						{
-							RALREVANPokerManager.instance.lMyPokerVriSuf[j].transform.localPosition = new Vector3
+							RALREVANPokerManager.instance.lMyPoker[j].transform.localPosition = new Vector3
 							(
-								instance.lMyPokerVriSuf[j].transform.localPosition.x,
+								instance.lMyPoker[j].transform.localPosition.x,
 								25f,
-								instance.lMyPokerVriSuf[j].transform.localPosition.z
+								instance.lMyPoker[j].transform.localPosition.z
 							);
 							// This runs for each matched id, so the play button is enabled
 							// whenever at least one id matched.
@@ -607,15 +607,15 @@ namespace DalroRia
 			// raised. That reset also reports the play button as unavailable.
 			Prog_ResetAllPokerPositionForSelf();
 			string[] array = notifycardstr.Split(',');
-			if (instance.lMyPokerVriSuf != null && instance.lMyPokerVriSuf.Count > 0)
+			if (instance.lMyPoker != null && instance.lMyPoker.Count > 0)
 			{
 				for (int i = 0; i < array.Length; i++)
 				{
 					string b = array[i];
-					for (int j = 0; j < instance.lMyPokerVriSuf.Count; j++)
+					for (int j = 0; j < instance.lMyPoker.Count; j++)
 					{
-						string name = instance.lMyPokerVriSuf[j].name;
-						GameObject gameObject = instance.lMyPokerVriSuf[j];
+						string name = instance.lMyPoker[j].name;
+						GameObject gameObject = instance.lMyPoker[j];
 						// Matching is by GameObject name. Names are set to the card id string, so
 						// a suggestion must use the same id text (no padding or spaces).
 						if (b == name)
@@ -643,9 +643,9 @@ namespace DalroRia
 			}
 
 			bool result = false;
-			if (RALREVANPokerManager.instance.lMyPokerVriSuf != null && RALREVANPokerManager.instance.lMyPokerVriSuf.Count > 0)
+			if (RALREVANPokerManager.instance.lMyPoker != null && RALREVANPokerManager.instance.lMyPoker.Count > 0)
 			{
-				foreach (GameObject current in RALREVANPokerManager.instance.lMyPokerVriSuf)
+				foreach (GameObject current in RALREVANPokerManager.instance.lMyPoker)
 				{
 					// Keeps scanning after a match. The result only shows whether any card carries
 					// the id.
@@ -670,9 +670,9 @@ namespace DalroRia
 			}
 
 			RALREVANPokerManager instance = RALREVANPokerManager.instance;
-			if (instance.lMyPokerVriSuf != null && instance.lMyPokerVriSuf.Count > 0)
+			if (instance.lMyPoker != null && instance.lMyPoker.Count > 0)
 			{
-				foreach (GameObject current in instance.lMyPokerVriSuf)
+				foreach (GameObject current in instance.lMyPoker)
 				{
 					current.transform.localPosition = new Vector3(current.transform.localPosition.x, 0f, current.transform.localPosition.z);
 					instance.Prog_SetPokerColor(current, false);
@@ -693,9 +693,9 @@ namespace DalroRia
 				}
 			}
 
-			if (RALREVANPokerManager.instance.lMyPokerVriSuf != null && RALREVANPokerManager.instance.lMyPokerVriSuf.Count > 0)
+			if (RALREVANPokerManager.instance.lMyPoker != null && RALREVANPokerManager.instance.lMyPoker.Count > 0)
 			{
-				foreach (GameObject current in RALREVANPokerManager.instance.lMyPokerVriSuf)
+				foreach (GameObject current in RALREVANPokerManager.instance.lMyPoker)
 				{
 					// Destroys the listed cards, then any children still left under the container.
 					// It walks the children backwards because each DestroyImmediate shrinks
@@ -711,7 +711,7 @@ namespace DalroRia
 						UnityEngine.Object.DestroyImmediate(_pokerparvar.transform.GetChild(i).gameObject);
 					}
 				}
-				RALREVANPokerManager.instance.lMyPokerVriSuf.Clear();
+				RALREVANPokerManager.instance.lMyPoker.Clear();
 			}
 		}
 
@@ -731,12 +731,12 @@ namespace DalroRia
 			{
 				return;
 			}
-			if (RALREVANPokerManager.instance.lMyPokerVriSuf != null && RALREVANPokerManager.instance.lMyPokerVriSuf.Count > 0)
+			if (RALREVANPokerManager.instance.lMyPoker != null && RALREVANPokerManager.instance.lMyPoker.Count > 0)
 			{
-				Debug.Log("PrintMyHandPokers Count:" + RALREVANPokerManager.instance.lMyPokerVriSuf.Count);
-				for (int i = 0; i < RALREVANPokerManager.instance.lMyPokerVriSuf.Count; i++)
+				Debug.Log("PrintMyHandPokers Count:" + RALREVANPokerManager.instance.lMyPoker.Count);
+				for (int i = 0; i < RALREVANPokerManager.instance.lMyPoker.Count; i++)
 				{
-					Debug.Log("PrintMyHandPokers lMyPoker:" + RALREVANPokerManager.instance.lMyPokerVriSuf[i].name);
+					Debug.Log("PrintMyHandPokers lMyPoker:" + RALREVANPokerManager.instance.lMyPoker[i].name);
 				}
 			}
 			if (_pokerparvar.transform.childCount > 0)
@@ -791,7 +791,7 @@ namespace DalroRia
 			}
 			// Waits one frame at a time until any running deal has finished. This stops a rebuild
 			// from adding cards to the list while the deal animation is still filling it.
-			while (!instance.isSendOverVriSuf && instance.isSendPokerVriSuf)
+			while (!instance.isSendOver && instance.isSendPoker)
 			{
 				yield return 0;
 			}
@@ -812,15 +812,15 @@ namespace DalroRia
 						int id = int.Parse(array[i]);
 						if (id > 0 && id < 55)
 						{
-							instance.lMyPokerVriSuf.Add(instance.Prog_CreatePokerById(id, _pokerparvar.transform, _pokernomalvar));
+							instance.lMyPoker.Add(instance.Prog_CreatePokerById(id, _pokerparvar.transform, _pokernomalvar));
 						}
 					}
 					// The cell width comes from the number of cards actually created, so skipped
 					// ids do not widen the layout.
-					float lSize = instance.Prog_UpdateCellwidthByPokercount(instance.lMyPokerVriSuf.Count);
-					for (int j = 0; j < instance.lMyPokerVriSuf.Count; j++)
+					float lSize = instance.Prog_UpdateCellwidthByPokercount(instance.lMyPoker.Count);
+					for (int j = 0; j < instance.lMyPoker.Count; j++)
 					{
-						var go = instance.lMyPokerVriSuf[j];
+						var go = instance.lMyPoker[j];
 						instance.Prog_SetPokerDepth(go, j * 2 + 1);
 						// An existing TweenPosition is removed before a fresh one is added, so
 						// repeated rebuilds do not stack tweens.
@@ -834,11 +834,11 @@ namespace DalroRia
 						// halves slide toward the centre. With more than 17 cards the offset
 						// shrinks from 10 to 0.5.
 						float num = 10f;
-						if (instance.lMyPokerVriSuf.Count > 17)
+						if (instance.lMyPoker.Count > 17)
 						{
 							num = 0.5f;
 						}
-						if (j <= instance.lMyPokerVriSuf.Count / 2)
+						if (j <= instance.lMyPoker.Count / 2)
 						{
 							tweenPosition.from = new Vector3(lSize * j - lSize * array.Length / 2f + lSize / 2f - num, 0f, 0f);
 						}
@@ -861,7 +861,7 @@ namespace DalroRia
 					}
 					// A count of exactly 20 starts the animation that lifts and lowers the bottom
 					// cards.
-					if (instance.lMyPokerVriSuf.Count == 20)
+					if (instance.lMyPoker.Count == 20)
 					{
 						Main.instance.StartCoroutine(Prog_PlayInsertPokerAnmition(array));
 					}
@@ -888,23 +888,23 @@ namespace DalroRia
 		private static IEnumerator Prog_PlayInsertPokerAnmitionRoutine(string[] id)
 		{
 			RALREVANPokerManager instance = RALREVANPokerManager.instance;
-			// Bottom cards (matched by name against sDipaiVriSuf) are raised to 50. After 0.5 s,
+			// Bottom cards (matched by name against sDipai) are raised to 50. After 0.5 s,
 			// any card still at y == 50 is tweened back to 0. The exact 50 is what marks them, so
 			// other raise heights must not use 50.
 			yield return new WaitForSeconds(0.3f);
 			try
 			{
-				for (int j = 0; j < instance.sDipaiVriSuf.Count; j++)
+				for (int j = 0; j < instance.sDipai.Count; j++)
 				{
-					for (int i = 0; i < instance.lMyPokerVriSuf.Count; i++)
+					for (int i = 0; i < instance.lMyPoker.Count; i++)
 					{
-						if (instance.lMyPokerVriSuf[i].name == instance.sDipaiVriSuf[j])
+						if (instance.lMyPoker[i].name == instance.sDipai[j])
 						{
-							instance.lMyPokerVriSuf[i].transform.localPosition = new Vector3
+							instance.lMyPoker[i].transform.localPosition = new Vector3
 							(
-								instance.lMyPokerVriSuf[i].transform.localPosition.x,
+								instance.lMyPoker[i].transform.localPosition.x,
 								50f,
-								instance.lMyPokerVriSuf[i].transform.localPosition.z
+								instance.lMyPoker[i].transform.localPosition.z
 							);
 						}
 					}
@@ -916,16 +916,16 @@ namespace DalroRia
 			yield return new WaitForSeconds(0.5f);
 			try
 			{
-				for (int i = 0; i < instance.lMyPokerVriSuf.Count; i++)
+				for (int i = 0; i < instance.lMyPoker.Count; i++)
 				{
-					instance.Prog_ShowDizhuPokerIcon(0, id, i, instance.lMyPokerVriSuf[i]);
-					if (instance.lMyPokerVriSuf[i].transform.localPosition.y == 50f)
+					instance.Prog_ShowDizhuPokerIcon(0, id, i, instance.lMyPoker[i]);
+					if (instance.lMyPoker[i].transform.localPosition.y == 50f)
 					{
-						TweenPosition.Begin(instance.lMyPokerVriSuf[i], 0.5f, new Vector3
+						TweenPosition.Begin(instance.lMyPoker[i], 0.5f, new Vector3
 						(
-							instance.lMyPokerVriSuf[i].transform.localPosition.x,
+							instance.lMyPoker[i].transform.localPosition.x,
 							0f,
-							instance.lMyPokerVriSuf[i].transform.localPosition.z
+							instance.lMyPoker[i].transform.localPosition.z
 						));
 					}
 				}

@@ -76,11 +76,11 @@ namespace DalroRia
             // Handlers are added with new delegates; OnRemove removes equal delegates, which works
             // because delegate equality compares target and method.
             ViewComponent.loadFinish += new Action(Prog_LoadFinish);
-            ViewComponent.functionVriSuf += new Action<string>(Prog_Function);
-            ViewComponent.btnbacktolobbyVriSuf += new Action(Prog_BtnBackToLobby);
-            ViewComponent.btnstartgameVriSuf += new Action(Prog_BtnStartGame);
-            ViewComponent.functionnomalVriSuf += new Action<string, bool>(Prog_Functionnomal);
-            ViewComponent.functionTuoguanVriSuf += new Action(Prog_FunctionTuoguan);
+            ViewComponent.function += new Action<string>(Prog_Function);
+            ViewComponent.btnbacktolobby += new Action(Prog_BtnBackToLobby);
+            ViewComponent.btnstartgame += new Action(Prog_BtnStartGame);
+            ViewComponent.functionnomal += new Action<string, bool>(Prog_Functionnomal);
+            ViewComponent.functionTuoguan += new Action(Prog_FunctionTuoguan);
             
             Prog_InitExtend();
             // The extension hook and base initialisation run after the view events are wired, and
@@ -98,11 +98,11 @@ namespace DalroRia
         public override void OnRemove()
         {
             ViewComponent.loadFinish -= new Action(Prog_LoadFinish);
-            ViewComponent.functionVriSuf -= new Action<string>(Prog_Function);
-            ViewComponent.btnbacktolobbyVriSuf -= new Action(Prog_BtnBackToLobby);
-            ViewComponent.btnstartgameVriSuf -= new Action(Prog_BtnStartGame);
-            ViewComponent.functionnomalVriSuf -= new Action<string, bool>(Prog_Functionnomal);
-            ViewComponent.functionTuoguanVriSuf -= new Action(Prog_FunctionTuoguan);
+            ViewComponent.function -= new Action<string>(Prog_Function);
+            ViewComponent.btnbacktolobby -= new Action(Prog_BtnBackToLobby);
+            ViewComponent.btnstartgame -= new Action(Prog_BtnStartGame);
+            ViewComponent.functionnomal -= new Action<string, bool>(Prog_Functionnomal);
+            ViewComponent.functionTuoguan -= new Action(Prog_FunctionTuoguan);
             Prog_OnRemoveExtend();
             base.OnRemove();
         }

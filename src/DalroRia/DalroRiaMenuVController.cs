@@ -11,155 +11,155 @@ namespace DalroRia
 {
 	public class DalroRiaMenuVController : RALREVANViewLocalBase
 	{
-		public Transform _centerVriSuf;
+		public Transform _center;
 
-		public Transform _anchorltVriSuf;
+		public Transform _anchorlt;
 
-		public Transform _anchorrtVriSuf;
+		public Transform _anchorrt;
 
-		public Transform _anchorlbVriSuf;
+		public Transform _anchorlb;
 
-		public Transform _anchorcenterVriSuf;
+		public Transform _anchorcenter;
 
-		public Transform _anchorcenterpcVriSuf;
+		public Transform _anchorcenterpc;
 
-		public Transform _anchortopVriSuf;
+		public Transform _anchortop;
 
-		public Transform _anchorbtmVriSuf;
+		public Transform _anchorbtm;
 
-		public Transform _anchorrightVriSuf;
+		public Transform _anchorright;
 
-		public UILabel _timeVriSuf;
+		public UILabel _time;
 
-		public UILabel _difennumVriSuf;
+		public UILabel _difennum;
 
-		public UILabel _beishunumVriSuf;
+		public UILabel _beishunum;
 
-		public UISprite _wifiVriSuf;
+		public UISprite _wifi;
 
-		public UIProgressBar _chargeVriSuf;
+		public UIProgressBar _charge;
 
-		protected GameObject _btnExitVriSuf;
+		protected GameObject _btnExit;
 
-		protected GameObject _btnExitToogleVriSuf;
+		protected GameObject _btnExitToogle;
 
-		protected GameObject _btnBginVriSuf;
+		protected GameObject _btnBgin;
 
-		protected GameObject _topbgVriSuf;
+		protected GameObject _topbg;
 
-		protected GameObject _btnExitBisaiVriSuf;
+		protected GameObject _btnExitBisai;
 
-		protected GameObject _btnRankingVriSuf;
+		protected GameObject _btnRanking;
 
-		protected GameObject _btnFtableLuckBoxVriSuf;
+		protected GameObject _btnFtableLuckBox;
 
-		protected GameObject _btnMicVriSuf;
+		protected GameObject _btnMic;
 
-		protected GameObject _btnMicPcVriSuf;
+		protected GameObject _btnMicPc;
 
-		protected GameObject _btnMicTransVriSuf;
+		protected GameObject _btnMicTrans;
 
-		protected GameObject _btnftbleBackLobbyVriSuf;
+		protected GameObject _btnftbleBackLobby;
 
 		protected GameObject _btnInvite;
 
-		protected GameObject _btnfTablereadyVriSuf;
+		protected GameObject _btnfTableready;
 
-		protected GameObject _btnfTableCancerReadyVriSuf;
+		protected GameObject _btnfTableCancerReady;
 
-		protected GameObject _btnfTableCancerRoomVriSuf;
+		protected GameObject _btnfTableCancerRoom;
 
-		protected GameObject _btnLeaveRoomVriSuf;
+		protected GameObject _btnLeaveRoom;
 
-		protected GameObject _friendtablebuttonsVriSuf;
+		protected GameObject _friendtablebuttons;
 
-		public GameObject _jiaofenVriSuf;
+		public GameObject _jiaofen;
 
-		public GameObject _chupaiVriSuf;
+		public GameObject _chupai;
 
-		public GameObject _chuaiVriSuf;
+		public GameObject _chuai;
 
-		public GameObject _fanchuaiVriSuf;
+		public GameObject _fanchuai;
 
-		public GameObject _btnOneVriSuf;
+		public GameObject _btnOne;
 
-		public GameObject _btnTwoVriSuf;
+		public GameObject _btnTwo;
 
-		public GameObject _btnThreeVriSuf;
+		public GameObject _btnThree;
 
-		public GameObject _btnnocallVriSuf;
+		public GameObject _btnnocall;
 
-		public GameObject _btnBuchuVriSuf;
+		public GameObject _btnBuchu;
 
-		public GameObject _btnTishiVriSuf;
+		public GameObject _btnTishi;
 
-		public GameObject _btnChupaiVriSuf;
+		public GameObject _btnChupai;
 
-		public GameObject _btnYaoibuqiVriSuf;
+		public GameObject _btnYaoibuqi;
 
-		public GameObject _btnchuaiVriSuf;
+		public GameObject _btnchuai;
 
-		public GameObject _btnmeishiVriSuf;
+		public GameObject _btnmeishi;
 
-		public GameObject _btnfanchuaiVriSuf;
+		public GameObject _btnfanchuai;
 
-		public GameObject _btnmeishifVriSuf;
+		public GameObject _btnmeishif;
 
-		public GameObject[] _usertalkLabelVriSuf = new GameObject[3];
+		public GameObject[] _usertalkLabel = new GameObject[3];
 
-		public GameObject _showChuailabelVriSuf;
+		public GameObject _showChuailabel;
 
-		public GameObject _btnCancerTuoguanVriSuf;
+		public GameObject _btnCancerTuoguan;
 
-		public GameObject _tuoguanParVriSuf;
+		public GameObject _tuoguanPar;
 
-		public GameObject _tuoguanParPcVriSuf;
+		public GameObject _tuoguanParPc;
 
-		public GameObject _tuoguanVriSuf;
+		public GameObject _tuoguan;
 
-		protected GameObject _waittingVriSuf;
+		protected GameObject _waitting;
 
-		public GameObject _timerVriSuf;
+		public GameObject _timer;
 
-		public Transform[] timeParentVriSuf = new Transform[3];
+		public Transform[] timeParent = new Transform[3];
 
-		public GameObject _btnStartVriSuf;
+		public GameObject _btnStart;
 
-		public GameObject[] _jiaofensVriSuf = new GameObject[4];
+		public GameObject[] _jiaofens = new GameObject[4];
 
-		public GameObject[] _talkVriSuf = new GameObject[3];
+		public GameObject[] _talk = new GameObject[3];
 
-		public GameObject _getCrabTipsVriSuf;
+		public GameObject _getCrabTips;
 
-		public GameObject _getCoinTipsVriSuf;
+		public GameObject _getCoinTips;
 
-		public GameObject _emptyTablemenusVriSuf;
+		public GameObject _emptyTablemenus;
 
-		private System.Action<string> _functionVriSuf;
+		private System.Action<string> _function;
 
-		private System.Action<string, bool> _functionnomalVriSuf;
+		private System.Action<string, bool> _functionnomal;
 
-		private System.Action _functionTuoguanVriSuf;
+		private System.Action _functionTuoguan;
 
-		public DalroRiaDeskPController dproxyVriSuf;
+		public DalroRiaDeskPController dproxy;
 
-		private System.Action _btnbacktolobbyVriSuf;
+		private System.Action _btnbacktolobby;
 
-		private System.Action _btnstartgameVriSuf;
+		private System.Action _btnstartgame;
 
-		public Transform threePeopleVriSuf;
+		public Transform threePeople;
 
-		public Transform fouPeopleVriSuf;
+		public Transform fouPeople;
 
-		public Transform fivePeopleVriSuf;
+		public Transform fivePeople;
 
-		public Transform fourPeople_WSVriSuf;
+		public Transform fourPeople_WS;
 
-		public Transform baseParentVriSuf;
+		public Transform baseParent;
 
-		public Transform commonVriSuf;
+		public Transform common;
 
-		public System.Action<bool> pressLiushuiVriSuf;
+		public System.Action<bool> pressLiushui;
 
 		public GameObject CardRecorder;
 
@@ -177,131 +177,131 @@ namespace DalroRia
 		/// Lock-free add: it retries the combine until no other thread swapped the delegate in
 		/// between. The four events below follow the same pattern.
 		/// </summary>
-		public event System.Action<string> functionVriSuf
+		public event System.Action<string> function
 		{
 			add
 			{
-				System.Action<string> action = _functionVriSuf;
+				System.Action<string> action = _function;
 				System.Action<string> action2;
 				do
 				{
 					action2 = action;
-					action = System.Threading.Interlocked.CompareExchange(ref _functionVriSuf, (System.Action<string>)System.Delegate.Combine(action2, value), action);
+					action = System.Threading.Interlocked.CompareExchange(ref _function, (System.Action<string>)System.Delegate.Combine(action2, value), action);
 				}
 				while ((object)action != action2);
 			}
 			remove
 			{
-				System.Action<string> action = _functionVriSuf;
+				System.Action<string> action = _function;
 				System.Action<string> action2;
 				do
 				{
 					action2 = action;
-					action = System.Threading.Interlocked.CompareExchange(ref _functionVriSuf, (System.Action<string>)System.Delegate.Remove(action2, value), action);
+					action = System.Threading.Interlocked.CompareExchange(ref _function, (System.Action<string>)System.Delegate.Remove(action2, value), action);
 				}
 				while ((object)action != action2);
 			}
 		}
 
-		public event System.Action<string, bool> functionnomalVriSuf
+		public event System.Action<string, bool> functionnomal
 		{
 			add
 			{
-				System.Action<string, bool> action = _functionnomalVriSuf;
+				System.Action<string, bool> action = _functionnomal;
 				System.Action<string, bool> action2;
 				do
 				{
 					action2 = action;
-					action = System.Threading.Interlocked.CompareExchange(ref _functionnomalVriSuf, (System.Action<string, bool>)System.Delegate.Combine(action2, value), action);
+					action = System.Threading.Interlocked.CompareExchange(ref _functionnomal, (System.Action<string, bool>)System.Delegate.Combine(action2, value), action);
 				}
 				while ((object)action != action2);
 			}
 			remove
 			{
-				System.Action<string, bool> action = _functionnomalVriSuf;
+				System.Action<string, bool> action = _functionnomal;
 				System.Action<string, bool> action2;
 				do
 				{
 					action2 = action;
-					action = System.Threading.Interlocked.CompareExchange(ref _functionnomalVriSuf, (System.Action<string, bool>)System.Delegate.Remove(action2, value), action);
+					action = System.Threading.Interlocked.CompareExchange(ref _functionnomal, (System.Action<string, bool>)System.Delegate.Remove(action2, value), action);
 				}
 				while ((object)action != action2);
 			}
 		}
 
-		public event System.Action functionTuoguanVriSuf
+		public event System.Action functionTuoguan
 		{
 			add
 			{
-				System.Action action = _functionTuoguanVriSuf;
+				System.Action action = _functionTuoguan;
 				System.Action action2;
 				do
 				{
 					action2 = action;
-					action = System.Threading.Interlocked.CompareExchange(ref _functionTuoguanVriSuf, (System.Action)System.Delegate.Combine(action2, value), action);
+					action = System.Threading.Interlocked.CompareExchange(ref _functionTuoguan, (System.Action)System.Delegate.Combine(action2, value), action);
 				}
 				while ((object)action != action2);
 			}
 			remove
 			{
-				System.Action action = _functionTuoguanVriSuf;
+				System.Action action = _functionTuoguan;
 				System.Action action2;
 				do
 				{
 					action2 = action;
-					action = System.Threading.Interlocked.CompareExchange(ref _functionTuoguanVriSuf, (System.Action)System.Delegate.Remove(action2, value), action);
+					action = System.Threading.Interlocked.CompareExchange(ref _functionTuoguan, (System.Action)System.Delegate.Remove(action2, value), action);
 				}
 				while ((object)action != action2);
 			}
 		}
 
-		public event System.Action btnbacktolobbyVriSuf
+		public event System.Action btnbacktolobby
 		{
 			add
 			{
-				System.Action action = _btnbacktolobbyVriSuf;
+				System.Action action = _btnbacktolobby;
 				System.Action action2;
 				do
 				{
 					action2 = action;
-					action = System.Threading.Interlocked.CompareExchange(ref _btnbacktolobbyVriSuf, (System.Action)System.Delegate.Combine(action2, value), action);
+					action = System.Threading.Interlocked.CompareExchange(ref _btnbacktolobby, (System.Action)System.Delegate.Combine(action2, value), action);
 				}
 				while ((object)action != action2);
 			}
 			remove
 			{
-				System.Action action = _btnbacktolobbyVriSuf;
+				System.Action action = _btnbacktolobby;
 				System.Action action2;
 				do
 				{
 					action2 = action;
-					action = System.Threading.Interlocked.CompareExchange(ref _btnbacktolobbyVriSuf, (System.Action)System.Delegate.Remove(action2, value), action);
+					action = System.Threading.Interlocked.CompareExchange(ref _btnbacktolobby, (System.Action)System.Delegate.Remove(action2, value), action);
 				}
 				while ((object)action != action2);
 			}
 		}
 
-		public event System.Action btnstartgameVriSuf
+		public event System.Action btnstartgame
 		{
 			add
 			{
-				System.Action action = _btnstartgameVriSuf;
+				System.Action action = _btnstartgame;
 				System.Action action2;
 				do
 				{
 					action2 = action;
-					action = System.Threading.Interlocked.CompareExchange(ref _btnstartgameVriSuf, (System.Action)System.Delegate.Combine(action2, value), action);
+					action = System.Threading.Interlocked.CompareExchange(ref _btnstartgame, (System.Action)System.Delegate.Combine(action2, value), action);
 				}
 				while ((object)action != action2);
 			}
 			remove
 			{
-				System.Action action = _btnstartgameVriSuf;
+				System.Action action = _btnstartgame;
 				System.Action action2;
 				do
 				{
 					action2 = action;
-					action = System.Threading.Interlocked.CompareExchange(ref _btnstartgameVriSuf, (System.Action)System.Delegate.Remove(action2, value), action);
+					action = System.Threading.Interlocked.CompareExchange(ref _btnstartgame, (System.Action)System.Delegate.Remove(action2, value), action);
 				}
 				while ((object)action != action2);
 			}
@@ -310,204 +310,204 @@ namespace DalroRia
 		public DalroRiaMenuVController(SSWYUIAsset asset)
 			: base(asset)
 		{
-			dproxyVriSuf = GameFacade.Instance.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
+			dproxy = GameFacade.Instance.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
 		}
 
 		protected override void Prog_InitView()
 		{
 			base.Prog_InitView();
-			threePeopleVriSuf = _view.transform.Find("ThreePeople");
-			fivePeopleVriSuf = _view.transform.Find("FivePeople");
-			fouPeopleVriSuf = _view.transform.Find("FourPeople");
-			fourPeople_WSVriSuf = _view.transform.Find("FourPeople_WS");
-			commonVriSuf = _view.transform.Find("common");
-			threePeopleVriSuf.gameObject.SetActive(value: false);
-			fivePeopleVriSuf.gameObject.SetActive(value: false);
-			fouPeopleVriSuf.gameObject.SetActive(value: false);
-			fourPeople_WSVriSuf.gameObject.SetActive(value: false);
+			threePeople = _view.transform.Find("ThreePeople");
+			fivePeople = _view.transform.Find("FivePeople");
+			fouPeople = _view.transform.Find("FourPeople");
+			fourPeople_WS = _view.transform.Find("FourPeople_WS");
+			common = _view.transform.Find("common");
+			threePeople.gameObject.SetActive(value: false);
+			fivePeople.gameObject.SetActive(value: false);
+			fouPeople.gameObject.SetActive(value: false);
+			fourPeople_WS.gameObject.SetActive(value: false);
 			// The three-player layout is always the one activated. The other seat layouts are only
 			// looked up and hidden.
-			baseParentVriSuf = threePeopleVriSuf;
-			baseParentVriSuf.gameObject.SetActive(value: true);
-			btnEmoji = baseParentVriSuf.transform.Find("anchorlb/btnEmoji").gameObject;
+			baseParent = threePeople;
+			baseParent.gameObject.SetActive(value: true);
+			btnEmoji = baseParent.transform.Find("anchorlb/btnEmoji").gameObject;
 			btnEmoji.gameObject.SetActive(value: false);
 			Prog_InitUI();
 		}
 
 		public virtual void Prog_InitUI()
 		{
-			_anchorltVriSuf = baseParentVriSuf.transform.Find("anchorlt");
-			_anchorrtVriSuf = baseParentVriSuf.transform.Find("anchorrt");
-			_anchorlbVriSuf = baseParentVriSuf.transform.Find("anchorlb");
-			_anchorcenterVriSuf = baseParentVriSuf.transform.Find("anchorcenter");
-			_anchortopVriSuf = baseParentVriSuf.transform.Find("anthortop");
-			_anchorbtmVriSuf = baseParentVriSuf.transform.Find("anchorbtm");
-			_anchorcenterVriSuf.gameObject.SetActive(value: false);
-			_anchorcenterpcVriSuf = baseParentVriSuf.transform.Find("anchorcenterpc");
-			_anchorcenterpcVriSuf.gameObject.SetActive(value: false);
-			_anchortopVriSuf = baseParentVriSuf.transform.Find("anthortop");
-			_anchorbtmVriSuf = baseParentVriSuf.transform.Find("anchorbtm");
-			_anchorrightVriSuf = baseParentVriSuf.transform.Find("anchorright");
+			_anchorlt = baseParent.transform.Find("anchorlt");
+			_anchorrt = baseParent.transform.Find("anchorrt");
+			_anchorlb = baseParent.transform.Find("anchorlb");
+			_anchorcenter = baseParent.transform.Find("anchorcenter");
+			_anchortop = baseParent.transform.Find("anthortop");
+			_anchorbtm = baseParent.transform.Find("anchorbtm");
+			_anchorcenter.gameObject.SetActive(value: false);
+			_anchorcenterpc = baseParent.transform.Find("anchorcenterpc");
+			_anchorcenterpc.gameObject.SetActive(value: false);
+			_anchortop = baseParent.transform.Find("anthortop");
+			_anchorbtm = baseParent.transform.Find("anchorbtm");
+			_anchorright = baseParent.transform.Find("anchorright");
 			// The centre buttons and the auto-play bar both use the "pc" variants. The plain
 			// variants stay hidden.
-			_centerVriSuf = _anchorcenterpcVriSuf;
-			_anchorcenterpcVriSuf.gameObject.SetActive(value: true);
-			_timeVriSuf = _anchortopVriSuf.Find("bgtop/bgin/time").GetComponent<UILabel>();
+			_center = _anchorcenterpc;
+			_anchorcenterpc.gameObject.SetActive(value: true);
+			_time = _anchortop.Find("bgtop/bgin/time").GetComponent<UILabel>();
 			System.DateTime now = System.DateTime.Now;
 			string text = now.ToString("HH:mm");
-			_timeVriSuf.text = text;
+			_time.text = text;
 			// This subscription has no matching removal here, so Prog_StopUpdateTime must be
 			// called when the view goes away. Prog_UpdateTime also checks _view for that case.
 			Main.updateEvent += Prog_UpdateTime;
-			_chargeVriSuf = _anchortopVriSuf.Find("bgtop/bgin/Progress Bar").GetComponent<UIProgressBar>();
-			_chargeVriSuf.value = Main.instance.GetCurrentBattery();
-			_chargeVriSuf.gameObject.SetActive(value: false);
+			_charge = _anchortop.Find("bgtop/bgin/Progress Bar").GetComponent<UIProgressBar>();
+			_charge.value = Main.instance.GetCurrentBattery();
+			_charge.gameObject.SetActive(value: false);
 			// Hiding the battery bar leaves a gap, so the clock label is moved to a fixed offset.
-			_timeVriSuf.transform.localPosition = new Vector3(-1.34f, 0f, 0f);
-			_difennumVriSuf = _anchortopVriSuf.Find("difenbeishu/difen/Label").GetComponent<UILabel>();
-			_difennumVriSuf.text = XDataMessage.m_GameClient.onebase_score.ToString();
-			_beishunumVriSuf = _anchortopVriSuf.Find("difenbeishu/beishu/Label").GetComponent<UILabel>();
+			_time.transform.localPosition = new Vector3(-1.34f, 0f, 0f);
+			_difennum = _anchortop.Find("difenbeishu/difen/Label").GetComponent<UILabel>();
+			_difennum.text = XDataMessage.m_GameClient.onebase_score.ToString();
+			_beishunum = _anchortop.Find("difenbeishu/beishu/Label").GetComponent<UILabel>();
 			// The multiplier always starts at 1, while the base score comes from the current game
 			// client.
-			_beishunumVriSuf.text = "1";
-			_emptyTablemenusVriSuf = commonVriSuf.Find("emptytablemenu").gameObject;
-			_emptyTablemenusVriSuf.SetActive(value: false);
-			_btnExitVriSuf = _emptyTablemenusVriSuf.transform.Find("exit/btnexit").gameObject;
-			_btnExitVriSuf.SetActive(value: false);
-			_btnRankingVriSuf = _anchorrtVriSuf.Find("btnRank").gameObject;
-			_btnRankingVriSuf.SetActive(value: false);
-			EffectButtonEvent.Get(_btnExitVriSuf.transform.Find("Sprite").gameObject).SetTarget(_btnExitVriSuf.transform.Find("Sprite").gameObject, _btnExitVriSuf.transform.Find("Sprite").gameObject);
-			EffectButtonEvent.Get(_btnExitVriSuf.transform.Find("Sprite").gameObject).SetCallBackfinishWithObj(Prog_PressBtnExit, Prog_CloseEmptyDesk);
-			EffectButtonEvent.Get(_btnExitVriSuf.transform.Find("Sprite").gameObject).IsPressTruePlaySound = false;
-			_btnStartVriSuf = _emptyTablemenusVriSuf.transform.Find("start/btnstart").gameObject;
-			_btnStartVriSuf.SetActive(value: false);
-			EffectButtonEvent.Get(_btnStartVriSuf.transform.Find("Sprite").gameObject).SetTarget(_btnStartVriSuf.transform.Find("Sprite").gameObject, _btnStartVriSuf.transform.Find("Sprite").gameObject);
+			_beishunum.text = "1";
+			_emptyTablemenus = common.Find("emptytablemenu").gameObject;
+			_emptyTablemenus.SetActive(value: false);
+			_btnExit = _emptyTablemenus.transform.Find("exit/btnexit").gameObject;
+			_btnExit.SetActive(value: false);
+			_btnRanking = _anchorrt.Find("btnRank").gameObject;
+			_btnRanking.SetActive(value: false);
+			EffectButtonEvent.Get(_btnExit.transform.Find("Sprite").gameObject).SetTarget(_btnExit.transform.Find("Sprite").gameObject, _btnExit.transform.Find("Sprite").gameObject);
+			EffectButtonEvent.Get(_btnExit.transform.Find("Sprite").gameObject).SetCallBackfinishWithObj(Prog_PressBtnExit, Prog_CloseEmptyDesk);
+			EffectButtonEvent.Get(_btnExit.transform.Find("Sprite").gameObject).IsPressTruePlaySound = false;
+			_btnStart = _emptyTablemenus.transform.Find("start/btnstart").gameObject;
+			_btnStart.SetActive(value: false);
+			EffectButtonEvent.Get(_btnStart.transform.Find("Sprite").gameObject).SetTarget(_btnStart.transform.Find("Sprite").gameObject, _btnStart.transform.Find("Sprite").gameObject);
 			// Start and exit both close the empty-table menu after firing their events.
-			EffectButtonEvent.Get(_btnStartVriSuf.transform.Find("Sprite").gameObject).SetCallBackfinishWithObj(Prog_PressBtnStart, Prog_CloseEmptyDesk);
-			EffectButtonEvent.Get(_btnStartVriSuf.transform.Find("Sprite").gameObject).IsPressTruePlaySound = false;
-			_btnExitToogleVriSuf = _anchortopVriSuf.Find("exitpannel/btnexittogol").gameObject;
-			_btnExitToogleVriSuf.SetActive(value: false);
+			EffectButtonEvent.Get(_btnStart.transform.Find("Sprite").gameObject).SetCallBackfinishWithObj(Prog_PressBtnStart, Prog_CloseEmptyDesk);
+			EffectButtonEvent.Get(_btnStart.transform.Find("Sprite").gameObject).IsPressTruePlaySound = false;
+			_btnExitToogle = _anchortop.Find("exitpannel/btnexittogol").gameObject;
+			_btnExitToogle.SetActive(value: false);
 			// Removes before adding so that running Prog_InitUI again does not register the press
 			// handler twice.
-			UIEventListener.Get(_btnExitToogleVriSuf).onPress -= Prog_Onpress;
-			UIEventListener.Get(_btnExitToogleVriSuf).onPress += Prog_Onpress;
-			_btnExitBisaiVriSuf = _anchortopVriSuf.Find("btnExitGame").gameObject;
-			_btnExitBisaiVriSuf.SetActive(value: false);
-			UIEventListener.Get(_btnExitBisaiVriSuf).onPress += Prog_Onpress;
-			_btnBginVriSuf = _anchortopVriSuf.Find("bgtop/bgin").gameObject;
-			_topbgVriSuf = _anchortopVriSuf.Find("bgtop/bg").gameObject;
+			UIEventListener.Get(_btnExitToogle).onPress -= Prog_Onpress;
+			UIEventListener.Get(_btnExitToogle).onPress += Prog_Onpress;
+			_btnExitBisai = _anchortop.Find("btnExitGame").gameObject;
+			_btnExitBisai.SetActive(value: false);
+			UIEventListener.Get(_btnExitBisai).onPress += Prog_Onpress;
+			_btnBgin = _anchortop.Find("bgtop/bgin").gameObject;
+			_topbg = _anchortop.Find("bgtop/bg").gameObject;
 			// The top background's collider is turned off so it does not take touches meant for
 			// controls underneath.
-			_topbgVriSuf.GetComponent<Collider>().enabled = false;
-			_jiaofenVriSuf = _centerVriSuf.Find("jiaofen").gameObject;
-			_jiaofenVriSuf.SetActive(value: false);
-			_chupaiVriSuf = _centerVriSuf.Find("chupai").gameObject;
-			_chupaiVriSuf.SetActive(value: false);
-			_chuaiVriSuf = _centerVriSuf.Find("chuai").gameObject;
-			_chuaiVriSuf.SetActive(value: false);
-			_fanchuaiVriSuf = _centerVriSuf.Find("fanchuai").gameObject;
-			_fanchuaiVriSuf.SetActive(value: false);
-			_btnOneVriSuf = _jiaofenVriSuf.transform.Find("btnone").gameObject;
-			_btnTwoVriSuf = _jiaofenVriSuf.transform.Find("btntwo").gameObject;
-			_btnThreeVriSuf = _jiaofenVriSuf.transform.Find("btnthree").gameObject;
-			_btnnocallVriSuf = _jiaofenVriSuf.transform.Find("btnnocall").gameObject;
-			_jiaofensVriSuf[0] = _btnnocallVriSuf;
-			_jiaofensVriSuf[1] = _btnOneVriSuf;
-			_jiaofensVriSuf[2] = _btnTwoVriSuf;
-			_jiaofensVriSuf[3] = _btnThreeVriSuf;
-			_btnBuchuVriSuf = _chupaiVriSuf.transform.Find("btnbuchu").gameObject;
-			_btnTishiVriSuf = _chupaiVriSuf.transform.Find("btntishi").gameObject;
-			_btnChupaiVriSuf = _chupaiVriSuf.transform.Find("btnchupai").gameObject;
-			_btnYaoibuqiVriSuf = _chupaiVriSuf.transform.Find("btnyaobuqi").gameObject;
-			_btnchuaiVriSuf = _chuaiVriSuf.transform.Find("btnchuai").gameObject;
-			_btnmeishiVriSuf = _chuaiVriSuf.transform.Find("btncmeishi").gameObject;
-			_btnfanchuaiVriSuf = _fanchuaiVriSuf.transform.Find("btnfanchuai").gameObject;
-			_btnmeishifVriSuf = _fanchuaiVriSuf.transform.Find("btnfmeishi").gameObject;
-			ButtonEvent buttonEvent = ButtonEvent.Get(_btnOneVriSuf);
+			_topbg.GetComponent<Collider>().enabled = false;
+			_jiaofen = _center.Find("jiaofen").gameObject;
+			_jiaofen.SetActive(value: false);
+			_chupai = _center.Find("chupai").gameObject;
+			_chupai.SetActive(value: false);
+			_chuai = _center.Find("chuai").gameObject;
+			_chuai.SetActive(value: false);
+			_fanchuai = _center.Find("fanchuai").gameObject;
+			_fanchuai.SetActive(value: false);
+			_btnOne = _jiaofen.transform.Find("btnone").gameObject;
+			_btnTwo = _jiaofen.transform.Find("btntwo").gameObject;
+			_btnThree = _jiaofen.transform.Find("btnthree").gameObject;
+			_btnnocall = _jiaofen.transform.Find("btnnocall").gameObject;
+			_jiaofens[0] = _btnnocall;
+			_jiaofens[1] = _btnOne;
+			_jiaofens[2] = _btnTwo;
+			_jiaofens[3] = _btnThree;
+			_btnBuchu = _chupai.transform.Find("btnbuchu").gameObject;
+			_btnTishi = _chupai.transform.Find("btntishi").gameObject;
+			_btnChupai = _chupai.transform.Find("btnchupai").gameObject;
+			_btnYaoibuqi = _chupai.transform.Find("btnyaobuqi").gameObject;
+			_btnchuai = _chuai.transform.Find("btnchuai").gameObject;
+			_btnmeishi = _chuai.transform.Find("btncmeishi").gameObject;
+			_btnfanchuai = _fanchuai.transform.Find("btnfanchuai").gameObject;
+			_btnmeishif = _fanchuai.transform.Find("btnfmeishi").gameObject;
+			ButtonEvent buttonEvent = ButtonEvent.Get(_btnOne);
 			buttonEvent.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
 			buttonEvent.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent2 = ButtonEvent.Get(_btnTwoVriSuf);
+			ButtonEvent buttonEvent2 = ButtonEvent.Get(_btnTwo);
 			buttonEvent2.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
 			buttonEvent2.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent3 = ButtonEvent.Get(_btnThreeVriSuf);
+			ButtonEvent buttonEvent3 = ButtonEvent.Get(_btnThree);
 			buttonEvent3.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
 			buttonEvent3.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent4 = ButtonEvent.Get(_btnnocallVriSuf);
+			ButtonEvent buttonEvent4 = ButtonEvent.Get(_btnnocall);
 			buttonEvent4.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
 			buttonEvent4.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent5 = ButtonEvent.Get(_btnBuchuVriSuf);
+			ButtonEvent buttonEvent5 = ButtonEvent.Get(_btnBuchu);
 			buttonEvent5.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
 			buttonEvent5.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent6 = ButtonEvent.Get(_btnTishiVriSuf);
+			ButtonEvent buttonEvent6 = ButtonEvent.Get(_btnTishi);
 			// The hint button only uses a press callback, so pressing it never hides its group,
 			// unlike the others.
 			buttonEvent6.SetPressCallBackObj(Prog_OnButtonPress);
 			buttonEvent6.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent7 = ButtonEvent.Get(_btnChupaiVriSuf);
+			ButtonEvent buttonEvent7 = ButtonEvent.Get(_btnChupai);
 			// Play uses its own finish handler, which keeps the group visible when no cards are
 			// selected.
 			buttonEvent7.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnChuPaifinishPress);
 			buttonEvent7.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent8 = ButtonEvent.Get(_btnYaoibuqiVriSuf);
+			ButtonEvent buttonEvent8 = ButtonEvent.Get(_btnYaoibuqi);
 			buttonEvent8.IsPressTruePlaySound = false;
 			buttonEvent8.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
-			ButtonEvent buttonEvent9 = ButtonEvent.Get(_btnchuaiVriSuf);
+			ButtonEvent buttonEvent9 = ButtonEvent.Get(_btnchuai);
 			buttonEvent9.IsPressTruePlaySound = false;
 			buttonEvent9.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
-			ButtonEvent buttonEvent10 = ButtonEvent.Get(_btnmeishiVriSuf);
+			ButtonEvent buttonEvent10 = ButtonEvent.Get(_btnmeishi);
 			buttonEvent10.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
 			buttonEvent10.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent11 = ButtonEvent.Get(_btnfanchuaiVriSuf);
+			ButtonEvent buttonEvent11 = ButtonEvent.Get(_btnfanchuai);
 			buttonEvent11.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
 			buttonEvent11.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent12 = ButtonEvent.Get(_btnmeishifVriSuf);
+			ButtonEvent buttonEvent12 = ButtonEvent.Get(_btnmeishif);
 			buttonEvent12.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
 			buttonEvent12.IsPressTruePlaySound = false;
-			_usertalkLabelVriSuf[0] = _centerVriSuf.Find("text/textlist").gameObject;
-			_usertalkLabelVriSuf[1] = _anchorrtVriSuf.Find("text/textlist").gameObject;
-			_usertalkLabelVriSuf[2] = _anchorltVriSuf.Find("text/textlist").gameObject;
-			GameObject[] usertalkLabelVriSuf = _usertalkLabelVriSuf;
-			for (int i = 0; i < usertalkLabelVriSuf.Length; i++)
+			_usertalkLabel[0] = _center.Find("text/textlist").gameObject;
+			_usertalkLabel[1] = _anchorrt.Find("text/textlist").gameObject;
+			_usertalkLabel[2] = _anchorlt.Find("text/textlist").gameObject;
+			GameObject[] usertalkLabel = _usertalkLabel;
+			for (int i = 0; i < usertalkLabel.Length; i++)
 			{
-				usertalkLabelVriSuf[i].SetActive(value: false);
+				usertalkLabel[i].SetActive(value: false);
 			}
-			_showChuailabelVriSuf = _centerVriSuf.Find("text/chuai").gameObject;
-			_showChuailabelVriSuf.SetActive(value: false);
-			_timerVriSuf = commonVriSuf.Find("Progress Bar").gameObject;
-			_timerVriSuf.SetActive(value: false);
+			_showChuailabel = _center.Find("text/chuai").gameObject;
+			_showChuailabel.SetActive(value: false);
+			_timer = common.Find("Progress Bar").gameObject;
+			_timer.SetActive(value: false);
 			// Same guard for the per-frame clock update. Prog_StopUpdateClock undoes it.
 			Main.updateEvent -= Prog_RefreshTime;
 			Main.updateEvent += Prog_RefreshTime;
-			timeParentVriSuf[0] = _centerVriSuf.Find("Time");
-			timeParentVriSuf[1] = _anchorrtVriSuf.Find("Time");
-			timeParentVriSuf[2] = _anchorltVriSuf.Find("Time");
-			_tuoguanParVriSuf = _anchorbtmVriSuf.Find("tuoguan").gameObject;
-			_btnCancerTuoguanVriSuf = _anchorbtmVriSuf.Find("tuoguan/btnCanerTuoguan").gameObject;
-			_tuoguanParVriSuf = _anchorbtmVriSuf.Find("tuoguan").gameObject;
-			_tuoguanParVriSuf.SetActive(value: false);
-			_tuoguanParPcVriSuf = _anchorbtmVriSuf.Find("tuoguanpc").gameObject;
-			_tuoguanParPcVriSuf.SetActive(value: false);
-			_tuoguanVriSuf = _tuoguanParPcVriSuf;
-			_tuoguanParPcVriSuf.SetActive(value: true);
-			_btnCancerTuoguanVriSuf = _tuoguanVriSuf.transform.Find("btnCanerTuoguan").gameObject;
-			ButtonEvent buttonEvent13 = ButtonEvent.Get(_btnCancerTuoguanVriSuf);
+			timeParent[0] = _center.Find("Time");
+			timeParent[1] = _anchorrt.Find("Time");
+			timeParent[2] = _anchorlt.Find("Time");
+			_tuoguanPar = _anchorbtm.Find("tuoguan").gameObject;
+			_btnCancerTuoguan = _anchorbtm.Find("tuoguan/btnCanerTuoguan").gameObject;
+			_tuoguanPar = _anchorbtm.Find("tuoguan").gameObject;
+			_tuoguanPar.SetActive(value: false);
+			_tuoguanParPc = _anchorbtm.Find("tuoguanpc").gameObject;
+			_tuoguanParPc.SetActive(value: false);
+			_tuoguan = _tuoguanParPc;
+			_tuoguanParPc.SetActive(value: true);
+			_btnCancerTuoguan = _tuoguan.transform.Find("btnCanerTuoguan").gameObject;
+			ButtonEvent buttonEvent13 = ButtonEvent.Get(_btnCancerTuoguan);
 			buttonEvent13.SetPlayTweenFinishCallBack(Prog_OnfinishPressTuoguan);
 			buttonEvent13.IsPressTruePlaySound = false;
-			_waittingVriSuf = _centerVriSuf.Find("ddzloding").gameObject;
-			_waittingVriSuf.SetActive(value: false);
-			_talkVriSuf[0] = _anchorlbVriSuf.Find("talk").gameObject;
-			_talkVriSuf[1] = _anchorrtVriSuf.Find("talk").gameObject;
-			_talkVriSuf[2] = _anchorltVriSuf.Find("talk").gameObject;
-			_getCrabTipsVriSuf = _anchorlbVriSuf.Find("crabpop").gameObject;
+			_waitting = _center.Find("ddzloding").gameObject;
+			_waitting.SetActive(value: false);
+			_talk[0] = _anchorlb.Find("talk").gameObject;
+			_talk[1] = _anchorrt.Find("talk").gameObject;
+			_talk[2] = _anchorlt.Find("talk").gameObject;
+			_getCrabTips = _anchorlb.Find("crabpop").gameObject;
 			// The crab pop-up's texture is set once, here, at setup.
-			_getCrabTipsVriSuf.transform.Find("crab").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
-			_getCrabTipsVriSuf.SetActive(value: false);
-			_getCoinTipsVriSuf = _anchorlbVriSuf.Find("coinpop").gameObject;
-			_getCoinTipsVriSuf.SetActive(value: false);
-			commonVriSuf.Find("friendtablebuttons").gameObject.SetActive(value: false);
-			CardRecorder = _anchortopVriSuf.Find("ListenerPoker").gameObject;
+			_getCrabTips.transform.Find("crab").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+			_getCrabTips.SetActive(value: false);
+			_getCoinTips = _anchorlb.Find("coinpop").gameObject;
+			_getCoinTips.SetActive(value: false);
+			common.Find("friendtablebuttons").gameObject.SetActive(value: false);
+			CardRecorder = _anchortop.Find("ListenerPoker").gameObject;
 			UIEventListener.Get(CardRecorder.transform.Find("recorderbg").gameObject).onClick = OnClickCardRecorder;
-			UIEventListener.Get(_anchortopVriSuf.Find("dipaibg").gameObject).onClick = OnClickDipaiBg;
+			UIEventListener.Get(_anchortop.Find("dipaibg").gameObject).onClick = OnClickDipaiBg;
 			CardRecorder.SetActive(value: false);
 			SetEffectEmojiParentArray();
 		}
@@ -515,21 +515,21 @@ namespace DalroRia
 		public virtual void SetEffectEmojiParentArray()
 		{
 			effectEmoji = new Transform[3];
-			effectEmoji[0] = _anchorlbVriSuf.Find("Emoji");
-			effectEmoji[1] = _anchorrtVriSuf.Find("Emoji");
-			effectEmoji[2] = _anchorltVriSuf.Find("Emoji");
+			effectEmoji[0] = _anchorlb.Find("Emoji");
+			effectEmoji[1] = _anchorrt.Find("Emoji");
+			effectEmoji[2] = _anchorlt.Find("Emoji");
 		}
 
 		private void OnClickCardRecorder(GameObject go)
 		{
-			// Invokes without a null check, so a listener must be attached to functionVriSuf
+			// Invokes without a null check, so a listener must be attached to function
 			// before the recorder or bottom-card strip can be clicked.
-			_functionVriSuf(go.name);
+			_function(go.name);
 		}
 
 		private void OnClickDipaiBg(GameObject go)
 		{
-			_functionVriSuf(go.name);
+			_function(go.name);
 		}
 
 		public virtual void Prog_SetBtnExitBiSaiActive(bool flag)
@@ -546,14 +546,14 @@ namespace DalroRia
 
 		public virtual void Prog_SetBtnRankIngActive(bool actived)
 		{
-			_btnRankingVriSuf.SetActive(actived);
+			_btnRanking.SetActive(actived);
 		}
 
 		private void Prog_OnfinishPressTuoguan()
 		{
-			if (_functionTuoguanVriSuf != null)
+			if (_functionTuoguan != null)
 			{
-				_functionTuoguanVriSuf();
+				_functionTuoguan();
 			}
 		}
 
@@ -562,7 +562,7 @@ namespace DalroRia
 			string text = System.DateTime.Now.ToString("HH:mm");
 			if ((bool)_view)
 			{
-				_timeVriSuf.text = text;
+				_time.text = text;
 			}
 		}
 
@@ -575,7 +575,7 @@ namespace DalroRia
 		{
 			if ((bool)_view)
 			{
-				_chargeVriSuf.value = per;
+				_charge.value = per;
 			}
 		}
 
@@ -587,9 +587,9 @@ namespace DalroRia
 		{
 			if ((bool)_view)
 			{
-				_emptyTablemenusVriSuf.SetActive(active);
-				_btnStartVriSuf.SetActive(active);
-				_btnExitVriSuf.SetActive(active);
+				_emptyTablemenus.SetActive(active);
+				_btnStart.SetActive(active);
+				_btnExit.SetActive(active);
 			}
 		}
 
@@ -601,13 +601,13 @@ namespace DalroRia
 			// it either way.
 			if (!string.IsNullOrEmpty(msg) && !RALREVANPokerManager.instance.Prog_ChampinShipGameed)
 			{
-				_waittingVriSuf.SetActive(value: true);
-				_waittingVriSuf.transform.Find("Sprite/text").GetComponent<UILabel>().text = msg;
+				_waitting.SetActive(value: true);
+				_waitting.transform.Find("Sprite/text").GetComponent<UILabel>().text = msg;
 				ralreVanGamePController.waitingState = true;
 			}
 			else
 			{
-				_waittingVriSuf.SetActive(value: false);
+				_waitting.SetActive(value: false);
 				ralreVanGamePController.waitingState = false;
 			}
 		}
@@ -618,27 +618,27 @@ namespace DalroRia
 			{
 				// The position is compared first so the slide is not restarted when the bar is
 				// already there. Showing keeps x and z, while hiding snaps to (0, -260, 0).
-				if (_tuoguanVriSuf.transform.localPosition.y != -6f)
+				if (_tuoguan.transform.localPosition.y != -6f)
 				{
-					TweenPosition.Begin(_tuoguanVriSuf, 0.15f, new Vector3(_tuoguanVriSuf.transform.localPosition.x, -6f, _tuoguanVriSuf.transform.localPosition.z));
+					TweenPosition.Begin(_tuoguan, 0.15f, new Vector3(_tuoguan.transform.localPosition.x, -6f, _tuoguan.transform.localPosition.z));
 				}
 			}
-			else if (_tuoguanVriSuf.transform.localPosition.y != -260f)
+			else if (_tuoguan.transform.localPosition.y != -260f)
 			{
-				TweenPosition.Begin(_tuoguanVriSuf, 0.15f, new Vector3(0f, -260f, 0f));
+				TweenPosition.Begin(_tuoguan, 0.15f, new Vector3(0f, -260f, 0f));
 			}
 		}
 
 		public void Prog_SetBtnToogleExitState(bool state)
 		{
 			// The proxy flag and the checkmark are set together so they always agree.
-			dproxyVriSuf.IsSelecteExit = state;
-			_btnExitToogleVriSuf.transform.Find("Checkmark").gameObject.SetActive(state);
+			dproxy.IsSelecteExit = state;
+			_btnExitToogle.transform.Find("Checkmark").gameObject.SetActive(state);
 		}
 
 		public virtual void Prog_ShowExitToggleButton(bool active)
 		{
-			_btnExitToogleVriSuf.SetActive(active);
+			_btnExitToogle.SetActive(active);
 		}
 
 		public void Prog_ShowUserTurnlabel(TextInfo info)
@@ -652,21 +652,21 @@ namespace DalroRia
 			_view.GetComponent<UIPanel>().enabled = false;
 			_view.GetComponent<UIPanel>().enabled = true;
 			// An empty sprite name hides that seat's bubble. Nsite must be a valid index into
-			// _usertalkLabelVriSuf (0..2).
+			// _usertalkLabel (0..2).
 			if (info.TextSpitename == string.Empty)
 			{
-				_usertalkLabelVriSuf[info.Nsite].SetActive(value: false);
+				_usertalkLabel[info.Nsite].SetActive(value: false);
 			}
 			else if (!IsShowButtons || info.Nsite != 0)
 			{
-				_usertalkLabelVriSuf[info.Nsite].GetComponent<UISprite>().spriteName = info.TextSpitename;
-				_usertalkLabelVriSuf[info.Nsite].GetComponent<UISprite>().MakePixelPerfect();
-				_usertalkLabelVriSuf[info.Nsite].transform.parent.gameObject.SetActive(value: true);
-				_usertalkLabelVriSuf[info.Nsite].SetActive(value: true);
+				_usertalkLabel[info.Nsite].GetComponent<UISprite>().spriteName = info.TextSpitename;
+				_usertalkLabel[info.Nsite].GetComponent<UISprite>().MakePixelPerfect();
+				_usertalkLabel[info.Nsite].transform.parent.gameObject.SetActive(value: true);
+				_usertalkLabel[info.Nsite].SetActive(value: true);
 				// Samples the animation at time 0 before playing, so every bubble starts from its
 				// first frame even if the previous play did not finish.
-				Main.instance.AnimationSample(_usertalkLabelVriSuf[info.Nsite].GetComponent<UnityEngine.Animation>(), "ddzSuofang", 0f);
-				_usertalkLabelVriSuf[info.Nsite].GetComponent<UnityEngine.Animation>().GetComponent<UnityEngine.Animation>().Play("ddzSuofang");
+				Main.instance.AnimationSample(_usertalkLabel[info.Nsite].GetComponent<UnityEngine.Animation>(), "ddzSuofang", 0f);
+				_usertalkLabel[info.Nsite].GetComponent<UnityEngine.Animation>().GetComponent<UnityEngine.Animation>().Play("ddzSuofang");
 			}
 		}
 
@@ -683,11 +683,11 @@ namespace DalroRia
 				{
 					return result;
 				}
-				for (int i = 0; i < _centerVriSuf.childCount; i++)
+				for (int i = 0; i < _center.childCount; i++)
 				{
-					if (_centerVriSuf.GetChild(i).name == "jiaofen" || _centerVriSuf.GetChild(i).name == "chupai" || _centerVriSuf.GetChild(i).name == "chuai" || _centerVriSuf.GetChild(i).name == "fanchuai")
+					if (_center.GetChild(i).name == "jiaofen" || _center.GetChild(i).name == "chupai" || _center.GetChild(i).name == "chuai" || _center.GetChild(i).name == "fanchuai")
 					{
-						if (_centerVriSuf.GetChild(i).gameObject.activeSelf)
+						if (_center.GetChild(i).gameObject.activeSelf)
 						{
 							result = true;
 						}
@@ -701,38 +701,38 @@ namespace DalroRia
 		{
 			if (string.IsNullOrEmpty(score))
 			{
-				_difennumVriSuf.text = string.Empty;
+				_difennum.text = string.Empty;
 				return;
 			}
-			_difennumVriSuf.text = score;
-		    _anchortopVriSuf.gameObject.SetActive(value: true);
+			_difennum.text = score;
+		    _anchortop.gameObject.SetActive(value: true);
 		}
 
 		public void Prog_Updatebeishu(string beishu)
 		{
 			if (string.IsNullOrEmpty(beishu))
 			{
-				_beishunumVriSuf.text = string.Empty;
+				_beishunum.text = string.Empty;
 				return;
 			}
 			// Parses the value, so a non-numeric multiplier throws before the label changes.
 			int num = int.Parse(beishu);
 			// The pulse animation restarts only when the value actually changes.
-			if (_beishunumVriSuf.text != beishu)
+			if (_beishunum.text != beishu)
 			{
-				_beishunumVriSuf.text = beishu;
-				_beishunumVriSuf.GetComponent<TweenScale>().tweenFactor = 0f;
-				_beishunumVriSuf.GetComponent<TweenScale>().PlayForward();
+				_beishunum.text = beishu;
+				_beishunum.GetComponent<TweenScale>().tweenFactor = 0f;
+				_beishunum.GetComponent<TweenScale>().PlayForward();
 			}
 			else
 			{
-				_beishunumVriSuf.text = beishu;
+				_beishunum.text = beishu;
 			}
-            _anchortopVriSuf.gameObject.SetActive(value: true);
+            _anchortop.gameObject.SetActive(value: true);
         }
 
 		/// <summary>
-		/// state holds one character per bid button, indexed like _jiaofensVriSuf (0 = no call,
+		/// state holds one character per bid button, indexed like _jiaofens (0 = no call,
 		/// 1..3 = scores). '0' disables a button and any other character enables it. Length must
 		/// not exceed 4.
 		/// </summary>
@@ -741,7 +741,7 @@ namespace DalroRia
 			// Every show method hides all four operation groups first, so at most one group is
 			// visible at a time.
 			Prog_SetAllOperButtonHide();
-			_jiaofenVriSuf.SetActive(value: true);
+			_jiaofen.SetActive(value: true);
 			Color32 color = new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
 			bool[] array = new bool[state.Length];
 			// Starts at 1, so the no-call button is never dimmed or disabled. For example, "0101"
@@ -759,65 +759,65 @@ namespace DalroRia
 					array[i] = true;
 					color.a = byte.MaxValue;
 				}
-				_jiaofensVriSuf[i].transform.Find("Label").GetComponent<UILabel>().color = color;
+				_jiaofens[i].transform.Find("Label").GetComponent<UILabel>().color = color;
 				// Tints the child Sprite when the button has one, otherwise the button's own
 				// sprite.
-				if (_jiaofensVriSuf[i].transform.Find("Sprite") != null)
+				if (_jiaofens[i].transform.Find("Sprite") != null)
 				{
-					_jiaofensVriSuf[i].transform.Find("Sprite").GetComponent<UISprite>().color = color;
+					_jiaofens[i].transform.Find("Sprite").GetComponent<UISprite>().color = color;
 				}
-				else if (_jiaofensVriSuf[i].GetComponent<UISprite>() != null)
+				else if (_jiaofens[i].GetComponent<UISprite>() != null)
 				{
-					_jiaofensVriSuf[i].GetComponent<UISprite>().color = color;
+					_jiaofens[i].GetComponent<UISprite>().color = color;
 				}
-				_jiaofensVriSuf[i].GetComponent<BoxCollider>().enabled = array[i];
+				_jiaofens[i].GetComponent<BoxCollider>().enabled = array[i];
 			}
 		}
 
 		public void Prog_SetJiaofenButtonHide()
 		{
-			_jiaofenVriSuf.SetActive(value: false);
+			_jiaofen.SetActive(value: false);
 		}
 
 		public void Prog_ShowchuaiButton()
 		{
 			Prog_SetAllOperButtonHide();
-			_chuaiVriSuf.SetActive(value: true);
+			_chuai.SetActive(value: true);
 		}
 
 		public void Prog_SetChuaiButtonHide()
 		{
-			_chuaiVriSuf.SetActive(value: false);
+			_chuai.SetActive(value: false);
 		}
 
 		public void Prog_ShowFanchuaiButton()
 		{
 			Prog_SetAllOperButtonHide();
-			_fanchuaiVriSuf.SetActive(value: true);
+			_fanchuai.SetActive(value: true);
 		}
 
 		public void Prog_SetFanChuaiButtonHide()
 		{
-			_fanchuaiVriSuf.SetActive(value: false);
+			_fanchuai.SetActive(value: false);
 		}
 
 		public void Prog_ShowChupaiButton(bool isnewturn)
 		{
 			Prog_SetAllOperButtonHide();
-			_chupaiVriSuf.SetActive(value: true);
-			_btnYaoibuqiVriSuf.SetActive(value: false);
-			_btnTishiVriSuf.SetActive(value: true);
-			_btnChupaiVriSuf.SetActive(value: true);
+			_chupai.SetActive(value: true);
+			_btnYaoibuqi.SetActive(value: false);
+			_btnTishi.SetActive(value: true);
+			_btnChupai.SetActive(value: true);
 			// At the start of a new round, pass and hint are hidden, leaving only play.
 			if (isnewturn)
 			{
-				_btnBuchuVriSuf.SetActive(value: false);
-				_btnTishiVriSuf.SetActive(value: false);
+				_btnBuchu.SetActive(value: false);
+				_btnTishi.SetActive(value: false);
 			}
 			else
 			{
-				_btnBuchuVriSuf.SetActive(value: true);
-				_btnTishiVriSuf.SetActive(value: true);
+				_btnBuchu.SetActive(value: true);
+				_btnTishi.SetActive(value: true);
 			}
 			bool isenable = RALREVANPokerManager.instance.Prog_DidPokerCanSend();
 			Prog_SetBtnChupaiState(isenable);
@@ -829,7 +829,7 @@ namespace DalroRia
 		/// </summary>
 		public void Prog_SetBtnChupaiState(bool isenable)
 		{
-			if (_chupaiVriSuf.activeSelf)
+			if (_chupai.activeSelf)
 			{
 				Color32 color = new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, 0);
 				if (!isenable)
@@ -840,16 +840,16 @@ namespace DalroRia
 				{
 					color.a = byte.MaxValue;
 				}
-				_btnChupaiVriSuf.transform.Find("Label").GetComponent<UILabel>().color = color;
-				if (_btnChupaiVriSuf.transform.Find("Sprite") != null)
+				_btnChupai.transform.Find("Label").GetComponent<UILabel>().color = color;
+				if (_btnChupai.transform.Find("Sprite") != null)
 				{
-					_btnChupaiVriSuf.transform.Find("Sprite").GetComponent<UISprite>().color = color;
+					_btnChupai.transform.Find("Sprite").GetComponent<UISprite>().color = color;
 				}
-				else if (_btnChupaiVriSuf.GetComponent<UISprite>() != null)
+				else if (_btnChupai.GetComponent<UISprite>() != null)
 				{
-					_btnChupaiVriSuf.GetComponent<UISprite>().color = color;
+					_btnChupai.GetComponent<UISprite>().color = color;
 				}
-				_btnChupaiVriSuf.GetComponent<BoxCollider>().enabled = isenable;
+				_btnChupai.GetComponent<BoxCollider>().enabled = isenable;
 			}
 		}
 
@@ -875,7 +875,7 @@ namespace DalroRia
 
 		public void Prog_SetChupaiButtonHide()
 		{
-			_chupaiVriSuf.SetActive(value: false);
+			_chupai.SetActive(value: false);
 		}
 
 		/// <summary>
@@ -884,16 +884,16 @@ namespace DalroRia
 		public void Prog_ShowYaobuqiBtn()
 		{
 			Prog_SetAllOperButtonHide();
-			_chupaiVriSuf.SetActive(value: true);
-			_btnChupaiVriSuf.SetActive(value: false);
-			_btnTishiVriSuf.SetActive(value: false);
-			_btnBuchuVriSuf.SetActive(value: false);
-			_btnYaoibuqiVriSuf.SetActive(value: true);
+			_chupai.SetActive(value: true);
+			_btnChupai.SetActive(value: false);
+			_btnTishi.SetActive(value: false);
+			_btnBuchu.SetActive(value: false);
+			_btnYaoibuqi.SetActive(value: true);
 		}
 
 		public void Prog_SetYaoBuQiBtnHide()
 		{
-			_btnYaoibuqiVriSuf.SetActive(value: false);
+			_btnYaoibuqi.SetActive(value: false);
 		}
 
 		private void Prog_SetAllOperButtonHide()
@@ -908,9 +908,9 @@ namespace DalroRia
 		{
 			if ((bool)go)
 			{
-				// Also invoked without a null check: functionnomalVriSuf needs a subscriber before
+				// Also invoked without a null check: functionnomal needs a subscriber before
 				// the exit toggle or match-exit button is pressed.
-				_functionnomalVriSuf(go.name, ispress);
+				_functionnomal(go.name, ispress);
 			}
 		}
 
@@ -926,12 +926,12 @@ namespace DalroRia
 		{
 			// The pressed object's name is the command string, so renaming a button in the prefab
 			// changes what listeners receive.
-			_functionVriSuf(go.name);
+			_function(go.name);
 		}
 
 		private void Prog_PressBtnExit(GameObject go)
 		{
-			_btnbacktolobbyVriSuf();
+			_btnbacktolobby();
 		}
 
 		private void Prog_CloseEmptyDesk(GameObject go)
@@ -941,7 +941,7 @@ namespace DalroRia
 
 		private void Prog_PressBtnStart(GameObject go)
 		{
-			_btnstartgameVriSuf();
+			_btnstartgame();
 		}
 
 		/// <summary>
@@ -950,53 +950,53 @@ namespace DalroRia
 		/// </summary>
 		public void Prog_SetChuaiOrFanchuailabel(int type)
 		{
-			_centerVriSuf.Find("text").gameObject.SetActive(value: true);
-			_showChuailabelVriSuf.SetActive(value: true);
+			_center.Find("text").gameObject.SetActive(value: true);
+			_showChuailabel.SetActive(value: true);
 			if (type == 0)
 			{
-				_showChuailabelVriSuf.GetComponent<UISprite>().spriteName = "等待踹";
+				_showChuailabel.GetComponent<UISprite>().spriteName = "等待踹";
 			}
 			else if (type == 1)
 			{
-				_showChuailabelVriSuf.GetComponent<UISprite>().spriteName = "等待反踹";
+				_showChuailabel.GetComponent<UISprite>().spriteName = "等待反踹";
 			}
 			else
 			{
-				_showChuailabelVriSuf.SetActive(value: false);
+				_showChuailabel.SetActive(value: false);
 			}
-			_showChuailabelVriSuf.GetComponent<UISprite>().MakePixelPerfect();
+			_showChuailabel.GetComponent<UISprite>().MakePixelPerfect();
 		}
 
 		/// <summary>
-		/// Nsite must be 0, 1 or 2 to match timeParentVriSuf. Any other seat hides the clock and
+		/// Nsite must be 0, 1 or 2 to match timeParent. Any other seat hides the clock and
 		/// leaves the countdown values unchanged.
 		/// </summary>
 		public void Prog_ShowTimeBySite(TimeInfo tinfo)
 		{
 			if (tinfo.Nsite < 0 || tinfo.Nsite > 2)
 			{
-				_timerVriSuf.SetActive(value: false);
+				_timer.SetActive(value: false);
 				return;
 			}
 			// Re-parents the one shared clock under the acting seat's Time anchor and resets its
 			// local transform so it sits at that anchor.
-			_timerVriSuf.transform.parent = timeParentVriSuf[tinfo.Nsite];
-			_timerVriSuf.transform.localPosition = Vector3.zero;
-			_timerVriSuf.transform.localScale = Vector3.one;
+			_timer.transform.parent = timeParent[tinfo.Nsite];
+			_timer.transform.localPosition = Vector3.zero;
+			_timer.transform.localScale = Vector3.one;
 			// Any disconnection bubble for this seat is hidden whenever its timer is (re)started.
 			GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip", tinfo.Nsite);
 			if (tinfo.Isactive)
 			{
-				_timerVriSuf.SetActive(value: true);
+				_timer.SetActive(value: true);
 			}
-			else if (_timerVriSuf.activeSelf)
+			else if (_timer.activeSelf)
 			{
-				_timerVriSuf.SetActive(value: false);
+				_timer.SetActive(value: false);
 			}
 			// ExpTime counts down and TotalTime keeps the full duration. A TotalTime of zero or
 			// less makes the label always show 0.
-			dproxyVriSuf.ExpTime = tinfo.DutTime;
-			dproxyVriSuf.TotalTime = tinfo.DutTime;
+			dproxy.ExpTime = tinfo.DutTime;
+			dproxy.TotalTime = tinfo.DutTime;
 			currsecond = 0;
 		}
 
@@ -1007,20 +1007,20 @@ namespace DalroRia
 			// values from about -0.5 up to 0.5 all display as 0.
 			try
 			{
-				dproxyVriSuf.ExpTime -= Time.deltaTime;
+				dproxy.ExpTime -= Time.deltaTime;
 				// Once ExpTime is negative the rounded value keeps falling: -5 is reached while
 				// ExpTime is in (-6.5, -5.5]. This is the point where the network-delay check
 				// below fires.
-				currsecond = (int)(dproxyVriSuf.ExpTime + 0.5f);
-				if (_timerVriSuf.gameObject.activeSelf)
+				currsecond = (int)(dproxy.ExpTime + 0.5f);
+				if (_timer.gameObject.activeSelf)
 				{
-					if (currsecond <= 0 || dproxyVriSuf.TotalTime <= 0f)
+					if (currsecond <= 0 || dproxy.TotalTime <= 0f)
 					{
-						_timerVriSuf.transform.Find("bg/Label").GetComponent<UILabel>().text = "0";
+						_timer.transform.Find("bg/Label").GetComponent<UILabel>().text = "0";
 					}
 					else
 					{
-						_timerVriSuf.transform.Find("bg/Label").GetComponent<UILabel>().text = currsecond.ToString();
+						_timer.transform.Find("bg/Label").GetComponent<UILabel>().text = currsecond.ToString();
 					}
 				}
 				// Acts only when the whole-second value changes, so the vibration and the delay
@@ -1030,7 +1030,7 @@ namespace DalroRia
 					persecone = currsecond;
 					// Vibrates once, at the 5-second mark, only while the timer is visible, the
 					// turn belongs to seat 0 (NWhichtalk == 0) and it is not a can't-beat turn.
-					if ((bool)_view && _timerVriSuf.activeSelf && currsecond == 5 && !dproxyVriSuf.IsYaobuqi && dproxyVriSuf.NWhichtalk == 0)
+					if ((bool)_view && _timer.activeSelf && currsecond == 5 && !dproxy.IsYaobuqi && dproxy.NWhichtalk == 0)
 					{
 						RALREVANAudioClipManager.Instance.Vibrate();
 					}
@@ -1051,10 +1051,10 @@ namespace DalroRia
 		{
 			// Runs only for other seats (NWhichtalk > 0) during play. It hides the clock and shows
 			// a disconnection bubble at that seat's talk anchor instead.
-			if (va == -5 && dproxyVriSuf.NWhichtalk > 0 && dproxyVriSuf.IsOnPlaying)
+			if (va == -5 && dproxy.NWhichtalk > 0 && dproxy.IsOnPlaying)
 			{
-				_timerVriSuf.SetActive(value: false);
-				GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(dproxyVriSuf.NWhichtalk, TipDirection.RightTop, _talkVriSuf[dproxyVriSuf.NWhichtalk].transform, 2000));
+				_timer.SetActive(value: false);
+				GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(dproxy.NWhichtalk, TipDirection.RightTop, _talk[dproxy.NWhichtalk].transform, 2000));
 			}
 		}
 
@@ -1069,15 +1069,15 @@ namespace DalroRia
 		/// </summary>
 		private IEnumerator Prog_ClockShake()
 		{
-			_timerVriSuf.transform.Find("Texture").GetComponent<TweenRotation>().enabled = true;
+			_timer.transform.Find("Texture").GetComponent<TweenRotation>().enabled = true;
 			yield return new WaitForSeconds(1f);
-			_timerVriSuf.transform.Find("Texture").GetComponent<TweenRotation>().enabled = false;
-			_timerVriSuf.transform.Find("Texture").localRotation = Quaternion.Euler(Vector3.zero);
+			_timer.transform.Find("Texture").GetComponent<TweenRotation>().enabled = false;
+			_timer.transform.Find("Texture").localRotation = Quaternion.Euler(Vector3.zero);
 		}
 
 		public void Prog_SetTopInfoActive(bool active)
 		{
-			_btnBginVriSuf.SetActive(active);
+			_btnBgin.SetActive(active);
 		}
 
 		/// <summary>
@@ -1086,7 +1086,7 @@ namespace DalroRia
 		/// </summary>
 		public void Prog_ShowInstertingTalk(HeroInfo hinfo)
 		{
-			_talkVriSuf[hinfo.Nsite].SetActive(value: true);
+			_talk[hinfo.Nsite].SetActive(value: true);
 			TipDirection direction = TipDirection.LeftBottom;
 			if (hinfo.Nsite == 0)
 			{
@@ -1100,7 +1100,7 @@ namespace DalroRia
 			{
 				direction = TipDirection.LeftBottom;
 			}
-			GameFacade.Instance.SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(hinfo.Nsite, direction, _talkVriSuf[hinfo.Nsite].transform, hinfo.Instertingmsg, BubbleType.Type2, 2000));
+			GameFacade.Instance.SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(hinfo.Nsite, direction, _talk[hinfo.Nsite].transform, hinfo.Instertingmsg, BubbleType.Type2, 2000));
 		}
 
 		public void Prog_ShowGetAwardTips()
@@ -1115,25 +1115,25 @@ namespace DalroRia
 		/// </summary>
 		private IEnumerator Prog_PlayGetCrabTipsAnmition()
 		{
-			RALREVANLuckBoxPController luckBoxProxyVriSuf = GameFacade.Instance.RetrieveProxy("LuckBoxProxy") as RALREVANLuckBoxPController;
+			RALREVANLuckBoxPController luckBoxProxy = GameFacade.Instance.RetrieveProxy("LuckBoxProxy") as RALREVANLuckBoxPController;
 			yield return new WaitForSeconds(3f);
 			try
 			{
-				if (luckBoxProxyVriSuf.AwardType == 1)
+				if (luckBoxProxy.AwardType == 1)
 				{
 					GameFacade.Instance.SendNotification("DdzDeskMediatorupdatemycrab");
 					// Deactivating and then activating restarts the pop-up's animations even when
 					// it is already visible.
-					_getCrabTipsVriSuf.SetActive(value: false);
-					_getCrabTipsVriSuf.SetActive(value: true);
-					_getCrabTipsVriSuf.transform.Find("Label").GetComponent<UILabel>().text = "+" + luckBoxProxyVriSuf.FinalAward;
+					_getCrabTips.SetActive(value: false);
+					_getCrabTips.SetActive(value: true);
+					_getCrabTips.transform.Find("Label").GetComponent<UILabel>().text = "+" + luckBoxProxy.FinalAward;
 				}
-				else if (luckBoxProxyVriSuf.AwardType == 0)
+				else if (luckBoxProxy.AwardType == 0)
 				{
 					GameFacade.Instance.SendNotification("DdzDeskMediatorupdatemybean");
-					_getCoinTipsVriSuf.SetActive(value: false);
-					_getCoinTipsVriSuf.SetActive(value: true);
-					_getCoinTipsVriSuf.transform.Find("Label").GetComponent<UILabel>().text = "+" + luckBoxProxyVriSuf.FinalAward;
+					_getCoinTips.SetActive(value: false);
+					_getCoinTips.SetActive(value: true);
+					_getCoinTips.transform.Find("Label").GetComponent<UILabel>().text = "+" + luckBoxProxy.FinalAward;
 				}
 			}
 			catch
@@ -1142,8 +1142,8 @@ namespace DalroRia
 			yield return new WaitForSeconds(2f);
 			try
 			{
-				_getCrabTipsVriSuf.SetActive(value: false);
-				_getCoinTipsVriSuf.SetActive(value: false);
+				_getCrabTips.SetActive(value: false);
+				_getCoinTips.SetActive(value: false);
 			}
 			catch
 			{
@@ -1212,7 +1212,7 @@ namespace DalroRia
 				RALREVANPokerManager instance = RALREVANPokerManager.instance;
 				// Draws the bottom cards only when exactly three are known. A value of 1 in array2
 				// dims the matching card to alpha 0.3.
-				if (instance.sDipaiVriSuf != null && instance.sDipaiVriSuf.Count == 3)
+				if (instance.sDipai != null && instance.sDipai.Count == 3)
 				{
 					int[] array2 = new int[3];
 					// If the array does not have 9 entries, array2 stays all zero and every bottom
@@ -1227,7 +1227,7 @@ namespace DalroRia
 					for (int j = 0; j < 3; j++)
 					{
 						UISprite component = transform2.Find(j.ToString()).GetComponent<UISprite>();
-						component.spriteName = "s" + instance.sDipaiVriSuf[j];
+						component.spriteName = "s" + instance.sDipai[j];
 						component.MakePixelPerfect();
 						component.alpha = 1f;
 						if (array2[j] == 1)
@@ -1254,9 +1254,9 @@ namespace DalroRia
 				return;
 			}
 			CardRecorder.gameObject.SetActive(value: false);
-			_anchortopVriSuf.Find("bgtop").gameObject.SetActive(value: true);
-			_anchortopVriSuf.Find("dipaibg").gameObject.SetActive(value: true);
-			_anchortopVriSuf.Find("difenbeishu").gameObject.SetActive(value: true);
+			_anchortop.Find("bgtop").gameObject.SetActive(value: true);
+			_anchortop.Find("dipaibg").gameObject.SetActive(value: true);
+			_anchortop.Find("difenbeishu").gameObject.SetActive(value: true);
 		}
 
 		public void ChangeDiPaiToRecoder()
@@ -1267,9 +1267,9 @@ namespace DalroRia
 			{
 				Prog_ShowCardRecoder();
 				CardRecorder.gameObject.SetActive(value: true);
-				_anchortopVriSuf.Find("bgtop").gameObject.SetActive(value: false);
-				_anchortopVriSuf.Find("dipaibg").gameObject.SetActive(value: false);
-				_anchortopVriSuf.Find("difenbeishu").gameObject.SetActive(value: false);
+				_anchortop.Find("bgtop").gameObject.SetActive(value: false);
+				_anchortop.Find("dipaibg").gameObject.SetActive(value: false);
+				_anchortop.Find("difenbeishu").gameObject.SetActive(value: false);
 			}
 		}
 
@@ -1281,7 +1281,7 @@ namespace DalroRia
 		{
 			try
 			{
-				if (!dproxyVriSuf.IsCallFinish)
+				if (!dproxy.IsCallFinish)
 				{
 					return false;
 				}

@@ -44,8 +44,8 @@ namespace DalroRia
             // unsubscribed in OnRemove, so handlers added here must be removed there too.
             ViewComponent = new DalroRiaPokerVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.DdzPoker));
             ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.refreshPokerNumVriSuf += Prog_RefreshPokerNum;
-            ViewComponent.showDipaiFinishVriSuf += Prog_ShowDipaiFinish;
+            ViewComponent.refreshPokerNum += Prog_RefreshPokerNum;
+            ViewComponent.showDipaiFinish += Prog_ShowDipaiFinish;
             base.Prog_Init();
             // The view starts hidden; only a SHOW notification makes it visible.
             ViewComponent.Prog_Show(false);
@@ -54,8 +54,8 @@ namespace DalroRia
         public override void OnRemove()
         {
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.refreshPokerNumVriSuf -= Prog_RefreshPokerNum;
-            ViewComponent.showDipaiFinishVriSuf -= Prog_ShowDipaiFinish;
+            ViewComponent.refreshPokerNum -= Prog_RefreshPokerNum;
+            ViewComponent.showDipaiFinish -= Prog_ShowDipaiFinish;
             base.OnRemove();
         }
 

@@ -8,86 +8,86 @@ namespace DalroRia
 
     public class DalroRiaPokerVController : RALREVANViewLocalBase
     {
-        private Transform _anchorltVriSuf;
-        private Transform _anchorrtVriSuf;
-        private Transform _anchorbtmVriSuf;
-        private Transform _anchorTopVriSuf;
-        private DalroRiaDeskPController ddzproxyVriSuf;
-        private float offsetOfPokerVriSuf;
-        public Action<int> refreshPokerNumVriSuf;
-        private GameObject[] _zhadanparVriSuf;
-        private GameObject _zhadanVriSuf;
-        private GameObject[] _roketParVriSuf;
-        private GameObject _roketVriSuf;
-        private GameObject _feijiVriSuf;
-        private GameObject _dipaiLargeVriSuf;
-        private GameObject[] _dipaicardVriSuf;
-        private GameObject _dipairealVriSuf;
-        private GameObject[] _dipaicardrealVriSuf;
-        private GameObject _pokernomalVriSuf;
-        public Transform threePeopleVriSuf;
-        public Transform fouPeopleVriSuf;
-        public Transform fivePeopleVriSuf;
-        public Transform fourPeople_WSVriSuf;
-        public Transform baseParentVriSuf;
-        public Transform commonVriSuf;
+        private Transform _anchorlt;
+        private Transform _anchorrt;
+        private Transform _anchorbtm;
+        private Transform _anchorTop;
+        private DalroRiaDeskPController ddzproxy;
+        private float offsetOfPoker;
+        public Action<int> refreshPokerNum;
+        private GameObject[] _zhadanpar;
+        private GameObject _zhadan;
+        private GameObject[] _roketPar;
+        private GameObject _roket;
+        private GameObject _feiji;
+        private GameObject _dipaiLarge;
+        private GameObject[] _dipaicard;
+        private GameObject _dipaireal;
+        private GameObject[] _dipaicardreal;
+        private GameObject _pokernomal;
+        public Transform threePeople;
+        public Transform fouPeople;
+        public Transform fivePeople;
+        public Transform fourPeople_WS;
+        public Transform baseParent;
+        public Transform common;
         private float sendLendlength;
 
-        public event Action showDipaiFinishVriSuf;
+        public event Action showDipaiFinish;
 
         public DalroRiaPokerVController(SSWYUIAsset asset) : base(asset)
         {
-            this.ddzproxyVriSuf = GameFacade.Instance.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
+            this.ddzproxy = GameFacade.Instance.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
             // Each array holds one entry per seat or bottom card, three in all, indexed 0 to 2.
-            this._zhadanparVriSuf = new GameObject[3];
-            this._roketParVriSuf = new GameObject[3];
-            this._dipaicardVriSuf = new GameObject[3];
-            this._dipaicardrealVriSuf = new GameObject[3];
+            this._zhadanpar = new GameObject[3];
+            this._roketPar = new GameObject[3];
+            this._dipaicard = new GameObject[3];
+            this._dipaicardreal = new GameObject[3];
         }
 
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            this.threePeopleVriSuf = this._view.transform.Find("ThreePeople");
-            this.fivePeopleVriSuf = this._view.transform.Find("FivePeople");
-            this.fouPeopleVriSuf = this._view.transform.Find("FourPeople");
-            this.fourPeople_WSVriSuf = this._view.transform.Find("FourPeople_WS");
-            this.commonVriSuf = this._view.transform.Find("common");
-            this.threePeopleVriSuf.gameObject.SetActive(false);
-            this.fivePeopleVriSuf.gameObject.SetActive(false);
-            this.fouPeopleVriSuf.gameObject.SetActive(false);
-            this.fourPeople_WSVriSuf.gameObject.SetActive(false);
+            this.threePeople = this._view.transform.Find("ThreePeople");
+            this.fivePeople = this._view.transform.Find("FivePeople");
+            this.fouPeople = this._view.transform.Find("FourPeople");
+            this.fourPeople_WS = this._view.transform.Find("FourPeople_WS");
+            this.common = this._view.transform.Find("common");
+            this.threePeople.gameObject.SetActive(false);
+            this.fivePeople.gameObject.SetActive(false);
+            this.fouPeople.gameObject.SetActive(false);
+            this.fourPeople_WS.gameObject.SetActive(false);
 
             // Only the three-player layout is used. All anchors and effect parents below are read
             // from it.
-            baseParentVriSuf = threePeopleVriSuf;
-            this.baseParentVriSuf.gameObject.SetActive(true);
-            this._anchorltVriSuf = this.baseParentVriSuf.transform.Find("anchorlt");
-            this._anchorrtVriSuf = this.baseParentVriSuf.transform.Find("anchorrt");
-            this._anchorbtmVriSuf = this.baseParentVriSuf.transform.Find("anchorbtm");
-            this._anchorTopVriSuf = this.baseParentVriSuf.transform.Find("anchortop");
-            this._dipaiLargeVriSuf = this._anchorTopVriSuf.Find("dipailarge").gameObject;
-            this._dipaiLargeVriSuf.SetActive(false);
-            this._dipairealVriSuf = this._anchorTopVriSuf.Find("dipai").gameObject;
-            this._dipairealVriSuf.SetActive(false);
-            this._dipaicardrealVriSuf[0] = this._dipairealVriSuf.transform.Find("0").gameObject;
-            this._dipaicardrealVriSuf[1] = this._dipairealVriSuf.transform.Find("1").gameObject;
-            this._dipaicardrealVriSuf[2] = this._dipairealVriSuf.transform.Find("2").gameObject;
-            this._dipaicardVriSuf[0] = this._dipaiLargeVriSuf.transform.Find("0").gameObject;
-            this._dipaicardVriSuf[1] = this._dipaiLargeVriSuf.transform.Find("1").gameObject;
-            this._dipaicardVriSuf[2] = this._dipaiLargeVriSuf.transform.Find("2").gameObject;
-            this._zhadanparVriSuf[0] = this._anchorbtmVriSuf.Find("zhadanAnmition").gameObject;
-            this._zhadanparVriSuf[1] = this._anchorrtVriSuf.Find("zhadanAnmition").gameObject;
-            this._zhadanparVriSuf[2] = this._anchorltVriSuf.Find("zhadanAnmition").gameObject;
-            this._zhadanVriSuf = this.commonVriSuf.Find("zhadan").gameObject;
-            this._zhadanVriSuf.SetActive(false);
-            this._roketParVriSuf[0] = this._anchorbtmVriSuf.Find("huojianAnmition").gameObject;
-            this._roketParVriSuf[1] = this._anchorrtVriSuf.Find("huojianAnmition").gameObject;
-            this._roketParVriSuf[2] = this._anchorltVriSuf.Find("huojianAnmition").gameObject;
-            this._roketVriSuf = this.commonVriSuf.Find("huojian").gameObject;
-            this._feijiVriSuf = this.commonVriSuf.Find("feiji").gameObject;
-            this._pokernomalVriSuf = this.commonVriSuf.Find("poker/cardnomal").gameObject;
-            this._pokernomalVriSuf.SetActive(false);
+            baseParent = threePeople;
+            this.baseParent.gameObject.SetActive(true);
+            this._anchorlt = this.baseParent.transform.Find("anchorlt");
+            this._anchorrt = this.baseParent.transform.Find("anchorrt");
+            this._anchorbtm = this.baseParent.transform.Find("anchorbtm");
+            this._anchorTop = this.baseParent.transform.Find("anchortop");
+            this._dipaiLarge = this._anchorTop.Find("dipailarge").gameObject;
+            this._dipaiLarge.SetActive(false);
+            this._dipaireal = this._anchorTop.Find("dipai").gameObject;
+            this._dipaireal.SetActive(false);
+            this._dipaicardreal[0] = this._dipaireal.transform.Find("0").gameObject;
+            this._dipaicardreal[1] = this._dipaireal.transform.Find("1").gameObject;
+            this._dipaicardreal[2] = this._dipaireal.transform.Find("2").gameObject;
+            this._dipaicard[0] = this._dipaiLarge.transform.Find("0").gameObject;
+            this._dipaicard[1] = this._dipaiLarge.transform.Find("1").gameObject;
+            this._dipaicard[2] = this._dipaiLarge.transform.Find("2").gameObject;
+            this._zhadanpar[0] = this._anchorbtm.Find("zhadanAnmition").gameObject;
+            this._zhadanpar[1] = this._anchorrt.Find("zhadanAnmition").gameObject;
+            this._zhadanpar[2] = this._anchorlt.Find("zhadanAnmition").gameObject;
+            this._zhadan = this.common.Find("zhadan").gameObject;
+            this._zhadan.SetActive(false);
+            this._roketPar[0] = this._anchorbtm.Find("huojianAnmition").gameObject;
+            this._roketPar[1] = this._anchorrt.Find("huojianAnmition").gameObject;
+            this._roketPar[2] = this._anchorlt.Find("huojianAnmition").gameObject;
+            this._roket = this.common.Find("huojian").gameObject;
+            this._feiji = this.common.Find("feiji").gameObject;
+            this._pokernomal = this.common.Find("poker/cardnomal").gameObject;
+            this._pokernomal.SetActive(false);
         }
 
         private void Prog_InitBaseView()
@@ -100,23 +100,23 @@ namespace DalroRia
         {
             try
             {
-                this._dipaiLargeVriSuf.SetActive(true);
-                this._dipaiLargeVriSuf.transform.localPosition = Vector3.zero;
-                this._dipaiLargeVriSuf.transform.localScale = Vector3.one;
-                this._dipairealVriSuf.SetActive(false);
-                this._dipaiLargeVriSuf.GetComponent<UIPanel>().alpha = 1f;
+                this._dipaiLarge.SetActive(true);
+                this._dipaiLarge.transform.localPosition = Vector3.zero;
+                this._dipaiLarge.transform.localScale = Vector3.one;
+                this._dipaireal.SetActive(false);
+                this._dipaiLarge.GetComponent<UIPanel>().alpha = 1f;
                 for (int i = 0; i < 3; i++)
                 {
                     // The back sprite is shown and the face is hidden. Prog_ChangePokerimage
                     // reverses this for each card during the reveal.
-                    this._dipaicardVriSuf[i].GetComponent<UISprite>().enabled = true;
-                    this._dipaicardVriSuf[i].transform.Find("cardnomal").gameObject.SetActive(false);
-                    this._dipaicardVriSuf[i].transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
+                    this._dipaicard[i].GetComponent<UISprite>().enabled = true;
+                    this._dipaicard[i].transform.Find("cardnomal").gameObject.SetActive(false);
+                    this._dipaicard[i].transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
                 }
                 // The clip is sampled at time 0, so the large bottom cards show the first frame's
                 // pose until Prog_UpdateDipai plays it.
-                Main.instance.AnimationSample(this._dipaiLargeVriSuf.GetComponent<Animation>(), "dipai", 0f);
-                this.ddzproxyVriSuf.IsShowDipai = false;
+                Main.instance.AnimationSample(this._dipaiLarge.GetComponent<Animation>(), "dipai", 0f);
+                this.ddzproxy.IsShowDipai = false;
             }
             catch
             {
@@ -125,22 +125,22 @@ namespace DalroRia
 
         public void Prog_UpdateDipai(string[] str)
         {
-            RALREVANPokerManager.instance.sDipaiVriSuf.Clear();
+            RALREVANPokerManager.instance.sDipai.Clear();
             for (int i = 0; i < 3; i++)
             {
                 // An empty or null entry stops the update before the large bottom-card view is
-                // shown or animated. Entries that came before it stay in sDipaiVriSuf, so a
+                // shown or animated. Entries that came before it stay in sDipai, so a
                 // partial list can remain. There must be at least three entries, or the indexer
                 // throws.
                 if (string.IsNullOrEmpty(str[i]))
                 {
                     return;
                 }
-                RALREVANPokerManager.instance.sDipaiVriSuf.Add(str[i]);
+                RALREVANPokerManager.instance.sDipai.Add(str[i]);
             }
-            this._dipaiLargeVriSuf.SetActive(true);
+            this._dipaiLarge.SetActive(true);
             // The clip plays from its beginning, which Prog_ShowDipai sampled at time 0.
-            this._dipaiLargeVriSuf.GetComponent<Animation>().GetComponent<Animation>().Play("dipai");
+            this._dipaiLarge.GetComponent<Animation>().GetComponent<Animation>().Play("dipai");
             if (this._view != null)
             {
                 // The coroutine runs on Main.instance, so it keeps going after this view is gone.
@@ -165,18 +165,18 @@ namespace DalroRia
             {
                 for (int i = 0; i < 3; i++)
                 {
-                    this._dipaicardrealVriSuf[i].GetComponent<UISprite>().spriteName = "s" + str[i];
-                    this._dipaicardrealVriSuf[i].GetComponent<UISprite>().MakePixelPerfect();
+                    this._dipaicardreal[i].GetComponent<UISprite>().spriteName = "s" + str[i];
+                    this._dipaicardreal[i].GetComponent<UISprite>().MakePixelPerfect();
                 }
-                this._dipairealVriSuf.SetActive(true);
-                this._dipaiLargeVriSuf.SetActive(false);
+                this._dipaireal.SetActive(true);
+                this._dipaiLarge.SetActive(false);
                 // IsShowDipai turns true only here and in Prog_UpdateDipaiWithOutAnmition.
                 // Prog_ShowDipai resets it to false, so it marks when the bottom cards have
                 // settled.
-                this.ddzproxyVriSuf.IsShowDipai = true;
-                if (this.showDipaiFinishVriSuf != null)
+                this.ddzproxy.IsShowDipai = true;
+                if (this.showDipaiFinish != null)
                 {
-                    this.showDipaiFinishVriSuf();
+                    this.showDipaiFinish();
                 }
             }
             catch (Exception)
@@ -190,11 +190,11 @@ namespace DalroRia
             {
                 RALREVANPokerManager instance = RALREVANPokerManager.instance;
                 int value = int.Parse(str[index]);
-                this._dipaicardVriSuf[index].GetComponent<UISprite>().enabled = false;
-                this._dipaicardVriSuf[index].transform.Find("cardnomal").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(instance.Prog_GetPrefixTextureName() + "牌白底");
-                this._dipaicardVriSuf[index].transform.Find("cardnomal").gameObject.SetActive(true);
-                this._dipaicardVriSuf[index].transform.Find("cardnomal/num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(instance.Prog_GetPokerPoint(value));
-                Transform transform = this._dipaicardVriSuf[index].transform.Find("cardnomal/num");
+                this._dipaicard[index].GetComponent<UISprite>().enabled = false;
+                this._dipaicard[index].transform.Find("cardnomal").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(instance.Prog_GetPrefixTextureName() + "牌白底");
+                this._dipaicard[index].transform.Find("cardnomal").gameObject.SetActive(true);
+                this._dipaicard[index].transform.Find("cardnomal/num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(instance.Prog_GetPokerPoint(value));
+                Transform transform = this._dipaicard[index].transform.Find("cardnomal/num");
                 // Card ids above 0x34 (52) take a lower number position (y 30) than ordinary cards
                 // (y 56). The dealing code accepts ids 1 to 54 (below 0x37), so only ids 53 and 54
                 // get the lower position.
@@ -206,34 +206,34 @@ namespace DalroRia
                 {
                     transform.localPosition = new Vector3(transform.localPosition.x, 56f, 0f);
                 }
-                this._dipaicardVriSuf[index].transform.Find("cardnomal/type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(instance.Prog_GetPokerType(value));
-                instance.Prog_SetPokerPointColor(this._dipaicardVriSuf[index].transform.Find("cardnomal").gameObject, value);
-                this._dipaicardVriSuf[index].transform.Find("cardnomal/num").GetComponent<UITexture>().MakePixelPerfect();
-                this._dipaicardVriSuf[index].transform.Find("cardnomal/type").GetComponent<UITexture>().MakePixelPerfect();
+                this._dipaicard[index].transform.Find("cardnomal/type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(instance.Prog_GetPokerType(value));
+                instance.Prog_SetPokerPointColor(this._dipaicard[index].transform.Find("cardnomal").gameObject, value);
+                this._dipaicard[index].transform.Find("cardnomal/num").GetComponent<UITexture>().MakePixelPerfect();
+                this._dipaicard[index].transform.Find("cardnomal/type").GetComponent<UITexture>().MakePixelPerfect();
             }
         }
 
         public void Prog_UpdateDipaiWithOutAnmition(string[] str)
         {
-            this._dipairealVriSuf.SetActive(true);
+            this._dipaireal.SetActive(true);
             // Stopping the reveal clip keeps it from repositioning hidden cards. The coroutine
             // from an earlier animated reveal may still swap sprites later.
-            this._dipaiLargeVriSuf.GetComponent<Animation>().GetComponent<Animation>().Stop("dipai");
-            this._dipaiLargeVriSuf.SetActive(false);
+            this._dipaiLarge.GetComponent<Animation>().GetComponent<Animation>().Stop("dipai");
+            this._dipaiLarge.SetActive(false);
             for (int i = 0; i < 3; i++)
             {
-                this._dipaicardrealVriSuf[i].GetComponent<UISprite>().spriteName = "s" + str[i];
-                this._dipaicardrealVriSuf[i].GetComponent<UISprite>().MakePixelPerfect();
+                this._dipaicardreal[i].GetComponent<UISprite>().spriteName = "s" + str[i];
+                this._dipaicardreal[i].GetComponent<UISprite>().MakePixelPerfect();
             }
-            this.ddzproxyVriSuf.IsShowDipai = true;
-            RALREVANPokerManager.instance.sDipaiVriSuf.Clear();
+            this.ddzproxy.IsShowDipai = true;
+            RALREVANPokerManager.instance.sDipai.Clear();
             // Unlike Prog_UpdateDipai, this version skips short or empty input here. The sprite
             // loop above still reads str[0..2] unchecked.
             for (int j = 0; j < 3; j++)
             {
                 if ((j < str.Length) && !string.IsNullOrEmpty(str[j]))
                 {
-                    RALREVANPokerManager.instance.sDipaiVriSuf.Add(str[j]);
+                    RALREVANPokerManager.instance.sDipai.Add(str[j]);
                 }
             }
         }
@@ -265,15 +265,15 @@ namespace DalroRia
         {
             if (nsite == 0)
             {
-                return this._anchorbtmVriSuf.Find("mysend").transform;
+                return this._anchorbtm.Find("mysend").transform;
             }
             if (nsite == 1)
             {
-                return this._anchorrtVriSuf.Find("card/gird").transform;
+                return this._anchorrt.Find("card/gird").transform;
             }
             if (nsite == 2)
             {
-                return this._anchorltVriSuf.Find("card/gird").transform;
+                return this._anchorlt.Find("card/gird").transform;
             }
             // An unknown seat returns null, so Prog_ShowCard throws on it.
             return null;
@@ -302,15 +302,15 @@ namespace DalroRia
             RALREVANPokerManager instance = RALREVANPokerManager.instance;
             if (site == 0)
             {
-                return instance.lpokerMySendVriSuf;
+                return instance.lpokerMySend;
             }
             if (site == 1)
             {
-                return instance.lpokerp1sendVriSuf;
+                return instance.lpokerp1send;
             }
             if (site == 2)
             {
-                return instance.lpokerp2sendVriSuf;
+                return instance.lpokerp2send;
             }
             return null;
         }
@@ -353,7 +353,7 @@ namespace DalroRia
                 int num2 = Convert.ToInt32(strArray2[i]);
                 if ((num2 > 0) && (num2 < 0x37))
                 {
-                    GameObject obj2 = pm.Prog_CreatePokerById(num2, par, this._pokernomalVriSuf);
+                    GameObject obj2 = pm.Prog_CreatePokerById(num2, par, this._pokernomal);
                     obj2.SetActive(true);
                     obj2.GetComponent<Collider>().enabled = false;
                     // Cards are layered as depth + i, so later cards draw on top. Each seat has
@@ -442,51 +442,51 @@ namespace DalroRia
 
         public void Prog_ClearMySendPoker()
         {
-            if ((RALREVANPokerManager.instance.lpokerMySendVriSuf != null) && (RALREVANPokerManager.instance.lpokerMySendVriSuf.Count > 0))
+            if ((RALREVANPokerManager.instance.lpokerMySend != null) && (RALREVANPokerManager.instance.lpokerMySend.Count > 0))
             {
-                foreach (GameObject obj2 in RALREVANPokerManager.instance.lpokerMySendVriSuf)
+                foreach (GameObject obj2 in RALREVANPokerManager.instance.lpokerMySend)
                 {
                     NGUITools.Destroy(obj2);
                 }
-                RALREVANPokerManager.instance.lpokerMySendVriSuf.Clear();
+                RALREVANPokerManager.instance.lpokerMySend.Clear();
             }
             // The parent goes back to its start offset so the next play tweens from the same
             // origin.
-            this._anchorbtmVriSuf.Find("mysend").localPosition = new Vector3(0f, -180f, 0f);
+            this._anchorbtm.Find("mysend").localPosition = new Vector3(0f, -180f, 0f);
         }
 
         public void Prog_Clearp1SendPoker()
         {
-            if ((RALREVANPokerManager.instance.lpokerp1sendVriSuf != null) && (RALREVANPokerManager.instance.lpokerp1sendVriSuf.Count > 0))
+            if ((RALREVANPokerManager.instance.lpokerp1send != null) && (RALREVANPokerManager.instance.lpokerp1send.Count > 0))
             {
-                foreach (GameObject obj2 in RALREVANPokerManager.instance.lpokerp1sendVriSuf)
+                foreach (GameObject obj2 in RALREVANPokerManager.instance.lpokerp1send)
                 {
                     NGUITools.Destroy(obj2);
                 }
-                RALREVANPokerManager.instance.lpokerp1sendVriSuf.Clear();
+                RALREVANPokerManager.instance.lpokerp1send.Clear();
             }
-            this._anchorrtVriSuf.Find("card/gird").localPosition = new Vector3(-106f, -152f, 0f);
+            this._anchorrt.Find("card/gird").localPosition = new Vector3(-106f, -152f, 0f);
         }
 
         public void Prog_Clearp2SendPoker()
         {
-            if ((RALREVANPokerManager.instance.lpokerp2sendVriSuf != null) && (RALREVANPokerManager.instance.lpokerp2sendVriSuf.Count > 0))
+            if ((RALREVANPokerManager.instance.lpokerp2send != null) && (RALREVANPokerManager.instance.lpokerp2send.Count > 0))
             {
-                foreach (GameObject obj2 in RALREVANPokerManager.instance.lpokerp2sendVriSuf)
+                foreach (GameObject obj2 in RALREVANPokerManager.instance.lpokerp2send)
                 {
                     NGUITools.Destroy(obj2);
                 }
-                RALREVANPokerManager.instance.lpokerp2sendVriSuf.Clear();
+                RALREVANPokerManager.instance.lpokerp2send.Clear();
             }
-            this._anchorltVriSuf.Find("card/gird").localPosition = new Vector3(113f, -152f, 0f);
+            this._anchorlt.Find("card/gird").localPosition = new Vector3(113f, -152f, 0f);
         }
 
         public void Prog_ClearDipai()
         {
             if (this._view != null)
             {
-                this._dipaiLargeVriSuf.SetActive(false);
-                this._dipairealVriSuf.SetActive(false);
+                this._dipaiLarge.SetActive(false);
+                this._dipaireal.SetActive(false);
             }
         }
 
@@ -506,29 +506,29 @@ namespace DalroRia
 
         private void Prog_ShowLastCardByData(int site, string data)
         {
-            Transform par = this._anchorbtmVriSuf.Find("mysend").transform;
-            List<GameObject> list = RALREVANPokerManager.instance.lpokerMySendVriSuf;
+            Transform par = this._anchorbtm.Find("mysend").transform;
+            List<GameObject> list = RALREVANPokerManager.instance.lpokerMySend;
             switch (site)
             {
                 case 0:
-                    par = this._anchorbtmVriSuf.Find("mysend").transform;
+                    par = this._anchorbtm.Find("mysend").transform;
                     par.transform.localPosition = new Vector3(0f, -180f, 0f);
-                    list = RALREVANPokerManager.instance.lpokerMySendVriSuf;
+                    list = RALREVANPokerManager.instance.lpokerMySend;
                     break;
 
                 case 1:
-                    par = this._anchorrtVriSuf.Find("card/gird").transform;
+                    par = this._anchorrt.Find("card/gird").transform;
                     // Replayed cards are placed straight at the end point that Prog_GetEndPoint
                     // gives for the same seat, with the same 0.75 scale, so they match a finished
                     // tween without animating.
                     par.transform.localPosition = new Vector3(-223f, -174f, 0f);
-                    list = RALREVANPokerManager.instance.lpokerp1sendVriSuf;
+                    list = RALREVANPokerManager.instance.lpokerp1send;
                     break;
 
                 case 2:
-                    par = this._anchorltVriSuf.Find("card/gird").transform;
+                    par = this._anchorlt.Find("card/gird").transform;
                     par.transform.localPosition = new Vector3(228f, -174f, 0f);
-                    list = RALREVANPokerManager.instance.lpokerp2sendVriSuf;
+                    list = RALREVANPokerManager.instance.lpokerp2send;
                     break;
             }
             par.localScale = new Vector3(0.75f, 0.75f, 0.75f);
@@ -559,7 +559,7 @@ namespace DalroRia
                     int num3 = Convert.ToInt32(strArray2[i]);
                     if ((num3 > 0) && (num3 < 0x37))
                     {
-                        GameObject go = RALREVANPokerManager.instance.Prog_CreatePokerById(num3, par, this._pokernomalVriSuf);
+                        GameObject go = RALREVANPokerManager.instance.Prog_CreatePokerById(num3, par, this._pokernomal);
                         go.transform.Find("icon").gameObject.SetActive(false);
                         go.GetComponent<Collider>().enabled = false;
                         // Replayed cards use depth base + 2i + 5. For example, on the right seat
@@ -575,7 +575,7 @@ namespace DalroRia
 
         public void Prog_SetTopDiPaiActive(bool active)
         {
-            this._dipairealVriSuf.SetActive(active);
+            this._dipaireal.SetActive(active);
         }
 
         public void Prog_PlayZhaDanAnimition(AnmitionInfo aninfo)
@@ -587,8 +587,8 @@ namespace DalroRia
         {
             try
             {
-                this._zhadanVriSuf.SetActive(false);
-                this._roketVriSuf.SetActive(false);
+                this._zhadan.SetActive(false);
+                this._roket.SetActive(false);
             }
             catch (Exception)
             {
@@ -597,7 +597,7 @@ namespace DalroRia
             // length from the last send, or 0 if nothing has been sent yet.
             yield return new WaitForSeconds(this.sendLendlength);
             float length = 0f;
-            GameObject effect = this._zhadanVriSuf;
+            GameObject effect = this._zhadan;
             try
             {
                 if (type == 11)
@@ -605,20 +605,20 @@ namespace DalroRia
                     // The one shared bomb object is moved under the anchor of the seat that
                     // played. Site must be 0, 1 or 2, and index 0 is the bottom seat, 1 the right
                     // and 2 the left, in the order the anchors were filled in Prog_InitView.
-                    this._zhadanVriSuf.transform.parent = this._zhadanparVriSuf[site].transform;
-                    this._zhadanVriSuf.transform.localPosition = Vector3.zero;
-                    this._zhadanVriSuf.transform.localScale = Vector3.one;
-                    this._zhadanVriSuf.SetActive(true);
-                    effect = this._zhadanVriSuf;
-                    RALREVANGameCamera.InstanceVriSuf.Prog_PlayUiCameraShake();
+                    this._zhadan.transform.parent = this._zhadanpar[site].transform;
+                    this._zhadan.transform.localPosition = Vector3.zero;
+                    this._zhadan.transform.localScale = Vector3.one;
+                    this._zhadan.SetActive(true);
+                    effect = this._zhadan;
+                    RALREVANGameCamera.Instance.Prog_PlayUiCameraShake();
                 }
                 else if (type == 12)
                 {
-                    this._roketVriSuf.transform.parent = this._roketParVriSuf[site].transform;
-                    this._roketVriSuf.transform.localPosition = Vector3.zero;
-                    this._roketVriSuf.SetActive(true);
-                    effect = this._roketVriSuf;
-                    RALREVANGameCamera.InstanceVriSuf.Prog_PlayUiCameraShake();
+                    this._roket.transform.parent = this._roketPar[site].transform;
+                    this._roket.transform.localPosition = Vector3.zero;
+                    this._roket.SetActive(true);
+                    effect = this._roket;
+                    RALREVANGameCamera.Instance.Prog_PlayUiCameraShake();
                 }
             }
             catch
@@ -638,8 +638,8 @@ namespace DalroRia
             yield return new WaitForSeconds(length);
             try
             {
-                this._zhadanVriSuf.SetActive(false);
-                this._roketVriSuf.SetActive(false);
+                this._zhadan.SetActive(false);
+                this._roket.SetActive(false);
             }
             catch
             {
@@ -658,8 +658,8 @@ namespace DalroRia
             {
                 // Turning the object off and on restarts its Animator from the entry state, even
                 // while a previous airplane is still playing.
-                this._feijiVriSuf.SetActive(false);
-                this._feijiVriSuf.SetActive(true);
+                this._feiji.SetActive(false);
+                this._feiji.SetActive(true);
             }
             catch
             {
@@ -668,7 +668,7 @@ namespace DalroRia
             yield return 0;
             try
             {
-                length = this._feijiVriSuf.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
+                length = this._feiji.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
             }
             catch
             {
@@ -676,7 +676,7 @@ namespace DalroRia
             yield return new WaitForSeconds(length);
             try
             {
-                this._feijiVriSuf.SetActive(false);
+                this._feiji.SetActive(false);
             }
             catch
             {
@@ -701,7 +701,7 @@ namespace DalroRia
                         numArray2[2] = numArray[8];
                         for (int i = 0; i < 3; i++)
                         {
-                            UISprite sprite = this._dipaicardrealVriSuf[i].GetComponent<UISprite>();
+                            UISprite sprite = this._dipaicardreal[i].GetComponent<UISprite>();
                             sprite.alpha = 1f;
                             if (numArray2[i] == 1)
                             {

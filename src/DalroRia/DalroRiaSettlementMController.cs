@@ -49,7 +49,7 @@ namespace DalroRia
 
             //完成界面组件加载所需参数赋值
             ViewComponent.loadFinish += Prog_LoadFinish;
-			ViewComponent.functionVriSuf += Prog_Function;
+			ViewComponent.function += Prog_Function;
 
 			//继续初始化需要使用assets才能定义的数据
 			Prog_InitExtend();
@@ -71,7 +71,7 @@ namespace DalroRia
         {
             //解除界面组件加载所需参数赋值
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.functionVriSuf -= Prog_Function;
+            ViewComponent.function -= Prog_Function;
             Prog_OnRemoveExtend();
 
 			base.OnRemove();

@@ -8,41 +8,41 @@ namespace DalroRia
 	public class DalroRiaSettlementVController : RALREVANViewLocalBase
 	{
 
-		public event Action<string> functionVriSuf;
+		public event Action<string> function;
 		#region View::某个界面下的组件
-		public Transform _anchorltVriSuf;
-		public Transform _anchorrtVriSuf;
-		public Transform _anchorcenterVriSuf;
-		public Transform _anchorrbVriSuf;
-		public Transform _anchorlbVriSuf;
-		public Transform _anchorbtmVriSuf;
-		public GameObject[] _failInfoVriSuf;
-		public GameObject[] _sucessInfoVriSuf;
-		public GameObject[] _pochanlogo1VriSuf;
-		public GameObject[] _pochanlogo2VriSuf;
-		public GameObject _chuntianAnmitionVriSuf;
-		public GameObject _chuntianVriSuf;
-		public GameObject _fanchuntianVriSuf;
-		public GameObject _bgVriSuf;
-		public GameObject _settlementVriSuf;
-		public GameObject _deskBgsVriSuf;
-		public GameObject[] _deskBgVriSuf;
-        public Transform threePeopleVriSuf;
-        public Transform fouPeopleVriSuf;
-        public Transform fourPeople_WSVriSuf;
-        public Transform fivePeopleVriSuf;
-        public Transform baseParentVriSuf;
-        public Transform commonVriSuf;
-        public GameObject roomidVriSuf;
-        public GameObject settlementParentVriSuf;
-        public GameObject settlementfTableVriSuf;
+		public Transform _anchorlt;
+		public Transform _anchorrt;
+		public Transform _anchorcenter;
+		public Transform _anchorrb;
+		public Transform _anchorlb;
+		public Transform _anchorbtm;
+		public GameObject[] _failInfo;
+		public GameObject[] _sucessInfo;
+		public GameObject[] _pochanlogo1;
+		public GameObject[] _pochanlogo2;
+		public GameObject _chuntianAnmition;
+		public GameObject _chuntian;
+		public GameObject _fanchuntian;
+		public GameObject _bg;
+		public GameObject _settlement;
+		public GameObject _deskBgs;
+		public GameObject[] _deskBg;
+        public Transform threePeople;
+        public Transform fouPeople;
+        public Transform fourPeople_WS;
+        public Transform fivePeople;
+        public Transform baseParent;
+        public Transform common;
+        public GameObject roomid;
+        public GameObject settlementParent;
+        public GameObject settlementfTable;
 
-        public GameObject _youWinanmitionVriSuf;
-		public GameObject _youwinParVriSuf;
+        public GameObject _youWinanmition;
+		public GameObject _youwinPar;
 		//结算界面按钮
-		public Transform settlementBtnsVriSuf;
-		public Transform btnCancerRoomVriSuf;
-		public Transform btnContinueVriSuf;
+		public Transform settlementBtns;
+		public Transform btnCancerRoom;
+		public Transform btnContinue;
         protected RALREVANCreateRoomPController createRoomProxy;
 
 		#endregion
@@ -56,11 +56,11 @@ namespace DalroRia
 		public DalroRiaSettlementVController(SSWYUIAsset asset):base(asset)
         {
 			//先定义数组长度
-			_failInfoVriSuf = new GameObject[3];
-			_sucessInfoVriSuf = new GameObject[3];
-			_deskBgVriSuf = new GameObject[6];
-			_pochanlogo1VriSuf = new GameObject[3];
-			_pochanlogo2VriSuf = new GameObject[3];
+			_failInfo = new GameObject[3];
+			_sucessInfo = new GameObject[3];
+			_deskBg = new GameObject[6];
+			_pochanlogo1 = new GameObject[3];
+			_pochanlogo2 = new GameObject[3];
 		}
 
 		//构建视图
@@ -72,85 +72,85 @@ namespace DalroRia
 
             // All four layouts start hidden, and only the three-player layout is made active and
             // used as the parent for every lookup below.
-            threePeopleVriSuf = _view.transform.Find("ThreePeople");
-            fivePeopleVriSuf = _view.transform.Find("FivePeople");
-            fouPeopleVriSuf = _view.transform.Find("FourPeople");
-            fourPeople_WSVriSuf = _view.transform.Find("FourPeople_WS");
-            commonVriSuf = _view.transform.Find("common");
+            threePeople = _view.transform.Find("ThreePeople");
+            fivePeople = _view.transform.Find("FivePeople");
+            fouPeople = _view.transform.Find("FourPeople");
+            fourPeople_WS = _view.transform.Find("FourPeople_WS");
+            common = _view.transform.Find("common");
 
-            threePeopleVriSuf.gameObject.SetActive(false);
-            fouPeopleVriSuf.gameObject.SetActive(false);
-            fivePeopleVriSuf.gameObject.SetActive(false);
-            fourPeople_WSVriSuf.gameObject.SetActive(false);
+            threePeople.gameObject.SetActive(false);
+            fouPeople.gameObject.SetActive(false);
+            fivePeople.gameObject.SetActive(false);
+            fourPeople_WS.gameObject.SetActive(false);
 
-			baseParentVriSuf = threePeopleVriSuf;
-            baseParentVriSuf.gameObject.SetActive(true);
-            baseParentVriSuf.Find("fTablebuttons").gameObject.SetActive(false);
+			baseParent = threePeople;
+            baseParent.gameObject.SetActive(true);
+            baseParent.Find("fTablebuttons").gameObject.SetActive(false);
 
 
-            _settlementVriSuf = baseParentVriSuf.transform.Find("settlement").gameObject;
-            settlementfTableVriSuf = baseParentVriSuf.transform.Find("settlemen_fTable").gameObject;
-            settlementParentVriSuf = _settlementVriSuf;
-            _anchorltVriSuf = baseParentVriSuf.transform.Find("settlement/anchorlt");
-			_anchorrtVriSuf = baseParentVriSuf.transform.Find("settlement/anchorrt");
-			_anchorcenterVriSuf = baseParentVriSuf.transform.Find("settlement/anchorcenter");
-			_anchorbtmVriSuf = baseParentVriSuf.transform.Find("settlement/anchorbtm");
+            _settlement = baseParent.transform.Find("settlement").gameObject;
+            settlementfTable = baseParent.transform.Find("settlemen_fTable").gameObject;
+            settlementParent = _settlement;
+            _anchorlt = baseParent.transform.Find("settlement/anchorlt");
+			_anchorrt = baseParent.transform.Find("settlement/anchorrt");
+			_anchorcenter = baseParent.transform.Find("settlement/anchorcenter");
+			_anchorbtm = baseParent.transform.Find("settlement/anchorbtm");
 
 
 			// Seat order in every per-seat array is 0 bottom, 1 right, 2 left. Index 0 is taken to
 			// be the local player for sounds and the win check.
-			_failInfoVriSuf[0] = _anchorbtmVriSuf.Find("scorefail").gameObject;
-			_failInfoVriSuf[1] = _anchorrtVriSuf.Find("scorefail").gameObject;
-			_failInfoVriSuf[2] = _anchorltVriSuf.Find("scorefail").gameObject;
+			_failInfo[0] = _anchorbtm.Find("scorefail").gameObject;
+			_failInfo[1] = _anchorrt.Find("scorefail").gameObject;
+			_failInfo[2] = _anchorlt.Find("scorefail").gameObject;
 
-			_sucessInfoVriSuf[0] = _anchorbtmVriSuf.Find("scoresucess").gameObject;
-			_sucessInfoVriSuf[1] = _anchorrtVriSuf.Find("scoresucess").gameObject;
-			_sucessInfoVriSuf[2] = _anchorltVriSuf.Find("scoresucess").gameObject;
+			_sucessInfo[0] = _anchorbtm.Find("scoresucess").gameObject;
+			_sucessInfo[1] = _anchorrt.Find("scoresucess").gameObject;
+			_sucessInfo[2] = _anchorlt.Find("scoresucess").gameObject;
 
-			_pochanlogo1VriSuf[0] =  _anchorbtmVriSuf.FindChild("scorefail").FindChild("pochan").gameObject;
-			_pochanlogo1VriSuf[1] = _anchorrtVriSuf.FindChild("scorefail").FindChild("pochan").gameObject;
-			_pochanlogo1VriSuf[2] = _anchorltVriSuf.FindChild("scorefail").FindChild("pochan").gameObject;
+			_pochanlogo1[0] =  _anchorbtm.FindChild("scorefail").FindChild("pochan").gameObject;
+			_pochanlogo1[1] = _anchorrt.FindChild("scorefail").FindChild("pochan").gameObject;
+			_pochanlogo1[2] = _anchorlt.FindChild("scorefail").FindChild("pochan").gameObject;
 
-			_pochanlogo2VriSuf[0] =  _anchorbtmVriSuf.FindChild("scoresucess").FindChild("pochan").gameObject; 
-			_pochanlogo2VriSuf[1] = _anchorrtVriSuf.FindChild("scoresucess").FindChild("pochan").gameObject;
-			_pochanlogo2VriSuf[2] = _anchorltVriSuf.FindChild("scoresucess").FindChild("pochan").gameObject;
-			for( int i = 0; i < _pochanlogo1VriSuf.Length; i++  )
+			_pochanlogo2[0] =  _anchorbtm.FindChild("scoresucess").FindChild("pochan").gameObject; 
+			_pochanlogo2[1] = _anchorrt.FindChild("scoresucess").FindChild("pochan").gameObject;
+			_pochanlogo2[2] = _anchorlt.FindChild("scoresucess").FindChild("pochan").gameObject;
+			for( int i = 0; i < _pochanlogo1.Length; i++  )
 			{
-				_pochanlogo1VriSuf[i].SetActive(false);
-				_pochanlogo2VriSuf[i].SetActive(false);
+				_pochanlogo1[i].SetActive(false);
+				_pochanlogo2[i].SetActive(false);
 			}
 
-			_youwinParVriSuf = _anchorcenterVriSuf.Find("youwin").gameObject;
-			_youwinParVriSuf.SetActive(false);
+			_youwinPar = _anchorcenter.Find("youwin").gameObject;
+			_youwinPar.SetActive(false);
 
-			_youWinanmitionVriSuf = _anchorcenterVriSuf.Find("youwin/niyingle").gameObject;
-			_youWinanmitionVriSuf.SetActive(false);
-			_bgVriSuf = baseParentVriSuf.transform.Find("settlement/background/deskbg").gameObject;
-			_chuntianAnmitionVriSuf = baseParentVriSuf.transform.Find( "settlement/chuntiananmition/chuntian" ).gameObject;
-			_chuntianVriSuf = _chuntianAnmitionVriSuf.transform.Find( "chuantian" ).gameObject;
-			_fanchuntianVriSuf = _chuntianAnmitionVriSuf.transform.Find( "fanchuntian" ).gameObject;
+			_youWinanmition = _anchorcenter.Find("youwin/niyingle").gameObject;
+			_youWinanmition.SetActive(false);
+			_bg = baseParent.transform.Find("settlement/background/deskbg").gameObject;
+			_chuntianAnmition = baseParent.transform.Find( "settlement/chuntiananmition/chuntian" ).gameObject;
+			_chuntian = _chuntianAnmition.transform.Find( "chuantian" ).gameObject;
+			_fanchuntian = _chuntianAnmition.transform.Find( "fanchuntian" ).gameObject;
 
-			_settlementVriSuf.SetActive(false);
+			_settlement.SetActive(false);
 
-			_deskBgsVriSuf = commonVriSuf.Find( "deskbgpanel" ).gameObject;
-			_deskBgsVriSuf.SetActive( true );
-			_deskBgVriSuf[0] = _deskBgsVriSuf.transform.Find( "xinshoubg" ).gameObject;
-			_deskBgVriSuf[1] = _deskBgsVriSuf.transform.Find( "chujibg" ).gameObject;
-			_deskBgVriSuf[2] = _deskBgsVriSuf.transform.Find( "zhongjibg" ).gameObject;
-			_deskBgVriSuf[3] = _deskBgsVriSuf.transform.Find( "gaojibg" ).gameObject;
-            _deskBgVriSuf[4] = _deskBgsVriSuf.transform.Find( "champinshigamebg" ).gameObject;
-            _deskBgVriSuf[5] = _deskBgsVriSuf.transform.Find("fivepeople").gameObject;
+			_deskBgs = common.Find( "deskbgpanel" ).gameObject;
+			_deskBgs.SetActive( true );
+			_deskBg[0] = _deskBgs.transform.Find( "xinshoubg" ).gameObject;
+			_deskBg[1] = _deskBgs.transform.Find( "chujibg" ).gameObject;
+			_deskBg[2] = _deskBgs.transform.Find( "zhongjibg" ).gameObject;
+			_deskBg[3] = _deskBgs.transform.Find( "gaojibg" ).gameObject;
+            _deskBg[4] = _deskBgs.transform.Find( "champinshigamebg" ).gameObject;
+            _deskBg[5] = _deskBgs.transform.Find("fivepeople").gameObject;
             // Removing the handler before adding it keeps a repeated init from registering the
             // same click twice.
-            foreach ( GameObject go in _deskBgVriSuf )
+            foreach ( GameObject go in _deskBg )
 			{
 				go.SetActive( false );
 				UIEventListener.Get( go ).onClick -= Prog_OnClick;
 				UIEventListener.Get( go ).onClick += Prog_OnClick;
 			}
-			roomidVriSuf = commonVriSuf.transform.Find("Tips/Roomid").gameObject;
-			roomidVriSuf.GetComponent<UILabel>().text = string.Empty;
-            roomidVriSuf.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
+			roomid = common.transform.Find("Tips/Roomid").gameObject;
+			roomid.GetComponent<UILabel>().text = string.Empty;
+            roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
 
             // The desk background is picked before handing the view to the settlement script, and
             // the panel is hidden again afterward.
@@ -160,8 +160,8 @@ namespace DalroRia
                 DalroRiaSettmentScript.Instance.Prog_SetPrarm(this);
             }
 
-			_settlementVriSuf.SetActive(false);
-			settlementfTableVriSuf.SetActive(false);
+			_settlement.SetActive(false);
+			settlementfTable.SetActive(false);
 		}
 
 		/// <summary>
@@ -172,7 +172,7 @@ namespace DalroRia
 		{
 			if ( go != null )
 			{
-				functionVriSuf( go.name );
+				function( go.name );
 			}
 		}
 		/// <summary>
@@ -182,8 +182,8 @@ namespace DalroRia
 		{
 			if ( _view == null ) return;
 
-			settlementParentVriSuf.SetActive( true );
-			_bgVriSuf.SetActive(false);
+			settlementParent.SetActive( true );
+			_bg.SetActive(false);
 			if (score[4].Equals("0"))
 			{
 				Prog_ShowScore(score);
@@ -207,12 +207,12 @@ namespace DalroRia
 		/// /// <param name="score"></param>
 		public virtual void Prog_ShowScore( string[] score )
 		{
-			settlementParentVriSuf.SetActive( true );
-			_bgVriSuf.SetActive( true );
+			settlementParent.SetActive( true );
+			_bg.SetActive( true );
 			// Rewinding tweenFactor to 0 replays the fade from the start every round, not from
 			// where the last one stopped.
-			_bgVriSuf.GetComponent<TweenAlpha>().tweenFactor = 0f;
-			_bgVriSuf.GetComponent<TweenAlpha>().PlayForward();
+			_bg.GetComponent<TweenAlpha>().tweenFactor = 0f;
+			_bg.GetComponent<TweenAlpha>().PlayForward();
 
 			//这里只记输和赢即可
 			int flag = Convert.ToInt32(score[0]);
@@ -223,16 +223,16 @@ namespace DalroRia
             if(room != null)
             {
                 // The cap label is hidden when max_lose_win is 0.
-                _bgVriSuf.transform.Find("fengdingLabel").GetComponent<UILabel>().text = "本房封顶：" + room.max_lose_win;
-                _bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(room.max_lose_win != 0);
+                _bg.transform.Find("fengdingLabel").GetComponent<UILabel>().text = "本房封顶：" + room.max_lose_win;
+                _bg.transform.Find("fengdingLabel").gameObject.SetActive(room.max_lose_win != 0);
             }
             bool isLoverWin = false;
             string[] remainBeans = {score[1], score[2], score[3]};
             string[] combatType = {score[5], score[6], score[7]};
 			for ( int i = 0; i < remainBeans.Length; i++ )
 			{
-				_sucessInfoVriSuf[i].SetActive( false );
-				_failInfoVriSuf[i].SetActive( false );
+				_sucessInfo[i].SetActive( false );
+				_failInfo[i].SetActive( false );
 				// A positive gain always shows as success and a negative one as failure. A gain of
 				// exactly 0 is judged by role: with flag 1 the seat at NDizhuSite is shown as
 				// winning and the other seats as losing; otherwise it is the reverse.
@@ -291,16 +291,16 @@ namespace DalroRia
 				// both.
 				if ( combatType[i] == "1" )
 				{
-					_pochanlogo1VriSuf[i].SetActive( true );
+					_pochanlogo1[i].SetActive( true );
 				}
 				else if ( combatType[i] == "2" )
 				{
-					_pochanlogo2VriSuf[i].SetActive( true );
+					_pochanlogo2[i].SetActive( true );
 				}
 				else
 				{
-					_pochanlogo2VriSuf[i].SetActive( false );
-					_pochanlogo1VriSuf[i].SetActive( false );
+					_pochanlogo2[i].SetActive( false );
+					_pochanlogo1[i].SetActive( false );
 				}
 			}
 
@@ -316,7 +316,7 @@ namespace DalroRia
 
 		public virtual void Prog_FailEffect( int i, int nscore )
 		{
-			_failInfoVriSuf[i].SetActive( true );
+			_failInfo[i].SetActive( true );
 			// A zero score has no sign of its own, so "-" is added to show it as a loss. Nonzero
 			// scores are assumed to carry their own minus sign already.
 			string stringScore = "-";
@@ -324,42 +324,42 @@ namespace DalroRia
 			{
 				stringScore = String.Empty;
 			}
-			_failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = stringScore + SSWYUnitConvert.GetFloatString(nscore);
-			_failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = stringScore + SSWYUnitConvert.GetFloatString(nscore);
-			_failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
-			_failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
-			_failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
-			_failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
-			_failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
-			_failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
+			_failInfo[i].transform.Find("Label").GetComponent<UILabel>().text = stringScore + SSWYUnitConvert.GetFloatString(nscore);
+			_failInfo[i].transform.Find("Labelbg").GetComponent<UILabel>().text = stringScore + SSWYUnitConvert.GetFloatString(nscore);
+			_failInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
+			_failInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
+			_failInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
+			_failInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
+			_failInfo[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
+			_failInfo[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
 
-			_failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
-			_failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
-			_failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
-			_failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
-			_failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
-			_failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+			_failInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+			_failInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+			_failInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+			_failInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+			_failInfo[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+			_failInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
             
         }
 
 		public virtual void Prog_SucessEffect( int i, int nscore )
 		{
-			_sucessInfoVriSuf[i].SetActive( true );
-			_sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
-			_sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
-			_sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
-			_sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
-			_sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
-			_sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
-			_sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
-			_sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
+			_sucessInfo[i].SetActive( true );
+			_sucessInfo[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
+			_sucessInfo[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
+			_sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
+			_sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
+			_sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
+			_sucessInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
+			_sucessInfo[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
+			_sucessInfo[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
 
-			_sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
-			_sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
-			_sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
-			_sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
-			_sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
-			_sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+			_sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+			_sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+			_sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+			_sucessInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+			_sucessInfo[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+			_sucessInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
 		}
         /// <summary>
         /// Bankruptcy badges are cleared on close, so they do not carry over into the next round's
@@ -369,12 +369,12 @@ namespace DalroRia
 		{
 			if ( _view != null )
 			{
-				for ( int i = 0; i < _pochanlogo1VriSuf.Length; i++ )
+				for ( int i = 0; i < _pochanlogo1.Length; i++ )
 				{
-					_pochanlogo1VriSuf[i].SetActive( false );
-					_pochanlogo2VriSuf[i].SetActive( false );
+					_pochanlogo1[i].SetActive( false );
+					_pochanlogo2[i].SetActive( false );
 				}
-				_settlementVriSuf.SetActive( false );
+				_settlement.SetActive( false );
 			}
 		}
 
@@ -384,7 +384,7 @@ namespace DalroRia
         /// <param name="flag"></param>
         public virtual void Prog_SetFTableButtonsActive(bool flag)
         {
-            settlementBtnsVriSuf.gameObject.SetActive(flag);
+            settlementBtns.gameObject.SetActive(flag);
         }
         /// <summary>
         /// 更新开房局的打牌结束后的继续按钮信息
@@ -419,11 +419,11 @@ namespace DalroRia
                 {
                     lv = 4;
                 }
-                for (int i = 0; i < _deskBgVriSuf.Length; i++)
+                for (int i = 0; i < _deskBg.Length; i++)
                 {
                     if (i == lv)
                     {
-                        _deskBgVriSuf[i].SetActive(true);
+                        _deskBg[i].SetActive(true);
                     }
                 }
 

@@ -16,11 +16,11 @@ namespace DalroRia
     [Hotfix]
     public class DalroRiabarGamebase : RALREVANGameBase
     {
-        public RALREVANLoadingMController loadingMediatorVriSuf;
+        public RALREVANLoadingMController loadingMediator;
 
-        public DalroRiaDeskPController ddzproxyVriSuf;
+        public DalroRiaDeskPController ddzproxy;
 
-        public RALREVANPokerManager pmVriSuf;
+        public RALREVANPokerManager pm;
 
         private bool _unloadFinish = true;
 
@@ -32,8 +32,8 @@ namespace DalroRia
             // The proxy is fetched here and again in Prog_Load, so the field holds the current
             // registered instance even if the proxy was re-registered between construction and
             // loading.
-            ddzproxyVriSuf = Facade.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
-            pmVriSuf = RALREVANPokerManager.instance;
+            ddzproxy = Facade.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
+            pm = RALREVANPokerManager.instance;
         }
 
         // ------加载流程方法 BEGIN------
@@ -46,15 +46,15 @@ namespace DalroRia
         {
             // This list doubles as the load counter. Every name added here must be removed exactly
             // once by LoadResCallBack, or the table never finishes initialising.
-            this.pmVriSuf.bundleNameVriSuf.Clear();
-            this.pmVriSuf.bundleNameVriSuf.Add("BubbleMediator");
-            this.pmVriSuf.bundleNameVriSuf.Add("PlayerCareMediator");
-            this.pmVriSuf.bundleNameVriSuf.Add("DdzDeskMediator");
-            this.pmVriSuf.bundleNameVriSuf.Add("DdzPokerMediator");
-            this.pmVriSuf.bundleNameVriSuf.Add("DdzMenuMediator");
-            this.pmVriSuf.bundleNameVriSuf.Add("DdzSettlementMediator");
-            this.pmVriSuf.bundleNameVriSuf.Add("DdzHandPokerMediator");
-            this.pmVriSuf.bundleNameVriSuf.Add("audio");
+            this.pm.bundleName.Clear();
+            this.pm.bundleName.Add("BubbleMediator");
+            this.pm.bundleName.Add("PlayerCareMediator");
+            this.pm.bundleName.Add("DdzDeskMediator");
+            this.pm.bundleName.Add("DdzPokerMediator");
+            this.pm.bundleName.Add("DdzMenuMediator");
+            this.pm.bundleName.Add("DdzSettlementMediator");
+            this.pm.bundleName.Add("DdzHandPokerMediator");
+            this.pm.bundleName.Add("audio");
             // There are 11 names in total: 8 common ones plus the 3 added by
             // InitLoadNonCommonList. A subclass that overrides InitLoadNonCommonList must also
             // override LoadNonCommonRes with the same names, so the count still reaches zero.
@@ -62,9 +62,9 @@ namespace DalroRia
         }
         public virtual void InitLoadNonCommonList()
         {
-            this.pmVriSuf.bundleNameVriSuf.Add("InterestingMediator");
-            this.pmVriSuf.bundleNameVriSuf.Add("LuckBoxMediator");
-            this.pmVriSuf.bundleNameVriSuf.Add("ChallengTaskMediator");
+            this.pm.bundleName.Add("InterestingMediator");
+            this.pm.bundleName.Add("LuckBoxMediator");
+            this.pm.bundleName.Add("ChallengTaskMediator");
         }
         // 加载管线
         public override void Prog_Load()
@@ -72,16 +72,16 @@ namespace DalroRia
             // The lock key "DdzbarGamebase" must match the unlock calls in Prog_LoadComplete,
             // WaitUnlock, Prog_ShowEmptyDesk and Prog_BackLoginUnLoad. A different key would leave
             // the mask on.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("DdzbarGamebase", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("DdzbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
+            SSWYUIMask.Instance.Prog_Lock("DdzbarGamebase", 99);
+            SSWYUILoading.Instance.Prog_Show("DdzbarGamebase");
+            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
             DalroRiaSoundHelper.instance.Prog_StopDdzBkMusic();
-            ddzproxyVriSuf = Facade.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
-            loadingMediatorVriSuf = Facade.RetrieveMediator("LoadingMediator") as RALREVANLoadingMController;
+            ddzproxy = Facade.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
+            loadingMediator = Facade.RetrieveMediator("LoadingMediator") as RALREVANLoadingMController;
             // Part and audio loading starts before the scene loads. The table-specific parts are
             // only requested in LoadSceneFinish, after the scene exists.
             LoadRes();
-            RALREVANSceneManager.InstanceVriSuf.Prog_LoadCurrentScene(LoadSceneFinish);
+            RALREVANSceneManager.Instance.Prog_LoadCurrentScene(LoadSceneFinish);
         }
         public virtual void LoadSceneFinish()
         {
@@ -129,23 +129,23 @@ namespace DalroRia
         {
             // Names not in the list are ignored for counting. They still advance the progress bar
             // below.
-            if (pmVriSuf.bundleNameVriSuf.Count > 0 && pmVriSuf.bundleNameVriSuf.Contains(name))
+            if (pm.bundleName.Count > 0 && pm.bundleName.Contains(name))
             {
-                pmVriSuf.bundleNameVriSuf.Remove(name);
+                pm.bundleName.Remove(name);
             }
-            if (loadingMediatorVriSuf.ViewComponent != null)
+            if (loadingMediator.ViewComponent != null)
             {
                 curProgress += 0.03f;
                 if (curProgress < 1.0f)
                 {
-                    loadingMediatorVriSuf.ViewComponent.SetProgressValue(curProgress);
+                    loadingMediator.ViewComponent.SetProgressValue(curProgress);
                 }
             }
             // This branch runs once, when the last listed part reports. The progress is reset to
             // 0.7 so that the next table load starts from the same point.
-            if (pmVriSuf.bundleNameVriSuf.Count == 0)
+            if (pm.bundleName.Count == 0)
             {
-                pmVriSuf.bundleNameVriSuf.Clear();
+                pm.bundleName.Clear();
                 curProgress = 0.7f;
                 TableMessageEvent.InitSceneComplete = true;
                 TableMessageEvent.InitTableComplete = true;
@@ -163,8 +163,8 @@ namespace DalroRia
         public override void Prog_LoadComplete()
         {
             base.Prog_LoadComplete();
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("DdzbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("DdzbarGamebase");
+            SSWYUIMask.Instance.Prog_UnLock("DdzbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("DdzbarGamebase");
         }
 
         //数据初始化 一般是对一些要用视图组件的对象控制器 先是进行初始化
@@ -247,11 +247,11 @@ namespace DalroRia
             {
                 // An end action of 3 means the player chose to leave after this hand. Any other
                 // value clears the choice.
-                ddzproxyVriSuf.IsSelecteExit = site.g_end_action == 3 ? true : false;
+                ddzproxy.IsSelecteExit = site.g_end_action == 3 ? true : false;
             }
             // An end action of 0 on a non-empty table means the player stays, so the client shows
             // the message for matching a new table.
-            if (site != null && site.g_end_action == 0 && !ddzproxyVriSuf.IsEmptyDesk)
+            if (site != null && site.g_end_action == 0 && !ddzproxy.IsEmptyDesk)
             {
                 SendNotification("DdzMenuMediatorsetbtntoggleexitstate", false);
                 SendNotification("DdzMenuMediatorshowwaitting", "  新桌匹配中...");
@@ -259,18 +259,18 @@ namespace DalroRia
             }
             if (game != null)
             {
-                ElteNo.CBase.GameClient.SetExitPartState(ddzproxyVriSuf.IsSelecteExit);
+                ElteNo.CBase.GameClient.SetExitPartState(ddzproxy.IsSelecteExit);
             }
             // The next hand is allowed to start and the music resumes only while the table is not
             // empty.
-            if (ddzproxyVriSuf.IsEmptyDesk == false)
+            if (ddzproxy.IsEmptyDesk == false)
             {
                 ElteNo.GameHall.GameClient.SetCanStartNextPart();
                 DalroRiaSoundHelper.instance.Prog_PlayBgMusic();
             }
             // The challenger seat is reset to -1, meaning none, so the counter-challenge animation
             // of the next hand cannot target the old seat.
-            ddzproxyVriSuf.NChuaiSite = -1;
+            ddzproxy.NChuaiSite = -1;
             SendNotification("DdzDeskMediatorupdatemybean");
             SendNotification("DdzDeskMediatorupdatemycrab");
 
@@ -282,7 +282,7 @@ namespace DalroRia
         /// </summary>
         public override void Prog_InitPlayerInfo()
         {
-            ddzproxyVriSuf.IsEmptyDesk = false;
+            ddzproxy.IsEmptyDesk = false;
             GameTable table = TableMessageEvent.m_gameTable;
             //初始化玩家名字
             for (int i = 0; i < table.site_count; i++)
@@ -309,11 +309,11 @@ namespace DalroRia
         {            
             // With a pending recovery, the loading screen stays locked under the "recoverygame"
             // key until Prog_Restitution's WaitUnlock or an empty-table reset releases it.
-            if (ddzproxyVriSuf.CanRecoveryGame) //需要恢复
+            if (ddzproxy.CanRecoveryGame) //需要恢复
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame");
-                SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 99);
+                SSWYUILoading.Instance.Prog_Show("recoverygame");
+                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
                 XDataMessage.m_GameClient.CanRecoveryGame();
             }
             else
@@ -332,11 +332,11 @@ namespace DalroRia
         {
             // Dealing starts a new hand, so per-hand state is reset first. This covers the
             // finished-call flag, the one-time landlord head effect and the pass counter.
-            ddzproxyVriSuf.IsCallFinish = false;
+            ddzproxy.IsCallFinish = false;
             SendNotification("DdzMenuMediatorshowwaitting", string.Empty);
             DalroRiaSoundHelper.instance.Prog_PlayBgMusic();
-            ddzproxyVriSuf._nSetHeroHeadCount = 0;
-            RALREVANPokerManager.instance.jCountVriSuf= 0;
+            ddzproxy._nSetHeroHeadCount = 0;
+            RALREVANPokerManager.instance.jCount= 0;
             SendNotification("DdzMenuMediatorhidechupaibuttons");
             SendNotification("DdzMenuMediatorhide jiaofen button");
             SendNotification("openluckybox", LuckyType.Update);
@@ -362,7 +362,7 @@ namespace DalroRia
             SendNotification("DdzHandPokerMediatorsetmypokerbg", true);
             SendNotification("DdzMenuMediatorsettopinfoactive", true);
             SendNotification("DdzPokerMediatorsettopdipaiactive", false);
-            ddzproxyVriSuf.IsShowDipai = false;
+            ddzproxy.IsShowDipai = false;
             string commond = cmd;
             // The deal command is a list of cards separated by semicolons, which is handed to the
             // hand-card view as is.
@@ -376,14 +376,14 @@ namespace DalroRia
             SendNotification("openluckybox", LuckyType.Update);
             // The exchange bubble is shown only on the first deal after the counter is reset. The
             // counter grows every hand, so the check is true only when it is still 0.
-            SendNotification("LuckBoxMediatorsetduihuafeipopactive", ddzproxyVriSuf.ShouDuihuanHuafeiQipaoIndex == 0);
-            ddzproxyVriSuf.ShouDuihuanHuafeiQipaoIndex++;
+            SendNotification("LuckBoxMediatorsetduihuafeipopactive", ddzproxy.ShouDuihuanHuafeiQipaoIndex == 0);
+            ddzproxy.ShouDuihuanHuafeiQipaoIndex++;
             DalroRiaSoundHelper.instance.Prog_PlayEffectSound("07");
             SendNotification("ChallengTaskMediatorsettaskbarenable", true);
             GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip");
             // The landlord is unknown until Prog_GetCard, and -1 marks that. The bidding handlers
             // compare seats against this value.
-            ddzproxyVriSuf.NDizhuSite = -1;
+            ddzproxy.NDizhuSite = -1;
         }
 
 
@@ -404,7 +404,7 @@ namespace DalroRia
             // The part after the first comma is the countdown value for the acting seat's clock.
             // float.Parse uses the current culture, so the server's decimal format must match it.
             float progress = float.Parse(arry[1]);
-            ddzproxyVriSuf.NWhichtalk = nSite;
+            ddzproxy.NWhichtalk = nSite;
             // During the challenge stage (action 1) the seat is not highlighted. In the other
             // stages it is.
             SendNotification("DdzDeskMediatorshowshineanmition", new RALREVANDeskInfo(nSite, !(action == 1)));
@@ -450,7 +450,7 @@ namespace DalroRia
                 {
                     // In the challenge stage the landlord keeps the idle animation and the others
                     // switch to waiting. The counter-challenge stage below does the reverse.
-                    if (i != ddzproxyVriSuf.NDizhuSite)
+                    if (i != ddzproxy.NDizhuSite)
                     {
                         SendNotification("DdzDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.daiji));
                     }
@@ -475,10 +475,10 @@ namespace DalroRia
             {
                 SendNotification("DdzMenuMediatorhide jiaofen button");
                 SendNotification("DdzMenuMediatorhide chuai button");
-                Main.instance.StartCoroutine(PlayLook(ddzproxyVriSuf.NDizhuSite));
+                Main.instance.StartCoroutine(PlayLook(ddzproxy.NDizhuSite));
                 for (int i = 0; i < 3; i++)
                 {
-                    if (i != ddzproxyVriSuf.NDizhuSite)
+                    if (i != ddzproxy.NDizhuSite)
                     {
                         SendNotification("DdzDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.chipai));
                     }
@@ -549,9 +549,9 @@ namespace DalroRia
                 // landlord and settlement. After more than two in a row the message delay is set
                 // to 0.25 s.
                 if (action == 0 && jiao == 0)
-                    RALREVANPokerManager.instance.jCountVriSuf++;
+                    RALREVANPokerManager.instance.jCount++;
 
-                if (action == 0 && RALREVANPokerManager.instance.jCountVriSuf > 2)
+                if (action == 0 && RALREVANPokerManager.instance.jCount > 2)
                     TableMessageEvent.SetMessageDelayTime(0.25f);
 
                 if (nSite > 0)   GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip");
@@ -568,10 +568,10 @@ namespace DalroRia
                         SendNotification("DdzDeskMediatorshowchuaiorfanchuaiicons", new RALREVANDeskInfo(nSite, 0, (jiao == 1)));
                         // The challenge animation needs a known landlord. When NDizhuSite is still
                         // -1, only the icon and the sound are shown and NChuaiSite is not set.
-                        if (jiao == 1 && ddzproxyVriSuf.NDizhuSite != -1)
+                        if (jiao == 1 && ddzproxy.NDizhuSite != -1)
                         {
-                            SendNotification("DdzDeskMediatorplaychuaianmition", new HeroInfo(nSite, ddzproxyVriSuf.NDizhuSite));
-                            ddzproxyVriSuf.NChuaiSite = nSite;
+                            SendNotification("DdzDeskMediatorplaychuaianmition", new HeroInfo(nSite, ddzproxy.NDizhuSite));
+                            ddzproxy.NChuaiSite = nSite;
                         }
                         if (jiao == 1)
                         {
@@ -591,9 +591,9 @@ namespace DalroRia
                         SendNotification("DdzDeskMediatorshowchuaiorfanchuaiicons", new RALREVANDeskInfo(nSite, 1, (jiao == 1)));
                         // The counter-challenge animation runs from the landlord to the recorded
                         // challenger, so it depends on the challenge case having set NChuaiSite.
-                        if (jiao == 1 && ddzproxyVriSuf.NChuaiSite != -1)
+                        if (jiao == 1 && ddzproxy.NChuaiSite != -1)
                         {
-                            SendNotification("DdzDeskMediatorplaychuaianmition", new HeroInfo(ddzproxyVriSuf.NDizhuSite, ddzproxyVriSuf.NChuaiSite));
+                            SendNotification("DdzDeskMediatorplaychuaianmition", new HeroInfo(ddzproxy.NDizhuSite, ddzproxy.NChuaiSite));
                         }
                         if (jiao == 1)
                         {
@@ -647,15 +647,15 @@ namespace DalroRia
             // comma, then the multiplier. For example, "130,2" gives seat 1, base "30" and
             // multiplier "2".
             int nSite = cmd[0] - 48;
-            ddzproxyVriSuf.NDizhuSite = nSite;
-            RALREVANPokerManager.instance.jCountVriSuf= 0;
+            ddzproxy.NDizhuSite = nSite;
+            RALREVANPokerManager.instance.jCount= 0;
             SendNotification("DdzDeskMediatorshowdizhuicon", new RALREVANDeskInfo(nSite, true));
             // The head-change effect plays only once per hand. Later landlord commands in the same
             // hand skip it until the counter is reset.
-            if (ddzproxyVriSuf._nSetHeroHeadCount == 0)
+            if (ddzproxy._nSetHeroHeadCount == 0)
             {
                 SendNotification("DdzDeskMediatorshowchangeeffect", nSite);
-                ddzproxyVriSuf._nSetHeroHeadCount++;
+                ddzproxy._nSetHeroHeadCount++;
             }
             string difen = arry[0].Substring(1);
             SendNotification("DdzMenuMediatorupdatedifen", difen);
@@ -718,24 +718,24 @@ namespace DalroRia
             // The loop starts at 1 because the warning light is only handled for the other seats.
             // Seats whose count is 0 or below, including -1 for unknown, have the light turned
             // off.
-            for (int i = 1; i < ddzproxyVriSuf.cardNum.Length; i++)
+            for (int i = 1; i < ddzproxy.cardNum.Length; i++)
             {
-                if (ddzproxyVriSuf.cardNum[i] <= 0)
+                if (ddzproxy.cardNum[i] <= 0)
                 {
                     GameFacade.Instance.SendNotification("DdzDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(i, false));
                 }
             }
-            ddzproxyVriSuf.NWhichtalk = cSite;
+            ddzproxy.NWhichtalk = cSite;
             // Action values of 5 and above mean the seat cannot beat the last play, and the real
             // action is the value minus 5. For example, 6 gives "cannot beat" with action 1.
             if (actionType >= 5)
             {
-                ddzproxyVriSuf.IsYaobuqi = true;
+                ddzproxy.IsYaobuqi = true;
                 actionType = actionType - 5;
             }
             else
             {
-                ddzproxyVriSuf.IsYaobuqi = false;
+                ddzproxy.IsYaobuqi = false;
             }
             string strtmp = strCmd.Substring(2);
             // The local countdown comes from the client's play time scaled by 0.2. For example, 25
@@ -754,7 +754,7 @@ namespace DalroRia
                 }
                 else
                 {
-                    SendNotification("DdzMenuMediatorshowtimeclock", new TimeInfo(cSite, progress, !ddzproxyVriSuf.IsTuoGuanIng));
+                    SendNotification("DdzMenuMediatorshowtimeclock", new TimeInfo(cSite, progress, !ddzproxy.IsTuoGuanIng));
                 }
             }
             else
@@ -765,11 +765,11 @@ namespace DalroRia
             }
             Main.instance.StartCoroutine(PlayLook(cSite));
 
-            if (ddzproxyVriSuf.IsYaobuqi)
+            if (ddzproxy.IsYaobuqi)
             {
                 if (cSite == 0)
                 {
-                    if ((ddzproxyVriSuf.IsTuoGuanIng == false))
+                    if ((ddzproxy.IsTuoGuanIng == false))
                     {
                         SendNotification("DdzMenuMediatorshowyapbuqibtn");
                     }
@@ -783,7 +783,7 @@ namespace DalroRia
             {
                 if (cSite == 0)
                 {
-                    if ((ddzproxyVriSuf.IsTuoGuanIng == false))
+                    if ((ddzproxy.IsTuoGuanIng == false))
                     {
                         // True enables the buttons for action 1. The buttons are hidden while
                         // auto-play is on, because the server plays for the player then.
@@ -842,7 +842,7 @@ namespace DalroRia
                 string[] cardArr = cardStr.Split(new char[] { ',' });
                 // The seat's card count drops by the number of cards played. For example, 17 minus
                 // "3,4,5" leaves 14. Prog_UpdateCards sets this count.
-                ddzproxyVriSuf.cardNum[action] = ddzproxyVriSuf.cardNum[action] - cardArr.Length;
+                ddzproxy.cardNum[action] = ddzproxy.cardNum[action] - cardArr.Length;
                 for (int i = 0; i < 3; i++)
                 {
                     AnmiName anmi = AnmiName.Idle;
@@ -860,7 +860,7 @@ namespace DalroRia
                 {
                     // When the local hand reaches 0 the card back is hidden and "Q" is sent.
                     // ShowUserTalk does the same for recovered plays.
-                    if (ddzproxyVriSuf.cardNum[0] == 0)
+                    if (ddzproxy.cardNum[0] == 0)
                     {
                         SendNotification("DdzHandPokerMediatorsetmypokerbg", false);
                         ElteNo.GameHall.GameClient.sendPlayAction("Q");
@@ -882,12 +882,12 @@ namespace DalroRia
             if (msg[0] == '0')
             {
                 SendNotification("DdzMenuMediatorshoworhidecancertuoguan", false);
-                ddzproxyVriSuf.IsTuoGuanIng = false;
+                ddzproxy.IsTuoGuanIng = false;
             }
             else if (msg[0] == '1')
             {
                 SendNotification("DdzMenuMediatorshoworhidecancertuoguan", true);
-                ddzproxyVriSuf.IsTuoGuanIng = true;
+                ddzproxy.IsTuoGuanIng = true;
             }
         }
 
@@ -942,14 +942,14 @@ namespace DalroRia
             // 0.5 s in DelayExcueCommandL.
             SendNotification("DdzMenuMediatorchangetodipai");
             BririBex.CoroutineManager.Instance.Play(0.5f, DelayExcueCommandL, str);
-            ddzproxyVriSuf.IsCallFinish = false;
+            ddzproxy.IsCallFinish = false;
         }
         public virtual void DelayExcueCommandL(object msg)
         {
             string str = msg as string;
             SendNotification("InterestingMediatorBouncePage");
-            ddzproxyVriSuf._nSetHeroHeadCount = 0;
-            RALREVANPokerManager.instance.jCountVriSuf= 0;
+            ddzproxy._nSetHeroHeadCount = 0;
+            RALREVANPokerManager.instance.jCount= 0;
             // The settlement format is one digit for the result, then a comma list. wincompare
             // takes that digit plus the first 7 list entries, so the list must have at least 7
             // fields.
@@ -982,24 +982,24 @@ namespace DalroRia
                     // A zero score uses the result digit: with result 1 the landlord gets the win
                     // animation and the others the loss. With any other digit, zero-score seats
                     // keep their current animation.
-                    if (i == ddzproxyVriSuf.NDizhuSite && wind == 1)
+                    if (i == ddzproxy.NDizhuSite && wind == 1)
                     {
                             SendNotification("DdzDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.shengli));
                     }
-                    else if (i != ddzproxyVriSuf.NDizhuSite && wind == 1)
+                    else if (i != ddzproxy.NDizhuSite && wind == 1)
                     {
                             SendNotification("DdzDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.shibai));
                     }
                 }
-                else if (ddzproxyVriSuf.NDizhuSite != i)
+                else if (ddzproxy.NDizhuSite != i)
                 {
                         SendNotification("DdzDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.shibai));
                 }
                 SendNotification("DdzDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(i, false));
             }
             SendNotification("DdzSettlementMediatorshowsettlementscore", wincompare);
-            ddzproxyVriSuf.IsShowDipai = false;
-            ddzproxyVriSuf.IsTuoGuanIng = false;
+            ddzproxy.IsShowDipai = false;
+            ddzproxy.IsTuoGuanIng = false;
             SendNotification("DdzDeskMediatorhidealldizhuicon");
             SendNotification("openluckybox", LuckyType.Hide);
             SendNotification("DdzMenuMediatorupdatedifen", string.Empty);
@@ -1028,14 +1028,14 @@ namespace DalroRia
                         {
                             if (arr[i] == "0") // 服务端Bug 当显示3张地主牌需过的时候 会把地主牌也一起算上 目前强制不算
                             {
-                                ddzproxyVriSuf.cardNum[i] = 0;
+                                ddzproxy.cardNum[i] = 0;
                             }
                             else
                             {
                                 // Seat 0 carries the local cards as a comma list, so its count is
                                 // the number of entries. The string "0" is taken as an empty hand,
                                 // as the existing note explains.
-                                ddzproxyVriSuf.cardNum[i] = arr[i].Split(new char[] { ',' }).Length;
+                                ddzproxy.cardNum[i] = arr[i].Split(new char[] { ',' }).Length;
                             }
                             SendNotification("DdzHandPokerMediatorupdatecards", arr[i]);
                             SendNotification("DdzHandPokerMediatorsetmypokerbg", true);
@@ -1045,7 +1045,7 @@ namespace DalroRia
                             // Positions 1 and 2 carry only a count. The manager's array and the
                             // desk's counter label use index i - 1, while cardNum uses i.
                             int count = System.Convert.ToInt32(arr[i]);
-                            ddzproxyVriSuf.cardNum[i] = count;
+                            ddzproxy.cardNum[i] = count;
                             RALREVANPokerManager.instance.playerLastCardCount[i - 1] = count;
                             SendNotification("DdzDeskMediatorsetpokernumner", new RALREVANDeskInfo(i - 1, count));
                         }
@@ -1066,9 +1066,9 @@ namespace DalroRia
             // seat's bid.
             string strCmd = msg.Substring(1);
             SendNotification("BubbleMediatorhide disconnection tip");
-            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame");
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 99);
+            SSWYUILoading.Instance.Prog_Show("recoverygame");
+            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
             if (DalroRiaSettmentScript.Instance != null)
                 DalroRiaSettmentScript.Instance.Prog_Stop();
             SendNotification("DdzMenuMediatorhidechupaibuttons");
@@ -1102,8 +1102,8 @@ namespace DalroRia
             // called.
             if (arr[0] == "-1")
             {
-                ddzproxyVriSuf.IsCallFinish = false;
-                ddzproxyVriSuf._nSetHeroHeadCount = 0;
+                ddzproxy.IsCallFinish = false;
+                ddzproxy._nSetHeroHeadCount = 0;
                 SendNotification("DdzDeskMediatorhidealldizhuicon");
                 for (int i = 0; i < 3; i++)
                 {
@@ -1115,15 +1115,15 @@ namespace DalroRia
             else
             {
                 int nsite = int.Parse(arr[0]);
-                ddzproxyVriSuf.NDizhuSite = nsite;
-                RALREVANPokerManager.instance.jCountVriSuf = 0;
+                ddzproxy.NDizhuSite = nsite;
+                RALREVANPokerManager.instance.jCount = 0;
                 SendNotification("DdzDeskMediatorsetheroheadnoanmation", nsite);
                 SendNotification("DdzDeskMediatorshowdizhuicon", new RALREVANDeskInfo(nsite, true));
                 // The exchange-bubble counter is raised so that the first deal after reconnecting
                 // does not show the bubble again.
-                ddzproxyVriSuf.ShouDuihuanHuafeiQipaoIndex++;
-                ddzproxyVriSuf._nSetHeroHeadCount = 1;
-                ddzproxyVriSuf.IsCallFinish = true;
+                ddzproxy.ShouDuihuanHuafeiQipaoIndex++;
+                ddzproxy._nSetHeroHeadCount = 1;
+                ddzproxy.IsCallFinish = true;
             }
 
             string[] mulriple = new string[] { arr[3], arr[4] };
@@ -1159,7 +1159,7 @@ namespace DalroRia
             {
                 // Only seats still holding cards get the waiting animation. Counts at or below 0,
                 // including -1 for unknown, are skipped.
-                if (ddzproxyVriSuf.cardNum[i] > 0)
+                if (ddzproxy.cardNum[i] > 0)
                 {
                     SendNotification("DdzDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.chipai));
                 }
@@ -1210,10 +1210,10 @@ namespace DalroRia
         IEnumerator WaitUnlock()
         {
             yield return new WaitForSeconds(0.5F);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("DdzbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("DdzbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("DdzbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("DdzbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
             yield break;
         }
         /// <summary>
@@ -1241,8 +1241,8 @@ namespace DalroRia
                         string[] tmparrayStr = cards.Split(new char[] { ',' });
                         // The local hand count is reduced by the recovered play, so it must
                         // already hold the full count from Prog_UpdateCards when this runs.
-                        ddzproxyVriSuf.cardNum[0] = ddzproxyVriSuf.cardNum[0] - tmparrayStr.Length;
-                        if (ddzproxyVriSuf.cardNum[0] == 0)
+                        ddzproxy.cardNum[0] = ddzproxy.cardNum[0] - tmparrayStr.Length;
+                        if (ddzproxy.cardNum[0] == 0)
                         {
                             SendNotification("DdzHandPokerMediatorsetmypokerbg", false);
                             ElteNo.GameHall.GameClient.sendPlayAction("Q");
@@ -1279,7 +1279,7 @@ namespace DalroRia
             {
                 return;
             }
-            if (RALREVANPokerManager.instance.lMyPokerVriSuf == null || RALREVANPokerManager.instance.lMyPokerVriSuf.Count == 0)
+            if (RALREVANPokerManager.instance.lMyPoker == null || RALREVANPokerManager.instance.lMyPoker.Count == 0)
             {
                 return;
             }
@@ -1296,9 +1296,9 @@ namespace DalroRia
         /// </summary>
         public override void Prog_RecoveryGame()
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame");
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 99);
+            SSWYUILoading.Instance.Prog_Show("recoverygame");
+            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
         }
 
         /// <summary>
@@ -1323,7 +1323,7 @@ namespace DalroRia
         {
             // The server start check is reset only when leaving a non-empty table. Calling this
             // again on an empty table does not repeat it.
-            if (ddzproxyVriSuf.IsEmptyDesk == false)
+            if (ddzproxy.IsEmptyDesk == false)
             {
                 // 非空桌是需要 计算是否真的自动开始 非重新获取获取初始化信息
                 TableMessageEvent.InitMessage();
@@ -1331,15 +1331,15 @@ namespace DalroRia
             RALREVANPokerManager pm = RALREVANPokerManager.instance;
             // These flags mark dealing as finished and not in progress, so no deal animation
             // continues on the cleared table.
-            pm.isSendOverVriSuf = true;
-            pm.isSendPokerVriSuf = false;
-            ddzproxyVriSuf.IsEmptyDesk = true;
-            ddzproxyVriSuf.IsShowDipai = false;
-            ddzproxyVriSuf.NChuaiSite = -1;
-            ddzproxyVriSuf.NDizhuSite = -1;
-            ddzproxyVriSuf.IsTuoGuanIng = false;
-            ddzproxyVriSuf.IsYaobuqi = false;
-            ddzproxyVriSuf.NWhichtalk = -1;
+            pm.isSendOver = true;
+            pm.isSendPoker = false;
+            ddzproxy.IsEmptyDesk = true;
+            ddzproxy.IsShowDipai = false;
+            ddzproxy.NChuaiSite = -1;
+            ddzproxy.NDizhuSite = -1;
+            ddzproxy.IsTuoGuanIng = false;
+            ddzproxy.IsYaobuqi = false;
+            ddzproxy.NWhichtalk = -1;
             GameRoom game = ElteNo.CBase.GameClient.GetCurGameRoom();
             SendNotification("DdzMenuMediatorupdatedifen", XDataMessage.m_GameClient.onebase_score.ToString());
             SendNotification("DdzMenuMediatorupdatebeishu", "1");
@@ -1373,7 +1373,7 @@ namespace DalroRia
                 SendNotification("DdzDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(i, false));
                 // -1 marks an unknown count for every seat. Handlers that check "> 0" or "<= 0"
                 // treat it as no cards.
-                ddzproxyVriSuf.cardNum[i] = -1;
+                ddzproxy.cardNum[i] = -1;
             }
             SendNotification("DdzMenuMediatorshowchuaiorfanchuailabel", -1);
             SendNotification("DdzMenuMediatorsettopinfoactive", true);
@@ -1389,10 +1389,10 @@ namespace DalroRia
             SendNotification("DdzDeskMediatorsetpokernumner", new RALREVANDeskInfo(0, 0));
             SendNotification("DdzDeskMediatorsetpokernumner", new RALREVANDeskInfo(1, 0));
             SendNotification("DdzMenuMediatorshowwaitting", string.Empty);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("DdzbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("DdzbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("DdzbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("DdzbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
             if (game != null)
             {
                 // In match rooms the background music keeps playing on an empty table.
@@ -1416,7 +1416,7 @@ namespace DalroRia
             // also resets the start check.
             if (err_code == 6)
             {
-                ddzproxyVriSuf.IsEmptyDesk = false;
+                ddzproxy.IsEmptyDesk = false;
                 Prog_CleatTable();
             }
             // Codes 0, 3, 4, 7 and 8 only show the server's message for 2 s. Other codes do
@@ -1508,9 +1508,9 @@ namespace DalroRia
         /// </summary>
         public override void Prog_DisConnect()
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Show("newwork");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("newwork", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
+            SSWYUILoading.Instance.Prog_Show("newwork");
+            SSWYUIMask.Instance.Prog_Lock("newwork", 99);
+            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
         }
         public override void Prog_GameEnd(List<string> list)
         {
@@ -1528,35 +1528,35 @@ namespace DalroRia
             gameProxy.IsWaiting = false;
             SendNotification("AlertMediatorhidegetcrabeffect");
             DalroRiaSoundHelper.instance.Prog_StopDdzBkMusic();
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("newwork");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("newwork");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("DdzbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("DdzbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Prog_Hide("newwork");
+            SSWYUIMask.Instance.Prog_UnLock("newwork");
+            SSWYUIMask.Instance.Prog_UnLock("DdzbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("DdzbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
             // Proxy and card state are reset here, before the parts are destroyed, so a new table
             // load starts from the same values as a fresh start.
-            ddzproxyVriSuf.IsEmptyDesk = false;
-            ddzproxyVriSuf.NChuaiSite = -1;
-            ddzproxyVriSuf.IsClickBgTop = false;
-            ddzproxyVriSuf.IsShowDipai = false;
-            ddzproxyVriSuf.IsSelecteExit = false;
-            ddzproxyVriSuf.IsTuoGuanIng = false;
-            ddzproxyVriSuf.NWhichtalk = -1;
-            ddzproxyVriSuf.IsYaobuqi = false;
-            ddzproxyVriSuf.ExpTime = 0.0f;
-            ddzproxyVriSuf.ShouDuihuanHuafeiQipaoIndex = 0;
-            ddzproxyVriSuf.TotalTime = 1;
+            ddzproxy.IsEmptyDesk = false;
+            ddzproxy.NChuaiSite = -1;
+            ddzproxy.IsClickBgTop = false;
+            ddzproxy.IsShowDipai = false;
+            ddzproxy.IsSelecteExit = false;
+            ddzproxy.IsTuoGuanIng = false;
+            ddzproxy.NWhichtalk = -1;
+            ddzproxy.IsYaobuqi = false;
+            ddzproxy.ExpTime = 0.0f;
+            ddzproxy.ShouDuihuanHuafeiQipaoIndex = 0;
+            ddzproxy.TotalTime = 1;
             for (int i = 0; i < 3; i++)
             {
-                ddzproxyVriSuf.cardNum[i] = -1;
+                ddzproxy.cardNum[i] = -1;
             }
             // These lists are cleared rather than replaced, because other code may hold references
             // to the same list objects.
-            RALREVANPokerManager.instance.lMyPokerVriSuf.Clear();
-            RALREVANPokerManager.instance.lpokerMySendVriSuf.Clear();
-            RALREVANPokerManager.instance.lpokerp1sendVriSuf.Clear();
-            RALREVANPokerManager.instance.lpokerp2sendVriSuf.Clear();
+            RALREVANPokerManager.instance.lMyPoker.Clear();
+            RALREVANPokerManager.instance.lpokerMySend.Clear();
+            RALREVANPokerManager.instance.lpokerp1send.Clear();
+            RALREVANPokerManager.instance.lpokerp2send.Clear();
             Main.instance.StartCoroutine(UnLoad());
         }
         private IEnumerator UnLoad()
@@ -1584,7 +1584,7 @@ namespace DalroRia
         {
             // IsEmptyDesk is set to false first so that leaving the table also resets the server
             // start check in Prog_ShowEmptyDesk.
-            ddzproxyVriSuf.IsEmptyDesk = false;
+            ddzproxy.IsEmptyDesk = false;
             Prog_CleatTable();
         }
 
@@ -1592,7 +1592,7 @@ namespace DalroRia
         {
             // Elapsed time is subtracted from the remaining experience time, which can go below
             // zero here.
-            ddzproxyVriSuf.ExpTime -= time;
+            ddzproxy.ExpTime -= time;
         }
         public override void Prog_UpdateAndroidBattery(string values) //电池电量
         {

@@ -6,86 +6,86 @@ namespace DalroRia
     /// </summary>
     public class RALREVANDeskInfo
     {
-        public int NsiteVriSuf;
+        public int Nsite;
 
-        public bool ActicveVriSuf;
+        public bool Acticve;
 
         /// <summary>
         /// An AnmiName value; the views index their animation names with it.
         /// </summary>
-        public int NAnmitypeVriSuf;
+        public int NAnmitype;
 
         /// <summary>
         /// Card count of the seat, or a card id for the friend-card notifications; -1 is unknown.
         /// </summary>
-        public int PokernumVriSuf = -1;
+        public int Pokernum = -1;
 
-        public string UsernameVriSuf = string.Empty;
+        public string Username = string.Empty;
 
-        public string UseridVriSuf = string.Empty;
+        public string Userid = string.Empty;
 
-        public string UserimageVriSuf = string.Empty;
+        public string Userimage = string.Empty;
 
-        public int ChatPlatformVriSuf = -1;
+        public int ChatPlatform = -1;
 
         public EventIcon eventIcon = EventIcon.Empty;
 
         /// <summary>
         /// 0 for chuai, 1 for fanchuai.
         /// </summary>
-        public int ChuaiTypeVriSuf;
+        public int ChuaiType;
 
         public RALREVANDeskInfo(int site, bool active)
         {
-            this.NsiteVriSuf = site;
-            this.ActicveVriSuf = active;
+            this.Nsite = site;
+            this.Acticve = active;
         }
 
         public RALREVANDeskInfo(bool active, int pokernum)
         {
-            this.NsiteVriSuf = -1;
-            this.ActicveVriSuf = active;
-            this.PokernumVriSuf = pokernum;
+            this.Nsite = -1;
+            this.Acticve = active;
+            this.Pokernum = pokernum;
         }
 
         public RALREVANDeskInfo(int site, AnmiName anmi)
         {
-            this.NsiteVriSuf = site;
-            this.NAnmitypeVriSuf = (int)anmi;
+            this.Nsite = site;
+            this.NAnmitype = (int)anmi;
         }
 
         public RALREVANDeskInfo(int site, int pokernum)
         {
-            this.NsiteVriSuf = site;
-            this.PokernumVriSuf = pokernum;
+            this.Nsite = site;
+            this.Pokernum = pokernum;
         }
 
         public RALREVANDeskInfo(int site, EventIcon icon)
         {
-            this.NsiteVriSuf = site;
+            this.Nsite = site;
             this.eventIcon = icon;
         }
 
         public RALREVANDeskInfo(int site, string username)
         {
-            this.NsiteVriSuf = site;
-            this.UsernameVriSuf = username;
+            this.Nsite = site;
+            this.Username = username;
         }
 
         public RALREVANDeskInfo(int site, string username, string userid, string userimage, int chatPlatform)
         {
-            this.NsiteVriSuf = site;
-            this.UsernameVriSuf = username;
-            this.UseridVriSuf = userid;
-            this.UserimageVriSuf = userimage;
-            this.ChatPlatformVriSuf = chatPlatform;
+            this.Nsite = site;
+            this.Username = username;
+            this.Userid = userid;
+            this.Userimage = userimage;
+            this.ChatPlatform = chatPlatform;
         }
 
         public RALREVANDeskInfo(int site, int chuaiType, bool active)
         {
-            this.NsiteVriSuf = site;
-            this.ChuaiTypeVriSuf = chuaiType;
-            this.ActicveVriSuf = active;
+            this.Nsite = site;
+            this.ChuaiType = chuaiType;
+            this.Acticve = active;
         }
     }
 }

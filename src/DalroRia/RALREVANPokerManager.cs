@@ -14,9 +14,9 @@ namespace DalroRia
 	{
 		public static RALREVANPokerManager instance = new RALREVANPokerManager();
 
-		private static readonly string[] sSuitNameVriSuf = new string[] { "黑桃", "红桃", "梅花", "方块" };
+		private static readonly string[] sSuitName = new string[] { "黑桃", "红桃", "梅花", "方块" };
 
-		private static readonly string[] sPointNameVriSuf = new string[] { "A", "2", "3", "4", "5", "6", "7", "8", "9", "10", "J", "Q", "K" };
+		private static readonly string[] sPointName = new string[] { "A", "2", "3", "4", "5", "6", "7", "8", "9", "10", "J", "Q", "K" };
 
 		/// <summary>
 		/// Widest step between two hand cards, and the width the whole hand may take.
@@ -25,32 +25,32 @@ namespace DalroRia
 
 		private const float MAXHANDWIDTH = 1000f;
 
-		public List<GameObject> lMyPokerVriSuf = new List<GameObject>();
+		public List<GameObject> lMyPoker = new List<GameObject>();
 
-		public List<GameObject> lpokerMySendVriSuf = new List<GameObject>();
+		public List<GameObject> lpokerMySend = new List<GameObject>();
 
-		public List<GameObject> lpokerp1sendVriSuf = new List<GameObject>();
+		public List<GameObject> lpokerp1send = new List<GameObject>();
 
-		public List<GameObject> lpokerp2sendVriSuf = new List<GameObject>();
+		public List<GameObject> lpokerp2send = new List<GameObject>();
 
-		public List<GameObject> lpokerp3sendVriSuf = new List<GameObject>();
+		public List<GameObject> lpokerp3send = new List<GameObject>();
 
-		public List<GameObject> lpokerp4sendVriSuf = new List<GameObject>();
+		public List<GameObject> lpokerp4send = new List<GameObject>();
 
 		/// <summary>
 		/// Bottom card ids, as text.
 		/// </summary>
-		public List<string> sDipaiVriSuf = new List<string>();
+		public List<string> sDipai = new List<string>();
 
 		/// <summary>
 		/// Ids of the cards just added to my hand.
 		/// </summary>
-		public List<string> lAddPokersVriSuf = new List<string>();
+		public List<string> lAddPokers = new List<string>();
 
 		/// <summary>
 		/// Mediators a game still waits for while it loads.
 		/// </summary>
-		public List<string> bundleNameVriSuf = new List<string>();
+		public List<string> bundleName = new List<string>();
 
 		/// <summary>
 		/// Cards left to the other seats (seat 1 at index 0).
@@ -60,14 +60,14 @@ namespace DalroRia
 		/// <summary>
 		/// Bids made in the current calling round.
 		/// </summary>
-		public int jCountVriSuf;
+		public int jCount;
 
 		/// <summary>
-		/// True while my hand is being dealt, and isSendOverVriSuf false until the deal is done.
+		/// True while my hand is being dealt, and isSendOver false until the deal is done.
 		/// </summary>
-		public bool isSendPokerVriSuf;
+		public bool isSendPoker;
 
-		public bool isSendOverVriSuf = true;
+		public bool isSendOver = true;
 
 		/// <summary>
 		/// The card recorder counts only once the calling is over.
@@ -99,8 +99,8 @@ namespace DalroRia
 		/// </summary>
 		public void SetCommonPokerFlagSecure()
 		{
-			this.isSendPokerVriSuf = false;
-			this.isSendOverVriSuf = true;
+			this.isSendPoker = false;
+			this.isSendOver = true;
 		}
 
 		public string Prog_GetPrefixTextureName()
@@ -146,7 +146,7 @@ namespace DalroRia
 			{
 				return string.Empty;
 			}
-			return Prog_GetPrefixTextureName() + (Prog_IsRed(id) ? "红" : "黑") + sPointNameVriSuf[(id - 1) % 13];
+			return Prog_GetPrefixTextureName() + (Prog_IsRed(id) ? "红" : "黑") + sPointName[(id - 1) % 13];
 		}
 
 		/// <summary>
@@ -166,7 +166,7 @@ namespace DalroRia
 			{
 				return string.Empty;
 			}
-			return Prog_GetPrefixTextureName() + sSuitNameVriSuf[Prog_GetSuit(id)];
+			return Prog_GetPrefixTextureName() + sSuitName[Prog_GetSuit(id)];
 		}
 
 		public void Prog_SetPokerPointColor(GameObject go, int id)
@@ -193,7 +193,7 @@ namespace DalroRia
 			{
 				return;
 			}
-			RALREVANPokerResManager res = RALREVANPokerResManager.InstanceVriSuf;
+			RALREVANPokerResManager res = RALREVANPokerResManager.Instance;
 			face.GetComponent<UITexture>().mainTexture = res.Prog_GetCurTextureByName(Prog_GetPrefixTextureName() + "牌白底");
 			face.Find("num").GetComponent<UITexture>().mainTexture = res.Prog_GetCurTextureByName(Prog_GetPokerPoint(id));
 			face.Find("type").GetComponent<UITexture>().mainTexture = res.Prog_GetCurTextureByName(Prog_GetPokerType(id));
@@ -282,7 +282,7 @@ namespace DalroRia
 				return desk != null ? desk.NDizhuSite : -1;
 			}
 			PririRex.PririRexDeskPController jzd = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRex.PririRexDeskPController;
-			return jzd != null ? jzd.NDizhuSiteVriSuf : -1;
+			return jzd != null ? jzd.NDizhuSite : -1;
 		}
 
 		/// <summary>
@@ -319,9 +319,9 @@ namespace DalroRia
 		public List<string> Prog_GetSendPokes()
 		{
 			List<string> list = new List<string>();
-			for (int i = 0; i < this.lMyPokerVriSuf.Count; i++)
+			for (int i = 0; i < this.lMyPoker.Count; i++)
 			{
-				GameObject go = this.lMyPokerVriSuf[i];
+				GameObject go = this.lMyPoker[i];
 				if (go != null && go.transform.localPosition.y > 0f)
 				{
 					list.Add(go.name);
@@ -351,15 +351,15 @@ namespace DalroRia
 			switch (site)
 			{
 				case 0:
-					return this.lpokerMySendVriSuf;
+					return this.lpokerMySend;
 				case 1:
-					return this.lpokerp1sendVriSuf;
+					return this.lpokerp1send;
 				case 2:
-					return this.lpokerp2sendVriSuf;
+					return this.lpokerp2send;
 				case 3:
-					return this.lpokerp3sendVriSuf;
+					return this.lpokerp3send;
 				case 4:
-					return this.lpokerp4sendVriSuf;
+					return this.lpokerp4send;
 			}
 			return new List<GameObject>();
 		}
@@ -370,37 +370,37 @@ namespace DalroRia
 		public void Prog_UpdateMyHandPokerByMySelf()
 		{
 			List<string> played = new List<string>();
-			foreach (GameObject go in this.lMyPokerVriSuf)
+			foreach (GameObject go in this.lMyPoker)
 			{
 				if (go != null && go.transform.localPosition.y > 0f)
 				{
 					played.Add(go.name);
 				}
 			}
-			foreach (GameObject go in this.lpokerMySendVriSuf)
+			foreach (GameObject go in this.lpokerMySend)
 			{
 				if (go != null)
 				{
 					played.Add(go.name);
 				}
 			}
-			for (int i = this.lMyPokerVriSuf.Count - 1; i >= 0; i--)
+			for (int i = this.lMyPoker.Count - 1; i >= 0; i--)
 			{
-				GameObject go = this.lMyPokerVriSuf[i];
+				GameObject go = this.lMyPoker[i];
 				if (go == null || played.Remove(go.name))
 				{
 					if (go != null)
 					{
 						Object.Destroy(go);
 					}
-					this.lMyPokerVriSuf.RemoveAt(i);
+					this.lMyPoker.RemoveAt(i);
 				}
 			}
-			float size = Prog_UpdateCellwidthByPokercount(this.lMyPokerVriSuf.Count);
-			for (int j = 0; j < this.lMyPokerVriSuf.Count; j++)
+			float size = Prog_UpdateCellwidthByPokercount(this.lMyPoker.Count);
+			for (int j = 0; j < this.lMyPoker.Count; j++)
 			{
-				GameObject go = this.lMyPokerVriSuf[j];
-				go.transform.localPosition = new Vector3(size * j - size * this.lMyPokerVriSuf.Count / 2f + size / 2f, 0f, 0f);
+				GameObject go = this.lMyPoker[j];
+				go.transform.localPosition = new Vector3(size * j - size * this.lMyPoker.Count / 2f + size / 2f, 0f, 0f);
 				Prog_SetPokerDepth(go, j * 2 + 1);
 			}
 		}

@@ -248,7 +248,7 @@ namespace DaltaTia
             {
                 this.ViewComponent = new DaltaTiaVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Animalrun));
                 this.ViewComponent.loadFinish += new Action(this.Prog_LoadFinish);
-                this.ViewComponent.exitVriSuf += new Action(this.Prog_ButtonExit);
+                this.ViewComponent.exit += new Action(this.Prog_ButtonExit);
                 this.ViewComponent.Prog_Show(false);
                 base.Prog_Init();
             }

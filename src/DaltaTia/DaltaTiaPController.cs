@@ -147,7 +147,7 @@ namespace DaltaTia
                 base.SendNotification("LuckBoxMediatordestroy");
                 // Releases the mask lock under this name. The name differs from the
                 // "AnimalrunMediatorload" lock taken in Prog_Load, so the two locks are separate.
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AnimalrunMediatordestroy");
+                SSWYUIMask.Instance.Prog_UnLock("AnimalrunMediatordestroy");
                 // Undoes the ForceKeepScreen = true set in Prog_Load.
                 Main.instance.ForceKeepScreen = false;
                 // Reverses the flag set in Prog_Init, marking the scene as no longer ready.
@@ -273,9 +273,9 @@ namespace DaltaTia
             {
                 // A lost connection covers the screen with the "newwork" loading view and a mask
                 // lock at level 99, so input stays blocked until something unlocks that name.
-                SSWYUILoading.InstanceVriSuf.Prog_Show("newwork");
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("newwork", 99);
-                SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
+                SSWYUILoading.Instance.Prog_Show("newwork");
+                SSWYUIMask.Instance.Prog_Lock("newwork", 99);
+                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
             }
         }
 
@@ -494,7 +494,7 @@ namespace DaltaTia
                 base.SendNotification("LuckBoxMediatorinit set");
                 // Releases the lock taken in Prog_Load. It is only released here, so if either
                 // mediator never finishes loading, the screen stays locked.
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("AnimalrunMediatorload");
+                SSWYUIMask.Instance.Prog_UnLock("AnimalrunMediatorload");
             }
         }
 
@@ -513,7 +513,7 @@ namespace DaltaTia
             {
                 Main.instance.ForceKeepScreen = true;
                 // 0x63 is 99, the same level as the disconnect lock.
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("AnimalrunMediatorload", 0x63);
+                SSWYUIMask.Instance.Prog_Lock("AnimalrunMediatorload", 0x63);
                 RALREVANAudioClipManager.Instance.StartLoadingCur(new Action<bool>(this.LoadAudioFinish));
             }
         }

@@ -10,117 +10,117 @@ namespace DaltaTia
 {
     public class DaltaTiaVController : RALREVANViewBase
     {
-        public Action exitVriSuf;
-        private UIScrollView uisvMainVriSuf;
-        private UIScrollView uisvTop0VriSuf;
-        private UIScrollView uisvTop1VriSuf;
-        private UIScrollView uisvTop2VriSuf;
-        private decimal fSpeedMainSVVriSuf;
-        private decimal fSpeedTopSV0VriSuf;
-        private decimal fSpeedTopSV1VriSuf;
-        private decimal fSpeedTopSV2VriSuf;
-        private decimal fSpeedTopSV3VriSuf;
-        private GameObject goStartNowVriSuf;
-        private GameObject goExitVriSuf;
-        private GameObject goShadowTopVriSuf;
-        private GameObject goShadowBottomVriSuf;
-        private GameObject goReadyVriSuf;
-        private GameObject goStartVriSuf;
-        private GameObject goSmallCoinsVriSuf;
-        private GameObject goBigCoinsVriSuf;
-        private Transform tLineVriSuf;
-        private Transform tNumberVriSuf;
-        private Transform tUIPartVriSuf;
-        private Transform tCenterVriSuf;
-        private Transform[] tRoundVriSuf;
-        private decimal iMaxDistanceVriSuf;
-        private decimal iMaxTimeVriSuf;
-        private decimal fCurrentDistanceVriSuf;
-        private decimal fCurrentTimeVriSuf;
-        private decimal fCurrentFrameTimeVriSuf;
-        private int iCameraStartMovePointVriSuf;
-        private List<GameObject> lAnimalMoveVriSuf;
-        private List<GameObject> lAnimalStandVriSuf;
-        private decimal[,] fArrayDistanceVriSuf;
-        private int[,] iArrayFrameVriSuf;
-        private Animation aReadyToStartVriSuf;
-        private Animation aMainAnimationVriSuf;
-        private Animation aAnimationVriSuf;
-        private Animation[] aWinVriSuf;
-        private Animation aWinBoardVriSuf;
-        private Transform tWinEffectVriSuf;
-        private GameObject goSecondMenuVriSuf;
-        private GameObject goSignVriSuf;
-        private UILabel uilTipTextVriSuf;
-        private GameObject goOneButtonVriSuf;
-        private GameObject goTwoButtonVriSuf;
-        private UIButton uibCloseVriSuf;
-        private UILabel uilGoldSignVriSuf;
-        private UILabel uilBetVriSuf;
-        private UILabel uilWinVriSuf;
-        private UILabel uilBigWinVriSuf;
-        private UILabel uilGoldVriSuf;
-        private UILabel uilPangxieVriSuf;
-        private int iGoldVriSuf;
-        private int iPangxieVriSuf;
-        private int iBetReadyVriSuf;
-        private int iSurplusVriSuf;
-        private UILabel[] uilArrayBetVriSuf;
-        private UILabel[] uilArrayAnimalBetVriSuf;
-        private UIButton[] uibArrayVriSuf;
-        private UIButton uibADDVriSuf;
-        private UIButton uibSUBVriSuf;
-        private UIButton uibAutoVriSuf;
-        private UIButton uibCleanVriSuf;
-        private GameObject goAutoSignVriSuf;
-        private GameObject goLightPoiontVriSuf;
-        private int[] iArrayVriSuf;
-        private int betVriSuf;
-        private int[] iBetArrayVriSuf;
-        private int iBetArrayIndexVriSuf;
-        private int iTempBetVriSuf;
-        private int iBigWinVriSuf;
-        private int iWinCountVriSuf;
-        private string sBetVriSuf;
-        private List<string> lConfigVriSuf;
-        private int iCurrentIDVriSuf;
-        private int iFrameVriSuf;
-        private float fWaitVriSuf;
-        private float fWaitTimeVriSuf;
-        private int iWinAnimalVriSuf;
-        private int[] jetonsetVriSuf;
-        private int[] jetonoddsVriSuf;
-        private bool isStartVriSuf;
-        private bool isAutoVriSuf;
-        private System.Random randomVriSuf;
-        private int iRandomVriSuf;
-        private int iRandomMaxVriSuf;
-        private RALREVANPlayerPController ppProxyVriSuf;
+        public Action exit;
+        private UIScrollView uisvMain;
+        private UIScrollView uisvTop0;
+        private UIScrollView uisvTop1;
+        private UIScrollView uisvTop2;
+        private decimal fSpeedMainSV;
+        private decimal fSpeedTopSV0;
+        private decimal fSpeedTopSV1;
+        private decimal fSpeedTopSV2;
+        private decimal fSpeedTopSV3;
+        private GameObject goStartNow;
+        private GameObject goExit;
+        private GameObject goShadowTop;
+        private GameObject goShadowBottom;
+        private GameObject goReady;
+        private GameObject goStart;
+        private GameObject goSmallCoins;
+        private GameObject goBigCoins;
+        private Transform tLine;
+        private Transform tNumber;
+        private Transform tUIPart;
+        private Transform tCenter;
+        private Transform[] tRound;
+        private decimal iMaxDistance;
+        private decimal iMaxTime;
+        private decimal fCurrentDistance;
+        private decimal fCurrentTime;
+        private decimal fCurrentFrameTime;
+        private int iCameraStartMovePoint;
+        private List<GameObject> lAnimalMove;
+        private List<GameObject> lAnimalStand;
+        private decimal[,] fArrayDistance;
+        private int[,] iArrayFrame;
+        private Animation aReadyToStart;
+        private Animation aMainAnimation;
+        private Animation aAnimation;
+        private Animation[] aWin;
+        private Animation aWinBoard;
+        private Transform tWinEffect;
+        private GameObject goSecondMenu;
+        private GameObject goSign;
+        private UILabel uilTipText;
+        private GameObject goOneButton;
+        private GameObject goTwoButton;
+        private UIButton uibClose;
+        private UILabel uilGoldSign;
+        private UILabel uilBet;
+        private UILabel uilWin;
+        private UILabel uilBigWin;
+        private UILabel uilGold;
+        private UILabel uilPangxie;
+        private int iGold;
+        private int iPangxie;
+        private int iBetReady;
+        private int iSurplus;
+        private UILabel[] uilArrayBet;
+        private UILabel[] uilArrayAnimalBet;
+        private UIButton[] uibArray;
+        private UIButton uibADD;
+        private UIButton uibSUB;
+        private UIButton uibAuto;
+        private UIButton uibClean;
+        private GameObject goAutoSign;
+        private GameObject goLightPoiont;
+        private int[] iArray;
+        private int bet;
+        private int[] iBetArray;
+        private int iBetArrayIndex;
+        private int iTempBet;
+        private int iBigWin;
+        private int iWinCount;
+        private string sBet;
+        private List<string> lConfig;
+        private int iCurrentID;
+        private int iFrame;
+        private float fWait;
+        private float fWaitTime;
+        private int iWinAnimal;
+        private int[] jetonset;
+        private int[] jetonodds;
+        private bool isStart;
+        private bool isAuto;
+        private System.Random random;
+        private int iRandom;
+        private int iRandomMax;
+        private RALREVANPlayerPController ppProxy;
         private ElteNo.CBase.TableSite ts;
-        private int iKickOutVriSuf;
-        private GameObject[] goArrayWinLabelPanelVriSuf;
-        private float fWarningTimeVriSuf;
-        private bool bIsBetErrorVriSuf;
-        private bool bIsDATAErrorVriSuf;
-        private decimal fWinDistanceVriSuf;
-        private decimal dProtectDataVriSuf;
-        private int iMaxBetCountVriSuf;
-        private int iCurrentBetCountVriSuf;
+        private int iKickOut;
+        private GameObject[] goArrayWinLabelPanel;
+        private float fWarningTime;
+        private bool bIsBetError;
+        private bool bIsDATAError;
+        private decimal fWinDistance;
+        private decimal dProtectData;
+        private int iMaxBetCount;
+        private int iCurrentBetCount;
 
         public DaltaTiaVController(SSWYUIAsset asset) : base(asset)
         {
-            tRoundVriSuf = new Transform[10];
-            fArrayDistanceVriSuf = new decimal[6, 10];
-            iArrayFrameVriSuf = new int[6, 10];
-            uilArrayBetVriSuf = new UILabel[6];
-            uilArrayAnimalBetVriSuf = new UILabel[6];
-            uibArrayVriSuf = new UIButton[6];
-            iArrayVriSuf = new int[6];
-            lConfigVriSuf = new List<string>();
-            jetonsetVriSuf = new int[6];
-            jetonoddsVriSuf = new int[6];
-            randomVriSuf = new System.Random();
-            iMaxBetCountVriSuf = 6;
+            tRound = new Transform[10];
+            fArrayDistance = new decimal[6, 10];
+            iArrayFrame = new int[6, 10];
+            uilArrayBet = new UILabel[6];
+            uilArrayAnimalBet = new UILabel[6];
+            uibArray = new UIButton[6];
+            iArray = new int[6];
+            lConfig = new List<string>();
+            jetonset = new int[6];
+            jetonodds = new int[6];
+            random = new System.Random();
+            iMaxBetCount = 6;
         }
 
         /*得到组件*/
@@ -132,109 +132,109 @@ namespace DaltaTia
             Prog_InitConfig(proxy.Prog_GetAnimalRunData());
             _view.SetActive(true);
             
-            uisvMainVriSuf = _view.transform.Find("Main/ScrollView").GetComponent<UIScrollView>();
-            tLineVriSuf = _view.transform.Find("Main/Floor/Line");
-            tNumberVriSuf = _view.transform.Find("Main/Floor/Number");
-            uisvTop0VriSuf = _view.transform.Find("Top/ScrollView0").GetComponent<UIScrollView>();
-            uisvTop1VriSuf = _view.transform.Find("Top/ScrollView1").GetComponent<UIScrollView>();
-            uisvTop2VriSuf = _view.transform.Find("Top/ScrollView2").GetComponent<UIScrollView>();
-            tUIPartVriSuf = _view.transform.Find("UIPart");
-            tCenterVriSuf = tUIPartVriSuf.Find("Center");
-            goStartNowVriSuf = tCenterVriSuf.Find("BeforeStart/StartNow").gameObject;
+            uisvMain = _view.transform.Find("Main/ScrollView").GetComponent<UIScrollView>();
+            tLine = _view.transform.Find("Main/Floor/Line");
+            tNumber = _view.transform.Find("Main/Floor/Number");
+            uisvTop0 = _view.transform.Find("Top/ScrollView0").GetComponent<UIScrollView>();
+            uisvTop1 = _view.transform.Find("Top/ScrollView1").GetComponent<UIScrollView>();
+            uisvTop2 = _view.transform.Find("Top/ScrollView2").GetComponent<UIScrollView>();
+            tUIPart = _view.transform.Find("UIPart");
+            tCenter = tUIPart.Find("Center");
+            goStartNow = tCenter.Find("BeforeStart/StartNow").gameObject;
 
-            UIEventListener.Get(goStartNowVriSuf).onClick -= Prog_ClickStart;
-            UIEventListener.Get(goStartNowVriSuf).onClick += Prog_ClickStart;
+            UIEventListener.Get(goStartNow).onClick -= Prog_ClickStart;
+            UIEventListener.Get(goStartNow).onClick += Prog_ClickStart;
 
-            goExitVriSuf = tUIPartVriSuf.Find("Top/Back").gameObject;
-            UIEventListener.Get(goExitVriSuf).onClick -= Prog_ClickExit;
-            UIEventListener.Get(goExitVriSuf).onClick += Prog_ClickExit;
+            goExit = tUIPart.Find("Top/Back").gameObject;
+            UIEventListener.Get(goExit).onClick -= Prog_ClickExit;
+            UIEventListener.Get(goExit).onClick += Prog_ClickExit;
 
             if (CoroutineManager.Instance == null)
             {
                 _view.AddComponent<CoroutineManager>();
             }
 
-            aReadyToStartVriSuf = _view.GetComponent<Animation>();
+            aReadyToStart = _view.GetComponent<Animation>();
             _view.GetComponent<AnimationEventListener>().finish += Prog_Animationfinish;
 
-            tWinEffectVriSuf = _view.transform.Find("effect/overmask/root");
-            tWinEffectVriSuf.GetComponent<AnimationEventListener>().finish += Prog_WinEffectfinish;
+            tWinEffect = _view.transform.Find("effect/overmask/root");
+            tWinEffect.GetComponent<AnimationEventListener>().finish += Prog_WinEffectfinish;
 
-            aMainAnimationVriSuf = _view.transform.Find("Main").GetComponent<Animation>();
-            aMainAnimationVriSuf.transform.GetComponent<AnimationEventListener>().finish += Prog_MainAnimationfinish;
+            aMainAnimation = _view.transform.Find("Main").GetComponent<Animation>();
+            aMainAnimation.transform.GetComponent<AnimationEventListener>().finish += Prog_MainAnimationfinish;
 
             //按钮之类的初始化
-            if (uilArrayBetVriSuf == null)
+            if (uilArrayBet == null)
             {
-                uilArrayBetVriSuf = new UILabel[6];
+                uilArrayBet = new UILabel[6];
             }
-            if (uilArrayAnimalBetVriSuf == null)
+            if (uilArrayAnimalBet == null)
             {
-                uilArrayAnimalBetVriSuf = new UILabel[6];
+                uilArrayAnimalBet = new UILabel[6];
             }
-            if (uibArrayVriSuf == null)
+            if (uibArray == null)
             {
-                uibArrayVriSuf = new UIButton[6];
+                uibArray = new UIButton[6];
             }
-            if (goArrayWinLabelPanelVriSuf == null)
+            if (goArrayWinLabelPanel == null)
             {
-                goArrayWinLabelPanelVriSuf = new GameObject[6];
-            }
-
-            uibADDVriSuf = tUIPartVriSuf.Find("Bottom/Button/Add").GetComponent<UIButton>();
-            uibSUBVriSuf = tUIPartVriSuf.Find("Bottom/Button/Sub").GetComponent<UIButton>();
-
-            UIEventListener.Get(uibADDVriSuf.gameObject).onClick -= Prog_ClickADD;
-            UIEventListener.Get(uibADDVriSuf.gameObject).onClick += Prog_ClickADD;
-
-            UIEventListener.Get(uibSUBVriSuf.gameObject).onClick -= Prog_ClickSUB;
-            UIEventListener.Get(uibSUBVriSuf.gameObject).onClick += Prog_ClickSUB;
-
-            goShadowTopVriSuf = tUIPartVriSuf.Find("Top/Panel/Shadow").gameObject;
-            goShadowBottomVriSuf = tUIPartVriSuf.Find("Bottom/Panel/Shadow").gameObject;
-
-            goShadowTopVriSuf.SetActive(true);
-            goShadowBottomVriSuf.SetActive(true);
-
-            aWinVriSuf = new Animation[6];
-            for (int i = 0; i < aWinVriSuf.Length; i++)
-            {
-                aWinVriSuf[i] = tUIPartVriSuf.Find("Bottom/Number/Number" + i + "/Panel").GetComponent<Animation>();
-                aWinVriSuf[i].transform.GetComponent<AnimationEventListener>().finish += Prog_WinEndAnimation;
-                tWinEffectVriSuf.Find(i + "/Texture").GetComponent<UITexture>().depth = 3;
+                goArrayWinLabelPanel = new GameObject[6];
             }
 
-            aAnimationVriSuf = tUIPartVriSuf.Find("Center/Win/Animation").GetComponent<Animation>();
-            aAnimationVriSuf.transform.GetComponent<AnimationEventListener>().finish += Prog_WinAnimation;
+            uibADD = tUIPart.Find("Bottom/Button/Add").GetComponent<UIButton>();
+            uibSUB = tUIPart.Find("Bottom/Button/Sub").GetComponent<UIButton>();
 
-            goReadyVriSuf = tUIPartVriSuf.Find("Center/Ready").gameObject;
-            goStartVriSuf = tUIPartVriSuf.Find("Center/Start").gameObject;
-            goReadyVriSuf.transform.GetComponent<AnimationEventListener>().finish += Prog_ReadyFinish;
-            goStartVriSuf.transform.GetComponent<AnimationEventListener>().finish += Prog_StartFinish;
+            UIEventListener.Get(uibADD.gameObject).onClick -= Prog_ClickADD;
+            UIEventListener.Get(uibADD.gameObject).onClick += Prog_ClickADD;
 
-            uilBigWinVriSuf = tUIPartVriSuf.Find("Center/Settlement/Label").GetComponent<UILabel>();
+            UIEventListener.Get(uibSUB.gameObject).onClick -= Prog_ClickSUB;
+            UIEventListener.Get(uibSUB.gameObject).onClick += Prog_ClickSUB;
+
+            goShadowTop = tUIPart.Find("Top/Panel/Shadow").gameObject;
+            goShadowBottom = tUIPart.Find("Bottom/Panel/Shadow").gameObject;
+
+            goShadowTop.SetActive(true);
+            goShadowBottom.SetActive(true);
+
+            aWin = new Animation[6];
+            for (int i = 0; i < aWin.Length; i++)
+            {
+                aWin[i] = tUIPart.Find("Bottom/Number/Number" + i + "/Panel").GetComponent<Animation>();
+                aWin[i].transform.GetComponent<AnimationEventListener>().finish += Prog_WinEndAnimation;
+                tWinEffect.Find(i + "/Texture").GetComponent<UITexture>().depth = 3;
+            }
+
+            aAnimation = tUIPart.Find("Center/Win/Animation").GetComponent<Animation>();
+            aAnimation.transform.GetComponent<AnimationEventListener>().finish += Prog_WinAnimation;
+
+            goReady = tUIPart.Find("Center/Ready").gameObject;
+            goStart = tUIPart.Find("Center/Start").gameObject;
+            goReady.transform.GetComponent<AnimationEventListener>().finish += Prog_ReadyFinish;
+            goStart.transform.GetComponent<AnimationEventListener>().finish += Prog_StartFinish;
+
+            uilBigWin = tUIPart.Find("Center/Settlement/Label").GetComponent<UILabel>();
 
             //本地数据
-            ppProxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+            ppProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 
-            iGoldVriSuf = 0;
-            uilGoldVriSuf = tUIPartVriSuf.Find("Top/Gold/Label").GetComponent<UILabel>();
-            uilGoldVriSuf.text = "" + iGoldVriSuf;
+            iGold = 0;
+            uilGold = tUIPart.Find("Top/Gold/Label").GetComponent<UILabel>();
+            uilGold.text = "" + iGold;
 
-            iPangxieVriSuf = ppProxyVriSuf.MyInfo.PangXieVriSuf;
-            tUIPartVriSuf.Find("Top/Daimond/Sign").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
-            uilPangxieVriSuf = tUIPartVriSuf.Find("Top/Daimond/Label").GetComponent<UILabel>();
-            uilPangxieVriSuf.text = "" + iPangxieVriSuf;
+            iPangxie = ppProxy.MyInfo.PangXie;
+            tUIPart.Find("Top/Daimond/Sign").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            uilPangxie = tUIPart.Find("Top/Daimond/Label").GetComponent<UILabel>();
+            uilPangxie.text = "" + iPangxie;
 
-            string[] tempArray = lConfigVriSuf[4].Split(';');
+            string[] tempArray = lConfig[4].Split(';');
             float f = 0.0f;
             double result = 0.0;
 
             for (int i = 0; i < 10; i++)
             {
-                tRoundVriSuf[i] = tUIPartVriSuf.Find("WinBoard/Round" + i);
+                tRound[i] = tUIPart.Find("WinBoard/Round" + i);
 
-                tRoundVriSuf[i].Find("Back").GetComponent<UISprite>().spriteName = "back" + i;
+                tRound[i].Find("Back").GetComponent<UISprite>().spriteName = "back" + i;
 
                 for (int j = 0; j < 6; j++)
                 {
@@ -242,110 +242,110 @@ namespace DaltaTia
                     // a percentage; all six animals in a round share it.
                     result = Convert.ToDouble(tempArray[i * 2 + 1]);
                     f = (float)(0.01 * result);
-                    tRoundVriSuf[i].Find("Panel/Animal" + j).GetComponent<UISprite>().color = new Color(1, 1, 1, f);
+                    tRound[i].Find("Panel/Animal" + j).GetComponent<UISprite>().color = new Color(1, 1, 1, f);
                 }
             }
-            aWinBoardVriSuf = tUIPartVriSuf.Find("WinBoard").GetComponent<Animation>();
+            aWinBoard = tUIPart.Find("WinBoard").GetComponent<Animation>();
 
-            uibAutoVriSuf = tUIPartVriSuf.Find("Bottom/Button/Auto").GetComponent<UIButton>();
-            uibCleanVriSuf = tUIPartVriSuf.Find("Bottom/Button/Clean").GetComponent<UIButton>();
+            uibAuto = tUIPart.Find("Bottom/Button/Auto").GetComponent<UIButton>();
+            uibClean = tUIPart.Find("Bottom/Button/Clean").GetComponent<UIButton>();
 
-            UIEventListener.Get(uibAutoVriSuf.gameObject).onClick -= Prog_ClickAuto;
-            UIEventListener.Get(uibAutoVriSuf.gameObject).onClick += Prog_ClickAuto;
+            UIEventListener.Get(uibAuto.gameObject).onClick -= Prog_ClickAuto;
+            UIEventListener.Get(uibAuto.gameObject).onClick += Prog_ClickAuto;
 
-            UIEventListener.Get(uibCleanVriSuf.gameObject).onClick -= Prog_ClickClean;
-            UIEventListener.Get(uibCleanVriSuf.gameObject).onClick += Prog_ClickClean;
+            UIEventListener.Get(uibClean.gameObject).onClick -= Prog_ClickClean;
+            UIEventListener.Get(uibClean.gameObject).onClick += Prog_ClickClean;
 
-            goAutoSignVriSuf = uibAutoVriSuf.transform.Find("Sign").gameObject;
-            isAutoVriSuf = false;
-            goAutoSignVriSuf.SetActive(isAutoVriSuf);
+            goAutoSign = uibAuto.transform.Find("Sign").gameObject;
+            isAuto = false;
+            goAutoSign.SetActive(isAuto);
 
-            uilGoldSignVriSuf = tUIPartVriSuf.Find("Bottom/GoldSign").GetComponent<UILabel>();
-            uilGoldSignVriSuf.gameObject.SetActive(false);
+            uilGoldSign = tUIPart.Find("Bottom/GoldSign").GetComponent<UILabel>();
+            uilGoldSign.gameObject.SetActive(false);
 
-            goSecondMenuVriSuf = tUIPartVriSuf.Find("SecondMenu").gameObject;
-            goSignVriSuf = goSecondMenuVriSuf.transform.Find("Sign").gameObject;
-            goSecondMenuVriSuf.SetActive(false);
-            goSignVriSuf.SetActive(false);
+            goSecondMenu = tUIPart.Find("SecondMenu").gameObject;
+            goSign = goSecondMenu.transform.Find("Sign").gameObject;
+            goSecondMenu.SetActive(false);
+            goSign.SetActive(false);
 
-            uilTipTextVriSuf = tUIPartVriSuf.Find("SecondMenu/Sign/Label").GetComponent<UILabel>();
-            goOneButtonVriSuf = tUIPartVriSuf.Find("SecondMenu/Sign/OneButton").gameObject;
-            goTwoButtonVriSuf = tUIPartVriSuf.Find("SecondMenu/Sign/TwoButton").gameObject;
-            uibCloseVriSuf = tUIPartVriSuf.Find("SecondMenu/Sign/Close").GetComponent<UIButton>();
+            uilTipText = tUIPart.Find("SecondMenu/Sign/Label").GetComponent<UILabel>();
+            goOneButton = tUIPart.Find("SecondMenu/Sign/OneButton").gameObject;
+            goTwoButton = tUIPart.Find("SecondMenu/Sign/TwoButton").gameObject;
+            uibClose = tUIPart.Find("SecondMenu/Sign/Close").GetComponent<UIButton>();
 
-            UIButton button = goOneButtonVriSuf.transform.Find("Button").GetComponent<UIButton>();
+            UIButton button = goOneButton.transform.Find("Button").GetComponent<UIButton>();
             UIEventListener.Get(button.gameObject).onClick -= Prog_ClickOneButton;
             UIEventListener.Get(button.gameObject).onClick += Prog_ClickOneButton;
 
-            button = goTwoButtonVriSuf.transform.Find("Button").GetComponent<UIButton>();
+            button = goTwoButton.transform.Find("Button").GetComponent<UIButton>();
             UIEventListener.Get(button.gameObject).onClick -= Prog_ClickGreenButton;
             UIEventListener.Get(button.gameObject).onClick += Prog_ClickGreenButton;
 
-            button = goTwoButtonVriSuf.transform.Find("RedButton").GetComponent<UIButton>();
+            button = goTwoButton.transform.Find("RedButton").GetComponent<UIButton>();
             UIEventListener.Get(button.gameObject).onClick -= Prog_ClickRedButton;
             UIEventListener.Get(button.gameObject).onClick += Prog_ClickRedButton;
 
-            UIEventListener.Get(uibCloseVriSuf.gameObject).onClick -= Prog_ClickSecondMenuClose;
-            UIEventListener.Get(uibCloseVriSuf.gameObject).onClick += Prog_ClickSecondMenuClose;
+            UIEventListener.Get(uibClose.gameObject).onClick -= Prog_ClickSecondMenuClose;
+            UIEventListener.Get(uibClose.gameObject).onClick += Prog_ClickSecondMenuClose;
 
-            uibCloseVriSuf.gameObject.SetActive(false);
-            // iWinAnimalVriSuf is still 0 here, so this points at animal 0 until a win sets it
+            uibClose.gameObject.SetActive(false);
+            // iWinAnimal is still 0 here, so this points at animal 0 until a win sets it
             // again.
-            uilWinVriSuf = aWinVriSuf[iWinAnimalVriSuf].transform.Find("num").GetComponent<UILabel>();
+            uilWin = aWin[iWinAnimal].transform.Find("num").GetComponent<UILabel>();
 
-            goSmallCoinsVriSuf = _view.transform.Find("effect/coins/coins").gameObject;
-            goBigCoinsVriSuf = _view.transform.Find("effect/bigCoins/coins").gameObject;
+            goSmallCoins = _view.transform.Find("effect/coins/coins").gameObject;
+            goBigCoins = _view.transform.Find("effect/bigCoins/coins").gameObject;
 
-            tUIPartVriSuf.Find("Center/Win").gameObject.SetActive(false);
+            tUIPart.Find("Center/Win").gameObject.SetActive(false);
 
             Prog_InitData();
 
             for (int i = 0; i < 6; i++)
             {
-                lAnimalMoveVriSuf.Add(_view.transform.Find("Main/Animal/Animal" + i + "/Animal" + i + "Move").gameObject);
-                lAnimalStandVriSuf.Add(_view.transform.Find("Main/Animal/Animal" + i + "/Animal" + i + "Stand").gameObject);
+                lAnimalMove.Add(_view.transform.Find("Main/Animal/Animal" + i + "/Animal" + i + "Move").gameObject);
+                lAnimalStand.Add(_view.transform.Find("Main/Animal/Animal" + i + "/Animal" + i + "Stand").gameObject);
             }
 
             //初始化动物的押注情况,并且绑定按钮的事件
             for (int i = 0; i < 6; i++)
             {
-                uilArrayBetVriSuf[i] = tUIPartVriSuf.Find("Bottom/Number/Number" + i + "/Label").GetComponent<UILabel>();
-                uilArrayAnimalBetVriSuf[i] = tUIPartVriSuf.Find("Bottom/Button/AnimalGroup/Animal" + i + "/Panel/Label").GetComponent<UILabel>();
-                uilArrayBetVriSuf[i].text = "0";
-                goArrayWinLabelPanelVriSuf[i] = tUIPartVriSuf.Find("Bottom/Number/Number" + i + "/Panel").gameObject;
-                goArrayWinLabelPanelVriSuf[i].SetActive(false);
-                uilArrayAnimalBetVriSuf[i].text = "x" + jetonoddsVriSuf[i];
+                uilArrayBet[i] = tUIPart.Find("Bottom/Number/Number" + i + "/Label").GetComponent<UILabel>();
+                uilArrayAnimalBet[i] = tUIPart.Find("Bottom/Button/AnimalGroup/Animal" + i + "/Panel/Label").GetComponent<UILabel>();
+                uilArrayBet[i].text = "0";
+                goArrayWinLabelPanel[i] = tUIPart.Find("Bottom/Number/Number" + i + "/Panel").gameObject;
+                goArrayWinLabelPanel[i].SetActive(false);
+                uilArrayAnimalBet[i].text = "x" + jetonodds[i];
 
-                uibArrayVriSuf[i] = tUIPartVriSuf.Find("Bottom/Button/AnimalGroup/Animal" + i).GetComponent<UIButton>();
-                iArrayVriSuf[i] = 0;
-                uibArrayVriSuf[i].transform.Find("Avatar").gameObject.SetActive(false);
+                uibArray[i] = tUIPart.Find("Bottom/Button/AnimalGroup/Animal" + i).GetComponent<UIButton>();
+                iArray[i] = 0;
+                uibArray[i].transform.Find("Avatar").gameObject.SetActive(false);
 
-                UIEventListener.Get(uibArrayVriSuf[i].gameObject).onClick -= Prog_ClickAnimal;
-                UIEventListener.Get(uibArrayVriSuf[i].gameObject).onClick += Prog_ClickAnimal;
+                UIEventListener.Get(uibArray[i].gameObject).onClick -= Prog_ClickAnimal;
+                UIEventListener.Get(uibArray[i].gameObject).onClick += Prog_ClickAnimal;
 
                 UIEventListener.Get(_view.transform.Find("effect/tips/AnimalGroup/Animal" + i).gameObject).onClick -= Prog_ClickAnimalTip;
                 UIEventListener.Get(_view.transform.Find("effect/tips/AnimalGroup/Animal" + i).gameObject).onClick += Prog_ClickAnimalTip;
 
-                uibArrayVriSuf[i].GetComponent<UIButton>().pressedSprite = "头像-光";
+                uibArray[i].GetComponent<UIButton>().pressedSprite = "头像-光";
             }
 
             //初始化押注, bet写死,betarray从策划文档里来,清空文字
-            uilBetVriSuf = tUIPartVriSuf.Find("Bottom/Number/Number/Label").GetComponent<UILabel>();
-            iBetArrayIndexVriSuf = 0;
-            iTempBetVriSuf = iBetArrayVriSuf[iBetArrayIndexVriSuf];
-            sBetVriSuf = lConfigVriSuf[1];
-            uilBetVriSuf.text = sBetVriSuf + iTempBetVriSuf;
+            uilBet = tUIPart.Find("Bottom/Number/Number/Label").GetComponent<UILabel>();
+            iBetArrayIndex = 0;
+            iTempBet = iBetArray[iBetArrayIndex];
+            sBet = lConfig[1];
+            uilBet.text = sBet + iTempBet;
 
-            goLightPoiontVriSuf = _view.transform.Find("effect/lightPoit").gameObject;
+            goLightPoiont = _view.transform.Find("effect/lightPoit").gameObject;
 
             BririBex.DaltaTiaPController.isGameAnimationPlay = false;
             _view.transform.Find("Main/Floor/Number/BackGround").GetComponent<UISprite>().color = new Color(1, 1, 1, 0.8f);
             _view.transform.Find("Main/Floor/Line/Number/BackGround").GetComponent<UISprite>().color = new Color(1, 1, 1, 0.8f);
 
-            Vector3 vec = uibAutoVriSuf.transform.localPosition;
-            uibAutoVriSuf.transform.parent = _view.transform.Find("effect/overmask");
-            uibAutoVriSuf.transform.localScale = Vector3.one;
-            uibAutoVriSuf.transform.localPosition = new Vector3(vec.x, vec.y, vec.z);
+            Vector3 vec = uibAuto.transform.localPosition;
+            uibAuto.transform.parent = _view.transform.Find("effect/overmask");
+            uibAuto.transform.localScale = Vector3.one;
+            uibAuto.transform.localPosition = new Vector3(vec.x, vec.y, vec.z);
 
             // The tutorial panel is drawn from render queue 2999 so it sits above the race panels.
             _view.transform.Find("effect/tips").gameObject.AddComponent<UIPanel>();
@@ -353,10 +353,10 @@ namespace DaltaTia
             _view.transform.Find("effect/tips").GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
             _view.transform.Find("effect/tips").GetComponent<UIPanel>().startingRenderQueue = 2999;
 
-            goExitVriSuf.GetComponent<UISprite>().depth = 150;
-            goExitVriSuf.transform.parent = tUIPartVriSuf.transform.Find("Top/Panel");
-            goExitVriSuf.transform.localScale = Vector3.one;
-            goExitVriSuf.transform.localPosition = new Vector3(vec.x, vec.y, vec.z);
+            goExit.GetComponent<UISprite>().depth = 150;
+            goExit.transform.parent = tUIPart.transform.Find("Top/Panel");
+            goExit.transform.localScale = Vector3.one;
+            goExit.transform.localPosition = new Vector3(vec.x, vec.y, vec.z);
         }
 
         private void Prog_CloseTeach()
@@ -374,11 +374,11 @@ namespace DaltaTia
         private void Prog_WinEndRestart()
         {
             //clear all
-            goSmallCoinsVriSuf.transform.parent.gameObject.SetActive(false);
-            goBigCoinsVriSuf.transform.parent.gameObject.SetActive(false);
+            goSmallCoins.transform.parent.gameObject.SetActive(false);
+            goBigCoins.transform.parent.gameObject.SetActive(false);
 
-            iRandomVriSuf = Convert.ToInt32(uilGoldVriSuf.text);
-            iRandomMaxVriSuf = iRandomVriSuf + iWinCountVriSuf;
+            iRandom = Convert.ToInt32(uilGold.text);
+            iRandomMax = iRandom + iWinCount;
             Main.updateEvent -= Prog_WinGold;
             Main.updateEvent += Prog_WinGold;
 
@@ -398,57 +398,57 @@ namespace DaltaTia
 
             // Counts gold up by random steps of 1 up to 1/25 of the win each frame (a win under 50
             // steps by 1), clamps at the final total and then schedules the restart.
-            iRandomVriSuf = randomVriSuf.Next(iRandomVriSuf + 1, iRandomVriSuf + iWinCountVriSuf / 25 + 1);
-            if (iRandomVriSuf >= iRandomMaxVriSuf)
+            iRandom = random.Next(iRandom + 1, iRandom + iWinCount / 25 + 1);
+            if (iRandom >= iRandomMax)
             {
-                iRandomVriSuf = iRandomMaxVriSuf;
+                iRandom = iRandomMax;
                 Main.updateEvent -= Prog_WinGold;
                 CoroutineManager.Instance.Play(1.0f, Prog_Restart);
             }
 
-            uilGoldVriSuf.text = "" + iRandomVriSuf;
+            uilGold.text = "" + iRandom;
         }
 
         private void Prog_InitData()
         {
-            isStartVriSuf = false;
-            fWinDistanceVriSuf = 0.0m;
-            iBetReadyVriSuf = 0;
-            iSurplusVriSuf = 0;
+            isStart = false;
+            fWinDistance = 0.0m;
+            iBetReady = 0;
+            iSurplus = 0;
 
             // These decimal values drive both the end-of-race check in Prog_CurrentState and the
             // per-second speed table index.
-            iMaxDistanceVriSuf = 4000.0m;
-            iMaxTimeVriSuf = 10.0m;
-            fCurrentDistanceVriSuf = 0.0m;
+            iMaxDistance = 4000.0m;
+            iMaxTime = 10.0m;
+            fCurrentDistance = 0.0m;
 
-            fWaitVriSuf = 1.5f;
-            fWaitTimeVriSuf = 0;
+            fWait = 1.5f;
+            fWaitTime = 0;
             // Distance after which the floor, background and lines start scrolling and the animals
             // switch to relative motion.
-            iCameraStartMovePointVriSuf = 568;
+            iCameraStartMovePoint = 568;
 
             // 4000 units over 10 seconds gives 400 units per second. This is the scroll speed, and
             // it is the value Prog_GetNewArray balances the winner's speeds against.
-            fSpeedMainSVVriSuf = (decimal)iMaxDistanceVriSuf / (decimal)iMaxTimeVriSuf;
+            fSpeedMainSV = (decimal)iMaxDistance / (decimal)iMaxTime;
 
             //设置bet
-            string[] tempArray = lConfigVriSuf[2].Split(';');
-            iBetArrayVriSuf = new int[tempArray.Length];
+            string[] tempArray = lConfig[2].Split(';');
+            iBetArray = new int[tempArray.Length];
             for (int i = 0; i < tempArray.Length; i++)
             {
-                iBetArrayVriSuf[i] = Convert.ToInt32(tempArray[i]);
+                iBetArray[i] = Convert.ToInt32(tempArray[i]);
             }
 
             // Parallax layer speeds: far layers move slower than the main speed of 400. The floor
             // uses the 340 speed of layer 2, not the main speed.
-            fSpeedTopSV0VriSuf = 87.5m;
-            fSpeedTopSV1VriSuf = 175.0m;
-            fSpeedTopSV2VriSuf = 340.0m;
-            fSpeedTopSV3VriSuf = fSpeedMainSVVriSuf;
+            fSpeedTopSV0 = 87.5m;
+            fSpeedTopSV1 = 175.0m;
+            fSpeedTopSV2 = 340.0m;
+            fSpeedTopSV3 = fSpeedMainSV;
 
-            lAnimalMoveVriSuf = new List<GameObject>();
-            lAnimalStandVriSuf = new List<GameObject>();
+            lAnimalMove = new List<GameObject>();
+            lAnimalStand = new List<GameObject>();
         }
 
         public void Prog_InitSetData()
@@ -459,76 +459,76 @@ namespace DaltaTia
                 {
                     // On failure both tables fall back to six zeros, so the odds show "x0" and
                     // every limit check compares against 0.
-                    jetonsetVriSuf = TableWin.GetJetonSetting();
-                    jetonoddsVriSuf = TableWin.GetJetonOdds();
+                    jetonset = TableWin.GetJetonSetting();
+                    jetonodds = TableWin.GetJetonOdds();
                 }
                 catch (SystemException e)
                 {
-                    jetonsetVriSuf = new int[6];
-                    jetonoddsVriSuf = new int[6];
-                    bIsDATAErrorVriSuf = true;
+                    jetonset = new int[6];
+                    jetonodds = new int[6];
+                    bIsDATAError = true;
                     Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                 }
             }
             else
             {
-                jetonsetVriSuf = new int[6];
-                jetonoddsVriSuf = new int[6];
-                bIsDATAErrorVriSuf = true;
+                jetonset = new int[6];
+                jetonodds = new int[6];
+                bIsDATAError = true;
                 Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
             }
             for (int i = 0; i < 6; i++)
             {
-                uilArrayAnimalBetVriSuf[i].text = "x" + jetonoddsVriSuf[i];
-                _view.transform.Find("effect/tips/AnimalGroup/Animal" + i + "/Panel/Label").GetComponent<UILabel>().text = "x" + jetonoddsVriSuf[i];
+                uilArrayAnimalBet[i].text = "x" + jetonodds[i];
+                _view.transform.Find("effect/tips/AnimalGroup/Animal" + i + "/Panel/Label").GetComponent<UILabel>().text = "x" + jetonodds[i];
             }
             if (GameClient.IsConnectionOk())
             {
                 try
                 {
                     ts = ElteNo.GameHall.GameClient.getMyPlaySite();
-                    iGoldVriSuf = ts.getCurMoney();
+                    iGold = ts.getCurMoney();
                 }
                 catch (SystemException e)
                 {
-                    bIsDATAErrorVriSuf = true;
+                    bIsDATAError = true;
                     Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                 }
             }
             else
             {
-                bIsDATAErrorVriSuf = true;
+                bIsDATAError = true;
                 Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
             }
-            iSurplusVriSuf = iGoldVriSuf - iBetReadyVriSuf;
-            uilGoldVriSuf.text = "" + iSurplusVriSuf;
+            iSurplus = iGold - iBetReady;
+            uilGold.text = "" + iSurplus;
 
-            uilBetVriSuf.text = sBetVriSuf + jetonsetVriSuf[0];
+            uilBet.text = sBet + jetonset[0];
 
             // Picks the chip list index that matches the server's default chip. If none matches,
             // the index keeps its previous value.
-            for (int i = 0; i < iBetArrayVriSuf.Length; i++)
+            for (int i = 0; i < iBetArray.Length; i++)
             {
-                if (Convert.ToInt32(jetonsetVriSuf[0]) == iBetArrayVriSuf[i])
+                if (Convert.ToInt32(jetonset[0]) == iBetArray[i])
                 {
-                    iBetArrayIndexVriSuf = i;
+                    iBetArrayIndex = i;
                 }
             }
-            iTempBetVriSuf = iBetArrayVriSuf[iBetArrayIndexVriSuf];
+            iTempBet = iBetArray[iBetArrayIndex];
             // jetonset[5] sets how many distinct animals may be bet on per round, replacing the
             // default of 6.
-            iMaxBetCountVriSuf = jetonsetVriSuf[5];
+            iMaxBetCount = jetonset[5];
         }
 
         private void Prog_InitConfig(List<string> lString)
         {
-            lConfigVriSuf = new List<string>();
+            lConfig = new List<string>();
 
             for (int i = 0; i < lString.Count; i++)
             {
                 string[] strings = lString[i].Split(',');
 
-                lConfigVriSuf.Add(strings[1]);
+                lConfig.Add(strings[1]);
             }
 
         }
@@ -539,7 +539,7 @@ namespace DaltaTia
             int iCol = 0;
 
             // The last character of config entry 0 is cut off before it is parsed as a number.
-            string tempString = lConfigVriSuf[0].Substring(0, lConfigVriSuf[0].Length - 1);
+            string tempString = lConfig[0].Substring(0, lConfig[0].Length - 1);
             for (int i = 0; i < 6; i++)
             {
                 iRow = i;
@@ -554,29 +554,29 @@ namespace DaltaTia
                         float[] ff = new float[2];
                         try
                         {
-                            ff = TableWin.get_animal_range_speed(iCurrentIDVriSuf, iRow, iCol);
+                            ff = TableWin.get_animal_range_speed(iCurrentID, iRow, iCol);
                         }
                         catch (SystemException e)
                         {
-                            bIsDATAErrorVriSuf = true;
+                            bIsDATAError = true;
                             Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                         }
 
-                        fArrayDistanceVriSuf[i, j] = (decimal)ff[0];
+                        fArrayDistance[i, j] = (decimal)ff[0];
                         // Frames per second = config value / second speed factor. Example: config
                         // 60 and factor 0.5 give 120. A factor of 0 makes this division produce
                         // infinity before the int cast.
-                        iArrayFrameVriSuf[i, j] = (int)((1 / ff[1]) * Convert.ToDouble(tempString));
+                        iArrayFrame[i, j] = (int)((1 / ff[1]) * Convert.ToDouble(tempString));
                     }
                     else
                     {
-                        bIsDATAErrorVriSuf = true;
+                        bIsDATAError = true;
                         Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                     }
                 }
             }
 
-            Prog_GetNewArray(fArrayDistanceVriSuf);//在这个函数里进行了平均数切割如果10秒快了或者慢了可去掉
+            Prog_GetNewArray(fArrayDistance);//在这个函数里进行了平均数切割如果10秒快了或者慢了可去掉
         }
 
         //true or false controlls the button start groups saturation.
@@ -586,7 +586,7 @@ namespace DaltaTia
             //each round might set it
             for (int i = 0; i < 6; i++)
             {
-                GameObject StartButton = tUIPartVriSuf.Find("Bottom/Button/AnimalGroup/mengban" + i).gameObject;
+                GameObject StartButton = tUIPart.Find("Bottom/Button/AnimalGroup/mengban" + i).gameObject;
                 if (isAllFalse)
                 {
                     //just for reset and init data
@@ -594,7 +594,7 @@ namespace DaltaTia
                     continue;
                 }
 
-                if (iArrayVriSuf[i] > 0)
+                if (iArray[i] > 0)
                 {
                     StartButton.SetActive(false);
                     //current animal has value bet , startButton remain saturated
@@ -611,7 +611,7 @@ namespace DaltaTia
         /// <summary>
         /// Rewrites the winner's per-second speed row in place so that its ten speeds are made up
         /// of 400s and pairs that cancel out, keeping the total (and so the distance covered in ten
-        /// seconds) lined up with the other lanes. Only the row of iWinAnimalVriSuf is touched;
+        /// seconds) lined up with the other lanes. Only the row of iWinAnimal is touched;
         /// other animals keep the server values.
         /// </summary>
         private void Prog_GetNewArray(decimal[,] f)
@@ -632,9 +632,9 @@ namespace DaltaTia
             // branch below depends on that count being 0, 1 or 2+.
             for (int i = 0; i < 10; i++)
             {
-                iWinHaxValueSpeed = iWinHaxValueSpeed + f[iWinAnimalVriSuf, i];
+                iWinHaxValueSpeed = iWinHaxValueSpeed + f[iWinAnimal, i];
 
-                if (f[iWinAnimalVriSuf, i] == 400.0m)
+                if (f[iWinAnimal, i] == 400.0m)
                 {
                     iWInBig400++;
                 }
@@ -648,7 +648,7 @@ namespace DaltaTia
                 dSourceArray = new decimal[10];
                 for (int i = 0; i < 10; i++)
                 {
-                    dSourceArray[i] = f[iWinAnimalVriSuf, i];
+                    dSourceArray[i] = f[iWinAnimal, i];
                 }
 
                 if (dSourceArray[0] > 400)
@@ -713,7 +713,7 @@ namespace DaltaTia
 
                 for (int i = 0; i < 10; i++)
                 {
-                    f[iWinAnimalVriSuf, i] = dSourceArray[i];
+                    f[iWinAnimal, i] = dSourceArray[i];
                 }
             }
             else if (iWInBig400 == 1)
@@ -725,13 +725,13 @@ namespace DaltaTia
 
                 for (int i = 0; i < 10; i++)
                 {
-                    if (f[iWinAnimalVriSuf, i] == 400 && iCurrentFinishCount < 1)
+                    if (f[iWinAnimal, i] == 400 && iCurrentFinishCount < 1)
                     {
                         iCurrentFinishCount++;
                     }
                     else
                     {
-                        dTempArray[iBest] = f[iWinAnimalVriSuf, i];
+                        dTempArray[iBest] = f[iWinAnimal, i];
                         iBest++;
                     }
                 }
@@ -758,7 +758,7 @@ namespace DaltaTia
                 }
                 for (int i = 0; i < 10; i++)
                 {
-                    f[iWinAnimalVriSuf, i] = dTempArray[i];
+                    f[iWinAnimal, i] = dTempArray[i];
                 }
             }
             else
@@ -771,19 +771,19 @@ namespace DaltaTia
                 iBest++;
                 for (int i = 0; i < 10; i++)
                 {
-                    if (f[iWinAnimalVriSuf, i] == 400 && iCurrentFinishCount < 2)
+                    if (f[iWinAnimal, i] == 400 && iCurrentFinishCount < 2)
                     {
                         iCurrentFinishCount++;
                     }
                     else
                     {
-                        dSourceArray[iBest] = f[iWinAnimalVriSuf, i];
+                        dSourceArray[iBest] = f[iWinAnimal, i];
                         iBest++;
                     }
                 }
                 for (int i = 0; i < 10; i++)
                 {
-                    f[iWinAnimalVriSuf, i] = dSourceArray[i];
+                    f[iWinAnimal, i] = dSourceArray[i];
                 }
             }
         }
@@ -797,25 +797,25 @@ namespace DaltaTia
         //最后跑圈圈动画播放完,其他过程事件直接传导给animalrun
         private void Prog_WinEffectfinish()
         {
-            tWinEffectVriSuf.gameObject.SetActive(false);
-            aMainAnimationVriSuf.Play("winAnimal" + iWinAnimalVriSuf);
+            tWinEffect.gameObject.SetActive(false);
+            aMainAnimation.Play("winAnimal" + iWinAnimal);
 
             //把赢的动物的按钮下面的红圈去掉
-            uibArrayVriSuf[iWinAnimalVriSuf].transform.Find("Panel").GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
-            uibArrayVriSuf[iWinAnimalVriSuf].transform.Find("Panel").GetComponent<UIPanel>().startingRenderQueue = 30;
+            uibArray[iWinAnimal].transform.Find("Panel").GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
+            uibArray[iWinAnimal].transform.Find("Panel").GetComponent<UIPanel>().startingRenderQueue = 30;
 
             //底部押注panel变为恒等 和index一样
-            goArrayWinLabelPanelVriSuf[iWinAnimalVriSuf].GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
-            goArrayWinLabelPanelVriSuf[iWinAnimalVriSuf].GetComponent<UIPanel>().startingRenderQueue = 18;
-            goArrayWinLabelPanelVriSuf[iWinAnimalVriSuf].SetActive(true);
+            goArrayWinLabelPanel[iWinAnimal].GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
+            goArrayWinLabelPanel[iWinAnimal].GetComponent<UIPanel>().startingRenderQueue = 18;
+            goArrayWinLabelPanel[iWinAnimal].SetActive(true);
             //winindex的结算数字放到底部Panel的Label里
-            goArrayWinLabelPanelVriSuf[iWinAnimalVriSuf].transform.Find("Label").GetComponent<UILabel>().text = uilArrayBetVriSuf[iWinAnimalVriSuf].text;
+            goArrayWinLabelPanel[iWinAnimal].transform.Find("Label").GetComponent<UILabel>().text = uilArrayBet[iWinAnimal].text;
 
-            uibArrayVriSuf[iWinAnimalVriSuf].transform.Find("Avatar").gameObject.SetActive(true);
-            if (iArrayVriSuf[iWinAnimalVriSuf] != 0)
+            uibArray[iWinAnimal].transform.Find("Avatar").gameObject.SetActive(true);
+            if (iArray[iWinAnimal] != 0)
             {
                 //如果下注了的话,这里的icon又激活
-                uibArrayVriSuf[iWinAnimalVriSuf].transform.Find("icon_effect").gameObject.SetActive(true);
+                uibArray[iWinAnimal].transform.Find("icon_effect").gameObject.SetActive(true);
             }
             RALREVANAudioClipManager.Instance.PlaySoundStart(26404000);
         }
@@ -824,25 +824,25 @@ namespace DaltaTia
         private void Prog_MainAnimationfinish()
         {
             //如果未中奖,直接等及开始结束
-            if (iWinCountVriSuf == 0)
+            if (iWinCount == 0)
             {
                 CoroutineManager.Instance.Play(2.0f, Prog_Restart);
             }
             else
             {
                 BririBex.DaltaTiaPController.isGameWin = true;
-                if (iBigWinVriSuf == 0)
+                if (iBigWin == 0)
                 {
-                    aWinVriSuf[iWinAnimalVriSuf].transform.Find("Label").GetComponent<UILabel>().text = "" + iArrayVriSuf[iWinAnimalVriSuf];
-                    uilWinVriSuf = aWinVriSuf[iWinAnimalVriSuf].transform.Find("num").GetComponent<UILabel>();
-                    uilWinVriSuf.text = "" + iArrayVriSuf[iWinAnimalVriSuf];
-                    uilWinVriSuf.gameObject.SetActive(true);
-                    aWinVriSuf[iWinAnimalVriSuf].Play("win_num_flyup");
-                    iRandomVriSuf = iArrayVriSuf[iWinAnimalVriSuf];
+                    aWin[iWinAnimal].transform.Find("Label").GetComponent<UILabel>().text = "" + iArray[iWinAnimal];
+                    uilWin = aWin[iWinAnimal].transform.Find("num").GetComponent<UILabel>();
+                    uilWin.text = "" + iArray[iWinAnimal];
+                    uilWin.gameObject.SetActive(true);
+                    aWin[iWinAnimal].Play("win_num_flyup");
+                    iRandom = iArray[iWinAnimal];
                 }
                 else
                 {
-                    uilBigWinVriSuf.transform.parent.gameObject.SetActive(true);
+                    uilBigWin.transform.parent.gameObject.SetActive(true);
                     Main.updateEvent -= Prog_BigWinAnimation;
                     Main.updateEvent += Prog_BigWinAnimation;
                     RALREVANAudioClipManager.Instance.PlaySoundStart(26406000);
@@ -858,9 +858,9 @@ namespace DaltaTia
         private void Prog_Ready()
         {
             RALREVANAudioClipManager.Instance.PlaySoundStart(26408000);
-            goReadyVriSuf.SetActive(false);
-            goStartVriSuf.SetActive(true);
-            goStartVriSuf.GetComponent<Animation>().Play();
+            goReady.SetActive(false);
+            goStart.SetActive(true);
+            goStart.GetComponent<Animation>().Play();
         }
 
         //开始阶段结束,开始撒金币and跑跑跑,一些初始化状态
@@ -868,14 +868,14 @@ namespace DaltaTia
         {
             for (int i = 0; i < 6; i++)
             {
-                lAnimalMoveVriSuf[i].SetActive(true);
-                lAnimalStandVriSuf[i].SetActive(false);
+                lAnimalMove[i].SetActive(true);
+                lAnimalStand[i].SetActive(false);
             }
             Prog_ReleaseUpdateEvent();
             Prog_CreateUpdateEvent();
             RALREVANAudioClipManager.Instance.PlayBKSoundStart(26210000, false);
-            goReadyVriSuf.SetActive(false);
-            goStartVriSuf.SetActive(false);
+            goReady.SetActive(false);
+            goStart.SetActive(false);
         }
 
         private void Prog_WinEndAnimation()
@@ -903,35 +903,35 @@ namespace DaltaTia
             }
             // Same count-up with steps of 1 up to 1/49 of the win. The target here is the win
             // itself, not gold plus win.
-            iRandomVriSuf = randomVriSuf.Next(iRandomVriSuf + 1, iRandomVriSuf + iWinCountVriSuf / 49 + 1);
-            if (iRandomVriSuf >= iWinCountVriSuf)
+            iRandom = random.Next(iRandom + 1, iRandom + iWinCount / 49 + 1);
+            if (iRandom >= iWinCount)
             {
-                iRandomVriSuf = iWinCountVriSuf;
+                iRandom = iWinCount;
                 Main.updateEvent -= Prog_WinLabelAndFinish;
                 CoroutineManager.Instance.Play(1.0f, Prog_StartCoinFly);
             }
-            uilWinVriSuf.text = "" + iRandomVriSuf;
+            uilWin.text = "" + iRandom;
         }
 
         private void Prog_StartCoinFly()
         {
-            aWinVriSuf[iWinAnimalVriSuf].Play("win_num_disappear");
-            Vector3 v3Temp = goSmallCoinsVriSuf.transform.localPosition;
+            aWin[iWinAnimal].Play("win_num_disappear");
+            Vector3 v3Temp = goSmallCoins.transform.localPosition;
 
             // Coins start above the winner's column. Example: animal 0 sits at x 286 and animal 5
             // at x -314, 120 apart.
-            goSmallCoinsVriSuf.transform.parent.GetComponent<TweenScale>().ResetToBeginning();
-            goSmallCoinsVriSuf.transform.parent.localPosition = new Vector3(286 - 120 * iWinAnimalVriSuf, -128, 0);
-            goSmallCoinsVriSuf.transform.parent.GetComponent<TweenPosition>().from = goSmallCoinsVriSuf.transform.parent.localPosition;
-            goSmallCoinsVriSuf.transform.parent.gameObject.SetActive(true);
-            goSmallCoinsVriSuf.transform.parent.GetComponent<TweenPosition>().tweenFactor = 0;
-            goSmallCoinsVriSuf.transform.parent.GetComponent<TweenPosition>().PlayForward();
-            goSmallCoinsVriSuf.transform.parent.GetComponent<TweenScale>().tweenFactor = 0;
-            goSmallCoinsVriSuf.transform.parent.GetComponent<TweenScale>().PlayForward();
+            goSmallCoins.transform.parent.GetComponent<TweenScale>().ResetToBeginning();
+            goSmallCoins.transform.parent.localPosition = new Vector3(286 - 120 * iWinAnimal, -128, 0);
+            goSmallCoins.transform.parent.GetComponent<TweenPosition>().from = goSmallCoins.transform.parent.localPosition;
+            goSmallCoins.transform.parent.gameObject.SetActive(true);
+            goSmallCoins.transform.parent.GetComponent<TweenPosition>().tweenFactor = 0;
+            goSmallCoins.transform.parent.GetComponent<TweenPosition>().PlayForward();
+            goSmallCoins.transform.parent.GetComponent<TweenScale>().tweenFactor = 0;
+            goSmallCoins.transform.parent.GetComponent<TweenScale>().PlayForward();
             RALREVANAudioClipManager.Instance.PlaySoundStart(26409000);
             // The last argument true makes this a one-shot callback, so reusing the tween does not
             // stack restart calls.
-            EventDelegate.Add(goSmallCoinsVriSuf.transform.parent.GetComponent<TweenPosition>().onFinished, Prog_WinEnd, true);
+            EventDelegate.Add(goSmallCoins.transform.parent.GetComponent<TweenPosition>().onFinished, Prog_WinEnd, true);
         }
 
         private void Prog_BigWinAnimation()
@@ -945,40 +945,40 @@ namespace DaltaTia
                 return;
             }
 
-            iRandomVriSuf = randomVriSuf.Next(iRandomVriSuf + 1, iRandomVriSuf + iWinCountVriSuf / 49 + 1);
-            if (iRandomVriSuf >= iWinCountVriSuf)
+            iRandom = random.Next(iRandom + 1, iRandom + iWinCount / 49 + 1);
+            if (iRandom >= iWinCount)
             {
-                iRandomVriSuf = iWinCountVriSuf;
+                iRandom = iWinCount;
                 Main.updateEvent -= Prog_BigWinAnimation;
                 CoroutineManager.Instance.Play(1.0f, Prog_BigWinFinish);
             }
 
-            uilBigWinVriSuf.text = "" + iRandomVriSuf;
+            uilBigWin.text = "" + iRandom;
         }
 
         private void Prog_BigWinFinish()
         {
-            uilWinVriSuf.text = "" + iWinCountVriSuf;
-            uilBigWinVriSuf.transform.parent.gameObject.SetActive(false);
-            Vector3 v3Temp = goBigCoinsVriSuf.transform.localPosition;
-            goBigCoinsVriSuf.transform.parent.GetComponent<TweenScale>().ResetToBeginning();
-            goBigCoinsVriSuf.transform.parent.localPosition = new Vector3(-0.5f, 16, 0);
-            goBigCoinsVriSuf.transform.parent.gameObject.SetActive(true);
+            uilWin.text = "" + iWinCount;
+            uilBigWin.transform.parent.gameObject.SetActive(false);
+            Vector3 v3Temp = goBigCoins.transform.localPosition;
+            goBigCoins.transform.parent.GetComponent<TweenScale>().ResetToBeginning();
+            goBigCoins.transform.parent.localPosition = new Vector3(-0.5f, 16, 0);
+            goBigCoins.transform.parent.gameObject.SetActive(true);
 
-            EventDelegate.Add(goBigCoinsVriSuf.transform.parent.GetComponent<TweenPosition>().onFinished, Prog_WinEnd, true);
-            goBigCoinsVriSuf.transform.parent.GetComponent<TweenPosition>().tweenFactor = 0;
-            goBigCoinsVriSuf.transform.parent.GetComponent<TweenPosition>().PlayForward();
-            goBigCoinsVriSuf.transform.parent.GetComponent<TweenScale>().tweenFactor = 0;
-            goBigCoinsVriSuf.transform.parent.GetComponent<TweenScale>().PlayForward();
-            goBigCoinsVriSuf.transform.Find("Particle System").transform.localScale = new Vector3(2.4f, 2.4f, 2.4f);
-            goBigCoinsVriSuf.transform.Find("Particle System/Particle System").transform.localScale = new Vector3(2f, 2f, 2f);
-            goBigCoinsVriSuf.transform.Find("Particle System/Particle System (1)").transform.localScale = new Vector3(2f, 2f, 2f);
-            goBigCoinsVriSuf.transform.Find("Particle System").GetComponent<TweenScale>().tweenFactor = 0;
-            goBigCoinsVriSuf.transform.Find("Particle System").GetComponent<TweenScale>().PlayForward();
-            goBigCoinsVriSuf.transform.Find("Particle System/Particle System").GetComponent<TweenScale>().tweenFactor = 0;
-            goBigCoinsVriSuf.transform.Find("Particle System/Particle System").GetComponent<TweenScale>().PlayForward();
-            goBigCoinsVriSuf.transform.Find("Particle System/Particle System (1)").GetComponent<TweenScale>().tweenFactor = 0;
-            goBigCoinsVriSuf.transform.Find("Particle System/Particle System (1)").GetComponent<TweenScale>().PlayForward();
+            EventDelegate.Add(goBigCoins.transform.parent.GetComponent<TweenPosition>().onFinished, Prog_WinEnd, true);
+            goBigCoins.transform.parent.GetComponent<TweenPosition>().tweenFactor = 0;
+            goBigCoins.transform.parent.GetComponent<TweenPosition>().PlayForward();
+            goBigCoins.transform.parent.GetComponent<TweenScale>().tweenFactor = 0;
+            goBigCoins.transform.parent.GetComponent<TweenScale>().PlayForward();
+            goBigCoins.transform.Find("Particle System").transform.localScale = new Vector3(2.4f, 2.4f, 2.4f);
+            goBigCoins.transform.Find("Particle System/Particle System").transform.localScale = new Vector3(2f, 2f, 2f);
+            goBigCoins.transform.Find("Particle System/Particle System (1)").transform.localScale = new Vector3(2f, 2f, 2f);
+            goBigCoins.transform.Find("Particle System").GetComponent<TweenScale>().tweenFactor = 0;
+            goBigCoins.transform.Find("Particle System").GetComponent<TweenScale>().PlayForward();
+            goBigCoins.transform.Find("Particle System/Particle System").GetComponent<TweenScale>().tweenFactor = 0;
+            goBigCoins.transform.Find("Particle System/Particle System").GetComponent<TweenScale>().PlayForward();
+            goBigCoins.transform.Find("Particle System/Particle System (1)").GetComponent<TweenScale>().tweenFactor = 0;
+            goBigCoins.transform.Find("Particle System/Particle System (1)").GetComponent<TweenScale>().PlayForward();
             RALREVANAudioClipManager.Instance.PlaySoundStart(26409000);
         }
 
@@ -986,55 +986,55 @@ namespace DaltaTia
         private void Prog_ClickStart(GameObject go)
         {
             BririBex.DaltaTiaPController.isGameAnimationPlay = false;
-            aWinBoardVriSuf["winboard_out"].normalizedTime = 0;
-            aWinBoardVriSuf.Play("winboard_out");
-            goReadyVriSuf.SetActive(true);
+            aWinBoard["winboard_out"].normalizedTime = 0;
+            aWinBoard.Play("winboard_out");
+            goReady.SetActive(true);
 
             RALREVANAudioClipManager.Instance.PlaySoundStart(26403000);
-            goReadyVriSuf.GetComponent<Animation>().Play("game_ready_in");
+            goReady.GetComponent<Animation>().Play("game_ready_in");
 
             if (GameClient.IsConnectionOk())
             {
                 try
                 {
-                    TableWin.ClickGameStart(iArrayVriSuf);
+                    TableWin.ClickGameStart(iArray);
                 }
                 catch (SystemException e)
                 {
-                    bIsDATAErrorVriSuf = true;
+                    bIsDATAError = true;
                     Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                 }
             }
             else
             {
-                bIsDATAErrorVriSuf = true;
+                bIsDATAError = true;
                 Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
             }
 
             // Counts consecutive starts with no bet toward the config entry 3 kick-out limit; any
             // bet resets the count.
-            if (iBetReadyVriSuf == 0)
+            if (iBetReady == 0)
             {
-                iKickOutVriSuf++;
+                iKickOut++;
             }
             else
             {
-                iKickOutVriSuf = 0;
+                iKickOut = 0;
             }
 
-            goShadowTopVriSuf.SetActive(true);
-            goShadowBottomVriSuf.SetActive(true);
+            goShadowTop.SetActive(true);
+            goShadowBottom.SetActive(true);
 
-            if (aReadyToStartVriSuf != null)
+            if (aReadyToStart != null)
             {
-                aReadyToStartVriSuf.Stop();
-                goStartNowVriSuf.transform.parent.gameObject.SetActive(false);
+                aReadyToStart.Stop();
+                goStartNow.transform.parent.gameObject.SetActive(false);
 
                 for (int i = 0; i < 6; i++)
                 {
-                    lAnimalMoveVriSuf[i].SetActive(false);
-                    lAnimalStandVriSuf[i].SetActive(true);
-                    uisvMainVriSuf.transform.parent.Find("Floor/Number/" + (i + 1)).gameObject.SetActive(false);
+                    lAnimalMove[i].SetActive(false);
+                    lAnimalStand[i].SetActive(true);
+                    uisvMain.transform.parent.Find("Floor/Number/" + (i + 1)).gameObject.SetActive(false);
                 }
             }
 
@@ -1047,50 +1047,50 @@ namespace DaltaTia
             BririBex.DaltaTiaPController.isGameWin = false;
             BririBex.DaltaTiaPController.bIsShowTip = false;
 
-            // The screen is locked before the exit callback; exitVriSuf must be assigned or this
+            // The screen is locked before the exit callback; exit must be assigned or this
             // throws.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("AnimalrunMediatordestroy", 99);
-            exitVriSuf();
+            SSWYUIMask.Instance.Prog_Lock("AnimalrunMediatordestroy", 99);
+            exit();
         }
 
         /*押注事件*/
         private void Prog_ClickADD(GameObject go)
         {
-            if(iBetArrayIndexVriSuf == iBetArrayVriSuf.Length - 1)
+            if(iBetArrayIndex == iBetArray.Length - 1)
             {
                 return;
             }
             // The chip size can only go up if the balance covers the next chip.
-            if(iSurplusVriSuf < iBetArrayVriSuf[iBetArrayIndexVriSuf + 1])
+            if(iSurplus < iBetArray[iBetArrayIndex + 1])
             {
                 return;
             }
 
             RALREVANAudioClipManager.Instance.PlaySoundStart(49000000);
-            iBetArrayIndexVriSuf++;
-            iTempBetVriSuf = iBetArrayVriSuf[iBetArrayIndexVriSuf];
-            uilBetVriSuf.text = sBetVriSuf + iTempBetVriSuf;
+            iBetArrayIndex++;
+            iTempBet = iBetArray[iBetArrayIndex];
+            uilBet.text = sBet + iTempBet;
         }
 
         //substraction
         private void Prog_ClickSUB(GameObject go)
         {
-            if(iBetArrayIndexVriSuf == 0)
+            if(iBetArrayIndex == 0)
             {
                 return;
             }
 
             RALREVANAudioClipManager.Instance.PlaySoundStart(49000000);
-            iBetArrayIndexVriSuf--;
-            iTempBetVriSuf = iBetArrayVriSuf[iBetArrayIndexVriSuf];
-            uilBetVriSuf.text = sBetVriSuf + iTempBetVriSuf;
+            iBetArrayIndex--;
+            iTempBet = iBetArray[iBetArrayIndex];
+            uilBet.text = sBet + iTempBet;
         }
 
         //点击底部指示,代码位置表达与点击按钮一致
         private void Prog_ClickAnimalTip(GameObject go)
         {
             int index = Convert.ToInt32(go.name.Substring(6));
-            Prog_ClickAnimal(uibArrayVriSuf[index].gameObject);
+            Prog_ClickAnimal(uibArray[index].gameObject);
         }
 
         //增加一个光点,tween完成后destroy自己
@@ -1098,7 +1098,7 @@ namespace DaltaTia
         {
             // Light point copies destroy themselves when their tween finishes; the x step of 120
             // per animal matches the bet buttons.
-            GameObject goTemp = GameObject.Instantiate(goLightPoiontVriSuf);
+            GameObject goTemp = GameObject.Instantiate(goLightPoiont);
             goTemp.transform.parent = _view.transform.Find("effect");
             goTemp.transform.localScale = Vector3.one;
             goTemp.transform.localPosition = new Vector3(280 - iIndex * 120, -268, 0);
@@ -1125,52 +1125,52 @@ namespace DaltaTia
             // minimum chip (jetonset[1]), balance below the current chip, then the total cap
             // (jetonset[2]). Each warning is throttled to once per 4 seconds; a click inside that
             // window is dropped silently.
-            if (iCurrentBetCountVriSuf > iMaxBetCountVriSuf)
+            if (iCurrentBetCount > iMaxBetCount)
             {
-                if (Time.time - fWarningTimeVriSuf >= 4.0f)
+                if (Time.time - fWarningTime >= 4.0f)
                 {
-                    fWarningTimeVriSuf = Time.time;
+                    fWarningTime = Time.time;
                 }
                 else
                 {
                     return;
                 }
-                GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("300014", SSWYUnitConvert.TransformTextUnit(jetonsetVriSuf[5])), 2, MsgType.Nomal));
+                GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("300014", SSWYUnitConvert.TransformTextUnit(jetonset[5])), 2, MsgType.Nomal));
                 return;
             }
-            if (iSurplusVriSuf < jetonsetVriSuf[1])
+            if (iSurplus < jetonset[1])
             {
-                if (Time.time - fWarningTimeVriSuf >= 4.0f)
+                if (Time.time - fWarningTime >= 4.0f)
                 {
-                    fWarningTimeVriSuf = Time.time;
+                    fWarningTime = Time.time;
                 }
                 else
                 {
                     return;
                 }
-                GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("290009", SSWYUnitConvert.TransformTextUnit(jetonsetVriSuf[1])), 2, MsgType.Nomal));
+                GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("290009", SSWYUnitConvert.TransformTextUnit(jetonset[1])), 2, MsgType.Nomal));
                 RALREVANAudioClipManager.Instance.PlaySoundStart(26401000);
                 return;
             }
-            if (iSurplusVriSuf < iTempBetVriSuf)
+            if (iSurplus < iTempBet)
             {
-                if (Time.time - fWarningTimeVriSuf >= 4.0f)
+                if (Time.time - fWarningTime >= 4.0f)
                 {
-                    fWarningTimeVriSuf = Time.time;
+                    fWarningTime = Time.time;
                 }
                 else
                 {
                     return;
                 }
-                GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("290009", SSWYUnitConvert.TransformTextUnit(jetonsetVriSuf[1])), 2, MsgType.Nomal));
+                GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("290009", SSWYUnitConvert.TransformTextUnit(jetonset[1])), 2, MsgType.Nomal));
                 RALREVANAudioClipManager.Instance.PlaySoundStart(26401000);
                 return;
             }
-            if (iBetReadyVriSuf >= jetonsetVriSuf[2] || iBetReadyVriSuf + iTempBetVriSuf > jetonsetVriSuf[2])
+            if (iBetReady >= jetonset[2] || iBetReady + iTempBet > jetonset[2])
             {
-                if (Time.time - fWarningTimeVriSuf >= 4.0f)
+                if (Time.time - fWarningTime >= 4.0f)
                 {
-                    fWarningTimeVriSuf = Time.time;
+                    fWarningTime = Time.time;
                 }
                 else
                 {
@@ -1186,45 +1186,45 @@ namespace DaltaTia
 
             // Adding to an animal that already has a bet is still allowed once the animal limit
             // (jetonset[5]) is reached; only a new animal is refused.
-            if (iCurrentBetCountVriSuf == iMaxBetCountVriSuf && iArrayVriSuf[index] == 0)
+            if (iCurrentBetCount == iMaxBetCount && iArray[index] == 0)
             {
-                if (Time.time - fWarningTimeVriSuf >= 4.0f)
+                if (Time.time - fWarningTime >= 4.0f)
                 {
-                    fWarningTimeVriSuf = Time.time;
+                    fWarningTime = Time.time;
                 }
                 else
                 {
                     return;
                 }
-                GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("300014", SSWYUnitConvert.TransformTextUnit(jetonsetVriSuf[5])), 2, MsgType.Nomal));
+                GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("300014", SSWYUnitConvert.TransformTextUnit(jetonset[5])), 2, MsgType.Nomal));
                 return;
             }
             // The first chip of a round notifies the lucky box progress with 1.
-            if (iBetReadyVriSuf == 0)
+            if (iBetReady == 0)
             {
                 GameFacade.Instance.SendNotification("LuckBoxMediatorupdateprogress local", 1);
             }
 
-            if (iArrayVriSuf[index] == 0)
+            if (iArray[index] == 0)
             {
-                iCurrentBetCountVriSuf++;
+                iCurrentBetCount++;
             }
-            iBetReadyVriSuf = iBetReadyVriSuf + iTempBetVriSuf;
-            iArrayVriSuf[index] = iArrayVriSuf[index] + iTempBetVriSuf;
-            uilArrayBetVriSuf[index].text = "" + iArrayVriSuf[index];
+            iBetReady = iBetReady + iTempBet;
+            iArray[index] = iArray[index] + iTempBet;
+            uilArrayBet[index].text = "" + iArray[index];
             // Surplus is always recomputed from gold minus the total bet rather than adjusted step
             // by step.
-            iSurplusVriSuf = iGoldVriSuf - iBetReadyVriSuf;
-            uilGoldVriSuf.text = "" + iSurplusVriSuf;
+            iSurplus = iGold - iBetReady;
+            uilGold.text = "" + iSurplus;
 
-            if (iBetReadyVriSuf != 0 && goStartNowVriSuf.activeSelf == false)
+            if (iBetReady != 0 && goStartNow.activeSelf == false)
             {
-                goStartNowVriSuf.SetActive(true);
+                goStartNow.SetActive(true);
             }
 
             RALREVANAudioClipManager.Instance.PlaySoundStart(26402000);
 
-            if (iCurrentBetCountVriSuf == iMaxBetCountVriSuf)
+            if (iCurrentBetCount == iMaxBetCount)
             {
                 Prog_setBetAnimalCount(false);
             }
@@ -1236,8 +1236,8 @@ namespace DaltaTia
             {
                 RALREVANAudioClipManager.Instance.PlaySoundStart(49000000);
             }
-            isAutoVriSuf = !isAutoVriSuf;
-            goAutoSignVriSuf.SetActive(isAutoVriSuf);
+            isAuto = !isAuto;
+            goAutoSign.SetActive(isAuto);
         }
 
         private void Prog_ClickClean(GameObject go)
@@ -1248,22 +1248,22 @@ namespace DaltaTia
             }
             for (int i = 0; i < 6; i++)
             {
-                iArrayVriSuf[i] = 0;
-                uilArrayBetVriSuf[i].text = "" + iArrayVriSuf[i];
+                iArray[i] = 0;
+                uilArrayBet[i].text = "" + iArray[i];
             }
 
-            iBetReadyVriSuf = 0;
-            iCurrentBetCountVriSuf = 0;
-            iSurplusVriSuf = iGoldVriSuf - iBetReadyVriSuf;
-            uilGoldVriSuf.text = "" + (iGoldVriSuf - iBetReadyVriSuf);
+            iBetReady = 0;
+            iCurrentBetCount = 0;
+            iSurplus = iGold - iBetReady;
+            uilGold.text = "" + (iGold - iBetReady);
 
-            if (iBetReadyVriSuf == 0 && goStartNowVriSuf.activeSelf == true)
+            if (iBetReady == 0 && goStartNow.activeSelf == true)
             {
-                goStartNowVriSuf.SetActive(false);
+                goStartNow.SetActive(false);
             }
 
             // Clearing bets also turns auto off. Passing null skips the click sound.
-            if(isAutoVriSuf)
+            if(isAuto)
             {
                 Prog_ClickAuto(null);
             }
@@ -1275,56 +1275,56 @@ namespace DaltaTia
 
         private void Prog_ClickOneButton(GameObject go)
         {
-            goSecondMenuVriSuf.SetActive(false);
+            goSecondMenu.SetActive(false);
             BririBex.DaltaTiaPController.bIsShowTip = false;
             // The one-button dialog exits when the kick-out limit is reached, retries the bet
             // state after a bet error, and leaves the screen after any data error.
-            if(iKickOutVriSuf >= Convert.ToInt32(lConfigVriSuf[3]))
+            if(iKickOut >= Convert.ToInt32(lConfig[3]))
             {
                 Prog_ClickExit(null);
             }
-            if(bIsBetErrorVriSuf)
+            if(bIsBetError)
             {
                 if (GameClient.IsConnectionOk())
                 {
                     try
                     {
                         TableWin.SetReadyJeton();
-                        bIsBetErrorVriSuf = false;
+                        bIsBetError = false;
                     }
                     catch (SystemException e)
                     {
-                        bIsDATAErrorVriSuf = true;
+                        bIsDATAError = true;
                         Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                     }
                 }
                 else
                 {
-                    bIsDATAErrorVriSuf = true;
+                    bIsDATAError = true;
                     Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                 }
             }
-            if(bIsDATAErrorVriSuf)
+            if(bIsDATAError)
             {
                 Prog_ClickExit(null);
-                bIsDATAErrorVriSuf = false;
+                bIsDATAError = false;
             }
         }
 
         private void Prog_ClickGreenButton(GameObject go)
         {
-            goSecondMenuVriSuf.SetActive(false);
+            goSecondMenu.SetActive(false);
         }
 
         private void Prog_ClickRedButton(GameObject go)
         {
-            goSecondMenuVriSuf.SetActive(false);
+            goSecondMenu.SetActive(false);
         }
 
         private void Prog_ClickSecondMenuClose(GameObject go)
         {
-            goSecondMenuVriSuf.SetActive(false);
-            if (iKickOutVriSuf >= Convert.ToInt32(lConfigVriSuf[3]))
+            goSecondMenu.SetActive(false);
+            if (iKickOut >= Convert.ToInt32(lConfig[3]))
             {
                 Prog_ClickExit(null);
             }
@@ -1344,7 +1344,7 @@ namespace DaltaTia
             }
             // Once enough rounds without a bet have passed (config entry 3), no new round is
             // prepared.
-            if (iKickOutVriSuf >= Convert.ToInt32(lConfigVriSuf[3]))
+            if (iKickOut >= Convert.ToInt32(lConfig[3]))
             {
                 return;
             }
@@ -1361,13 +1361,13 @@ namespace DaltaTia
                 }
                 catch (SystemException e)
                 {
-                    bIsDATAErrorVriSuf = true;
+                    bIsDATAError = true;
                     Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                 }
             }
             else
             {
-                bIsDATAErrorVriSuf = true;
+                bIsDATAError = true;
                 Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
             }
             // Shows at most the latest ten results. Example: 14 results give iStart 4, so rounds
@@ -1385,16 +1385,16 @@ namespace DaltaTia
                     {
                         if (i + iStart < lPrincess.Count && j == lPrincess[iStart + i])
                         {
-                            tRoundVriSuf[i].Find("Panel/" + "Animal" + j).gameObject.SetActive(true);
+                            tRound[i].Find("Panel/" + "Animal" + j).gameObject.SetActive(true);
                         }
                         else
                         {
-                            tRoundVriSuf[i].Find("Panel/" + "Animal" + j).gameObject.SetActive(false);
+                            tRound[i].Find("Panel/" + "Animal" + j).gameObject.SetActive(false);
                         }
                     }
                 }
             }
-            aWinBoardVriSuf.Play("winboard_in");
+            aWinBoard.Play("winboard_in");
 
             // Two formats arrive from the server: "D<id>;x;<frame>" or "<id>,<frame>". The frame
             // value positions the countdown animation at (20 - frame) * 0.05, so frame 20 starts
@@ -1402,34 +1402,34 @@ namespace DaltaTia
             if (sData.Substring(0, 1).Equals("D"))
             {
                 string[] tempArray = sData.Split(';');
-                iCurrentIDVriSuf = Convert.ToInt32(tempArray[0].Substring(1));
-                iFrameVriSuf = Convert.ToInt32(tempArray[2]);
+                iCurrentID = Convert.ToInt32(tempArray[0].Substring(1));
+                iFrame = Convert.ToInt32(tempArray[2]);
             }
             else
             {
                 string[] tempArray = sData.Split(',');
-                iCurrentIDVriSuf = Convert.ToInt32(tempArray[0]);
-                iFrameVriSuf = Convert.ToInt32(tempArray[1]);
+                iCurrentID = Convert.ToInt32(tempArray[0]);
+                iFrame = Convert.ToInt32(tempArray[1]);
             }
 
             // With auto on and a bet kept from the last round, the countdown is skipped and start
             // is clicked after 2 seconds.
-            if (isAutoVriSuf == true && iBetReadyVriSuf != 0)
+            if (isAuto == true && iBetReady != 0)
             {
                 CoroutineManager.Instance.Play(2f, Prog_Animationfinish);
             }
             else
             {
-                aReadyToStartVriSuf["ReadyToStart"].normalizedTime = (20 - iFrameVriSuf) * 0.05f;
+                aReadyToStart["ReadyToStart"].normalizedTime = (20 - iFrame) * 0.05f;
 
                 // This condition is the negation of the enclosing else, so the assignment inside
                 // it never runs.
-                if (isAutoVriSuf == true && iBetReadyVriSuf != 0)
+                if (isAuto == true && iBetReady != 0)
                 {
-                    aReadyToStartVriSuf["ReadyToStart"].normalizedTime = 0.99f;
+                    aReadyToStart["ReadyToStart"].normalizedTime = 0.99f;
                 }
 
-                aReadyToStartVriSuf.Play("ReadyToStart");
+                aReadyToStart.Play("ReadyToStart");
                 RALREVANAudioClipManager.Instance.PlayBKSoundStart(26200000, true);
             }
 
@@ -1443,18 +1443,18 @@ namespace DaltaTia
         /// </summary>
         public void Prog_Start(string sWinData)
         {
-            isStartVriSuf = true;
+            isStart = true;
             Main.updateEvent -= Prog_WaitToStart;
             Main.updateEvent += Prog_WaitToStart;
-            fWaitTimeVriSuf = 0;
+            fWaitTime = 0;
             string[] tempSourceArray = sWinData.Split(',');
 
-            iWinAnimalVriSuf = Convert.ToInt32(tempSourceArray[1]);
-            iBigWinVriSuf = Convert.ToInt32(tempSourceArray[2]);
-            iWinCountVriSuf = Convert.ToInt32(tempSourceArray[3]);
+            iWinAnimal = Convert.ToInt32(tempSourceArray[1]);
+            iBigWin = Convert.ToInt32(tempSourceArray[2]);
+            iWinCount = Convert.ToInt32(tempSourceArray[3]);
 
             Prog_SetData();
-            goStartNowVriSuf.SetActive(false);
+            goStartNow.SetActive(false);
         }
 
         private void Prog_WaitToStart()
@@ -1467,13 +1467,13 @@ namespace DaltaTia
             {
                 return;
             }
-            fWaitTimeVriSuf += Time.deltaTime;
+            fWaitTime += Time.deltaTime;
 
             // Waits 1.5 s after the result arrives before playing the ready-out animation. Its
             // finish event leads to the race start.
-            if (isStartVriSuf && fWaitTimeVriSuf > fWaitVriSuf)
+            if (isStart && fWaitTime > fWait)
             {
-                goReadyVriSuf.GetComponent<Animation>().Play("game_ready_out");
+                goReady.GetComponent<Animation>().Play("game_ready_out");
                 Main.updateEvent -= Prog_WaitToStart;
             }
         }
@@ -1496,20 +1496,20 @@ namespace DaltaTia
             }
             // The race ends on whichever limit comes first, either 4000 units or 10 seconds.
             // Update events are released before the win effect starts so no lane moves during it.
-            if (fCurrentDistanceVriSuf >= iMaxDistanceVriSuf || fCurrentTimeVriSuf >= iMaxTimeVriSuf)
+            if (fCurrentDistance >= iMaxDistance || fCurrentTime >= iMaxTime)
             {
                 Prog_ReleaseUpdateEvent();
                 for(int i=0; i< 6; i++)
                 {
-                    lAnimalMoveVriSuf[i].GetComponent<UISpriteAnimation>().enabled = false;
+                    lAnimalMove[i].GetComponent<UISpriteAnimation>().enabled = false;
                 }
 
                 //location 指注获胜动物动画效果 EFFECT
-                Vector3 tempVector = lAnimalMoveVriSuf[iWinAnimalVriSuf].transform.localPosition;
-                Vector3 tempVector2 = lAnimalMoveVriSuf[iWinAnimalVriSuf].transform.parent.localPosition;
+                Vector3 tempVector = lAnimalMove[iWinAnimal].transform.localPosition;
+                Vector3 tempVector2 = lAnimalMove[iWinAnimal].transform.parent.localPosition;
 
-                tWinEffectVriSuf.localPosition = new Vector3(tempVector.x + tempVector2.x, tempVector2.y, 0);
-                tWinEffectVriSuf.gameObject.SetActive(true);
+                tWinEffect.localPosition = new Vector3(tempVector.x + tempVector2.x, tempVector2.y, 0);
+                tWinEffect.gameObject.SetActive(true);
 
                 RALREVANAudioClipManager.Instance.PlaySoundStart(26405000);
                 RALREVANAudioClipManager.Instance.StopBKSound();
@@ -1520,15 +1520,15 @@ namespace DaltaTia
             // Frame delta is stored once so all five update handlers use the same step;
             // Prog_CurrentState is subscribed first in Prog_CreateUpdateEvent so it sets the step
             // before the others read it.
-            fCurrentFrameTimeVriSuf = (decimal)Time.deltaTime;
+            fCurrentFrameTime = (decimal)Time.deltaTime;
 
-            fCurrentDistanceVriSuf = fCurrentDistanceVriSuf + fSpeedMainSVVriSuf * fCurrentFrameTimeVriSuf;
-            fCurrentTimeVriSuf = fCurrentTimeVriSuf + fCurrentFrameTimeVriSuf;
+            fCurrentDistance = fCurrentDistance + fSpeedMainSV * fCurrentFrameTime;
+            fCurrentTime = fCurrentTime + fCurrentFrameTime;
         }
 
         public void Prog_RestartAction()
         {
-            if (iKickOutVriSuf >= Convert.ToInt32(lConfigVriSuf[3]))
+            if (iKickOut >= Convert.ToInt32(lConfig[3]))
             {
                 Prog_ClickExit(null);
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"),RALREVANTextManager.Instance.GetByID("300008"),RALREVANTextManager.Instance.GetByID("290011"), true));
@@ -1540,18 +1540,18 @@ namespace DaltaTia
                 try
                 {
                     TableWin.SetReadyJeton();
-                    bIsBetErrorVriSuf = false;
+                    bIsBetError = false;
                 }
                 catch (SystemException e)
                 {
-                    bIsDATAErrorVriSuf = true;
+                    bIsDATAError = true;
                     Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                 }
             }
             else
             {
                 //对话框无法继续游戏返回youxidating
-                bIsDATAErrorVriSuf = true;
+                bIsDATAError = true;
                 Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
             }
         }
@@ -1566,70 +1566,70 @@ namespace DaltaTia
         {
             BririBex.DaltaTiaPController.isGameWin = false;
 
-            isStartVriSuf = false;
-            fCurrentDistanceVriSuf = 0.0m;
-            fCurrentTimeVriSuf = 0.0m;
-            fWaitTimeVriSuf = 0;
-            fWinDistanceVriSuf = 0.0m;
-            dProtectDataVriSuf = 0;
-            uisvMainVriSuf.transform.localPosition = Vector3.zero;
+            isStart = false;
+            fCurrentDistance = 0.0m;
+            fCurrentTime = 0.0m;
+            fWaitTime = 0;
+            fWinDistance = 0.0m;
+            dProtectData = 0;
+            uisvMain.transform.localPosition = Vector3.zero;
             // clipOffset is set to one and then to zero, so the panel sees a change even when the
             // offset was already zero.
-            uisvMainVriSuf.GetComponent<UIPanel>().clipOffset = Vector2.one;
-            uisvMainVriSuf.GetComponent<UIPanel>().clipOffset = Vector2.zero;
-            uisvTop0VriSuf.transform.localPosition = Vector3.zero;
-            uisvTop0VriSuf.GetComponent<UIPanel>().clipOffset = Vector2.zero;
-            uisvTop1VriSuf.transform.localPosition = Vector3.zero;
-            uisvTop1VriSuf.GetComponent<UIPanel>().clipOffset = Vector2.zero;
-            uisvTop2VriSuf.transform.localPosition = Vector3.zero;
-            uisvTop2VriSuf.GetComponent<UIPanel>().clipOffset = Vector2.zero;
+            uisvMain.GetComponent<UIPanel>().clipOffset = Vector2.one;
+            uisvMain.GetComponent<UIPanel>().clipOffset = Vector2.zero;
+            uisvTop0.transform.localPosition = Vector3.zero;
+            uisvTop0.GetComponent<UIPanel>().clipOffset = Vector2.zero;
+            uisvTop1.transform.localPosition = Vector3.zero;
+            uisvTop1.GetComponent<UIPanel>().clipOffset = Vector2.zero;
+            uisvTop2.transform.localPosition = Vector3.zero;
+            uisvTop2.GetComponent<UIPanel>().clipOffset = Vector2.zero;
 
-            tLineVriSuf.localPosition = Vector3.zero;
-            tNumberVriSuf.localPosition = Vector3.zero;
+            tLine.localPosition = Vector3.zero;
+            tNumber.localPosition = Vector3.zero;
 
             for (int i = 0; i < 6; i++)
             {
-                lAnimalMoveVriSuf[i].transform.localPosition = Vector3.zero;
-                lAnimalMoveVriSuf[i].GetComponent<UISpriteAnimation>().enabled = true;
-                lAnimalMoveVriSuf[i].SetActive(false);
-                lAnimalStandVriSuf[i].SetActive(true);
+                lAnimalMove[i].transform.localPosition = Vector3.zero;
+                lAnimalMove[i].GetComponent<UISpriteAnimation>().enabled = true;
+                lAnimalMove[i].SetActive(false);
+                lAnimalStand[i].SetActive(true);
                 _view.transform.Find("Main/Floor/Line/Number/" + (i + 1)).gameObject.SetActive(false);//去掉左边动物左边跑道线
-                uibArrayVriSuf[i].transform.Find("icon_effect").gameObject.SetActive(false);
+                uibArray[i].transform.Find("icon_effect").gameObject.SetActive(false);
 
-                uibArrayVriSuf[i].transform.Find("Panel").GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
-                uibArrayVriSuf[i].transform.Find("Panel").GetComponent<UIPanel>().startingRenderQueue = 11;
-                goArrayWinLabelPanelVriSuf[i].GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
-                goArrayWinLabelPanelVriSuf[i].GetComponent<UIPanel>().startingRenderQueue = 18;
-                goArrayWinLabelPanelVriSuf[i].SetActive(false);
+                uibArray[i].transform.Find("Panel").GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
+                uibArray[i].transform.Find("Panel").GetComponent<UIPanel>().startingRenderQueue = 11;
+                goArrayWinLabelPanel[i].GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
+                goArrayWinLabelPanel[i].GetComponent<UIPanel>().startingRenderQueue = 18;
+                goArrayWinLabelPanel[i].SetActive(false);
 
-                uilArrayBetVriSuf[i].depth = 10;
-                uibArrayVriSuf[i].transform.Find("Avatar").gameObject.SetActive(false);
+                uilArrayBet[i].depth = 10;
+                uibArray[i].transform.Find("Avatar").gameObject.SetActive(false);
             }
 
-            iRandomVriSuf = 0;
-            uilWinVriSuf.text = "" + iRandomVriSuf;
-            uilBigWinVriSuf.text = "" + iRandomVriSuf;
+            iRandom = 0;
+            uilWin.text = "" + iRandom;
+            uilBigWin.text = "" + iRandom;
 
-            goShadowTopVriSuf.SetActive(false);
-            goShadowBottomVriSuf.SetActive(false);
+            goShadowTop.SetActive(false);
+            goShadowBottom.SetActive(false);
 
             if (ts != null)
             {
-                iGoldVriSuf = ts.getCurMoney();
+                iGold = ts.getCurMoney();
             }
 
 
             // An auto round keeps the last bets only if gold still covers the minimum chip and the
             // total bet; otherwise they are cleared with a warning. Gold is refreshed from the
             // table site first.
-            if (isAutoVriSuf == true && iBetReadyVriSuf != 0)
+            if (isAuto == true && iBetReady != 0)
             {
-                if (iGoldVriSuf < jetonsetVriSuf[1])
+                if (iGold < jetonset[1])
                 {
-                    GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("290009", SSWYUnitConvert.TransformTextUnit(jetonsetVriSuf[1])), 2, MsgType.Nomal));//额度不足
+                    GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("290009", SSWYUnitConvert.TransformTextUnit(jetonset[1])), 2, MsgType.Nomal));//额度不足
                     Prog_ClickClean(null);
                 }
-                else if (iGoldVriSuf < iBetReadyVriSuf)
+                else if (iGold < iBetReady)
                 {
                     GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("300005"), 2, MsgType.Nomal));//金币不足
                     Prog_ClickClean(null);
@@ -1640,7 +1640,7 @@ namespace DaltaTia
                     // starts with bets already placed.
                     GameFacade.Instance.SendNotification("LuckBoxMediatorupdateprogress local", 0);
                     GameFacade.Instance.SendNotification("LuckBoxMediatorupdateprogress local", 1);
-                    goStartNowVriSuf.SetActive(true);
+                    goStartNow.SetActive(true);
                 }
             }
             else
@@ -1655,31 +1655,31 @@ namespace DaltaTia
                     try
                     {
                         ts = ElteNo.GameHall.GameClient.getMyPlaySite();
-                        iGoldVriSuf = ts.getCurMoney();
+                        iGold = ts.getCurMoney();
                     }
                     catch (SystemException e)
                     {
-                        bIsDATAErrorVriSuf = true;
+                        bIsDATAError = true;
                         Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                     }
                 }
                 else
                 {
-                    bIsDATAErrorVriSuf = true;
+                    bIsDATAError = true;
                     Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                 }
             }
-            iSurplusVriSuf = iGoldVriSuf - iBetReadyVriSuf;
-            uilGoldVriSuf.text = "" + iSurplusVriSuf;
+            iSurplus = iGold - iBetReady;
+            uilGold.text = "" + iSurplus;
 
-            iPangxieVriSuf = ppProxyVriSuf.MyInfo.PangXieVriSuf;
-            uilPangxieVriSuf.text = "" + iPangxieVriSuf;
-            goReadyVriSuf.SetActive(false);
-            goStartVriSuf.SetActive(false);
-            uilBigWinVriSuf.transform.parent.gameObject.SetActive(false);
+            iPangxie = ppProxy.MyInfo.PangXie;
+            uilPangxie.text = "" + iPangxie;
+            goReady.SetActive(false);
+            goStart.SetActive(false);
+            uilBigWin.transform.parent.gameObject.SetActive(false);
 
-            goSmallCoinsVriSuf.transform.parent.gameObject.SetActive(false);
-            goBigCoinsVriSuf.transform.parent.gameObject.SetActive(false);
+            goSmallCoins.transform.parent.gameObject.SetActive(false);
+            goBigCoins.transform.parent.gameObject.SetActive(false);
         }
 
         private void Prog_LineMove()
@@ -1689,12 +1689,12 @@ namespace DaltaTia
                 return;
             }
             // Line and number markers stay still until the camera starts moving.
-            if (fCurrentDistanceVriSuf < (decimal)iCameraStartMovePointVriSuf)
+            if (fCurrentDistance < (decimal)iCameraStartMovePoint)
             {
                 return;
             }
-            Vector3 tempVector = tLineVriSuf.localPosition;
-            decimal iDistance = fSpeedMainSVVriSuf * fCurrentFrameTimeVriSuf;
+            Vector3 tempVector = tLine.localPosition;
+            decimal iDistance = fSpeedMainSV * fCurrentFrameTime;
 
             tempVector.x = (float)((decimal)tempVector.x + iDistance);
 
@@ -1703,13 +1703,13 @@ namespace DaltaTia
             {
                 tempVector.x = 3432;
             }
-            tLineVriSuf.localPosition = new Vector3(tempVector.x, tempVector.y, tempVector.z);
+            tLine.localPosition = new Vector3(tempVector.x, tempVector.y, tempVector.z);
 
-            tempVector = tNumberVriSuf.localPosition;
-            iDistance = fSpeedMainSVVriSuf * fCurrentFrameTimeVriSuf;
+            tempVector = tNumber.localPosition;
+            iDistance = fSpeedMainSV * fCurrentFrameTime;
 
             tempVector.x = (float)((decimal)tempVector.x + iDistance);
-            tNumberVriSuf.localPosition = new Vector3(tempVector.x, tempVector.y, tempVector.z);
+            tNumber.localPosition = new Vector3(tempVector.x, tempVector.y, tempVector.z);
         }
 
         private void Prog_FloorMove()
@@ -1718,17 +1718,17 @@ namespace DaltaTia
             {
                 return;
             }
-            if (fCurrentDistanceVriSuf < (decimal)iCameraStartMovePointVriSuf)
+            if (fCurrentDistance < (decimal)iCameraStartMovePoint)
             {
                 return;
             }
 
-            Vector3 tempVector = uisvMainVriSuf.transform.localPosition;
-            decimal iDistance = fSpeedTopSV2VriSuf * fCurrentFrameTimeVriSuf;
+            Vector3 tempVector = uisvMain.transform.localPosition;
+            decimal iDistance = fSpeedTopSV2 * fCurrentFrameTime;
 
             tempVector.x = (float)((decimal)tempVector.x + iDistance);
-            uisvMainVriSuf.transform.localPosition = new Vector3(tempVector.x, tempVector.y, tempVector.z);
-            uisvMainVriSuf.GetComponent<UIPanel>().clipOffset = new Vector2(-tempVector.x, 0);
+            uisvMain.transform.localPosition = new Vector3(tempVector.x, tempVector.y, tempVector.z);
+            uisvMain.GetComponent<UIPanel>().clipOffset = new Vector2(-tempVector.x, 0);
         }
 
         private void Prog_BackgroundMove()
@@ -1737,34 +1737,34 @@ namespace DaltaTia
             {
                 return;
             }
-            if (fCurrentDistanceVriSuf < (decimal)iCameraStartMovePointVriSuf)
+            if (fCurrentDistance < (decimal)iCameraStartMovePoint)
             {
                 return;
             }
-            Vector3 tempVector = uisvTop0VriSuf.transform.localPosition;
-            decimal iDistance = fSpeedTopSV0VriSuf * fCurrentFrameTimeVriSuf;
+            Vector3 tempVector = uisvTop0.transform.localPosition;
+            decimal iDistance = fSpeedTopSV0 * fCurrentFrameTime;
 
             tempVector.x = (float)((decimal)tempVector.x + iDistance);
 
-            uisvTop0VriSuf.transform.localPosition = new Vector3(tempVector.x, tempVector.y, tempVector.z);
-            uisvTop0VriSuf.GetComponent<UIPanel>().clipOffset = new Vector2(-tempVector.x, 0);
+            uisvTop0.transform.localPosition = new Vector3(tempVector.x, tempVector.y, tempVector.z);
+            uisvTop0.GetComponent<UIPanel>().clipOffset = new Vector2(-tempVector.x, 0);
 
 
-            tempVector = uisvTop1VriSuf.transform.localPosition;
-            iDistance = fSpeedTopSV1VriSuf * fCurrentFrameTimeVriSuf;
-
-            tempVector.x = (float)((decimal)tempVector.x + iDistance);
-
-            uisvTop1VriSuf.transform.localPosition = new Vector3(tempVector.x, tempVector.y, tempVector.z);
-            uisvTop1VriSuf.GetComponent<UIPanel>().clipOffset = new Vector2(-tempVector.x, 0);
-
-            tempVector = uisvTop2VriSuf.transform.localPosition;
-            iDistance = fSpeedTopSV2VriSuf * fCurrentFrameTimeVriSuf;
+            tempVector = uisvTop1.transform.localPosition;
+            iDistance = fSpeedTopSV1 * fCurrentFrameTime;
 
             tempVector.x = (float)((decimal)tempVector.x + iDistance);
 
-            uisvTop2VriSuf.transform.localPosition = new Vector3(tempVector.x, tempVector.y, tempVector.z);
-            uisvTop2VriSuf.GetComponent<UIPanel>().clipOffset = new Vector2(-tempVector.x, 0);
+            uisvTop1.transform.localPosition = new Vector3(tempVector.x, tempVector.y, tempVector.z);
+            uisvTop1.GetComponent<UIPanel>().clipOffset = new Vector2(-tempVector.x, 0);
+
+            tempVector = uisvTop2.transform.localPosition;
+            iDistance = fSpeedTopSV2 * fCurrentFrameTime;
+
+            tempVector.x = (float)((decimal)tempVector.x + iDistance);
+
+            uisvTop2.transform.localPosition = new Vector3(tempVector.x, tempVector.y, tempVector.z);
+            uisvTop2.GetComponent<UIPanel>().clipOffset = new Vector2(-tempVector.x, 0);
         }
 
         private void Prog_AnimalRun()
@@ -1774,86 +1774,86 @@ namespace DaltaTia
                 return;
             }
 
-            if (fCurrentTimeVriSuf >= iMaxTimeVriSuf)
+            if (fCurrentTime >= iMaxTime)
             {
                 return;
             }
 
-            // Until the winner has run iCameraStartMovePointVriSuf (568) units the camera is still
+            // Until the winner has run iCameraStartMovePoint (568) units the camera is still
             // and animals move by their full speed; after that the background scrolls at the main
             // speed and animals move only by the difference.
-            if (fWinDistanceVriSuf < iCameraStartMovePointVriSuf)
+            if (fWinDistance < iCameraStartMovePoint)
             {
                 for (int i = 0; i < 6; i++)
                 {
-                    Vector3 tempVector = lAnimalMoveVriSuf[i].transform.localPosition;
+                    Vector3 tempVector = lAnimalMove[i].transform.localPosition;
 
-                    // The winner's x is restored from dProtectDataVriSuf each frame, so any
+                    // The winner's x is restored from dProtectData each frame, so any
                     // outside change to its position is overwritten and its distance stays exactly
                     // the decimal sum.
-                    if (i == iWinAnimalVriSuf)
+                    if (i == iWinAnimal)
                     { //위치조절
-                        if (dProtectDataVriSuf != (decimal)tempVector.x)
+                        if (dProtectData != (decimal)tempVector.x)
                         {
-                            tempVector.x = (float)dProtectDataVriSuf;
+                            tempVector.x = (float)dProtectData;
                         }
 
                     }
 
                     // The speed table is indexed by whole seconds elapsed, so
-                    // (int)fCurrentTimeVriSuf must stay in 0..9; Prog_AnimalRun returns once time
-                    // reaches iMaxTimeVriSuf (10) to keep this index in range.
-                    decimal iDistance = fArrayDistanceVriSuf[i, (int)fCurrentTimeVriSuf] * fCurrentFrameTimeVriSuf;
+                    // (int)fCurrentTime must stay in 0..9; Prog_AnimalRun returns once time
+                    // reaches iMaxTime (10) to keep this index in range.
+                    decimal iDistance = fArrayDistance[i, (int)fCurrentTime] * fCurrentFrameTime;
 
                     tempVector.x = (float)((decimal)tempVector.x - iDistance);
 
-                    if (i == iWinAnimalVriSuf)
+                    if (i == iWinAnimal)
                     {
-                        dProtectDataVriSuf = (decimal)tempVector.x;
+                        dProtectData = (decimal)tempVector.x;
 
                         // Clamps the winner at the camera start point. Because movement subtracts
                         // from x, this only triggers if a slow second pushes x back above 568.
-                        if (tempVector.x > iCameraStartMovePointVriSuf)
+                        if (tempVector.x > iCameraStartMovePoint)
                         {   
-                            tempVector.x = iCameraStartMovePointVriSuf;
-                            dProtectDataVriSuf = iCameraStartMovePointVriSuf;
+                            tempVector.x = iCameraStartMovePoint;
+                            dProtectData = iCameraStartMovePoint;
                         }
-                        fWinDistanceVriSuf += iDistance;
+                        fWinDistance += iDistance;
                     }
-					lAnimalMoveVriSuf[i].transform.localPosition = new Vector3(tempVector.x, tempVector.y, tempVector.z);
+					lAnimalMove[i].transform.localPosition = new Vector3(tempVector.x, tempVector.y, tempVector.z);
 					// Sprite frame rate follows the same second's entry, so gait animation matches
 					// speed.
-					lAnimalMoveVriSuf[i].GetComponent<UISpriteAnimation>().framesPerSecond = iArrayFrameVriSuf[i, (int)fCurrentTimeVriSuf];
+					lAnimalMove[i].GetComponent<UISpriteAnimation>().framesPerSecond = iArrayFrame[i, (int)fCurrentTime];
                 }
             }
             else
             { //找到该进入后走到特定位置了
                 for (int i = 0; i < 6; i++)
                 {
-                    Vector3 tempVector = lAnimalMoveVriSuf[i].transform.localPosition;
+                    Vector3 tempVector = lAnimalMove[i].transform.localPosition;
 
-                    if (i == iWinAnimalVriSuf)
+                    if (i == iWinAnimal)
                     {
-                        if (dProtectDataVriSuf != (decimal)tempVector.x)
+                        if (dProtectData != (decimal)tempVector.x)
                         {
-                            tempVector.x = (float)dProtectDataVriSuf;
+                            tempVector.x = (float)dProtectData;
                         }
                     }
 
                     // Relative speed once the scene scrolls: an animal at exactly
-                    // fSpeedMainSVVriSuf (400) stands still on screen, faster ones move left and
+                    // fSpeedMainSV (400) stands still on screen, faster ones move left and
                     // slower ones drift right.
-                    decimal iDistance = (fArrayDistanceVriSuf[i, (int)fCurrentTimeVriSuf] - fSpeedMainSVVriSuf) * fCurrentFrameTimeVriSuf;
+                    decimal iDistance = (fArrayDistance[i, (int)fCurrentTime] - fSpeedMainSV) * fCurrentFrameTime;
 
                     tempVector.x = (float)((decimal)tempVector.x - iDistance);
 
-                    if (i == iWinAnimalVriSuf)
+                    if (i == iWinAnimal)
                     {
-                        dProtectDataVriSuf = (decimal)tempVector.x;
+                        dProtectData = (decimal)tempVector.x;
                     }
 
-					lAnimalMoveVriSuf[i].transform.localPosition = new Vector3(tempVector.x, tempVector.y, tempVector.z);
-					lAnimalMoveVriSuf[i].GetComponent<UISpriteAnimation>().framesPerSecond = iArrayFrameVriSuf[i, (int)fCurrentTimeVriSuf];
+					lAnimalMove[i].transform.localPosition = new Vector3(tempVector.x, tempVector.y, tempVector.z);
+					lAnimalMove[i].GetComponent<UISpriteAnimation>().framesPerSecond = iArrayFrame[i, (int)fCurrentTime];
                 }
             }
         }
@@ -1895,25 +1895,25 @@ namespace DaltaTia
                     sTemp = RALREVANTextManager.Instance.GetByID("300012");
                     break;
             }
-            bIsBetErrorVriSuf = true;
+            bIsBetError = true;
             Prog_ShowTip(sTemp,1,RALREVANTextManager.Instance.GetByID("300013"),"");
         }
 
         private void Prog_ShowTip(string sText, int iMode, string uibText1, string uibText2)
         {
-            uilTipTextVriSuf.text = sText;
-            goOneButtonVriSuf.transform.Find("Button/Label").GetComponent<UILabel>().text = uibText1;
-            goOneButtonVriSuf.SetActive(true);
-            goTwoButtonVriSuf.SetActive(false);
+            uilTipText.text = sText;
+            goOneButton.transform.Find("Button/Label").GetComponent<UILabel>().text = uibText1;
+            goOneButton.SetActive(true);
+            goTwoButton.SetActive(false);
             if (iMode == 2)
             {
-                goTwoButtonVriSuf.transform.Find("Button/Label").GetComponent<UILabel>().text = uibText1;
-                goTwoButtonVriSuf.transform.Find("RedButton/Label").GetComponent<UILabel>().text = uibText2;
-                goOneButtonVriSuf.SetActive(false);
-                goTwoButtonVriSuf.SetActive(true);
+                goTwoButton.transform.Find("Button/Label").GetComponent<UILabel>().text = uibText1;
+                goTwoButton.transform.Find("RedButton/Label").GetComponent<UILabel>().text = uibText2;
+                goOneButton.SetActive(false);
+                goTwoButton.SetActive(true);
             }
-            goSignVriSuf.SetActive(true);
-            goSecondMenuVriSuf.SetActive(true);
+            goSign.SetActive(true);
+            goSecondMenu.SetActive(true);
 
             // While this flag is set, every per-frame handler returns early, which pauses the race
             // and the counters until the dialog is closed.

@@ -15,22 +15,22 @@ namespace PririRex
         /// <summary>
         /// 幸运宝箱中介者类
         /// </summary>
-        public RALREVANLuckBoxMController luckmediatorVriSuf;
+        public RALREVANLuckBoxMController luckmediator;
 
         /// <summary>
         /// 自定义加载界面中介者类
         /// </summary>
-        public RALREVANLoadingMController loadingMediatorVriSuf;
+        public RALREVANLoadingMController loadingMediator;
 
         /// <summary>
         /// 斗地主游戏网络处理代理类
         /// </summary>
-        public PririRexDeskPController ddzproxyVriSuf;
+        public PririRexDeskPController ddzproxy;
 
         /// <summary>
         /// 卸载完成标志
         /// </summary>
-        bool _unloadFinishVriSuf = true;
+        bool _unloadFinish = true;
 
         /// <summary>
         /// 扑克管理器
@@ -53,7 +53,7 @@ namespace PririRex
             // The proxy is looked up once, at construction, so the "JzdDeskProxy" registration
             // must already exist when this object is built. Every handler below reads and writes
             // table state through this reference.
-            this.ddzproxyVriSuf = Facade.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
+            this.ddzproxy = Facade.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
 
             // This is the shared poker manager singleton. Its bundle list is the load checklist
             // that Prog_LoadResCallBack drains.
@@ -68,22 +68,22 @@ namespace PririRex
         {
             // The list is cleared first so that names left over from an earlier load cannot keep
             // the count above zero and block completion.
-            this.pm.bundleNameVriSuf.Clear();
-            pm.bundleNameVriSuf.Add("BubbleMediator");
-            pm.bundleNameVriSuf.Add("PlayerCareMediator");
+            this.pm.bundleName.Clear();
+            pm.bundleName.Add("BubbleMediator");
+            pm.bundleName.Add("PlayerCareMediator");
             // Subclasses can override this hook to change which optional screens go on the
             // checklist. Every name added here must later be reported by Prog_LoadResCallBack, or
             // loading never finishes.
             Prog_InitLoadNonCommonList();
             //general part
-            this.pm.bundleNameVriSuf.Add("JzdDeskMediator");
-            this.pm.bundleNameVriSuf.Add("JzdPokerMediator");
-            this.pm.bundleNameVriSuf.Add("JzdMenuMediator");
-            this.pm.bundleNameVriSuf.Add("JzdSettlementMediator");
-            this.pm.bundleNameVriSuf.Add("JzdHandPokerMediator");
+            this.pm.bundleName.Add("JzdDeskMediator");
+            this.pm.bundleName.Add("JzdPokerMediator");
+            this.pm.bundleName.Add("JzdMenuMediator");
+            this.pm.bundleName.Add("JzdSettlementMediator");
+            this.pm.bundleName.Add("JzdHandPokerMediator");
             // "audio" is not a mediator. Prog_LoadAudioFinish removes it directly, and not through
             // Prog_LoadBunlefinish.
-            this.pm.bundleNameVriSuf.Add("audio");
+            this.pm.bundleName.Add("audio");
         }
 
         /// <summary>
@@ -94,9 +94,9 @@ namespace PririRex
         {
             // These names must match the mediators that Prog_LoadNonCommonRes asks to load, one
             // for one.
-            pm.bundleNameVriSuf.Add("LuckBoxMediator");
-            pm.bundleNameVriSuf.Add("ChallengTaskMediator");
-            pm.bundleNameVriSuf.Add("InterestingMediator");
+            pm.bundleName.Add("LuckBoxMediator");
+            pm.bundleName.Add("ChallengTaskMediator");
+            pm.bundleName.Add("InterestingMediator");
         }
 
         /// <summary>
@@ -107,17 +107,17 @@ namespace PririRex
             // Input is locked under the "JzdbarGamebase" key. The same key must be used to unlock
             // it, in Prog_LoadComplete, Prog_WaitUnlock, Prog_ShowEmptyDesk or
             // Prog_BackLoginUnLoad.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("JzdbarGamebase", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("JzdbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
+            SSWYUIMask.Instance.Prog_Lock("JzdbarGamebase", 99);
+            SSWYUILoading.Instance.Prog_Show("JzdbarGamebase");
+            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
             PririRexSoundHelper.instance.Prog_StopDdzBkMusic();
             // The loading mediator must be fetched before any load callback runs, because
             // Prog_LoadBunlefinish reads it.
-            this.loadingMediatorVriSuf = Facade.RetrieveMediator("LoadingMediator") as RALREVANLoadingMController;
+            this.loadingMediator = Facade.RetrieveMediator("LoadingMediator") as RALREVANLoadingMController;
             // Audio and shared screens start loading while the scene loads. The table screens only
             // start once the scene has finished loading.
             Prog_LoadRes();
-            RALREVANSceneManager.InstanceVriSuf.Prog_LoadCurrentScene(Prog_LoadSceneFinish);
+            RALREVANSceneManager.Instance.Prog_LoadCurrentScene(Prog_LoadSceneFinish);
         }
 
         /// <summary>
@@ -198,7 +198,7 @@ namespace PririRex
         public void Prog_LoadBunlefinish(RALREVANMediatorBase mediator)
         {
             //设置进度
-            if (loadingMediatorVriSuf.ViewComponent != null)
+            if (loadingMediator.ViewComponent != null)
             {
                 // The bar starts at 0.7 and gains 0.03 per mediator. With the ten mediators on the
                 // default list, it reaches about 0.7 + 10 × 0.03 = 1.0.
@@ -206,7 +206,7 @@ namespace PririRex
                 // The bar is only updated while the value is below 1, so it never goes past full.
                 if (curProgress < 1)
                 {
-                    loadingMediatorVriSuf.ViewComponent.SetProgressValue(curProgress);
+                    loadingMediator.ViewComponent.SetProgressValue(curProgress);
                 }
 
             }
@@ -225,16 +225,16 @@ namespace PririRex
         private void Prog_LoadResCallBack(string name)
         {
             //显示
-            if (this.pm.bundleNameVriSuf.Count > 0 && this.pm.bundleNameVriSuf.Contains(name))
+            if (this.pm.bundleName.Count > 0 && this.pm.bundleName.Contains(name))
             {
                 // A name that is not on the list, or a duplicate report, changes nothing.
-                this.pm.bundleNameVriSuf.Remove(name);
+                this.pm.bundleName.Remove(name);
             }
             // Completion runs only when the checklist becomes empty. If the list is empty, every
             // callback that arrives after that point repeats the completion block.
-            if (this.pm.bundleNameVriSuf.Count == 0)
+            if (this.pm.bundleName.Count == 0)
             {
-                this.pm.bundleNameVriSuf.Clear();
+                this.pm.bundleName.Clear();
                 // The progress is reset to its starting value so the next load counts up from 0.7
                 // again.
                 curProgress = 0.7f;
@@ -266,8 +266,8 @@ namespace PririRex
             // The base class runs first. Then the lock and loading panel that Prog_Load opened
             // under the same key are released.
             base.Prog_LoadComplete();
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("JzdbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("JzdbarGamebase");
+            SSWYUIMask.Instance.Prog_UnLock("JzdbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("JzdbarGamebase");
         }
 
         /// <summary>
@@ -285,7 +285,7 @@ namespace PririRex
             SendNotification("JzdHandPokerMediatorclearmyhandpoker");
             // Only the seats the proxy reports are cleared. The deal handlers below always loop
             // over exactly three seats.
-            for (int i = 0; i < this.ddzproxyVriSuf.SiteCountVriSuf; i++)
+            for (int i = 0; i < this.ddzproxy.SiteCount; i++)
             {
                 SendNotification("JzdPokerMediatorclearsendpokerbysite", i);
             }
@@ -333,7 +333,7 @@ namespace PririRex
             // This room is fetched before any reset. It is only used to decide whether the exit
             // state is pushed to the client.
             GameRoom gameRoom = ElteNo.CBase.GameClient.GetCurGameRoom();
-            for (int i = 0; i < this.ddzproxyVriSuf.SiteCountVriSuf; i++)
+            for (int i = 0; i < this.ddzproxy.SiteCount; i++)
             {
                 SendNotification("JzdDeskMediatorsetnomalhead", i);
                 SendNotification("JzdPokerMediatorclearsendpokerbysite", i);
@@ -361,12 +361,12 @@ namespace PririRex
             {
                 // An end action of 3 means the player chose to leave. Any other value clears that
                 // choice.
-                this.ddzproxyVriSuf.IsSelecteExitVriSuf = tableSite.g_end_action == 3 ? true : false;
+                this.ddzproxy.IsSelecteExit = tableSite.g_end_action == 3 ? true : false;
             }
             // An end action of 0 on a seated, non-empty desk means the server has not yet answered
             // the new-table match request. The waiting text stays up until a later command clears
             // it.
-            if (tableSite != null && tableSite.g_end_action == 0 && !this.ddzproxyVriSuf.IsEmptyDeskVriSuf)//服务器的匹配请求还未返回
+            if (tableSite != null && tableSite.g_end_action == 0 && !this.ddzproxy.IsEmptyDesk)//服务器的匹配请求还未返回
             {
                 SendNotification("JzdMenuMediatorshowwaitting", "  新桌匹配中...");
                 SendNotification("JzdMenuMediatorsetbuttonexittoggleactive", true);
@@ -375,19 +375,19 @@ namespace PririRex
             }
             if (gameRoom != null)
             {
-                ElteNo.CBase.GameClient.SetExitPartState(this.ddzproxyVriSuf.IsSelecteExitVriSuf);
+                ElteNo.CBase.GameClient.SetExitPartState(this.ddzproxy.IsSelecteExit);
             }
 
             // The next hand is only requested, and music only resumed, when the player is still at
             // a desk.
-            if (!this.ddzproxyVriSuf.IsEmptyDeskVriSuf)
+            if (!this.ddzproxy.IsEmptyDesk)
             {
                 ElteNo.GameHall.GameClient.SetCanStartNextPart();
                 PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
             }
             // The challenging seat is reset to -1 so a leftover seat cannot trigger the challenge
             // animation in the next hand.
-            this.ddzproxyVriSuf.NChuaiSiteVriSuf = -1;
+            this.ddzproxy.NChuaiSite = -1;
 
 
             SendNotification("JzdDeskMediatorupdatemybean");
@@ -404,7 +404,7 @@ namespace PririRex
         {
             // Showing players marks the desk as occupied. Prog_End and Prog_ShowEmptyDesk branch
             // on this flag.
-            this.ddzproxyVriSuf.IsEmptyDeskVriSuf = false;
+            this.ddzproxy.IsEmptyDesk = false;
             GameTable gameTable = TableMessageEvent.m_gameTable;
             for (int i = 0; i < gameTable.site_count; i++)
             {
@@ -434,11 +434,11 @@ namespace PririRex
         {
             // A resumable game locks input under the "recoverygame" key. Prog_WaitUnlock or
             // Prog_ShowEmptyDesk releases that lock once restoration is done.
-            if (this.ddzproxyVriSuf.CanRecoveryGameVriSuf)
+            if (this.ddzproxy.CanRecoveryGame)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame");
-                SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 99);
+                SSWYUILoading.Instance.Prog_Show("recoverygame");
+                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
                 XDataMessage.m_GameClient.CanRecoveryGame();
             }
             else
@@ -466,18 +466,18 @@ namespace PririRex
                 SendNotification("JzdMenuMediatorshowwaitting", string.Empty);
                 // All per-hand proxy state is reset before the new hand is drawn. The -1 values
                 // mean "no seat yet".
-                this.ddzproxyVriSuf._isShowHeitao4VriSuf = false;
-                this.ddzproxyVriSuf.NfirstOnePosiVriSuf = -1;
-                this.ddzproxyVriSuf.NYaofengCountVriSuf = 0;
-                this.ddzproxyVriSuf._isHeiTao4HideVriSuf = true;
-                this.ddzproxyVriSuf.IsSendDuiHong4VriSuf = false;
-                this.ddzproxyVriSuf.NDizhuSiteVriSuf = -1;
-                this.ddzproxyVriSuf.CurDifenVriSuf = 0;
+                this.ddzproxy._isShowHeitao4 = false;
+                this.ddzproxy.NfirstOnePosi = -1;
+                this.ddzproxy.NYaofengCount = 0;
+                this.ddzproxy._isHeiTao4Hide = true;
+                this.ddzproxy.IsSendDuiHong4 = false;
+                this.ddzproxy.NDizhuSite = -1;
+                this.ddzproxy.CurDifen = 0;
                 // The bid counter used by Prog_DealCommandsI to shorten message delays is reset to
                 // 0.
-                RALREVANPokerManager.instance.jCountVriSuf = 0;
+                RALREVANPokerManager.instance.jCount = 0;
                 PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
-                this.ddzproxyVriSuf._nSetHeroHeadCountVriSuf = 0;
+                this.ddzproxy._nSetHeroHeadCount = 0;
                 SendNotification("JzdMenuMediatorhidechupaibuttons");
                 SendNotification("JzdMenuMediatorhide jiaofen button");
                 // These deal loops always cover three seats, whatever the proxy's seat count is.
@@ -505,7 +505,7 @@ namespace PririRex
                 SendNotification("JzdHandPokerMediatorclearmyhandpoker");
                 SendNotification("JzdPokerMediatorcleardipai");
                 SendNotification("JzdHandPokerMediatorsetmypokerbg", true);
-                this.ddzproxyVriSuf.IsShowDipaiVriSuf = false;
+                this.ddzproxy.IsShowDipai = false;
                 string msg = cmd;
                 // The deal payload is a ';'-separated card list, handed to the hand-poker view as
                 // is.
@@ -521,8 +521,8 @@ namespace PririRex
                 this.SendNotification("openluckybox", LuckyType.Update);
                 // The exchange pop-up is shown only on the first deal. The index goes up each
                 // deal, so it is 0 only once, until Prog_BackLoginUnLoad resets it.
-                this.SendNotification("LuckBoxMediatorsetduihuafeipopactive", this.ddzproxyVriSuf.ShouDuihuanHuafeiQipaoIndexVriSuf == 0);
-                this.ddzproxyVriSuf.ShouDuihuanHuafeiQipaoIndexVriSuf++;
+                this.SendNotification("LuckBoxMediatorsetduihuafeipopactive", this.ddzproxy.ShouDuihuanHuafeiQipaoIndex == 0);
+                this.ddzproxy.ShouDuihuanHuafeiQipaoIndex++;
 
                 PririRexSoundHelper.instance.Prog_PlayEffectSound("07");
                 SendNotification("ChallengTaskMediatorsettaskbarenable", true);
@@ -547,7 +547,7 @@ namespace PririRex
             string[] strarray = cmd.Split(',');
             float time = float.Parse(strarray[1]);
             
-            this.ddzproxyVriSuf.NWhichtalkVriSuf = whichPlayer;
+            this.ddzproxy.NWhichtalk = whichPlayer;
             // The task bar and lucky-box buttons are disabled while it is the local player's turn
             // (seat 0) and enabled otherwise.
             SendNotification("ChallengTaskMediatorsettaskbarenable", !(whichPlayer == 0));//我的界面不能点了
@@ -594,7 +594,7 @@ namespace PririRex
                 for (int i = 0; i < 3; i++)
                 {
                     // The seat that challenged is shown holding cards. Every other seat idles.
-                    if (i != this.ddzproxyVriSuf.NChuaiSiteVriSuf)
+                    if (i != this.ddzproxy.NChuaiSite)
                     {
                         SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.daiji));
                     }
@@ -620,10 +620,10 @@ namespace PririRex
                 SendNotification("JzdMenuMediatorhide chuai button");
                 SendNotification("JzdMenuMediatorhide jiaofen button");
                 // In the counter-challenge phase, all seats look at the landlord.
-                Main.instance.StartCoroutine(Prog_PlayLook(this.ddzproxyVriSuf.NDizhuSiteVriSuf));
+                Main.instance.StartCoroutine(Prog_PlayLook(this.ddzproxy.NDizhuSite));
                 for (int i = 0; i < 3; i++)
                 {
-                    if (i != this.ddzproxyVriSuf.NDizhuSiteVriSuf)
+                    if (i != this.ddzproxy.NDizhuSite)
                     {
                         SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.chipai));
                     }
@@ -685,10 +685,10 @@ namespace PririRex
             {
                 // Only a bid of 0 in the bidding phase raises the counter. Deals, landlord
                 // selection and settlement reset it.
-                RALREVANPokerManager.instance.jCountVriSuf++;
+                RALREVANPokerManager.instance.jCount++;
             }
             // After more than two such bids, the next message is processed after 0.25 s.
-            if (tag == 0 && RALREVANPokerManager.instance.jCountVriSuf > 2)
+            if (tag == 0 && RALREVANPokerManager.instance.jCount > 2)
             {
                 TableMessageEvent.SetMessageDelayTime(0.25f);
             }
@@ -706,13 +706,13 @@ namespace PririRex
                 case 1://开始踹炸弹
                     SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(whichPlayer, TextInfo.chuai[operation]));
                     SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(whichPlayer, 0, (operation == 1)));
-                    if ((operation == 1) && this.ddzproxyVriSuf.NDizhuSiteVriSuf != -1)
+                    if ((operation == 1) && this.ddzproxy.NDizhuSite != -1)
                     {
-                        SendNotification("JzdDeskMediatorplaychuaianmition", new HeroInfo(whichPlayer, this.ddzproxyVriSuf.NDizhuSiteVriSuf));
+                        SendNotification("JzdDeskMediatorplaychuaianmition", new HeroInfo(whichPlayer, this.ddzproxy.NDizhuSite));
                         // The challenger is remembered only when a landlord exists. The
                         // counter-challenge animation and the phase-1 idle poses depend on that
                         // seat.
-                        this.ddzproxyVriSuf.NChuaiSiteVriSuf = whichPlayer;
+                        this.ddzproxy.NChuaiSite = whichPlayer;
                     }
                     if (operation == 1)
                     {
@@ -732,9 +732,9 @@ namespace PririRex
                     SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(whichPlayer, 1, (operation == 1)));
                     // The counter-challenge animation needs the earlier challenger's seat. If
                     // there was no challenge, the animation is skipped.
-                    if (operation == 1 && this.ddzproxyVriSuf.NChuaiSiteVriSuf != -1)
+                    if (operation == 1 && this.ddzproxy.NChuaiSite != -1)
                     {
-                        SendNotification("JzdDeskMediatorplaychuaianmition", new HeroInfo(this.ddzproxyVriSuf.NDizhuSiteVriSuf, this.ddzproxyVriSuf.NChuaiSiteVriSuf));
+                        SendNotification("JzdDeskMediatorplaychuaianmition", new HeroInfo(this.ddzproxy.NDizhuSite, this.ddzproxy.NChuaiSite));
                     }
                     if (operation == 1)
                     {
@@ -773,22 +773,22 @@ namespace PririRex
                 _isJiaofenOver = true;
                 TableMessageEvent.SetMessageDelayTime(0.5f);//是否存在bug？接收底牌指令距离上一个指令时间过长会导致连续出牌游戏结束
             }
-            RALREVANPokerManager.instance.jCountVriSuf = 0;
+            RALREVANPokerManager.instance.jCount = 0;
             // The first character is the landlord's seat digit. Example: "2,..." gives seat 2.
             int whichPlayer = cmd[0] - 48;
-            this.ddzproxyVriSuf.NDizhuSiteVriSuf = whichPlayer;
+            this.ddzproxy.NDizhuSite = whichPlayer;
             SendNotification("JzdDeskMediatorshowdizhuicon", new RALREVANDeskInfo(whichPlayer, true));
             // The landlord change effect plays once per hand. Deals and settlement reset the
             // counter.
-            if (this.ddzproxyVriSuf._nSetHeroHeadCountVriSuf == 0)
+            if (this.ddzproxy._nSetHeroHeadCount == 0)
             {
                 SendNotification("JzdDeskMediatorshowchangeeffect", whichPlayer);
-                this.ddzproxyVriSuf._nSetHeroHeadCountVriSuf++;
+                this.ddzproxy._nSetHeroHeadCount++;
             }
             string[] pokers = new string[3];
             if (shou.Length > 3)//获取到指令中包含3张牌
             {
-                for (int i = 0; i < this.ddzproxyVriSuf.SiteCountVriSuf; i++)
+                for (int i = 0; i < this.ddzproxy.SiteCount; i++)
                 {
                     SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(i, string.Empty));
                 }
@@ -825,7 +825,7 @@ namespace PririRex
                 SendNotification("JzdMenuMediatorupdatebeishu", strings[2]);
             }
             // The lead seat is cleared so the first play is not treated as following a lead.
-            this.ddzproxyVriSuf.NfirstOnePosiVriSuf = -1;
+            this.ddzproxy.NfirstOnePosi = -1;
             SendNotification("JzdMenuMediatorshowwaitting", string.Empty);
         }
 
@@ -846,10 +846,10 @@ namespace PririRex
             if (_isJiaofenOver || cmd[0] - 48 == 1)
             {
                 _isJiaofenOver = false;
-                for (int i = 0; i < this.ddzproxyVriSuf.SiteCountVriSuf; i++)
+                for (int i = 0; i < this.ddzproxy.SiteCount; i++)
                 {
                     // A seat with no cards left keeps its label.
-                    if (this.ddzproxyVriSuf.cardNum[i] > 0)
+                    if (this.ddzproxy.cardNum[i] > 0)
                     {
                         SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(i, string.Empty));
                     }
@@ -857,17 +857,17 @@ namespace PririRex
                 }
                 
             }
-            this.ddzproxyVriSuf.NWhichtalkVriSuf = player;
+            this.ddzproxy.NWhichtalk = player;
             // A type of 5 or more means the player cannot beat the last play. Subtracting 5 gives
             // the base type. Example: 6 becomes 1.
             if (tag >= 5)
             {
-                this.ddzproxyVriSuf.IsYaobuqiVriSuf = true;
+                this.ddzproxy.IsYaobuqi = true;
                 tag -= 5;
             }
             else
             {
-                this.ddzproxyVriSuf.IsYaobuqiVriSuf = false;
+                this.ddzproxy.IsYaobuqi = false;
             }
             SendNotification("ChallengTaskMediatorsettaskbarenable", !(player == 0));
             SendNotification("JzdMenuMediatorshowchuaiorfanchuailabel", -1);
@@ -876,15 +876,15 @@ namespace PririRex
             // command.
             float totaltime = ElteNo.CBase.GameClient.GetCurrentPlayTime() * 0.2f;
 
-            if (player != this.ddzproxyVriSuf.NfirstOnePosiVriSuf)
+            if (player != this.ddzproxy.NfirstOnePosi)
             {
                 SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(player, string.Empty));
             }
-            if(this.ddzproxyVriSuf.cardNum[player] > 0)
+            if(this.ddzproxy.cardNum[player] > 0)
             {
                 SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(player, AnmiName.daiji));
             }
-            else if (player == this.ddzproxyVriSuf.NfirstOnePosiVriSuf )
+            else if (player == this.ddzproxy.NfirstOnePosi )
             {
                 SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(player, AnmiName.Idle));
             }
@@ -899,11 +899,11 @@ namespace PririRex
                 }
                 else
                 {
-                    SendNotification("JzdMenuMediatorshowtimeclock", new TimeInfo(player, totaltime, !(this.ddzproxyVriSuf.IsTuoGuanIngVriSuf)));
+                    SendNotification("JzdMenuMediatorshowtimeclock", new TimeInfo(player, totaltime, !(this.ddzproxy.IsTuoGuanIng)));
                 }
-                if (this.ddzproxyVriSuf.NfirstOnePosiVriSuf == 2 && this.ddzproxyVriSuf.NYaofengCountVriSuf==0 && this.ddzproxyVriSuf.IsTuoGuanIngVriSuf)
+                if (this.ddzproxy.NfirstOnePosi == 2 && this.ddzproxy.NYaofengCount==0 && this.ddzproxy.IsTuoGuanIng)
                 {
-                    this.ddzproxyVriSuf.NYaofengCountVriSuf++;
+                    this.ddzproxy.NYaofengCount++;
                 }
             }
             else
@@ -915,21 +915,21 @@ namespace PririRex
 
             // When the turn reaches a new seat, that seat's played cards are cleared. The bomb
             // seat is then reset, so the clear happens only once after a bomb.
-            if(player != this.ddzproxyVriSuf._bombsiteVriSuf)
+            if(player != this.ddzproxy._bombsite)
             {
                 SendNotification("JzdPokerMediatorclearsendpokerbysite", player);
-                this.ddzproxyVriSuf._bombsiteVriSuf = -1;
+                this.ddzproxy._bombsite = -1;
             }
             SendNotification("JzdDeskMediatorshowshineanmition", new RALREVANDeskInfo(player, true));
             Main.instance.StartCoroutine(Prog_PlayLook(player));
             SendNotification("LuckBoxMediatorsetbtnboxenable", !(player == 0));
             SendNotification("LuckBoxMediatorsetbtnduihuanhuafeialpha", !(player == 0));
 
-            if (this.ddzproxyVriSuf.IsYaobuqiVriSuf)
+            if (this.ddzproxy.IsYaobuqi)
             {
                 if (player == 0 )
                 {
-                    if (!this.ddzproxyVriSuf.IsTuoGuanIngVriSuf)
+                    if (!this.ddzproxy.IsTuoGuanIng)
                     {
                         SendNotification("JzdMenuMediatorshowyapbuqibtn");
                     }
@@ -943,7 +943,7 @@ namespace PririRex
             {
                 if (player == 0 )
                 {
-                    if (!this.ddzproxyVriSuf.IsTuoGuanIngVriSuf)
+                    if (!this.ddzproxy.IsTuoGuanIng)
                     {
                         // The play buttons are shown with a flag that is true when the base type
                         // is 1.
@@ -956,10 +956,10 @@ namespace PririRex
                 }
                 // The spade-4 animation plays on the first normal turn of a hand, then the flag
                 // blocks it until a deal, settlement or restore clears it.
-                if (!this.ddzproxyVriSuf._isShowHeitao4VriSuf)
+                if (!this.ddzproxy._isShowHeitao4)
                 {
                     SendNotification("JzdDeskMediatorshowheitao4animation", player);
-                    this.ddzproxyVriSuf._isShowHeitao4VriSuf = true;
+                    this.ddzproxy._isShowHeitao4 = true;
                 }
             }
         }
@@ -1003,7 +1003,7 @@ namespace PririRex
                 SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(tag, TextInfo.buchu));
                 // A seat that has emptied its hand and holds the lead goes idle. Other seats keep
                 // holding cards.
-                if (this.ddzproxyVriSuf.cardNum[tag] <= 0 && tag == this.ddzproxyVriSuf.NfirstOnePosiVriSuf)
+                if (this.ddzproxy.cardNum[tag] <= 0 && tag == this.ddzproxy.NfirstOnePosi)
                 {
                     anmi = AnmiName.Idle;
                 }
@@ -1028,26 +1028,26 @@ namespace PririRex
                 string[] j2 = newstr.Split(',');
                 // The seat's card count drops by the number of cards played. Example: "3,14"
                 // removes 2.
-                this.ddzproxyVriSuf.cardNum[tag] -= j2.Length;
+                this.ddzproxy.cardNum[tag] -= j2.Length;
                 if (tag1 == (int)ActionType_t.HUAZHA)
                 {
                     // A special bomb carries the target seat as a fifth ';' field (index 4). It is
                     // read from the text after the seat digit.
                     string[] hua = cmd.Substring(1).Split(';');
-                    this.ddzproxyVriSuf.IsSendDuiHong4VriSuf = true;
-                    this.ddzproxyVriSuf._bombsiteVriSuf = int.Parse(hua[4]);
-                    string data = (tag + ",") + this.ddzproxyVriSuf._bombsiteVriSuf;
+                    this.ddzproxy.IsSendDuiHong4 = true;
+                    this.ddzproxy._bombsite = int.Parse(hua[4]);
+                    string data = (tag + ",") + this.ddzproxy._bombsite;
                     SendNotification("JzdPokerMediatorplaygetbombpokeranmition", data);
                 }
-                else if (this.ddzproxyVriSuf.NfirstOnePosiVriSuf != -1)
+                else if (this.ddzproxy.NfirstOnePosi != -1)
                 {
-                    SendNotification("JzdPokerMediatorclearsendpokerbysite", this.ddzproxyVriSuf.NfirstOnePosiVriSuf);
+                    SendNotification("JzdPokerMediatorclearsendpokerbysite", this.ddzproxy.NfirstOnePosi);
                 }
-                for (int i = 0; i < this.ddzproxyVriSuf.SiteCountVriSuf; i++)
+                for (int i = 0; i < this.ddzproxy.SiteCount; i++)
                 {
                     if (i != tag)
                     {
-                        if (this.ddzproxyVriSuf.cardNum[i] <= 0 && i == this.ddzproxyVriSuf.NfirstOnePosiVriSuf)
+                        if (this.ddzproxy.cardNum[i] <= 0 && i == this.ddzproxy.NfirstOnePosi)
                         {
                             anmi = AnmiName.Idle;
                         }
@@ -1068,7 +1068,7 @@ namespace PririRex
                     RALREVANPokerManager.instance.Prog_UpdateMyHandPokerByMySelf();
                     // When the local hand reaches zero, the client itself sends "Q" to ask for
                     // settlement.
-                    if (this.ddzproxyVriSuf.cardNum[0] == 0)
+                    if (this.ddzproxy.cardNum[0] == 0)
                     {
                         SendNotification("JzdHandPokerMediatorclearmyhandpoker");
                         SendNotification("JzdHandPokerMediatorsetmypokerbg", false);
@@ -1076,7 +1076,7 @@ namespace PririRex
 
                     }
                 }
-                if (this.ddzproxyVriSuf.NfirstOnePosiVriSuf != tag)
+                if (this.ddzproxy.NfirstOnePosi != tag)
                 {
                     SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(tag, string.Empty));
                 }
@@ -1095,12 +1095,12 @@ namespace PririRex
             if (msg[0] == '0')
             {
                 SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);
-                this.ddzproxyVriSuf.IsTuoGuanIngVriSuf = false;
+                this.ddzproxy.IsTuoGuanIng = false;
             }
             else if (msg[0] == '1')
             {
                 SendNotification("JzdMenuMediatorshoworhidecancertuoguan", true);
-                this.ddzproxyVriSuf.IsTuoGuanIngVriSuf = true;
+                this.ddzproxy.IsTuoGuanIng = true;
             }
         }
 
@@ -1126,7 +1126,7 @@ namespace PririRex
             SendNotification("JzdPokerMediatorsettopdipaiactive", false);
             SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);
             PririRexSoundHelper.instance.Prog_StopDdzBkMusic();
-            for (int i = 0; i < this.ddzproxyVriSuf.SiteCountVriSuf; i++)
+            for (int i = 0; i < this.ddzproxy.SiteCount; i++)
             {
                 SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.Idle));
                 SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(i, string.Empty));
@@ -1161,12 +1161,12 @@ namespace PririRex
         /// <param name="cmd">相应的结算指令</param>
         public virtual void Prog_DelayExcueCommandL(object cmd)
         {
-            this.ddzproxyVriSuf._isShowHeitao4VriSuf = false;
-            this.ddzproxyVriSuf.NfirstOnePosiVriSuf = -1;
-            this.ddzproxyVriSuf.NYaofengCountVriSuf = 0;
+            this.ddzproxy._isShowHeitao4 = false;
+            this.ddzproxy.NfirstOnePosi = -1;
+            this.ddzproxy.NYaofengCount = 0;
             this.SendNotification("InterestingMediatorBouncePage");
-            this.ddzproxyVriSuf._nSetHeroHeadCountVriSuf = 0;
-            RALREVANPokerManager.instance.jCountVriSuf = 0;
+            this.ddzproxy._nSetHeroHeadCount = 0;
+            RALREVANPokerManager.instance.jCount = 0;
             // Digit 0 is the result, followed by three per-seat scores. Example: "110,-5,-5" gives
             // result 1 and scores 10, -5, -5. The settlement view receives ["10","-5","-5","1"].
             string[] jiesuan = cmd.ToString().Substring(1).Split(',');
@@ -1184,7 +1184,7 @@ namespace PririRex
                 }
             }
             Main.instance.StartCoroutine(Prog_PlayLook(-1));
-            for (int i = 0; i < this.ddzproxyVriSuf.SiteCountVriSuf; i++)
+            for (int i = 0; i < this.ddzproxy.SiteCount; i++)
             {
                 // A positive score plays the win pose. A negative score plays the lose pose,
                 // except for the landlord.
@@ -1195,7 +1195,7 @@ namespace PririRex
                 }
                 else if (temp < 0)
                 {
-                    if (this.ddzproxyVriSuf.NDizhuSiteVriSuf != i)
+                    if (this.ddzproxy.NDizhuSite != i)
                     {
                         SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.shibai));
                     }
@@ -1204,11 +1204,11 @@ namespace PririRex
                 {
                     // A zero score only gets a pose when the result is 1. The landlord wins and
                     // the others lose.
-                    if (i == this.ddzproxyVriSuf.NDizhuSiteVriSuf && jieguo == 1)
+                    if (i == this.ddzproxy.NDizhuSite && jieguo == 1)
                     {
                         SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.shengli));
                     }
-                    else if (i != this.ddzproxyVriSuf.NDizhuSiteVriSuf && jieguo == 1)
+                    else if (i != this.ddzproxy.NDizhuSite && jieguo == 1)
                     {
                         SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.shibai));
                     }
@@ -1217,8 +1217,8 @@ namespace PririRex
             }
             // The four-element array holds the three scores followed by the result digit.
             SendNotification("JzdSettlementMediatorshowsettlementscore", finallyjiesuan);
-            this.ddzproxyVriSuf.IsShowDipaiVriSuf = false;
-            this.ddzproxyVriSuf.IsTuoGuanIngVriSuf = false;
+            this.ddzproxy.IsShowDipai = false;
+            this.ddzproxy.IsTuoGuanIng = false;
             SendNotification("JzdDeskMediatorhidealldizhuicon");
             SendNotification("JzdMenuMediatorupdatedifen", string.Empty);
             SendNotification("JzdMenuMediatorupdatebeishu", string.Empty);
@@ -1247,11 +1247,11 @@ namespace PririRex
                             // Example: "3,14,22" gives 3.
                             if (pokercounts[i] == "0")
                             {
-                                this.ddzproxyVriSuf.cardNum[i] = 0;
+                                this.ddzproxy.cardNum[i] = 0;
                             }
                             else
                             {
-                                this.ddzproxyVriSuf.cardNum[i] = pokercounts[i].Split(',').Length;
+                                this.ddzproxy.cardNum[i] = pokercounts[i].Split(',').Length;
                             }
                             SendNotification("JzdHandPokerMediatorupdatecards", pokercounts[i]);
                             SendNotification("JzdHandPokerMediatorsetmypokerbg", true);
@@ -1259,7 +1259,7 @@ namespace PririRex
                         else
                         {
                             int count = Convert.ToInt32(pokercounts[i]);
-                            this.ddzproxyVriSuf.cardNum[i] = count;
+                            this.ddzproxy.cardNum[i] = count;
                             // Seat i is stored at opponent index i - 1, so seat 1 maps to index 0.
                             RALREVANPokerManager.instance.playerLastCardCount[i - 1] = count;
                             SendNotification("JzdDeskMediatorsetpokernumner", new RALREVANDeskInfo(i - 1, count));
@@ -1272,7 +1272,7 @@ namespace PririRex
                             // When the local field is "-1", the hand view is rebuilt and the count
                             // is taken from the stored hand.
                             this.SendNotification("JzdHandPokerMediatorRERFESHHANDPOKERS");
-                            this.ddzproxyVriSuf.cardNum[0] = RALREVANPokerManager.instance.lMyPokerVriSuf.Count;
+                            this.ddzproxy.cardNum[0] = RALREVANPokerManager.instance.lMyPoker.Count;
                         }
                     }
                 }
@@ -1292,16 +1292,16 @@ namespace PririRex
             string msg = cmd.Substring(1);
             string[] message = msg.Split(';');
             GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip");
-            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame");
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUILoading.Instance.Prog_Show("recoverygame");
+            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
             // Input stays locked until Prog_WaitUnlock releases it, 0.5 s after the restore.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 99);
+            SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
             SendNotification("JzdMenuMediatorhidechupaibuttons");
             SendNotification("JzdMenuMediatorhide chuai button");
             SendNotification("JzdMenuMediatorhide fan chuai button");
             SendNotification("JzdMenuMediatorhide jiaofen button");
             SendNotification("JzdMenuMediatorHIDEYAOBUQIBTN");
-            string[] pokercounts = new string[this.ddzproxyVriSuf.SiteCountVriSuf];
+            string[] pokercounts = new string[this.ddzproxy.SiteCount];
             for (int i = 0; i < pokercounts.Length; i++)
             {
                 pokercounts[i] = message[6 + i];
@@ -1311,7 +1311,7 @@ namespace PririRex
                 SendNotification("JzdMenuMediatorshowtimeclock", new TimeInfo(i, -1f, false));
                 // The label is cleared unless the seat's last play is "-3" while the seat holds no
                 // cards and a hand is in progress.
-                if (this.ddzproxyVriSuf.cardNum[i] > 0 || ElteNo.CBase.GameClient.IsPartEnd() || !this.ddzproxyVriSuf.IsOnPlayingVriSuf || pokercounts[i] != "-3")
+                if (this.ddzproxy.cardNum[i] > 0 || ElteNo.CBase.GameClient.IsPartEnd() || !this.ddzproxy.IsOnPlaying || pokercounts[i] != "-3")
                 {
                     SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(i, string.Empty));
                 }
@@ -1333,7 +1333,7 @@ namespace PririRex
             // is restored without animation.
             if (message[0] == "-1")//出牌过程中可以中途加入，所以地主玩家头像不会被重置
             {
-                this.ddzproxyVriSuf._nSetHeroHeadCountVriSuf = 0;
+                this.ddzproxy._nSetHeroHeadCount = 0;
                 SendNotification("JzdDeskMediatorhidealldizhuicon");
                 for (int i = 0; i < 3; i++)
                 {
@@ -1345,16 +1345,16 @@ namespace PririRex
             else
             {
                 int dizhu = int.Parse(message[0]);
-                this.ddzproxyVriSuf.NDizhuSiteVriSuf = dizhu;
+                this.ddzproxy.NDizhuSite = dizhu;
                 // A landlord exists, so the spade-4 animation is marked as already shown.
-                this.ddzproxyVriSuf._isShowHeitao4VriSuf = true;
-                RALREVANPokerManager.instance.jCountVriSuf = 0;
+                this.ddzproxy._isShowHeitao4 = true;
+                RALREVANPokerManager.instance.jCount = 0;
                 SendNotification("JzdDeskMediatorsetheroheadnoanmation", dizhu);
                 SendNotification("JzdDeskMediatorshowdizhuicon", new RALREVANDeskInfo(dizhu, true));
                 // The index is advanced so the deal-time exchange pop-up does not appear again
                 // after a restore.
-                this.ddzproxyVriSuf.ShouDuihuanHuafeiQipaoIndexVriSuf++;
-                this.ddzproxyVriSuf._nSetHeroHeadCountVriSuf = 1;
+                this.ddzproxy.ShouDuihuanHuafeiQipaoIndex++;
+                this.ddzproxy._nSetHeroHeadCount = 1;
             }
             string[] fen = new string[] { message[3], message[4] };
             // Field 4 is the base score and field 3 is the multiplier, in that order.
@@ -1391,29 +1391,29 @@ namespace PririRex
             for (int i = 0; i < 3; i++)
             {
                 SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.chipai));
-                if (i == this.ddzproxyVriSuf.NDizhuSiteVriSuf)
+                if (i == this.ddzproxy.NDizhuSite)
                 {
                     // The landlord starts with 20 cards (17 plus 3) and the others with 17. Any
                     // lower count that is not -1 means play has started, so the spade-4 animation
                     // is hidden.
-                    if (this.ddzproxyVriSuf.cardNum[i] < 20 && this.ddzproxyVriSuf.cardNum[i] != -1)
+                    if (this.ddzproxy.cardNum[i] < 20 && this.ddzproxy.cardNum[i] != -1)
                     {
                         SendNotification("JzdDeskMediatorhideheitao4animation");
                     }
                 }
                 else
                 {
-                    if (this.ddzproxyVriSuf.cardNum[i] < 17 && this.ddzproxyVriSuf.cardNum[i] != -1)
+                    if (this.ddzproxy.cardNum[i] < 17 && this.ddzproxy.cardNum[i] != -1)
                     {
                         SendNotification("JzdDeskMediatorhideheitao4animation");
                     }
                 }
             }
-            if (this.ddzproxyVriSuf.cardNum[0] == 0)
+            if (this.ddzproxy.cardNum[0] == 0)
             {
                 SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);
             }
-            if (this.ddzproxyVriSuf.IsOnPlayingVriSuf)
+            if (this.ddzproxy.IsOnPlaying)
             {
                 PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
             }
@@ -1475,11 +1475,11 @@ namespace PririRex
         {
             //解锁界面点击事件
             yield return new WaitForSeconds(0.5f);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("JzdbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("JzdbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("toppricematch");
+            SSWYUIMask.Instance.Prog_UnLock("JzdbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("JzdbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Prog_Hide("toppricematch");
         }
 
         /// <summary>
@@ -1500,9 +1500,9 @@ namespace PririRex
                     if (i == 0 || i == 1)
                     {
                         // When seat 2 leads, passes from seats 0 and 1 add to the follow count.
-                        if (this.ddzproxyVriSuf.NfirstOnePosiVriSuf == 2)
+                        if (this.ddzproxy.NfirstOnePosi == 2)
                         {
-                            this.ddzproxyVriSuf.NYaofengCountVriSuf += 1;
+                            this.ddzproxy.NYaofengCount += 1;
                         }
                     }
                     SendNotification("JzdDeskMediatorhideheitao4animation");
@@ -1516,8 +1516,8 @@ namespace PririRex
                         string[] s = cards.Split(',');
                         // The local count is lowered by the restored play. If it reaches 0,
                         // settlement is requested with "Q", the same as in a live play.
-                        this.ddzproxyVriSuf.cardNum[0] -= s.Length;
-                        if (this.ddzproxyVriSuf.cardNum[0] == 0)
+                        this.ddzproxy.cardNum[0] -= s.Length;
+                        if (this.ddzproxy.cardNum[0] == 0)
                         {
                             SendNotification("JzdHandPokerMediatorsetmypokerbg", false);
                             ElteNo.GameHall.GameClient.sendPlayAction("Q");//结算
@@ -1525,22 +1525,22 @@ namespace PririRex
                     }
                     // When seat 2 leads, a play by seat 2 resets the follow count and plays by
                     // other seats raise it.
-                    if (this.ddzproxyVriSuf.NfirstOnePosiVriSuf == 2)
+                    if (this.ddzproxy.NfirstOnePosi == 2)
                     {
                         if (i == 2)
                         {
-                            this.ddzproxyVriSuf.NYaofengCountVriSuf = 0;
+                            this.ddzproxy.NYaofengCount = 0;
                         }
                         else
                         {
-                            this.ddzproxyVriSuf.NYaofengCountVriSuf += 1;
+                            this.ddzproxy.NYaofengCount += 1;
                         }
                     }
                     SendNotification("JzdDeskMediatorhideheitao4animation");
                 }
-                if (cards == "-2" && this.ddzproxyVriSuf.NfirstOnePosiVriSuf == 2 && i == 2)
+                if (cards == "-2" && this.ddzproxy.NfirstOnePosi == 2 && i == 2)
                 {
-                    this.ddzproxyVriSuf.NYaofengCountVriSuf += 1;
+                    this.ddzproxy.NYaofengCount += 1;
                 }
             }
         }
@@ -1556,7 +1556,7 @@ namespace PririRex
             string[] beishu = msg.Split(',');
             // Field 0 is the multiplier and field 1 is the base score. Example: "2,100" gives a
             // multiplier of 2 and a base of 100. The base must parse as an int.
-            this.ddzproxyVriSuf.CurDifenVriSuf = int.Parse(beishu[1]);
+            this.ddzproxy.CurDifen = int.Parse(beishu[1]);
             SendNotification("JzdMenuMediatorupdatedifen", beishu[1]);
             SendNotification("JzdMenuMediatorupdatebeishu", beishu[0]);
 
@@ -1575,7 +1575,7 @@ namespace PririRex
             {
                 return;
             }
-            if (RALREVANPokerManager.instance.lMyPokerVriSuf == null || RALREVANPokerManager.instance.lMyPokerVriSuf.Count == 0)
+            if (RALREVANPokerManager.instance.lMyPoker == null || RALREVANPokerManager.instance.lMyPoker.Count == 0)
             {
                 return;
             }
@@ -1591,7 +1591,7 @@ namespace PririRex
         {
             // The first character is the seat digit of the new round's leader.
             int whichPlayer = msg[0] - 48;
-            this.ddzproxyVriSuf.NfirstOnePosiVriSuf = whichPlayer;
+            this.ddzproxy.NfirstOnePosi = whichPlayer;
             if (whichPlayer == 0)//新一轮开始会先出牌，返回直接指向自己就隐藏出牌提示
             {
                 SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);
@@ -1649,9 +1649,9 @@ namespace PririRex
         public override void Prog_RecoveryGame()
         {
             //恢复牌局，需要等待回复指令发放才解锁画面
-            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame");
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 99);
+            SSWYUILoading.Instance.Prog_Show("recoverygame");
+            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
         }
 
         /// <summary>
@@ -1683,7 +1683,7 @@ namespace PririRex
         public override void Prog_ShowEmptyDesk()
         {
             // 当前处理是开始游戏时才显示空桌面消息;
-            if (!this.ddzproxyVriSuf.IsEmptyDeskVriSuf)
+            if (!this.ddzproxy.IsEmptyDesk)
             {
                 // The message queue is reset only when the desk was occupied, so repeat clears
                 // leave it as it is.
@@ -1692,15 +1692,15 @@ namespace PririRex
             RALREVANPokerManager poker = RALREVANPokerManager.instance;
             // The send-over flag must be true when the table is cleared, because server work runs
             // at high priority and depends on it.
-            poker.isSendOverVriSuf = true;// ServerWork优先级比以往高，清空桌面时必须赋值true
-            poker.isSendPokerVriSuf = false; 
-            this.ddzproxyVriSuf.IsEmptyDeskVriSuf = true;
-            this.ddzproxyVriSuf.IsShowDipaiVriSuf = false;
-            this.ddzproxyVriSuf.NChuaiSiteVriSuf = -1;
-            this.ddzproxyVriSuf.NDizhuSiteVriSuf = -1;
-            this.ddzproxyVriSuf.IsTuoGuanIngVriSuf = false;
-            this.ddzproxyVriSuf.IsYaobuqiVriSuf = false;
-            this.ddzproxyVriSuf.NWhichtalkVriSuf = -1;
+            poker.isSendOver = true;// ServerWork优先级比以往高，清空桌面时必须赋值true
+            poker.isSendPoker = false; 
+            this.ddzproxy.IsEmptyDesk = true;
+            this.ddzproxy.IsShowDipai = false;
+            this.ddzproxy.NChuaiSite = -1;
+            this.ddzproxy.NDizhuSite = -1;
+            this.ddzproxy.IsTuoGuanIng = false;
+            this.ddzproxy.IsYaobuqi = false;
+            this.ddzproxy.NWhichtalk = -1;
             GameRoom gameRoom = ElteNo.CBase.GameClient.GetCurGameRoom();
             SendNotification("JzdMenuMediatorupdatedifen", XDataMessage.m_GameClient.onebase_score.ToString());
             SendNotification("JzdMenuMediatorupdatebeishu", "1");
@@ -1726,7 +1726,7 @@ namespace PririRex
 
             SendNotification("JzdHandPokerMediatorclearmyhandpoker");
             SendNotification("JzdSettlementMediatorclosesettlement");
-            for (int i = 0; i < this.ddzproxyVriSuf.SiteCountVriSuf; i++)
+            for (int i = 0; i < this.ddzproxy.SiteCount; i++)
             {
                 SendNotification("JzdPokerMediatorclearsendpokerbysite", i);
                 SendNotification("JzdDeskMediatorsetnomalhead", i);
@@ -1736,7 +1736,7 @@ namespace PririRex
                 SendNotification("JzdDeskMediatorshowshineanmition", new DalroRia.RALREVANDeskInfo(i, false));
                 SendNotification("JzdDeskMediatorshowbaojingdeng", new DalroRia.RALREVANDeskInfo(i, false));
                 // -1 means the card count is unknown. The restore checks skip seats with -1.
-                this.ddzproxyVriSuf.cardNum[i] = -1;
+                this.ddzproxy.cardNum[i] = -1;
             }
             SendNotification("JzdMenuMediatorshowchuaiorfanchuailabel", -1);
             SendNotification("JzdMenuMediatorsettopinfoactive", true);
@@ -1752,10 +1752,10 @@ namespace PririRex
             SendNotification("JzdDeskMediatorsetpokernumner", new RALREVANDeskInfo(1, 0));
             SendNotification("JzdMenuMediatorshowwaitting", string.Empty);
             // All load and restore locks are released, in case the clear interrupted either one.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("JzdbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("JzdbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("JzdbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("JzdbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
             if (gameRoom != null && !gameRoom.IsMatchRoom())
             {
                 PririRexSoundHelper.instance.Prog_StopDdzBkMusic();
@@ -1773,7 +1773,7 @@ namespace PririRex
             // resets the message queue. No leave request is made.
             if (err_code == (int)TOGD_DDZ_UI_COMMON_ERR.UI_ERR_TABLE_EXIST)//alertdlg后台不做退桌子逻辑
             {
-                this.ddzproxyVriSuf.IsEmptyDeskVriSuf = false;
+                this.ddzproxy.IsEmptyDesk = false;
                 this.Prog_CleatTable();
             }
             // These codes show the server message for 2 s, and so does the next group.
@@ -1879,10 +1879,10 @@ namespace PririRex
         /// </summary>
         public override void Prog_DisConnect()
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Show("newwork");
+            SSWYUILoading.Instance.Prog_Show("newwork");
             // The "newwork" lock is only released in Prog_BackLoginUnLoad.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("newwork",99);
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
+            SSWYUIMask.Instance.Prog_Lock("newwork",99);
+            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
         }
 
         /// <summary>
@@ -1918,37 +1918,37 @@ namespace PririRex
             SendNotification("AlertMediatorhidegetcrabeffect");
 
             PririRexSoundHelper.instance.Prog_StopDdzBkMusic();
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("newwork");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("newwork");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("JzdbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("JzdbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Prog_Hide("newwork");
+            SSWYUIMask.Instance.Prog_UnLock("newwork");
+            SSWYUIMask.Instance.Prog_UnLock("JzdbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("JzdbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
             // All table state is reset to the same defaults as at start: -1 for no seat, 0 for
             // counts, 1 for total time.
-            this.ddzproxyVriSuf.IsEmptyDeskVriSuf = false;
-            this.ddzproxyVriSuf.NChuaiSiteVriSuf = -1;
-            this.ddzproxyVriSuf.IsClickBgTopVriSuf = false;
-            this.ddzproxyVriSuf.IsShowDipaiVriSuf = false;
-            this.ddzproxyVriSuf.IsSelecteExitVriSuf = false;
-            this.ddzproxyVriSuf.IsTuoGuanIngVriSuf = false;
-            this.ddzproxyVriSuf.NWhichtalkVriSuf = -1;
-            this.ddzproxyVriSuf.NfirstOnePosiVriSuf = -1;
-            this.ddzproxyVriSuf.NYaofengCountVriSuf = 0;
-            this.ddzproxyVriSuf._bombsiteVriSuf = -1;
-            this.ddzproxyVriSuf.IsYaobuqiVriSuf = false;
-            this.ddzproxyVriSuf.ExpTimeVriSuf = 0;
-            this.ddzproxyVriSuf.TotalTimeVriSuf = 1;
+            this.ddzproxy.IsEmptyDesk = false;
+            this.ddzproxy.NChuaiSite = -1;
+            this.ddzproxy.IsClickBgTop = false;
+            this.ddzproxy.IsShowDipai = false;
+            this.ddzproxy.IsSelecteExit = false;
+            this.ddzproxy.IsTuoGuanIng = false;
+            this.ddzproxy.NWhichtalk = -1;
+            this.ddzproxy.NfirstOnePosi = -1;
+            this.ddzproxy.NYaofengCount = 0;
+            this.ddzproxy._bombsite = -1;
+            this.ddzproxy.IsYaobuqi = false;
+            this.ddzproxy.ExpTime = 0;
+            this.ddzproxy.TotalTime = 1;
             for (int i = 0; i < 3; i++)
             {
-                this.ddzproxyVriSuf.cardNum[i] = -1;
+                this.ddzproxy.cardNum[i] = -1;
             }
-            this.ddzproxyVriSuf.ShouDuihuanHuafeiQipaoIndexVriSuf = 0;
+            this.ddzproxy.ShouDuihuanHuafeiQipaoIndex = 0;
             // The manager's card lists are cleared, because the singleton outlives this table.
-            RALREVANPokerManager.instance.lMyPokerVriSuf.Clear();
-            RALREVANPokerManager.instance.lpokerMySendVriSuf.Clear();
-            RALREVANPokerManager.instance.lpokerp1sendVriSuf.Clear();
-            RALREVANPokerManager.instance.lpokerp2sendVriSuf.Clear();
+            RALREVANPokerManager.instance.lMyPoker.Clear();
+            RALREVANPokerManager.instance.lpokerMySend.Clear();
+            RALREVANPokerManager.instance.lpokerp1send.Clear();
+            RALREVANPokerManager.instance.lpokerp2send.Clear();
             // Unloading runs as a coroutine. Prog_UnLoadFinish reports false until it is done.
             Main.instance.StartCoroutine(UnLoad());
         }
@@ -1961,7 +1961,7 @@ namespace PririRex
         {
             // The flag is false while the destroy notifications run, and becomes true only after
             // two more frames.
-            this._unloadFinishVriSuf=false;
+            this._unloadFinish=false;
             SendNotification("JzdDeskMediatordestroy");
             SendNotification("JzdPokerMediatordestroy");
             SendNotification("JzdMenuMediatordestroy");
@@ -1976,7 +1976,7 @@ namespace PririRex
             // finished.
             yield return 0;
             yield return 0;
-            this._unloadFinishVriSuf=true;
+            this._unloadFinish=true;
         }
 
         /// <summary>
@@ -1985,7 +1985,7 @@ namespace PririRex
         /// <returns></returns>
         public override bool Prog_UnLoadFinish()
         {
-            return this._unloadFinishVriSuf;
+            return this._unloadFinish;
         }
 
         /// <summary>
@@ -1994,7 +1994,7 @@ namespace PririRex
         public override void Prog_ExitGameTable()
         {
             // The desk is marked occupied so the clear also resets the message queue.
-            this.ddzproxyVriSuf.IsEmptyDeskVriSuf = false;
+            this.ddzproxy.IsEmptyDesk = false;
             this.Prog_CleatTable();
         }
 
@@ -2005,7 +2005,7 @@ namespace PririRex
         public override void Prog_UpdatePlayTime(float time)
         {
             // This only decreases the remaining time. Prog_BackLoginUnLoad resets it.
-            this.ddzproxyVriSuf.ExpTimeVriSuf -= time;
+            this.ddzproxy.ExpTime -= time;
         }
 
         /// <summary>

@@ -19,8 +19,8 @@ namespace PririRex
         {
             base.Prog_InitView();
             // Removing before adding keeps a repeated init from attaching the press handler twice.
-            UIEventListener.Get(_myHeadVriSuf).onPress -= Prog_OnPressMyHead;
-            UIEventListener.Get(_myHeadVriSuf).onPress += Prog_OnPressMyHead;
+            UIEventListener.Get(_myHead).onPress -= Prog_OnPressMyHead;
+            UIEventListener.Get(_myHead).onPress += Prog_OnPressMyHead;
 
             MatchRoom matchRoom = XDataMessage.m_GameClient.curMatchRoom;
             // As in the update method below, a missing match object or ranking leaves the panel as
@@ -29,24 +29,24 @@ namespace PririRex
             if (match_info != null && match_info.champmatch_Ranking != null)
             {
                 ChampMatch_Ranking ranking = match_info.champmatch_Ranking;
-                _champininfoVriSuf.SetActive(true);
-                _anchorrbVriSuf.Find("scenelevel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250086", match_info.match_name);
-                _champininfoVriSuf.transform.Find("myscore").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250075", ranking.my_score.ToString()); ;
-                _champininfoVriSuf.transform.Find("myrank").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250076", ranking.my_ranking.ToString(), ranking.live_count.ToString()); ;
+                _champininfo.SetActive(true);
+                _anchorrb.Find("scenelevel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250086", match_info.match_name);
+                _champininfo.transform.Find("myscore").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250075", ranking.my_score.ToString()); ;
+                _champininfo.transform.Find("myrank").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250076", ranking.my_ranking.ToString(), ranking.live_count.ToString()); ;
 
                 //底分
-                _champininfoVriSuf.transform.Find("basescore").gameObject.SetActive(false);
+                _champininfo.transform.Find("basescore").gameObject.SetActive(false);
             }
 
             // Seat 0 is the local player, so its label always shows the player's own nickname with
             // the seat ID hidden.
-            _usernameVriSuf[0].GetComponent<UILabel>().text = proxyVriSuf.MyInfo.NickVriSuf;
-            _usernameVriSuf[0].transform.Find("uid").gameObject.SetActive(false);
+            _username[0].GetComponent<UILabel>().text = proxy.MyInfo.Nick;
+            _username[0].transform.Find("uid").gameObject.SetActive(false);
 
             // The three-player container must be set before it is activated; the base class builds
             // seats from this parent.
-            baseParentVriSuf = threePeopleVriSuf;
-            baseParentVriSuf.gameObject.SetActive(true);
+            baseParent = threePeople;
+            baseParent.gameObject.SetActive(true);
         }
 
         //鼠标按下自己头像
@@ -54,11 +54,11 @@ namespace PririRex
         {
             // The balance tip is visible only while the avatar is held: pressed true shows it,
             // release hides it, and values are refreshed on each press.
-            _tipsMymoneyInfoVriSuf.SetActive(pressed);
-            int num = proxyVriSuf.MyInfo.MyBeanVriSuf;
-            _tipsMymoneyInfoVriSuf.transform.Find("bean/beanCount").GetComponent<UILabel>().text = num.ToString();
-            int num1 = proxyVriSuf.MyInfo.PangXieVriSuf;
-            _tipsMymoneyInfoVriSuf.transform.Find("crab/crabCount").GetComponent<UILabel>().text = num1.ToString();
+            _tipsMymoneyInfo.SetActive(pressed);
+            int num = proxy.MyInfo.MyBean;
+            _tipsMymoneyInfo.transform.Find("bean/beanCount").GetComponent<UILabel>().text = num.ToString();
+            int num1 = proxy.MyInfo.PangXie;
+            _tipsMymoneyInfo.transform.Find("crab/crabCount").GetComponent<UILabel>().text = num1.ToString();
         }
 
 
@@ -83,17 +83,17 @@ namespace PririRex
             {
                 return;
             }
-            _champininfoVriSuf.SetActive(true);
-            _anchorrbVriSuf.Find("scenelevel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250086", match_info.match_name);
-            _champininfoVriSuf.transform.Find("myscore").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250075", ranking.my_score.ToString()); ;
-            _champininfoVriSuf.transform.Find("myrank").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250076", ranking.my_ranking.ToString(), ranking.live_count.ToString()); ;
+            _champininfo.SetActive(true);
+            _anchorrb.Find("scenelevel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250086", match_info.match_name);
+            _champininfo.transform.Find("myscore").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250075", ranking.my_score.ToString()); ;
+            _champininfo.transform.Find("myrank").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250076", ranking.my_ranking.ToString(), ranking.live_count.ToString()); ;
 
             //底分
-            _champininfoVriSuf.transform.Find("basescore").gameObject.SetActive(false);
+            _champininfo.transform.Find("basescore").gameObject.SetActive(false);
             // Currency panels are hidden at their parent so both icon and count disappear in
             // tournament mode.
-            _mypangxieVriSuf.transform.parent.gameObject.SetActive(false);
-            _myGoldVriSuf.transform.parent.gameObject.SetActive(false);
+            _mypangxie.transform.parent.gameObject.SetActive(false);
+            _myGold.transform.parent.gameObject.SetActive(false);
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace PririRex
         /// </summary>
         public override void Prog_UpdateZuodian(int index)
         {
-            foreach (var item in _chairVriSuf)
+            foreach (var item in _chair)
             {
                 item.GetComponent<UISprite>().spriteName = "坐垫-03";
                 item.GetComponent<UISprite>().MakePixelPerfect();
@@ -113,12 +113,12 @@ namespace PririRex
         {
             // Only seats 0 to 2 exist at a three-player table; any other seat number is dropped
             // instead of indexing out of range.
-            if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2)
+            if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
                 return;
             }
-            _usernameVriSuf[dinfo.NsiteVriSuf].GetComponent<UILabel>().text = dinfo.UsernameVriSuf;
-            _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid").gameObject.SetActive(false);
+            _username[dinfo.Nsite].GetComponent<UILabel>().text = dinfo.Username;
+            _username[dinfo.Nsite].transform.Find("uid").gameObject.SetActive(false);
         }
     }
 }

@@ -23,15 +23,15 @@ namespace PririRex
         {
             base.Prog_InitUI();
 
-            _btnExitToogleVriSuf.SetActive(false);
-            _btnRankingVriSuf.SetActive(true);
+            _btnExitToogle.SetActive(false);
+            _btnRanking.SetActive(true);
             // This uses += without a prior -=, so each call of this method adds another handler.
-            UIEventListener.Get(_btnRankingVriSuf).onPress += Prog_OnPressRankIng;
-            _btnExitBisaiVriSuf.SetActive(true);
-            UIEventListener.Get(_btnExitBisaiVriSuf).onPress += Prog_Onpress;
+            UIEventListener.Get(_btnRanking).onPress += Prog_OnPressRankIng;
+            _btnExitBisai.SetActive(true);
+            UIEventListener.Get(_btnExitBisai).onPress += Prog_Onpress;
 
-            baseParentVriSuf = threePeopleVriSuf;
-            baseParentVriSuf.gameObject.SetActive(true);
+            baseParent = threePeople;
+            baseParent.gameObject.SetActive(true);
         }
 
 
@@ -40,7 +40,7 @@ namespace PririRex
         {
             if (go != null)
             {
-                onPressRankingVriSuf(pressed);
+                onPressRanking(pressed);
             }
         }
         public override void Prog_SetBtnExitBiSaiActive(bool flag)
@@ -49,12 +49,12 @@ namespace PririRex
             // together.
             if (flag)
             {
-                _btnExitToogleVriSuf.SetActive(false);
-                _btnExitBisaiVriSuf.SetActive(true);
+                _btnExitToogle.SetActive(false);
+                _btnExitBisai.SetActive(true);
             }
             else
             {
-                _btnExitBisaiVriSuf.SetActive(false);
+                _btnExitBisai.SetActive(false);
             }
         }
 
@@ -69,8 +69,8 @@ namespace PririRex
             {
                 alpha = 0.4f;
             }
-            _btnExitBisaiVriSuf.GetComponent<UISprite>().alpha = alpha;
-            _btnExitBisaiVriSuf.GetComponent<Collider>().enabled = canPressed;
+            _btnExitBisai.GetComponent<UISprite>().alpha = alpha;
+            _btnExitBisai.GetComponent<Collider>().enabled = canPressed;
         }
 
         /// <summary>
@@ -78,12 +78,12 @@ namespace PririRex
         /// </summary>
         public override void Prog_ShowExitToggleButton(bool active)
         {
-            _btnExitToogleVriSuf.SetActive(false);
+            _btnExitToogle.SetActive(false);
         }
 
         public override void Prog_SetBtnRankIngActive(bool actived)
         {
-            _btnRankingVriSuf.SetActive(actived);
+            _btnRanking.SetActive(actived);
         }
 
         public override void Prog_SetBtnRankIngState(bool canPressed)
@@ -95,8 +95,8 @@ namespace PririRex
             {
                 alpha = 0.4f;
             }
-            _btnRankingVriSuf.GetComponent<UISprite>().alpha = alpha;
-            _btnRankingVriSuf.GetComponent<UnityEngine.Collider>().enabled = canPressed;
+            _btnRanking.GetComponent<UISprite>().alpha = alpha;
+            _btnRanking.GetComponent<UnityEngine.Collider>().enabled = canPressed;
         }
 
         public override void Prog_ShowWaiting(string msg)
@@ -105,7 +105,7 @@ namespace PririRex
             // is cleared, so tournaments never show a waiting overlay.
             var proxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
             base.Prog_ShowWaiting(msg);
-            _waittingVriSuf.SetActive(false);
+            _waitting.SetActive(false);
             proxy.waitingState = false;
         }
 

@@ -18,11 +18,11 @@ namespace PririRex
         {
             base.Prog_InitView();
 
-            settlementParentVriSuf = _settlementVriSuf;
+            settlementParent = _settlement;
         }
         public override void Prog_SeltDeskBg()
         {
-            _deskBgVriSuf[4].SetActive(true);
+            _deskBg[4].SetActive(true);
             // Both notifications pass index 4, so the border and cushions match the background
             // shown.
             GameFacade.Instance.SendNotification("JzdDeskMediatorshowbghuabian", 4);

@@ -20,9 +20,9 @@ namespace PririRex
 
         public override void Prog_InitLoadNonCommonList()
         {
-            { pm.bundleNameVriSuf.Add("ChampionshipMediator"); }
-            { pm.bundleNameVriSuf.Add("ChampinShipRankingMediator"); }
-            { pm.bundleNameVriSuf.Add("InterestingMediator"); }
+            { pm.bundleName.Add("ChampionshipMediator"); }
+            { pm.bundleName.Add("ChampinShipRankingMediator"); }
+            { pm.bundleName.Add("InterestingMediator"); }
             
         }
 
@@ -30,9 +30,9 @@ namespace PririRex
         {
             // Locks input and shows the loading label before the base load starts.
             // Prog_InitNonCommonRes later hides a loading key different from the one shown here.
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("JzdbarGamebase", 99);
-            SSWYUILoading.InstanceVriSuf.Prog_Show("JzdbarGamebase");  
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));           
+            SSWYUIMask.Instance.Prog_Lock("JzdbarGamebase", 99);
+            SSWYUILoading.Instance.Prog_Show("JzdbarGamebase");  
+            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));           
             base.Prog_Load();           
         }
 
@@ -51,7 +51,7 @@ namespace PririRex
         public override void Prog_InitNonCommonRes()
         {
             SendNotification("JzdMenuMediatorshowwaitting", string.Empty);            
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("toppricematch");
+            SSWYUILoading.Instance.Prog_Hide("toppricematch");
             // Removing the handler before adding it keeps it registered once even if this runs
             // more than once. Otherwise each extra call would add another copy, and the refresh
             // would fire once per copy every frame.
@@ -128,7 +128,7 @@ namespace PririRex
         {
             // Refreshes the tournament state before the base end handling runs.
             Prog_UpdateGameState();
-            SendNotification("JzdDeskMediatorsetheroheadnoanmation", ddzproxyVriSuf.NDizhuSiteVriSuf);
+            SendNotification("JzdDeskMediatorsetheroheadnoanmation", ddzproxy.NDizhuSite);
             base.Prog_End();
         }
 
@@ -145,7 +145,7 @@ namespace PririRex
 
         public override void Prog_ReInitPlayerInfo()
         {
-            ddzproxyVriSuf.IsEmptyDeskVriSuf = false;
+            ddzproxy.IsEmptyDesk = false;
             GameTable gameTable = TableMessageEvent.m_gameTable;
             int num;
             for (num = 0; num < gameTable.site_count; num++)
@@ -165,7 +165,7 @@ namespace PririRex
             { SendNotification("JzdMenuMediatorshowemptydeskmens", false); }
             // Turns off the warning light on every seat from 1 up, whatever its card count, unlike
             // the checks in Prog_Restitution and Prog_DealCommandsH.
-            for (num = 1; num < ddzproxyVriSuf.cardNum.Length; num++)
+            for (num = 1; num < ddzproxy.cardNum.Length; num++)
             {
                 GameFacade.Instance.SendNotification("JzdDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(num, false));
             }
@@ -186,9 +186,9 @@ namespace PririRex
             SendNotification("JzdMenuMediatorsetbuttonexittoggleactive", false);
             SendNotification("JzdMenuMediatorsetbtnexitbisaienable", true);
             SendNotification("JzdMenuMediatorsetbtnexitbisai", true);
-            for (int i = 1; i < ddzproxyVriSuf.cardNum.Length; i++)
+            for (int i = 1; i < ddzproxy.cardNum.Length; i++)
             {
-                if (ddzproxyVriSuf.cardNum[i] <= 0)
+                if (ddzproxy.cardNum[i] <= 0)
                 {
                     GameFacade.Instance.SendNotification("JzdDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(i, false));
                 }
@@ -221,9 +221,9 @@ namespace PririRex
             }
             // Index 0 of cardNum is skipped, as it is in every seat loop here. Only seats whose
             // card count is zero or less have the warning light turned off.
-            for (int i = 1; i < ddzproxyVriSuf.cardNum.Length; i++)
+            for (int i = 1; i < ddzproxy.cardNum.Length; i++)
             {
-                if (ddzproxyVriSuf.cardNum[i] <= 0)
+                if (ddzproxy.cardNum[i] <= 0)
                 {
                     GameFacade.Instance.SendNotification("JzdDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(i, false));
                 }
@@ -235,7 +235,7 @@ namespace PririRex
         public override void Prog_DealCommandsI(string cmd)
         {
             base.Prog_DealCommandsI(cmd);
-            for (int i = 1; i < ddzproxyVriSuf.cardNum.Length; i++)
+            for (int i = 1; i < ddzproxy.cardNum.Length; i++)
             {
                 GameFacade.Instance.SendNotification("JzdDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(i, false));
             }

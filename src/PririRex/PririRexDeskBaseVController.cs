@@ -12,156 +12,156 @@ namespace PririRex
     /// </summary>
     public class PririRexDeskBaseVController : RALREVANViewLocalBase
     {
-        protected string[] sAnmiVriSuf = new string[] { "idle", "chipai", "chupai", "daiji", "shengli", "shibai","bianshen" };
-        protected GameObject[] manArmVriSuf = new GameObject[3];
-        protected GameObject[] lefthandcardVriSuf = new GameObject[3];
-        protected GameObject[] _manVriSuf = new GameObject[3];
-        protected GameObject[] _dizhuIconVriSuf = new GameObject[3];
-        protected GameObject[] _chuaiIconVriSuf = new GameObject[3];
-        protected GameObject[] _zuodianVriSuf = new GameObject[3];
-        public GameObject[] _usernameVriSuf = new GameObject[3];
-        protected UILabel[] _pokernumVriSuf = new UILabel[2];
-        public GameObject _myGoldVriSuf;
-        public GameObject _mypangxieVriSuf;
-        public GameObject _tipsMymoneyInfoVriSuf;
-        public GameObject _champininfoVriSuf;
-        public GameObject _ftableJushuVriSuf;
-        public GameObject _btnIntertingVriSuf;
-        UITexture _bgVriSuf;
-        public event Action functionVriSuf;
+        protected string[] sAnmi = new string[] { "idle", "chipai", "chupai", "daiji", "shengli", "shibai","bianshen" };
+        protected GameObject[] manArm = new GameObject[3];
+        protected GameObject[] lefthandcard = new GameObject[3];
+        protected GameObject[] _man = new GameObject[3];
+        protected GameObject[] _dizhuIcon = new GameObject[3];
+        protected GameObject[] _chuaiIcon = new GameObject[3];
+        protected GameObject[] _zuodian = new GameObject[3];
+        public GameObject[] _username = new GameObject[3];
+        protected UILabel[] _pokernum = new UILabel[2];
+        public GameObject _myGold;
+        public GameObject _mypangxie;
+        public GameObject _tipsMymoneyInfo;
+        public GameObject _champininfo;
+        public GameObject _ftableJushu;
+        public GameObject _btnInterting;
+        UITexture _bg;
+        public event Action function;
 
 
-        public Transform _anchorlbVriSuf;
-        public Transform anchorlbPcVriSuf;
-        public Transform _anchorleftbottomVriSuf;
-        public Transform _anchorrtVriSuf;
-        public Transform _anchorltVriSuf;
-        public Transform _anchorrbVriSuf;
-        public Transform _anchorcenterVriSuf;
+        public Transform _anchorlb;
+        public Transform anchorlbPc;
+        public Transform _anchorleftbottom;
+        public Transform _anchorrt;
+        public Transform _anchorlt;
+        public Transform _anchorrb;
+        public Transform _anchorcenter;
 
-        public GameObject _shineVriSuf;
-        public GameObject _myShineVriSuf;
-        public GameObject _myHeadVriSuf;
-        protected Transform[] _shinePatentVriSuf = new Transform[3];
+        public GameObject _shine;
+        public GameObject _myShine;
+        public GameObject _myHead;
+        protected Transform[] _shinePatent = new Transform[3];
 
-        public GameObject _changeEffectVriSuf;
+        public GameObject _changeEffect;
 
         //头像
-        public Transform[] _chairVriSuf = new Transform[3];
-        public GameObject[] _headVriSuf = new GameObject[3];
-        protected GameObject[] _headAnimitationVriSuf = new GameObject[3];
+        public Transform[] _chair = new Transform[3];
+        public GameObject[] _head = new GameObject[3];
+        protected GameObject[] _headAnimitation = new GameObject[3];
         //踹动画
-        public GameObject _chuaiAnmitionVriSuf;
+        public GameObject _chuaiAnmition;
 
         //报警灯
-        protected GameObject[] _baojingdengVriSuf = new GameObject[2];
+        protected GameObject[] _baojingdeng = new GameObject[2];
 
         //石头
-        protected GameObject[] _stoneVriSuf = new GameObject[3];
+        protected GameObject[] _stone = new GameObject[3];
 
         //黑桃4动画
-        public GameObject _heitao4AnmitationVriSuf;
+        public GameObject _heitao4Anmitation;
 
-        public PririRexDeskPController jzdproxyVriSuf;
-        public BririBex.RALREVANPlayerPController proxyVriSuf;
+        public PririRexDeskPController jzdproxy;
+        public BririBex.RALREVANPlayerPController proxy;
 
-        public Action onPressMyHeadVriSuf;
-        public Action<int> onPressFTableHeadVriSuf;
+        public Action onPressMyHead;
+        public Action<int> onPressFTableHead;
 
-        public Action<string, List<Transform>> oncoordinateVriSuf;
+        public Action<string, List<Transform>> oncoordinate;
 
-        public Transform threePeopleVriSuf;
-        public Transform threePeopleFTableVriSuf;
-        public Transform fourPeopleVriSuf;
-        public Transform fivePeopleVriSuf;
-        public Transform baseParentVriSuf;
-        public Transform commonVriSuf;
+        public Transform threePeople;
+        public Transform threePeopleFTable;
+        public Transform fourPeople;
+        public Transform fivePeople;
+        public Transform baseParent;
+        public Transform common;
 
-        public Transform chuaiPosi0VriSuf;
-        public Transform chuaiPosi1VriSuf;
-        public Transform chuaiPosi2VriSuf;
-        public Transform chuaiPosi3VriSuf;
-        public Transform chuaiPosi4VriSuf;
-        public Transform[] chuaiTransVriSuf = new Transform[3];
+        public Transform chuaiPosi0;
+        public Transform chuaiPosi1;
+        public Transform chuaiPosi2;
+        public Transform chuaiPosi3;
+        public Transform chuaiPosi4;
+        public Transform[] chuaiTrans = new Transform[3];
 
-        Transform playerPropPos0VriSuf;
-        Transform playerPropPos1VriSuf;
-        Transform playerPropPos2VriSuf;
-        Transform playercardpos0VriSuf;
-        Transform playercardpos1VriSuf;
-        Transform playercardpos2VriSuf;
+        Transform playerPropPos0;
+        Transform playerPropPos1;
+        Transform playerPropPos2;
+        Transform playercardpos0;
+        Transform playercardpos1;
+        Transform playercardpos2;
 
-        public GameObject lastCardBaojingVriSuf;
+        public GameObject lastCardBaojing;
 
         public PririRexDeskBaseVController(SSWYUIAsset asset) : base(asset)
         {
-            jzdproxyVriSuf = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
-            proxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as BririBex.RALREVANPlayerPController;
+            jzdproxy = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
+            proxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as BririBex.RALREVANPlayerPController;
         }
         
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            threePeopleVriSuf = _view.transform.Find("ThreePeople");
-            fivePeopleVriSuf = _view.transform.Find("FivePeople");
-            fourPeopleVriSuf = _view.transform.Find("FourPeople");
-            threePeopleFTableVriSuf = _view.transform.Find("ThreePeopleFriendTable");
-            commonVriSuf = _view.transform.Find("common");
+            threePeople = _view.transform.Find("ThreePeople");
+            fivePeople = _view.transform.Find("FivePeople");
+            fourPeople = _view.transform.Find("FourPeople");
+            threePeopleFTable = _view.transform.Find("ThreePeopleFriendTable");
+            common = _view.transform.Find("common");
 
-            threePeopleVriSuf.gameObject.SetActive(false);
-            fivePeopleVriSuf.gameObject.SetActive(false);
-            threePeopleFTableVriSuf.gameObject.SetActive(false);
-            fourPeopleVriSuf.gameObject.SetActive(false);
+            threePeople.gameObject.SetActive(false);
+            fivePeople.gameObject.SetActive(false);
+            threePeopleFTable.gameObject.SetActive(false);
+            fourPeople.gameObject.SetActive(false);
             Prog_InitUI();
         }
 
 
         public virtual void Prog_InitUI()
         {
-            baseParentVriSuf = threePeopleVriSuf;
-            _anchorlbVriSuf = baseParentVriSuf.transform.Find("anchorlb");
+            baseParent = threePeople;
+            _anchorlb = baseParent.transform.Find("anchorlb");
 
-            _anchorrtVriSuf = baseParentVriSuf.transform.Find("anchorrt");
-            _anchorltVriSuf = baseParentVriSuf.transform.Find("anchorlt");
-            _anchorrbVriSuf = baseParentVriSuf.transform.Find("anchorrb");
-            _anchorcenterVriSuf = baseParentVriSuf.transform.Find("anchorCenter");
+            _anchorrt = baseParent.transform.Find("anchorrt");
+            _anchorlt = baseParent.transform.Find("anchorlt");
+            _anchorrb = baseParent.transform.Find("anchorrb");
+            _anchorcenter = baseParent.transform.Find("anchorCenter");
 
-            _anchorlbVriSuf.gameObject.SetActive(false);
+            _anchorlb.gameObject.SetActive(false);
 
-            anchorlbPcVriSuf = baseParentVriSuf.transform.Find("anchorlbpc");
-            anchorlbPcVriSuf.gameObject.SetActive(false);
+            anchorlbPc = baseParent.transform.Find("anchorlbpc");
+            anchorlbPc.gameObject.SetActive(false);
 
             //指定主GUI
-            _anchorleftbottomVriSuf = anchorlbPcVriSuf;
+            _anchorleftbottom = anchorlbPc;
 
-            anchorlbPcVriSuf.gameObject.SetActive(true);
+            anchorlbPc.gameObject.SetActive(true);
 
-            _anchorleftbottomVriSuf.transform.Find("pangxie/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+            _anchorleftbottom.transform.Find("pangxie/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
 
             //人物
-            _manVriSuf[0] = _anchorleftbottomVriSuf.Find("chair/man").gameObject;
-            _manVriSuf[1] = _anchorrtVriSuf.Find("chair/man").gameObject;
-            _manVriSuf[2] = _anchorltVriSuf.Find("chair/man").gameObject;
+            _man[0] = _anchorleftbottom.Find("chair/man").gameObject;
+            _man[1] = _anchorrt.Find("chair/man").gameObject;
+            _man[2] = _anchorlt.Find("chair/man").gameObject;
 
-            _chairVriSuf[0] = _anchorleftbottomVriSuf.Find("chair");
-            _chairVriSuf[1] = _anchorrtVriSuf.Find("chair");
-            _chairVriSuf[2] = _anchorltVriSuf.Find("chair");
+            _chair[0] = _anchorleftbottom.Find("chair");
+            _chair[1] = _anchorrt.Find("chair");
+            _chair[2] = _anchorlt.Find("chair");
 
 
             //头像
-            _headVriSuf[0] = _anchorleftbottomVriSuf.Find("chair/man/headobj/head").gameObject;
-            _headVriSuf[1] = _anchorrtVriSuf.Find("chair/man/headobj/head").gameObject;
-            _headVriSuf[2] = _anchorltVriSuf.Find("chair/man/headobj/head").gameObject;
+            _head[0] = _anchorleftbottom.Find("chair/man/headobj/head").gameObject;
+            _head[1] = _anchorrt.Find("chair/man/headobj/head").gameObject;
+            _head[2] = _anchorlt.Find("chair/man/headobj/head").gameObject;
 
             //头像动画体
-            _headAnimitationVriSuf[0] = _anchorleftbottomVriSuf.Find("chair/man/headobj").gameObject;
-            _headAnimitationVriSuf[1] = _anchorrtVriSuf.Find("chair/man/headobj").gameObject;
-            _headAnimitationVriSuf[2] = _anchorltVriSuf.Find("chair/man/headobj").gameObject;
+            _headAnimitation[0] = _anchorleftbottom.Find("chair/man/headobj").gameObject;
+            _headAnimitation[1] = _anchorrt.Find("chair/man/headobj").gameObject;
+            _headAnimitation[2] = _anchorlt.Find("chair/man/headobj").gameObject;
 
 
             // Head animators start off; Prog_ChangeEffect turns them on briefly and
             // Prog_WaitheadScale turns them off again.
-            foreach (GameObject go in _headVriSuf)
+            foreach (GameObject go in _head)
             {
                 go.GetComponent<Animator>().enabled = false;
             }
@@ -173,40 +173,40 @@ namespace PririRex
             object[] obj = new object[3] { c1, c2, c3 };
             for (int i = 0; i < 3; i++)
             {
-                AltaNex.SSWYHeadAnimation red = _headVriSuf[i].AddComponent<AltaNex.SSWYHeadAnimation>();
-                red.Init(i, _headVriSuf[i], (float[])obj[i]);
+                AltaNex.SSWYHeadAnimation red = _head[i].AddComponent<AltaNex.SSWYHeadAnimation>();
+                red.Init(i, _head[i], (float[])obj[i]);
             }
 
             //头像牌皮
-            for (int i = 0; i < _manVriSuf.Length; i++)
+            for (int i = 0; i < _man.Length; i++)
             {
                 if (i == 0)
                 {
-                    _manVriSuf[i].SetActive(true);
+                    _man[i].SetActive(true);
                 }
                 else
                 {
-                    _manVriSuf[i].SetActive(false);
+                    _man[i].SetActive(false);
                 }
             }
 
 
 
             //农民胳膊纸牌
-            this.manArmVriSuf[0] = _anchorleftbottomVriSuf.Find("chair/man/ddz").gameObject;
-            this.manArmVriSuf[1] = _anchorrtVriSuf.Find("chair/man/ddz").gameObject;
-            this.manArmVriSuf[2] = _anchorltVriSuf.Find("chair/man/ddz").gameObject;
+            this.manArm[0] = _anchorleftbottom.Find("chair/man/ddz").gameObject;
+            this.manArm[1] = _anchorrt.Find("chair/man/ddz").gameObject;
+            this.manArm[2] = _anchorlt.Find("chair/man/ddz").gameObject;
 
-            this.lefthandcardVriSuf[0] = manArmVriSuf[0].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
-            this.lefthandcardVriSuf[1] = manArmVriSuf[1].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
-            this.lefthandcardVriSuf[2] = manArmVriSuf[2].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            this.lefthandcard[0] = manArm[0].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            this.lefthandcard[1] = manArm[1].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            this.lefthandcard[2] = manArm[2].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
 
 
             //地主icon
-            _dizhuIconVriSuf[0] = _anchorleftbottomVriSuf.Find("dizhupan/dizhu").gameObject;
-            _dizhuIconVriSuf[1] = _anchorrtVriSuf.Find("dizhupan/dizhu").gameObject;
-            _dizhuIconVriSuf[2] = _anchorltVriSuf.Find("dizhupan/dizhu").gameObject;
-            foreach (GameObject go in _dizhuIconVriSuf)
+            _dizhuIcon[0] = _anchorleftbottom.Find("dizhupan/dizhu").gameObject;
+            _dizhuIcon[1] = _anchorrt.Find("dizhupan/dizhu").gameObject;
+            _dizhuIcon[2] = _anchorlt.Find("dizhupan/dizhu").gameObject;
+            foreach (GameObject go in _dizhuIcon)
             {
                 go.SetActive(false);
             }
@@ -214,141 +214,141 @@ namespace PririRex
 
 
             //踹icon
-            _chuaiIconVriSuf[0] = _anchorleftbottomVriSuf.Find("chuai").gameObject;
-            _chuaiIconVriSuf[1] = _anchorrtVriSuf.Find("chuai").gameObject;
-            _chuaiIconVriSuf[2] = _anchorltVriSuf.Find("chuai").gameObject;
-            foreach (GameObject go in _chuaiIconVriSuf)
+            _chuaiIcon[0] = _anchorleftbottom.Find("chuai").gameObject;
+            _chuaiIcon[1] = _anchorrt.Find("chuai").gameObject;
+            _chuaiIcon[2] = _anchorlt.Find("chuai").gameObject;
+            foreach (GameObject go in _chuaiIcon)
             {
                 go.SetActive(false);
             }
 
             //纸牌
-            _pokernumVriSuf[0] = _anchorrtVriSuf.Find("pokernum/Label").GetComponent<UILabel>();
-            _pokernumVriSuf[1] = _anchorltVriSuf.Find("pokernum/Label").GetComponent<UILabel>();
-            foreach (UILabel l in _pokernumVriSuf)
+            _pokernum[0] = _anchorrt.Find("pokernum/Label").GetComponent<UILabel>();
+            _pokernum[1] = _anchorlt.Find("pokernum/Label").GetComponent<UILabel>();
+            foreach (UILabel l in _pokernum)
             {
                 l.text = string.Empty;
             }
 
 
             //座位
-            _zuodianVriSuf[0] = _anchorleftbottomVriSuf.Find("chair").gameObject;
-            _zuodianVriSuf[1] = _anchorrtVriSuf.Find("chair").gameObject;
-            _zuodianVriSuf[2] = _anchorltVriSuf.Find("chair").gameObject;
+            _zuodian[0] = _anchorleftbottom.Find("chair").gameObject;
+            _zuodian[1] = _anchorrt.Find("chair").gameObject;
+            _zuodian[2] = _anchorlt.Find("chair").gameObject;
 
             //石头
-            _stoneVriSuf[0] = _anchorleftbottomVriSuf.Find("chair/stone").gameObject;
-            _stoneVriSuf[1] = _anchorrtVriSuf.Find("chair/stone").gameObject;
-            _stoneVriSuf[2] = _anchorltVriSuf.Find("chair/stone").gameObject;
+            _stone[0] = _anchorleftbottom.Find("chair/stone").gameObject;
+            _stone[1] = _anchorrt.Find("chair/stone").gameObject;
+            _stone[2] = _anchorlt.Find("chair/stone").gameObject;
 
-            foreach (var item in _stoneVriSuf)
+            foreach (var item in _stone)
             {
                 item.SetActive(false);
             }
 
             //名字
-            _usernameVriSuf[0] = _anchorleftbottomVriSuf.Find("name").gameObject;
-            _usernameVriSuf[1] = _anchorrtVriSuf.Find("name").gameObject;
-            _usernameVriSuf[2] = _anchorltVriSuf.Find("name").gameObject;
+            _username[0] = _anchorleftbottom.Find("name").gameObject;
+            _username[1] = _anchorrt.Find("name").gameObject;
+            _username[2] = _anchorlt.Find("name").gameObject;
 
             for (int i = 0; i < 3; i++)
             {
-                _usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = string.Empty;
+                _username[i].transform.Find("uid").GetComponent<UILabel>().text = string.Empty;
             }
 
-            foreach (GameObject item in this._usernameVriSuf)
+            foreach (GameObject item in this._username)
             {
                 item.GetComponent<UILabel>().text = string.Empty;
             }
 
 
             //背景
-            _anchorleftbottomVriSuf.transform.Find("tips/crab").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+            _anchorleftbottom.transform.Find("tips/crab").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
 
-            this._tipsMymoneyInfoVriSuf = _anchorleftbottomVriSuf.transform.Find("tips").gameObject;
-            _tipsMymoneyInfoVriSuf.SetActive(false);
+            this._tipsMymoneyInfo = _anchorleftbottom.transform.Find("tips").gameObject;
+            _tipsMymoneyInfo.SetActive(false);
 
-            _champininfoVriSuf = _anchorleftbottomVriSuf.transform.Find("champininfo").gameObject;
-            _champininfoVriSuf.SetActive(false);
-            _myGoldVriSuf = _anchorleftbottomVriSuf.Find("gold/Label").gameObject;
-            _myGoldVriSuf.transform.parent.gameObject.SetActive(false);
+            _champininfo = _anchorleftbottom.transform.Find("champininfo").gameObject;
+            _champininfo.SetActive(false);
+            _myGold = _anchorleftbottom.Find("gold/Label").gameObject;
+            _myGold.transform.parent.gameObject.SetActive(false);
 
-            _mypangxieVriSuf = _anchorleftbottomVriSuf.Find("pangxie/Label").gameObject;
-            _mypangxieVriSuf.transform.parent.gameObject.SetActive(false);
+            _mypangxie = _anchorleftbottom.Find("pangxie/Label").gameObject;
+            _mypangxie.transform.parent.gameObject.SetActive(false);
 
-            _myHeadVriSuf = _anchorleftbottomVriSuf.transform.Find("chair/man/headobj/head").gameObject;
+            _myHead = _anchorleftbottom.transform.Find("chair/man/headobj/head").gameObject;
             
 
-            _btnIntertingVriSuf = _anchorleftbottomVriSuf.Find("btninsterting").gameObject;
-            ButtonEvent btnIntertingEvent = ButtonEvent.Get(_btnIntertingVriSuf);
+            _btnInterting = _anchorleftbottom.Find("btninsterting").gameObject;
+            ButtonEvent btnIntertingEvent = ButtonEvent.Get(_btnInterting);
             btnIntertingEvent.SetPlayTweenFinishCallBack(this.Prog_Onpress);
             btnIntertingEvent.IsPressTruePlaySound = false;
 
             
 
             //光效
-            _shineVriSuf = commonVriSuf.Find("shineAnimition").gameObject;
+            _shine = common.Find("shineAnimition").gameObject;
 
-            _myShineVriSuf = _anchorleftbottomVriSuf.Find("myshine").gameObject;
-            _myShineVriSuf.SetActive(false);
+            _myShine = _anchorleftbottom.Find("myshine").gameObject;
+            _myShine.SetActive(false);
 
             //光效挂点
-            _shinePatentVriSuf[0] = _anchorleftbottomVriSuf.Find("chair/shine");
-            _shinePatentVriSuf[1] = _anchorrtVriSuf.Find("chair/shine");
-            _shinePatentVriSuf[2] = _anchorltVriSuf.Find("chair/shine");
+            _shinePatent[0] = _anchorleftbottom.Find("chair/shine");
+            _shinePatent[1] = _anchorrt.Find("chair/shine");
+            _shinePatent[2] = _anchorlt.Find("chair/shine");
 
             //换头像动画
-            _changeEffectVriSuf = commonVriSuf.Find("change_effect").gameObject;
+            _changeEffect = common.Find("change_effect").gameObject;
 
-            _chuaiAnmitionVriSuf = commonVriSuf.Find("chuaiAnim").gameObject;
-            _chuaiAnmitionVriSuf.SetActive(false);
+            _chuaiAnmition = common.Find("chuaiAnim").gameObject;
+            _chuaiAnmition.SetActive(false);
 
-            _baojingdengVriSuf[0] = _anchorrtVriSuf.Find("jingdeng/jingao").gameObject;
-            _baojingdengVriSuf[1] = _anchorltVriSuf.Find("jingdeng/jingao").gameObject;
+            _baojingdeng[0] = _anchorrt.Find("jingdeng/jingao").gameObject;
+            _baojingdeng[1] = _anchorlt.Find("jingdeng/jingao").gameObject;
 
             // Turning the panel off and on again makes NGUI rebuild it after all the activations
             // above.
             _view.GetComponent<UIPanel>().enabled = false;
             _view.GetComponent<UIPanel>().enabled = true;
 
-            _ftableJushuVriSuf = _anchorrbVriSuf.Find("totalprogress").gameObject;
-            _ftableJushuVriSuf.SetActive(false);
+            _ftableJushu = _anchorrb.Find("totalprogress").gameObject;
+            _ftableJushu.SetActive(false);
 
-            _heitao4AnmitationVriSuf = baseParentVriSuf.transform.Find("s_4").gameObject;
-            _heitao4AnmitationVriSuf.SetActive(false);
+            _heitao4Anmitation = baseParent.transform.Find("s_4").gameObject;
+            _heitao4Anmitation.SetActive(false);
 
-            UIEventListener.Get(_headVriSuf[1]).onPress += Prog_OnPressUserHead1;
-            UIEventListener.Get(_headVriSuf[2]).onPress += Prog_OnPressUserHead2;
+            UIEventListener.Get(_head[1]).onPress += Prog_OnPressUserHead1;
+            UIEventListener.Get(_head[2]).onPress += Prog_OnPressUserHead2;
 
-            playerPropPos0VriSuf = _anchorleftbottomVriSuf.Find("chair/playerPropPos0");
-            playerPropPos1VriSuf = _anchorrtVriSuf.Find("chair/man/playerPropPos1");
-            playerPropPos2VriSuf = _anchorltVriSuf.Find("chair/man/playerPropPos2");
-            playercardpos0VriSuf = _anchorleftbottomVriSuf.Find("playercardpos0");
-            playercardpos1VriSuf = _anchorrtVriSuf.Find("playercardpos1");
-            playercardpos2VriSuf = _anchorltVriSuf.Find("playercardpos2");
+            playerPropPos0 = _anchorleftbottom.Find("chair/playerPropPos0");
+            playerPropPos1 = _anchorrt.Find("chair/man/playerPropPos1");
+            playerPropPos2 = _anchorlt.Find("chair/man/playerPropPos2");
+            playercardpos0 = _anchorleftbottom.Find("playercardpos0");
+            playercardpos1 = _anchorrt.Find("playercardpos1");
+            playercardpos2 = _anchorlt.Find("playercardpos2");
 
-            chuaiPosi0VriSuf = _anchorleftbottomVriSuf.Find("chair/chuaiPosi");
-            chuaiPosi1VriSuf = _anchorrtVriSuf.Find("chair/chuaiPosi");
-            chuaiPosi2VriSuf = _anchorltVriSuf.Find("chair/chuaiPosi");
+            chuaiPosi0 = _anchorleftbottom.Find("chair/chuaiPosi");
+            chuaiPosi1 = _anchorrt.Find("chair/chuaiPosi");
+            chuaiPosi2 = _anchorlt.Find("chair/chuaiPosi");
 
-            chuaiTransVriSuf[0] = chuaiPosi0VriSuf;
-            chuaiTransVriSuf[1] = chuaiPosi1VriSuf;
-            chuaiTransVriSuf[2] = chuaiPosi2VriSuf;
+            chuaiTrans[0] = chuaiPosi0;
+            chuaiTrans[1] = chuaiPosi1;
+            chuaiTrans[2] = chuaiPosi2;
 
-            lastCardBaojingVriSuf = commonVriSuf.Find("shengyupaishu_effect").GetComponent<Transform>().gameObject;
-            lastCardBaojingVriSuf.gameObject.SetActive(false);
+            lastCardBaojing = common.Find("shengyupaishu_effect").GetComponent<Transform>().gameObject;
+            lastCardBaojing.gameObject.SetActive(false);
 
             // Clone the remaining-cards effect under each opponent's card-count parent once, named
             // "last" so Prog_ShowBaoJingDeng can find it. The name check keeps a second
             // Prog_InitUI call from adding duplicates.
-            if (_pokernumVriSuf[0].transform.parent.Find("last") == null)
+            if (_pokernum[0].transform.parent.Find("last") == null)
             {
-                GameObject go = NGUITools.AddChild(_pokernumVriSuf[0].transform.parent.gameObject, lastCardBaojingVriSuf);
+                GameObject go = NGUITools.AddChild(_pokernum[0].transform.parent.gameObject, lastCardBaojing);
                 go.name = "last";
             }
-            if (_pokernumVriSuf[1].transform.parent.Find("last") == null)
+            if (_pokernum[1].transform.parent.Find("last") == null)
             {
-                GameObject go = NGUITools.AddChild(_pokernumVriSuf[1].transform.parent.gameObject, lastCardBaojingVriSuf);
+                GameObject go = NGUITools.AddChild(_pokernum[1].transform.parent.gameObject, lastCardBaojing);
                 go.name = "last";
             }
 
@@ -363,12 +363,12 @@ namespace PririRex
         /// </summary>
         private void Prog_OnPressUserHead1(GameObject go, bool pressed)
         {
-            if (pressed) onPressFTableHeadVriSuf(1);
+            if (pressed) onPressFTableHead(1);
         }
 
         private void Prog_OnPressUserHead2(GameObject go, bool pressed)
         {
-            if (pressed) onPressFTableHeadVriSuf(2);
+            if (pressed) onPressFTableHead(2);
         }
 
         public virtual void Prog_UpdateMyChampinShipInfo()
@@ -390,23 +390,23 @@ namespace PririRex
         {
             // Stones and the "huabian" frames are always hidden here, whatever index is passed.
             bool sf = false;
-            foreach (GameObject go in _stoneVriSuf)
+            foreach (GameObject go in _stone)
             {
                 go.SetActive(sf);
             }
-            _anchorrtVriSuf.Find("chair/huabian").gameObject.SetActive(sf);
-            _anchorltVriSuf.Find("chair/huabian").gameObject.SetActive(sf);
+            _anchorrt.Find("chair/huabian").gameObject.SetActive(sf);
+            _anchorlt.Find("chair/huabian").gameObject.SetActive(sf);
         }
 
         public virtual void Prog_UpdateZuodian(int index)
         {
         }
         /// <summary>
-        /// functionVriSuf must have a subscriber; calling the event with none would throw.
+        /// function must have a subscriber; calling the event with none would throw.
         /// </summary>
         public void Prog_Onpress()
         {
-            this.functionVriSuf();
+            this.function();
             ElteNo.GameHall.TableMessageEvent.SetMessageDelayTime(0.22f);
         }
         /// <summary>
@@ -416,54 +416,54 @@ namespace PririRex
         public virtual void Prog_SetManActive(RALREVANDeskInfo dinfo)
         {
             // Seats are limited to 0..2 because the per-seat arrays hold three entries.
-            if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2)
+            if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
                 return;
             }
-            _manVriSuf[dinfo.NsiteVriSuf].SetActive(dinfo.ActicveVriSuf);
+            _man[dinfo.Nsite].SetActive(dinfo.Acticve);
         }
 
         public virtual void Prog_SetDizhuIconActive(RALREVANDeskInfo dinfo)
         {
             PririRexDeskPController pririRexVProxy = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
-            if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2)
+            if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
                 return;
             }
             // All three icons are hidden first, so at most the landlord's icon is shown afterwards.
             Prog_SetAllDizhuIconHide();
-            if (dinfo.NsiteVriSuf == pririRexVProxy.NDizhuSiteVriSuf && dinfo.ActicveVriSuf)
+            if (dinfo.Nsite == pririRexVProxy.NDizhuSite && dinfo.Acticve)
             {
-                _dizhuIconVriSuf[dinfo.NsiteVriSuf].SetActive(true);
+                _dizhuIcon[dinfo.Nsite].SetActive(true);
             }
         }
         public virtual void Prog_SetAllDizhuIconHide()
         {
             for (int i = 0; i < 3; i++)
             {
-                _dizhuIconVriSuf[i].SetActive(false);
+                _dizhuIcon[i].SetActive(false);
             }
         }
 
         public virtual void Prog_SetEventIconActive(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2)
+            if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
                 return;
             }
-            _chuaiIconVriSuf[dinfo.NsiteVriSuf].SetActive(dinfo.ActicveVriSuf);
-            if (dinfo.ChuaiTypeVriSuf == 0)
+            _chuaiIcon[dinfo.Nsite].SetActive(dinfo.Acticve);
+            if (dinfo.ChuaiType == 0)
             {
-                _chuaiIconVriSuf[dinfo.NsiteVriSuf].GetComponent<UISprite>().spriteName = "踹";
+                _chuaiIcon[dinfo.Nsite].GetComponent<UISprite>().spriteName = "踹";
             }
             else
             {
-                _chuaiIconVriSuf[dinfo.NsiteVriSuf].GetComponent<UISprite>().spriteName = "反踹";
+                _chuaiIcon[dinfo.Nsite].GetComponent<UISprite>().spriteName = "反踹";
             }
         }
         public virtual void Prog_SetAllEventIconHide()
         {
-            foreach (GameObject go in _chuaiIconVriSuf)
+            foreach (GameObject go in _chuaiIcon)
             {
                 go.SetActive(false);
             }
@@ -471,26 +471,26 @@ namespace PririRex
 
         public virtual void Prog_SetShineActive(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2)
+            if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
                 return;
             }
             // One shared shine object is moved under the chosen seat's mount point and reset to
             // its local origin.
-            GameObject go = _shineVriSuf;
-            go.SetActive(dinfo.ActicveVriSuf);
-            go.transform.parent = _shinePatentVriSuf[dinfo.NsiteVriSuf];
+            GameObject go = _shine;
+            go.SetActive(dinfo.Acticve);
+            go.transform.parent = _shinePatent[dinfo.Nsite];
             go.transform.localPosition = Vector3.zero;
             // The local player gets its own shine instead, so the shared one is hidden again right
             // after it is moved.
-            if (dinfo.NsiteVriSuf == 0)
+            if (dinfo.Nsite == 0)
             {
-                _myShineVriSuf.SetActive(dinfo.ActicveVriSuf);
+                _myShine.SetActive(dinfo.Acticve);
                 go.SetActive(false);
             }
             else
             {
-                _myShineVriSuf.SetActive(false);
+                _myShine.SetActive(false);
             }
 
         }
@@ -498,80 +498,80 @@ namespace PririRex
         //显示纸牌数量
         public virtual void Prog_SetPokerNum(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf < 0)
+            if (dinfo.Nsite < 0)
             {
                 return;
             }
             // A count of -1 clears the label instead of showing a number. The index is the site
             // itself: the senders pass the opponent's seat less one, so site 0 is the right-top
             // label and site 1 the left-top one.
-            if (dinfo.PokernumVriSuf == -1)
+            if (dinfo.Pokernum == -1)
             {
-                _pokernumVriSuf[dinfo.NsiteVriSuf].text = string.Empty;
+                _pokernum[dinfo.Nsite].text = string.Empty;
             }
             else
             {
-                _pokernumVriSuf[dinfo.NsiteVriSuf].text = dinfo.PokernumVriSuf.ToString();
+                _pokernum[dinfo.Nsite].text = dinfo.Pokernum.ToString();
             }
         }
 
         public virtual void Prog_SetUsername(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2)
+            if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
                 return;
             }
-            _usernameVriSuf[dinfo.NsiteVriSuf].GetComponent<UILabel>().text = dinfo.UsernameVriSuf;
-            _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid").gameObject.SetActive(false);
+            _username[dinfo.Nsite].GetComponent<UILabel>().text = dinfo.Username;
+            _username[dinfo.Nsite].transform.Find("uid").gameObject.SetActive(false);
         }
 
         public void Prog_SetMyGold(string gold)
         {
-            _myGoldVriSuf.GetComponent<UILabel>().text = gold;
+            _myGold.GetComponent<UILabel>().text = gold;
         }
 
         public void Prog_SetMyPangxie(string pangxie)
         {
-            _mypangxieVriSuf.GetComponent<UILabel>().text = pangxie;
+            _mypangxie.GetComponent<UILabel>().text = pangxie;
         }
 
         public virtual void Prog_PlayHeroAnmi(RALREVANDeskInfo dinfo)
         {
-            // Types above 6 fall back to 0 ("idle"), since sAnmiVriSuf has seven entries (0..6).
+            // Types above 6 fall back to 0 ("idle"), since sAnmi has seven entries (0..6).
             // Negative values are not caught and would throw on the array index.
-            if (dinfo.NAnmitypeVriSuf > 6)
+            if (dinfo.NAnmitype > 6)
             {
-                dinfo.NAnmitypeVriSuf = 0;
+                dinfo.NAnmitype = 0;
             }
-            manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().Play(sAnmiVriSuf[dinfo.NAnmitypeVriSuf]);
+            manArm[dinfo.Nsite].GetComponent<Animation>().Play(sAnmi[dinfo.NAnmitype]);
 
             // Only type 3 ("daiji") loops; every other clip plays once.
-            if (dinfo.NAnmitypeVriSuf == 3)
+            if (dinfo.NAnmitype == 3)
             {
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().wrapMode = WrapMode.Loop;
+                manArm[dinfo.Nsite].GetComponent<Animation>().wrapMode = WrapMode.Loop;
             }
             else
             {
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().wrapMode = WrapMode.Once;
+                manArm[dinfo.Nsite].GetComponent<Animation>().wrapMode = WrapMode.Once;
             }
             // Types 0, 4 and 5 ("idle", "shengli", "shibai") hide the card held in the left hand;
             // all other types show it.
-            if (dinfo.NAnmitypeVriSuf == 0 || dinfo.NAnmitypeVriSuf == 4 || dinfo.NAnmitypeVriSuf == 5)
+            if (dinfo.NAnmitype == 0 || dinfo.NAnmitype == 4 || dinfo.NAnmitype == 5)
             {
-                lefthandcardVriSuf[dinfo.NsiteVriSuf].SetActive(false);
+                lefthandcard[dinfo.Nsite].SetActive(false);
             }
             else
             {
-                lefthandcardVriSuf[dinfo.NsiteVriSuf].SetActive(true);
+                lefthandcard[dinfo.Nsite].SetActive(true);
             }
-            if (dinfo.NAnmitypeVriSuf == 2)
+            if (dinfo.NAnmitype == 2)
             {
                 // "chupai" runs at half speed, so a one-second clip takes two seconds.
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>()["chupai"].speed = 0.5f;
+                manArm[dinfo.Nsite].GetComponent<Animation>()["chupai"].speed = 0.5f;
             }
             // Win and lose clips play once, so a coroutine waits out the clip and then returns the
             // arm to idle.
-            if (dinfo.NAnmitypeVriSuf == 4 || dinfo.NAnmitypeVriSuf == 5)
+            if (dinfo.NAnmitype == 4 || dinfo.NAnmitype == 5)
             {
                 Main.instance.StartCoroutine(Prog_CheckIsPlayFinsh(dinfo));
             }
@@ -579,42 +579,42 @@ namespace PririRex
 
         public virtual IEnumerator Prog_CheckIsPlayFinsh(RALREVANDeskInfo dinfo)
         {
-            float fdelayTimeVriSuf = 0f;
+            float fdelayTime = 0f;
             try
             {
                 // If the lookup fails, the delay stays 0 and idle is requested on the next frame.
                 // The empty catches keep a destroyed or missing object from stopping the
                 // coroutine.
-                fdelayTimeVriSuf = manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>()[sAnmiVriSuf[dinfo.NAnmitypeVriSuf]].length;
+                fdelayTime = manArm[dinfo.Nsite].GetComponent<Animation>()[sAnmi[dinfo.NAnmitype]].length;
             }
             catch { }
 
-            yield return new WaitForSeconds(fdelayTimeVriSuf);
+            yield return new WaitForSeconds(fdelayTime);
             try
             {
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().Play(sAnmiVriSuf[0]);
+                manArm[dinfo.Nsite].GetComponent<Animation>().Play(sAnmi[0]);
             }
             catch { }
         }
 
         public virtual void Prog_ChangeEffect(int site)
         {
-            GameObject brust = _changeEffectVriSuf;
+            GameObject brust = _changeEffect;
             brust.SetActive(true);
             // The shared change effect is parented to the target head. It is switched off again in
             // the second step of Prog_WaitheadScale.
-            brust.transform.parent = _headVriSuf[site].transform;
+            brust.transform.parent = _head[site].transform;
             brust.transform.localPosition = Vector3.zero;
             brust.transform.localScale = Vector3.one;
             brust.transform.localRotation = Quaternion.Euler(Vector3.zero);
-            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-512";
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
+            _head[site].GetComponent<UISprite>().spriteName = "ddz-512";
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
             // Turning the head off and on, and then the Animator off and on, restarts the head
             // animation from its first frame.
-            _headVriSuf[site].gameObject.SetActive(false);
-            _headVriSuf[site].gameObject.SetActive(true);
-            _headVriSuf[site].GetComponent<Animator>().enabled = false;
-            _headVriSuf[site].GetComponent<Animator>().enabled = true;
+            _head[site].gameObject.SetActive(false);
+            _head[site].gameObject.SetActive(true);
+            _head[site].GetComponent<Animator>().enabled = false;
+            _head[site].GetComponent<Animator>().enabled = true;
 
             if (PririRexChangeHeroScript.Instance != null)
             {
@@ -630,9 +630,9 @@ namespace PririRex
             yield return new WaitForSeconds(0.25f);
             try
             {
-                _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-513";
-                _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "dizhu_shiine";
-                _headVriSuf[site].GetComponent<UISprite>().MakePixelPerfect();
+                _head[site].GetComponent<UISprite>().spriteName = "ddz-513";
+                _head[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "dizhu_shiine";
+                _head[site].GetComponent<UISprite>().MakePixelPerfect();
                 this.Prog_PlayHeroAnmi(new RALREVANDeskInfo(site, AnmiName.bianshen));
             }
             catch
@@ -641,9 +641,9 @@ namespace PririRex
             yield return new WaitForSeconds(0.25f);
             try
             {
-                _changeEffectVriSuf.SetActive(false);
-                _headVriSuf[site].transform.localScale = Vector3.one;
-                _headVriSuf[site].GetComponent<Animator>().enabled = false;
+                _changeEffect.SetActive(false);
+                _head[site].transform.localScale = Vector3.one;
+                _head[site].GetComponent<Animator>().enabled = false;
             }
             catch (System.Exception)
             {
@@ -652,7 +652,7 @@ namespace PririRex
             yield return new WaitForSeconds(0.25f);
             try
             {
-                _headVriSuf[site].GetComponent<Animator>().enabled = false;
+                _head[site].GetComponent<Animator>().enabled = false;
             }
             catch
             { }
@@ -677,16 +677,16 @@ namespace PririRex
                 {
                     if (i == site)
                     {
-                        _headVriSuf[i].GetComponent<UISprite>().spriteName = "ddz-513";
+                        _head[i].GetComponent<UISprite>().spriteName = "ddz-513";
                     }
                     else
                     {
-                        _headVriSuf[i].GetComponent<UISprite>().spriteName = "ddz-512";
+                        _head[i].GetComponent<UISprite>().spriteName = "ddz-512";
                     }
                     // An alpha of 0.01 keeps the overlay sprite nearly invisible while it stays
                     // active.
-                    _headVriSuf[i].transform.Find("Sprite").GetComponent<UISprite>().alpha = 0.01f;
-                    _headVriSuf[i].GetComponent<UISprite>().MakePixelPerfect();
+                    _head[i].transform.Find("Sprite").GetComponent<UISprite>().alpha = 0.01f;
+                    _head[i].GetComponent<UISprite>().MakePixelPerfect();
                 }
             }
             catch
@@ -695,24 +695,24 @@ namespace PririRex
 
         public virtual void Prog_SetNongminHead(int site)
         {
-            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-512";
-            _headVriSuf[site].GetComponent<UISprite>().MakePixelPerfect();
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
+            _head[site].GetComponent<UISprite>().spriteName = "ddz-512";
+            _head[site].GetComponent<UISprite>().MakePixelPerfect();
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
             // The overlay's alpha byte is 1 out of 255, so it is practically transparent.
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().color = new Color32(255, 255, 255, 1);
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().MakePixelPerfect();
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().color = new Color32(255, 255, 255, 1);
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().MakePixelPerfect();
         }
 
         public virtual void Prog_PlayLookAnimation(HeroInfo hinfo)
         {
-            _headVriSuf[hinfo.Nsite].GetComponent<AltaNex.SSWYHeadAnimation>().Play(hinfo.Targetsite);
+            _head[hinfo.Nsite].GetComponent<AltaNex.SSWYHeadAnimation>().Play(hinfo.Targetsite);
         }
 
         public void Prog_PlayHeroYaotou(HeroInfo hinfo)
         {
             if (hinfo.Active)
             {
-                _headAnimitationVriSuf[hinfo.Nsite].GetComponent<Animation>().GetComponent<Animation>().Play("head_no");
+                _headAnimitation[hinfo.Nsite].GetComponent<Animation>().GetComponent<Animation>().Play("head_no");
             }
         }
 
@@ -720,7 +720,7 @@ namespace PririRex
         {
             try
             {
-                _headAnimitationVriSuf[target].GetComponent<Animation>().GetComponent<Animation>().Play("head_chuai");
+                _headAnimitation[target].GetComponent<Animation>().GetComponent<Animation>().Play("head_chuai");
                 this.Prog_PlayHeroAnmi(new RALREVANDeskInfo(target, AnmiName.bianshen));
             }
             catch
@@ -881,24 +881,24 @@ namespace PririRex
             {
                 int nSouse = hinfo.Nsite;
                 int target = hinfo.Targetsite;
-                // Sites outside 0..2 would index past chuaiTransVriSuf, so the kick is skipped.
+                // Sites outside 0..2 would index past chuaiTrans, so the kick is skipped.
                 if (nSouse < 0 || nSouse > 2 || target < 0 || target > 2)
                 {
                     return;
                 }
 
-                _chuaiAnmitionVriSuf.SetActive(true);
-                TweenPosition tp = _chuaiAnmitionVriSuf.GetComponent<TweenPosition>();
+                _chuaiAnmition.SetActive(true);
+                TweenPosition tp = _chuaiAnmition.GetComponent<TweenPosition>();
                 // Resetting tweenFactor and setting worldSpace before assigning from/to makes the
                 // tween restart from the start marker in world coordinates. The markers are looked
                 // up by name as "chuaiPosi{source}_{target}", e.g. "chuaiPosi0_2".
                 tp.tweenFactor = 0;
                 tp.worldSpace = true;
-                _chuaiAnmitionVriSuf.transform.position = chuaiTransVriSuf[nSouse].Find("start/" + "chuaiPosi" + nSouse + "_" + target).position;
-                tp.from = chuaiTransVriSuf[nSouse].Find("start/" + "chuaiPosi" + nSouse + "_" + target).position;
-                tp.to = chuaiTransVriSuf[target].Find("end/" + "chuaiPosi" + nSouse + "_" + target).position;
+                _chuaiAnmition.transform.position = chuaiTrans[nSouse].Find("start/" + "chuaiPosi" + nSouse + "_" + target).position;
+                tp.from = chuaiTrans[nSouse].Find("start/" + "chuaiPosi" + nSouse + "_" + target).position;
+                tp.to = chuaiTrans[target].Find("end/" + "chuaiPosi" + nSouse + "_" + target).position;
                 tp.PlayForward();
-                _chuaiAnmitionVriSuf.transform.rotation = chuaiTransVriSuf[target].Find("end/" + "chuaiPosi" + nSouse + "_" + target).rotation;
+                _chuaiAnmition.transform.rotation = chuaiTrans[target].Find("end/" + "chuaiPosi" + nSouse + "_" + target).rotation;
                 // Prog_ChuaiFinish's two waits add up to 0.5 s: the sound plays at 0.35 s, and the
                 // hit reaction plus hiding the effect come at 0.5 s.
                 Main.instance.StartCoroutine(Prog_ChuaiFinish(target));
@@ -913,24 +913,24 @@ namespace PririRex
             PririRexSoundHelper.instance.Prog_PlayEffectSound("01");
             yield return new WaitForSeconds(0.15f);
             Prog_PlayHeroInChuai(target);
-            _chuaiAnmitionVriSuf.SetActive(false);
+            _chuaiAnmition.SetActive(false);
         }
         public virtual void Prog_ShowBaoJingDeng(RALREVANDeskInfo dinfo)
         {
             int site = 0;
-            if (dinfo.NsiteVriSuf == 0)
+            if (dinfo.Nsite == 0)
             {
                 return;
             }
             // Warning lamps exist only for the two opponents, so site 1 maps to slot 0 and site 2
             // to slot 1; site 0 returns early because the local player has no lamp.
-            site = dinfo.NsiteVriSuf - 1;
-            if (site < _pokernumVriSuf.Length)
+            site = dinfo.Nsite - 1;
+            if (site < _pokernum.Length)
             {
                 // The "last" child is the copy of the remaining-cards effect that Prog_InitUI
                 // clones under each card-count parent, so this relies on Prog_InitUI having run
                 // first.
-                _pokernumVriSuf[site].transform.parent.Find("last").gameObject.SetActive(dinfo.ActicveVriSuf);
+                _pokernum[site].transform.parent.Find("last").gameObject.SetActive(dinfo.Acticve);
             }
 
         }
@@ -949,26 +949,26 @@ namespace PririRex
             else
             {
                 c.a = 102;
-                _btnIntertingVriSuf.GetComponent<ButtonEvent>().DisableColor = c;
+                _btnInterting.GetComponent<ButtonEvent>().DisableColor = c;
             }
-            _btnIntertingVriSuf.GetComponent<ButtonEvent>().isEnabled = active;
+            _btnInterting.GetComponent<ButtonEvent>().isEnabled = active;
 
         }
 
         public virtual void Prog_ShowHeiTao4(int site)
         {
-            _heitao4AnmitationVriSuf.SetActive(true);
+            _heitao4Anmitation.SetActive(true);
             // All three per-seat markers are hidden first, so only the chosen seat's marker shows.
             // The prompt is sent 0.5 s after that marker appears.
             for (int i = 0; i < 3; i++)
             {
-                _heitao4AnmitationVriSuf.transform.Find(i.ToString()).gameObject.SetActive(false);
+                _heitao4Anmitation.transform.Find(i.ToString()).gameObject.SetActive(false);
             }
             Main.instance.StartCoroutine(Prog_PlayHeiTao4Anmitation(site));
         }
         public IEnumerator Prog_PlayHeiTao4Anmitation(int site)
         {
-            _heitao4AnmitationVriSuf.transform.Find(site.ToString()).gameObject.SetActive(true);
+            _heitao4Anmitation.transform.Find(site.ToString()).gameObject.SetActive(true);
             yield return new WaitForSeconds(0.5f);
             GameFacade.Instance.SendNotification("JzdMenuMediatorshowintertinglabel", new HeroInfo(site, "我先出"));
         }
@@ -979,9 +979,9 @@ namespace PririRex
             {
                 for (int i = 0; i < 3; i++)
                 {
-                    _heitao4AnmitationVriSuf.transform.Find(i.ToString()).gameObject.SetActive(false);
+                    _heitao4Anmitation.transform.Find(i.ToString()).gameObject.SetActive(false);
                 }
-                _heitao4AnmitationVriSuf.SetActive(false);
+                _heitao4Anmitation.SetActive(false);
             }
             catch { }
         }
@@ -989,32 +989,32 @@ namespace PririRex
         public virtual void Prog_UpdateMyBean()
         {
             int curBean = ElteNo.CBase.GameClient.GetMyCurMoney();
-            _myGoldVriSuf.GetComponent<UILabel>().text = curBean.ToString();
+            _myGold.GetComponent<UILabel>().text = curBean.ToString();
         }
         public virtual void Prog_UpdateMyCrab()
         {
-            BririBex.RALREVANPlayerPController proxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as BririBex.RALREVANPlayerPController;
-            int msg = proxyVriSuf.MyInfo.PangXieVriSuf;
-            _mypangxieVriSuf.GetComponent<UILabel>().text = msg.ToString();
+            BririBex.RALREVANPlayerPController proxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as BririBex.RALREVANPlayerPController;
+            int msg = proxy.MyInfo.PangXie;
+            _mypangxie.GetComponent<UILabel>().text = msg.ToString();
 
         }
 
         public virtual void Prog_InitPlayerCardPosition()
         {
             List<Transform> l = new List<Transform>();
-            l.Add(playercardpos0VriSuf);
-            l.Add(playercardpos1VriSuf);
-            l.Add(playercardpos2VriSuf);
-            oncoordinateVriSuf("playerCard", l);
+            l.Add(playercardpos0);
+            l.Add(playercardpos1);
+            l.Add(playercardpos2);
+            oncoordinate("playerCard", l);
         }
 
         public virtual void Prog_InitPlayerPropPosition()
         {
             List<Transform> l = new List<Transform>();
-            l.Add(playerPropPos0VriSuf);
-            l.Add(playerPropPos1VriSuf);
-            l.Add(playerPropPos2VriSuf);
-            oncoordinateVriSuf("PlayerProp", l);
+            l.Add(playerPropPos0);
+            l.Add(playerPropPos1);
+            l.Add(playerPropPos2);
+            oncoordinate("PlayerProp", l);
         }
 
         public virtual void Prog_ShowPlayerChattips(ChatInfo info)
@@ -1023,7 +1023,7 @@ namespace PririRex
 
         public virtual void Prog_SetFtableJuShu()
         {
-            _ftableJushuVriSuf.SetActive(false);
+            _ftableJushu.SetActive(false);
 
         }
 
@@ -1048,9 +1048,9 @@ namespace PririRex
         /// </summary>
         public virtual void Prog_InitChuaiPosition()
         {
-            chuaiTransVriSuf[0] = chuaiPosi0VriSuf;
-            chuaiTransVriSuf[1] = chuaiPosi1VriSuf;
-            chuaiTransVriSuf[2] = chuaiPosi2VriSuf;
+            chuaiTrans[0] = chuaiPosi0;
+            chuaiTrans[1] = chuaiPosi1;
+            chuaiTrans[2] = chuaiPosi2;
         }
 
         public virtual void Prog_ShowFriendRoomId()

@@ -160,9 +160,9 @@ namespace PririRex
         {
             //移除视图界面事件的响应
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.functionVriSuf-= Prog_Function;
-            ViewComponent.onPressFTableHeadVriSuf -= Prog_OnPressFTableHead;
-            ViewComponent.oncoordinateVriSuf -= Prog_Oncoordinate;
+            ViewComponent.function-= Prog_Function;
+            ViewComponent.onPressFTableHead -= Prog_OnPressFTableHead;
+            ViewComponent.oncoordinate -= Prog_Oncoordinate;
             base.OnRemove();
         }
 
@@ -245,9 +245,9 @@ namespace PririRex
             // unless it has already been replaced and unhooked.
             ViewComponent.loadFinish += Prog_LoadFinish;
 
-            ViewComponent.oncoordinateVriSuf += Prog_Oncoordinate;
-            ViewComponent.functionVriSuf += Prog_Function;
-            ViewComponent.onPressFTableHeadVriSuf += Prog_OnPressFTableHead;
+            ViewComponent.oncoordinate += Prog_Oncoordinate;
+            ViewComponent.function += Prog_Function;
+            ViewComponent.onPressFTableHead += Prog_OnPressFTableHead;
 
             // The base initialisation runs only once ViewComponent is set and its events are
             // wired.

@@ -21,198 +21,198 @@ namespace PririRex
 		/// </summary>
 		public const string NAME = "JzdDeskProxy";
 
-		private int _nDizhuSiteVriSuf;
+		private int _nDizhuSite;
 
-		private int _nChuaiSiteVriSuf;
+		private int _nChuaiSite;
 
 		public int[] cardNum;
 
-		public int _nSetHeroHeadCountVriSuf;
+		public int _nSetHeroHeadCount;
 
-		private bool _isShowDipaiVriSuf;
+		private bool _isShowDipai;
 
-		private bool _isClickBgTopVriSuf;
+		private bool _isClickBgTop;
 
-		private bool _isSelecteExitVriSuf;
+		private bool _isSelecteExit;
 
-		private bool _isEmptyDeskVriSuf;
+		private bool _isEmptyDesk;
 
-		private bool _isTuoGuanIngVriSuf;
+		private bool _isTuoGuanIng;
 
-		public int CurDifenVriSuf;
+		public int CurDifen;
 
-		private bool _canRecoveryGameVriSuf;
+		private bool _canRecoveryGame;
 
-		private float _passtimeVriSuf;
+		private float _passtime;
 
-		private float _totalTimeVriSuf;
+		private float _totalTime;
 
-		private float _expTimeVriSuf;
+		private float _expTime;
 
-		private float _expTimeBankeVriSuf;
+		private float _expTimeBanke;
 
-		private float _expTimeBanktotalTimeVriSuf;
+		private float _expTimeBanktotalTime;
 
-		private bool _isFirstloginGameVriSuf;
+		private bool _isFirstloginGame;
 
-		private bool _isYaobuqiVriSuf;
+		private bool _isYaobuqi;
 
-		private int nWhichtalkVriSuf;
+		private int nWhichtalk;
 
-		public bool _isShowHeitao4VriSuf;
+		public bool _isShowHeitao4;
 
-		private int nfirstOnePosiVriSuf;
+		private int nfirstOnePosi;
 
-		public bool bFengBtnVriSuf;
+		public bool bFengBtn;
 
-		private int _nYaofengCountVriSuf;
+		private int _nYaofengCount;
 
-		public int _bombsiteVriSuf;
+		public int _bombsite;
 
-		private bool isChuaiBtnShowVriSuf;
+		private bool isChuaiBtnShow;
 
-		public bool _isHeiTao4HideVriSuf;
+		public bool _isHeiTao4Hide;
 
-		private bool isSendDuiHong4VriSuf;
+		private bool isSendDuiHong4;
 
-		private int shouDuihuanHuafeiQipaoIndexVriSuf;
+		private int shouDuihuanHuafeiQipaoIndex;
 
-		private int siteCountVriSuf;
+		private int siteCount;
 
-		public int NfitstKingPosiVriSuf;
+		public int NfitstKingPosi;
 
-		public int NsecondKingPosiVriSuf;
+		public int NsecondKingPosi;
 
-		public int NmingpaiSiteVriSuf;
+		public int NmingpaiSite;
 
-		public int NLiangWangSiteVriSuf;
+		public int NLiangWangSite;
 
-		public int NJiuWangSiteVriSuf;
+		public int NJiuWangSite;
 
-		public int NFanChuaiSiteVriSuf;
+		public int NFanChuaiSite;
 
-		public int NCallSiteVriSuf;
+		public int NCallSite;
 
-		public int NCallFriendSiteVriSuf;
+		public int NCallFriendSite;
 
-		public int NnianLiuSiteVriSuf;
+		public int NnianLiuSite;
 
-		public int NHeiTao4SiteVriSuf;
+		public int NHeiTao4Site;
 
-		public int seltfriendPokerIdVriSuf;
+		public int seltfriendPokerId;
 
-		public string[] frindCardDataVriSuf;
+		public string[] frindCardData;
 
-		public int NJiaoFenRoundVriSuf;
+		public int NJiaoFenRound;
 
-		public bool IsFirstKingChangedVriSuf;
+		public bool IsFirstKingChanged;
 
-		public bool IsSecondKingChangedVriSuf;
+		public bool IsSecondKingChanged;
 
-		public bool IsPlayNianLiuEffectVriSuf;
+		public bool IsPlayNianLiuEffect;
 
-		public int[] changeKingVriSuf;
+		public int[] changeKing;
 
-		public bool isShowSeltFriendCardUiVriSuf;
+		public bool isShowSeltFriendCardUi;
 
-		public int NpreFirstOnePosiVriSuf;
+		public int NpreFirstOnePosi;
 
-		public bool IsPlayFriendCardAnimationVriSuf;
+		public bool IsPlayFriendCardAnimation;
 
-		public bool IsConfirmIdentityVriSuf;
+		public bool IsConfirmIdentity;
 
-		public bool isShowSmallBackAFinishVriSuf;
+		public bool isShowSmallBackAFinish;
 
-		public bool IsPardEndVriSuf;
+		public bool IsPardEnd;
 
 		public int[] BackACountArray;
 
-		public int TianYaoVriSuf;
+		public int TianYao;
 
-		public int GiveUpSiteVriSuf;
+		public int GiveUpSite;
 
-		public string JiaoFenStageVriSuf;
+		public string JiaoFenStage;
 
-		public string[] TianChuaiValueVriSuf;
+		public string[] TianChuaiValue;
 
-		public int NChuaiSiteVriSuf
+		public int NChuaiSite
 		{
 			get
 			{
-				return this._nChuaiSiteVriSuf;
+				return this._nChuaiSite;
 			}
 			set
 			{
-				this._nChuaiSiteVriSuf = value;
+				this._nChuaiSite = value;
 			}
 		}
 
-		public bool IsClickBgTopVriSuf
+		public bool IsClickBgTop
 		{
 			get
 			{
-				return this._isClickBgTopVriSuf;
+				return this._isClickBgTop;
 			}
 			set
 			{
-				this._isClickBgTopVriSuf = value;
+				this._isClickBgTop = value;
 			}
 		}
 
-		public bool IsShowDipaiVriSuf
+		public bool IsShowDipai
 		{
 			get
 			{
-				return this._isShowDipaiVriSuf;
+				return this._isShowDipai;
 			}
 			set
 			{
-				this._isShowDipaiVriSuf = value;
+				this._isShowDipai = value;
 			}
 		}
 
 		public PririRexDeskPController() : base("JzdDeskProxy")
 		{
-			this._nDizhuSiteVriSuf = -1;
-			this._nChuaiSiteVriSuf = -1;
+			this._nDizhuSite = -1;
+			this._nChuaiSite = -1;
 			// Five slots, but Prog_Init only resets indices 0 to 3, so index 4 keeps whatever was
 			// last written.
 			this.cardNum = new int[5];
 			// Starts at 1 rather than 0, presumably so code that divides by this total never
 			// divides by zero before a real value arrives.
-			this._totalTimeVriSuf = 1f;
-			this._expTimeBanktotalTimeVriSuf = 1f;
-			this._isFirstloginGameVriSuf = true;
-			this.nWhichtalkVriSuf = -1;
-			this.nfirstOnePosiVriSuf = -1;
-			this._bombsiteVriSuf = -1;
-			this._isHeiTao4HideVriSuf = true;
-			this.NfitstKingPosiVriSuf = -1;
-			this.NsecondKingPosiVriSuf = -1;
-			this.NmingpaiSiteVriSuf = -1;
-			this.NLiangWangSiteVriSuf = -1;
-			this.NJiuWangSiteVriSuf = -1;
-			this.NFanChuaiSiteVriSuf = -1;
-			this.NCallSiteVriSuf = -1;
-			this.NCallFriendSiteVriSuf = -1;
-			this.NnianLiuSiteVriSuf = -1;
-			this.NHeiTao4SiteVriSuf = -1;
-			this.seltfriendPokerIdVriSuf = -1;
+			this._totalTime = 1f;
+			this._expTimeBanktotalTime = 1f;
+			this._isFirstloginGame = true;
+			this.nWhichtalk = -1;
+			this.nfirstOnePosi = -1;
+			this._bombsite = -1;
+			this._isHeiTao4Hide = true;
+			this.NfitstKingPosi = -1;
+			this.NsecondKingPosi = -1;
+			this.NmingpaiSite = -1;
+			this.NLiangWangSite = -1;
+			this.NJiuWangSite = -1;
+			this.NFanChuaiSite = -1;
+			this.NCallSite = -1;
+			this.NCallFriendSite = -1;
+			this.NnianLiuSite = -1;
+			this.NHeiTao4Site = -1;
+			this.seltfriendPokerId = -1;
 			// Eight slots here, and Prog_Init never clears them, so friend card data carries over
 			// between rounds.
-			this.frindCardDataVriSuf = new string[8];
-			this.NJiaoFenRoundVriSuf = -1;
-			this.changeKingVriSuf = new int[5];
-			this.NpreFirstOnePosiVriSuf = -1;
+			this.frindCardData = new string[8];
+			this.NJiaoFenRound = -1;
+			this.changeKing = new int[5];
+			this.NpreFirstOnePosi = -1;
 			// Four slots because Prog_Init walks indices 0 to 3 of this array, cardNum and
-			// TianChuaiValueVriSuf together; shrinking any of them below 4 throws there.
+			// TianChuaiValue together; shrinking any of them below 4 throws there.
 			this.BackACountArray = new int[4];
-			this.TianYaoVriSuf = -1;
-			this.GiveUpSiteVriSuf = -1;
-			this.JiaoFenStageVriSuf = string.Empty;
+			this.TianYao = -1;
+			this.GiveUpSite = -1;
+			this.JiaoFenStage = string.Empty;
 			// Strings "0" rather than nulls, so readers can show or parse them before any value
 			// arrives.
-			this.TianChuaiValueVriSuf = new string[]
+			this.TianChuaiValue = new string[]
 			{
 				"0",
 				"0",
@@ -221,55 +221,55 @@ namespace PririRex
 			};
 		}
 
-		public int NDizhuSiteVriSuf
+		public int NDizhuSite
 		{
 			get
 			{
-				return this._nDizhuSiteVriSuf;
+				return this._nDizhuSite;
 			}
 			set
 			{
-				this._nDizhuSiteVriSuf = value;
+				this._nDizhuSite = value;
 			}
 		}
 
-		public bool IsSelecteExitVriSuf
+		public bool IsSelecteExit
 		{
 			get
 			{
-				return this._isSelecteExitVriSuf;
+				return this._isSelecteExit;
 			}
 			set
 			{
-				this._isSelecteExitVriSuf = value;
+				this._isSelecteExit = value;
 			}
 		}
 
-		public bool IsEmptyDeskVriSuf
+		public bool IsEmptyDesk
 		{
 			get
 			{
-				return this._isEmptyDeskVriSuf;
+				return this._isEmptyDesk;
 			}
 			set
 			{
-				this._isEmptyDeskVriSuf = value;
+				this._isEmptyDesk = value;
 			}
 		}
 
-		public bool IsTuoGuanIngVriSuf
+		public bool IsTuoGuanIng
 		{
 			get
 			{
-				return this._isTuoGuanIngVriSuf;
+				return this._isTuoGuanIng;
 			}
 			set
 			{
-				this._isTuoGuanIngVriSuf = value;
+				this._isTuoGuanIng = value;
 			}
 		}
 
-		public bool CanRecoveryGameVriSuf
+		public bool CanRecoveryGame
 		{
 			get
 			{
@@ -277,21 +277,21 @@ namespace PririRex
 				// client's reconnect state on every read. The setter has no lasting effect.
 				if (ClientMessageEvent.g_client.isreconn_game == 1)
 				{
-					this._canRecoveryGameVriSuf = true;
+					this._canRecoveryGame = true;
 				}
 				else
 				{
-					this._canRecoveryGameVriSuf = false;
+					this._canRecoveryGame = false;
 				}
-				return this._canRecoveryGameVriSuf;
+				return this._canRecoveryGame;
 			}
 			set
 			{
-				this._canRecoveryGameVriSuf = value;
+				this._canRecoveryGame = value;
 			}
 		}
 
-		public bool IsOnPlayingVriSuf
+		public bool IsOnPlaying
 		{
 			get
 			{
@@ -299,151 +299,151 @@ namespace PririRex
 			}
 		}
 
-		public float PasstimeVriSuf
+		public float Passtime
 		{
 			get
 			{
-				return this._passtimeVriSuf;
+				return this._passtime;
 			}
 			set
 			{
-				this._passtimeVriSuf = value;
+				this._passtime = value;
 			}
 		}
 
-		public float TotalTimeVriSuf
+		public float TotalTime
 		{
 			get
 			{
-				return this._totalTimeVriSuf;
+				return this._totalTime;
 			}
 			set
 			{
-				this._totalTimeVriSuf = value;
+				this._totalTime = value;
 			}
 		}
 
-		public float ExpTimeVriSuf
+		public float ExpTime
 		{
 			get
 			{
-				return this._expTimeVriSuf;
+				return this._expTime;
 			}
 			set
 			{
-				this._expTimeVriSuf = value;
+				this._expTime = value;
 			}
 		}
 
-		public float ExpTimeBankVriSuf
+		public float ExpTimeBank
 		{
 			get
 			{
-				return this._expTimeBankeVriSuf;
+				return this._expTimeBanke;
 			}
 			set
 			{
-				this._expTimeBankeVriSuf = value;
+				this._expTimeBanke = value;
 			}
 		}
 
-		public float ExpTimeBankTotalTimeVriSuf
+		public float ExpTimeBankTotalTime
 		{
 			get
 			{
-				return this._expTimeBanktotalTimeVriSuf;
+				return this._expTimeBanktotalTime;
 			}
 			set
 			{
-				this._expTimeBanktotalTimeVriSuf = value;
+				this._expTimeBanktotalTime = value;
 			}
 		}
 
-		public bool IsFirstloginGameVriSuf
+		public bool IsFirstloginGame
 		{
 			get
 			{
-				return this._isFirstloginGameVriSuf;
+				return this._isFirstloginGame;
 			}
 			set
 			{
-				this._isFirstloginGameVriSuf = value;
+				this._isFirstloginGame = value;
 			}
 		}
 
-		public bool IsYaobuqiVriSuf
+		public bool IsYaobuqi
 		{
 			get
 			{
-				return this._isYaobuqiVriSuf;
+				return this._isYaobuqi;
 			}
 			set
 			{
-				this._isYaobuqiVriSuf = value;
+				this._isYaobuqi = value;
 			}
 		}
 
-		public int NWhichtalkVriSuf
+		public int NWhichtalk
 		{
 			get
 			{
-				return this.nWhichtalkVriSuf;
+				return this.nWhichtalk;
 			}
 			set
 			{
-				this.nWhichtalkVriSuf = value;
+				this.nWhichtalk = value;
 			}
 		}
 
-		public int NfirstOnePosiVriSuf
+		public int NfirstOnePosi
 		{
 			get
 			{
-				return this.nfirstOnePosiVriSuf;
+				return this.nfirstOnePosi;
 			}
 			set
 			{
-				this.nfirstOnePosiVriSuf = value;
+				this.nfirstOnePosi = value;
 			}
 		}
 
-		public int NYaofengCountVriSuf
+		public int NYaofengCount
 		{
 			get
 			{
-				return this._nYaofengCountVriSuf;
+				return this._nYaofengCount;
 			}
 			set
 			{
-				this._nYaofengCountVriSuf = value;
+				this._nYaofengCount = value;
 			}
 		}
 
-		public bool IsSendDuiHong4VriSuf
+		public bool IsSendDuiHong4
 		{
 			get
 			{
-				return this.isSendDuiHong4VriSuf;
+				return this.isSendDuiHong4;
 			}
 			set
 			{
-				this.isSendDuiHong4VriSuf = value;
+				this.isSendDuiHong4 = value;
 			}
 		}
 
-		public int ShouDuihuanHuafeiQipaoIndexVriSuf
+		public int ShouDuihuanHuafeiQipaoIndex
 		{
 			get
 			{
-				return this.shouDuihuanHuafeiQipaoIndexVriSuf;
+				return this.shouDuihuanHuafeiQipaoIndex;
 			}
 			set
 			{
-				this.shouDuihuanHuafeiQipaoIndexVriSuf = value;
+				this.shouDuihuanHuafeiQipaoIndex = value;
 			}
 		}
 
-		public int SiteCountVriSuf
+		public int SiteCount
 		{
 			get
 			{
@@ -452,58 +452,58 @@ namespace PririRex
 				GameRoom curGameRoom = GameClient.GetCurGameRoom();
 				if (curGameRoom != null)
 				{
-					this.siteCountVriSuf = curGameRoom.site_count;
+					this.siteCount = curGameRoom.site_count;
 				}
-				return this.siteCountVriSuf;
+				return this.siteCount;
 			}
 		}
 
 		/// <summary>
-		/// Per-round reset. It leaves timers, friend card data, NHeiTao4SiteVriSuf, _bombsiteVriSuf
+		/// Per-round reset. It leaves timers, friend card data, NHeiTao4Site, _bombsite
 		/// and the first-login flag as they are, so those survive from round to round.
 		/// </summary>
 		public void Prog_Init()
 		{
-			this.NDizhuSiteVriSuf = -1;
-			this.NWhichtalkVriSuf = -1;
-			this.NYaofengCountVriSuf = 0;
-			this.NfitstKingPosiVriSuf = -1;
-			this.NsecondKingPosiVriSuf = -1;
-			this.NmingpaiSiteVriSuf = -1;
-			this.NLiangWangSiteVriSuf = -1;
-			this.NJiuWangSiteVriSuf = -1;
-			this.NFanChuaiSiteVriSuf = -1;
-			this.NCallSiteVriSuf = -1;
-			this.NCallFriendSiteVriSuf = -1;
-			this.NChuaiSiteVriSuf = -1;
-			this.NnianLiuSiteVriSuf = -1;
-			this.seltfriendPokerIdVriSuf = -1;
-			this.NJiaoFenRoundVriSuf = -1;
-			this.IsFirstKingChangedVriSuf = false;
-			this.IsSecondKingChangedVriSuf = false;
-			this.bFengBtnVriSuf = false;
-			this.IsPlayNianLiuEffectVriSuf = false;
-			this.IsPlayFriendCardAnimationVriSuf = false;
-			this.IsConfirmIdentityVriSuf = false;
-			this.NfirstOnePosiVriSuf = -1;
-			this.isShowSmallBackAFinishVriSuf = false;
+			this.NDizhuSite = -1;
+			this.NWhichtalk = -1;
+			this.NYaofengCount = 0;
+			this.NfitstKingPosi = -1;
+			this.NsecondKingPosi = -1;
+			this.NmingpaiSite = -1;
+			this.NLiangWangSite = -1;
+			this.NJiuWangSite = -1;
+			this.NFanChuaiSite = -1;
+			this.NCallSite = -1;
+			this.NCallFriendSite = -1;
+			this.NChuaiSite = -1;
+			this.NnianLiuSite = -1;
+			this.seltfriendPokerId = -1;
+			this.NJiaoFenRound = -1;
+			this.IsFirstKingChanged = false;
+			this.IsSecondKingChanged = false;
+			this.bFengBtn = false;
+			this.IsPlayNianLiuEffect = false;
+			this.IsPlayFriendCardAnimation = false;
+			this.IsConfirmIdentity = false;
+			this.NfirstOnePosi = -1;
+			this.isShowSmallBackAFinish = false;
 			// Clears in place rather than reallocating, so anything still holding a reference to
 			// this array sees the cleared values.
-			for (int i = 0; i < this.changeKingVriSuf.Length; i++)
+			for (int i = 0; i < this.changeKing.Length; i++)
 			{
-				this.changeKingVriSuf[i] = 0;
+				this.changeKing[i] = 0;
 			}
 			for (int j = 0; j < 4; j++)
 			{
 				// -1 marks an unknown card count, unlike 0, which is a real count.
 				this.cardNum[j] = -1;
 				this.BackACountArray[j] = 0;
-				this.TianChuaiValueVriSuf[j] = "0";
+				this.TianChuaiValue[j] = "0";
 			}
-			this.JiaoFenStageVriSuf = string.Empty;
-			this.TianYaoVriSuf = -1;
-			this.GiveUpSiteVriSuf = -1;
-			this.IsPardEndVriSuf = false;
+			this.JiaoFenStage = string.Empty;
+			this.TianYao = -1;
+			this.GiveUpSite = -1;
+			this.IsPardEnd = false;
 		}
 	}
 }

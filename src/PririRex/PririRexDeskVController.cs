@@ -21,27 +21,27 @@ namespace PririRex
 		{
 			base.Prog_InitView();
 			// Seat 0 is always the local player; the uid label is blanked for that seat.
-			this._usernameVriSuf[0].GetComponent<UILabel>().text = this.proxyVriSuf.MyInfo.NickVriSuf;
-			this._usernameVriSuf[0].transform.Find("uid").GetComponent<UILabel>().text = string.Empty;
+			this._username[0].GetComponent<UILabel>().text = this.proxy.MyInfo.Nick;
+			this._username[0].transform.Find("uid").GetComponent<UILabel>().text = string.Empty;
 			GameRoom curGameRoom = GameClient.GetCurGameRoom();
 			// Reads curGameRoom without a null check, so this must run only while a room is
 			// current.
-			this._anchorrbVriSuf.Find("scenelevel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250086", curGameRoom.room_name);
-			this._mypangxieVriSuf.transform.parent.gameObject.SetActive(true);
-			this._myGoldVriSuf.transform.parent.gameObject.SetActive(true);
-			this._mypangxieVriSuf.GetComponent<UILabel>().text = this.proxyVriSuf.MyInfo.PangXieVriSuf.ToString();
-			this._myGoldVriSuf.GetComponent<UILabel>().text = GameClient.GetMyCurMoney().ToString();
+			this._anchorrb.Find("scenelevel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250086", curGameRoom.room_name);
+			this._mypangxie.transform.parent.gameObject.SetActive(true);
+			this._myGold.transform.parent.gameObject.SetActive(true);
+			this._mypangxie.GetComponent<UILabel>().text = this.proxy.MyInfo.PangXie.ToString();
+			this._myGold.GetComponent<UILabel>().text = GameClient.GetMyCurMoney().ToString();
 			// The three-seat layout is always the active parent; other layouts in the base view
 			// stay as they were.
-			this.baseParentVriSuf = this.threePeopleVriSuf;
-			this.baseParentVriSuf.gameObject.SetActive(true);
+			this.baseParent = this.threePeople;
+			this.baseParent.gameObject.SetActive(true);
 		}
 
 		public override void Prog_UpdateZuodian(int index)
 		{
 			// The index is ignored; every chair gets the same cushion sprite. MakePixelPerfect
 			// resizes each one to the new sprite.
-			foreach (Transform transform in this._chairVriSuf)
+			foreach (Transform transform in this._chair)
 			{
 				transform.GetComponent<UISprite>().spriteName = "坐垫-04";
 				transform.GetComponent<UISprite>().MakePixelPerfect();
@@ -52,12 +52,12 @@ namespace PririRex
 		{
 			// Seats outside 0 to 2 are dropped without effect, which avoids indexing past the
 			// three username labels.
-			if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2)
+			if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
 			{
 				return;
 			}
-			this._usernameVriSuf[dinfo.NsiteVriSuf].GetComponent<UILabel>().text = dinfo.UsernameVriSuf;
-			this._usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid").gameObject.SetActive(false);
+			this._username[dinfo.Nsite].GetComponent<UILabel>().text = dinfo.Username;
+			this._username[dinfo.Nsite].transform.Find("uid").gameObject.SetActive(false);
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace PririRex
         /// Clock label under the centre anchor; it is refreshed every frame by UpdateTime once
         /// Prog_InitUI has subscribed it.
         /// </summary>
-        GameObject curtimeVriSuf;
+        GameObject curtime;
 
         /// <summary>
         /// All per-seat arrays use the same seat order: 0 is the centre (own) seat, then 1
@@ -27,48 +27,48 @@ namespace PririRex
             : base(asset)
         {
             //装各个角色扛炸弹gameobject数组
-            manArmVriSuf = new GameObject[5];
+            manArm = new GameObject[5];
 
             //手里有牌的gameobject数组
-            lefthandcardVriSuf = new GameObject[5];
+            lefthandcard = new GameObject[5];
 
             //地主图标数组
-            _dizhuIconVriSuf = new GameObject[5];
+            _dizhuIcon = new GameObject[5];
 
             //踹牌图标数组
-            _chuaiIconVriSuf = new GameObject[5];
+            _chuaiIcon = new GameObject[5];
 
             //头像显示数组
-            _manVriSuf = new GameObject[5];
+            _man = new GameObject[5];
 
             //显示牌label
-            _pokernumVriSuf = new UILabel[4];
+            _pokernum = new UILabel[4];
 
-            // Holds the same chair objects as _chairVriSuf, but as GameObjects.
-            _zuodianVriSuf = new GameObject[5];
+            // Holds the same chair objects as _chair, but as GameObjects.
+            _zuodian = new GameObject[5];
 
-            _usernameVriSuf = new GameObject[5];
+            _username = new GameObject[5];
 
             //监控position
-            _shinePatentVriSuf = new Transform[5];
+            _shinePatent = new Transform[5];
 
             //座位数组
-            _chairVriSuf = new Transform[5];
+            _chair = new Transform[5];
 
             //头像
-            _headVriSuf = new GameObject[5];
+            _head = new GameObject[5];
 
             //带小游戏的头像
-            _headAnimitationVriSuf = new GameObject[5];
+            _headAnimitation = new GameObject[5];
 
             //报警灯数组
-            _baojingdengVriSuf = new GameObject[4];
+            _baojingdeng = new GameObject[4];
 
             //头像置灰
-            _stoneVriSuf = new GameObject[5];
+            _stone = new GameObject[5];
 
             // Filled from chuaiPosi0..4 in Prog_InitUI and refilled by Prog_InitChuaiPosition.
-            chuaiTransVriSuf = new Transform[5];
+            chuaiTrans = new Transform[5];
         }
 
         protected override void Prog_InitView()
@@ -80,43 +80,43 @@ namespace PririRex
         {
             // The five-player root must be assigned and shown before any Find below, because every
             // anchor is looked up under it.
-            baseParentVriSuf = fivePeopleVriSuf;
-            baseParentVriSuf.gameObject.SetActive(true);
-            _anchorlbVriSuf = baseParentVriSuf.transform.Find("anchorlb");
-            _anchorrtVriSuf = baseParentVriSuf.transform.Find("anchorrt");
-            _anchorltVriSuf = baseParentVriSuf.transform.Find("anchorlt");
-            _anchorrbVriSuf = baseParentVriSuf.transform.Find("anchorrb");
-            _anchorcenterVriSuf = baseParentVriSuf.transform.Find("anchorCenter");
+            baseParent = fivePeople;
+            baseParent.gameObject.SetActive(true);
+            _anchorlb = baseParent.transform.Find("anchorlb");
+            _anchorrt = baseParent.transform.Find("anchorrt");
+            _anchorlt = baseParent.transform.Find("anchorlt");
+            _anchorrb = baseParent.transform.Find("anchorrb");
+            _anchorcenter = baseParent.transform.Find("anchorCenter");
 
             // Seat order fixed here: centre, bottom-right, top-right, top-left, bottom-left. Every
             // other per-seat array follows it.
-            _manVriSuf[0] = _anchorcenterVriSuf.Find("chair/man").gameObject;
-            _manVriSuf[1] = _anchorrbVriSuf.Find("chair/man").gameObject;
-            _manVriSuf[2] = _anchorrtVriSuf.Find("chair/man").gameObject;
-            _manVriSuf[3] = _anchorltVriSuf.Find("chair/man").gameObject;
-            _manVriSuf[4] = _anchorlbVriSuf.Find("chair/man").gameObject;
+            _man[0] = _anchorcenter.Find("chair/man").gameObject;
+            _man[1] = _anchorrb.Find("chair/man").gameObject;
+            _man[2] = _anchorrt.Find("chair/man").gameObject;
+            _man[3] = _anchorlt.Find("chair/man").gameObject;
+            _man[4] = _anchorlb.Find("chair/man").gameObject;
 
-            _chairVriSuf[0] = _anchorcenterVriSuf.Find("chair");
-            _chairVriSuf[1] = _anchorrbVriSuf.Find("chair");
-            _chairVriSuf[2] = _anchorrtVriSuf.Find("chair");
-            _chairVriSuf[3] = _anchorltVriSuf.Find("chair");
-            _chairVriSuf[4] = _anchorlbVriSuf.Find("chair");
+            _chair[0] = _anchorcenter.Find("chair");
+            _chair[1] = _anchorrb.Find("chair");
+            _chair[2] = _anchorrt.Find("chair");
+            _chair[3] = _anchorlt.Find("chair");
+            _chair[4] = _anchorlb.Find("chair");
 
-            _headVriSuf[0] = _anchorcenterVriSuf.Find("chair/man/headobj/head").gameObject;
-            _headVriSuf[1] = _anchorrbVriSuf.Find("chair/man/headobj/head").gameObject;
-            _headVriSuf[2] = _anchorrtVriSuf.Find("chair/man/headobj/head").gameObject;
-            _headVriSuf[3] = _anchorltVriSuf.Find("chair/man/headobj/head").gameObject;
-            _headVriSuf[4] = _anchorlbVriSuf.Find("chair/man/headobj/head").gameObject;
+            _head[0] = _anchorcenter.Find("chair/man/headobj/head").gameObject;
+            _head[1] = _anchorrb.Find("chair/man/headobj/head").gameObject;
+            _head[2] = _anchorrt.Find("chair/man/headobj/head").gameObject;
+            _head[3] = _anchorlt.Find("chair/man/headobj/head").gameObject;
+            _head[4] = _anchorlb.Find("chair/man/headobj/head").gameObject;
 
-            _headAnimitationVriSuf[0] = _anchorcenterVriSuf.Find("chair/man/headobj").gameObject;
-            _headAnimitationVriSuf[1] = _anchorrbVriSuf.Find("chair/man/headobj").gameObject;
-            _headAnimitationVriSuf[2] = _anchorrtVriSuf.Find("chair/man/headobj").gameObject;
-            _headAnimitationVriSuf[3] = _anchorltVriSuf.Find("chair/man/headobj").gameObject;
-            _headAnimitationVriSuf[4] = _anchorlbVriSuf.Find("chair/man/headobj").gameObject;
+            _headAnimitation[0] = _anchorcenter.Find("chair/man/headobj").gameObject;
+            _headAnimitation[1] = _anchorrb.Find("chair/man/headobj").gameObject;
+            _headAnimitation[2] = _anchorrt.Find("chair/man/headobj").gameObject;
+            _headAnimitation[3] = _anchorlt.Find("chair/man/headobj").gameObject;
+            _headAnimitation[4] = _anchorlb.Find("chair/man/headobj").gameObject;
 
             // Head Animators start disabled. Prog_ChangeEffect switches one back on for the seat
             // whose head changes.
-            foreach (GameObject go in _headVriSuf)
+            foreach (GameObject go in _head)
             {
                 go.GetComponent<Animator>().enabled = false;
             }
@@ -132,101 +132,101 @@ namespace PririRex
             // second copy. Prog_PlayLookAnimation's GetComponent then returns only one of them.
             for (int i = 0; i < 5; i++)
             {
-                AltaNex.SSWYHeadAnimation head = _headVriSuf[i].AddComponent<AltaNex.SSWYHeadAnimation>();
-                head.Init(i, _headVriSuf[i], (float[])_t0t4[i]);
+                AltaNex.SSWYHeadAnimation head = _head[i].AddComponent<AltaNex.SSWYHeadAnimation>();
+                head.Init(i, _head[i], (float[])_t0t4[i]);
             }
 
             // Only the own seat's figure is visible at start. The others are shown through
             // Prog_SetManActive as players arrive.
-            for (int i = 0; i < _manVriSuf.Length; i++)
+            for (int i = 0; i < _man.Length; i++)
             {
                 if (i == 0)
                 {
-                    _manVriSuf[i].SetActive(true);
+                    _man[i].SetActive(true);
                 }
                 else
                 {
-                    _manVriSuf[i].SetActive(false);
+                    _man[i].SetActive(false);
                 }
             }
 
-            manArmVriSuf[0] = _anchorcenterVriSuf.Find("chair/man/ddz").gameObject;
-            manArmVriSuf[1] = _anchorrbVriSuf.Find("chair/man/ddz").gameObject;
-            manArmVriSuf[2] = _anchorrtVriSuf.Find("chair/man/ddz").gameObject;
-            manArmVriSuf[3] = _anchorltVriSuf.Find("chair/man/ddz").gameObject;
-            manArmVriSuf[4] = _anchorlbVriSuf.Find("chair/man/ddz").gameObject;
+            manArm[0] = _anchorcenter.Find("chair/man/ddz").gameObject;
+            manArm[1] = _anchorrb.Find("chair/man/ddz").gameObject;
+            manArm[2] = _anchorrt.Find("chair/man/ddz").gameObject;
+            manArm[3] = _anchorlt.Find("chair/man/ddz").gameObject;
+            manArm[4] = _anchorlb.Find("chair/man/ddz").gameObject;
 
             // Card-in-hand plane attached to the left-hand bone of each seat's rig.
             // Prog_PlayHeroAnmi toggles it per animation type.
-            lefthandcardVriSuf[0] = manArmVriSuf[0].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
-            lefthandcardVriSuf[1] = manArmVriSuf[1].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
-            lefthandcardVriSuf[2] = manArmVriSuf[2].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
-            lefthandcardVriSuf[3] = manArmVriSuf[3].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
-            lefthandcardVriSuf[4] = manArmVriSuf[4].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcard[0] = manArm[0].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcard[1] = manArm[1].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcard[2] = manArm[2].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcard[3] = manArm[3].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcard[4] = manArm[4].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
 
-            _dizhuIconVriSuf[0] = _anchorcenterVriSuf.Find("dizhupan/dizhu").gameObject;
-            _dizhuIconVriSuf[1] = _anchorrbVriSuf.Find("dizhupan/dizhu").gameObject;
-            _dizhuIconVriSuf[2] = _anchorrtVriSuf.Find("dizhupan/dizhu").gameObject;
-            _dizhuIconVriSuf[3] = _anchorltVriSuf.Find("dizhupan/dizhu").gameObject;
-            _dizhuIconVriSuf[4] = _anchorlbVriSuf.Find("dizhupan/dizhu").gameObject;
-            foreach (GameObject go in _dizhuIconVriSuf)
+            _dizhuIcon[0] = _anchorcenter.Find("dizhupan/dizhu").gameObject;
+            _dizhuIcon[1] = _anchorrb.Find("dizhupan/dizhu").gameObject;
+            _dizhuIcon[2] = _anchorrt.Find("dizhupan/dizhu").gameObject;
+            _dizhuIcon[3] = _anchorlt.Find("dizhupan/dizhu").gameObject;
+            _dizhuIcon[4] = _anchorlb.Find("dizhupan/dizhu").gameObject;
+            foreach (GameObject go in _dizhuIcon)
             {
                 go.SetActive(false);
             }
 
-            _chuaiIconVriSuf[0] = _anchorcenterVriSuf.Find("eventIcon").gameObject;
-            _chuaiIconVriSuf[1] = _anchorrbVriSuf.Find("eventIcon").gameObject;
-            _chuaiIconVriSuf[2] = _anchorrtVriSuf.Find("eventIcon").gameObject;
-            _chuaiIconVriSuf[3] = _anchorltVriSuf.Find("eventIcon").gameObject;
-            _chuaiIconVriSuf[4] = _anchorlbVriSuf.Find("eventIcon").gameObject;
+            _chuaiIcon[0] = _anchorcenter.Find("eventIcon").gameObject;
+            _chuaiIcon[1] = _anchorrb.Find("eventIcon").gameObject;
+            _chuaiIcon[2] = _anchorrt.Find("eventIcon").gameObject;
+            _chuaiIcon[3] = _anchorlt.Find("eventIcon").gameObject;
+            _chuaiIcon[4] = _anchorlb.Find("eventIcon").gameObject;
 
             // Clears every slot's sprite name before the icon roots are hidden, so no stale name
             // is matched later by DealSameIcon.
             Prog_SetAllEventIconHide();
 
-            foreach (GameObject go in _chuaiIconVriSuf)
+            foreach (GameObject go in _chuaiIcon)
             {
                 go.SetActive(false);
             }
 
             // Card counters exist only for seats 1–4: index 0 is bottom-right (seat 1), up to
             // index 3 bottom-left (seat 4).
-            _pokernumVriSuf[0] = _anchorrbVriSuf.Find("pokernum/Label").GetComponent<UILabel>();
-            _pokernumVriSuf[1] = _anchorrtVriSuf.Find("pokernum/Label").GetComponent<UILabel>();
-            _pokernumVriSuf[2] = _anchorltVriSuf.Find("pokernum/Label").GetComponent<UILabel>();
-            _pokernumVriSuf[3] = _anchorlbVriSuf.Find("pokernum/Label").GetComponent<UILabel>();
-            foreach (UILabel pb in _pokernumVriSuf)
+            _pokernum[0] = _anchorrb.Find("pokernum/Label").GetComponent<UILabel>();
+            _pokernum[1] = _anchorrt.Find("pokernum/Label").GetComponent<UILabel>();
+            _pokernum[2] = _anchorlt.Find("pokernum/Label").GetComponent<UILabel>();
+            _pokernum[3] = _anchorlb.Find("pokernum/Label").GetComponent<UILabel>();
+            foreach (UILabel pb in _pokernum)
             {
                 pb.text = string.Empty;
                 pb.transform.parent.gameObject.SetActive(false);
             }
 
-            _zuodianVriSuf[0] = _anchorcenterVriSuf.Find("chair").gameObject;
-            _zuodianVriSuf[1] = _anchorrbVriSuf.Find("chair").gameObject;
-            _zuodianVriSuf[2] = _anchorrtVriSuf.Find("chair").gameObject;
-            _zuodianVriSuf[3] = _anchorltVriSuf.Find("chair").gameObject;
-            _zuodianVriSuf[4] = _anchorlbVriSuf.Find("chair").gameObject;
+            _zuodian[0] = _anchorcenter.Find("chair").gameObject;
+            _zuodian[1] = _anchorrb.Find("chair").gameObject;
+            _zuodian[2] = _anchorrt.Find("chair").gameObject;
+            _zuodian[3] = _anchorlt.Find("chair").gameObject;
+            _zuodian[4] = _anchorlb.Find("chair").gameObject;
 
-            _stoneVriSuf[0] = _anchorcenterVriSuf.Find("chair/stone").gameObject;
-            _stoneVriSuf[1] = _anchorrbVriSuf.Find("chair/stone").gameObject;
-            _stoneVriSuf[2] = _anchorrtVriSuf.Find("chair/stone").gameObject;
-            _stoneVriSuf[3] = _anchorltVriSuf.Find("chair/stone").gameObject;
-            _stoneVriSuf[4] = _anchorlbVriSuf.Find("chair/stone").gameObject;
-            foreach (GameObject go in _stoneVriSuf)
+            _stone[0] = _anchorcenter.Find("chair/stone").gameObject;
+            _stone[1] = _anchorrb.Find("chair/stone").gameObject;
+            _stone[2] = _anchorrt.Find("chair/stone").gameObject;
+            _stone[3] = _anchorlt.Find("chair/stone").gameObject;
+            _stone[4] = _anchorlb.Find("chair/stone").gameObject;
+            foreach (GameObject go in _stone)
             {
                 go.SetActive(false);
             }
 
-            _usernameVriSuf[0] = _anchorcenterVriSuf.Find("userinfo").gameObject;
-            _usernameVriSuf[1] = _anchorrbVriSuf.Find("userinfo").gameObject;
-            _usernameVriSuf[2] = _anchorrtVriSuf.Find("userinfo").gameObject;
-            _usernameVriSuf[3] = _anchorltVriSuf.Find("userinfo").gameObject;
-            _usernameVriSuf[4] = _anchorlbVriSuf.Find("userinfo").gameObject;
+            _username[0] = _anchorcenter.Find("userinfo").gameObject;
+            _username[1] = _anchorrb.Find("userinfo").gameObject;
+            _username[2] = _anchorrt.Find("userinfo").gameObject;
+            _username[3] = _anchorlt.Find("userinfo").gameObject;
+            _username[4] = _anchorlb.Find("userinfo").gameObject;
             // Name and uid start empty and hidden for every seat. The wxImg badge is kept only on
             // the own seat (index 0).
-            for (int i = 0; i < _usernameVriSuf.Length; i++)
+            for (int i = 0; i < _username.Length; i++)
             {
-                GameObject _t = _usernameVriSuf[i];
+                GameObject _t = _username[i];
                 _t.transform.Find("name").GetComponent<UILabel>().text = string.Empty;
                 _t.transform.Find("name").gameObject.SetActive(false);
                 _t.transform.Find("uid").GetComponent<UILabel>().text = string.Empty;
@@ -239,48 +239,48 @@ namespace PririRex
 
             // The own name is filled in right away from the player proxy. Seat 0 is never empty.
             RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            Prog_SetUsername(new RALREVANDeskInfo(0, playerProxy.MyInfo.NickVriSuf));
+            Prog_SetUsername(new RALREVANDeskInfo(0, playerProxy.MyInfo.Nick));
 
-            _shineVriSuf = commonVriSuf.Find("shineAnimition").gameObject;
-            _shinePatentVriSuf[0] = _anchorcenterVriSuf.Find("chair/shine");
-            _shinePatentVriSuf[1] = _anchorrbVriSuf.Find("chair/shine");
-            _shinePatentVriSuf[2] = _anchorrtVriSuf.Find("chair/shine");
-            _shinePatentVriSuf[3] = _anchorltVriSuf.Find("chair/shine");
-            _shinePatentVriSuf[4] = _anchorlbVriSuf.Find("chair/shine");
+            _shine = common.Find("shineAnimition").gameObject;
+            _shinePatent[0] = _anchorcenter.Find("chair/shine");
+            _shinePatent[1] = _anchorrb.Find("chair/shine");
+            _shinePatent[2] = _anchorrt.Find("chair/shine");
+            _shinePatent[3] = _anchorlt.Find("chair/shine");
+            _shinePatent[4] = _anchorlb.Find("chair/shine");
 
-            _changeEffectVriSuf = commonVriSuf.Find("change_effect").gameObject;
+            _changeEffect = common.Find("change_effect").gameObject;
 
-            _chuaiAnmitionVriSuf = commonVriSuf.Find("chuaiAnim").gameObject;
-            _chuaiAnmitionVriSuf.SetActive(false);
+            _chuaiAnmition = common.Find("chuaiAnim").gameObject;
+            _chuaiAnmition.SetActive(false);
 
             // Warning lights, like the card counters, cover seats 1–4 only, with index = seat − 1.
-            _baojingdengVriSuf[0] = _anchorrbVriSuf.Find("jingdeng/jingao").gameObject;
-            _baojingdengVriSuf[1] = _anchorrtVriSuf.Find("jingdeng/jingao").gameObject;
-            _baojingdengVriSuf[2] = _anchorltVriSuf.Find("jingdeng/jingao").gameObject;
-            _baojingdengVriSuf[3] = _anchorlbVriSuf.Find("jingdeng/jingao").gameObject;
+            _baojingdeng[0] = _anchorrb.Find("jingdeng/jingao").gameObject;
+            _baojingdeng[1] = _anchorrt.Find("jingdeng/jingao").gameObject;
+            _baojingdeng[2] = _anchorlt.Find("jingdeng/jingao").gameObject;
+            _baojingdeng[3] = _anchorlb.Find("jingdeng/jingao").gameObject;
 
-            _heitao4AnmitationVriSuf = baseParentVriSuf.transform.Find("s_4").gameObject;
-            _heitao4AnmitationVriSuf.SetActive(false);
+            _heitao4Anmitation = baseParent.transform.Find("s_4").gameObject;
+            _heitao4Anmitation.SetActive(false);
 
             // Each chuaiPosi holds "start/…" and "end/…" children used as the kick path endpoints
             // in Prog_ChuaiDizhuAnmition.
-            chuaiPosi0VriSuf = _anchorcenterVriSuf.Find("chair/chuaiPosi");
-            chuaiPosi1VriSuf = _anchorrbVriSuf.Find("chair/chuaiPosi");
-            chuaiPosi2VriSuf = _anchorrtVriSuf.Find("chair/chuaiPosi");
-            chuaiPosi3VriSuf = _anchorltVriSuf.Find("chair/chuaiPosi");
-            chuaiPosi4VriSuf = _anchorlbVriSuf.Find("chair/chuaiPosi");
+            chuaiPosi0 = _anchorcenter.Find("chair/chuaiPosi");
+            chuaiPosi1 = _anchorrb.Find("chair/chuaiPosi");
+            chuaiPosi2 = _anchorrt.Find("chair/chuaiPosi");
+            chuaiPosi3 = _anchorlt.Find("chair/chuaiPosi");
+            chuaiPosi4 = _anchorlb.Find("chair/chuaiPosi");
 
-            chuaiTransVriSuf[0] = chuaiPosi0VriSuf;
-            chuaiTransVriSuf[1] = chuaiPosi1VriSuf;
-            chuaiTransVriSuf[2] = chuaiPosi2VriSuf;
-            chuaiTransVriSuf[3] = chuaiPosi3VriSuf;
-            chuaiTransVriSuf[4] = chuaiPosi4VriSuf;
+            chuaiTrans[0] = chuaiPosi0;
+            chuaiTrans[1] = chuaiPosi1;
+            chuaiTrans[2] = chuaiPosi2;
+            chuaiTrans[3] = chuaiPosi3;
+            chuaiTrans[4] = chuaiPosi4;
 
-            _anchorrbVriSuf.Find("scenelevel").GetComponent<UILabel>().text = string.Empty;
+            _anchorrb.Find("scenelevel").GetComponent<UILabel>().text = string.Empty;
 
             //时间
-            curtimeVriSuf = _anchorcenterVriSuf.Find("curtime").gameObject;
-            UILabel _timelab = curtimeVriSuf.GetComponent<UILabel>();
+            curtime = _anchorcenter.Find("curtime").gameObject;
+            UILabel _timelab = curtime.GetComponent<UILabel>();
             DateTime now = DateTime.Now;
             _timelab.text = now.ToString("HH:mm");
             // The handler runs on every Main update until Prog_StopUpdateTime removes it.
@@ -294,29 +294,29 @@ namespace PririRex
 
             // The template is hidden, and a copy named "last" is put under each card counter.
             // Prog_ShowBaoJingDeng finds those copies by that name.
-            lastCardBaojingVriSuf = commonVriSuf.Find("shengyupaishu_effect").gameObject;
-            lastCardBaojingVriSuf.gameObject.SetActive(false);
+            lastCardBaojing = common.Find("shengyupaishu_effect").gameObject;
+            lastCardBaojing.gameObject.SetActive(false);
             // The Find check keeps a repeated Prog_InitUI from adding a second "last" copy under
             // the same counter.
-            if (_pokernumVriSuf[0].transform.parent.Find("last") == null)
+            if (_pokernum[0].transform.parent.Find("last") == null)
             {
-                GameObject _t = NGUITools.AddChild(_pokernumVriSuf[0].transform.parent.gameObject, lastCardBaojingVriSuf.gameObject);
+                GameObject _t = NGUITools.AddChild(_pokernum[0].transform.parent.gameObject, lastCardBaojing.gameObject);
                 _t.name = "last";
             }
 
-            if (_pokernumVriSuf[1].transform.parent.Find("last") == null)
+            if (_pokernum[1].transform.parent.Find("last") == null)
             {
-                GameObject _t = NGUITools.AddChild(_pokernumVriSuf[1].transform.parent.gameObject, lastCardBaojingVriSuf.gameObject);
+                GameObject _t = NGUITools.AddChild(_pokernum[1].transform.parent.gameObject, lastCardBaojing.gameObject);
                 _t.name = "last";
             }
-            if (_pokernumVriSuf[2].transform.parent.Find("last") == null)
+            if (_pokernum[2].transform.parent.Find("last") == null)
             {
-                GameObject _t = NGUITools.AddChild(_pokernumVriSuf[2].transform.parent.gameObject, lastCardBaojingVriSuf.gameObject);
+                GameObject _t = NGUITools.AddChild(_pokernum[2].transform.parent.gameObject, lastCardBaojing.gameObject);
                 _t.name = "last";
             }
-            if (_pokernumVriSuf[3].transform.parent.Find("last") == null)
+            if (_pokernum[3].transform.parent.Find("last") == null)
             {
-                GameObject _t = NGUITools.AddChild(_pokernumVriSuf[3].transform.parent.gameObject, lastCardBaojingVriSuf.gameObject);
+                GameObject _t = NGUITools.AddChild(_pokernum[3].transform.parent.gameObject, lastCardBaojing.gameObject);
                 _t.name = "last";
             }
 
@@ -329,7 +329,7 @@ namespace PririRex
             string _timelab = string.Empty;
             DateTime now = DateTime.Now;
             _timelab = now.ToString("HH:mm");
-            curtimeVriSuf.GetComponent<UILabel>().text = _timelab;
+            curtime.GetComponent<UILabel>().text = _timelab;
         }
 
         public override void Prog_StopUpdateTime()
@@ -343,23 +343,23 @@ namespace PririRex
         /// </summary>
         public override void Prog_PlayLookAnimation(HeroInfo hinfo)
         {
-            _headVriSuf[hinfo.Nsite].GetComponent<AltaNex.SSWYHeadAnimation>().Play(hinfo.Targetsite);
+            _head[hinfo.Nsite].GetComponent<AltaNex.SSWYHeadAnimation>().Play(hinfo.Targetsite);
         }
 
         public override void Prog_SetNongminHead(int site)
         {
-            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-512";
-            _headVriSuf[site].GetComponent<UISprite>().MakePixelPerfect();
+            _head[site].GetComponent<UISprite>().spriteName = "ddz-512";
+            _head[site].GetComponent<UISprite>().MakePixelPerfect();
 
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
             // Alpha 1 out of 255 keeps the glow sprite active but almost invisible.
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().color = new Color32(255, 255, 255, 1);
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().MakePixelPerfect();
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().color = new Color32(255, 255, 255, 1);
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().MakePixelPerfect();
         }
 
         public override void Prog_UpdateZuodian(int index)
         {
-            foreach (Transform t in _chairVriSuf)
+            foreach (Transform t in _chair)
             {
                 t.GetComponent<UISprite>().spriteName = "坐垫-04";
                 t.GetComponent<UISprite>().MakePixelPerfect();
@@ -373,17 +373,17 @@ namespace PririRex
         public override void Prog_SetShineActive(DalroRia.RALREVANDeskInfo dinfo)
         {
             // A negative seat means there is no seat to mark, so nothing changes.
-            if (dinfo.NsiteVriSuf < 0)
+            if (dinfo.Nsite < 0)
             {
                 return;
             }
             // A single shared shine object is moved under the chosen seat's "shine" parent. Only
             // one seat can show it at a time.
-            GameObject shineVriSuf = _shineVriSuf;
-            _shineVriSuf.GetComponent<UIWidget>().depth = -3;
-            shineVriSuf.SetActive(dinfo.ActicveVriSuf);
-            shineVriSuf.transform.parent = _shinePatentVriSuf[dinfo.NsiteVriSuf];
-            shineVriSuf.transform.localPosition = Vector3.zero;
+            GameObject shine = _shine;
+            _shine.GetComponent<UIWidget>().depth = -3;
+            shine.SetActive(dinfo.Acticve);
+            shine.transform.parent = _shinePatent[dinfo.Nsite];
+            shine.transform.localPosition = Vector3.zero;
         }
 
         public override void Prog_UpdateMyBean()
@@ -398,7 +398,7 @@ namespace PririRex
 
         public override void Prog_SetManActive(RALREVANDeskInfo dinfo)
         {
-            _manVriSuf[dinfo.NsiteVriSuf].SetActive(dinfo.ActicveVriSuf);
+            _man[dinfo.Nsite].SetActive(dinfo.Acticve);
         }
 
         /// <summary>
@@ -407,33 +407,33 @@ namespace PririRex
         /// </summary>
         public override void Prog_SetPokerNum(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf < 0)
+            if (dinfo.Nsite < 0)
             {
                 return;
             }
             // A count of −1 means no count: the label is cleared and its frame hidden. Any other
             // value, 0 included, is shown.
-            if (dinfo.PokernumVriSuf == -1)
+            if (dinfo.Pokernum == -1)
             {
-                _pokernumVriSuf[dinfo.NsiteVriSuf].text = string.Empty;
-                _pokernumVriSuf[dinfo.NsiteVriSuf].transform.parent.gameObject.SetActive(false);
+                _pokernum[dinfo.Nsite].text = string.Empty;
+                _pokernum[dinfo.Nsite].transform.parent.gameObject.SetActive(false);
             }
             else
             {
-                _pokernumVriSuf[dinfo.NsiteVriSuf].text = dinfo.PokernumVriSuf.ToString();
-                _pokernumVriSuf[dinfo.NsiteVriSuf].transform.parent.gameObject.SetActive(true);
+                _pokernum[dinfo.Nsite].text = dinfo.Pokernum.ToString();
+                _pokernum[dinfo.Nsite].transform.parent.gameObject.SetActive(true);
             }
         }
 
         public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf < 0)
+            if (dinfo.Nsite < 0)
             {
                 return;
             }
-            UILabel _unamelab = _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("name").GetComponent<UILabel>();
-            _unamelab.gameObject.SetActive(!string.IsNullOrEmpty(dinfo.UsernameVriSuf));
-            _unamelab.text = dinfo.UsernameVriSuf;
+            UILabel _unamelab = _username[dinfo.Nsite].transform.Find("name").GetComponent<UILabel>();
+            _unamelab.gameObject.SetActive(!string.IsNullOrEmpty(dinfo.Username));
+            _unamelab.text = dinfo.Username;
             string str1 = _unamelab.text;
             string str2 = string.Empty;
             // Wrap returns false when the name does not fit the label height, and then str2 holds
@@ -448,23 +448,23 @@ namespace PririRex
             _unamelab.text = str2;
 
             // The uid line is always hidden here, even when a name is set.
-            _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid").gameObject.SetActive(false);
+            _username[dinfo.Nsite].transform.Find("uid").gameObject.SetActive(false);
         }
 
         public override void Prog_ShowBaoJingDeng(RALREVANDeskInfo dinfo)
         {
             int index = 0;
             // Seat 0 has no warning light, and negative seats are ignored.
-            if (dinfo.NsiteVriSuf <= 0)
+            if (dinfo.Nsite <= 0)
             {
                 return;
             }
             // Seats 1–4 map to counter slots 0–3. For example, seat 4 (bottom-left) uses slot 3.
             // The warning shown is the "last" copy added in Prog_InitUI.
-            index = dinfo.NsiteVriSuf - 1;
-            if (index < _pokernumVriSuf.Length)
+            index = dinfo.Nsite - 1;
+            if (index < _pokernum.Length)
             {
-                _pokernumVriSuf[index].transform.parent.Find("last").gameObject.SetActive(dinfo.ActicveVriSuf);
+                _pokernum[index].transform.parent.Find("last").gameObject.SetActive(dinfo.Acticve);
             }
         }
 
@@ -475,47 +475,47 @@ namespace PririRex
 
         public override void Prog_PlayHeroAnmi(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf < 0)
+            if (dinfo.Nsite < 0)
             {
                 return;
             }
-            // Types above 6 fall back to type 0, so the lookup in sAnmiVriSuf stays within its
+            // Types above 6 fall back to type 0, so the lookup in sAnmi stays within its
             // first seven entries.
-            if (dinfo.NAnmitypeVriSuf > 6)
+            if (dinfo.NAnmitype > 6)
             {
-                dinfo.NAnmitypeVriSuf = 0;
+                dinfo.NAnmitype = 0;
             }
-            manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().Play(sAnmiVriSuf[dinfo.NAnmitypeVriSuf]);
+            manArm[dinfo.Nsite].GetComponent<Animation>().Play(sAnmi[dinfo.NAnmitype]);
             // Only type 3 loops. Every other type plays once, and the wrap mode is set after Play
             // on each call.
-            if (dinfo.NAnmitypeVriSuf == 3)
+            if (dinfo.NAnmitype == 3)
             {
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().wrapMode = WrapMode.Loop;
+                manArm[dinfo.Nsite].GetComponent<Animation>().wrapMode = WrapMode.Loop;
             }
             else
             {
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().wrapMode = WrapMode.Once;
+                manArm[dinfo.Nsite].GetComponent<Animation>().wrapMode = WrapMode.Once;
             }
 
             //手里牌的GameObject关闭
-            if (dinfo.NAnmitypeVriSuf == 0 || dinfo.NAnmitypeVriSuf == 4 || dinfo.NAnmitypeVriSuf == 5)
+            if (dinfo.NAnmitype == 0 || dinfo.NAnmitype == 4 || dinfo.NAnmitype == 5)
             {
-                lefthandcardVriSuf[dinfo.NsiteVriSuf].SetActive(false);
+                lefthandcard[dinfo.Nsite].SetActive(false);
             }
             else
             {
-                lefthandcardVriSuf[dinfo.NsiteVriSuf].SetActive(true);
+                lefthandcard[dinfo.Nsite].SetActive(true);
             }
 
-            if (dinfo.NAnmitypeVriSuf == 2)
+            if (dinfo.NAnmitype == 2)
             {
                 // Type 2 plays the "chupai" clip at half speed. The speed is not reset when other
                 // types play.
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>()["chupai"].speed = 0.5f;
+                manArm[dinfo.Nsite].GetComponent<Animation>()["chupai"].speed = 0.5f;
             }
 
             // Types 4 and 5 go back to type 0 once the wait in Prog_CheckIsPlayFinsh ends.
-            if (dinfo.NAnmitypeVriSuf == 4 || dinfo.NAnmitypeVriSuf == 5)
+            if (dinfo.NAnmitype == 4 || dinfo.NAnmitype == 5)
             {
                 Main.instance.StartCoroutine(Prog_CheckIsPlayFinsh(dinfo));
             }
@@ -530,7 +530,7 @@ namespace PririRex
             // wait is 0 and type 0 plays on the next frame.
             try
             {
-                clipLength = manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>()[sAnmiVriSuf[dinfo.NAnmitypeVriSuf]].length;
+                clipLength = manArm[dinfo.Nsite].GetComponent<Animation>()[sAnmi[dinfo.NAnmitype]].length;
             }
             catch
             {
@@ -540,7 +540,7 @@ namespace PririRex
             yield return new WaitForSeconds(clipLength);
             try
             {
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().Play(sAnmiVriSuf[0]);
+                manArm[dinfo.Nsite].GetComponent<Animation>().Play(sAnmi[0]);
             }
             catch
             {
@@ -550,12 +550,12 @@ namespace PririRex
 
         public override void Prog_SetEventIconActive(RALREVANDeskInfo dinfo)
         {
-            int site = dinfo.NsiteVriSuf;
+            int site = dinfo.Nsite;
             if (site < 0)
                 return;
 
             // The icon root is shown even when no slot gets a sprite below.
-            _chuaiIconVriSuf[site].gameObject.SetActive(true);
+            _chuaiIcon[site].gameObject.SetActive(true);
 
             //叫牌状态设为空图片
             if (dinfo.eventIcon == DalroRia.EventIcon.Empty ||
@@ -567,7 +567,7 @@ namespace PririRex
                 // whatever was shown there.
                 for (int i = 0; i < 3; i++)
                 {
-                    UISprite _s = _chuaiIconVriSuf[site].transform.Find("event" + i).GetComponent<UISprite>();
+                    UISprite _s = _chuaiIcon[site].transform.Find("event" + i).GetComponent<UISprite>();
                     _s.spriteName = string.Empty;
                     _s.gameObject.SetActive(false);
                 }
@@ -581,11 +581,11 @@ namespace PririRex
             // the loop stops there. If no slot accepts, nothing is shown.
             for (int i = 0; i < 3; i++)
             {
-                bool b = Prog_CanSetIcon(iconname, dinfo.eventIcon, _chuaiIconVriSuf[site].transform, i);
+                bool b = Prog_CanSetIcon(iconname, dinfo.eventIcon, _chuaiIcon[site].transform, i);
                 if (b)
                 {
 
-                    UISprite _s = _chuaiIconVriSuf[site].transform.Find("event" + i).GetComponent<UISprite>();
+                    UISprite _s = _chuaiIcon[site].transform.Find("event" + i).GetComponent<UISprite>();
                     _s.spriteName = iconname;
                     _s.MakePixelPerfect();
                     _s.gameObject.SetActive(true);
@@ -605,7 +605,7 @@ namespace PririRex
                 {
                     for (int j = 0; j < 3; j++)
                     {
-                        UISprite _tempsprite = _chuaiIconVriSuf[i].transform.Find("event" + j).GetComponent<UISprite>();
+                        UISprite _tempsprite = _chuaiIcon[i].transform.Find("event" + j).GetComponent<UISprite>();
                         if (_tempsprite.spriteName == tarName)
                         {
                             _tempsprite.spriteName = string.Empty;
@@ -701,7 +701,7 @@ namespace PririRex
 
         public override void Prog_SetAllEventIconHide()
         {
-            foreach (GameObject go in _chuaiIconVriSuf)
+            foreach (GameObject go in _chuaiIcon)
             {
                 go.SetActive(false);
                 for (int i = 0; i < go.transform.childCount; i++)
@@ -722,27 +722,27 @@ namespace PririRex
             }
             // The single shared change effect is moved onto the chosen head and reset to identity
             // local transform.
-            GameObject _changeEffectVriSuf = this._changeEffectVriSuf;
-            _changeEffectVriSuf.SetActive(true);
-            _changeEffectVriSuf.transform.parent = _headVriSuf[site].transform;
-            _changeEffectVriSuf.transform.localPosition = Vector3.zero;
-            _changeEffectVriSuf.transform.localScale = Vector3.one;
-            _changeEffectVriSuf.transform.localRotation = Quaternion.Euler(Vector3.zero);
+            GameObject _changeEffect = this._changeEffect;
+            _changeEffect.SetActive(true);
+            _changeEffect.transform.parent = _head[site].transform;
+            _changeEffect.transform.localPosition = Vector3.zero;
+            _changeEffect.transform.localScale = Vector3.one;
+            _changeEffect.transform.localRotation = Quaternion.Euler(Vector3.zero);
 
             // "ddz-513" is set by Prog_SetHeroHeroNoAnmation. A head already in that state keeps
             // its sprite, and the effect only plays on it.
-            if (_headVriSuf[site].GetComponent<UISprite>().spriteName == "ddz-513")
+            if (_head[site].GetComponent<UISprite>().spriteName == "ddz-513")
             {
                 return;
             }
-            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-512";
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
+            _head[site].GetComponent<UISprite>().spriteName = "ddz-512";
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
             // Toggling the object and its Animator off and on restarts the head animation from its
             // start.
-            _headVriSuf[site].gameObject.SetActive(false);
-            _headVriSuf[site].gameObject.SetActive(true);
-            _headVriSuf[site].GetComponent<Animator>().enabled = false;
-            _headVriSuf[site].GetComponent<Animator>().enabled = true;
+            _head[site].gameObject.SetActive(false);
+            _head[site].gameObject.SetActive(true);
+            _head[site].GetComponent<Animator>().enabled = false;
+            _head[site].GetComponent<Animator>().enabled = true;
 
             if (PririRexChangeHeroScript.Instance != null)
             {
@@ -759,9 +759,9 @@ namespace PririRex
 
             // Stops the pending head scaling first, then sets the final sprite. That sprite makes
             // later Prog_ChangeEffect calls leave the head alone.
-            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-513";
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().alpha = 0.01f;
-            _headVriSuf[site].GetComponent<UISprite>().MakePixelPerfect();
+            _head[site].GetComponent<UISprite>().spriteName = "ddz-513";
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().alpha = 0.01f;
+            _head[site].GetComponent<UISprite>().MakePixelPerfect();
         }
 
         public override void Prog_ChuaiDizhuAnmition(HeroInfo hinfo)
@@ -773,19 +773,19 @@ namespace PririRex
                 // 3. A missing pair throws, and the catch drops the whole animation.
                 int n = hinfo.Nsite;
                 int t = hinfo.Targetsite;
-                _chuaiAnmitionVriSuf.SetActive(true);
-                _chuaiAnmitionVriSuf.transform.localScale = new Vector3(0.8f, 0.8f, 1f);
-                TweenPosition to = _chuaiAnmitionVriSuf.GetComponent<TweenPosition>();
+                _chuaiAnmition.SetActive(true);
+                _chuaiAnmition.transform.localScale = new Vector3(0.8f, 0.8f, 1f);
+                TweenPosition to = _chuaiAnmition.GetComponent<TweenPosition>();
                 // tweenFactor is reset before from/to are set, so a reused tween starts again from
                 // the kicker.
                 to.tweenFactor = 0;
                 to.worldSpace = true;
-                _chuaiAnmitionVriSuf.transform.position = chuaiTransVriSuf[n].Find("start/chuaiPosi" + n + "_" + t).position;
-                to.transform.position = chuaiTransVriSuf[n].Find("start/chuaiPosi" + n + "_" + t).position;
-                to.from = chuaiTransVriSuf[n].Find("start/chuaiPosi" + n + "_" + t).position;
-                to.to = chuaiTransVriSuf[t].Find("end/chuaiPosi" + n + "_" + t).position;
+                _chuaiAnmition.transform.position = chuaiTrans[n].Find("start/chuaiPosi" + n + "_" + t).position;
+                to.transform.position = chuaiTrans[n].Find("start/chuaiPosi" + n + "_" + t).position;
+                to.from = chuaiTrans[n].Find("start/chuaiPosi" + n + "_" + t).position;
+                to.to = chuaiTrans[t].Find("end/chuaiPosi" + n + "_" + t).position;
                 to.PlayForward();
-                _chuaiAnmitionVriSuf.transform.rotation = chuaiTransVriSuf[t].Find("end/chuaiPosi" + n + "_" + t).rotation;
+                _chuaiAnmition.transform.rotation = chuaiTrans[t].Find("end/chuaiPosi" + n + "_" + t).rotation;
                 // The finish coroutine runs on Main.instance, because this controller has no
                 // MonoBehaviour of its own.
                 Main.instance.StartCoroutine(Prog_ChuaiFinish(t));
@@ -803,14 +803,14 @@ namespace PririRex
             PririRexSoundHelper.instance.Prog_PlayEffectSound("01");
             yield return new WaitForSeconds(0.15f);
             Prog_PlayHeroInChuai(target);
-            _chuaiAnmitionVriSuf.SetActive(false);
+            _chuaiAnmition.SetActive(false);
         }
 
         public override void Prog_PlayHeroInChuai(int target)
         {
             try
             {
-                _headAnimitationVriSuf[target].GetComponent<Animation>().GetComponent<Animation>().Play("head_chuai");
+                _headAnimitation[target].GetComponent<Animation>().GetComponent<Animation>().Play("head_chuai");
                 // The target's reaction also passes through Prog_PlayHeroAnmi, so its type rules
                 // (clamping, loop, card visibility) apply here too.
                 Prog_PlayHeroAnmi(new RALREVANDeskInfo(target, AnmiName.bianshen));
@@ -825,11 +825,11 @@ namespace PririRex
         /// </summary>
         public override void Prog_InitChuaiPosition()
         {
-            chuaiTransVriSuf[0] = chuaiPosi0VriSuf;
-            chuaiTransVriSuf[1] = chuaiPosi1VriSuf;
-            chuaiTransVriSuf[2] = chuaiPosi2VriSuf;
-            chuaiTransVriSuf[3] = chuaiPosi3VriSuf;
-            chuaiTransVriSuf[4] = chuaiPosi4VriSuf;
+            chuaiTrans[0] = chuaiPosi0;
+            chuaiTrans[1] = chuaiPosi1;
+            chuaiTrans[2] = chuaiPosi2;
+            chuaiTrans[3] = chuaiPosi3;
+            chuaiTrans[4] = chuaiPosi4;
         }
 
         private void Prog_SetGpsWarningParnent()
@@ -842,13 +842,13 @@ namespace PririRex
                 string str = "4,1";
                 // Each alert parent is paired with its own configuration string, in the order
                 // bottom-left, top-right, top-left, bottom-right. The own seat gets none.
-                _p.SetParent(_anchorlbVriSuf.Find("GPSAlert").gameObject, str);
+                _p.SetParent(_anchorlb.Find("GPSAlert").gameObject, str);
                 str = "2,0";
-                _p.SetParent(_anchorrtVriSuf.Find("GPSAlert").gameObject, str);
+                _p.SetParent(_anchorrt.Find("GPSAlert").gameObject, str);
                 str = "3,1";
-                _p.SetParent(_anchorltVriSuf.Find("GPSAlert").gameObject, str);
+                _p.SetParent(_anchorlt.Find("GPSAlert").gameObject, str);
                 str = "1,0";
-                _p.SetParent(_anchorrbVriSuf.Find("GPSAlert").gameObject, str);
+                _p.SetParent(_anchorrb.Find("GPSAlert").gameObject, str);
 
                 // The check runs only after all four parents are set.
                 _p.Check_Gps_config();

@@ -13,20 +13,20 @@ namespace PririRex
     //好友房
     public class PririRexFiveFriendTableDeskVController : PririRexFiveDeskVController
     {
-        private GameObject[] chatTipsVriSuf;
+        private GameObject[] chatTips;
 
-        private Transform playercardpos0VriSuf;
-        private Transform playercardpos1VriSuf;
-        private Transform playercardpos2VriSuf;
-        private Transform playercardpos3VriSuf;
-        private Transform playercardpos4VriSuf;
+        private Transform playercardpos0;
+        private Transform playercardpos1;
+        private Transform playercardpos2;
+        private Transform playercardpos3;
+        private Transform playercardpos4;
 
-        private Transform playerPropPos0VriSuf;
-        private Transform playerPropPos1VriSuf;
-        private Transform playerPropPos2VriSuf;
-        private Transform playerPropPos3VriSuf;
-        private Transform playerPropPos4VriSuf;
-        private Texture _mWxHeadDeaufltVriSuf;
+        private Transform playerPropPos0;
+        private Transform playerPropPos1;
+        private Transform playerPropPos2;
+        private Transform playerPropPos3;
+        private Transform playerPropPos4;
+        private Texture _mWxHeadDeauflt;
 
         public PririRexFiveFriendTableDeskVController(SSWYUIAsset asset) : base(asset) { }
         protected override void Prog_InitView()
@@ -40,109 +40,109 @@ namespace PririRex
             
             // One chat tip per seat, indexed 0..4 in the same anchor order as the card and item
             // positions: center, right-bottom, right-top, left-top, left-bottom.
-            chatTipsVriSuf = new GameObject[5];
-            _ftableJushuVriSuf = _anchorlbVriSuf.Find("friendgamecount").gameObject;
-            playercardpos0VriSuf = _anchorcenterVriSuf.Find("playercardpos0");
-            playercardpos1VriSuf = _anchorrbVriSuf.Find("playercardpos1");
-            playercardpos2VriSuf = _anchorrtVriSuf.Find("playercardpos2");
-            playercardpos3VriSuf = _anchorltVriSuf.Find("playercardpos3");
-            playercardpos4VriSuf = _anchorlbVriSuf.Find("playercardpos4");
-            playerPropPos0VriSuf = _anchorcenterVriSuf.Find("chair/playerPropPos0");
-            playerPropPos1VriSuf = _anchorrbVriSuf.Find("chair/playerPropPos1");
-            playerPropPos2VriSuf = _anchorrtVriSuf.Find("chair/playerPropPos2");
-            playerPropPos3VriSuf = _anchorltVriSuf.Find("chair/playerPropPos3");
-            playerPropPos4VriSuf = _anchorlbVriSuf.Find("chair/playerPropPos4");
+            chatTips = new GameObject[5];
+            _ftableJushu = _anchorlb.Find("friendgamecount").gameObject;
+            playercardpos0 = _anchorcenter.Find("playercardpos0");
+            playercardpos1 = _anchorrb.Find("playercardpos1");
+            playercardpos2 = _anchorrt.Find("playercardpos2");
+            playercardpos3 = _anchorlt.Find("playercardpos3");
+            playercardpos4 = _anchorlb.Find("playercardpos4");
+            playerPropPos0 = _anchorcenter.Find("chair/playerPropPos0");
+            playerPropPos1 = _anchorrb.Find("chair/playerPropPos1");
+            playerPropPos2 = _anchorrt.Find("chair/playerPropPos2");
+            playerPropPos3 = _anchorlt.Find("chair/playerPropPos3");
+            playerPropPos4 = _anchorlb.Find("chair/playerPropPos4");
 
 			// Seat 1's avatar texture is read before any head image is loaded, so it holds the
 			// prefab's default picture.
-			_mWxHeadDeaufltVriSuf = _usernameVriSuf [1].transform.Find ("wxImg").GetComponent<UITexture> ().mainTexture;
+			_mWxHeadDeauflt = _username [1].transform.Find ("wxImg").GetComponent<UITexture> ().mainTexture;
 
             //头像按钮
-            UIEventListener.Get(_headVriSuf[1]).onPress += Prog_OnPressUserHead1;
-            UIEventListener.Get(_headVriSuf[2]).onPress += Prog_OnPressUserHead2;
-            UIEventListener.Get(_headVriSuf[3]).onPress += Prog_OnPressUserHead3;
-            UIEventListener.Get(_headVriSuf[4]).onPress += Prog_OnPressUserHead4;
+            UIEventListener.Get(_head[1]).onPress += Prog_OnPressUserHead1;
+            UIEventListener.Get(_head[2]).onPress += Prog_OnPressUserHead2;
+            UIEventListener.Get(_head[3]).onPress += Prog_OnPressUserHead3;
+            UIEventListener.Get(_head[4]).onPress += Prog_OnPressUserHead4;
 
             //头像按钮
-            UIEventListener.Get(_usernameVriSuf[1].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead1;
-            UIEventListener.Get(_usernameVriSuf[2].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead2;
-            UIEventListener.Get(_usernameVriSuf[3].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead3;
-            UIEventListener.Get(_usernameVriSuf[4].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead4;
+            UIEventListener.Get(_username[1].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead1;
+            UIEventListener.Get(_username[2].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead2;
+            UIEventListener.Get(_username[3].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead3;
+            UIEventListener.Get(_username[4].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead4;
 
-            chatTipsVriSuf[0] = _anchorcenterVriSuf.Find("chattips").gameObject;
-            chatTipsVriSuf[1] = _anchorrbVriSuf.Find("chattips").gameObject;
-            chatTipsVriSuf[2] = _anchorrtVriSuf.Find("chattips").gameObject;
-            chatTipsVriSuf[3] = _anchorltVriSuf.Find("chattips").gameObject;
-            chatTipsVriSuf[4] = _anchorlbVriSuf.Find("chattips").gameObject;
+            chatTips[0] = _anchorcenter.Find("chattips").gameObject;
+            chatTips[1] = _anchorrb.Find("chattips").gameObject;
+            chatTips[2] = _anchorrt.Find("chattips").gameObject;
+            chatTips[3] = _anchorlt.Find("chattips").gameObject;
+            chatTips[4] = _anchorlb.Find("chattips").gameObject;
 
 
 
             // The scene level label is cleared because friend rooms show the base stake in the
             // round-count panel instead.
-            _anchorrbVriSuf.Find("scenelevel").GetComponent<UILabel>().text = string.Empty ;
+            _anchorrb.Find("scenelevel").GetComponent<UILabel>().text = string.Empty ;
 
-            _ftableJushuVriSuf.transform.Find("difen").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
+            _ftableJushu.transform.Find("difen").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
             // The stake is formatted from FriendTable here at setup. Prog_ShowFriendRoomId later
             // overwrites it with the value from RALREVANGamePController.
-            _ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen().ToString());
+            _ftableJushu.transform.Find("difennum").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen().ToString());
 
-            baseParentVriSuf.Find("Object/Label").GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
+            baseParent.Find("Object/Label").GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
         }
         private void Prog_OnPressUserHead1(GameObject go, bool pressed)
         {
-            if (pressed) onPressFTableHeadVriSuf(1);
+            if (pressed) onPressFTableHead(1);
         }
 
         private void Prog_OnPressUserHead2(GameObject go, bool pressed)
         {
-            if (pressed) onPressFTableHeadVriSuf(2);
+            if (pressed) onPressFTableHead(2);
         }
 
         private void Prog_OnPressUserHead3(GameObject go, bool pressed)
         {
-            if (pressed) onPressFTableHeadVriSuf(3);
+            if (pressed) onPressFTableHead(3);
         }
 
         private void Prog_OnPressUserHead4(GameObject go, bool pressed)
         {
-            if (pressed) onPressFTableHeadVriSuf(4);
+            if (pressed) onPressFTableHead(4);
         }
         public override void Prog_SetFtableJuShu()
         {
-            _ftableJushuVriSuf.SetActive(true);
-            _ftableJushuVriSuf.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310006");
-            _ftableJushuVriSuf.transform.Find("cur").GetComponent<UILabel>().text = (FriendTable.GetGameCount()).ToString();
+            _ftableJushu.SetActive(true);
+            _ftableJushu.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310006");
+            _ftableJushu.transform.Find("cur").GetComponent<UILabel>().text = (FriendTable.GetGameCount()).ToString();
             // The label reads as "current/total", e.g. "3" beside "/8".
-            _ftableJushuVriSuf.transform.Find("total").GetComponent<UILabel>().text = "/" + (FriendTable.GetMaxGameCount()).ToString();
+            _ftableJushu.transform.Find("total").GetComponent<UILabel>().text = "/" + (FriendTable.GetMaxGameCount()).ToString();
         }
         public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
         {
             base.Prog_SetUsername(dinfo);
             // A negative seat index means no seat to draw into; the base class still runs first.
-            if (dinfo.NsiteVriSuf >= 0)
+            if (dinfo.Nsite >= 0)
             {
                 //用户名
-                if (!string.IsNullOrEmpty(dinfo.UsernameVriSuf))
+                if (!string.IsNullOrEmpty(dinfo.Username))
                 {
-					string url = dinfo.UserimageVriSuf;
-					PureSingleton<RALREVANUtilityTools>.Instance.LoadHeadImg(url ,_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg").gameObject ,IMGSIZE.Small);
+					string url = dinfo.Userimage;
+					PureSingleton<RALREVANUtilityTools>.Instance.LoadHeadImg(url ,_username[dinfo.Nsite].transform.Find("wxImg").gameObject ,IMGSIZE.Small);
                     // The owner badge is set on both branches so a reused seat view never keeps a
                     // stale badge.
-                    if (FriendTable.GetRoomOwnerSite() == dinfo.NsiteVriSuf)
+                    if (FriendTable.GetRoomOwnerSite() == dinfo.Nsite)
                     {
-                        _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg/Sprite").gameObject.SetActive(true);
+                        _username[dinfo.Nsite].transform.Find("wxImg/Sprite").gameObject.SetActive(true);
                     }
                     else
                     {
-                        _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg/Sprite").gameObject.SetActive(false);
+                        _username[dinfo.Nsite].transform.Find("wxImg/Sprite").gameObject.SetActive(false);
                     }
 
-                    _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg").gameObject.SetActive(true);
+                    _username[dinfo.Nsite].transform.Find("wxImg").gameObject.SetActive(true);
                  }
                 else
                 {
-                    _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg").gameObject.SetActive(false);
-                    _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid").gameObject.SetActive(false);
+                    _username[dinfo.Nsite].transform.Find("wxImg").gameObject.SetActive(false);
+                    _username[dinfo.Nsite].transform.Find("uid").gameObject.SetActive(false);
                 }
 
                 SetChatIcon(dinfo);
@@ -158,34 +158,34 @@ namespace PririRex
             // List order is the seat index; the coordinate consumer relies on entry i matching
             // seat i.
             List<Transform> var = new List<Transform>();
-            var.Add(playercardpos0VriSuf);
-            var.Add(playercardpos1VriSuf);
-            var.Add(playercardpos2VriSuf);
-            var.Add(playercardpos3VriSuf);
-            var.Add(playercardpos4VriSuf);
+            var.Add(playercardpos0);
+            var.Add(playercardpos1);
+            var.Add(playercardpos2);
+            var.Add(playercardpos3);
+            var.Add(playercardpos4);
             // The "playerCard" and "PlayerProp" keys are case-sensitive, and the two differ in
             // case; they are passed as they stand.
-            oncoordinateVriSuf("playerCard", var);
+            oncoordinate("playerCard", var);
         }
         public override void Prog_InitPlayerPropPosition()
         {
             List<Transform> var = new List<Transform>();
-            var.Add(playerPropPos0VriSuf);
-            var.Add(playerPropPos1VriSuf);
-            var.Add(playerPropPos2VriSuf);
-            var.Add(playerPropPos3VriSuf);
-            var.Add(playerPropPos4VriSuf);
-            oncoordinateVriSuf("PlayerProp", var);
+            var.Add(playerPropPos0);
+            var.Add(playerPropPos1);
+            var.Add(playerPropPos2);
+            var.Add(playerPropPos3);
+            var.Add(playerPropPos4);
+            oncoordinate("PlayerProp", var);
         }
 
         public override void Prog_ShowJzdFiveFtableScore()
         {
-            for (int i = 0; i < jzdproxyVriSuf.SiteCountVriSuf; i++)
+            for (int i = 0; i < jzdproxy.SiteCount; i++)
             {
                 // Seats with no TableSite get an empty score label. The label itself is still
-                // switched on for every seat index up to SiteCountVriSuf.
+                // switched on for every seat index up to SiteCount.
                 TableSite var = FriendTable.GetTableSiteByDSite(i);
-                _usernameVriSuf[i].transform.Find("uid").gameObject.SetActive(true);
+                _username[i].transform.Find("uid").gameObject.SetActive(true);
                 if (var != null)
                 {
                     string sign = "+";
@@ -200,11 +200,11 @@ namespace PririRex
                     {
                         sign = string.Empty;
                     }
-                    _usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = sign + SSWYUnitConvert.GetFloatString(var.getCurMoney());
+                    _username[i].transform.Find("uid").GetComponent<UILabel>().text = sign + SSWYUnitConvert.GetFloatString(var.getCurMoney());
                 }
                 else
                 {
-                    _usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = string.Empty ;
+                    _username[i].transform.Find("uid").GetComponent<UILabel>().text = string.Empty ;
                 }
             }
         }
@@ -215,22 +215,22 @@ namespace PririRex
             int length = info.length;
             GameTable gameTable = TableMessageEvent.m_gameTable;
             // A sender not seated at this table maps to -1 and is ignored. Any other value indexes
-            // chatTipsVriSuf, so it must fall within 0..4.
+            // chatTips, so it must fall within 0..4.
             int localSite = gameTable.getUserDSiteByUID(UID);
             if (localSite != -1)
             {
-                chatTipsVriSuf[localSite].transform.Find("time").gameObject.SetActive(true);
-                chatTipsVriSuf[localSite].transform.Find("time").GetComponent<UILabel>().text = length.ToString();
+                chatTips[localSite].transform.Find("time").gameObject.SetActive(true);
+                chatTips[localSite].transform.Find("time").GetComponent<UILabel>().text = length.ToString();
                 // The hide helper is added only once per tip object, so repeated voice messages
                 // reuse it and just reset its delay.
-                if (chatTipsVriSuf[localSite].GetComponent<DelayHideTip>() == null)
+                if (chatTips[localSite].GetComponent<DelayHideTip>() == null)
                 {
-                    chatTipsVriSuf[localSite].gameObject.AddComponent<DelayHideTip>();
+                    chatTips[localSite].gameObject.AddComponent<DelayHideTip>();
                 }
                 // The badge shows the voice length, and the same number is the hide delay, so a
                 // 7-length clip stays up for a delay of 7.
-                chatTipsVriSuf[localSite].GetComponent<DelayHideTip>().delaytime = length;
-                chatTipsVriSuf[localSite].gameObject.SetActive(true);
+                chatTips[localSite].GetComponent<DelayHideTip>().delaytime = length;
+                chatTips[localSite].gameObject.SetActive(true);
             }
         }
         private void Prog_TimeFinish(GameObject go)
@@ -244,9 +244,9 @@ namespace PririRex
             // would dereference missing objects.
             if (_view != null)
             {
-                baseParentVriSuf.Find("Object/Label").GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
-                _ftableJushuVriSuf.transform.Find("difen").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
-                _ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text = RALREVANGamePController.GetCurDiFenByFriend();
+                baseParent.Find("Object/Label").GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
+                _ftableJushu.transform.Find("difen").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
+                _ftableJushu.transform.Find("difennum").GetComponent<UILabel>().text = RALREVANGamePController.GetCurDiFenByFriend();
             }
         }
     }

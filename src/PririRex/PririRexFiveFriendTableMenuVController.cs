@@ -17,7 +17,7 @@ namespace PririRex
 
 
         //倒计时弹窗
-        private GameObject _timerBankerVriSuf;
+        private GameObject _timerBanker;
 
         protected override void Prog_InitView()
         {
@@ -33,73 +33,73 @@ namespace PririRex
         {
             base.Prog_InitUI();
 
-            _friendtablebuttonsVriSuf = commonVriSuf.transform.Find("friendtablebuttons").gameObject;
-            _btnftbleBackLobbyVriSuf = _friendtablebuttonsVriSuf.transform.Find("btnback").gameObject;
-            _btnfTablereadyVriSuf = _friendtablebuttonsVriSuf.transform.Find("btnready").gameObject;
-            _btnfTableCancerReadyVriSuf = _friendtablebuttonsVriSuf.transform.Find("btncancerready").gameObject;
-            _btnfTableCancerRoomVriSuf = _friendtablebuttonsVriSuf.transform.Find("btncancerroom").gameObject;
-            _btnLeaveRoomVriSuf = _friendtablebuttonsVriSuf.transform.Find("btnLeaveRoom").gameObject;
-            _btnInvite = _friendtablebuttonsVriSuf.transform.Find("btnInvite").gameObject;
+            _friendtablebuttons = common.transform.Find("friendtablebuttons").gameObject;
+            _btnftbleBackLobby = _friendtablebuttons.transform.Find("btnback").gameObject;
+            _btnfTableready = _friendtablebuttons.transform.Find("btnready").gameObject;
+            _btnfTableCancerReady = _friendtablebuttons.transform.Find("btncancerready").gameObject;
+            _btnfTableCancerRoom = _friendtablebuttons.transform.Find("btncancerroom").gameObject;
+            _btnLeaveRoom = _friendtablebuttons.transform.Find("btnLeaveRoom").gameObject;
+            _btnInvite = _friendtablebuttons.transform.Find("btnInvite").gameObject;
 
-            _friendtablebuttonsVriSuf.SetActive(false);
-            _btnftbleBackLobbyVriSuf.SetActive(false);
-            _btnfTablereadyVriSuf.SetActive(false);
-            _btnfTableCancerReadyVriSuf.SetActive(false);
-            _btnfTableCancerRoomVriSuf.SetActive(false);
+            _friendtablebuttons.SetActive(false);
+            _btnftbleBackLobby.SetActive(false);
+            _btnfTableready.SetActive(false);
+            _btnfTableCancerReady.SetActive(false);
+            _btnfTableCancerRoom.SetActive(false);
 
             // The container is switched back on after its children are hidden, so only the buttons
             // set below become visible.
-            _friendtablebuttonsVriSuf.SetActive(true);
+            _friendtablebuttons.SetActive(true);
             _btnInvite.SetActive(false);
 
 
             // The owner sees cancel-room and a non-owner sees back-to-lobby; the two are never
             // both shown by these lines.
-            _btnfTableCancerRoomVriSuf.SetActive(FriendTable.MyIsRoomOwner());
-            _btnLeaveRoomVriSuf.SetActive(this.CanShowLeaveRoomButton);
-            _btnftbleBackLobbyVriSuf.SetActive(!FriendTable.MyIsRoomOwner());
-            _btnfTablereadyVriSuf.SetActive(false);
+            _btnfTableCancerRoom.SetActive(FriendTable.MyIsRoomOwner());
+            _btnLeaveRoom.SetActive(this.CanShowLeaveRoomButton);
+            _btnftbleBackLobby.SetActive(!FriendTable.MyIsRoomOwner());
+            _btnfTableready.SetActive(false);
 
 
-            EffectButtonEvent.Get(_btnfTableCancerReadyVriSuf).SetTarget(_btnfTableCancerReadyVriSuf, _btnfTableCancerReadyVriSuf);
+            EffectButtonEvent.Get(_btnfTableCancerReady).SetTarget(_btnfTableCancerReady, _btnfTableCancerReady);
 
-            EffectButtonEvent.Get(_btnfTableCancerReadyVriSuf).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
-
-
-            EffectButtonEvent.Get(_btnfTableCancerRoomVriSuf).SetTarget(_btnfTableCancerRoomVriSuf, _btnfTableCancerRoomVriSuf);
-
-            EffectButtonEvent.Get(_btnfTableCancerRoomVriSuf).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
-
-            EffectButtonEvent.Get(_btnLeaveRoomVriSuf).SetTarget(_btnLeaveRoomVriSuf, _btnLeaveRoomVriSuf);
-
-            EffectButtonEvent.Get(_btnLeaveRoomVriSuf).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnfTableCancerReady).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
 
 
-            EffectButtonEvent.Get(_btnftbleBackLobbyVriSuf).SetTarget(_btnftbleBackLobbyVriSuf, _btnftbleBackLobbyVriSuf);
+            EffectButtonEvent.Get(_btnfTableCancerRoom).SetTarget(_btnfTableCancerRoom, _btnfTableCancerRoom);
 
-            EffectButtonEvent.Get(_btnftbleBackLobbyVriSuf).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnfTableCancerRoom).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
+
+            EffectButtonEvent.Get(_btnLeaveRoom).SetTarget(_btnLeaveRoom, _btnLeaveRoom);
+
+            EffectButtonEvent.Get(_btnLeaveRoom).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
 
 
-            EffectButtonEvent.Get(_btnfTablereadyVriSuf).SetTarget(_btnfTablereadyVriSuf, _btnfTablereadyVriSuf);
+            EffectButtonEvent.Get(_btnftbleBackLobby).SetTarget(_btnftbleBackLobby, _btnftbleBackLobby);
 
-            EffectButtonEvent.Get(_btnfTablereadyVriSuf).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnftbleBackLobby).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
+
+
+            EffectButtonEvent.Get(_btnfTableready).SetTarget(_btnfTableready, _btnfTableready);
+
+            EffectButtonEvent.Get(_btnfTableready).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
 
             EffectButtonEvent.SetButtonCallBack(_btnInvite, false, this.Prog_OnPressfTableButtons, true);
 
             //MIC
-            _btnMicVriSuf = _anchorlbVriSuf.Find("btnmic").gameObject;
-            _btnMicPcVriSuf = _anchorlbVriSuf.Find("btnmicPc").gameObject;
+            _btnMic = _anchorlb.Find("btnmic").gameObject;
+            _btnMicPc = _anchorlb.Find("btnmicPc").gameObject;
 
-            _btnMicTransVriSuf = _btnMicVriSuf;
+            _btnMicTrans = _btnMic;
 
 
-            _timerBankerVriSuf = commonVriSuf.transform.Find("Progress Bar1").gameObject;
+            _timerBanker = common.transform.Find("Progress Bar1").gameObject;
 
             // Overwrites the value set just above, so the mic position always follows btnmicPc.
-            _btnMicTransVriSuf = this._btnMicPcVriSuf;
+            _btnMicTrans = this._btnMicPc;
 
 
-            _btnFtableLuckBoxVriSuf = baseParentVriSuf.transform.Find("anchorrt/btnluckbox").gameObject;
+            _btnFtableLuckBox = baseParent.transform.Find("anchorrt/btnluckbox").gameObject;
 
             // Removing before adding keeps a single subscription even if this method runs more
             // than once.
@@ -107,7 +107,7 @@ namespace PririRex
             Main.updateEvent += Prog_TimebankRefreshTime;
 
             //表情
-            btnEmoji = baseParentVriSuf.transform.Find("anchorlb/btnEmoji").gameObject;
+            btnEmoji = baseParent.transform.Find("anchorlb/btnEmoji").gameObject;
             btnEmoji.gameObject.SetActive(false);
             EffectButtonEvent.SetButtonCallBack(btnEmoji.gameObject, false, Prog_OnPressfTableButtons, true);
             
@@ -121,11 +121,11 @@ namespace PririRex
             // One parent per seat in anchor order center, rb, rt, lt, lb; seat indices 0 to 4
             // select from this array.
             this.effectEmoji = new Transform[5];
-            this.effectEmoji[0] = this._anchorcenterVriSuf.Find("Emoji");
-            this.effectEmoji[1] = this._anchorrbVriSuf.Find("Emoji");
-            this.effectEmoji[2] = this._anchorrtVriSuf.Find("Emoji");
-            this.effectEmoji[3] = this._anchorltVriSuf.Find("Emoji");
-            this.effectEmoji[4] = this._anchorlbVriSuf.Find("Emoji");
+            this.effectEmoji[0] = this._anchorcenter.Find("Emoji");
+            this.effectEmoji[1] = this._anchorrb.Find("Emoji");
+            this.effectEmoji[2] = this._anchorrt.Find("Emoji");
+            this.effectEmoji[3] = this._anchorlt.Find("Emoji");
+            this.effectEmoji[4] = this._anchorlb.Find("Emoji");
         }
 
         void Prog_PressCall(GameObject go)
@@ -139,18 +139,18 @@ namespace PririRex
         //根据位置移动MIC位置
         public override void Prog_InitMIcPosition()
         {
-            base.setMicPosVriSuf(_btnMicTransVriSuf.transform);
+            base.setMicPos(_btnMicTrans.transform);
         }
 
         //更新宝箱位置
         public override void Prog_InitFtableLuckBoxPosition()
         {
-            base.setLuckBoxPosVriSuf(_btnFtableLuckBoxVriSuf.transform);
+            base.setLuckBoxPos(_btnFtableLuckBox.transform);
         }
 
         void Prog_OnPressfTableButtons(GameObject go)
         {
-            onPressfTableButtonsVriSuf(go);
+            onPressfTableButtons(go);
         }
 
         public override void Prog_ShowWaiting(string msg)
@@ -158,7 +158,7 @@ namespace PririRex
            
             RALREVANGamePController gameproxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
             // Closes the waiting view and clears the proxy's waiting flag without using msg.
-            this._waittingVriSuf.SetActive(false);
+            this._waitting.SetActive(false);
             gameproxy.waitingState = false;
         }
 
@@ -167,7 +167,7 @@ namespace PririRex
             base.Prog_UpdateReadyButton(isReady);
             // The ready button shows only while not ready; the invite button is hidden when the
             // friend game state is 0.
-            this._btnfTablereadyVriSuf.SetActive(!isReady);
+            this._btnfTableready.SetActive(!isReady);
             if (FriendTable.GetFriendGameState() == 0)
             {
                 _btnInvite.SetActive(false);
@@ -177,15 +177,15 @@ namespace PririRex
         public override void Prog_SetfTableMenuButtonsActive(bool flag)
         {
             base.Prog_SetfTableMenuButtonsActive(flag);
-            this._friendtablebuttonsVriSuf.SetActive(flag);
+            this._friendtablebuttons.SetActive(flag);
 
             // Seat-dependent buttons are re-evaluated only when showing the menu while the friend
             // game state is 0, since ownership or leave rules may have changed.
             if (flag && FriendTable.GetFriendGameState() == 0)
             {
-                _btnfTableCancerRoomVriSuf.SetActive(FriendTable.MyIsRoomOwner());
-                _btnLeaveRoomVriSuf.SetActive(this.CanShowLeaveRoomButton);
-                _btnftbleBackLobbyVriSuf.SetActive(!FriendTable.MyIsRoomOwner());
+                _btnfTableCancerRoom.SetActive(FriendTable.MyIsRoomOwner());
+                _btnLeaveRoom.SetActive(this.CanShowLeaveRoomButton);
+                _btnftbleBackLobby.SetActive(!FriendTable.MyIsRoomOwner());
             }
         }
 
@@ -197,34 +197,34 @@ namespace PririRex
         {
             if (tinfo.Nsite > 4 || tinfo.Nsite < 0)
             {
-                this._timerBankerVriSuf.SetActive(false);
+                this._timerBanker.SetActive(false);
                 return;
             }
-            // Seats 0 to 4 index timeParentVriSuf, so any other seat hides the countdown and
+            // Seats 0 to 4 index timeParent, so any other seat hides the countdown and
             // returns before that array is indexed.
-            this._timerBankerVriSuf.transform.parent = timeParentVriSuf[tinfo.Nsite];
-            this._timerBankerVriSuf.transform.localPosition = Vector3.zero;
-            this._timerBankerVriSuf.transform.localScale = Vector3.one;
+            this._timerBanker.transform.parent = timeParent[tinfo.Nsite];
+            this._timerBanker.transform.localPosition = Vector3.zero;
+            this._timerBanker.transform.localScale = Vector3.one;
 
             // The disconnection bubble for this seat is hidden every time a countdown starts,
             // before the active flag is checked.
             GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip", tinfo.Nsite);
             if (!tinfo.Isactive)
             {
-                if (_timerBankerVriSuf.activeSelf)
+                if (_timerBanker.activeSelf)
                 {
-                    _timerBankerVriSuf.SetActive(false);
+                    _timerBanker.SetActive(false);
                 }
             }
             else
             {
-                this._timerBankerVriSuf.SetActive(true);
+                this._timerBanker.SetActive(true);
             }
 
             // Remaining time and total both start at DutTime; the total is only used to test for a
             // zero or negative length.
-            this.dproxyVriSuf.ExpTimeBankVriSuf = tinfo.DutTime;
-            this.dproxyVriSuf.ExpTimeBankTotalTimeVriSuf = tinfo.DutTime;
+            this.dproxy.ExpTimeBank = tinfo.DutTime;
+            this.dproxy.ExpTimeBankTotalTime = tinfo.DutTime;
             this.tbankcurrsecond = 0;
         }
 
@@ -241,21 +241,21 @@ namespace PririRex
             {
                 // Counts down every frame even while the countdown is hidden, so the value keeps
                 // falling below zero until the next start resets it.
-                this.dproxyVriSuf.ExpTimeBankVriSuf -= Time.deltaTime;
+                this.dproxy.ExpTimeBank -= Time.deltaTime;
                 // Rounds to the nearest whole second, e.g. 3.4 remaining shows 3 and 3.6 shows 4.
-                this.tbankcurrsecond = (int)(this.dproxyVriSuf.ExpTimeBankVriSuf + 0.5);
+                this.tbankcurrsecond = (int)(this.dproxy.ExpTimeBank + 0.5);
 
-                if (_timerBankerVriSuf.gameObject.activeSelf)
+                if (_timerBanker.gameObject.activeSelf)
                 {
                     // Shows 0 once the rounded remaining time reaches zero or no total was set, so
                     // the label never shows a negative count.
-                    if (tbankcurrsecond <= 0 || this.dproxyVriSuf.ExpTimeBankTotalTimeVriSuf <= 0)
+                    if (tbankcurrsecond <= 0 || this.dproxy.ExpTimeBankTotalTime <= 0)
                     {
-                        this._timerBankerVriSuf.transform.Find("bg1/Label").GetComponent<UILabel>().text = 0.ToString();
+                        this._timerBanker.transform.Find("bg1/Label").GetComponent<UILabel>().text = 0.ToString();
                     }
                     else
                     {
-                        this._timerBankerVriSuf.transform.Find("bg1/Label").GetComponent<UILabel>().text = tbankcurrsecond + "";
+                        this._timerBanker.transform.Find("bg1/Label").GetComponent<UILabel>().text = tbankcurrsecond + "";
                     }
                 }
 
@@ -284,32 +284,32 @@ namespace PririRex
             // Only -5 while a seat is talking and the game is playing raises the tip; seat 0 never
             // passes the greater-than-zero test, so the seat 0 branch below is never reached from
             // here.
-            if (va == -5 && dproxyVriSuf.NWhichtalkVriSuf > 0 && this.dproxyVriSuf.IsOnPlayingVriSuf)
+            if (va == -5 && dproxy.NWhichtalk > 0 && this.dproxy.IsOnPlaying)
             {
-                this._timerVriSuf.SetActive(false);
+                this._timer.SetActive(false);
 
                 TipDirection direction = TipDirection.LeftBottom;
                 BubbleType type = BubbleType.Type2;
-                if (dproxyVriSuf.NWhichtalkVriSuf == 0)
+                if (dproxy.NWhichtalk == 0)
                 {
                     direction = TipDirection.LeftBottom;
                 }
-                else if (dproxyVriSuf.NWhichtalkVriSuf == 1)
+                else if (dproxy.NWhichtalk == 1)
                 {
                     direction = TipDirection.RightBottom;
                     type = BubbleType.Type2;
                 }
-                else if (dproxyVriSuf.NWhichtalkVriSuf == 2)
+                else if (dproxy.NWhichtalk == 2)
                 {
                     direction = TipDirection.RightTop;
                     type = BubbleType.Type2;
                 }
-                else if (dproxyVriSuf.NWhichtalkVriSuf == 3)
+                else if (dproxy.NWhichtalk == 3)
                 {
                     direction = TipDirection.LeftTop;
                     type = BubbleType.Type2;
                 }
-                else if (dproxyVriSuf.NWhichtalkVriSuf == 4)
+                else if (dproxy.NWhichtalk == 4)
                 {
                     direction = TipDirection.LeftBottom;
                     type = BubbleType.Type2;
@@ -318,14 +318,14 @@ namespace PririRex
 
                 // If the countdown bar is already active under this seat's timer parent, no
                 // disconnection bubble is shown over it.
-                if (this.timeParentVriSuf[dproxyVriSuf.NWhichtalkVriSuf].childCount > 0 && this.timeParentVriSuf[dproxyVriSuf.NWhichtalkVriSuf].Find("Progress Bar1") != null && this.timeParentVriSuf[dproxyVriSuf.NWhichtalkVriSuf].Find("Progress Bar1").gameObject.activeSelf)
+                if (this.timeParent[dproxy.NWhichtalk].childCount > 0 && this.timeParent[dproxy.NWhichtalk].Find("Progress Bar1") != null && this.timeParent[dproxy.NWhichtalk].Find("Progress Bar1").gameObject.activeSelf)
                 {
                     return;
                 }
 
                 // The bubble is anchored to that seat's talk object and is given 2000 as its last
                 // argument.
-                GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(dproxyVriSuf.NWhichtalkVriSuf, direction, this._talkVriSuf[dproxyVriSuf.NWhichtalkVriSuf].transform, string.Empty, type, 2000));
+                GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(dproxy.NWhichtalk, direction, this._talk[dproxy.NWhichtalk].transform, string.Empty, type, 2000));
             }
         }
 

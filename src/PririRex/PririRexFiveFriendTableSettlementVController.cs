@@ -13,121 +13,121 @@ namespace PririRex
         /// <summary>
         /// Label on the dismiss-room button; its text is rewritten on every countdown tick.
         /// </summary>
-        UILabel cancerRoomLableTextVriSuf;
-        public GameObject setttmentBtnTipsVriSuf;
+        UILabel cancerRoomLableText;
+        public GameObject setttmentBtnTips;
         public PririRexFiveFriendTableSettlementVController(SSWYUIAsset asset) : base(asset) {
-            cancerRoomTextVriSuf = string.Empty;
+            cancerRoomText = string.Empty;
         }
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
         }
 
-        string cancerRoomTextVriSuf;
+        string cancerRoomText;
         public override void Prog_InitUI()
         {
 
             // Everything below is looked up under the five-player parent, so it must be set first
             // and be active.
-            baseParentVriSuf = this.fivePeopleVriSuf;
-            this.baseParentVriSuf.gameObject.SetActive(true);
+            baseParent = this.fivePeople;
+            this.baseParent.gameObject.SetActive(true);
 
-             _settlementVriSuf = this.baseParentVriSuf.transform.Find("settlement").gameObject;
-            settlementfTableVriSuf = this.baseParentVriSuf.transform.Find("settlemen_fTable").gameObject;
-             settlementParentVriSuf = this.settlementfTableVriSuf;
+             _settlement = this.baseParent.transform.Find("settlement").gameObject;
+            settlementfTable = this.baseParent.transform.Find("settlemen_fTable").gameObject;
+             settlementParent = this.settlementfTable;
 
 
 
-            _anchorcenterVriSuf = settlementParentVriSuf.transform.Find("anchorcenter");
-            _anchorrbVriSuf = settlementParentVriSuf.transform.Find("anchorrb");
-            _anchorrtVriSuf = settlementParentVriSuf.transform.Find("anchorrt");
-            _anchorltVriSuf = settlementParentVriSuf.transform.Find("anchorlt");
-            _anchorlbVriSuf = settlementParentVriSuf.transform.Find("anchorlb");
+            _anchorcenter = settlementParent.transform.Find("anchorcenter");
+            _anchorrb = settlementParent.transform.Find("anchorrb");
+            _anchorrt = settlementParent.transform.Find("anchorrt");
+            _anchorlt = settlementParent.transform.Find("anchorlt");
+            _anchorlb = settlementParent.transform.Find("anchorlb");
             // Index 0 is the centre anchor, then rb, rt, lt and lb; these indexes are the seat
             // indexes used by the score loop.
-            _failInfoVriSuf[0] = _anchorcenterVriSuf.Find("scorefail").gameObject;
-            _failInfoVriSuf[1] = _anchorrbVriSuf.Find("scorefail").gameObject;
-            _failInfoVriSuf[2] = _anchorrtVriSuf.Find("scorefail").gameObject;
-            _failInfoVriSuf[3] = _anchorltVriSuf.Find("scorefail").gameObject;
-            _failInfoVriSuf[4] = _anchorlbVriSuf.Find("scorefail").gameObject;
-            _sucessInfoVriSuf[0] = _anchorcenterVriSuf.Find("scoresucess").gameObject;
-            _sucessInfoVriSuf[1] = _anchorrbVriSuf.Find("scoresucess").gameObject;
-            _sucessInfoVriSuf[2] = _anchorrtVriSuf.Find("scoresucess").gameObject;
-            _sucessInfoVriSuf[3] = _anchorltVriSuf.Find("scoresucess").gameObject;
-            _sucessInfoVriSuf[4] = _anchorlbVriSuf.Find("scoresucess").gameObject;
-            _youwinParVriSuf = _anchorcenterVriSuf.Find("effect/youwin").gameObject;
-            _youwinParVriSuf.SetActive(false);
-            _youWinanmitionVriSuf = _anchorcenterVriSuf.Find("effect/youwin/niyingle").gameObject;
-            _youWinanmitionVriSuf.SetActive(false);
-            _pingjuAnmitationVriSuf = _anchorcenterVriSuf.Find("effect/pingpai/pingju").gameObject;
-            _pingjuAnmitationVriSuf.SetActive(false);
-            _bgVriSuf = this.settlementParentVriSuf.transform.Find("background/deskbg").gameObject;
-            _bgVriSuf.SetActive(false);
-            this.pingjuParVriSuf = _anchorcenterVriSuf.Find("effect/pingpai").gameObject;
-            this.pingjuParVriSuf.SetActive(false);
-            this._pingjuBgVriSuf = this._anchorcenterVriSuf.Find("effect/pingpai/deskbg_pinju").gameObject;
-            this._pingjuBgVriSuf.SetActive(false);
+            _failInfo[0] = _anchorcenter.Find("scorefail").gameObject;
+            _failInfo[1] = _anchorrb.Find("scorefail").gameObject;
+            _failInfo[2] = _anchorrt.Find("scorefail").gameObject;
+            _failInfo[3] = _anchorlt.Find("scorefail").gameObject;
+            _failInfo[4] = _anchorlb.Find("scorefail").gameObject;
+            _sucessInfo[0] = _anchorcenter.Find("scoresucess").gameObject;
+            _sucessInfo[1] = _anchorrb.Find("scoresucess").gameObject;
+            _sucessInfo[2] = _anchorrt.Find("scoresucess").gameObject;
+            _sucessInfo[3] = _anchorlt.Find("scoresucess").gameObject;
+            _sucessInfo[4] = _anchorlb.Find("scoresucess").gameObject;
+            _youwinPar = _anchorcenter.Find("effect/youwin").gameObject;
+            _youwinPar.SetActive(false);
+            _youWinanmition = _anchorcenter.Find("effect/youwin/niyingle").gameObject;
+            _youWinanmition.SetActive(false);
+            _pingjuAnmitation = _anchorcenter.Find("effect/pingpai/pingju").gameObject;
+            _pingjuAnmitation.SetActive(false);
+            _bg = this.settlementParent.transform.Find("background/deskbg").gameObject;
+            _bg.SetActive(false);
+            this.pingjuPar = _anchorcenter.Find("effect/pingpai").gameObject;
+            this.pingjuPar.SetActive(false);
+            this._pingjuBg = this._anchorcenter.Find("effect/pingpai/deskbg_pinju").gameObject;
+            this._pingjuBg.SetActive(false);
 
         
 
              // Six desk backgrounds, all hidden here; only the one chosen afterwards is meant to
              // be shown.
-             _deskBgsVriSuf = this.commonVriSuf.Find("deskbgpanel").gameObject;
-            _deskBgsVriSuf.SetActive(true);
-            _deskBgVriSuf[0] = _deskBgsVriSuf.transform.Find("xinshoubg").gameObject;
-            _deskBgVriSuf[1] = _deskBgsVriSuf.transform.Find("chujibg").gameObject;
-            _deskBgVriSuf[2] = _deskBgsVriSuf.transform.Find("zhongjibg").gameObject;
-            _deskBgVriSuf[3] = _deskBgsVriSuf.transform.Find("gaojibg").gameObject;
-            _deskBgVriSuf[4] = _deskBgsVriSuf.transform.Find("champinshigamebg").gameObject;
-            _deskBgVriSuf[5] = _deskBgsVriSuf.transform.Find("fivepeople").gameObject;
+             _deskBgs = this.common.Find("deskbgpanel").gameObject;
+            _deskBgs.SetActive(true);
+            _deskBg[0] = _deskBgs.transform.Find("xinshoubg").gameObject;
+            _deskBg[1] = _deskBgs.transform.Find("chujibg").gameObject;
+            _deskBg[2] = _deskBgs.transform.Find("zhongjibg").gameObject;
+            _deskBg[3] = _deskBgs.transform.Find("gaojibg").gameObject;
+            _deskBg[4] = _deskBgs.transform.Find("champinshigamebg").gameObject;
+            _deskBg[5] = _deskBgs.transform.Find("fivepeople").gameObject;
 
 
 
-            for(int i=0;i<this._deskBgVriSuf.Length;i++)
+            for(int i=0;i<this._deskBg.Length;i++)
             {
-                _deskBgVriSuf[i].SetActive(false);
+                _deskBg[i].SetActive(false);
                 // Removing before adding keeps a repeated InitUI from firing Prog_OnClick more
                 // than once per click.
-                UIEventListener.Get(_deskBgVriSuf[i]).onClick -= Prog_OnClick;
-                UIEventListener.Get(_deskBgVriSuf[i]).onClick += Prog_OnClick;
+                UIEventListener.Get(_deskBg[i]).onClick -= Prog_OnClick;
+                UIEventListener.Get(_deskBg[i]).onClick += Prog_OnClick;
             }
 
 
             
-              settlementBtnsVriSuf = this.baseParentVriSuf.transform.Find("fTablebuttons");
+              settlementBtns = this.baseParent.transform.Find("fTablebuttons");
 
-            btnCancerRoomVriSuf = settlementBtnsVriSuf.Find("btnCancerRoom");
-            btnContinueVriSuf = settlementBtnsVriSuf.Find("btnContinue");
-            settlementBtnsVriSuf.gameObject.SetActive(false);
+            btnCancerRoom = settlementBtns.Find("btnCancerRoom");
+            btnContinue = settlementBtns.Find("btnContinue");
+            settlementBtns.gameObject.SetActive(false);
 
 
             // Runs after every background has been hidden, so the chosen one is not switched off
             // again.
             Prog_SeltDeskBg();
 
-            roomidVriSuf = this.commonVriSuf.Find("Tips/Roomid").gameObject;
-            this.commonVriSuf.Find("Tips").transform.localPosition = new Vector3(0f,194f, 0f);
-            roomidVriSuf.GetComponent<UILabel>().text = string.Empty;
-            roomidVriSuf.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
-            roomidVriSuf.GetComponent<UILabel>().text = string.Empty;
-            _settlementVriSuf.SetActive(false);
-            settlementfTableVriSuf.SetActive(false);
+            roomid = this.common.Find("Tips/Roomid").gameObject;
+            this.common.Find("Tips").transform.localPosition = new Vector3(0f,194f, 0f);
+            roomid.GetComponent<UILabel>().text = string.Empty;
+            roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
+            roomid.GetComponent<UILabel>().text = string.Empty;
+            _settlement.SetActive(false);
+            settlementfTable.SetActive(false);
 
-            this.baseParentVriSuf.gameObject.SetActive(true);
+            this.baseParent.gameObject.SetActive(true);
 
-            settlmentEffectVriSuf = this._anchorcenterVriSuf.Find("effect").gameObject;
+            settlmentEffect = this._anchorcenter.Find("effect").gameObject;
 
 
-            setttmentBtnTipsVriSuf = this.btnCancerRoomVriSuf.transform.Find("tips").gameObject;
-            setttmentBtnTipsVriSuf .transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330008");
-            setttmentBtnTipsVriSuf.SetActive(false);
+            setttmentBtnTips = this.btnCancerRoom.transform.Find("tips").gameObject;
+            setttmentBtnTips .transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330008");
+            setttmentBtnTips.SetActive(false);
             // The dismiss button reports when its press tween has finished, while continue also
             // hides itself through Prog_OnpressFinish.
-            EffectButtonEvent.Get(this.btnCancerRoomVriSuf.gameObject).SetTarget(this.btnCancerRoomVriSuf.gameObject, this.btnCancerRoomVriSuf.gameObject); 
-            EffectButtonEvent.Get(this.btnCancerRoomVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableSettleMentButtons); 
+            EffectButtonEvent.Get(this.btnCancerRoom.gameObject).SetTarget(this.btnCancerRoom.gameObject, this.btnCancerRoom.gameObject); 
+            EffectButtonEvent.Get(this.btnCancerRoom.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableSettleMentButtons); 
 
-            EffectButtonEvent.Get(this.btnContinueVriSuf.gameObject).SetTarget(this.btnContinueVriSuf.gameObject, this.btnContinueVriSuf.gameObject); 
-            EffectButtonEvent.Get(this.btnContinueVriSuf.gameObject).SetCallBackfinishWithObj(Prog_OnPressfTableSettleMentButtons,Prog_OnpressFinish); 
+            EffectButtonEvent.Get(this.btnContinue.gameObject).SetTarget(this.btnContinue.gameObject, this.btnContinue.gameObject); 
+            EffectButtonEvent.Get(this.btnContinue.gameObject).SetCallBackfinishWithObj(Prog_OnPressfTableSettleMentButtons,Prog_OnpressFinish); 
 
 
             if(PririRexSettmentScript.Instance!=null)
@@ -137,18 +137,18 @@ namespace PririRex
 
             // Both the label and its base text must exist before
             // Prog_UpdateFTableContinueGameButton, which writes the label.
-            cancerRoomLableTextVriSuf = this.btnCancerRoomVriSuf.transform.Find("Label").GetComponent<UILabel>();
-            this._bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(false);
+            cancerRoomLableText = this.btnCancerRoom.transform.Find("Label").GetComponent<UILabel>();
+            this._bg.transform.Find("fengdingLabel").gameObject.SetActive(false);
 
-            cancerRoomTextVriSuf = RALREVANTextManager.Instance.GetByID("330009");
+            cancerRoomText = RALREVANTextManager.Instance.GetByID("330009");
             Prog_UpdateFTableContinueGameButton();
             Prog_SetGameName(true);
         }
 
          public void Prog_SetGameName(bool flag)
         {
-            commonVriSuf.Find("gametype/Label_gametype").GetComponent<UILabel>().text = "5人尖子顶";
-            commonVriSuf.Find("gametype").gameObject.SetActive(flag);
+            common.Find("gametype/Label_gametype").GetComponent<UILabel>().text = "5人尖子顶";
+            common.Find("gametype").gameObject.SetActive(flag);
         }
 
         /// <summary>
@@ -198,9 +198,9 @@ namespace PririRex
             {
                 _tips += "  ["+createRoomProxy.GetCommonPlayWayName(gameid,"NoItem",CommonType.limit)+"]";
             }
-            roomidVriSuf.transform.Find("specialLabel").GetComponent<UILabel>().text = _tips;
-            roomidVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310005", ElteNo.CBase.FriendTable.GetCurFriendTableId());
-            commonVriSuf.Find("Tips").gameObject.SetActive(true);
+            roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = _tips;
+            roomid.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310005", ElteNo.CBase.FriendTable.GetCurFriendTableId());
+            common.Find("Tips").gameObject.SetActive(true);
         }
       
         /// <summary>
@@ -210,8 +210,8 @@ namespace PririRex
         {
             if(_view!=null)
             {
-                commonVriSuf.Find("Tips").gameObject.SetActive(false);
-                commonVriSuf.Find("RoomClubInfo").gameObject.SetActive(false);
+                common.Find("Tips").gameObject.SetActive(false);
+                common.Find("RoomClubInfo").gameObject.SetActive(false);
             }
         }
 
@@ -229,17 +229,17 @@ namespace PririRex
             {
                 if (ElteNo.CBase.FriendTable.GetGameCount() == 0)
                 {
-                    this.settlementBtnsVriSuf.gameObject.SetActive(false);
+                    this.settlementBtns.gameObject.SetActive(false);
                 }
                 else
                 {
                     if(siteInfo.g_site_state == (int)USER_STATE.READY)
                     {
-                        this.btnContinueVriSuf.gameObject.SetActive(false);
+                        this.btnContinue.gameObject.SetActive(false);
                     }
                     else
                     {
-                        this.btnContinueVriSuf.gameObject.SetActive(true);
+                        this.btnContinue.gameObject.SetActive(true);
                     }
                     
                     UpdateCancerRoomBtn (true);
@@ -252,13 +252,13 @@ namespace PririRex
         /// </summary>
         void Prog_OnPressfTableSettleMentButtons(GameObject go)
         {
-            onPressfTableSettleMentButtonsVriSuf(go.name);
+            onPressfTableSettleMentButtons(go.name);
         }
         
         public override void Prog_ShowSettleMent(string[] score)
         {
              base.Prog_ShowSettleMent(score);
-             settlementParentVriSuf.SetActive(true);
+             settlementParent.SetActive(true);
             // Buttons show while there is no final score or the game state is below 2, and are
             // hidden otherwise.
             if(ElteNo.CBase.FriendTable.GetFriendEndScore()==null||ElteNo.CBase.FriendTable.GetFriendGameState()<2)
@@ -280,20 +280,20 @@ namespace PririRex
         /// </summary>
         public override void Prog_ShowScore(string[] score)
         {
-            _bgVriSuf.SetActive(true);
-			_bgVriSuf.GetComponent<TweenAlpha> ().enabled = true;
-            _bgVriSuf.GetComponent<TweenAlpha>().tweenFactor = 0;
-			_bgVriSuf.GetComponent<TweenAlpha>().PlayForward();
+            _bg.SetActive(true);
+			_bg.GetComponent<TweenAlpha> ().enabled = true;
+            _bg.GetComponent<TweenAlpha>().tweenFactor = 0;
+			_bg.GetComponent<TweenAlpha>().PlayForward();
             Prog_CloseFTableSettlement();
             PririRexDeskPController mCtrl = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
-            _bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(false);
-            // Assumes score holds at least SiteCountVriSuf entries that parse as integers, with at
+            _bg.transform.Find("fengdingLabel").gameObject.SetActive(false);
+            // Assumes score holds at least SiteCount entries that parse as integers, with at
             // most five seats to match the anchor arrays; otherwise Parse or the indexing throws.
-            for (int i = 0; i < mCtrl.SiteCountVriSuf; i++)
+            for (int i = 0; i < mCtrl.SiteCount; i++)
             {
                 int nscore = int.Parse(score[i]);
-                _sucessInfoVriSuf[i].SetActive(false);
-                _failInfoVriSuf[i].SetActive(false);
+                _sucessInfo[i].SetActive(false);
+                _failInfo[i].SetActive(false);
                 // Only the local seat at index 0 plays a sound: 04 for a gain, 05 for zero or a
                 // loss.
                 if (i==0){
@@ -323,8 +323,8 @@ namespace PririRex
 
         public override void Prog_SetFTableButtonsActive(bool flag)
         {
-            this.settlementBtnsVriSuf.gameObject.SetActive(flag);
-            this.btnContinueVriSuf.gameObject.SetActive(flag);
+            this.settlementBtns.gameObject.SetActive(flag);
+            this.btnContinue.gameObject.SetActive(flag);
              UpdateCancerRoomBtn(flag);
         }
 
@@ -334,9 +334,9 @@ namespace PririRex
          /// </summary>
          void UpdateCancerRoomBtn(bool flag)
          {
-            this.settlementBtnsVriSuf.gameObject.SetActive(flag);
-            this.btnCancerRoomVriSuf.gameObject.SetActive(flag);
-            cancerRoomLableTextVriSuf.text = cancerRoomTextVriSuf;
+            this.settlementBtns.gameObject.SetActive(flag);
+            this.btnCancerRoom.gameObject.SetActive(flag);
+            cancerRoomLableText.text = cancerRoomText;
             if(flag && ElteNo.CBase.FriendTable.GetPartEndWaitTime()>=0)
             {
                 Main.updateEvent-=Prog_UpdateCancerRoomTime;
@@ -355,10 +355,10 @@ namespace PririRex
         void Prog_UpdateCancerRoomTime()
         {
 
-            cancerRoomLableTextVriSuf.text = cancerRoomTextVriSuf+" "+(ElteNo.CBase.FriendTable.GetPartEndWaitTime());
+            cancerRoomLableText.text = cancerRoomText+" "+(ElteNo.CBase.FriendTable.GetPartEndWaitTime());
             if(ElteNo.CBase.FriendTable.GetPartEndWaitTime()<=0)
             {
-                cancerRoomLableTextVriSuf.text =  cancerRoomTextVriSuf+" "+0;
+                cancerRoomLableText.text =  cancerRoomText+" "+0;
                 Main.updateEvent-=Prog_UpdateCancerRoomTime;
             }
         }
@@ -370,21 +370,21 @@ namespace PririRex
         public override void Prog_CloseFTableSettlement()
         {
             base.Prog_CloseFTableSettlement();
-            this.settlementParentVriSuf.gameObject.SetActive(false);
+            this.settlementParent.gameObject.SetActive(false);
             Prog_SetEffectChildHide();
-            this.settlmentEffectVriSuf.SetActive(false);
+            this.settlmentEffect.SetActive(false);
         }
         void Prog_SetEffectChildHide()
         {
-              for(int i=0;i<settlmentEffectVriSuf.transform.childCount;i++)
+              for(int i=0;i<settlmentEffect.transform.childCount;i++)
             {
-                settlmentEffectVriSuf.transform.GetChild(i).gameObject.SetActive(false);
+                settlmentEffect.transform.GetChild(i).gameObject.SetActive(false);
             }
         }
 
          public override void Prog_SetSettmentBtnTipsActive(bool flag)
         {
-            setttmentBtnTipsVriSuf.SetActive(flag);
+            setttmentBtnTips.SetActive(flag);
         }
 
         /// <summary>
@@ -394,21 +394,21 @@ namespace PririRex
         /// </summary>
         public override void Prog_SucessEffect(int i, int nscore)
         {
-            _sucessInfoVriSuf[i].SetActive(true);
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0;
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0;
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0;
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0;
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0;
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0;
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+            _sucessInfo[i].SetActive(true);
+            _sucessInfo[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0;
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0;
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0;
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0;
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0;
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0;
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
         }
 
         /// <summary>
@@ -417,24 +417,24 @@ namespace PririRex
         /// </summary>
         public override void Prog_FailEffect(int i,int nscore)
         {
-            this._failInfoVriSuf[i].SetActive(true);
+            this._failInfo[i].SetActive(true);
             string sign = "-";
             if(nscore != 0)  
                 sign = "";
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = sign + SSWYUnitConvert.GetFloatString(nscore);
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = sign + SSWYUnitConvert.GetFloatString(nscore);
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0;
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0;
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0;
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0;
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0;
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0;
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+            _failInfo[i].transform.Find("Label").GetComponent<UILabel>().text = sign + SSWYUnitConvert.GetFloatString(nscore);
+            _failInfo[i].transform.Find("Labelbg").GetComponent<UILabel>().text = sign + SSWYUnitConvert.GetFloatString(nscore);
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0;
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0;
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0;
+            _failInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0;
+            _failInfo[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0;
+            _failInfo[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0;
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+            _failInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+            _failInfo[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+            _failInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
         }
             
        

@@ -27,9 +27,9 @@ namespace PririRex{
         /// </summary>
         void Prog_OnPressfTableButtons(GameObject go)
         {
-            if(onPressfTableButtonsVriSuf!=null)
+            if(onPressfTableButtons!=null)
             {
-                onPressfTableButtonsVriSuf(go.name);  
+                onPressfTableButtons(go.name);  
             }//end if
         }
         
@@ -43,15 +43,15 @@ namespace PririRex{
         /// an empty or null list is skipped.
         /// </summary>
         public override void Prog_ClearItemView(){
-            if(itemViewVriSuf!=null && itemViewVriSuf.Count>0){
-                foreach(GameObject item in itemViewVriSuf){
+            if(itemView!=null && itemView.Count>0){
+                foreach(GameObject item in itemView){
                     UnityEngine.Object.DestroyImmediate(item);
                 }
-                itemViewVriSuf.Clear();
+                itemView.Clear();
             }
         }
         public override void Prog_ClosefTableEndSettleMent(){
-            totalSetmentVriSuf.gameObject.SetActive(false);
+            totalSetment.gameObject.SetActive(false);
         }
         #endregion
     }

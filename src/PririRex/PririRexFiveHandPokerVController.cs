@@ -25,22 +25,22 @@ namespace PririRex
 
         protected override void Prog_InitUI()
         {
-            base.baseParentVriSuf = this.fivePeopleVriSuf;
-            this._parentPhoneVriSuf = this.baseParentVriSuf.transform.Find("anchorbtm");
-            this._parentPcVriSuf = this.baseParentVriSuf.transform.Find("anchorbtmpc");
-            this._parentPhoneVriSuf.gameObject.SetActive(false);
-            this._parentPcVriSuf.gameObject.SetActive(false);
+            base.baseParent = this.fivePeople;
+            this._parentPhone = this.baseParent.transform.Find("anchorbtm");
+            this._parentPc = this.baseParent.transform.Find("anchorbtmpc");
+            this._parentPhone.gameObject.SetActive(false);
+            this._parentPc.gameObject.SetActive(false);
             // Unsubscribing first keeps a repeated init from adding a second handler, which would
             // send the selected cards twice per right click.
             Main.updateEvent -= this.Prog_HandPokerViewUpdate;
             Main.updateEvent += this.Prog_HandPokerViewUpdate;
-            this._parentObjVriSuf = this._parentPhoneVriSuf;
-            this._parentPhoneVriSuf.gameObject.SetActive(true);
-            this._pokernomalVriSuf = this.commonVriSuf.Find("poker/cardnomal").gameObject;
-            this._pokerparVriSuf = this._parentObjVriSuf.Find("mypoker").gameObject;
-            this._pokerboxVriSuf = this._parentObjVriSuf.Find("pokerbg").gameObject;
-            this._pokerboxVriSuf.SetActive(false);
-            this.baseParentVriSuf.gameObject.SetActive(true);
+            this._parentObj = this._parentPhone;
+            this._parentPhone.gameObject.SetActive(true);
+            this._pokernomal = this.common.Find("poker/cardnomal").gameObject;
+            this._pokerpar = this._parentObj.Find("mypoker").gameObject;
+            this._pokerbox = this._parentObj.Find("pokerbg").gameObject;
+            this._pokerbox.SetActive(false);
+            this.baseParent.gameObject.SetActive(true);
         }
 
         public override void Prog_HandPokerViewUpdate()
@@ -48,7 +48,7 @@ namespace PririRex
 			bool mouseButtonDown = Input.GetMouseButtonDown(1);
 			// Right mouse button sends the selected cards only while the talk value is 0; any
 			// other value ignores the click.
-			if (mouseButtonDown && this.ddzproxyVriSuf.NWhichtalkVriSuf == 0)
+			if (mouseButtonDown && this.ddzproxy.NWhichtalk == 0)
 			{
 				GameFacade.Instance.SendNotification("JzdMenuMediatorSendPokers");
 			}
@@ -79,7 +79,7 @@ namespace PririRex
         {
             for (int i = 0; i <= num; i++)
             {
-                this.refreshJzdFivePokerNumVriSuf(site, i);
+                this.refreshJzdFivePokerNum(site, i);
                 yield return new WaitForSeconds(0.03f);
             }
             yield break;
@@ -92,15 +92,15 @@ namespace PririRex
             {
                 // Cards whose id is not in the new deal are destroyed; i-- revisits the slot that
                 // RemoveAt shifted down.
-                for (int i = 0; i < instance.lMyPokerVriSuf.Count; i++)
+                for (int i = 0; i < instance.lMyPoker.Count; i++)
                 {
-                    string imagName = instance.lMyPokerVriSuf[i].name;
+                    string imagName = instance.lMyPoker[i].name;
                     int pokerNum = int.Parse(imagName);
                     int pokerPos = instance.Prog_GetCardPosi(data0, pokerNum);
                     if( pokerPos < 0)
                     {
-                        UnityEngine.Object.Destroy(instance.lMyPokerVriSuf[i]);
-                        instance.lMyPokerVriSuf.RemoveAt(i);
+                        UnityEngine.Object.Destroy(instance.lMyPoker[i]);
+                        instance.lMyPoker.RemoveAt(i);
                         i--;
                     }
                 }
@@ -116,13 +116,13 @@ namespace PririRex
                     {
                         int isCreate = 0;
                         GameObject card = null;
-                        for(int j=0;j< instance.lMyPokerVriSuf.Count; j++)
+                        for(int j=0;j< instance.lMyPoker.Count; j++)
                         {
-                            int imagePos = int.Parse(instance.lMyPokerVriSuf[j].name);
+                            int imagePos = int.Parse(instance.lMyPoker[j].name);
                             if(imagePos == num)
                             {
                                 isCreate = 1;
-                                card = instance.lMyPokerVriSuf[j];
+                                card = instance.lMyPoker[j];
                                 break;
                             }
                         }
@@ -131,8 +131,8 @@ namespace PririRex
                             // Inserting at i, or at the list end when i is past it, keeps list
                             // order in line with data0 for new cards; existing cards keep their
                             // current index.
-                            card = instance.Prog_CreatePokerById(num, this._pokerparVriSuf.transform, this._pokernomalVriSuf);
-                            instance.lMyPokerVriSuf.Insert(Math.Min(i, instance.lMyPokerVriSuf.Count), card);
+                            card = instance.Prog_CreatePokerById(num, this._pokerpar.transform, this._pokernomal);
+                            instance.lMyPoker.Insert(Math.Min(i, instance.lMyPoker.Count), card);
                         }
                         card.gameObject.SetActive(false);
                     }
@@ -149,14 +149,14 @@ namespace PririRex
 		{
 			RALREVANPokerManager instance = RALREVANPokerManager.instance;
 			// These flags mark a deal in progress until the end of the coroutine sets them back.
-			instance.isSendOverVriSuf = false;
-			instance.isSendPokerVriSuf = true;
+			instance.isSendOver = false;
+			instance.isSendPoker = true;
 			float diswidth = instance.Prog_UpdateCellwidthByPokercount(data0.Length);
-			for (int i = 0; i < instance.lMyPokerVriSuf.Count; i++)
+			for (int i = 0; i < instance.lMyPoker.Count; i++)
 			{
 				try
 				{
-					GameObject gameObject = instance.lMyPokerVriSuf[i];
+					GameObject gameObject = instance.lMyPoker[i];
 					// Centres the row on 0: with 10 cards and width 40, card 0 sits at -180 and
 					// card 9 at 180.
 					gameObject.transform.localPosition = new Vector3(i * diswidth - diswidth * data0.Length / 2f + diswidth / 2f, 0f, 0f);
@@ -188,14 +188,14 @@ namespace PririRex
 			catch
 			{
 			}
-			instance.isSendOverVriSuf = true;
-			instance.isSendPokerVriSuf = false;
+			instance.isSendOver = true;
+			instance.isSendPoker = false;
 			yield break;
 		}
 
         public override void Prog_SetPokerBox(bool active)
         {
-            this._pokerboxVriSuf.SetActive(active);
+            this._pokerbox.SetActive(active);
         }
 
         public override void Prog_SetPokerUpByTips(string id)
@@ -210,16 +210,16 @@ namespace PririRex
                 // All cards are lowered first so only the current hint stays raised.
                 this.Prog_ResetAllPokerPositionForSelf();
                 string[] resvalue = backString.Split(',');
-                if(instance.lMyPokerVriSuf != null && instance.lMyPokerVriSuf.Count > 0)
+                if(instance.lMyPoker != null && instance.lMyPoker.Count > 0)
                 {
 
                     for (int i = 0; i < resvalue.Length; i++)
                     {
                         string num1 = resvalue[i];
-                        for (int j = 0; j < instance.lMyPokerVriSuf.Count; j++)
+                        for (int j = 0; j < instance.lMyPoker.Count; j++)
                         {
-                            string othName = instance.lMyPokerVriSuf[j].name;
-                            GameObject objM = instance.lMyPokerVriSuf[j];
+                            string othName = instance.lMyPoker[j].name;
+                            GameObject objM = instance.lMyPoker[j];
                             if (num1 == othName)
                             {
                                 // Raising to y 25 marks a hinted card; x and z are kept.

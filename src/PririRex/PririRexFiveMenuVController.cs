@@ -11,53 +11,53 @@ namespace PririRex
     public class PririRexFiveMenuVController : PririRexMenubaseVController
     {
         //菜单按钮等待提示
-        public GameObject ShowWaitingTipsVriSuf;
+        public GameObject ShowWaitingTips;
 
         //第一轮叫分按钮2
-        public GameObject fstrdBtnsVriSuf;
+        public GameObject fstrdBtns;
         //第二轮叫分按钮
-        public GameObject secrdBtnsVriSuf;
+        public GameObject secrdBtns;
         //第三轮叫分按钮
-        public GameObject thdrdBtnsVriSuf;
+        public GameObject thdrdBtns;
         //第四轮叫分按钮
-        public GameObject fourdBtnsVriSuf;
+        public GameObject fourdBtns;
         //第五轮叫分按钮
-        public GameObject fifrdBtnsVriSuf;
+        public GameObject fifrdBtns;
 
         //第一轮年流按钮
-        public GameObject firbtnnianliuVriSuf;
+        public GameObject firbtnnianliu;
         //第一轮叫按钮
-        public GameObject firbtncallVriSuf;
+        public GameObject firbtncall;
         //第一轮叫朋友按钮
-        public GameObject firbtncallFriendVriSuf;
+        public GameObject firbtncallFriend;
         //第一轮明撂按钮
-        public GameObject firbtnmingliaoVriSuf;
+        public GameObject firbtnmingliao;
         //第一轮没事按钮
-        public GameObject firbtnmeishiVriSuf;
+        public GameObject firbtnmeishi;
         //第二轮没事按钮
-        public GameObject secbtnmeishiVriSuf;
+        public GameObject secbtnmeishi;
         //第二轮亮王按钮
-        public GameObject secbtnliangwangVriSuf;
+        public GameObject secbtnliangwang;
 
         //第三轮没事按钮
-        public GameObject thrbtnmeishiVriSuf;
+        public GameObject thrbtnmeishi;
         //第三轮揪王按钮
-        public GameObject thrbtnjiuwangVriSuf;
+        public GameObject thrbtnjiuwang;
 
         //第四轮踹按钮
-        public GameObject foubtnchuaiVriSuf;
+        public GameObject foubtnchuai;
         //第四轮没事按钮
-        public GameObject foubtncmeishiVriSuf;
+        public GameObject foubtncmeishi;
 
         //第五轮反踹按钮
-        public GameObject fifbtnfanchuaiVriSuf;
+        public GameObject fifbtnfanchuai;
         //第五轮没事按钮
-        public GameObject fifbtnfmeishiVriSuf;
+        public GameObject fifbtnfmeishi;
 
         //自己控制牌的按钮
-        public GameObject controlBtnsVriSuf;
+        public GameObject controlBtns;
 
-        public Transform[] speakEffectVriSuf;        // 用户语音表现动画
+        public Transform[] speakEffect;        // 用户语音表现动画
         private int preRound = 0;
         /// <summary>
         /// 挖坑菜单构成
@@ -68,10 +68,10 @@ namespace PririRex
             // All per-seat arrays hold five entries indexed by seat. Index 0 is the local player
             // at the center and bottom, then 1 is bottom-right, 2 top-right, 3 top-left and 4
             // bottom-left, matching the order used in Prog_InitUI.
-            _usertalkLabelVriSuf = new GameObject[5];
-            timeParentVriSuf = new Transform[5];
-            _talkVriSuf = new GameObject[5];
-            speakEffectVriSuf = new Transform[5];
+            _usertalkLabel = new GameObject[5];
+            timeParent = new Transform[5];
+            _talk = new GameObject[5];
+            speakEffect = new Transform[5];
 
         }
 
@@ -83,171 +83,171 @@ namespace PririRex
         {
             //先对DdzMenuVController的view赋值
             base.Prog_InitView();
-            baseParentVriSuf.gameObject.SetActive(true);
+            baseParent.gameObject.SetActive(true);
         }
         public override void Prog_InitUI()
         {
-            // baseParentVriSuf must be chosen before the anchors are looked up, because every Find
+            // baseParent must be chosen before the anchors are looked up, because every Find
             // below is relative to it.
-            baseParentVriSuf = fivePeopleVriSuf;
+            baseParent = fivePeople;
             //菜单面板挖坑
             //贴附父节点
-            _anchorltVriSuf = baseParentVriSuf.transform.Find("anchorlt");
-            _anchorrtVriSuf = baseParentVriSuf.transform.Find("anchorrt");
-            _anchorlbVriSuf = baseParentVriSuf.transform.Find("anchorlb");
-            _anchorrbVriSuf = baseParentVriSuf.transform.Find("anchorrb");
-            _anchorcenterVriSuf = baseParentVriSuf.transform.Find("anchorcenter");
-            _anchorbtmVriSuf = baseParentVriSuf.transform.Find("anchorbtm");
+            _anchorlt = baseParent.transform.Find("anchorlt");
+            _anchorrt = baseParent.transform.Find("anchorrt");
+            _anchorlb = baseParent.transform.Find("anchorlb");
+            _anchorrb = baseParent.transform.Find("anchorrb");
+            _anchorcenter = baseParent.transform.Find("anchorcenter");
+            _anchorbtm = baseParent.transform.Find("anchorbtm");
 
 
             //tuoguan
-            _tuoguanParVriSuf = _anchorbtmVriSuf.Find("tuoguan").gameObject;
-            _tuoguanVriSuf = _tuoguanParVriSuf;
-            _btnCancerTuoguanVriSuf = _tuoguanVriSuf.transform.Find("btnCanerTuoguan").gameObject;
-            ButtonEvent bevent = ButtonEvent.Get(_btnCancerTuoguanVriSuf);
+            _tuoguanPar = _anchorbtm.Find("tuoguan").gameObject;
+            _tuoguan = _tuoguanPar;
+            _btnCancerTuoguan = _tuoguan.transform.Find("btnCanerTuoguan").gameObject;
+            ButtonEvent bevent = ButtonEvent.Get(_btnCancerTuoguan);
             bevent.SetPlayTweenFinishCallBack(this.Prog_OnfinishPressTuoguan);
             bevent.IsPressTruePlaySound = false;
 
 
             //空桌面按钮面板相关
-            _emptyTablemenusVriSuf = commonVriSuf.Find("emptytablemenu").gameObject;
-            _emptyTablemenusVriSuf.SetActive(false);
+            _emptyTablemenus = common.Find("emptytablemenu").gameObject;
+            _emptyTablemenus.SetActive(false);
 
             //自己的叫分按钮组
-            controlBtnsVriSuf = _anchorcenterVriSuf.Find("controlbtns").gameObject;
-            controlBtnsVriSuf.SetActive(false);
-            fstrdBtnsVriSuf = controlBtnsVriSuf.transform.Find("firstround").gameObject;
-            secrdBtnsVriSuf = controlBtnsVriSuf.transform.Find("secondround").gameObject;
-            thdrdBtnsVriSuf = controlBtnsVriSuf.transform.Find("thirdround").gameObject;
-            fourdBtnsVriSuf = controlBtnsVriSuf.transform.Find("fouthround").gameObject;
-            fifrdBtnsVriSuf = controlBtnsVriSuf.transform.Find("fifthround").gameObject;
+            controlBtns = _anchorcenter.Find("controlbtns").gameObject;
+            controlBtns.SetActive(false);
+            fstrdBtns = controlBtns.transform.Find("firstround").gameObject;
+            secrdBtns = controlBtns.transform.Find("secondround").gameObject;
+            thdrdBtns = controlBtns.transform.Find("thirdround").gameObject;
+            fourdBtns = controlBtns.transform.Find("fouthround").gameObject;
+            fifrdBtns = controlBtns.transform.Find("fifthround").gameObject;
 
             //第一轮
-            firbtnnianliuVriSuf = fstrdBtnsVriSuf.transform.Find("btnnianliu").gameObject;
-            EffectButtonEvent.Get(firbtnnianliuVriSuf).SetTarget(firbtnnianliuVriSuf, firbtnnianliuVriSuf);
-            EffectButtonEvent.Get(firbtnnianliuVriSuf).SetCallBackfinishWithObj(this.Prog_OnpressFstrdBtn, this.Prog_FinishPress);
-            EffectButtonEvent.Get(firbtnnianliuVriSuf).IsPressTruePlaySound = false;
-            firbtncallVriSuf = fstrdBtnsVriSuf.transform.Find("btncall").gameObject;
-            EffectButtonEvent.Get(firbtncallVriSuf).SetTarget(firbtncallVriSuf, firbtncallVriSuf);
-            EffectButtonEvent.Get(firbtncallVriSuf).SetCallBackfinishWithObj(this.Prog_OnpressFstrdBtn, this.Prog_FinishPress);
-            EffectButtonEvent.Get(firbtncallVriSuf).IsPressTruePlaySound = false;
-            firbtncallFriendVriSuf = fstrdBtnsVriSuf.transform.Find("btncallFriend").gameObject;
-            EffectButtonEvent.Get(firbtncallFriendVriSuf).SetTarget(firbtncallFriendVriSuf, firbtncallFriendVriSuf);
-            EffectButtonEvent.Get(firbtncallFriendVriSuf).SetCallBackfinishWithObj(this.Prog_OnpressFstrdBtn, this.Prog_FinishPress);
-            EffectButtonEvent.Get(firbtncallFriendVriSuf).IsPressTruePlaySound = false;
-            firbtnmingliaoVriSuf = fstrdBtnsVriSuf.transform.Find("btnmingliao").gameObject;
-            EffectButtonEvent.Get(firbtnmingliaoVriSuf).SetTarget(firbtnmingliaoVriSuf, firbtnmingliaoVriSuf);
-            EffectButtonEvent.Get(firbtnmingliaoVriSuf).SetCallBackfinishWithObj(this.Prog_OnpressFstrdBtn, this.Prog_FinishPress);
-            EffectButtonEvent.Get(firbtnmingliaoVriSuf).IsPressTruePlaySound = false;
-            firbtnmeishiVriSuf = fstrdBtnsVriSuf.transform.Find("btnmeishi").gameObject;
-            EffectButtonEvent.Get(firbtnmeishiVriSuf).SetTarget(firbtnmeishiVriSuf, firbtnmeishiVriSuf);
-            EffectButtonEvent.Get(firbtnmeishiVriSuf).SetCallBackfinishWithObj(this.Prog_OnpressFstrdBtn, this.Prog_FinishPress);
-            EffectButtonEvent.Get(firbtnmeishiVriSuf).IsPressTruePlaySound = false;
+            firbtnnianliu = fstrdBtns.transform.Find("btnnianliu").gameObject;
+            EffectButtonEvent.Get(firbtnnianliu).SetTarget(firbtnnianliu, firbtnnianliu);
+            EffectButtonEvent.Get(firbtnnianliu).SetCallBackfinishWithObj(this.Prog_OnpressFstrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(firbtnnianliu).IsPressTruePlaySound = false;
+            firbtncall = fstrdBtns.transform.Find("btncall").gameObject;
+            EffectButtonEvent.Get(firbtncall).SetTarget(firbtncall, firbtncall);
+            EffectButtonEvent.Get(firbtncall).SetCallBackfinishWithObj(this.Prog_OnpressFstrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(firbtncall).IsPressTruePlaySound = false;
+            firbtncallFriend = fstrdBtns.transform.Find("btncallFriend").gameObject;
+            EffectButtonEvent.Get(firbtncallFriend).SetTarget(firbtncallFriend, firbtncallFriend);
+            EffectButtonEvent.Get(firbtncallFriend).SetCallBackfinishWithObj(this.Prog_OnpressFstrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(firbtncallFriend).IsPressTruePlaySound = false;
+            firbtnmingliao = fstrdBtns.transform.Find("btnmingliao").gameObject;
+            EffectButtonEvent.Get(firbtnmingliao).SetTarget(firbtnmingliao, firbtnmingliao);
+            EffectButtonEvent.Get(firbtnmingliao).SetCallBackfinishWithObj(this.Prog_OnpressFstrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(firbtnmingliao).IsPressTruePlaySound = false;
+            firbtnmeishi = fstrdBtns.transform.Find("btnmeishi").gameObject;
+            EffectButtonEvent.Get(firbtnmeishi).SetTarget(firbtnmeishi, firbtnmeishi);
+            EffectButtonEvent.Get(firbtnmeishi).SetCallBackfinishWithObj(this.Prog_OnpressFstrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(firbtnmeishi).IsPressTruePlaySound = false;
             //第二轮
-            secbtnmeishiVriSuf = secrdBtnsVriSuf.transform.Find("btnmeishi").gameObject;
-            EffectButtonEvent.Get(secbtnmeishiVriSuf).SetTarget(secbtnmeishiVriSuf, secbtnmeishiVriSuf);
-            EffectButtonEvent.Get(secbtnmeishiVriSuf).SetCallBackfinishWithObj(this.Prog_OnpressSecrdBtn, this.Prog_FinishPress);
-            EffectButtonEvent.Get(secbtnmeishiVriSuf).IsPressTruePlaySound = false;
-            secbtnliangwangVriSuf = secrdBtnsVriSuf.transform.Find("btnliangwang").gameObject;
-            EffectButtonEvent.Get(secbtnliangwangVriSuf).SetTarget(secbtnliangwangVriSuf, secbtnliangwangVriSuf);
-            EffectButtonEvent.Get(secbtnliangwangVriSuf).SetCallBackfinishWithObj(this.Prog_OnpressSecrdBtn, this.Prog_FinishPress);
-            EffectButtonEvent.Get(secbtnliangwangVriSuf).IsPressTruePlaySound = false;
+            secbtnmeishi = secrdBtns.transform.Find("btnmeishi").gameObject;
+            EffectButtonEvent.Get(secbtnmeishi).SetTarget(secbtnmeishi, secbtnmeishi);
+            EffectButtonEvent.Get(secbtnmeishi).SetCallBackfinishWithObj(this.Prog_OnpressSecrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(secbtnmeishi).IsPressTruePlaySound = false;
+            secbtnliangwang = secrdBtns.transform.Find("btnliangwang").gameObject;
+            EffectButtonEvent.Get(secbtnliangwang).SetTarget(secbtnliangwang, secbtnliangwang);
+            EffectButtonEvent.Get(secbtnliangwang).SetCallBackfinishWithObj(this.Prog_OnpressSecrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(secbtnliangwang).IsPressTruePlaySound = false;
             //第三轮
-            thrbtnmeishiVriSuf = thdrdBtnsVriSuf.transform.Find("btnmeishi").gameObject;
-            EffectButtonEvent.Get(thrbtnmeishiVriSuf).SetTarget(thrbtnmeishiVriSuf, thrbtnmeishiVriSuf);
-            EffectButtonEvent.Get(thrbtnmeishiVriSuf).SetCallBackfinishWithObj(this.Prog_OnpressThdrdBtn, this.Prog_FinishPress);
-            EffectButtonEvent.Get(thrbtnmeishiVriSuf).IsPressTruePlaySound = false;
-            thrbtnjiuwangVriSuf = thdrdBtnsVriSuf.transform.Find("btnjiuwang").gameObject;
-            EffectButtonEvent.Get(thrbtnjiuwangVriSuf).SetTarget(thrbtnjiuwangVriSuf, thrbtnjiuwangVriSuf);
-            EffectButtonEvent.Get(thrbtnjiuwangVriSuf).SetCallBackfinishWithObj(this.Prog_OnpressThdrdBtn, this.Prog_FinishPress);
-            EffectButtonEvent.Get(thrbtnjiuwangVriSuf).IsPressTruePlaySound = false;
+            thrbtnmeishi = thdrdBtns.transform.Find("btnmeishi").gameObject;
+            EffectButtonEvent.Get(thrbtnmeishi).SetTarget(thrbtnmeishi, thrbtnmeishi);
+            EffectButtonEvent.Get(thrbtnmeishi).SetCallBackfinishWithObj(this.Prog_OnpressThdrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(thrbtnmeishi).IsPressTruePlaySound = false;
+            thrbtnjiuwang = thdrdBtns.transform.Find("btnjiuwang").gameObject;
+            EffectButtonEvent.Get(thrbtnjiuwang).SetTarget(thrbtnjiuwang, thrbtnjiuwang);
+            EffectButtonEvent.Get(thrbtnjiuwang).SetCallBackfinishWithObj(this.Prog_OnpressThdrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(thrbtnjiuwang).IsPressTruePlaySound = false;
             //第四轮
-            foubtnchuaiVriSuf = fourdBtnsVriSuf.transform.Find("btnchuai").gameObject;
-            EffectButtonEvent.Get(foubtnchuaiVriSuf).SetTarget(foubtnchuaiVriSuf, foubtnchuaiVriSuf);
-            EffectButtonEvent.Get(foubtnchuaiVriSuf).SetCallBackfinishWithObj(this.Prog_OnpressFouthrdBtn, this.Prog_FinishPress);
-            EffectButtonEvent.Get(foubtnchuaiVriSuf).IsPressTruePlaySound = false;
-            foubtncmeishiVriSuf = fourdBtnsVriSuf.transform.Find("btncmeishi").gameObject;
-            EffectButtonEvent.Get(foubtncmeishiVriSuf).SetTarget(foubtncmeishiVriSuf, foubtncmeishiVriSuf);
-            EffectButtonEvent.Get(foubtncmeishiVriSuf).SetCallBackfinishWithObj(this.Prog_OnpressFouthrdBtn, this.Prog_FinishPress);
-            EffectButtonEvent.Get(foubtncmeishiVriSuf).IsPressTruePlaySound = false;
+            foubtnchuai = fourdBtns.transform.Find("btnchuai").gameObject;
+            EffectButtonEvent.Get(foubtnchuai).SetTarget(foubtnchuai, foubtnchuai);
+            EffectButtonEvent.Get(foubtnchuai).SetCallBackfinishWithObj(this.Prog_OnpressFouthrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(foubtnchuai).IsPressTruePlaySound = false;
+            foubtncmeishi = fourdBtns.transform.Find("btncmeishi").gameObject;
+            EffectButtonEvent.Get(foubtncmeishi).SetTarget(foubtncmeishi, foubtncmeishi);
+            EffectButtonEvent.Get(foubtncmeishi).SetCallBackfinishWithObj(this.Prog_OnpressFouthrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(foubtncmeishi).IsPressTruePlaySound = false;
             //第五轮
-            fifbtnfanchuaiVriSuf = fifrdBtnsVriSuf.transform.Find("btnfanchuai").gameObject;
-            EffectButtonEvent.Get(fifbtnfanchuaiVriSuf).SetTarget(fifbtnfanchuaiVriSuf, fifbtnfanchuaiVriSuf);
-            EffectButtonEvent.Get(fifbtnfanchuaiVriSuf).SetCallBackfinishWithObj(this.Prog_OnpressFifthrdBtn, this.Prog_FinishPress);
-            EffectButtonEvent.Get(fifbtnfanchuaiVriSuf).IsPressTruePlaySound = false;
-            fifbtnfmeishiVriSuf = fifrdBtnsVriSuf.transform.Find("btnfmeishi").gameObject;
-            EffectButtonEvent.Get(fifbtnfmeishiVriSuf).SetTarget(fifbtnfmeishiVriSuf, fifbtnfmeishiVriSuf);
-            EffectButtonEvent.Get(fifbtnfmeishiVriSuf).SetCallBackfinishWithObj(this.Prog_OnpressFifthrdBtn, this.Prog_FinishPress);
-            EffectButtonEvent.Get(fifbtnfmeishiVriSuf).IsPressTruePlaySound = false;
+            fifbtnfanchuai = fifrdBtns.transform.Find("btnfanchuai").gameObject;
+            EffectButtonEvent.Get(fifbtnfanchuai).SetTarget(fifbtnfanchuai, fifbtnfanchuai);
+            EffectButtonEvent.Get(fifbtnfanchuai).SetCallBackfinishWithObj(this.Prog_OnpressFifthrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(fifbtnfanchuai).IsPressTruePlaySound = false;
+            fifbtnfmeishi = fifrdBtns.transform.Find("btnfmeishi").gameObject;
+            EffectButtonEvent.Get(fifbtnfmeishi).SetTarget(fifbtnfmeishi, fifbtnfmeishi);
+            EffectButtonEvent.Get(fifbtnfmeishi).SetCallBackfinishWithObj(this.Prog_OnpressFifthrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(fifbtnfmeishi).IsPressTruePlaySound = false;
 
             //出牌按钮相关
-            _chupaiVriSuf = _anchorcenterVriSuf.Find("controlbtns/chupai").gameObject;
-            _chupaiVriSuf.SetActive(false);
-            _btnBuchuVriSuf = _chupaiVriSuf.transform.Find("btnbuchu").gameObject;
-            _btnTishiVriSuf = _chupaiVriSuf.transform.Find("btntishi").gameObject;
-            _btnChupaiVriSuf = _chupaiVriSuf.transform.Find("btnchupai").gameObject;
-            _btnYaoibuqiVriSuf = _chupaiVriSuf.transform.Find("btnyaobuqi").gameObject;
+            _chupai = _anchorcenter.Find("controlbtns/chupai").gameObject;
+            _chupai.SetActive(false);
+            _btnBuchu = _chupai.transform.Find("btnbuchu").gameObject;
+            _btnTishi = _chupai.transform.Find("btntishi").gameObject;
+            _btnChupai = _chupai.transform.Find("btnchupai").gameObject;
+            _btnYaoibuqi = _chupai.transform.Find("btnyaobuqi").gameObject;
 
-            EffectButtonEvent.Get(_btnBuchuVriSuf).SetTarget(_btnBuchuVriSuf, _btnBuchuVriSuf);
-            EffectButtonEvent.Get(_btnBuchuVriSuf).SetCallBackfinishWithObj(this.Prog_OnButtonPress, this.Prog_FinishPress);
-            EffectButtonEvent.Get(_btnBuchuVriSuf).IsPressTruePlaySound = false;
-            EffectButtonEvent.Get(_btnTishiVriSuf).SetTarget(_btnTishiVriSuf, _btnTishiVriSuf);
+            EffectButtonEvent.Get(_btnBuchu).SetTarget(_btnBuchu, _btnBuchu);
+            EffectButtonEvent.Get(_btnBuchu).SetCallBackfinishWithObj(this.Prog_OnButtonPress, this.Prog_FinishPress);
+            EffectButtonEvent.Get(_btnBuchu).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_btnTishi).SetTarget(_btnTishi, _btnTishi);
             // The hint button has no finish callback, so pressing it leaves the play buttons
             // visible, unlike the other play buttons, which hide their group and the timer.
-            EffectButtonEvent.Get(_btnTishiVriSuf).SetCallBackfinishWithObj(this.Prog_OnButtonPress, null);
-            EffectButtonEvent.Get(_btnTishiVriSuf).IsPressTruePlaySound = false;
-            EffectButtonEvent.Get(_btnChupaiVriSuf).SetTarget(_btnChupaiVriSuf, _btnChupaiVriSuf);
-            EffectButtonEvent.Get(_btnChupaiVriSuf).SetCallBackfinishWithObj(this.Prog_OnButtonPress, this.Prog_FinishPress);
-            EffectButtonEvent.Get(_btnChupaiVriSuf).IsPressTruePlaySound = false;
-            EffectButtonEvent.Get(_btnYaoibuqiVriSuf).SetTarget(_btnYaoibuqiVriSuf, _btnYaoibuqiVriSuf);
-            EffectButtonEvent.Get(_btnYaoibuqiVriSuf).SetCallBackfinishWithObj(this.Prog_OnButtonPress, this.Prog_FinishPress);
-            EffectButtonEvent.Get(_btnYaoibuqiVriSuf).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_btnTishi).SetCallBackfinishWithObj(this.Prog_OnButtonPress, null);
+            EffectButtonEvent.Get(_btnTishi).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_btnChupai).SetTarget(_btnChupai, _btnChupai);
+            EffectButtonEvent.Get(_btnChupai).SetCallBackfinishWithObj(this.Prog_OnButtonPress, this.Prog_FinishPress);
+            EffectButtonEvent.Get(_btnChupai).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_btnYaoibuqi).SetTarget(_btnYaoibuqi, _btnYaoibuqi);
+            EffectButtonEvent.Get(_btnYaoibuqi).SetCallBackfinishWithObj(this.Prog_OnButtonPress, this.Prog_FinishPress);
+            EffectButtonEvent.Get(_btnYaoibuqi).IsPressTruePlaySound = false;
 
 
             //对话内容面板相关
             //anchorcenter
-            _usertalkLabelVriSuf[0] = _anchorcenterVriSuf.Find("text/textlist").gameObject;
+            _usertalkLabel[0] = _anchorcenter.Find("text/textlist").gameObject;
             //anchorrb
-            _usertalkLabelVriSuf[1] = _anchorrbVriSuf.Find("text/textlist").gameObject;
+            _usertalkLabel[1] = _anchorrb.Find("text/textlist").gameObject;
             //anchorrt
-            _usertalkLabelVriSuf[2] = _anchorrtVriSuf.Find("text/textlist").gameObject;
+            _usertalkLabel[2] = _anchorrt.Find("text/textlist").gameObject;
             //anchorlt
-            _usertalkLabelVriSuf[3] = _anchorltVriSuf.Find("text/textlist").gameObject;
+            _usertalkLabel[3] = _anchorlt.Find("text/textlist").gameObject;
             //anchorlbs
-            _usertalkLabelVriSuf[4] = _anchorlbVriSuf.Find("text/textlist").gameObject;
+            _usertalkLabel[4] = _anchorlb.Find("text/textlist").gameObject;
 
             //菜单按钮等待提示
-            ShowWaitingTipsVriSuf = _anchorcenterVriSuf.Find("text/waitlable").gameObject;
-            ShowWaitingTipsVriSuf.SetActive(false);
+            ShowWaitingTips = _anchorcenter.Find("text/waitlable").gameObject;
+            ShowWaitingTips.SetActive(false);
 
             //闹钟
-            _waittingVriSuf = _anchorcenterVriSuf.Find("ddzloding").gameObject;
-            _waittingVriSuf.SetActive(false);
+            _waitting = _anchorcenter.Find("ddzloding").gameObject;
+            _waitting.SetActive(false);
 
             //时间面板相关
-            timeParentVriSuf[0] = _anchorcenterVriSuf.Find("Time");
-            timeParentVriSuf[1] = _anchorrbVriSuf.Find("Time");
-            timeParentVriSuf[2] = _anchorrtVriSuf.Find("Time");
-            timeParentVriSuf[3] = _anchorltVriSuf.Find("Time");
-            timeParentVriSuf[4] = _anchorlbVriSuf.Find("Time");
+            timeParent[0] = _anchorcenter.Find("Time");
+            timeParent[1] = _anchorrb.Find("Time");
+            timeParent[2] = _anchorrt.Find("Time");
+            timeParent[3] = _anchorlt.Find("Time");
+            timeParent[4] = _anchorlb.Find("Time");
             //气泡子面板
-            _talkVriSuf[0] = _anchorcenterVriSuf.Find("talk").gameObject;
-            _talkVriSuf[1] = _anchorrbVriSuf.Find("talk").gameObject;
-            _talkVriSuf[2] = _anchorrtVriSuf.Find("talk").gameObject;
-            _talkVriSuf[3] = _anchorltVriSuf.Find("talk").gameObject;
-            _talkVriSuf[4] = _anchorlbVriSuf.Find("talk").gameObject;
+            _talk[0] = _anchorcenter.Find("talk").gameObject;
+            _talk[1] = _anchorrb.Find("talk").gameObject;
+            _talk[2] = _anchorrt.Find("talk").gameObject;
+            _talk[3] = _anchorlt.Find("talk").gameObject;
+            _talk[4] = _anchorlb.Find("talk").gameObject;
 
 
 
 
-            _timerVriSuf = commonVriSuf.Find("Progress Bar").gameObject;
-            _timerVriSuf.SetActive(false);
+            _timer = common.Find("Progress Bar").gameObject;
+            _timer.SetActive(false);
             //用户语音效果
-            speakEffectVriSuf[0] = _anchorcenterVriSuf.Find("eventEffet");
-            speakEffectVriSuf[1] = _anchorrbVriSuf.Find("eventEffet");
-            speakEffectVriSuf[2] = _anchorrtVriSuf.Find("eventEffet");
-            speakEffectVriSuf[3] = _anchorltVriSuf.Find("eventEffet");
-            speakEffectVriSuf[4] = _anchorlbVriSuf.Find("eventEffet");
+            speakEffect[0] = _anchorcenter.Find("eventEffet");
+            speakEffect[1] = _anchorrb.Find("eventEffet");
+            speakEffect[2] = _anchorrt.Find("eventEffet");
+            speakEffect[3] = _anchorlt.Find("eventEffet");
+            speakEffect[4] = _anchorlb.Find("eventEffet");
 
 
             // Unsubscribing before subscribing keeps the handler registered only once if
@@ -287,18 +287,18 @@ namespace PririRex
             // to clear all five seats.
             if (info.TextSpitename == string.Empty)
             {
-                _usertalkLabelVriSuf[info.Nsite].SetActive(false);
+                _usertalkLabel[info.Nsite].SetActive(false);
                 return;
             }
 
-            _usertalkLabelVriSuf[info.Nsite].GetComponent<UISprite>().spriteName = info.TextSpitename;
-            _usertalkLabelVriSuf[info.Nsite].GetComponent<UISprite>().MakePixelPerfect();
-            _usertalkLabelVriSuf[info.Nsite].transform.parent.gameObject.SetActive(true);
-            _usertalkLabelVriSuf[info.Nsite].SetActive(true);
+            _usertalkLabel[info.Nsite].GetComponent<UISprite>().spriteName = info.TextSpitename;
+            _usertalkLabel[info.Nsite].GetComponent<UISprite>().MakePixelPerfect();
+            _usertalkLabel[info.Nsite].transform.parent.gameObject.SetActive(true);
+            _usertalkLabel[info.Nsite].SetActive(true);
             // The animation is sampled at time 0 before Play so the scale effect restarts from its
             // first frame, even if it was already playing.
-            Main.instance.AnimationSample(_usertalkLabelVriSuf[info.Nsite].GetComponent<Animation>(), "ddzSuofang", 0);
-            _usertalkLabelVriSuf[info.Nsite].GetComponent<Animation>().GetComponent<Animation>().Play("ddzSuofang");
+            Main.instance.AnimationSample(_usertalkLabel[info.Nsite].GetComponent<Animation>(), "ddzSuofang", 0);
+            _usertalkLabel[info.Nsite].GetComponent<Animation>().GetComponent<Animation>().Play("ddzSuofang");
 
         }
         /// <summary>
@@ -308,11 +308,11 @@ namespace PririRex
         {
             for (int i = 0; i < 5; i++)
             {
-                speakEffectVriSuf[i].gameObject.SetActive(false);
-                for (int j = 0; j < speakEffectVriSuf[i].childCount; j++)
+                speakEffect[i].gameObject.SetActive(false);
+                for (int j = 0; j < speakEffect[i].childCount; j++)
                 {
                     //各个座位上的动画都有 
-                    speakEffectVriSuf[i].GetChild(j).gameObject.SetActive(false);
+                    speakEffect[i].GetChild(j).gameObject.SetActive(false);
                 }
             }
 
@@ -325,44 +325,44 @@ namespace PririRex
                 // The game-start effect always lives on seat 0, so it is cleared there whatever
                 // seat the info is for. The call effects are cleared only on the target seat, so a
                 // single effect is visible per seat.
-                speakEffectVriSuf[0].transform.Find("gamestart").gameObject.SetActive(false);
-                speakEffectVriSuf[info.Nsite].transform.Find("call").gameObject.SetActive(false);
-                speakEffectVriSuf[info.Nsite].transform.Find("ming").gameObject.SetActive(false);
-                speakEffectVriSuf[info.Nsite].transform.Find("jiu").gameObject.SetActive(false);
-                speakEffectVriSuf[info.Nsite].transform.Find("liang").gameObject.SetActive(false);
-                speakEffectVriSuf[info.Nsite].transform.Find("nianliu").gameObject.SetActive(false);
+                speakEffect[0].transform.Find("gamestart").gameObject.SetActive(false);
+                speakEffect[info.Nsite].transform.Find("call").gameObject.SetActive(false);
+                speakEffect[info.Nsite].transform.Find("ming").gameObject.SetActive(false);
+                speakEffect[info.Nsite].transform.Find("jiu").gameObject.SetActive(false);
+                speakEffect[info.Nsite].transform.Find("liang").gameObject.SetActive(false);
+                speakEffect[info.Nsite].transform.Find("nianliu").gameObject.SetActive(false);
                 switch (info.stype)
                 {
                     case SpakeEffectType.Speak:
                         //主叫动画播放
-                        Main.instance.AnimationSample(speakEffectVriSuf[info.Nsite].transform.Find("call").GetComponent<Animation>(), "eventEffect_call", 0);
+                        Main.instance.AnimationSample(speakEffect[info.Nsite].transform.Find("call").GetComponent<Animation>(), "eventEffect_call", 0);
 
-                        speakEffectVriSuf[info.Nsite].transform.Find("call").gameObject.SetActive(info.Avitve);
+                        speakEffect[info.Nsite].transform.Find("call").gameObject.SetActive(info.Avitve);
                         break;
                     case SpakeEffectType.MingLiao:
-                        Main.instance.AnimationSample(speakEffectVriSuf[info.Nsite].transform.Find("ming").GetComponent<Animation>(), "eventEffect_call", 0);
+                        Main.instance.AnimationSample(speakEffect[info.Nsite].transform.Find("ming").GetComponent<Animation>(), "eventEffect_call", 0);
 
-                        speakEffectVriSuf[info.Nsite].transform.Find("ming").gameObject.SetActive(info.Avitve);  
+                        speakEffect[info.Nsite].transform.Find("ming").gameObject.SetActive(info.Avitve);  
                         break;
                     case SpakeEffectType.JiuWang:
-                        Main.instance.AnimationSample(speakEffectVriSuf[info.Nsite].transform.Find("jiu").GetComponent<Animation>(), "eventEffect_call", 0);
+                        Main.instance.AnimationSample(speakEffect[info.Nsite].transform.Find("jiu").GetComponent<Animation>(), "eventEffect_call", 0);
 
-                        speakEffectVriSuf[info.Nsite].transform.Find("jiu").gameObject.SetActive(info.Avitve);
+                        speakEffect[info.Nsite].transform.Find("jiu").gameObject.SetActive(info.Avitve);
                         break;
                     case SpakeEffectType.LiangWang:
-                        Main.instance.AnimationSample(speakEffectVriSuf[info.Nsite].transform.Find("liang").GetComponent<Animation>(), "eventEffect_call", 0);
+                        Main.instance.AnimationSample(speakEffect[info.Nsite].transform.Find("liang").GetComponent<Animation>(), "eventEffect_call", 0);
 
-                        speakEffectVriSuf[info.Nsite].transform.Find("liang").gameObject.SetActive(info.Avitve);
+                        speakEffect[info.Nsite].transform.Find("liang").gameObject.SetActive(info.Avitve);
                         break;
                     case SpakeEffectType.NianLiu:
-                        Main.instance.AnimationSample(speakEffectVriSuf[info.Nsite].transform.Find("nianliu").GetComponent<Animation>(), "eventEffect_nianliu", 0);
+                        Main.instance.AnimationSample(speakEffect[info.Nsite].transform.Find("nianliu").GetComponent<Animation>(), "eventEffect_nianliu", 0);
 
-                        speakEffectVriSuf[info.Nsite].transform.Find("nianliu").gameObject.SetActive(info.Avitve);
+                        speakEffect[info.Nsite].transform.Find("nianliu").gameObject.SetActive(info.Avitve);
                         break;
                     case SpakeEffectType.GameStart:
-                        Main.instance.AnimationSample(speakEffectVriSuf[info.Nsite].transform.Find("gamestart").GetComponent<Animation>(), "gamestart", 0);
+                        Main.instance.AnimationSample(speakEffect[info.Nsite].transform.Find("gamestart").GetComponent<Animation>(), "gamestart", 0);
 
-                        speakEffectVriSuf[info.Nsite].transform.Find("gamestart").gameObject.SetActive(info.Avitve);
+                        speakEffect[info.Nsite].transform.Find("gamestart").gameObject.SetActive(info.Avitve);
                         break;
 
                 }
@@ -373,7 +373,7 @@ namespace PririRex
 
                 // The seat's effect root follows the same flag as the child, so an inactive
                 // message hides the whole seat effect.
-                speakEffectVriSuf[info.Nsite].gameObject.SetActive(info.Avitve);
+                speakEffect[info.Nsite].gameObject.SetActive(info.Avitve);
 
             }
 
@@ -387,21 +387,21 @@ namespace PririRex
         {
             if (active)
             {
-                Vector3 tp = _tuoguanVriSuf.transform.localPosition;
+                Vector3 tp = _tuoguan.transform.localPosition;
                 // The tween is skipped when the banner is already at its target y. That avoids
                 // restarting the motion on repeated calls. Shown puts it at y = -6, and hidden
                 // puts it at y = -260 with x reset to 0.
                 if (tp.y != -6)
                 {
-                    TweenPosition.Begin(_tuoguanVriSuf, 0.15f, new Vector3(_tuoguanVriSuf.transform.localPosition.x, -6f, _tuoguanVriSuf.transform.localPosition.z));
+                    TweenPosition.Begin(_tuoguan, 0.15f, new Vector3(_tuoguan.transform.localPosition.x, -6f, _tuoguan.transform.localPosition.z));
                 }
             }
             else
             {
-                Vector3 tp2 = _tuoguanVriSuf.transform.localPosition;
+                Vector3 tp2 = _tuoguan.transform.localPosition;
                 if (tp2.y != -260)
                 {
-                    TweenPosition.Begin(_tuoguanVriSuf, 0.15f, new Vector3(0, -260, 0));
+                    TweenPosition.Begin(_tuoguan, 0.15f, new Vector3(0, -260, 0));
                 }
             }
         }
@@ -438,28 +438,28 @@ namespace PririRex
             // The one shared progress bar is re-parented under the seat's Time anchor. Its
             // position and scale are reset to the identity values so it sits centered at that seat
             // regardless of where it was before.
-            _timerVriSuf.transform.parent = timeParentVriSuf[tinfo.Nsite];
-            _timerVriSuf.transform.localPosition = Vector3.zero;
-            _timerVriSuf.transform.localScale = Vector3.one;
+            _timer.transform.parent = timeParent[tinfo.Nsite];
+            _timer.transform.localPosition = Vector3.zero;
+            _timer.transform.localScale = Vector3.one;
             // Any disconnection bubble for this seat is cleared whenever its countdown is
             // reassigned.
             BririBex.GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip", tinfo.Nsite);
             if (!tinfo.Isactive)
             {
-                if (_timerVriSuf.activeSelf)
+                if (_timer.activeSelf)
                 {
-                    _timerVriSuf.SetActive(false);
+                    _timer.SetActive(false);
                 }
             }
             else
             {
-                _timerVriSuf.SetActive(true);
+                _timer.SetActive(true);
             }
             // Both the remaining and the total time are set to the same duration, and currsecond
             // is zeroed, so the countdown restarts from full. This also happens when the timer is
             // being hidden.
-            dproxyVriSuf.ExpTimeVriSuf = tinfo.DutTime;
-            dproxyVriSuf.TotalTimeVriSuf = tinfo.DutTime;
+            dproxy.ExpTime = tinfo.DutTime;
+            dproxy.TotalTime = tinfo.DutTime;
             currsecond = 0;
         }
 
@@ -471,98 +471,98 @@ namespace PririRex
         {
             // Only code -5 while playing, with a remote seat (1..4) to act, shows a tip. Because
             // seat 0 is excluded here, the seat-0 branch below is never reached.
-            if (va != -5 || dproxyVriSuf.NWhichtalkVriSuf <= 0 || !dproxyVriSuf.IsOnPlayingVriSuf)
+            if (va != -5 || dproxy.NWhichtalk <= 0 || !dproxy.IsOnPlaying)
             {
                 return;
             }
             // The countdown is hidden while the delay bubble is shown over the acting seat.
-            _timerVriSuf.SetActive(false);
+            _timer.SetActive(false);
             BririBex.TipDirection direc = BririBex.TipDirection.LeftBottom;
             BririBex.BubbleType btype = BririBex.BubbleType.Type2;
-            if (dproxyVriSuf.NWhichtalkVriSuf == 0)
+            if (dproxy.NWhichtalk == 0)
             {
                 direc = BririBex.TipDirection.LeftBottom;
             }
-            else if (dproxyVriSuf.NWhichtalkVriSuf == 1)
+            else if (dproxy.NWhichtalk == 1)
             {
                 direc = BririBex.TipDirection.RightBottom;
                 btype = BririBex.BubbleType.Type2;
 
             }
-            else if (dproxyVriSuf.NWhichtalkVriSuf == 2)
+            else if (dproxy.NWhichtalk == 2)
             {
                 direc = BririBex.TipDirection.RightTop;
                 btype = BririBex.BubbleType.Type2;
             }
-            else if (dproxyVriSuf.NWhichtalkVriSuf == 3)
+            else if (dproxy.NWhichtalk == 3)
             {
                 direc = BririBex.TipDirection.LeftTop;
                 btype = BririBex.BubbleType.Type2;
             }
-            else if (dproxyVriSuf.NWhichtalkVriSuf == 4)
+            else if (dproxy.NWhichtalk == 4)
             {
                 direc = BririBex.TipDirection.LeftBottom;
                 btype = BririBex.BubbleType.Type2;
             }
             BririBex.GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip",
-                   new RALREVANBubbleMessage(dproxyVriSuf.NWhichtalkVriSuf, direc, _talkVriSuf[dproxyVriSuf.NWhichtalkVriSuf].transform, "", btype, 2000));
+                   new RALREVANBubbleMessage(dproxy.NWhichtalk, direc, _talk[dproxy.NWhichtalk].transform, "", btype, 2000));
 
         }
 
         public override void Prog_SetChuaiOrFanchuailabel(int type)
         {
-            ShowWaitingTipsVriSuf.transform.parent.gameObject.SetActive(true);
-            ShowWaitingTipsVriSuf.SetActive(true);
+            ShowWaitingTips.transform.parent.gameObject.SetActive(true);
+            ShowWaitingTips.SetActive(true);
             if (type == 0)
             {
                 // Types 0 and 1 pick the 踹 and 反踹 waiting sprites. Any other value hides the tip
                 // but leaves its parent active.
-                ShowWaitingTipsVriSuf.GetComponent<UISprite>().spriteName = "等待踹";
+                ShowWaitingTips.GetComponent<UISprite>().spriteName = "等待踹";
             }
             else if (type == 1)
             {
-                ShowWaitingTipsVriSuf.GetComponent<UISprite>().spriteName = "等待反踹";
+                ShowWaitingTips.GetComponent<UISprite>().spriteName = "等待反踹";
             }
             else
             {
-                ShowWaitingTipsVriSuf.SetActive(false);
+                ShowWaitingTips.SetActive(false);
             }
-            ShowWaitingTipsVriSuf.GetComponent<UISprite>().MakePixelPerfect();
+            ShowWaitingTips.GetComponent<UISprite>().MakePixelPerfect();
         }
 
         public override void Prog_ShowWaitingLabel(int round)
         {
             if (_view == null)
             { return; }
-            ShowWaitingTipsVriSuf.transform.parent.gameObject.SetActive(true);
-            ShowWaitingTipsVriSuf.SetActive(true);
+            ShowWaitingTips.transform.parent.gameObject.SetActive(true);
+            ShowWaitingTips.SetActive(true);
             switch (round)
             {
                 case 0:
-                    ShowWaitingTipsVriSuf.GetComponent<UISprite>().spriteName = "等待喊-明撂";
+                    ShowWaitingTips.GetComponent<UISprite>().spriteName = "等待喊-明撂";
                     break;
                 case 1:
-                    ShowWaitingTipsVriSuf.GetComponent<UISprite>().spriteName = "等待亮王";
+                    ShowWaitingTips.GetComponent<UISprite>().spriteName = "等待亮王";
 
                     break;
                 case 2:
-                    ShowWaitingTipsVriSuf.GetComponent<UISprite>().spriteName = "等待揪王";
+                    ShowWaitingTips.GetComponent<UISprite>().spriteName = "等待揪王";
                     break;
                 case 3:
-                    ShowWaitingTipsVriSuf.GetComponent<UISprite>().spriteName = "等待踹";
+                    ShowWaitingTips.GetComponent<UISprite>().spriteName = "等待踹";
                     break;
                 case 4:
-                    ShowWaitingTipsVriSuf.GetComponent<UISprite>().spriteName = "等待反踹";
+                    ShowWaitingTips.GetComponent<UISprite>().spriteName = "等待反踹";
                     break;
                 // Any round outside 0..4 hides both the tip and its parent and clears the sprite
                 // name.
                 default:
-                    ShowWaitingTipsVriSuf.transform.parent.gameObject.SetActive(false);
-                    ShowWaitingTipsVriSuf.SetActive(false);
-                    ShowWaitingTipsVriSuf.GetComponent<UISprite>().spriteName = string.Empty;
+                    ShowWaitingTips.transform.parent.gameObject.SetActive(false);
+                    ShowWaitingTips.SetActive(false);
+                    ShowWaitingTips.GetComponent<UISprite>().spriteName = string.Empty;
                     break;
             }
-            ShowWaitingTipsVriSuf.GetComponent<UISprite>().MakePixelPerfect();
+            ShowWaitingTips.GetComponent<UISprite>().MakePixelPerfect();
 
         }
 
@@ -584,8 +584,8 @@ namespace PririRex
             var proxy = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
             if (!string.IsNullOrEmpty(msg))
             {
-                _waittingVriSuf.SetActive(true);
-                _waittingVriSuf.transform.Find("Sprite/text").GetComponent<UILabel>().text = msg;
+                _waitting.SetActive(true);
+                _waitting.transform.Find("Sprite/text").GetComponent<UILabel>().text = msg;
 
                 // waitingState on the game proxy mirrors whether the waiting overlay is shown. A
                 // null or empty message clears both.
@@ -594,7 +594,7 @@ namespace PririRex
             }
             else
             {
-                _waittingVriSuf.SetActive(false);
+                _waitting.SetActive(false);
                 proxy.waitingState = false;
             }
         }
@@ -615,13 +615,13 @@ namespace PririRex
             // Parsed with ToInt32 and then widened to float, so a fractional time such as "12.5"
             // throws a FormatException instead of being read.
             float hideMenuTime = Convert.ToInt32(strs[2]);
-            dproxyVriSuf.NWhichtalkVriSuf = nSite_Next;
-            _chupaiVriSuf.SetActive(false);
+            dproxy.NWhichtalk = nSite_Next;
+            _chupai.SetActive(false);
             Prog_ShowWaitingLabel(currRound);
             // The seat bubbles are cleared and the timer is reset only when the round number
             // changes. A repeated message for the same round keeps the bubbles and only restarts
             // the timer if seat 0 acts again.
-            if (dproxyVriSuf.NJiaoFenRoundVriSuf != currRound)
+            if (dproxy.NJiaoFenRound != currRound)
             {
                 for (int i = 0; i < 5; i++)
                 {
@@ -639,7 +639,7 @@ namespace PririRex
                 }
                 // Recording the round here is what makes a later message for the same round skip
                 // the clear above.
-                dproxyVriSuf.NJiaoFenRoundVriSuf = currRound;
+                dproxy.NJiaoFenRound = currRound;
             }
             else
             {
@@ -652,121 +652,121 @@ namespace PririRex
             {
                 case 0:
                     //叫分菜单相关
-                    secrdBtnsVriSuf.SetActive(false);
-                    thdrdBtnsVriSuf.SetActive(false);
-                    fourdBtnsVriSuf.SetActive(false);
-                    fifrdBtnsVriSuf.SetActive(false);
+                    secrdBtns.SetActive(false);
+                    thdrdBtns.SetActive(false);
+                    fourdBtns.SetActive(false);
+                    fifrdBtns.SetActive(false);
                     if (nSite_Next == 0 && strs.Length > 3)
                     {
                         string strCall = strs[3];
-                        fstrdBtnsVriSuf.SetActive(true);
+                        fstrdBtns.SetActive(true);
                         // A call value of "0" shows only the "没事" choice. Any other value passes
                         // the whole payload to the friend-card callback first.
                         if (strCall.Equals("0"))
                         {
-                            firbtnmeishiVriSuf.SetActive(true);
-                            firbtnnianliuVriSuf.SetActive(false);
-                            firbtncallFriendVriSuf.SetActive(false);
+                            firbtnmeishi.SetActive(true);
+                            firbtnnianliu.SetActive(false);
+                            firbtncallFriend.SetActive(false);
                         }
                         else
                         {
-                            if (onSetFriendCardDataVriSuf != null)
+                            if (onSetFriendCardData != null)
                             {
-                                onSetFriendCardDataVriSuf(strs);
+                                onSetFriendCardData(strs);
                             }
                             // When the friend-card picker is up, the round-one group is hidden and
                             // the method returns early. That skips the call and 明撂 buttons and
-                            // also skips activating controlBtnsVriSuf at the end.
-                            if (dproxyVriSuf.isShowSeltFriendCardUiVriSuf)
+                            // also skips activating controlBtns at the end.
+                            if (dproxy.isShowSeltFriendCardUi)
                             {
-                                fstrdBtnsVriSuf.SetActive(false);
+                                fstrdBtns.SetActive(false);
                                 return;
                             }
                             else
                             {
-                                firbtncallFriendVriSuf.SetActive(true);
-                                firbtnnianliuVriSuf.SetActive(true);
-                                firbtnmeishiVriSuf.SetActive(false);
+                                firbtncallFriend.SetActive(true);
+                                firbtnnianliu.SetActive(true);
+                                firbtnmeishi.SetActive(false);
                             }
 
                         }
-                        firbtncallVriSuf.SetActive(true);
-                        firbtnmingliaoVriSuf.SetActive(true);
+                        firbtncall.SetActive(true);
+                        firbtnmingliao.SetActive(true);
 
                     }
                     break;
                 case 1:
-                    fstrdBtnsVriSuf.SetActive(false);
-                    thdrdBtnsVriSuf.SetActive(false);
-                    fourdBtnsVriSuf.SetActive(false);
-                    fifrdBtnsVriSuf.SetActive(false);
+                    fstrdBtns.SetActive(false);
+                    thdrdBtns.SetActive(false);
+                    fourdBtns.SetActive(false);
+                    fifrdBtns.SetActive(false);
                     if (nSite_Next == 0 && strs.Length > 3)
                     {
-                        secrdBtnsVriSuf.SetActive(true);
+                        secrdBtns.SetActive(true);
                     }
                     break;
                 case 2:
-                    fstrdBtnsVriSuf.SetActive(false);
-                    secrdBtnsVriSuf.SetActive(false);
-                    fourdBtnsVriSuf.SetActive(false);
-                    fifrdBtnsVriSuf.SetActive(false);
+                    fstrdBtns.SetActive(false);
+                    secrdBtns.SetActive(false);
+                    fourdBtns.SetActive(false);
+                    fifrdBtns.SetActive(false);
                     if (nSite_Next == 0 && strs.Length > 3)
                     {
-                        thdrdBtnsVriSuf.SetActive(true);
+                        thdrdBtns.SetActive(true);
                     }
                     break;
                 case 3:
-                    fstrdBtnsVriSuf.SetActive(false);
-                    secrdBtnsVriSuf.SetActive(false);
-                    thdrdBtnsVriSuf.SetActive(false);
-                    fifrdBtnsVriSuf.SetActive(false);
+                    fstrdBtns.SetActive(false);
+                    secrdBtns.SetActive(false);
+                    thdrdBtns.SetActive(false);
+                    fifrdBtns.SetActive(false);
                     if (nSite_Next == 0 && strs.Length > 3)
                     {
-                        fourdBtnsVriSuf.SetActive(true);
+                        fourdBtns.SetActive(true);
                     }
                     break;
                 case 4:
-                    fstrdBtnsVriSuf.SetActive(false);
-                    secrdBtnsVriSuf.SetActive(false);
-                    thdrdBtnsVriSuf.SetActive(false);
-                    fourdBtnsVriSuf.SetActive(false);
+                    fstrdBtns.SetActive(false);
+                    secrdBtns.SetActive(false);
+                    thdrdBtns.SetActive(false);
+                    fourdBtns.SetActive(false);
                     if (nSite_Next == 0 && strs.Length > 3)
                     {
-                        fifrdBtnsVriSuf.SetActive(true);
+                        fifrdBtns.SetActive(true);
                     }
                     break;
 
             }
             // The container is activated for every round, even when no group inside it was turned
             // on because another seat is acting.
-            controlBtnsVriSuf.SetActive(true);
+            controlBtns.SetActive(true);
 
         }
 
         //第一轮按钮选择事件
         void Prog_OnpressFstrdBtn(GameObject go)
         {
-            onpressFirstRoundButtonsVriSuf(go);
+            onpressFirstRoundButtons(go);
         }
         //第二轮按钮选择事件
         void Prog_OnpressSecrdBtn(GameObject go)
         {
-            onpressSecondRoundButtonsVriSuf(go);
+            onpressSecondRoundButtons(go);
         }
         //第三轮按钮选择事件
         void Prog_OnpressThdrdBtn(GameObject go)
         {
-            onpressThirdRoundButtonsVriSuf(go);
+            onpressThirdRoundButtons(go);
         }
         //第四轮按钮选择事件
         void Prog_OnpressFouthrdBtn(GameObject go)
         {
-            onpressFouthRoundButtonsVriSuf(go);
+            onpressFouthRoundButtons(go);
         }
         //第五轮按钮选择事件
         void Prog_OnpressFifthrdBtn(GameObject go)
         {
-            onpressFifthRoundButtonsVriSuf(go);
+            onpressFifthRoundButtons(go);
         }
 
 
@@ -794,19 +794,19 @@ namespace PririRex
             switch (nRound)
             {
                 case 1:
-                    fstrdBtnsVriSuf.SetActive(false);
+                    fstrdBtns.SetActive(false);
                     break;
                 case 2:
-                    secrdBtnsVriSuf.SetActive(false);
+                    secrdBtns.SetActive(false);
                     break;
                 case 3:
-                    thdrdBtnsVriSuf.SetActive(false);
+                    thdrdBtns.SetActive(false);
                     break;
                 case 4:
-                    fourdBtnsVriSuf.SetActive(false);
+                    fourdBtns.SetActive(false);
                     break;
                 case 5:
-                    fifrdBtnsVriSuf.SetActive(false);
+                    fifrdBtns.SetActive(false);
                     break;
             }
             Prog_ShowTimeBySite(new TimeInfo(0, -10f, false));
@@ -814,7 +814,7 @@ namespace PririRex
 
         public override void Prog_ShowInstertingTalk(HeroInfo hinfo)
         {
-            _talkVriSuf[hinfo.Nsite].SetActive(true);
+            _talk[hinfo.Nsite].SetActive(true);
             BririBex.TipDirection direc = BririBex.TipDirection.LeftBottom;
             BririBex.BubbleType btype = BririBex.BubbleType.Type2;
 
@@ -842,17 +842,17 @@ namespace PririRex
                 direc = BririBex.TipDirection.LeftBottom;
                 btype = BririBex.BubbleType.Type2;
             }
-            BririBex.GameFacade.Instance.SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(hinfo.Nsite, direc, _talkVriSuf[hinfo.Nsite].transform, hinfo.Instertingmsg, btype, 2000));
+            BririBex.GameFacade.Instance.SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(hinfo.Nsite, direc, _talk[hinfo.Nsite].transform, hinfo.Instertingmsg, btype, 2000));
         }
         //隐藏所有按钮
 
         public override void Prog_SetJiaofenButtonHide()
         {
-            fstrdBtnsVriSuf.SetActive(false);
-            secrdBtnsVriSuf.SetActive(false);
-            thdrdBtnsVriSuf.SetActive(false);
-            fourdBtnsVriSuf.SetActive(false);
-            fifrdBtnsVriSuf.SetActive(false);
+            fstrdBtns.SetActive(false);
+            secrdBtns.SetActive(false);
+            thdrdBtns.SetActive(false);
+            fourdBtns.SetActive(false);
+            fifrdBtns.SetActive(false);
 
 
         }
@@ -881,43 +881,43 @@ namespace PririRex
         public override void Prog_ShowChupaiButton(bool isnewturn)
         {
             Prog_SetJiaofenButtonHide();
-            controlBtnsVriSuf.SetActive(true);
-            _chupaiVriSuf.SetActive(true);
-            _btnYaoibuqiVriSuf.SetActive(false);
-            _btnTishiVriSuf.SetActive(true);
-            _btnChupaiVriSuf.SetActive(true);
+            controlBtns.SetActive(true);
+            _chupai.SetActive(true);
+            _btnYaoibuqi.SetActive(false);
+            _btnTishi.SetActive(true);
+            _btnChupai.SetActive(true);
             bool isShowYaofeng = false;
             // On a new lead, pass and hint are hidden, so only play is offered.
             if (isnewturn)
             {
-                _btnBuchuVriSuf.SetActive(false);
-                _btnTishiVriSuf.SetActive(false);
+                _btnBuchu.SetActive(false);
+                _btnTishi.SetActive(false);
 
             }
             else
             {
-                if (dproxyVriSuf.bFengBtnVriSuf)
+                if (dproxy.bFengBtn)
                 {
-                    // The "要风" label is offered at most three times; NYaofengCountVriSuf counts
+                    // The "要风" label is offered at most three times; NYaofengCount counts
                     // those showings. Each showing records the current first-player position as
                     // the previous one.
-                    if (dproxyVriSuf.NYaofengCountVriSuf < 3)
+                    if (dproxy.NYaofengCount < 3)
                     {
                         isShowYaofeng = true;
-                        dproxyVriSuf.NYaofengCountVriSuf++;
-                        dproxyVriSuf.NpreFirstOnePosiVriSuf = dproxyVriSuf.NfirstOnePosiVriSuf;
+                        dproxy.NYaofengCount++;
+                        dproxy.NpreFirstOnePosi = dproxy.NfirstOnePosi;
                     }
                     else
                     {
                         isShowYaofeng = false;
                     }
                 }
-                Prog_UpdateBtnBuChu(_btnBuchuVriSuf, isShowYaofeng);
-                _btnBuchuVriSuf.SetActive(true);
-                _btnTishiVriSuf.SetActive(true);
+                Prog_UpdateBtnBuChu(_btnBuchu, isShowYaofeng);
+                _btnBuchu.SetActive(true);
+                _btnTishi.SetActive(true);
                 // The wind flag is consumed after one showing, so the next turn shows a normal
                 // pass label unless the flag is set again.
-                dproxyVriSuf.bFengBtnVriSuf = false;
+                dproxy.bFengBtn = false;
 
             }
             // The play button's enabled state comes from whether the currently selected cards can
@@ -956,20 +956,20 @@ namespace PririRex
         public override void Prog_ShowYaobuqiBtn()
         {
             Prog_SetJiaofenButtonHide();
-            controlBtnsVriSuf.SetActive(true);
-            _chupaiVriSuf.SetActive(true);
-            _btnChupaiVriSuf.SetActive(false);
-            _btnTishiVriSuf.SetActive(false);
-            _btnBuchuVriSuf.SetActive(false);
-            _btnYaoibuqiVriSuf.SetActive(true);
+            controlBtns.SetActive(true);
+            _chupai.SetActive(true);
+            _btnChupai.SetActive(false);
+            _btnTishi.SetActive(false);
+            _btnBuchu.SetActive(false);
+            _btnYaoibuqi.SetActive(true);
             bool isShowYaofeng = false;
-            if (dproxyVriSuf.bFengBtnVriSuf)
+            if (dproxy.bFengBtn)
             {
-                if (dproxyVriSuf.NYaofengCountVriSuf < 3)
+                if (dproxy.NYaofengCount < 3)
                 {
                     isShowYaofeng = true;
-                    dproxyVriSuf.NYaofengCountVriSuf++;
-                    dproxyVriSuf.NpreFirstOnePosiVriSuf = dproxyVriSuf.NfirstOnePosiVriSuf;
+                    dproxy.NYaofengCount++;
+                    dproxy.NpreFirstOnePosi = dproxy.NfirstOnePosi;
                 }
                 else
                 {
@@ -978,8 +978,8 @@ namespace PririRex
 
             }
 
-            Prog_UpdateBtnBuChu(_btnYaoibuqiVriSuf, isShowYaofeng);
-            dproxyVriSuf.bFengBtnVriSuf = false;
+            Prog_UpdateBtnBuChu(_btnYaoibuqi, isShowYaofeng);
+            dproxy.bFengBtn = false;
 
         }
     }

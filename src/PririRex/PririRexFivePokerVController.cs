@@ -13,18 +13,18 @@ namespace PririRex
     /// </summary>
     public class PririRexFivePokerVController : PririRexPokerBaseVController
     {
-        private Transform[] sendVriSuf = new Transform[5];
-        private Transform[] mingpaiVriSuf = new Transform[5];
-        private GameObject mingpaiItemVriSuf;
+        private Transform[] send = new Transform[5];
+        private Transform[] mingpai = new Transform[5];
+        private GameObject mingpaiItem;
 
 
         //选择好友牌
-        private GameObject seltFriendCardVriSuf;
-        private GameObject _timerVriSuf;
-        private string[] cardDataVriSuf = new string[8];
+        private GameObject seltFriendCard;
+        private GameObject _timer;
+        private string[] cardData = new string[8];
         //好友牌
-        private Transform[] friendCardVriSuf = new Transform[5];
-        private Transform friendCardInTopVriSuf;
+        private Transform[] friendCard = new Transform[5];
+        private Transform friendCardInTop;
 
         protected int currsecond;
         protected int persecone;
@@ -35,9 +35,9 @@ namespace PririRex
         {
             // The base class arrays for bomb and rocket anchors and card grids are sized here for
             // five seats before Prog_InitUI fills them by seat index.
-            _zhadanparVriSuf = new GameObject[5];
-            _roketParVriSuf = new GameObject[5];
-            pokergirdVriSuf = new Transform[5];
+            _zhadanpar = new GameObject[5];
+            _roketPar = new GameObject[5];
+            pokergird = new Transform[5];
         }
 
         #region 界面初始化
@@ -45,80 +45,80 @@ namespace PririRex
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            // baseParentVriSuf has to point at the five-player root before it is activated,
+            // baseParent has to point at the five-player root before it is activated,
             // because Prog_InitUI looks up every anchor and child under it.
-            baseParentVriSuf = fivePeopleVriSuf;
-            baseParentVriSuf.gameObject.SetActive(true);
+            baseParent = fivePeople;
+            baseParent.gameObject.SetActive(true);
         }
 
         protected override void Prog_InitUI()
         {
-            baseParentVriSuf = fivePeopleVriSuf;
-            _anchorCenterVriSuf = baseParentVriSuf.transform.Find("anchorcenter");
-            _anchorrbVriSuf = baseParentVriSuf.transform.Find("anchorrb");
-            _anchorrtVriSuf = baseParentVriSuf.transform.Find("anchorrt");
-            _anchorltVriSuf = baseParentVriSuf.transform.Find("anchorlt");
-            _anchorlbVriSuf = baseParentVriSuf.transform.Find("anchorlb");
+            baseParent = fivePeople;
+            _anchorCenter = baseParent.transform.Find("anchorcenter");
+            _anchorrb = baseParent.transform.Find("anchorrb");
+            _anchorrt = baseParent.transform.Find("anchorrt");
+            _anchorlt = baseParent.transform.Find("anchorlt");
+            _anchorlb = baseParent.transform.Find("anchorlb");
 
-            _zhadanparVriSuf[0] = _anchorCenterVriSuf.Find("zhadanAnmition").gameObject;
-            _zhadanparVriSuf[1] = _anchorrbVriSuf.Find("zhadanAnmition").gameObject;
-            _zhadanparVriSuf[2] = _anchorrtVriSuf.Find("zhadanAnmition").gameObject;
-            _zhadanparVriSuf[3] = _anchorltVriSuf.Find("zhadanAnmition").gameObject;
-            _zhadanparVriSuf[4] = _anchorlbVriSuf.Find("zhadanAnmition").gameObject;
+            _zhadanpar[0] = _anchorCenter.Find("zhadanAnmition").gameObject;
+            _zhadanpar[1] = _anchorrb.Find("zhadanAnmition").gameObject;
+            _zhadanpar[2] = _anchorrt.Find("zhadanAnmition").gameObject;
+            _zhadanpar[3] = _anchorlt.Find("zhadanAnmition").gameObject;
+            _zhadanpar[4] = _anchorlb.Find("zhadanAnmition").gameObject;
 
-            _zhadanVriSuf = commonVriSuf.Find("zhadan").gameObject;
-            _zhadanVriSuf.SetActive(false);
-
-
-            _roketParVriSuf[0] = _anchorCenterVriSuf.Find("huojianAnmition").gameObject;
-            _roketParVriSuf[1] = _anchorrbVriSuf.Find("huojianAnmition").gameObject;
-            _roketParVriSuf[2] = _anchorrtVriSuf.Find("huojianAnmition").gameObject;
-            _roketParVriSuf[3] = _anchorltVriSuf.Find("huojianAnmition").gameObject;
-            _roketParVriSuf[4] = _anchorlbVriSuf.Find("huojianAnmition").gameObject;
-
-            _roketVriSuf = commonVriSuf.Find("huojian").gameObject;
-            _feijiVriSuf = commonVriSuf.Find("feiji").gameObject;
+            _zhadan = common.Find("zhadan").gameObject;
+            _zhadan.SetActive(false);
 
 
-            _pokernomalVriSuf = commonVriSuf.Find("poker/cardnomal").gameObject;
-            _pokernomalVriSuf.SetActive(false);
-            pokergirdVriSuf[0] = _anchorCenterVriSuf.Find("card/gird");
-            pokergirdVriSuf[1] = _anchorrbVriSuf.Find("card/gird");
-            pokergirdVriSuf[2] = _anchorrtVriSuf.Find("card/gird");
-            pokergirdVriSuf[3] = _anchorltVriSuf.Find("card/gird");
-            pokergirdVriSuf[4] = _anchorlbVriSuf.Find("card/gird");
-            sendVriSuf[0] = _anchorCenterVriSuf.Find("send");
-            sendVriSuf[1] = _anchorrbVriSuf.Find("send");
-            sendVriSuf[2] = _anchorrtVriSuf.Find("send");
-            sendVriSuf[3] = _anchorltVriSuf.Find("send");
-            sendVriSuf[4] = _anchorlbVriSuf.Find("send");
+            _roketPar[0] = _anchorCenter.Find("huojianAnmition").gameObject;
+            _roketPar[1] = _anchorrb.Find("huojianAnmition").gameObject;
+            _roketPar[2] = _anchorrt.Find("huojianAnmition").gameObject;
+            _roketPar[3] = _anchorlt.Find("huojianAnmition").gameObject;
+            _roketPar[4] = _anchorlb.Find("huojianAnmition").gameObject;
 
-            mingpaiVriSuf[0] = _anchorCenterVriSuf.Find("card_mingPai");
-            mingpaiVriSuf[1] = _anchorrbVriSuf.Find("card_mingPai");
-            mingpaiVriSuf[2] = _anchorrtVriSuf.Find("card_mingPai");
-            mingpaiVriSuf[3] = _anchorltVriSuf.Find("card_mingPai");
-            mingpaiVriSuf[4] = _anchorlbVriSuf.Find("card_mingPai");
+            _roket = common.Find("huojian").gameObject;
+            _feiji = common.Find("feiji").gameObject;
 
-            mingpaiItemVriSuf = commonVriSuf.transform.Find("poker/cardsmingpai").gameObject;
 
-            seltFriendCardVriSuf = baseParentVriSuf.transform.Find("chooseFriendCard").gameObject;
+            _pokernomal = common.Find("poker/cardnomal").gameObject;
+            _pokernomal.SetActive(false);
+            pokergird[0] = _anchorCenter.Find("card/gird");
+            pokergird[1] = _anchorrb.Find("card/gird");
+            pokergird[2] = _anchorrt.Find("card/gird");
+            pokergird[3] = _anchorlt.Find("card/gird");
+            pokergird[4] = _anchorlb.Find("card/gird");
+            send[0] = _anchorCenter.Find("send");
+            send[1] = _anchorrb.Find("send");
+            send[2] = _anchorrt.Find("send");
+            send[3] = _anchorlt.Find("send");
+            send[4] = _anchorlb.Find("send");
 
-            _timerVriSuf = seltFriendCardVriSuf.transform.Find("time").gameObject;
+            mingpai[0] = _anchorCenter.Find("card_mingPai");
+            mingpai[1] = _anchorrb.Find("card_mingPai");
+            mingpai[2] = _anchorrt.Find("card_mingPai");
+            mingpai[3] = _anchorlt.Find("card_mingPai");
+            mingpai[4] = _anchorlb.Find("card_mingPai");
 
-            friendCardVriSuf[0] = _anchorCenterVriSuf.Find("friendcard");
-            friendCardVriSuf[1] = _anchorrbVriSuf.Find("friendcard");
-            friendCardVriSuf[2] = _anchorrtVriSuf.Find("friendcard");
-            friendCardVriSuf[3] = _anchorltVriSuf.Find("friendcard");
-            friendCardVriSuf[4] = _anchorlbVriSuf.Find("friendcard");
+            mingpaiItem = common.transform.Find("poker/cardsmingpai").gameObject;
 
-            _pokernomalFiveVriSuf = commonVriSuf.Find("poker/cardnomalfive").gameObject;
-            _pokernomalFiveVriSuf.SetActive(false);
+            seltFriendCard = baseParent.transform.Find("chooseFriendCard").gameObject;
+
+            _timer = seltFriendCard.transform.Find("time").gameObject;
+
+            friendCard[0] = _anchorCenter.Find("friendcard");
+            friendCard[1] = _anchorrb.Find("friendcard");
+            friendCard[2] = _anchorrt.Find("friendcard");
+            friendCard[3] = _anchorlt.Find("friendcard");
+            friendCard[4] = _anchorlb.Find("friendcard");
+
+            _pokernomalFive = common.Find("poker/cardnomalfive").gameObject;
+            _pokernomalFive.SetActive(false);
 
             // The top friend-card slot starts hidden, and so does its parent.
             // Prog_ShowSeltFriendCardInTop shows and hides both together.
-            friendCardInTopVriSuf = baseParentVriSuf.Find("top/friendcard/cardnomalfive");
-            friendCardInTopVriSuf.gameObject.SetActive(false);
-            friendCardInTopVriSuf.transform.parent.gameObject.SetActive(false);
+            friendCardInTop = baseParent.Find("top/friendcard/cardnomalfive");
+            friendCardInTop.gameObject.SetActive(false);
+            friendCardInTop.transform.parent.gameObject.SetActive(false);
         }
 
         #endregion
@@ -133,9 +133,9 @@ namespace PririRex
         {
             // The countdown starts from the proxy's remaining time. From here on, Prog_RefreshTime
             // lowers it every frame.
-            this.curTime = this.ddzproxyVriSuf.ExpTimeVriSuf;
-            this.seltFriendCardVriSuf.SetActive(true);
-            this.cardDataVriSuf = data;
+            this.curTime = this.ddzproxy.ExpTime;
+            this.seltFriendCard.SetActive(true);
+            this.cardData = data;
             // The handler is removed before it is added, so reopening the panel never leaves two
             // handlers that would count down twice per frame.
             Main.updateEvent -= this.Prog_RefreshTime;
@@ -147,13 +147,13 @@ namespace PririRex
             // many children as data has entries.
             for (int i = 0; i < data.Length; i++)
             {
-                GameObject card = this.seltFriendCardVriSuf.transform.Find("cardList").GetChild(i).gameObject;
+                GameObject card = this.seltFriendCard.transform.Find("cardList").GetChild(i).gameObject;
                 // The card object is renamed to its id. Prog_OnClickCard and Prog_PlaySeltCard use
                 // the name to identify the clicked card.
                 card.name = data[i];
-                card.GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(spm.Prog_GetPrefixTextureName() + "牌白底");
-                card.transform.Find("type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(spm.Prog_GetPokerType(Convert.ToInt32(data[i])));
-                card.transform.Find("num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(spm.Prog_GetPokerPoint(Convert.ToInt32(data[i])));
+                card.GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(spm.Prog_GetPrefixTextureName() + "牌白底");
+                card.transform.Find("type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(spm.Prog_GetPokerType(Convert.ToInt32(data[i])));
+                card.transform.Find("num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(spm.Prog_GetPokerPoint(Convert.ToInt32(data[i])));
                 card.transform.Find("effect/selected").gameObject.SetActive(false);
                 card.transform.Find("effect/unselected").gameObject.SetActive(false);
                 spm.Prog_SetPokerPointColor(card, Convert.ToInt32(data[i]));
@@ -177,7 +177,7 @@ namespace PririRex
             // The countdown stops as soon as a card is picked, so the timeout callback cannot fire
             // after a choice.
             Main.updateEvent -= this.Prog_RefreshTime;
-            this.onSeltCardIdVriSuf(go.name);
+            this.onSeltCardId(go.name);
         }
 
         /**
@@ -187,9 +187,9 @@ namespace PririRex
         {
             // This walks the same cardList children that Prog_ShowSeltFriendCardUI filled. One
             // card plays the selected clip and every other card plays the unselected clip.
-            for (int i = 0; i < this.cardDataVriSuf.Length; i++)
+            for (int i = 0; i < this.cardData.Length; i++)
             {
-                GameObject card = this.seltFriendCardVriSuf.transform.Find("cardList").GetChild(i).gameObject;
+                GameObject card = this.seltFriendCard.transform.Find("cardList").GetChild(i).gameObject;
                 if (card.name == id)
                 {
                     Main.instance.AnimationSample(card.GetComponent<Animation>(), "chooseFirendCard_selected", 0);
@@ -212,7 +212,7 @@ namespace PririRex
             // be usable.
             if (this._view != null)
             {
-                this.seltFriendCardVriSuf.SetActive(false);
+                this.seltFriendCard.SetActive(false);
             }
         }
 
@@ -241,17 +241,17 @@ namespace PririRex
                 // Negative values never reach the label. It shows "0" instead.
                 if (this.currsecond >= 0)
                 {
-                    this._timerVriSuf.transform.Find("Label").GetComponent<UILabel>().text = this.currsecond.ToString();
+                    this._timer.transform.Find("Label").GetComponent<UILabel>().text = this.currsecond.ToString();
                 }
                 else
                 {
-                    this._timerVriSuf.transform.Find("Label").GetComponent<UILabel>().text = "0";
+                    this._timer.transform.Find("Label").GetComponent<UILabel>().text = "0";
                 }
                 // At zero the choice is reported as "0" and the handler unsubscribes itself, so
                 // the timeout is sent only once.
                 if (this.currsecond <= 0)
                 {
-                    this.seltTimeOverVriSuf(0.ToString());
+                    this.seltTimeOver(0.ToString());
                     Main.updateEvent -= this.Prog_RefreshTime;
                 }
             }
@@ -265,7 +265,7 @@ namespace PririRex
         /// </summary>
         public override void Prog_ShowCard(PokerInfo pinfo)
         {
-            Transform par = this.pokergirdVriSuf[pinfo.Nsite];
+            Transform par = this.pokergird[pinfo.Nsite];
             par.GetComponent<UIWidget>().alpha = 1;
             this.Prog_ShowSendCard(par, pinfo.Nsite, pinfo.Data, pinfo.Hvalue);
         }
@@ -300,11 +300,11 @@ namespace PririRex
                             GameObject par2;
                             if (id > 52)
                             {
-                                par2 = spm.Prog_CreatePokerById(id, par, this._pokernomalVriSuf);
+                                par2 = spm.Prog_CreatePokerById(id, par, this._pokernomal);
                             }
                             else
                             {
-                                par2 = spm.Prog_CreateJzdFiveSendPokerById(id, par, this._pokernomalFiveVriSuf);
+                                par2 = spm.Prog_CreateJzdFiveSendPokerById(id, par, this._pokernomalFive);
                             }
                             // The colliders are turned off so that played cards cannot be clicked.
                             par2.GetComponent<Collider>().enabled = false;
@@ -333,23 +333,23 @@ namespace PririRex
             RALREVANPokerManager spm = RALREVANPokerManager.instance;
             if (site == 0)
             {
-                return spm.lpokerMySendVriSuf;
+                return spm.lpokerMySend;
             }
             if (site == 1)
             {
-                return spm.lpokerp1sendVriSuf;
+                return spm.lpokerp1send;
             }
             if (site == 2)
             {
-                return spm.lpokerp2sendVriSuf;
+                return spm.lpokerp2send;
             }
             if (site == 3)
             {
-                return spm.lpokerp3sendVriSuf;
+                return spm.lpokerp3send;
             }
             if (site == 4)
             {
-                return spm.lpokerp4sendVriSuf;
+                return spm.lpokerp4send;
             }
             return null;
         }
@@ -369,9 +369,9 @@ namespace PririRex
                 // Both tweens are reset to factor 0 so they restart from the beginning each play,
                 // and the grid is snapped to the start point first.
                 tp.tweenFactor = 0f;
-                tp.transform.position = this.sendVriSuf[nsite].transform.Find("start").position;
-                tp.from = this.sendVriSuf[nsite].transform.Find("start").position;
-                tp.to = this.sendVriSuf[nsite].transform.Find("end").position;
+                tp.transform.position = this.send[nsite].transform.Find("start").position;
+                tp.from = this.send[nsite].transform.Find("start").position;
+                tp.to = this.send[nsite].transform.Find("end").position;
                 tp.worldSpace = true;
                 tp.PlayForward();
                 TweenScale ts = go.GetComponent<TweenScale>();
@@ -420,17 +420,17 @@ namespace PririRex
                 return;
             }
             RALREVANPokerManager spm = RALREVANPokerManager.instance;
-            if (spm.lpokerMySendVriSuf != null && spm.lpokerMySendVriSuf.Count > 0)
+            if (spm.lpokerMySend != null && spm.lpokerMySend.Count > 0)
             {
-                foreach (GameObject go in spm.lpokerMySendVriSuf)
+                foreach (GameObject go in spm.lpokerMySend)
                 {
                     NGUITools.Destroy(go);
                 }
-                spm.lpokerMySendVriSuf.Clear();
+                spm.lpokerMySend.Clear();
             }
             // The grid goes back to the local start position even when there were no cards to
             // clear.
-            this._anchorCenterVriSuf.Find("card/gird").localPosition = this.sendVriSuf[0].transform.Find("start").localPosition;
+            this._anchorCenter.Find("card/gird").localPosition = this.send[0].transform.Find("start").localPosition;
         }
 
         public override void Prog_ClearPokerBySite(int site)
@@ -470,15 +470,15 @@ namespace PririRex
                 return;
             }
             RALREVANPokerManager spm = RALREVANPokerManager.instance;
-            if (spm.lpokerp1sendVriSuf != null && spm.lpokerp1sendVriSuf.Count > 0)
+            if (spm.lpokerp1send != null && spm.lpokerp1send.Count > 0)
             {
-                foreach (GameObject go in spm.lpokerp1sendVriSuf)
+                foreach (GameObject go in spm.lpokerp1send)
                 {
                     NGUITools.Destroy(go);
                 }
-                spm.lpokerp1sendVriSuf.Clear();
+                spm.lpokerp1send.Clear();
             }
-            this._anchorrbVriSuf.Find("card/gird").localPosition = this.sendVriSuf[1].transform.Find("start").localPosition;
+            this._anchorrb.Find("card/gird").localPosition = this.send[1].transform.Find("start").localPosition;
         }
 
         public override void Prog_Clearp2SendPoker()
@@ -488,15 +488,15 @@ namespace PririRex
                 return;
             }
             RALREVANPokerManager spm = RALREVANPokerManager.instance;
-            if (spm.lpokerp2sendVriSuf != null && spm.lpokerp2sendVriSuf.Count > 0)
+            if (spm.lpokerp2send != null && spm.lpokerp2send.Count > 0)
             {
-                foreach (GameObject go in spm.lpokerp2sendVriSuf)
+                foreach (GameObject go in spm.lpokerp2send)
                 {
                     NGUITools.Destroy(go);
                 }
-                spm.lpokerp2sendVriSuf.Clear();
+                spm.lpokerp2send.Clear();
             }
-            this._anchorrtVriSuf.Find("card/gird").localPosition = this.sendVriSuf[2].transform.Find("start").localPosition;
+            this._anchorrt.Find("card/gird").localPosition = this.send[2].transform.Find("start").localPosition;
         }
 
         public override void Prog_Clearp3SendPoker()
@@ -506,15 +506,15 @@ namespace PririRex
                 return;
             }
             RALREVANPokerManager spm = RALREVANPokerManager.instance;
-            if (spm.lpokerp3sendVriSuf != null && spm.lpokerp3sendVriSuf.Count > 0)
+            if (spm.lpokerp3send != null && spm.lpokerp3send.Count > 0)
             {
-                foreach (GameObject go in spm.lpokerp3sendVriSuf)
+                foreach (GameObject go in spm.lpokerp3send)
                 {
                     NGUITools.Destroy(go);
                 }
-                spm.lpokerp3sendVriSuf.Clear();
+                spm.lpokerp3send.Clear();
             }
-            this._anchorltVriSuf.Find("card/gird").localPosition = this.sendVriSuf[3].transform.Find("start").localPosition;
+            this._anchorlt.Find("card/gird").localPosition = this.send[3].transform.Find("start").localPosition;
         }
 
         public override void Prog_Clearp4SendPoker()
@@ -524,15 +524,15 @@ namespace PririRex
                 return;
             }
             RALREVANPokerManager spm = RALREVANPokerManager.instance;
-            if (spm.lpokerp4sendVriSuf != null && spm.lpokerp4sendVriSuf.Count > 0)
+            if (spm.lpokerp4send != null && spm.lpokerp4send.Count > 0)
             {
-                foreach (GameObject go in spm.lpokerp4sendVriSuf)
+                foreach (GameObject go in spm.lpokerp4send)
                 {
                     NGUITools.Destroy(go);
                 }
-                spm.lpokerp4sendVriSuf.Clear();
+                spm.lpokerp4send.Clear();
             }
-            this._anchorlbVriSuf.Find("card/gird").localPosition = this.sendVriSuf[4].transform.Find("start").localPosition;
+            this._anchorlb.Find("card/gird").localPosition = this.send[4].transform.Find("start").localPosition;
         }
 
         public override void Prog_ClearDipai()
@@ -549,36 +549,36 @@ namespace PririRex
         /// </summary>
         public override void Prog_ShowLastCardByData(int site, string data)
         {
-            Transform par = this._anchorCenterVriSuf.Find("card/gird").transform;
-            List<GameObject> list = DalroRia.RALREVANPokerManager.instance.lpokerMySendVriSuf;
+            Transform par = this._anchorCenter.Find("card/gird").transform;
+            List<GameObject> list = DalroRia.RALREVANPokerManager.instance.lpokerMySend;
             switch (site)
             {
                 case 0:
-                    par = this._anchorCenterVriSuf.Find("card/gird").transform;
-                    list = DalroRia.RALREVANPokerManager.instance.lpokerMySendVriSuf;
+                    par = this._anchorCenter.Find("card/gird").transform;
+                    list = DalroRia.RALREVANPokerManager.instance.lpokerMySend;
                     break;
 
                 case 1:
-                    par = this._anchorrbVriSuf.Find("card/gird").transform;
-                    list = DalroRia.RALREVANPokerManager.instance.lpokerp1sendVriSuf;
+                    par = this._anchorrb.Find("card/gird").transform;
+                    list = DalroRia.RALREVANPokerManager.instance.lpokerp1send;
                     break;
 
                 case 2:
-                    par = this._anchorrtVriSuf.Find("card/gird").transform;
-                    list = DalroRia.RALREVANPokerManager.instance.lpokerp2sendVriSuf;
+                    par = this._anchorrt.Find("card/gird").transform;
+                    list = DalroRia.RALREVANPokerManager.instance.lpokerp2send;
                     break;
 
                 case 3:
-                    par = this._anchorltVriSuf.Find("card/gird").transform;
-                    list = DalroRia.RALREVANPokerManager.instance.lpokerp3sendVriSuf;
+                    par = this._anchorlt.Find("card/gird").transform;
+                    list = DalroRia.RALREVANPokerManager.instance.lpokerp3send;
                     break;
 
                 case 4:
-                    par = this._anchorlbVriSuf.Find("card/gird").transform;
-                    list = DalroRia.RALREVANPokerManager.instance.lpokerp4sendVriSuf;
+                    par = this._anchorlb.Find("card/gird").transform;
+                    list = DalroRia.RALREVANPokerManager.instance.lpokerp4send;
                     break;
             }
-            par.localPosition = this.sendVriSuf[site].transform.Find("end").localPosition;
+            par.localPosition = this.send[site].transform.Find("end").localPosition;
             // The grid is set to the same resting size the fly-in and scale tweens end at.
             par.localScale = new Vector3(0.525f, 0.5f, 1f);
             this.Prog_CreateLastCard(par, site, list, data);
@@ -602,11 +602,11 @@ namespace PririRex
                         GameObject par2;
                         if (id > 52)
                         {
-                            par2 = DalroRia.RALREVANPokerManager.instance.Prog_CreatePokerById(id, par, this._pokernomalVriSuf);
+                            par2 = DalroRia.RALREVANPokerManager.instance.Prog_CreatePokerById(id, par, this._pokernomal);
                         }
                         else
                         {
-                            par2 = DalroRia.RALREVANPokerManager.instance.Prog_CreateJzdFiveSendPokerById(id, par, this._pokernomalFiveVriSuf);
+                            par2 = DalroRia.RALREVANPokerManager.instance.Prog_CreateJzdFiveSendPokerById(id, par, this._pokernomalFive);
                         }
                         // The icon child is hidden before Prog_ShowDizhuPokerIcon decides whether
                         // this card should show it.
@@ -638,14 +638,14 @@ namespace PririRex
                 {
                     return;
                 }
-                Transform gird = this.mingpaiVriSuf[pinfo.Nsite].Find("gird");
+                Transform gird = this.mingpai[pinfo.Nsite].Find("gird");
                 // A pool of 12 items is built the first time. Later calls only hide the existing
                 // items and reuse them.
                 if (gird.childCount == 0)
                 {
                     for (int i = 0; i < 12; i++)
                     {
-                        GameObject go = NGUITools.AddChild(gird.gameObject, this.mingpaiItemVriSuf);
+                        GameObject go = NGUITools.AddChild(gird.gameObject, this.mingpaiItem);
                         go.SetActive(false);
                     }
                 }
@@ -677,7 +677,7 @@ namespace PririRex
             {
                 for (int k = 1; k < 5; k++)
                 {
-                    Transform gird2 = this.mingpaiVriSuf[k].Find("gird");
+                    Transform gird2 = this.mingpai[k].Find("gird");
                     if (gird2.childCount > 0)
                     {
                         for (int j = 0; j < gird2.childCount; j++)
@@ -704,22 +704,22 @@ namespace PririRex
                 // The depths are changed before the clone is made, so the clone copies the updated
                 // order.
                 this.Prog_ChangePlayerCardDepthBySite(pokenum);
-                Transform par = this.pokergirdVriSuf[pokenum];
+                Transform par = this.pokergird[pokenum];
                 // Only one bomb clone exists at a time. The previous clone is destroyed before a
                 // new one is made.
-                if (this.bombCloneObjVriSuf != null)
+                if (this.bombCloneObj != null)
                 {
-                    NGUITools.Destroy(this.bombCloneObjVriSuf);
+                    NGUITools.Destroy(this.bombCloneObj);
                 }
                 // The clone is placed at the grid's own position and scale. The original grid is
                 // then cleared, so the clone carries the animation while the seat is emptied for
                 // the next play.
-                this.bombCloneObjVriSuf = NGUITools.AddChild(par.parent.gameObject, par.gameObject);
-                this.bombCloneObjVriSuf.transform.localPosition = par.transform.localPosition;
-                this.bombCloneObjVriSuf.transform.localScale = par.transform.localScale;
+                this.bombCloneObj = NGUITools.AddChild(par.parent.gameObject, par.gameObject);
+                this.bombCloneObj.transform.localPosition = par.transform.localPosition;
+                this.bombCloneObj.transform.localScale = par.transform.localScale;
                 string clipName = pokenum + "_" + site + "_p5";
-                Main.instance.AnimationSample(this.bombCloneObjVriSuf.GetComponent<Animation>(), clipName, 0f);
-                this.bombCloneObjVriSuf.GetComponent<Animation>().Play(clipName);
+                Main.instance.AnimationSample(this.bombCloneObj.GetComponent<Animation>(), clipName, 0f);
+                this.bombCloneObj.GetComponent<Animation>().Play(clipName);
                 this.Prog_ClearPokerBySite(pokenum);
             }
         }
@@ -731,7 +731,7 @@ namespace PririRex
         {
             for (int i = 0; i < 5; i++)
             {
-                this.baseParentVriSuf.transform.Find("s_4/" + i + "/s4").gameObject.SetActive(false);
+                this.baseParent.transform.Find("s_4/" + i + "/s4").gameObject.SetActive(false);
             }
             if (site >= 0)
             {
@@ -745,9 +745,9 @@ namespace PririRex
         /// </summary>
         public IEnumerator Prog_PlayHeiTao4Anmitation(int site)
         {
-            Animation ani = this.baseParentVriSuf.transform.Find("s_4/" + site + "/s4").GetComponent<Animation>();
+            Animation ani = this.baseParent.transform.Find("s_4/" + site + "/s4").GetComponent<Animation>();
             Main.instance.AnimationSample(ani, "s4_" + site + "_5p", 0f);
-            this.baseParentVriSuf.transform.Find("s_4/" + site + "/s4").gameObject.SetActive(true);
+            this.baseParent.transform.Find("s_4/" + site + "/s4").gameObject.SetActive(true);
             ani.Play("s4_" + site + "_5p");
             yield return new WaitForSeconds(0.5f);
             BririBex.GameFacade.Instance.SendNotification("JzdMenuMediatorshowintertinglabel", new HeroInfo(site, "我先出"));
@@ -760,26 +760,26 @@ namespace PririRex
         /// </summary>
         public override void Prog_ShowFriendCardAnimition(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf >= 0 && dinfo.PokernumVriSuf > 0 && dinfo.PokernumVriSuf < 55)
+            if (dinfo.Nsite >= 0 && dinfo.Pokernum > 0 && dinfo.Pokernum < 55)
             {
                 // MakePixelPerfect runs after the sprite change, so the sprite is sized for the
                 // new card.
-                this.baseParentVriSuf.transform.Find("s_4/" + dinfo.NsiteVriSuf + "/fcard/Sprite").GetComponent<UISprite>().spriteName = "s" + dinfo.PokernumVriSuf;
-                this.baseParentVriSuf.transform.Find("s_4/" + dinfo.NsiteVriSuf + "/fcard/Sprite").GetComponent<UISprite>().MakePixelPerfect();
-                Animation ani = this.baseParentVriSuf.transform.Find("s_4/" + dinfo.NsiteVriSuf + "/fcard").GetComponent<Animation>();
-                Main.instance.AnimationSample(ani, "fcard_" + dinfo.NsiteVriSuf + "_5p", 0f);
-                this.baseParentVriSuf.transform.Find("s_4/" + dinfo.NsiteVriSuf + "/fcard").gameObject.SetActive(true);
-                ani.Play("fcard_" + dinfo.NsiteVriSuf + "_5p");
+                this.baseParent.transform.Find("s_4/" + dinfo.Nsite + "/fcard/Sprite").GetComponent<UISprite>().spriteName = "s" + dinfo.Pokernum;
+                this.baseParent.transform.Find("s_4/" + dinfo.Nsite + "/fcard/Sprite").GetComponent<UISprite>().MakePixelPerfect();
+                Animation ani = this.baseParent.transform.Find("s_4/" + dinfo.Nsite + "/fcard").GetComponent<Animation>();
+                Main.instance.AnimationSample(ani, "fcard_" + dinfo.Nsite + "_5p", 0f);
+                this.baseParent.transform.Find("s_4/" + dinfo.Nsite + "/fcard").gameObject.SetActive(true);
+                ani.Play("fcard_" + dinfo.Nsite + "_5p");
             }
             else
             {
                 for (int i = 0; i < 5; i++)
                 {
-                    Animation ani = this.baseParentVriSuf.transform.Find("s_4/" + i + "/fcard").GetComponent<Animation>();
+                    Animation ani = this.baseParent.transform.Find("s_4/" + i + "/fcard").GetComponent<Animation>();
                     Main.instance.AnimationSample(ani, "fcard_" + i + "_5p", 0f);
                     // Each clip is sampled at 0 before its object is hidden, so the next showing
                     // starts from the first frame.
-                    this.baseParentVriSuf.transform.Find("s_4/" + i + "/fcard").gameObject.SetActive(false);
+                    this.baseParent.transform.Find("s_4/" + i + "/fcard").gameObject.SetActive(false);
                 }
             }
         }
@@ -790,32 +790,32 @@ namespace PririRex
         /// </summary>
         public override void Prog_ShowSeltFriendCard(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf >= 0 && dinfo.PokernumVriSuf > 0 && dinfo.PokernumVriSuf < 55)
+            if (dinfo.Nsite >= 0 && dinfo.Pokernum > 0 && dinfo.Pokernum < 55)
             {
-                this.friendCardVriSuf[dinfo.NsiteVriSuf].Find("cardnomal/num").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.Prog_GetPokerPoint(dinfo.PokernumVriSuf));
-                DalroRia.RALREVANPokerManager.instance.Prog_SetPokerPointColor(this.friendCardVriSuf[dinfo.NsiteVriSuf].Find("cardnomal").gameObject, dinfo.PokernumVriSuf);
-                this.friendCardVriSuf[dinfo.NsiteVriSuf].Find("cardnomal/type").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.Prog_GetPokerType(dinfo.PokernumVriSuf));
+                this.friendCard[dinfo.Nsite].Find("cardnomal/num").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.Prog_GetPokerPoint(dinfo.Pokernum));
+                DalroRia.RALREVANPokerManager.instance.Prog_SetPokerPointColor(this.friendCard[dinfo.Nsite].Find("cardnomal").gameObject, dinfo.Pokernum);
+                this.friendCard[dinfo.Nsite].Find("cardnomal/type").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.Prog_GetPokerType(dinfo.Pokernum));
                 // Pixel-perfect sizing is applied first, and the fixed scales afterwards, so the
                 // 1.2 and 0.9 sizes are what remain.
-                this.friendCardVriSuf[dinfo.NsiteVriSuf].Find("cardnomal/num").GetComponent<UITexture>().MakePixelPerfect();
-                this.friendCardVriSuf[dinfo.NsiteVriSuf].Find("cardnomal/type").GetComponent<UITexture>().MakePixelPerfect();
-                this.friendCardVriSuf[dinfo.NsiteVriSuf].Find("cardnomal/num").localScale = new Vector3(1.2f, 1.2f, 1f);
-                this.friendCardVriSuf[dinfo.NsiteVriSuf].Find("cardnomal/type").localScale = new Vector3(0.9f, 0.9f, 1f);
-                this.friendCardVriSuf[dinfo.NsiteVriSuf].Find("cardnomal").gameObject.SetActive(true);
-                this.friendCardVriSuf[dinfo.NsiteVriSuf].gameObject.SetActive(true);
+                this.friendCard[dinfo.Nsite].Find("cardnomal/num").GetComponent<UITexture>().MakePixelPerfect();
+                this.friendCard[dinfo.Nsite].Find("cardnomal/type").GetComponent<UITexture>().MakePixelPerfect();
+                this.friendCard[dinfo.Nsite].Find("cardnomal/num").localScale = new Vector3(1.2f, 1.2f, 1f);
+                this.friendCard[dinfo.Nsite].Find("cardnomal/type").localScale = new Vector3(0.9f, 0.9f, 1f);
+                this.friendCard[dinfo.Nsite].Find("cardnomal").gameObject.SetActive(true);
+                this.friendCard[dinfo.Nsite].gameObject.SetActive(true);
             }
             else
             {
-                for (int i = 0; i < this.friendCardVriSuf.Length; i++)
+                for (int i = 0; i < this.friendCard.Length; i++)
                 {
-                    this.friendCardVriSuf[i].Find("cardnomal").gameObject.SetActive(false);
-                    this.friendCardVriSuf[i].gameObject.SetActive(false);
+                    this.friendCard[i].Find("cardnomal").gameObject.SetActive(false);
+                    this.friendCard[i].gameObject.SetActive(false);
                 }
             }
         }
 
         /// <summary>
-        /// Mirrors Prog_ShowSeltFriendCard for the top bar. It uses ActicveVriSuf instead of a seat
+        /// Mirrors Prog_ShowSeltFriendCard for the top bar. It uses Acticve instead of a seat
         /// and shows or hides the parent together with the card.
         /// </summary>
         public override void Prog_ShowSeltFriendCardInTop(RALREVANDeskInfo dinfo)
@@ -824,24 +824,24 @@ namespace PririRex
             {
                 return;
             }
-            if (dinfo.ActicveVriSuf && dinfo.PokernumVriSuf > 0 && dinfo.PokernumVriSuf < 55)
+            if (dinfo.Acticve && dinfo.Pokernum > 0 && dinfo.Pokernum < 55)
             {
                 // The icon child stays hidden on the top friend card.
-                this.friendCardInTopVriSuf.Find("icon").gameObject.SetActive(false);
-                this.friendCardInTopVriSuf.Find("num").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.Prog_GetPokerPoint(dinfo.PokernumVriSuf));
-                DalroRia.RALREVANPokerManager.instance.Prog_SetPokerPointColor(this.friendCardInTopVriSuf.gameObject, dinfo.PokernumVriSuf);
-                this.friendCardInTopVriSuf.Find("type").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.Prog_GetPokerType(dinfo.PokernumVriSuf));
-                this.friendCardInTopVriSuf.Find("num").GetComponent<UITexture>().MakePixelPerfect();
-                this.friendCardInTopVriSuf.Find("type").GetComponent<UITexture>().MakePixelPerfect();
-                this.friendCardInTopVriSuf.Find("num").localScale = new Vector3(1.2f, 1.2f, 1f);
-                this.friendCardInTopVriSuf.Find("type").localScale = new Vector3(0.9f, 0.9f, 1f);
-                this.friendCardInTopVriSuf.gameObject.SetActive(true);
-                this.friendCardInTopVriSuf.transform.parent.gameObject.SetActive(true);
+                this.friendCardInTop.Find("icon").gameObject.SetActive(false);
+                this.friendCardInTop.Find("num").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.Prog_GetPokerPoint(dinfo.Pokernum));
+                DalroRia.RALREVANPokerManager.instance.Prog_SetPokerPointColor(this.friendCardInTop.gameObject, dinfo.Pokernum);
+                this.friendCardInTop.Find("type").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.Prog_GetPokerType(dinfo.Pokernum));
+                this.friendCardInTop.Find("num").GetComponent<UITexture>().MakePixelPerfect();
+                this.friendCardInTop.Find("type").GetComponent<UITexture>().MakePixelPerfect();
+                this.friendCardInTop.Find("num").localScale = new Vector3(1.2f, 1.2f, 1f);
+                this.friendCardInTop.Find("type").localScale = new Vector3(0.9f, 0.9f, 1f);
+                this.friendCardInTop.gameObject.SetActive(true);
+                this.friendCardInTop.transform.parent.gameObject.SetActive(true);
             }
             else
             {
-                this.friendCardInTopVriSuf.transform.parent.gameObject.SetActive(false);
-                this.friendCardInTopVriSuf.gameObject.SetActive(false);
+                this.friendCardInTop.transform.parent.gameObject.SetActive(false);
+                this.friendCardInTop.gameObject.SetActive(false);
             }
         }
 
@@ -853,7 +853,7 @@ namespace PririRex
         {
             this.Prog_CloseSletCardUI();
             Main.updateEvent -= this.Prog_RefreshTime;
-            this.seltTimeOverVriSuf(cardid.ToString());
+            this.seltTimeOver(cardid.ToString());
         }
         #endregion
     }

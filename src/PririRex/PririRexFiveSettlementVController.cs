@@ -18,8 +18,8 @@ namespace PririRex
         /// </summary>
         public PririRexFiveSettlementVController(SSWYUIAsset asset) : base(asset)
         {
-            this._failInfoVriSuf = new GameObject[5];
-            this._sucessInfoVriSuf = new GameObject[5];
+            this._failInfo = new GameObject[5];
+            this._sucessInfo = new GameObject[5];
         }
 
         protected override void Prog_InitView()
@@ -31,52 +31,52 @@ namespace PririRex
         {
             // Every later lookup is relative to the five-player root, so this assignment has to
             // come first.
-            this.baseParentVriSuf = this.fivePeopleVriSuf;
-            this._settlementVriSuf = this.baseParentVriSuf.transform.Find("settlement").gameObject;
-            this.settlementfTableVriSuf = this.baseParentVriSuf.transform.Find("settlemen_fTable").gameObject;
-            this.settlementParentVriSuf = this._settlementVriSuf;
-            this._anchorcenterVriSuf = this._settlementVriSuf.transform.Find("anchorcenter");
-            this._anchorrbVriSuf = this._settlementVriSuf.transform.Find("anchorrb");
-            this._anchorrtVriSuf = this._settlementVriSuf.transform.Find("anchorrt");
-            this._anchorltVriSuf = this._settlementVriSuf.transform.Find("anchorlt");
-            this._anchorlbVriSuf = this._settlementVriSuf.transform.Find("anchorlb");
-            this._failInfoVriSuf[0] = this._anchorcenterVriSuf.Find("scorefail").gameObject;
-            this._failInfoVriSuf[1] = this._anchorrbVriSuf.Find("scorefail").gameObject;
-            this._failInfoVriSuf[2] = this._anchorrtVriSuf.Find("scorefail").gameObject;
-            this._failInfoVriSuf[3] = this._anchorltVriSuf.Find("scorefail").gameObject;
-            this._failInfoVriSuf[4] = this._anchorlbVriSuf.Find("scorefail").gameObject;
-            this._sucessInfoVriSuf[0] = this._anchorcenterVriSuf.Find("scoresucess").gameObject;
-            this._sucessInfoVriSuf[1] = this._anchorrbVriSuf.Find("scoresucess").gameObject;
-            this._sucessInfoVriSuf[2] = this._anchorrtVriSuf.Find("scoresucess").gameObject;
-            this._sucessInfoVriSuf[3] = this._anchorltVriSuf.Find("scoresucess").gameObject;
-            this._sucessInfoVriSuf[4] = this._anchorlbVriSuf.Find("scoresucess").gameObject;
-            this._youwinParVriSuf = this._anchorcenterVriSuf.Find("effect/youwin").gameObject;
-            this._youwinParVriSuf.SetActive(false);
-            this._youWinanmitionVriSuf = this._anchorcenterVriSuf.Find("effect/youwin/niyingle").gameObject;
-            this._youWinanmitionVriSuf.SetActive(false);
-            this._pingjuAnmitationVriSuf = this._anchorcenterVriSuf.Find("effect/pingpai/pingju").gameObject;
-            this._pingjuAnmitationVriSuf.SetActive(false);
-            this._bgVriSuf = this._settlementVriSuf.transform.Find("background/deskbg").gameObject;
-            this._bgVriSuf.SetActive(false);
-            this.pingjuParVriSuf = this._anchorcenterVriSuf.Find("effect/pingpai").gameObject;
-            this.pingjuParVriSuf.SetActive(false);
-            this._pingjuBgVriSuf = this._anchorcenterVriSuf.Find("effect/pingpai/deskbg_pinju").gameObject;
-            this._pingjuBgVriSuf.SetActive(false);
-            this._chuntianAnmitionVriSuf = this._settlementVriSuf.transform.Find("chuntiananmition/chuntian").gameObject;
-            this._chuntianVriSuf = this._chuntianAnmitionVriSuf.transform.Find("chuantian").gameObject;
-            this._fanchuntianVriSuf = this._chuntianAnmitionVriSuf.transform.Find("fanchuntian").gameObject;
+            this.baseParent = this.fivePeople;
+            this._settlement = this.baseParent.transform.Find("settlement").gameObject;
+            this.settlementfTable = this.baseParent.transform.Find("settlemen_fTable").gameObject;
+            this.settlementParent = this._settlement;
+            this._anchorcenter = this._settlement.transform.Find("anchorcenter");
+            this._anchorrb = this._settlement.transform.Find("anchorrb");
+            this._anchorrt = this._settlement.transform.Find("anchorrt");
+            this._anchorlt = this._settlement.transform.Find("anchorlt");
+            this._anchorlb = this._settlement.transform.Find("anchorlb");
+            this._failInfo[0] = this._anchorcenter.Find("scorefail").gameObject;
+            this._failInfo[1] = this._anchorrb.Find("scorefail").gameObject;
+            this._failInfo[2] = this._anchorrt.Find("scorefail").gameObject;
+            this._failInfo[3] = this._anchorlt.Find("scorefail").gameObject;
+            this._failInfo[4] = this._anchorlb.Find("scorefail").gameObject;
+            this._sucessInfo[0] = this._anchorcenter.Find("scoresucess").gameObject;
+            this._sucessInfo[1] = this._anchorrb.Find("scoresucess").gameObject;
+            this._sucessInfo[2] = this._anchorrt.Find("scoresucess").gameObject;
+            this._sucessInfo[3] = this._anchorlt.Find("scoresucess").gameObject;
+            this._sucessInfo[4] = this._anchorlb.Find("scoresucess").gameObject;
+            this._youwinPar = this._anchorcenter.Find("effect/youwin").gameObject;
+            this._youwinPar.SetActive(false);
+            this._youWinanmition = this._anchorcenter.Find("effect/youwin/niyingle").gameObject;
+            this._youWinanmition.SetActive(false);
+            this._pingjuAnmitation = this._anchorcenter.Find("effect/pingpai/pingju").gameObject;
+            this._pingjuAnmitation.SetActive(false);
+            this._bg = this._settlement.transform.Find("background/deskbg").gameObject;
+            this._bg.SetActive(false);
+            this.pingjuPar = this._anchorcenter.Find("effect/pingpai").gameObject;
+            this.pingjuPar.SetActive(false);
+            this._pingjuBg = this._anchorcenter.Find("effect/pingpai/deskbg_pinju").gameObject;
+            this._pingjuBg.SetActive(false);
+            this._chuntianAnmition = this._settlement.transform.Find("chuntiananmition/chuntian").gameObject;
+            this._chuntian = this._chuntianAnmition.transform.Find("chuantian").gameObject;
+            this._fanchuntian = this._chuntianAnmition.transform.Find("fanchuntian").gameObject;
             // The slots 0 to 5 are filled here, so the desk background array must have at least
             // six entries. Slot 5 must stay the five-player background, because Prog_SeltDeskBg
             // and Prog_ShowSpecialBgEffect rely on the last slot being it.
-            this._deskBgsVriSuf = this.commonVriSuf.Find("deskbgpanel").gameObject;
-            this._deskBgsVriSuf.SetActive(true);
-            this._deskBgVriSuf[0] = this._deskBgsVriSuf.transform.Find("xinshoubg").gameObject;
-            this._deskBgVriSuf[1] = this._deskBgsVriSuf.transform.Find("chujibg").gameObject;
-            this._deskBgVriSuf[2] = this._deskBgsVriSuf.transform.Find("zhongjibg").gameObject;
-            this._deskBgVriSuf[3] = this._deskBgsVriSuf.transform.Find("gaojibg").gameObject;
-            this._deskBgVriSuf[4] = this._deskBgsVriSuf.transform.Find("champinshigamebg").gameObject;
-            this._deskBgVriSuf[5] = this._deskBgsVriSuf.transform.Find("fivepeople").gameObject;
-            foreach (GameObject obj2 in this._deskBgVriSuf)
+            this._deskBgs = this.common.Find("deskbgpanel").gameObject;
+            this._deskBgs.SetActive(true);
+            this._deskBg[0] = this._deskBgs.transform.Find("xinshoubg").gameObject;
+            this._deskBg[1] = this._deskBgs.transform.Find("chujibg").gameObject;
+            this._deskBg[2] = this._deskBgs.transform.Find("zhongjibg").gameObject;
+            this._deskBg[3] = this._deskBgs.transform.Find("gaojibg").gameObject;
+            this._deskBg[4] = this._deskBgs.transform.Find("champinshigamebg").gameObject;
+            this._deskBg[5] = this._deskBgs.transform.Find("fivepeople").gameObject;
+            foreach (GameObject obj2 in this._deskBg)
             {
                 obj2.SetActive(false);
                 // The handler is removed before it is added, so calling Prog_InitUI again leaves
@@ -84,22 +84,22 @@ namespace PririRex
                 UIEventListener.Get(obj2).onClick -= new UIEventListener.VoidDelegate(this.Prog_OnClick);
                 UIEventListener.Get(obj2).onClick += new UIEventListener.VoidDelegate(this.Prog_OnClick);
             }
-            this.settlementBtnsVriSuf = this.baseParentVriSuf.transform.Find("fTablebuttons");
-            this.btnCancerRoomVriSuf = this.settlementBtnsVriSuf.Find("btnCancerRoom");
-            this.btnContinueVriSuf = this.settlementBtnsVriSuf.Find("btnContinue");
-            this.settlementBtnsVriSuf.gameObject.SetActive(false);
+            this.settlementBtns = this.baseParent.transform.Find("fTablebuttons");
+            this.btnCancerRoom = this.settlementBtns.Find("btnCancerRoom");
+            this.btnContinue = this.settlementBtns.Find("btnContinue");
+            this.settlementBtns.gameObject.SetActive(false);
             // This runs after the backgrounds are hidden in the loop above, so only the
             // five-player background ends up active.
             this.Prog_SeltDeskBg();
-            this.roomidVriSuf = this.commonVriSuf.transform.Find("Tips/Roomid").gameObject;
-            this.roomidVriSuf.GetComponent<UILabel>().text = string.Empty;
-            this.roomidVriSuf.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
+            this.roomid = this.common.transform.Find("Tips/Roomid").gameObject;
+            this.roomid.GetComponent<UILabel>().text = string.Empty;
+            this.roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
             // The settlement panels start hidden, but the five-player root stays active so the
             // panels can be shown later without looking them up again.
-            this._settlementVriSuf.SetActive(false);
-            this.settlementfTableVriSuf.SetActive(false);
-            this.baseParentVriSuf.gameObject.SetActive(true);
-            this.settlmentEffectVriSuf = this._anchorcenterVriSuf.Find("effect").gameObject;
+            this._settlement.SetActive(false);
+            this.settlementfTable.SetActive(false);
+            this.baseParent.gameObject.SetActive(true);
+            this.settlmentEffect = this._anchorcenter.Find("effect").gameObject;
             if (PririRexSettmentScript.Instance != null)
             {
                 PririRexSettmentScript.Instance.SetPrarm(this);
@@ -110,15 +110,15 @@ namespace PririRex
         {
             // Only the last entry is shown and every other entry is hidden. With six entries, that
             // leaves the "fivepeople" background on.
-            for (int i = 0; i < this._deskBgVriSuf.Length; i++)
+            for (int i = 0; i < this._deskBg.Length; i++)
             {
-                if (i < (this._deskBgVriSuf.Length - 1))
+                if (i < (this._deskBg.Length - 1))
                 {
-                    this._deskBgVriSuf[i].SetActive(false);
+                    this._deskBg[i].SetActive(false);
                 }
                 else
                 {
-                    this._deskBgVriSuf[i].SetActive(true);
+                    this._deskBg[i].SetActive(true);
                 }
             }
             GameFacade.Instance.SendNotification("JzdDeskMediatorshowbghuabian", 0);
@@ -131,12 +131,12 @@ namespace PririRex
             // are found only when the UI is built.
             if (this._view != null)
             {
-                this.settlementParentVriSuf.SetActive(true);
+                this.settlementParent.SetActive(true);
                 // The previous round's overlays are cleared first, so a round that is not drawn
                 // never shows the draw background.
-                this._bgVriSuf.SetActive(false);
-                this._pingjuBgVriSuf.SetActive(false);
-                this.settlmentEffectVriSuf.SetActive(false);
+                this._bg.SetActive(false);
+                this._pingjuBg.SetActive(false);
+                this.settlmentEffect.SetActive(false);
                 if (this.Prog_PingJu(score))
                 {
                     this.Prog_ShowPingju();
@@ -150,10 +150,10 @@ namespace PririRex
 
         public override void Prog_ShowScore(string[] score)
         {
-            this._bgVriSuf.SetActive(true);
+            this._bg.SetActive(true);
             // Resetting tweenFactor to 0 before PlayForward restarts the fade from the start each
             // round, instead of resuming from where it ended.
-            TweenAlpha component = this._bgVriSuf.GetComponent<TweenAlpha>();
+            TweenAlpha component = this._bg.GetComponent<TweenAlpha>();
             component.enabled = true;
             component.tweenFactor = 0f;
             component.PlayForward();
@@ -161,19 +161,19 @@ namespace PririRex
             GameRoom curGameRoom = GameClient.GetCurGameRoom();
             if (curGameRoom != null)
             {
-                this._bgVriSuf.transform.Find("fengdingLabel").GetComponent<UILabel>().text = "本房封顶：" + curGameRoom.max_lose_win;
+                this._bg.transform.Find("fengdingLabel").GetComponent<UILabel>().text = "本房封顶：" + curGameRoom.max_lose_win;
                 // A limit of 0 hides the label, so it appears only for rooms with a win or loss
                 // cap.
-                this._bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(curGameRoom.max_lose_win != 0);
+                this._bg.transform.Find("fengdingLabel").gameObject.SetActive(curGameRoom.max_lose_win != 0);
             }
-            // The score must have at least SiteCountVriSuf entries, each parsed with int.Parse,
+            // The score must have at least SiteCount entries, each parsed with int.Parse,
             // which throws on text that is not a whole number. A seat count above 5 would go past
             // the seat arrays.
-            for (int i = 0; i < controller.SiteCountVriSuf; i++)
+            for (int i = 0; i < controller.SiteCount; i++)
             {
                 int num2 = int.Parse(score[i]);
-                this._sucessInfoVriSuf[i].SetActive(false);
-                this._failInfoVriSuf[i].SetActive(false);
+                this._sucessInfo[i].SetActive(false);
+                this._failInfo[i].SetActive(false);
                 // Only seat 0 decides the round sound. A positive score plays "04", and zero or a
                 // negative score plays "05".
                 if (i == 0)
@@ -223,7 +223,7 @@ namespace PririRex
 
         public override void Prog_FailEffect(int i, int nscore)
         {
-            this._failInfoVriSuf[i].SetActive(true);
+            this._failInfo[i].SetActive(true);
             // A negative score already carries its own minus sign, so no prefix is added. For
             // example, -30 shows as "-30". Only a score of 0 would get the extra "-".
             string str = "-";
@@ -231,63 +231,63 @@ namespace PririRex
             {
                 str = string.Empty;
             }
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = str + nscore.ToString();
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = str + nscore.ToString();
+            this._failInfo[i].transform.Find("Label").GetComponent<UILabel>().text = str + nscore.ToString();
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<UILabel>().text = str + nscore.ToString();
             // Every tween on both labels is rewound to 0 before any of them plays, so the
             // background and front labels animate in step from the same starting point.
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
         }
 
         public override void Prog_SucessEffect(int i, int nscore)
         {
-            this._sucessInfoVriSuf[i].SetActive(true);
+            this._sucessInfo[i].SetActive(true);
             // Only positive scores reach this method from Prog_ShowScore, so the "+" prefix turns
             // 25 into "+25".
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + nscore.ToString();
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + nscore.ToString();
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+            this._sucessInfo[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + nscore.ToString();
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + nscore.ToString();
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
         }
 
         public override void Prog_ShowPingju()
         {
             // On a draw the effect root is turned back on, because Prog_ShowSettleMent hid it just
             // before.
-            this._anchorcenterVriSuf.Find("effect").gameObject.SetActive(true);
-            this._pingjuBgVriSuf.SetActive(false);
-            this._bgVriSuf.SetActive(true);
-            TweenAlpha component = this._bgVriSuf.GetComponent<TweenAlpha>();
+            this._anchorcenter.Find("effect").gameObject.SetActive(true);
+            this._pingjuBg.SetActive(false);
+            this._bg.SetActive(true);
+            TweenAlpha component = this._bg.GetComponent<TweenAlpha>();
             component.enabled = true;
             component.tweenFactor = 0f;
             component.PlayForward();
-            this.pingjuParVriSuf.SetActive(true);
+            this.pingjuPar.SetActive(true);
             // A draw clears all five seat panels, whatever the room's seat count, so no score from
             // the last round stays visible.
             for (int i = 0; i < 5; i++)
             {
-                this._sucessInfoVriSuf[i].SetActive(false);
-                this._failInfoVriSuf[i].SetActive(false);
+                this._sucessInfo[i].SetActive(false);
+                this._failInfo[i].SetActive(false);
             }
             if (PririRexSettmentScript.Instance != null)
             {
@@ -299,7 +299,7 @@ namespace PririRex
         {
             // The flag switches the effect child of the five-player background. Background music
             // restarts only when the effect is turned on.
-            this._deskBgVriSuf[5].transform.Find("effect").gameObject.SetActive(flag);
+            this._deskBg[5].transform.Find("effect").gameObject.SetActive(flag);
             if (flag)
             {
                 PririRexSoundHelper.instance.Prog_PlayBgMusic(true);

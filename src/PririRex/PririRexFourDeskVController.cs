@@ -13,30 +13,30 @@ namespace PririRex
     public class PririRexFourDeskVController : PririRexDeskBaseVController
     {
         //当前时间标签
-        private GameObject curtimeVriSuf;
+        private GameObject curtime;
 
 
 
         public PririRexFourDeskVController(SSWYUIAsset asset)
             : base(asset)
         {
-            manArmVriSuf = new GameObject[4];
-            lefthandcardVriSuf = new GameObject[4];
-            _dizhuIconVriSuf = new GameObject[4];
-            _chuaiIconVriSuf = new GameObject[4];
-            _manVriSuf = new GameObject[4];
+            manArm = new GameObject[4];
+            lefthandcard = new GameObject[4];
+            _dizhuIcon = new GameObject[4];
+            _chuaiIcon = new GameObject[4];
+            _man = new GameObject[4];
             // Three labels, one for each of seats 1, 2 and 3. The local seat has no remaining-card
             // counter.
-            _pokernumVriSuf = new UILabel[3];
-            _zuodianVriSuf = new GameObject[4];
-            _usernameVriSuf = new GameObject[4];
-            _shinePatentVriSuf = new Transform[4];
-            _chairVriSuf = new Transform[4];
-            _headVriSuf = new GameObject[4];
-            _headAnimitationVriSuf = new GameObject[4];
-            _baojingdengVriSuf = new GameObject[3];
-            _stoneVriSuf = new GameObject[4];
-            chuaiTransVriSuf = new Transform[4];
+            _pokernum = new UILabel[3];
+            _zuodian = new GameObject[4];
+            _username = new GameObject[4];
+            _shinePatent = new Transform[4];
+            _chair = new Transform[4];
+            _head = new GameObject[4];
+            _headAnimitation = new GameObject[4];
+            _baojingdeng = new GameObject[3];
+            _stone = new GameObject[4];
+            chuaiTrans = new Transform[4];
         }
 
         protected override void Prog_InitView()
@@ -48,27 +48,27 @@ namespace PririRex
         {
             // Every lookup below is relative to the four-player root, so this root has to be set
             // before any Find call.
-            baseParentVriSuf = fourPeopleVriSuf;
-            baseParentVriSuf.gameObject.SetActive(true);
-            _manVriSuf[0] = baseParentVriSuf.Find("0/chair/man").gameObject;
-            _manVriSuf[1] = baseParentVriSuf.Find("1/chair/man").gameObject;
-            _manVriSuf[2] = baseParentVriSuf.Find("2/chair/man").gameObject;
-            _manVriSuf[3] = baseParentVriSuf.Find("3/chair/man").gameObject;
-            _chairVriSuf[0] = baseParentVriSuf.Find("0/chair");
-            _chairVriSuf[1] = baseParentVriSuf.Find("1/chair");
-            _chairVriSuf[2] = baseParentVriSuf.Find("2/chair");
-            _chairVriSuf[3] = baseParentVriSuf.Find("3/chair");
-            _headVriSuf[0] = baseParentVriSuf.Find("0/chair/man/headobj/head").gameObject;
-            _headVriSuf[1] = baseParentVriSuf.Find("1/chair/man/headobj/head").gameObject;
-            _headVriSuf[2] = baseParentVriSuf.Find("2/chair/man/headobj/head").gameObject;
-            _headVriSuf[3] = baseParentVriSuf.Find("3/chair/man/headobj/head").gameObject;
-            _headAnimitationVriSuf[0] = baseParentVriSuf.Find("0/chair/man/headobj").gameObject;
-            _headAnimitationVriSuf[1] = baseParentVriSuf.Find("1/chair/man/headobj").gameObject;
-            _headAnimitationVriSuf[2] = baseParentVriSuf.Find("2/chair/man/headobj").gameObject;
-            _headAnimitationVriSuf[3] = baseParentVriSuf.Find("3/chair/man/headobj").gameObject;
+            baseParent = fourPeople;
+            baseParent.gameObject.SetActive(true);
+            _man[0] = baseParent.Find("0/chair/man").gameObject;
+            _man[1] = baseParent.Find("1/chair/man").gameObject;
+            _man[2] = baseParent.Find("2/chair/man").gameObject;
+            _man[3] = baseParent.Find("3/chair/man").gameObject;
+            _chair[0] = baseParent.Find("0/chair");
+            _chair[1] = baseParent.Find("1/chair");
+            _chair[2] = baseParent.Find("2/chair");
+            _chair[3] = baseParent.Find("3/chair");
+            _head[0] = baseParent.Find("0/chair/man/headobj/head").gameObject;
+            _head[1] = baseParent.Find("1/chair/man/headobj/head").gameObject;
+            _head[2] = baseParent.Find("2/chair/man/headobj/head").gameObject;
+            _head[3] = baseParent.Find("3/chair/man/headobj/head").gameObject;
+            _headAnimitation[0] = baseParent.Find("0/chair/man/headobj").gameObject;
+            _headAnimitation[1] = baseParent.Find("1/chair/man/headobj").gameObject;
+            _headAnimitation[2] = baseParent.Find("2/chair/man/headobj").gameObject;
+            _headAnimitation[3] = baseParent.Find("3/chair/man/headobj").gameObject;
             // Head animators start disabled. Prog_ChangeEffect re-enables one head's animator when
             // that head changes.
-            foreach (GameObject head in _headVriSuf)
+            foreach (GameObject head in _head)
             {
                 head.GetComponent<Animator>().enabled = false;
             }
@@ -83,60 +83,60 @@ namespace PririRex
 
             for (int m = 0; m < 4; m++)
             {
-                AltaNex.SSWYHeadAnimation hat = _headVriSuf[m].AddComponent<AltaNex.SSWYHeadAnimation>();
-                hat.Init(m, _headVriSuf[m], (float[])posilist[m]);
+                AltaNex.SSWYHeadAnimation hat = _head[m].AddComponent<AltaNex.SSWYHeadAnimation>();
+                hat.Init(m, _head[m], (float[])posilist[m]);
             }
-            for (int k = 0; k < _manVriSuf.Length; k++)
+            for (int k = 0; k < _man.Length; k++)
             {
                 // Only the local player's figure is visible at start. The other seats are shown
                 // through Prog_SetManActive.
-                _manVriSuf[k].SetActive(k == 0);
+                _man[k].SetActive(k == 0);
             }
-            manArmVriSuf[0] = baseParentVriSuf.Find("0/chair/man/ddz").gameObject;
-            manArmVriSuf[1] = baseParentVriSuf.Find("1/chair/man/ddz").gameObject;
-            manArmVriSuf[2] = baseParentVriSuf.Find("2/chair/man/ddz").gameObject;
-            manArmVriSuf[3] = baseParentVriSuf.Find("3/chair/man/ddz").gameObject;
-            lefthandcardVriSuf[0] = manArmVriSuf[0].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
-            lefthandcardVriSuf[1] = manArmVriSuf[1].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
-            lefthandcardVriSuf[2] = manArmVriSuf[2].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
-            lefthandcardVriSuf[3] = manArmVriSuf[3].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            manArm[0] = baseParent.Find("0/chair/man/ddz").gameObject;
+            manArm[1] = baseParent.Find("1/chair/man/ddz").gameObject;
+            manArm[2] = baseParent.Find("2/chair/man/ddz").gameObject;
+            manArm[3] = baseParent.Find("3/chair/man/ddz").gameObject;
+            lefthandcard[0] = manArm[0].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcard[1] = manArm[1].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcard[2] = manArm[2].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcard[3] = manArm[3].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
 
-            _chuaiIconVriSuf[0] = baseParentVriSuf.Find("0/eventIcon").gameObject;
-            _chuaiIconVriSuf[1] = baseParentVriSuf.Find("1/eventIcon").gameObject;
-            _chuaiIconVriSuf[2] = baseParentVriSuf.Find("2/eventIcon").gameObject;
-            _chuaiIconVriSuf[3] = baseParentVriSuf.Find("3/eventIcon").gameObject;
+            _chuaiIcon[0] = baseParent.Find("0/eventIcon").gameObject;
+            _chuaiIcon[1] = baseParent.Find("1/eventIcon").gameObject;
+            _chuaiIcon[2] = baseParent.Find("2/eventIcon").gameObject;
+            _chuaiIcon[3] = baseParent.Find("3/eventIcon").gameObject;
             // This also names each icon slot sprite "1", so no slot matches a real icon name until
             // one is set.
             Prog_SetAllEventIconHide();
-            foreach (var item in _chuaiIconVriSuf)
+            foreach (var item in _chuaiIcon)
             {
                 item.SetActive(false);
             }
-            _pokernumVriSuf[0] = baseParentVriSuf.Find("1/pokernum/Label").GetComponent<UILabel>();
-            _pokernumVriSuf[1] = baseParentVriSuf.Find("2/pokernum/Label").GetComponent<UILabel>();
-            _pokernumVriSuf[2] = baseParentVriSuf.Find("3/pokernum/Label").GetComponent<UILabel>();
-            foreach (UILabel numL in _pokernumVriSuf)
+            _pokernum[0] = baseParent.Find("1/pokernum/Label").GetComponent<UILabel>();
+            _pokernum[1] = baseParent.Find("2/pokernum/Label").GetComponent<UILabel>();
+            _pokernum[2] = baseParent.Find("3/pokernum/Label").GetComponent<UILabel>();
+            foreach (UILabel numL in _pokernum)
             {
                 numL.text = string.Empty;
                 // Each counter is hidden together with its parent node, which also holds the
                 // "last" warning light added below.
                 numL.transform.parent.gameObject.SetActive(false);
             }
-            _stoneVriSuf[0] = baseParentVriSuf.Find("0/chair/stone").gameObject;
-            _stoneVriSuf[1] = baseParentVriSuf.Find("1/chair/stone").gameObject;
-            _stoneVriSuf[2] = baseParentVriSuf.Find("2/chair/stone").gameObject;
-            _stoneVriSuf[3] = baseParentVriSuf.Find("3/chair/stone").gameObject;
-            foreach (GameObject stone in _stoneVriSuf)
+            _stone[0] = baseParent.Find("0/chair/stone").gameObject;
+            _stone[1] = baseParent.Find("1/chair/stone").gameObject;
+            _stone[2] = baseParent.Find("2/chair/stone").gameObject;
+            _stone[3] = baseParent.Find("3/chair/stone").gameObject;
+            foreach (GameObject stone in _stone)
             {
                 stone.SetActive(false);
             }
-            _usernameVriSuf[0] = baseParentVriSuf.Find("0/userinfo").gameObject;
-            _usernameVriSuf[1] = baseParentVriSuf.Find("1/userinfo").gameObject;
-            _usernameVriSuf[2] = baseParentVriSuf.Find("2/userinfo").gameObject;
-            _usernameVriSuf[3] = baseParentVriSuf.Find("3/userinfo").gameObject;
-            for (int n = 0; n < _usernameVriSuf.Length; n++)
+            _username[0] = baseParent.Find("0/userinfo").gameObject;
+            _username[1] = baseParent.Find("1/userinfo").gameObject;
+            _username[2] = baseParent.Find("2/userinfo").gameObject;
+            _username[3] = baseParent.Find("3/userinfo").gameObject;
+            for (int n = 0; n < _username.Length; n++)
             {
-                GameObject nameOb = _usernameVriSuf[n];
+                GameObject nameOb = _username[n];
                 nameOb.transform.Find("name").GetComponent<UILabel>().text = string.Empty;
                 nameOb.transform.Find("name").gameObject.SetActive(false);
                 nameOb.transform.Find("uid").GetComponent<UILabel>().text = string.Empty;
@@ -149,55 +149,55 @@ namespace PririRex
             }
             RALREVANPlayerPController playerP = (BririBex.GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController);
             // Fills in the local player's name right away, before any seat data arrives.
-            Prog_SetUsername(new RALREVANDeskInfo(0, playerP.MyInfo.NickVriSuf));
+            Prog_SetUsername(new RALREVANDeskInfo(0, playerP.MyInfo.Nick));
 
-            _shineVriSuf = commonVriSuf.Find("shineAnimition").gameObject;
-            _shinePatentVriSuf[0] = baseParentVriSuf.Find("0/chair/shine");
-            _shinePatentVriSuf[1] = baseParentVriSuf.Find("1/chair/shine");
-            _shinePatentVriSuf[2] = baseParentVriSuf.Find("2/chair/shine");
-            _shinePatentVriSuf[3] = baseParentVriSuf.Find("3/chair/shine");
+            _shine = common.Find("shineAnimition").gameObject;
+            _shinePatent[0] = baseParent.Find("0/chair/shine");
+            _shinePatent[1] = baseParent.Find("1/chair/shine");
+            _shinePatent[2] = baseParent.Find("2/chair/shine");
+            _shinePatent[3] = baseParent.Find("3/chair/shine");
 
-            _changeEffectVriSuf = commonVriSuf.Find("change_effect").gameObject;
+            _changeEffect = common.Find("change_effect").gameObject;
 
-            _chuaiAnmitionVriSuf = commonVriSuf.Find("chuaiAnim").gameObject;
-            _chuaiAnmitionVriSuf.SetActive(false);
-            chuaiPosi0VriSuf = baseParentVriSuf.Find("0/chair/chuaiPosi");
-            chuaiPosi1VriSuf = baseParentVriSuf.Find("1/chair/chuaiPosi");
-            chuaiPosi2VriSuf = baseParentVriSuf.Find("2/chair/chuaiPosi");
-            chuaiPosi3VriSuf = baseParentVriSuf.Find("3/chair/chuaiPosi");
+            _chuaiAnmition = common.Find("chuaiAnim").gameObject;
+            _chuaiAnmition.SetActive(false);
+            chuaiPosi0 = baseParent.Find("0/chair/chuaiPosi");
+            chuaiPosi1 = baseParent.Find("1/chair/chuaiPosi");
+            chuaiPosi2 = baseParent.Find("2/chair/chuaiPosi");
+            chuaiPosi3 = baseParent.Find("3/chair/chuaiPosi");
             // Kept in separate fields so Prog_InitChuaiPosition can restore this array later.
-            chuaiTransVriSuf[0] = chuaiPosi0VriSuf;
-            chuaiTransVriSuf[1] = chuaiPosi1VriSuf;
-            chuaiTransVriSuf[2] = chuaiPosi2VriSuf;
-            chuaiTransVriSuf[3] = chuaiPosi3VriSuf;
+            chuaiTrans[0] = chuaiPosi0;
+            chuaiTrans[1] = chuaiPosi1;
+            chuaiTrans[2] = chuaiPosi2;
+            chuaiTrans[3] = chuaiPosi3;
             //时间
-            curtimeVriSuf = baseParentVriSuf.Find("0/curtime").gameObject;
+            curtime = baseParent.Find("0/curtime").gameObject;
             // Set once here so the clock does not stay blank until the first update tick.
-            curtimeVriSuf.GetComponent<UILabel>().text = System.DateTime.Now.ToString("HH:mm");
+            curtime.GetComponent<UILabel>().text = System.DateTime.Now.ToString("HH:mm");
             // Each Prog_InitUI call adds another handler. Prog_StopUpdateTime removes one.
             Main.updateEvent += UpdateTime;
             if (PririRexChangeHeroScript.Instance != null)
             {
                 PririRexChangeHeroScript.Instance.Prog_Set(this);
             }
-            lastCardBaojingVriSuf = commonVriSuf.Find("shengyupaishu_effect").gameObject;
-            lastCardBaojingVriSuf.gameObject.SetActive(false);
+            lastCardBaojing = common.Find("shengyupaishu_effect").gameObject;
+            lastCardBaojing.gameObject.SetActive(false);
 
             // The warning light is copied under each counter only if it is not there yet, so
             // running init again does not add duplicates.
-            if (_pokernumVriSuf[0].transform.parent.Find("last") == null)
+            if (_pokernum[0].transform.parent.Find("last") == null)
             {
-                GameObject last = NGUITools.AddChild(_pokernumVriSuf[0].transform.parent.gameObject, lastCardBaojingVriSuf);
+                GameObject last = NGUITools.AddChild(_pokernum[0].transform.parent.gameObject, lastCardBaojing);
                 last.name = "last";
             }
-            if (_pokernumVriSuf[1].transform.parent.Find("last") == null)
+            if (_pokernum[1].transform.parent.Find("last") == null)
             {
-                GameObject last = NGUITools.AddChild(_pokernumVriSuf[1].transform.parent.gameObject, lastCardBaojingVriSuf);
+                GameObject last = NGUITools.AddChild(_pokernum[1].transform.parent.gameObject, lastCardBaojing);
                 last.name = "last";
             }
-            if (_pokernumVriSuf[2].transform.parent.Find("last") == null)
+            if (_pokernum[2].transform.parent.Find("last") == null)
             {
-                GameObject last = NGUITools.AddChild(_pokernumVriSuf[2].transform.parent.gameObject, lastCardBaojingVriSuf);
+                GameObject last = NGUITools.AddChild(_pokernum[2].transform.parent.gameObject, lastCardBaojing);
                 last.name = "last";
             }
             SetGpsWarningParnent();
@@ -212,7 +212,7 @@ namespace PririRex
         {
             // Shows hours and minutes in 24-hour form, e.g. "09:05".
             string nowTime = System.DateTime.Now.ToString("HH:mm");
-            curtimeVriSuf.GetComponent<UILabel>().text = nowTime;
+            curtime.GetComponent<UILabel>().text = nowTime;
         }
 
         /// <summary>
@@ -229,7 +229,7 @@ namespace PririRex
         public override void Prog_PlayLookAnimation(HeroInfo hinfo)
         {
             // Nsite picks the head that plays; Targetsite is passed to that head's animation.
-            _headVriSuf[hinfo.Nsite].GetComponent<AltaNex.SSWYHeadAnimation>().Play(hinfo.Targetsite);
+            _head[hinfo.Nsite].GetComponent<AltaNex.SSWYHeadAnimation>().Play(hinfo.Targetsite);
         }
 
         /// <summary>
@@ -237,12 +237,12 @@ namespace PririRex
         /// </summary>
         public override void Prog_SetNongminHead(int site)
         {
-            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-512";
-            _headVriSuf[site].GetComponent<UISprite>().MakePixelPerfect();
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
+            _head[site].GetComponent<UISprite>().spriteName = "ddz-512";
+            _head[site].GetComponent<UISprite>().MakePixelPerfect();
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
             // Alpha 1 of 255 keeps the shine sprite active but almost invisible.
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().color = new Color32(255, 255, 255, 1);
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().MakePixelPerfect();
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().color = new Color32(255, 255, 255, 1);
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().MakePixelPerfect();
         }
 
         /// <summary>
@@ -251,7 +251,7 @@ namespace PririRex
         public override void Prog_UpdateZuodian(int index)
         {
             // The index is not used. Every chair gets the same cushion sprite.
-            foreach (Transform chairObj in _chairVriSuf)
+            foreach (Transform chairObj in _chair)
             {
                 chairObj.GetComponent<UISprite>().spriteName = "坐垫-04";
                 chairObj.GetComponent<UISprite>().MakePixelPerfect();
@@ -273,16 +273,16 @@ namespace PririRex
         /// </summary>
         public override void Prog_SetShineActive(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf < 0)
+            if (dinfo.Nsite < 0)
             {
                 return;
             }
-            GameObject shineOb = _shineVriSuf;
+            GameObject shineOb = _shine;
             // There is one shared shine object. Each call moves it under the chosen seat and puts
             // it at that seat's origin.
-            _shineVriSuf.GetComponent<UIWidget>().depth = -3;
-            shineOb.SetActive(dinfo.ActicveVriSuf);
-            shineOb.transform.parent = _shinePatentVriSuf[dinfo.NsiteVriSuf];
+            _shine.GetComponent<UIWidget>().depth = -3;
+            shineOb.SetActive(dinfo.Acticve);
+            shineOb.transform.parent = _shinePatent[dinfo.Nsite];
             shineOb.transform.localPosition = Vector3.zero;
 
         }
@@ -296,7 +296,7 @@ namespace PririRex
         /// </summary>
         public override void Prog_SetManActive(RALREVANDeskInfo dinfo)
         {
-            _manVriSuf[dinfo.NsiteVriSuf].SetActive(dinfo.ActicveVriSuf);
+            _man[dinfo.Nsite].SetActive(dinfo.Acticve);
         }
 
         /// <summary>
@@ -306,18 +306,18 @@ namespace PririRex
         {
             // Only sites 0 to 2 are accepted, because the label array has three slots. Any other
             // site is ignored.
-            if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2) return;
+            if (dinfo.Nsite < 0 || dinfo.Nsite > 2) return;
             // A count of -1 clears and hides the counter. Any other value, including 0, is shown.
-            if (dinfo.PokernumVriSuf == -1)
+            if (dinfo.Pokernum == -1)
             {
 
-                _pokernumVriSuf[dinfo.NsiteVriSuf].text = string.Empty;
-                _pokernumVriSuf[dinfo.NsiteVriSuf].transform.parent.gameObject.SetActive(false);
+                _pokernum[dinfo.Nsite].text = string.Empty;
+                _pokernum[dinfo.Nsite].transform.parent.gameObject.SetActive(false);
             }
             else
             {
-                _pokernumVriSuf[dinfo.NsiteVriSuf].text = dinfo.PokernumVriSuf.ToString();
-                _pokernumVriSuf[dinfo.NsiteVriSuf].transform.parent.gameObject.SetActive(true);
+                _pokernum[dinfo.Nsite].text = dinfo.Pokernum.ToString();
+                _pokernum[dinfo.Nsite].transform.parent.gameObject.SetActive(true);
             }
         }
 
@@ -326,14 +326,14 @@ namespace PririRex
         /// </summary>
         public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf < 0)
+            if (dinfo.Nsite < 0)
             {
                 return;
             }
-            UILabel uiLabel = _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("name").GetComponent<UILabel>();
+            UILabel uiLabel = _username[dinfo.Nsite].transform.Find("name").GetComponent<UILabel>();
             // The name label is hidden when the name is null or empty.
-            uiLabel.gameObject.SetActive(!string.IsNullOrEmpty(dinfo.UsernameVriSuf));
-            uiLabel.text = dinfo.UsernameVriSuf;
+            uiLabel.gameObject.SetActive(!string.IsNullOrEmpty(dinfo.Username));
+            uiLabel.text = dinfo.Username;
 
             string tmputext = uiLabel.text;
             string fixedTex = string.Empty;
@@ -349,18 +349,18 @@ namespace PririRex
 
 
             // The uid line is always hidden for named seats.
-            _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid").gameObject.SetActive(false);
+            _username[dinfo.Nsite].transform.Find("uid").gameObject.SetActive(false);
         }
 
         public override void Prog_ShowBaoJingDeng(RALREVANDeskInfo dinfo)
         {
             int index = 0;
             // Seat 0 has no counter. Site 1 maps to label 0, so site 3 maps to label 2.
-            if (dinfo.NsiteVriSuf <= 0) return;
-            index = dinfo.NsiteVriSuf - 1;
-            if (index < _pokernumVriSuf.Length)
+            if (dinfo.Nsite <= 0) return;
+            index = dinfo.Nsite - 1;
+            if (index < _pokernum.Length)
             {
-                _pokernumVriSuf[index].transform.parent.Find("last").gameObject.SetActive(dinfo.ActicveVriSuf);
+                _pokernum[index].transform.parent.Find("last").gameObject.SetActive(dinfo.Acticve);
             }
         }
 
@@ -374,40 +374,40 @@ namespace PririRex
         /// </summary>
         public override void Prog_PlayHeroAnmi(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf < 0)
+            if (dinfo.Nsite < 0)
             {
                 return;
             }
             // Animation types above 6 fall back to type 0. The value is written back into dinfo.
-            if (dinfo.NAnmitypeVriSuf > 6)
+            if (dinfo.NAnmitype > 6)
             {
-                dinfo.NAnmitypeVriSuf = 0;
+                dinfo.NAnmitype = 0;
             }
-            manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().Play(sAnmiVriSuf[dinfo.NAnmitypeVriSuf]);
+            manArm[dinfo.Nsite].GetComponent<Animation>().Play(sAnmi[dinfo.NAnmitype]);
             // Type 3 loops. All other types play once.
-            if (dinfo.NAnmitypeVriSuf == 3)
+            if (dinfo.NAnmitype == 3)
             {
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().wrapMode = WrapMode.Loop;
+                manArm[dinfo.Nsite].GetComponent<Animation>().wrapMode = WrapMode.Loop;
             }
             else
             {
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().wrapMode = WrapMode.Once;
+                manArm[dinfo.Nsite].GetComponent<Animation>().wrapMode = WrapMode.Once;
             }
             // Types 0, 4 and 5 hide the card held in the left hand. All other types show it.
-            if (dinfo.NAnmitypeVriSuf == 0 || dinfo.NAnmitypeVriSuf == 4 || dinfo.NAnmitypeVriSuf == 5)
+            if (dinfo.NAnmitype == 0 || dinfo.NAnmitype == 4 || dinfo.NAnmitype == 5)
             {
-                lefthandcardVriSuf[dinfo.NsiteVriSuf].SetActive(false);
+                lefthandcard[dinfo.Nsite].SetActive(false);
             }
             else
             {
-                lefthandcardVriSuf[dinfo.NsiteVriSuf].SetActive(true);
+                lefthandcard[dinfo.Nsite].SetActive(true);
             }
-            if (dinfo.NAnmitypeVriSuf == 2)
+            if (dinfo.NAnmitype == 2)
             {
                 // Type 2 plays the "chupai" clip at half speed.
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>()["chupai"].speed = 0.5f;
+                manArm[dinfo.Nsite].GetComponent<Animation>()["chupai"].speed = 0.5f;
             }
-            if (dinfo.NAnmitypeVriSuf == 4 || dinfo.NAnmitypeVriSuf == 5)
+            if (dinfo.NAnmitype == 4 || dinfo.NAnmitype == 5)
             {
                 // Types 4 and 5 return to animation 0 once their time has run out.
                 Main.instance.StartCoroutine(Prog_CheckIsPlayFinsh(dinfo));
@@ -427,7 +427,7 @@ namespace PririRex
             {
                 // Uses the length of the clip just played. If the lookup throws, the
                 // wait is 0 and resumes on a later frame.
-                totalTime = manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>()[sAnmiVriSuf[dinfo.NAnmitypeVriSuf]].length;
+                totalTime = manArm[dinfo.Nsite].GetComponent<Animation>()[sAnmi[dinfo.NAnmitype]].length;
             }
             catch
             {
@@ -437,7 +437,7 @@ namespace PririRex
             try
             {
                 // After the wait, the figure goes back to animation 0. Any exception is swallowed.
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().Play(sAnmiVriSuf[0]);
+                manArm[dinfo.Nsite].GetComponent<Animation>().Play(sAnmi[0]);
             }
             catch
             {
@@ -452,18 +452,18 @@ namespace PririRex
         /// <param name="dinfo"></param>
         public override void Prog_SetEventIconActive(RALREVANDeskInfo dinfo)
         {
-            int index = dinfo.NsiteVriSuf;
+            int index = dinfo.Nsite;
             if (index < 0) return;
             // The icon root of this seat is always activated, even if no slot receives an icon
             // below.
-            _chuaiIconVriSuf[index].gameObject.SetActive(true);
+            _chuaiIcon[index].gameObject.SetActive(true);
 
             // These four events clear the seat's three slots before the new icon is placed.
             if (dinfo.eventIcon == EventIcon.Empty || dinfo.eventIcon == EventIcon.Call || dinfo.eventIcon == EventIcon.Ming || dinfo.eventIcon == EventIcon.Liu)
             {
                 for (int i = 0; i < 3; i++)
                 {
-                    UISprite uispri = _chuaiIconVriSuf[index].transform.Find("event" + i).GetComponent<UISprite>();
+                    UISprite uispri = _chuaiIcon[index].transform.Find("event" + i).GetComponent<UISprite>();
                     uispri.spriteName = string.Empty;
                     uispri.gameObject.SetActive(false);
                 }
@@ -477,10 +477,10 @@ namespace PririRex
             // allowed, nothing is shown.
             for (int j = 0; j < 3; j++)
             {
-                bool can = CanSetIcon(iconname, dinfo.eventIcon, _chuaiIconVriSuf[index].transform, j);
+                bool can = CanSetIcon(iconname, dinfo.eventIcon, _chuaiIcon[index].transform, j);
                 if (can)
                 {
-                    UISprite spri = _chuaiIconVriSuf[index].transform.Find("event" + j).GetComponent<UISprite>();
+                    UISprite spri = _chuaiIcon[index].transform.Find("event" + j).GetComponent<UISprite>();
                     spri.spriteName = iconname;
                     spri.MakePixelPerfect();
                     spri.gameObject.SetActive(true);
@@ -495,15 +495,15 @@ namespace PririRex
         {
 
             // Seat indexes of the two king holders. The red-ace icon is kept on these seats.
-            int nfstPosi = jzdproxyVriSuf.NfitstKingPosiVriSuf;
-            int nsecondPosi = jzdproxyVriSuf.NsecondKingPosiVriSuf;
+            int nfstPosi = jzdproxy.NfitstKingPosi;
+            int nsecondPosi = jzdproxy.NsecondKingPosi;
             if (!string.IsNullOrEmpty(tarName))
             {
                 for (int i = 0; i < 4; i++)
                 {
                     for (int j = 0; j < 3; j++)
                     {
-                        UISprite spriet = _chuaiIconVriSuf[i].transform.Find("event" + j).GetComponent<UISprite>();
+                        UISprite spriet = _chuaiIcon[i].transform.Find("event" + j).GetComponent<UISprite>();
                         // "红a" is cleared from every seat except the two king holders. Any other
                         // icon is cleared from all four seats.
                         if (tarName == "红a")
@@ -627,7 +627,7 @@ namespace PririRex
         /// </summary>
         public override void Prog_SetAllEventIconHide()
         {
-            foreach (GameObject icon in _chuaiIconVriSuf)
+            foreach (GameObject icon in _chuaiIcon)
             {
                 icon.SetActive(false);
                 for (int i = 0; i < icon.transform.childCount; i++)
@@ -647,28 +647,28 @@ namespace PririRex
         public override void Prog_ChangeEffect(int site)
         {
             if (site < 0) return;
-            GameObject effectOb = _changeEffectVriSuf;
+            GameObject effectOb = _changeEffect;
             effectOb.SetActive(true);
             // There is one shared effect object. It is moved under the head and its local
             // transform is reset to identity.
-            effectOb.transform.parent = _headVriSuf[site].transform;
+            effectOb.transform.parent = _head[site].transform;
             effectOb.transform.localPosition = Vector3.zero;
             effectOb.transform.localScale = Vector3.one;
             effectOb.transform.localRotation = Quaternion.Euler(Vector3.zero);
             // Heads already set to "ddz-513" by Prog_SetHeroHeroNoAnmation keep their sprite. Only
             // the effect is shown on them.
-            if (_headVriSuf[site].GetComponent<UISprite>().spriteName == "ddz-513")
+            if (_head[site].GetComponent<UISprite>().spriteName == "ddz-513")
             {
                 return;
             }
-            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-512";
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
+            _head[site].GetComponent<UISprite>().spriteName = "ddz-512";
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
             // Turning the object and its animator off and on again restarts the head animation
             // from the start.
-            _headVriSuf[site].gameObject.SetActive(false);
-            _headVriSuf[site].gameObject.SetActive(true);
-            _headVriSuf[site].gameObject.GetComponent<Animator>().enabled = false;
-            _headVriSuf[site].gameObject.GetComponent<Animator>().enabled = true;
+            _head[site].gameObject.SetActive(false);
+            _head[site].gameObject.SetActive(true);
+            _head[site].gameObject.GetComponent<Animator>().enabled = false;
+            _head[site].gameObject.GetComponent<Animator>().enabled = true;
             if (PririRexChangeHeroScript.Instance != null)
             {
                 PririRexChangeHeroScript.Instance.Prog_StartWaitheadScale(site);
@@ -683,10 +683,10 @@ namespace PririRex
             }
             // Marks the head as "ddz-513", which makes a later Prog_ChangeEffect on this seat
             // return early.
-            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-513";
+            _head[site].GetComponent<UISprite>().spriteName = "ddz-513";
             // Alpha 0.01 keeps the shine child active but almost invisible.
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().alpha = 0.01f;
-            _headVriSuf[site].GetComponent<UISprite>().MakePixelPerfect();
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().alpha = 0.01f;
+            _head[site].GetComponent<UISprite>().MakePixelPerfect();
         }
 
         /// <summary>
@@ -702,21 +702,21 @@ namespace PririRex
                 int from = hinfo.Nsite;
                 int end = hinfo.Targetsite;
                 //踹
-                _chuaiAnmitionVriSuf.SetActive(true);
-                _chuaiAnmitionVriSuf.transform.localScale = new Vector3(0.8f, 0.8f, 1);
-                TweenPosition tp = _chuaiAnmitionVriSuf.GetComponent<TweenPosition>();
+                _chuaiAnmition.SetActive(true);
+                _chuaiAnmition.transform.localScale = new Vector3(0.8f, 0.8f, 1);
+                TweenPosition tp = _chuaiAnmition.GetComponent<TweenPosition>();
                 // The tween is rewound and the object is moved to the start point before
                 // PlayForward, so it does not jump from its last end point.
                 tp.tweenFactor = 0;
                 tp.worldSpace = true;
-                _chuaiAnmitionVriSuf.transform.position = chuaiTransVriSuf[from].Find("start/chuaiPosi" + from + "_" + end).position;
-                tp.transform.position = chuaiTransVriSuf[from].Find("start/chuaiPosi" + from + "_" + end).position;
-                tp.from = chuaiTransVriSuf[from].Find("start/chuaiPosi" + from + "_" + end).position;
-                tp.to = chuaiTransVriSuf[end].Find("end/chuaiPosi" + from + "_" + end).position;
+                _chuaiAnmition.transform.position = chuaiTrans[from].Find("start/chuaiPosi" + from + "_" + end).position;
+                tp.transform.position = chuaiTrans[from].Find("start/chuaiPosi" + from + "_" + end).position;
+                tp.from = chuaiTrans[from].Find("start/chuaiPosi" + from + "_" + end).position;
+                tp.to = chuaiTrans[end].Find("end/chuaiPosi" + from + "_" + end).position;
                 tp.PlayForward();
                 // The rotation is taken from the end node, so the icon faces the target seat for
                 // the whole flight.
-                _chuaiAnmitionVriSuf.transform.rotation = chuaiTransVriSuf[end].Find("end/chuaiPosi" + from + "_" + end).rotation;
+                _chuaiAnmition.transform.rotation = chuaiTrans[end].Find("end/chuaiPosi" + from + "_" + end).rotation;
                 // If any node is missing, the exception is swallowed and this finish coroutine is
                 // never started.
                 Main.instance.StartCoroutine(Prog_ChuaiFinish(end));
@@ -736,7 +736,7 @@ namespace PririRex
             yield return new WaitForSeconds(0.15f);
             Prog_PlayHeroInChuai(target);
             // The kick icon is hidden only after the target seat has reacted.
-            _chuaiAnmitionVriSuf.SetActive(false);
+            _chuaiAnmition.SetActive(false);
         }
         /// <summary>
         /// 踹
@@ -746,7 +746,7 @@ namespace PririRex
         {
             try
             {
-                (_headAnimitationVriSuf[target].GetComponent<Animation>()).GetComponent<Animation>().Play("head_chuai");
+                (_headAnimitation[target].GetComponent<Animation>()).GetComponent<Animation>().Play("head_chuai");
                 // The target's figure also plays its change animation.
                 Prog_PlayHeroAnmi(new RALREVANDeskInfo(target, AnmiName.bianshen));
             }
@@ -762,10 +762,10 @@ namespace PririRex
         public override void Prog_InitChuaiPosition()
         {
             // Restores the four kick anchor nodes saved during Prog_InitUI.
-            chuaiTransVriSuf[0] = chuaiPosi0VriSuf;
-            chuaiTransVriSuf[1] = chuaiPosi1VriSuf;
-            chuaiTransVriSuf[2] = chuaiPosi2VriSuf;
-            chuaiTransVriSuf[3] = chuaiPosi3VriSuf;
+            chuaiTrans[0] = chuaiPosi0;
+            chuaiTrans[1] = chuaiPosi1;
+            chuaiTrans[2] = chuaiPosi2;
+            chuaiTrans[3] = chuaiPosi3;
         }
 
         /// <summary>
@@ -779,11 +779,11 @@ namespace PririRex
                 // Each call attaches a GPS alert node to a seat and gives it a two-number seat
                 // string. Seat 2 gets "2,1", seat 3 gets "3,1", seat 1 gets "1,0".
                 string sitestr = "2,1";
-                pro.SetParent(baseParentVriSuf.Find("2/GPSAlert").gameObject, sitestr);
+                pro.SetParent(baseParent.Find("2/GPSAlert").gameObject, sitestr);
                 sitestr = "3,1";
-                pro.SetParent(baseParentVriSuf.Find("3/GPSAlert").gameObject, sitestr);
+                pro.SetParent(baseParent.Find("3/GPSAlert").gameObject, sitestr);
                 sitestr = "1,0";
-                pro.SetParent(baseParentVriSuf.Find("1/GPSAlert").gameObject, sitestr);
+                pro.SetParent(baseParent.Find("1/GPSAlert").gameObject, sitestr);
 
                 // The check runs only after all three alert parents have been set.
                 pro.Check_Gps_config();

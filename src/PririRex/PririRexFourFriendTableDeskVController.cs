@@ -14,18 +14,18 @@ namespace PririRex
 	[Hotfix]
 	public class PririRexFourFriendTableDeskVController : PririRexFourDeskVController
 	{
-		GameObject[] chatTipsVriSuf;
-		Transform playercardpos0VriSuf;
-		Transform playercardpos1VriSuf;
-		Transform playercardpos2VriSuf;
-		Transform playercardpos3VriSuf;
-		Transform playercardpos4VriSuf;
-		Transform playerPropPos0VriSuf;
-		Transform playerPropPos1VriSuf;
-		Transform playerPropPos2VriSuf;
-		Transform playerPropPos3VriSuf;
-		Transform playerPropPos4VriSuf;
-		Texture _mWxHeadDeaufltVriSuf;
+		GameObject[] chatTips;
+		Transform playercardpos0;
+		Transform playercardpos1;
+		Transform playercardpos2;
+		Transform playercardpos3;
+		Transform playercardpos4;
+		Transform playerPropPos0;
+		Transform playerPropPos1;
+		Transform playerPropPos2;
+		Transform playerPropPos3;
+		Transform playerPropPos4;
+		Texture _mWxHeadDeauflt;
 
 		public PririRexFourFriendTableDeskVController(SSWYUIAsset asset) : base(asset)	//构造函数
 		{
@@ -43,71 +43,71 @@ namespace PririRex
 		
 			// Holds one notice per seat, indexed 0..3; every notice starts hidden and is shown
 			// only when a chat message arrives.
-			chatTipsVriSuf = new GameObject[4];
-			_ftableJushuVriSuf = baseParentVriSuf.Find("3/friendgamecount").gameObject;		//总玩家局数
+			chatTips = new GameObject[4];
+			_ftableJushu = baseParent.Find("3/friendgamecount").gameObject;		//总玩家局数
 
-			playercardpos0VriSuf = baseParentVriSuf.Find("0/playercardpos0");
-			playercardpos1VriSuf = baseParentVriSuf.Find("1/playercardpos1");
-			playercardpos2VriSuf = baseParentVriSuf.Find("2/playercardpos2");
-			playercardpos3VriSuf = baseParentVriSuf.Find("3/playercardpos3");
+			playercardpos0 = baseParent.Find("0/playercardpos0");
+			playercardpos1 = baseParent.Find("1/playercardpos1");
+			playercardpos2 = baseParent.Find("2/playercardpos2");
+			playercardpos3 = baseParent.Find("3/playercardpos3");
 
-			playerPropPos0VriSuf = baseParentVriSuf.Find("0/chair/playerPropPos0");
-			playerPropPos1VriSuf = baseParentVriSuf.Find("1/chair/playerPropPos1");
-			playerPropPos2VriSuf = baseParentVriSuf.Find("2/chair/playerPropPos2");
-			playerPropPos3VriSuf = baseParentVriSuf.Find("3/chair/playerPropPos3");
+			playerPropPos0 = baseParent.Find("0/chair/playerPropPos0");
+			playerPropPos1 = baseParent.Find("1/chair/playerPropPos1");
+			playerPropPos2 = baseParent.Find("2/chair/playerPropPos2");
+			playerPropPos3 = baseParent.Find("3/chair/playerPropPos3");
 			
 			// Seat 1's avatar texture is read before any head image is loaded, so it holds
 			// whatever the prefab starts with; it must run before Prog_SetUsername replaces it.
-			_mWxHeadDeaufltVriSuf = (_usernameVriSuf[1].transform.Find("wxImg").GetComponent<UITexture>()).mainTexture;
+			_mWxHeadDeauflt = (_username[1].transform.Find("wxImg").GetComponent<UITexture>()).mainTexture;
 
 			// Seat 0 gets no press handler, so only seats 1..3 open the head panel; the avatar and
 			// its background both route to the same handler.
-			UIEventListener.Get (_headVriSuf[1]).onPress += OnPressUserHead1;
-			UIEventListener.Get (_headVriSuf[2]).onPress += OnPressUserHead2;
-			UIEventListener.Get (_headVriSuf[3]).onPress += OnPressUserHead3;
+			UIEventListener.Get (_head[1]).onPress += OnPressUserHead1;
+			UIEventListener.Get (_head[2]).onPress += OnPressUserHead2;
+			UIEventListener.Get (_head[3]).onPress += OnPressUserHead3;
 
-			UIEventListener.Get (_usernameVriSuf [1].transform.Find ("wxImg/bg").gameObject).onPress += OnPressUserHead1;
-			UIEventListener.Get (_usernameVriSuf [2].transform.Find ("wxImg/bg").gameObject).onPress += OnPressUserHead2;
-			UIEventListener.Get (_usernameVriSuf [3].transform.Find ("wxImg/bg").gameObject).onPress += OnPressUserHead3;
+			UIEventListener.Get (_username [1].transform.Find ("wxImg/bg").gameObject).onPress += OnPressUserHead1;
+			UIEventListener.Get (_username [2].transform.Find ("wxImg/bg").gameObject).onPress += OnPressUserHead2;
+			UIEventListener.Get (_username [3].transform.Find ("wxImg/bg").gameObject).onPress += OnPressUserHead3;
 
-			chatTipsVriSuf[0] = baseParentVriSuf.Find ("0/chattips").gameObject;
-			chatTipsVriSuf[1] = baseParentVriSuf.Find ("1/chattips").gameObject;
-			chatTipsVriSuf[2] = baseParentVriSuf.Find ("2/chattips").gameObject;
-			chatTipsVriSuf[3] = baseParentVriSuf.Find ("3/chattips").gameObject;
-			for (int i = 0; i < chatTipsVriSuf.Length; i++) {
-				chatTipsVriSuf [i].gameObject.SetActive (false);
+			chatTips[0] = baseParent.Find ("0/chattips").gameObject;
+			chatTips[1] = baseParent.Find ("1/chattips").gameObject;
+			chatTips[2] = baseParent.Find ("2/chattips").gameObject;
+			chatTips[3] = baseParent.Find ("3/chattips").gameObject;
+			for (int i = 0; i < chatTips.Length; i++) {
+				chatTips [i].gameObject.SetActive (false);
 			}
-			_ftableJushuVriSuf.transform.Find ("difen").GetComponent<UILabel> ().text = RALREVANTextManager.Instance.GetByID ("310020");
-			_ftableJushuVriSuf.transform.Find ("difennum").GetComponent<UILabel> ().text = SSWYUnitConvert.GetFloatString((FriendTable.GetCurDifen ()).ToString());
-			baseParentVriSuf.Find ("Object/Label").GetComponent<UILabel> ().text = FriendTable.GetCurFriendTableId ();
+			_ftableJushu.transform.Find ("difen").GetComponent<UILabel> ().text = RALREVANTextManager.Instance.GetByID ("310020");
+			_ftableJushu.transform.Find ("difennum").GetComponent<UILabel> ().text = SSWYUnitConvert.GetFloatString((FriendTable.GetCurDifen ()).ToString());
+			baseParent.Find ("Object/Label").GetComponent<UILabel> ().text = FriendTable.GetCurFriendTableId ();
 		}
 
 		private void OnPressUserHead1(GameObject go,bool pressed)
 		{
-			if (pressed) onPressFTableHeadVriSuf (1);
+			if (pressed) onPressFTableHead (1);
 		}
 
 		private void OnPressUserHead2(GameObject go,bool pressed)
 		{
-			if (pressed) onPressFTableHeadVriSuf (2);
+			if (pressed) onPressFTableHead (2);
 		}
 
 		private void OnPressUserHead3(GameObject go,bool pressed)
 		{
-			if (pressed) onPressFTableHeadVriSuf (3);
+			if (pressed) onPressFTableHead (3);
 		}
 
 		private void OnPressUserHead4(GameObject go,bool pressed)
 		{
-			if (pressed) onPressFTableHeadVriSuf (4);
+			if (pressed) onPressFTableHead (4);
 		}
 		public override void Prog_SetFtableJuShu()
 		{
-			_ftableJushuVriSuf.SetActive(true);
+			_ftableJushu.SetActive(true);
 
-			_ftableJushuVriSuf.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310006");
-			_ftableJushuVriSuf.transform.Find("cur").GetComponent<UILabel>().text = FriendTable.GetGameCount().ToString();
-			_ftableJushuVriSuf.transform.Find("total").GetComponent<UILabel>().text = ("/" + FriendTable.GetMaxGameCount().ToString());
+			_ftableJushu.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310006");
+			_ftableJushu.transform.Find("cur").GetComponent<UILabel>().text = FriendTable.GetGameCount().ToString();
+			_ftableJushu.transform.Find("total").GetComponent<UILabel>().text = ("/" + FriendTable.GetMaxGameCount().ToString());
 		}
 
 		public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
@@ -115,26 +115,26 @@ namespace PririRex
 			base.Prog_SetUsername(dinfo);
 			// A negative seat means no usable position, so the avatar and score labels are left
 			// untouched.
-			if (dinfo.NsiteVriSuf >= 0)
+			if (dinfo.Nsite >= 0)
 			{
 				// An empty name marks an empty seat: the avatar and score label are hidden instead
 				// of loaded.
-				if (!string.IsNullOrEmpty(dinfo.UsernameVriSuf))
+				if (!string.IsNullOrEmpty(dinfo.Username))
 				{
-					string img = dinfo.UserimageVriSuf;
-					PureSingleton<RALREVANUtilityTools>.Instance.LoadHeadImg(img, _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg").gameObject, IMGSIZE.Small);
+					string img = dinfo.Userimage;
+					PureSingleton<RALREVANUtilityTools>.Instance.LoadHeadImg(img, _username[dinfo.Nsite].transform.Find("wxImg").gameObject, IMGSIZE.Small);
 					// The owner mark is set on every refresh, both shown and hidden, so a seat
 					// reused by another player does not keep the mark.
-					if (FriendTable.GetRoomOwnerSite() == dinfo.NsiteVriSuf)
-						_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg/Sprite").gameObject.SetActive(true);
+					if (FriendTable.GetRoomOwnerSite() == dinfo.Nsite)
+						_username[dinfo.Nsite].transform.Find("wxImg/Sprite").gameObject.SetActive(true);
 					else
-						_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg/Sprite").gameObject.SetActive(false);
-					_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg").gameObject.SetActive(true);
+						_username[dinfo.Nsite].transform.Find("wxImg/Sprite").gameObject.SetActive(false);
+					_username[dinfo.Nsite].transform.Find("wxImg").gameObject.SetActive(true);
 				}
 				else
 				{
-					_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg").gameObject.SetActive(false);
-					_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid").gameObject.SetActive(false);
+					_username[dinfo.Nsite].transform.Find("wxImg").gameObject.SetActive(false);
+					_username[dinfo.Nsite].transform.Find("uid").gameObject.SetActive(false);
 				}
 				SetChatIcon(dinfo);
 				return;
@@ -149,37 +149,37 @@ namespace PririRex
 		{
 			// Order must match seat index 0..3, since the coordinate list is read by position.
 			List<Transform> list = new List<Transform>();
-			list.Add(playercardpos0VriSuf);
-			list.Add(playercardpos1VriSuf);
-			list.Add(playercardpos2VriSuf);
-			list.Add(playercardpos3VriSuf);
+			list.Add(playercardpos0);
+			list.Add(playercardpos1);
+			list.Add(playercardpos2);
+			list.Add(playercardpos3);
 			
-			oncoordinateVriSuf("playerCard",list);
+			oncoordinate("playerCard",list);
 		}
 		
 		public override void Prog_InitPlayerPropPosition()
 		{
 			List<Transform> listProp = new List<Transform>();
-			listProp.Add(playerPropPos0VriSuf);
-			listProp.Add(playerPropPos1VriSuf);
-			listProp.Add(playerPropPos2VriSuf);
-			listProp.Add(playerPropPos3VriSuf);
+			listProp.Add(playerPropPos0);
+			listProp.Add(playerPropPos1);
+			listProp.Add(playerPropPos2);
+			listProp.Add(playerPropPos3);
 			
-			oncoordinateVriSuf("PlayerProp",listProp);
+			oncoordinate("PlayerProp",listProp);
 		}
 		
 		public override void Prog_ShowJzdFiveFtableScore()
 		{
 			TableSite site = null;
-			// Scores are written by local seat index, so SiteCountVriSuf must not exceed the four
+			// Scores are written by local seat index, so SiteCount must not exceed the four
 			// name slots.
-			for (int i = 0; i < jzdproxyVriSuf.SiteCountVriSuf; i++)
+			for (int i = 0; i < jzdproxy.SiteCount; i++)
 			{
 				site = FriendTable.GetTableSiteByDSite(i);
 				
 				// The score label is switched on even for empty seats, where it is then cleared to
 				// an empty string.
-				_usernameVriSuf[i].transform.Find("uid").gameObject.SetActive (true);
+				_username[i].transform.Find("uid").gameObject.SetActive (true);
 				if (site != null)
 				{
 					string sign = "+";
@@ -194,11 +194,11 @@ namespace PririRex
 					
 					// The score is formatted by SSWYUnitConvert, so the sign chosen above does
 					// not reach the label.
-					_usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString (site.getCurMoney ());
+					_username[i].transform.Find("uid").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString (site.getCurMoney ());
 				}
 				else
 				{
-					_usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = string.Empty;
+					_username[i].transform.Find("uid").GetComponent<UILabel>().text = string.Empty;
 				}
 			}
 		}
@@ -212,17 +212,17 @@ namespace PririRex
 			// the user is not at this table and nothing is shown.
 			int site = tmpTable.getUserDSiteByUID(uid);
 			if(site!=-1) {
-				chatTipsVriSuf[site].transform.Find ("time").gameObject.SetActive (true);
-				chatTipsVriSuf[site].transform.Find ("time").GetComponent<UILabel> ().text = timenum.ToString ();
+				chatTips[site].transform.Find ("time").gameObject.SetActive (true);
+				chatTips[site].transform.Find ("time").GetComponent<UILabel> ().text = timenum.ToString ();
 				// The hide component is added once and then reused, so repeated notices for the
 				// same seat only reset its delay instead of stacking components.
-				if (chatTipsVriSuf [site].GetComponent<DelayHideTip> () == null) {
-					chatTipsVriSuf [site].gameObject.AddComponent<DelayHideTip> ();
+				if (chatTips [site].GetComponent<DelayHideTip> () == null) {
+					chatTips [site].gameObject.AddComponent<DelayHideTip> ();
 				}
 				// The delay is set to the same value shown in the "time" label, so the notice
 				// stays up for as long as the count it displays.
-				chatTipsVriSuf [site].GetComponent<DelayHideTip> ().delaytime = timenum;
-				chatTipsVriSuf [site].gameObject.SetActive (true);
+				chatTips [site].GetComponent<DelayHideTip> ().delaytime = timenum;
+				chatTips [site].gameObject.SetActive (true);
 			}
 		}
 		private void TimeFinish(GameObject go)
@@ -237,9 +237,9 @@ namespace PririRex
 		{
 			if (_view != null)
 			{
-				baseParentVriSuf.Find("Object/Label").GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
-				_ftableJushuVriSuf.transform.Find("difen").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
-				_ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString((FriendTable.GetCurDifen()).ToString());
+				baseParent.Find("Object/Label").GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
+				_ftableJushu.transform.Find("difen").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
+				_ftableJushu.transform.Find("difennum").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString((FriendTable.GetCurDifen()).ToString());
 			}
 		}
 	}

@@ -10,7 +10,7 @@ namespace PririRex
 public class PririRexFourFriendTableMenuVController : PririRexFourMenuVController
 {
       #region variables
-    private UnityEngine.GameObject _timerBankerVriSuf; 
+    private UnityEngine.GameObject _timerBanker; 
     //时间
     private int tbankcurrsecond =0;
     private int tbankpersecone = 0;
@@ -35,54 +35,54 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     {
 
         base.Prog_InitUI();
-        _friendtablebuttonsVriSuf = commonVriSuf.transform.Find("friendtablebuttons").gameObject;
-        _btnftbleBackLobbyVriSuf = _friendtablebuttonsVriSuf.transform.Find("btnback").gameObject;
-        _btnfTablereadyVriSuf = _friendtablebuttonsVriSuf.transform.Find("btnready").gameObject;
-        _btnfTableCancerReadyVriSuf = _friendtablebuttonsVriSuf.transform.Find("btncancerready").gameObject;
-        _btnfTableCancerRoomVriSuf = _friendtablebuttonsVriSuf.transform.Find("btncancerroom").gameObject;
-        _btnInvite = _friendtablebuttonsVriSuf.transform.Find("btnInvite").gameObject;
-        _btnLeaveRoomVriSuf = _friendtablebuttonsVriSuf.transform.Find("btnLeaveRoom").gameObject;
+        _friendtablebuttons = common.transform.Find("friendtablebuttons").gameObject;
+        _btnftbleBackLobby = _friendtablebuttons.transform.Find("btnback").gameObject;
+        _btnfTableready = _friendtablebuttons.transform.Find("btnready").gameObject;
+        _btnfTableCancerReady = _friendtablebuttons.transform.Find("btncancerready").gameObject;
+        _btnfTableCancerRoom = _friendtablebuttons.transform.Find("btncancerroom").gameObject;
+        _btnInvite = _friendtablebuttons.transform.Find("btnInvite").gameObject;
+        _btnLeaveRoom = _friendtablebuttons.transform.Find("btnLeaveRoom").gameObject;
 
         // Everything is hidden first, then the container is shown and only the buttons that fit
         // the owner state are turned on; the ready button stays hidden here.
-        _friendtablebuttonsVriSuf.SetActive(false);
-        _btnftbleBackLobbyVriSuf.SetActive(false);
-        _btnfTablereadyVriSuf.SetActive(false);
-        _btnfTableCancerReadyVriSuf.SetActive(false);
-        _btnfTableCancerRoomVriSuf.SetActive(false);
+        _friendtablebuttons.SetActive(false);
+        _btnftbleBackLobby.SetActive(false);
+        _btnfTableready.SetActive(false);
+        _btnfTableCancerReady.SetActive(false);
+        _btnfTableCancerRoom.SetActive(false);
 
-        _friendtablebuttonsVriSuf.SetActive(true);
+        _friendtablebuttons.SetActive(true);
         _btnInvite.SetActive(false);
-        _btnfTableCancerReadyVriSuf.SetActive(false);
+        _btnfTableCancerReady.SetActive(false);
         // The room owner gets cancel-room, others get back-to-lobby, so exactly one of the two is
         // visible.
-        _btnfTableCancerRoomVriSuf.SetActive(FriendTable.MyIsRoomOwner());
-        _btnLeaveRoomVriSuf.SetActive(CanShowLeaveRoomButton);
-        _btnftbleBackLobbyVriSuf.SetActive(!FriendTable.MyIsRoomOwner());
-        EffectButtonEvent.Get(_btnfTableCancerReadyVriSuf).SetTarget(_btnfTableCancerReadyVriSuf, _btnfTableCancerReadyVriSuf);
-        EffectButtonEvent.Get(_btnfTableCancerReadyVriSuf).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
-        EffectButtonEvent.Get(_btnfTableCancerRoomVriSuf).SetTarget(_btnfTableCancerRoomVriSuf, _btnfTableCancerRoomVriSuf);
-        EffectButtonEvent.Get(_btnfTableCancerRoomVriSuf).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
-        EffectButtonEvent.Get(_btnLeaveRoomVriSuf).SetTarget(_btnLeaveRoomVriSuf, _btnLeaveRoomVriSuf);
-        EffectButtonEvent.Get(_btnLeaveRoomVriSuf).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
-        EffectButtonEvent.Get(_btnftbleBackLobbyVriSuf).SetTarget(_btnftbleBackLobbyVriSuf, _btnftbleBackLobbyVriSuf);
-        EffectButtonEvent.Get(_btnftbleBackLobbyVriSuf).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
-        EffectButtonEvent.Get(_btnfTablereadyVriSuf).SetTarget(_btnfTablereadyVriSuf, _btnfTablereadyVriSuf);
-        EffectButtonEvent.Get(_btnfTablereadyVriSuf).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
+        _btnfTableCancerRoom.SetActive(FriendTable.MyIsRoomOwner());
+        _btnLeaveRoom.SetActive(CanShowLeaveRoomButton);
+        _btnftbleBackLobby.SetActive(!FriendTable.MyIsRoomOwner());
+        EffectButtonEvent.Get(_btnfTableCancerReady).SetTarget(_btnfTableCancerReady, _btnfTableCancerReady);
+        EffectButtonEvent.Get(_btnfTableCancerReady).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
+        EffectButtonEvent.Get(_btnfTableCancerRoom).SetTarget(_btnfTableCancerRoom, _btnfTableCancerRoom);
+        EffectButtonEvent.Get(_btnfTableCancerRoom).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
+        EffectButtonEvent.Get(_btnLeaveRoom).SetTarget(_btnLeaveRoom, _btnLeaveRoom);
+        EffectButtonEvent.Get(_btnLeaveRoom).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
+        EffectButtonEvent.Get(_btnftbleBackLobby).SetTarget(_btnftbleBackLobby, _btnftbleBackLobby);
+        EffectButtonEvent.Get(_btnftbleBackLobby).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
+        EffectButtonEvent.Get(_btnfTableready).SetTarget(_btnfTableready, _btnfTableready);
+        EffectButtonEvent.Get(_btnfTableready).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
         // Invite and emoji use SetButtonCallBack, the other buttons use the tween-finish callback;
         // all of them go through OnPressfTableButtons.
         EffectButtonEvent.SetButtonCallBack(_btnInvite, false, OnPressfTableButtons, true);
 
-        _btnMicVriSuf = baseParentVriSuf.Find("3/btnmic").gameObject;
-        _btnMicTransVriSuf = _btnMicVriSuf;
+        _btnMic = baseParent.Find("3/btnmic").gameObject;
+        _btnMicTrans = _btnMic;
         //计时器
-        _timerBankerVriSuf = commonVriSuf.Find("Progress Bar1").gameObject;
-        _btnFtableLuckBoxVriSuf = baseParentVriSuf.transform.Find("1/btnluckbox").gameObject;
+        _timerBanker = common.Find("Progress Bar1").gameObject;
+        _btnFtableLuckBox = baseParent.transform.Find("1/btnluckbox").gameObject;
         // Removing before adding keeps one subscription when Prog_InitUI runs more than once; a
         // second add would make the countdown drop twice as fast.
         Main.updateEvent -= TimebankRefreshTime;
         Main.updateEvent += TimebankRefreshTime;
-        btnEmoji = baseParentVriSuf.transform.Find("3/btnEmoji").gameObject;
+        btnEmoji = baseParent.transform.Find("3/btnEmoji").gameObject;
         btnEmoji.gameObject.SetActive(false);
         EffectButtonEvent.SetButtonCallBack(btnEmoji.gameObject, false, OnPressfTableButtons, true);
     }
@@ -92,12 +92,12 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     //
     public override void SetEffectEmojiParentArray()
     {
-        // One emoji anchor per seat, indexed 0..3 to match the child names under baseParentVriSuf.
+        // One emoji anchor per seat, indexed 0..3 to match the child names under baseParent.
         effectEmoji = new UnityEngine.Transform[4];
-        effectEmoji[0] = baseParentVriSuf.Find("0/Emoji");
-        effectEmoji[1] = baseParentVriSuf.Find("1/Emoji");
-        effectEmoji[2] = baseParentVriSuf.Find("2/Emoji");
-        effectEmoji[3] = baseParentVriSuf.Find("3/Emoji");
+        effectEmoji[0] = baseParent.Find("0/Emoji");
+        effectEmoji[1] = baseParent.Find("1/Emoji");
+        effectEmoji[2] = baseParent.Find("2/Emoji");
+        effectEmoji[3] = baseParent.Find("3/Emoji");
     }
     //
     // 方法：处理UI 点击事件
@@ -118,7 +118,7 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     //
     public override void Prog_InitMIcPosition()
     {
-        setMicPosVriSuf(_btnMicTransVriSuf.transform);
+        setMicPos(_btnMicTrans.transform);
     }
 
     //
@@ -126,7 +126,7 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     //
     public override void Prog_InitFtableLuckBoxPosition()
     {
-        setLuckBoxPosVriSuf(_btnFtableLuckBoxVriSuf.transform);
+        setLuckBoxPos(_btnFtableLuckBox.transform);
     }
 
     //
@@ -135,7 +135,7 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     private void OnPressfTableButtons(UnityEngine.GameObject go)
     {
         //调用Main程序的处理
-        onPressfTableButtonsVriSuf(go);
+        onPressfTableButtons(go);
     }
     //
     // 方法：显示等待界面
@@ -146,7 +146,7 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
                 ((RALREVANGamePController)GameFacade.Instance.RetrieveProxy("GameProxy"));
         // Always hides the waiting panel and clears the controller's waiting flag, whatever the
         // message.
-        _waittingVriSuf.SetActive(false);
+        _waitting.SetActive(false);
         controller.waitingState = false;
     }
     //
@@ -155,7 +155,7 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     public override void Prog_UpdateReadyButton(bool isReady)
     {
         base.Prog_UpdateReadyButton(isReady);
-        _btnfTablereadyVriSuf.SetActive(!isReady);
+        _btnfTableready.SetActive(!isReady);
         // Invite is only forced hidden while the friend game state is 0; in other states its
         // visibility is left as it was.
         if (FriendTable.GetFriendGameState() == 0)
@@ -170,14 +170,14 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     {
         //设置好友房间ui显示或者隐藏
         base.Prog_SetfTableMenuButtonsActive(flag);
-        _friendtablebuttonsVriSuf.SetActive(flag);
+        _friendtablebuttons.SetActive(flag);
 
         //更新界面
         if (flag && FriendTable.GetFriendGameState() == 0)
         {
-            _btnfTableCancerRoomVriSuf.SetActive(FriendTable.MyIsRoomOwner());
-            _btnLeaveRoomVriSuf.SetActive(CanShowLeaveRoomButton);
-            _btnftbleBackLobbyVriSuf.SetActive(!FriendTable.MyIsRoomOwner());
+            _btnfTableCancerRoom.SetActive(FriendTable.MyIsRoomOwner());
+            _btnLeaveRoom.SetActive(CanShowLeaveRoomButton);
+            _btnftbleBackLobby.SetActive(!FriendTable.MyIsRoomOwner());
         }
     }
     //
@@ -185,36 +185,36 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     //
     public override void Prog_StartTimerBank(TimeInfo tinfo)
     {
-        // Seats outside 0..3 would index past timeParentVriSuf, so the bar is hidden and nothing
+        // Seats outside 0..3 would index past timeParent, so the bar is hidden and nothing
         // else is reset.
         if (tinfo.Nsite < 0 || tinfo.Nsite > 3)
         {
-            _timerBankerVriSuf.SetActive(false);
+            _timerBanker.SetActive(false);
             return;
         }
         // One bar object is shared by all seats and moved under the current seat's parent; zero
         // position and unit scale undo any offset from the previous parent.
-        _timerBankerVriSuf.transform.parent = timeParentVriSuf[tinfo.Nsite];
-        _timerBankerVriSuf.transform.localPosition = UnityEngine.Vector3.zero;
-        _timerBankerVriSuf.transform.localScale = UnityEngine.Vector3.one;
+        _timerBanker.transform.parent = timeParent[tinfo.Nsite];
+        _timerBanker.transform.localPosition = UnityEngine.Vector3.zero;
+        _timerBanker.transform.localScale = UnityEngine.Vector3.one;
         // The disconnection tip for this seat is hidden before the countdown restarts, even when
         // the bar itself stays hidden.
         GameFacade.Instance.SendNotification($"BubbleMediatorhide disconnection tip", tinfo.Nsite);
 
         if (tinfo.Isactive == false)
         {
-            if (_timerBankerVriSuf.activeSelf)
-                _timerBankerVriSuf.SetActive(false);
+            if (_timerBanker.activeSelf)
+                _timerBanker.SetActive(false);
         }
         else
         {
-            _timerBankerVriSuf.SetActive(true);
+            _timerBanker.SetActive(true);
         }
 
         // Remaining and total time both start at DutTime, and tbankcurrsecond is reset so the
         // first frame recomputes it.
-        dproxyVriSuf.ExpTimeBankVriSuf = tinfo.DutTime;
-        dproxyVriSuf.ExpTimeBankTotalTimeVriSuf = tinfo.DutTime;
+        dproxy.ExpTimeBank = tinfo.DutTime;
+        dproxy.ExpTimeBankTotalTime = tinfo.DutTime;
         tbankcurrsecond = 0;
     }
     //
@@ -226,19 +226,19 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
         {
             // Runs every frame from Main.updateEvent, so the remaining time keeps dropping and
             // goes negative after zero; the label clamps the shown value to "0".
-            dproxyVriSuf.ExpTimeBankVriSuf -= UnityEngine.Time.deltaTime;
+            dproxy.ExpTimeBank -= UnityEngine.Time.deltaTime;
 
             // Adding 0.5 before the int cast rounds to the nearest second while the time is
             // positive, e.g. 4.6 left shows 5 and 4.4 shows 4.
-            tbankcurrsecond = (int)(dproxyVriSuf.ExpTimeBankVriSuf + 0.5);
-            if (_timerBankerVriSuf.gameObject.activeSelf)
+            tbankcurrsecond = (int)(dproxy.ExpTimeBank + 0.5);
+            if (_timerBanker.gameObject.activeSelf)
             {
                 // A total of zero or less also forces "0", so a countdown started with no duration
                 // never shows a number.
-                if (tbankcurrsecond <= 0 || dproxyVriSuf.ExpTimeBankTotalTimeVriSuf <= 0)
-                    _timerBankerVriSuf.transform.Find("bg1/Label").GetComponent<UILabel>().text = "0";
+                if (tbankcurrsecond <= 0 || dproxy.ExpTimeBankTotalTime <= 0)
+                    _timerBanker.transform.Find("bg1/Label").GetComponent<UILabel>().text = "0";
                 else
-                    _timerBankerVriSuf.transform.Find("bg1/Label").GetComponent<UILabel>().text = tbankcurrsecond.ToString();
+                    _timerBanker.transform.Find("bg1/Label").GetComponent<UILabel>().text = tbankcurrsecond.ToString();
             }
             if (tbankcurrsecond != tbankpersecone)//倒计时调秒的时候调用
             {
@@ -266,37 +266,37 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     {
         // Only code -5 is handled, and only while play is on and the seat index is above 0; seat 0
         // therefore never gets the disconnection bubble from here.
-        if (va == -5 && dproxyVriSuf.NWhichtalkVriSuf > 0 && dproxyVriSuf.IsOnPlayingVriSuf)
+        if (va == -5 && dproxy.NWhichtalk > 0 && dproxy.IsOnPlaying)
         {
-            _timerVriSuf.SetActive(false);
+            _timer.SetActive(false);
 
             var dir = TipDirection.LeftBottom;
             var tType = BubbleType.Type2;
             // Every branch uses BubbleType.Type2; only seat 1 (RightBottom) and seat 2 (MiddleTop)
             // change the direction from the LeftBottom default.
-            if (dproxyVriSuf.NWhichtalkVriSuf == 0)
+            if (dproxy.NWhichtalk == 0)
             {
                 dir = TipDirection.LeftBottom;
             }
-            else if (dproxyVriSuf.NWhichtalkVriSuf == 1)
+            else if (dproxy.NWhichtalk == 1)
             {
                 dir = TipDirection.RightBottom;
                 tType = BubbleType.Type2;
             }
-            else if (dproxyVriSuf.NWhichtalkVriSuf == 2)
+            else if (dproxy.NWhichtalk == 2)
             {
                 dir = TipDirection.MiddleTop;
                 tType = BubbleType.Type2;
             }
-            else if (dproxyVriSuf.NWhichtalkVriSuf == 3)
+            else if (dproxy.NWhichtalk == 3)
             {
                 dir = TipDirection.LeftBottom;
                 tType = BubbleType.Type2;
             }
             //甩完牌就不显示
-            if (!(this.timeParentVriSuf[dproxyVriSuf.NWhichtalkVriSuf].childCount > 0 && (this.timeParentVriSuf[dproxyVriSuf.NWhichtalkVriSuf].Find("Progress Bar1") != null && this.timeParentVriSuf[dproxyVriSuf.NWhichtalkVriSuf].Find("Progress Bar1").gameObject.activeSelf)))
+            if (!(this.timeParent[dproxy.NWhichtalk].childCount > 0 && (this.timeParent[dproxy.NWhichtalk].Find("Progress Bar1") != null && this.timeParent[dproxy.NWhichtalk].Find("Progress Bar1").gameObject.activeSelf)))
             {
-                GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(dproxyVriSuf.NWhichtalkVriSuf, dir, this._talkVriSuf[dproxyVriSuf.NWhichtalkVriSuf].transform, string.Empty, tType, 2000));
+                GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(dproxy.NWhichtalk, dir, this._talk[dproxy.NWhichtalk].transform, string.Empty, tType, 2000));
             }
 
         }

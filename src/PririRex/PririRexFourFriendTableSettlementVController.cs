@@ -23,44 +23,44 @@ namespace PririRex
         {
             // The four-player layout becomes the parent for every lookup below, and the
             // friend-table settlement node is used as the settlement parent.
-            this.baseParentVriSuf = this.fourPeopleVriSuf;
-            this.baseParentVriSuf.gameObject.SetActive(true);
-            this._settlementVriSuf = this.baseParentVriSuf.transform.Find("settlement").gameObject;
-            this.settlementfTableVriSuf = this.baseParentVriSuf.transform.Find("settlemen_fTable").gameObject;
-            this.settlementParentVriSuf = this.settlementfTableVriSuf;
+            this.baseParent = this.fourPeople;
+            this.baseParent.gameObject.SetActive(true);
+            this._settlement = this.baseParent.transform.Find("settlement").gameObject;
+            this.settlementfTable = this.baseParent.transform.Find("settlemen_fTable").gameObject;
+            this.settlementParent = this.settlementfTable;
             // Slots 0 to 3 map to the child nodes named "0" to "3". Index 0 is the seat whose win
             // or draw effects live under "0/effect".
-            this._failInfoVriSuf[0] = this.settlementParentVriSuf.transform.Find("0/scorefail").gameObject;
-            this._failInfoVriSuf[1] = this.settlementParentVriSuf.transform.Find("1/scorefail").gameObject;
-            this._failInfoVriSuf[2] = this.settlementParentVriSuf.transform.Find("2/scorefail").gameObject;
-            this._failInfoVriSuf[3] = this.settlementParentVriSuf.transform.Find("3/scorefail").gameObject;
-            this._sucessInfoVriSuf[0] = this.settlementParentVriSuf.transform.Find("0/scoresucess").gameObject;
-            this._sucessInfoVriSuf[1] = this.settlementParentVriSuf.transform.Find("1/scoresucess").gameObject;
-            this._sucessInfoVriSuf[2] = this.settlementParentVriSuf.transform.Find("2/scoresucess").gameObject;
-            this._sucessInfoVriSuf[3] = this.settlementParentVriSuf.transform.Find("3/scoresucess").gameObject;
-            this._youwinParVriSuf = this.settlementParentVriSuf.transform.Find("0/effect/youwin").gameObject;
-            this._youwinParVriSuf.SetActive(false);
-            this._youWinanmitionVriSuf = this.settlementParentVriSuf.transform.Find("0/effect/youwin/niyingle").gameObject;
-            this._youWinanmitionVriSuf.SetActive(false);
-            this._pingjuAnmitationVriSuf = this.settlementParentVriSuf.transform.Find("0/effect/pingpai/pingju").gameObject;
-            this._pingjuAnmitationVriSuf.SetActive(false);
-            this._bgVriSuf = this.settlementParentVriSuf.transform.Find("background/deskbg").gameObject;
-            this._bgVriSuf.SetActive(false);
-            this.pingjuParVriSuf = this.settlementParentVriSuf.transform.Find("0/effect/pingpai").gameObject;
-            this.pingjuParVriSuf.SetActive(false);
-            this._pingjuBgVriSuf = this.settlementParentVriSuf.transform.Find("0/effect/pingpai/deskbg_pinju").gameObject;
-            this._pingjuBgVriSuf.SetActive(false);
-            this._deskBgsVriSuf = this.commonVriSuf.Find("deskbgpanel").gameObject;
-            this._deskBgsVriSuf.SetActive(true);
+            this._failInfo[0] = this.settlementParent.transform.Find("0/scorefail").gameObject;
+            this._failInfo[1] = this.settlementParent.transform.Find("1/scorefail").gameObject;
+            this._failInfo[2] = this.settlementParent.transform.Find("2/scorefail").gameObject;
+            this._failInfo[3] = this.settlementParent.transform.Find("3/scorefail").gameObject;
+            this._sucessInfo[0] = this.settlementParent.transform.Find("0/scoresucess").gameObject;
+            this._sucessInfo[1] = this.settlementParent.transform.Find("1/scoresucess").gameObject;
+            this._sucessInfo[2] = this.settlementParent.transform.Find("2/scoresucess").gameObject;
+            this._sucessInfo[3] = this.settlementParent.transform.Find("3/scoresucess").gameObject;
+            this._youwinPar = this.settlementParent.transform.Find("0/effect/youwin").gameObject;
+            this._youwinPar.SetActive(false);
+            this._youWinanmition = this.settlementParent.transform.Find("0/effect/youwin/niyingle").gameObject;
+            this._youWinanmition.SetActive(false);
+            this._pingjuAnmitation = this.settlementParent.transform.Find("0/effect/pingpai/pingju").gameObject;
+            this._pingjuAnmitation.SetActive(false);
+            this._bg = this.settlementParent.transform.Find("background/deskbg").gameObject;
+            this._bg.SetActive(false);
+            this.pingjuPar = this.settlementParent.transform.Find("0/effect/pingpai").gameObject;
+            this.pingjuPar.SetActive(false);
+            this._pingjuBg = this.settlementParent.transform.Find("0/effect/pingpai/deskbg_pinju").gameObject;
+            this._pingjuBg.SetActive(false);
+            this._deskBgs = this.common.Find("deskbgpanel").gameObject;
+            this._deskBgs.SetActive(true);
             // The order of these backgrounds sets their index. Index 5 is the one
             // Prog_ShowSpecialBgEffect reads.
-            this._deskBgVriSuf[0] = this._deskBgsVriSuf.transform.Find("xinshoubg").gameObject;
-            this._deskBgVriSuf[1] = this._deskBgsVriSuf.transform.Find("chujibg").gameObject;
-            this._deskBgVriSuf[2] = this._deskBgsVriSuf.transform.Find("zhongjibg").gameObject;
-            this._deskBgVriSuf[3] = this._deskBgsVriSuf.transform.Find("gaojibg").gameObject;
-            this._deskBgVriSuf[4] = this._deskBgsVriSuf.transform.Find("champinshigamebg").gameObject;
-            this._deskBgVriSuf[5] = this._deskBgsVriSuf.transform.Find("fivepeople").gameObject;
-            foreach (GameObject gameObject in this._deskBgVriSuf)
+            this._deskBg[0] = this._deskBgs.transform.Find("xinshoubg").gameObject;
+            this._deskBg[1] = this._deskBgs.transform.Find("chujibg").gameObject;
+            this._deskBg[2] = this._deskBgs.transform.Find("zhongjibg").gameObject;
+            this._deskBg[3] = this._deskBgs.transform.Find("gaojibg").gameObject;
+            this._deskBg[4] = this._deskBgs.transform.Find("champinshigamebg").gameObject;
+            this._deskBg[5] = this._deskBgs.transform.Find("fivepeople").gameObject;
+            foreach (GameObject gameObject in this._deskBg)
             {
                 gameObject.SetActive(false);
                 UIEventListener uieventListener = UIEventListener.Get(gameObject);
@@ -70,38 +70,38 @@ namespace PririRex
                 UIEventListener uieventListener2 = UIEventListener.Get(gameObject);
                 uieventListener2.onClick = (UIEventListener.VoidDelegate)Delegate.Combine(uieventListener2.onClick, new UIEventListener.VoidDelegate(this.Prog_OnClick));
             }
-            this.settlementBtnsVriSuf = this.baseParentVriSuf.transform.Find("fTablebuttons");
-            this.btnCancerRoomVriSuf = this.settlementBtnsVriSuf.Find("btnCancerRoom");
-            this.btnContinueVriSuf = this.settlementBtnsVriSuf.Find("btnContinue");
-            this.settlementBtnsVriSuf.gameObject.SetActive(false);
+            this.settlementBtns = this.baseParent.transform.Find("fTablebuttons");
+            this.btnCancerRoom = this.settlementBtns.Find("btnCancerRoom");
+            this.btnContinue = this.settlementBtns.Find("btnContinue");
+            this.settlementBtns.gameObject.SetActive(false);
             this.Prog_SeltDeskBg();
-            this.roomidVriSuf = this.commonVriSuf.transform.Find("Tips/Roomid").gameObject;
+            this.roomid = this.common.transform.Find("Tips/Roomid").gameObject;
             // The tips panel is moved and given render queue 1100 so that it draws at this
             // position and order on the settlement screen.
-            this.commonVriSuf.transform.Find("Tips").transform.localPosition = new Vector3(0f, 116f, 0f);
-            this.commonVriSuf.transform.Find("Tips").GetComponent<UIPanel>().startingRenderQueue = 1100;
-            this.roomidVriSuf.GetComponent<UILabel>().text = string.Empty;
-            this.roomidVriSuf.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
-            this.roomidVriSuf.GetComponent<UILabel>().text = string.Empty;
-            this._settlementVriSuf.SetActive(false);
-            this.settlementfTableVriSuf.SetActive(false);
-            this.baseParentVriSuf.gameObject.SetActive(true);
-            this.settlmentEffectVriSuf = this.settlementParentVriSuf.transform.Find("0/effect").gameObject;
-            this.setttmentBtnTips = this.btnCancerRoomVriSuf.transform.Find("tips").gameObject;
+            this.common.transform.Find("Tips").transform.localPosition = new Vector3(0f, 116f, 0f);
+            this.common.transform.Find("Tips").GetComponent<UIPanel>().startingRenderQueue = 1100;
+            this.roomid.GetComponent<UILabel>().text = string.Empty;
+            this.roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
+            this.roomid.GetComponent<UILabel>().text = string.Empty;
+            this._settlement.SetActive(false);
+            this.settlementfTable.SetActive(false);
+            this.baseParent.gameObject.SetActive(true);
+            this.settlmentEffect = this.settlementParent.transform.Find("0/effect").gameObject;
+            this.setttmentBtnTips = this.btnCancerRoom.transform.Find("tips").gameObject;
             this.setttmentBtnTips.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330008");
             this.setttmentBtnTips.SetActive(false);
-            EffectButtonEvent.Get(this.btnCancerRoomVriSuf.gameObject).SetTarget(this.btnCancerRoomVriSuf.gameObject, this.btnCancerRoomVriSuf.gameObject);
-            EffectButtonEvent.Get(this.btnCancerRoomVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.OnPressfTableSettleMentButtons));
-            EffectButtonEvent.Get(this.btnContinueVriSuf.gameObject).SetTarget(this.btnContinueVriSuf.gameObject, this.btnContinueVriSuf.gameObject);
-            EffectButtonEvent.Get(this.btnContinueVriSuf.gameObject).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.OnPressfTableSettleMentButtons), new ButtonEvent.VoidDelegatePressFinish(this.OnpressFinish));
+            EffectButtonEvent.Get(this.btnCancerRoom.gameObject).SetTarget(this.btnCancerRoom.gameObject, this.btnCancerRoom.gameObject);
+            EffectButtonEvent.Get(this.btnCancerRoom.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.OnPressfTableSettleMentButtons));
+            EffectButtonEvent.Get(this.btnContinue.gameObject).SetTarget(this.btnContinue.gameObject, this.btnContinue.gameObject);
+            EffectButtonEvent.Get(this.btnContinue.gameObject).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.OnPressfTableSettleMentButtons), new ButtonEvent.VoidDelegatePressFinish(this.OnpressFinish));
             // The settlement script is optional. When it exists it gets a reference to this
             // controller.
             if (PririRexSettmentScript.Instance != null)
             {
                 PririRexSettmentScript.Instance.SetPrarm(this);
             }
-            this.cancerRoomLableTextVriSuf = this.btnCancerRoomVriSuf.transform.Find("Label").GetComponent<UILabel>();
-            this._bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(false);
+            this.cancerRoomLableText = this.btnCancerRoom.transform.Find("Label").GetComponent<UILabel>();
+            this._bg.transform.Find("fengdingLabel").gameObject.SetActive(false);
             // The leave-room base text is cached here. The countdown appends the remaining time to
             // it rather than replacing it.
             this.cancerRoomText = RALREVANTextManager.Instance.GetByID("330009");
@@ -111,8 +111,8 @@ namespace PririRex
 
         public void SetGameName(bool flag)
         {
-            this.commonVriSuf.Find("gametype/Label_gametype").GetComponent<UILabel>().text = "4人尖子顶";
-            this.commonVriSuf.Find("gametype").gameObject.SetActive(true);
+            this.common.Find("gametype/Label_gametype").GetComponent<UILabel>().text = "4人尖子顶";
+            this.common.Find("gametype").gameObject.SetActive(true);
             GameId_Type gameIdType = GlobalVar.GetGameIdType(GlobalVar.GAME_ID);
             if (gameIdType == GameId_Type.AAJZD)
             {
@@ -124,15 +124,15 @@ namespace PririRex
                 {
                     if (spePlayWays.Contains(3))
                     {
-                        this.commonVriSuf.Find("Tip_A/Label_A").GetComponent<UILabel>().text = "明A";
+                        this.common.Find("Tip_A/Label_A").GetComponent<UILabel>().text = "明A";
                     }
                     else if (spePlayWays.Contains(4))
                     {
-                        this.commonVriSuf.Find("Tip_A/Label_A").GetComponent<UILabel>().text = "暗A";
+                        this.common.Find("Tip_A/Label_A").GetComponent<UILabel>().text = "暗A";
                     }
                     else
                     {
-                        this.commonVriSuf.Find("Tip_A/Label_A").GetComponent<UILabel>().text = string.Empty;
+                        this.common.Find("Tip_A/Label_A").GetComponent<UILabel>().text = string.Empty;
                     }
                 }
             }
@@ -194,9 +194,9 @@ namespace PririRex
                 }
                 text = text + "  [" + this.createRoomProxy.GetCommonPlayWayName(gameID, "NoItem", CommonType.limit) + "]";
             }
-            this.roomidVriSuf.transform.Find("specialLabel").GetComponent<UILabel>().text = text;
-            this.roomidVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310005", FriendTable.GetCurFriendTableId());
-            this.commonVriSuf.transform.Find("Tips").gameObject.SetActive(true);
+            this.roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = text;
+            this.roomid.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310005", FriendTable.GetCurFriendTableId());
+            this.common.transform.Find("Tips").gameObject.SetActive(true);
         }
 
         public override void Prog_HideRoomInfo()
@@ -204,8 +204,8 @@ namespace PririRex
             // The lookups run only while a view exists.
             if (this._view != null)
             {
-                this.commonVriSuf.transform.Find("Tips").gameObject.SetActive(false);
-                this.commonVriSuf.Find("RoomClubInfo").gameObject.SetActive(false);
+                this.common.transform.Find("Tips").gameObject.SetActive(false);
+                this.common.Find("RoomClubInfo").gameObject.SetActive(false);
             }
         }
 
@@ -219,7 +219,7 @@ namespace PririRex
                 // continue and leave-room logic below is skipped.
                 if (FriendTable.GetGameCount() == 0)
                 {
-                    this.settlementBtnsVriSuf.gameObject.SetActive(false);
+                    this.settlementBtns.gameObject.SetActive(false);
                 }
                 else
                 {
@@ -227,11 +227,11 @@ namespace PririRex
                     // refreshed.
                     if (tableSiteByDSite.g_site_state == (int)USER_STATE.READY)
                     {
-                        this.btnContinueVriSuf.gameObject.SetActive(false);
+                        this.btnContinue.gameObject.SetActive(false);
                     }
                     else
                     {
-                        this.btnContinueVriSuf.gameObject.SetActive(true);
+                        this.btnContinue.gameObject.SetActive(true);
                     }
                     this.UpdateCancerRoomBtn(true);
                 }
@@ -242,13 +242,13 @@ namespace PririRex
         {
             // The pressed button's GameObject name is what gets passed on, so renaming a button
             // node changes what the handler receives.
-            this.onPressfTableSettleMentButtonsVriSuf(go.name);
+            this.onPressfTableSettleMentButtons(go.name);
         }
 
         public override void Prog_ShowSettleMent(string[] score)
         {
             base.Prog_ShowSettleMent(score);
-            this.settlementParentVriSuf.SetActive(true);
+            this.settlementParent.SetActive(true);
             // The buttons are shown while there is no final end score, or while the game state is
             // below 2.
             this.Prog_SetFTableButtonsActive(FriendTable.GetFriendEndScore() == null || FriendTable.GetFriendGameState() < 2);
@@ -256,22 +256,22 @@ namespace PririRex
 
         public override void Prog_ShowScore(string[] score)
         {
-            this._bgVriSuf.SetActive(true);
-            this._bgVriSuf.GetComponent<TweenAlpha>().enabled = true;
-            this._bgVriSuf.GetComponent<TweenAlpha>().tweenFactor = 0f;
-            this._bgVriSuf.GetComponent<TweenAlpha>().PlayForward();
+            this._bg.SetActive(true);
+            this._bg.GetComponent<TweenAlpha>().enabled = true;
+            this._bg.GetComponent<TweenAlpha>().tweenFactor = 0f;
+            this._bg.GetComponent<TweenAlpha>().PlayForward();
             // Closing hides the settlement parent and every effect child, so leftovers from a
             // previous hand are gone before new results are drawn.
             this.Prog_CloseFTableSettlement();
             PririRexDeskPController pririrexDeskPController = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
-            this._bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(false);
-            // The score array must hold at least SiteCountVriSuf entries. Each entry must parse as
+            this._bg.transform.Find("fengdingLabel").gameObject.SetActive(false);
+            // The score array must hold at least SiteCount entries. Each entry must parse as
             // an int, or int.Parse throws and stops the remaining seats.
-            for (int i = 0; i < pririrexDeskPController.SiteCountVriSuf; i++)
+            for (int i = 0; i < pririrexDeskPController.SiteCount; i++)
             {
                 int num = int.Parse(score[i]);
-                this._sucessInfoVriSuf[i].SetActive(false);
-                this._failInfoVriSuf[i].SetActive(false);
+                this._sucessInfo[i].SetActive(false);
+                this._failInfo[i].SetActive(false);
                 // Only seat 0 picks the sound: "04" for a positive score, "05" for zero or a
                 // negative score.
                 if (i == 0)
@@ -304,16 +304,16 @@ namespace PririRex
 
         public override void Prog_SetFTableButtonsActive(bool flag)
         {
-            this.settlementBtnsVriSuf.gameObject.SetActive(flag);
-            this.btnContinueVriSuf.gameObject.SetActive(flag);
+            this.settlementBtns.gameObject.SetActive(flag);
+            this.btnContinue.gameObject.SetActive(flag);
             this.UpdateCancerRoomBtn(flag);
         }
 
         private void UpdateCancerRoomBtn(bool flag)
         {
-            this.settlementBtnsVriSuf.gameObject.SetActive(flag);
-            this.btnCancerRoomVriSuf.gameObject.SetActive(flag);
-            this.cancerRoomLableTextVriSuf.text = this.cancerRoomText;
+            this.settlementBtns.gameObject.SetActive(flag);
+            this.btnCancerRoom.gameObject.SetActive(flag);
+            this.cancerRoomLableText.text = this.cancerRoomText;
             // The countdown runs only while the buttons are shown and the wait time is not
             // negative. Any other case detaches it, so a hidden button does not keep updating.
             if (flag && FriendTable.GetPartEndWaitTime() >= 0)
@@ -331,12 +331,12 @@ namespace PririRex
 
         private void UpdateCancerRoomTime()
         {
-            this.cancerRoomLableTextVriSuf.text = this.cancerRoomText + " " + FriendTable.GetPartEndWaitTime();
+            this.cancerRoomLableText.text = this.cancerRoomText + " " + FriendTable.GetPartEndWaitTime();
             // Once the wait time reaches zero or below, the label is pinned to 0 and the tick is
             // detached. A negative value is never shown here.
             if (FriendTable.GetPartEndWaitTime() <= 0)
             {
-                this.cancerRoomLableTextVriSuf.text = this.cancerRoomText + " 0";
+                this.cancerRoomLableText.text = this.cancerRoomText + " 0";
                 Main.updateEvent -= this.UpdateCancerRoomTime;
             }
         }
@@ -344,18 +344,18 @@ namespace PririRex
         public override void Prog_CloseFTableSettlement()
         {
             base.Prog_CloseFTableSettlement();
-            this.settlementParentVriSuf.gameObject.SetActive(false);
+            this.settlementParent.gameObject.SetActive(false);
             this.SetEffectChildHide();
-            this.settlmentEffectVriSuf.SetActive(false);
+            this.settlmentEffect.SetActive(false);
         }
 
         private void SetEffectChildHide()
         {
             // Only direct children of the effect root are hidden. Their own children keep their
             // active state.
-            for (int i = 0; i < this.settlmentEffectVriSuf.transform.childCount; i++)
+            for (int i = 0; i < this.settlmentEffect.transform.childCount; i++)
             {
-                this.settlmentEffectVriSuf.transform.GetChild(i).gameObject.SetActive(false);
+                this.settlmentEffect.transform.GetChild(i).gameObject.SetActive(false);
             }
         }
 
@@ -370,21 +370,21 @@ namespace PririRex
             // The effect root is switched back on right after Prog_CloseFTableSettlement hid it,
             // so the draw effect can show. Its children stay hidden except the draw parent enabled
             // below.
-            this.settlementParentVriSuf.transform.Find("0/effect").gameObject.SetActive(true);
-            this._pingjuBgVriSuf.SetActive(false);
-            this._bgVriSuf.SetActive(true);
-            this._bgVriSuf.GetComponent<TweenAlpha>().enabled = true;
+            this.settlementParent.transform.Find("0/effect").gameObject.SetActive(true);
+            this._pingjuBg.SetActive(false);
+            this._bg.SetActive(true);
+            this._bg.GetComponent<TweenAlpha>().enabled = true;
             // The alpha tween is reset to its start before playing, so the fade runs in full even
             // when the background is already visible.
-            this._bgVriSuf.GetComponent<TweenAlpha>().tweenFactor = 0f;
-            this._bgVriSuf.GetComponent<TweenAlpha>().PlayForward();
-            this.pingjuParVriSuf.SetActive(true);
+            this._bg.GetComponent<TweenAlpha>().tweenFactor = 0f;
+            this._bg.GetComponent<TweenAlpha>().PlayForward();
+            this.pingjuPar.SetActive(true);
             // This loop assumes exactly four seats, matching the four fixed result slots filled in
             // Prog_InitUI.
             for (int i = 0; i < 4; i++)
             {
-                this._sucessInfoVriSuf[i].SetActive(false);
-                this._failInfoVriSuf[i].SetActive(false);
+                this._sucessInfo[i].SetActive(false);
+                this._failInfo[i].SetActive(false);
             }
             if (PririRexSettmentScript.Instance != null)
             {
@@ -396,7 +396,7 @@ namespace PririRex
         {
             // The effect child of background index 5 is toggled, and background music starts only
             // when the effect is turned on.
-            this._deskBgVriSuf[5].transform.Find("effect").gameObject.SetActive(flag);
+            this._deskBg[5].transform.Find("effect").gameObject.SetActive(flag);
             if (flag)
             {
                 PririRexSoundHelper.instance.Prog_PlayBgMusic(true);
@@ -405,30 +405,30 @@ namespace PririRex
 
         public override void Prog_SucessEffect(int i, int nscore)
         {
-            this._sucessInfoVriSuf[i].SetActive(true);
+            this._sucessInfo[i].SetActive(true);
             // The label and its background copy get the same text so they stay in step during the
             // tweens.
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
+            this._sucessInfo[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
             // Every tween factor is reset to 0 before the tweens play, so each win label starts
             // its animation from the beginning each time.
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
         }
 
         public override void Prog_FailEffect(int i, int nscore)
         {
-            this._failInfoVriSuf[i].SetActive(true);
+            this._failInfo[i].SetActive(true);
             string text = "-";
             // A negative score already carries its own minus sign, so the prefix is dropped. Only
             // a zero score gets the explicit "-".
@@ -436,25 +436,25 @@ namespace PririRex
             {
                 text = string.Empty;
             }
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = text + SSWYUnitConvert.GetFloatString(nscore);
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = text + SSWYUnitConvert.GetFloatString(nscore);
+            this._failInfo[i].transform.Find("Label").GetComponent<UILabel>().text = text + SSWYUnitConvert.GetFloatString(nscore);
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<UILabel>().text = text + SSWYUnitConvert.GetFloatString(nscore);
             // Every tween factor is reset to 0 before the tweens play, so each loss label starts
             // its animation from the beginning each time.
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
         }
 
-        private UILabel cancerRoomLableTextVriSuf;
+        private UILabel cancerRoomLableText;
 
         public GameObject setttmentBtnTips;
 

@@ -21,8 +21,8 @@ namespace PririRex
 		}
 		
 		void OnPressfTableButtons(GameObject go){
-			if (onPressfTableButtonsVriSuf != null) {
-				onPressfTableButtonsVriSuf (go.name);
+			if (onPressfTableButtons != null) {
+				onPressfTableButtons (go.name);
 			}
 		}
 		
@@ -33,11 +33,11 @@ namespace PririRex
 		public override void Prog_ClearItemView (){
 			// Does nothing when the list is null or empty; otherwise every entry is destroyed
 			// right away and the list is emptied so no stale references stay.
-			if (itemViewVriSuf != null && itemViewVriSuf.Count > 0) {
-				foreach (GameObject item in itemViewVriSuf) {
+			if (itemView != null && itemView.Count > 0) {
+				foreach (GameObject item in itemView) {
 					GameObject.DestroyImmediate(item);
 				}
-				itemViewVriSuf.Clear();
+				itemView.Clear();
 			}
 		}
 		
@@ -45,7 +45,7 @@ namespace PririRex
 		/// Only hides the settlement panel; its contents are left as they are.
 		/// </summary>
 		public override void Prog_ClosefTableEndSettleMent (){
-			totalSetmentVriSuf.gameObject.SetActive(false);
+			totalSetment.gameObject.SetActive(false);
 		}
 	}
 }

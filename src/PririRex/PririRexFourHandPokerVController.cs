@@ -25,21 +25,21 @@ namespace PririRex
 		
 		protected override void Prog_InitUI ()
 		{
-			baseParentVriSuf = fourPeopleVriSuf;
-			_parentPhoneVriSuf = baseParentVriSuf.transform.Find("anchorbtm");
-			_parentPhoneVriSuf.gameObject.SetActive(false);
+			baseParent = fourPeople;
+			_parentPhone = baseParent.transform.Find("anchorbtm");
+			_parentPhone.gameObject.SetActive(false);
 			// Removing before adding keeps the update handler from being registered twice when the
 			// UI is set up again.
 			Main.updateEvent-=Prog_HandPokerViewUpdate;
 
 			Main.updateEvent += Prog_HandPokerViewUpdate;
-			_parentObjVriSuf = _parentPhoneVriSuf;
-			_parentPhoneVriSuf.gameObject.SetActive(true);
-			_pokernomalVriSuf = commonVriSuf.Find("poker/cardnomal").gameObject;
-			_pokerparVriSuf = _parentObjVriSuf.Find("mypoker").gameObject;
-			_pokerboxVriSuf = _parentObjVriSuf.Find("pokerbg").gameObject;
-			_pokerboxVriSuf.SetActive(false);
-            baseParentVriSuf.gameObject.SetActive(true);
+			_parentObj = _parentPhone;
+			_parentPhone.gameObject.SetActive(true);
+			_pokernomal = common.Find("poker/cardnomal").gameObject;
+			_pokerpar = _parentObj.Find("mypoker").gameObject;
+			_pokerbox = _parentObj.Find("pokerbg").gameObject;
+			_pokerbox.SetActive(false);
+            baseParent.gameObject.SetActive(true);
 
 		}
 
@@ -48,8 +48,8 @@ namespace PririRex
 		
 		public override void Prog_HandPokerViewUpdate ()
 		{
-			// Right-click sends the selected cards only while NWhichtalkVriSuf is zero.
-			if(Input.GetMouseButtonDown(1) && ddzproxyVriSuf.NWhichtalkVriSuf == 0)
+			// Right-click sends the selected cards only while NWhichtalk is zero.
+			if(Input.GetMouseButtonDown(1) && ddzproxy.NWhichtalk == 0)
 			{
 				GameFacade.Instance.SendNotification("JzdMenuMediatorSendPokers");
 			}
@@ -78,7 +78,7 @@ namespace PririRex
 		/// </summary>
 		IEnumerator PlayPokerNumBer(int site,int num){
 			for(int i = 0; i <= num; i++){
-				refreshJzdFivePokerNumVriSuf(site,i);
+				refreshJzdFivePokerNum(site,i);
 				yield return new WaitForSeconds(0.03f);
 			}
 			yield break;
@@ -90,15 +90,15 @@ namespace PririRex
 			{
 				// Cards no longer in the dealt hand are destroyed; i is stepped back so the entry
 				// moved into the freed slot is still checked.
-				for (int i = 0; i < _instance.lMyPokerVriSuf.Count; i++)
+				for (int i = 0; i < _instance.lMyPoker.Count; i++)
 				{
-					string name = _instance.lMyPokerVriSuf[i].name;
+					string name = _instance.lMyPoker[i].name;
 					int _iPai = int.Parse(name);
 					int posi = _instance.Prog_GetCardPosi(data0, _iPai);
 					if (posi < 0)
 					{
-						UnityEngine.GameObject.Destroy(_instance.lMyPokerVriSuf[i]);
-						_instance.lMyPokerVriSuf.RemoveAt(i);
+						UnityEngine.GameObject.Destroy(_instance.lMyPoker[i]);
+						_instance.lMyPoker.RemoveAt(i);
 						i--;
 					}
 				}
@@ -111,9 +111,9 @@ namespace PririRex
 					if (int.TryParse(data0[i], out iPai) && iPai > 0)
 					{
 						int iBool = 0;
-						for (int j = 0; j < _instance.lMyPokerVriSuf.Count; j++)
+						for (int j = 0; j < _instance.lMyPoker.Count; j++)
 						{
-							int _iPai = int.Parse(_instance.lMyPokerVriSuf[j].name);
+							int _iPai = int.Parse(_instance.lMyPoker[j].name);
 							if (_iPai == iPai)
 							{
 								iBool = 1; break;
@@ -121,9 +121,9 @@ namespace PririRex
 						}
 						if (iBool == 0)   //手里没有这张牌
 						{
-							_instance.lMyPokerVriSuf.Insert(placed, _instance.Prog_CreatePokerById(iPai, _pokerparVriSuf.transform, _pokernomalVriSuf));
+							_instance.lMyPoker.Insert(placed, _instance.Prog_CreatePokerById(iPai, _pokerpar.transform, _pokernomal));
 						}
-						_instance.lMyPokerVriSuf[placed++].gameObject.SetActive(false);
+						_instance.lMyPoker[placed++].gameObject.SetActive(false);
 					}
 				}
 			}
@@ -136,14 +136,14 @@ namespace PririRex
 		public override IEnumerator Prog_PlayPokerSelf (string[] data0, string[] data1)
 		{
 			var _instance = RALREVANPokerManager.instance;
-			_instance.isSendOverVriSuf = false;
-			_instance.isSendPokerVriSuf = true;
+			_instance.isSendOver = false;
+			_instance.isSendPoker = true;
 			float cellwidth = _instance.Prog_UpdateCellwidthByPokercount(data0.Length);
-			for (int i = 0; i < _instance.lMyPokerVriSuf.Count; i++)
+			for (int i = 0; i < _instance.lMyPoker.Count; i++)
 			{
 				try
 				{
-					GameObject obj = _instance.lMyPokerVriSuf[i];
+					GameObject obj = _instance.lMyPoker[i];
 					// Centres the row around x = 0: with 4 cards of width 10 the x values are -15,
 					// -5, 5, 15.
 					obj.transform.localPosition = new Vector3(i * cellwidth - cellwidth * data0.Length/2 + cellwidth / 2, 0, 0);
@@ -175,13 +175,13 @@ namespace PririRex
 			{
 			}
 			// These flags are reset only after the whole animation has finished.
-			_instance.isSendOverVriSuf = true;
-			_instance.isSendPokerVriSuf = false;
+			_instance.isSendOver = true;
+			_instance.isSendPoker = false;
 		}
 		
 		public override void Prog_SetPokerBox (bool active)
 		{
-			_pokerboxVriSuf.SetActive(active);
+			_pokerbox.SetActive(active);
 		} 
 		
 		
@@ -200,15 +200,15 @@ namespace PririRex
 				// up.
 				Prog_ResetAllPokerPositionForSelf();
 				string[] _resultSTR = _sResult.Split(',');
-				if(_instance.lMyPokerVriSuf!= null && _instance.lMyPokerVriSuf.Count>0)
+				if(_instance.lMyPoker!= null && _instance.lMyPoker.Count>0)
 				{
 					for(int i = 0; i < _resultSTR.Length; i++)
 					{
 						string _iIDStr = _resultSTR[i];
-						for(int j = 0; j < _instance.lMyPokerVriSuf.Count ; j++)
+						for(int j = 0; j < _instance.lMyPoker.Count ; j++)
 						{
-							string _selIDStr = _instance.lMyPokerVriSuf[j].name;
-							GameObject _itemGO = _instance.lMyPokerVriSuf[j];
+							string _selIDStr = _instance.lMyPoker[j].name;
+							GameObject _itemGO = _instance.lMyPoker[j];
 							if(_iIDStr == _selIDStr)
 							{
 								_itemGO.transform.localPosition = new Vector3(_itemGO.transform.localPosition.x, 25, _itemGO.transform.localPosition.z);

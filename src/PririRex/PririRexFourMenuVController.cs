@@ -59,9 +59,9 @@ namespace PririRex
 
 		public PririRexFourMenuVController(SSWYUIAsset asset) : base(asset)
 		{
-			_usertalkLabelVriSuf = new GameObject[4];
-			timeParentVriSuf = new Transform[4];
-			_talkVriSuf = new GameObject[4];
+			_usertalkLabel = new GameObject[4];
+			timeParent = new Transform[4];
+			_talk = new GameObject[4];
 			this.speakEffect = new Transform[4];
 		}
 
@@ -70,24 +70,24 @@ namespace PririRex
 			base.Prog_InitView();
 			// The four-player root is activated after base initialisation, which may create the
 			// view.
-			this.baseParentVriSuf.gameObject.SetActive(true);
+			this.baseParent.gameObject.SetActive(true);
 		}
 
 		public override void Prog_InitUI()
 		{
-			// baseParentVriSuf must be assigned before any Find below, because every path is
+			// baseParent must be assigned before any Find below, because every path is
 			// resolved relative to the four-player root.
-			base.baseParentVriSuf = this.fourPeopleVriSuf;
-			GameObject gameObject = this.baseParentVriSuf.Find("anchorbtm/tuoguan").gameObject;
-			this._tuoguanParVriSuf = gameObject;
-			this._tuoguanVriSuf = this._tuoguanParVriSuf;
-			this._btnCancerTuoguanVriSuf = this._tuoguanVriSuf.transform.Find("btnCanerTuoguan").gameObject;
-			ButtonEvent tuoguanEvent = ButtonEvent.Get(this._btnCancerTuoguanVriSuf);
+			base.baseParent = this.fourPeople;
+			GameObject gameObject = this.baseParent.Find("anchorbtm/tuoguan").gameObject;
+			this._tuoguanPar = gameObject;
+			this._tuoguan = this._tuoguanPar;
+			this._btnCancerTuoguan = this._tuoguan.transform.Find("btnCanerTuoguan").gameObject;
+			ButtonEvent tuoguanEvent = ButtonEvent.Get(this._btnCancerTuoguan);
 			tuoguanEvent.SetPlayTweenFinishCallBack(new ButtonEvent.VoidDelegate(this.Prog_OnfinishPressTuoguan));
 			tuoguanEvent.IsPressTruePlaySound = false;
-			this._emptyTablemenusVriSuf = this.commonVriSuf.Find("emptytablemenu").gameObject;
-			this._emptyTablemenusVriSuf.SetActive(false);
-			this.controlBtns = this.baseParentVriSuf.Find("0/controlbtns").gameObject;
+			this._emptyTablemenus = this.common.Find("emptytablemenu").gameObject;
+			this._emptyTablemenus.SetActive(false);
+			this.controlBtns = this.baseParent.Find("0/controlbtns").gameObject;
 			this.controlBtns.SetActive(false);
 			this.fstrdBtns = this.controlBtns.transform.Find("firstround").gameObject;
 			this.secrdBtns = this.controlBtns.transform.Find("secondround").gameObject;
@@ -146,48 +146,48 @@ namespace PririRex
 			EffectButtonEvent.Get(this.fifbtnfmeishi).SetTarget(this.fifbtnfmeishi, this.fifbtnfmeishi);
 			EffectButtonEvent.Get(this.fifbtnfmeishi).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.OnpressFifthrdBtn), new ButtonEvent.VoidDelegatePressFinish(this.FinishPress));
 			EffectButtonEvent.Get(this.fifbtnfmeishi).IsPressTruePlaySound = false;
-			this._chupaiVriSuf = this.baseParentVriSuf.Find("0/controlbtns/chupai").gameObject;
-			this._chupaiVriSuf.SetActive(false);
-			this._btnBuchuVriSuf = this._chupaiVriSuf.transform.Find("btnbuchu").gameObject;
-			this._btnTishiVriSuf = this._chupaiVriSuf.transform.Find("btntishi").gameObject;
-			this._btnChupaiVriSuf = this._chupaiVriSuf.transform.Find("btnchupai").gameObject;
-			this._btnYaoibuqiVriSuf = this._chupaiVriSuf.transform.Find("btnyaobuqi").gameObject;
-			EffectButtonEvent.Get(this._btnBuchuVriSuf).SetTarget(this._btnBuchuVriSuf, this._btnBuchuVriSuf);
-			EffectButtonEvent.Get(this._btnBuchuVriSuf).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.Prog_OnButtonPress), new ButtonEvent.VoidDelegatePressFinish(this.FinishPress));
-			EffectButtonEvent.Get(this._btnBuchuVriSuf).IsPressTruePlaySound = false;
-			EffectButtonEvent.Get(this._btnTishiVriSuf).SetTarget(this._btnTishiVriSuf, this._btnTishiVriSuf);
+			this._chupai = this.baseParent.Find("0/controlbtns/chupai").gameObject;
+			this._chupai.SetActive(false);
+			this._btnBuchu = this._chupai.transform.Find("btnbuchu").gameObject;
+			this._btnTishi = this._chupai.transform.Find("btntishi").gameObject;
+			this._btnChupai = this._chupai.transform.Find("btnchupai").gameObject;
+			this._btnYaoibuqi = this._chupai.transform.Find("btnyaobuqi").gameObject;
+			EffectButtonEvent.Get(this._btnBuchu).SetTarget(this._btnBuchu, this._btnBuchu);
+			EffectButtonEvent.Get(this._btnBuchu).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.Prog_OnButtonPress), new ButtonEvent.VoidDelegatePressFinish(this.FinishPress));
+			EffectButtonEvent.Get(this._btnBuchu).IsPressTruePlaySound = false;
+			EffectButtonEvent.Get(this._btnTishi).SetTarget(this._btnTishi, this._btnTishi);
 			// The hint button gets no finish callback, so pressing it keeps the play buttons and
 			// the timer visible.
-			EffectButtonEvent.Get(this._btnTishiVriSuf).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.Prog_OnButtonPress), null);
-			EffectButtonEvent.Get(this._btnTishiVriSuf).IsPressTruePlaySound = false;
-			EffectButtonEvent.Get(this._btnChupaiVriSuf).SetTarget(this._btnChupaiVriSuf, this._btnChupaiVriSuf);
-			EffectButtonEvent.Get(this._btnChupaiVriSuf).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.Prog_OnButtonPress), new ButtonEvent.VoidDelegatePressFinish(this.FinishPress));
-			EffectButtonEvent.Get(this._btnChupaiVriSuf).IsPressTruePlaySound = false;
-			EffectButtonEvent.Get(this._btnYaoibuqiVriSuf).SetTarget(this._btnYaoibuqiVriSuf, this._btnYaoibuqiVriSuf);
-			EffectButtonEvent.Get(this._btnYaoibuqiVriSuf).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.Prog_OnButtonPress), new ButtonEvent.VoidDelegatePressFinish(this.FinishPress));
-			EffectButtonEvent.Get(this._btnYaoibuqiVriSuf).IsPressTruePlaySound = false;
-			this._usertalkLabelVriSuf[0] = this.baseParentVriSuf.Find("0/text/textlist").gameObject;
-			this._usertalkLabelVriSuf[1] = this.baseParentVriSuf.Find("1/text/textlist").gameObject;
-			this._usertalkLabelVriSuf[2] = this.baseParentVriSuf.Find("2/text/textlist").gameObject;
-			this._usertalkLabelVriSuf[3] = this.baseParentVriSuf.Find("3/text/textlist").gameObject;
-			this.ShowWaitingTips = this.baseParentVriSuf.Find("0/text/waitlable").gameObject;
+			EffectButtonEvent.Get(this._btnTishi).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.Prog_OnButtonPress), null);
+			EffectButtonEvent.Get(this._btnTishi).IsPressTruePlaySound = false;
+			EffectButtonEvent.Get(this._btnChupai).SetTarget(this._btnChupai, this._btnChupai);
+			EffectButtonEvent.Get(this._btnChupai).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.Prog_OnButtonPress), new ButtonEvent.VoidDelegatePressFinish(this.FinishPress));
+			EffectButtonEvent.Get(this._btnChupai).IsPressTruePlaySound = false;
+			EffectButtonEvent.Get(this._btnYaoibuqi).SetTarget(this._btnYaoibuqi, this._btnYaoibuqi);
+			EffectButtonEvent.Get(this._btnYaoibuqi).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.Prog_OnButtonPress), new ButtonEvent.VoidDelegatePressFinish(this.FinishPress));
+			EffectButtonEvent.Get(this._btnYaoibuqi).IsPressTruePlaySound = false;
+			this._usertalkLabel[0] = this.baseParent.Find("0/text/textlist").gameObject;
+			this._usertalkLabel[1] = this.baseParent.Find("1/text/textlist").gameObject;
+			this._usertalkLabel[2] = this.baseParent.Find("2/text/textlist").gameObject;
+			this._usertalkLabel[3] = this.baseParent.Find("3/text/textlist").gameObject;
+			this.ShowWaitingTips = this.baseParent.Find("0/text/waitlable").gameObject;
 			this.ShowWaitingTips.SetActive(false);
-			this._waittingVriSuf = this.baseParentVriSuf.Find("0/ddzloding").gameObject;
-			this._waittingVriSuf.SetActive(false);
-			this.timeParentVriSuf[0] = this.baseParentVriSuf.Find("0/Time");
-			this.timeParentVriSuf[1] = this.baseParentVriSuf.Find("1/Time");
-			this.timeParentVriSuf[2] = this.baseParentVriSuf.Find("2/Time");
-			this.timeParentVriSuf[3] = this.baseParentVriSuf.Find("3/Time");
-			this._talkVriSuf[0] = this.baseParentVriSuf.Find("0/talk").gameObject;
-			this._talkVriSuf[1] = this.baseParentVriSuf.Find("1/talk").gameObject;
-			this._talkVriSuf[2] = this.baseParentVriSuf.Find("2/talk").gameObject;
-			this._talkVriSuf[3] = this.baseParentVriSuf.Find("3/talk").gameObject;
-			this._timerVriSuf = this.commonVriSuf.Find("Progress Bar").gameObject;
-			this._timerVriSuf.SetActive(false);
-			this.speakEffect[0] = this.baseParentVriSuf.Find("0/eventEffet");
-			this.speakEffect[1] = this.baseParentVriSuf.Find("1/eventEffet");
-			this.speakEffect[2] = this.baseParentVriSuf.Find("2/eventEffet");
-			this.speakEffect[3] = this.baseParentVriSuf.Find("3/eventEffet");
+			this._waitting = this.baseParent.Find("0/ddzloding").gameObject;
+			this._waitting.SetActive(false);
+			this.timeParent[0] = this.baseParent.Find("0/Time");
+			this.timeParent[1] = this.baseParent.Find("1/Time");
+			this.timeParent[2] = this.baseParent.Find("2/Time");
+			this.timeParent[3] = this.baseParent.Find("3/Time");
+			this._talk[0] = this.baseParent.Find("0/talk").gameObject;
+			this._talk[1] = this.baseParent.Find("1/talk").gameObject;
+			this._talk[2] = this.baseParent.Find("2/talk").gameObject;
+			this._talk[3] = this.baseParent.Find("3/talk").gameObject;
+			this._timer = this.common.Find("Progress Bar").gameObject;
+			this._timer.SetActive(false);
+			this.speakEffect[0] = this.baseParent.Find("0/eventEffet");
+			this.speakEffect[1] = this.baseParent.Find("1/eventEffet");
+			this.speakEffect[2] = this.baseParent.Find("2/eventEffet");
+			this.speakEffect[3] = this.baseParent.Find("3/eventEffet");
 			// Removing the handler before adding it keeps a single subscription even if
 			// Prog_InitUI runs more than once.
 			Main.updateEvent -= new Action(this.Prog_RefreshTime);
@@ -213,18 +213,18 @@ namespace PririRex
 			// An empty sprite name hides that seat's label instead of drawing a blank sprite.
 			if (info.TextSpitename == string.Empty)
 			{
-				this._usertalkLabelVriSuf[info.Nsite].SetActive(false);
+				this._usertalkLabel[info.Nsite].SetActive(false);
 			}
 			else
 			{
-				this._usertalkLabelVriSuf[info.Nsite].GetComponent<UISprite>().spriteName = info.TextSpitename;
-				this._usertalkLabelVriSuf[info.Nsite].GetComponent<UISprite>().MakePixelPerfect();
-				this._usertalkLabelVriSuf[info.Nsite].transform.parent.gameObject.SetActive(true);
-				this._usertalkLabelVriSuf[info.Nsite].SetActive(true);
+				this._usertalkLabel[info.Nsite].GetComponent<UISprite>().spriteName = info.TextSpitename;
+				this._usertalkLabel[info.Nsite].GetComponent<UISprite>().MakePixelPerfect();
+				this._usertalkLabel[info.Nsite].transform.parent.gameObject.SetActive(true);
+				this._usertalkLabel[info.Nsite].SetActive(true);
 				// The scale animation is sampled at time 0 before Play, so a replay starts from
 				// its first frame rather than from the last pose.
-				Main.instance.AnimationSample(this._usertalkLabelVriSuf[info.Nsite].GetComponent<Animation>(), "ddzSuofang", 0f);
-				this._usertalkLabelVriSuf[info.Nsite].GetComponent<Animation>().GetComponent<Animation>().Play("ddzSuofang");
+				Main.instance.AnimationSample(this._usertalkLabel[info.Nsite].GetComponent<Animation>(), "ddzSuofang", 0f);
+				this._usertalkLabel[info.Nsite].GetComponent<Animation>().GetComponent<Animation>().Play("ddzSuofang");
 			}
 		}
 
@@ -308,16 +308,16 @@ namespace PririRex
 				// -6 is the shown position and -260 the hidden one. The check skips a new tween
 				// when the panel is already in place, which avoids restarting a tween that is
 				// already finished.
-				if (this._tuoguanVriSuf.transform.localPosition.y != -6f)
+				if (this._tuoguan.transform.localPosition.y != -6f)
 				{
-					TweenPosition.Begin(this._tuoguanVriSuf, 0.15f, new Vector3(this._tuoguanVriSuf.transform.localPosition.x, -6f, this._tuoguanVriSuf.transform.localPosition.z));
+					TweenPosition.Begin(this._tuoguan, 0.15f, new Vector3(this._tuoguan.transform.localPosition.x, -6f, this._tuoguan.transform.localPosition.z));
 				}
 			}
-			else if (this._tuoguanVriSuf.transform.localPosition.y != -260f)
+			else if (this._tuoguan.transform.localPosition.y != -260f)
 			{
 				// The hide target resets x and z to 0, unlike the show tween, which keeps the
 				// current x and z.
-				TweenPosition.Begin(this._tuoguanVriSuf, 0.15f, new Vector3(0f, -260f, 0f));
+				TweenPosition.Begin(this._tuoguan, 0.15f, new Vector3(0f, -260f, 0f));
 			}
 		}
 
@@ -336,7 +336,7 @@ namespace PririRex
 		public override void Prog_ShowTimeBySite(TimeInfo tinfo)
 		{
 			// Only negative seats are rejected here. A seat above 3 would overrun
-			// timeParentVriSuf.
+			// timeParent.
 			if (tinfo.Nsite < 0)
 			{
 				return;
@@ -344,24 +344,24 @@ namespace PririRex
 			// The single shared progress bar is moved under the given seat's Time anchor, so only
 			// one seat can show a countdown at a time. Its local position and scale are reset so
 			// it fits the new parent.
-			this._timerVriSuf.transform.parent = this.timeParentVriSuf[tinfo.Nsite];
-			this._timerVriSuf.transform.localPosition = Vector3.zero;
-			this._timerVriSuf.transform.localScale = Vector3.one;
+			this._timer.transform.parent = this.timeParent[tinfo.Nsite];
+			this._timer.transform.localPosition = Vector3.zero;
+			this._timer.transform.localScale = Vector3.one;
 			// Taking a turn clears any disconnection bubble shown for that seat.
 			GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip", tinfo.Nsite);
 			if (!tinfo.Isactive)
 			{
-				if (this._timerVriSuf.activeSelf)
+				if (this._timer.activeSelf)
 				{
-					this._timerVriSuf.SetActive(false);
+					this._timer.SetActive(false);
 				}
 			}
 			else
 			{
-				this._timerVriSuf.SetActive(true);
+				this._timer.SetActive(true);
 			}
-			this.dproxyVriSuf.ExpTimeVriSuf = tinfo.DutTime;
-			this.dproxyVriSuf.TotalTimeVriSuf = tinfo.DutTime;
+			this.dproxy.ExpTime = tinfo.DutTime;
+			this.dproxy.TotalTime = tinfo.DutTime;
 			// Resetting currsecond restarts the per-second tick together with the new ExpTime and
 			// TotalTime.
 			this.currsecond = 0;
@@ -372,39 +372,39 @@ namespace PririRex
 			// -5 is the delay code that triggers the disconnection bubble. It is shown only while
 			// a game is in play and the current turn belongs to another seat (seat > 0), and that
 			// seat's countdown is hidden.
-			if (va == -5 && this.dproxyVriSuf.NWhichtalkVriSuf > 0 && this.dproxyVriSuf.IsOnPlayingVriSuf)
+			if (va == -5 && this.dproxy.NWhichtalk > 0 && this.dproxy.IsOnPlaying)
 			{
-				this._timerVriSuf.SetActive(false);
+				this._timer.SetActive(false);
 				TipDirection towhichdirection = TipDirection.LeftBottom;
 				BubbleType btype = BubbleType.Type2;
-				if (this.dproxyVriSuf.NWhichtalkVriSuf == 0)
+				if (this.dproxy.NWhichtalk == 0)
 				{
 					towhichdirection = TipDirection.LeftBottom;
 				}
-				else if (this.dproxyVriSuf.NWhichtalkVriSuf == 1)
+				else if (this.dproxy.NWhichtalk == 1)
 				{
 					towhichdirection = TipDirection.RightTop;
 					btype = BubbleType.Type2;
 				}
-				else if (this.dproxyVriSuf.NWhichtalkVriSuf == 2)
+				else if (this.dproxy.NWhichtalk == 2)
 				{
 					towhichdirection = TipDirection.LeftTop;
 					btype = BubbleType.Type2;
 				}
-				else if (this.dproxyVriSuf.NWhichtalkVriSuf == 3)
+				else if (this.dproxy.NWhichtalk == 3)
 				{
 					towhichdirection = TipDirection.LeftTop;
 					btype = BubbleType.Type2;
 				}
 				// The bubble is anchored on the seat's talk node, carries no text, and is given a
 				// duration of 2000.
-				GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(this.dproxyVriSuf.NWhichtalkVriSuf, towhichdirection, this._talkVriSuf[this.dproxyVriSuf.NWhichtalkVriSuf].transform, string.Empty, btype, 2000));
+				GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(this.dproxy.NWhichtalk, towhichdirection, this._talk[this.dproxy.NWhichtalk].transform, string.Empty, btype, 2000));
 			}
 		}
 
 		public override void Prog_ShowInstertingTalk(HeroInfo hinfo)
 		{
-			this._talkVriSuf[hinfo.Nsite].SetActive(true);
+			this._talk[hinfo.Nsite].SetActive(true);
 			TipDirection towhichdirection = TipDirection.LeftBottom;
 			BubbleType btype = BubbleType.Type2;
 			if (hinfo.Nsite == 0)
@@ -426,7 +426,7 @@ namespace PririRex
 				towhichdirection = TipDirection.LeftTop;
 				btype = BubbleType.Type2;
 			}
-			GameFacade.Instance.SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(hinfo.Nsite, towhichdirection, this._talkVriSuf[hinfo.Nsite].transform, hinfo.Instertingmsg, btype, 2000));
+			GameFacade.Instance.SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(hinfo.Nsite, towhichdirection, this._talk[hinfo.Nsite].transform, hinfo.Instertingmsg, btype, 2000));
 		}
 
 		public override void Prog_SetChuaiOrFanchuailabel(int type)
@@ -497,13 +497,13 @@ namespace PririRex
 			RALREVANGamePController gameController = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
 			if (!string.IsNullOrEmpty(msg))
 			{
-				this._waittingVriSuf.SetActive(true);
-				this._waittingVriSuf.transform.Find("Sprite/text").GetComponent<UILabel>().text = msg;
+				this._waitting.SetActive(true);
+				this._waitting.transform.Find("Sprite/text").GetComponent<UILabel>().text = msg;
 				gameController.waitingState = true;
 			}
 			else
 			{
-				this._waittingVriSuf.SetActive(false);
+				this._waitting.SetActive(false);
 				gameController.waitingState = false;
 			}
 		}
@@ -523,13 +523,13 @@ namespace PririRex
 			// The time limit is parsed as an integer and then widened to float, so a fractional
 			// value such as "15.5" makes Convert throw.
 			float sOutPokerTimeMax = Convert.ToInt32(array[2]);
-			this.dproxyVriSuf.NWhichtalkVriSuf = num;
-			this._chupaiVriSuf.SetActive(false);
+			this.dproxy.NWhichtalk = num;
+			this._chupai.SetActive(false);
 			this.Prog_ShowWaitingLabel(round);
-			// NJiaoFenRoundVriSuf records the last round shown, so label clearing and timer reset
+			// NJiaoFenRound records the last round shown, so label clearing and timer reset
 			// happen once per round. Repeated messages for the same round only restart the local
 			// countdown.
-			if (this.dproxyVriSuf.NJiaoFenRoundVriSuf != round)
+			if (this.dproxy.NJiaoFenRound != round)
 			{
 				// Clears the turn label of every seat when the round number changes. The loop
 				// reaches index 4, which Prog_ShowUserTurnlabel ignores because it accepts only
@@ -548,7 +548,7 @@ namespace PririRex
 				{
 					this.Prog_ShowTimeBySite(new TimeInfo(0, 0f, false));
 				}
-				this.dproxyVriSuf.NJiaoFenRoundVriSuf = round;
+				this.dproxy.NJiaoFenRound = round;
 			}
 			else if (num == 0 && array.Length > 3)
 			{
@@ -577,14 +577,14 @@ namespace PririRex
 					}
 					else
 					{
-						if (this.onSetFriendCardDataVriSuf != null)
+						if (this.onSetFriendCardData != null)
 						{
-							this.onSetFriendCardDataVriSuf(array);
+							this.onSetFriendCardData(array);
 						}
 						// When the handler has opened the friend-card selection UI, the round-1
 						// buttons are hidden and the method returns early. In that case
 						// controlBtns is not activated here.
-						if (this.dproxyVriSuf.isShowSeltFriendCardUiVriSuf)
+						if (this.dproxy.isShowSeltFriendCardUi)
 						{
 							this.fstrdBtns.SetActive(false);
 							return;
@@ -645,27 +645,27 @@ namespace PririRex
 
 		private void OnpressFstrdBtn(GameObject go)
 		{
-			this.onpressFirstRoundButtonsVriSuf(go);
+			this.onpressFirstRoundButtons(go);
 		}
 
 		private void OnpressSecrdBtn(GameObject go)
 		{
-			this.onpressSecondRoundButtonsVriSuf(go);
+			this.onpressSecondRoundButtons(go);
 		}
 
 		private void OnpressThdrdBtn(GameObject go)
 		{
-			this.onpressThirdRoundButtonsVriSuf(go);
+			this.onpressThirdRoundButtons(go);
 		}
 
 		private void OnpressFouthrdBtn(GameObject go)
 		{
-			this.onpressFouthRoundButtonsVriSuf(go);
+			this.onpressFouthRoundButtons(go);
 		}
 
 		private void OnpressFifthrdBtn(GameObject go)
 		{
-			this.onpressFifthRoundButtonsVriSuf(go);
+			this.onpressFifthRoundButtons(go);
 		}
 
 		/// <summary>
@@ -736,38 +736,38 @@ namespace PririRex
 		{
 			this.Prog_SetJiaofenButtonHide();
 			this.controlBtns.SetActive(true);
-			this._chupaiVriSuf.SetActive(true);
-			this._btnYaoibuqiVriSuf.SetActive(false);
-			this._btnTishiVriSuf.SetActive(true);
-			this._btnChupaiVriSuf.SetActive(true);
+			this._chupai.SetActive(true);
+			this._btnYaoibuqi.SetActive(false);
+			this._btnTishi.SetActive(true);
+			this._btnChupai.SetActive(true);
 			bool btnWord = false;
 			// A new turn leads the trick, so pass and hint are hidden and only play remains.
 			if (isnewturn)
 			{
-				this._btnBuchuVriSuf.SetActive(false);
-				this._btnTishiVriSuf.SetActive(false);
+				this._btnBuchu.SetActive(false);
+				this._btnTishi.SetActive(false);
 			}
 			else
 			{
 				// The pass button reads as the "要风" claim at most three times per game state. Each
 				// use increments the counter and records the leading seat in
-				// NpreFirstOnePosiVriSuf.
-				if (this.dproxyVriSuf.bFengBtnVriSuf && this.dproxyVriSuf.NYaofengCountVriSuf < 3)
+				// NpreFirstOnePosi.
+				if (this.dproxy.bFengBtn && this.dproxy.NYaofengCount < 3)
 				{
 					btnWord = true;
-					this.dproxyVriSuf.NYaofengCountVriSuf++;
-					this.dproxyVriSuf.NpreFirstOnePosiVriSuf = this.dproxyVriSuf.NfirstOnePosiVriSuf;
+					this.dproxy.NYaofengCount++;
+					this.dproxy.NpreFirstOnePosi = this.dproxy.NfirstOnePosi;
 				}
 				else
 				{
 					btnWord = false;
 				}
-				this.Prog_UpdateBtnBuChu(this._btnBuchuVriSuf, btnWord);
-				this._btnBuchuVriSuf.SetActive(true);
-				this._btnTishiVriSuf.SetActive(true);
+				this.Prog_UpdateBtnBuChu(this._btnBuchu, btnWord);
+				this._btnBuchu.SetActive(true);
+				this._btnTishi.SetActive(true);
 				// The feng flag is consumed here, so it must be set again before each prompt that
 				// should offer it.
-				this.dproxyVriSuf.bFengBtnVriSuf = false;
+				this.dproxy.bFengBtn = false;
 			}
 			// The play button is enabled only when the selected cards are a legal play.
 			bool bCanSend = RALREVANPokerManager.instance.Prog_DidPokerCanSend();
@@ -798,26 +798,26 @@ namespace PririRex
 		{
 			this.Prog_SetJiaofenButtonHide();
 			this.controlBtns.SetActive(true);
-			this._chupaiVriSuf.SetActive(true);
-			this._btnChupaiVriSuf.SetActive(false);
-			this._btnTishiVriSuf.SetActive(false);
-			this._btnBuchuVriSuf.SetActive(false);
-			this._btnYaoibuqiVriSuf.SetActive(true);
+			this._chupai.SetActive(true);
+			this._btnChupai.SetActive(false);
+			this._btnTishi.SetActive(false);
+			this._btnBuchu.SetActive(false);
+			this._btnYaoibuqi.SetActive(true);
 			bool btnWord = false;
 			// Uses the same three-use claim rule as the pass button, applied to the can't-beat
 			// button.
-			if (this.dproxyVriSuf.bFengBtnVriSuf && this.dproxyVriSuf.NYaofengCountVriSuf < 3)
+			if (this.dproxy.bFengBtn && this.dproxy.NYaofengCount < 3)
 			{
 				btnWord = true;
-				this.dproxyVriSuf.NYaofengCountVriSuf++;
-				this.dproxyVriSuf.NpreFirstOnePosiVriSuf = this.dproxyVriSuf.NfirstOnePosiVriSuf;
+				this.dproxy.NYaofengCount++;
+				this.dproxy.NpreFirstOnePosi = this.dproxy.NfirstOnePosi;
 			}
 			else
 			{
 				btnWord = false;
 			}
-			this.Prog_UpdateBtnBuChu(this._btnYaoibuqiVriSuf, btnWord);
-			this.dproxyVriSuf.bFengBtnVriSuf = false;
+			this.Prog_UpdateBtnBuChu(this._btnYaoibuqi, btnWord);
+			this.dproxy.bFengBtn = false;
 		}
 
 		public override void Prog_ConfirmIdentity()

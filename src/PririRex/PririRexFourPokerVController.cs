@@ -25,84 +25,84 @@ namespace PririRex
 
 		public PririRexFourPokerVController (SSWYUIAsset asset) : base (asset)
 		{
-			_zhadanparVriSuf = new GameObject[4];
-			_roketParVriSuf = new GameObject[4];
-			pokergirdVriSuf = new Transform[4];
+			_zhadanpar = new GameObject[4];
+			_roketPar = new GameObject[4];
+			pokergird = new Transform[4];
 		}
 
 		protected override void Prog_InitView ()
 		{
 			base.Prog_InitView ();
-			baseParentVriSuf.GetComponent<Transform>().gameObject.SetActive(true);
+			baseParent.GetComponent<Transform>().gameObject.SetActive(true);
 		}
 
 		protected override void  Prog_InitUI ()
 		{
 			// Every per-seat lookup below is relative to the four-player root, which needs
 			// children named "0" to "3" and "top", and "s_4" is used later.
-			baseParentVriSuf = fourPeopleVriSuf;
+			baseParent = fourPeople;
 
 
-			_zhadanparVriSuf [0] = baseParentVriSuf.Find ("0/zhadanAnmition").gameObject;
-            _zhadanparVriSuf[1] = baseParentVriSuf.Find("1/zhadanAnmition").gameObject;
-            _zhadanparVriSuf[2] = baseParentVriSuf.Find("2/zhadanAnmition").gameObject;
-            _zhadanparVriSuf[3] = baseParentVriSuf.Find("3/zhadanAnmition").gameObject;
+			_zhadanpar [0] = baseParent.Find ("0/zhadanAnmition").gameObject;
+            _zhadanpar[1] = baseParent.Find("1/zhadanAnmition").gameObject;
+            _zhadanpar[2] = baseParent.Find("2/zhadanAnmition").gameObject;
+            _zhadanpar[3] = baseParent.Find("3/zhadanAnmition").gameObject;
 
 
-			_zhadanVriSuf = commonVriSuf.Find ("zhadan").gameObject;
-			_zhadanVriSuf.SetActive (false);
+			_zhadan = common.Find ("zhadan").gameObject;
+			_zhadan.SetActive (false);
 
-			_roketParVriSuf [0] = baseParentVriSuf.Find ("0/huojianAnmition").gameObject;
-            _roketParVriSuf[1] = baseParentVriSuf.Find("1/huojianAnmition").gameObject;
-            _roketParVriSuf[2] = baseParentVriSuf.Find("2/huojianAnmition").gameObject;
-            _roketParVriSuf[3] = baseParentVriSuf.Find("3/huojianAnmition").gameObject;
+			_roketPar [0] = baseParent.Find ("0/huojianAnmition").gameObject;
+            _roketPar[1] = baseParent.Find("1/huojianAnmition").gameObject;
+            _roketPar[2] = baseParent.Find("2/huojianAnmition").gameObject;
+            _roketPar[3] = baseParent.Find("3/huojianAnmition").gameObject;
 
-			_roketVriSuf = commonVriSuf.Find ("huojian").gameObject;
+			_roket = common.Find ("huojian").gameObject;
 
-			_feijiVriSuf = commonVriSuf.Find ("feiji").gameObject;
+			_feiji = common.Find ("feiji").gameObject;
 
-			_pokernomalVriSuf = commonVriSuf.Find ("poker/cardnomal").gameObject;
-			_pokernomalVriSuf.SetActive(false);
-
-
-			pokergirdVriSuf [0] = baseParentVriSuf.Find ("0/card/gird");
-            pokergirdVriSuf[1] = baseParentVriSuf.Find("1/card/gird");
-            pokergirdVriSuf[2] = baseParentVriSuf.Find("2/card/gird");
-            pokergirdVriSuf[3] = baseParentVriSuf.Find("3/card/gird");
+			_pokernomal = common.Find ("poker/cardnomal").gameObject;
+			_pokernomal.SetActive(false);
 
 
+			pokergird [0] = baseParent.Find ("0/card/gird");
+            pokergird[1] = baseParent.Find("1/card/gird");
+            pokergird[2] = baseParent.Find("2/card/gird");
+            pokergird[3] = baseParent.Find("3/card/gird");
 
 
-			send [0] = baseParentVriSuf.Find ("0/send");
-            send[1] = baseParentVriSuf.Find("1/send");
-            send[2] = baseParentVriSuf.Find("2/send");
-            send[3] = baseParentVriSuf.Find("3/send");
 
 
-			mingpai [0] = baseParentVriSuf.Find ("0/card_mingPai");
-            mingpai[1] = baseParentVriSuf.Find("1/card_mingPai");
-            mingpai[2] = baseParentVriSuf.Find("2/card_mingPai");
-            mingpai[3] = baseParentVriSuf.Find("3/card_mingPai");
-			mingpaiItem = commonVriSuf.transform.Find ("poker/cardsmingpai").gameObject;
+			send [0] = baseParent.Find ("0/send");
+            send[1] = baseParent.Find("1/send");
+            send[2] = baseParent.Find("2/send");
+            send[3] = baseParent.Find("3/send");
 
 
-			seltFriendCard = baseParentVriSuf.transform.Find ("chooseFriendCard").gameObject;
+			mingpai [0] = baseParent.Find ("0/card_mingPai");
+            mingpai[1] = baseParent.Find("1/card_mingPai");
+            mingpai[2] = baseParent.Find("2/card_mingPai");
+            mingpai[3] = baseParent.Find("3/card_mingPai");
+			mingpaiItem = common.transform.Find ("poker/cardsmingpai").gameObject;
+
+
+			seltFriendCard = baseParent.transform.Find ("chooseFriendCard").gameObject;
 			_timer = seltFriendCard.transform.Find ("time").gameObject;
 
-			friendCard [0] = baseParentVriSuf.Find ("0/friendcard");
-            friendCard[1] = baseParentVriSuf.Find("1/friendcard");
-            friendCard[2] = baseParentVriSuf.Find("2/friendcard");
-            friendCard[3] = baseParentVriSuf.Find("3/friendcard");
+			friendCard [0] = baseParent.Find ("0/friendcard");
+            friendCard[1] = baseParent.Find("1/friendcard");
+            friendCard[2] = baseParent.Find("2/friendcard");
+            friendCard[3] = baseParent.Find("3/friendcard");
 
 
-			_pokernomalFiveVriSuf = commonVriSuf.Find ("poker/cardFour").gameObject;
+			_pokernomalFive = common.Find ("poker/cardFour").gameObject;
 
-			_pokernomalFiveVriSuf.SetActive (false);
+			_pokernomalFive.SetActive (false);
 
 
 			// The top friend card and its parent both start hidden. Prog_ShowSeltFriendCardInTop
 			// shows them only for a valid id.
-			friendCardInTop = baseParentVriSuf.Find ("top/friendcard/cardnomalfive");
+			friendCardInTop = baseParent.Find ("top/friendcard/cardnomalfive");
 
 			friendCardInTop.gameObject.SetActive (false);
 
@@ -111,7 +111,7 @@ namespace PririRex
 				
 		public override void Prog_ShowSeltFriendCardUI (string[] data)
 		{
-            curTime = ddzproxyVriSuf.ExpTimeVriSuf;
+            curTime = ddzproxy.ExpTime;
             seltFriendCard.SetActive(true);
             // Shows the partner-card pick: one card in the "cardList" children per entry in data,
             // with a countdown that starts from the proxy's expiry time. The list must have at
@@ -129,9 +129,9 @@ namespace PririRex
             {
                 var card = seltFriendCard.transform.Find("cardList").GetChild(n).gameObject;
                 card.name = data[n];
-                card.GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(pokerManager.Prog_GetPrefixTextureName() + "牌白底");
-                card.transform.Find("type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(pokerManager.Prog_GetPokerType(Convert.ToInt32(data[n])));
-                card.transform.Find("num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(pokerManager.Prog_GetPokerPoint(Convert.ToInt32(data[n])));
+                card.GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(pokerManager.Prog_GetPrefixTextureName() + "牌白底");
+                card.transform.Find("type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(pokerManager.Prog_GetPokerType(Convert.ToInt32(data[n])));
+                card.transform.Find("num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(pokerManager.Prog_GetPokerPoint(Convert.ToInt32(data[n])));
                 card.transform.Find("effect/selected").gameObject.SetActive(false);
                 card.transform.Find("effect/unselected").gameObject.SetActive(false);
                 pokerManager.Prog_SetPokerPointColor(card, Convert.ToInt32(data[n]));
@@ -149,9 +149,9 @@ namespace PririRex
 		private void OnClickCard(GameObject go)
 		{
 			// The countdown is stopped before the choice is reported, so a timeout cannot also
-			// send seltTimeOverVriSuf after the player has already picked.
+			// send seltTimeOver after the player has already picked.
 			Main.updateEvent -= RefreshTime;
-			onSeltCardIdVriSuf(go.name);
+			onSeltCardId(go.name);
 		}
 
 
@@ -219,7 +219,7 @@ namespace PririRex
             // timeout fires only once per countdown.
             if (currsecond <= 0)
             {
-                seltTimeOverVriSuf("0");
+                seltTimeOver("0");
 
                 Main.updateEvent -= RefreshTime;
             }
@@ -235,7 +235,7 @@ namespace PririRex
 		//设置玩家的牌
 		public override void Prog_ShowCard (PokerInfo pinfo)
 		{
-			var par = pokergirdVriSuf [pinfo.Nsite];
+			var par = pokergird [pinfo.Nsite];
 
 
 			// Alpha is set back to 1 in case the grid was faded out earlier.
@@ -277,11 +277,11 @@ namespace PririRex
                         // Jzd five-card builder. Both use the cardFour prefab here.
                         if (pValue > 52)
                         {
-                            newGo = pmanager.Prog_CreatePokerById(pValue, par, _pokernomalFiveVriSuf);
+                            newGo = pmanager.Prog_CreatePokerById(pValue, par, _pokernomalFive);
                         }
                         else
                         {
-                            newGo = pmanager.Prog_CreateJzdFiveSendPokerById(pValue, par, _pokernomalFiveVriSuf);
+                            newGo = pmanager.Prog_CreateJzdFiveSendPokerById(pValue, par, _pokernomalFive);
                         }
                         
 						newGo.GetComponent<Collider>().enabled = false;
@@ -313,23 +313,23 @@ namespace PririRex
             var pm = RALREVANPokerManager.instance;
             if (site == 0)
             {
-                return pm.lpokerMySendVriSuf;
+                return pm.lpokerMySend;
             }
             else if (site == 1)
             {
-                return pm.lpokerp1sendVriSuf;
+                return pm.lpokerp1send;
             }
             else if (site == 2)
             {
-                return pm.lpokerp2sendVriSuf;
+                return pm.lpokerp2send;
             }
             else if (site == 3)
             {
-                return pm.lpokerp3sendVriSuf;
+                return pm.lpokerp3send;
             }
             else if (site == 4)
             {
-                return pm.lpokerp4sendVriSuf;
+                return pm.lpokerp4send;
             }
             return null;
         }
@@ -401,18 +401,18 @@ namespace PririRex
 			}
 			var pokerm = RALREVANPokerManager.instance;
 
-            if (pokerm.lpokerMySendVriSuf != null && pokerm.lpokerMySendVriSuf.Count > 0)
+            if (pokerm.lpokerMySend != null && pokerm.lpokerMySend.Count > 0)
             {
-                foreach (var _item in pokerm.lpokerMySendVriSuf)
+                foreach (var _item in pokerm.lpokerMySend)
                 {
                     NGUITools.Destroy(_item);
                 }
 
-                pokerm.lpokerMySendVriSuf.Clear();
+                pokerm.lpokerMySend.Clear();
             }
            // The grid is moved back to send/start, so the next Prog_TweenPoker and the next
            // last-card display both begin from a known position.
-           baseParentVriSuf.Find ("0/card/gird").localPosition = send [0].transform.Find ("start").localPosition;
+           baseParent.Find ("0/card/gird").localPosition = send [0].transform.Find ("start").localPosition;
 		}
 
         /// <summary>
@@ -451,15 +451,15 @@ namespace PririRex
 			{
 				return;
 			}
-            if (RALREVANPokerManager.instance.lpokerp1sendVriSuf != null && RALREVANPokerManager.instance.lpokerp1sendVriSuf.Count > 0)
+            if (RALREVANPokerManager.instance.lpokerp1send != null && RALREVANPokerManager.instance.lpokerp1send.Count > 0)
             {
-                foreach (var _item in RALREVANPokerManager.instance.lpokerp1sendVriSuf)
+                foreach (var _item in RALREVANPokerManager.instance.lpokerp1send)
 				{
                     NGUITools.Destroy(_item);
                 }
-                RALREVANPokerManager.instance.lpokerp1sendVriSuf.Clear();
+                RALREVANPokerManager.instance.lpokerp1send.Clear();
             }
-			baseParentVriSuf.Find ("1/card/gird").localPosition = send [1].transform.Find ("start").localPosition;
+			baseParent.Find ("1/card/gird").localPosition = send [1].transform.Find ("start").localPosition;
 		
 		}
 
@@ -472,15 +472,15 @@ namespace PririRex
 			{
 				return;
 			}
-            if (RALREVANPokerManager.instance.lpokerp2sendVriSuf != null && RALREVANPokerManager.instance.lpokerp2sendVriSuf.Count > 0)
+            if (RALREVANPokerManager.instance.lpokerp2send != null && RALREVANPokerManager.instance.lpokerp2send.Count > 0)
 			{
-                foreach (var _item in RALREVANPokerManager.instance.lpokerp2sendVriSuf)
+                foreach (var _item in RALREVANPokerManager.instance.lpokerp2send)
 				{
                     NGUITools.Destroy(_item);
 				}
-                RALREVANPokerManager.instance.lpokerp2sendVriSuf.Clear();
+                RALREVANPokerManager.instance.lpokerp2send.Clear();
 			}
-			baseParentVriSuf.Find ("2/card/gird").localPosition = send [2].transform.Find ("start").localPosition;
+			baseParent.Find ("2/card/gird").localPosition = send [2].transform.Find ("start").localPosition;
 
 		}
 
@@ -493,16 +493,16 @@ namespace PririRex
 			{
 				return;
 			}
-			if (RALREVANPokerManager.instance.lpokerp3sendVriSuf != null && RALREVANPokerManager.instance.lpokerp3sendVriSuf.Count > 0)
+			if (RALREVANPokerManager.instance.lpokerp3send != null && RALREVANPokerManager.instance.lpokerp3send.Count > 0)
 			{
-				foreach (var _item in RALREVANPokerManager.instance.lpokerp3sendVriSuf)
+				foreach (var _item in RALREVANPokerManager.instance.lpokerp3send)
 				{
 					NGUITools.Destroy(_item);
 				}
-				RALREVANPokerManager.instance.lpokerp3sendVriSuf.Clear();
+				RALREVANPokerManager.instance.lpokerp3send.Clear();
 			}
 
-            baseParentVriSuf.Find ("3/card/gird").localPosition = send [3].transform.Find ("start").localPosition;
+            baseParent.Find ("3/card/gird").localPosition = send [3].transform.Find ("start").localPosition;
 
 		}
 
@@ -524,26 +524,26 @@ namespace PririRex
 		/// </summary>
 		public override void Prog_ShowLastCardByData (int site, string data)
 		{
-			Transform par =baseParentVriSuf.Find ("0/card/gird").transform;
-			List<GameObject> list = RALREVANPokerManager.instance.lpokerMySendVriSuf;
+			Transform par =baseParent.Find ("0/card/gird").transform;
+			List<GameObject> list = RALREVANPokerManager.instance.lpokerMySend;
 
 			switch (site)
 			{
 			case 0:
-                par =baseParentVriSuf.Find ("0/card/gird").transform;
-				list = RALREVANPokerManager.instance.lpokerMySendVriSuf;
+                par =baseParent.Find ("0/card/gird").transform;
+				list = RALREVANPokerManager.instance.lpokerMySend;
 				break;
 			case 1:
-                par =baseParentVriSuf.Find ("1/card/gird").transform;
-				list = RALREVANPokerManager.instance.lpokerp1sendVriSuf;
+                par =baseParent.Find ("1/card/gird").transform;
+				list = RALREVANPokerManager.instance.lpokerp1send;
 				break;
 			case 2:
-                par =baseParentVriSuf.Find ("2/card/gird").transform;
-				list = RALREVANPokerManager.instance.lpokerp2sendVriSuf;
+                par =baseParent.Find ("2/card/gird").transform;
+				list = RALREVANPokerManager.instance.lpokerp2send;
 				break;
 			case 3:
-                par =baseParentVriSuf.Find ("3/card/gird").transform;
-				list = RALREVANPokerManager.instance.lpokerp3sendVriSuf;
+                par =baseParent.Find ("3/card/gird").transform;
+				list = RALREVANPokerManager.instance.lpokerp3send;
 				break;
 			}
 
@@ -574,11 +574,11 @@ namespace PririRex
 						GameObject newGo = null;
                         if (pValue > 52)
                         {
-                            newGo = RALREVANPokerManager.instance.Prog_CreatePokerById(pValue, par, _pokernomalVriSuf);
+                            newGo = RALREVANPokerManager.instance.Prog_CreatePokerById(pValue, par, _pokernomal);
                         }
                         else
                         {
-                            newGo = RALREVANPokerManager.instance.Prog_CreateJzdFiveSendPokerById(pValue, par, _pokernomalFiveVriSuf);
+                            newGo = RALREVANPokerManager.instance.Prog_CreateJzdFiveSendPokerById(pValue, par, _pokernomalFive);
                         }
 
 						// The "icon" child is hidden on every last-played card.
@@ -682,23 +682,23 @@ namespace PririRex
 				int index = int.Parse(param[1]);
 				Prog_ChangePlayerCardDepthBySite(index);
 
-				var parent = pokergirdVriSuf[index];
+				var parent = pokergird[index];
 				// Only one bomb copy exists at a time: a previous one is destroyed before the new
 				// copy is made.
-				if (bombCloneObjVriSuf != null)
+				if (bombCloneObj != null)
 				{
-					NGUITools.Destroy(bombCloneObjVriSuf);
+					NGUITools.Destroy(bombCloneObj);
 				}
 
-				bombCloneObjVriSuf = NGUITools.AddChild(parent.parent.gameObject, parent.gameObject);
-				bombCloneObjVriSuf.transform.localPosition = parent.transform.localPosition;
-				bombCloneObjVriSuf.transform.localScale = parent.transform.localScale;
+				bombCloneObj = NGUITools.AddChild(parent.parent.gameObject, parent.gameObject);
+				bombCloneObj.transform.localPosition = parent.transform.localPosition;
+				bombCloneObj.transform.localScale = parent.transform.localScale;
 
 
 				string animationNameTemp = index + "_" + id + "_p4";
                
-				Main.instance.AnimationSample(bombCloneObjVriSuf.GetComponent<Animation>(), animationNameTemp, 0.0f);
-				bombCloneObjVriSuf.GetComponent<Animation>().Play(animationNameTemp);
+				Main.instance.AnimationSample(bombCloneObj.GetComponent<Animation>(), animationNameTemp, 0.0f);
+				bombCloneObj.GetComponent<Animation>().Play(animationNameTemp);
                 
                
                 Prog_ClearPokerBySite (index);
@@ -715,7 +715,7 @@ namespace PririRex
             int i;
             for (i = 0; i < 4; i++)
             {
-                baseParentVriSuf.Find("s_4/" + i + "/ht4/s4").gameObject.SetActive(false);
+                baseParent.Find("s_4/" + i + "/ht4/s4").gameObject.SetActive(false);
             }
             if (site >= 0)
 			{
@@ -725,9 +725,9 @@ namespace PririRex
 
 		public  IEnumerator PlayHeiTao4Anmitation(int site)
 		{
-            var anmi = baseParentVriSuf.Find ("s_4/" + site + "/ht4/s4").GetComponent<Animation> ();
+            var anmi = baseParent.Find ("s_4/" + site + "/ht4/s4").GetComponent<Animation> ();
             Main.instance.AnimationSample(anmi, "s4_" + site + "_4p", 0.0f);
-            baseParentVriSuf.Find ("s_4/" + site + "/ht4/s4").gameObject.SetActive(true);
+            baseParent.Find ("s_4/" + site + "/ht4/s4").gameObject.SetActive(true);
             anmi.Play ("s4_" + site + "_4p");
             // The 0.5 s wait lets the animation play before the "我先出" label is posted for that
             // seat through GameFacade.
@@ -741,22 +741,22 @@ namespace PririRex
             // A seat of 0 or more and a card id from 1 to 54 shows that seat's friend-card
             // animation. Any other input resets all four animations to frame 0 and hides them,
             // which is how they are cleared between rounds.
-            if (dinfo.NsiteVriSuf >= 0 && dinfo.PokernumVriSuf > 0 && dinfo.PokernumVriSuf < 55)
+            if (dinfo.Nsite >= 0 && dinfo.Pokernum > 0 && dinfo.Pokernum < 55)
             {
-                baseParentVriSuf.Find("s_4/" + dinfo.NsiteVriSuf + "/fcard/fcard/Sprite").GetComponent<UISprite>().spriteName = "s" + dinfo.PokernumVriSuf;
-                baseParentVriSuf.Find("s_4/" + dinfo.NsiteVriSuf + "/fcard/fcard/Sprite").GetComponent<UISprite>().MakePixelPerfect();
-                var anmi = baseParentVriSuf.Find("s_4/" + dinfo.NsiteVriSuf + "/fcard/fcard").GetComponent<Animation>();
-                Main.instance.AnimationSample(anmi, "fcard_" + dinfo.NsiteVriSuf + "_4p", 0.0f);
-                baseParentVriSuf.Find("s_4/" + dinfo.NsiteVriSuf + "/fcard/fcard").gameObject.SetActive(true);
-                anmi.Play("fcard_" + dinfo.NsiteVriSuf + "_4p");
+                baseParent.Find("s_4/" + dinfo.Nsite + "/fcard/fcard/Sprite").GetComponent<UISprite>().spriteName = "s" + dinfo.Pokernum;
+                baseParent.Find("s_4/" + dinfo.Nsite + "/fcard/fcard/Sprite").GetComponent<UISprite>().MakePixelPerfect();
+                var anmi = baseParent.Find("s_4/" + dinfo.Nsite + "/fcard/fcard").GetComponent<Animation>();
+                Main.instance.AnimationSample(anmi, "fcard_" + dinfo.Nsite + "_4p", 0.0f);
+                baseParent.Find("s_4/" + dinfo.Nsite + "/fcard/fcard").gameObject.SetActive(true);
+                anmi.Play("fcard_" + dinfo.Nsite + "_4p");
             }
             else
             {
                 for (int n = 0; n < 4; n++)
                 {
-                    var anmi = baseParentVriSuf.Find("s_4/" + n + "/fcard/fcard").GetComponent<Animation>();
+                    var anmi = baseParent.Find("s_4/" + n + "/fcard/fcard").GetComponent<Animation>();
                     Main.instance.AnimationSample(anmi, "fcard_" + n + "_4p", 0.0f);
-                    baseParentVriSuf.Find("s_4/" + n + "/fcard/fcard").gameObject.SetActive(false);
+                    baseParent.Find("s_4/" + n + "/fcard/fcard").gameObject.SetActive(false);
                 }
             }
 
@@ -768,19 +768,19 @@ namespace PririRex
         {
             // Uses the same range check as the friend-card animation. Invalid input hides the
             // friend card on every seat.
-            if (dinfo.NsiteVriSuf >= 0 && dinfo.PokernumVriSuf > 0 && dinfo.PokernumVriSuf < 55)
+            if (dinfo.Nsite >= 0 && dinfo.Pokernum > 0 && dinfo.Pokernum < 55)
             {
-                friendCard[dinfo.NsiteVriSuf].Find("cardnomal/num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(RALREVANPokerManager.instance.Prog_GetPokerPoint(dinfo.PokernumVriSuf));
-                RALREVANPokerManager.instance.Prog_SetPokerPointColor(friendCard[dinfo.NsiteVriSuf].Find("cardnomal").gameObject, dinfo.PokernumVriSuf);
-                friendCard[dinfo.NsiteVriSuf].Find("cardnomal/type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(RALREVANPokerManager.instance.Prog_GetPokerType(dinfo.PokernumVriSuf));
-                friendCard[dinfo.NsiteVriSuf].Find("cardnomal/num").GetComponent<UITexture>().MakePixelPerfect();
-                friendCard[dinfo.NsiteVriSuf].Find("cardnomal/type").GetComponent<UITexture>().MakePixelPerfect();
+                friendCard[dinfo.Nsite].Find("cardnomal/num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(RALREVANPokerManager.instance.Prog_GetPokerPoint(dinfo.Pokernum));
+                RALREVANPokerManager.instance.Prog_SetPokerPointColor(friendCard[dinfo.Nsite].Find("cardnomal").gameObject, dinfo.Pokernum);
+                friendCard[dinfo.Nsite].Find("cardnomal/type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(RALREVANPokerManager.instance.Prog_GetPokerType(dinfo.Pokernum));
+                friendCard[dinfo.Nsite].Find("cardnomal/num").GetComponent<UITexture>().MakePixelPerfect();
+                friendCard[dinfo.Nsite].Find("cardnomal/type").GetComponent<UITexture>().MakePixelPerfect();
                 // The scales are applied after MakePixelPerfect, because MakePixelPerfect resets
                 // the widget size to the texture and these factors are applied on top of that.
-                friendCard[dinfo.NsiteVriSuf].Find("cardnomal/num").localScale = new Vector3(1.2f, 1.2f, 1);
-                friendCard[dinfo.NsiteVriSuf].Find("cardnomal/type").localScale = new Vector3(0.9f, 0.9f, 1);
-                friendCard[dinfo.NsiteVriSuf].Find("cardnomal").gameObject.SetActive(true);
-                friendCard[dinfo.NsiteVriSuf].gameObject.SetActive(true);
+                friendCard[dinfo.Nsite].Find("cardnomal/num").localScale = new Vector3(1.2f, 1.2f, 1);
+                friendCard[dinfo.Nsite].Find("cardnomal/type").localScale = new Vector3(0.9f, 0.9f, 1);
+                friendCard[dinfo.Nsite].Find("cardnomal").gameObject.SetActive(true);
+                friendCard[dinfo.Nsite].gameObject.SetActive(true);
             }
             else
             {
@@ -802,12 +802,12 @@ namespace PririRex
 
             // The top friend card is shown only when dinfo marks it active and the id is 1 to 54.
             // Its parent is toggled together with it, because Prog_InitUI starts both hidden.
-            if (dinfo.ActicveVriSuf && dinfo.PokernumVriSuf > 0 && dinfo.PokernumVriSuf < 55)
+            if (dinfo.Acticve && dinfo.Pokernum > 0 && dinfo.Pokernum < 55)
             {
 				friendCardInTop.Find("icon").gameObject.SetActive(false);
-                friendCardInTop.Find("num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(RALREVANPokerManager.instance.Prog_GetPokerPoint(dinfo.PokernumVriSuf));
-                RALREVANPokerManager.instance.Prog_SetPokerPointColor(friendCardInTop.gameObject, dinfo.PokernumVriSuf);
-                friendCardInTop.Find("type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(RALREVANPokerManager.instance.Prog_GetPokerType(dinfo.PokernumVriSuf));
+                friendCardInTop.Find("num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(RALREVANPokerManager.instance.Prog_GetPokerPoint(dinfo.Pokernum));
+                RALREVANPokerManager.instance.Prog_SetPokerPointColor(friendCardInTop.gameObject, dinfo.Pokernum);
+                friendCardInTop.Find("type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(RALREVANPokerManager.instance.Prog_GetPokerType(dinfo.Pokernum));
                 friendCardInTop.Find("num").GetComponent<UITexture>().MakePixelPerfect();
                 friendCardInTop.Find("type").GetComponent<UITexture>().MakePixelPerfect();
                 friendCardInTop.Find("num").localScale = new Vector3(1.2f, 1.2f, 1);
@@ -832,7 +832,7 @@ namespace PririRex
 			Prog_CloseSletCardUI ();
 			Main.updateEvent -= RefreshTime;
 
-			seltTimeOverVriSuf(cardid.ToString());
+			seltTimeOver(cardid.ToString());
 		}
 			
 
@@ -840,13 +840,13 @@ namespace PririRex
         /// body[0] is how many red aces the seat now has, from 1 to 3. The slots already lit in
         /// "down" are counted first, and the animation lights only the slots after them. For
         /// example, with 1 already shown and body[0] = 2, slots 1 and 2 play.
-        /// isShowSmallBackAFinishVriSuf stays false until PlayBackAFinish runs.
+        /// isShowSmallBackAFinish stays false until PlayBackAFinish runs.
         /// </summary>
         public override void Prog_ShowSmallBackAanimation(string[] body, string site)
         {
-            ddzproxyVriSuf.isShowSmallBackAFinishVriSuf = false;
-            Transform anmi = baseParentVriSuf.Find ("s_4/" + site + "/redA/anmi");
-            Transform down = baseParentVriSuf.Find("s_4/" + site + "/redA/down");
+            ddzproxy.isShowSmallBackAFinish = false;
+            Transform anmi = baseParent.Find ("s_4/" + site + "/redA/anmi");
+            Transform down = baseParent.Find("s_4/" + site + "/redA/down");
             int downactive = 0;
             int b = Convert.ToInt32(body[0]);
             // The loop runs over the number of "down" children and indexes "anmi" with the same
@@ -939,7 +939,7 @@ namespace PririRex
         /// </summary>
         private void SetDownCard(string[] body, string site) 
         {
-            Transform down = baseParentVriSuf.Find("s_4/" + site + "/redA/down");
+            Transform down = baseParent.Find("s_4/" + site + "/redA/down");
             int b = Convert.ToInt32(body[3]);
             List<string> bodylist = new List<string>();
             string[] redlist = new string[] { "s14", "s40", "s1", "s27" };
@@ -986,7 +986,7 @@ namespace PririRex
         /// </summary>
         private void PlayBackAFinish(GameObject go)
         {
-            ddzproxyVriSuf.isShowSmallBackAFinishVriSuf = true;
+            ddzproxy.isShowSmallBackAFinish = true;
             Transform anmi = go.transform.Find("anmi");
             Transform down = go.transform.Find("down");
             for (int i = 0; i < anmi.childCount; i++)
@@ -1002,7 +1002,7 @@ namespace PririRex
                 site = System.Convert.ToInt32(go.transform.parent.name);
             }
 
-            if (site >= 0 && site < ddzproxyVriSuf.SiteCountVriSuf)
+            if (site >= 0 && site < ddzproxy.SiteCount)
             {
                 int j = 0;
                 for (int i = 0; i < down.childCount; i++)
@@ -1011,7 +1011,7 @@ namespace PririRex
 						j += 1;
 						}
                 }
-                ddzproxyVriSuf.BackACountArray[site] = j;
+                ddzproxy.BackACountArray[site] = j;
             }
         }
 
@@ -1022,7 +1022,7 @@ namespace PririRex
         /// </summary>
         public override void Prog_ShowSmallBackANoanimation(string[] body, string site)
         {
-            Transform down = baseParentVriSuf.Find("s_4/" + site + "/redA/down");
+            Transform down = baseParent.Find("s_4/" + site + "/redA/down");
             int b = Convert.ToInt32(body[0]);
             for (int i = 0; i < down.childCount; i++)
             {
@@ -1056,7 +1056,7 @@ namespace PririRex
             // site must be a numeric string here. Convert.ToInt32 throws for anything else.
             int nsite = System.Convert.ToInt32(site);
 
-            if (nsite >= 0 && nsite < ddzproxyVriSuf.SiteCountVriSuf)
+            if (nsite >= 0 && nsite < ddzproxy.SiteCount)
             {
                 int j = 0;
                 for (int i = 0; i < down.childCount; i++)
@@ -1065,7 +1065,7 @@ namespace PririRex
 						j += 1;
 						}
                 }
-                ddzproxyVriSuf.BackACountArray[nsite] = j;
+                ddzproxy.BackACountArray[nsite] = j;
             }
 
         }
@@ -1074,7 +1074,7 @@ namespace PririRex
         {
             if (_view != null)
             {
-                Transform down = baseParentVriSuf.Find("s_4/" + site + "/redA/down");
+                Transform down = baseParent.Find("s_4/" + site + "/redA/down");
                 for (int i = 0; i < down.childCount; i++)
                 {
                     // The colour is reset because SetDownCard tints filled slots. Without this, a
@@ -1082,7 +1082,7 @@ namespace PririRex
                     down.GetChild(i).GetComponent<UISprite>().color = Color.white;
 					down.GetChild (i).gameObject.SetActive (false);
                 }
-                ddzproxyVriSuf.BackACountArray[site] = 0;
+                ddzproxy.BackACountArray[site] = 0;
             }
         }
 
@@ -1095,7 +1095,7 @@ namespace PririRex
         {
             if (_view != null) 
             {
-                Transform anmi = baseParentVriSuf.Find ("s_4/" + site + "/showA/showA");
+                Transform anmi = baseParent.Find ("s_4/" + site + "/showA/showA");
                 if (!anmi.gameObject.activeSelf)
                 {
                     var newa = anmi.GetComponent<Animation> ();
@@ -1114,7 +1114,7 @@ namespace PririRex
         {
             if (_view != null)
             {
-                Transform anmi = baseParentVriSuf.Find("s_4/" + site + "/showA/showA");
+                Transform anmi = baseParent.Find("s_4/" + site + "/showA/showA");
                 anmi.Find ("Sprite").GetComponent<UISprite> ().spriteName = type;
                 anmi.Find ("Sprite").GetComponent<UISprite> ().MakePixelPerfect ();
                 Main.instance.AnimationSample(anmi.GetComponent<Animation>(), "showA_4p", 0.0f);
@@ -1131,7 +1131,7 @@ namespace PririRex
         /// </summary>
         public override void Prog_ClearRedA(string site)
         {
-            Transform anmi = baseParentVriSuf.Find ("s_4/" + site + "/showA/showA");
+            Transform anmi = baseParent.Find ("s_4/" + site + "/showA/showA");
             anmi.gameObject.SetActive (false);
             var newa = anmi.GetComponent<Animation> ();
             Main.instance.AnimationSample(newa, "showA_4p", 0.0f);

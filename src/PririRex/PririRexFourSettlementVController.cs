@@ -18,8 +18,8 @@ namespace PririRex
         /// </summary>
         public PririRexFourSettlementVController(SSWYUIAsset asset) : base(asset)
         {
-            this._failInfoVriSuf = new GameObject[4];
-            this._sucessInfoVriSuf = new GameObject[4];
+            this._failInfo = new GameObject[4];
+            this._sucessInfo = new GameObject[4];
         }
 
         protected override void Prog_InitView()
@@ -31,65 +31,65 @@ namespace PririRex
         {
             // The four-player layout root must be assigned first, because every lookup below
             // resolves through it.
-            this.baseParentVriSuf = this.fourPeopleVriSuf;
-            this._settlementVriSuf = this.baseParentVriSuf.transform.Find("settlement").gameObject;
-            this.settlementfTableVriSuf = this.baseParentVriSuf.transform.Find("settlemen_fTable").gameObject;
-            this.settlementParentVriSuf = this._settlementVriSuf;
-            this._failInfoVriSuf[0] = this._anchorcenterVriSuf.Find("scorefail").gameObject;
-            this._failInfoVriSuf[1] = this._anchorrbVriSuf.Find("scorefail").gameObject;
-            this._failInfoVriSuf[2] = this._anchorrtVriSuf.Find("scorefail").gameObject;
-            this._failInfoVriSuf[3] = this._anchorltVriSuf.Find("scorefail").gameObject;
-            this._sucessInfoVriSuf[0] = this._anchorcenterVriSuf.Find("scoresucess").gameObject;
-            this._sucessInfoVriSuf[1] = this._anchorrbVriSuf.Find("scoresucess").gameObject;
-            this._sucessInfoVriSuf[2] = this._anchorrtVriSuf.Find("scoresucess").gameObject;
-            this._sucessInfoVriSuf[3] = this._anchorltVriSuf.Find("scoresucess").gameObject;
-            this._youwinParVriSuf = this._anchorcenterVriSuf.Find("effect/youwin").gameObject;
-            this._youwinParVriSuf.SetActive(false);
-            this._youWinanmitionVriSuf = this._anchorcenterVriSuf.Find("effect/youwin/niyingle").gameObject;
-            this._youWinanmitionVriSuf.SetActive(false);
-            this._pingjuAnmitationVriSuf = this._anchorcenterVriSuf.Find("effect/pingpai/pingju").gameObject;
-            this._pingjuAnmitationVriSuf.SetActive(false);
-            this._bgVriSuf = this._settlementVriSuf.transform.Find("background/deskbg").gameObject;
-            this._bgVriSuf.SetActive(false);
-            this.pingjuParVriSuf = this._anchorcenterVriSuf.Find("effect/pingpai").gameObject;
-            this.pingjuParVriSuf.SetActive(false);
-            this._pingjuBgVriSuf = this._anchorcenterVriSuf.Find("effect/pingpai/deskbg_pinju").gameObject;
-            this._pingjuBgVriSuf.SetActive(false);
-            this._chuntianAnmitionVriSuf = this._settlementVriSuf.transform.Find("chuntiananmition/chuntian").gameObject;
-            this._chuntianVriSuf = this._chuntianAnmitionVriSuf.transform.Find("chuantian").gameObject;
-            this._fanchuntianVriSuf = this._chuntianAnmitionVriSuf.transform.Find("fanchuntian").gameObject;
-            this._deskBgsVriSuf = this.commonVriSuf.Find("deskbgpanel").gameObject;
-            this._deskBgsVriSuf.SetActive(true);
-            // _deskBgVriSuf is allocated elsewhere and must hold at least six slots, filled here
+            this.baseParent = this.fourPeople;
+            this._settlement = this.baseParent.transform.Find("settlement").gameObject;
+            this.settlementfTable = this.baseParent.transform.Find("settlemen_fTable").gameObject;
+            this.settlementParent = this._settlement;
+            this._failInfo[0] = this._anchorcenter.Find("scorefail").gameObject;
+            this._failInfo[1] = this._anchorrb.Find("scorefail").gameObject;
+            this._failInfo[2] = this._anchorrt.Find("scorefail").gameObject;
+            this._failInfo[3] = this._anchorlt.Find("scorefail").gameObject;
+            this._sucessInfo[0] = this._anchorcenter.Find("scoresucess").gameObject;
+            this._sucessInfo[1] = this._anchorrb.Find("scoresucess").gameObject;
+            this._sucessInfo[2] = this._anchorrt.Find("scoresucess").gameObject;
+            this._sucessInfo[3] = this._anchorlt.Find("scoresucess").gameObject;
+            this._youwinPar = this._anchorcenter.Find("effect/youwin").gameObject;
+            this._youwinPar.SetActive(false);
+            this._youWinanmition = this._anchorcenter.Find("effect/youwin/niyingle").gameObject;
+            this._youWinanmition.SetActive(false);
+            this._pingjuAnmitation = this._anchorcenter.Find("effect/pingpai/pingju").gameObject;
+            this._pingjuAnmitation.SetActive(false);
+            this._bg = this._settlement.transform.Find("background/deskbg").gameObject;
+            this._bg.SetActive(false);
+            this.pingjuPar = this._anchorcenter.Find("effect/pingpai").gameObject;
+            this.pingjuPar.SetActive(false);
+            this._pingjuBg = this._anchorcenter.Find("effect/pingpai/deskbg_pinju").gameObject;
+            this._pingjuBg.SetActive(false);
+            this._chuntianAnmition = this._settlement.transform.Find("chuntiananmition/chuntian").gameObject;
+            this._chuntian = this._chuntianAnmition.transform.Find("chuantian").gameObject;
+            this._fanchuntian = this._chuntianAnmition.transform.Find("fanchuntian").gameObject;
+            this._deskBgs = this.common.Find("deskbgpanel").gameObject;
+            this._deskBgs.SetActive(true);
+            // _deskBg is allocated elsewhere and must hold at least six slots, filled here
             // in a fixed order that Prog_SeltDeskBg and Prog_ShowSpecialBgEffect depend on.
-            this._deskBgVriSuf[0] = this._deskBgsVriSuf.transform.Find("xinshoubg").gameObject;
-            this._deskBgVriSuf[1] = this._deskBgsVriSuf.transform.Find("chujibg").gameObject;
-            this._deskBgVriSuf[2] = this._deskBgsVriSuf.transform.Find("zhongjibg").gameObject;
-            this._deskBgVriSuf[3] = this._deskBgsVriSuf.transform.Find("gaojibg").gameObject;
-            this._deskBgVriSuf[4] = this._deskBgsVriSuf.transform.Find("champinshigamebg").gameObject;
-            this._deskBgVriSuf[5] = this._deskBgsVriSuf.transform.Find("fivepeople").gameObject;
+            this._deskBg[0] = this._deskBgs.transform.Find("xinshoubg").gameObject;
+            this._deskBg[1] = this._deskBgs.transform.Find("chujibg").gameObject;
+            this._deskBg[2] = this._deskBgs.transform.Find("zhongjibg").gameObject;
+            this._deskBg[3] = this._deskBgs.transform.Find("gaojibg").gameObject;
+            this._deskBg[4] = this._deskBgs.transform.Find("champinshigamebg").gameObject;
+            this._deskBg[5] = this._deskBgs.transform.Find("fivepeople").gameObject;
             // Every desk background starts hidden. Prog_SeltDeskBg then chooses the one to show.
-            for (int i = 0; i < this._deskBgVriSuf.Length; i++)
+            for (int i = 0; i < this._deskBg.Length; i++)
             {
-                GameObject gameObject = this._deskBgVriSuf[i];
+                GameObject gameObject = this._deskBg[i];
                 gameObject.SetActive(false);
                 // Removing the handler before adding it keeps exactly one click handler per
                 // background when this method runs more than once.
                 UIEventListener.Get(gameObject).onClick -= new UIEventListener.VoidDelegate(this.Prog_OnClick);
                 UIEventListener.Get(gameObject).onClick += new UIEventListener.VoidDelegate(this.Prog_OnClick);
             }
-            this.settlementBtnsVriSuf = this.baseParentVriSuf.transform.Find("fTablebuttons");
-            this.btnCancerRoomVriSuf = this.settlementBtnsVriSuf.Find("btnCancerRoom");
-            this.btnContinueVriSuf = this.settlementBtnsVriSuf.Find("btnContinue");
-            this.settlementBtnsVriSuf.gameObject.SetActive(false);
+            this.settlementBtns = this.baseParent.transform.Find("fTablebuttons");
+            this.btnCancerRoom = this.settlementBtns.Find("btnCancerRoom");
+            this.btnContinue = this.settlementBtns.Find("btnContinue");
+            this.settlementBtns.gameObject.SetActive(false);
             this.Prog_SeltDeskBg();
-            this.roomidVriSuf = this.commonVriSuf.transform.Find("Tips/Roomid").gameObject;
-            this.roomidVriSuf.GetComponent<UILabel>().text = string.Empty;
-            this.roomidVriSuf.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
-            this._settlementVriSuf.SetActive(false);
-            this.settlementfTableVriSuf.SetActive(false);
-            this.baseParentVriSuf.gameObject.SetActive(true);
-            this.settlmentEffectVriSuf = this._anchorcenterVriSuf.Find("effect").gameObject;
+            this.roomid = this.common.transform.Find("Tips/Roomid").gameObject;
+            this.roomid.GetComponent<UILabel>().text = string.Empty;
+            this.roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
+            this._settlement.SetActive(false);
+            this.settlementfTable.SetActive(false);
+            this.baseParent.gameObject.SetActive(true);
+            this.settlmentEffect = this._anchorcenter.Find("effect").gameObject;
             // The settlement script gets this controller only after every object above has been
             // found, so its callbacks see a fully built view.
             if (PririRexSettmentScript.Instance != null)
@@ -101,15 +101,15 @@ namespace PririRex
         public override void Prog_SeltDeskBg()
         {
             // Only the last background, index 5, stays visible. All the others are hidden.
-            for (int i = 0; i < this._deskBgVriSuf.Length; i++)
+            for (int i = 0; i < this._deskBg.Length; i++)
             {
-                if (i < (this._deskBgVriSuf.Length - 1))
+                if (i < (this._deskBg.Length - 1))
                 {
-                    this._deskBgVriSuf[i].SetActive(false);
+                    this._deskBg[i].SetActive(false);
                 }
                 else
                 {
-                    this._deskBgVriSuf[i].SetActive(true);
+                    this._deskBg[i].SetActive(true);
                 }
             }
             // Both notifications are sent after the background changes, with an argument of 0.
@@ -128,21 +128,21 @@ namespace PririRex
             {
                 return;
             }
-            this.settlementParentVriSuf.SetActive(true);
-            this._bgVriSuf.SetActive(false);
-            this._pingjuBgVriSuf.SetActive(false);
-            this.settlmentEffectVriSuf.SetActive(false);
-            int num = RALREVANPokerManager.instance.lpokerp1sendVriSuf.Count;
-            int num2 = RALREVANPokerManager.instance.lpokerp3sendVriSuf.Count;
+            this.settlementParent.SetActive(true);
+            this._bg.SetActive(false);
+            this._pingjuBg.SetActive(false);
+            this.settlmentEffect.SetActive(false);
+            int num = RALREVANPokerManager.instance.lpokerp1send.Count;
+            int num2 = RALREVANPokerManager.instance.lpokerp3send.Count;
             // The effect is raised to y = 25 only when both send lists hold fewer than 7 cards. If
             // either holds 7 or more it drops to y = -53, keeping x as it is.
             if ((num < 7) && (num2 < 7))
             {
-                this.settlmentEffectVriSuf.transform.localPosition = new Vector3(this.settlmentEffectVriSuf.transform.localPosition.x, 25f, 0f);
+                this.settlmentEffect.transform.localPosition = new Vector3(this.settlmentEffect.transform.localPosition.x, 25f, 0f);
             }
             else
             {
-                this.settlmentEffectVriSuf.transform.localPosition = new Vector3(this.settlmentEffectVriSuf.transform.localPosition.x, -53f, 0f);
+                this.settlmentEffect.transform.localPosition = new Vector3(this.settlmentEffect.transform.localPosition.x, -53f, 0f);
             }
             if (this.PingJu(score))
             {
@@ -156,29 +156,29 @@ namespace PririRex
 
         public override void Prog_ShowScore(string[] score)
         {
-            this._bgVriSuf.SetActive(true);
+            this._bg.SetActive(true);
             // Enabling the tween and rewinding it to 0 makes the background fade in again each
             // time it is shown.
-            this._bgVriSuf.GetComponent<TweenAlpha>().enabled = true;
-            this._bgVriSuf.GetComponent<TweenAlpha>().tweenFactor = 0f;
-            this._bgVriSuf.GetComponent<TweenAlpha>().PlayForward();
+            this._bg.GetComponent<TweenAlpha>().enabled = true;
+            this._bg.GetComponent<TweenAlpha>().tweenFactor = 0f;
+            this._bg.GetComponent<TweenAlpha>().PlayForward();
             PririRexDeskPController controller = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
             GameRoom curGameRoom = GameClient.GetCurGameRoom();
             if (curGameRoom != null)
             {
-                this._bgVriSuf.transform.Find("fengdingLabel").GetComponent<UILabel>().text = "本房封顶：" + curGameRoom.max_lose_win;
+                this._bg.transform.Find("fengdingLabel").GetComponent<UILabel>().text = "本房封顶：" + curGameRoom.max_lose_win;
                 // A cap of 0 hides the label. For example, a cap of 100 shows "本房封顶：100".
-                this._bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(curGameRoom.max_lose_win != 0);
+                this._bg.transform.Find("fengdingLabel").gameObject.SetActive(curGameRoom.max_lose_win != 0);
             }
             // The seat count comes from the desk proxy. It must not exceed 4, the size of the info
             // arrays, or the score array length.
-            for (int i = 0; i < controller.SiteCountVriSuf; i++)
+            for (int i = 0; i < controller.SiteCount; i++)
             {
                 // int.Parse throws on a non-numeric entry. Each entry is a signed point change for
                 // that seat.
                 int num2 = int.Parse(score[i]);
-                this._sucessInfoVriSuf[i].SetActive(false);
-                this._failInfoVriSuf[i].SetActive(false);
+                this._sucessInfo[i].SetActive(false);
+                this._failInfo[i].SetActive(false);
                 // Only seat 0 picks the sound: "04" when it gained points, "05" otherwise, which
                 // includes a zero score.
                 if (i == 0)
@@ -219,7 +219,7 @@ namespace PririRex
         /// </summary>
         private bool PingJu(string[] data)
         {
-            // This checks five entries while the score loop reads SiteCountVriSuf entries, so each
+            // This checks five entries while the score loop reads SiteCount entries, so each
             // caller's array must cover both counts.
             for (int i = 0; i < 5; i++)
             {
@@ -237,66 +237,66 @@ namespace PririRex
         /// </summary>
         public override void Prog_FailEffect(int i, int nscore)
         {
-            this._failInfoVriSuf[i].SetActive(true);
+            this._failInfo[i].SetActive(true);
             string str = "-";
             if (nscore != 0)
             {
                 str = string.Empty;
             }
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = str + nscore.ToString();
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = str + nscore.ToString();
+            this._failInfo[i].transform.Find("Label").GetComponent<UILabel>().text = str + nscore.ToString();
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<UILabel>().text = str + nscore.ToString();
             // Each tween factor is reset to 0 before PlayForward, so the animation replays from
             // its start every round instead of staying at its end.
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
-            this._failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
-            this._failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+            this._failInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+            this._failInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
         }
 
         public override void Prog_SucessEffect(int i, int nscore)
         {
-            this._sucessInfoVriSuf[i].SetActive(true);
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + nscore.ToString();
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + nscore.ToString();
+            this._sucessInfo[i].SetActive(true);
+            this._sucessInfo[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + nscore.ToString();
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + nscore.ToString();
             // Each tween factor is reset to 0 so the gain animation restarts from the beginning on
             // every settlement.
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
-            this._sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
-            this._sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+            this._sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+            this._sucessInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
         }
 
         public override void Prog_ShowPingju()
         {
             // In a draw all score labels are hidden, and the draw animation is left to the
             // settlement script when one exists.
-            this._anchorcenterVriSuf.Find("effect").gameObject.SetActive(true);
-            this._pingjuBgVriSuf.SetActive(false);
-            this._bgVriSuf.SetActive(true);
-            this._bgVriSuf.GetComponent<TweenAlpha>().enabled = true;
-            this._bgVriSuf.GetComponent<TweenAlpha>().tweenFactor = 0f;
-            this._bgVriSuf.GetComponent<TweenAlpha>().PlayForward();
-            this.pingjuParVriSuf.SetActive(true);
-            for (int i = 0; i < this._sucessInfoVriSuf.Length; i++)
+            this._anchorcenter.Find("effect").gameObject.SetActive(true);
+            this._pingjuBg.SetActive(false);
+            this._bg.SetActive(true);
+            this._bg.GetComponent<TweenAlpha>().enabled = true;
+            this._bg.GetComponent<TweenAlpha>().tweenFactor = 0f;
+            this._bg.GetComponent<TweenAlpha>().PlayForward();
+            this.pingjuPar.SetActive(true);
+            for (int i = 0; i < this._sucessInfo.Length; i++)
             {
-                this._sucessInfoVriSuf[i].SetActive(false);
-                this._failInfoVriSuf[i].SetActive(false);
+                this._sucessInfo[i].SetActive(false);
+                this._failInfo[i].SetActive(false);
             }
             if (PririRexSettmentScript.Instance != null)
             {
@@ -310,7 +310,7 @@ namespace PririRex
         /// </summary>
         public override void Prog_ShowSpecialBgEffect(bool flag)
         {
-            this._deskBgVriSuf[5].transform.Find("effect").gameObject.SetActive(flag);
+            this._deskBg[5].transform.Find("effect").gameObject.SetActive(flag);
             if (flag)
             {
                 PririRexSoundHelper.instance.Prog_PlayBgMusic(true);

@@ -13,7 +13,7 @@ namespace PririRex
     {
         public PririRexFriendGameBase()
         {
-            chatproxyVriSuf =
+            chatproxy =
                 GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
         }
 
@@ -24,9 +24,9 @@ namespace PririRex
 
         public override void Prog_InitLoadNonCommonList()
         {
-            pm.bundleNameVriSuf.Add("LuckBoxMediator");
-            pm.bundleNameVriSuf.Add("ChatMediator");
-            pm.bundleNameVriSuf.Add("JzdFriendTableMediator");
+            pm.bundleName.Add("LuckBoxMediator");
+            pm.bundleName.Add("ChatMediator");
+            pm.bundleName.Add("JzdFriendTableMediator");
         }
 
         public override void Prog_Load()
@@ -93,12 +93,12 @@ namespace PririRex
             XDataMessage.click_site_down();
             // When the proxy reports a recoverable game, a locked loading screen stays up until
             // Prog_DealCards hides "recoverygame" and unlocks its mask.
-            if (ddzproxyVriSuf.CanRecoveryGameVriSuf)
+            if (ddzproxy.CanRecoveryGame)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame");
-                SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(
+                SSWYUILoading.Instance.Prog_Show("recoverygame");
+                SSWYUILoading.Instance.Prog_ShowLodingLable(
                     RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 99);
+                SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
                 XDataMessage.m_GameClient.CanRecoveryGame();
             }
 
@@ -196,7 +196,7 @@ namespace PririRex
         private void Prog_UpdateReadyState()
         {
             var text = string.Empty;
-            for (var i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+            for (var i = 0; i < ddzproxy.SiteCount; i++)
             {
                 var tableSiteByDSite = FriendTable.GetTableSiteByDSite(i);
                 // Site state 6 counts as ready. Empty seats and seats in any other state get a
@@ -209,7 +209,7 @@ namespace PririRex
             }
 
             var num = 0;
-            // Only the first three seats are counted, whatever SiteCountVriSuf is.
+            // Only the first three seats are counted, whatever SiteCount is.
             for (var j = 0; j < 3; j++)
             {
                 var tableSiteByDSite2 = FriendTable.GetTableSiteByDSite(j);
@@ -245,7 +245,7 @@ namespace PririRex
             SendNotification("JzdMenuMediatorset_friendtablebuttonsactive", false);
             SendNotification("JzdDeskMediatorupdatefriendtablegameprogress");
             SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
-            for (var i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+            for (var i = 0; i < ddzproxy.SiteCount; i++)
             {
                 SendNotification(
                     "JzdMenuMediatorstarttimeerbank", new TimeInfo(i, -1f, false));
@@ -254,11 +254,11 @@ namespace PririRex
 
         public override void Prog_DelayExcueCommandL(object cmd)
         {
-            ddzproxyVriSuf._isShowHeitao4VriSuf = false;
-            ddzproxyVriSuf.NfirstOnePosiVriSuf = -1;
-            ddzproxyVriSuf.NYaofengCountVriSuf = 0;
-            ddzproxyVriSuf._nSetHeroHeadCountVriSuf = 0;
-            RALREVANPokerManager.instance.jCountVriSuf = 0;
+            ddzproxy._isShowHeitao4 = false;
+            ddzproxy.NfirstOnePosi = -1;
+            ddzproxy.NYaofengCount = 0;
+            ddzproxy._nSetHeroHeadCount = 0;
+            RALREVANPokerManager.instance.jCount = 0;
             // cmd is expected to start with one digit followed by comma-separated per-seat values;
             // with cmd "1-2,1,1" the flag is 1 and the values are -2, 1 and 1.
             var array = cmd.ToString().Substring(1).Split(',');
@@ -290,11 +290,11 @@ namespace PririRex
             Main.instance.StartCoroutine(Prog_PlayLook(-1));
             // Convert.ToInt32 parses each seat value; with more seats than values, or a value that
             // is not a number, this throws before any animations are sent.
-            for (var j = 0; j < ddzproxyVriSuf.SiteCountVriSuf; j++)
+            for (var j = 0; j < ddzproxy.SiteCount; j++)
             {
                 var num3 = Convert.ToInt32(array[j]);
                 // A positive value plays the win animation for the seat and a negative one plays
-                // the loss animation. The seat at NDizhuSiteVriSuf is left out of the loss
+                // the loss animation. The seat at NDizhuSite is left out of the loss
                 // animation.
                 if (num3 > 0)
                 {
@@ -304,7 +304,7 @@ namespace PririRex
                 }
                 else if (num3 < 0)
                 {
-                    if (ddzproxyVriSuf.NDizhuSiteVriSuf != j)
+                    if (ddzproxy.NDizhuSite != j)
                     {
                         SendNotification("JzdDeskMediatorplayherpanmition",
                                          new RALREVANDeskInfo(j, AnmiName.shibai));
@@ -312,13 +312,13 @@ namespace PririRex
                 }
                 else if (num3 == 0)
                 {
-                    if (j == ddzproxyVriSuf.NDizhuSiteVriSuf && num == 1)
+                    if (j == ddzproxy.NDizhuSite && num == 1)
                     {
                         SendNotification("JzdDeskMediatorplayherpanmition",
                                          new RALREVANDeskInfo(j, AnmiName.shengli));
                     }
                     else if (j !=
-                               ddzproxyVriSuf.NDizhuSiteVriSuf &&
+                               ddzproxy.NDizhuSite &&
                                num == 1)
                     {
                         SendNotification("JzdDeskMediatorplayherpanmition",
@@ -331,8 +331,8 @@ namespace PririRex
             }
 
             SendNotification("JzdSettlementMediatorshowsettlementscore", array2);
-            ddzproxyVriSuf.IsShowDipaiVriSuf = false;
-            ddzproxyVriSuf.IsTuoGuanIngVriSuf = false;
+            ddzproxy.IsShowDipai = false;
+            ddzproxy.IsTuoGuanIng = false;
             SendNotification("JzdDeskMediatorhidealldizhuicon");
             SendNotification("PlayerCareMediatorhide card");
             SendNotification("openluckybox", LuckyType.Update);
@@ -352,11 +352,11 @@ namespace PririRex
         public override void Prog_Restitution(string cmd)
         {
             SendNotification(
-                "JzdSettlementMediatorsetftablebuttons", !ddzproxyVriSuf.IsOnPlayingVriSuf);
+                "JzdSettlementMediatorsetftablebuttons", !ddzproxy.IsOnPlaying);
             SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
             base.Prog_Restitution(cmd);
             SendNotification("openluckybox", LuckyType.Update);
-            if (!ddzproxyVriSuf.IsOnPlayingVriSuf)
+            if (!ddzproxy.IsOnPlaying)
             {
                 SendNotification("JzdPokerMediatorcleardipai");
                 Prog_UpdateReadyState();
@@ -380,7 +380,7 @@ namespace PririRex
                     RALREVANPlayerPController;
             // The user id and table id are parsed as integers to leave the chat room; an id that
             // is not numeric throws before the lobby return.
-            var num = Convert.ToInt32(playerPController.MyInfo.UserIDVriSuf);
+            var num = Convert.ToInt32(playerPController.MyInfo.UserID);
             var num2 = Convert.ToInt32(FriendTable.GetCurFriendTableId());
             SendNotification("leavechatroom", new RALREVANChatPack(num, num2));
             SendNotification("disconnectchatservercmd");
@@ -418,17 +418,17 @@ namespace PririRex
             base.Prog_DealCards(cmd);
             SendNotification("JzdDeskMediatorupdatefriendtablegameprogress");
             SendNotification("openluckybox", LuckyType.Update);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("JzdbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("JzdbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("toppricematch");
+            SSWYUIMask.Instance.Prog_UnLock("JzdbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("JzdbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Prog_Hide("toppricematch");
             SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
         }
 
         public override void Prog_End()
         {
-            ddzproxyVriSuf.Prog_Init();
+            ddzproxy.Prog_Init();
             // The base score and multiplier labels are refreshed only once at least one game has
             // been played.
             if (FriendTable.GetGameCount() > 0)
@@ -449,7 +449,7 @@ namespace PririRex
             SendNotification("JzdDeskMediatorhidealldizhuicon");
             SendNotification("JzdPokerMediatorcleardipai");
             SendNotification("JzdMenuMediatorsettopinfoactive", true);
-            for (var i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+            for (var i = 0; i < ddzproxy.SiteCount; i++)
             {
                 SendNotification(
                     "JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.Idle));
@@ -463,9 +463,9 @@ namespace PririRex
                 // when the seat holds between one and three cards.
                 if (i > 0)
                 {
-                    if (!ddzproxyVriSuf.IsOnPlayingVriSuf ||
-                        ddzproxyVriSuf.cardNum[i] > 3 ||
-                        ddzproxyVriSuf.cardNum[i] <= 0)
+                    if (!ddzproxy.IsOnPlaying ||
+                        ddzproxy.cardNum[i] > 3 ||
+                        ddzproxy.cardNum[i] <= 0)
                     {
                         SendNotification(
                             "JzdDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(i, false));
@@ -476,7 +476,7 @@ namespace PririRex
             SendNotification("JzdHandPokerMediatorclearmyhandpoker");
             // The "Q" action is sent to the server on every reset.
             ElteNo.GameHall.GameClient.sendPlayAction("Q");
-            if (!ddzproxyVriSuf.IsOnPlayingVriSuf)
+            if (!ddzproxy.IsOnPlaying)
             {
                 SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);
             }
@@ -595,7 +595,7 @@ namespace PririRex
             SendNotification("JzdMenuMediatorsetemojibtn");
             var text = string.Empty;
             var text2 = string.Empty;
-            ddzproxyVriSuf.IsEmptyDeskVriSuf = false;
+            ddzproxy.IsEmptyDesk = false;
             var gameTable = TableMessageEvent.m_gameTable;
             // Every seat is blanked first and then refilled if occupied, so seats vacated while
             // this client was away end up empty.
@@ -666,7 +666,7 @@ namespace PririRex
                 SendNotification("JzdSettlementMediatorupdateftablecontinuegamebutton");
             }
 
-            if (!ddzproxyVriSuf.IsOnPlayingVriSuf)
+            if (!ddzproxy.IsOnPlaying)
             {
                 Prog_UpdateReadyState();
             }
@@ -687,7 +687,7 @@ namespace PririRex
             }
 
             SendNotification("openluckybox", LuckyType.Update);
-            if (FriendTable.GetGameCount() > 0 && !ddzproxyVriSuf.IsOnPlayingVriSuf)
+            if (FriendTable.GetGameCount() > 0 && !ddzproxy.IsOnPlaying)
             {
                 SendNotification(
                     "JzdMenuMediatorupdatedifen", FriendTable.GetCurDifen().ToString());
@@ -731,6 +731,6 @@ namespace PririRex
             SendNotification("EmoJiMediatorplayeffect", num, msg2);
         }
 
-        private RALREVANChatPController chatproxyVriSuf;
+        private RALREVANChatPController chatproxy;
     }
 }

@@ -9,20 +9,20 @@ namespace PririRex
 {
     public class PririRexFriendTableBaseVController : RALREVANViewLocalBase
     {
-        public  GameObject _itemVriSuf;
-        public  GameObject btnBackVriSuf;
-        public  GameObject btnShareVriSuf;
-        public  GameObject btnSavePhotoVriSuf;// 保存手机
-        public Transform _sviewparVriSuf;
-        public System.Action onPressExitRunningAccountVriSuf;
-        public List<GameObject> itemViewVriSuf = new List<GameObject>();
+        public  GameObject _item;
+        public  GameObject btnBack;
+        public  GameObject btnShare;
+        public  GameObject btnSavePhoto;// 保存手机
+        public Transform _sviewpar;
+        public System.Action onPressExitRunningAccount;
+        public List<GameObject> itemView = new List<GameObject>();
 
-        public System.Action<string> onPressfTableButtonsVriSuf;
-        public System.Action<Sdk> initShareFinishVriSuf;
+        public System.Action<string> onPressfTableButtons;
+        public System.Action<Sdk> initShareFinish;
 
-        public Transform totalSetmentVriSuf;
-        public Transform baseItemVriSuf;
-        public RALREVANPlayerPController mplayerProxyVriSuf = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
+        public Transform totalSetment;
+        public Transform baseItem;
+        public RALREVANPlayerPController mplayerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
         public PririRexFriendTableBaseVController(SSWYUIAsset asset) : base(asset) { }
         protected override void Prog_InitView()
         {
@@ -32,55 +32,55 @@ namespace PririRex
 
         protected virtual void Prog_InitUI()
         {
-            totalSetmentVriSuf = _view.transform.Find("totalSettment");
-            totalSetmentVriSuf.gameObject.SetActive(false);
-            baseItemVriSuf = totalSetmentVriSuf.Find("baseitem");
-            btnBackVriSuf = totalSetmentVriSuf.transform.Find("buttons/btnback").gameObject;
-            btnShareVriSuf = totalSetmentVriSuf.transform.Find("buttons/btnshare").gameObject;
-            btnSavePhotoVriSuf = totalSetmentVriSuf.transform.Find("buttons/btnSaveToPhoto").gameObject;
+            totalSetment = _view.transform.Find("totalSettment");
+            totalSetment.gameObject.SetActive(false);
+            baseItem = totalSetment.Find("baseitem");
+            btnBack = totalSetment.transform.Find("buttons/btnback").gameObject;
+            btnShare = totalSetment.transform.Find("buttons/btnshare").gameObject;
+            btnSavePhoto = totalSetment.transform.Find("buttons/btnSaveToPhoto").gameObject;
 
-            totalSetmentVriSuf = _view.transform.Find("totalSettment");
-            totalSetmentVriSuf.gameObject.SetActive(false);
+            totalSetment = _view.transform.Find("totalSettment");
+            totalSetment.gameObject.SetActive(false);
 
-            btnSavePhotoVriSuf.gameObject.SetActive(false);
+            btnSavePhoto.gameObject.SetActive(false);
 
-            baseItemVriSuf = totalSetmentVriSuf.Find("baseitem");
+            baseItem = totalSetment.Find("baseitem");
 
             Prog_ShareButtonInit();
-            EffectButtonEvent.Get(btnBackVriSuf).SetTarget(btnBackVriSuf, btnBackVriSuf);
-            EffectButtonEvent.Get(btnBackVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(btnBack).SetTarget(btnBack, btnBack);
+            EffectButtonEvent.Get(btnBack).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
 
-            EffectButtonEvent.Get(btnShareVriSuf).SetTarget(btnShareVriSuf, btnShareVriSuf);
-            EffectButtonEvent.Get(btnShareVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(btnShare).SetTarget(btnShare, btnShare);
+            EffectButtonEvent.Get(btnShare).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
 
-            EffectButtonEvent.Get(btnSavePhotoVriSuf).SetTarget(btnSavePhotoVriSuf, btnSavePhotoVriSuf);
-            EffectButtonEvent.Get(btnSavePhotoVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(btnSavePhoto).SetTarget(btnSavePhoto, btnSavePhoto);
+            EffectButtonEvent.Get(btnSavePhoto).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
         }
 
         void Prog_OnPressfTableButtons(GameObject go)
         {
-            if (onPressfTableButtonsVriSuf != null)
-                onPressfTableButtonsVriSuf(go.name);
+            if (onPressfTableButtons != null)
+                onPressfTableButtons(go.name);
         }
 
         void Prog_OnPressExitRunningAccount(GameObject go, bool pressed)
         {
             if (pressed)
             {
-                onPressExitRunningAccountVriSuf();
+                onPressExitRunningAccount();
             }
         }
 
         #region item
         public virtual void Prog_ClearItemView()
         {
-            if (itemViewVriSuf != null && itemViewVriSuf.Count > 0)
+            if (itemView != null && itemView.Count > 0)
             {
-                foreach (var item in itemViewVriSuf)
+                foreach (var item in itemView)
                 {
                     GameObject.DestroyImmediate(item);
                 }
-                itemViewVriSuf.Clear();
+                itemView.Clear();
             }
         }
         #endregion
@@ -98,9 +98,9 @@ namespace PririRex
             }
             // Grid_3, Grid_4 and Grid_5 are separate layouts, and the game type picks one. Any
             // game type not listed below falls back to Grid_3.
-            Transform top4Set = totalSetmentVriSuf.Find("Panel_infolist/Grid_3");
-            Transform top6Set = totalSetmentVriSuf.Find("Panel_infolist/Grid_4");
-            Transform top5Set = totalSetmentVriSuf.Find("Panel_infolist/Grid_5");
+            Transform top4Set = totalSetment.Find("Panel_infolist/Grid_3");
+            Transform top6Set = totalSetment.Find("Panel_infolist/Grid_4");
+            Transform top5Set = totalSetment.Find("Panel_infolist/Grid_5");
             Transform tParSet = top4Set;
 
             GameId_Type gameType = GlobalVar.GetGameIdType(GlobalVar.GAME_ID);
@@ -120,14 +120,14 @@ namespace PririRex
             }
             tParSet.gameObject.SetActive(true);
 
-            totalSetmentVriSuf.Find("titlebg/SpriteJzd_3").gameObject.SetActive(gameType == GameId_Type.WS);
-            totalSetmentVriSuf.Find("titlebg/SpriteDdz").gameObject.SetActive(gameType == GameId_Type.DDZ);
-            totalSetmentVriSuf.Find("titlebg/SpriteJzd_5").gameObject.SetActive(gameType == GameId_Type.ZZ);
-            totalSetmentVriSuf.Find("titlebg/SpriteJzd_4").gameObject.SetActive(gameType == GameId_Type.JZD);
-            totalSetmentVriSuf.Find("titlebg/SpriteJzd_YSWS").gameObject.SetActive(gameType == GameId_Type.PDK);
-            totalSetmentVriSuf.Find("logo").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("jiesuan-logo");
-            totalSetmentVriSuf.Find("logo").GetComponent<UITexture>().MakePixelPerfect();
-            totalSetmentVriSuf.Find("logo").gameObject.SetActive(false);
+            totalSetment.Find("titlebg/SpriteJzd_3").gameObject.SetActive(gameType == GameId_Type.WS);
+            totalSetment.Find("titlebg/SpriteDdz").gameObject.SetActive(gameType == GameId_Type.DDZ);
+            totalSetment.Find("titlebg/SpriteJzd_5").gameObject.SetActive(gameType == GameId_Type.ZZ);
+            totalSetment.Find("titlebg/SpriteJzd_4").gameObject.SetActive(gameType == GameId_Type.JZD);
+            totalSetment.Find("titlebg/SpriteJzd_YSWS").gameObject.SetActive(gameType == GameId_Type.PDK);
+            totalSetment.Find("logo").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("jiesuan-logo");
+            totalSetment.Find("logo").GetComponent<UITexture>().MakePixelPerfect();
+            totalSetment.Find("logo").gameObject.SetActive(false);
             // Old rows are destroyed first so that reopening the screen never stacks duplicate
             // players under the same grid.
             if (tParSet.childCount > 0)
@@ -140,7 +140,7 @@ namespace PririRex
             // be at least as long as score.
             for (int buddy = 0; buddy < endSro.score.Length; buddy++)
             {
-                GameObject goItem = NGUITools.AddChild(tParSet.gameObject, baseItemVriSuf.gameObject);
+                GameObject goItem = NGUITools.AddChild(tParSet.gameObject, baseItem.gameObject);
                 goItem.name = buddy.ToString();
                 // Convert.ToInt32 rounds to the nearest whole number, with halves going to the
                 // even number. A score of -0.4 becomes 0, so it shows in win colours, while the
@@ -221,7 +221,7 @@ namespace PririRex
                 }
 
                 goItem.transform.Find("cost/bg2/Label2").GetComponent<UILabel>().text = "+" + costvalue;
-                goItem.transform.Find("cost/bg2/iconpx").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_09");
+                goItem.transform.Find("cost/bg2/iconpx").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
                 // An award_type of 1 shows the texture icon and 0 shows the diamond icon. Any
                 // other value shows neither.
                 goItem.transform.Find("cost/bg2/iconpx").gameObject.SetActive(awardtype == 1);
@@ -291,29 +291,29 @@ namespace PririRex
             string wujiestr = awardtype == 0 ? "钻石" : RALREVANTextManager.Instance.GetByID("260009");
             if (award_obj == 1)
             {
-                totalSetmentVriSuf.transform.Find("awardinfo/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330011", wujiestr);
+                totalSetment.transform.Find("awardinfo/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330011", wujiestr);
             }
             else if (award_obj == 2)
             {
-                totalSetmentVriSuf.transform.Find("awardinfo/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330010", wujiestr);
+                totalSetment.transform.Find("awardinfo/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330010", wujiestr);
             }
             else if (award_obj == 4)
             {
-                totalSetmentVriSuf.transform.Find("awardinfo/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330012", wujiestr);
+                totalSetment.transform.Find("awardinfo/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330012", wujiestr);
             }
             // An award_obj of 0 or below hides the award line. A positive value other than 1, 2 or
             // 4 shows the label with whatever text it already had.
-            totalSetmentVriSuf.transform.Find("awardinfo").gameObject.SetActive(award_obj > 0);
+            totalSetment.transform.Find("awardinfo").gameObject.SetActive(award_obj > 0);
 
-            totalSetmentVriSuf.transform.Find("roomid").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310005", FriendTable.GetCurFriendTableId());
-            totalSetmentVriSuf.transform.Find("total/Label").GetComponent<UILabel>().text =
+            totalSetment.transform.Find("roomid").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310005", FriendTable.GetCurFriendTableId());
+            totalSetment.transform.Find("total/Label").GetComponent<UILabel>().text =
                 RALREVANTextManager.Instance.GetByID("310006") + FriendTable.GetGameCount().ToString() + "/" + FriendTable.GetMaxGameCount()
                + "        底分:" + RALREVANGamePController.GetCurDiFenByFriend();
-            totalSetmentVriSuf.transform.Find("time").GetComponent<UILabel>().text = endSro.room_ex_time;
+            totalSetment.transform.Find("time").GetComponent<UILabel>().text = endSro.room_ex_time;
 
             // Button and logo states are reset here in case an earlier share left them hidden.
             Prog_ShareButtonInit();
-            totalSetmentVriSuf.gameObject.SetActive(true);
+            totalSetment.gameObject.SetActive(true);
             // The connection is closed only after the screen has been filled, since the code above
             // reads table state through FriendTable.
             FriendTable.GameOverToCloseConnect();
@@ -323,23 +323,23 @@ namespace PririRex
 
         public virtual void Prog_ClosefTableEndSettleMent()
         {
-            totalSetmentVriSuf.gameObject.SetActive(false);
+            totalSetment.gameObject.SetActive(false);
         }
 
         public virtual void Prog_ShareSettleMent(Sdk sdk)
         {
             // The buttons are hidden and the logo is shown so the screenshot taken by the share
             // callback holds only the results. Prog_ShareButtonInit restores them.
-            btnBackVriSuf.SetActive(false);
-            btnShareVriSuf.SetActive(false);
-            btnSavePhotoVriSuf.SetActive(false);
+            btnBack.SetActive(false);
+            btnShare.SetActive(false);
+            btnSavePhoto.SetActive(false);
 
-            totalSetmentVriSuf.Find("logo").gameObject.SetActive(true);
-            totalSetmentVriSuf.Find("bg/mask").gameObject.SetActive(false);
+            totalSetment.Find("logo").gameObject.SetActive(true);
+            totalSetment.Find("bg/mask").gameObject.SetActive(false);
             //通过截图分享
-            if (initShareFinishVriSuf != null)
+            if (initShareFinish != null)
             {
-                initShareFinishVriSuf.Invoke(sdk);
+                initShareFinish.Invoke(sdk);
             }
         }
 
@@ -349,15 +349,15 @@ namespace PririRex
         /// </summary>
         public virtual void Prog_ShareButtonInit()
         {
-            btnBackVriSuf.SetActive(true);
-            btnShareVriSuf.SetActive(false);
-            btnSavePhotoVriSuf.SetActive(false);
+            btnBack.SetActive(true);
+            btnShare.SetActive(false);
+            btnSavePhoto.SetActive(false);
 
-            totalSetmentVriSuf.Find("logo").gameObject.SetActive(false);
-            totalSetmentVriSuf.Find("bg/mask").gameObject.SetActive(true);
-            btnShareVriSuf.SetActive(false);             
-            btnSavePhotoVriSuf.SetActive(true);
-            btnSavePhotoVriSuf.transform.Find("Label").GetComponent<UILabel>().text = "保存图片";
+            totalSetment.Find("logo").gameObject.SetActive(false);
+            totalSetment.Find("bg/mask").gameObject.SetActive(true);
+            btnShare.SetActive(false);             
+            btnSavePhoto.SetActive(true);
+            btnSavePhoto.transform.Find("Label").GetComponent<UILabel>().text = "保存图片";
         }
     }
 }

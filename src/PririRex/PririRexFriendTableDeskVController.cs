@@ -14,27 +14,27 @@ namespace PririRex
 	/// </summary>
 	public class PririRexFriendTableDeskVController : PririRexDeskBaseVController
 	{
-		private Transform playerPropPos0VriSuf;
+		private Transform playerPropPos0;
 
-		private Transform playerPropPos1VriSuf;
+		private Transform playerPropPos1;
 
-		private Transform playerPropPos2VriSuf;
+		private Transform playerPropPos2;
 
-		private Transform playercardpos0VriSuf;
+		private Transform playercardpos0;
 
-		private Transform playercardpos1VriSuf;
+		private Transform playercardpos1;
 
-		private Transform playercardpos2VriSuf;
+		private Transform playercardpos2;
 
-		private Transform chatTips0VriSuf;
+		private Transform chatTips0;
 
-		private Transform chatTips1VriSuf;
+		private Transform chatTips1;
 
-		private Transform chatTips2VriSuf;
+		private Transform chatTips2;
 
-		private Transform[] chatTipsVriSuf;
+		private Transform[] chatTips;
 
-		private Texture _mWxHeadDeaufltVriSuf;
+		private Texture _mWxHeadDeauflt;
 
 		public PririRexFriendTableDeskVController(SSWYUIAsset asset)
 			: base(asset)
@@ -48,34 +48,34 @@ namespace PririRex
 
 		public override void Prog_InitUI()
 		{
-			baseParentVriSuf = threePeopleFTableVriSuf;
-			_anchorlbVriSuf = ((Component)baseParentVriSuf).transform.Find("anchorlb");
-			_anchorrtVriSuf = ((Component)baseParentVriSuf).transform.Find("anchorrt");
-			_anchorltVriSuf = ((Component)baseParentVriSuf).transform.Find("anchorlt");
-			_anchorrbVriSuf = ((Component)baseParentVriSuf).transform.Find("anchorrb");
-			_anchorcenterVriSuf = ((Component)baseParentVriSuf).transform.Find("anchorCenter");
-			((Component)_anchorlbVriSuf).gameObject.SetActive(value: false);
+			baseParent = threePeopleFTable;
+			_anchorlb = ((Component)baseParent).transform.Find("anchorlb");
+			_anchorrt = ((Component)baseParent).transform.Find("anchorrt");
+			_anchorlt = ((Component)baseParent).transform.Find("anchorlt");
+			_anchorrb = ((Component)baseParent).transform.Find("anchorrb");
+			_anchorcenter = ((Component)baseParent).transform.Find("anchorCenter");
+			((Component)_anchorlb).gameObject.SetActive(value: false);
 			// The "anchorlbpc" node takes the place of the left-bottom anchor. It is first hidden
-			// with the plain one and then shown as _anchorleftbottomVriSuf, so only one
+			// with the plain one and then shown as _anchorleftbottom, so only one
 			// bottom-left layout is ever active.
-			anchorlbPcVriSuf = ((Component)baseParentVriSuf).transform.Find("anchorlbpc");
-			((Component)anchorlbPcVriSuf).gameObject.SetActive(value: false);
-			_anchorleftbottomVriSuf = anchorlbPcVriSuf;
-			((Component)anchorlbPcVriSuf).gameObject.SetActive(value: true);
-			((Component)_anchorleftbottomVriSuf).transform.Find("pangxie/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
-			_manVriSuf[0] = ((Component)_anchorleftbottomVriSuf.Find("chair/man")).gameObject;
-			_manVriSuf[1] = ((Component)_anchorrtVriSuf.Find("chair/man")).gameObject;
-			_manVriSuf[2] = ((Component)_anchorltVriSuf.Find("chair/man")).gameObject;
-			_chairVriSuf[0] = _anchorleftbottomVriSuf.Find("chair");
-			_chairVriSuf[1] = _anchorrtVriSuf.Find("chair");
-			_chairVriSuf[2] = _anchorltVriSuf.Find("chair");
-			_headVriSuf[0] = ((Component)_anchorleftbottomVriSuf.Find("chair/man/headobj/head")).gameObject;
-			_headVriSuf[1] = ((Component)_anchorrtVriSuf.Find("chair/man/headobj/head")).gameObject;
-			_headVriSuf[2] = ((Component)_anchorltVriSuf.Find("chair/man/headobj/head")).gameObject;
-			_headAnimitationVriSuf[0] = ((Component)_anchorleftbottomVriSuf.Find("chair/man/headobj")).gameObject;
-			_headAnimitationVriSuf[1] = ((Component)_anchorrtVriSuf.Find("chair/man/headobj")).gameObject;
-			_headAnimitationVriSuf[2] = ((Component)_anchorltVriSuf.Find("chair/man/headobj")).gameObject;
-			foreach (GameObject item in _headVriSuf)
+			anchorlbPc = ((Component)baseParent).transform.Find("anchorlbpc");
+			((Component)anchorlbPc).gameObject.SetActive(value: false);
+			_anchorleftbottom = anchorlbPc;
+			((Component)anchorlbPc).gameObject.SetActive(value: true);
+			((Component)_anchorleftbottom).transform.Find("pangxie/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+			_man[0] = ((Component)_anchorleftbottom.Find("chair/man")).gameObject;
+			_man[1] = ((Component)_anchorrt.Find("chair/man")).gameObject;
+			_man[2] = ((Component)_anchorlt.Find("chair/man")).gameObject;
+			_chair[0] = _anchorleftbottom.Find("chair");
+			_chair[1] = _anchorrt.Find("chair");
+			_chair[2] = _anchorlt.Find("chair");
+			_head[0] = ((Component)_anchorleftbottom.Find("chair/man/headobj/head")).gameObject;
+			_head[1] = ((Component)_anchorrt.Find("chair/man/headobj/head")).gameObject;
+			_head[2] = ((Component)_anchorlt.Find("chair/man/headobj/head")).gameObject;
+			_headAnimitation[0] = ((Component)_anchorleftbottom.Find("chair/man/headobj")).gameObject;
+			_headAnimitation[1] = ((Component)_anchorrt.Find("chair/man/headobj")).gameObject;
+			_headAnimitation[2] = ((Component)_anchorlt.Find("chair/man/headobj")).gameObject;
+			foreach (GameObject item in _head)
 			{
 				item.GetComponent<Animator>().enabled = false;
 			}
@@ -107,110 +107,110 @@ namespace PririRex
 			};
 			for (int i = 0; i < 3; i++)
 			{
-				SSWYHeadAnimation ralreVanHeadAnimation = _headVriSuf[i].AddComponent<SSWYHeadAnimation>();
-				ralreVanHeadAnimation.Init(i, _headVriSuf[i], (float[])array[i]);
+				SSWYHeadAnimation ralreVanHeadAnimation = _head[i].AddComponent<SSWYHeadAnimation>();
+				ralreVanHeadAnimation.Init(i, _head[i], (float[])array[i]);
 			}
 			// Only the local seat's figure starts visible. The other two stay hidden until a
 			// player is shown there.
-			for (int j = 0; j < _manVriSuf.Length; j++)
+			for (int j = 0; j < _man.Length; j++)
 			{
 				if (j == 0)
 				{
-					_manVriSuf[j].SetActive(value: true);
+					_man[j].SetActive(value: true);
 				}
 				else
 				{
-					_manVriSuf[j].SetActive(value: false);
+					_man[j].SetActive(value: false);
 				}
 			}
-			manArmVriSuf[0] = ((Component)_anchorleftbottomVriSuf.Find("chair/man/ddz")).gameObject;
-			manArmVriSuf[1] = ((Component)_anchorrtVriSuf.Find("chair/man/ddz")).gameObject;
-			manArmVriSuf[2] = ((Component)_anchorltVriSuf.Find("chair/man/ddz")).gameObject;
-			lefthandcardVriSuf[0] = ((Component)manArmVriSuf[0].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/")).gameObject;
-			lefthandcardVriSuf[1] = ((Component)manArmVriSuf[1].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/")).gameObject;
-			lefthandcardVriSuf[2] = ((Component)manArmVriSuf[2].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/")).gameObject;
-			_dizhuIconVriSuf[0] = ((Component)_anchorleftbottomVriSuf.Find("dizhupan/dizhu")).gameObject;
-			_dizhuIconVriSuf[1] = ((Component)_anchorrtVriSuf.Find("dizhupan/dizhu")).gameObject;
-			_dizhuIconVriSuf[2] = ((Component)_anchorltVriSuf.Find("dizhupan/dizhu")).gameObject;
-			foreach (GameObject item2 in _dizhuIconVriSuf)
+			manArm[0] = ((Component)_anchorleftbottom.Find("chair/man/ddz")).gameObject;
+			manArm[1] = ((Component)_anchorrt.Find("chair/man/ddz")).gameObject;
+			manArm[2] = ((Component)_anchorlt.Find("chair/man/ddz")).gameObject;
+			lefthandcard[0] = ((Component)manArm[0].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/")).gameObject;
+			lefthandcard[1] = ((Component)manArm[1].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/")).gameObject;
+			lefthandcard[2] = ((Component)manArm[2].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/")).gameObject;
+			_dizhuIcon[0] = ((Component)_anchorleftbottom.Find("dizhupan/dizhu")).gameObject;
+			_dizhuIcon[1] = ((Component)_anchorrt.Find("dizhupan/dizhu")).gameObject;
+			_dizhuIcon[2] = ((Component)_anchorlt.Find("dizhupan/dizhu")).gameObject;
+			foreach (GameObject item2 in _dizhuIcon)
 			{
 				item2.SetActive(value: false);
 			}
-			_chuaiIconVriSuf[0] = ((Component)_anchorleftbottomVriSuf.Find("chuai")).gameObject;
-			_chuaiIconVriSuf[1] = ((Component)_anchorrtVriSuf.Find("chuai")).gameObject;
-			_chuaiIconVriSuf[2] = ((Component)_anchorltVriSuf.Find("chuai")).gameObject;
-			foreach (GameObject item3 in _chuaiIconVriSuf)
+			_chuaiIcon[0] = ((Component)_anchorleftbottom.Find("chuai")).gameObject;
+			_chuaiIcon[1] = ((Component)_anchorrt.Find("chuai")).gameObject;
+			_chuaiIcon[2] = ((Component)_anchorlt.Find("chuai")).gameObject;
+			foreach (GameObject item3 in _chuaiIcon)
 			{
 				item3.SetActive(value: false);
 			}
 			// Only two card-count labels exist. Index 0 is the right-top seat and index 1 is the
 			// left-top seat, so the local seat has no label.
-			_pokernumVriSuf[0] = ((Component)_anchorrtVriSuf.Find("pokernum/Label")).GetComponent<UILabel>();
-			_pokernumVriSuf[1] = ((Component)_anchorltVriSuf.Find("pokernum/Label")).GetComponent<UILabel>();
-			foreach (UILabel item4 in _pokernumVriSuf)
+			_pokernum[0] = ((Component)_anchorrt.Find("pokernum/Label")).GetComponent<UILabel>();
+			_pokernum[1] = ((Component)_anchorlt.Find("pokernum/Label")).GetComponent<UILabel>();
+			foreach (UILabel item4 in _pokernum)
 			{
 				item4.text = string.Empty;
 				item4.transform.parent.gameObject.SetActive(value: false);
 			}
-			_zuodianVriSuf[0] = ((Component)_anchorleftbottomVriSuf.Find("chair")).gameObject;
-			_zuodianVriSuf[1] = ((Component)_anchorrtVriSuf.Find("chair")).gameObject;
-			_zuodianVriSuf[2] = ((Component)_anchorltVriSuf.Find("chair")).gameObject;
-			_stoneVriSuf[0] = ((Component)_anchorleftbottomVriSuf.Find("chair/stone")).gameObject;
-			_stoneVriSuf[1] = ((Component)_anchorrtVriSuf.Find("chair/stone")).gameObject;
-			_stoneVriSuf[2] = ((Component)_anchorltVriSuf.Find("chair/stone")).gameObject;
-			foreach (GameObject item5 in _stoneVriSuf)
+			_zuodian[0] = ((Component)_anchorleftbottom.Find("chair")).gameObject;
+			_zuodian[1] = ((Component)_anchorrt.Find("chair")).gameObject;
+			_zuodian[2] = ((Component)_anchorlt.Find("chair")).gameObject;
+			_stone[0] = ((Component)_anchorleftbottom.Find("chair/stone")).gameObject;
+			_stone[1] = ((Component)_anchorrt.Find("chair/stone")).gameObject;
+			_stone[2] = ((Component)_anchorlt.Find("chair/stone")).gameObject;
+			foreach (GameObject item5 in _stone)
 			{
 				item5.SetActive(value: false);
 			}
-			((Component)_anchorleftbottomVriSuf).transform.Find("tips/crab").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
-			_tipsMymoneyInfoVriSuf = ((Component)_anchorleftbottomVriSuf).transform.Find("tips").gameObject;
-			_tipsMymoneyInfoVriSuf.SetActive(value: false);
-			_champininfoVriSuf = ((Component)_anchorleftbottomVriSuf).transform.Find("champininfo").gameObject;
-			_champininfoVriSuf.SetActive(value: false);
-			_myGoldVriSuf = ((Component)_anchorleftbottomVriSuf.Find("gold/Label")).gameObject;
-			((Component)_myGoldVriSuf.transform.parent).gameObject.SetActive(value: false);
-			_mypangxieVriSuf = ((Component)_anchorleftbottomVriSuf.Find("pangxie/Label")).gameObject;
-			((Component)_mypangxieVriSuf.transform.parent).gameObject.SetActive(value: false);
-			_myHeadVriSuf = ((Component)_anchorleftbottomVriSuf).transform.Find("chair/man/headobj/head").gameObject;
-			_btnIntertingVriSuf = ((Component)_anchorleftbottomVriSuf.Find("btninsterting")).gameObject;
-			ButtonEvent buttonEvent = ButtonEvent.Get(_btnIntertingVriSuf);
+			((Component)_anchorleftbottom).transform.Find("tips/crab").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+			_tipsMymoneyInfo = ((Component)_anchorleftbottom).transform.Find("tips").gameObject;
+			_tipsMymoneyInfo.SetActive(value: false);
+			_champininfo = ((Component)_anchorleftbottom).transform.Find("champininfo").gameObject;
+			_champininfo.SetActive(value: false);
+			_myGold = ((Component)_anchorleftbottom.Find("gold/Label")).gameObject;
+			((Component)_myGold.transform.parent).gameObject.SetActive(value: false);
+			_mypangxie = ((Component)_anchorleftbottom.Find("pangxie/Label")).gameObject;
+			((Component)_mypangxie.transform.parent).gameObject.SetActive(value: false);
+			_myHead = ((Component)_anchorleftbottom).transform.Find("chair/man/headobj/head").gameObject;
+			_btnInterting = ((Component)_anchorleftbottom.Find("btninsterting")).gameObject;
+			ButtonEvent buttonEvent = ButtonEvent.Get(_btnInterting);
 			buttonEvent.SetPlayTweenFinishCallBack(Prog_Onpress);
 			buttonEvent.IsPressTruePlaySound = false;
-			_shineVriSuf = ((Component)commonVriSuf.Find("shineAnimition")).gameObject;
-			_myShineVriSuf = ((Component)_anchorleftbottomVriSuf.Find("myshine")).gameObject;
-			_myShineVriSuf.SetActive(value: false);
-			_shinePatentVriSuf[0] = _anchorleftbottomVriSuf.Find("chair/shine");
-			_shinePatentVriSuf[1] = _anchorrtVriSuf.Find("chair/shine");
-			_shinePatentVriSuf[2] = _anchorltVriSuf.Find("chair/shine");
-			_changeEffectVriSuf = ((Component)commonVriSuf.Find("change_effect")).gameObject;
-			_chuaiAnmitionVriSuf = ((Component)commonVriSuf.Find("chuaiAnim")).gameObject;
-			_chuaiAnmitionVriSuf.SetActive(value: false);
-			_baojingdengVriSuf[0] = ((Component)_anchorrtVriSuf.Find("jingdeng/jingao")).gameObject;
-			_baojingdengVriSuf[1] = ((Component)_anchorltVriSuf.Find("jingdeng/jingao")).gameObject;
+			_shine = ((Component)common.Find("shineAnimition")).gameObject;
+			_myShine = ((Component)_anchorleftbottom.Find("myshine")).gameObject;
+			_myShine.SetActive(value: false);
+			_shinePatent[0] = _anchorleftbottom.Find("chair/shine");
+			_shinePatent[1] = _anchorrt.Find("chair/shine");
+			_shinePatent[2] = _anchorlt.Find("chair/shine");
+			_changeEffect = ((Component)common.Find("change_effect")).gameObject;
+			_chuaiAnmition = ((Component)common.Find("chuaiAnim")).gameObject;
+			_chuaiAnmition.SetActive(value: false);
+			_baojingdeng[0] = ((Component)_anchorrt.Find("jingdeng/jingao")).gameObject;
+			_baojingdeng[1] = ((Component)_anchorlt.Find("jingdeng/jingao")).gameObject;
 			((Behaviour)_view.GetComponent<UIPanel>()).enabled = false;
 			((Behaviour)_view.GetComponent<UIPanel>()).enabled = true;
-			_ftableJushuVriSuf = ((Component)_anchorrbVriSuf.Find("totalprogress")).gameObject;
-			_ftableJushuVriSuf.SetActive(value: false);
-			_heitao4AnmitationVriSuf = ((Component)baseParentVriSuf).transform.Find("s_4").gameObject;
-			_heitao4AnmitationVriSuf.SetActive(value: false);
-			chuaiPosi0VriSuf = _anchorleftbottomVriSuf.Find("chair/chuaiPosi");
-			chuaiPosi1VriSuf = _anchorrtVriSuf.Find("chair/chuaiPosi");
-			chuaiPosi2VriSuf = _anchorltVriSuf.Find("chair/chuaiPosi");
-			chuaiTransVriSuf[0] = chuaiPosi0VriSuf;
-			chuaiTransVriSuf[1] = chuaiPosi1VriSuf;
-			chuaiTransVriSuf[2] = chuaiPosi2VriSuf;
-			chatTipsVriSuf = new Transform[3];
-			_btnIntertingVriSuf.SetActive(value: false);
-			_usernameVriSuf[0] = ((Component)_anchorleftbottomVriSuf.Find("userinfo")).gameObject;
-			_usernameVriSuf[1] = ((Component)_anchorrtVriSuf.Find("userinfo")).gameObject;
-			_usernameVriSuf[2] = ((Component)_anchorltVriSuf.Find("userinfo")).gameObject;
+			_ftableJushu = ((Component)_anchorrb.Find("totalprogress")).gameObject;
+			_ftableJushu.SetActive(value: false);
+			_heitao4Anmitation = ((Component)baseParent).transform.Find("s_4").gameObject;
+			_heitao4Anmitation.SetActive(value: false);
+			chuaiPosi0 = _anchorleftbottom.Find("chair/chuaiPosi");
+			chuaiPosi1 = _anchorrt.Find("chair/chuaiPosi");
+			chuaiPosi2 = _anchorlt.Find("chair/chuaiPosi");
+			chuaiTrans[0] = chuaiPosi0;
+			chuaiTrans[1] = chuaiPosi1;
+			chuaiTrans[2] = chuaiPosi2;
+			chatTips = new Transform[3];
+			_btnInterting.SetActive(value: false);
+			_username[0] = ((Component)_anchorleftbottom.Find("userinfo")).gameObject;
+			_username[1] = ((Component)_anchorrt.Find("userinfo")).gameObject;
+			_username[2] = ((Component)_anchorlt.Find("userinfo")).gameObject;
 			// The default avatar is read from seat 1's wxImg here, before any web texture is
 			// loaded into it. Prog_SetUsername falls back to this texture when a player has no
 			// image.
-			_mWxHeadDeaufltVriSuf = ((Component)_usernameVriSuf[1].transform.Find("wxImg")).GetComponent<UITexture>().mainTexture;
-			for (int k = 0; k < _usernameVriSuf.Length; k++)
+			_mWxHeadDeauflt = ((Component)_username[1].transform.Find("wxImg")).GetComponent<UITexture>().mainTexture;
+			for (int k = 0; k < _username.Length; k++)
 			{
-				GameObject gameObject = _usernameVriSuf[k];
+				GameObject gameObject = _username[k];
 				gameObject.transform.Find("name").GetComponent<UILabel>().text = string.Empty;
 				gameObject.transform.Find("name").gameObject.SetActive(value: false);
 				gameObject.transform.Find("uid").GetComponent<UILabel>().text = string.Empty;
@@ -222,48 +222,48 @@ namespace PririRex
 					gameObject.transform.Find("wxImg").gameObject.SetActive(value: false);
 				}
 			}
-			((Component)_myGoldVriSuf.transform.parent).gameObject.SetActive(value: false);
-			((Component)_mypangxieVriSuf.transform.parent).gameObject.SetActive(value: false);
-			((Component)_anchorrbVriSuf.Find("scenelevel")).GetComponent<UILabel>().text = "尖子顶";
+			((Component)_myGold.transform.parent).gameObject.SetActive(value: false);
+			((Component)_mypangxie.transform.parent).gameObject.SetActive(value: false);
+			((Component)_anchorrb.Find("scenelevel")).GetComponent<UILabel>().text = "尖子顶";
 			// Only the two opponent heads and their avatar backgrounds respond to presses. The
 			// local head has no handler attached.
-			UIEventListener.Get(_headVriSuf[1]).onPress += Prog_OnPressUserHead1;
-			UIEventListener.Get(_headVriSuf[2]).onPress += Prog_OnPressUserHead2;
-			UIEventListener.Get(((Component)_usernameVriSuf[1].transform.Find("wxImg/bg")).gameObject).onPress += Prog_OnPressUserHead1;
-			UIEventListener.Get(((Component)_usernameVriSuf[2].transform.Find("wxImg/bg")).gameObject).onPress += Prog_OnPressUserHead2;
-			playerPropPos0VriSuf = _anchorleftbottomVriSuf.Find("chair/playerPropPos0");
-			playerPropPos1VriSuf = _anchorrtVriSuf.Find("chair/man/playerPropPos1");
-			playerPropPos2VriSuf = _anchorltVriSuf.Find("chair/man/playerPropPos2");
-			playercardpos0VriSuf = _anchorleftbottomVriSuf.Find("playercardpos0");
-			playercardpos1VriSuf = _anchorrtVriSuf.Find("playercardpos1");
-			playercardpos2VriSuf = _anchorltVriSuf.Find("playercardpos2");
-			chatTips0VriSuf = _anchorleftbottomVriSuf.Find("chattips");
-			chatTips1VriSuf = _anchorrtVriSuf.Find("chattips");
-			chatTips2VriSuf = _anchorltVriSuf.Find("chattips");
-			chatTipsVriSuf[0] = chatTips0VriSuf;
-			chatTipsVriSuf[1] = chatTips1VriSuf;
-			chatTipsVriSuf[2] = chatTips2VriSuf;
-			Transform[] array2 = chatTipsVriSuf;
+			UIEventListener.Get(_head[1]).onPress += Prog_OnPressUserHead1;
+			UIEventListener.Get(_head[2]).onPress += Prog_OnPressUserHead2;
+			UIEventListener.Get(((Component)_username[1].transform.Find("wxImg/bg")).gameObject).onPress += Prog_OnPressUserHead1;
+			UIEventListener.Get(((Component)_username[2].transform.Find("wxImg/bg")).gameObject).onPress += Prog_OnPressUserHead2;
+			playerPropPos0 = _anchorleftbottom.Find("chair/playerPropPos0");
+			playerPropPos1 = _anchorrt.Find("chair/man/playerPropPos1");
+			playerPropPos2 = _anchorlt.Find("chair/man/playerPropPos2");
+			playercardpos0 = _anchorleftbottom.Find("playercardpos0");
+			playercardpos1 = _anchorrt.Find("playercardpos1");
+			playercardpos2 = _anchorlt.Find("playercardpos2");
+			chatTips0 = _anchorleftbottom.Find("chattips");
+			chatTips1 = _anchorrt.Find("chattips");
+			chatTips2 = _anchorlt.Find("chattips");
+			chatTips[0] = chatTips0;
+			chatTips[1] = chatTips1;
+			chatTips[2] = chatTips2;
+			Transform[] array2 = chatTips;
 			foreach (Transform val in array2)
 			{
 				val.gameObject.SetActive(value: false);
 			}
-			((Component)baseParentVriSuf).gameObject.SetActive(value: true);
-			((Component)_ftableJushuVriSuf.transform.Find("difen")).GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
-			((Component)_ftableJushuVriSuf.transform.Find("difennum")).GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen());
-			((Component)baseParentVriSuf.Find("Object/Label")).GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen());
-			lastCardBaojingVriSuf = ((Component)commonVriSuf.Find("shengyupaishu_effect")).gameObject;
-			lastCardBaojingVriSuf.gameObject.SetActive(value: false);
+			((Component)baseParent).gameObject.SetActive(value: true);
+			((Component)_ftableJushu.transform.Find("difen")).GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
+			((Component)_ftableJushu.transform.Find("difennum")).GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen());
+			((Component)baseParent.Find("Object/Label")).GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen());
+			lastCardBaojing = ((Component)common.Find("shengyupaishu_effect")).gameObject;
+			lastCardBaojing.gameObject.SetActive(value: false);
 			// The "last" warning child is added only if it is not already there, so running this
 			// init again does not stack duplicate warning effects.
-			if (((Component)_pokernumVriSuf[0]).transform.parent.Find("last") == null)
+			if (((Component)_pokernum[0]).transform.parent.Find("last") == null)
 			{
-				GameObject gameObject2 = NGUITools.AddChild(((Component)_pokernumVriSuf[0]).transform.parent.gameObject, lastCardBaojingVriSuf);
+				GameObject gameObject2 = NGUITools.AddChild(((Component)_pokernum[0]).transform.parent.gameObject, lastCardBaojing);
 				gameObject2.name = "last";
 			}
-			if (((Component)_pokernumVriSuf[1]).transform.parent.Find("last") == null)
+			if (((Component)_pokernum[1]).transform.parent.Find("last") == null)
 			{
-				GameObject gameObject3 = NGUITools.AddChild(((Component)_pokernumVriSuf[1]).transform.parent.gameObject, lastCardBaojingVriSuf);
+				GameObject gameObject3 = NGUITools.AddChild(((Component)_pokernum[1]).transform.parent.gameObject, lastCardBaojing);
 				gameObject3.name = "last";
 			}
 			if (PririRexChangeHeroScript.Instance != null)
@@ -277,7 +277,7 @@ namespace PririRex
 		{
 			if (pressed)
 			{
-				onPressFTableHeadVriSuf(0);
+				onPressFTableHead(0);
 			}
 		}
 
@@ -288,7 +288,7 @@ namespace PririRex
 		{
 			if (pressed)
 			{
-				onPressFTableHeadVriSuf(1);
+				onPressFTableHead(1);
 			}
 		}
 
@@ -299,7 +299,7 @@ namespace PririRex
 		{
 			if (pressed)
 			{
-				onPressFTableHeadVriSuf(2);
+				onPressFTableHead(2);
 			}
 		}
 
@@ -309,7 +309,7 @@ namespace PririRex
 		/// </summary>
 		public override void Prog_UpdateZuodian(int index)
 		{
-			Transform[] array = _chairVriSuf;
+			Transform[] array = _chair;
 			foreach (Transform obj in array)
 			{
 				obj.GetComponent<UISprite>().spriteName = "坐垫-04";
@@ -320,36 +320,36 @@ namespace PririRex
 		public override void Prog_SetUsername(DalroRia.RALREVANDeskInfo dinfo)
 		{
 			// A negative seat means the player has no place at this table, so nothing is updated.
-			if (dinfo.NsiteVriSuf < 0)
+			if (dinfo.Nsite < 0)
 			{
 				return;
 			}
-			UILabel component = ((Component)_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("name")).GetComponent<UILabel>();
-			if (!string.IsNullOrEmpty(dinfo.UsernameVriSuf))
+			UILabel component = ((Component)_username[dinfo.Nsite].transform.Find("name")).GetComponent<UILabel>();
+			if (!string.IsNullOrEmpty(dinfo.Username))
 			{
-				string userimageVriSuf = dinfo.UserimageVriSuf;
+				string userimage = dinfo.Userimage;
 				// A "-" is treated the same as an empty image path, and the default avatar is
 				// shown instead.
-				if (!string.IsNullOrEmpty(userimageVriSuf) && !userimageVriSuf.Equals("-"))
+				if (!string.IsNullOrEmpty(userimage) && !userimage.Equals("-"))
 				{
-					RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(((Component)_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg")).gameObject, userimageVriSuf, -1, null, null);
+					RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(((Component)_username[dinfo.Nsite].transform.Find("wxImg")).gameObject, userimage, -1, null, null);
 				}
 				else
 				{
-					((Component)_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg")).GetComponent<UITexture>().mainTexture = _mWxHeadDeaufltVriSuf;
+					((Component)_username[dinfo.Nsite].transform.Find("wxImg")).GetComponent<UITexture>().mainTexture = _mWxHeadDeauflt;
 				}
 				// The room-owner marker appears only on the seat FriendTable reports as the owner.
-				if (FriendTable.GetRoomOwnerSite() == dinfo.NsiteVriSuf)
+				if (FriendTable.GetRoomOwnerSite() == dinfo.Nsite)
 				{
-					((Component)_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg/Sprite")).gameObject.SetActive(value: true);
+					((Component)_username[dinfo.Nsite].transform.Find("wxImg/Sprite")).gameObject.SetActive(value: true);
 				}
 				else
 				{
-					((Component)_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg/Sprite")).gameObject.SetActive(value: false);
+					((Component)_username[dinfo.Nsite].transform.Find("wxImg/Sprite")).gameObject.SetActive(value: false);
 				}
-				((Component)_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg")).gameObject.SetActive(value: true);
-				component.gameObject.SetActive(!string.IsNullOrEmpty(dinfo.UsernameVriSuf));
-				component.text = dinfo.UsernameVriSuf;
+				((Component)_username[dinfo.Nsite].transform.Find("wxImg")).gameObject.SetActive(value: true);
+				component.gameObject.SetActive(!string.IsNullOrEmpty(dinfo.Username));
+				component.text = dinfo.Username;
 				string text = component.text;
 				string outstr = string.Empty;
 				// Wrap returns false when the name does not fit within the label's height. The
@@ -361,12 +361,12 @@ namespace PririRex
 					outstr += "...";
 				}
 				component.text = outstr;
-				((Component)_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid")).gameObject.SetActive(value: false);
+				((Component)_username[dinfo.Nsite].transform.Find("uid")).gameObject.SetActive(value: false);
 			}
 			else
 			{
-				((Component)_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg")).gameObject.SetActive(value: false);
-				((Component)_usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid")).gameObject.SetActive(value: false);
+				((Component)_username[dinfo.Nsite].transform.Find("wxImg")).gameObject.SetActive(value: false);
+				((Component)_username[dinfo.Nsite].transform.Find("uid")).gameObject.SetActive(value: false);
 				component.text = string.Empty;
 			}
 			SetChatIcon(dinfo);
@@ -379,19 +379,19 @@ namespace PririRex
 		public override void Prog_InitPlayerCardPosition()
 		{
 			List<Transform> list = new List<Transform>();
-			list.Add(playercardpos0VriSuf);
-			list.Add(playercardpos1VriSuf);
-			list.Add(playercardpos2VriSuf);
-			oncoordinateVriSuf("playerCard", list);
+			list.Add(playercardpos0);
+			list.Add(playercardpos1);
+			list.Add(playercardpos2);
+			oncoordinate("playerCard", list);
 		}
 
 		public override void Prog_InitPlayerPropPosition()
 		{
 			List<Transform> list = new List<Transform>();
-			list.Add(playerPropPos0VriSuf);
-			list.Add(playerPropPos1VriSuf);
-			list.Add(playerPropPos2VriSuf);
-			oncoordinateVriSuf("PlayerProp", list);
+			list.Add(playerPropPos0);
+			list.Add(playerPropPos1);
+			list.Add(playerPropPos2);
+			oncoordinate("PlayerProp", list);
 		}
 
 		public override void Prog_ShowPlayerChattips(DalroRia.ChatInfo info)
@@ -403,16 +403,16 @@ namespace PririRex
 			int userDSiteByUID = TableMessageEvent.m_gameTable.getUserDSiteByUID(num);
 			if (userDSiteByUID != -1)
 			{
-				((Component)chatTipsVriSuf[userDSiteByUID].Find("time")).gameObject.SetActive(value: true);
-				((Component)chatTipsVriSuf[userDSiteByUID].Find("time")).GetComponent<UILabel>().text = length.ToString();
+				((Component)chatTips[userDSiteByUID].Find("time")).gameObject.SetActive(value: true);
+				((Component)chatTips[userDSiteByUID].Find("time")).GetComponent<UILabel>().text = length.ToString();
 				// DelayHideTip is added only once per bubble and then reused. Each new message
 				// only resets its delay to the message length.
-				if (((Component)chatTipsVriSuf[userDSiteByUID]).GetComponent<DelayHideTip>() == null)
+				if (((Component)chatTips[userDSiteByUID]).GetComponent<DelayHideTip>() == null)
 				{
-					((Component)chatTipsVriSuf[userDSiteByUID]).gameObject.AddComponent<DelayHideTip>();
+					((Component)chatTips[userDSiteByUID]).gameObject.AddComponent<DelayHideTip>();
 				}
-				((Component)chatTipsVriSuf[userDSiteByUID]).GetComponent<DelayHideTip>().delaytime = length;
-				((Component)chatTipsVriSuf[userDSiteByUID]).gameObject.SetActive(value: true);
+				((Component)chatTips[userDSiteByUID]).GetComponent<DelayHideTip>().delaytime = length;
+				((Component)chatTips[userDSiteByUID]).gameObject.SetActive(value: true);
 			}
 		}
 
@@ -424,13 +424,13 @@ namespace PririRex
 		public override void Prog_SetFtableJuShu()
 		{
 			base.Prog_SetFtableJuShu();
-			_ftableJushuVriSuf.SetActive(value: true);
-			((Component)_ftableJushuVriSuf.transform.Find("Label")).GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310006");
-			UILabel component = ((Component)_ftableJushuVriSuf.transform.Find("cur")).GetComponent<UILabel>();
+			_ftableJushu.SetActive(value: true);
+			((Component)_ftableJushu.transform.Find("Label")).GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310006");
+			UILabel component = ((Component)_ftableJushu.transform.Find("cur")).GetComponent<UILabel>();
 			// For game 3 of 8 the labels read "3" and "/8".
 			int num = FriendTable.GetGameCount();
 			component.text = num.ToString();
-			UILabel component2 = ((Component)_ftableJushuVriSuf.transform.Find("total")).GetComponent<UILabel>();
+			UILabel component2 = ((Component)_ftableJushu.transform.Find("total")).GetComponent<UILabel>();
 			string text = "/";
 			num = FriendTable.GetMaxGameCount();
 			component2.text = text + num;
@@ -439,10 +439,10 @@ namespace PririRex
 		public override void Prog_ShowJzdFiveFtableScore()
 		{
 			// The "uid" label is reused to show each seat's running score in the room.
-			for (int i = 0; i < jzdproxyVriSuf.SiteCountVriSuf; i++)
+			for (int i = 0; i < jzdproxy.SiteCount; i++)
 			{
 				TableSite tableSiteByDSite = FriendTable.GetTableSiteByDSite(i);
-				((Component)_usernameVriSuf[i].transform.Find("uid")).gameObject.SetActive(value: true);
+				((Component)_username[i].transform.Find("uid")).gameObject.SetActive(value: true);
 				// A seat with no TableSite still has its label turned on, but with empty text.
 				if (tableSiteByDSite != null)
 				{
@@ -457,11 +457,11 @@ namespace PririRex
 					{
 						str = string.Empty;
 					}
-					((Component)_usernameVriSuf[i].transform.Find("uid")).GetComponent<UILabel>().text = str + SSWYUnitConvert.GetFloatString(tableSiteByDSite.getCurMoney());
+					((Component)_username[i].transform.Find("uid")).GetComponent<UILabel>().text = str + SSWYUnitConvert.GetFloatString(tableSiteByDSite.getCurMoney());
 				}
 				else
 				{
-					((Component)_usernameVriSuf[i].transform.Find("uid")).GetComponent<UILabel>().text = string.Empty;
+					((Component)_username[i].transform.Find("uid")).GetComponent<UILabel>().text = string.Empty;
 				}
 			}
 		}
@@ -471,9 +471,9 @@ namespace PririRex
 			// This guard covers room-id updates that arrive before the view has been created.
 			if (_view != null)
 			{
-				((Component)baseParentVriSuf.Find("Object/Label")).GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
-				((Component)_ftableJushuVriSuf.transform.Find("difen")).GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
-				((Component)_ftableJushuVriSuf.transform.Find("difennum")).GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen().ToString());
+				((Component)baseParent.Find("Object/Label")).GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
+				((Component)_ftableJushu.transform.Find("difen")).GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
+				((Component)_ftableJushu.transform.Find("difennum")).GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen().ToString());
 			}
 		}
 
@@ -486,33 +486,33 @@ namespace PririRex
 				// left-top one first and then the right-top one. The config check runs only after
 				// both are attached.
 				string site = "2,1";
-				gPS_proxy.SetParent(((Component)_anchorltVriSuf.Find("GPSAlert")).gameObject, site);
+				gPS_proxy.SetParent(((Component)_anchorlt.Find("GPSAlert")).gameObject, site);
 				site = "1,0";
-				gPS_proxy.SetParent(((Component)_anchorrtVriSuf.Find("GPSAlert")).gameObject, site);
+				gPS_proxy.SetParent(((Component)_anchorrt.Find("GPSAlert")).gameObject, site);
 				gPS_proxy.Check_Gps_config();
 			}
 		}
 
 		public override void Prog_SetPokerNum(DalroRia.RALREVANDeskInfo dinfo)
 		{
-			if (dinfo.NsiteVriSuf < 0)
+			if (dinfo.Nsite < 0)
 			{
 				return;
 			}
 			// A count of -1 clears the label and hides its container. Any other value, including
 			// 0, is shown.
-			if (dinfo.PokernumVriSuf == -1)
+			if (dinfo.Pokernum == -1)
 			{
-				_pokernumVriSuf[dinfo.NsiteVriSuf].text = string.Empty;
-				((Component)_pokernumVriSuf[dinfo.NsiteVriSuf]).transform.parent.gameObject.SetActive(value: false);
+				_pokernum[dinfo.Nsite].text = string.Empty;
+				((Component)_pokernum[dinfo.Nsite]).transform.parent.gameObject.SetActive(value: false);
 			}
 			else
 			{
 				// The seat number is used directly as the index into the two-entry label array.
-				UILabel uILabel = _pokernumVriSuf[dinfo.NsiteVriSuf];
-				int num = dinfo.PokernumVriSuf;
+				UILabel uILabel = _pokernum[dinfo.Nsite];
+				int num = dinfo.Pokernum;
 				uILabel.text = num.ToString();
-				((Component)_pokernumVriSuf[dinfo.NsiteVriSuf]).transform.parent.gameObject.SetActive(value: true);
+				((Component)_pokernum[dinfo.Nsite]).transform.parent.gameObject.SetActive(value: true);
 			}
 		}
 	}

@@ -86,8 +86,8 @@ namespace PririRex
             // first load. OnRemove detaches the same three.
             ViewComponent.loadFinish += Prog_LoadFinish;
 
-            ViewComponent.onPressfTableButtonsVriSuf += this.Prog_OnPressfTableButtons;
-            ViewComponent.initShareFinishVriSuf += this.Prog_InitShareFinish;
+            ViewComponent.onPressfTableButtons += this.Prog_OnPressfTableButtons;
+            ViewComponent.initShareFinish += this.Prog_InitShareFinish;
             base.Prog_Init();
             // The view starts hidden; it appears only on a SHOW notification.
             ViewComponent.Prog_Show(false);
@@ -96,8 +96,8 @@ namespace PririRex
         public override void OnRemove()
         {
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.onPressfTableButtonsVriSuf -= this.Prog_OnPressfTableButtons;
-            ViewComponent.initShareFinishVriSuf -= this.Prog_InitShareFinish;
+            ViewComponent.onPressfTableButtons -= this.Prog_OnPressfTableButtons;
+            ViewComponent.initShareFinish -= this.Prog_InitShareFinish;
             base.OnRemove();
         }
 

@@ -13,7 +13,7 @@ namespace PririRex
     {
         public PririRexFriendTableMeunVController(SSWYUIAsset asset) : base(asset) { }
 
-        private GameObject _timerBankerVriSuf;
+        private GameObject _timerBanker;
         private int tbankcurrsecond;        // 剩余的总秒数
         private int tbankpersecone; // 剩余的总秒数（每秒事件）
         protected override void Prog_InitView()
@@ -21,54 +21,54 @@ namespace PririRex
             base.Prog_InitView();
             // The normal exit controls and top anchor are hidden; the friend-table buttons found
             // below replace them.
-            _btnExitVriSuf.SetActive(false);
-            _btnExitToogleVriSuf.SetActive(false);
-            _btnExitBisaiVriSuf.SetActive(false);
-            _anchortopVriSuf.gameObject.SetActive(false);
-            _timerBankerVriSuf = commonVriSuf.Find("Progress Bar1").gameObject;
-            _btnLeaveRoomVriSuf = _friendtablebuttonsVriSuf.transform.Find("btnLeaveRoom").gameObject;
-            _friendtablebuttonsVriSuf.SetActive(true);
-            _btnFtableLuckBoxVriSuf = baseParentVriSuf.transform.Find("anchorright/btnluckbox").gameObject;
-            _btnInvite = _friendtablebuttonsVriSuf.transform.Find("btnInvite").gameObject;
+            _btnExit.SetActive(false);
+            _btnExitToogle.SetActive(false);
+            _btnExitBisai.SetActive(false);
+            _anchortop.gameObject.SetActive(false);
+            _timerBanker = common.Find("Progress Bar1").gameObject;
+            _btnLeaveRoom = _friendtablebuttons.transform.Find("btnLeaveRoom").gameObject;
+            _friendtablebuttons.SetActive(true);
+            _btnFtableLuckBox = baseParent.transform.Find("anchorright/btnluckbox").gameObject;
+            _btnInvite = _friendtablebuttons.transform.Find("btnInvite").gameObject;
             _btnInvite.SetActive(false);
 
-            _btnfTableCancerReadyVriSuf.SetActive(false);
+            _btnfTableCancerReady.SetActive(false);
             // Only the room owner sees the cancel-room button, and only non-owners see
             // back-to-lobby, so exactly one of the two shows.
-            _btnfTableCancerRoomVriSuf.SetActive(FriendTable.MyIsRoomOwner());
-            _btnLeaveRoomVriSuf.SetActive(CanShowLeaveRoomButton);
-            _btnftbleBackLobbyVriSuf.SetActive(!FriendTable.MyIsRoomOwner());
-            _btnfTablereadyVriSuf.SetActive(false);
+            _btnfTableCancerRoom.SetActive(FriendTable.MyIsRoomOwner());
+            _btnLeaveRoom.SetActive(CanShowLeaveRoomButton);
+            _btnftbleBackLobby.SetActive(!FriendTable.MyIsRoomOwner());
+            _btnfTableready.SetActive(false);
 
-            EffectButtonEvent.Get(_btnfTableCancerReadyVriSuf).SetTarget(_btnfTableCancerReadyVriSuf, _btnfTableCancerReadyVriSuf); // 设置
-            EffectButtonEvent.Get(_btnfTableCancerReadyVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnfTableCancerReady).SetTarget(_btnfTableCancerReady, _btnfTableCancerReady); // 设置
+            EffectButtonEvent.Get(_btnfTableCancerReady).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
 
-            EffectButtonEvent.Get(_btnfTableCancerRoomVriSuf).SetTarget(_btnfTableCancerRoomVriSuf, _btnfTableCancerRoomVriSuf);
-            EffectButtonEvent.Get(_btnfTableCancerRoomVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnfTableCancerRoom).SetTarget(_btnfTableCancerRoom, _btnfTableCancerRoom);
+            EffectButtonEvent.Get(_btnfTableCancerRoom).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
 
-            EffectButtonEvent.Get(_btnLeaveRoomVriSuf).SetTarget(_btnLeaveRoomVriSuf, _btnLeaveRoomVriSuf);
-            EffectButtonEvent.Get(_btnLeaveRoomVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnLeaveRoom).SetTarget(_btnLeaveRoom, _btnLeaveRoom);
+            EffectButtonEvent.Get(_btnLeaveRoom).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
 
-            EffectButtonEvent.Get(_btnftbleBackLobbyVriSuf).SetTarget(_btnftbleBackLobbyVriSuf, _btnftbleBackLobbyVriSuf);
-            EffectButtonEvent.Get(_btnftbleBackLobbyVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnftbleBackLobby).SetTarget(_btnftbleBackLobby, _btnftbleBackLobby);
+            EffectButtonEvent.Get(_btnftbleBackLobby).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
 
-            EffectButtonEvent.Get(_btnfTablereadyVriSuf).SetTarget(_btnfTablereadyVriSuf, _btnfTablereadyVriSuf);
-            EffectButtonEvent.Get(_btnfTablereadyVriSuf).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnfTableready).SetTarget(_btnfTableready, _btnfTableready);
+            EffectButtonEvent.Get(_btnfTableready).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
 
             EffectButtonEvent.SetButtonCallBack(_btnInvite, false, Prog_OnPressfTableButtons, true);
 
             // The second assignment overwrites the first, so the mic position follows
-            // _btnMicPcVriSuf.
-            _btnMicTransVriSuf = _btnMicVriSuf;
-            _btnMicTransVriSuf = _btnMicPcVriSuf;
+            // _btnMicPc.
+            _btnMicTrans = _btnMic;
+            _btnMicTrans = _btnMicPc;
 
-            btnEmoji = baseParentVriSuf.transform.Find("anchorlb/btnEmoji").gameObject;
+            btnEmoji = baseParent.transform.Find("anchorlb/btnEmoji").gameObject;
             btnEmoji.gameObject.SetActive(false);
             EffectButtonEvent.SetButtonCallBack(btnEmoji.gameObject, false, Prog_OnPressfTableButtons, true);
-            // baseParentVriSuf is used for the lookups above, before it is switched to the
+            // baseParent is used for the lookups above, before it is switched to the
             // three-player parent here.
-            this.baseParentVriSuf = threePeopleVriSuf;
-            this.baseParentVriSuf.gameObject.SetActive(true);
+            this.baseParent = threePeople;
+            this.baseParent.gameObject.SetActive(true);
             // Removing first stops the handler from being added twice if the view is set up again,
             // which would double the countdown speed.
             Main.updateEvent -= TimebankRefreshTime;
@@ -81,7 +81,7 @@ namespace PririRex
         /// </summary>
         public override void Prog_InitMIcPosition()
         {
-            setMicPosVriSuf(_btnMicTransVriSuf.transform);
+            setMicPos(_btnMicTrans.transform);
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace PririRex
         /// </summary>
         public override void Prog_InitFtableLuckBoxPosition()
         {
-            setLuckBoxPosVriSuf(_btnFtableLuckBoxVriSuf.transform);
+            setLuckBoxPos(_btnFtableLuckBox.transform);
         }
 
         
@@ -100,7 +100,7 @@ namespace PririRex
         /// <param name="go"> 按钮名称或其父容器名称 </param>
         private void Prog_OnPressfTableButtons(GameObject go)
         {
-            onPressfTableButtonsVriSuf(go);
+            onPressfTableButtons(go);
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace PririRex
         /// </summary>
         public override void Prog_ShowExitToggleButton(bool active)
         {
-            _btnExitToogleVriSuf.SetActive(false);
+            _btnExitToogle.SetActive(false);
         }
 
 
@@ -119,7 +119,7 @@ namespace PririRex
         public override void Prog_UpdateReadyButton(bool isReady)
         {
             base.Prog_UpdateReadyButton(isReady);
-            _btnfTablereadyVriSuf.SetActive(!isReady);
+            _btnfTableready.SetActive(!isReady);
 
             if (FriendTable.GetFriendGameState() == FriendGameState.StandBy)
             {
@@ -134,13 +134,13 @@ namespace PririRex
         public override void Prog_SetfTableMenuButtonsActive(bool flag)
         {
             base.Prog_SetfTableMenuButtonsActive(flag);
-            _friendtablebuttonsVriSuf.SetActive(flag);
+            _friendtablebuttons.SetActive(flag);
 
             if (flag && FriendTable.GetFriendGameState() == FriendGameState.StandBy)
             {
-                _btnfTableCancerRoomVriSuf.SetActive(FriendTable.MyIsRoomOwner());
-                _btnLeaveRoomVriSuf.SetActive(CanShowLeaveRoomButton);
-                _btnftbleBackLobbyVriSuf.SetActive(!FriendTable.MyIsRoomOwner());
+                _btnfTableCancerRoom.SetActive(FriendTable.MyIsRoomOwner());
+                _btnLeaveRoom.SetActive(CanShowLeaveRoomButton);
+                _btnftbleBackLobby.SetActive(!FriendTable.MyIsRoomOwner());
             }
 
         }
@@ -151,11 +151,11 @@ namespace PririRex
         /// <param name="msg">文本</param>
         public override void Prog_ShowWaiting(string msg)
         {
-            RALREVANGamePController dproxyVriSuf = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
+            RALREVANGamePController dproxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
 
             base.Prog_ShowWaiting(msg);
-            _waittingVriSuf.SetActive(false);
-            dproxyVriSuf.waitingState = false;
+            _waitting.SetActive(false);
+            dproxy.waitingState = false;
         }
 
         /// <summary>
@@ -166,20 +166,20 @@ namespace PririRex
         {
             // -5 means disconnected. A tip is shown only for a positive talk seat and only while a
             // game is in progress.
-            if (va == -5 && dproxyVriSuf.NWhichtalkVriSuf > 0)
+            if (va == -5 && dproxy.NWhichtalk > 0)
             {
-                if (dproxyVriSuf.IsOnPlayingVriSuf)
+                if (dproxy.IsOnPlaying)
                 {
                     TipDirection direction = TipDirection.LeftBottom;
                     BubbleType bubbleType = BubbleType.Type2;
                     // Seat 1 gets a right-bottom bubble and every other seat left-bottom; the
                     // bubble type is Type2 in every case.
-                    if (dproxyVriSuf.NWhichtalkVriSuf == 1)
+                    if (dproxy.NWhichtalk == 1)
                     {
                         direction = TipDirection.RightBottom;
                         bubbleType = BubbleType.Type2;
                     }
-                    else if (dproxyVriSuf.NWhichtalkVriSuf == 2)
+                    else if (dproxy.NWhichtalk == 2)
                     {
                         direction = TipDirection.LeftBottom;
                         bubbleType = BubbleType.Type2;
@@ -187,11 +187,11 @@ namespace PririRex
                    
                     // No disconnection bubble is shown while the time-bank bar is active under
                     // that seat, so it does not cover the countdown.
-                    if (!(timeParentVriSuf[dproxyVriSuf.NWhichtalkVriSuf].childCount > 0 && timeParentVriSuf[dproxyVriSuf.NWhichtalkVriSuf].Find("Progress Bar1") != null && timeParentVriSuf[dproxyVriSuf.NWhichtalkVriSuf].Find("Progress Bar1").gameObject.activeSelf))
+                    if (!(timeParent[dproxy.NWhichtalk].childCount > 0 && timeParent[dproxy.NWhichtalk].Find("Progress Bar1") != null && timeParent[dproxy.NWhichtalk].Find("Progress Bar1").gameObject.activeSelf))
                     {
                         GameFacade.Instance.SendNotification(
                             "BubbleMediatorshow disconnection tip",
-                            new RALREVANBubbleMessage(dproxyVriSuf.NWhichtalkVriSuf, direction, _talkVriSuf[dproxyVriSuf.NWhichtalkVriSuf].transform, string.Empty, bubbleType, 2000)
+                            new RALREVANBubbleMessage(dproxy.NWhichtalk, direction, _talk[dproxy.NWhichtalk].transform, string.Empty, bubbleType, 2000)
                         );
                     }
                 }
@@ -208,32 +208,32 @@ namespace PririRex
             // Only seats 0 to 2 have a time parent here; any other seat just hides the bar.
             if (tinfo.Nsite < 0 || tinfo.Nsite > 2)
             {
-                _timerBankerVriSuf.SetActive(false);
+                _timerBanker.SetActive(false);
                 return;
             }
             // The single bar is moved under the seat's parent and reset to that parent's local
             // origin and scale.
-            _timerBankerVriSuf.transform.parent = timeParentVriSuf[(tinfo.Nsite)];
-            _timerBankerVriSuf.transform.localPosition = Vector3.zero;
-            _timerBankerVriSuf.transform.localScale = Vector3.one;
+            _timerBanker.transform.parent = timeParent[(tinfo.Nsite)];
+            _timerBanker.transform.localPosition = Vector3.zero;
+            _timerBanker.transform.localScale = Vector3.one;
             // The seat's disconnection tip is hidden because the time bank now uses that spot.
             GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip", tinfo.Nsite);
             if (tinfo.Isactive == false)
             {
-                if (_timerBankerVriSuf.activeSelf == true)
+                if (_timerBanker.activeSelf == true)
                 {
-                    _timerBankerVriSuf.SetActive(false);
+                    _timerBanker.SetActive(false);
                 }
             }
             else
             {
-                _timerBankerVriSuf.SetActive(true);
+                _timerBanker.SetActive(true);
             }
 
             // The remaining time and the total are both reset to the full duration; the countdown
             // subtracts from the remaining time each frame.
-            dproxyVriSuf.ExpTimeBankVriSuf = tinfo.DutTime;
-            dproxyVriSuf.ExpTimeBankTotalTimeVriSuf = tinfo.DutTime;
+            dproxy.ExpTimeBank = tinfo.DutTime;
+            dproxy.ExpTimeBankTotalTime = tinfo.DutTime;
             tbankcurrsecond = 0;
         }
 
@@ -241,23 +241,23 @@ namespace PririRex
         {
             try
             {
-                dproxyVriSuf.ExpTimeBankVriSuf -= Time.deltaTime;
+                dproxy.ExpTimeBank -= Time.deltaTime;
                 // Adding 0.5 before the int cast rounds to the nearest second, e.g. 2.6 s left
                 // shows "3" and 2.4 s shows "2".
-                tbankcurrsecond = (int)(dproxyVriSuf.ExpTimeBankVriSuf + 0.5);
-                if (_timerBankerVriSuf.gameObject.activeSelf)
+                tbankcurrsecond = (int)(dproxy.ExpTimeBank + 0.5);
+                if (_timerBanker.gameObject.activeSelf)
                 {
                     // A total of zero or less, or a remaining time that rounds to zero, shows "0"
                     // instead of a negative number.
-                    if (tbankcurrsecond <= 0 || dproxyVriSuf.ExpTimeBankTotalTimeVriSuf <= 0)
+                    if (tbankcurrsecond <= 0 || dproxy.ExpTimeBankTotalTime <= 0)
                     {
-                        _timerBankerVriSuf.transform.Find("bg1/Label").GetComponent<UILabel>().text =
+                        _timerBanker.transform.Find("bg1/Label").GetComponent<UILabel>().text =
                              "0";
                     }
                     else
                     {
 
-                        _timerBankerVriSuf.transform.Find("bg1/Label").GetComponent<UILabel>().text =
+                        _timerBanker.transform.Find("bg1/Label").GetComponent<UILabel>().text =
                        tbankcurrsecond.ToString();
 
                     }
@@ -292,14 +292,14 @@ namespace PririRex
             // A null or empty score clears the label but leaves the top anchor as it is.
             if (string.IsNullOrEmpty(score))
             {
-                _difennumVriSuf.text = string.Empty;
+                _difennum.text = string.Empty;
                 return;
             }
-            _difennumVriSuf.text = SSWYUnitConvert.GetFloatString(score);
+            _difennum.text = SSWYUnitConvert.GetFloatString(score);
             Debug.Log("UniProg_UpdateDifen_:" + score);
             // The top anchor hidden in Prog_InitView is shown again only once a non-empty base
             // score arrives.
-            _anchortopVriSuf.gameObject.SetActive(true);
+            _anchortop.gameObject.SetActive(true);
         }
 
         /// <summary>
@@ -314,7 +314,7 @@ namespace PririRex
                 // The top anchor is hidden only when a final score exists.
                 if (fTableEndScore != null)
                 {
-                    _anchortopVriSuf.gameObject.SetActive(false);
+                    _anchortop.gameObject.SetActive(false);
                 }
             }
         }

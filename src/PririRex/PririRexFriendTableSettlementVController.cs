@@ -13,14 +13,14 @@ namespace PririRex
     public  class PririRexFriendTableSettlementVController : PririRexSettlementBaseVController
     {
         #region 补丁字段列表
-        private UILabel cancerRoomLableTextVriSuf;
-        public GameObject setttmentBtnTipsVriSuf;
-        private string cancerRoomTextVriSuf;
+        private UILabel cancerRoomLableText;
+        public GameObject setttmentBtnTips;
+        private string cancerRoomText;
         #endregion
 
         #region 补丁构造函数
         [XLua.LuaCallCSharp, XLua.ReflectionUse]
-        public PririRexFriendTableSettlementVController(SSWYUIAsset asset) : base(asset) {  cancerRoomTextVriSuf =string.Empty; }
+        public PririRexFriendTableSettlementVController(SSWYUIAsset asset) : base(asset) {  cancerRoomText =string.Empty; }
         #endregion
 
         #region 补丁方法
@@ -30,45 +30,45 @@ namespace PririRex
             base.Prog_InitView();
             // The settlement parent is redirected to the friend table panel so that base show and
             // close calls toggle this panel.
-            settlementParentVriSuf = settlementfTableVriSuf;
-            settlementBtnsVriSuf.gameObject.SetActive(true);
-            _anchorltVriSuf =settlementfTableVriSuf.transform.Find("anchorlt");
-            _anchorrtVriSuf =settlementfTableVriSuf.transform.Find("anchorrt");
-            _anchorcenterVriSuf =settlementfTableVriSuf.transform.Find("anchorcenter");
-            _anchorbtmVriSuf =settlementfTableVriSuf.transform.Find("anchorbtm");
+            settlementParent = settlementfTable;
+            settlementBtns.gameObject.SetActive(true);
+            _anchorlt =settlementfTable.transform.Find("anchorlt");
+            _anchorrt =settlementfTable.transform.Find("anchorrt");
+            _anchorcenter =settlementfTable.transform.Find("anchorcenter");
+            _anchorbtm =settlementfTable.transform.Find("anchorbtm");
             // Index 0 is the bottom anchor, 1 the right and 2 the left; the same seat order is
             // used by the score loop and the draw reset.
-            _failInfoVriSuf[0] =_anchorbtmVriSuf.Find("scorefail").gameObject;
-            _failInfoVriSuf[1] =_anchorrtVriSuf.Find("scorefail").gameObject;
-            _failInfoVriSuf[2] =_anchorltVriSuf.Find("scorefail").gameObject;
-            _sucessInfoVriSuf[0] =_anchorbtmVriSuf.Find("scoresucess").gameObject;
-            _sucessInfoVriSuf[1] =_anchorrtVriSuf.Find("scoresucess").gameObject;
-            _sucessInfoVriSuf[2] =_anchorltVriSuf.Find("scoresucess").gameObject;
-            _youwinParVriSuf =_anchorcenterVriSuf.Find("youwin").gameObject;
-            _youwinParVriSuf.SetActive(false);
-            _youWinanmitionVriSuf = _anchorcenterVriSuf.Find("youwin/niyingle").gameObject;
-            _youWinanmitionVriSuf.SetActive(false);
-            _pingjuAnmitationVriSuf = settlementfTableVriSuf.transform.Find("anchorcenter/pingpai/pingju").gameObject;
-            _pingjuAnmitationVriSuf.SetActive(false);
-            _bgVriSuf = settlementfTableVriSuf.transform.Find("background/deskbg").gameObject;
-            _bgVriSuf.SetActive(false);            
-            pingjuParVriSuf =settlementfTableVriSuf.transform.Find("anchorcenter/pingpai").gameObject;
-            pingjuParVriSuf.SetActive(false);
-            _pingjuBgVriSuf =settlementfTableVriSuf.transform.Find("anchorcenter/pingpai/deskbg_pinju").gameObject; 
-            _pingjuBgVriSuf.SetActive(false);
-            _chuntianAnmitionVriSuf =_settlementVriSuf.transform.Find("chuntiananmition/chuntian").gameObject;
-            _chuntianVriSuf = _chuntianAnmitionVriSuf.transform.Find("chuantian").gameObject;
-            _fanchuntianVriSuf = _chuntianAnmitionVriSuf.transform.Find("fanchuntian").gameObject;
+            _failInfo[0] =_anchorbtm.Find("scorefail").gameObject;
+            _failInfo[1] =_anchorrt.Find("scorefail").gameObject;
+            _failInfo[2] =_anchorlt.Find("scorefail").gameObject;
+            _sucessInfo[0] =_anchorbtm.Find("scoresucess").gameObject;
+            _sucessInfo[1] =_anchorrt.Find("scoresucess").gameObject;
+            _sucessInfo[2] =_anchorlt.Find("scoresucess").gameObject;
+            _youwinPar =_anchorcenter.Find("youwin").gameObject;
+            _youwinPar.SetActive(false);
+            _youWinanmition = _anchorcenter.Find("youwin/niyingle").gameObject;
+            _youWinanmition.SetActive(false);
+            _pingjuAnmitation = settlementfTable.transform.Find("anchorcenter/pingpai/pingju").gameObject;
+            _pingjuAnmitation.SetActive(false);
+            _bg = settlementfTable.transform.Find("background/deskbg").gameObject;
+            _bg.SetActive(false);            
+            pingjuPar =settlementfTable.transform.Find("anchorcenter/pingpai").gameObject;
+            pingjuPar.SetActive(false);
+            _pingjuBg =settlementfTable.transform.Find("anchorcenter/pingpai/deskbg_pinju").gameObject; 
+            _pingjuBg.SetActive(false);
+            _chuntianAnmition =_settlement.transform.Find("chuntiananmition/chuntian").gameObject;
+            _chuntian = _chuntianAnmition.transform.Find("chuantian").gameObject;
+            _fanchuntian = _chuntianAnmition.transform.Find("fanchuntian").gameObject;
 
-            setttmentBtnTipsVriSuf = btnCancerRoomVriSuf.transform.Find("tips").gameObject;
-            setttmentBtnTipsVriSuf.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330008");
-            setttmentBtnTipsVriSuf.SetActive(false);
+            setttmentBtnTips = btnCancerRoom.transform.Find("tips").gameObject;
+            setttmentBtnTips.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330008");
+            setttmentBtnTips.SetActive(false);
 
-            EffectButtonEvent.Get(btnCancerRoomVriSuf.gameObject).SetTarget(btnCancerRoomVriSuf.gameObject,btnCancerRoomVriSuf.gameObject);
-            EffectButtonEvent.Get(btnCancerRoomVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableSettleMentButtons);
+            EffectButtonEvent.Get(btnCancerRoom.gameObject).SetTarget(btnCancerRoom.gameObject,btnCancerRoom.gameObject);
+            EffectButtonEvent.Get(btnCancerRoom.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableSettleMentButtons);
 
-            EffectButtonEvent.Get(btnContinueVriSuf.gameObject).SetTarget(btnContinueVriSuf.gameObject, btnContinueVriSuf.gameObject);
-            EffectButtonEvent.Get(btnContinueVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableSettleMentButtons);
+            EffectButtonEvent.Get(btnContinue.gameObject).SetTarget(btnContinue.gameObject, btnContinue.gameObject);
+            EffectButtonEvent.Get(btnContinue.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableSettleMentButtons);
             
             // The settlement script may not exist yet; when present it gets this controller so it
             // can drive the win and draw animations.
@@ -78,18 +78,18 @@ namespace PririRex
             }
 
             // Room id and rule labels start empty and are filled only by Prog_ShowSpecialTips.
-            commonVriSuf.transform.Find("Tips").transform.localPosition = new Vector3(0, 160f, 0);
-            roomidVriSuf.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
-            roomidVriSuf.GetComponent<UILabel>().text = string.Empty;
+            common.transform.Find("Tips").transform.localPosition = new Vector3(0, 160f, 0);
+            roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
+            roomid.GetComponent<UILabel>().text = string.Empty;
 
             // The label must be cached before Prog_UpdateFTableContinueGameButton, which may write
             // the countdown text into it.
-            cancerRoomLableTextVriSuf = btnCancerRoomVriSuf.transform.Find("Label").GetComponent<UILabel>();
-            _bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(false);
+            cancerRoomLableText = btnCancerRoom.transform.Find("Label").GetComponent<UILabel>();
+            _bg.transform.Find("fengdingLabel").gameObject.SetActive(false);
 
             // The base cancel text is cached once so each countdown frame can append the remaining
             // time to it.
-            cancerRoomTextVriSuf = RALREVANTextManager.Instance.GetByID("330009");
+            cancerRoomText = RALREVANTextManager.Instance.GetByID("330009");
             
             Prog_UpdateFTableContinueGameButton();
             Prog_SetGameName(true);
@@ -97,13 +97,13 @@ namespace PririRex
 
         public void Prog_SetGameName(bool flag)
         {
-            commonVriSuf.Find("gametype/Label_gametype").GetComponent<UILabel>().text = "3人尖子顶";
-            commonVriSuf.Find("gametype").gameObject.SetActive(flag);
+            common.Find("gametype/Label_gametype").GetComponent<UILabel>().text = "3人尖子顶";
+            common.Find("gametype").gameObject.SetActive(flag);
         }
 
         private void Prog_OnPressfTableSettleMentButtons(UnityEngine.GameObject go)
         {
-            onPressfTableSettleMentButtonsVriSuf(go.name);
+            onPressfTableSettleMentButtons(go.name);
         }
 
         public override void Prog_ShowSpecialTips()
@@ -151,24 +151,24 @@ namespace PririRex
                 roomText += "  [" + createRoomProxy.GetCommonPlayWayName(friendModulId, "NoItem", CommonType.limit) + "]";
             }
 
-            roomidVriSuf.transform.Find("specialLabel").GetComponent<UILabel>().text = roomText;
-            roomidVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310005",ElteNo.CBase.FriendTable.GetCurFriendTableId());
+            roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = roomText;
+            roomid.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310005",ElteNo.CBase.FriendTable.GetCurFriendTableId());
             
-            commonVriSuf.transform.Find("Tips").gameObject.SetActive(true);
+            common.transform.Find("Tips").gameObject.SetActive(true);
         }
         
         public override void Prog_HideRoomInfo()
         {
             if (_view != null)
             {
-                commonVriSuf.transform.Find("Tips").gameObject.SetActive(false);
-                commonVriSuf.Find("RoomClubInfo").gameObject.SetActive(false);
+                common.transform.Find("Tips").gameObject.SetActive(false);
+                common.Find("RoomClubInfo").gameObject.SetActive(false);
             }
         }
 
         public override void Prog_SeltDeskBg()
         {
-            _deskBgVriSuf[0].SetActive(true);
+            _deskBg[0].SetActive(true);
 
             GameFacade.Instance.SendNotification("JzdDeskMediatorshowbghuabian",0);
             GameFacade.Instance.SendNotification("JzdDeskMediatorupdatezuodian", 0);
@@ -177,7 +177,7 @@ namespace PririRex
         public override void Prog_ShowSettleMent(string[] score)
         {
             base.Prog_ShowSettleMent(score);
-            settlementParentVriSuf.SetActive(true);
+            settlementParent.SetActive(true);
             // The continue and cancel buttons stay available when there is no final score yet or
             // the friend game state is below 2; otherwise the room has ended and they are hidden.
             Prog_SetFTableButtonsActive(ElteNo.CBase.FriendTable.GetFriendEndScore()==null|| ElteNo.CBase.FriendTable.GetFriendGameState() < 2);
@@ -185,15 +185,15 @@ namespace PririRex
 
         public override void Prog_ShowScore(string[] score)
         {
-            _bgVriSuf.SetActive(true);
+            _bg.SetActive(true);
             // The background fade restarts from fully transparent each time, so repeated
             // settlements replay the same fade.
-            _bgVriSuf.GetComponent<TweenAlpha>().enabled = true;
-            _bgVriSuf.GetComponent<TweenAlpha>().tweenFactor = 0f;
-            _bgVriSuf.GetComponent<TweenAlpha>().PlayForward();
+            _bg.GetComponent<TweenAlpha>().enabled = true;
+            _bg.GetComponent<TweenAlpha>().tweenFactor = 0f;
+            _bg.GetComponent<TweenAlpha>().PlayForward();
 
             PririRexDeskPController jzdDeskPController = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
-            _bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(false);
+            _bg.transform.Find("fengdingLabel").gameObject.SetActive(false);
                 
             bool ifplaywinanimtion = false;
             // score is read as one entry per seat followed by a trailing flag at index 3; the loop
@@ -203,8 +203,8 @@ namespace PririRex
             for (int i = 0; i < score.Length - 1; i++)
             {
                 int nscore = int.Parse(score[i]);
-                _sucessInfoVriSuf[i].SetActive(false);
-                _failInfoVriSuf[i].SetActive(false);
+                _sucessInfo[i].SetActive(false);
+                _failInfo[i].SetActive(false);
                 // Seat 0 is the local player, so only its result picks the win or lose sound and
                 // decides whether the win animation plays; a zero score for seat 0 counts as a
                 // loss here.
@@ -233,9 +233,9 @@ namespace PririRex
                 {
                     // A zero score still shows a win or loss panel. Whether it counts as a win
                     // depends on the banker flag and on whether this seat is the one stored in
-                    // NChuaiSiteVriSuf: with the flag at 1 only that seat shows success, otherwise
+                    // NChuaiSite: with the flag at 1 only that seat shows success, otherwise
                     // only that seat shows failure.
-                    if (i != jzdDeskPController.NChuaiSiteVriSuf)
+                    if (i != jzdDeskPController.NChuaiSite)
                     {
                         //不是我开的窜
                         if (zhuang == 1)
@@ -273,18 +273,18 @@ namespace PririRex
 
         public override void Prog_ShowPingju()
         {
-            _pingjuBgVriSuf.SetActive(true);
-            _pingjuBgVriSuf.GetComponent<TweenAlpha>().enabled = true;
-            _pingjuBgVriSuf.GetComponent<TweenAlpha>().tweenFactor = 0f;
-            _pingjuBgVriSuf.GetComponent<TweenAlpha>().PlayForward();
+            _pingjuBg.SetActive(true);
+            _pingjuBg.GetComponent<TweenAlpha>().enabled = true;
+            _pingjuBg.GetComponent<TweenAlpha>().tweenFactor = 0f;
+            _pingjuBg.GetComponent<TweenAlpha>().PlayForward();
 
-            pingjuParVriSuf.SetActive(true);
+            pingjuPar.SetActive(true);
             // A draw hides all three seat panels so no win or loss from an earlier round remains
             // visible.
             for (int i = 0; i < 3; i++)
             {
-                _sucessInfoVriSuf[i].SetActive(false);
-                _failInfoVriSuf[i].SetActive(false);
+                _sucessInfo[i].SetActive(false);
+                _failInfo[i].SetActive(false);
             }
             if (PririRexSettmentScript.Instance != null)
             {
@@ -295,27 +295,27 @@ namespace PririRex
         public override void Prog_CloseFTableSettlement()
         {
             base.Prog_CloseFTableSettlement();
-            settlementParentVriSuf.gameObject.SetActive(false);
-            _youwinParVriSuf.SetActive(false);
+            settlementParent.gameObject.SetActive(false);
+            _youwinPar.SetActive(false);
             // The win and draw animation objects are switched off on close so the next settlement
             // starts with them hidden.
-            _youWinanmitionVriSuf.SetActive(false);
-            _pingjuAnmitationVriSuf.SetActive(false);
+            _youWinanmition.SetActive(false);
+            _pingjuAnmitation.SetActive(false);
         }
 
         public override void Prog_SetFTableButtonsActive(bool flag)
         {
             base.Prog_SetFTableButtonsActive(flag);
-            settlementBtnsVriSuf.gameObject.SetActive(flag);
+            settlementBtns.gameObject.SetActive(flag);
             Prog_UpdateCancerRoomBtn(flag);
-            btnContinueVriSuf.gameObject.SetActive(flag);
+            btnContinue.gameObject.SetActive(flag);
         }
 
         private void Prog_UpdateCancerRoomBtn(bool flag)
         {
-            settlementBtnsVriSuf.gameObject.SetActive(flag);
-            btnCancerRoomVriSuf.gameObject.SetActive(flag);
-            cancerRoomLableTextVriSuf.text = cancerRoomTextVriSuf;
+            settlementBtns.gameObject.SetActive(flag);
+            btnCancerRoom.gameObject.SetActive(flag);
+            cancerRoomLableText.text = cancerRoomText;
             // The countdown is attached only while the buttons are shown and the wait time is not
             // negative. Removing before adding keeps exactly one subscription when this runs
             // repeatedly, since Prog_SetFTableButtonsActive and
@@ -333,12 +333,12 @@ namespace PririRex
 
         private void Prog_UpdateCancerRoomTime()
         {
-            cancerRoomLableTextVriSuf.text = cancerRoomTextVriSuf + " " + ElteNo.CBase.FriendTable.GetPartEndWaitTime();
+            cancerRoomLableText.text = cancerRoomText + " " + ElteNo.CBase.FriendTable.GetPartEndWaitTime();
             // Once the wait reaches zero the label is pinned to "0" and the handler unsubscribes
             // itself, so a negative remaining time is never displayed.
             if (ElteNo.CBase.FriendTable.GetPartEndWaitTime() <= 0)
             {
-                cancerRoomLableTextVriSuf.text = cancerRoomTextVriSuf + " 0";
+                cancerRoomLableText.text = cancerRoomText + " 0";
                 Main.updateEvent -= Prog_UpdateCancerRoomTime;
             }
         }
@@ -352,7 +352,7 @@ namespace PririRex
                 // cancel countdown is not started.
                 if (ElteNo.CBase.FriendTable.GetGameCount()==0)
                 {
-                    settlementBtnsVriSuf.gameObject.SetActive(false);
+                    settlementBtns.gameObject.SetActive(false);
                 }
                 else 
                 {
@@ -360,11 +360,11 @@ namespace PririRex
                     // and its countdown are still refreshed.
                     if (tsl.g_site_state == (int)USER_STATE.READY)
                     {
-                        btnContinueVriSuf.gameObject.SetActive(false);
+                        btnContinue.gameObject.SetActive(false);
                     }
                     else
                     {
-                        btnContinueVriSuf.gameObject.SetActive(true);
+                        btnContinue.gameObject.SetActive(true);
                     }
                     Prog_UpdateCancerRoomBtn(true);
                 }
@@ -373,12 +373,12 @@ namespace PririRex
 
         public override void Prog_SetSettmentBtnTipsActive(bool flag)
         {
-            setttmentBtnTipsVriSuf.SetActive(flag);
+            setttmentBtnTips.SetActive(flag);
         }
 
         public override void Prog_FailEffect(int i, int nscore)
         {
-            _failInfoVriSuf[i].SetActive(true);
+            _failInfo[i].SetActive(true);
             string zhengfu = "-";
             // The minus sign is prefixed only for a zero score, because a negative nscore already
             // carries its own sign when formatted; a zero on the fail panel would otherwise show
@@ -387,46 +387,46 @@ namespace PririRex
             {
                 zhengfu = string.Empty;
             }
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = zhengfu + SSWYUnitConvert.GetFloatString(nscore);
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = zhengfu + SSWYUnitConvert.GetFloatString(nscore);
+            _failInfo[i].transform.Find("Label").GetComponent<UILabel>().text = zhengfu + SSWYUnitConvert.GetFloatString(nscore);
+            _failInfo[i].transform.Find("Labelbg").GetComponent<UILabel>().text = zhengfu + SSWYUnitConvert.GetFloatString(nscore);
 
             // All six tweens are rewound to their start before playing, otherwise a panel shown
             // again would resume from its finished state.
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
+            _failInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            _failInfo[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
+            _failInfo[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
 
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+            _failInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+            _failInfo[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+            _failInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
         }
 
         public override void Prog_SucessEffect(int i, int nscore)
         {
-            _sucessInfoVriSuf[i].SetActive(true);
+            _sucessInfo[i].SetActive(true);
              
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
+            _sucessInfo[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
 
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0f;
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor = 0f;
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor = 0f;
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0f;
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor = 0f;
             
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
         }
         #region 基类方法包装
         /// <summary>

@@ -10,26 +10,26 @@ namespace PririRex
 {
     public class PririRexHandPokerBaseVController : RALREVANViewLocalBase
     {
-        public PririRexDeskPController ddzproxyVriSuf;//获取牌桌信息
+        public PririRexDeskPController ddzproxy;//获取牌桌信息
 
-        public Action<int> refreshPokerNumVriSuf;
-        public Action<int, int> refreshJzdFivePokerNumVriSuf;
+        public Action<int> refreshPokerNum;
+        public Action<int, int> refreshJzdFivePokerNum;
 
 
-        protected GameObject _pokernomalVriSuf;
-        protected GameObject _pokerparVriSuf;
+        protected GameObject _pokernomal;
+        protected GameObject _pokerpar;
 
-        protected GameObject _pokerboxVriSuf;
+        protected GameObject _pokerbox;
 
-        protected Transform _parentObjVriSuf;
-        protected Transform _parentPhoneVriSuf;
-        protected Transform _parentPcVriSuf;//电脑父类
+        protected Transform _parentObj;
+        protected Transform _parentPhone;
+        protected Transform _parentPc;//电脑父类
 
-        protected Transform threePeopleVriSuf;
-        protected Transform fivePeopleVriSuf;
-        protected Transform fourPeopleVriSuf;
-        protected Transform baseParentVriSuf;
-        protected Transform commonVriSuf;
+        protected Transform threePeople;
+        protected Transform fivePeople;
+        protected Transform fourPeople;
+        protected Transform baseParent;
+        protected Transform common;
 
         private GameObject pressGo = null;
         private bool isPressPoker = false;
@@ -45,41 +45,41 @@ namespace PririRex
         {
             base.Prog_InitView();
 
-            ddzproxyVriSuf = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
+            ddzproxy = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
 
-            threePeopleVriSuf = _view.transform.Find("ThreePeople");
-            fivePeopleVriSuf = _view.transform.Find("FivePeople");
-            fourPeopleVriSuf = _view.transform.Find("FourPeople");
-            commonVriSuf = _view.transform.Find("common");
+            threePeople = _view.transform.Find("ThreePeople");
+            fivePeople = _view.transform.Find("FivePeople");
+            fourPeople = _view.transform.Find("FourPeople");
+            common = _view.transform.Find("common");
 
-            threePeopleVriSuf.gameObject.SetActive(false);
-            fivePeopleVriSuf.gameObject.SetActive(false);
-            fourPeopleVriSuf.gameObject.SetActive(false);
+            threePeople.gameObject.SetActive(false);
+            fivePeople.gameObject.SetActive(false);
+            fourPeople.gameObject.SetActive(false);
 
             Prog_InitUI();
         }
 
         protected virtual void Prog_InitUI()
         {
-            baseParentVriSuf = threePeopleVriSuf;
+            baseParent = threePeople;
 
-            _parentPhoneVriSuf = baseParentVriSuf.transform.Find("anchorbtm");
-            _parentPcVriSuf = baseParentVriSuf.transform.Find("anchorbtmpc");
-            _parentPhoneVriSuf.gameObject.SetActive(false);
-            _parentPcVriSuf.gameObject.SetActive(false);
+            _parentPhone = baseParent.transform.Find("anchorbtm");
+            _parentPc = baseParent.transform.Find("anchorbtmpc");
+            _parentPhone.gameObject.SetActive(false);
+            _parentPc.gameObject.SetActive(false);
 
-            _parentObjVriSuf = _parentPcVriSuf;
-            _parentPcVriSuf.gameObject.SetActive(true);
+            _parentObj = _parentPc;
+            _parentPc.gameObject.SetActive(true);
 
             // Removing the handler before adding it prevents a second subscription if the UI is
             // initialised again.
             Main.updateEvent -= Prog_HandPokerViewUpdate;
             Main.updateEvent += Prog_HandPokerViewUpdate;
 
-            _pokernomalVriSuf = commonVriSuf.Find("poker/cardnomal").gameObject;
-            _pokerparVriSuf = _parentObjVriSuf.Find("mypoker").gameObject;
-            _pokerboxVriSuf = _parentObjVriSuf.Find("pokerbg").gameObject;
-            _pokerboxVriSuf.SetActive(false);
+            _pokernomal = common.Find("poker/cardnomal").gameObject;
+            _pokerpar = _parentObj.Find("mypoker").gameObject;
+            _pokerbox = _parentObj.Find("pokerbg").gameObject;
+            _pokerbox.SetActive(false);
         }
 
         public Transform Prog_GetSceneTransform()
@@ -96,7 +96,7 @@ namespace PririRex
             // A right click sends the selected cards, but only when no talk state is active.
             if (Input.GetMouseButtonDown(1))
             {
-                if (ddzproxyVriSuf.NWhichtalkVriSuf == (int)TalkType.none)
+                if (ddzproxy.NWhichtalk == (int)TalkType.none)
                 {
                     GameFacade.Instance.SendNotification("JzdMenuMediatorSendPokers");
                 }
@@ -105,7 +105,7 @@ namespace PririRex
 
         public virtual void Prog_SetPokerBox(bool active)
         {
-            _pokerboxVriSuf.SetActive(active);
+            _pokerbox.SetActive(active);
         }
 
         public virtual void Prog_SendPokerForSelf(string[] poker)
@@ -149,20 +149,20 @@ namespace PririRex
         {
             RALREVANPokerManager pokerMgr = RALREVANPokerManager.instance;
             // These two flags mark a deal in progress. Prog_UpdateMypokers waits on them.
-            pokerMgr.isSendOverVriSuf = false;
-            pokerMgr.isSendPokerVriSuf = true;
+            pokerMgr.isSendOver = false;
+            pokerMgr.isSendPoker = true;
             // The cell width is derived from the number of ids that were sent.
             float offsetx = pokerMgr.Prog_UpdateCellwidthByPokercount(data0.Length);
 
             //清理不是本轮的牌
-            if (ddzproxyVriSuf.IsEmptyDeskVriSuf)
+            if (ddzproxy.IsEmptyDesk)
             {
                 // If the desk is already empty, dealing stops before any card is placed and the
                 // dealing sound is stopped.
                 Prog_ClearMyHandPoker();
                 PririRexSoundHelper.instance.Prog_StopEffectSound("07");
-                pokerMgr.isSendOverVriSuf = true;
-                pokerMgr.isSendPokerVriSuf = false;
+                pokerMgr.isSendOver = true;
+                pokerMgr.isSendPoker = false;
                 yield break;
             }
 
@@ -170,16 +170,16 @@ namespace PririRex
             {
                 // Removing at i and then stepping i back stops the next card from being skipped
                 // once the list shifts down.
-                for (int i = 0; i < pokerMgr.lMyPokerVriSuf.Count; i++)
+                for (int i = 0; i < pokerMgr.lMyPoker.Count; i++)
                 {
-                    string iName = pokerMgr.lMyPokerVriSuf[i].name;
+                    string iName = pokerMgr.lMyPoker[i].name;
                     int cid = int.Parse(iName);
                     int index = pokerMgr.Prog_GetCardPosi(data0, cid);
                     //删除不符合的牌
                     if (index < 0)
                     {
-                        GameObject.Destroy(pokerMgr.lMyPokerVriSuf[i]);
-                        pokerMgr.lMyPokerVriSuf.RemoveAt(i);
+                        GameObject.Destroy(pokerMgr.lMyPoker[i]);
+                        pokerMgr.lMyPoker.RemoveAt(i);
                         i--;
                     }
                 }
@@ -193,9 +193,9 @@ namespace PririRex
                     if (_id > 0 && _id < 55)
                     {
                         int finded = 0;
-                        for (int k = 0; k < pokerMgr.lMyPokerVriSuf.Count; k++)
+                        for (int k = 0; k < pokerMgr.lMyPoker.Count; k++)
                         {
-                            int currid = int.Parse(pokerMgr.lMyPokerVriSuf[k].name);
+                            int currid = int.Parse(pokerMgr.lMyPoker[k].name);
                             if (currid == _id)
                             {
                                 finded = 1;
@@ -209,13 +209,13 @@ namespace PririRex
                             // Inserting after the cards placed so far keeps the list in the same
                             // order as data0. Later indexes, depths and positions all depend on
                             // that order.
-                            pokerMgr.lMyPokerVriSuf.Insert(placed, pokerMgr.Prog_CreatePokerById(_id, _pokerparVriSuf.transform, _pokernomalVriSuf));
+                            pokerMgr.lMyPoker.Insert(placed, pokerMgr.Prog_CreatePokerById(_id, _pokerpar.transform, _pokernomal));
                         }
 
                         // Every card is hidden here and shown again one at a time in the next
                         // loop, with a 0.03 s pause between cards, which produces the dealing
                         // animation.
-                        pokerMgr.lMyPokerVriSuf[placed].gameObject.SetActive(false);
+                        pokerMgr.lMyPoker[placed].gameObject.SetActive(false);
                         placed++;
                     }
                 }
@@ -226,11 +226,11 @@ namespace PririRex
 
             }
 
-            for (int i = 0; i < pokerMgr.lMyPokerVriSuf.Count; i++)
+            for (int i = 0; i < pokerMgr.lMyPoker.Count; i++)
             {
                 try
                 {
-                    GameObject poker = pokerMgr.lMyPokerVriSuf[i];
+                    GameObject poker = pokerMgr.lMyPoker[i];
                     // Lays cards out centred on the parent. For example, with offsetx 40 and three
                     // cards, i = 0, 1, 2 gives x = -40, 0, 40. The width uses data0.Length rather
                     // than the list count, so the list should end up matching data0.
@@ -250,7 +250,7 @@ namespace PririRex
                     // Receives the number of cards shown so far, from 1 up to the count. It must
                     // be assigned before dealing. If it throws, the catch skips SetActive and that
                     // card stays hidden.
-                    refreshPokerNumVriSuf(i + 1);
+                    refreshPokerNum(i + 1);
                     poker.SetActive(true);
                 }
                 catch
@@ -265,11 +265,11 @@ namespace PririRex
             {
                 // The desk is checked again because it may have been emptied during the waits
                 // above. In that case the hand is cleared and the face refresh is skipped.
-                if (ddzproxyVriSuf.IsEmptyDeskVriSuf)
+                if (ddzproxy.IsEmptyDesk)
                 {
                     Prog_ClearMyHandPoker();
-                    pokerMgr.isSendOverVriSuf = true;
-                    pokerMgr.isSendPokerVriSuf = false;
+                    pokerMgr.isSendOver = true;
+                    pokerMgr.isSendPoker = false;
                     yield break;
                 }
                 else
@@ -284,11 +284,11 @@ namespace PririRex
 
 
             // The back of the bottom cards is shown only when they are not being shown face up.
-            if (ddzproxyVriSuf.IsShowDipaiVriSuf==false)
+            if (ddzproxy.IsShowDipai==false)
             GameFacade.Instance.SendNotification("JzdPokerMediatorshowdipaiback");
 
-            pokerMgr.isSendOverVriSuf = true;
-            pokerMgr.isSendPokerVriSuf = false;
+            pokerMgr.isSendOver = true;
+            pokerMgr.isSendPoker = false;
         }
 
         protected void Prog_ReFreshMypoker(string[] data)
@@ -300,9 +300,9 @@ namespace PririRex
                     RALREVANPokerManager pokerMgr = RALREVANPokerManager.instance;
                     float offsetx = pokerMgr.Prog_UpdateCellwidthByPokercount(data.Length);
 
-                    for (int i = 0; i < pokerMgr.lMyPokerVriSuf.Count; i++)
+                    for (int i = 0; i < pokerMgr.lMyPoker.Count; i++)
                     {
-                        GameObject poker = pokerMgr.lMyPokerVriSuf[i];
+                        GameObject poker = pokerMgr.lMyPoker[i];
                         poker.SetActive(true);
                         // Starts each card turned 180 degrees and tweens it to 0 over 0.3 s, so
                         // the faces flip into view.
@@ -328,9 +328,9 @@ namespace PririRex
             if (ispress == false)
             {
                 int k = 0;
-                for (int i = 0; i < pokerMgr.lMyPokerVriSuf.Count; i++)
+                for (int i = 0; i < pokerMgr.lMyPoker.Count; i++)
                 {
-                    GameObject poker = pokerMgr.lMyPokerVriSuf[i] as GameObject;
+                    GameObject poker = pokerMgr.lMyPoker[i] as GameObject;
                     Transform ts = poker.transform;
                     bool _ispress = pokerMgr.Prog_IsPokerPressIconShow(ts);
 
@@ -434,8 +434,8 @@ namespace PririRex
         protected void Prog_CheckPokerColor(GameObject go)
         {
             RALREVANPokerManager pokerMgr = RALREVANPokerManager.instance;
-            int startIndex = pokerMgr.lMyPokerVriSuf.IndexOf(pressGo);
-            int endIndex = pokerMgr.lMyPokerVriSuf.IndexOf(go);
+            int startIndex = pokerMgr.lMyPoker.IndexOf(pressGo);
+            int endIndex = pokerMgr.lMyPoker.IndexOf(go);
             // A card that is not in the hand leaves the colours unchanged.
             if (endIndex == -1)
             {
@@ -448,15 +448,15 @@ namespace PririRex
             int tempStart = endIndex <= startIndex ? endIndex : startIndex;
             int tempEnd = endIndex <= startIndex ? startIndex : endIndex;
 
-            for (int i = 0; i < pokerMgr.lMyPokerVriSuf.Count; i++)
+            for (int i = 0; i < pokerMgr.lMyPoker.Count; i++)
             {
                 if (i < tempStart || i > tempEnd)
                 {
-                    pokerMgr.Prog_SetPokerColor(pokerMgr.lMyPokerVriSuf[i], false);
+                    pokerMgr.Prog_SetPokerColor(pokerMgr.lMyPoker[i], false);
                 }
                 else
                 {
-                    pokerMgr.Prog_SetPokerColor(pokerMgr.lMyPokerVriSuf[i], true);
+                    pokerMgr.Prog_SetPokerColor(pokerMgr.lMyPoker[i], true);
                 }
             }
         }
@@ -474,17 +474,17 @@ namespace PririRex
 
                 for (int i = 0; i < datas.Length; i++)
                 {
-                    for (int j = 0; j < pokerMgr.lMyPokerVriSuf.Count; j++)
+                    for (int j = 0; j < pokerMgr.lMyPoker.Count; j++)
                     {
                         // Each entry is parsed as an int, so a value that is not numeric throws.
                         int first = Convert.ToInt32(datas[i]);
-                        int curr = Convert.ToInt32(pokerMgr.lMyPokerVriSuf[j].name);
+                        int curr = Convert.ToInt32(pokerMgr.lMyPoker[j].name);
                         if (first == curr)
                         {
                             // Every card in the message is raised to 25, and the play button is
                             // enabled once any match is found.
-                            pokerMgr.lMyPokerVriSuf[j].transform.localPosition =
-                                new Vector3(pokerMgr.lMyPokerVriSuf[j].transform.localPosition.x, 25, pokerMgr.lMyPokerVriSuf[j].transform.localPosition.z);
+                            pokerMgr.lMyPoker[j].transform.localPosition =
+                                new Vector3(pokerMgr.lMyPoker[j].transform.localPosition.x, 25, pokerMgr.lMyPoker[j].transform.localPosition.z);
 
                             GameFacade.Instance.SendNotification("JzdMenuMediatorsetbtnchupaialpha", true);
                             break;
@@ -512,15 +512,15 @@ namespace PririRex
                 // leaves the current selection unchanged.
                 Prog_ResetAllPokerPositionForSelf();
                 string[] poker = resetr.Split(',');
-                if (pokerMgr.lMyPokerVriSuf != null && pokerMgr.lMyPokerVriSuf.Count > 0)
+                if (pokerMgr.lMyPoker != null && pokerMgr.lMyPoker.Count > 0)
                 {
                     for (int i = 0; i < poker.Length; i++)
                     {
                         string pid = poker[i];
-                        for (int j = 0; j < pokerMgr.lMyPokerVriSuf.Count; j++)
+                        for (int j = 0; j < pokerMgr.lMyPoker.Count; j++)
                         {
-                            string mypid = pokerMgr.lMyPokerVriSuf[j].name;
-                            GameObject pokeritem = pokerMgr.lMyPokerVriSuf[j];
+                            string mypid = pokerMgr.lMyPoker[j].name;
+                            GameObject pokeritem = pokerMgr.lMyPoker[j];
                             // Matches on name, so every hand card whose id appears in the
                             // suggestion is raised.
                             if (pid == mypid)
@@ -539,9 +539,9 @@ namespace PririRex
         private bool Prog_GetIsSamePokerId(int id)
         {
             bool isfinded = false;
-            if (RALREVANPokerManager.instance.lMyPokerVriSuf != null && RALREVANPokerManager.instance.lMyPokerVriSuf.Count > 0)
+            if (RALREVANPokerManager.instance.lMyPoker != null && RALREVANPokerManager.instance.lMyPoker.Count > 0)
             {
-                foreach (GameObject item in RALREVANPokerManager.instance.lMyPokerVriSuf)
+                foreach (GameObject item in RALREVANPokerManager.instance.lMyPoker)
                 {
                     // Returns true if any card's name equals the id in decimal text.
                     if (item.name == id.ToString())
@@ -556,9 +556,9 @@ namespace PririRex
 
         public void Prog_ResetAllPokerPositionForSelf()
         {
-            if (RALREVANPokerManager.instance.lMyPokerVriSuf != null && RALREVANPokerManager.instance.lMyPokerVriSuf.Count > 0)
+            if (RALREVANPokerManager.instance.lMyPoker != null && RALREVANPokerManager.instance.lMyPoker.Count > 0)
             {
-                foreach (GameObject item in RALREVANPokerManager.instance.lMyPokerVriSuf)
+                foreach (GameObject item in RALREVANPokerManager.instance.lMyPoker)
                 {
                     item.transform.localPosition = new Vector3(item.transform.localPosition.x,
                                                                 0,
@@ -576,15 +576,15 @@ namespace PririRex
         /// </summary>
         public void Prog_ClearMyHandPoker()
         {
-            if (RALREVANPokerManager.instance.lMyPokerVriSuf != null && RALREVANPokerManager.instance.lMyPokerVriSuf.Count > 0)
+            if (RALREVANPokerManager.instance.lMyPoker != null && RALREVANPokerManager.instance.lMyPoker.Count > 0)
             {
-                foreach (var item in RALREVANPokerManager.instance.lMyPokerVriSuf)
+                foreach (var item in RALREVANPokerManager.instance.lMyPoker)
                 {
                     GameObject.Destroy(item);
                 }
                 // Cleared only after every object has been destroyed, so the list never keeps
                 // destroyed entries.
-                RALREVANPokerManager.instance.lMyPokerVriSuf.Clear();
+                RALREVANPokerManager.instance.lMyPoker.Clear();
             }
         }
 
@@ -607,7 +607,7 @@ namespace PririRex
                 RALREVANPokerManager pokerMgr = RALREVANPokerManager.instance;
                 // Waits one frame at a time while a deal is running, so this refresh never changes
                 // the list while dealing is in progress.
-                if (pokerMgr.isSendOverVriSuf == false && pokerMgr.isSendPokerVriSuf == true)
+                if (pokerMgr.isSendOver == false && pokerMgr.isSendPoker == true)
                 {
                     yield return 0;
                 }
@@ -629,26 +629,26 @@ namespace PririRex
                         {
                             // The list of added cards is rebuilt on every refresh. It holds the
                             // ids that were not already in the hand.
-                            pokerMgr.lAddPokersVriSuf.Clear();
+                            pokerMgr.lAddPokers.Clear();
 
                             string[] datas = data.Split(',');
                             datas = Prog_arrSort(datas);
-                            for (int i = 0; i < pokerMgr.lMyPokerVriSuf.Count; i++)
+                            for (int i = 0; i < pokerMgr.lMyPoker.Count; i++)
                             {
                                 // Stops at the first null entry, so any entries after it are not
                                 // compared.
-                                if (pokerMgr.lMyPokerVriSuf[i] == null)
+                                if (pokerMgr.lMyPoker[i] == null)
                                 {
                                     break;
                                 }
-                                string iName = pokerMgr.lMyPokerVriSuf[i].name;
+                                string iName = pokerMgr.lMyPoker[i].name;
                                 int cid = int.Parse(iName);
                                 int index = pokerMgr.Prog_GetCardPosi(datas, cid);
                                 //删除不符合的牌
                                 if (index < 0)
                                 {
-                                    GameObject.Destroy(pokerMgr.lMyPokerVriSuf[i]);
-                                    pokerMgr.lMyPokerVriSuf.RemoveAt(i);
+                                    GameObject.Destroy(pokerMgr.lMyPoker[i]);
+                                    pokerMgr.lMyPoker.RemoveAt(i);
                                     i--;
                                 }
                             }
@@ -665,13 +665,13 @@ namespace PririRex
 
                                 int finded = 0;
 
-                                for (int k = 0; k < pokerMgr.lMyPokerVriSuf.Count; k++)
+                                for (int k = 0; k < pokerMgr.lMyPoker.Count; k++)
                                 {
-                                    if (pokerMgr.lMyPokerVriSuf[k] == null)
+                                    if (pokerMgr.lMyPoker[k] == null)
                                     {
                                         break;
                                     }
-                                    int currid = int.Parse(pokerMgr.lMyPokerVriSuf[k].name);
+                                    int currid = int.Parse(pokerMgr.lMyPoker[k].name);
                                     if (currid == _id)
                                     {
                                         finded = 1;
@@ -682,15 +682,15 @@ namespace PririRex
                                 //添加手牌中没有的牌
                                 if (finded == 0)
                                 {
-                                    pokerMgr.lAddPokersVriSuf.Add(_id.ToString());
-                                    pokerMgr.lMyPokerVriSuf.Insert(placed, pokerMgr.Prog_CreatePokerById(_id, _pokerparVriSuf.transform, _pokernomalVriSuf));
+                                    pokerMgr.lAddPokers.Add(_id.ToString());
+                                    pokerMgr.lMyPoker.Insert(placed, pokerMgr.Prog_CreatePokerById(_id, _pokerpar.transform, _pokernomal));
                                 }
                                 placed++;
                             }
-                            float offsetx = pokerMgr.Prog_UpdateCellwidthByPokercount(pokerMgr.lMyPokerVriSuf.Count);
-                            for (int i = 0; i < pokerMgr.lMyPokerVriSuf.Count; i++)
+                            float offsetx = pokerMgr.Prog_UpdateCellwidthByPokercount(pokerMgr.lMyPoker.Count);
+                            for (int i = 0; i < pokerMgr.lMyPoker.Count; i++)
                             {
-                                GameObject poker = pokerMgr.lMyPokerVriSuf[i];
+                                GameObject poker = pokerMgr.lMyPoker[i];
                                 pokerMgr.Prog_SetPokerColor(poker, false);
                                 pokerMgr.Prog_SetPokerDepth(poker, i * 2 + 1);
                                 // Any earlier position tween is replaced so that two tweens never
@@ -703,7 +703,7 @@ namespace PririRex
                                 float len = 10;
                                 // With more than 17 cards the slide is only 0.5 units instead of
                                 // 10, because the cards sit closer together.
-                                if (pokerMgr.lMyPokerVriSuf.Count > 17)
+                                if (pokerMgr.lMyPoker.Count > 17)
                                 {
                                     len = 0.5f;
                                 }
@@ -711,7 +711,7 @@ namespace PririRex
                                 // Cards in the left half start len to the left of their slot and
                                 // the rest start len to the right. For example, with len 10 and a
                                 // target x of 40, a right-half card moves from 50 to 40.
-                                if (i <= pokerMgr.lMyPokerVriSuf.Count / 2)
+                                if (i <= pokerMgr.lMyPoker.Count / 2)
                                 {
                                     tween.from = new Vector3(offsetx * i - offsetx * datas.Length / 2 + offsetx / 2 - len, 0, 0);
                                 }
@@ -735,7 +735,7 @@ namespace PririRex
                             }
                             // The raise animation plays only when exactly three cards were added
                             // by this refresh.
-                            if (pokerMgr.lAddPokersVriSuf.Count == 3)
+                            if (pokerMgr.lAddPokers.Count == 3)
                             {
                                 Main.instance.StartCoroutine(Prog_PlayInsertPokerAnmition());
                             }
@@ -755,7 +755,7 @@ namespace PririRex
         public IEnumerator Prog_PlayInsertPokerAnmition()
         {
             RALREVANPokerManager pokerMgr = RALREVANPokerManager.instance;
-            if (pokerMgr.lAddPokersVriSuf == null && pokerMgr.lAddPokersVriSuf.Count == 0)
+            if (pokerMgr.lAddPokers == null && pokerMgr.lAddPokers.Count == 0)
             {
                 yield break;
             }
@@ -763,15 +763,15 @@ namespace PririRex
 
             try
             {
-                for (int i = 0; i < pokerMgr.lAddPokersVriSuf.Count; i++)
+                for (int i = 0; i < pokerMgr.lAddPokers.Count; i++)
                 {
-                    for (int j = 0; j < pokerMgr.lMyPokerVriSuf.Count; j++)
+                    for (int j = 0; j < pokerMgr.lMyPoker.Count; j++)
                     {
-                        if (pokerMgr.lMyPokerVriSuf[j].name == pokerMgr.lAddPokersVriSuf[i])
+                        if (pokerMgr.lMyPoker[j].name == pokerMgr.lAddPokers[i])
                         {
                             // New cards are lifted to y = 50. Below, only cards still at exactly
                             // 50 are lowered, so cards the player has raised to 25 are left alone.
-                            pokerMgr.lMyPokerVriSuf[j].transform.localPosition = new Vector3(pokerMgr.lMyPokerVriSuf[j].transform.localPosition.x, 50, pokerMgr.lMyPokerVriSuf[j].transform.localPosition.z);
+                            pokerMgr.lMyPoker[j].transform.localPosition = new Vector3(pokerMgr.lMyPoker[j].transform.localPosition.x, 50, pokerMgr.lMyPoker[j].transform.localPosition.z);
                         }
                     }
                 }
@@ -787,19 +787,19 @@ namespace PririRex
 
             try
             {
-                if (pokerMgr.lAddPokersVriSuf != null && pokerMgr.lAddPokersVriSuf.Count > 0)
+                if (pokerMgr.lAddPokers != null && pokerMgr.lAddPokers.Count > 0)
                 {
-                    for (int j = 0; j < pokerMgr.lMyPokerVriSuf.Count; j++)
+                    for (int j = 0; j < pokerMgr.lMyPoker.Count; j++)
                     {
-                        if (pokerMgr.lMyPokerVriSuf[j].transform.localPosition.y == 50)
+                        if (pokerMgr.lMyPoker[j].transform.localPosition.y == 50)
                         {
-                            TweenPosition.Begin(pokerMgr.lMyPokerVriSuf[j], 0.5f, new Vector3(pokerMgr.lMyPokerVriSuf[j].transform.localPosition.x, 0, pokerMgr.lMyPokerVriSuf[j].transform.localPosition.z));
+                            TweenPosition.Begin(pokerMgr.lMyPoker[j], 0.5f, new Vector3(pokerMgr.lMyPoker[j].transform.localPosition.x, 0, pokerMgr.lMyPoker[j].transform.localPosition.z));
                         }
                     }
                 }
                 // The added list is cleared so that a later animation cannot lift these cards
                 // again.
-                pokerMgr.lAddPokersVriSuf.Clear();
+                pokerMgr.lAddPokers.Clear();
             }
             catch
             {
@@ -811,19 +811,19 @@ namespace PririRex
         public virtual void Prog_RefreshMyPoker()
         {
             RALREVANPokerManager pokerMgr = RALREVANPokerManager.instance;
-            if (pokerMgr.lMyPokerVriSuf.Count > 0)
+            if (pokerMgr.lMyPoker.Count > 0)
             {
                 // Names are copied first and applied in the same order, so each card refreshes its
                 // own face.
-                string[] data = new string[pokerMgr.lMyPokerVriSuf.Count];
+                string[] data = new string[pokerMgr.lMyPoker.Count];
                 for (int i = 0; i < data.Length; i++)
                 {
-                    data[i] = pokerMgr.lMyPokerVriSuf[i].name;
+                    data[i] = pokerMgr.lMyPoker[i].name;
                 }
 
-                for (int i = 0; i < pokerMgr.lMyPokerVriSuf.Count; i++)
+                for (int i = 0; i < pokerMgr.lMyPoker.Count; i++)
                 {
-                    GameObject poker = pokerMgr.lMyPokerVriSuf[i];
+                    GameObject poker = pokerMgr.lMyPoker[i];
                     poker.SetActive(true);
                     poker.name = data[i];
                     int id = int.Parse(poker.name);

@@ -65,8 +65,8 @@ namespace PririRex
             // Handlers are attached before base.Prog_Init so the view's load and count callbacks
             // are caught; OnRemove detaches the same three.
             ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.refreshPokerNumVriSuf += Prog_RefreshPokerNum;
-            ViewComponent.refreshJzdFivePokerNumVriSuf += Prog_RefreshJzdFivePokerNum;
+            ViewComponent.refreshPokerNum += Prog_RefreshPokerNum;
+            ViewComponent.refreshJzdFivePokerNum += Prog_RefreshJzdFivePokerNum;
             base.Prog_Init();
             // The hand starts hidden until a SHOW message arrives.
             ViewComponent.Prog_Show(false);
@@ -75,8 +75,8 @@ namespace PririRex
         public override void OnRemove()
         {
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.refreshPokerNumVriSuf -= Prog_RefreshPokerNum;
-            ViewComponent.refreshJzdFivePokerNumVriSuf -= Prog_RefreshJzdFivePokerNum;
+            ViewComponent.refreshPokerNum -= Prog_RefreshPokerNum;
+            ViewComponent.refreshJzdFivePokerNum -= Prog_RefreshJzdFivePokerNum;
             base.OnRemove();
         }
 

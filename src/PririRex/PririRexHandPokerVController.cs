@@ -17,8 +17,8 @@ namespace PririRex
         {
             base.Prog_InitView();
              // Anchors the cards under the three-player container and makes it visible.
-             baseParentVriSuf = threePeopleVriSuf;
-            threePeopleVriSuf.gameObject.SetActive(true);            
+             baseParent = threePeople;
+            threePeople.gameObject.SetActive(true);            
         }
     }
 }

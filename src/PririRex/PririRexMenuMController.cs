@@ -21,7 +21,7 @@ namespace PririRex
     [Hotfix]
     public class PririRexMenuMController : RALREVANMediatorBase
     {
-        private PririRexDeskPController ddzproxyVriSuf;
+        private PririRexDeskPController ddzproxy;
         private RALREVANCreateRoomPController createRoomProxy;
         public const string NAME = "JzdMenuMediator";
         public const string LOAD = "JzdMenuMediatorload";
@@ -79,8 +79,8 @@ namespace PririRex
         public const string CLOSETOP = "JzdMenuMediatorclosetop";
         public const string SETEMOJITRANSFORM = "JzdMenuMediatorsetemojitransform";
         public const string SETEMOJIBTN = "JzdMenuMediatorsetemojibtn";
-        private int indexVriSuf;
-        private float currentTimeVriSuf;
+        private int index;
+        private float currentTime;
         private float delaytime;
 
         public PririRexMenuMController() : base("JzdMenuMediator")
@@ -91,7 +91,7 @@ namespace PririRex
             // The desk proxy is looked up once, in the constructor, so "JzdDeskProxy" must already
             // be registered with the facade when this mediator is created. If it is not, the field
             // stays null and every handler that reads desk state fails later.
-            this.ddzproxyVriSuf = base.Facade.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
+            this.ddzproxy = base.Facade.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
         }
 
         public override void OnRegister()
@@ -162,27 +162,27 @@ namespace PririRex
             // This and the lines below assume one of the four branches above set ViewComponent. A
             // game type that none of them covers leaves the property unassigned.
             this.ViewComponent.loadFinish += new Action(this.Prog_LoadFinish);
-            this.ViewComponent.functionVriSuf += new Action<string>(this.Prog_Function);
-            this.ViewComponent.btnbacktolobbyVriSuf += new Action(this.Prog_BtnBackToLobby);
-            this.ViewComponent.btnstartgameVriSuf += new Action(this.Prog_BtnStartGame);
-            this.ViewComponent.functionnomalVriSuf += new Action<string, bool>(this.Prog_Functionnomal);
-            this.ViewComponent.functionTuoguanVriSuf += new Action(this.Prog_FunctionTuoguan);
-            this.ViewComponent.onPressRankingVriSuf += new Action<bool>(this.Prog_OnPressRanking);
-            this.ViewComponent.onPressfTableButtonsVriSuf += new Action<GameObject>(this.Prog_OnPressfTableButtons);
-            this.ViewComponent.setMicPosVriSuf += new Action<Transform>(this.Prog_SetMicPos);
-            this.ViewComponent.onpressFirstRoundButtonsVriSuf += new Action<GameObject>(this.Prog_OnpressFirstRoundButtons);
-            this.ViewComponent.onpressSecondRoundButtonsVriSuf += new Action<GameObject>(this.Prog_OnpressSecondRoundButtons);
-            this.ViewComponent.onpressThirdRoundButtonsVriSuf += new Action<GameObject>(this.Prog_OnpressThirdRoundButtons);
-            this.ViewComponent.onpressFouthRoundButtonsVriSuf += new Action<GameObject>(this.Prog_OnpressFouthRoundButtons);
-            this.ViewComponent.onpressFifthRoundButtonsVriSuf += new Action<GameObject>(this.Prog_OnpressFifthRoundButtons);
-            this.ViewComponent.onSetFriendCardDataVriSuf += new Action<string[]>(this.Prog_OnSetFriendCardData);
-            this.ViewComponent.onpressYsFirstRoundButtonsVriSuf += new Action<GameObject>(this.Prog_OnpressYsFirstRoundButtons);
-            this.ViewComponent.onpressYsSecondRoundButtonsVriSuf += new Action<GameObject>(this.Prog_OnpressYsSecondRoundButtons);
-            this.ViewComponent.onpressYsThirdRoundButtonsVriSuf += new Action<GameObject>(this.Prog_OnpressYsThirdRoundButtons);
-            this.ViewComponent.onpressYsFouthRoundButtonsVriSuf += new Action<GameObject>(this.Prog_OnpressYsFouthRoundButtons);
-            this.ViewComponent.onpressYsFifthRoundButtonsVriSuf += new Action<GameObject>(this.Prog_OnpressYsFifthRoundButtons);
-            this.ViewComponent.onPressConfirmGiveUpVriSuf += new Action<GameObject>(this.Prog_OnPressConfirmGiveUp);
-            this.ViewComponent.setLuckBoxPosVriSuf += new Action<Transform>(this.Prog_SetLuckBoxPos);
+            this.ViewComponent.function += new Action<string>(this.Prog_Function);
+            this.ViewComponent.btnbacktolobby += new Action(this.Prog_BtnBackToLobby);
+            this.ViewComponent.btnstartgame += new Action(this.Prog_BtnStartGame);
+            this.ViewComponent.functionnomal += new Action<string, bool>(this.Prog_Functionnomal);
+            this.ViewComponent.functionTuoguan += new Action(this.Prog_FunctionTuoguan);
+            this.ViewComponent.onPressRanking += new Action<bool>(this.Prog_OnPressRanking);
+            this.ViewComponent.onPressfTableButtons += new Action<GameObject>(this.Prog_OnPressfTableButtons);
+            this.ViewComponent.setMicPos += new Action<Transform>(this.Prog_SetMicPos);
+            this.ViewComponent.onpressFirstRoundButtons += new Action<GameObject>(this.Prog_OnpressFirstRoundButtons);
+            this.ViewComponent.onpressSecondRoundButtons += new Action<GameObject>(this.Prog_OnpressSecondRoundButtons);
+            this.ViewComponent.onpressThirdRoundButtons += new Action<GameObject>(this.Prog_OnpressThirdRoundButtons);
+            this.ViewComponent.onpressFouthRoundButtons += new Action<GameObject>(this.Prog_OnpressFouthRoundButtons);
+            this.ViewComponent.onpressFifthRoundButtons += new Action<GameObject>(this.Prog_OnpressFifthRoundButtons);
+            this.ViewComponent.onSetFriendCardData += new Action<string[]>(this.Prog_OnSetFriendCardData);
+            this.ViewComponent.onpressYsFirstRoundButtons += new Action<GameObject>(this.Prog_OnpressYsFirstRoundButtons);
+            this.ViewComponent.onpressYsSecondRoundButtons += new Action<GameObject>(this.Prog_OnpressYsSecondRoundButtons);
+            this.ViewComponent.onpressYsThirdRoundButtons += new Action<GameObject>(this.Prog_OnpressYsThirdRoundButtons);
+            this.ViewComponent.onpressYsFouthRoundButtons += new Action<GameObject>(this.Prog_OnpressYsFouthRoundButtons);
+            this.ViewComponent.onpressYsFifthRoundButtons += new Action<GameObject>(this.Prog_OnpressYsFifthRoundButtons);
+            this.ViewComponent.onPressConfirmGiveUp += new Action<GameObject>(this.Prog_OnPressConfirmGiveUp);
+            this.ViewComponent.setLuckBoxPos += new Action<Transform>(this.Prog_SetLuckBoxPos);
             // The base init runs after all handlers are attached, so callbacks raised while it
             // runs reach this mediator. The view then starts hidden until SHOW arrives.
             base.Prog_Init();
@@ -197,27 +197,27 @@ namespace PririRex
         public override void OnRemove()
         {
             this.ViewComponent.loadFinish -= new Action(this.Prog_LoadFinish);
-            this.ViewComponent.functionVriSuf -= new Action<string>(this.Prog_Function);
-            this.ViewComponent.btnbacktolobbyVriSuf -= new Action(this.Prog_BtnBackToLobby);
-            this.ViewComponent.btnstartgameVriSuf -= new Action(this.Prog_BtnStartGame);
-            this.ViewComponent.functionnomalVriSuf -= new Action<string, bool>(this.Prog_Functionnomal);
-            this.ViewComponent.functionTuoguanVriSuf -= new Action(this.Prog_FunctionTuoguan);
-            this.ViewComponent.onPressRankingVriSuf -= new Action<bool>(this.Prog_OnPressRanking);
-            this.ViewComponent.onPressfTableButtonsVriSuf -= new Action<GameObject>(this.Prog_OnPressfTableButtons);
-            this.ViewComponent.setMicPosVriSuf -= new Action<Transform>(this.Prog_SetMicPos);
-            this.ViewComponent.onpressFirstRoundButtonsVriSuf -= new Action<GameObject>(this.Prog_OnpressFirstRoundButtons);
-            this.ViewComponent.onpressSecondRoundButtonsVriSuf -= new Action<GameObject>(this.Prog_OnpressSecondRoundButtons);
-            this.ViewComponent.onpressThirdRoundButtonsVriSuf -= new Action<GameObject>(this.Prog_OnpressThirdRoundButtons);
-            this.ViewComponent.onpressFouthRoundButtonsVriSuf -= new Action<GameObject>(this.Prog_OnpressFouthRoundButtons);
-            this.ViewComponent.onpressFifthRoundButtonsVriSuf -= new Action<GameObject>(this.Prog_OnpressFifthRoundButtons);
-            this.ViewComponent.onSetFriendCardDataVriSuf -= new Action<string[]>(this.Prog_OnSetFriendCardData);
-            this.ViewComponent.onpressYsFirstRoundButtonsVriSuf -= new Action<GameObject>(this.Prog_OnpressYsFirstRoundButtons);
-            this.ViewComponent.onpressYsSecondRoundButtonsVriSuf -= new Action<GameObject>(this.Prog_OnpressYsSecondRoundButtons);
-            this.ViewComponent.onpressYsThirdRoundButtonsVriSuf -= new Action<GameObject>(this.Prog_OnpressYsThirdRoundButtons);
-            this.ViewComponent.onpressYsFouthRoundButtonsVriSuf -= new Action<GameObject>(this.Prog_OnpressYsFouthRoundButtons);
-            this.ViewComponent.onpressYsFifthRoundButtonsVriSuf -= new Action<GameObject>(this.Prog_OnpressYsFifthRoundButtons);
-            this.ViewComponent.onPressConfirmGiveUpVriSuf -= new Action<GameObject>(this.Prog_OnPressConfirmGiveUp);
-            this.ViewComponent.setLuckBoxPosVriSuf -= new Action<Transform>(this.Prog_SetLuckBoxPos);
+            this.ViewComponent.function -= new Action<string>(this.Prog_Function);
+            this.ViewComponent.btnbacktolobby -= new Action(this.Prog_BtnBackToLobby);
+            this.ViewComponent.btnstartgame -= new Action(this.Prog_BtnStartGame);
+            this.ViewComponent.functionnomal -= new Action<string, bool>(this.Prog_Functionnomal);
+            this.ViewComponent.functionTuoguan -= new Action(this.Prog_FunctionTuoguan);
+            this.ViewComponent.onPressRanking -= new Action<bool>(this.Prog_OnPressRanking);
+            this.ViewComponent.onPressfTableButtons -= new Action<GameObject>(this.Prog_OnPressfTableButtons);
+            this.ViewComponent.setMicPos -= new Action<Transform>(this.Prog_SetMicPos);
+            this.ViewComponent.onpressFirstRoundButtons -= new Action<GameObject>(this.Prog_OnpressFirstRoundButtons);
+            this.ViewComponent.onpressSecondRoundButtons -= new Action<GameObject>(this.Prog_OnpressSecondRoundButtons);
+            this.ViewComponent.onpressThirdRoundButtons -= new Action<GameObject>(this.Prog_OnpressThirdRoundButtons);
+            this.ViewComponent.onpressFouthRoundButtons -= new Action<GameObject>(this.Prog_OnpressFouthRoundButtons);
+            this.ViewComponent.onpressFifthRoundButtons -= new Action<GameObject>(this.Prog_OnpressFifthRoundButtons);
+            this.ViewComponent.onSetFriendCardData -= new Action<string[]>(this.Prog_OnSetFriendCardData);
+            this.ViewComponent.onpressYsFirstRoundButtons -= new Action<GameObject>(this.Prog_OnpressYsFirstRoundButtons);
+            this.ViewComponent.onpressYsSecondRoundButtons -= new Action<GameObject>(this.Prog_OnpressYsSecondRoundButtons);
+            this.ViewComponent.onpressYsThirdRoundButtons -= new Action<GameObject>(this.Prog_OnpressYsThirdRoundButtons);
+            this.ViewComponent.onpressYsFouthRoundButtons -= new Action<GameObject>(this.Prog_OnpressYsFouthRoundButtons);
+            this.ViewComponent.onpressYsFifthRoundButtons -= new Action<GameObject>(this.Prog_OnpressYsFifthRoundButtons);
+            this.ViewComponent.onPressConfirmGiveUp -= new Action<GameObject>(this.Prog_OnPressConfirmGiveUp);
+            this.ViewComponent.setLuckBoxPos -= new Action<Transform>(this.Prog_SetLuckBoxPos);
             base.OnRemove();
         }
 
@@ -280,7 +280,7 @@ namespace PririRex
             try
             {
                 string tableId = FriendTable.GetCurFriendTableId();
-                Texture2D icon = (Texture2D) RALREVANShareIconResManager.InstanceVriSuf.Prog_GetCurTextureByName("share_04");
+                Texture2D icon = (Texture2D) RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_04");
                 RALREVANAssetsManager.Asset config = RALREVANAssetsManager.Instance.SvrConfig[100100026u];
                 string baseUrl = config.url;
                 int chatPlatform = FriendTable.cur_chat_platform;
@@ -364,19 +364,19 @@ namespace PririRex
                 string content = RALREVANTextManager.Instance.GetByID("280042", maxGameCount.ToString(), SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen())) + playWayText;
                 string gameName = this.createRoomProxy.GetGameShareName(gameId);
                 RALREVANSharePController shareProxy = GameFacade.Instance.RetrieveProxy("ShareProxy") as RALREVANSharePController;
-                shareProxy.copyTypeVriSuf = 2;
-                shareProxy.titleVriSuf = RALREVANTextManager.Instance.GetByID("330042", freeSites.ToString());
-                shareProxy.gameNameVriSuf = gameName;
-                shareProxy.roomNumVriSuf = FriendTable.GetCurFriendTableId();
-                shareProxy.contentVriSuf = content;
+                shareProxy.copyType = 2;
+                shareProxy.title = RALREVANTextManager.Instance.GetByID("330042", freeSites.ToString());
+                shareProxy.gameName = gameName;
+                shareProxy.roomNum = FriendTable.GetCurFriendTableId();
+                shareProxy.content = content;
                 shareProxy.roomChatplatForm = chatPlatform.ToString();
-                shareProxy.ClubIDVriSuf = string.Empty;
+                shareProxy.ClubID = string.Empty;
                 if (FriendTable.GetClubId() > 0)
                 {
                     int clubId = FriendTable.GetClubId();
                     // The club id is padded to at least four digits. For example, 12 becomes
                     // "0012", and 12345 stays as it is.
-                    shareProxy.ClubIDVriSuf = clubId.ToString().PadLeft(4, '0');
+                    shareProxy.ClubID = clubId.ToString().PadLeft(4, '0');
                 }
                 // The icon is encoded to JPG for the share data. This throws if "share_04" is not
                 // a readable Texture2D, and the catch above then drops the whole share.
@@ -400,10 +400,10 @@ namespace PririRex
                     base.SendNotification("opensharecodetofriend", shareData);
                     break;
                 case Sdk.MO:
-                    PureSingleton<RALREVANSdkMgr>.Instance.MOSdkShareInviteRoom(shareData.Id, shareData.ChatPlatForm, shareData.TitleVriSuf, shareData.DescriptionVriSuf, shareData.UrlVriSuf, string.Empty, shareData.IconarrVriSuf);
+                    PureSingleton<RALREVANSdkMgr>.Instance.MOSdkShareInviteRoom(shareData.Id, shareData.ChatPlatForm, shareData.Title, shareData.Description, shareData.Url, string.Empty, shareData.Iconarr);
                     break;
                 case Sdk.CN:
-                    PureSingleton<RALREVANSdkMgr>.Instance.CNSdkShareInviteRoom(shareData.Id, shareData.ChatPlatForm, shareData.TitleVriSuf, shareData.DescriptionVriSuf, shareData.UrlVriSuf, string.Empty, shareData.IconarrVriSuf);
+                    PureSingleton<RALREVANSdkMgr>.Instance.CNSdkShareInviteRoom(shareData.Id, shareData.ChatPlatForm, shareData.Title, shareData.Description, shareData.Url, string.Empty, shareData.Iconarr);
                     break;
                 case Sdk.SG:
                     PureSingleton<RALREVANSdkMgr>.Instance.SGSdkShareInviteLink(shareData);
@@ -477,18 +477,18 @@ namespace PririRex
             string content = RALREVANTextManager.Instance.GetByID("280042", maxGameCount.ToString(), SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen())) + playWayText;
             // This assumes "ShareProxy" is registered. It is not null-checked.
             RALREVANSharePController shareProxy = GameFacade.Instance.RetrieveProxy("ShareProxy") as RALREVANSharePController;
-            shareProxy.copyTypeVriSuf = 2;
-            shareProxy.titleVriSuf = RALREVANTextManager.Instance.GetByID("330042", freeSites.ToString());
-            shareProxy.gameNameVriSuf = gameName;
-            shareProxy.roomNumVriSuf = FriendTable.GetCurFriendTableId();
-            shareProxy.contentVriSuf = content;
-            shareProxy.ClubIDVriSuf = string.Empty;
+            shareProxy.copyType = 2;
+            shareProxy.title = RALREVANTextManager.Instance.GetByID("330042", freeSites.ToString());
+            shareProxy.gameName = gameName;
+            shareProxy.roomNum = FriendTable.GetCurFriendTableId();
+            shareProxy.content = content;
+            shareProxy.ClubID = string.Empty;
             int chatPlatform = FriendTable.cur_chat_platform;
             shareProxy.roomChatplatForm = chatPlatform.ToString();
             if (FriendTable.GetClubId() > 0)
             {
                 int clubId = FriendTable.GetClubId();
-                shareProxy.ClubIDVriSuf = clubId.ToString().PadLeft(4, '0');
+                shareProxy.ClubID = clubId.ToString().PadLeft(4, '0');
             }
             GameFacade.Instance.SendNotification("open wechat share with text");
         }
@@ -528,33 +528,33 @@ namespace PririRex
                 case "btnexittogol":
                     // Flips the "exit after this hand" flag. The view's toggle state and the game
                     // client are both updated from the new value, so the three always match.
-                    if (this.ddzproxyVriSuf.IsSelecteExitVriSuf)
+                    if (this.ddzproxy.IsSelecteExit)
                     {
-                        this.ddzproxyVriSuf.IsSelecteExitVriSuf = false;
+                        this.ddzproxy.IsSelecteExit = false;
                     }
                     else
                     {
-                        this.ddzproxyVriSuf.IsSelecteExitVriSuf = true;
+                        this.ddzproxy.IsSelecteExit = true;
                     }
-                    this.ViewComponent.Prog_SetBtnToogleExitState(this.ddzproxyVriSuf.IsSelecteExitVriSuf);
-                    ElteNo.GameHall.GameClient.SetExitAfterPartEnd(this.ddzproxyVriSuf.IsSelecteExitVriSuf);
+                    this.ViewComponent.Prog_SetBtnToogleExitState(this.ddzproxy.IsSelecteExit);
+                    ElteNo.GameHall.GameClient.SetExitAfterPartEnd(this.ddzproxy.IsSelecteExit);
                     // The tip is shown only when turning the flag on, and at most once every 3
                     // seconds of Time.time. Rapid toggling therefore does not stack alerts.
-                    if (this.ddzproxyVriSuf.IsSelecteExitVriSuf && ((Time.time - this.currentTimeVriSuf) > 3f))
+                    if (this.ddzproxy.IsSelecteExit && ((Time.time - this.currentTime) > 3f))
                     {
-                        this.currentTimeVriSuf = Time.time;
+                        this.currentTime = Time.time;
                         string tip = RALREVANTextManager.Instance.GetByID("240005");
                         base.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(tip, 2f, MsgType.Nomal));
                     }
                     break;
                 case "bg":
                     // Clicking the background swaps between the top info and the hidden cards.
-                    this.ddzproxyVriSuf.IsClickBgTopVriSuf = !this.ddzproxyVriSuf.IsClickBgTopVriSuf;
-                    base.SendNotification(SETTOPINFOACTIVE, this.ddzproxyVriSuf.IsClickBgTopVriSuf);
-                    base.SendNotification("JzdPokerMediatorsettopdipaiactive", !this.ddzproxyVriSuf.IsClickBgTopVriSuf);
+                    this.ddzproxy.IsClickBgTop = !this.ddzproxy.IsClickBgTop;
+                    base.SendNotification(SETTOPINFOACTIVE, this.ddzproxy.IsClickBgTop);
+                    base.SendNotification("JzdPokerMediatorsettopdipaiactive", !this.ddzproxy.IsClickBgTop);
                     // While the hidden cards are not on show, the top info is forced on and the
                     // hidden-card panel off, no matter what the toggle just chose.
-                    if (!this.ddzproxyVriSuf.IsShowDipaiVriSuf)
+                    if (!this.ddzproxy.IsShowDipai)
                     {
                         base.SendNotification(SETTOPINFOACTIVE, true);
                         base.SendNotification("JzdPokerMediatorsettopdipaiactive", false);
@@ -1019,7 +1019,7 @@ namespace PririRex
                     break;
                 case "btncallFriend":
                     this.Prog_ShowSeltFriendCard();
-                    this.ddzproxyVriSuf.isShowSeltFriendCardUiVriSuf = true;
+                    this.ddzproxy.isShowSeltFriendCardUi = true;
                     break;
                 case "btnmeishi":
                     TableMessageEvent.SetMessageDelayTime(this.delaytime);
@@ -1094,17 +1094,17 @@ namespace PririRex
 
         /// <summary>
         /// Copies the friend-card data starting at index 7 of the received array, one entry per
-        /// slot of the proxy array. So data must hold at least 7 + frindCardDataVriSuf.Length
+        /// slot of the proxy array. So data must hold at least 7 + frindCardData.Length
         /// entries, or indexing throws.
         /// </summary>
         private void Prog_OnSetFriendCardData(string[] data)
         {
-            for (int i = 0; i < this.ddzproxyVriSuf.frindCardDataVriSuf.Length; i++)
+            for (int i = 0; i < this.ddzproxy.frindCardData.Length; i++)
             {
-                this.ddzproxyVriSuf.frindCardDataVriSuf[i] = data[i + 7];
+                this.ddzproxy.frindCardData[i] = data[i + 7];
             }
             // The picker is refreshed with the new data only while it is marked as showing.
-            if (this.ddzproxyVriSuf.isShowSeltFriendCardUiVriSuf)
+            if (this.ddzproxy.isShowSeltFriendCardUi)
             {
                 this.Prog_ShowSeltFriendCard();
             }
@@ -1112,7 +1112,7 @@ namespace PririRex
 
         private void Prog_ShowSeltFriendCard()
         {
-            base.SendNotification("JzdPokerMediatorshowseltfriendcardui", this.ddzproxyVriSuf.frindCardDataVriSuf);
+            base.SendNotification("JzdPokerMediatorshowseltfriendcardui", this.ddzproxy.frindCardData);
         }
 
         /// <summary>

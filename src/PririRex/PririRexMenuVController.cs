@@ -15,23 +15,23 @@ namespace PririRex
 			base.Prog_InitView ();
 			// The three-player panel becomes the base parent, so this must run after
 			// base.Prog_InitView and before it is activated.
-			baseParentVriSuf = threePeopleVriSuf;
-			baseParentVriSuf.gameObject.SetActive (true);
-			_btnExitToogleVriSuf.SetActive (true);
-			UIEventListener.Get (_btnExitToogleVriSuf).onPress += Prog_Onpress;
+			baseParent = threePeople;
+			baseParent.gameObject.SetActive (true);
+			_btnExitToogle.SetActive (true);
+			UIEventListener.Get (_btnExitToogle).onPress += Prog_Onpress;
 		}
 
 		public override void Prog_SetBtnToogleExitState (bool state)
 		{
 			// The stored selection and the visible "Checkmark" child are set together so they stay
 			// in step.
-			dproxyVriSuf.IsSelecteExitVriSuf = state;
-			_btnExitToogleVriSuf.transform.Find ("Checkmark").gameObject.SetActive (state);
+			dproxy.IsSelecteExit = state;
+			_btnExitToogle.transform.Find ("Checkmark").gameObject.SetActive (state);
 		}
 
 		public override void Prog_ShowExitToggleButton (bool active)
 		{
-			_btnExitToogleVriSuf.SetActive (active);
+			_btnExitToogle.SetActive (active);
 		}
 
 		public override void Prog_SetBtnExitBiSaiActive (bool flag)
@@ -39,11 +39,11 @@ namespace PririRex
 			// Both branches hide the exit-match button; only a true flag also shows the exit
 			// toggle.
 			if (flag) {
-				_btnExitToogleVriSuf.SetActive (true);
-				_btnExitBisaiVriSuf.SetActive (false);
+				_btnExitToogle.SetActive (true);
+				_btnExitBisai.SetActive (false);
 
 			} else {
-				_btnExitBisaiVriSuf.SetActive (false);
+				_btnExitBisai.SetActive (false);
 			}
 		}
 	}

@@ -12,177 +12,177 @@ namespace PririRex
 {
 	public class PririRexMenubaseVController : RALREVANViewLocalBase
 	{
-		public Transform _centerVriSuf;
+		public Transform _center;
 
-		public Transform _anchorltVriSuf;
+		public Transform _anchorlt;
 
-		public Transform _anchorrtVriSuf;
+		public Transform _anchorrt;
 
-		public Transform _anchorlbVriSuf;
+		public Transform _anchorlb;
 
-		public Transform _anchorrbVriSuf;
+		public Transform _anchorrb;
 
-		public Transform _anchorcenterVriSuf;
+		public Transform _anchorcenter;
 
-		public Transform _anchorcenterpcVriSuf;
+		public Transform _anchorcenterpc;
 
-		public Transform _anchortopVriSuf;
+		public Transform _anchortop;
 
-		public Transform _anchorbtmVriSuf;
+		public Transform _anchorbtm;
 
-		public UILabel _timeVriSuf;
+		public UILabel _time;
 
-		public UILabel _difennumVriSuf;
+		public UILabel _difennum;
 
-		public UILabel _beishunumVriSuf;
+		public UILabel _beishunum;
 
-		private UISprite _wifiVriSuf;
+		private UISprite _wifi;
 
-		public UIProgressBar _chargeVriSuf;
+		public UIProgressBar _charge;
 
-		public GameObject _btnExitVriSuf;
+		public GameObject _btnExit;
 
-		public GameObject _btnExitToogleVriSuf;
+		public GameObject _btnExitToogle;
 
-		public GameObject _btnBginVriSuf;
+		public GameObject _btnBgin;
 
-		public GameObject _topbgVriSuf;
+		public GameObject _topbg;
 
-		public GameObject _btnExitBisaiVriSuf;
+		public GameObject _btnExitBisai;
 
-		public GameObject _btnRankingVriSuf;
+		public GameObject _btnRanking;
 
-		public GameObject _btnFtableLuckBoxVriSuf;
+		public GameObject _btnFtableLuckBox;
 
-		public GameObject _btnMicVriSuf;
+		public GameObject _btnMic;
 
-		public GameObject _btnMicPcVriSuf;
+		public GameObject _btnMicPc;
 
-		public GameObject _btnMicTransVriSuf;
+		public GameObject _btnMicTrans;
 
-		public GameObject _btnftbleBackLobbyVriSuf;
+		public GameObject _btnftbleBackLobby;
 
 		public GameObject _btnInvite;
 
-		public GameObject _btnfTablereadyVriSuf;
+		public GameObject _btnfTableready;
 
-		public GameObject _btnfTableCancerReadyVriSuf;
+		public GameObject _btnfTableCancerReady;
 
-		public GameObject _btnfTableCancerRoomVriSuf;
+		public GameObject _btnfTableCancerRoom;
 
-		public GameObject _btnLeaveRoomVriSuf;
+		public GameObject _btnLeaveRoom;
 
-		public GameObject _friendtablebuttonsVriSuf;
+		public GameObject _friendtablebuttons;
 
-		public GameObject _jiaofenVriSuf;
+		public GameObject _jiaofen;
 
-		public GameObject _chupaiVriSuf;
+		public GameObject _chupai;
 
-		public GameObject _chuaiVriSuf;
+		public GameObject _chuai;
 
-		public GameObject _fanchuaiVriSuf;
+		public GameObject _fanchuai;
 
-		private GameObject _btnOneVriSuf;
+		private GameObject _btnOne;
 
-		private GameObject _btnTwoVriSuf;
+		private GameObject _btnTwo;
 
-		private GameObject _btnThreeVriSuf;
+		private GameObject _btnThree;
 
-		private GameObject _btnnocallVriSuf;
+		private GameObject _btnnocall;
 
-		public GameObject _btnBuchuVriSuf;
+		public GameObject _btnBuchu;
 
-		public GameObject _btnTishiVriSuf;
+		public GameObject _btnTishi;
 
-		public GameObject _btnChupaiVriSuf;
+		public GameObject _btnChupai;
 
-		public GameObject _btnYaoibuqiVriSuf;
+		public GameObject _btnYaoibuqi;
 
-		public GameObject _btnchuaiVriSuf;
+		public GameObject _btnchuai;
 
-		public GameObject _btnmeishiVriSuf;
+		public GameObject _btnmeishi;
 
-		public GameObject _btnfanchuaiVriSuf;
+		public GameObject _btnfanchuai;
 
-		public GameObject _btnmeishifVriSuf;
+		public GameObject _btnmeishif;
 
-		public GameObject[] _usertalkLabelVriSuf = new GameObject[3];
+		public GameObject[] _usertalkLabel = new GameObject[3];
 
-		private GameObject _showChuailabelVriSuf;
+		private GameObject _showChuailabel;
 
-		public GameObject _btnCancerTuoguanVriSuf;
+		public GameObject _btnCancerTuoguan;
 
-		public GameObject _tuoguanParVriSuf;
+		public GameObject _tuoguanPar;
 
-		public GameObject _tuoguanParPcVriSuf;
+		public GameObject _tuoguanParPc;
 
-		public GameObject _tuoguanVriSuf;
+		public GameObject _tuoguan;
 
-		public GameObject _waittingVriSuf;
+		public GameObject _waitting;
 
-		public GameObject _timerVriSuf;
+		public GameObject _timer;
 
-		public Transform[] timeParentVriSuf = new Transform[3];
+		public Transform[] timeParent = new Transform[3];
 
-		public GameObject _btnStartVriSuf;
+		public GameObject _btnStart;
 
-		private GameObject[] _jiaofensVriSuf = new GameObject[4];
+		private GameObject[] _jiaofens = new GameObject[4];
 
-		public GameObject[] _talkVriSuf = new GameObject[3];
+		public GameObject[] _talk = new GameObject[3];
 
-		private GameObject _getCrabTipsVriSuf;
+		private GameObject _getCrabTips;
 
-		private GameObject _getCoinTipsVriSuf;
+		private GameObject _getCoinTips;
 
-		public GameObject _emptyTablemenusVriSuf;
+		public GameObject _emptyTablemenus;
 
-		public PririRexDeskPController dproxyVriSuf = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
+		public PririRexDeskPController dproxy = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
 
-		public Action<bool> onPressRankingVriSuf;
+		public Action<bool> onPressRanking;
 
-		public Action<bool> pressLiushuiVriSuf;
+		public Action<bool> pressLiushui;
 
-		public Action<GameObject> onPressfTableButtonsVriSuf;
+		public Action<GameObject> onPressfTableButtons;
 
-		public Action<Transform> setMicPosVriSuf;
+		public Action<Transform> setMicPos;
 
-		public Action<Transform> setLuckBoxPosVriSuf;
+		public Action<Transform> setLuckBoxPos;
 
-		public Transform threePeopleVriSuf;
+		public Transform threePeople;
 
-		public Transform fivePeopleVriSuf;
+		public Transform fivePeople;
 
-		public Transform fourPeopleVriSuf;
+		public Transform fourPeople;
 
-		public Transform fourPeople_WSVriSuf;
+		public Transform fourPeople_WS;
 
-		public Transform baseParentVriSuf;
+		public Transform baseParent;
 
-		public Transform commonVriSuf;
+		public Transform common;
 
-		public Action<GameObject> onpressFirstRoundButtonsVriSuf;
+		public Action<GameObject> onpressFirstRoundButtons;
 
-		public Action<GameObject> onpressSecondRoundButtonsVriSuf;
+		public Action<GameObject> onpressSecondRoundButtons;
 
-		public Action<GameObject> onpressThirdRoundButtonsVriSuf;
+		public Action<GameObject> onpressThirdRoundButtons;
 
-		public Action<GameObject> onpressFouthRoundButtonsVriSuf;
+		public Action<GameObject> onpressFouthRoundButtons;
 
-		public Action<GameObject> onpressFifthRoundButtonsVriSuf;
+		public Action<GameObject> onpressFifthRoundButtons;
 
-		public Action<GameObject> onpressYsFirstRoundButtonsVriSuf;
+		public Action<GameObject> onpressYsFirstRoundButtons;
 
-		public Action<GameObject> onpressYsSecondRoundButtonsVriSuf;
+		public Action<GameObject> onpressYsSecondRoundButtons;
 
-		public Action<GameObject> onpressYsThirdRoundButtonsVriSuf;
+		public Action<GameObject> onpressYsThirdRoundButtons;
 
-		public Action<GameObject> onpressYsFouthRoundButtonsVriSuf;
+		public Action<GameObject> onpressYsFouthRoundButtons;
 
-		public Action<GameObject> onpressYsFifthRoundButtonsVriSuf;
+		public Action<GameObject> onpressYsFifthRoundButtons;
 
-		public Action<string[]> onSetFriendCardDataVriSuf;
+		public Action<string[]> onSetFriendCardData;
 
-		public Action<GameObject> onPressConfirmGiveUpVriSuf;
+		public Action<GameObject> onPressConfirmGiveUp;
 
 		public GameObject btnEmoji;
 
@@ -196,28 +196,28 @@ namespace PririRex
 		{
 		}
 
-		public event Action<string> functionVriSuf;
+		public event Action<string> function;
 
-		public event Action<string, bool> functionnomalVriSuf;
+		public event Action<string, bool> functionnomal;
 
-		public event Action functionTuoguanVriSuf;
+		public event Action functionTuoguan;
 
-		public event Action btnbacktolobbyVriSuf;
+		public event Action btnbacktolobby;
 
-		public event Action btnstartgameVriSuf;
+		public event Action btnstartgame;
 
 		protected override void Prog_InitView()
 		{
 			base.Prog_InitView();
-			threePeopleVriSuf = _view.transform.Find ("ThreePeople");
-			fivePeopleVriSuf = _view.transform.Find ("FivePeople");
-			fourPeopleVriSuf = _view.transform.Find ("FourPeople");
-			fourPeople_WSVriSuf = _view.transform.Find ("FourPeople_WS");
-			commonVriSuf = _view.transform.Find ("common");
-			threePeopleVriSuf.gameObject.SetActive (false);
-			fivePeopleVriSuf.gameObject.SetActive (false);
-			fourPeopleVriSuf.gameObject.SetActive (false);
-			fourPeople_WSVriSuf.gameObject.SetActive (false);
+			threePeople = _view.transform.Find ("ThreePeople");
+			fivePeople = _view.transform.Find ("FivePeople");
+			fourPeople = _view.transform.Find ("FourPeople");
+			fourPeople_WS = _view.transform.Find ("FourPeople_WS");
+			common = _view.transform.Find ("common");
+			threePeople.gameObject.SetActive (false);
+			fivePeople.gameObject.SetActive (false);
+			fourPeople.gameObject.SetActive (false);
+			fourPeople_WS.gameObject.SetActive (false);
 			Prog_InitUI ();
 			SetEffectEmojiParentArray ();
 		}
@@ -231,176 +231,176 @@ namespace PririRex
 		/// </summary>
 		public virtual void Prog_InitUI()
 		{
-			baseParentVriSuf = threePeopleVriSuf;
-			_anchorltVriSuf = baseParentVriSuf.transform.Find ("anchorlt");
-			_anchorrtVriSuf = baseParentVriSuf.transform.Find ("anchorrt");
-			_anchorlbVriSuf = baseParentVriSuf.transform.Find("anchorlb");
-			_anchorcenterVriSuf = baseParentVriSuf.transform.Find ("anchorcenter");
-			_anchorcenterVriSuf.gameObject.SetActive (false);
-			_anchorcenterpcVriSuf = baseParentVriSuf.transform.Find ("anchorcenterpc");
-			_anchorcenterpcVriSuf.gameObject.SetActive (false);
-			_anchortopVriSuf = baseParentVriSuf.transform.Find ("anthortop");
-			_anchorbtmVriSuf = baseParentVriSuf.transform.Find ("anchorbtm");
-			_centerVriSuf = _anchorcenterpcVriSuf;
-			_anchorcenterpcVriSuf.gameObject.SetActive (true);
-			_timeVriSuf = _anchortopVriSuf.Find ("bgtop/bgin/time").GetComponent<UILabel> ();
+			baseParent = threePeople;
+			_anchorlt = baseParent.transform.Find ("anchorlt");
+			_anchorrt = baseParent.transform.Find ("anchorrt");
+			_anchorlb = baseParent.transform.Find("anchorlb");
+			_anchorcenter = baseParent.transform.Find ("anchorcenter");
+			_anchorcenter.gameObject.SetActive (false);
+			_anchorcenterpc = baseParent.transform.Find ("anchorcenterpc");
+			_anchorcenterpc.gameObject.SetActive (false);
+			_anchortop = baseParent.transform.Find ("anthortop");
+			_anchorbtm = baseParent.transform.Find ("anchorbtm");
+			_center = _anchorcenterpc;
+			_anchorcenterpc.gameObject.SetActive (true);
+			_time = _anchortop.Find ("bgtop/bgin/time").GetComponent<UILabel> ();
 			DateTime now = DateTime.Now;
 			string text = now.ToString ("HH:mm");
-			_timeVriSuf.text = text;
+			_time.text = text;
 			Main.updateEvent += new Action (Prog_UpdateTime);
-			_chargeVriSuf = _anchortopVriSuf.Find ("bgtop/bgin/Progress Bar").GetComponent<UIProgressBar> ();
-			_chargeVriSuf.value = Main.instance.GetCurrentBattery ();
-			_chargeVriSuf.gameObject.SetActive (false);
-			_timeVriSuf.transform.localPosition = new Vector3 (-1.34f, 0f, 0f);
-			_difennumVriSuf = _anchortopVriSuf.Find ("difenbeishu/difen/Label").GetComponent<UILabel> ();
-			_difennumVriSuf.text = XDataMessage.m_GameClient.onebase_score.ToString ();
-			_beishunumVriSuf = _anchortopVriSuf.Find ("difenbeishu/beishu/Label").GetComponent<UILabel> ();
-			_beishunumVriSuf.text = "1";
-			_emptyTablemenusVriSuf = commonVriSuf.Find ("emptytablemenu").gameObject;
-			_emptyTablemenusVriSuf.SetActive (false);
-			_btnExitToogleVriSuf = _anchortopVriSuf.Find ("exitpannel/btnexittogol").gameObject;
-			_btnExitToogleVriSuf.SetActive (false);
-			_btnRankingVriSuf = _anchorrtVriSuf.Find ("btnRank").gameObject;
-			_btnRankingVriSuf.SetActive (false);
-			_btnExitVriSuf = _emptyTablemenusVriSuf.transform.Find ("exit/btnexit").gameObject;
-			_btnExitVriSuf.SetActive (false);
-			_btnMicVriSuf = baseParentVriSuf.transform.Find ("anchorright/btnmic").gameObject;
-			_btnMicPcVriSuf = baseParentVriSuf.transform.Find ("anchorright/btnmicpc").gameObject;
-			_btnExitBisaiVriSuf = _anchortopVriSuf.Find ("btnExitGame").gameObject;
-			_btnExitBisaiVriSuf.SetActive (false);
-			EffectButtonEvent.Get (_btnExitVriSuf.transform.Find ("Sprite").gameObject).SetTarget (_btnExitVriSuf.transform.Find ("Sprite").gameObject, _btnExitVriSuf.transform.Find ("Sprite").gameObject);
-			EffectButtonEvent.Get (_btnExitVriSuf.transform.Find ("Sprite").gameObject).SetCallBackfinishWithObj (Prog_PressBtnExit, Prog_CloseEmptyDesk);
-			EffectButtonEvent.Get (_btnExitVriSuf.transform.Find ("Sprite").gameObject).IsPressTruePlaySound = false;
-			_btnStartVriSuf = _emptyTablemenusVriSuf.transform.Find ("start/btnstart").gameObject;
-			_btnStartVriSuf.SetActive (false);
-			EffectButtonEvent.Get (_btnStartVriSuf.transform.Find ("Sprite").gameObject).SetTarget (_btnStartVriSuf.transform.Find ("Sprite").gameObject, _btnStartVriSuf.transform.Find ("Sprite").gameObject);
-			EffectButtonEvent.Get (_btnStartVriSuf.transform.Find ("Sprite").gameObject).SetCallBackfinishWithObj (Prog_PressBtnStart, Prog_CloseEmptyDesk);
-			EffectButtonEvent.Get (_btnStartVriSuf.transform.Find ("Sprite").gameObject).IsPressTruePlaySound = false;
-			_btnBginVriSuf = _anchortopVriSuf.Find ("bgtop/bgin").gameObject;
-			_topbgVriSuf = _anchortopVriSuf.Find ("bgtop/bg").gameObject;
-			UIEventListener.Get(_topbgVriSuf).onPress += Prog_Onpress;
-			_jiaofenVriSuf = _centerVriSuf.Find ("jiaofen").gameObject;
-			_jiaofenVriSuf.SetActive (false);
-			_chupaiVriSuf = _centerVriSuf.Find ("chupai").gameObject;
-			_chupaiVriSuf.SetActive (false);
-			_chuaiVriSuf = _centerVriSuf.Find ("chuai").gameObject;
-			_chuaiVriSuf.SetActive (false);
-			_fanchuaiVriSuf = _centerVriSuf.Find ("fanchuai").gameObject;
-			_fanchuaiVriSuf.SetActive (false);
-			_btnOneVriSuf = _jiaofenVriSuf.transform.Find ("btnone").gameObject;
-			_btnTwoVriSuf = _jiaofenVriSuf.transform.Find ("btntwo").gameObject;
-			_btnThreeVriSuf = _jiaofenVriSuf.transform.Find ("btnthree").gameObject;
-			_btnnocallVriSuf = _jiaofenVriSuf.transform.Find ("btnnocall").gameObject;
+			_charge = _anchortop.Find ("bgtop/bgin/Progress Bar").GetComponent<UIProgressBar> ();
+			_charge.value = Main.instance.GetCurrentBattery ();
+			_charge.gameObject.SetActive (false);
+			_time.transform.localPosition = new Vector3 (-1.34f, 0f, 0f);
+			_difennum = _anchortop.Find ("difenbeishu/difen/Label").GetComponent<UILabel> ();
+			_difennum.text = XDataMessage.m_GameClient.onebase_score.ToString ();
+			_beishunum = _anchortop.Find ("difenbeishu/beishu/Label").GetComponent<UILabel> ();
+			_beishunum.text = "1";
+			_emptyTablemenus = common.Find ("emptytablemenu").gameObject;
+			_emptyTablemenus.SetActive (false);
+			_btnExitToogle = _anchortop.Find ("exitpannel/btnexittogol").gameObject;
+			_btnExitToogle.SetActive (false);
+			_btnRanking = _anchorrt.Find ("btnRank").gameObject;
+			_btnRanking.SetActive (false);
+			_btnExit = _emptyTablemenus.transform.Find ("exit/btnexit").gameObject;
+			_btnExit.SetActive (false);
+			_btnMic = baseParent.transform.Find ("anchorright/btnmic").gameObject;
+			_btnMicPc = baseParent.transform.Find ("anchorright/btnmicpc").gameObject;
+			_btnExitBisai = _anchortop.Find ("btnExitGame").gameObject;
+			_btnExitBisai.SetActive (false);
+			EffectButtonEvent.Get (_btnExit.transform.Find ("Sprite").gameObject).SetTarget (_btnExit.transform.Find ("Sprite").gameObject, _btnExit.transform.Find ("Sprite").gameObject);
+			EffectButtonEvent.Get (_btnExit.transform.Find ("Sprite").gameObject).SetCallBackfinishWithObj (Prog_PressBtnExit, Prog_CloseEmptyDesk);
+			EffectButtonEvent.Get (_btnExit.transform.Find ("Sprite").gameObject).IsPressTruePlaySound = false;
+			_btnStart = _emptyTablemenus.transform.Find ("start/btnstart").gameObject;
+			_btnStart.SetActive (false);
+			EffectButtonEvent.Get (_btnStart.transform.Find ("Sprite").gameObject).SetTarget (_btnStart.transform.Find ("Sprite").gameObject, _btnStart.transform.Find ("Sprite").gameObject);
+			EffectButtonEvent.Get (_btnStart.transform.Find ("Sprite").gameObject).SetCallBackfinishWithObj (Prog_PressBtnStart, Prog_CloseEmptyDesk);
+			EffectButtonEvent.Get (_btnStart.transform.Find ("Sprite").gameObject).IsPressTruePlaySound = false;
+			_btnBgin = _anchortop.Find ("bgtop/bgin").gameObject;
+			_topbg = _anchortop.Find ("bgtop/bg").gameObject;
+			UIEventListener.Get(_topbg).onPress += Prog_Onpress;
+			_jiaofen = _center.Find ("jiaofen").gameObject;
+			_jiaofen.SetActive (false);
+			_chupai = _center.Find ("chupai").gameObject;
+			_chupai.SetActive (false);
+			_chuai = _center.Find ("chuai").gameObject;
+			_chuai.SetActive (false);
+			_fanchuai = _center.Find ("fanchuai").gameObject;
+			_fanchuai.SetActive (false);
+			_btnOne = _jiaofen.transform.Find ("btnone").gameObject;
+			_btnTwo = _jiaofen.transform.Find ("btntwo").gameObject;
+			_btnThree = _jiaofen.transform.Find ("btnthree").gameObject;
+			_btnnocall = _jiaofen.transform.Find ("btnnocall").gameObject;
 			// Order matters: the array index equals the bid value, and Prog_ShowJiaofenButton
 			// relies on it.
-			_jiaofensVriSuf [0] = _btnnocallVriSuf;
-			_jiaofensVriSuf [1] = _btnOneVriSuf;
-			_jiaofensVriSuf [2] = _btnTwoVriSuf;
-			_jiaofensVriSuf [3] = _btnThreeVriSuf;
-			_btnBuchuVriSuf = _chupaiVriSuf.transform.Find ("btnbuchu").gameObject;
-			_btnTishiVriSuf = _chupaiVriSuf.transform.Find ("btntishi").gameObject;
-			_btnChupaiVriSuf = _chupaiVriSuf.transform.Find ("btnchupai").gameObject;
-			_btnYaoibuqiVriSuf = _chupaiVriSuf.transform.Find ("btnyaobuqi").gameObject;
-			_btnchuaiVriSuf = _chuaiVriSuf.transform.Find ("btnchuai").gameObject;
-			_btnmeishiVriSuf = _chuaiVriSuf.transform.Find ("btncmeishi").gameObject;
-			_btnfanchuaiVriSuf = _fanchuaiVriSuf.transform.Find ("btnfanchuai").gameObject;
-			_btnmeishifVriSuf = _fanchuaiVriSuf.transform.Find ("btnfmeishi").gameObject;
-			ButtonEvent buttonEvent = ButtonEvent.Get (_btnOneVriSuf);
+			_jiaofens [0] = _btnnocall;
+			_jiaofens [1] = _btnOne;
+			_jiaofens [2] = _btnTwo;
+			_jiaofens [3] = _btnThree;
+			_btnBuchu = _chupai.transform.Find ("btnbuchu").gameObject;
+			_btnTishi = _chupai.transform.Find ("btntishi").gameObject;
+			_btnChupai = _chupai.transform.Find ("btnchupai").gameObject;
+			_btnYaoibuqi = _chupai.transform.Find ("btnyaobuqi").gameObject;
+			_btnchuai = _chuai.transform.Find ("btnchuai").gameObject;
+			_btnmeishi = _chuai.transform.Find ("btncmeishi").gameObject;
+			_btnfanchuai = _fanchuai.transform.Find ("btnfanchuai").gameObject;
+			_btnmeishif = _fanchuai.transform.Find ("btnfmeishi").gameObject;
+			ButtonEvent buttonEvent = ButtonEvent.Get (_btnOne);
 			buttonEvent.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
 			buttonEvent.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent2 = ButtonEvent.Get (_btnTwoVriSuf);
+			ButtonEvent buttonEvent2 = ButtonEvent.Get (_btnTwo);
 			buttonEvent2.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
 			buttonEvent2.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent3 = ButtonEvent.Get (_btnThreeVriSuf);
+			ButtonEvent buttonEvent3 = ButtonEvent.Get (_btnThree);
 			buttonEvent3.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
 			buttonEvent3.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent4 = ButtonEvent.Get (_btnnocallVriSuf);
+			ButtonEvent buttonEvent4 = ButtonEvent.Get (_btnnocall);
 			buttonEvent4.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
 			buttonEvent4.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent5 = ButtonEvent.Get (_btnBuchuVriSuf);
+			ButtonEvent buttonEvent5 = ButtonEvent.Get (_btnBuchu);
 			buttonEvent5.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
 			buttonEvent5.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent6 = ButtonEvent.Get (_btnTishiVriSuf);
+			ButtonEvent buttonEvent6 = ButtonEvent.Get (_btnTishi);
 			buttonEvent6.SetPressCallBackObj (Prog_OnButtonPress);
 			buttonEvent6.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent7 = ButtonEvent.Get (_btnChupaiVriSuf);
+			ButtonEvent buttonEvent7 = ButtonEvent.Get (_btnChupai);
 			buttonEvent7.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnChuPaifinishPress);
 			buttonEvent7.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent8 = ButtonEvent.Get (_btnYaoibuqiVriSuf);
+			ButtonEvent buttonEvent8 = ButtonEvent.Get (_btnYaoibuqi);
 			buttonEvent8.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
 			buttonEvent8.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent9 = ButtonEvent.Get (_btnchuaiVriSuf);
+			ButtonEvent buttonEvent9 = ButtonEvent.Get (_btnchuai);
 			buttonEvent9.IsPressTruePlaySound = false;
 			buttonEvent9.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
-			ButtonEvent buttonEvent10 = ButtonEvent.Get (_btnmeishiVriSuf);
+			ButtonEvent buttonEvent10 = ButtonEvent.Get (_btnmeishi);
 			buttonEvent10.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
 			buttonEvent10.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent11 = ButtonEvent.Get (_btnfanchuaiVriSuf);
+			ButtonEvent buttonEvent11 = ButtonEvent.Get (_btnfanchuai);
 			buttonEvent11.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
 			buttonEvent11.IsPressTruePlaySound = false;
-			ButtonEvent buttonEvent12 = ButtonEvent.Get (_btnmeishifVriSuf);
+			ButtonEvent buttonEvent12 = ButtonEvent.Get (_btnmeishif);
 			buttonEvent12.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
 			buttonEvent12.IsPressTruePlaySound = false;
 			// Seat order across the per-seat arrays is 0 centre (own seat), 1 right and 2 left.
 			// Other arrays here use the left-bottom anchor for seat 0.
-			_usertalkLabelVriSuf [0] = _centerVriSuf.Find ("text/textlist").gameObject;
-			_usertalkLabelVriSuf [1] = _anchorrtVriSuf.Find ("text/textlist").gameObject;
-			_usertalkLabelVriSuf [2] = _anchorltVriSuf.Find ("text/textlist").gameObject;
-			GameObject[] usertalkLabelVriSuf = _usertalkLabelVriSuf;
-			foreach (GameObject gameObject in usertalkLabelVriSuf)
+			_usertalkLabel [0] = _center.Find ("text/textlist").gameObject;
+			_usertalkLabel [1] = _anchorrt.Find ("text/textlist").gameObject;
+			_usertalkLabel [2] = _anchorlt.Find ("text/textlist").gameObject;
+			GameObject[] usertalkLabel = _usertalkLabel;
+			foreach (GameObject gameObject in usertalkLabel)
 			{
 				gameObject.SetActive (false);
 			}
-			_showChuailabelVriSuf = _centerVriSuf.Find ("text/chuai").gameObject;
-			_showChuailabelVriSuf.SetActive (false);
-			_timerVriSuf = commonVriSuf.Find("Progress Bar").gameObject;
-			_timerVriSuf.SetActive (false);
+			_showChuailabel = _center.Find ("text/chuai").gameObject;
+			_showChuailabel.SetActive (false);
+			_timer = common.Find("Progress Bar").gameObject;
+			_timer.SetActive (false);
 			Main.updateEvent += new Action (Prog_RefreshTime);
-			timeParentVriSuf [0] = _centerVriSuf.Find ("Time");
-			timeParentVriSuf [1] = _anchorrtVriSuf.Find ("Time");
-			timeParentVriSuf [2] = _anchorltVriSuf.Find ("Time");
-			_tuoguanParVriSuf = _anchorbtmVriSuf.Find ("tuoguan").gameObject;
-			_tuoguanParVriSuf.SetActive (false);
-			_tuoguanParPcVriSuf = _anchorbtmVriSuf.Find ("tuoguanpc").gameObject;
-			_tuoguanParPcVriSuf.SetActive (false);
+			timeParent [0] = _center.Find ("Time");
+			timeParent [1] = _anchorrt.Find ("Time");
+			timeParent [2] = _anchorlt.Find ("Time");
+			_tuoguanPar = _anchorbtm.Find ("tuoguan").gameObject;
+			_tuoguanPar.SetActive (false);
+			_tuoguanParPc = _anchorbtm.Find ("tuoguanpc").gameObject;
+			_tuoguanParPc.SetActive (false);
 			// The auto-play references point at the pc variant, which Prog_ShowOrHideTuoGuan
 			// tweens.
-			_tuoguanVriSuf = _tuoguanParPcVriSuf;
-			_tuoguanParPcVriSuf.SetActive (true);
-			_btnCancerTuoguanVriSuf = _tuoguanVriSuf.transform.Find ("btnCanerTuoguan").gameObject;
-			ButtonEvent buttonEvent13 = ButtonEvent.Get (_btnCancerTuoguanVriSuf);
+			_tuoguan = _tuoguanParPc;
+			_tuoguanParPc.SetActive (true);
+			_btnCancerTuoguan = _tuoguan.transform.Find ("btnCanerTuoguan").gameObject;
+			ButtonEvent buttonEvent13 = ButtonEvent.Get (_btnCancerTuoguan);
 			buttonEvent13.SetPlayTweenFinishCallBack (Prog_OnfinishPressTuoguan);
 			buttonEvent13.IsPressTruePlaySound = false;
-			_waittingVriSuf = _centerVriSuf.Find ("ddzloding").gameObject;
-			_waittingVriSuf.SetActive (false);
-			_talkVriSuf [0] = _anchorlbVriSuf.Find ("talk").gameObject;
-			_talkVriSuf [1] = _anchorrtVriSuf.Find ("talk").gameObject;
-			_talkVriSuf [2] = _anchorltVriSuf.Find ("talk").gameObject;
-			_getCrabTipsVriSuf = _anchorlbVriSuf.Find ("crabpop").gameObject;
-			_getCrabTipsVriSuf.transform.Find ("crab").GetComponent<UITexture> ().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName ("common_01");
-			_getCrabTipsVriSuf.SetActive (false);
-			_getCoinTipsVriSuf = _anchorlbVriSuf.Find ("coinpop").gameObject;
-			_getCoinTipsVriSuf.SetActive (false);
-			_friendtablebuttonsVriSuf = commonVriSuf.transform.Find ("friendtablebuttons").gameObject;
-			_btnftbleBackLobbyVriSuf = _friendtablebuttonsVriSuf.transform.Find ("btnback").gameObject;
-			_btnfTablereadyVriSuf = _friendtablebuttonsVriSuf.transform.Find ("btnready").gameObject;
-			_btnfTableCancerReadyVriSuf = _friendtablebuttonsVriSuf.transform.Find ("btncancerready").gameObject;
-			_btnfTableCancerRoomVriSuf = _friendtablebuttonsVriSuf.transform.Find ("btncancerroom").gameObject;
-			_friendtablebuttonsVriSuf.SetActive (false);
-			_btnftbleBackLobbyVriSuf.SetActive (false);
-			_btnfTablereadyVriSuf.SetActive (false);
-			_btnfTableCancerReadyVriSuf.SetActive (false);
-			_btnfTableCancerRoomVriSuf.SetActive (false);
-			btnEmoji = baseParentVriSuf.transform.Find ("anchorlb/btnEmoji").gameObject;
+			_waitting = _center.Find ("ddzloding").gameObject;
+			_waitting.SetActive (false);
+			_talk [0] = _anchorlb.Find ("talk").gameObject;
+			_talk [1] = _anchorrt.Find ("talk").gameObject;
+			_talk [2] = _anchorlt.Find ("talk").gameObject;
+			_getCrabTips = _anchorlb.Find ("crabpop").gameObject;
+			_getCrabTips.transform.Find ("crab").GetComponent<UITexture> ().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName ("common_01");
+			_getCrabTips.SetActive (false);
+			_getCoinTips = _anchorlb.Find ("coinpop").gameObject;
+			_getCoinTips.SetActive (false);
+			_friendtablebuttons = common.transform.Find ("friendtablebuttons").gameObject;
+			_btnftbleBackLobby = _friendtablebuttons.transform.Find ("btnback").gameObject;
+			_btnfTableready = _friendtablebuttons.transform.Find ("btnready").gameObject;
+			_btnfTableCancerReady = _friendtablebuttons.transform.Find ("btncancerready").gameObject;
+			_btnfTableCancerRoom = _friendtablebuttons.transform.Find ("btncancerroom").gameObject;
+			_friendtablebuttons.SetActive (false);
+			_btnftbleBackLobby.SetActive (false);
+			_btnfTableready.SetActive (false);
+			_btnfTableCancerReady.SetActive (false);
+			_btnfTableCancerRoom.SetActive (false);
+			btnEmoji = baseParent.transform.Find ("anchorlb/btnEmoji").gameObject;
 			btnEmoji.gameObject.SetActive (false);
 		}
 
 		public virtual void SetEffectEmojiParentArray()
 		{
 			effectEmoji = new Transform[3];
-			effectEmoji[0] = _anchorlbVriSuf.Find("Emoji");
-			effectEmoji[1] = _anchorrtVriSuf.Find("Emoji");
-			effectEmoji[2] = _anchorltVriSuf.Find("Emoji");
+			effectEmoji[0] = _anchorlb.Find("Emoji");
+			effectEmoji[1] = _anchorrt.Find("Emoji");
+			effectEmoji[2] = _anchorlt.Find("Emoji");
 		}
 
 		public virtual void Prog_SetBtnExitBiSaiActive(bool flag)
@@ -421,9 +421,9 @@ namespace PririRex
 
 		public void Prog_OnfinishPressTuoguan()
 		{
-			if (functionTuoguanVriSuf != null)
+			if (functionTuoguan != null)
 			{
-				functionTuoguanVriSuf();
+				functionTuoguan();
 			}
 		}
 
@@ -431,7 +431,7 @@ namespace PririRex
 		{
 			DateTime now = DateTime.Now;
 			string text = now.ToString ("HH:mm");
-			_timeVriSuf.text = text;
+			_time.text = text;
 		}
 
 		/// <summary>
@@ -447,7 +447,7 @@ namespace PririRex
 		{
 			if (_view != null)
 			{
-				_chargeVriSuf.value = per;
+				_charge.value = per;
 			}
 		}
 
@@ -455,9 +455,9 @@ namespace PririRex
 		{
 			if (_view != null)
 			{
-				_emptyTablemenusVriSuf.SetActive (active);
-				_btnStartVriSuf.SetActive (active);
-				_btnExitVriSuf.SetActive (active);
+				_emptyTablemenus.SetActive (active);
+				_btnStart.SetActive (active);
+				_btnExit.SetActive (active);
 			}
 		}
 
@@ -470,13 +470,13 @@ namespace PririRex
 			RALREVANGamePController ralreVanGamePController = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
 			if (!string.IsNullOrEmpty(msg))
 			{
-				_waittingVriSuf.SetActive(true);
-				_waittingVriSuf.transform.Find("Sprite/text").GetComponent<UILabel>().text = msg;
+				_waitting.SetActive(true);
+				_waitting.transform.Find("Sprite/text").GetComponent<UILabel>().text = msg;
 				ralreVanGamePController.waitingState = true;
 			}
 			else
 			{
-				_waittingVriSuf.SetActive(false);
+				_waitting.SetActive(false);
 				ralreVanGamePController.waitingState = false;
 			}
 		}
@@ -490,18 +490,18 @@ namespace PririRex
 		{
 			if (active)
 			{
-				Vector3 localPosition = _tuoguanVriSuf.transform.localPosition;
+				Vector3 localPosition = _tuoguan.transform.localPosition;
 				if (localPosition.y != -6f)
 				{
-					TweenPosition.Begin(_tuoguanVriSuf, 0.15f, new Vector3(_tuoguanVriSuf.transform.localPosition.x, -6f, _tuoguanVriSuf.transform.localPosition.z));
+					TweenPosition.Begin(_tuoguan, 0.15f, new Vector3(_tuoguan.transform.localPosition.x, -6f, _tuoguan.transform.localPosition.z));
 				}
 			}
 			else
 			{
-				Vector3 localPosition2 = _tuoguanVriSuf.transform.localPosition;
+				Vector3 localPosition2 = _tuoguan.transform.localPosition;
 				if (localPosition2.y != -260f)
 				{
-					TweenPosition.Begin(_tuoguanVriSuf, 0.15f, new Vector3(0f, -260f, 0f));
+					TweenPosition.Begin(_tuoguan, 0.15f, new Vector3(0f, -260f, 0f));
 				}
 			}
 		}
@@ -527,7 +527,7 @@ namespace PririRex
 				{
 					return result;
 				}
-				foreach (Transform transform in _centerVriSuf)
+				foreach (Transform transform in _center)
 				{
 					if (transform.name == "jiaofen" || transform.name == "chupai" || transform.name == "chuai" || transform.name == "fanchuai")
 					{
@@ -557,7 +557,7 @@ namespace PririRex
 			_view.GetComponent<UIPanel>().enabled = true;
 			if (info.TextSpitename == string.Empty)
 			{
-				_usertalkLabelVriSuf[info.Nsite].SetActive(false);
+				_usertalkLabel[info.Nsite].SetActive(false);
 			}
 			else
 			{
@@ -572,7 +572,7 @@ namespace PririRex
 					{
 						localPosition = new Vector3(0f, 251f, 0f);
 					}
-					_usertalkLabelVriSuf[info.Nsite].transform.localPosition = localPosition;
+					_usertalkLabel[info.Nsite].transform.localPosition = localPosition;
 				}
 				else
 				{
@@ -584,16 +584,16 @@ namespace PririRex
 					{
 						localPosition = Vector3.zero;
 					}
-					_usertalkLabelVriSuf[info.Nsite].transform.localPosition = localPosition;
+					_usertalkLabel[info.Nsite].transform.localPosition = localPosition;
 				}
-				_usertalkLabelVriSuf[info.Nsite].GetComponent<UISprite>().spriteName = info.TextSpitename;
-				_usertalkLabelVriSuf[info.Nsite].GetComponent<UISprite>().MakePixelPerfect();
-				_usertalkLabelVriSuf[info.Nsite].transform.parent.gameObject.SetActive(true);
-				_usertalkLabelVriSuf[info.Nsite].SetActive(true);
+				_usertalkLabel[info.Nsite].GetComponent<UISprite>().spriteName = info.TextSpitename;
+				_usertalkLabel[info.Nsite].GetComponent<UISprite>().MakePixelPerfect();
+				_usertalkLabel[info.Nsite].transform.parent.gameObject.SetActive(true);
+				_usertalkLabel[info.Nsite].SetActive(true);
 				// Samples the scale clip at time 0 before playing so it restarts from its first
 				// frame even if it was mid-play.
-				Main.instance.AnimationSample(_usertalkLabelVriSuf[info.Nsite].GetComponent<Animation>(), "ddzSuofang", 0f);
-				_usertalkLabelVriSuf[info.Nsite].GetComponent<Animation>().GetComponent<Animation>().Play("ddzSuofang");
+				Main.instance.AnimationSample(_usertalkLabel[info.Nsite].GetComponent<Animation>(), "ddzSuofang", 0f);
+				_usertalkLabel[info.Nsite].GetComponent<Animation>().GetComponent<Animation>().Play("ddzSuofang");
 			}
 		}
 
@@ -604,11 +604,11 @@ namespace PririRex
 		{
 			if (string.IsNullOrEmpty(score))
 			{
-				_difennumVriSuf.text = string.Empty;
+				_difennum.text = string.Empty;
 				return;
 			}
-			_difennumVriSuf.text = score;
-			_anchortopVriSuf.gameObject.SetActive(true);
+			_difennum.text = score;
+			_anchortop.gameObject.SetActive(true);
 		}
 
 		/// <summary>
@@ -619,32 +619,32 @@ namespace PririRex
 		{
 			if (string.IsNullOrEmpty(beishu))
 			{
-				_beishunumVriSuf.text = string.Empty;
+				_beishunum.text = string.Empty;
 				return;
 			}
-			if (_beishunumVriSuf.text != beishu)
+			if (_beishunum.text != beishu)
 			{
-				_beishunumVriSuf.text = beishu;
-				_beishunumVriSuf.GetComponent<TweenScale>().tweenFactor = 0f;
-				_beishunumVriSuf.GetComponent<TweenScale>().PlayForward();
+				_beishunum.text = beishu;
+				_beishunum.GetComponent<TweenScale>().tweenFactor = 0f;
+				_beishunum.GetComponent<TweenScale>().PlayForward();
 			}
 			else
 			{
-				_beishunumVriSuf.text = beishu;
+				_beishunum.text = beishu;
 			}
-			_anchortopVriSuf.gameObject.SetActive(true);
+			_anchortop.gameObject.SetActive(true);
 		}
 
 		/// <summary>
 		/// Index 0 of state is never read; characters 1 to 3 map to the bid buttons for one, two
-		/// and three in _jiaofensVriSuf. The no-call button at index 0 is left untouched. '0' dims
+		/// and three in _jiaofens. The no-call button at index 0 is left untouched. '0' dims
 		/// a button to alpha 102 and turns off its collider; anything else enables it. A state
 		/// longer than 4 characters would index past the array.
 		/// </summary>
 		public void Prog_ShowJiaofenButton(string state)
 		{
 			Prog_SetAllOperButtonHide();
-			_jiaofenVriSuf.SetActive(true);
+			_jiaofen.SetActive(true);
 			Color32 color = new Color32(255, 255, 255, 255);
 			bool[] array = new bool[state.Length];
 			for (int i = 1; i < state.Length; i++)
@@ -661,88 +661,88 @@ namespace PririRex
 				}
 				// Some button prefabs keep their sprite on a child named Sprite, others on the
 				// root, so both layouts are handled.
-				_jiaofensVriSuf[i].transform.Find("Label").GetComponent<UILabel>().color = color;
-				if (_jiaofensVriSuf[i].transform.Find("Sprite") != null)
+				_jiaofens[i].transform.Find("Label").GetComponent<UILabel>().color = color;
+				if (_jiaofens[i].transform.Find("Sprite") != null)
 				{
-					_jiaofensVriSuf[i].transform.Find("Sprite").GetComponent<UISprite>().color = color;
+					_jiaofens[i].transform.Find("Sprite").GetComponent<UISprite>().color = color;
 				}
-				else if (_jiaofensVriSuf[i].GetComponent<UISprite>() != null)
+				else if (_jiaofens[i].GetComponent<UISprite>() != null)
 				{
-					_jiaofensVriSuf[i].GetComponent<UISprite>().color = color;
+					_jiaofens[i].GetComponent<UISprite>().color = color;
 				}
-				_jiaofensVriSuf[i].GetComponent<BoxCollider>().enabled = array[i];
+				_jiaofens[i].GetComponent<BoxCollider>().enabled = array[i];
 			}
 		}
 
 		public virtual void Prog_SetJiaofenButtonHide()
 		{
-			_jiaofenVriSuf.SetActive(false);
+			_jiaofen.SetActive(false);
 		}
 
 		public virtual void Prog_ShowchuaiButton()
 		{
 			Prog_SetAllOperButtonHide();
-			_chuaiVriSuf.SetActive(true);
+			_chuai.SetActive(true);
 		}
 
 		public virtual void Prog_SetChuaiButtonHide()
 		{
-			_chuaiVriSuf.SetActive(false);
+			_chuai.SetActive(false);
 		}
 
 		public virtual void Prog_ShowFanchuaiButton()
 		{
 			Prog_SetAllOperButtonHide();
-			_fanchuaiVriSuf.SetActive(true);
+			_fanchuai.SetActive(true);
 		}
 
 		public virtual void Prog_SetFanChuaiButtonHide()
 		{
-			_fanchuaiVriSuf.SetActive(false);
+			_fanchuai.SetActive(false);
 		}
 
 		/// <summary>
 		/// On a new turn (leading), pass and hint are hidden because the player must play.
-		/// Following a play, pass and hint are shown. When NfirstOnePosiVriSuf is 2, the first
-		/// following turn relabels the pass button. NYaofengCountVriSuf counts how often this was
+		/// Following a play, pass and hint are shown. When NfirstOnePosi is 2, the first
+		/// following turn relabels the pass button. NYaofengCount counts how often this was
 		/// handled, so later turns after a non-zero count do not relabel.
 		/// </summary>
 		public virtual void Prog_ShowChupaiButton(bool isnewturn)
 		{
 			Prog_SetAllOperButtonHide();
-			_chupaiVriSuf.SetActive(true);
-			_btnYaoibuqiVriSuf.SetActive(false);
-			_btnTishiVriSuf.SetActive(true);
-			_btnChupaiVriSuf.SetActive(true);
+			_chupai.SetActive(true);
+			_btnYaoibuqi.SetActive(false);
+			_btnTishi.SetActive(true);
+			_btnChupai.SetActive(true);
 			bool isShowYaofeng = false;
 			if (isnewturn)
 			{
-				_btnBuchuVriSuf.SetActive(false);
-				_btnTishiVriSuf.SetActive(false);
+				_btnBuchu.SetActive(false);
+				_btnTishi.SetActive(false);
 				// When leading, the counter is still bumped, so the relabel is not offered later
 				// in this round.
-				bool nfirstOnePosiVriSuf = this.dproxyVriSuf.NfirstOnePosiVriSuf == 2;
-				if (nfirstOnePosiVriSuf)
+				bool nfirstOnePosi = this.dproxy.NfirstOnePosi == 2;
+				if (nfirstOnePosi)
 				{
 					isShowYaofeng = false;
-					this.dproxyVriSuf.NYaofengCountVriSuf++;
+					this.dproxy.NYaofengCount++;
 				}
 			}
 			else
 			{
-				bool flag2 = this.dproxyVriSuf.NfirstOnePosiVriSuf == 2 && this.dproxyVriSuf.NYaofengCountVriSuf == 0;
+				bool flag2 = this.dproxy.NfirstOnePosi == 2 && this.dproxy.NYaofengCount == 0;
 				if (flag2)
 				{
 					isShowYaofeng = true;
-					this.dproxyVriSuf.NYaofengCountVriSuf++;
+					this.dproxy.NYaofengCount++;
 				}
 				else
 				{
 					isShowYaofeng = false;
 				}
-				this.Prog_UpdateBtnBuChu(this._btnBuchuVriSuf, isShowYaofeng);
-				this._btnBuchuVriSuf.SetActive(true);
-				this._btnTishiVriSuf.SetActive(true);
+				this.Prog_UpdateBtnBuChu(this._btnBuchu, isShowYaofeng);
+				this._btnBuchu.SetActive(true);
+				this._btnTishi.SetActive(true);
 			}
 			// The play button is dimmed and its collider turned off until the selected cards can
 			// be played.
@@ -777,7 +777,7 @@ namespace PririRex
 		/// </summary>
 		public void Prog_SetBtnChupaiState(bool isenable)
 		{
-			if (!_chupaiVriSuf.activeSelf)
+			if (!_chupai.activeSelf)
 			{
 				return;
 			}
@@ -790,16 +790,16 @@ namespace PririRex
 			{
 				color.a = 255;
 			}
-			_btnChupaiVriSuf.transform.Find("Label").GetComponent<UILabel>().color = color;
-			if (_btnChupaiVriSuf.transform.Find("Sprite") != null)
+			_btnChupai.transform.Find("Label").GetComponent<UILabel>().color = color;
+			if (_btnChupai.transform.Find("Sprite") != null)
 			{
-				_btnChupaiVriSuf.transform.Find("Sprite").GetComponent<UISprite>().color = color;
+				_btnChupai.transform.Find("Sprite").GetComponent<UISprite>().color = color;
 			}
-			else if (_btnChupaiVriSuf.GetComponent<UISprite>() != null)
+			else if (_btnChupai.GetComponent<UISprite>() != null)
 			{
-				_btnChupaiVriSuf.GetComponent<UISprite>().color = color;
+				_btnChupai.GetComponent<UISprite>().color = color;
 			}
-			_btnChupaiVriSuf.GetComponent<BoxCollider>().enabled = isenable;
+			_btnChupai.GetComponent<BoxCollider>().enabled = isenable;
 		}
 
 		private void Prog_OnfinishPress(GameObject go)
@@ -827,7 +827,7 @@ namespace PririRex
 
 		public void Prog_SetChupaiButtonHide()
 		{
-			_chupaiVriSuf.SetActive(false);
+			_chupai.SetActive(false);
 		}
 
 		/// <summary>
@@ -837,27 +837,27 @@ namespace PririRex
 		public virtual void Prog_ShowYaobuqiBtn()
 		{
 			Prog_SetAllOperButtonHide();
-			_chupaiVriSuf.SetActive(true);
-			_btnChupaiVriSuf.SetActive(false);
-			_btnTishiVriSuf.SetActive(false);
-			_btnBuchuVriSuf.SetActive(false);
-			_btnYaoibuqiVriSuf.SetActive(true);
+			_chupai.SetActive(true);
+			_btnChupai.SetActive(false);
+			_btnTishi.SetActive(false);
+			_btnBuchu.SetActive(false);
+			_btnYaoibuqi.SetActive(true);
 			bool isShowYaofeng = false;
-			if (this.dproxyVriSuf.NfirstOnePosiVriSuf == 2 && this.dproxyVriSuf.NYaofengCountVriSuf == 0)
+			if (this.dproxy.NfirstOnePosi == 2 && this.dproxy.NYaofengCount == 0)
 			{
 				isShowYaofeng = true;
-				this.dproxyVriSuf.NYaofengCountVriSuf++;
+				this.dproxy.NYaofengCount++;
 			}
 			else
 			{
 				isShowYaofeng = false;
 			}
-			this.Prog_UpdateBtnBuChu(this._btnYaoibuqiVriSuf, isShowYaofeng);
+			this.Prog_UpdateBtnBuChu(this._btnYaoibuqi, isShowYaofeng);
 		}
 
 		public void Prog_SetYaoBuQiBtnHide()
 		{
-			_btnYaoibuqiVriSuf.SetActive(false);
+			_btnYaoibuqi.SetActive(false);
 		}
 
 		public void Prog_SetAllOperButtonHide()
@@ -870,14 +870,14 @@ namespace PririRex
 		}
 
 		/// <summary>
-		/// functionnomalVriSuf and functionVriSuf are invoked without a null check, so a listener
+		/// functionnomal and function are invoked without a null check, so a listener
 		/// must be attached before the top bar or action buttons can be pressed.
 		/// </summary>
 		public void Prog_Onpress(GameObject go, bool ispress)
 		{
 			if (go != null)
 			{
-				functionnomalVriSuf(go.name, ispress);
+				functionnomal(go.name, ispress);
 			}
 		}
 
@@ -885,18 +885,18 @@ namespace PririRex
 		{
 			if (go != null)
 			{
-				functionVriSuf(go.name);
+				function(go.name);
 			}
 		}
 
 		private void Prog_PressBtnExit(GameObject go)
 		{
-			btnbacktolobbyVriSuf();
+			btnbacktolobby();
 		}
 
 		private void Prog_PressBtnStart(GameObject go)
 		{
-			btnstartgameVriSuf();
+			btnstartgame();
 		}
 
 		/// <summary>
@@ -905,60 +905,60 @@ namespace PririRex
 		/// </summary>
 		public virtual void Prog_SetChuaiOrFanchuailabel(int type)
 		{
-			_centerVriSuf.Find("text").gameObject.SetActive(true);
-			_showChuailabelVriSuf.SetActive(true);
+			_center.Find("text").gameObject.SetActive(true);
+			_showChuailabel.SetActive(true);
 			if (type == 0)
 			{
-				_showChuailabelVriSuf.GetComponent<UISprite>().spriteName = "等待踹";
+				_showChuailabel.GetComponent<UISprite>().spriteName = "等待踹";
 			}
 			else if (type == 1)
 			{
-				_showChuailabelVriSuf.GetComponent<UISprite>().spriteName = "等待反踹";
+				_showChuailabel.GetComponent<UISprite>().spriteName = "等待反踹";
 			}
 			else
 			{
-				_showChuailabelVriSuf.SetActive(false);
+				_showChuailabel.SetActive(false);
 			}
-			_showChuailabelVriSuf.GetComponent<UISprite>().MakePixelPerfect();
+			_showChuailabel.GetComponent<UISprite>().MakePixelPerfect();
 		}
 
 		/// <summary>
 		/// Moves the single shared timer under the anchor for seat 0, 1 or 2. Any other seat hides
-		/// it. ExpTimeVriSuf and TotalTimeVriSuf are both reset to DutTime, so the countdown
+		/// it. ExpTime and TotalTime are both reset to DutTime, so the countdown
 		/// restarts from the full duration.
 		/// </summary>
 		public virtual void Prog_ShowTimeBySite(TimeInfo tinfo)
 		{
 			if (tinfo.Nsite < 0 || tinfo.Nsite > 2)
 			{
-				_timerVriSuf.SetActive(false);
+				_timer.SetActive(false);
 				return;
 			}
 			// Setting the parent directly keeps the world transform, so local position and scale
 			// are reset afterwards to sit on the new anchor.
-			_timerVriSuf.transform.parent = timeParentVriSuf[tinfo.Nsite];
-			_timerVriSuf.transform.localPosition = Vector3.zero;
-			_timerVriSuf.transform.localScale = Vector3.one;
+			_timer.transform.parent = timeParent[tinfo.Nsite];
+			_timer.transform.localPosition = Vector3.zero;
+			_timer.transform.localScale = Vector3.one;
 			// Clears any disconnection bubble still showing for this seat when its timer restarts.
 			GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip",tinfo.Nsite);
 			if (!tinfo.Isactive)
 			{
-				if (_timerVriSuf.activeSelf)
+				if (_timer.activeSelf)
 				{
-					_timerVriSuf.SetActive(false);
+					_timer.SetActive(false);
 				}
 			}
 			else
 			{
-				_timerVriSuf.SetActive(true);
+				_timer.SetActive(true);
 			}
-			dproxyVriSuf.ExpTimeVriSuf = tinfo.DutTime;
-			dproxyVriSuf.TotalTimeVriSuf = tinfo.DutTime;
+			dproxy.ExpTime = tinfo.DutTime;
+			dproxy.TotalTime = tinfo.DutTime;
 			currsecond = 0;
 		}
 
 		/// <summary>
-		/// Per-frame countdown, registered on Main.updateEvent. ExpTimeVriSuf counts down by frame
+		/// Per-frame countdown, registered on Main.updateEvent. ExpTime counts down by frame
 		/// time and is rounded to whole seconds, e.g. 4.6 remaining gives 5 and 4.4 gives 4. Any
 		/// exception is swallowed so one bad frame never breaks the shared update loop.
 		/// </summary>
@@ -966,21 +966,21 @@ namespace PririRex
 		{
 			try
 			{
-				dproxyVriSuf.ExpTimeVriSuf -= Time.deltaTime;
+				dproxy.ExpTime -= Time.deltaTime;
 				// Rounding keeps counting past zero into negatives, which is what lets the -5
 				// delay check below fire about five seconds after the clock shows 0.
-				currsecond = (int)(dproxyVriSuf.ExpTimeVriSuf + 0.5);
-				if (_timerVriSuf.gameObject.activeSelf)
+				currsecond = (int)(dproxy.ExpTime + 0.5);
+				if (_timer.gameObject.activeSelf)
 				{
 					// A zero or negative total means no real countdown was started, so the label
 					// shows 0 instead of a leftover value.
-					if (currsecond <= 0 || dproxyVriSuf.TotalTimeVriSuf <= 0f)
+					if (currsecond <= 0 || dproxy.TotalTime <= 0f)
 					{
-						_timerVriSuf.transform.Find("bg/Label").GetComponent<UILabel>().text = 0.ToString();
+						_timer.transform.Find("bg/Label").GetComponent<UILabel>().text = 0.ToString();
 					}
 					else
 					{
-						_timerVriSuf.transform.Find("bg/Label").GetComponent<UILabel>().text = currsecond.ToString();
+						_timer.transform.Find("bg/Label").GetComponent<UILabel>().text = currsecond.ToString();
 					}
 				}
 				// Side effects run once per whole-second change, not every frame, so the vibration
@@ -989,8 +989,8 @@ namespace PririRex
 				{
 					persecone = currsecond;
 					// Vibrates only at 5 seconds left on a visible timer, when it is this seat's
-					// turn (NWhichtalkVriSuf 0) and not in the cannot-beat state.
-					if (_view != null && _timerVriSuf.activeSelf && currsecond == 5 && !dproxyVriSuf.IsYaobuqiVriSuf && dproxyVriSuf.NWhichtalkVriSuf == 0)
+					// turn (NWhichtalk 0) and not in the cannot-beat state.
+					if (_view != null && _timer.activeSelf && currsecond == 5 && !dproxy.IsYaobuqi && dproxy.NWhichtalk == 0)
 					{
 						RALREVANAudioClipManager.Instance.Vibrate();
 					}
@@ -1008,27 +1008,27 @@ namespace PririRex
 		}
 
 		/// <summary>
-		/// Shows the disconnection bubble over another seat (NWhichtalkVriSuf 1 or 2) only while a
+		/// Shows the disconnection bubble over another seat (NWhichtalk 1 or 2) only while a
 		/// game is in play. Seat 1 gets a right-bottom bubble, every other seat a left-bottom one.
 		/// The last argument is passed as 2000, the same value the chat bubble uses.
 		/// </summary>
 		protected virtual void Prog_ShowNetWorkDelay(int va)
 		{
-			if (va == -5 && dproxyVriSuf.NWhichtalkVriSuf > 0 && dproxyVriSuf.IsOnPlayingVriSuf)
+			if (va == -5 && dproxy.NWhichtalk > 0 && dproxy.IsOnPlaying)
 			{
 				TipDirection direction = TipDirection.LeftBottom;
 				BubbleType type = BubbleType.Type2;
-				if (dproxyVriSuf.NWhichtalkVriSuf == 1)
+				if (dproxy.NWhichtalk == 1)
 				{
 					direction = TipDirection.RightBottom;
 					type = BubbleType.Type2;
 				}
-				else if (dproxyVriSuf.NWhichtalkVriSuf == 2)
+				else if (dproxy.NWhichtalk == 2)
 				{
 					direction = TipDirection.LeftBottom;
 					type = BubbleType.Type2;
 				}
-				GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(dproxyVriSuf.NWhichtalkVriSuf, direction, _talkVriSuf[dproxyVriSuf.NWhichtalkVriSuf].transform, string.Empty, type, 2000));
+				GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(dproxy.NWhichtalk, direction, _talk[dproxy.NWhichtalk].transform, string.Empty, type, 2000));
 			}
 		}
 
@@ -1043,15 +1043,15 @@ namespace PririRex
 		/// </summary>
 		private IEnumerator Prog_ClockShake()
 		{
-			_timerVriSuf.transform.Find("Texture").GetComponent<TweenRotation>().enabled = true;
+			_timer.transform.Find("Texture").GetComponent<TweenRotation>().enabled = true;
 			yield return new WaitForSeconds(1f);
-			_timerVriSuf.transform.Find("Texture").GetComponent<TweenRotation>().enabled = false;
-			_timerVriSuf.transform.Find("Texture").localRotation = Quaternion.Euler(Vector3.zero);
+			_timer.transform.Find("Texture").GetComponent<TweenRotation>().enabled = false;
+			_timer.transform.Find("Texture").localRotation = Quaternion.Euler(Vector3.zero);
 		}
 
 		public virtual void Prog_SetTopInfoActive(bool active)
 		{
-			_btnBginVriSuf.SetActive(active);
+			_btnBgin.SetActive(active);
 		}
 
 		/// <summary>
@@ -1059,7 +1059,7 @@ namespace PririRex
 		/// </summary>
 		public virtual void Prog_ShowInstertingTalk(HeroInfo hinfo)
 		{
-			_talkVriSuf[hinfo.Nsite].SetActive(true);
+			_talk[hinfo.Nsite].SetActive(true);
 			TipDirection direction = TipDirection.LeftBottom;
 			if (hinfo.Nsite == 0)
 			{
@@ -1073,7 +1073,7 @@ namespace PririRex
 			{
 				direction = TipDirection.LeftBottom;
 			}
-			GameFacade.Instance.SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(hinfo.Nsite, direction, _talkVriSuf[hinfo.Nsite].transform, hinfo.Instertingmsg, BubbleType.Type2, 2000));
+			GameFacade.Instance.SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(hinfo.Nsite, direction, _talk[hinfo.Nsite].transform, hinfo.Instertingmsg, BubbleType.Type2, 2000));
 		}
 
 		public void Prog_ShowGetAwardTips()
@@ -1096,16 +1096,16 @@ namespace PririRex
 				if (lboxproxy.AwardType == 1)
 				{
 					GameFacade.Instance.SendNotification("JzdDeskMediatorupdatemycrab");
-					_getCrabTipsVriSuf.SetActive(false);
-					_getCrabTipsVriSuf.SetActive(true);
-					_getCrabTipsVriSuf.transform.Find("Label").GetComponent<UILabel>().text = "+" + lboxproxy.FinalAward;
+					_getCrabTips.SetActive(false);
+					_getCrabTips.SetActive(true);
+					_getCrabTips.transform.Find("Label").GetComponent<UILabel>().text = "+" + lboxproxy.FinalAward;
 				}
 				else if (lboxproxy.AwardType == 0)
 				{
 					GameFacade.Instance.SendNotification("JzdDeskMediatorupdatemybean");
-					_getCoinTipsVriSuf.SetActive(false);
-					_getCoinTipsVriSuf.SetActive(true);
-					_getCoinTipsVriSuf.transform.Find("Label").GetComponent<UILabel>().text = "+" + lboxproxy.FinalAward;
+					_getCoinTips.SetActive(false);
+					_getCoinTips.SetActive(true);
+					_getCoinTips.transform.Find("Label").GetComponent<UILabel>().text = "+" + lboxproxy.FinalAward;
 				}
 			}
 			catch
@@ -1114,8 +1114,8 @@ namespace PririRex
 			yield return new WaitForSeconds(2f);
 			try
 			{
-				_getCrabTipsVriSuf.SetActive(false);
-				_getCoinTipsVriSuf.SetActive(false);
+				_getCrabTips.SetActive(false);
+				_getCoinTips.SetActive(false);
 			}
 			catch
 			{

@@ -10,102 +10,102 @@ namespace PririRex
     {
         #region 需要烘培资源
         //上左
-        protected Transform _anchorltVriSuf;
+        protected Transform _anchorlt;
         //上右
-        protected Transform _anchorrtVriSuf;
+        protected Transform _anchorrt;
         //下方
-        protected Transform _anchorbtmVriSuf;
+        protected Transform _anchorbtm;
         //上
-        protected Transform _anchorTopVriSuf;
+        protected Transform _anchorTop;
         //右下
-        protected Transform _anchorrbVriSuf;
+        protected Transform _anchorrb;
         //左下
-        protected Transform _anchorlbVriSuf;
+        protected Transform _anchorlb;
         //中心
-        protected Transform _anchorCenterVriSuf;
+        protected Transform _anchorCenter;
         //游戏控制
-        public PririRexDeskPController ddzproxyVriSuf;
+        public PririRexDeskPController ddzproxy;
         //一般是指显示扑克牌的任意扑克牌牌的偏移距离
-        protected float offsetOfPokerVriSuf;
-        public System.Action<int> refreshPokerNumVriSuf;
+        protected float offsetOfPoker;
+        public System.Action<int> refreshPokerNum;
         //炸弹特效
-        protected GameObject[] _zhadanparVriSuf = new GameObject[3];
-        protected GameObject _zhadanVriSuf;
+        protected GameObject[] _zhadanpar = new GameObject[3];
+        protected GameObject _zhadan;
         //火箭特效
-        protected GameObject[] _roketParVriSuf = new GameObject[3];
-        protected GameObject _roketVriSuf;
-        protected GameObject _feijiVriSuf;
+        protected GameObject[] _roketPar = new GameObject[3];
+        protected GameObject _roket;
+        protected GameObject _feiji;
 
-        public event System.Action showDipaiFinishVriSuf;
+        public event System.Action showDipaiFinish;
         //底牌
-        protected GameObject _dipaiLargeVriSuf;
-        protected GameObject[] _dipaicardVriSuf = new GameObject[3];
-        protected GameObject _dipairealVriSuf;
-        protected GameObject[] _dipaicardrealVriSuf = new GameObject[3];
+        protected GameObject _dipaiLarge;
+        protected GameObject[] _dipaicard = new GameObject[3];
+        protected GameObject _dipaireal;
+        protected GameObject[] _dipaicardreal = new GameObject[3];
         //扑克牌
-        protected GameObject _pokernomalVriSuf;
-        protected GameObject _pokernomalFiveVriSuf;
-        protected Transform[] pokergirdVriSuf = new Transform[3];
+        protected GameObject _pokernomal;
+        protected GameObject _pokernomalFive;
+        protected Transform[] pokergird = new Transform[3];
         #endregion
         public PririRexPokerBaseVController(SSWYUIAsset asset) : base(asset)
         {
-            ddzproxyVriSuf = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
+            ddzproxy = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
         }
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
             // All four layouts are hidden; Prog_InitUI picks the parent, which is the three-seat
             // layout in this class.
-            threePeopleVriSuf = _view.transform.Find("ThreePeople");
-            fivePeopleVriSuf = _view.transform.Find("FivePeople");
-            fourPeopleVriSuf = _view.transform.Find("FourPeople");
-            fourPeople_WSVriSuf = _view.transform.Find("FourPeople_WS");
-            commonVriSuf = _view.transform.Find("common");
-            threePeopleVriSuf.gameObject.SetActive(false);
-            fivePeopleVriSuf.gameObject.SetActive(false);
-            fourPeopleVriSuf.gameObject.SetActive(false);
-            fourPeople_WSVriSuf.gameObject.SetActive(false);
+            threePeople = _view.transform.Find("ThreePeople");
+            fivePeople = _view.transform.Find("FivePeople");
+            fourPeople = _view.transform.Find("FourPeople");
+            fourPeople_WS = _view.transform.Find("FourPeople_WS");
+            common = _view.transform.Find("common");
+            threePeople.gameObject.SetActive(false);
+            fivePeople.gameObject.SetActive(false);
+            fourPeople.gameObject.SetActive(false);
+            fourPeople_WS.gameObject.SetActive(false);
             Prog_InitUI();
         }
         protected virtual void Prog_InitUI()
         {
-            baseParentVriSuf = threePeopleVriSuf;
-            _anchorltVriSuf = baseParentVriSuf.transform.Find("anchorlt");
-            _anchorrtVriSuf = baseParentVriSuf.transform.Find("anchorrt");
-            _anchorbtmVriSuf = baseParentVriSuf.transform.Find("anchorbtm");
-            _anchorTopVriSuf = baseParentVriSuf.transform.Find("anchortop");
-            _dipaiLargeVriSuf = _anchorTopVriSuf.Find("dipailarge").gameObject;
-            _dipaiLargeVriSuf.SetActive(false);
-            _dipairealVriSuf = _anchorTopVriSuf.Find("dipai").gameObject;
-            _dipairealVriSuf.SetActive(false);
-            _dipaicardrealVriSuf[0] = _dipairealVriSuf.transform.Find("0").gameObject;
-            _dipaicardrealVriSuf[1] = _dipairealVriSuf.transform.Find("1").gameObject;
-            _dipaicardrealVriSuf[2] = _dipairealVriSuf.transform.Find("2").gameObject;
-            _dipaicardVriSuf[0] = _dipaiLargeVriSuf.transform.Find("0").gameObject;
-            _dipaicardVriSuf[1] = _dipaiLargeVriSuf.transform.Find("1").gameObject;
-            _dipaicardVriSuf[2] = _dipaiLargeVriSuf.transform.Find("2").gameObject;
+            baseParent = threePeople;
+            _anchorlt = baseParent.transform.Find("anchorlt");
+            _anchorrt = baseParent.transform.Find("anchorrt");
+            _anchorbtm = baseParent.transform.Find("anchorbtm");
+            _anchorTop = baseParent.transform.Find("anchortop");
+            _dipaiLarge = _anchorTop.Find("dipailarge").gameObject;
+            _dipaiLarge.SetActive(false);
+            _dipaireal = _anchorTop.Find("dipai").gameObject;
+            _dipaireal.SetActive(false);
+            _dipaicardreal[0] = _dipaireal.transform.Find("0").gameObject;
+            _dipaicardreal[1] = _dipaireal.transform.Find("1").gameObject;
+            _dipaicardreal[2] = _dipaireal.transform.Find("2").gameObject;
+            _dipaicard[0] = _dipaiLarge.transform.Find("0").gameObject;
+            _dipaicard[1] = _dipaiLarge.transform.Find("1").gameObject;
+            _dipaicard[2] = _dipaiLarge.transform.Find("2").gameObject;
 
-            _zhadanparVriSuf[0] = _anchorbtmVriSuf.Find("zhadanAnmition").gameObject;
-            _zhadanparVriSuf[1] = _anchorrtVriSuf.Find("zhadanAnmition").gameObject;
-            _zhadanparVriSuf[2] = _anchorltVriSuf.Find("zhadanAnmition").gameObject;
-            _zhadanVriSuf = commonVriSuf.Find("zhadan").gameObject;
-            _zhadanVriSuf.SetActive(false);
+            _zhadanpar[0] = _anchorbtm.Find("zhadanAnmition").gameObject;
+            _zhadanpar[1] = _anchorrt.Find("zhadanAnmition").gameObject;
+            _zhadanpar[2] = _anchorlt.Find("zhadanAnmition").gameObject;
+            _zhadan = common.Find("zhadan").gameObject;
+            _zhadan.SetActive(false);
 
-            _roketParVriSuf[0] = _anchorbtmVriSuf.Find("huojianAnmition").gameObject;
-            _roketParVriSuf[1] = _anchorrtVriSuf.Find("huojianAnmition").gameObject;
-            _roketParVriSuf[2] = _anchorltVriSuf.Find("huojianAnmition").gameObject;
-            _roketVriSuf = commonVriSuf.Find("huojian").gameObject;
+            _roketPar[0] = _anchorbtm.Find("huojianAnmition").gameObject;
+            _roketPar[1] = _anchorrt.Find("huojianAnmition").gameObject;
+            _roketPar[2] = _anchorlt.Find("huojianAnmition").gameObject;
+            _roket = common.Find("huojian").gameObject;
 
-            _feijiVriSuf = commonVriSuf.Find("feiji").gameObject;
+            _feiji = common.Find("feiji").gameObject;
 
-            _pokernomalVriSuf = commonVriSuf.Find("poker/cardnomal").gameObject;
-            _pokernomalVriSuf.SetActive(false);
+            _pokernomal = common.Find("poker/cardnomal").gameObject;
+            _pokernomal.SetActive(false);
 
-            pokergirdVriSuf[0] = _anchorbtmVriSuf.Find("mysend");
+            pokergird[0] = _anchorbtm.Find("mysend");
 
-            pokergirdVriSuf[1] = _anchorrtVriSuf.Find("card/gird");
+            pokergird[1] = _anchorrt.Find("card/gird");
 
-            pokergirdVriSuf[2] = _anchorltVriSuf.Find("card/gird");
+            pokergird[2] = _anchorlt.Find("card/gird");
 
         }
 
@@ -114,22 +114,22 @@ namespace PririRex
         {
             try
             {
-                _dipaiLargeVriSuf.SetActive(true);
-                _dipaiLargeVriSuf.transform.localPosition = Vector3.zero;
-                _dipaiLargeVriSuf.transform.localScale = Vector3.one;
-                _dipairealVriSuf.SetActive(false);
-                _dipaiLargeVriSuf.GetComponent<UIPanel>().alpha = 1.0f;
+                _dipaiLarge.SetActive(true);
+                _dipaiLarge.transform.localPosition = Vector3.zero;
+                _dipaiLarge.transform.localScale = Vector3.one;
+                _dipaireal.SetActive(false);
+                _dipaiLarge.GetComponent<UIPanel>().alpha = 1.0f;
                 for (int i = 0; i < 3; i++)
                 {
-                    _dipaicardVriSuf[i].GetComponent<UISprite>().enabled = true;
-                    _dipaicardVriSuf[i].transform.Find("cardnomal").gameObject.SetActive(false);
-                    _dipaicardVriSuf[i].transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
+                    _dipaicard[i].GetComponent<UISprite>().enabled = true;
+                    _dipaicard[i].transform.Find("cardnomal").gameObject.SetActive(false);
+                    _dipaicard[i].transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
                 }
                 // Sampling at time 0 puts the backs in the clip's first pose before it is played.
-                Main.instance.AnimationSample(_dipaiLargeVriSuf.GetComponent<Animation>(), "dipai", 0f);
+                Main.instance.AnimationSample(_dipaiLarge.GetComponent<Animation>(), "dipai", 0f);
                 // The flag stays false until the face-up row is shown at the end of the reveal, or
                 // right away by the no-animation path.
-                ddzproxyVriSuf.IsShowDipaiVriSuf = false;
+                ddzproxy.IsShowDipai = false;
             }
             catch
             {
@@ -139,7 +139,7 @@ namespace PririRex
         public void Prog_UpdateDipai(string[] str)
         {
             var info = RALREVANPokerManager.instance;
-            info.sDipaiVriSuf.Clear();
+            info.sDipai.Clear();
             for (int i = 0; i < 3; ++i)
             {
                 // An empty or missing entry aborts the whole update: the cached list keeps only
@@ -147,11 +147,11 @@ namespace PririRex
                 // values.
                 if (string.IsNullOrEmpty(str[i]))
                     return;
-                info.sDipaiVriSuf.Add(str[i]);
+                info.sDipai.Add(str[i]);
             }
 
-            _dipaiLargeVriSuf.SetActive(true);
-            _dipaiLargeVriSuf.GetComponent<Animation>().GetComponent<Animation>().Play("dipai");
+            _dipaiLarge.SetActive(true);
+            _dipaiLarge.GetComponent<Animation>().GetComponent<Animation>().Play("dipai");
             if (_view != null)
             {
                 Main.instance.StartCoroutine(Prog_PlayeChangeCard(str));
@@ -173,14 +173,14 @@ namespace PririRex
             {
                 for (int i = 0; i < 3; ++i)
                 {
-                    _dipaicardrealVriSuf[i].GetComponent<UISprite>().spriteName = "s" + str[i];
-                    _dipaicardrealVriSuf[i].GetComponent<UISprite>().MakePixelPerfect();
+                    _dipaicardreal[i].GetComponent<UISprite>().spriteName = "s" + str[i];
+                    _dipaicardreal[i].GetComponent<UISprite>().MakePixelPerfect();
                 }
-                _dipairealVriSuf.SetActive(true);
-                _dipaiLargeVriSuf.SetActive(false);
-                ddzproxyVriSuf.IsShowDipaiVriSuf = true;
-                if (showDipaiFinishVriSuf != null)
-                    showDipaiFinishVriSuf();
+                _dipaireal.SetActive(true);
+                _dipaiLarge.SetActive(false);
+                ddzproxy.IsShowDipai = true;
+                if (showDipaiFinish != null)
+                    showDipaiFinish();
             }
             catch (System.Exception e)
             {
@@ -195,14 +195,14 @@ namespace PririRex
                 // int.Parse throws on a non-numeric entry; the calling coroutine then stops before
                 // the later cards are flipped.
                 var num = int.Parse(str[index]);
-                _dipaicardVriSuf[index].GetComponent<UISprite>().enabled = false;
-                _dipaicardVriSuf[index].transform.Find("cardnomal").GetComponent<UITexture>().mainTexture =
-                    RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(info.Prog_GetPrefixTextureName() + "牌白底");
-                _dipaicardVriSuf[index].transform.Find("cardnomal").gameObject.SetActive(true);
-                _dipaicardVriSuf[index].transform.Find("cardnomal/num").GetComponent<UITexture>().mainTexture =
-                    RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(info.Prog_GetPokerPoint(num));
+                _dipaicard[index].GetComponent<UISprite>().enabled = false;
+                _dipaicard[index].transform.Find("cardnomal").GetComponent<UITexture>().mainTexture =
+                    RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(info.Prog_GetPrefixTextureName() + "牌白底");
+                _dipaicard[index].transform.Find("cardnomal").gameObject.SetActive(true);
+                _dipaicard[index].transform.Find("cardnomal/num").GetComponent<UITexture>().mainTexture =
+                    RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(info.Prog_GetPokerPoint(num));
 
-                 var pointNode = _dipaicardVriSuf[index].transform.Find("cardnomal/num");
+                 var pointNode = _dipaicard[index].transform.Find("cardnomal/num");
 
                  // Cards numbered above 52 (the two jokers when ids run 1 to 54) get a lower point
                  // texture at y 30 instead of 56.
@@ -215,38 +215,38 @@ namespace PririRex
                      pointNode.localPosition = new Vector3(pointNode.localPosition.x, 56, 0);
                  }
               
-                _dipaicardVriSuf[index].transform.Find("cardnomal/type").GetComponent<UITexture>().mainTexture =
-                    RALREVANPokerResManager.InstanceVriSuf.Prog_GetCurTextureByName(info.Prog_GetPokerType(num));
+                _dipaicard[index].transform.Find("cardnomal/type").GetComponent<UITexture>().mainTexture =
+                    RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(info.Prog_GetPokerType(num));
 
 
-                info.Prog_SetPokerPointColor(_dipaicardVriSuf[index].transform.Find("cardnomal").gameObject, num);
-                _dipaicardVriSuf[index].transform.Find("cardnomal/num").GetComponent<UITexture>().MakePixelPerfect();
-                _dipaicardVriSuf[index].transform.Find("cardnomal/type").GetComponent<UITexture>().MakePixelPerfect();
+                info.Prog_SetPokerPointColor(_dipaicard[index].transform.Find("cardnomal").gameObject, num);
+                _dipaicard[index].transform.Find("cardnomal/num").GetComponent<UITexture>().MakePixelPerfect();
+                _dipaicard[index].transform.Find("cardnomal/type").GetComponent<UITexture>().MakePixelPerfect();
 
             }
         }
         //刷新并显示地牌面板
         public void Prog_UpdateDipaiWithOutAnmition(string[] str)
         {
-            _dipairealVriSuf.SetActive(true);
-            _dipaiLargeVriSuf.GetComponent<Animation>().GetComponent<Animation>().Stop("dipai");
-            _dipaiLargeVriSuf.SetActive(false);
+            _dipaireal.SetActive(true);
+            _dipaiLarge.GetComponent<Animation>().GetComponent<Animation>().Stop("dipai");
+            _dipaiLarge.SetActive(false);
             for (int i = 0; i < 3; ++i)
             {
                 // This loop runs before the length check below, so str must still hold three
                 // entries or it throws.
-                _dipaicardrealVriSuf[i].GetComponent<UISprite>().spriteName = "s" + str[i];
-                _dipaicardrealVriSuf[i].GetComponent<UISprite>().MakePixelPerfect();
+                _dipaicardreal[i].GetComponent<UISprite>().spriteName = "s" + str[i];
+                _dipaicardreal[i].GetComponent<UISprite>().MakePixelPerfect();
             }
-            ddzproxyVriSuf.IsShowDipaiVriSuf = true;
-            RALREVANPokerManager.instance.sDipaiVriSuf.Clear();
+            ddzproxy.IsShowDipai = true;
+            RALREVANPokerManager.instance.sDipai.Clear();
             for (int i = 0; i < 3; ++i)
             {
                 // Unlike the animated path, this skips empty or missing entries and keeps the
                 // rest, so the cached list can hold fewer than three values.
                 if (i < str.Length && !string.IsNullOrEmpty(str[i]))
                 {
-                    RALREVANPokerManager.instance.sDipaiVriSuf.Add(str[i]);
+                    RALREVANPokerManager.instance.sDipai.Add(str[i]);
                 }
             }
 
@@ -283,15 +283,15 @@ namespace PririRex
         {
             if (nsite == 0)
             {
-                return _anchorbtmVriSuf.Find("mysend").transform;
+                return _anchorbtm.Find("mysend").transform;
             }
             else if (nsite == 1)
             {
-                return _anchorrtVriSuf.Find("card/gird").transform;
+                return _anchorrt.Find("card/gird").transform;
             }
             else if (nsite == 2)
             {
-                return _anchorltVriSuf.Find("card/gird").transform;
+                return _anchorlt.Find("card/gird").transform;
             }
             return null;
         }
@@ -324,15 +324,15 @@ namespace PririRex
             var info = RALREVANPokerManager.instance;
             if (site == 0)
             {
-                return info.lpokerMySendVriSuf;
+                return info.lpokerMySend;
             }
             else if (site == 1)
             {
-                return info.lpokerp1sendVriSuf;
+                return info.lpokerp1send;
             }
             else if (site == 2)
             {
-                return info.lpokerp2sendVriSuf;
+                return info.lpokerp2send;
             }
             return null;
         }
@@ -392,7 +392,7 @@ namespace PririRex
                         var cardId = System.Convert.ToInt32(cardIds[i]);
                         if (cardId > 0 && cardId < 55)
                         {
-                            var poker = manager.Prog_CreatePokerById(cardId, par, _pokernomalVriSuf);
+                            var poker = manager.Prog_CreatePokerById(cardId, par, _pokernomal);
                             poker.GetComponent<Collider>().enabled = false;
                             manager.Prog_SetPokerDepth(poker, depth+i);
                             manager.Prog_ShowDizhuPokerIcon(nsite, cardIds, i, poker);
@@ -487,19 +487,19 @@ namespace PririRex
                 return;
             }
             var manager = RALREVANPokerManager.instance;
-            if (manager.lpokerMySendVriSuf != null && manager.lpokerMySendVriSuf.Count > 0)
+            if (manager.lpokerMySend != null && manager.lpokerMySend.Count > 0)
             {
-                foreach (var go in manager.lpokerMySendVriSuf)
+                foreach (var go in manager.lpokerMySend)
                 {
                     // NGUITools.Destroy removes the objects at the end of the frame; the list is
                     // cleared at once, so it never keeps references to them.
                     NGUITools.Destroy(go);
                 }
-                manager.lpokerMySendVriSuf.Clear();
+                manager.lpokerMySend.Clear();
 
             }
             // Restores seat 0's grid to the start point used by Prog_ShowCard.
-            _anchorbtmVriSuf.Find("mysend").localPosition = new Vector3(0, -180f, 0f);
+            _anchorbtm.Find("mysend").localPosition = new Vector3(0, -180f, 0f);
         }
         public virtual void Prog_Clearp1SendPoker()
         {
@@ -508,15 +508,15 @@ namespace PririRex
                 return;
             }
             var manager = RALREVANPokerManager.instance;
-            if (manager.lpokerp1sendVriSuf != null && manager.lpokerp1sendVriSuf.Count > 0)
+            if (manager.lpokerp1send != null && manager.lpokerp1send.Count > 0)
             {
-                foreach (var go in manager.lpokerp1sendVriSuf)
+                foreach (var go in manager.lpokerp1send)
                 {
                     NGUITools.Destroy(go);
                 }
-                manager.lpokerp1sendVriSuf.Clear();
+                manager.lpokerp1send.Clear();
             }
-            _anchorrtVriSuf.Find("card/gird").localPosition = new Vector3(-106f, -152f, 0f);
+            _anchorrt.Find("card/gird").localPosition = new Vector3(-106f, -152f, 0f);
         }
         public virtual void Prog_Clearp2SendPoker()
         {
@@ -525,16 +525,16 @@ namespace PririRex
                 return;
             }
             var manager = RALREVANPokerManager.instance;
-            if (manager.lpokerp2sendVriSuf != null && manager.lpokerp2sendVriSuf.Count > 0)
+            if (manager.lpokerp2send != null && manager.lpokerp2send.Count > 0)
             {
-                foreach (var go in manager.lpokerp2sendVriSuf)
+                foreach (var go in manager.lpokerp2send)
                 {
                     NGUITools.Destroy(go);
                 }
-                manager.lpokerp2sendVriSuf.Clear();
+                manager.lpokerp2send.Clear();
             }
 
-            _anchorltVriSuf.Find("card/gird").localPosition = new Vector3(113f, -152f, 0f);
+            _anchorlt.Find("card/gird").localPosition = new Vector3(113f, -152f, 0f);
         }
         public virtual void Prog_Clearp3SendPoker()
         {
@@ -551,8 +551,8 @@ namespace PririRex
             if (_view != null)
             {
 
-                _dipaiLargeVriSuf.SetActive(false);
-                _dipairealVriSuf.SetActive(false);
+                _dipaiLarge.SetActive(false);
+                _dipaireal.SetActive(false);
             }
         }
         public void Prog_ShowLastCards(string cmd)
@@ -571,26 +571,26 @@ namespace PririRex
         }
         public virtual void Prog_ShowLastCardByData(int site, string data)
         {
-            Transform par = _anchorbtmVriSuf.Find("mysend").transform;
-            var list = RALREVANPokerManager.instance.lpokerMySendVriSuf;
+            Transform par = _anchorbtm.Find("mysend").transform;
+            var list = RALREVANPokerManager.instance.lpokerMySend;
             switch (site)
             {
                 case 0:
-                    par = _anchorbtmVriSuf.Find("mysend").transform;
+                    par = _anchorbtm.Find("mysend").transform;
                     // These positions equal the end points of Prog_GetEndPoint, because restored
                     // cards are placed directly without the tween.
                     par.transform.localPosition = new Vector3(0f, -180f, 0f);
-                    list = RALREVANPokerManager.instance.lpokerMySendVriSuf;
+                    list = RALREVANPokerManager.instance.lpokerMySend;
                     break;
                 case 1:
-                    par = _anchorrtVriSuf.Find("card/gird").transform;
+                    par = _anchorrt.Find("card/gird").transform;
                     par.transform.localPosition = new Vector3(-223f, -174f, 0f);
-                    list = RALREVANPokerManager.instance.lpokerp1sendVriSuf;
+                    list = RALREVANPokerManager.instance.lpokerp1send;
                     break;
                 case 2:
-                    par = _anchorltVriSuf.Find("card/gird").transform;
+                    par = _anchorlt.Find("card/gird").transform;
                     par.transform.localPosition = new Vector3(228f, -174f, 0f);
-                    list = RALREVANPokerManager.instance.lpokerp2sendVriSuf;
+                    list = RALREVANPokerManager.instance.lpokerp2send;
                     break;
 
             }
@@ -624,7 +624,7 @@ namespace PririRex
                     var cardId = System.Convert.ToInt32(cardIds[i]);
                     if (cardId > 0 && cardId < 55)
                     {
-                        var poker = RALREVANPokerManager.instance.Prog_CreatePokerById(cardId, par, _pokernomalVriSuf);
+                        var poker = RALREVANPokerManager.instance.Prog_CreatePokerById(cardId, par, _pokernomal);
                         poker.transform.Find("icon").gameObject.SetActive(false);
                         poker.GetComponent<Collider>().enabled = false;
                         // Steps of two plus an offset of 5 differ from the live-play depths, e.g.
@@ -639,7 +639,7 @@ namespace PririRex
         }
         public virtual void Prog_SetTopDiPaiActive(bool active)
         {
-            _dipairealVriSuf.SetActive(active);
+            _dipaireal.SetActive(active);
         }
         public void Prog_PlayZhaDanAnimition(AnmitionInfo aninfo)
         {
@@ -650,8 +650,8 @@ namespace PririRex
             //播放炸弹火箭特效
             try
             {
-                _zhadanVriSuf.SetActive(false);
-                _roketVriSuf.SetActive(false);
+                _zhadan.SetActive(false);
+                _roket.SetActive(false);
             }
             catch(System.Exception e) 
             { 
@@ -662,7 +662,7 @@ namespace PririRex
             // cards land; it is 0 until a send effect has played once.
             yield return new WaitForSeconds(sendLendlength);
             float length = 0f;
-            var obj = _zhadanVriSuf;
+            var obj = _zhadan;
 
             try
             {
@@ -672,20 +672,20 @@ namespace PririRex
                 if (type > 3 && type < 8 && type != 6)
                 {
                     //创建爆炸特效
-                    _zhadanVriSuf.transform.parent = _zhadanparVriSuf[site].transform;
-                    _zhadanVriSuf.transform.localPosition = Vector3.zero;
-                    _zhadanVriSuf.transform.localScale = Vector3.one;
-                    _zhadanVriSuf.SetActive(true);
-                    obj = _zhadanVriSuf;
-                    RALREVANGameCamera.InstanceVriSuf.Prog_PlayUiCameraShake();
+                    _zhadan.transform.parent = _zhadanpar[site].transform;
+                    _zhadan.transform.localPosition = Vector3.zero;
+                    _zhadan.transform.localScale = Vector3.one;
+                    _zhadan.SetActive(true);
+                    obj = _zhadan;
+                    RALREVANGameCamera.Instance.Prog_PlayUiCameraShake();
                 }
                 else if (type == 6)
                 {
-                    _roketVriSuf.transform.parent = _roketParVriSuf[site].transform;
-                    _roketVriSuf.transform.localPosition = Vector3.zero;
-                    _roketVriSuf.SetActive(true);
-                    obj = _roketVriSuf;
-                    RALREVANGameCamera.InstanceVriSuf.Prog_PlayUiCameraShake();
+                    _roket.transform.parent = _roketPar[site].transform;
+                    _roket.transform.localPosition = Vector3.zero;
+                    _roket.SetActive(true);
+                    obj = _roket;
+                    RALREVANGameCamera.Instance.Prog_PlayUiCameraShake();
                 }
             }
             catch (System.Exception e)
@@ -711,11 +711,11 @@ namespace PririRex
             {
                 if (type == 6)
                 {
-                    _roketVriSuf.SetActive(false);
+                    _roket.SetActive(false);
                 }
                 else
                 {
-                    _zhadanVriSuf.SetActive(false);
+                    _zhadan.SetActive(false);
                 }
 
             }
@@ -733,22 +733,22 @@ namespace PririRex
             float  length = 0;
             // Turning the object off and on again restarts its Animator from the start even when
             // the previous plane effect is still running.
-            _feijiVriSuf.SetActive(false);
-            _feijiVriSuf.SetActive(true);
+            _feiji.SetActive(false);
+            _feiji.SetActive(true);
             yield return 0;
             try
             {
-                length= _feijiVriSuf.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
+                length= _feiji.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
             }
             catch (System.Exception e)
             {
 
             }
             yield return new WaitForSeconds(length);
-            _feijiVriSuf.SetActive(false);
+            _feiji.SetActive(false);
         }
 
-        public GameObject bombCloneObjVriSuf;
+        public GameObject bombCloneObj;
         public virtual void Prog_PlayGetBombPokerAnmition(string msg)
         {
             if (!string.IsNullOrEmpty(msg))
@@ -759,20 +759,20 @@ namespace PririRex
                 var index = int.Parse(split[0]);
                 var site = int.Parse(split[1]);
                 Prog_ChangePlayerCardDepthBySite(site);
-                var parentlist = pokergirdVriSuf[site];
+                var parentlist = pokergird[site];
                 // Only one clone exists at a time; a new bomb removes the previous one.
-                if (bombCloneObjVriSuf != null)
+                if (bombCloneObj != null)
                 {
-                    NGUITools.Destroy(bombCloneObjVriSuf);
+                    NGUITools.Destroy(bombCloneObj);
                 }
                 // The grid is cloned with its cards before the originals are cleared, so the
                 // animation shows copies while the real lists end up empty.
-                bombCloneObjVriSuf = NGUITools.AddChild(parentlist.parent.gameObject, parentlist.gameObject);
-                bombCloneObjVriSuf.transform.localPosition = parentlist.transform.localPosition;
-                bombCloneObjVriSuf.transform.localScale = parentlist.transform.localScale;
+                bombCloneObj = NGUITools.AddChild(parentlist.parent.gameObject, parentlist.gameObject);
+                bombCloneObj.transform.localPosition = parentlist.transform.localPosition;
+                bombCloneObj.transform.localScale = parentlist.transform.localScale;
                 var animationEventName = site + "_" + index;
-                Main.instance.AnimationSample(bombCloneObjVriSuf.GetComponent<Animation>(), animationEventName, 0f);
-                bombCloneObjVriSuf.GetComponent<Animation>().Play(animationEventName);
+                Main.instance.AnimationSample(bombCloneObj.GetComponent<Animation>(), animationEventName, 0f);
+                bombCloneObj.GetComponent<Animation>().Play(animationEventName);
                 Prog_ClearPokerBySite(site);
             }
         }
@@ -781,12 +781,12 @@ namespace PririRex
         {
 
         }
-        public Transform threePeopleVriSuf;
-        public Transform fivePeopleVriSuf;
-        public Transform fourPeopleVriSuf;
-        public Transform fourPeople_WSVriSuf;
-        public Transform baseParentVriSuf;
-        public Transform commonVriSuf;
+        public Transform threePeople;
+        public Transform fivePeople;
+        public Transform fourPeople;
+        public Transform fourPeople_WS;
+        public Transform baseParent;
+        public Transform common;
 
 
         public virtual void Prog_ShowSeltFriendCardUI(string[] data)
@@ -799,7 +799,7 @@ namespace PririRex
         {
         }
 
-        public System.Action<string> seltTimeOverVriSuf;
+        public System.Action<string> seltTimeOver;
         public virtual void Prog_ShowHeiTao4Animition(int site)
         {
         }
@@ -814,7 +814,7 @@ namespace PririRex
         {
             
         }
-        public System.Action<string> onSeltCardIdVriSuf;
+        public System.Action<string> onSeltCardId;
         public virtual void Prog_CancerSeltFriendCard(int cardid)
         {
         }
@@ -823,9 +823,9 @@ namespace PririRex
         {
             if (_view != null)
             {
-                if (bombCloneObjVriSuf != null)
+                if (bombCloneObj != null)
                 {
-                    NGUITools.Destroy(bombCloneObjVriSuf);
+                    NGUITools.Destroy(bombCloneObj);
                 }
             }
         }

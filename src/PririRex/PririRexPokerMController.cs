@@ -89,10 +89,10 @@ namespace PririRex
             // Hooks must be attached before base.Prog_Init, since loading can finish and raise
             // loadFinish during it.
             ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.refreshPokerNumVriSuf += RefreshPokerNum;
-            ViewComponent.showDipaiFinishVriSuf += Prog_ShowDipaiFinish;
-            ViewComponent.seltTimeOverVriSuf += SeltTimeOver;
-            ViewComponent.onSeltCardIdVriSuf += OnSeltCardId;
+            ViewComponent.refreshPokerNum += RefreshPokerNum;
+            ViewComponent.showDipaiFinish += Prog_ShowDipaiFinish;
+            ViewComponent.seltTimeOver += SeltTimeOver;
+            ViewComponent.onSeltCardId += OnSeltCardId;
 
             base.Prog_Init();
 
@@ -115,10 +115,10 @@ namespace PririRex
             // Unsubscribe before base.OnRemove so the view holds no references back to this
             // mediator. If DESTROY already nulled ViewComponent, these lines throw.
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.refreshPokerNumVriSuf -= RefreshPokerNum;
-            ViewComponent.showDipaiFinishVriSuf -= Prog_ShowDipaiFinish;
-            ViewComponent.seltTimeOverVriSuf -= SeltTimeOver;
-            ViewComponent.onSeltCardIdVriSuf -= OnSeltCardId;
+            ViewComponent.refreshPokerNum -= RefreshPokerNum;
+            ViewComponent.showDipaiFinish -= Prog_ShowDipaiFinish;
+            ViewComponent.seltTimeOver -= SeltTimeOver;
+            ViewComponent.onSeltCardId -= OnSeltCardId;
 
             base.OnRemove();
         }

@@ -22,9 +22,9 @@ namespace PririRex {
             base.Prog_InitView();
             // This view uses the three-player parent node, which is shown here after the base
             // setup.
-            baseParentVriSuf = threePeopleVriSuf;
+            baseParent = threePeople;
 
-            baseParentVriSuf.gameObject.SetActive(true);
+            baseParent.gameObject.SetActive(true);
         }
     }
 }

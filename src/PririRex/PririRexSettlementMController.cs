@@ -113,8 +113,8 @@ namespace PririRex
             // Subscriptions must match the removals in OnRemove, or the view keeps calling into a
             // removed mediator.
             ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.functionVriSuf += Function;            
-            ViewComponent.onPressfTableSettleMentButtonsVriSuf += Prog_OnPressfTableSettleMentButtons;
+            ViewComponent.function += Function;            
+            ViewComponent.onPressfTableSettleMentButtons += Prog_OnPressfTableSettleMentButtons;
 
             // The view is built before the base init runs, and it starts hidden until SHOW
             // arrives.
@@ -126,8 +126,8 @@ namespace PririRex
         public override void OnRemove()
         {
             ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.functionVriSuf -= Function;
-            ViewComponent.onPressfTableSettleMentButtonsVriSuf -= Prog_OnPressfTableSettleMentButtons;
+            ViewComponent.function -= Function;
+            ViewComponent.onPressfTableSettleMentButtons -= Prog_OnPressfTableSettleMentButtons;
             base.OnRemove();
         }
 

@@ -22,10 +22,10 @@ namespace PririRex
                 base.Prog_InitView();
                 
                 //常规化布局
-                baseParentVriSuf = threePeopleVriSuf;
-                baseParentVriSuf.gameObject.SetActive(true);
+                baseParent = threePeople;
+                baseParent.gameObject.SetActive(true);
 
-                settlementParentVriSuf = _settlementVriSuf;
+                settlementParent = _settlement;
 
             }
         }
@@ -47,11 +47,11 @@ namespace PririRex
                     }
                     // Only turns the matching entry on; entries shown earlier are not turned off
                     // here.
-                    for (int i = 0; i < _deskBgVriSuf.Length; i++)
+                    for (int i = 0; i < _deskBg.Length; i++)
                     {
                         if (i == roomgrade)
                         {
-                            _deskBgVriSuf[i].SetActive(true);
+                            _deskBg[i].SetActive(true);
                         }
                     }
                     // The desk mediator receives the same capped grade for its border and seat

@@ -66,18 +66,18 @@ namespace PririRex
         /// <summary>
         /// Shared by every voiced call; picks which of the recorded variants of a phrase is played.
         /// </summary>
-        private System.Random randomVriSuf;
+        private System.Random random;
         /// <summary>
         /// 背景音乐保存dictionary
         /// </summary>
-        private Dictionary<string, List<RALREVANResAudioClip>> soundDictionaryVriSuf;
+        private Dictionary<string, List<RALREVANResAudioClip>> soundDictionary;
         /// <summary>
         /// 构造
         /// </summary>
         private PririRexSoundHelper()
         {
-            randomVriSuf = new System.Random();
-            soundDictionaryVriSuf = new Dictionary<string, List<RALREVANResAudioClip>>();
+            random = new System.Random();
+            soundDictionary = new Dictionary<string, List<RALREVANResAudioClip>>();
         }
 
         /// <summary>
@@ -104,9 +104,9 @@ namespace PririRex
         {
             RALREVANAudioClipManager aim = RALREVANAudioClipManager.Instance;
             Dictionary<uint, RALREVANResAudioClip> curSoundDict = aim._curSoundDict;
-            if (soundDictionaryVriSuf.Count > 0)
+            if (soundDictionary.Count > 0)
             {
-                soundDictionaryVriSuf.Clear();
+                soundDictionary.Clear();
             }
             foreach (var map in curSoundDict.Values)
             {
@@ -118,15 +118,15 @@ namespace PririRex
                 string pMETYPE = key.Substring(0, 7);
                 //补齐索引位数
                 pMETYPE = "0" + pMETYPE;
-                if (soundDictionaryVriSuf.ContainsKey(pMETYPE))
+                if (soundDictionary.ContainsKey(pMETYPE))
                 {
-                    soundDictionaryVriSuf[pMETYPE].Add(map);
+                    soundDictionary[pMETYPE].Add(map);
                 }
                 else
                 {
                     List<RALREVANResAudioClip> list = new List<RALREVANResAudioClip>();
                     list.Add(map);
-                    soundDictionaryVriSuf.Add(pMETYPE, list);
+                    soundDictionary.Add(pMETYPE, list);
                 }
             }
         }
@@ -207,7 +207,7 @@ namespace PririRex
             string key = "0257" + sex + site + index;
             // Next(0, n) gives 0 to n-1; when no group is found the count is 1, so variant 0 is
             // always tried.
-            int nextInt = randomVriSuf.Next(0, Prog_ResAudioClipListCount(key));
+            int nextInt = random.Next(0, Prog_ResAudioClipListCount(key));
             key += nextInt;
             RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse(key), false);
             time = RALREVANAudioClipManager.Instance.GetAudioTimes(uint.Parse(key));
@@ -387,7 +387,7 @@ namespace PririRex
             // Card ids below 10 are padded to two digits: card 7 at site 1, sex 0 gives "02550107"
             // before the variant digit.
             string key = "0255" + sex + site + Prog_GetCardSoundIndex(cardid, false); ;
-            int nextInt = randomVriSuf.Next(0, Prog_ResAudioClipListCount(key));
+            int nextInt = random.Next(0, Prog_ResAudioClipListCount(key));
             key += nextInt;
             RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse(key), false);
             length = RALREVANAudioClipManager.Instance.GetAudioTimes(uint.Parse(key));
@@ -417,7 +417,7 @@ namespace PririRex
             float length = 0;
             int sex = Prog_GetUserSexBySite(site);
             string key = "0256" + sex + site + Prog_GetCardSoundIndex(cardid, true);
-            int nextInt = randomVriSuf.Next(0, Prog_ResAudioClipListCount(key));
+            int nextInt = random.Next(0, Prog_ResAudioClipListCount(key));
             key += nextInt;
             RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse(key), false);
             length = RALREVANAudioClipManager.Instance.GetAudioTimes(uint.Parse(key));
@@ -537,9 +537,9 @@ namespace PririRex
         {
             int count = 0;
             List<RALREVANResAudioClip> value = null;
-            if (soundDictionaryVriSuf != null && soundDictionaryVriSuf.Count > 0 && soundDictionaryVriSuf.ContainsKey(key))
+            if (soundDictionary != null && soundDictionary.Count > 0 && soundDictionary.ContainsKey(key))
             {
-                value = soundDictionaryVriSuf[key];
+                value = soundDictionary[key];
                 count = value.Count;
             }
             else

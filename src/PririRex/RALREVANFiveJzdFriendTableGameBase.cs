@@ -13,10 +13,10 @@ namespace PririRex
 {
     public class RALREVANFiveJzdFriendTableGameBase : RALREVANFiveJzdGameBase
     {
-        private RALREVANChatPController chatproxyVriSuf;
+        private RALREVANChatPController chatproxy;
         public RALREVANFiveJzdFriendTableGameBase()
         {
-            chatproxyVriSuf = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
+            chatproxy = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
         }
 
         #region 构建初始数据
@@ -27,9 +27,9 @@ namespace PririRex
 
         public override void Prog_InitLoadNonCommonList()
         {
-            pm.bundleNameVriSuf.Add("LuckBoxMediator");
-            pm.bundleNameVriSuf.Add("ChatMediator");
-            pm.bundleNameVriSuf.Add("JzdFriendTableMediator");
+            pm.bundleName.Add("LuckBoxMediator");
+            pm.bundleName.Add("ChatMediator");
+            pm.bundleName.Add("JzdFriendTableMediator");
         }
 
         public override void Prog_Load()
@@ -106,11 +106,11 @@ namespace PririRex
             // locked under the "recoverygame" key, and a later deal unlocks it.
             XDataMessage.click_site_down();
 
-            if (ddzproxyVriSuf.CanRecoveryGameVriSuf)
+            if (ddzproxy.CanRecoveryGame)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame");
-                SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 99);
+                SSWYUILoading.Instance.Prog_Show("recoverygame");
+                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
                 XDataMessage.m_GameClient.CanRecoveryGame();
             }
             SendNotification("JzdMenuMediatorshowemptydeskmens", false);
@@ -196,7 +196,7 @@ namespace PririRex
             int readycount = 0;
             // Every seat index is sent a label, an empty one included, so labels left from a
             // player who has gone are overwritten.
-            for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+            for (int i = 0; i < ddzproxy.SiteCount; i++)
             {
                 TableSite tableSite = FriendTable.GetTableSiteByDSite(i);
                 if (tableSite != null)
@@ -215,9 +215,9 @@ namespace PririRex
                 SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(i, readystate));
             }
 
-            // Every seat is ready once readycount reaches SiteCountVriSuf, e.g. 5 of 5; the room
+            // Every seat is ready once readycount reaches SiteCount, e.g. 5 of 5; the room
             // buttons are then hidden.
-            if (readycount > ddzproxyVriSuf.SiteCountVriSuf - 1)
+            if (readycount > ddzproxy.SiteCount - 1)
             {
                 SendNotification("JzdMenuMediatorset_friendtablebuttonsactive", false);
             }
@@ -239,7 +239,7 @@ namespace PririRex
             // series has not ended.
             base.Prog_Settlement(str);
 
-            ddzproxyVriSuf.NpreFirstOnePosiVriSuf = -1;
+            ddzproxy.NpreFirstOnePosi = -1;
 
             SendNotification("JzdMenuMediatorset_friendtablebuttonsactive", false);
 
@@ -248,7 +248,7 @@ namespace PririRex
             SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
 
             // A remaining time of -1 stops the turn timer at each seat.
-            for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+            for (int i = 0; i < ddzproxy.SiteCount; i++)
             {
                 SendNotification("JzdMenuMediatorstarttimeerbank", new TimeInfo(i, -1f, false));
             }
@@ -294,7 +294,7 @@ namespace PririRex
             RALREVANPlayerPController playerpx = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // Convert.ToInt32 throws if the user id or the room id is not numeric; in that case
             // the chat room is never left.
-            int userid = Convert.ToInt32(playerpx.MyInfo.UserIDVriSuf);
+            int userid = Convert.ToInt32(playerpx.MyInfo.UserID);
             int roomid = Convert.ToInt32(FriendTable.GetCurFriendTableId());
 
             // The chat room is left and the chat server disconnected before the base returns to
@@ -313,8 +313,8 @@ namespace PririRex
             SendNotification("PlayerCareMediatordestroy");
             // The two poker send lists are emptied so that no queued cards outlive the table when
             // it unloads.
-            RALREVANPokerManager.instance.lpokerp3sendVriSuf.Clear();
-            RALREVANPokerManager.instance.lpokerp4sendVriSuf.Clear();
+            RALREVANPokerManager.instance.lpokerp3send.Clear();
+            RALREVANPokerManager.instance.lpokerp4send.Clear();
             base.Prog_BackLoginUnLoad();
         }
         #region 收到Cmd
@@ -343,16 +343,16 @@ namespace PririRex
 
             // Every loading or mask key that a wait or recovery path may have opened is released
             // here, because the deal is the first sign that play has started.
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("JzdbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("JzdbarGamebase");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("toppricematch");
+            SSWYUIMask.Instance.Prog_UnLock("JzdbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("JzdbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Prog_Hide("toppricematch");
 
             SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
             // Reset to -1 here and in settlement so that no first-player position carries over
             // into the next hand.
-            ddzproxyVriSuf.NpreFirstOnePosiVriSuf = -1;
+            ddzproxy.NpreFirstOnePosi = -1;
 
             SendNotification("openluckybox", LuckyType.Update);
         }
@@ -361,14 +361,14 @@ namespace PririRex
         {
             base.Prog_End();
             // The cancel-auto-play button is hidden only when no hand is running.
-            if(!ddzproxyVriSuf.IsOnPlayingVriSuf)
+            if(!ddzproxy.IsOnPlaying)
             {
                 SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);
             }
             SendNotification("PlayerCareMediatorhide card");
             // Room buttons show only when the room's game state is 0.
             SendNotification("JzdMenuMediatorset_friendtablebuttonsactive", FriendTable.GetFriendGameState() == 0);
-            for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+            for (int i = 0; i < ddzproxy.SiteCount; i++)
             {
                 SendNotification("JzdMenuMediatorstarttimeerbank", new TimeInfo(i, -1f, false));
             }
@@ -497,7 +497,7 @@ namespace PririRex
             SendNotification("JzdMenuMediatorsetemojibtn");
             string onePos = string.Empty;
             string threePos = string.Empty;
-            ddzproxyVriSuf.IsEmptyDeskVriSuf = false;
+            ddzproxy.IsEmptyDesk = false;
             GameTable table = TableMessageEvent.m_gameTable;
             // Before the first game, occupied seats (other than 0) build onePos and empty seats
             // build threePos, e.g. seats 1 and 3 taken and 2 and 4 empty give "1,3" and "2,4".
@@ -555,7 +555,7 @@ namespace PririRex
                 SendNotification("JzdSettlementMediatorupdateftablecontinuegamebutton");
             }
 
-            if (!ddzproxyVriSuf.IsOnPlayingVriSuf)
+            if (!ddzproxy.IsOnPlaying)
             {
                 Prog_UpdateReadyState();
             }

@@ -34,7 +34,7 @@ namespace PririRex
 		/// </summary>
 		public override void Prog_InitPlayerInfo()
 		{
-			ddzproxyVriSuf.IsEmptyDeskVriSuf = false;
+			ddzproxy.IsEmptyDesk = false;
 			GameTable currentGameTable = ElteNo.GameHall.TableMessageEvent.m_gameTable;
 			for (int i = 0; i < currentGameTable.site_count; i++)
 			{
@@ -61,14 +61,14 @@ namespace PririRex
 			this.SendNotification("JzdPokerMediatorclearbombcloneobj", null);
 
 			//重置桌面相关的变量
-			ddzproxyVriSuf.Prog_Init();
+			ddzproxy.Prog_Init();
 
 			this.SendNotification("JzdPokerMediatorcancerseltfriendcard", null);
-			ddzproxyVriSuf.isShowSeltFriendCardUiVriSuf = false;
+			ddzproxy.isShowSeltFriendCardUi = false;
 			//重置b的记录
-			RALREVANPokerManager.instance.jCountVriSuf = 0;
+			RALREVANPokerManager.instance.jCount = 0;
 			PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
-			ddzproxyVriSuf._nSetHeroHeadCountVriSuf = 0;
+			ddzproxy._nSetHeroHeadCount = 0;
 
 			this.SendNotification("JzdMenuMediatorhidechupaibuttons", null);
 			this.SendNotification("JzdMenuMediatorhide jiaofen button", null);
@@ -82,7 +82,7 @@ namespace PririRex
 			this.SendNotification("JzdDeskMediatorhideeventicons", null);
 			this.SendNotification("JzdMenuMediatorsetbtnexitbisai", true);
 
-			for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+			for (int i = 0; i < ddzproxy.SiteCount; i++)
 			{
 				this.SendNotification("JzdDeskMediatorsetnomalhead", i);
 				this.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(i, string.Empty));
@@ -95,13 +95,13 @@ namespace PririRex
 			this.SendNotification("JzdHandPokerMediatorclearmyhandpoker", null);
 			this.SendNotification("JzdHandPokerMediatorsetmypokerbg", true);
 
-			ddzproxyVriSuf.IsShowDipaiVriSuf = false;
+			ddzproxy.IsShowDipai = false;
 			string[] cards = cmd.Split(new char[] { ';' });
 			this.SendNotification("JzdHandPokerMediatorsend poker", cards);
 			this.SendNotification("openluckybox", LuckyType.Open);
 			this.SendNotification("openluckybox", LuckyType.Update);
-			this.SendNotification("LuckBoxMediatorsetduihuafeipopactive", !Convert.ToBoolean(ddzproxyVriSuf.ShouDuihuanHuafeiQipaoIndexVriSuf));
-			ddzproxyVriSuf.ShouDuihuanHuafeiQipaoIndexVriSuf++;
+			this.SendNotification("LuckBoxMediatorsetduihuafeipopactive", !Convert.ToBoolean(ddzproxy.ShouDuihuanHuafeiQipaoIndex));
+			ddzproxy.ShouDuihuanHuafeiQipaoIndex++;
 			PririRexSoundHelper.instance.Prog_PlayEffectSound("07");
 			this.SendNotification("ChallengTaskMediatorsettaskbarenable", true);
 
@@ -124,8 +124,8 @@ namespace PririRex
 			{
 				//K位置	//2位置
 				string[] arry_1 = cmd.Split(new char[] { ',' });
-				ddzproxyVriSuf.NfitstKingPosiVriSuf = Convert.ToInt32(arry_1[0]);
-				ddzproxyVriSuf.NsecondKingPosiVriSuf = Convert.ToInt32(arry_1[1]);
+				ddzproxy.NfitstKingPosi = Convert.ToInt32(arry_1[0]);
+				ddzproxy.NsecondKingPosi = Convert.ToInt32(arry_1[1]);
 				this.Prog_UpdateKing();
 			}
 		}
@@ -142,12 +142,12 @@ namespace PririRex
 			// onward depends on the action type.
 			int kp = Convert.ToInt32(arry[3]);
 			int kp2 = Convert.ToInt32(arry[4]);
-			ddzproxyVriSuf.NfitstKingPosiVriSuf = kp;
-			ddzproxyVriSuf.NsecondKingPosiVriSuf = kp2;
+			ddzproxy.NfitstKingPosi = kp;
+			ddzproxy.NsecondKingPosi = kp2;
 
-			if (ddzproxyVriSuf.NfitstKingPosiVriSuf * ddzproxyVriSuf.NsecondKingPosiVriSuf >= 0 && ddzproxyVriSuf.NfitstKingPosiVriSuf == ddzproxyVriSuf.NsecondKingPosiVriSuf)
+			if (ddzproxy.NfitstKingPosi * ddzproxy.NsecondKingPosi >= 0 && ddzproxy.NfitstKingPosi == ddzproxy.NsecondKingPosi)
 			{
-				ddzproxyVriSuf.NnianLiuSiteVriSuf = ddzproxyVriSuf.NfitstKingPosiVriSuf;
+				ddzproxy.NnianLiuSite = ddzproxy.NfitstKingPosi;
 			}
 
 			switch (type)
@@ -171,13 +171,13 @@ namespace PririRex
 					break;
 				case 1:
 					{
-						ddzproxyVriSuf.NCallFriendSiteVriSuf = p;
+						ddzproxy.NCallFriendSite = p;
 						ElteNo.GameHall.TableMessageEvent.SetMessageDelayTime(2f);
 						// For a partner call field 5 is the chosen partner card id.
-						ddzproxyVriSuf.seltfriendPokerIdVriSuf = Convert.ToInt32(arry[5]);
+						ddzproxy.seltfriendPokerId = Convert.ToInt32(arry[5]);
 						int p2 = Convert.ToInt32(arry[5]);
 						this.SendNotification("JzdPokerMediatorSHOWSELTFRIENDCARD", new RALREVANDeskInfo(p, p2));
-						for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+						for (int i = 0; i < ddzproxy.SiteCount; i++)
 						{
 							if (i != p)
 							{
@@ -189,7 +189,7 @@ namespace PririRex
 					}
 					break;
 				case 2:
-					ddzproxyVriSuf.NCallSiteVriSuf = p;
+					ddzproxy.NCallSite = p;
 					this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(p, (EventIcon)type));
 					this.SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(p, (SpakeEffectType)type, true));
 					this.SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
@@ -205,7 +205,7 @@ namespace PririRex
 						cards_1[n] = arry[i];
 						n++;
 					}
-					ddzproxyVriSuf.NmingpaiSiteVriSuf = p;
+					ddzproxy.NmingpaiSite = p;
 					this.SendNotification("JzdPokerMediatorshowmingpai", new PokerInfo(p, cards_1));
 					this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(p, (EventIcon)type));
 					this.SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(p, (SpakeEffectType)type, true));
@@ -213,13 +213,13 @@ namespace PririRex
 					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(p, "28");
 					break;
 				case 4:
-					ddzproxyVriSuf.NLiangWangSiteVriSuf = p;
+					ddzproxy.NLiangWangSite = p;
 					this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(p, (EventIcon)type));
 					this.SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(p, (SpakeEffectType)type, true));
 					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(p, "36");
 					break;
 				case 5:
-					ddzproxyVriSuf.NJiuWangSiteVriSuf = p;
+					ddzproxy.NJiuWangSite = p;
 					this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(p, (EventIcon)type));
 					this.SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(p, (SpakeEffectType)type, true));
 					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(p, "35");
@@ -229,14 +229,14 @@ namespace PririRex
 					// type is 6 in this branch, so the comparison always selects chuai[1]; the
 					// same holds for fanchuai[1] below.
 					this.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(p, type == 0 ? TextInfo.chuai[0] : TextInfo.chuai[1]));
-					ddzproxyVriSuf.NChuaiSiteVriSuf = p;
+					ddzproxy.NChuaiSite = p;
 					Prog_SetChuaiAction(p);
 					break;
 				case 7:
 					this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(p, EventIcon.FanChuai));
 					this.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(p, type == 0 ? TextInfo.fanchuai[0] : TextInfo.fanchuai[1]));
-					ddzproxyVriSuf.NFanChuaiSiteVriSuf = p;
-					this.SendNotification("JzdDeskMediatorplaychuaianmition", new HeroInfo(p, ddzproxyVriSuf.NChuaiSiteVriSuf));
+					ddzproxy.NFanChuaiSite = p;
+					this.SendNotification("JzdDeskMediatorplaychuaianmition", new HeroInfo(p, ddzproxy.NChuaiSite));
 					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(p, "08");
 					break;
 			}
@@ -244,17 +244,17 @@ namespace PririRex
 			if (type >= 1)
 			{
 				this.SendNotification("JzdPokerMediatorcancerseltfriendcard", null);
-				ddzproxyVriSuf.isShowSeltFriendCardUiVriSuf = false;
+				ddzproxy.isShowSeltFriendCardUi = false;
 			}
 
 			// A call (2) or mingpai (3) cancels any partner card already chosen; -1 marks both
 			// seat and card as unset.
 			if (type > 1 && type < 4)
 			{
-				ddzproxyVriSuf.NCallFriendSiteVriSuf = -1;
-				ddzproxyVriSuf.seltfriendPokerIdVriSuf = -1;
-				this.SendNotification("JzdPokerMediatorshowfriendcardintop", new RALREVANDeskInfo(false, ddzproxyVriSuf.seltfriendPokerIdVriSuf));
-				this.SendNotification("JzdPokerMediatorshowfriendcardanimition", new RALREVANDeskInfo(-1, ddzproxyVriSuf.seltfriendPokerIdVriSuf));
+				ddzproxy.NCallFriendSite = -1;
+				ddzproxy.seltfriendPokerId = -1;
+				this.SendNotification("JzdPokerMediatorshowfriendcardintop", new RALREVANDeskInfo(false, ddzproxy.seltfriendPokerId));
+				this.SendNotification("JzdPokerMediatorshowfriendcardanimition", new RALREVANDeskInfo(-1, ddzproxy.seltfriendPokerId));
 			}
 
 			// King reveal actions (4 and above) may change who holds the jokers, so the change
@@ -263,12 +263,12 @@ namespace PririRex
 			{
 				Prog_UpdateKing();
 
-				if (ddzproxyVriSuf.NfitstKingPosiVriSuf >= 0 && ddzproxyVriSuf.NsecondKingPosiVriSuf >= 0 && ddzproxyVriSuf.NfitstKingPosiVriSuf == ddzproxyVriSuf.NsecondKingPosiVriSuf)
+				if (ddzproxy.NfitstKingPosi >= 0 && ddzproxy.NsecondKingPosi >= 0 && ddzproxy.NfitstKingPosi == ddzproxy.NsecondKingPosi)
 				{
-					if (!ddzproxyVriSuf.IsPlayNianLiuEffectVriSuf)
+					if (!ddzproxy.IsPlayNianLiuEffect)
 					{
-						this.SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(ddzproxyVriSuf.NfitstKingPosiVriSuf, SpakeEffectType.NianLiu, true));
-						ddzproxyVriSuf.IsPlayNianLiuEffectVriSuf = true;
+						this.SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(ddzproxy.NfitstKingPosi, SpakeEffectType.NianLiu, true));
+						ddzproxy.IsPlayNianLiuEffect = true;
 					}
 					this.SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
 				}
@@ -288,14 +288,14 @@ namespace PririRex
 
 		private void PrintSite()
 		{
-			UnityEngine.Debug.Log("ddzproxy.NfitstKingPosi:" + ddzproxyVriSuf.NfitstKingPosiVriSuf + ",ddzproxy.NsecondKingPosi" + ddzproxyVriSuf.NsecondKingPosiVriSuf
-				+ ",ddzproxy.NCallFriendSite:" + ddzproxyVriSuf.NCallFriendSiteVriSuf
-				+ ",ddzproxy.NCallSite:" + ddzproxyVriSuf.NCallSiteVriSuf
-				+ ",ddzproxy.NChuaiSite:" + ddzproxyVriSuf.NChuaiSiteVriSuf
-				+ ",ddzproxy.NFanChuaiSit:" + ddzproxyVriSuf.NFanChuaiSiteVriSuf
-				+ ",ddzproxy.NJiuWangSite:" + ddzproxyVriSuf.NJiuWangSiteVriSuf
-				+ ",ddzproxy.NLiangWangSite:" + ddzproxyVriSuf.NLiangWangSiteVriSuf
-				+ ",ddzproxy.NmingpaiSite:" + ddzproxyVriSuf.NmingpaiSiteVriSuf);
+			UnityEngine.Debug.Log("ddzproxy.NfitstKingPosi:" + ddzproxy.NfitstKingPosi + ",ddzproxy.NsecondKingPosi" + ddzproxy.NsecondKingPosi
+				+ ",ddzproxy.NCallFriendSite:" + ddzproxy.NCallFriendSite
+				+ ",ddzproxy.NCallSite:" + ddzproxy.NCallSite
+				+ ",ddzproxy.NChuaiSite:" + ddzproxy.NChuaiSite
+				+ ",ddzproxy.NFanChuaiSit:" + ddzproxy.NFanChuaiSite
+				+ ",ddzproxy.NJiuWangSite:" + ddzproxy.NJiuWangSite
+				+ ",ddzproxy.NLiangWangSite:" + ddzproxy.NLiangWangSite
+				+ ",ddzproxy.NmingpaiSite:" + ddzproxy.NmingpaiSite);
 		}
 
 		/// <summary>
@@ -306,29 +306,29 @@ namespace PririRex
 		private void Prog_SetChuaiAction(int site)
 		{
 			int preSite = -1;
-			if (ddzproxyVriSuf.NfitstKingPosiVriSuf != -1)
+			if (ddzproxy.NfitstKingPosi != -1)
 			{
-				preSite = ddzproxyVriSuf.NfitstKingPosiVriSuf;
+				preSite = ddzproxy.NfitstKingPosi;
 			}
 
-			if (ddzproxyVriSuf.NLiangWangSiteVriSuf != -1)
+			if (ddzproxy.NLiangWangSite != -1)
 			{
-				preSite = ddzproxyVriSuf.NLiangWangSiteVriSuf;
+				preSite = ddzproxy.NLiangWangSite;
 			}
 
-			if (ddzproxyVriSuf.NCallSiteVriSuf != -1)
+			if (ddzproxy.NCallSite != -1)
 			{
-				preSite = ddzproxyVriSuf.NCallSiteVriSuf;
+				preSite = ddzproxy.NCallSite;
 			}
 
-			if (ddzproxyVriSuf.NmingpaiSiteVriSuf != -1)
+			if (ddzproxy.NmingpaiSite != -1)
 			{
-				preSite = ddzproxyVriSuf.NmingpaiSiteVriSuf;
+				preSite = ddzproxy.NmingpaiSite;
 			}
 
-			if (ddzproxyVriSuf.NJiuWangSiteVriSuf != -1)
+			if (ddzproxy.NJiuWangSite != -1)
 			{
-				preSite = ddzproxyVriSuf.NJiuWangSiteVriSuf;
+				preSite = ddzproxy.NJiuWangSite;
 			}
 
 			// No animation when nobody qualifies or the kicking seat is the target itself.
@@ -344,29 +344,29 @@ namespace PririRex
 			// Same test as the command handler: equal positions with a non-negative product means
 			// one seat holds both kings, so only one change effect is sent for it; a pair of -1
 			// values also takes this branch and is stopped by the >= 0 check below.
-			if (ddzproxyVriSuf.NfitstKingPosiVriSuf * ddzproxyVriSuf.NsecondKingPosiVriSuf >= 0 && ddzproxyVriSuf.NfitstKingPosiVriSuf == ddzproxyVriSuf.NsecondKingPosiVriSuf)
+			if (ddzproxy.NfitstKingPosi * ddzproxy.NsecondKingPosi >= 0 && ddzproxy.NfitstKingPosi == ddzproxy.NsecondKingPosi)
 			{
-				// changeKingVriSuf marks seats whose head already showed the change effect, so a
+				// changeKing marks seats whose head already showed the change effect, so a
 				// repeated command for the same seat never replays it.
-				if (ddzproxyVriSuf.NfitstKingPosiVriSuf >= 0 && ddzproxyVriSuf.changeKingVriSuf[ddzproxyVriSuf.NfitstKingPosiVriSuf] == 0)
+				if (ddzproxy.NfitstKingPosi >= 0 && ddzproxy.changeKing[ddzproxy.NfitstKingPosi] == 0)
 				{
-					ddzproxyVriSuf.changeKingVriSuf[ddzproxyVriSuf.NfitstKingPosiVriSuf] = 1;
-					this.SendNotification("JzdDeskMediatorshowchangeeffect", ddzproxyVriSuf.NfitstKingPosiVriSuf);
+					ddzproxy.changeKing[ddzproxy.NfitstKingPosi] = 1;
+					this.SendNotification("JzdDeskMediatorshowchangeeffect", ddzproxy.NfitstKingPosi);
 				}
 			}
 			else
 			{
-				if (ddzproxyVriSuf.NfitstKingPosiVriSuf >= 0 && ddzproxyVriSuf.changeKingVriSuf[ddzproxyVriSuf.NfitstKingPosiVriSuf] == 0)
+				if (ddzproxy.NfitstKingPosi >= 0 && ddzproxy.changeKing[ddzproxy.NfitstKingPosi] == 0)
 				{
-					ddzproxyVriSuf.changeKingVriSuf[ddzproxyVriSuf.NfitstKingPosiVriSuf] = 1;
-					this.SendNotification("JzdDeskMediatorshowchangeeffect", ddzproxyVriSuf.NfitstKingPosiVriSuf);
+					ddzproxy.changeKing[ddzproxy.NfitstKingPosi] = 1;
+					this.SendNotification("JzdDeskMediatorshowchangeeffect", ddzproxy.NfitstKingPosi);
 				}
 				// With two different holders each seat is checked on its own; a position of -1
 				// means that king is not yet known and is skipped.
-				if (ddzproxyVriSuf.NsecondKingPosiVriSuf >= 0 && ddzproxyVriSuf.changeKingVriSuf[ddzproxyVriSuf.NsecondKingPosiVriSuf] == 0)
+				if (ddzproxy.NsecondKingPosi >= 0 && ddzproxy.changeKing[ddzproxy.NsecondKingPosi] == 0)
 				{
-					ddzproxyVriSuf.changeKingVriSuf[ddzproxyVriSuf.NsecondKingPosiVriSuf] = 1;
-					this.SendNotification("JzdDeskMediatorshowchangeeffect", ddzproxyVriSuf.NsecondKingPosiVriSuf);
+					ddzproxy.changeKing[ddzproxy.NsecondKingPosi] = 1;
+					this.SendNotification("JzdDeskMediatorshowchangeeffect", ddzproxy.NsecondKingPosi);
 				}
 			}
 		}
@@ -378,31 +378,31 @@ namespace PririRex
 		/// </summary>
 		public virtual void Prog_SetIcon(bool isShow = true)
 		{
-			if (ddzproxyVriSuf.NCallSiteVriSuf != -1)
+			if (ddzproxy.NCallSite != -1)
 			{
-				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NCallSiteVriSuf, EventIcon.Call));
+				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxy.NCallSite, EventIcon.Call));
 				// Returning early keeps the call icon from being joined by king or mingpai icons.
 				return;
 			}
-			if (ddzproxyVriSuf.NmingpaiSiteVriSuf != -1)
+			if (ddzproxy.NmingpaiSite != -1)
 			{
-				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NmingpaiSiteVriSuf, EventIcon.Ming));
+				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxy.NmingpaiSite, EventIcon.Ming));
 			}
-			else if (ddzproxyVriSuf.NfitstKingPosiVriSuf >= 0 && ddzproxyVriSuf.NsecondKingPosiVriSuf >= 0 && ddzproxyVriSuf.NfitstKingPosiVriSuf == ddzproxyVriSuf.NsecondKingPosiVriSuf)
+			else if (ddzproxy.NfitstKingPosi >= 0 && ddzproxy.NsecondKingPosi >= 0 && ddzproxy.NfitstKingPosi == ddzproxy.NsecondKingPosi)
 			{
-				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NfitstKingPosiVriSuf, EventIcon.Liu));
-				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NChuaiSiteVriSuf, EventIcon.Chuai));
+				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxy.NfitstKingPosi, EventIcon.Liu));
+				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxy.NChuaiSite, EventIcon.Chuai));
 
 			}
 			else
 			{
-				if (ddzproxyVriSuf.NfitstKingPosiVriSuf != -1 && isShow)
+				if (ddzproxy.NfitstKingPosi != -1 && isShow)
 				{
-					this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NfitstKingPosiVriSuf, EventIcon.Dawang));
+					this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxy.NfitstKingPosi, EventIcon.Dawang));
 				}
-				if (ddzproxyVriSuf.NsecondKingPosiVriSuf != -1 && isShow)
+				if (ddzproxy.NsecondKingPosi != -1 && isShow)
 				{
-					this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NsecondKingPosiVriSuf, EventIcon.Xiaowang));
+					this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxy.NsecondKingPosi, EventIcon.Xiaowang));
 				}
 			}
 		}
@@ -416,16 +416,16 @@ namespace PririRex
 			this.SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(0, SpakeEffectType.GameStart, true));
 			_isJiaofenOver = true;
 			this.SendNotification("JzdMenuMediatorhide jiaofen button", null);
-			ddzproxyVriSuf.NJiaoFenRoundVriSuf = -1;
+			ddzproxy.NJiaoFenRound = -1;
 
 			Prog_SetIcon(true);
 
 			this.SendNotification("JzdHandPokerMediatorRERFESHHANDPOKERS", null);
-			for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+			for (int i = 0; i < ddzproxy.SiteCount; i++)
 			{
 				this.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(i, string.Empty));
 			}
-			ddzproxyVriSuf.isShowSeltFriendCardUiVriSuf = false;
+			ddzproxy.isShowSeltFriendCardUi = false;
 		}
 		/// <summary>
 		/// 叫分信息，桌子同步信息
@@ -457,7 +457,7 @@ namespace PririRex
 					this.SendNotification("JzdPokerMediatorcancerseltfriendcard", null);
 				}
 				this.SendNotification("JzdPokerMediatorSHOWSELTFRIENDCARD", new RALREVANDeskInfo(-1, -1));
-				this.SendNotification("JzdPokerMediatorshowfriendcardintop", new RALREVANDeskInfo(!ddzproxyVriSuf.IsPlayFriendCardAnimationVriSuf, ddzproxyVriSuf.seltfriendPokerIdVriSuf));
+				this.SendNotification("JzdPokerMediatorshowfriendcardintop", new RALREVANDeskInfo(!ddzproxy.IsPlayFriendCardAnimation, ddzproxy.seltfriendPokerId));
 			}
 			// A comma means the command also lists the call options to show on the buttons.
 			if (cmd.Contains(","))
@@ -469,7 +469,7 @@ namespace PririRex
 		public override IEnumerator Prog_PlayLook(int nPos)
 		{
 			yield return new WaitForSeconds(0.2f);
-			for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+			for (int i = 0; i < ddzproxy.SiteCount; i++)
 			{
 				if (nPos != -1)
 				{
@@ -514,7 +514,7 @@ namespace PririRex
 
 				// A seat that has no cards left and was the first to finish stays idle instead of
 				// playing the waiting animation.
-				if ((ddzproxyVriSuf.cardNum[site] <= 0) && (site == ddzproxyVriSuf.NfirstOnePosiVriSuf))
+				if ((ddzproxy.cardNum[site] <= 0) && (site == ddzproxy.NfirstOnePosi))
 				{
 					name = AnmiName.Idle;
 				}
@@ -541,20 +541,20 @@ namespace PririRex
 			string[] tempar = cards.Split(new char[] { ',' });
 			// The local card count drops by the number of cards played, e.g. 10 held and 2 played
 			// leaves 8.
-			ddzproxyVriSuf.cardNum[site] -= tempar.Length;
+			ddzproxy.cardNum[site] -= tempar.Length;
 			for (int i = 0; i < tempar.Length; i++)
 			{
 				// Playing the chosen partner card reveals the partner; the animation runs at most
-				// once per hand through IsPlayFriendCardAnimationVriSuf.
-				if (tempar[i] == ddzproxyVriSuf.seltfriendPokerIdVriSuf.ToString())
+				// once per hand through IsPlayFriendCardAnimation.
+				if (tempar[i] == ddzproxy.seltfriendPokerId.ToString())
 				{
 					int temp3 = Convert.ToInt32(tempar[i]);
-					if (!ddzproxyVriSuf.IsPlayFriendCardAnimationVriSuf)
+					if (!ddzproxy.IsPlayFriendCardAnimation)
 					{
 						this.SendNotification("JzdPokerMediatorshowfriendcardanimition", new RALREVANDeskInfo(site, temp3));
-						ddzproxyVriSuf.IsPlayFriendCardAnimationVriSuf = true;
+						ddzproxy.IsPlayFriendCardAnimation = true;
 					}
-					this.SendNotification("JzdPokerMediatorshowfriendcardintop", new RALREVANDeskInfo(false, ddzproxyVriSuf.seltfriendPokerIdVriSuf));
+					this.SendNotification("JzdPokerMediatorshowfriendcardintop", new RALREVANDeskInfo(false, ddzproxy.seltfriendPokerId));
 				}
 			}
 			// Type 9 carries a bomb target seat as the fifth ';' field, which is why the command
@@ -562,25 +562,25 @@ namespace PririRex
 			if (type == 9)
 			{
 				string[] dhAry = cmd.Substring(1).Split(new char[] { ';' });
-				ddzproxyVriSuf.IsSendDuiHong4VriSuf = true;
-				ddzproxyVriSuf._bombsiteVriSuf = int.Parse(dhAry[4]);
-				string str = site + "," + ddzproxyVriSuf._bombsiteVriSuf;
+				ddzproxy.IsSendDuiHong4 = true;
+				ddzproxy._bombsite = int.Parse(dhAry[4]);
+				string str = site + "," + ddzproxy._bombsite;
 				this.SendNotification("JzdPokerMediatorplaygetbombpokeranmition", str);
 			}
 			else
 			{
 				//这时候出到最上层的牌了 
-				if (ddzproxyVriSuf.NfirstOnePosiVriSuf != -1)
+				if (ddzproxy.NfirstOnePosi != -1)
 				{
-					this.SendNotification("JzdPokerMediatorclearsendpokerbysite", ddzproxyVriSuf.NfirstOnePosiVriSuf);
+					this.SendNotification("JzdPokerMediatorclearsendpokerbysite", ddzproxy.NfirstOnePosi);
 				}
 			}
 
-			for (int p = 0; p < ddzproxyVriSuf.SiteCountVriSuf; p++)
+			for (int p = 0; p < ddzproxy.SiteCount; p++)
 			{
 				if (p != site)//除了当前玩家
 				{
-					if ((ddzproxyVriSuf.cardNum[p] <= 0) && (p == ddzproxyVriSuf.NfirstOnePosiVriSuf))
+					if ((ddzproxy.cardNum[p] <= 0) && (p == ddzproxy.NfirstOnePosi))
 					{
 						name = AnmiName.Idle;
 					}
@@ -601,7 +601,7 @@ namespace PririRex
 				RALREVANPokerManager.instance.Prog_UpdateMyHandPokerByMySelf();
 				// When the local hand is empty the player leaves play by sending "Q" to the
 				// server.
-				if (ddzproxyVriSuf.cardNum[0] == 0)
+				if (ddzproxy.cardNum[0] == 0)
 				{
 					this.SendNotification("JzdHandPokerMediatorclearmyhandpoker", null);
 					this.SendNotification("JzdHandPokerMediatorsetmypokerbg", false);
@@ -609,7 +609,7 @@ namespace PririRex
 					ElteNo.GameHall.GameClient.sendPlayAction("Q");
 				}
 			}
-			if (ddzproxyVriSuf.NfirstOnePosiVriSuf != site)
+			if (ddzproxy.NfirstOnePosi != site)
 			{
 				this.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(site, string.Empty));
 			}
@@ -641,7 +641,7 @@ namespace PririRex
 				}
 				else
 				{
-					if (ddzproxyVriSuf.cardNum[index] > 0)
+					if (ddzproxy.cardNum[index] > 0)
 					{
 						this.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(index, string.Empty));
 					}
@@ -667,9 +667,9 @@ namespace PririRex
 			string[] strArr = cmd.Substring(1).Split(new char[] { ';' });
 			//恢复游戏去除网络层断开提示
 			GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip", null);
-			SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame");
-			SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-			SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 99);
+			SSWYUILoading.Instance.Prog_Show("recoverygame");
+			SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+			SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
 
 			int nTuoguan = int.Parse(strArr[1]);
 
@@ -681,18 +681,18 @@ namespace PririRex
 
 			this.SendNotification("JzdDeskMediatorhideeventicons", null);
 			//记录数据
-			ddzproxyVriSuf.NfitstKingPosiVriSuf = Convert.ToInt32(strArr[9]);
-			ddzproxyVriSuf.NsecondKingPosiVriSuf = Convert.ToInt32(strArr[10]);
-			ddzproxyVriSuf.seltfriendPokerIdVriSuf = Convert.ToInt32(strArr[11]);
-			ddzproxyVriSuf.NHeiTao4SiteVriSuf = Convert.ToInt32(strArr[12]);
-			ddzproxyVriSuf.NCallFriendSiteVriSuf = Convert.ToInt32(strArr[13]);
-			ddzproxyVriSuf.NCallSiteVriSuf = Convert.ToInt32(strArr[14]);
-			ddzproxyVriSuf.NmingpaiSiteVriSuf = Convert.ToInt32(strArr[15]);
-			ddzproxyVriSuf.NLiangWangSiteVriSuf = Convert.ToInt32(strArr[16]);
-			ddzproxyVriSuf.NJiuWangSiteVriSuf = Convert.ToInt32(strArr[17]);
-			ddzproxyVriSuf.NChuaiSiteVriSuf = Convert.ToInt32(strArr[18]);
-			ddzproxyVriSuf.NFanChuaiSiteVriSuf = Convert.ToInt32(strArr[19]);
-			ddzproxyVriSuf.bFengBtnVriSuf = false;
+			ddzproxy.NfitstKingPosi = Convert.ToInt32(strArr[9]);
+			ddzproxy.NsecondKingPosi = Convert.ToInt32(strArr[10]);
+			ddzproxy.seltfriendPokerId = Convert.ToInt32(strArr[11]);
+			ddzproxy.NHeiTao4Site = Convert.ToInt32(strArr[12]);
+			ddzproxy.NCallFriendSite = Convert.ToInt32(strArr[13]);
+			ddzproxy.NCallSite = Convert.ToInt32(strArr[14]);
+			ddzproxy.NmingpaiSite = Convert.ToInt32(strArr[15]);
+			ddzproxy.NLiangWangSite = Convert.ToInt32(strArr[16]);
+			ddzproxy.NJiuWangSite = Convert.ToInt32(strArr[17]);
+			ddzproxy.NChuaiSite = Convert.ToInt32(strArr[18]);
+			ddzproxy.NFanChuaiSite = Convert.ToInt32(strArr[19]);
+			ddzproxy.bFengBtn = false;
 
 			this.SendNotification("JzdPokerMediatorSHOWSELTFRIENDCARD", new RALREVANDeskInfo(-1, -1));
 			this.SendNotification("JzdSettlementMediatorshowspecialbgeffect", false);
@@ -700,17 +700,17 @@ namespace PririRex
 
 			if (strArr[1] == "1")
 			{
-				ddzproxyVriSuf.isShowSeltFriendCardUiVriSuf = false;
+				ddzproxy.isShowSeltFriendCardUi = false;
 			}
 
 			this.SendNotification("JzdPokerMediatorcancerseltfriendcard");
 
-			if (ddzproxyVriSuf.cardNum[0] == 0)
+			if (ddzproxy.cardNum[0] == 0)
 			{
 				this.SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);
 			}
 
-			string[] scoreArr = new string[ddzproxyVriSuf.SiteCountVriSuf];
+			string[] scoreArr = new string[ddzproxy.SiteCount];
 			for (int i = 0; i < scoreArr.Length; i++)
 			{
 				scoreArr[i] = strArr[4 + i];
@@ -721,7 +721,7 @@ namespace PririRex
 				this.SendNotification("JzdMenuMediatorshowtimeclock", new TimeInfo(i, -1f, false));
 				// A label is kept only for a seat with no cards, during play, before the hand ends
 				// and with table value "-3"; any other seat has its label cleared.
-				if (ddzproxyVriSuf.cardNum[i] > 0 || ElteNo.CBase.GameClient.IsPartEnd() || !ddzproxyVriSuf.IsOnPlayingVriSuf || scoreArr[i] != "-3")
+				if (ddzproxy.cardNum[i] > 0 || ElteNo.CBase.GameClient.IsPartEnd() || !ddzproxy.IsOnPlaying || scoreArr[i] != "-3")
 				{
 					this.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(i, string.Empty));
 				}
@@ -733,52 +733,52 @@ namespace PririRex
 			this.Prog_PlayFriendCardAnimation();
 
 			//国王
-			if (ddzproxyVriSuf.NfitstKingPosiVriSuf != -1)
+			if (ddzproxy.NfitstKingPosi != -1)
 			{
-				this.SendNotification("JzdDeskMediatorsetheroheadnoanmation", ddzproxyVriSuf.NfitstKingPosiVriSuf);
+				this.SendNotification("JzdDeskMediatorsetheroheadnoanmation", ddzproxy.NfitstKingPosi);
 			}
-			if (ddzproxyVriSuf.NsecondKingPosiVriSuf != -1)
+			if (ddzproxy.NsecondKingPosi != -1)
 			{
-				this.SendNotification("JzdDeskMediatorsetheroheadnoanmation", ddzproxyVriSuf.NsecondKingPosiVriSuf);
+				this.SendNotification("JzdDeskMediatorsetheroheadnoanmation", ddzproxy.NsecondKingPosi);
 			}
 
-			if (ddzproxyVriSuf.NCallSiteVriSuf != -1)
+			if (ddzproxy.NCallSite != -1)
 			{
 				isSpecialBgEffect = true;
 				this.SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
 			}
-			if (ddzproxyVriSuf.NLiangWangSiteVriSuf != -1)
+			if (ddzproxy.NLiangWangSite != -1)
 			{
-				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NLiangWangSiteVriSuf, EventIcon.Liang));
+				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxy.NLiangWangSite, EventIcon.Liang));
 			}
-			if (ddzproxyVriSuf.NJiuWangSiteVriSuf != -1)
+			if (ddzproxy.NJiuWangSite != -1)
 			{
-				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NJiuWangSiteVriSuf, EventIcon.Jiu));
+				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxy.NJiuWangSite, EventIcon.Jiu));
 			}
-			if (ddzproxyVriSuf.NChuaiSiteVriSuf != -1)
+			if (ddzproxy.NChuaiSite != -1)
 			{
-				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NChuaiSiteVriSuf, EventIcon.Chuai));
+				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxy.NChuaiSite, EventIcon.Chuai));
 			}
-			if (ddzproxyVriSuf.NFanChuaiSiteVriSuf != -1)
+			if (ddzproxy.NFanChuaiSite != -1)
 			{
-				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NFanChuaiSiteVriSuf, EventIcon.FanChuai));
+				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxy.NFanChuaiSite, EventIcon.FanChuai));
 			}
 
 			// The mingpai cards are read only when the optional field 20 is present.
-			if ((ddzproxyVriSuf.NmingpaiSiteVriSuf != -1) && strArr.Length > 20)
+			if ((ddzproxy.NmingpaiSite != -1) && strArr.Length > 20)
 			{
 				string[] tempArr = strArr[20].Split(new char[] { ',' });
-				this.SendNotification("JzdPokerMediatorshowmingpai", new PokerInfo(ddzproxyVriSuf.NmingpaiSiteVriSuf, tempArr));
+				this.SendNotification("JzdPokerMediatorshowmingpai", new PokerInfo(ddzproxy.NmingpaiSite, tempArr));
 				this.SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
 				isSpecialBgEffect = true;
 			}
 
 			// The same seat holding both kings restores the nian-liu state without replaying its
 			// talk effect.
-			if (ddzproxyVriSuf.NfitstKingPosiVriSuf != -1 && ddzproxyVriSuf.NsecondKingPosiVriSuf != -1 && ddzproxyVriSuf.NfitstKingPosiVriSuf == ddzproxyVriSuf.NsecondKingPosiVriSuf)
+			if (ddzproxy.NfitstKingPosi != -1 && ddzproxy.NsecondKingPosi != -1 && ddzproxy.NfitstKingPosi == ddzproxy.NsecondKingPosi)
 			{
-				ddzproxyVriSuf.NnianLiuSiteVriSuf = ddzproxyVriSuf.NfitstKingPosiVriSuf;
-				ddzproxyVriSuf.IsPlayNianLiuEffectVriSuf = true;
+				ddzproxy.NnianLiuSite = ddzproxy.NfitstKingPosi;
+				ddzproxy.IsPlayNianLiuEffect = true;
 				this.SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
 				isSpecialBgEffect = true;
 			}
@@ -786,17 +786,17 @@ namespace PririRex
 			this.Prog_ShowUserTalk(strArr);
 			this.Prog_SetIcon(nTuoguan == 1);
 
-			if (ddzproxyVriSuf.IsOnPlayingVriSuf && !isSpecialBgEffect)
+			if (ddzproxy.IsOnPlaying && !isSpecialBgEffect)
 			{
 				PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
 			}
-			ddzproxyVriSuf._isShowHeitao4VriSuf = nTuoguan == 1 ? true : false;
+			ddzproxy._isShowHeitao4 = nTuoguan == 1 ? true : false;
 			this.SendNotification("JzdPokerMediatorshowheitao4animition", -1);
 			this.SendNotification("JzdMenuMediatorshowwaitting", string.Empty);
 			//紫色封标识
-			if (ddzproxyVriSuf.NpreFirstOnePosiVriSuf != ddzproxyVriSuf.NfirstOnePosiVriSuf)
+			if (ddzproxy.NpreFirstOnePosi != ddzproxy.NfirstOnePosi)
 			{
-				Prog_SetFengButtonFlag(ddzproxyVriSuf.NfirstOnePosiVriSuf);
+				Prog_SetFengButtonFlag(ddzproxy.NfirstOnePosi);
 			}
 			Main.instance.StartCoroutine(Prog_WaitUnlock());
 		}
@@ -808,24 +808,24 @@ namespace PririRex
 		/// </summary>
 		public void Prog_PlayFriendCardAnimation()
 		{
-			if (ddzproxyVriSuf.seltfriendPokerIdVriSuf > 0)
+			if (ddzproxy.seltfriendPokerId > 0)
 			{
 				//叫朋友动画
-				if (ddzproxyVriSuf.NsecondKingPosiVriSuf >= 0 && !ddzproxyVriSuf.IsPlayFriendCardAnimationVriSuf)
+				if (ddzproxy.NsecondKingPosi >= 0 && !ddzproxy.IsPlayFriendCardAnimation)
 				{
-					int fSite = ddzproxyVriSuf.NCallFriendSiteVriSuf == ddzproxyVriSuf.NfitstKingPosiVriSuf ? ddzproxyVriSuf.NsecondKingPosiVriSuf : ddzproxyVriSuf.NfitstKingPosiVriSuf;
-					this.SendNotification("JzdPokerMediatorshowfriendcardanimition", new RALREVANDeskInfo(fSite, ddzproxyVriSuf.seltfriendPokerIdVriSuf));
-					this.SendNotification("JzdPokerMediatorshowfriendcardintop", new RALREVANDeskInfo(false, ddzproxyVriSuf.seltfriendPokerIdVriSuf));
-					ddzproxyVriSuf.IsPlayFriendCardAnimationVriSuf = true;
+					int fSite = ddzproxy.NCallFriendSite == ddzproxy.NfitstKingPosi ? ddzproxy.NsecondKingPosi : ddzproxy.NfitstKingPosi;
+					this.SendNotification("JzdPokerMediatorshowfriendcardanimition", new RALREVANDeskInfo(fSite, ddzproxy.seltfriendPokerId));
+					this.SendNotification("JzdPokerMediatorshowfriendcardintop", new RALREVANDeskInfo(false, ddzproxy.seltfriendPokerId));
+					ddzproxy.IsPlayFriendCardAnimation = true;
 				}
-				if (ddzproxyVriSuf.NsecondKingPosiVriSuf < 0)
+				if (ddzproxy.NsecondKingPosi < 0)
 				{
-					this.SendNotification("JzdPokerMediatorshowfriendcardintop", new RALREVANDeskInfo(true, ddzproxyVriSuf.seltfriendPokerIdVriSuf));
+					this.SendNotification("JzdPokerMediatorshowfriendcardintop", new RALREVANDeskInfo(true, ddzproxy.seltfriendPokerId));
 				}
 
-				if (ddzproxyVriSuf.IsPlayFriendCardAnimationVriSuf)
+				if (ddzproxy.IsPlayFriendCardAnimation)
 				{
-					this.SendNotification("JzdPokerMediatorshowfriendcardintop", new RALREVANDeskInfo(false, ddzproxyVriSuf.seltfriendPokerIdVriSuf));
+					this.SendNotification("JzdPokerMediatorshowfriendcardintop", new RALREVANDeskInfo(false, ddzproxy.seltfriendPokerId));
 				}
 			}
 		}
@@ -836,7 +836,7 @@ namespace PririRex
 		/// </summary>
 		public override void Prog_ShowUserTalk(string[] operArr)
 		{
-			for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+			for (int i = 0; i < ddzproxy.SiteCount; i++)
 			{
 				int temp = 4 + i;
 				string crads = operArr[temp];
@@ -848,7 +848,7 @@ namespace PririRex
 				}
 				if (crads != "-2" && crads != "-1")
 				{
-					ddzproxyVriSuf._isShowHeitao4VriSuf = true;
+					ddzproxy._isShowHeitao4 = true;
 					this.SendNotification("JzdPokerMediatorshowsendpokers", new PokerInfo(i, crads));
 					if (i == 0)
 					{
@@ -856,8 +856,8 @@ namespace PririRex
 						string[] cards = crads.Split(new char[] { ',' });
 						// During restore the local count is reduced by the cards already on the
 						// table, and an empty hand sends "Q" just as in normal play.
-						ddzproxyVriSuf.cardNum[0] -= cards.Length;
-						if (ddzproxyVriSuf.cardNum[0] == 0)
+						ddzproxy.cardNum[0] -= cards.Length;
+						if (ddzproxy.cardNum[0] == 0)
 						{
 							this.SendNotification("JzdHandPokerMediatorsetmypokerbg", false);
 							ElteNo.GameHall.GameClient.sendPlayAction("Q");
@@ -883,9 +883,9 @@ namespace PririRex
 			if (_isJiaofenOver || typeInt == 1)
 			{
 				_isJiaofenOver = false;
-				for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+				for (int i = 0; i < ddzproxy.SiteCount; i++)
 				{
-					if (ddzproxyVriSuf.cardNum[i] > 0)
+					if (ddzproxy.cardNum[i] > 0)
 					{
 						this.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(i, string.Empty));
 					}
@@ -894,21 +894,21 @@ namespace PririRex
 			}
 
 			this.SendNotification("JzdPokerMediatorcancerseltfriendcard", null);
-			ddzproxyVriSuf.isShowSeltFriendCardUiVriSuf = false;
+			ddzproxy.isShowSeltFriendCardUi = false;
 
 			this.Prog_ClearText(nSite);
-			ddzproxyVriSuf.NWhichtalkVriSuf = nSite;
+			ddzproxy.NWhichtalk = nSite;
 
 			// Types 5 and up mean the seat cannot beat the table; 5 is taken off to get the base
 			// type, e.g. 6 becomes 1.
 			if (typeInt >= 5)
 			{
-				ddzproxyVriSuf.IsYaobuqiVriSuf = true;
+				ddzproxy.IsYaobuqi = true;
 				typeInt -= 5;
 			}
 			else
 			{
-				ddzproxyVriSuf.IsYaobuqiVriSuf = false;
+				ddzproxy.IsYaobuqi = false;
 			}
 
 			this.SendNotification("ChallengTaskMediatorsettaskbarenable", nSite == 0 ? false : true);
@@ -918,15 +918,15 @@ namespace PririRex
 			// The local clock runs one fifth of the play time, e.g. 20 seconds gives 4.
 			float time = ElteNo.CBase.GameClient.GetCurrentPlayTime() * ((float)1 / 5);
 
-			if (nSite != ddzproxyVriSuf.NfirstOnePosiVriSuf)
+			if (nSite != ddzproxy.NfirstOnePosi)
 			{
 				this.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(nSite, string.Empty));
 			}
-			if (ddzproxyVriSuf.cardNum[nSite] > 0)
+			if (ddzproxy.cardNum[nSite] > 0)
 			{
 				this.SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(nSite, AnmiName.daiji));
 			}
-			else if (nSite == ddzproxyVriSuf.NfirstOnePosiVriSuf)
+			else if (nSite == ddzproxy.NfirstOnePosi)
 			{
 				this.SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(nSite, AnmiName.Idle));
 			}
@@ -939,7 +939,7 @@ namespace PririRex
 				}
 				else
 				{
-					this.SendNotification("JzdMenuMediatorshowtimeclock", new TimeInfo(nSite, time, !ddzproxyVriSuf.IsTuoGuanIngVriSuf));
+					this.SendNotification("JzdMenuMediatorshowtimeclock", new TimeInfo(nSite, time, !ddzproxy.IsTuoGuanIng));
 				}
 			}
 			else
@@ -949,10 +949,10 @@ namespace PririRex
 
 			// The seat's table cards are kept only while it is the bomb seat; otherwise they are
 			// cleared and the bomb seat is reset to -1.
-			if (nSite != ddzproxyVriSuf._bombsiteVriSuf)
+			if (nSite != ddzproxy._bombsite)
 			{
 				this.SendNotification("JzdPokerMediatorclearsendpokerbysite", nSite);
-				ddzproxyVriSuf._bombsiteVriSuf = -1;
+				ddzproxy._bombsite = -1;
 			}
 
 			this.SendNotification("JzdDeskMediatorshowshineanmition", new RALREVANDeskInfo(nSite, true));
@@ -962,12 +962,12 @@ namespace PririRex
 			this.SendNotification("LuckBoxMediatorsetbtnboxenable", nSite != 0 ? true : false);
 			this.SendNotification("LuckBoxMediatorsetbtnduihuanhuafeialpha", nSite != 0 ? true : false);
 
-			if (ddzproxyVriSuf.IsYaobuqiVriSuf)
+			if (ddzproxy.IsYaobuqi)
 			{
 				if (nSite == 0)
 				{
 					//没托管显示要不起
-					if (!ddzproxyVriSuf.IsTuoGuanIngVriSuf)
+					if (!ddzproxy.IsTuoGuanIng)
 					{
 						SendNotification("JzdMenuMediatorshowyapbuqibtn");
 					}
@@ -984,7 +984,7 @@ namespace PririRex
 				if (nSite == 0)
 				{
 					this.SendNotification("InterestingMediatorBouncePage");
-					if (!ddzproxyVriSuf.IsTuoGuanIngVriSuf)
+					if (!ddzproxy.IsTuoGuanIng)
 					{
 						this.SendNotification("JzdMenuMediatorshowchupaibuttons", (typeInt == 1));
 					}
@@ -995,10 +995,10 @@ namespace PririRex
 				}
 
 				// The spade-4 hint animation is shown only on the first lead of a hand.
-				if (!ddzproxyVriSuf._isShowHeitao4VriSuf)
+				if (!ddzproxy._isShowHeitao4)
 				{
 					this.SendNotification("JzdPokerMediatorshowheitao4animition", nSite);
-					ddzproxyVriSuf._isShowHeitao4VriSuf = true;
+					ddzproxy._isShowHeitao4 = true;
 				}
 			}
 		}
@@ -1018,17 +1018,17 @@ namespace PririRex
 
 			if (pokerid == 54)
 			{
-				ddzproxyVriSuf.NfitstKingPosiVriSuf = posi;
+				ddzproxy.NfitstKingPosi = posi;
 				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(posi, EventIcon.Dawang));
 			}
 			else if (pokerid == 53)
 			{
-				ddzproxyVriSuf.NsecondKingPosiVriSuf = posi;
+				ddzproxy.NsecondKingPosi = posi;
 				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(posi, EventIcon.Xiaowang));
 			}
 			else
 			{
-				ddzproxyVriSuf.NsecondKingPosiVriSuf = posi;
+				ddzproxy.NsecondKingPosi = posi;
 				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(posi, EventIcon.Xiaowang));
 			}
 
@@ -1044,11 +1044,11 @@ namespace PririRex
 		public virtual void Prog_DelayExcueCommandAtY(object cmd)
 		{
 			int p = Convert.ToInt32(cmd);
-			ddzproxyVriSuf.NnianLiuSiteVriSuf = p;
-			if (!ddzproxyVriSuf.IsPlayNianLiuEffectVriSuf)
+			ddzproxy.NnianLiuSite = p;
+			if (!ddzproxy.IsPlayNianLiuEffect)
 			{
 				this.SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(p, SpakeEffectType.NianLiu, true));
-				ddzproxyVriSuf.IsPlayNianLiuEffectVriSuf = true;
+				ddzproxy.IsPlayNianLiuEffect = true;
 			}
 
 			this.SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
@@ -1074,11 +1074,11 @@ namespace PririRex
 							//自己的牌
 							if (pokerArr[i] == "0")
 							{
-								ddzproxyVriSuf.cardNum[i] = 0;
+								ddzproxy.cardNum[i] = 0;
 							}
 							else
 							{
-								ddzproxyVriSuf.cardNum[i] = pokerArr[i].Split(new char[] { ',' }).Length;
+								ddzproxy.cardNum[i] = pokerArr[i].Split(new char[] { ',' }).Length;
 							}
 							this.SendNotification("JzdHandPokerMediatorupdatecards", pokerArr[i]); //显示自己的牌
 							this.SendNotification("JzdHandPokerMediatorsetmypokerbg", true);
@@ -1087,28 +1087,28 @@ namespace PririRex
 						{
 							if (pokerArr[i] == "0")
 							{
-								ddzproxyVriSuf.cardNum[i] = 0;
+								ddzproxy.cardNum[i] = 0;
 								// playerLastCardCount and the count label are indexed from seat 1,
 								// hence i - 1.
 								RALREVANPokerManager.instance.playerLastCardCount[i - 1] = 0;
 								this.SendNotification("JzdDeskMediatorsetpokernumner", new RALREVANDeskInfo(i - 1, 0));
 								this.SendNotification("JzdPokerMediatorshowmingpai", null);
 							}
-							else if (ddzproxyVriSuf.NmingpaiSiteVriSuf == i)
+							else if (ddzproxy.NmingpaiSite == i)
 							{
 								//亮牌
-								string[] tempList = pokerArr[ddzproxyVriSuf.NmingpaiSiteVriSuf].Split(new char[] { ',' });
-								ddzproxyVriSuf.cardNum[ddzproxyVriSuf.NmingpaiSiteVriSuf] = tempList.Length;
+								string[] tempList = pokerArr[ddzproxy.NmingpaiSite].Split(new char[] { ',' });
+								ddzproxy.cardNum[ddzproxy.NmingpaiSite] = tempList.Length;
 								RALREVANPokerManager.instance.playerLastCardCount[i - 1] = tempList.Length;
 								this.SendNotification("JzdDeskMediatorsetpokernumner", new RALREVANDeskInfo(i - 1, tempList.Length));
 								// Revealed cards are shown in reverse of the server order.
 								tempList = this.Prog_ArrayReverse(tempList);
-								this.SendNotification("JzdPokerMediatorshowmingpai", new PokerInfo(ddzproxyVriSuf.NmingpaiSiteVriSuf, tempList));
+								this.SendNotification("JzdPokerMediatorshowmingpai", new PokerInfo(ddzproxy.NmingpaiSite, tempList));
 							}
 							else
 							{
 								int temp2 = Convert.ToInt32(pokerArr[i]);
-								ddzproxyVriSuf.cardNum[i] = temp2;
+								ddzproxy.cardNum[i] = temp2;
 								RALREVANPokerManager.instance.playerLastCardCount[i - 1] = temp2;
 								this.SendNotification("JzdDeskMediatorsetpokernumner", new RALREVANDeskInfo(i - 1, temp2));
 							}
@@ -1119,7 +1119,7 @@ namespace PririRex
 						if (i == 0)//自己的牌
 						{
 							this.SendNotification("JzdHandPokerMediatorRERFESHHANDPOKERS", null);
-							ddzproxyVriSuf.cardNum[0] = RALREVANPokerManager.instance.lMyPokerVriSuf.Count;
+							ddzproxy.cardNum[0] = RALREVANPokerManager.instance.lMyPoker.Count;
 						}
 					}
 				}
@@ -1149,14 +1149,14 @@ namespace PririRex
 
 		public override void Prog_End()
 		{
-			ddzproxyVriSuf.Prog_Init();
+			ddzproxy.Prog_Init();
 			ElteNo.GameHall.GameClient.sendPlayAction("Q");
 
 			this.SendNotification("JzdPokerMediatorshowheitao4animition", -1);
 			this.SendNotification("JzdPokerMediatorshowfriendcardanimition", new RALREVANDeskInfo(-1, -1));
 
 			this.SendNotification("JzdPokerMediatorSHOWSELTFRIENDCARD", new RALREVANDeskInfo(-1, -1));
-			this.SendNotification("JzdPokerMediatorshowfriendcardintop", new RALREVANDeskInfo(false, ddzproxyVriSuf.seltfriendPokerIdVriSuf));
+			this.SendNotification("JzdPokerMediatorshowfriendcardintop", new RALREVANDeskInfo(false, ddzproxy.seltfriendPokerId));
 			this.SendNotification("JzdPokerMediatorshowmingpai", null);
 			this.SendNotification("JzdMenuMediatorhidechupaibuttons", null);
 			this.SendNotification("JzdMenuMediatorhide chuai button", null);
@@ -1173,7 +1173,7 @@ namespace PririRex
 			this.SendNotification("JzdHandPokerMediatorsetmypokerbg", false);
 
 
-			for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+			for (int i = 0; i < ddzproxy.SiteCount; i++)
 			{
 				this.SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.Idle));
 				this.SendNotification("JzdDeskMediatorsetnomalhead", i);
@@ -1181,7 +1181,7 @@ namespace PririRex
 				this.SendNotification("JzdMenuMediatorshowtimeclock", new TimeInfo(i, -1f, false));
 
 				//设置对家桌子上牌数 
-				if (i < ddzproxyVriSuf.SiteCountVriSuf - 1)
+				if (i < ddzproxy.SiteCount - 1)
 				{
 					this.SendNotification("JzdDeskMediatorsetpokernumner", new RALREVANDeskInfo(i, -1));
 				}
@@ -1190,7 +1190,7 @@ namespace PririRex
 				{
 					// The warning light is kept only for a seat that is playing with one to three
 					// cards left.
-					if (!ddzproxyVriSuf.IsOnPlayingVriSuf || ddzproxyVriSuf.cardNum[i] > 3 || ddzproxyVriSuf.cardNum[i] <= 0)
+					if (!ddzproxy.IsOnPlaying || ddzproxy.cardNum[i] > 3 || ddzproxy.cardNum[i] <= 0)
 					{
 						this.SendNotification("JzdDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(i, false));
 					}
@@ -1211,7 +1211,7 @@ namespace PririRex
 		{
 			SendNotification("JzdMenuMediatorsetalloperbuttonhide", null);
 			base.Prog_Settlement(str);
-			ddzproxyVriSuf.isShowSeltFriendCardUiVriSuf = false;
+			ddzproxy.isShowSeltFriendCardUi = false;
 		}
 		/// <summary>
 		/// 显示结算信息
@@ -1219,20 +1219,20 @@ namespace PririRex
 		public override void Prog_DelayExcueCommandL(object cmd)
 		{
 			this.SendNotification("JzdSettlementMediatorshowspecialbgeffect", false);
-			ddzproxyVriSuf._isShowHeitao4VriSuf = false;
-			ddzproxyVriSuf.NfirstOnePosiVriSuf = -1;
-			ddzproxyVriSuf.NYaofengCountVriSuf = 0;
+			ddzproxy._isShowHeitao4 = false;
+			ddzproxy.NfirstOnePosi = -1;
+			ddzproxy.NYaofengCount = 0;
 
 			this.SendNotification("InterestingMediatorBouncePage");
 
-			ddzproxyVriSuf._nSetHeroHeadCountVriSuf = 0;
-			RALREVANPokerManager.instance.jCountVriSuf = 0;
+			ddzproxy._nSetHeroHeadCount = 0;
+			RALREVANPokerManager.instance.jCount = 0;
 			// One score per seat separated by commas; positive plays the win animation and
 			// negative the loss one, except for the dizhu seat.
 			string[] tempArr = cmd.ToString().Split(new char[] { ',' });
 
 			Main.instance.StartCoroutine(Prog_PlayLook(-1));
-			for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+			for (int i = 0; i < ddzproxy.SiteCount; i++)
 			{
 				int sScore = Convert.ToInt32(tempArr[i]);
 				if (sScore > 0)
@@ -1241,7 +1241,7 @@ namespace PririRex
 				}
 				else if (sScore < 0)
 				{
-					if (ddzproxyVriSuf.NDizhuSiteVriSuf != i)
+					if (ddzproxy.NDizhuSite != i)
 					{
 						this.SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.shibai));
 					}
@@ -1251,8 +1251,8 @@ namespace PririRex
 			}
 			this.SendNotification("JzdSettlementMediatorshowsettlementscore", tempArr);
 
-			ddzproxyVriSuf.IsShowDipaiVriSuf = false;
-			ddzproxyVriSuf.IsTuoGuanIngVriSuf = false;
+			ddzproxy.IsShowDipai = false;
+			ddzproxy.IsTuoGuanIng = false;
 			this.SendNotification("JzdDeskMediatorhidealldizhuicon", null);
 
 			this.SendNotification("JzdMenuMediatorupdatedifen", string.Empty);
@@ -1284,7 +1284,7 @@ namespace PririRex
 			this.SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);
 			PririRexSoundHelper.instance.Prog_StopDdzBkMusic();
 
-			for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+			for (int i = 0; i < ddzproxy.SiteCount; i++)
 			{
 				this.SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.Idle));
 				this.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(i, string.Empty));
@@ -1304,7 +1304,7 @@ namespace PririRex
 			int site = msg[0] - 48;//当前显示为第一个人出牌的玩家位置
 			int snum = msg[1] - 48;//当前玩家出牌数量
 
-			ddzproxyVriSuf.NfirstOnePosiVriSuf = site;
+			ddzproxy.NfirstOnePosi = site;
 
 			if (site == 0)
 			{
@@ -1314,7 +1314,7 @@ namespace PririRex
 			}
 
 			//紫色封标识
-			if (ddzproxyVriSuf.NpreFirstOnePosiVriSuf != ddzproxyVriSuf.NfirstOnePosiVriSuf)
+			if (ddzproxy.NpreFirstOnePosi != ddzproxy.NfirstOnePosi)
 			{
 				Prog_SetFengButtonFlag(site);
 			}
@@ -1342,28 +1342,28 @@ namespace PririRex
 		/// </summary>
 		public void Prog_SetFengButtonFlag(int posi)
 		{
-			if (posi == ddzproxyVriSuf.SiteCountVriSuf - 1)
+			if (posi == ddzproxy.SiteCount - 1)
 			{
-				ddzproxyVriSuf.bFengBtnVriSuf = true;
+				ddzproxy.bFengBtn = true;
 			}
-			else if (posi > 0 && posi < ddzproxyVriSuf.SiteCountVriSuf - 1)
+			else if (posi > 0 && posi < ddzproxy.SiteCount - 1)
 			{
-				for (int i = (posi + 1); i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+				for (int i = (posi + 1); i < ddzproxy.SiteCount; i++)
 				{
-					if (ddzproxyVriSuf.cardNum[i] > 0)
+					if (ddzproxy.cardNum[i] > 0)
 					{
-						ddzproxyVriSuf.bFengBtnVriSuf = false;
+						ddzproxy.bFengBtn = false;
 						break;
 					}
 					else
 					{
-						ddzproxyVriSuf.bFengBtnVriSuf = true;
+						ddzproxy.bFengBtn = true;
 					}
 				}
 			}
 			else
 			{
-				ddzproxyVriSuf.bFengBtnVriSuf = false;
+				ddzproxy.bFengBtn = false;
 			}
 		}
 
@@ -1396,8 +1396,8 @@ namespace PririRex
 		public override void Prog_BackLoginUnLoad()
 		{
 			base.Prog_BackLoginUnLoad();
-			RALREVANPokerManager.instance.lpokerp3sendVriSuf.Clear();
-			RALREVANPokerManager.instance.lpokerp4sendVriSuf.Clear();
+			RALREVANPokerManager.instance.lpokerp3send.Clear();
+			RALREVANPokerManager.instance.lpokerp4send.Clear();
 		}
 	}
 }

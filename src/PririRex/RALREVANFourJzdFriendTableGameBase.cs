@@ -16,7 +16,7 @@ namespace PririRex
         /// The chat proxy is looked up when the object is created, so it is null if "Chatproxy" has
         /// not been registered by then.
         /// </summary>
-        RALREVANChatPController chatproxyVriSuf =
+        RALREVANChatPController chatproxy =
                 GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
 
         public RALREVANFourJzdFriendTableGameBase()
@@ -37,9 +37,9 @@ namespace PririRex
 
         public override void Prog_InitLoadNonCommonList()
         {
-            pm.bundleNameVriSuf.Add("LuckBoxMediator");
-            pm.bundleNameVriSuf.Add("ChatMediator");
-            pm.bundleNameVriSuf.Add("JzdFriendTableMediator");
+            pm.bundleName.Add("LuckBoxMediator");
+            pm.bundleName.Add("ChatMediator");
+            pm.bundleName.Add("JzdFriendTableMediator");
         }
         public override void Prog_Load()
         {
@@ -112,11 +112,11 @@ namespace PririRex
         {
 
             XDataMessage.click_site_down();
-            if (ddzproxyVriSuf.CanRecoveryGameVriSuf)
+            if (ddzproxy.CanRecoveryGame)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame");
-                SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 99);
+                SSWYUILoading.Instance.Prog_Show("recoverygame");
+                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
                 XDataMessage.m_GameClient.CanRecoveryGame();
             }
 
@@ -220,7 +220,7 @@ namespace PririRex
         {
             string readystate = string.Empty;
             int readyCount = 0;
-            for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+            for (int i = 0; i < ddzproxy.SiteCount; i++)
             {
 
                 TableSite tableSite = FriendTable.GetTableSiteByDSite(i);
@@ -243,11 +243,11 @@ namespace PririRex
             // Site state 6 counts as ready. When every seat is ready, the friend-table buttons are
             // hidden. With exactly SiteCount−1 ready, neither branch runs, so the buttons keep
             // their current state. For example, with 4 seats, 3 ready changes nothing.
-            if (readyCount > ddzproxyVriSuf.SiteCountVriSuf - 1)
+            if (readyCount > ddzproxy.SiteCount - 1)
             {
                 SendNotification("JzdMenuMediatorset_friendtablebuttonsactive", false);
             }
-            else if (readyCount < ddzproxyVriSuf.SiteCountVriSuf - 1 && FriendTable.GetGameCount() == 0)
+            else if (readyCount < ddzproxy.SiteCount - 1 && FriendTable.GetGameCount() == 0)
             {
                 SendNotification("JzdMenuMediatorset_friendtablebuttonsactive", true);
             }
@@ -266,13 +266,13 @@ namespace PririRex
             PureSingleton<RALREVANUtilityTools>.Instance.ClearFlagSecure();
             // -1 clears the recorded first-play position so that the next round starts without
             // one. Prog_DealCards does the same.
-            ddzproxyVriSuf.NpreFirstOnePosiVriSuf = -1;
+            ddzproxy.NpreFirstOnePosi = -1;
             SendNotification("JzdMenuMediatorset_friendtablebuttonsactive",
                 false);
             SendNotification("PlayerCareMediatorhide card");
             SendNotification("JzdDeskMediatorupdatefriendtablegameprogress");
             SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
-            for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+            for (int i = 0; i < ddzproxy.SiteCount; i++)
             {
                 SendNotification("JzdMenuMediatorstarttimeerbank",
                     new TimeInfo(i, -1f, false));
@@ -334,7 +334,7 @@ namespace PririRex
                 GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // Both ids must parse as 32-bit integers, or Convert throws before the chat room is
             // left and base.Prog_BackLobby never runs.
-            int userid = Convert.ToInt32(_playerproxy.MyInfo.UserIDVriSuf);
+            int userid = Convert.ToInt32(_playerproxy.MyInfo.UserID);
             int roomid = Convert.ToInt32(FriendTable.GetCurFriendTableId());
             SendNotification("leavechatroom",
                                new RALREVANChatPack(userid, roomid));
@@ -379,16 +379,16 @@ namespace PririRex
             Prog_End();
             base.Prog_DealCards(cmd);
             SendNotification("JzdDeskMediatorupdatefriendtablegameprogress");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("JzdbarGamebase");
+            SSWYUIMask.Instance.Prog_UnLock("JzdbarGamebase");
 
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("JzdbarGamebase");
+            SSWYUILoading.Instance.Prog_Hide("JzdbarGamebase");
             //防止状态迟迟未接受
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("toppricematch");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Prog_Hide("toppricematch");
 
             SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
-            ddzproxyVriSuf.NpreFirstOnePosiVriSuf = -1;
+            ddzproxy.NpreFirstOnePosi = -1;
             SendNotification("openluckybox", LuckyType.Update);
 
 
@@ -397,7 +397,7 @@ namespace PririRex
         public override void Prog_End()
         {
             base.Prog_End();
-            if (!ddzproxyVriSuf.IsOnPlayingVriSuf)
+            if (!ddzproxy.IsOnPlaying)
             {
                 SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);
             }
@@ -405,7 +405,7 @@ namespace PririRex
             SendNotification("PlayerCareMediatorhide card");
             SendNotification("JzdMenuMediatorset_friendtablebuttonsactive",
                 FriendTable.GetFriendGameState() == 0);
-            for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+            for (int i = 0; i < ddzproxy.SiteCount; i++)
             {
                 SendNotification("JzdMenuMediatorstarttimeerbank",
                     new TimeInfo(i, -1f, false));
@@ -557,7 +557,7 @@ namespace PririRex
             // They are sent below with "1" and "0" respectively.
             string emptyDeskPosi = string.Empty;
             string notEmptyDeskPosi = string.Empty;
-            ddzproxyVriSuf.IsEmptyDeskVriSuf = false;
+            ddzproxy.IsEmptyDesk = false;
             GameTable gameTable = TableMessageEvent.m_gameTable;
             for (int i = 0; i < gameTable.site_count; i++)
             {
@@ -627,7 +627,7 @@ namespace PririRex
             }
             // Ready labels are only rebuilt outside play, since during a round the seat labels
             // show other text.
-            if (!ddzproxyVriSuf.IsOnPlayingVriSuf)
+            if (!ddzproxy.IsOnPlaying)
             {
                 Prog_UpdateReadyState();
             }

@@ -24,12 +24,12 @@ namespace PririRex
 			});
             GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip");
 
-			SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame");
-			SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-			SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 99);
+			SSWYUILoading.Instance.Prog_Show("recoverygame");
+			SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+			SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
 			// Ace markers are cleared first so that stale markers from before the disconnect do
 			// not outlive the state rebuilt below.
-			for (int i = 0; i < this.ddzproxyVriSuf.SiteCountVriSuf; i++)
+			for (int i = 0; i < this.ddzproxy.SiteCount; i++)
 			{
 				SendNotification("JzdPokerMediatorhide_red_a", i);
 				SendNotification("JzdPokerMediatorhide_smallback_a", i);
@@ -40,33 +40,33 @@ namespace PririRex
 			SendNotification("JzdMenuMediatorhide fan chuai button");
 			SendNotification("JzdMenuMediatorhide jiaofen button");
 			SendNotification("JzdMenuMediatorHIDEYAOBUQIBTN");
-			ddzproxyVriSuf.NfitstKingPosiVriSuf = Convert.ToInt32(array[8]);
-			ddzproxyVriSuf.NsecondKingPosiVriSuf = Convert.ToInt32(array[9]);
-			ddzproxyVriSuf.seltfriendPokerIdVriSuf = Convert.ToInt32(array[10]);
-			ddzproxyVriSuf.NHeiTao4SiteVriSuf = Convert.ToInt32(array[11]);
-			ddzproxyVriSuf.NCallFriendSiteVriSuf = Convert.ToInt32(array[12]);
-			ddzproxyVriSuf.NCallSiteVriSuf = Convert.ToInt32(array[13]);
-			ddzproxyVriSuf.NmingpaiSiteVriSuf = Convert.ToInt32(array[14]);
-			ddzproxyVriSuf.NLiangWangSiteVriSuf = Convert.ToInt32(array[15]);
-			ddzproxyVriSuf.NJiuWangSiteVriSuf = Convert.ToInt32(array[16]);
-			ddzproxyVriSuf.NChuaiSiteVriSuf = Convert.ToInt32(array[17]);
-			ddzproxyVriSuf.NFanChuaiSiteVriSuf = Convert.ToInt32(array[18]);
-			ddzproxyVriSuf.bFengBtnVriSuf = false;
+			ddzproxy.NfitstKingPosi = Convert.ToInt32(array[8]);
+			ddzproxy.NsecondKingPosi = Convert.ToInt32(array[9]);
+			ddzproxy.seltfriendPokerId = Convert.ToInt32(array[10]);
+			ddzproxy.NHeiTao4Site = Convert.ToInt32(array[11]);
+			ddzproxy.NCallFriendSite = Convert.ToInt32(array[12]);
+			ddzproxy.NCallSite = Convert.ToInt32(array[13]);
+			ddzproxy.NmingpaiSite = Convert.ToInt32(array[14]);
+			ddzproxy.NLiangWangSite = Convert.ToInt32(array[15]);
+			ddzproxy.NJiuWangSite = Convert.ToInt32(array[16]);
+			ddzproxy.NChuaiSite = Convert.ToInt32(array[17]);
+			ddzproxy.NFanChuaiSite = Convert.ToInt32(array[18]);
+			ddzproxy.bFengBtn = false;
 			SendNotification("JzdPokerMediatorSHOWSELTFRIENDCARD", new RALREVANDeskInfo(-1, -1));
 			SendNotification("JzdSettlementMediatorshowspecialbgeffect", false);
 			SendNotification("JzdPokerMediatorshowmingpai");
 			if (array[1] == "1")
 			{
-				ddzproxyVriSuf.isShowSeltFriendCardUiVriSuf = false;
+				ddzproxy.isShowSeltFriendCardUi = false;
 			}
             SendNotification("JzdPokerMediatorcancerseltfriendcard");
-			if (this.ddzproxyVriSuf.cardNum[0] == 0)
+			if (this.ddzproxy.cardNum[0] == 0)
 			{
 				SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);
 			}
-			// Per-seat status fields start at index 4, so SiteCountVriSuf must not go past the
+			// Per-seat status fields start at index 4, so SiteCount must not go past the
 			// packet's seat fields.
-			string[] array2 = new string[this.ddzproxyVriSuf.SiteCountVriSuf];
+			string[] array2 = new string[this.ddzproxy.SiteCount];
 			for (int j = 0; j < array2.Length; j++)
 			{
 				array2[j] = array[4 + j];
@@ -76,7 +76,7 @@ namespace PririRex
 				SendNotification("JzdMenuMediatorshowtimeclock", new TimeInfo(k, -1f, false));
 				// The call text is cleared unless the seat has no cards, the hand is running and
 				// not part-ended, and its status field is "-3"; only that case keeps its label.
-				if (this.ddzproxyVriSuf.cardNum[k] > 0 || GameClient.IsPartEnd() || !ddzproxyVriSuf.IsOnPlayingVriSuf || !(array2[k] == "-3"))
+				if (this.ddzproxy.cardNum[k] > 0 || GameClient.IsPartEnd() || !ddzproxy.IsOnPlaying || !(array2[k] == "-3"))
 				{
 					SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(k, string.Empty));
 				}
@@ -87,58 +87,58 @@ namespace PririRex
 				SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(k, AnmiName.chipai));
 			}
 			Prog_PlayFriendCardAnimation();
-			if (this.ddzproxyVriSuf.NfitstKingPosiVriSuf != -1)
+			if (this.ddzproxy.NfitstKingPosi != -1)
 			{
-				SendNotification("JzdDeskMediatorsetheroheadnoanmation", (int)ddzproxyVriSuf.NfitstKingPosiVriSuf);
+				SendNotification("JzdDeskMediatorsetheroheadnoanmation", (int)ddzproxy.NfitstKingPosi);
 			}
-			if (this.ddzproxyVriSuf.NsecondKingPosiVriSuf != -1)
+			if (this.ddzproxy.NsecondKingPosi != -1)
 			{
-				SendNotification("JzdDeskMediatorsetheroheadnoanmation", (int)ddzproxyVriSuf.NsecondKingPosiVriSuf);
+				SendNotification("JzdDeskMediatorsetheroheadnoanmation", (int)ddzproxy.NsecondKingPosi);
 			}
-			if (this.ddzproxyVriSuf.NCallSiteVriSuf != -1)
+			if (this.ddzproxy.NCallSite != -1)
 			{
 				// flag records that a special background is showing; it later stops the normal
 				// background music from starting over it.
 				flag = true;
 				SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
 			}
-			if (this.ddzproxyVriSuf.NLiangWangSiteVriSuf != -1)
+			if (this.ddzproxy.NLiangWangSite != -1)
 			{
-				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo((int)ddzproxyVriSuf.NLiangWangSiteVriSuf, EventIcon.Liang));
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo((int)ddzproxy.NLiangWangSite, EventIcon.Liang));
 			}
-			if (this.ddzproxyVriSuf.NJiuWangSiteVriSuf != -1)
+			if (this.ddzproxy.NJiuWangSite != -1)
 			{
-				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo((int)ddzproxyVriSuf.NJiuWangSiteVriSuf, EventIcon.Jiu));
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo((int)ddzproxy.NJiuWangSite, EventIcon.Jiu));
 			}
-			if (this.ddzproxyVriSuf.NChuaiSiteVriSuf != -1)
+			if (this.ddzproxy.NChuaiSite != -1)
 			{
-				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo((int)ddzproxyVriSuf.NChuaiSiteVriSuf, EventIcon.Chuai));
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo((int)ddzproxy.NChuaiSite, EventIcon.Chuai));
 			}
-			if (this.ddzproxyVriSuf.NFanChuaiSiteVriSuf != -1)
+			if (this.ddzproxy.NFanChuaiSite != -1)
 			{
-				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo((int)ddzproxyVriSuf.NFanChuaiSiteVriSuf, EventIcon.FanChuai));
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo((int)ddzproxy.NFanChuaiSite, EventIcon.FanChuai));
 			}
 			// Field 27 holds the comma-separated open cards and exists only in longer packets, so
 			// the length check guards the index.
-			if (this.ddzproxyVriSuf.NmingpaiSiteVriSuf != -1 && array.Length > 27)
+			if (this.ddzproxy.NmingpaiSite != -1 && array.Length > 27)
 			{
 				string[] array3 = array[27].Split(new char[]
 				{
                     ','
 				});
-				SendNotification("JzdPokerMediatorshowmingpai", new PokerInfo((int)ddzproxyVriSuf.NmingpaiSiteVriSuf, array3));	
+				SendNotification("JzdPokerMediatorshowmingpai", new PokerInfo((int)ddzproxy.NmingpaiSite, array3));	
 				SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
 				flag = true;
 			}
 			// One seat holding both aces sets the double-ace state with its effect already marked
 			// as played, so the delayed Y handler will not show the talk effect again on
 			// reconnect.
-			if (this.ddzproxyVriSuf.NfitstKingPosiVriSuf != -1 && this.ddzproxyVriSuf.NsecondKingPosiVriSuf != -1 && this.ddzproxyVriSuf.NfitstKingPosiVriSuf == this.ddzproxyVriSuf.NsecondKingPosiVriSuf)
+			if (this.ddzproxy.NfitstKingPosi != -1 && this.ddzproxy.NsecondKingPosi != -1 && this.ddzproxy.NfitstKingPosi == this.ddzproxy.NsecondKingPosi)
 			{
-				ddzproxyVriSuf.NnianLiuSiteVriSuf = (int)ddzproxyVriSuf.NfitstKingPosiVriSuf;
-				ddzproxyVriSuf.IsPlayNianLiuEffectVriSuf = true;
+				ddzproxy.NnianLiuSite = (int)ddzproxy.NfitstKingPosi;
+				ddzproxy.IsPlayNianLiuEffect = true;
 				SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
-				for (int l = 0; l < this.ddzproxyVriSuf.SiteCountVriSuf; l++)
+				for (int l = 0; l < this.ddzproxy.SiteCount; l++)
 				{
 					SendNotification("JzdPokerMediatorhide_smallback_a", l);
 					SendNotification("JzdPokerMediatorhide_red_a", l);
@@ -155,7 +155,7 @@ namespace PririRex
 			for (int m = 0; m < array4.Length; m++)
 			{
 				int num2 = Convert.ToInt32(array4[m]);
-				int num3 = this.ddzproxyVriSuf.BackACountArray[m];
+				int num3 = this.ddzproxy.BackACountArray[m];
 				// On reconnect the small-back marker is drawn without animation, only for a
 				// positive gain over BackACountArray; a total of 0 clears both markers for that
 				// seat.
@@ -181,25 +181,25 @@ namespace PririRex
 					SendNotification("JzdPokerMediatorhide_red_a", m);
 				}
 			}
-			if (this.ddzproxyVriSuf.NfitstKingPosiVriSuf != -1 && this.ddzproxyVriSuf.NsecondKingPosiVriSuf != -1)
+			if (this.ddzproxy.NfitstKingPosi != -1 && this.ddzproxy.NsecondKingPosi != -1)
 			{
-				this.ddzproxyVriSuf.IsConfirmIdentityVriSuf = true;
-				ddzproxyVriSuf.IsConfirmIdentityVriSuf = true;
+				this.ddzproxy.IsConfirmIdentity = true;
+				ddzproxy.IsConfirmIdentity = true;
 			}
 			Prog_ShowUserTalk(array);
 			Prog_SetIcon(Convert.ToInt32(num) == 1);
-			if (this.ddzproxyVriSuf.IsOnPlayingVriSuf && !flag)
+			if (this.ddzproxy.IsOnPlaying && !flag)
 			{
 				PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
 			}
-			this.ddzproxyVriSuf._isShowHeitao4VriSuf = ((num == 1) ? true : false);
+			this.ddzproxy._isShowHeitao4 = ((num == 1) ? true : false);
 			SendNotification("JzdPokerMediatorshowheitao4animition", -1);
 			SendNotification("JzdMenuMediatorshowwaitting", string.Empty);
 			
             // The feng button flag is reset only when the first-player seat has changed.
-            if (ddzproxyVriSuf.NpreFirstOnePosiVriSuf != ddzproxyVriSuf.NfirstOnePosiVriSuf)
+            if (ddzproxy.NpreFirstOnePosi != ddzproxy.NfirstOnePosi)
             {
-                Prog_SetFengButtonFlag((int)ddzproxyVriSuf.NfirstOnePosiVriSuf);
+                Prog_SetFengButtonFlag((int)ddzproxy.NfirstOnePosi);
             }
 			
             // The loading lock taken above is released by Prog_WaitUnlock, so this must stay the
@@ -221,11 +221,11 @@ namespace PririRex
 			{
 				num = Convert.ToInt32(array[0]);
 				num2 = Convert.ToInt32(array[1]);
-				this.ddzproxyVriSuf.IsPardEndVriSuf = ((array[10] == "1") ? true : false);
+				this.ddzproxy.IsPardEnd = ((array[10] == "1") ? true : false);
 				for (int i = 2; i < 6; i++)
 				{
 					int num4 = Convert.ToInt32(array[i]);
-					int num5 = this.ddzproxyVriSuf.BackACountArray[i - 2];
+					int num5 = this.ddzproxy.BackACountArray[i - 2];
 					// Only the increase over the stored BackACountArray value is animated, so a
 					// repeated count of 3 after 3 gives 0 and shows nothing.
 					int num6 = num4 - num5;
@@ -236,7 +236,7 @@ namespace PririRex
 					if (num4 == 4)
 					{
 						num3 = 4;
-						ddzproxyVriSuf.NnianLiuSiteVriSuf = num7;
+						ddzproxy.NnianLiuSite = num7;
 					}
 					// Field order is count delta, fields 7, 9, 6, 8, then the new total; the
 					// mediator reads them by position, so keep this order in step with
@@ -250,7 +250,7 @@ namespace PririRex
                         array[8],
                         num4.ToString()
 					};
-					if ((num >= 0 && num2 >= 0 && num == num2) || ddzproxyVriSuf.IsPardEndVriSuf)
+					if ((num >= 0 && num2 >= 0 && num == num2) || ddzproxy.IsPardEnd)
 					{
 						break;
 					}
@@ -260,26 +260,26 @@ namespace PririRex
 						SendNotification("JzdPokerMediatorshow_small_back_a", array3, num7.ToString());
 					}
 				}
-				this.ddzproxyVriSuf.NfitstKingPosiVriSuf = num;
-				this.ddzproxyVriSuf.NsecondKingPosiVriSuf = num2;
+				this.ddzproxy.NfitstKingPosi = num;
+				this.ddzproxy.NsecondKingPosi = num2;
 				// Identity is confirmed only once, and only while the hand is still running (field
 				// 10 is "0"), which stops the talk effect from replaying on every later K command.
-				if (num >= 0 && num2 >= 0 && !ddzproxyVriSuf.IsConfirmIdentityVriSuf && array[10] == "0")
+				if (num >= 0 && num2 >= 0 && !ddzproxy.IsConfirmIdentity && array[10] == "0")
 				{
                     TableMessageEvent.SetMessageDelayTime(1f);
-					ddzproxyVriSuf.IsConfirmIdentityVriSuf = true;
+					ddzproxy.IsConfirmIdentity = true;
 					SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(0, SpakeEffectType.CONFIRMIDENTITY, true));
 				}
 				Prog_SetIcon(true);
 				Prog_UpdateKing();
 				if (num3 == 4)
 				{
-					for (int j = 0; j < this.ddzproxyVriSuf.SiteCountVriSuf; j++)
+					for (int j = 0; j < this.ddzproxy.SiteCount; j++)
 					{
 						SendNotification("JzdPokerMediatorhide_smallback_a", j);
 						SendNotification("JzdPokerMediatorhide_red_a", j);
 					}
-					Prog_DealCommandsAtY(ddzproxyVriSuf.NnianLiuSiteVriSuf.ToString());
+					Prog_DealCommandsAtY(ddzproxy.NnianLiuSite.ToString());
 				}
 				if (num == 0 || num2 == 0)
 				{
@@ -291,9 +291,9 @@ namespace PririRex
 				{
 					if (num == num2)
 					{
-						this.ddzproxyVriSuf.NnianLiuSiteVriSuf = (int)ddzproxyVriSuf.NfitstKingPosiVriSuf;
-						Prog_DealCommandsAtY(ddzproxyVriSuf.NnianLiuSiteVriSuf.ToString());
-						for (int k = 0; k < this.ddzproxyVriSuf.SiteCountVriSuf; k++)
+						this.ddzproxy.NnianLiuSite = (int)ddzproxy.NfitstKingPosi;
+						Prog_DealCommandsAtY(ddzproxy.NnianLiuSite.ToString());
+						for (int k = 0; k < this.ddzproxy.SiteCount; k++)
 						{
 							SendNotification("JzdPokerMediatorhide_smallback_a", k);
 							SendNotification("JzdPokerMediatorhide_red_a", k);
@@ -307,7 +307,7 @@ namespace PririRex
 				// string comes straight from fields 0 and 1.
 				if (array[10] == "1")
 				{
-					for (int l = 0; l < this.ddzproxyVriSuf.SiteCountVriSuf; l++)
+					for (int l = 0; l < this.ddzproxy.SiteCount; l++)
 					{
 						SendNotification("JzdPokerMediatorhide_smallback_a", l);
 					}
@@ -326,7 +326,7 @@ namespace PririRex
 		public override void Prog_End()
 		{
 			base.Prog_End();
-			for (int i = 0; i < this.ddzproxyVriSuf.SiteCountVriSuf; i++)
+			for (int i = 0; i < this.ddzproxy.SiteCount; i++)
 			{
 				SendNotification("JzdPokerMediatorhide_smallback_a", i);
 				SendNotification("JzdPokerMediatorhide_red_a", i);
@@ -342,15 +342,15 @@ namespace PririRex
 			// Only 14 sets the first king position; 40 and every other value set the second one.
 			if (num == 14)
 			{
-				ddzproxyVriSuf.NfitstKingPosiVriSuf = index;
+				ddzproxy.NfitstKingPosi = index;
 				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(index, EventIcon.RedA));
 			}
 			else if (num == 40)
 			{
-				this.ddzproxyVriSuf.NsecondKingPosiVriSuf = index;
+				this.ddzproxy.NsecondKingPosi = index;
 				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(index, EventIcon.RedA));
 			}else{
-				this.ddzproxyVriSuf.NsecondKingPosiVriSuf = index;
+				this.ddzproxy.NsecondKingPosi = index;
 				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(index, EventIcon.RedA));
 			}
 			Prog_UpdateKing();
@@ -358,28 +358,28 @@ namespace PririRex
 
 		public override void Prog_SetIcon(bool isShow = true)
 		{
-			if (ddzproxyVriSuf.NCallSiteVriSuf != -1)
+			if (ddzproxy.NCallSite != -1)
 			{
-				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NCallSiteVriSuf, EventIcon.Call));
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxy.NCallSite, EventIcon.Call));
 			}
-			else if (ddzproxyVriSuf.NmingpaiSiteVriSuf != -1)
+			else if (ddzproxy.NmingpaiSite != -1)
 			{
-				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NmingpaiSiteVriSuf, EventIcon.Ming));
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxy.NmingpaiSite, EventIcon.Ming));
 			}
-			else if (ddzproxyVriSuf.NfitstKingPosiVriSuf >= 0 && ddzproxyVriSuf.NsecondKingPosiVriSuf >= 0 && ddzproxyVriSuf.NfitstKingPosiVriSuf == ddzproxyVriSuf.NsecondKingPosiVriSuf)
+			else if (ddzproxy.NfitstKingPosi >= 0 && ddzproxy.NsecondKingPosi >= 0 && ddzproxy.NfitstKingPosi == ddzproxy.NsecondKingPosi)
 			{
-				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NfitstKingPosiVriSuf, EventIcon.Liu));
-				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NChuaiSiteVriSuf, EventIcon.Chuai));
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxy.NfitstKingPosi, EventIcon.Liu));
+				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxy.NChuaiSite, EventIcon.Chuai));
 			}
 			else
 			{
-				if (ddzproxyVriSuf.NfitstKingPosiVriSuf != -1 && isShow)
+				if (ddzproxy.NfitstKingPosi != -1 && isShow)
 				{
-					SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NfitstKingPosiVriSuf, EventIcon.RedA));
+					SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxy.NfitstKingPosi, EventIcon.RedA));
 				}
-				if (ddzproxyVriSuf.NsecondKingPosiVriSuf != -1 && isShow)
+				if (ddzproxy.NsecondKingPosi != -1 && isShow)
 				{
-					SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxyVriSuf.NsecondKingPosiVriSuf, EventIcon.RedA));
+					SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(ddzproxy.NsecondKingPosi, EventIcon.RedA));
 				}
 			}
 		}
@@ -388,7 +388,7 @@ namespace PririRex
 		{
 			base.Prog_Settlement(str);
 			// Red-ace markers stay up through scoring; only the small back markers are cleared.
-			for (int i = 0; i < ddzproxyVriSuf.SiteCountVriSuf; i++)
+			for (int i = 0; i < ddzproxy.SiteCount; i++)
 			{
 				SendNotification("JzdPokerMediatorhide_smallback_a", i);
 			}
@@ -405,16 +405,16 @@ namespace PririRex
 		public override void Prog_DelayExcueCommandAtY(object cmd)
 		{
 			int num = Convert.ToInt32(cmd);
-			ddzproxyVriSuf.NnianLiuSiteVriSuf = num;
-			// IsPlayNianLiuEffectVriSuf makes the talk effect play at most once per double-ace
+			ddzproxy.NnianLiuSite = num;
+			// IsPlayNianLiuEffect makes the talk effect play at most once per double-ace
 			// event.
-			if (!ddzproxyVriSuf.IsPlayNianLiuEffectVriSuf)
+			if (!ddzproxy.IsPlayNianLiuEffect)
 			{
 				SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(num, SpakeEffectType.NianLiu, true));
-				ddzproxyVriSuf.IsPlayNianLiuEffectVriSuf = true;
+				ddzproxy.IsPlayNianLiuEffect = true;
 			}
 			// The special background stays on only while the hand has not ended.
-			SendNotification("JzdSettlementMediatorshowspecialbgeffect", !ddzproxyVriSuf.IsPardEndVriSuf);
+			SendNotification("JzdSettlementMediatorshowspecialbgeffect", !ddzproxy.IsPardEnd);
 			Prog_SetIcon(true);
 		}
 

@@ -20,23 +20,23 @@ namespace PririRex
            : base(asset)
 
         {
-            manArmVriSuf = new GameObject[4];
-            lefthandcardVriSuf = new GameObject[4];
-            _dizhuIconVriSuf = new GameObject[4];
-            _chuaiIconVriSuf = new GameObject[4];
-            _manVriSuf = new GameObject[4];
+            manArm = new GameObject[4];
+            lefthandcard = new GameObject[4];
+            _dizhuIcon = new GameObject[4];
+            _chuaiIcon = new GameObject[4];
+            _man = new GameObject[4];
             // Only three entries: card counts are shown for seats 1 to 3, so entry k belongs to
             // seat k+1.
-            _pokernumVriSuf = new UILabel[3];
-            _zuodianVriSuf = new GameObject[4];
-            _usernameVriSuf = new GameObject[4];
-            _shinePatentVriSuf = new Transform[4];
-            _chairVriSuf = new Transform[4];
-            _headVriSuf = new GameObject[4];
-            _headAnimitationVriSuf = new GameObject[4];
-            _baojingdengVriSuf = new GameObject[3];
-            _stoneVriSuf = new GameObject[4];
-            chuaiTransVriSuf = new Transform[4];
+            _pokernum = new UILabel[3];
+            _zuodian = new GameObject[4];
+            _username = new GameObject[4];
+            _shinePatent = new Transform[4];
+            _chair = new Transform[4];
+            _head = new GameObject[4];
+            _headAnimitation = new GameObject[4];
+            _baojingdeng = new GameObject[3];
+            _stone = new GameObject[4];
+            chuaiTrans = new Transform[4];
         }
 
         protected override void Prog_InitView()
@@ -48,33 +48,33 @@ namespace PririRex
         {
             // All seat lookups below are paths under this parent ("0/..." to "3/..."), so it has
             // to be assigned and activated before any Find call.
-            baseParentVriSuf = fourPeopleVriSuf;
-            baseParentVriSuf.gameObject.SetActive(true);
+            baseParent = fourPeople;
+            baseParent.gameObject.SetActive(true);
 
-            _manVriSuf[0] = baseParentVriSuf.Find("0/chair/man").gameObject;
-            _manVriSuf[1] = baseParentVriSuf.Find("1/chair/man").gameObject;
-            _manVriSuf[2] = baseParentVriSuf.Find("2/chair/man").gameObject;
-            _manVriSuf[3] = baseParentVriSuf.Find("3/chair/man").gameObject;
+            _man[0] = baseParent.Find("0/chair/man").gameObject;
+            _man[1] = baseParent.Find("1/chair/man").gameObject;
+            _man[2] = baseParent.Find("2/chair/man").gameObject;
+            _man[3] = baseParent.Find("3/chair/man").gameObject;
 
-            _chairVriSuf[0] = baseParentVriSuf.Find("0/chair");
-            _chairVriSuf[1] = baseParentVriSuf.Find("1/chair");
-            _chairVriSuf[2] = baseParentVriSuf.Find("2/chair");
-            _chairVriSuf[3] = baseParentVriSuf.Find("3/chair");
+            _chair[0] = baseParent.Find("0/chair");
+            _chair[1] = baseParent.Find("1/chair");
+            _chair[2] = baseParent.Find("2/chair");
+            _chair[3] = baseParent.Find("3/chair");
 
-            _headVriSuf[0] = baseParentVriSuf.Find("0/chair/man/headobj/head").gameObject;
-            _headVriSuf[1] = baseParentVriSuf.Find("1/chair/man/headobj/head").gameObject;
-            _headVriSuf[2] = baseParentVriSuf.Find("2/chair/man/headobj/head").gameObject;
-            _headVriSuf[3] = baseParentVriSuf.Find("3/chair/man/headobj/head").gameObject;
+            _head[0] = baseParent.Find("0/chair/man/headobj/head").gameObject;
+            _head[1] = baseParent.Find("1/chair/man/headobj/head").gameObject;
+            _head[2] = baseParent.Find("2/chair/man/headobj/head").gameObject;
+            _head[3] = baseParent.Find("3/chair/man/headobj/head").gameObject;
 
-            _headAnimitationVriSuf[0] = baseParentVriSuf.Find("0/chair/man/headobj").gameObject;
-            _headAnimitationVriSuf[1] = baseParentVriSuf.Find("1/chair/man/headobj").gameObject;
-            _headAnimitationVriSuf[2] = baseParentVriSuf.Find("2/chair/man/headobj").gameObject;
-            _headAnimitationVriSuf[3] = baseParentVriSuf.Find("3/chair/man/headobj").gameObject;
+            _headAnimitation[0] = baseParent.Find("0/chair/man/headobj").gameObject;
+            _headAnimitation[1] = baseParent.Find("1/chair/man/headobj").gameObject;
+            _headAnimitation[2] = baseParent.Find("2/chair/man/headobj").gameObject;
+            _headAnimitation[3] = baseParent.Find("3/chair/man/headobj").gameObject;
 
 
             // Animators start disabled so the head sprites stay still until a change effect turns
             // them back on.
-            foreach (GameObject hv in _headVriSuf)
+            foreach (GameObject hv in _head)
             {
                 hv.GetComponent<Animator>().enabled = false;
             }
@@ -91,82 +91,82 @@ namespace PririRex
             // match, because uiArray is read by seat.
             for (int i = 0; i < 4; i++)
             {
-                AltaNex.SSWYHeadAnimation headAnimation = _headVriSuf[i].AddComponent<AltaNex.SSWYHeadAnimation>();
-                headAnimation.Init(i, _headVriSuf[i], (float[])uiArray[i]);
+                AltaNex.SSWYHeadAnimation headAnimation = _head[i].AddComponent<AltaNex.SSWYHeadAnimation>();
+                headAnimation.Init(i, _head[i], (float[])uiArray[i]);
             }
 
             //男
-            for (int i = 0; i < _manVriSuf.Length; i++)
+            for (int i = 0; i < _man.Length; i++)
             {
                 // Only the local player's figure shows at first. The other seats are shown later
                 // through Prog_SetManActive.
                 if (i == 0)
                 {
-                    _manVriSuf[i].SetActive(true);
+                    _man[i].SetActive(true);
                 }
                 else
                 {
-                    _manVriSuf[i].SetActive(false);
+                    _man[i].SetActive(false);
                 }
             }
-            manArmVriSuf[0] = baseParentVriSuf.Find("0/chair/man/ddz").gameObject;
-            manArmVriSuf[1] = baseParentVriSuf.Find("1/chair/man/ddz").gameObject;
-            manArmVriSuf[2] = baseParentVriSuf.Find("2/chair/man/ddz").gameObject;
-            manArmVriSuf[3] = baseParentVriSuf.Find("3/chair/man/ddz").gameObject;
+            manArm[0] = baseParent.Find("0/chair/man/ddz").gameObject;
+            manArm[1] = baseParent.Find("1/chair/man/ddz").gameObject;
+            manArm[2] = baseParent.Find("2/chair/man/ddz").gameObject;
+            manArm[3] = baseParent.Find("3/chair/man/ddz").gameObject;
 
             // Card plane held in the left hand of each rig. Prog_PlayHeroAnmi shows or hides it by
             // animation type.
-            lefthandcardVriSuf[0] = manArmVriSuf[0].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
-            lefthandcardVriSuf[1] = manArmVriSuf[1].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
-            lefthandcardVriSuf[2] = manArmVriSuf[2].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
-            lefthandcardVriSuf[3] = manArmVriSuf[3].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcard[0] = manArm[0].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcard[1] = manArm[1].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcard[2] = manArm[2].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
+            lefthandcard[3] = manArm[3].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
 
 
 
-            _chuaiIconVriSuf[0] = baseParentVriSuf.Find("0/eventIcon").gameObject;
-            _chuaiIconVriSuf[1] = baseParentVriSuf.Find("1/eventIcon").gameObject;
-            _chuaiIconVriSuf[2] = baseParentVriSuf.Find("2/eventIcon").gameObject;
-            _chuaiIconVriSuf[3] = baseParentVriSuf.Find("3/eventIcon").gameObject;
+            _chuaiIcon[0] = baseParent.Find("0/eventIcon").gameObject;
+            _chuaiIcon[1] = baseParent.Find("1/eventIcon").gameObject;
+            _chuaiIcon[2] = baseParent.Find("2/eventIcon").gameObject;
+            _chuaiIcon[3] = baseParent.Find("3/eventIcon").gameObject;
 
 
             //所有op图片初始化
             Prog_SetAllEventIconHide();
 
             //显示 的设置为隐藏
-            foreach (GameObject chuaiIcon in _chuaiIconVriSuf)
+            foreach (GameObject chuaiIcon in _chuaiIcon)
             {
                 chuaiIcon.SetActive(false);
             }
 
 
             // Card-count label k belongs to seat k+1. Seat 0 has no card count.
-            _pokernumVriSuf[0] = baseParentVriSuf.Find("1/pokernum/Label").GetComponent<UILabel>();
-            _pokernumVriSuf[1] = baseParentVriSuf.Find("2/pokernum/Label").GetComponent<UILabel>();
-            _pokernumVriSuf[2] = baseParentVriSuf.Find("3/pokernum/Label").GetComponent<UILabel>();
-            foreach (UILabel pn in _pokernumVriSuf)
+            _pokernum[0] = baseParent.Find("1/pokernum/Label").GetComponent<UILabel>();
+            _pokernum[1] = baseParent.Find("2/pokernum/Label").GetComponent<UILabel>();
+            _pokernum[2] = baseParent.Find("3/pokernum/Label").GetComponent<UILabel>();
+            foreach (UILabel pn in _pokernum)
             {
                 pn.text = string.Empty;
                 pn.transform.parent.gameObject.SetActive(false);
             }
 
-            _stoneVriSuf[0] = baseParentVriSuf.Find("0/chair/stone").gameObject;
-            _stoneVriSuf[1] = baseParentVriSuf.Find("1/chair/stone").gameObject;
-            _stoneVriSuf[2] = baseParentVriSuf.Find("2/chair/stone").gameObject;
-            _stoneVriSuf[3] = baseParentVriSuf.Find("3/chair/stone").gameObject;
+            _stone[0] = baseParent.Find("0/chair/stone").gameObject;
+            _stone[1] = baseParent.Find("1/chair/stone").gameObject;
+            _stone[2] = baseParent.Find("2/chair/stone").gameObject;
+            _stone[3] = baseParent.Find("3/chair/stone").gameObject;
 
-            foreach (GameObject sone in _stoneVriSuf)
+            foreach (GameObject sone in _stone)
             {
                 sone.SetActive(false);
             }
 
-            _usernameVriSuf[0] = baseParentVriSuf.Find("0/userinfo").gameObject;
-            _usernameVriSuf[1] = baseParentVriSuf.Find("1/userinfo").gameObject;
-            _usernameVriSuf[2] = baseParentVriSuf.Find("2/userinfo").gameObject;
-            _usernameVriSuf[3] = baseParentVriSuf.Find("3/userinfo").gameObject;
+            _username[0] = baseParent.Find("0/userinfo").gameObject;
+            _username[1] = baseParent.Find("1/userinfo").gameObject;
+            _username[2] = baseParent.Find("2/userinfo").gameObject;
+            _username[3] = baseParent.Find("3/userinfo").gameObject;
 
-            for (int i = 0; i < _usernameVriSuf.Length; i++)
+            for (int i = 0; i < _username.Length; i++)
             {
-                GameObject tempUserInfo = _usernameVriSuf[i];
+                GameObject tempUserInfo = _username[i];
                 tempUserInfo.transform.Find("name").GetComponent<UILabel>().text = string.Empty;
                 tempUserInfo.transform.Find("name").gameObject.SetActive(false);
 
@@ -184,33 +184,33 @@ namespace PririRex
             RALREVANPlayerPController player = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // Seat 0 shows the local player's nickname straight away, before any seat data
             // arrives.
-            Prog_SetUsername(new RALREVANDeskInfo(0, player.MyInfo.NickVriSuf));
+            Prog_SetUsername(new RALREVANDeskInfo(0, player.MyInfo.Nick));
 
-            _shineVriSuf = commonVriSuf.Find("shineAnimition").gameObject;
-            _shinePatentVriSuf[0] = baseParentVriSuf.Find("0/chair/shine");
-            _shinePatentVriSuf[1] = baseParentVriSuf.Find("1/chair/shine");
-            _shinePatentVriSuf[2] = baseParentVriSuf.Find("2/chair/shine");
-            _shinePatentVriSuf[3] = baseParentVriSuf.Find("3/chair/shine");
+            _shine = common.Find("shineAnimition").gameObject;
+            _shinePatent[0] = baseParent.Find("0/chair/shine");
+            _shinePatent[1] = baseParent.Find("1/chair/shine");
+            _shinePatent[2] = baseParent.Find("2/chair/shine");
+            _shinePatent[3] = baseParent.Find("3/chair/shine");
 
-            _changeEffectVriSuf = commonVriSuf.Find("change_effect").gameObject;
+            _changeEffect = common.Find("change_effect").gameObject;
 
-            _chuaiAnmitionVriSuf = commonVriSuf.Find("chuaiAnim").gameObject;
-            _chuaiAnmitionVriSuf.SetActive(false);
+            _chuaiAnmition = common.Find("chuaiAnim").gameObject;
+            _chuaiAnmition.SetActive(false);
 
-            chuaiPosi0VriSuf = baseParentVriSuf.Find("0/chair/chuaiPosi");
-            chuaiPosi1VriSuf = baseParentVriSuf.Find("1/chair/chuaiPosi");
-            chuaiPosi2VriSuf = baseParentVriSuf.Find("2/chair/chuaiPosi");
-            chuaiPosi3VriSuf = baseParentVriSuf.Find("3/chair/chuaiPosi");
+            chuaiPosi0 = baseParent.Find("0/chair/chuaiPosi");
+            chuaiPosi1 = baseParent.Find("1/chair/chuaiPosi");
+            chuaiPosi2 = baseParent.Find("2/chair/chuaiPosi");
+            chuaiPosi3 = baseParent.Find("3/chair/chuaiPosi");
 
-            chuaiTransVriSuf[0] = chuaiPosi0VriSuf;
-            chuaiTransVriSuf[1] = chuaiPosi1VriSuf;
-            chuaiTransVriSuf[2] = chuaiPosi2VriSuf;
-            chuaiTransVriSuf[3] = chuaiPosi3VriSuf;
+            chuaiTrans[0] = chuaiPosi0;
+            chuaiTrans[1] = chuaiPosi1;
+            chuaiTrans[2] = chuaiPosi2;
+            chuaiTrans[3] = chuaiPosi3;
 
             // The clock label starts with the current time, then refreshes every frame through
             // Main.updateEvent. Prog_StopUpdateTime must remove the handler, or it stays
             // subscribed after this view goes away.
-            curtime = baseParentVriSuf.Find("0/curtime").gameObject;
+            curtime = baseParent.Find("0/curtime").gameObject;
             UILabel curtimeDustin = curtime.GetComponent<UILabel>();
             DateTime dateNow = DateTime.Now;
             string dateTime = dateNow.ToString("HH:mm");
@@ -223,26 +223,26 @@ namespace PririRex
                 BririBex.PririRexChangeHeroScript.Instance.Prog_Set(this);
             }
 
-            lastCardBaojingVriSuf = commonVriSuf.Find("shengyupaishu_effect").gameObject;
-            lastCardBaojingVriSuf.gameObject.SetActive(false);
+            lastCardBaojing = common.Find("shengyupaishu_effect").gameObject;
+            lastCardBaojing.gameObject.SetActive(false);
             // The warning effect is cloned once under each card-count holder and named "last". The
             // null check stops duplicates if this runs again, and Prog_ShowBaoJingDeng finds the
             // clone by this name.
-            if (_pokernumVriSuf[0].transform.parent.Find("last") == null)
+            if (_pokernum[0].transform.parent.Find("last") == null)
             {
-                GameObject last1 = NGUITools.AddChild(_pokernumVriSuf[0].transform.parent.gameObject, lastCardBaojingVriSuf);
+                GameObject last1 = NGUITools.AddChild(_pokernum[0].transform.parent.gameObject, lastCardBaojing);
                 last1.name = "last";
             }
 
-            if (_pokernumVriSuf[1].transform.parent.Find("last") == null)
+            if (_pokernum[1].transform.parent.Find("last") == null)
             {
-                GameObject last1 = NGUITools.AddChild(_pokernumVriSuf[1].transform.parent.gameObject, lastCardBaojingVriSuf);
+                GameObject last1 = NGUITools.AddChild(_pokernum[1].transform.parent.gameObject, lastCardBaojing);
                 last1.name = "last";
             }
 
-            if (_pokernumVriSuf[2].transform.parent.Find("last") == null)
+            if (_pokernum[2].transform.parent.Find("last") == null)
             {
-                GameObject last1 = NGUITools.AddChild(_pokernumVriSuf[2].transform.parent.gameObject, lastCardBaojingVriSuf);
+                GameObject last1 = NGUITools.AddChild(_pokernum[2].transform.parent.gameObject, lastCardBaojing);
                 last1.name = "last";
             }
             // Runs last, once the seat nodes it attaches to have been found.
@@ -263,22 +263,22 @@ namespace PririRex
 
         public override void Prog_PlayLookAnimation(HeroInfo hinfo)
         {
-            _headVriSuf[hinfo.Nsite].GetComponent<AltaNex.SSWYHeadAnimation>().Play(hinfo.Targetsite);
+            _head[hinfo.Nsite].GetComponent<AltaNex.SSWYHeadAnimation>().Play(hinfo.Targetsite);
         }
 
         public override void Prog_SetNongminHead(int site)
         {
-            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-512";
-            _headVriSuf[site].GetComponent<UISprite>().MakePixelPerfect();
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
+            _head[site].GetComponent<UISprite>().spriteName = "ddz-512";
+            _head[site].GetComponent<UISprite>().MakePixelPerfect();
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
             // An alpha byte of 1 leaves the glow sprite almost fully transparent.
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().color = new Color32(255, 255, 255, 1);
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().MakePixelPerfect();
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().color = new Color32(255, 255, 255, 1);
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().MakePixelPerfect();
         }
 
         public override void Prog_UpdateZuodian(int index)
         {
-            foreach (Transform zuodian in _chairVriSuf)
+            foreach (Transform zuodian in _chair)
             {
                 // Every seat cushion gets the same sprite; the index is ignored.
                 zuodian.GetComponent<UISprite>().spriteName = "坐垫-04";
@@ -293,17 +293,17 @@ namespace PririRex
         public override void Prog_SetShineActive(RALREVANDeskInfo dinfo)
         {
             // A negative seat means no seat, so the call is ignored.
-            if (dinfo.NsiteVriSuf < 0)
+            if (dinfo.Nsite < 0)
             {
                 return;
             }
 
-            GameObject obj = _shineVriSuf;
+            GameObject obj = _shine;
             // Depth -3 keeps the shine below the other widgets at the seat it is moved to.
-            _shineVriSuf.GetComponent<UIWidget>().depth = -3;
-            obj.SetActive(dinfo.ActicveVriSuf);
+            _shine.GetComponent<UIWidget>().depth = -3;
+            obj.SetActive(dinfo.Acticve);
 
-            obj.transform.parent = _shinePatentVriSuf[dinfo.NsiteVriSuf];
+            obj.transform.parent = _shinePatent[dinfo.Nsite];
             obj.transform.localPosition = Vector3.zero;
         }
 
@@ -319,42 +319,42 @@ namespace PririRex
 
         public override void Prog_SetManActive(RALREVANDeskInfo dinfo)
         {
-            _manVriSuf[dinfo.NsiteVriSuf].SetActive(dinfo.ActicveVriSuf);
+            _man[dinfo.Nsite].SetActive(dinfo.Acticve);
         }
 
         public override void Prog_SetPokerNum(RALREVANDeskInfo dinfo)
         {
             // Only seats 0 to 2 are accepted here, and they index the label array directly. A
             // count of -1 clears the label and hides its holder.
-            if (dinfo.NsiteVriSuf < 0 || dinfo.NsiteVriSuf > 2)
+            if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
                 return;
             }
 
-            if (dinfo.PokernumVriSuf == -1)
+            if (dinfo.Pokernum == -1)
             {
-                _pokernumVriSuf[dinfo.NsiteVriSuf].text = string.Empty;
-                _pokernumVriSuf[dinfo.NsiteVriSuf].transform.parent.gameObject.SetActive(false);
+                _pokernum[dinfo.Nsite].text = string.Empty;
+                _pokernum[dinfo.Nsite].transform.parent.gameObject.SetActive(false);
             }
             else
             {
-                _pokernumVriSuf[dinfo.NsiteVriSuf].text = dinfo.PokernumVriSuf.ToString();
-                _pokernumVriSuf[dinfo.NsiteVriSuf].transform.parent.gameObject.SetActive(true);
+                _pokernum[dinfo.Nsite].text = dinfo.Pokernum.ToString();
+                _pokernum[dinfo.Nsite].transform.parent.gameObject.SetActive(true);
             }
         }
 
         public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf < 0)
+            if (dinfo.Nsite < 0)
             {
                 return;
             }
 
             // The name label is hidden when the name is null or empty.
-            UILabel ulabel = _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("name").GetComponent<UILabel>();
-            ulabel.gameObject.SetActive(!string.IsNullOrEmpty(dinfo.UsernameVriSuf));
+            UILabel ulabel = _username[dinfo.Nsite].transform.Find("name").GetComponent<UILabel>();
+            ulabel.gameObject.SetActive(!string.IsNullOrEmpty(dinfo.Username));
 
-            ulabel.text = dinfo.UsernameVriSuf;
+            ulabel.text = dinfo.Username;
             string now = ulabel.text;
             string after = string.Empty;
 
@@ -368,22 +368,22 @@ namespace PririRex
             }
             ulabel.text = after;
 
-            _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid").gameObject.SetActive(false);
+            _username[dinfo.Nsite].transform.Find("uid").gameObject.SetActive(false);
         }
 
         public override void Prog_ShowBaoJingDeng(RALREVANDeskInfo dinfo)
         {
             int index = 0;
             // Seat 0 has no warning light. Seat s uses holder s-1, so seat 3 maps to index 2.
-            if (dinfo.NsiteVriSuf <= 0)
+            if (dinfo.Nsite <= 0)
             {
                 return;
             }
-            index = dinfo.NsiteVriSuf - 1;
+            index = dinfo.Nsite - 1;
 
-            if (index < _pokernumVriSuf.Length)
+            if (index < _pokernum.Length)
             {
-                _pokernumVriSuf[index].transform.parent.Find("last").gameObject.SetActive(dinfo.ActicveVriSuf);
+                _pokernum[index].transform.parent.Find("last").gameObject.SetActive(dinfo.Acticve);
             }
         }
 
@@ -394,46 +394,46 @@ namespace PririRex
 
         public override void Prog_PlayHeroAnmi(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf < 0)
+            if (dinfo.Nsite < 0)
             {
                 return;
             }
-            // Animation types above 6 fall back to type 0. Valid indexes into sAnmiVriSuf are 0 to
+            // Animation types above 6 fall back to type 0. Valid indexes into sAnmi are 0 to
             // 6.
-            if (dinfo.NAnmitypeVriSuf > 6)
+            if (dinfo.NAnmitype > 6)
             {
-                dinfo.NAnmitypeVriSuf = 0;
+                dinfo.NAnmitype = 0;
             }
-            manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().Play(sAnmiVriSuf[dinfo.NAnmitypeVriSuf]);
+            manArm[dinfo.Nsite].GetComponent<Animation>().Play(sAnmi[dinfo.NAnmitype]);
             // Type 3 loops. Every other type plays once.
-            if (dinfo.NAnmitypeVriSuf == 3)
+            if (dinfo.NAnmitype == 3)
             {
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().wrapMode = WrapMode.Loop;
+                manArm[dinfo.Nsite].GetComponent<Animation>().wrapMode = WrapMode.Loop;
             }
             else
             {
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().wrapMode = WrapMode.Once;
+                manArm[dinfo.Nsite].GetComponent<Animation>().wrapMode = WrapMode.Once;
             }
 
             // Types 0, 4 and 5 hide the held card. All other types show it.
-            if (dinfo.NAnmitypeVriSuf == 0 || dinfo.NAnmitypeVriSuf == 4 || dinfo.NAnmitypeVriSuf == 5)
+            if (dinfo.NAnmitype == 0 || dinfo.NAnmitype == 4 || dinfo.NAnmitype == 5)
             {
-                lefthandcardVriSuf[dinfo.NsiteVriSuf].SetActive(false);
+                lefthandcard[dinfo.Nsite].SetActive(false);
             }
             else
             {
-                lefthandcardVriSuf[dinfo.NsiteVriSuf].SetActive(true);
+                lefthandcard[dinfo.Nsite].SetActive(true);
             }
 
-            if (dinfo.NAnmitypeVriSuf == 2)
+            if (dinfo.NAnmitype == 2)
             {
                 // Type 2 plays the "chupai" clip at half speed.
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>()["chupai"].speed = 0.5f;
+                manArm[dinfo.Nsite].GetComponent<Animation>()["chupai"].speed = 0.5f;
             }
 
             // Types 4 and 5 are one-off animations. A coroutine returns the arm to animation 0
             // when they end.
-            if (dinfo.NAnmitypeVriSuf == 4 || dinfo.NAnmitypeVriSuf == 5)
+            if (dinfo.NAnmitype == 4 || dinfo.NAnmitype == 5)
             {
                 Main.instance.StartCoroutine(Prog_CheckIsPlayFinsh(dinfo));
             }
@@ -446,7 +446,7 @@ namespace PririRex
             // Errors in both steps are swallowed.
             try
             {
-                tempTime = manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>()[sAnmiVriSuf[dinfo.NAnmitypeVriSuf]].length;
+                tempTime = manArm[dinfo.Nsite].GetComponent<Animation>()[sAnmi[dinfo.NAnmitype]].length;
             }
             catch
             {
@@ -454,7 +454,7 @@ namespace PririRex
             yield return new WaitForSeconds(tempTime);
             try
             {
-                manArmVriSuf[dinfo.NsiteVriSuf].GetComponent<Animation>().Play(sAnmiVriSuf[0]);
+                manArm[dinfo.Nsite].GetComponent<Animation>().Play(sAnmi[0]);
             }
             catch
             {
@@ -465,12 +465,12 @@ namespace PririRex
 
         public override void Prog_SetEventIconActive(RALREVANDeskInfo dinfo)
         {
-            if (dinfo.NsiteVriSuf < 0)
+            if (dinfo.Nsite < 0)
             {
                 return;
             }
 
-            _chuaiIconVriSuf[dinfo.NsiteVriSuf].gameObject.SetActive(true);
+            _chuaiIcon[dinfo.Nsite].gameObject.SetActive(true);
             // Empty, Call, Ming and Liu clear all three icon slots before the new icon is placed.
             if (dinfo.eventIcon == EventIcon.Empty ||
                  dinfo.eventIcon == EventIcon.Call ||
@@ -480,8 +480,8 @@ namespace PririRex
             {
                 for (int i = 0; i < 3; i++)
                 {
-                    _chuaiIconVriSuf[dinfo.NsiteVriSuf].transform.Find("event" + i).GetComponent<UISprite>().spriteName = string.Empty;
-                    _chuaiIconVriSuf[dinfo.NsiteVriSuf].transform.Find("event" + i).gameObject.SetActive(false);
+                    _chuaiIcon[dinfo.Nsite].transform.Find("event" + i).GetComponent<UISprite>().spriteName = string.Empty;
+                    _chuaiIcon[dinfo.Nsite].transform.Find("event" + i).gameObject.SetActive(false);
                 }
             }
 
@@ -491,12 +491,12 @@ namespace PririRex
             for (int i = 0; i < 3; i++)
             {
                 string name = EventIconName(dinfo.eventIcon);
-                bool canSet = CanSetIcon(name, dinfo.eventIcon, _chuaiIconVriSuf[dinfo.NsiteVriSuf].transform, i);
+                bool canSet = CanSetIcon(name, dinfo.eventIcon, _chuaiIcon[dinfo.Nsite].transform, i);
                 if (canSet)
                 {
-                    _chuaiIconVriSuf[dinfo.NsiteVriSuf].transform.Find("event" + i).GetComponent<UISprite>().spriteName = EventIconName(dinfo.eventIcon);
-                    _chuaiIconVriSuf[dinfo.NsiteVriSuf].transform.Find("event" + i).GetComponent<UISprite>().MakePixelPerfect();
-                    _chuaiIconVriSuf[dinfo.NsiteVriSuf].transform.Find("event" + i).gameObject.SetActive(true);
+                    _chuaiIcon[dinfo.Nsite].transform.Find("event" + i).GetComponent<UISprite>().spriteName = EventIconName(dinfo.eventIcon);
+                    _chuaiIcon[dinfo.Nsite].transform.Find("event" + i).GetComponent<UISprite>().MakePixelPerfect();
+                    _chuaiIcon[dinfo.Nsite].transform.Find("event" + i).gameObject.SetActive(true);
                     return;
                 }
             }
@@ -599,7 +599,7 @@ namespace PririRex
 
         public override void Prog_SetAllEventIconHide()
         {
-            foreach (GameObject chuaiObj in _chuaiIconVriSuf)
+            foreach (GameObject chuaiObj in _chuaiIcon)
             {
                 chuaiObj.SetActive(false);
                 for (int i = 0; i < chuaiObj.transform.childCount; i++)
@@ -618,30 +618,30 @@ namespace PririRex
             {
                 return;
             }
-            GameObject obj = _changeEffectVriSuf;
+            GameObject obj = _changeEffect;
             obj.SetActive(true);
 
             // The single shared effect object moves under the chosen head, so only one seat shows
             // it at a time.
-            obj.transform.parent = _headVriSuf[site].transform;
+            obj.transform.parent = _head[site].transform;
             obj.transform.localPosition = Vector3.zero;
             obj.transform.localScale = Vector3.one;
             obj.transform.localRotation = Quaternion.Euler(Vector3.zero);
 
             // A head already using "ddz-513" keeps it. Only the effect is attached.
-            if (_headVriSuf[site].GetComponent<UISprite>().spriteName == "ddz-513")
+            if (_head[site].GetComponent<UISprite>().spriteName == "ddz-513")
             {
                 return;
             }
-            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-512";
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
+            _head[site].GetComponent<UISprite>().spriteName = "ddz-512";
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "nomin_shine";
 
             // Turning the object and its Animator off and back on restarts the head animation from
             // the start.
-            _headVriSuf[site].gameObject.SetActive(false);
-            _headVriSuf[site].gameObject.SetActive(true);
-            _headVriSuf[site].GetComponent<Animator>().enabled = false;
-            _headVriSuf[site].GetComponent<Animator>().enabled = true;
+            _head[site].gameObject.SetActive(false);
+            _head[site].gameObject.SetActive(true);
+            _head[site].GetComponent<Animator>().enabled = false;
+            _head[site].GetComponent<Animator>().enabled = true;
 
             if (PririRexChangeHeroScript.Instance != null)
             {
@@ -656,11 +656,11 @@ namespace PririRex
                 PririRexChangeHeroScript.Instance.Prog_StopWaitheadScale();
             }
 
-            _headVriSuf[site].GetComponent<UISprite>().spriteName = "ddz-513";
+            _head[site].GetComponent<UISprite>().spriteName = "ddz-513";
             // An alpha of 0.01 makes the glow effectively invisible, while the sprite stays
             // active.
-            _headVriSuf[site].transform.Find("Sprite").GetComponent<UISprite>().alpha = 0.01f;
-            _headVriSuf[site].GetComponent<UISprite>().MakePixelPerfect();
+            _head[site].transform.Find("Sprite").GetComponent<UISprite>().alpha = 0.01f;
+            _head[site].GetComponent<UISprite>().MakePixelPerfect();
         }
 
         public override void Prog_ChuaiDizhuAnmition(HeroInfo hinfo)
@@ -670,24 +670,24 @@ namespace PririRex
                 int site = hinfo.Nsite;
                 int target = hinfo.Targetsite;
 
-                _chuaiAnmitionVriSuf.SetActive(true);
+                _chuaiAnmition.SetActive(true);
                 // One shared kick object flies from the start marker under the kicker's seat to
                 // the end marker under the target's seat. Both markers are named
                 // "chuaiPosi{site}_{target}", so each seat pair needs matching markers. Any error,
                 // such as a missing marker, stops the animation without a message.
-                _chuaiAnmitionVriSuf.transform.localScale = new Vector3(0.8f, 0.8f, 1);
+                _chuaiAnmition.transform.localScale = new Vector3(0.8f, 0.8f, 1);
 
-                TweenPosition tp = (TweenPosition)_chuaiAnmitionVriSuf.GetComponent<TweenPosition>();
+                TweenPosition tp = (TweenPosition)_chuaiAnmition.GetComponent<TweenPosition>();
                 tp.tweenFactor = 0;
                 tp.worldSpace = true;
 
-                _chuaiAnmitionVriSuf.transform.position = chuaiTransVriSuf[site].Find("start/chuaiPosi" + site + "_" + target).position;
-                tp.transform.position = chuaiTransVriSuf[site].Find("start/chuaiPosi" + site + "_" + target).position;
-                tp.from = chuaiTransVriSuf[site].Find("start/chuaiPosi" + site + "_" + target).position;
-                tp.to = chuaiTransVriSuf[target].Find("end/chuaiPosi" + site + "_" + target).position;
+                _chuaiAnmition.transform.position = chuaiTrans[site].Find("start/chuaiPosi" + site + "_" + target).position;
+                tp.transform.position = chuaiTrans[site].Find("start/chuaiPosi" + site + "_" + target).position;
+                tp.from = chuaiTrans[site].Find("start/chuaiPosi" + site + "_" + target).position;
+                tp.to = chuaiTrans[target].Find("end/chuaiPosi" + site + "_" + target).position;
                 tp.PlayForward();
 
-                _chuaiAnmitionVriSuf.transform.rotation = chuaiTransVriSuf[target].Find("end/chuaiPosi" + site + "_" + target).rotation;
+                _chuaiAnmition.transform.rotation = chuaiTrans[target].Find("end/chuaiPosi" + site + "_" + target).rotation;
                 Main.instance.StartCoroutine(Prog_ChuaiFinish(target));
             }
             catch
@@ -706,7 +706,7 @@ namespace PririRex
             yield return new WaitForSeconds(0.15f);
 
             Prog_PlayHeroInChuai(target);
-            _chuaiAnmitionVriSuf.SetActive(false);
+            _chuaiAnmition.SetActive(false);
         }
 
         public override void Prog_PlayHeroInChuai(int target)
@@ -715,7 +715,7 @@ namespace PririRex
             {
                 // Plays the hit animation on the target's head, then switches the target's body
                 // animation to bianshen.
-                _headAnimitationVriSuf[target].GetComponent<Animation>().GetComponent<Animation>().Play("head_chuai");
+                _headAnimitation[target].GetComponent<Animation>().GetComponent<Animation>().Play("head_chuai");
                 Prog_PlayHeroAnmi(new RALREVANDeskInfo(target, AnmiName.bianshen));
 
             }
@@ -731,10 +731,10 @@ namespace PririRex
         /// </summary>
         public override void Prog_InitChuaiPosition()
         {
-            chuaiTransVriSuf[0] = chuaiPosi0VriSuf;
-            chuaiTransVriSuf[1] = chuaiPosi1VriSuf;
-            chuaiTransVriSuf[2] = chuaiPosi2VriSuf;
-            chuaiTransVriSuf[3] = chuaiPosi3VriSuf;
+            chuaiTrans[0] = chuaiPosi0;
+            chuaiTrans[1] = chuaiPosi1;
+            chuaiTrans[2] = chuaiPosi2;
+            chuaiTrans[3] = chuaiPosi3;
         }
 
         void SetGpsWarningParnent()
@@ -747,9 +747,9 @@ namespace PririRex
                 string index = "2,1";
                 string index1 = "3,1";
                 string index2 = "1,0";
-                gps.SetParent(baseParentVriSuf.Find("2/GPSAlert").gameObject, index);
-                gps.SetParent(baseParentVriSuf.Find("3/GPSAlert").gameObject, index1);
-                gps.SetParent(baseParentVriSuf.Find("1/GPSAlert").gameObject, index2);
+                gps.SetParent(baseParent.Find("2/GPSAlert").gameObject, index);
+                gps.SetParent(baseParent.Find("3/GPSAlert").gameObject, index1);
+                gps.SetParent(baseParent.Find("1/GPSAlert").gameObject, index2);
                 gps.Check_Gps_config();
             }
 

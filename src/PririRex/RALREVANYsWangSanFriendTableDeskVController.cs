@@ -53,96 +53,96 @@ namespace PririRex
             // outside this array.
             chatTips = new GameObject[4];
 
-            _ftableJushuVriSuf = baseParentVriSuf.Find("3/friendgamecount").gameObject;
+            _ftableJushu = baseParent.Find("3/friendgamecount").gameObject;
 
-            playercardpos0 = baseParentVriSuf.Find("0/playercardpos0");
-            playercardpos1 = baseParentVriSuf.Find("1/playercardpos1");
-            playercardpos2 = baseParentVriSuf.Find("2/playercardpos2");
-            playercardpos3 = baseParentVriSuf.Find("3/playercardpos3");
-            playerPropPos0 = baseParentVriSuf.Find("0/chair/playerPropPos0");
-            playerPropPos1 = baseParentVriSuf.Find("1/chair/playerPropPos1");
-            playerPropPos2 = baseParentVriSuf.Find("2/chair/playerPropPos2");
-            playerPropPos3 = baseParentVriSuf.Find("3/chair/playerPropPos3");
+            playercardpos0 = baseParent.Find("0/playercardpos0");
+            playercardpos1 = baseParent.Find("1/playercardpos1");
+            playercardpos2 = baseParent.Find("2/playercardpos2");
+            playercardpos3 = baseParent.Find("3/playercardpos3");
+            playerPropPos0 = baseParent.Find("0/chair/playerPropPos0");
+            playerPropPos1 = baseParent.Find("1/chair/playerPropPos1");
+            playerPropPos2 = baseParent.Find("2/chair/playerPropPos2");
+            playerPropPos3 = baseParent.Find("3/chair/playerPropPos3");
             // Seat 1's head texture is taken as the default head image, so this must run before
             // any head URL is loaded into that seat.
-            _mWxHeadDeauflt = _usernameVriSuf[1].transform.Find("wxImg").GetComponent<UITexture>().mainTexture; 
+            _mWxHeadDeauflt = _username[1].transform.Find("wxImg").GetComponent<UITexture>().mainTexture; 
 
             // Seat 0 gets no press handler; only seats 1 to 3 report presses, each passing its
             // seat index.
-            UIEventListener.Get(_headVriSuf[1]).onPress += OnPressUserHead1;
-            UIEventListener.Get(_headVriSuf[2]).onPress += OnPressUserHead2;
-            UIEventListener.Get(_headVriSuf[3]).onPress += OnPressUserHead3;
+            UIEventListener.Get(_head[1]).onPress += OnPressUserHead1;
+            UIEventListener.Get(_head[2]).onPress += OnPressUserHead2;
+            UIEventListener.Get(_head[3]).onPress += OnPressUserHead3;
 
             // The head background is wired too, so pressing either the head or its frame reports
             // the same seat.
-            UIEventListener.Get(_usernameVriSuf[1].transform.Find("wxImg/bg").gameObject).onPress += OnPressUserHead1;
-            UIEventListener.Get(_usernameVriSuf[2].transform.Find("wxImg/bg").gameObject).onPress += OnPressUserHead2;
-            UIEventListener.Get(_usernameVriSuf[3].transform.Find("wxImg/bg").gameObject).onPress += OnPressUserHead3;
+            UIEventListener.Get(_username[1].transform.Find("wxImg/bg").gameObject).onPress += OnPressUserHead1;
+            UIEventListener.Get(_username[2].transform.Find("wxImg/bg").gameObject).onPress += OnPressUserHead2;
+            UIEventListener.Get(_username[3].transform.Find("wxImg/bg").gameObject).onPress += OnPressUserHead3;
             
-            chatTips[0] = baseParentVriSuf.Find("0/chattips").gameObject;
-            chatTips[1] = baseParentVriSuf.Find("1/chattips").gameObject;
-            chatTips[2] = baseParentVriSuf.Find("2/chattips").gameObject;
-            chatTips[3] = baseParentVriSuf.Find("3/chattips").gameObject;
+            chatTips[0] = baseParent.Find("0/chattips").gameObject;
+            chatTips[1] = baseParent.Find("1/chattips").gameObject;
+            chatTips[2] = baseParent.Find("2/chattips").gameObject;
+            chatTips[3] = baseParent.Find("3/chattips").gameObject;
             // Tips start hidden and are shown only when a voice message for that seat arrives.
             for (int i = 0; i < chatTips.Length; i++)
                 chatTips[i].gameObject.SetActive(false);
 
-            _ftableJushuVriSuf.transform.Find("difen").GetComponent<UILabel>().text = BririBex.RALREVANTextManager.Instance.GetByID("310020");
-            _ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(ElteNo.CBase.FriendTable.GetCurDifen().ToString());
-            baseParentVriSuf.Find("Object/Label").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetCurFriendTableId();
+            _ftableJushu.transform.Find("difen").GetComponent<UILabel>().text = BririBex.RALREVANTextManager.Instance.GetByID("310020");
+            _ftableJushu.transform.Find("difennum").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(ElteNo.CBase.FriendTable.GetCurDifen().ToString());
+            baseParent.Find("Object/Label").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetCurFriendTableId();
         }
         void OnPressUserHead1(GameObject go, bool pressed)
         {
-            if (pressed) onPressFTableHeadVriSuf(1);
+            if (pressed) onPressFTableHead(1);
         }
         void OnPressUserHead2(GameObject go, bool pressed)
         {
-            if (pressed) onPressFTableHeadVriSuf(2);
+            if (pressed) onPressFTableHead(2);
         }
         void OnPressUserHead3(GameObject go, bool pressed)
         {
-            if (pressed) onPressFTableHeadVriSuf(3);
+            if (pressed) onPressFTableHead(3);
         }
         void OnPressUserHead4(GameObject go, bool pressed)
         {
-            if (pressed) onPressFTableHeadVriSuf(4);
+            if (pressed) onPressFTableHead(4);
         }
         public override void Prog_SetFtableJuShu()
         {
-            _ftableJushuVriSuf.SetActive(true);
+            _ftableJushu.SetActive(true);
             // Shows progress as played over maximum, e.g. cur "3" and total "/8".
-            _ftableJushuVriSuf.transform.Find("Label").GetComponent<UILabel>().text = BririBex.RALREVANTextManager.Instance.GetByID("310006");
-            _ftableJushuVriSuf.transform.Find("cur").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetGameCount().ToString();
-            _ftableJushuVriSuf.transform.Find("total").GetComponent<UILabel>().text = "/" + ElteNo.CBase.FriendTable.GetMaxGameCount().ToString();
+            _ftableJushu.transform.Find("Label").GetComponent<UILabel>().text = BririBex.RALREVANTextManager.Instance.GetByID("310006");
+            _ftableJushu.transform.Find("cur").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetGameCount().ToString();
+            _ftableJushu.transform.Find("total").GetComponent<UILabel>().text = "/" + ElteNo.CBase.FriendTable.GetMaxGameCount().ToString();
         }
         public override void Prog_SetUsername(DalroRia.RALREVANDeskInfo dinfo)
         {
             base.Prog_SetUsername(dinfo);
             // A negative seat means the player has no seat on this view, so nothing is drawn.
-            if (dinfo.NsiteVriSuf >= 0)
+            if (dinfo.Nsite >= 0)
             {
                 // An empty name marks an empty seat: its head and score label are hidden instead
                 // of loaded.
-                if (!string.IsNullOrEmpty(dinfo.UsernameVriSuf))
+                if (!string.IsNullOrEmpty(dinfo.Username))
                 {
-                    string imgUrl = dinfo.UserimageVriSuf;
-                    BririBex.PureSingleton<TordaTia.RALREVANUtilityTools>.Instance.LoadHeadImg(imgUrl, _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg").gameObject, TordaTia.IMGSIZE.Small);
+                    string imgUrl = dinfo.Userimage;
+                    BririBex.PureSingleton<TordaTia.RALREVANUtilityTools>.Instance.LoadHeadImg(imgUrl, _username[dinfo.Nsite].transform.Find("wxImg").gameObject, TordaTia.IMGSIZE.Small);
                     // Exactly one seat shows the owner marker; the others clear it, since a seat
                     // can change hands between updates.
-                    if (ElteNo.CBase.FriendTable.GetRoomOwnerSite() == dinfo.NsiteVriSuf)
+                    if (ElteNo.CBase.FriendTable.GetRoomOwnerSite() == dinfo.Nsite)
                     {
-                        _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg/Sprite").gameObject.SetActive(true);
+                        _username[dinfo.Nsite].transform.Find("wxImg/Sprite").gameObject.SetActive(true);
                     }
                     else
                     {
-                        _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg/Sprite").gameObject.SetActive(false);
+                        _username[dinfo.Nsite].transform.Find("wxImg/Sprite").gameObject.SetActive(false);
                     }
-                    _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg").gameObject.SetActive(true);
+                    _username[dinfo.Nsite].transform.Find("wxImg").gameObject.SetActive(true);
                 }
                 else
                 {
-                    _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("wxImg").gameObject.SetActive(false);
-                    _usernameVriSuf[dinfo.NsiteVriSuf].transform.Find("uid").gameObject.SetActive(false);
+                    _username[dinfo.Nsite].transform.Find("wxImg").gameObject.SetActive(false);
+                    _username[dinfo.Nsite].transform.Find("uid").gameObject.SetActive(false);
                 }
 
                 //聊天互动
@@ -156,33 +156,33 @@ namespace PririRex
         public override void Prog_InitPlayerCardPosition()
         {
             // Order matters: list position i is taken as the anchor of display seat i.
-            System.Collections.Generic.List<Transform> transformVriSufs = new System.Collections.Generic.List<Transform>();
+            System.Collections.Generic.List<Transform> transforms = new System.Collections.Generic.List<Transform>();
 
-            transformVriSufs.Add(playercardpos0);
-            transformVriSufs.Add(playercardpos1);
-            transformVriSufs.Add(playercardpos2);
-            transformVriSufs.Add(playercardpos3);
-            oncoordinateVriSuf("playerCard", transformVriSufs);
+            transforms.Add(playercardpos0);
+            transforms.Add(playercardpos1);
+            transforms.Add(playercardpos2);
+            transforms.Add(playercardpos3);
+            oncoordinate("playerCard", transforms);
         }
         public override void Prog_InitPlayerPropPosition()
         {
             // Same seat order as the card anchors, index i for seat i.
-            System.Collections.Generic.List<Transform> transformVriSufs = new System.Collections.Generic.List<Transform>();
+            System.Collections.Generic.List<Transform> transforms = new System.Collections.Generic.List<Transform>();
 
-            transformVriSufs.Add(playerPropPos0);
-            transformVriSufs.Add(playerPropPos1);
-            transformVriSufs.Add(playerPropPos2);
-            transformVriSufs.Add(playerPropPos3);
-            oncoordinateVriSuf("PlayerProp", transformVriSufs);
+            transforms.Add(playerPropPos0);
+            transforms.Add(playerPropPos1);
+            transforms.Add(playerPropPos2);
+            transforms.Add(playerPropPos3);
+            oncoordinate("PlayerProp", transforms);
         }
 
         public override void Prog_ShowJzdFiveFtableScore()
         {
             // A seat with no table entry gets an empty score rather than a stale one.
-            for (int i = 0; i < jzdproxyVriSuf.SiteCountVriSuf; i++)
+            for (int i = 0; i < jzdproxy.SiteCount; i++)
             {
                 ElteNo.CBase.TableSite ts = ElteNo.CBase.FriendTable.GetTableSiteByDSite(i);
-                _usernameVriSuf[i].transform.Find("uid").gameObject.SetActive(true);
+                _username[i].transform.Find("uid").gameObject.SetActive(true);
                 if(ts != null)
                 {
                     string strPre = "+";
@@ -193,11 +193,11 @@ namespace PririRex
                         strPre = "+";
                      else
                         strPre = String.Empty;
-                    _usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = strPre + SSWYUnitConvert.GetFloatString(ts.getCurMoney()) ;
+                    _username[i].transform.Find("uid").GetComponent<UILabel>().text = strPre + SSWYUnitConvert.GetFloatString(ts.getCurMoney()) ;
 
                 }
                 else
-                    _usernameVriSuf[i].transform.Find("uid").GetComponent<UILabel>().text = String.Empty;
+                    _username[i].transform.Find("uid").GetComponent<UILabel>().text = String.Empty;
             }
         }
         public override void Prog_ShowPlayerChattips(DalroRia.ChatInfo info)
@@ -241,11 +241,11 @@ namespace PririRex
             // not exist yet.
             if(_view != null)
             {
-                baseParentVriSuf.Find("Object/Label").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetCurFriendTableId();
+                baseParent.Find("Object/Label").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetCurFriendTableId();
                 // Repeats the base-stake setup from init, so a room change also refreshes the
                 // stake.
-                _ftableJushuVriSuf.transform.Find("difen").GetComponent<UILabel>().text = BririBex.RALREVANTextManager.Instance.GetByID("310020");
-                _ftableJushuVriSuf.transform.Find("difennum").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(ElteNo.CBase.FriendTable.GetCurDifen().ToString());            
+                _ftableJushu.transform.Find("difen").GetComponent<UILabel>().text = BririBex.RALREVANTextManager.Instance.GetByID("310020");
+                _ftableJushu.transform.Find("difennum").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(ElteNo.CBase.FriendTable.GetCurDifen().ToString());            
             }
         }
     }

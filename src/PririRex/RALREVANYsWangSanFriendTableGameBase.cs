@@ -12,11 +12,11 @@ namespace PririRex
 {
 	public class RALREVANYsWangSanFriendTableGameBase : RALREVANYsWangSanGameBase
 	{
-		private RALREVANChatPController chatproxyVriSuf;
+		private RALREVANChatPController chatproxy;
 
 		public RALREVANYsWangSanFriendTableGameBase()
 		{
-			this.chatproxyVriSuf = (GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController);
+			this.chatproxy = (GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController);
 		}
 
 		public override void Prog_InitLoadList()
@@ -26,9 +26,9 @@ namespace PririRex
 
 		public override void Prog_InitLoadNonCommonList()
 		{
-			this.pm.bundleNameVriSuf.Add("LuckBoxMediator");
-			this.pm.bundleNameVriSuf.Add("ChatMediator");
-			this.pm.bundleNameVriSuf.Add("JzdFriendTableMediator");
+			this.pm.bundleName.Add("LuckBoxMediator");
+			this.pm.bundleName.Add("ChatMediator");
+			this.pm.bundleName.Add("JzdFriendTableMediator");
 		}
 
 		public override void Prog_Load()
@@ -91,11 +91,11 @@ namespace PririRex
 			XDataMessage.click_site_down();
 			// While recovering, a loading screen and mask are locked under "recoverygame" until
 			// the deal arrives.
-			if (this.ddzproxyVriSuf.CanRecoveryGameVriSuf)
+			if (this.ddzproxy.CanRecoveryGame)
 			{
-				SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame");
-				SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-				SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 99);
+				SSWYUILoading.Instance.Prog_Show("recoverygame");
+				SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+				SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
 				XDataMessage.m_GameClient.CanRecoveryGame();
 			}
 			base.SendNotification("JzdMenuMediatorshowemptydeskmens", false);
@@ -179,7 +179,7 @@ namespace PririRex
 		{
 			string str = string.Empty;
 			int num = 0;
-			for (int i = 0; i < this.ddzproxyVriSuf.SiteCountVriSuf; i++)
+			for (int i = 0; i < this.ddzproxy.SiteCount; i++)
 			{
 				TableSite tableSiteByDSite = ElteNo.CBase.FriendTable.GetTableSiteByDSite(i);
 				if (tableSiteByDSite != null)
@@ -199,11 +199,11 @@ namespace PririRex
 			// With three seats, all three ready hides the room buttons. Zero or one ready shows
 			// them, but only before the first game. Exactly two ready leaves the buttons as they
 			// were.
-			if (num > this.ddzproxyVriSuf.SiteCountVriSuf - 1)
+			if (num > this.ddzproxy.SiteCount - 1)
 			{
 				base.SendNotification("JzdMenuMediatorset_friendtablebuttonsactive", false);
 			}
-			else if (num < this.ddzproxyVriSuf.SiteCountVriSuf - 1 && ElteNo.CBase.FriendTable.GetGameCount() == 0)
+			else if (num < this.ddzproxy.SiteCount - 1 && ElteNo.CBase.FriendTable.GetGameCount() == 0)
 			{
 				base.SendNotification("JzdMenuMediatorset_friendtablebuttonsactive", true);
 			}
@@ -218,13 +218,13 @@ namespace PririRex
 			}
 			base.Prog_Settlement(str);
 			// Resets to -1 so the next round starts with no stored position.
-			this.ddzproxyVriSuf.NpreFirstOnePosiVriSuf = -1;
+			this.ddzproxy.NpreFirstOnePosi = -1;
 			base.SendNotification("JzdMenuMediatorset_friendtablebuttonsactive", false);
 			base.SendNotification("PlayerCareMediatorhide card");
 			base.SendNotification("JzdDeskMediatorupdatefriendtablegameprogress");
 			base.SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
 			// Clears every seat's clock after settlement.
-			for (int i = 0; i < this.ddzproxyVriSuf.SiteCountVriSuf; i++)
+			for (int i = 0; i < this.ddzproxy.SiteCount; i++)
 			{
 				base.SendNotification("JzdMenuMediatorstarttimeerbank", new TimeInfo(i, -1f, false));
 			}
@@ -265,7 +265,7 @@ namespace PririRex
 			// The chat room is left and the chat server disconnected before the base return to the
 			// lobby. The user and table ids are converted to int for the chat pack.
 			RALREVANPlayerPController ralreVanPlayerPController = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-			int user_id = Convert.ToInt32(ralreVanPlayerPController.MyInfo.UserIDVriSuf);
+			int user_id = Convert.ToInt32(ralreVanPlayerPController.MyInfo.UserID);
 			int value = Convert.ToInt32(ElteNo.CBase.FriendTable.GetCurFriendTableId());
 			base.SendNotification("leavechatroom", new RALREVANChatPack(user_id, value));
 			base.SendNotification("disconnectchatservercmd");
@@ -305,11 +305,11 @@ namespace PririRex
 			base.Prog_DealCards(cmd);
 			// Releases the loading and mask keys, including "recoverygame" locked in
 			// Prog_WaitPeople. The deal is what ends a recovery wait.
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("JzdbarGamebase");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("JzdbarGamebase");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("toppricematch");
+			SSWYUIMask.Instance.Prog_UnLock("JzdbarGamebase");
+			SSWYUILoading.Instance.Prog_Hide("JzdbarGamebase");
+			SSWYUILoading.Instance.Prog_Hide("recoverygame");
+			SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+			SSWYUILoading.Instance.Prog_Hide("toppricematch");
 		}
 
 		public override void Prog_DaGuoDi(string cmd)
@@ -321,9 +321,9 @@ namespace PririRex
 		public override void Prog_End()
 		{
 			// The count is reset before the base end runs.
-			RALREVANPokerManager.instance.jCountVriSuf = 0;
+			RALREVANPokerManager.instance.jCount = 0;
 			base.Prog_End();
-			if (!this.ddzproxyVriSuf.IsOnPlayingVriSuf)
+			if (!this.ddzproxy.IsOnPlaying)
 			{
 				base.SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);
 			}
@@ -337,7 +337,7 @@ namespace PririRex
 			}
 			// The room buttons are active only while the room game state is 0.
 			base.SendNotification("JzdMenuMediatorset_friendtablebuttonsactive", ElteNo.CBase.FriendTable.GetFriendGameState() == 0);
-			for (int i = 0; i < this.ddzproxyVriSuf.SiteCountVriSuf; i++)
+			for (int i = 0; i < this.ddzproxy.SiteCount; i++)
 			{
 				base.SendNotification("JzdMenuMediatorstarttimeerbank", new TimeInfo(i, -1f, false));
 			}
@@ -462,7 +462,7 @@ namespace PririRex
 			base.SendNotification("JzdMenuMediatorsetemojibtn");
 			string text = string.Empty;
 			string text2 = string.Empty;
-			this.ddzproxyVriSuf.IsEmptyDeskVriSuf = false;
+			this.ddzproxy.IsEmptyDesk = false;
 			GameTable gameTable = TableMessageEvent.m_gameTable;
 			for (int i = 0; i < gameTable.site_count; i++)
 			{
@@ -513,7 +513,7 @@ namespace PririRex
 			{
 				base.SendNotification("JzdSettlementMediatorupdateftablecontinuegamebutton");
 			}
-			if (!this.ddzproxyVriSuf.IsOnPlayingVriSuf)
+			if (!this.ddzproxy.IsOnPlaying)
 			{
 				this.Prog_UpdateReadyState();
 			}
@@ -532,7 +532,7 @@ namespace PririRex
 				base.SendNotification("GPSMediatorFlushPlayer", text2, "0");
 				base.SendNotification("GPSMediatorFlushPlayer", text, "1");
 			}
-			if (ElteNo.CBase.FriendTable.GetGameCount() > 0 && !this.ddzproxyVriSuf.IsOnPlayingVriSuf)
+			if (ElteNo.CBase.FriendTable.GetGameCount() > 0 && !this.ddzproxy.IsOnPlaying)
 			{
 				base.SendNotification("JzdMenuMediatorupdatedifen", ElteNo.CBase.FriendTable.GetCurDifen());
 			}

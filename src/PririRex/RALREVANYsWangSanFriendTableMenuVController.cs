@@ -26,22 +26,22 @@ namespace PririRex
 		override public void Prog_InitUI ()
 		{
 			base.Prog_InitUI ();
-			_friendtablebuttonsVriSuf = commonVriSuf.transform.Find ("friendtablebuttons").gameObject;
-			_btnftbleBackLobbyVriSuf = _friendtablebuttonsVriSuf.transform.Find ("btnback").gameObject;
-			_btnfTablereadyVriSuf = _friendtablebuttonsVriSuf.transform.Find ("btnready").gameObject;
-			_btnfTableCancerReadyVriSuf = _friendtablebuttonsVriSuf.transform.Find ("btncancerready").gameObject;
-			_btnfTableCancerRoomVriSuf = _friendtablebuttonsVriSuf.transform.Find ("btncancerroom").gameObject;
-			_btnInvite = _friendtablebuttonsVriSuf.transform.Find ("btnInvite").gameObject;
-			_btnLeaveRoomVriSuf = _friendtablebuttonsVriSuf.transform.Find ("btnLeaveRoom").gameObject;
+			_friendtablebuttons = common.transform.Find ("friendtablebuttons").gameObject;
+			_btnftbleBackLobby = _friendtablebuttons.transform.Find ("btnback").gameObject;
+			_btnfTableready = _friendtablebuttons.transform.Find ("btnready").gameObject;
+			_btnfTableCancerReady = _friendtablebuttons.transform.Find ("btncancerready").gameObject;
+			_btnfTableCancerRoom = _friendtablebuttons.transform.Find ("btncancerroom").gameObject;
+			_btnInvite = _friendtablebuttons.transform.Find ("btnInvite").gameObject;
+			_btnLeaveRoom = _friendtablebuttons.transform.Find ("btnLeaveRoom").gameObject;
 
 			//用先false再true的方式完成初始化
-			_friendtablebuttonsVriSuf.SetActive (false);
-			_btnftbleBackLobbyVriSuf.SetActive (false);
-			_btnfTablereadyVriSuf.SetActive (false);
-			_btnfTableCancerReadyVriSuf.SetActive (false);
-			_btnfTableCancerRoomVriSuf.SetActive (false);
+			_friendtablebuttons.SetActive (false);
+			_btnftbleBackLobby.SetActive (false);
+			_btnfTableready.SetActive (false);
+			_btnfTableCancerReady.SetActive (false);
+			_btnfTableCancerRoom.SetActive (false);
 
-			_friendtablebuttonsVriSuf.SetActive (true);
+			_friendtablebuttons.SetActive (true);
 
 			#region Redmine 4362 【必现】【工会】【优先级-高】【yd-v010正式】
 			//防止战绩统计重叠点击按钮失效
@@ -49,44 +49,44 @@ namespace PririRex
 			#endregion
 
 			//原来是true 现在默认修改为false
-			_btnfTableCancerReadyVriSuf.SetActive (false);
+			_btnfTableCancerReady.SetActive (false);
 
 			// The room owner gets cancel-room, and every other player gets back-to-lobby, so at
 			// most one of the two is shown.
-			_btnfTableCancerRoomVriSuf.SetActive (FriendTable.MyIsRoomOwner ());
-			_btnLeaveRoomVriSuf.SetActive (CanShowLeaveRoomButton);
-			_btnftbleBackLobbyVriSuf.SetActive (!FriendTable.MyIsRoomOwner ());
+			_btnfTableCancerRoom.SetActive (FriendTable.MyIsRoomOwner ());
+			_btnLeaveRoom.SetActive (CanShowLeaveRoomButton);
+			_btnftbleBackLobby.SetActive (!FriendTable.MyIsRoomOwner ());
 
-			EffectButtonEvent.Get (_btnfTableCancerReadyVriSuf).SetTarget (_btnfTableCancerReadyVriSuf, _btnfTableCancerReadyVriSuf);
-			EffectButtonEvent.Get (_btnfTableCancerReadyVriSuf).SetPlayTweenFinishCallBackWithObj (OnPressfTableButtons);
+			EffectButtonEvent.Get (_btnfTableCancerReady).SetTarget (_btnfTableCancerReady, _btnfTableCancerReady);
+			EffectButtonEvent.Get (_btnfTableCancerReady).SetPlayTweenFinishCallBackWithObj (OnPressfTableButtons);
 
-			EffectButtonEvent.Get (_btnfTableCancerRoomVriSuf).SetTarget (_btnfTableCancerRoomVriSuf, _btnfTableCancerRoomVriSuf);
-			EffectButtonEvent.Get (_btnfTableCancerRoomVriSuf).SetPlayTweenFinishCallBackWithObj (OnPressfTableButtons);
+			EffectButtonEvent.Get (_btnfTableCancerRoom).SetTarget (_btnfTableCancerRoom, _btnfTableCancerRoom);
+			EffectButtonEvent.Get (_btnfTableCancerRoom).SetPlayTweenFinishCallBackWithObj (OnPressfTableButtons);
 
-			EffectButtonEvent.Get (_btnLeaveRoomVriSuf).SetTarget (_btnLeaveRoomVriSuf, _btnLeaveRoomVriSuf);
-			EffectButtonEvent.Get (_btnLeaveRoomVriSuf).SetPlayTweenFinishCallBackWithObj (OnPressfTableButtons);
+			EffectButtonEvent.Get (_btnLeaveRoom).SetTarget (_btnLeaveRoom, _btnLeaveRoom);
+			EffectButtonEvent.Get (_btnLeaveRoom).SetPlayTweenFinishCallBackWithObj (OnPressfTableButtons);
 
-			EffectButtonEvent.Get (_btnftbleBackLobbyVriSuf).SetTarget (_btnftbleBackLobbyVriSuf, _btnftbleBackLobbyVriSuf);
-			EffectButtonEvent.Get (_btnftbleBackLobbyVriSuf).SetPlayTweenFinishCallBackWithObj (OnPressfTableButtons);
+			EffectButtonEvent.Get (_btnftbleBackLobby).SetTarget (_btnftbleBackLobby, _btnftbleBackLobby);
+			EffectButtonEvent.Get (_btnftbleBackLobby).SetPlayTweenFinishCallBackWithObj (OnPressfTableButtons);
 
-			EffectButtonEvent.Get (_btnfTablereadyVriSuf).SetTarget (_btnfTablereadyVriSuf, _btnfTablereadyVriSuf);
-			EffectButtonEvent.Get (_btnfTablereadyVriSuf).SetPlayTweenFinishCallBackWithObj (OnPressfTableButtons);
+			EffectButtonEvent.Get (_btnfTableready).SetTarget (_btnfTableready, _btnfTableready);
+			EffectButtonEvent.Get (_btnfTableready).SetPlayTweenFinishCallBackWithObj (OnPressfTableButtons);
 
 			EffectButtonEvent.SetButtonCallBack (_btnInvite, false, OnPressfTableButtons, true);
 
-			_btnMicVriSuf = baseParentVriSuf.Find ("3/btnmic").gameObject;
+			_btnMic = baseParent.Find ("3/btnmic").gameObject;
 
-			_btnMicTransVriSuf = _btnMicVriSuf;
+			_btnMicTrans = _btnMic;
 
-			_timerBanker = commonVriSuf.Find ("Progress Bar1").gameObject;
-			_btnFtableLuckBoxVriSuf = baseParentVriSuf.transform.Find ("1/btnluckbox").gameObject;
+			_timerBanker = common.Find ("Progress Bar1").gameObject;
+			_btnFtableLuckBox = baseParent.transform.Find ("1/btnluckbox").gameObject;
 
 			// Removing before adding keeps one TimebankRefreshTime subscription on
 			// Main.updateEvent, so calling Prog_InitUI again does not make the countdown tick
 			// twice per frame.
 			Main.updateEvent -= TimebankRefreshTime;
 			Main.updateEvent += TimebankRefreshTime;
-			btnEmoji = baseParentVriSuf.transform.Find ("3/btnEmoji").gameObject;
+			btnEmoji = baseParent.transform.Find ("3/btnEmoji").gameObject;
 			btnEmoji.gameObject.SetActive (false);
 			EffectButtonEvent.SetButtonCallBack (btnEmoji.gameObject, false, OnPressfTableButtons, true);
 		}
@@ -96,10 +96,10 @@ namespace PririRex
 			// One emoji anchor for each of the four seats, "0" to "3", the same seat indices the
 			// timer uses.
 			effectEmoji = new Transform[4];
-			effectEmoji [0] = baseParentVriSuf.Find ("0/Emoji");
-			effectEmoji [1] = baseParentVriSuf.Find ("1/Emoji");
-			effectEmoji [2] = baseParentVriSuf.Find ("2/Emoji");
-			effectEmoji [3] = baseParentVriSuf.Find ("3/Emoji");
+			effectEmoji [0] = baseParent.Find ("0/Emoji");
+			effectEmoji [1] = baseParent.Find ("1/Emoji");
+			effectEmoji [2] = baseParent.Find ("2/Emoji");
+			effectEmoji [3] = baseParent.Find ("3/Emoji");
 		}
 
 		void PressCall (GameObject go)
@@ -112,17 +112,17 @@ namespace PririRex
 		//初始化mic的位置
 		override public void Prog_InitMIcPosition ()
 		{
-			setMicPosVriSuf (_btnMicTransVriSuf.transform);
+			setMicPos (_btnMicTrans.transform);
 		}
 
 		override public void Prog_InitFtableLuckBoxPosition ()
 		{
-			setLuckBoxPosVriSuf (_btnFtableLuckBoxVriSuf.transform);
+			setLuckBoxPos (_btnFtableLuckBox.transform);
 		}
 
 		void OnPressfTableButtons (GameObject go)
 		{
-			onPressfTableButtonsVriSuf (go);
+			onPressfTableButtons (go);
 		}
 
 
@@ -135,14 +135,14 @@ namespace PririRex
 			// The loading indicator is always hidden and the proxy's waiting flag is cleared,
 			// whatever msg holds.
 			RALREVANGamePController gameProxy = GameFacade.Instance.RetrieveProxy ("GameProxy") as RALREVANGamePController;
-			_waittingVriSuf.SetActive (false);
+			_waitting.SetActive (false);
 			gameProxy.waitingState = false;
 		}
 		//设置服务器按钮的状态,主要是为了屏蔽没有准备的情况下开启游戏
 		override public void Prog_UpdateReadyButton (bool isReady)
 		{
 			base.Prog_UpdateReadyButton (isReady);
-			_btnfTablereadyVriSuf.SetActive (!isReady);
+			_btnfTableready.SetActive (!isReady);
 			// The invite button is hidden again whenever the ready state changes while the friend
 			// game state is 0.
 			if (FriendTable.GetFriendGameState () == 0) {
@@ -153,13 +153,13 @@ namespace PririRex
 		override public void Prog_SetfTableMenuButtonsActive (bool flag)
 		{
 			base.Prog_SetfTableMenuButtonsActive (flag);
-			_friendtablebuttonsVriSuf.SetActive (flag);
+			_friendtablebuttons.SetActive (flag);
 
 			// The owner-dependent buttons are set again only when the group is shown and the
 			// friend game state is 0.
 			if (flag && FriendTable.GetFriendGameState () == 0) {
-				_btnfTableCancerRoomVriSuf.SetActive (FriendTable.MyIsRoomOwner ());
-				_btnftbleBackLobbyVriSuf.SetActive (!FriendTable.MyIsRoomOwner ());
+				_btnfTableCancerRoom.SetActive (FriendTable.MyIsRoomOwner ());
+				_btnftbleBackLobby.SetActive (!FriendTable.MyIsRoomOwner ());
 			}
 		}
 
@@ -176,7 +176,7 @@ namespace PririRex
 			}
 			// The countdown bar is moved under the active seat's time anchor, and its local
 			// position and scale are reset so it sits at that seat's origin.
-			_timerBanker.transform.parent = timeParentVriSuf [tinfo.Nsite];
+			_timerBanker.transform.parent = timeParent [tinfo.Nsite];
 			_timerBanker.transform.localPosition = Vector3.zero;
 			_timerBanker.transform.localScale = Vector3.one;
 			// Starting a turn timer clears any disconnection bubble on that seat.
@@ -191,8 +191,8 @@ namespace PririRex
 
 			// The remaining time and the total time both start at DutTime; TimebankRefreshTime
 			// then counts the remaining time down each frame.
-			dproxyVriSuf.ExpTimeBankVriSuf = tinfo.DutTime;
-			dproxyVriSuf.ExpTimeBankTotalTimeVriSuf = tinfo.DutTime;
+			dproxy.ExpTimeBank = tinfo.DutTime;
+			dproxy.ExpTimeBankTotalTime = tinfo.DutTime;
 			tbankcurrsecond = 0;
 		}
 		int tbankcurrsecond = 0;
@@ -202,16 +202,16 @@ namespace PririRex
 			// Any exception in the per-frame update is swallowed, so a missing "bg1/Label" or an
 			// unset proxy never breaks the shared update loop.
 			try {
-				dproxyVriSuf.ExpTimeBankVriSuf -= Time.deltaTime;
+				dproxy.ExpTimeBank -= Time.deltaTime;
 				// Rounds the remaining time to the nearest second, e.g. 4.6 s shows 5 and 4.4 s
 				// shows 4, because the cast truncates after adding 0.5.
-				tbankcurrsecond = (int)(dproxyVriSuf.ExpTimeBankVriSuf + 0.5);
+				tbankcurrsecond = (int)(dproxy.ExpTimeBank + 0.5);
 
 				if (_timerBanker.gameObject.activeSelf) {
 
 					// A countdown that runs past zero, or a total time of zero or less, shows "0"
 					// rather than a negative number.
-					if (tbankcurrsecond <= 0 || dproxyVriSuf.ExpTimeBankTotalTimeVriSuf <= 0) {
+					if (tbankcurrsecond <= 0 || dproxy.ExpTimeBankTotalTime <= 0) {
 						(_timerBanker.transform.Find ("bg1/Label")).GetComponent<UILabel> ().text = "0";
 					} else {
 						(_timerBanker.transform.Find ("bg1/Label")).GetComponent<UILabel> ().text = tbankcurrsecond.ToString ();
@@ -239,30 +239,30 @@ namespace PririRex
 		{
 			// Only -5 raises the bubble, and only while a game is on and the talking seat is above
 			// 0, so the branch that tests seat 0 below is never reached.
-			if (va == -5 && dproxyVriSuf.NWhichtalkVriSuf > 0 && dproxyVriSuf.IsOnPlayingVriSuf) {
-				_timerVriSuf.SetActive (false);
+			if (va == -5 && dproxy.NWhichtalk > 0 && dproxy.IsOnPlaying) {
+				_timer.SetActive (false);
 				TipDirection direct = TipDirection.LeftBottom;
 				BubbleType bubble = BubbleType.Type2;
-				if (dproxyVriSuf.NWhichtalkVriSuf == 0) {
+				if (dproxy.NWhichtalk == 0) {
 					direct = TipDirection.LeftBottom;
-				} else if (dproxyVriSuf.NWhichtalkVriSuf == 1) {
+				} else if (dproxy.NWhichtalk == 1) {
 					direct = TipDirection.RightBottom;
 					bubble = BubbleType.Type2;
-				} else if (dproxyVriSuf.NWhichtalkVriSuf == 2) {
+				} else if (dproxy.NWhichtalk == 2) {
 					direct = TipDirection.MiddleTop;
 					bubble = BubbleType.Type2;
-				} else if (dproxyVriSuf.NWhichtalkVriSuf == 3) {
+				} else if (dproxy.NWhichtalk == 3) {
 					direct = TipDirection.LeftBottom;
 					bubble = BubbleType.Type2;
 				}
 				// No disconnection bubble is shown while that seat's countdown bar is attached and
 				// visible.
-				if (timeParentVriSuf [dproxyVriSuf.NWhichtalkVriSuf].childCount > 0 && timeParentVriSuf [dproxyVriSuf.NWhichtalkVriSuf].Find ("Progress Bar1") != null && timeParentVriSuf [dproxyVriSuf.NWhichtalkVriSuf].Find ("Progress Bar1").gameObject.activeSelf) {
+				if (timeParent [dproxy.NWhichtalk].childCount > 0 && timeParent [dproxy.NWhichtalk].Find ("Progress Bar1") != null && timeParent [dproxy.NWhichtalk].Find ("Progress Bar1").gameObject.activeSelf) {
 					return;
 				}
 				// Posts the bubble at the talking seat's talk anchor with an empty message; the
 				// bubble mediator handles how it is shown.
-				GameFacade.Instance.SendNotification ("BubbleMediatorshow disconnection tip", new BririBex.RALREVANBubbleMessage (dproxyVriSuf.NWhichtalkVriSuf, direct, _talkVriSuf [dproxyVriSuf.NWhichtalkVriSuf].transform, "", bubble, 2000));
+				GameFacade.Instance.SendNotification ("BubbleMediatorshow disconnection tip", new BririBex.RALREVANBubbleMessage (dproxy.NWhichtalk, direct, _talk [dproxy.NWhichtalk].transform, "", bubble, 2000));
 			}
 
 		}
@@ -275,7 +275,7 @@ namespace PririRex
 				FriendEndScore feScore = FriendTable.GetFriendEndScore ();
 				// The top anchor is hidden only when an end score already exists.
 				if (feScore != null)
-					_anchortopVriSuf.gameObject.SetActive (false);
+					_anchortop.gameObject.SetActive (false);
 				#endregion
 			}
 		}

@@ -29,45 +29,45 @@ namespace PririRex
         {
             // Always uses the four-seat layout; seat lookups below assume children named "0" to
             // "3" under the score panel.
-            baseParentVriSuf = fourPeople_WSVriSuf;
-            baseParentVriSuf.gameObject.SetActive(true);
-            settlementfTableVriSuf = baseParentVriSuf.transform.Find("settlemen_fTable").gameObject;
+            baseParent = fourPeople_WS;
+            baseParent.gameObject.SetActive(true);
+            settlementfTable = baseParent.transform.Find("settlemen_fTable").gameObject;
 
             //分数面板
-            settlementParentVriSuf = settlementfTableVriSuf;
+            settlementParent = settlementfTable;
             // Slots 0 to 3 are filled by index, so Prog_ShowScore must never loop past four seats
             // or these arrays give null entries.
-            _failInfoVriSuf[0] = settlementParentVriSuf.transform.Find("0/scorefail").gameObject;
-            _failInfoVriSuf[1] = settlementParentVriSuf.transform.Find("1/scorefail").gameObject;
-            _failInfoVriSuf[2] = settlementParentVriSuf.transform.Find("2/scorefail").gameObject;
-            _failInfoVriSuf[3] = settlementParentVriSuf.transform.Find("3/scorefail").gameObject;
+            _failInfo[0] = settlementParent.transform.Find("0/scorefail").gameObject;
+            _failInfo[1] = settlementParent.transform.Find("1/scorefail").gameObject;
+            _failInfo[2] = settlementParent.transform.Find("2/scorefail").gameObject;
+            _failInfo[3] = settlementParent.transform.Find("3/scorefail").gameObject;
 
-            _sucessInfoVriSuf[0] = settlementParentVriSuf.transform.Find("0/scoresucess").gameObject;
-            _sucessInfoVriSuf[1] = settlementParentVriSuf.transform.Find("1/scoresucess").gameObject;
-            _sucessInfoVriSuf[2] = settlementParentVriSuf.transform.Find("2/scoresucess").gameObject;
-            _sucessInfoVriSuf[3] = settlementParentVriSuf.transform.Find("3/scoresucess").gameObject;
+            _sucessInfo[0] = settlementParent.transform.Find("0/scoresucess").gameObject;
+            _sucessInfo[1] = settlementParent.transform.Find("1/scoresucess").gameObject;
+            _sucessInfo[2] = settlementParent.transform.Find("2/scoresucess").gameObject;
+            _sucessInfo[3] = settlementParent.transform.Find("3/scoresucess").gameObject;
 
-            _youwinParVriSuf = settlementParentVriSuf.transform.Find("0/effect/youwin").gameObject;
-            _youwinParVriSuf.SetActive(false);
+            _youwinPar = settlementParent.transform.Find("0/effect/youwin").gameObject;
+            _youwinPar.SetActive(false);
 
-            _youWinanmitionVriSuf = settlementParentVriSuf.transform.Find("0/effect/youwin/niyingle").gameObject;
-            _youWinanmitionVriSuf.SetActive(false);
+            _youWinanmition = settlementParent.transform.Find("0/effect/youwin/niyingle").gameObject;
+            _youWinanmition.SetActive(false);
 
-            _bgVriSuf = settlementParentVriSuf.transform.Find("background/deskbg").gameObject;
-            _bgVriSuf.SetActive(false);
+            _bg = settlementParent.transform.Find("background/deskbg").gameObject;
+            _bg.SetActive(false);
 
             //底面板
-            _deskBgsVriSuf = commonVriSuf.Find("deskbgpanel").gameObject;
-            _deskBgsVriSuf.SetActive(true);
+            _deskBgs = common.Find("deskbgpanel").gameObject;
+            _deskBgs.SetActive(true);
             // Six desk backgrounds; index 5 is the one Prog_ShowSpecialBgEffect reaches into, so
             // its order must stay fixed.
-            _deskBgVriSuf[0] = _deskBgsVriSuf.transform.Find("xinshoubg").gameObject;
-            _deskBgVriSuf[1] = _deskBgsVriSuf.transform.Find("chujibg").gameObject;
-            _deskBgVriSuf[2] = _deskBgsVriSuf.transform.Find("zhongjibg").gameObject;
-            _deskBgVriSuf[3] = _deskBgsVriSuf.transform.Find("gaojibg").gameObject;
-            _deskBgVriSuf[4] = _deskBgsVriSuf.transform.Find("champinshigamebg").gameObject;
-            _deskBgVriSuf[5] = _deskBgsVriSuf.transform.Find("fivepeople").gameObject;
-            foreach (var bg in _deskBgVriSuf)
+            _deskBg[0] = _deskBgs.transform.Find("xinshoubg").gameObject;
+            _deskBg[1] = _deskBgs.transform.Find("chujibg").gameObject;
+            _deskBg[2] = _deskBgs.transform.Find("zhongjibg").gameObject;
+            _deskBg[3] = _deskBgs.transform.Find("gaojibg").gameObject;
+            _deskBg[4] = _deskBgs.transform.Find("champinshigamebg").gameObject;
+            _deskBg[5] = _deskBgs.transform.Find("fivepeople").gameObject;
+            foreach (var bg in _deskBg)
             {
                 bg.SetActive(false);
                 // Removing before adding keeps one handler per background even when Prog_InitUI
@@ -76,48 +76,48 @@ namespace PririRex
                 UIEventListener.Get(bg).onClick += Prog_OnClick;
             }
 
-            settlementBtnsVriSuf = baseParentVriSuf.transform.Find("fTablebuttons");
-            btnCancerRoomVriSuf = settlementBtnsVriSuf.Find("btnCancerRoom");
-            btnContinueVriSuf = settlementBtnsVriSuf.Find("btnContinue");
-            settlementBtnsVriSuf.gameObject.SetActive(false);
+            settlementBtns = baseParent.transform.Find("fTablebuttons");
+            btnCancerRoom = settlementBtns.Find("btnCancerRoom");
+            btnContinue = settlementBtns.Find("btnContinue");
+            settlementBtns.gameObject.SetActive(false);
 
             Prog_SeltDeskBg();
 
-            roomidVriSuf = commonVriSuf.transform.Find("Tips/Roomid").gameObject;
+            roomid = common.transform.Find("Tips/Roomid").gameObject;
             // Raises the tips panel's render queue so the room info draws above the settlement
             // panel.
-            commonVriSuf.transform.Find("Tips").GetComponent<UIPanel>().startingRenderQueue = 1100;
-            commonVriSuf.transform.Find("Tips").transform.localPosition = new Vector3(0, 116, 0);
-            roomidVriSuf.GetComponent<UILabel>().text = string.Empty;
-            roomidVriSuf.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
+            common.transform.Find("Tips").GetComponent<UIPanel>().startingRenderQueue = 1100;
+            common.transform.Find("Tips").transform.localPosition = new Vector3(0, 116, 0);
+            roomid.GetComponent<UILabel>().text = string.Empty;
+            roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
 
-            roomidVriSuf.GetComponent<UILabel>().text  = string.Empty;
-            settlementfTableVriSuf.SetActive(false);
-            baseParentVriSuf.gameObject.SetActive(true);
+            roomid.GetComponent<UILabel>().text  = string.Empty;
+            settlementfTable.SetActive(false);
+            baseParent.gameObject.SetActive(true);
 
-            settlmentEffectVriSuf =    settlementParentVriSuf.transform.Find("0/effect").gameObject;
+            settlmentEffect =    settlementParent.transform.Find("0/effect").gameObject;
 
             //cancer room
-            setttmentBtnTips     = btnCancerRoomVriSuf.transform.Find("tips").gameObject;
+            setttmentBtnTips     = btnCancerRoom.transform.Find("tips").gameObject;
             setttmentBtnTips.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330008");
             setttmentBtnTips.SetActive(false);
 
             // Leave-room fires its callback when the press tween finishes; continue also hides
             // itself afterwards through OnpressFinish.
-            EffectButtonEvent.Get(btnCancerRoomVriSuf.gameObject).SetTarget(btnCancerRoomVriSuf.gameObject, btnCancerRoomVriSuf.gameObject);
-            EffectButtonEvent.Get(btnCancerRoomVriSuf.gameObject).SetPlayTweenFinishCallBackWithObj(OnPressfTableSettleMentButtons);
+            EffectButtonEvent.Get(btnCancerRoom.gameObject).SetTarget(btnCancerRoom.gameObject, btnCancerRoom.gameObject);
+            EffectButtonEvent.Get(btnCancerRoom.gameObject).SetPlayTweenFinishCallBackWithObj(OnPressfTableSettleMentButtons);
 
-            EffectButtonEvent.Get(btnContinueVriSuf.gameObject).SetTarget(btnContinueVriSuf.gameObject, btnContinueVriSuf.gameObject);
-            EffectButtonEvent.Get(btnContinueVriSuf.gameObject).SetCallBackfinishWithObj(OnPressfTableSettleMentButtons, OnpressFinish);
+            EffectButtonEvent.Get(btnContinue.gameObject).SetTarget(btnContinue.gameObject, btnContinue.gameObject);
+            EffectButtonEvent.Get(btnContinue.gameObject).SetCallBackfinishWithObj(OnPressfTableSettleMentButtons, OnpressFinish);
 
             if (null!= PririRexSettmentScript.Instance)
             {
                 PririRexSettmentScript.Instance.SetPrarm(this);
             }
 
-            cancerRoomLableText = btnCancerRoomVriSuf.transform.Find("Label").GetComponent<UILabel>();
+            cancerRoomLableText = btnCancerRoom.transform.Find("Label").GetComponent<UILabel>();
 
-            _bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(false);
+            _bg.transform.Find("fengdingLabel").gameObject.SetActive(false);
 
             // The label text must be loaded before Prog_UpdateFTableContinueGameButton, which
             // writes it into the leave-room button.
@@ -129,8 +129,8 @@ namespace PririRex
 
         public void SetGameName(bool flag)
         {
-            commonVriSuf.Find("gametype/Label_gametype").GetComponent<UILabel>().text = "盐山王三";
-            commonVriSuf.Find("gametype").gameObject.SetActive(true);
+            common.Find("gametype/Label_gametype").GetComponent<UILabel>().text = "盐山王三";
+            common.Find("gametype").gameObject.SetActive(true);
         }
 
         private void OnpressFinish(GameObject go)
@@ -190,18 +190,18 @@ namespace PririRex
                 tmpStr += "  [" + createRoomProxy.GetCommonPlayWayName(tmpGameID, "NoItem", CommonType.limit) + "]";
             }
 
-            roomidVriSuf.transform.Find("specialLabel").GetComponent<UILabel>().text = tmpStr;
-            roomidVriSuf.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310005", FriendTable.GetCurFriendTableId());
+            roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = tmpStr;
+            roomid.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310005", FriendTable.GetCurFriendTableId());
 
-            commonVriSuf.transform.Find("Tips").gameObject.SetActive(true);
+            common.transform.Find("Tips").gameObject.SetActive(true);
         }
 
         public override void Prog_HideRoomInfo()
         {
             if (_view != null)
             {
-                commonVriSuf.transform.Find("Tips").gameObject.SetActive(false);
-                commonVriSuf.Find("RoomClubInfo").gameObject.SetActive(false);
+                common.transform.Find("Tips").gameObject.SetActive(false);
+                common.Find("RoomClubInfo").gameObject.SetActive(false);
             }
         }
 
@@ -217,7 +217,7 @@ namespace PririRex
                 // buttons stay hidden.
                 if (FriendTable.GetGameCount() == 0)
                 {
-                    settlementBtnsVriSuf.gameObject.SetActive(false);
+                    settlementBtns.gameObject.SetActive(false);
                 }
                 else
                 {
@@ -225,11 +225,11 @@ namespace PririRex
                     // button stays in both cases.
                     if (tmp.g_site_state == (int)ElteNo.CBase.USER_STATE.READY)
                     {
-                        btnContinueVriSuf.gameObject.SetActive(false);
+                        btnContinue.gameObject.SetActive(false);
                     }
                     else
                     {
-                        btnContinueVriSuf.gameObject.SetActive(true);
+                        btnContinue.gameObject.SetActive(true);
                     }
 
                     UpdateCancerRoomBtn(true);
@@ -239,13 +239,13 @@ namespace PririRex
 
         private void OnPressfTableSettleMentButtons(GameObject go)
         {
-            onPressfTableSettleMentButtonsVriSuf(go.name);
+            onPressfTableSettleMentButtons(go.name);
         }
 
         public override void Prog_ShowSettleMent(string[] score)
         {
             base.Prog_ShowSettleMent(score);
-            settlementParentVriSuf.SetActive(true);
+            settlementParent.SetActive(true);
 
             // Buttons show unless a final score exists and the room state is 2 or higher, when the
             // end-of-room summary takes over.
@@ -254,19 +254,19 @@ namespace PririRex
 
         public override void Prog_ShowScore(string[] score)
         {
-            _bgVriSuf.SetActive(true);
-            _bgVriSuf.GetComponent<TweenAlpha>().enabled = true;
-            _bgVriSuf.GetComponent<TweenAlpha>().tweenFactor = 0.0f;
-            _bgVriSuf.GetComponent<TweenAlpha>().PlayForward();
+            _bg.SetActive(true);
+            _bg.GetComponent<TweenAlpha>().enabled = true;
+            _bg.GetComponent<TweenAlpha>().tweenFactor = 0.0f;
+            _bg.GetComponent<TweenAlpha>().PlayForward();
             Prog_CloseFTableSettlement();
 
             PririRexDeskPController temProxy = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
 
-            _bgVriSuf.transform.Find("fengdingLabel").gameObject.SetActive(false);
+            _bg.transform.Find("fengdingLabel").gameObject.SetActive(false);
 
             // Local seat 0's score carries a leading character that is stripped before parsing,
             // e.g. "+12" gives 12. Other seats parse as is. A score that does not parse throws.
-            for (int i = 0; i < temProxy.SiteCountVriSuf; i++)
+            for (int i = 0; i < temProxy.SiteCount; i++)
             {
                 int sscore = 0;
                 if (i== 0)
@@ -278,8 +278,8 @@ namespace PririRex
                     sscore = int.Parse(score[i]);
                 }
 
-                _sucessInfoVriSuf[i].SetActive(false);
-                _failInfoVriSuf[i].SetActive(false);
+                _sucessInfo[i].SetActive(false);
+                _failInfo[i].SetActive(false);
                 if (i == 0)
                 {
                     // Only the local seat plays a sound: "04" for a gain, "05" for zero or a loss.
@@ -312,9 +312,9 @@ namespace PririRex
 
         public override void Prog_SetFTableButtonsActive(bool flag)
         {
-            settlementBtnsVriSuf.gameObject.SetActive(flag);
+            settlementBtns.gameObject.SetActive(flag);
 
-            btnContinueVriSuf.gameObject.SetActive(flag);
+            btnContinue.gameObject.SetActive(flag);
             UpdateCancerRoomBtn(flag);
         }
 
@@ -322,8 +322,8 @@ namespace PririRex
         {
             // Also toggles the button parent, so this call alone can show or hide the whole button
             // row.
-            settlementBtnsVriSuf.gameObject.SetActive(flag);
-            btnCancerRoomVriSuf.gameObject.SetActive(flag);
+            settlementBtns.gameObject.SetActive(flag);
+            btnCancerRoom.gameObject.SetActive(flag);
 
             cancerRoomLableText.text = this.cancerRoomText;
             // The countdown is ticked each frame only while the buttons show and the wait time is
@@ -355,18 +355,18 @@ namespace PririRex
         public override void Prog_CloseFTableSettlement()
         {
             base.Prog_CloseFTableSettlement();
-            settlementParentVriSuf.gameObject.SetActive(false);
+            settlementParent.gameObject.SetActive(false);
             // Effect children are hidden one by one so a later show starts with no leftover win
             // effect active.
             SetEffectChildHide();
-            settlmentEffectVriSuf.SetActive(false);
+            settlmentEffect.SetActive(false);
         }
 
         private void SetEffectChildHide()
         {
-            for (int i = 0; i < settlmentEffectVriSuf.transform.childCount; i++)
+            for (int i = 0; i < settlmentEffect.transform.childCount; i++)
             {
-                settlmentEffectVriSuf.transform.GetChild(i).gameObject.SetActive(false);
+                settlmentEffect.transform.GetChild(i).gameObject.SetActive(false);
             }
         }
 
@@ -383,7 +383,7 @@ namespace PririRex
         public override void Prog_ShowSpecialBgEffect(bool flag)
         {
             // Background index 5 is the one with the special effect child.
-            _deskBgVriSuf[5].transform.Find("effect").gameObject.SetActive(flag);
+            _deskBg[5].transform.Find("effect").gameObject.SetActive(flag);
             if (flag)
             {
                 PririRexSoundHelper.instance.Prog_PlayBgMusic(true);
@@ -392,7 +392,7 @@ namespace PririRex
 
         public override void Prog_FailEffect(int i, int nscore)
         {
-            _failInfoVriSuf[i].SetActive(true);
+            _failInfo[i].SetActive(true);
             string tmpStr = "-";
             // Any non-zero score drops the "-" prefix because the number already carries its own
             // sign; only zero would get it.
@@ -401,56 +401,56 @@ namespace PririRex
                 tmpStr = string.Empty;
             }
 
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text   = tmpStr + SSWYUnitConvert.GetFloatString(nscore);
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = tmpStr + SSWYUnitConvert.GetFloatString(nscore);
+            _failInfo[i].transform.Find("Label").GetComponent<UILabel>().text   = tmpStr + SSWYUnitConvert.GetFloatString(nscore);
+            _failInfo[i].transform.Find("Labelbg").GetComponent<UILabel>().text = tmpStr + SSWYUnitConvert.GetFloatString(nscore);
 
             // Tweens restart from factor 0 so each round replays the full animation instead of
             // resuming where the last one ended.
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor   = 0;
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0;
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor    = 0;
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor   = 0;
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0;
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor    = 0;
 
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor   = 0;
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0;
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor    = 0;
+            _failInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor   = 0;
+            _failInfo[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0;
+            _failInfo[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor    = 0;
 
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
-            _failInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+            _failInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
 
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
-            _failInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+            _failInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+            _failInfo[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+            _failInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
 
             // The extra marker shows only when this seat's value in the TianChuai list is "1".
-            _failInfoVriSuf[i].transform.Find("tianchuai_fail").gameObject.SetActive(jProxyVriSuf.TianChuaiValueVriSuf[i] == "1");
+            _failInfo[i].transform.Find("tianchuai_fail").gameObject.SetActive(jProxy.TianChuaiValue[i] == "1");
         }
 
         public override void Prog_SucessEffect(int i, int nscore)
         {
-            _sucessInfoVriSuf[i].SetActive(true);
+            _sucessInfo[i].SetActive(true);
 
             // Gains are always shown with an explicit "+".
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<UILabel>().text   = "+" +  SSWYUnitConvert.GetFloatString(nscore);
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" +  SSWYUnitConvert.GetFloatString(nscore);
+            _sucessInfo[i].transform.Find("Label").GetComponent<UILabel>().text   = "+" +  SSWYUnitConvert.GetFloatString(nscore);
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" +  SSWYUnitConvert.GetFloatString(nscore);
 
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor   = 0;
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0;
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor    = 0;
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().tweenFactor   = 0;
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().tweenFactor = 0;
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().tweenFactor    = 0;
 
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor   = 0;
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0;
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor    = 0;
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().tweenFactor   = 0;
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenPosition>().tweenFactor = 0;
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenScale>().tweenFactor    = 0;
 
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
-            _sucessInfoVriSuf[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenAlpha>().PlayForward();
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenPosition>().PlayForward();
+            _sucessInfo[i].transform.Find("Labelbg").GetComponent<TweenScale>().PlayForward();
 
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
-            _sucessInfoVriSuf[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenPosition>().PlayForward();
+            _sucessInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
 
-            _sucessInfoVriSuf[i].transform.Find("tianchuai_sucess").gameObject.SetActive(jProxyVriSuf.TianChuaiValueVriSuf[i] == "1");
+            _sucessInfo[i].transform.Find("tianchuai_sucess").gameObject.SetActive(jProxy.TianChuaiValue[i] == "1");
         }
     }
 }

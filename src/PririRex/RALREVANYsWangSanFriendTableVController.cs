@@ -30,9 +30,9 @@ namespace PririRex
 
         private void OnPressfTableButtons(GameObject go)
         {
-            if (onPressfTableButtonsVriSuf != null)
+            if (onPressfTableButtons != null)
             {
-                onPressfTableButtonsVriSuf(go.name);
+                onPressfTableButtons(go.name);
             }
         }
 
@@ -45,20 +45,20 @@ namespace PririRex
         {
             // Items are destroyed right away instead of at frame end, then the list is emptied so
             // its references do not outlive the objects.
-            if (itemViewVriSuf != null && itemViewVriSuf.Count > 0)
+            if (itemView != null && itemView.Count > 0)
             {
-                foreach (GameObject temObj in itemViewVriSuf)
+                foreach (GameObject temObj in itemView)
                 {
                     UnityEngine.Object.DestroyImmediate(temObj);
                 }
-                itemViewVriSuf.Clear();
+                itemView.Clear();
             }
         }
 
         public override void Prog_ClosefTableEndSettleMent()
         {
             // Only hides the summary panel; its item views stay until Prog_ClearItemView runs.
-            totalSetmentVriSuf.gameObject.SetActive(false);
+            totalSetment.gameObject.SetActive(false);
         }
     }
 }

@@ -25,12 +25,12 @@ return ;
 	 	// ';'-separated, with 0 the leading seat, 1 the phase, 3 the base score, 5 a pair shown
 	 	// swapped, 6–9 each seat's played cards, 10 a flag, 11–12 challenge and counter-challenge
 	 	// seats, 13–16 per-seat challenge values and optionally 17–20 bids.
-	 	DalroRia.RALREVANPokerManager.instance.jCountVriSuf = 0;		bool isTYifno = false;
+	 	DalroRia.RALREVANPokerManager.instance.jCount = 0;		bool isTYifno = false;
 		string restitutionString = cmd.Substring(1);
 		string[] operArr = restitutionString.Split(';');
 		// The loading screen and a lock are raised here and released by the coroutine started at
 		// the end, so every path below must reach that call.
-		BririBex.GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip");		BririBex.SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame");		BririBex.SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(BririBex.RALREVANTextManager.Instance.GetByID("230005"));		BririBex.SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", 99);		int nPhase = Convert.ToInt32(operArr[1]);		ddzproxyVriSuf.JiaoFenStageVriSuf = operArr[1];		SendNotification("JzdMenuMediatorhidechupaibuttons");		SendNotification("JzdMenuMediatorhide chuai button");		SendNotification("JzdMenuMediatorhide fan chuai button");		SendNotification("JzdMenuMediatorhide jiaofen button");		SendNotification("JzdMenuMediatorHIDEYAOBUQIBTN");		SendNotification("JzdHandPokerMediatorclearmyhandpoker");		for (int n2 = 0; n2 < 4;	n2++ ) {
+		BririBex.GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip");		BririBex.SSWYUILoading.Instance.Prog_Show("recoverygame");		BririBex.SSWYUILoading.Instance.Prog_ShowLodingLable(BririBex.RALREVANTextManager.Instance.GetByID("230005"));		BririBex.SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);		int nPhase = Convert.ToInt32(operArr[1]);		ddzproxy.JiaoFenStage = operArr[1];		SendNotification("JzdMenuMediatorhidechupaibuttons");		SendNotification("JzdMenuMediatorhide chuai button");		SendNotification("JzdMenuMediatorhide fan chuai button");		SendNotification("JzdMenuMediatorhide jiaofen button");		SendNotification("JzdMenuMediatorHIDEYAOBUQIBTN");		SendNotification("JzdHandPokerMediatorclearmyhandpoker");		for (int n2 = 0; n2 < 4;	n2++ ) {
 			SendNotification("JzdMenuMediatorshowtimeclock", new DalroRia.TimeInfo(n2, -1f, false));
 			SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(n2, string.Empty));
 			SendNotification("JzdPokerMediatorclearsendpokerbysite", n2);
@@ -39,33 +39,33 @@ return ;
 		}
 		// A value of -1 at index 10 means the flag is off; any other value turns it on and keeps
 		// the normal background music from starting.
-		ddzproxyVriSuf.NDizhuSiteVriSuf = Convert.ToInt32(operArr[0]);		ddzproxyVriSuf.NChuaiSiteVriSuf = Convert.ToInt32(operArr[11]);		ddzproxyVriSuf.NFanChuaiSiteVriSuf = Convert.ToInt32(operArr[12]);		int isTianYaoInfo = Convert.ToInt32(operArr[10]);		SendNotification("JzdSettlementMediatorshowspecialbgeffect", false);		ddzproxyVriSuf.TianYaoVriSuf = (isTianYaoInfo == -1 ? 0 : 1);		isTYifno = ddzproxyVriSuf.TianYaoVriSuf > 0; 		Prog_ShowUserTalkInJiaofenState(operArr, nPhase < 4);		if (ddzproxyVriSuf.NChuaiSiteVriSuf != -1) {
-			SendNotification("JzdDeskMediatorshoweventicons", new DalroRia.RALREVANDeskInfo(ddzproxyVriSuf.NChuaiSiteVriSuf, DalroRia.EventIcon.Chuai));
+		ddzproxy.NDizhuSite = Convert.ToInt32(operArr[0]);		ddzproxy.NChuaiSite = Convert.ToInt32(operArr[11]);		ddzproxy.NFanChuaiSite = Convert.ToInt32(operArr[12]);		int isTianYaoInfo = Convert.ToInt32(operArr[10]);		SendNotification("JzdSettlementMediatorshowspecialbgeffect", false);		ddzproxy.TianYao = (isTianYaoInfo == -1 ? 0 : 1);		isTYifno = ddzproxy.TianYao > 0; 		Prog_ShowUserTalkInJiaofenState(operArr, nPhase < 4);		if (ddzproxy.NChuaiSite != -1) {
+			SendNotification("JzdDeskMediatorshoweventicons", new DalroRia.RALREVANDeskInfo(ddzproxy.NChuaiSite, DalroRia.EventIcon.Chuai));
 			if (nPhase < 4) {
-				SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(ddzproxyVriSuf.NDizhuSiteVriSuf, DalroRia.TextInfo.chuai[1]));
+				SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(ddzproxy.NDizhuSite, DalroRia.TextInfo.chuai[1]));
 			}
-		}		if (ddzproxyVriSuf.NFanChuaiSiteVriSuf != -1) {
-			SendNotification("JzdDeskMediatorshoweventicons", new DalroRia.RALREVANDeskInfo(ddzproxyVriSuf.NFanChuaiSiteVriSuf, DalroRia.EventIcon.FanChuai));
+		}		if (ddzproxy.NFanChuaiSite != -1) {
+			SendNotification("JzdDeskMediatorshoweventicons", new DalroRia.RALREVANDeskInfo(ddzproxy.NFanChuaiSite, DalroRia.EventIcon.FanChuai));
 			if (nPhase < 4) {
-				SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(ddzproxyVriSuf.NFanChuaiSiteVriSuf, DalroRia.TextInfo.fanchuai[1]));
+				SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(ddzproxy.NFanChuaiSite, DalroRia.TextInfo.fanchuai[1]));
 			}
-		}		SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);		if (ddzproxyVriSuf.NDizhuSiteVriSuf != -1) {
-			SendNotification("JzdDeskMediatorsetheroheadnoanmation", ddzproxyVriSuf.NDizhuSiteVriSuf);
+		}		SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);		if (ddzproxy.NDizhuSite != -1) {
+			SendNotification("JzdDeskMediatorsetheroheadnoanmation", ddzproxy.NDizhuSite);
 		}		string[] ctArr = { operArr[13], operArr[14], operArr[15], operArr[16] };
 		for (int n3 = 0; n3 < 4;	n3++ ) {
-			ddzproxyVriSuf.TianChuaiValueVriSuf[n3] = ctArr[n3];
-			if (ddzproxyVriSuf.TianChuaiValueVriSuf[n3] == "1") {
+			ddzproxy.TianChuaiValue[n3] = ctArr[n3];
+			if (ddzproxy.TianChuaiValue[n3] == "1") {
 				SendNotification("JzdDeskMediatorshoweventicons", new DalroRia.RALREVANDeskInfo(n3, DalroRia.EventIcon.Chuai));
 			}
 			// Per-seat challenge labels are restored only in stage "2" and never for the leading
 			// seat; the value indexes the challenge label table directly.
-			if (ddzproxyVriSuf.JiaoFenStageVriSuf == "2" && ddzproxyVriSuf.TianChuaiValueVriSuf[n3] != "-1" && ddzproxyVriSuf.NDizhuSiteVriSuf != n3) {
-				int nCT = Convert.ToInt32(ddzproxyVriSuf.TianChuaiValueVriSuf[n3]);
+			if (ddzproxy.JiaoFenStage == "2" && ddzproxy.TianChuaiValue[n3] != "-1" && ddzproxy.NDizhuSite != n3) {
+				int nCT = Convert.ToInt32(ddzproxy.TianChuaiValue[n3]);
 				SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(n3, DalroRia.TextInfo.chuai[nCT]));
 			}
-		}		if (ddzproxyVriSuf.IsOnPlayingVriSuf && (!isTYifno)) {
+		}		if (ddzproxy.IsOnPlaying && (!isTYifno)) {
 			PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
-		}		if (ddzproxyVriSuf.TianYaoVriSuf > 0) {
+		}		if (ddzproxy.TianYao > 0) {
 			SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
 		}		SendNotification("JzdMenuMediatorupdatedifen", operArr[3]);		Prog_ShowUserTalk(operArr);		if (nPhase > 3) {
 			// The pair at index 5 is sent in reversed order.
@@ -85,13 +85,13 @@ return ;
 	         // Each seat's entry is at index 6 plus the seat: "-1" clears that seat and shows a
 	         // pass label, "-2" leaves it untouched, and anything else is a comma list of played
 	         // cards.
-	         for (int n = 0; n < ddzproxyVriSuf.SiteCountVriSuf; n++)        {            int nIndex = 6 + n;            string voicestate = operArr[nIndex];            if (voicestate == "-1")            {                SendNotification("JzdPokerMediatorclearsendpokerbysite", n);                                SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(n, DalroRia.TextInfo.buchu));            }            if (voicestate != "-2" && voicestate != "-1")            {                ddzproxyVriSuf._isShowHeitao4VriSuf = true;                                SendNotification("JzdPokerMediatorshowsendpokers", new DalroRia.PokerInfo(n, voicestate));                 						 				 					 					 				 						 					 				if(n==0) {
+	         for (int n = 0; n < ddzproxy.SiteCount; n++)        {            int nIndex = 6 + n;            string voicestate = operArr[nIndex];            if (voicestate == "-1")            {                SendNotification("JzdPokerMediatorclearsendpokerbysite", n);                                SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(n, DalroRia.TextInfo.buchu));            }            if (voicestate != "-2" && voicestate != "-1")            {                ddzproxy._isShowHeitao4 = true;                                SendNotification("JzdPokerMediatorshowsendpokers", new DalroRia.PokerInfo(n, voicestate));                 						 				 					 					 				 						 					 				if(n==0) {
 					DalroRia.RALREVANPokerManager.instance.Prog_UpdateMyHandPokerByMySelf();
 					string[] outCards = voicestate.Split(',');
 					// After the local seat's played cards are subtracted from its count, reaching
 					// zero sends the "Q" action to the server.
-					ddzproxyVriSuf.cardNum[0] -= outCards.Length;
-					if(ddzproxyVriSuf.cardNum[0] == 0)
+					ddzproxy.cardNum[0] -= outCards.Length;
+					if(ddzproxy.cardNum[0] == 0)
 					{
 						SendNotification("JzdHandPokerMediatorsetmypokerbg",false);						ElteNo.GameHall.GameClient.sendPlayAction("Q");					}
 				}
@@ -131,11 +131,11 @@ return ;
 	  			// and played cards are reset before any cards are shown; other prefixes skip the
 	  			// reset and only redraw the hand.
 	  			if (cmd[0] == '0') {
-			DalroRia.RALREVANPokerManager.instance.jCountVriSuf = 0;			 			 			ddzproxyVriSuf.Prog_Init();			 			 			DalroRia.RALREVANPokerManager.instance.jCountVriSuf = 0;
+			DalroRia.RALREVANPokerManager.instance.jCount = 0;			 			 			ddzproxy.Prog_Init();			 			 			DalroRia.RALREVANPokerManager.instance.jCount = 0;
 			PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
 			// The top info is reset to a fixed "54,3" pair at every deal, before the command's
 			// cards are read.
-			ddzproxyVriSuf._nSetHeroHeadCountVriSuf = 0;												SendNotification("JzdMenuMediatorhidechupaibuttons");			 			SendNotification("JzdMenuMediatorhide jiaofen button");			SendNotification("JzdMenuMediatorshowwaitting", string.Empty);			SendNotification("JzdDeskMediatorhideeventicons");			 			 			for (int n = 0; n < ddzproxyVriSuf.SiteCountVriSuf; n++)			{				 				SendNotification("JzdDeskMediatorsetnomalhead", n);				 				SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(n, string.Empty));             	SendNotification("JzdMenuMediatorshowtimeclock", new DalroRia.TimeInfo(n, -1f, false));				SendNotification("JzdDeskMediatorshowshineanmition", new DalroRia.RALREVANDeskInfo(n, false));				 				SendNotification("JzdDeskMediatorshowbaojingdeng", new DalroRia.RALREVANDeskInfo(n, false));				SendNotification("JzdPokerMediatorclearsendpokerbysite", n);				SendNotification("JzdDeskMediatorplayherpanmition", new DalroRia.RALREVANDeskInfo(n, DalroRia.AnmiName.chipai));			}			SendNotification("JzdHandPokerMediatorclearmyhandpoker");			ddzproxyVriSuf.IsShowDipaiVriSuf = false;			 			BririBex.GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip");		}		SendNotification("JzdHandPokerMediatorsetmypokerbg", true);		 		ddzproxyVriSuf.JiaoFenStageVriSuf = string.Empty;		SendNotification("JzdMenuMediatorupdatetopinfo", 54 + "," + 3);
+			ddzproxy._nSetHeroHeadCount = 0;												SendNotification("JzdMenuMediatorhidechupaibuttons");			 			SendNotification("JzdMenuMediatorhide jiaofen button");			SendNotification("JzdMenuMediatorshowwaitting", string.Empty);			SendNotification("JzdDeskMediatorhideeventicons");			 			 			for (int n = 0; n < ddzproxy.SiteCount; n++)			{				 				SendNotification("JzdDeskMediatorsetnomalhead", n);				 				SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(n, string.Empty));             	SendNotification("JzdMenuMediatorshowtimeclock", new DalroRia.TimeInfo(n, -1f, false));				SendNotification("JzdDeskMediatorshowshineanmition", new DalroRia.RALREVANDeskInfo(n, false));				 				SendNotification("JzdDeskMediatorshowbaojingdeng", new DalroRia.RALREVANDeskInfo(n, false));				SendNotification("JzdPokerMediatorclearsendpokerbysite", n);				SendNotification("JzdDeskMediatorplayherpanmition", new DalroRia.RALREVANDeskInfo(n, DalroRia.AnmiName.chipai));			}			SendNotification("JzdHandPokerMediatorclearmyhandpoker");			ddzproxy.IsShowDipai = false;			 			BririBex.GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip");		}		SendNotification("JzdHandPokerMediatorsetmypokerbg", true);		 		ddzproxy.JiaoFenStage = string.Empty;		SendNotification("JzdMenuMediatorupdatetopinfo", 54 + "," + 3);
 		string[] operInfo = cmd.Split(';');
 		string[] term = null; 		if (operInfo.Length > 2) {
 			PririRexSoundHelper.instance.Prog_PlayEffectSound("07");
@@ -224,17 +224,17 @@ return ;
 			{				SendNotification("JzdMenuMediatorhidejiaofenbuttonbyround", operate);			}		}		else 		{
 			if (fromSite == 0)
 			{				SendNotification("JzdMenuMediatorhidejiaofenbuttonbyround", operate);
-			}		}		DalroRia.RALREVANPokerManager.instance.jCountVriSuf++;
+			}		}		DalroRia.RALREVANPokerManager.instance.jCount++;
 		// Every fourth bidding message shortens the table message delay (0.35s after operation 1,
 		// otherwise 0.25s) and restarts the counter, so the counter must be reset wherever a new
 		// phase begins.
-		if (DalroRia.RALREVANPokerManager.instance.jCountVriSuf > 3)
-		{			if(operate == 1)			{				ElteNo.GameHall.TableMessageEvent.SetMessageDelayTime(0.35f);			}			else			{				ElteNo.GameHall.TableMessageEvent.SetMessageDelayTime(0.25f);			}			DalroRia.RALREVANPokerManager.instance.jCountVriSuf = 0;		}		switch (operate)
+		if (DalroRia.RALREVANPokerManager.instance.jCount > 3)
+		{			if(operate == 1)			{				ElteNo.GameHall.TableMessageEvent.SetMessageDelayTime(0.35f);			}			else			{				ElteNo.GameHall.TableMessageEvent.SetMessageDelayTime(0.25f);			}			DalroRia.RALREVANPokerManager.instance.jCount = 0;		}		switch (operate)
 		{
 			// Operation 0 sets the acting seat as the leading seat; a value of 3 triggers the
 			// special sound, speech effect and background effect.
 			case 0:				
-				ddzproxyVriSuf.NDizhuSiteVriSuf = fromSite;
+				ddzproxy.NDizhuSite = fromSite;
 				if(value == 3) {					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(fromSite, "03", HeroAction.Jiaofen);
 				}
 				else if(fromSite == 0) {					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(fromSite, "04", HeroAction.Jiaofen);
@@ -249,10 +249,10 @@ return ;
 			case 3:				SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(fromSite, DalroRia.TextInfo.chuai[value]));
 				// The challenge icon, animation and recorded challenger are set only when the
 				// leading seat is already known; otherwise only the label and sound are shown.
-				if(value == 1 && ddzproxyVriSuf.NDizhuSiteVriSuf != -1) {
+				if(value == 1 && ddzproxy.NDizhuSite != -1) {
 					SendNotification("JzdDeskMediatorshoweventicons", new DalroRia.RALREVANDeskInfo(fromSite, DalroRia.EventIcon.Chuai));
-					SendNotification("JzdDeskMediatorplaychuaianmition", new DalroRia.HeroInfo(fromSite, ddzproxyVriSuf.NDizhuSiteVriSuf));
-					ddzproxyVriSuf.NChuaiSiteVriSuf = fromSite;
+					SendNotification("JzdDeskMediatorplaychuaianmition", new DalroRia.HeroInfo(fromSite, ddzproxy.NDizhuSite));
+					ddzproxy.NChuaiSite = fromSite;
 				}								if(value == 1) {
 					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(fromSite, "07", HeroAction.Chuai);
 				}else {
@@ -262,10 +262,10 @@ return ;
 				SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(fromSite, DalroRia.TextInfo.fanchuai[value]));
 				// The counter-challenge animation runs from the leading seat to the recorded
 				// challenger, so it is skipped while no challenger has been recorded.
-				if(value == 1 && ddzproxyVriSuf.NChuaiSiteVriSuf != -1) {
+				if(value == 1 && ddzproxy.NChuaiSite != -1) {
 					
 					SendNotification("JzdDeskMediatorshoweventicons", new DalroRia.RALREVANDeskInfo(fromSite, DalroRia.EventIcon.FanChuai));
-					SendNotification("JzdDeskMediatorplaychuaianmition", new DalroRia.HeroInfo(ddzproxyVriSuf.NDizhuSiteVriSuf, ddzproxyVriSuf.NChuaiSiteVriSuf));
+					SendNotification("JzdDeskMediatorplaychuaianmition", new DalroRia.HeroInfo(ddzproxy.NDizhuSite, ddzproxy.NChuaiSite));
 				}								if(value == 1) {					
 					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(fromSite, "08", HeroAction.Fanchuai);
 				}else {
@@ -285,7 +285,7 @@ return ;
 	  		// The command is comma-separated: 0 the leading seat, 1 the base score, and, when more
 	  		// than 3 fields, 3–4 top info shown swapped, 5 the flag value and 6 onward one
 	  		// challenge value per seat.
-	  		string[] pieces = cmd.Split(',');				SendNotification("JzdMenuMediatorupdatedifen", pieces[1]);		ddzproxyVriSuf.NDizhuSiteVriSuf = Convert.ToInt32(pieces[0]);		if (ddzproxyVriSuf._nSetHeroHeadCountVriSuf == 0)        {            SendNotification("JzdDeskMediatorshowchangeeffect", ddzproxyVriSuf.NDizhuSiteVriSuf);            ddzproxyVriSuf._nSetHeroHeadCountVriSuf++;        }		 		if (pieces.Length > 3)		{			DalroRia.RALREVANPokerManager.instance.jCountVriSuf = 0;			ddzproxyVriSuf.TianYaoVriSuf = Convert.ToInt32(pieces[5]);			for (int i = 6; i < pieces.Length; i++)			{				ddzproxyVriSuf.TianChuaiValueVriSuf[i - 6] = pieces[i];			}			SendNotification("JzdMenuMediatorupdatetopinfo", pieces[4] + "," + pieces[3]);		}	}
+	  		string[] pieces = cmd.Split(',');				SendNotification("JzdMenuMediatorupdatedifen", pieces[1]);		ddzproxy.NDizhuSite = Convert.ToInt32(pieces[0]);		if (ddzproxy._nSetHeroHeadCount == 0)        {            SendNotification("JzdDeskMediatorshowchangeeffect", ddzproxy.NDizhuSite);            ddzproxy._nSetHeroHeadCount++;        }		 		if (pieces.Length > 3)		{			DalroRia.RALREVANPokerManager.instance.jCount = 0;			ddzproxy.TianYao = Convert.ToInt32(pieces[5]);			for (int i = 6; i < pieces.Length; i++)			{				ddzproxy.TianChuaiValue[i - 6] = pieces[i];			}			SendNotification("JzdMenuMediatorupdatetopinfo", pieces[4] + "," + pieces[3]);		}	}
     private static DelegateBridge __Hotfix0_Prog_DealCommandAtK;
     public override void Prog_DealCommandAtK( string cmd)
     {
@@ -298,7 +298,7 @@ return ;
 #line 314
 	 	// The first character is the seat that gave up; only when it is the local seat are the
 	 	// give-up buttons hidden.
-	 	ddzproxyVriSuf.GiveUpSiteVriSuf = (cmd[0] - '0');		DalroRia.RALREVANPokerManager.instance.jCountVriSuf = 0;		if (ddzproxyVriSuf.GiveUpSiteVriSuf == 0)		{			 			SendNotification("JzdMenuMediatorshowgiveupbuttons", false);		}	}
+	 	ddzproxy.GiveUpSite = (cmd[0] - '0');		DalroRia.RALREVANPokerManager.instance.jCount = 0;		if (ddzproxy.GiveUpSite == 0)		{			 			SendNotification("JzdMenuMediatorshowgiveupbuttons", false);		}	}
     private static DelegateBridge __Hotfix0_Prog_DelayExcueCommandL;
     public override void Prog_DelayExcueCommandL( object cmd)
     {
@@ -312,7 +312,7 @@ return ;
 	  			// The score list skips the command's first character; a positive score plays the
 	  			// win animation, and a negative score the loss animation except on the leading
 	  			// seat.
-	  			DalroRia.RALREVANPokerManager.instance.jCountVriSuf = 0;		SendNotification("JzdSettlementMediatorshowspecialbgeffect", false);		ddzproxyVriSuf._nSetHeroHeadCountVriSuf = 0;				DalroRia.RALREVANPokerManager.instance.jCountVriSuf = 0;		string[] operArr = cmd.ToString().Split(',');		string[] scoreArr = cmd.ToString().Substring(1).Split(',');				Main.instance.StartCoroutine(Prog_PlayLook(-1));         for (int n = 0; n < ddzproxyVriSuf.SiteCountVriSuf; n++)        {            int scoreTmp = Convert.ToInt32(scoreArr[n]);            if (scoreTmp > 0)            {                SendNotification("JzdDeskMediatorplayherpanmition", new DalroRia.RALREVANDeskInfo(n, DalroRia.AnmiName.shengli));            }            else if (scoreTmp < 0 && ddzproxyVriSuf.NDizhuSiteVriSuf != n)            {                SendNotification("JzdDeskMediatorplayherpanmition", new DalroRia.RALREVANDeskInfo(n, DalroRia.AnmiName.shibai));            }			            SendNotification("JzdDeskMediatorshowbaojingdeng", new DalroRia.RALREVANDeskInfo(n, false));			        }		 		 		SendNotification("JzdSettlementMediatorshowsettlementscore", operArr);		ddzproxyVriSuf.IsShowDipaiVriSuf = false;		ddzproxyVriSuf.IsTuoGuanIngVriSuf = false;	}
+	  			DalroRia.RALREVANPokerManager.instance.jCount = 0;		SendNotification("JzdSettlementMediatorshowspecialbgeffect", false);		ddzproxy._nSetHeroHeadCount = 0;				DalroRia.RALREVANPokerManager.instance.jCount = 0;		string[] operArr = cmd.ToString().Split(',');		string[] scoreArr = cmd.ToString().Substring(1).Split(',');				Main.instance.StartCoroutine(Prog_PlayLook(-1));         for (int n = 0; n < ddzproxy.SiteCount; n++)        {            int scoreTmp = Convert.ToInt32(scoreArr[n]);            if (scoreTmp > 0)            {                SendNotification("JzdDeskMediatorplayherpanmition", new DalroRia.RALREVANDeskInfo(n, DalroRia.AnmiName.shengli));            }            else if (scoreTmp < 0 && ddzproxy.NDizhuSite != n)            {                SendNotification("JzdDeskMediatorplayherpanmition", new DalroRia.RALREVANDeskInfo(n, DalroRia.AnmiName.shibai));            }			            SendNotification("JzdDeskMediatorshowbaojingdeng", new DalroRia.RALREVANDeskInfo(n, false));			        }		 		 		SendNotification("JzdSettlementMediatorshowsettlementscore", operArr);		ddzproxy.IsShowDipai = false;		ddzproxy.IsTuoGuanIng = false;	}
     private static DelegateBridge __Hotfix0_Prog_DealCommandsY;
     public override void Prog_DealCommandsY( string cmd)
     {
@@ -323,7 +323,7 @@ return ;
 } else {
 }
 #line 345
-	 	string arrData = cmd;        string[] pieces = arrData.Split(',');        ddzproxyVriSuf.CurDifenVriSuf = int.Parse(pieces[1]);        SendNotification("JzdMenuMediatorupdatedifen", pieces[1]);		SendNotification("JzdMenuMediatorupdatebeishu", pieces[0]);    }
+	 	string arrData = cmd;        string[] pieces = arrData.Split(',');        ddzproxy.CurDifen = int.Parse(pieces[1]);        SendNotification("JzdMenuMediatorupdatedifen", pieces[1]);		SendNotification("JzdMenuMediatorupdatebeishu", pieces[0]);    }
     private static DelegateBridge __Hotfix0_Prog_CardEvent;
     public override void Prog_CardEvent( string cmd)
     {
@@ -336,21 +336,21 @@ return ;
 #line 350
 	 	// The first digit is the turn mode and the second the seat; a mode of 5 or more marks a
 	 	// can't-beat turn and is reduced by 5, so 6 means can't-beat with mode 1.
-	 	DalroRia.RALREVANPokerManager.instance.jCountVriSuf = 0;		SendNotification("JzdMenuMediatorshowgiveupbuttons", false);				 		string operInfo = cmd;		int ison = (operInfo[0] - '0');		int fromSite = (operInfo[1] - '0');		SendNotification("JzdMenuMediatorshowwaitting", string.Empty);		if (_isJiaofenOver || ison == 1)        {			 			_isJiaofenOver = false;			for (int n2 = 0; n2 < ddzproxyVriSuf.SiteCountVriSuf; n2++ ) {				if (ddzproxyVriSuf.cardNum[n2] > 0) {					SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(n2, string.Empty));				}				SendNotification("JzdMenuMediatorshowchuaiorfanchuailabel", -1);			    			}		}		Prog_ClearText(fromSite);		ddzproxyVriSuf.NWhichtalkVriSuf = fromSite;
+	 	DalroRia.RALREVANPokerManager.instance.jCount = 0;		SendNotification("JzdMenuMediatorshowgiveupbuttons", false);				 		string operInfo = cmd;		int ison = (operInfo[0] - '0');		int fromSite = (operInfo[1] - '0');		SendNotification("JzdMenuMediatorshowwaitting", string.Empty);		if (_isJiaofenOver || ison == 1)        {			 			_isJiaofenOver = false;			for (int n2 = 0; n2 < ddzproxy.SiteCount; n2++ ) {				if (ddzproxy.cardNum[n2] > 0) {					SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(n2, string.Empty));				}				SendNotification("JzdMenuMediatorshowchuaiorfanchuailabel", -1);			    			}		}		Prog_ClearText(fromSite);		ddzproxy.NWhichtalk = fromSite;
 		if(ison >= 5) {
-			ddzproxyVriSuf.IsYaobuqiVriSuf = true;
+			ddzproxy.IsYaobuqi = true;
 			ison -= 5;
 		}		else {
-			ddzproxyVriSuf.IsYaobuqiVriSuf = false;
-		}				SendNotification("JzdPokerMediatorclearsendpokerbysite", fromSite);		SendNotification("JzdMenuMediatorshowchuaiorfanchuailabel", -1);		string nCountDown = operInfo.Substring(2);		 		float startTime = ElteNo.CBase.GameClient.GetCurrentPlayTime()*0.2f;		SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(fromSite, string.Empty));		if (ddzproxyVriSuf.cardNum[fromSite] > 0) {            SendNotification("JzdDeskMediatorplayherpanmition", new DalroRia.RALREVANDeskInfo(fromSite, DalroRia.AnmiName.daiji));		}		if (fromSite == 0) {			if(nCountDown.Contains("-")) {				SendNotification("JzdMenuMediatorshowtimeclock", new DalroRia.TimeInfo(fromSite, startTime, false));			}			else {				SendNotification("JzdMenuMediatorshowtimeclock", new DalroRia.TimeInfo(fromSite, startTime, !ddzproxyVriSuf.IsTuoGuanIngVriSuf));			}
+			ddzproxy.IsYaobuqi = false;
+		}				SendNotification("JzdPokerMediatorclearsendpokerbysite", fromSite);		SendNotification("JzdMenuMediatorshowchuaiorfanchuailabel", -1);		string nCountDown = operInfo.Substring(2);		 		float startTime = ElteNo.CBase.GameClient.GetCurrentPlayTime()*0.2f;		SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(fromSite, string.Empty));		if (ddzproxy.cardNum[fromSite] > 0) {            SendNotification("JzdDeskMediatorplayherpanmition", new DalroRia.RALREVANDeskInfo(fromSite, DalroRia.AnmiName.daiji));		}		if (fromSite == 0) {			if(nCountDown.Contains("-")) {				SendNotification("JzdMenuMediatorshowtimeclock", new DalroRia.TimeInfo(fromSite, startTime, false));			}			else {				SendNotification("JzdMenuMediatorshowtimeclock", new DalroRia.TimeInfo(fromSite, startTime, !ddzproxy.IsTuoGuanIng));			}
 		}		else {
 			// Other seats' clocks use the countdown after the first two characters, parsed as a
 			// float; the local clock uses the current play time scaled by 0.2 and does not tick
 			// when the countdown contains '-'.
 			SendNotification("JzdMenuMediatorshowtimeclock", new DalroRia.TimeInfo(fromSite, float.Parse(nCountDown), true));
-		}		SendNotification("JzdDeskMediatorshowshineanmition", new DalroRia.RALREVANDeskInfo(fromSite, true));		Main.instance.StartCoroutine(Prog_PlayLook(fromSite));		if (ddzproxyVriSuf.IsYaobuqiVriSuf) {
+		}		SendNotification("JzdDeskMediatorshowshineanmition", new DalroRia.RALREVANDeskInfo(fromSite, true));		Main.instance.StartCoroutine(Prog_PlayLook(fromSite));		if (ddzproxy.IsYaobuqi) {
 			if (fromSite == 0) {
-    			if(!ddzproxyVriSuf.IsTuoGuanIngVriSuf) {
+    			if(!ddzproxy.IsTuoGuanIng) {
 					
 					SendNotification("JzdMenuMediatorshowyapbuqibtn");
 				}
@@ -359,7 +359,7 @@ return ;
 				SendNotification("JzdMenuMediatorHIDEYAOBUQIBTN");
 			}		}		else {
 			if (fromSite == 0) {
-    			if(!ddzproxyVriSuf.IsTuoGuanIngVriSuf) {					
+    			if(!ddzproxy.IsTuoGuanIng) {					
 					SendNotification("JzdMenuMediatorshowchupaibuttons", ison == 1);
 				}
 			}
@@ -368,7 +368,7 @@ return ;
 			}		}
 		// The give-up option is offered again only when the local seat leads, the flag is on and
 		// it still holds 15 cards.
-		if(ddzproxyVriSuf.NDizhuSiteVriSuf == 0 && ddzproxyVriSuf.TianYaoVriSuf > 0 && ddzproxyVriSuf.cardNum[0] == 15) {
+		if(ddzproxy.NDizhuSite == 0 && ddzproxy.TianYao > 0 && ddzproxy.cardNum[0] == 15) {
 			SendNotification("JzdMenuMediatorshowgiveupbuttons", true);
 		}	}
     private static DelegateBridge __Hotfix0_Prog_UpdateCards;
@@ -381,7 +381,7 @@ return ;
 } else {
 }
 #line 399
-	  		string pokerString = cmd;				if (ddzproxyVriSuf.JiaoFenStageVriSuf == "1" || ddzproxyVriSuf.JiaoFenStageVriSuf == "2")		{
+	  		string pokerString = cmd;				if (ddzproxy.JiaoFenStage == "1" || ddzproxy.JiaoFenStage == "2")		{
 			string resultString = string.Empty;
 			string[] xstrArr = cmd.Split(';');
 			string[] temp = xstrArr[0].Split(',');

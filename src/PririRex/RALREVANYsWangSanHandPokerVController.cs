@@ -26,30 +26,30 @@ namespace PririRex
 
         protected override void Prog_InitUI()
         {
-            baseParentVriSuf = fourPeopleVriSuf;
-            _parentPhoneVriSuf = baseParentVriSuf.transform.Find("anchorbtm");
-            _parentPhoneVriSuf.gameObject.SetActive(false);
+            baseParent = fourPeople;
+            _parentPhone = baseParent.transform.Find("anchorbtm");
+            _parentPhone.gameObject.SetActive(false);
 
             // Unsubscribing before subscribing keeps a second init from adding the update handler
             // twice.
             Main.updateEvent -= Prog_HandPokerViewUpdate;
             Main.updateEvent += Prog_HandPokerViewUpdate;
 
-            _parentObjVriSuf = _parentPhoneVriSuf;
-            _parentPhoneVriSuf.gameObject.SetActive(true);
+            _parentObj = _parentPhone;
+            _parentPhone.gameObject.SetActive(true);
 
-            _pokernomalVriSuf = commonVriSuf.Find("poker/cardnomal").gameObject;
-            _pokerparVriSuf   = _parentObjVriSuf.Find("mypoker").gameObject;
-            _pokerboxVriSuf   = _parentObjVriSuf.Find("pokerbg").gameObject;
-            _pokerboxVriSuf.SetActive(false);
+            _pokernomal = common.Find("poker/cardnomal").gameObject;
+            _pokerpar   = _parentObj.Find("mypoker").gameObject;
+            _pokerbox   = _parentObj.Find("pokerbg").gameObject;
+            _pokerbox.SetActive(false);
 
-            baseParentVriSuf.gameObject.SetActive(true);
+            baseParent.gameObject.SetActive(true);
         }
 
         public override void Prog_HandPokerViewUpdate()
         {
-            // Right-click sends only when NWhichtalkVriSuf is 0.
-            if (Input.GetMouseButtonDown(1) && ddzproxyVriSuf.NWhichtalkVriSuf == 0)
+            // Right-click sends only when NWhichtalk is 0.
+            if (Input.GetMouseButtonDown(1) && ddzproxy.NWhichtalk == 0)
             {
                 GameFacade.Instance.SendNotification("JzdMenuMediatorSendPokers");
             }
@@ -84,7 +84,7 @@ namespace PririRex
         {
             for (var j = 0; j <= num; j++)
             {
-                refreshJzdFivePokerNumVriSuf(site, j);
+                refreshJzdFivePokerNum(site, j);
                 yield return new WaitForSeconds(0.03f);
             }
         }
@@ -96,15 +96,15 @@ namespace PririRex
             {
                 // Drops cards that are not in the dealt data, stepping the index back after
                 // RemoveAt so no element is skipped.
-                for (var j = 0; j < ins.lMyPokerVriSuf.Count; j++)
+                for (var j = 0; j < ins.lMyPoker.Count; j++)
                 {
-                    var strName = ins.lMyPokerVriSuf[j].name;
+                    var strName = ins.lMyPoker[j].name;
                     var name    = int.Parse(strName);
                     var posi    = ins.Prog_GetCardPosi(data0, name);
                     if (posi < 0)
                     {
-                        UnityEngine.Object.Destroy(ins.lMyPokerVriSuf[j]);
-                        ins.lMyPokerVriSuf.RemoveAt(j);
+                        UnityEngine.Object.Destroy(ins.lMyPoker[j]);
+                        ins.lMyPoker.RemoveAt(j);
                         j--;
                     }
                 }
@@ -116,9 +116,9 @@ namespace PririRex
                     if (y > 0)
                     {
                         var isHave = 0;
-                        for (var k = 0; k < ins.lMyPokerVriSuf.Count; k++)
+                        for (var k = 0; k < ins.lMyPoker.Count; k++)
                         {
-                            var  sName = int.Parse(ins.lMyPokerVriSuf[k].name);
+                            var  sName = int.Parse(ins.lMyPoker[k].name);
                             if (sName == y)
                             {
                                 isHave = 1;
@@ -129,12 +129,12 @@ namespace PririRex
                         {
                             // Inserting at the count of earlier valid ids keeps list order equal
                             // to data0.
-                            ins.lMyPokerVriSuf.Insert(slot, ins.Prog_CreateYsWangSanPokerById(y, _pokerparVriSuf.transform,
-                                _pokernomalVriSuf
+                            ins.lMyPoker.Insert(slot, ins.Prog_CreateYsWangSanPokerById(y, _pokerpar.transform,
+                                _pokernomal
                             ));
                         }
                         // New cards stay hidden until Prog_PlayPokerSelf reveals them one by one.
-                        ins.lMyPokerVriSuf[slot].gameObject.SetActive(false);
+                        ins.lMyPoker[slot].gameObject.SetActive(false);
                         slot++;
                     }
                 }
@@ -152,14 +152,14 @@ namespace PririRex
             var ins = RALREVANPokerManager.instance;
             // These two flags mark a deal in progress; Prog_UpdateMypokers waits on them before
             // rearranging the hand.
-            ins.isSendOverVriSuf  = false;
-            ins.isSendPokerVriSuf = true;
+            ins.isSendOver  = false;
+            ins.isSendPoker = true;
             var val = ins.Prog_UpdateCellwidthByPokercount(data0.Length);
-            for (var j = 0; j < ins.lMyPokerVriSuf.Count; j++)
+            for (var j = 0; j < ins.lMyPoker.Count; j++)
             {
                 try
                 {
-                    var tmp = ins.lMyPokerVriSuf[j];
+                    var tmp = ins.lMyPoker[j];
                     // Position uses data0.Length rather than the list count, so the deal is
                     // centred on the dealt hand size.
                     tmp.transform.localPosition = new Vector3(val * j - val * data0.Length / 2 + val / 2, 0, 0);
@@ -196,13 +196,13 @@ namespace PririRex
             {
             }
 
-            ins.isSendOverVriSuf  = true;
-            ins.isSendPokerVriSuf = false;
+            ins.isSendOver  = true;
+            ins.isSendPoker = false;
         }
 
         public override void Prog_SetPokerBox(bool active)
         {
-            _pokerboxVriSuf.SetActive(active);
+            _pokerbox.SetActive(active);
         }
 
         public override void Prog_SetPokerUpByTips(string id)
@@ -217,15 +217,15 @@ namespace PririRex
                 // Every card is lowered first, so only the hinted cards end up raised.
                 Prog_ResetAllPokerPositionForSelf();
                 var arr = s.Split(',');
-                if (ins.lMyPokerVriSuf != null && ins.lMyPokerVriSuf.Count > 0)
+                if (ins.lMyPoker != null && ins.lMyPoker.Count > 0)
                 {
                     for (var i = 0; i < arr.Length; i++)
                     {
                         var strId = arr[i];
-                        for (var j = 0; j < ins.lMyPokerVriSuf.Count; j++)
+                        for (var j = 0; j < ins.lMyPoker.Count; j++)
                         {
-                            var name = ins.lMyPokerVriSuf[j].name;
-                            var obj  = ins.lMyPokerVriSuf[j];
+                            var name = ins.lMyPoker[j].name;
+                            var obj  = ins.lMyPoker[j];
                             if (strId == name)
                             {
                                 // Hinted cards are raised to y = 25 while keeping their x and z.
@@ -255,7 +255,7 @@ namespace PririRex
 
             // Waits until any deal started by Prog_PlayPokerSelf has finished, so this refresh
             // does not reorder the list while the deal coroutine is still walking it.
-            while (!ins.isSendOverVriSuf && ins.isSendPokerVriSuf)
+            while (!ins.isSendOver && ins.isSendPoker)
             {
                 yield return (0);
             }
@@ -277,25 +277,25 @@ namespace PririRex
 
             try
             {
-                ins.lAddPokersVriSuf.Clear();
+                ins.lAddPokers.Clear();
                 var arr  = data.Split(',');
                 var arr1 = Prog_arrSort(arr);
 
                 // Cards no longer present in the new sorted data are destroyed. The index is
                 // stepped back after RemoveAt so the element that shifted into this slot is not
                 // skipped.
-                for (var i = 0; i < ins.lMyPokerVriSuf.Count; i++)
+                for (var i = 0; i < ins.lMyPoker.Count; i++)
                 {
-                    if (ins.lMyPokerVriSuf[i] == null)
+                    if (ins.lMyPoker[i] == null)
                         break;
 
-                    var name = ins.lMyPokerVriSuf[i].name;
+                    var name = ins.lMyPoker[i].name;
                     var id   = int.Parse(name);
                     var p    = ins.Prog_GetCardPosi(arr1, id);
                     if (p < 0)
                     {
-                        UnityEngine.Object.Destroy(ins.lMyPokerVriSuf[i]);
-                        ins.lMyPokerVriSuf.RemoveAt(i);
+                        UnityEngine.Object.Destroy(ins.lMyPoker[i]);
+                        ins.lMyPoker.RemoveAt(i);
                         i--;
                     }
                 }
@@ -309,12 +309,12 @@ namespace PririRex
                         continue;
 
                     var isOk = 0;
-                    for (var j = 0; j < ins.lMyPokerVriSuf.Count; j++)
+                    for (var j = 0; j < ins.lMyPoker.Count; j++)
                     {
-                        if (ins.lMyPokerVriSuf[j] == null)
+                        if (ins.lMyPoker[j] == null)
                             break;
 
-                        var val = int.Parse(ins.lMyPokerVriSuf[j].name);
+                        var val = int.Parse(ins.lMyPoker[j].name);
                         if (val == id)
                         {
                             isOk = 1;
@@ -324,11 +324,11 @@ namespace PririRex
 
                     if (isOk == 0)
                     {
-                        ins.lAddPokersVriSuf.Add(id.ToString());
+                        ins.lAddPokers.Add(id.ToString());
                         // New cards are inserted at the count of earlier valid ids, so the list
                         // keeps the same order as arr1.
-                        ins.lMyPokerVriSuf.Insert(slot,
-                            ins.Prog_CreateYsWangSanPokerById(id, _pokerparVriSuf.transform, _pokernomalVriSuf)
+                        ins.lMyPoker.Insert(slot,
+                            ins.Prog_CreateYsWangSanPokerById(id, _pokerpar.transform, _pokernomal)
                         );
                     }
                     slot++;
@@ -336,11 +336,11 @@ namespace PririRex
 
                 // Cell width depends on the final card count, so it is taken only after all
                 // removals and insertions.
-                var val_ = ins.Prog_UpdateCellwidthByPokercount(ins.lMyPokerVriSuf.Count);
+                var val_ = ins.Prog_UpdateCellwidthByPokercount(ins.lMyPoker.Count);
                 
-                for (var i = 0; i < ins.lMyPokerVriSuf.Count; i++)
+                for (var i = 0; i < ins.lMyPoker.Count; i++)
                 {
-                    var tmp = ins.lMyPokerVriSuf[i];
+                    var tmp = ins.lMyPoker[i];
                     ins.Prog_SetPokerColor(tmp, false);
                     ins.Prog_SetPokerDepth(tmp, i * 2 + 1);
                     // Any leftover tween is removed before a new one is added, so one card never
@@ -355,14 +355,14 @@ namespace PririRex
                     var defLeft = 10f;
                     // With more than 17 cards the spacing is tight, so the slide-in offset drops
                     // from 10 to 0.5 to keep cards from crossing their neighbours.
-                    if (ins.lMyPokerVriSuf.Count > 17)
+                    if (ins.lMyPoker.Count > 17)
                     {
                         defLeft = 0.5f;
                     }
 
                     // Cards in the left half start slightly further left and the rest slightly
                     // further right, so the hand appears to close in toward the centre.
-                    if (i <= ins.lMyPokerVriSuf.Count / 2)
+                    if (i <= ins.lMyPoker.Count / 2)
                     {
                         pos.from = new Vector3(val_ * i - val_ * arr1.Length / 2 + val_ / 2 - defLeft, 0, 0);
                     }
@@ -392,7 +392,7 @@ namespace PririRex
 
                 // The insert animation plays only when exactly two cards were added in this
                 // refresh.
-                if (ins.lAddPokersVriSuf.Count == 2)
+                if (ins.lAddPokers.Count == 2)
                 {
                     Main.instance.StartCoroutine(Prog_PlayInsertPokerAnmition());
                 }

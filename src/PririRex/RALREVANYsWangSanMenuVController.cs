@@ -35,34 +35,34 @@ namespace PririRex
 
         public RALREVANYsWangSanMenuVController(SSWYUIAsset asset) : base(asset)
         {
-            _usertalkLabelVriSuf = new GameObject[4];
-            timeParentVriSuf = new Transform[4];
-            _talkVriSuf = new GameObject[4];
+            _usertalkLabel = new GameObject[4];
+            timeParent = new Transform[4];
+            _talk = new GameObject[4];
             speakEffect = new Transform[4];
         }
         //初始化视图
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            baseParentVriSuf.gameObject.SetActive(true);
+            baseParent.gameObject.SetActive(true);
         }
 
         public override void Prog_InitUI()
         {
-            baseParentVriSuf = fourPeople_WSVriSuf;
+            baseParent = fourPeople_WS;
             //托管
 
-            _tuoguanParVriSuf = baseParentVriSuf.Find("anchorbtm/tuoguan").gameObject;
-            _tuoguanVriSuf = _tuoguanParVriSuf;
-            _btnCancerTuoguanVriSuf = _tuoguanVriSuf.transform.Find("btnCanerTuoguan").gameObject;
-            var canbtncancertuoguan = ButtonEvent.Get(_btnCancerTuoguanVriSuf);
+            _tuoguanPar = baseParent.Find("anchorbtm/tuoguan").gameObject;
+            _tuoguan = _tuoguanPar;
+            _btnCancerTuoguan = _tuoguan.transform.Find("btnCanerTuoguan").gameObject;
+            var canbtncancertuoguan = ButtonEvent.Get(_btnCancerTuoguan);
             canbtncancertuoguan.SetPlayTweenFinishCallBack(Prog_OnfinishPressTuoguan);
             canbtncancertuoguan.IsPressTruePlaySound = false;
 
-            _emptyTablemenusVriSuf = commonVriSuf.Find("emptytablemenu").gameObject;
-            _emptyTablemenusVriSuf.SetActive(false);
+            _emptyTablemenus = common.Find("emptytablemenu").gameObject;
+            _emptyTablemenus.SetActive(false);
             //邮天要 天踹，一点，两分，三分 
-            controlBtns = baseParentVriSuf.Find("0/controlbtns").gameObject;
+            controlBtns = baseParent.Find("0/controlbtns").gameObject;
             controlBtns.SetActive(false);
             fstrdBtns = controlBtns.transform.Find("firstround").gameObject;
             secrdBtns = controlBtns.transform.Find("secondround").gameObject;
@@ -131,89 +131,89 @@ namespace PririRex
             EffectButtonEvent.Get(fifbtnfmeishi).IsPressTruePlaySound = false;
             #region 出牌
 
-            _chupaiVriSuf = baseParentVriSuf.Find("0/controlbtns/chupai").gameObject;
-            _chupaiVriSuf.SetActive(false);
+            _chupai = baseParent.Find("0/controlbtns/chupai").gameObject;
+            _chupai.SetActive(false);
 
-            _btnBuchuVriSuf = _chupaiVriSuf.transform.Find("btnbuchu").gameObject;
-            _btnTishiVriSuf = _chupaiVriSuf.transform.Find("btntishi").gameObject;
-            _btnChupaiVriSuf = _chupaiVriSuf.transform.Find("btnchupai").gameObject;
-            _btnYaoibuqiVriSuf = _chupaiVriSuf.transform.Find("btnyaobuqi").gameObject;
-            EffectButtonEvent.Get(_btnBuchuVriSuf).SetTarget(_btnBuchuVriSuf, _btnBuchuVriSuf);
-            EffectButtonEvent.Get(_btnBuchuVriSuf).SetCallBackfinishWithObj(Prog_OnButtonPress, FinishPress);
-            EffectButtonEvent.Get(_btnBuchuVriSuf).IsPressTruePlaySound = false;
+            _btnBuchu = _chupai.transform.Find("btnbuchu").gameObject;
+            _btnTishi = _chupai.transform.Find("btntishi").gameObject;
+            _btnChupai = _chupai.transform.Find("btnchupai").gameObject;
+            _btnYaoibuqi = _chupai.transform.Find("btnyaobuqi").gameObject;
+            EffectButtonEvent.Get(_btnBuchu).SetTarget(_btnBuchu, _btnBuchu);
+            EffectButtonEvent.Get(_btnBuchu).SetCallBackfinishWithObj(Prog_OnButtonPress, FinishPress);
+            EffectButtonEvent.Get(_btnBuchu).IsPressTruePlaySound = false;
 
-            EffectButtonEvent.Get(_btnTishiVriSuf).SetTarget(_btnTishiVriSuf, _btnTishiVriSuf);
+            EffectButtonEvent.Get(_btnTishi).SetTarget(_btnTishi, _btnTishi);
             // The hint button has no finish callback, so pressing it leaves the play buttons and
             // timer in place.
-            EffectButtonEvent.Get(_btnTishiVriSuf).SetCallBackfinishWithObj(Prog_OnButtonPress, null);
-            EffectButtonEvent.Get(_btnTishiVriSuf).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_btnTishi).SetCallBackfinishWithObj(Prog_OnButtonPress, null);
+            EffectButtonEvent.Get(_btnTishi).IsPressTruePlaySound = false;
 
-            EffectButtonEvent.Get(_btnChupaiVriSuf).SetTarget(_btnChupaiVriSuf, _btnChupaiVriSuf);
-            EffectButtonEvent.Get(_btnChupaiVriSuf).SetCallBackfinishWithObj(Prog_OnButtonPress, FinishPress);
-            EffectButtonEvent.Get(_btnChupaiVriSuf).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_btnChupai).SetTarget(_btnChupai, _btnChupai);
+            EffectButtonEvent.Get(_btnChupai).SetCallBackfinishWithObj(Prog_OnButtonPress, FinishPress);
+            EffectButtonEvent.Get(_btnChupai).IsPressTruePlaySound = false;
 
-            EffectButtonEvent.Get(_btnYaoibuqiVriSuf).SetTarget(_btnYaoibuqiVriSuf, _btnYaoibuqiVriSuf);
-            EffectButtonEvent.Get(_btnYaoibuqiVriSuf).SetCallBackfinishWithObj(Prog_OnButtonPress, FinishPress);
-            EffectButtonEvent.Get(_btnYaoibuqiVriSuf).IsPressTruePlaySound = false;
+            EffectButtonEvent.Get(_btnYaoibuqi).SetTarget(_btnYaoibuqi, _btnYaoibuqi);
+            EffectButtonEvent.Get(_btnYaoibuqi).SetCallBackfinishWithObj(Prog_OnButtonPress, FinishPress);
+            EffectButtonEvent.Get(_btnYaoibuqi).IsPressTruePlaySound = false;
             #endregion
 
             #region 聊天和语音
-            _usertalkLabelVriSuf[0] = baseParentVriSuf.Find("0/text/textlist").gameObject;
-            _usertalkLabelVriSuf[1] = baseParentVriSuf.Find("1/text/textlist").gameObject;
-            _usertalkLabelVriSuf[2] = baseParentVriSuf.Find("2/text/textlist").gameObject;
-            _usertalkLabelVriSuf[3] = baseParentVriSuf.Find("3/text/textlist").gameObject;
-            ShowWaitingTips = baseParentVriSuf.Find("0/text/waitlable").gameObject;
+            _usertalkLabel[0] = baseParent.Find("0/text/textlist").gameObject;
+            _usertalkLabel[1] = baseParent.Find("1/text/textlist").gameObject;
+            _usertalkLabel[2] = baseParent.Find("2/text/textlist").gameObject;
+            _usertalkLabel[3] = baseParent.Find("3/text/textlist").gameObject;
+            ShowWaitingTips = baseParent.Find("0/text/waitlable").gameObject;
             ShowWaitingTips.SetActive(false);
             #endregion
-            _waittingVriSuf = baseParentVriSuf.Find("0/ddzloding").gameObject;
-            _waittingVriSuf.SetActive(false);
-            timeParentVriSuf[0] = baseParentVriSuf.Find("0/Time");
-            timeParentVriSuf[1] = baseParentVriSuf.Find("1/Time");
-            timeParentVriSuf[2] = baseParentVriSuf.Find("2/Time");
-            timeParentVriSuf[3] = baseParentVriSuf.Find("3/Time");
+            _waitting = baseParent.Find("0/ddzloding").gameObject;
+            _waitting.SetActive(false);
+            timeParent[0] = baseParent.Find("0/Time");
+            timeParent[1] = baseParent.Find("1/Time");
+            timeParent[2] = baseParent.Find("2/Time");
+            timeParent[3] = baseParent.Find("3/Time");
 
-            _talkVriSuf[0] = baseParentVriSuf.Find("0/talk").gameObject;
-            _talkVriSuf[1] = baseParentVriSuf.Find("1/talk").gameObject;
-            _talkVriSuf[2] = baseParentVriSuf.Find("2/talk").gameObject;
-            _talkVriSuf[3] = baseParentVriSuf.Find("3/talk").gameObject;
+            _talk[0] = baseParent.Find("0/talk").gameObject;
+            _talk[1] = baseParent.Find("1/talk").gameObject;
+            _talk[2] = baseParent.Find("2/talk").gameObject;
+            _talk[3] = baseParent.Find("3/talk").gameObject;
 
-            _timerVriSuf = commonVriSuf.Find("Progress Bar").gameObject;
-            _timerVriSuf.SetActive(false);
+            _timer = common.Find("Progress Bar").gameObject;
+            _timer.SetActive(false);
             //两分 三分 等光效
-            speakEffect[0] = baseParentVriSuf.Find("0/eventEffet");
-            speakEffect[1] = baseParentVriSuf.Find("1/eventEffet");
-            speakEffect[2] = baseParentVriSuf.Find("2/eventEffet");
-            speakEffect[3] = baseParentVriSuf.Find("3/eventEffet");
+            speakEffect[0] = baseParent.Find("0/eventEffet");
+            speakEffect[1] = baseParent.Find("1/eventEffet");
+            speakEffect[2] = baseParent.Find("2/eventEffet");
+            speakEffect[3] = baseParent.Find("3/eventEffet");
 
-            _anchortopVriSuf = baseParentVriSuf.transform.Find("anthortop");
-            _difennumVriSuf = _anchortopVriSuf.Find("difenbeishu/difen/Label").GetComponent<UILabel>();
-            _beishunumVriSuf = _anchortopVriSuf.Find("difenbeishu/beishu/Label").GetComponent<UILabel>();
-            _anchortopVriSuf.Find("difenbeishu/beishu").gameObject.SetActive(true);
+            _anchortop = baseParent.transform.Find("anthortop");
+            _difennum = _anchortop.Find("difenbeishu/difen/Label").GetComponent<UILabel>();
+            _beishunum = _anchortop.Find("difenbeishu/beishu/Label").GetComponent<UILabel>();
+            _anchortop.Find("difenbeishu/beishu").gameObject.SetActive(true);
             // The top bar starts hidden; it appears once a base score or multiplier arrives.
-            _anchortopVriSuf.gameObject.SetActive(false);
-            _timeVriSuf = _anchortopVriSuf.Find("bgtop/bgin/time").GetComponent<UILabel>();
+            _anchortop.gameObject.SetActive(false);
+            _time = _anchortop.Find("bgtop/bgin/time").GetComponent<UILabel>();
             // The clock is filled once here so it is not blank before the first update tick.
             DateTime now = DateTime.Now;
             string hourMin = now.ToString("HH:mm");
-            _timeVriSuf.text = hourMin;
-            _btnBginVriSuf = _anchortopVriSuf.Find("bgtop/bgin").gameObject;
-            _chargeVriSuf = _anchortopVriSuf.Find("bgtop/bgin/Progress Bar").GetComponent<UIProgressBar>();
-            _chargeVriSuf.gameObject.SetActive(false);
-            _timeVriSuf.transform.localPosition = new Vector3(-1.34f, 0, 0);
+            _time.text = hourMin;
+            _btnBgin = _anchortop.Find("bgtop/bgin").gameObject;
+            _charge = _anchortop.Find("bgtop/bgin/Progress Bar").GetComponent<UIProgressBar>();
+            _charge.gameObject.SetActive(false);
+            _time.transform.localPosition = new Vector3(-1.34f, 0, 0);
 
             // Removing the handler before adding it keeps a second Prog_InitUI call from
             // subscribing twice.
             Main.updateEvent -= Prog_UpdateTime;
             Main.updateEvent += Prog_UpdateTime;
 
-            UIEventListener.Get(_anchortopVriSuf.Find("bgtop/background").gameObject).onClick -= OnpressYsWangSanTopInfo;
-            UIEventListener.Get(_anchortopVriSuf.Find("bgtop/background").gameObject).onClick += OnpressYsWangSanTopInfo;
+            UIEventListener.Get(_anchortop.Find("bgtop/background").gameObject).onClick -= OnpressYsWangSanTopInfo;
+            UIEventListener.Get(_anchortop.Find("bgtop/background").gameObject).onClick += OnpressYsWangSanTopInfo;
             Main.updateEvent -= Prog_RefreshTime;
             Main.updateEvent += Prog_RefreshTime;
             //投降
-            btnGiveUp = _chupaiVriSuf.transform.Find("btntouxiang").gameObject;
-            btnCancerTouxiang = _chupaiVriSuf.transform.Find("btnquxiaotouxiang").gameObject;
-            btnConfirmGiveUp = _chupaiVriSuf.transform.Find("btnquerentouxiang").gameObject;
+            btnGiveUp = _chupai.transform.Find("btntouxiang").gameObject;
+            btnCancerTouxiang = _chupai.transform.Find("btnquxiaotouxiang").gameObject;
+            btnConfirmGiveUp = _chupai.transform.Find("btnquerentouxiang").gameObject;
             btnGiveUp.gameObject.SetActive(false);
             btnCancerTouxiang.gameObject.SetActive(false);
             btnConfirmGiveUp.gameObject.SetActive(false);
@@ -246,18 +246,18 @@ namespace PririRex
             // An empty sprite name means clear the seat's label.
             if (info.TextSpitename == string.Empty)
             {
-                _usertalkLabelVriSuf[info.Nsite].SetActive(false);
+                _usertalkLabel[info.Nsite].SetActive(false);
             }
             else
             {
-                _usertalkLabelVriSuf[info.Nsite].GetComponent<UISprite>().spriteName = info.TextSpitename;
-                _usertalkLabelVriSuf[info.Nsite].GetComponent<UISprite>().MakePixelPerfect();
-                _usertalkLabelVriSuf[info.Nsite].transform.parent.gameObject.SetActive(true);
-                _usertalkLabelVriSuf[info.Nsite].SetActive(true);
+                _usertalkLabel[info.Nsite].GetComponent<UISprite>().spriteName = info.TextSpitename;
+                _usertalkLabel[info.Nsite].GetComponent<UISprite>().MakePixelPerfect();
+                _usertalkLabel[info.Nsite].transform.parent.gameObject.SetActive(true);
+                _usertalkLabel[info.Nsite].SetActive(true);
                 // The animation is rewound to frame 0 before playing, so each new label replays
                 // the scale-in from the start.
-                Main.instance.AnimationSample(_usertalkLabelVriSuf[info.Nsite].GetComponent<Animation>(), "ddzSuofang", 0);
-                _usertalkLabelVriSuf[info.Nsite].GetComponent<Animation>().GetComponent<Animation>().Play("ddzSuofang");
+                Main.instance.AnimationSample(_usertalkLabel[info.Nsite].GetComponent<Animation>(), "ddzSuofang", 0);
+                _usertalkLabel[info.Nsite].GetComponent<Animation>().GetComponent<Animation>().Play("ddzSuofang");
             }
         }
         /// <summary>
@@ -268,7 +268,7 @@ namespace PririRex
         {
             if (_view != null)
             {
-                _chargeVriSuf.value = per;
+                _charge.value = per;
             }
         }
         /// <summary>
@@ -325,18 +325,18 @@ namespace PririRex
             {
                 // The tween only starts when the panel is not already at the target height, so
                 // repeated calls do not restart it; -6 is on screen and -260 is off screen below.
-                if (_tuoguanVriSuf.transform.localPosition.y != -6f)
+                if (_tuoguan.transform.localPosition.y != -6f)
                 {
-                    TweenPosition.Begin(_tuoguanVriSuf, 0.15f, new Vector3(_tuoguanVriSuf.transform.localPosition.x, -6f, _tuoguanVriSuf.transform.localPosition.z));
+                    TweenPosition.Begin(_tuoguan, 0.15f, new Vector3(_tuoguan.transform.localPosition.x, -6f, _tuoguan.transform.localPosition.z));
                 }
             }
             else
             {
-                if (_tuoguanVriSuf.transform.localPosition.y != -260.0f)
+                if (_tuoguan.transform.localPosition.y != -260.0f)
                 {
                     // Hiding also resets x and z to 0, unlike showing, which keeps the current x
                     // and z.
-                    TweenPosition.Begin(_tuoguanVriSuf, 0.15f, new Vector3(0, -260f, 0));
+                    TweenPosition.Begin(_tuoguan, 0.15f, new Vector3(0, -260f, 0));
                 }
             }
         }
@@ -355,26 +355,26 @@ namespace PririRex
             // Only one timer object exists; it is re-parented under the seat's Time node and its
             // position and scale reset so it sits at that seat's anchor. Nsite above 3 would index
             // past the four-slot array; only negative seats are rejected.
-            _timerVriSuf.transform.parent = timeParentVriSuf[tinfo.Nsite];
-            _timerVriSuf.transform.localPosition = Vector3.zero;
-            _timerVriSuf.transform.localScale = Vector3.one;
+            _timer.transform.parent = timeParent[tinfo.Nsite];
+            _timer.transform.localPosition = Vector3.zero;
+            _timer.transform.localScale = Vector3.one;
             //断网需要关闭倒数时间
             GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip", tinfo.Nsite);
             if (!tinfo.Isactive)
             {
-                if (_timerVriSuf.activeSelf)
+                if (_timer.activeSelf)
                 {
-                    _timerVriSuf.SetActive(false);
+                    _timer.SetActive(false);
                 }
             }
             else
             {
-                _timerVriSuf.SetActive(true);
+                _timer.SetActive(true);
             }
             // Both remaining and total time start at the new duration and the elapsed-second
             // counter is zeroed, so the countdown restarts from full.
-            dproxyVriSuf.ExpTimeVriSuf = tinfo.DutTime;
-            dproxyVriSuf.TotalTimeVriSuf = tinfo.DutTime;
+            dproxy.ExpTime = tinfo.DutTime;
+            dproxy.TotalTime = tinfo.DutTime;
             currsecond = 0;
         }
         protected override void Prog_ShowNetWorkDelay(int va)
@@ -382,35 +382,35 @@ namespace PririRex
             // -5 is treated as the disconnect signal; it is only acted on for seats above 0, so
             // the local seat never gets this bubble and the seat-0 branch below is never reached
             // from here.
-            if (va == -5 && dproxyVriSuf.NWhichtalkVriSuf > 0)
+            if (va == -5 && dproxy.NWhichtalk > 0)
             {
-                if (dproxyVriSuf.IsOnPlayingVriSuf)
+                if (dproxy.IsOnPlaying)
                 {
-                    _timerVriSuf.SetActive(false);
+                    _timer.SetActive(false);
                     TipDirection direction = TipDirection.LeftBottom;
                     BubbleType bubbleType = BubbleType.Type2;
-                    if (dproxyVriSuf.NWhichtalkVriSuf == 0)
+                    if (dproxy.NWhichtalk == 0)
                     {
                         direction = TipDirection.LeftBottom;
                     }
-                    else if (dproxyVriSuf.NWhichtalkVriSuf == 1)
+                    else if (dproxy.NWhichtalk == 1)
                     {
                         direction = TipDirection.RightTop;
                         bubbleType = BubbleType.Type2;
                     }
-                    else if (dproxyVriSuf.NWhichtalkVriSuf == 2)
+                    else if (dproxy.NWhichtalk == 2)
                     {
                         direction = TipDirection.LeftTop;
                         bubbleType = BubbleType.Type2;
                     }
-                    else if (dproxyVriSuf.NWhichtalkVriSuf == 3)
+                    else if (dproxy.NWhichtalk == 3)
                     {
                         direction = TipDirection.LeftTop;
                         bubbleType = BubbleType.Type2;
                     }
                     // The bubble is anchored to the talking seat's talk node, with empty text and
                     // 2000 as its last argument.
-                    GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(dproxyVriSuf.NWhichtalkVriSuf, direction, _talkVriSuf[dproxyVriSuf.NWhichtalkVriSuf].transform, string.Empty, bubbleType, 2000));
+                    GameFacade.Instance.SendNotification("BubbleMediatorshow disconnection tip", new RALREVANBubbleMessage(dproxy.NWhichtalk, direction, _talk[dproxy.NWhichtalk].transform, string.Empty, bubbleType, 2000));
                 }
             }
         }
@@ -418,7 +418,7 @@ namespace PririRex
         public override void Prog_ShowInstertingTalk(HeroInfo hinfo)
         {
             // Nsite is used as an index with no range check, so it must be 0 to 3.
-            _talkVriSuf[hinfo.Nsite].SetActive(true);
+            _talk[hinfo.Nsite].SetActive(true);
             TipDirection direction = TipDirection.LeftBottom;
             BubbleType bubbleType = BubbleType.Type2;
             // Seats 2 and 3 both use LeftTop; only the direction changes per seat, the bubble type
@@ -442,7 +442,7 @@ namespace PririRex
                 direction = TipDirection.LeftTop;
                 bubbleType = BubbleType.Type2;
             }
-            GameFacade.Instance.SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(hinfo.Nsite, direction, _talkVriSuf[hinfo.Nsite].transform, hinfo.Instertingmsg, bubbleType, 2000));
+            GameFacade.Instance.SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(hinfo.Nsite, direction, _talk[hinfo.Nsite].transform, hinfo.Instertingmsg, bubbleType, 2000));
         }
         public override void Prog_SetChuaiOrFanchuailabel(int type)
         {
@@ -511,13 +511,13 @@ namespace PririRex
             var sgpc = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
             if (!string.IsNullOrEmpty(msg))
             {
-                _waittingVriSuf.SetActive(true);
-                _waittingVriSuf.transform.Find("Sprite/text").GetComponent<UILabel>().text = msg;
+                _waitting.SetActive(true);
+                _waitting.transform.Find("Sprite/text").GetComponent<UILabel>().text = msg;
                 sgpc.waitingState = true;
             }
             else
             {
-                _waittingVriSuf.SetActive(false);
+                _waitting.SetActive(false);
                 sgpc.waitingState = false;
             }
 
@@ -543,17 +543,17 @@ namespace PririRex
             // The second field is the countdown length; Convert.ToInt32 throws on a non-numeric
             // field, so the server must always send two comma-separated fields.
             float f_va = Convert.ToInt32(f[1]);
-            dproxyVriSuf.NWhichtalkVriSuf = m_n;
+            dproxy.NWhichtalk = m_n;
             // The play buttons share the controlBtns container, so they are hidden before a
             // bidding round is shown.
-            _chupaiVriSuf.SetActive(false);
+            _chupai.SetActive(false);
 
             Prog_ShowWaitingLabel(nRound);//在中间展示当前轮的提示
             // The other seats' labels are cleared only when the round changes, and not while the
             // stage is "2" or "3", so those stages keep earlier calls on screen.
-            if (dproxyVriSuf.NJiaoFenRoundVriSuf != nRound)
+            if (dproxy.NJiaoFenRound != nRound)
             {
-                if (dproxyVriSuf.JiaoFenStageVriSuf != "3" && dproxyVriSuf.JiaoFenStageVriSuf != "2")
+                if (dproxy.JiaoFenStage != "3" && dproxy.JiaoFenStage != "2")
                 {
                     //隐藏其余两家的文本显示
                     for (int i = 0; i < 4; i++)
@@ -563,7 +563,7 @@ namespace PririRex
                 }
                 // Storing the round here makes a repeated message for the same round leave the
                 // labels alone.
-                dproxyVriSuf.NJiaoFenRoundVriSuf = nRound;
+                dproxy.NJiaoFenRound = nRound;
             }
             // The countdown is always moved to the seat whose turn it is, even when that seat is
             // not the local player.
@@ -665,27 +665,27 @@ namespace PririRex
         //按下第一步按钮
         private void OnpressYsFstrdBtn(GameObject go)
         {
-            onpressYsFirstRoundButtonsVriSuf(go);
+            onpressYsFirstRoundButtons(go);
         }
         //按下第二步按钮
         private void OnpressYsSecrdBtn(GameObject go)
         {
-            onpressYsSecondRoundButtonsVriSuf(go);
+            onpressYsSecondRoundButtons(go);
         }
         //按下第叁步按钮
         private void OnpressYsThdrdBtn(GameObject go)
         {
-            onpressYsThirdRoundButtonsVriSuf(go);
+            onpressYsThirdRoundButtons(go);
         }
         //按下第四步按钮
         private void OnpressYsFouthrdBtn(GameObject go)
         {
-            onpressYsFouthRoundButtonsVriSuf(go);
+            onpressYsFouthRoundButtons(go);
         }
         //按下第五步按钮
         private void OnpressYsFifthrdBtn(GameObject go)
         {
-            onpressYsFifthRoundButtonsVriSuf(go);
+            onpressYsFifthRoundButtons(go);
         }
         private void FinishPress(GameObject go)
         {
@@ -771,23 +771,23 @@ namespace PririRex
             // Bidding groups are hidden first, since they share controlBtns with the play buttons.
             Prog_SetJiaofenButtonHide();
             controlBtns.SetActive(true);
-            _chupaiVriSuf.SetActive(true);
-            _btnYaoibuqiVriSuf.SetActive(false);
-            _btnTishiVriSuf.SetActive(true);
-            _btnChupaiVriSuf.SetActive(true);
+            _chupai.SetActive(true);
+            _btnYaoibuqi.SetActive(false);
+            _btnTishi.SetActive(true);
+            _btnChupai.SetActive(true);
             // On a new turn the player must lead, so pass and hint are hidden; otherwise both are
             // shown.
             if (isnewturn)
             {
-                _btnBuchuVriSuf.SetActive(false);
-                _btnTishiVriSuf.SetActive(false);
+                _btnBuchu.SetActive(false);
+                _btnTishi.SetActive(false);
             }
             else
             {
-                _btnBuchuVriSuf.SetActive(true);
-                _btnTishiVriSuf.SetActive(true);
+                _btnBuchu.SetActive(true);
+                _btnTishi.SetActive(true);
             }
-            Prog_UpdateBtnBuChu(_btnBuchuVriSuf, false);
+            Prog_UpdateBtnBuChu(_btnBuchu, false);
             // The play button's state follows whether the currently selected cards may be played.
             var b = RALREVANPokerManager.instance.Prog_DidPokerCanSend();
             Prog_SetBtnChupaiState(b);
@@ -825,12 +825,12 @@ namespace PririRex
         {
             Prog_SetJiaofenButtonHide();
             controlBtns.SetActive(true);
-            _chupaiVriSuf.SetActive(true);
-            _btnChupaiVriSuf.SetActive(false);
-            _btnTishiVriSuf.SetActive(false);
-            _btnBuchuVriSuf.SetActive(false);
-            _btnYaoibuqiVriSuf.SetActive(true);
-            Prog_UpdateBtnBuChu(_btnYaoibuqiVriSuf, false);
+            _chupai.SetActive(true);
+            _btnChupai.SetActive(false);
+            _btnTishi.SetActive(false);
+            _btnBuchu.SetActive(false);
+            _btnYaoibuqi.SetActive(true);
+            Prog_UpdateBtnBuChu(_btnYaoibuqi, false);
         }
         /// <summary>
         /// 确定身份
@@ -853,14 +853,14 @@ namespace PririRex
         {
             if (string.IsNullOrEmpty(score))
             {
-                _difennumVriSuf.text = string.Empty;
+                _difennum.text = string.Empty;
             }
             else
             {
                 // A non-empty base score also reveals the top bar.
-                _difennumVriSuf.text = SSWYUnitConvert.GetFloatString(score);
+                _difennum.text = SSWYUnitConvert.GetFloatString(score);
                 Debug.Log("UniProg_UpdateDifen_:" + score);
-                _anchortopVriSuf.gameObject.SetActive(true);
+                _anchortop.gameObject.SetActive(true);
             }
         }
         /// <summary>
@@ -871,12 +871,12 @@ namespace PririRex
         {
             if (string.IsNullOrEmpty(beishu))
             {
-                _beishunumVriSuf.text = string.Empty;
+                _beishunum.text = string.Empty;
             }
             else
             {
-                _beishunumVriSuf.text = beishu;
-                _anchortopVriSuf.gameObject.SetActive(true);
+                _beishunum.text = beishu;
+                _anchortop.gameObject.SetActive(true);
             }
         }
         /// <summary>
@@ -885,15 +885,15 @@ namespace PririRex
         /// <param name="active"></param>
         public override void Prog_SetTopInfoActive(bool active)
         {
-            _btnBginVriSuf.SetActive(active);
+            _btnBgin.SetActive(active);
         }
         public void OnpressYsWangSanTopInfo(GameObject go)
         {
             // Each click flips the flag: the info panel and the two bottom cards are shown
             // alternately, never both.
-            dproxyVriSuf.IsClickBgTopVriSuf = !dproxyVriSuf.IsClickBgTopVriSuf;
-            Prog_SetTopInfoActive(dproxyVriSuf.IsClickBgTopVriSuf);
-            _anchortopVriSuf.Find("bgtop/dipai").gameObject.SetActive(!dproxyVriSuf.IsClickBgTopVriSuf);
+            dproxy.IsClickBgTop = !dproxy.IsClickBgTop;
+            Prog_SetTopInfoActive(dproxy.IsClickBgTop);
+            _anchortop.Find("bgtop/dipai").gameObject.SetActive(!dproxy.IsClickBgTop);
         }
         /// <summary>
         /// 底牌
@@ -905,7 +905,7 @@ namespace PririRex
             {
                 if (string.IsNullOrEmpty(data))
                 {
-                    _anchortopVriSuf.gameObject.SetActive(false);
+                    _anchortop.gameObject.SetActive(false);
                 }
                 else
                 {
@@ -913,14 +913,14 @@ namespace PririRex
                     // name with an "s" prefix.
                     string[] pokerArr = data.Split(',');
                     //设置底牌
-                    _anchortopVriSuf.Find("bgtop/dipai/0").GetComponent<UISprite>().spriteName = "s" + pokerArr[0];
-                    _anchortopVriSuf.Find("bgtop/dipai/1").GetComponent<UISprite>().spriteName = "s" + pokerArr[1];
+                    _anchortop.Find("bgtop/dipai/0").GetComponent<UISprite>().spriteName = "s" + pokerArr[0];
+                    _anchortop.Find("bgtop/dipai/1").GetComponent<UISprite>().spriteName = "s" + pokerArr[1];
                     Prog_SetTopInfoActive(false);
                     //设置显示
-                    _anchortopVriSuf.Find("bgtop/dipai").gameObject.SetActive(true);
+                    _anchortop.Find("bgtop/dipai").gameObject.SetActive(true);
                     // New bottom cards always open in the cards view, so the next click shows the
                     // info panel.
-                    dproxyVriSuf.IsClickBgTopVriSuf = false;
+                    dproxy.IsClickBgTop = false;
                 }
             }
         }
@@ -964,7 +964,7 @@ namespace PririRex
                     btnConfirmGiveUp.gameObject.SetActive(false);
                     break;
                 case "btnquerentouxiang":
-                    onPressConfirmGiveUpVriSuf(go);
+                    onPressConfirmGiveUp(go);
                     break;
             }
         }

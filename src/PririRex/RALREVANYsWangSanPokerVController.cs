@@ -28,9 +28,9 @@ namespace PririRex
         {
             // The base arrays are sized for four seats, numbered 0 to 3, before Prog_InitUI fills
             // them.
-            _zhadanparVriSuf = new GameObject[4];
-            _roketParVriSuf = new GameObject[4];
-            pokergirdVriSuf = new Transform[4];
+            _zhadanpar = new GameObject[4];
+            _roketPar = new GameObject[4];
+            pokergird = new Transform[4];
         }
 
         protected override void Prog_InitView()
@@ -38,77 +38,77 @@ namespace PririRex
             base.Prog_InitView();
             // The four-seat panel is activated after base setup so the table shows once the view
             // is ready.
-            baseParentVriSuf.gameObject.SetActive(true);
+            baseParent.gameObject.SetActive(true);
         }
         
         protected override void Prog_InitUI()//初始化UI
         {
             // The four-seat panel is the root for every per-seat lookup below, so it must be set
             // first.
-            baseParentVriSuf = fourPeople_WSVriSuf;//四张牌面板
+            baseParent = fourPeople_WS;//四张牌面板
             //自己的炸弹集散地
-            _zhadanparVriSuf[0] = baseParentVriSuf.Find("0/zhadanAnmition").gameObject;
+            _zhadanpar[0] = baseParent.Find("0/zhadanAnmition").gameObject;
             //上家的炸弹集散地
-            _zhadanparVriSuf[1] = baseParentVriSuf.Find("1/zhadanAnmition").gameObject;
+            _zhadanpar[1] = baseParent.Find("1/zhadanAnmition").gameObject;
             //对家的炸弹集散地
-            _zhadanparVriSuf[2] = baseParentVriSuf.Find("2/zhadanAnmition").gameObject;
+            _zhadanpar[2] = baseParent.Find("2/zhadanAnmition").gameObject;
             //下家的炸弹集散地
-            _zhadanparVriSuf[3] = baseParentVriSuf.Find("3/zhadanAnmition").gameObject;
+            _zhadanpar[3] = baseParent.Find("3/zhadanAnmition").gameObject;
 
             // The shared bomb and normal card prefabs are hidden. Only the copies made from them
             // are shown.
-            _zhadanVriSuf = commonVriSuf.Find("zhadan").gameObject;
-            _zhadanVriSuf.SetActive(false);
+            _zhadan = common.Find("zhadan").gameObject;
+            _zhadan.SetActive(false);
             //自己的火箭集散地
-            _roketParVriSuf[0] = baseParentVriSuf.Find("0/huojianAnmition").gameObject;
+            _roketPar[0] = baseParent.Find("0/huojianAnmition").gameObject;
             //上家的火箭集散地
-            _roketParVriSuf[1] = baseParentVriSuf.Find("1/huojianAnmition").gameObject;
+            _roketPar[1] = baseParent.Find("1/huojianAnmition").gameObject;
             //对家的火箭集散地
-            _roketParVriSuf[2] = baseParentVriSuf.Find("2/huojianAnmition").gameObject;
+            _roketPar[2] = baseParent.Find("2/huojianAnmition").gameObject;
             //下家的火箭集散地
-            _roketParVriSuf[3] = baseParentVriSuf.Find("3/huojianAnmition").gameObject;
-            _roketVriSuf = commonVriSuf.Find("huojian").gameObject;
+            _roketPar[3] = baseParent.Find("3/huojianAnmition").gameObject;
+            _roket = common.Find("huojian").gameObject;
             //飞机的预设
-            _feijiVriSuf = commonVriSuf.Find("feiji").gameObject;
+            _feiji = common.Find("feiji").gameObject;
             //普通的牌
-            _pokernomalVriSuf = commonVriSuf.Find("poker/cardnomal").gameObject;
-            _pokernomalVriSuf.SetActive(false);
+            _pokernomal = common.Find("poker/cardnomal").gameObject;
+            _pokernomal.SetActive(false);
             //自己的摆牌集散地
-            pokergirdVriSuf[0] = baseParentVriSuf.Find("0/card/gird");
-            pokergirdVriSuf[1] = baseParentVriSuf.Find("1/card/gird");
-            pokergirdVriSuf[2] = baseParentVriSuf.Find("2/card/gird");
-            pokergirdVriSuf[3] = baseParentVriSuf.Find("3/card/gird");
+            pokergird[0] = baseParent.Find("0/card/gird");
+            pokergird[1] = baseParent.Find("1/card/gird");
+            pokergird[2] = baseParent.Find("2/card/gird");
+            pokergird[3] = baseParent.Find("3/card/gird");
             //发牌填充区父类
-            send[0] = baseParentVriSuf.Find("0/send");
-            send[1] = baseParentVriSuf.Find("1/send");
-            send[2] = baseParentVriSuf.Find("2/send");
-            send[3] = baseParentVriSuf.Find("3/send");
+            send[0] = baseParent.Find("0/send");
+            send[1] = baseParent.Find("1/send");
+            send[2] = baseParent.Find("2/send");
+            send[3] = baseParent.Find("3/send");
             //明牌
-            mingpai[0] = baseParentVriSuf.Find("0/card_mingPai");
-            mingpai[1] = baseParentVriSuf.Find("1/card_mingPai");
-            mingpai[2] = baseParentVriSuf.Find("2/card_mingPai");
-            mingpai[3] = baseParentVriSuf.Find("3/card_mingPai");
+            mingpai[0] = baseParent.Find("0/card_mingPai");
+            mingpai[1] = baseParent.Find("1/card_mingPai");
+            mingpai[2] = baseParent.Find("2/card_mingPai");
+            mingpai[3] = baseParent.Find("3/card_mingPai");
 
-            mingpaiItem = commonVriSuf.transform.Find("poker/cardsmingpai").gameObject;
+            mingpaiItem = common.transform.Find("poker/cardsmingpai").gameObject;
 
-            seltFriendCard = baseParentVriSuf.transform.Find("chooseFriendCard").gameObject;
+            seltFriendCard = baseParent.transform.Find("chooseFriendCard").gameObject;
 
             _timer = seltFriendCard.transform.Find("time").gameObject;
             
-            friendCard[0] = baseParentVriSuf.Find("0/friendcard");
-            friendCard[1] = baseParentVriSuf.Find("1/friendcard");
-            friendCard[2] = baseParentVriSuf.Find("2/friendcard");
-            friendCard[3] = baseParentVriSuf.Find("3/friendcard");
+            friendCard[0] = baseParent.Find("0/friendcard");
+            friendCard[1] = baseParent.Find("1/friendcard");
+            friendCard[2] = baseParent.Find("2/friendcard");
+            friendCard[3] = baseParent.Find("3/friendcard");
 
 
-            _pokernomalFiveVriSuf = commonVriSuf.Find("poker/cardFour").gameObject;
-            _pokernomalFiveVriSuf.SetActive(false);
+            _pokernomalFive = common.Find("poker/cardFour").gameObject;
+            _pokernomalFive.SetActive(false);
             
 
 
             // Both the top friend card and its parent start hidden, so neither shows until it is
             // turned on.
-            friendCardInTop = baseParentVriSuf.Find("top/friendcard/cardnomalfive");
+            friendCardInTop = baseParent.Find("top/friendcard/cardnomalfive");
             friendCardInTop.gameObject.SetActive(false);
             friendCardInTop.transform.parent.gameObject.SetActive(false);
         }
@@ -158,7 +158,7 @@ namespace PririRex
                 // frame.
                 if (currsecond <= 0)
                 {
-                    seltTimeOverVriSuf.Invoke("0");
+                    seltTimeOver.Invoke("0");
                     Main.updateEvent -= RefreshTime;
                     return;
                 }
@@ -177,7 +177,7 @@ namespace PririRex
         {
             // The seat index picks both the grid and the send markers, so Nsite must be 0 to 3
             // here.
-            Transform par = pokergirdVriSuf[pinfo.Nsite];
+            Transform par = pokergird[pinfo.Nsite];
             // Alpha is forced back to 1 in case the grid was faded when it was last cleared or
             // hidden.
             par.GetComponent<UIWidget>().alpha = 1f;
@@ -222,11 +222,11 @@ namespace PririRex
                                 // is no upper bound on the id here.
                                 if (pcid > 52)
                                 {
-                                    go = poker.Prog_CreatePokerById(pcid, par, _pokernomalFiveVriSuf);
+                                    go = poker.Prog_CreatePokerById(pcid, par, _pokernomalFive);
                                 }
                                 else
                                 {
-                                    go = poker.Prog_CreateJzdFiveSendPokerById(pcid, par, _pokernomalFiveVriSuf);
+                                    go = poker.Prog_CreateJzdFiveSendPokerById(pcid, par, _pokernomalFive);
                                 }
                                 // The collider is disabled so shown cards cannot be clicked or
                                 // selected.
@@ -261,23 +261,23 @@ namespace PririRex
             DalroRia.RALREVANPokerManager poker = DalroRia.RALREVANPokerManager.instance;
             if (site == 0)
             {
-                return poker.lpokerMySendVriSuf;
+                return poker.lpokerMySend;
             }
             if (site == 1)
             {
-                return poker.lpokerp1sendVriSuf;
+                return poker.lpokerp1send;
             }
             if (site == 2)
             {
-                return poker.lpokerp2sendVriSuf;
+                return poker.lpokerp2send;
             }
             if (site == 3)
             {
-                return poker.lpokerp3sendVriSuf;
+                return poker.lpokerp3send;
             }
             if (site == 4)
             {
-                return poker.lpokerp4sendVriSuf;
+                return poker.lpokerp4send;
             }
             return null;
         }
@@ -365,19 +365,19 @@ namespace PririRex
                 return;
             }
             DalroRia.RALREVANPokerManager poker = DalroRia.RALREVANPokerManager.instance;
-            if (poker.lpokerMySendVriSuf != null && poker.lpokerMySendVriSuf.Count > 0)
+            if (poker.lpokerMySend != null && poker.lpokerMySend.Count > 0)
             {
-                foreach (GameObject go in poker.lpokerMySendVriSuf)
+                foreach (GameObject go in poker.lpokerMySend)
                 {
                     // The GameObjects are destroyed before the list is cleared. Clearing first
                     // would lose the references and leave the cards in the scene.
                     NGUITools.Destroy(go);
                 }
 
-                poker.lpokerMySendVriSuf.Clear();
+                poker.lpokerMySend.Clear();
             }
             // The grid is put back at the start marker so the next hand's tween begins from there.
-            baseParentVriSuf.Find("0/card/gird").localPosition = send[0].transform.Find("start").localPosition;
+            baseParent.Find("0/card/gird").localPosition = send[0].transform.Find("start").localPosition;
         }
 
         /// <summary>
@@ -420,16 +420,16 @@ namespace PririRex
                 return;
             }
             DalroRia.RALREVANPokerManager poker = DalroRia.RALREVANPokerManager.instance;
-            if (poker.lpokerp1sendVriSuf != null && poker.lpokerp1sendVriSuf.Count > 0)
+            if (poker.lpokerp1send != null && poker.lpokerp1send.Count > 0)
             {
-                foreach (GameObject go in poker.lpokerp1sendVriSuf)
+                foreach (GameObject go in poker.lpokerp1send)
                 {
                     NGUITools.Destroy(go);
                 }
 
-                poker.lpokerp1sendVriSuf.Clear();
+                poker.lpokerp1send.Clear();
             }
-            baseParentVriSuf.Find("1/card/gird").localPosition = send[1].transform.Find("start").localPosition;
+            baseParent.Find("1/card/gird").localPosition = send[1].transform.Find("start").localPosition;
         }
 
         /// <summary>
@@ -442,16 +442,16 @@ namespace PririRex
                 return;
             }
             DalroRia.RALREVANPokerManager poker = DalroRia.RALREVANPokerManager.instance;
-            if (poker.lpokerp2sendVriSuf != null && poker.lpokerp2sendVriSuf.Count > 0)
+            if (poker.lpokerp2send != null && poker.lpokerp2send.Count > 0)
             {
-                foreach (GameObject go in poker.lpokerp2sendVriSuf)
+                foreach (GameObject go in poker.lpokerp2send)
                 {
                     NGUITools.Destroy(go);
                 }
 
-                poker.lpokerp2sendVriSuf.Clear();
+                poker.lpokerp2send.Clear();
             }
-            baseParentVriSuf.Find("2/card/gird").localPosition = send[2].transform.Find("start").localPosition;
+            baseParent.Find("2/card/gird").localPosition = send[2].transform.Find("start").localPosition;
         }
 
         /// <summary>
@@ -464,16 +464,16 @@ namespace PririRex
                 return;
             }
             DalroRia.RALREVANPokerManager poker = DalroRia.RALREVANPokerManager.instance;
-            if (poker.lpokerp3sendVriSuf != null && poker.lpokerp3sendVriSuf.Count > 0)
+            if (poker.lpokerp3send != null && poker.lpokerp3send.Count > 0)
             {
-                foreach (GameObject go in poker.lpokerp3sendVriSuf)
+                foreach (GameObject go in poker.lpokerp3send)
                 {
                     NGUITools.Destroy(go);
                 }
 
-                poker.lpokerp3sendVriSuf.Clear();
+                poker.lpokerp3send.Clear();
             }
-            baseParentVriSuf.Find("3/card/gird").localPosition = send[3].transform.Find("start").localPosition;
+            baseParent.Find("3/card/gird").localPosition = send[3].transform.Find("start").localPosition;
         }
 
         /// <summary>
@@ -500,25 +500,25 @@ namespace PririRex
         {
             // Seat 0's grid and list are the defaults, so a site outside 0 to 3 falls back to
             // them. That site still indexes send, however.
-            Transform par = baseParentVriSuf.Find("0/card/gird").transform;
-            List<GameObject> listgo = DalroRia.RALREVANPokerManager.instance.lpokerMySendVriSuf;
+            Transform par = baseParent.Find("0/card/gird").transform;
+            List<GameObject> listgo = DalroRia.RALREVANPokerManager.instance.lpokerMySend;
             switch (site)
             {
                 case 0:
-                    par = baseParentVriSuf.Find("0/card/gird").transform;
-                    listgo = DalroRia.RALREVANPokerManager.instance.lpokerMySendVriSuf;
+                    par = baseParent.Find("0/card/gird").transform;
+                    listgo = DalroRia.RALREVANPokerManager.instance.lpokerMySend;
                     break;
                 case 1:
-                    par = baseParentVriSuf.Find("1/card/gird").transform;
-                    listgo = DalroRia.RALREVANPokerManager.instance.lpokerp1sendVriSuf;
+                    par = baseParent.Find("1/card/gird").transform;
+                    listgo = DalroRia.RALREVANPokerManager.instance.lpokerp1send;
                     break;
                 case 2:
-                    par = baseParentVriSuf.Find("2/card/gird").transform;
-                    listgo = DalroRia.RALREVANPokerManager.instance.lpokerp2sendVriSuf;
+                    par = baseParent.Find("2/card/gird").transform;
+                    listgo = DalroRia.RALREVANPokerManager.instance.lpokerp2send;
                     break;
                 case 3:
-                    par = baseParentVriSuf.Find("3/card/gird").transform;
-                    listgo = DalroRia.RALREVANPokerManager.instance.lpokerp3sendVriSuf;
+                    par = baseParent.Find("3/card/gird").transform;
+                    listgo = DalroRia.RALREVANPokerManager.instance.lpokerp3send;
                     break;
             }
             // The last hand is placed straight at the end marker without a tween, because it
@@ -573,11 +573,11 @@ namespace PririRex
                         // prefab.
                         if (pcid > 52)
                         {
-                            go = RALREVANPokerManager.instance.Prog_CreatePokerById(pcid, par, _pokernomalVriSuf);
+                            go = RALREVANPokerManager.instance.Prog_CreatePokerById(pcid, par, _pokernomal);
                         }
                         else
                         {
-                            go = DalroRia.RALREVANPokerManager.instance.Prog_CreateJzdFiveSendPokerById(pcid, par, _pokernomalFiveVriSuf);
+                            go = DalroRia.RALREVANPokerManager.instance.Prog_CreateJzdFiveSendPokerById(pcid, par, _pokernomalFive);
                         }
                         // The card's icon child is hidden before Prog_ShowDizhuPokerIcon decides
                         // what marker to show.

@@ -234,61 +234,61 @@ namespace TordaTia
         protected override void SetStyle()
         {
             _defaultButtonStyle = new GUIStyle(GUI.skin.button);
-            _defaultButtonStyle.font = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+            _defaultButtonStyle.font = RALREVANGameFont.Instance.font;
             _defaultButtonStyle.fontSize = 16;
             _defaultLabelStyle = new GUIStyle(GUI.skin.label);
-            _defaultLabelStyle.font = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+            _defaultLabelStyle.font = RALREVANGameFont.Instance.font;
             _defaultLabelStyle.fontSize = 16;
             _defaultBoxStyle = new GUIStyle(GUI.skin.box);
-            _defaultBoxStyle.font = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+            _defaultBoxStyle.font = RALREVANGameFont.Instance.font;
             _defaultBoxStyle.fontSize = 16;
             //一般Label的风格
             _consoleLabelStyle = new GUIStyle(GUI.skin.label);
             //设置为UI字体
-            _consoleLabelStyle.font = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+            _consoleLabelStyle.font = RALREVANGameFont.Instance.font;
             _consoleLabelStyle.fontSize = 12;
 
             _consoleBoxStyle = new GUIStyle(GUI.skin.box);
-            _consoleBoxStyle.font = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+            _consoleBoxStyle.font = RALREVANGameFont.Instance.font;
             _consoleBoxStyle.fontSize = 12;
 
             // Normal
             _consoleLogStyle[0] = new GUIStyle(GUI.skin.label);
             _consoleLogStyle[0].alignment = TextAnchor.MiddleLeft;
-            _consoleLogStyle[0].font = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+            _consoleLogStyle[0].font = RALREVANGameFont.Instance.font;
             _consoleLogStyle[0].fontSize = 12;
             // Result 绿色
             _consoleLogStyle[1] = new GUIStyle(_consoleLogStyle[0]);
-            _consoleLogStyle[1].font = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+            _consoleLogStyle[1].font = RALREVANGameFont.Instance.font;
             _consoleLogStyle[1].normal.textColor = Color.green;
             // Notice 蓝色
             _consoleLogStyle[2] = new GUIStyle(_consoleLogStyle[0]);
-            _consoleLogStyle[2].font = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+            _consoleLogStyle[2].font = RALREVANGameFont.Instance.font;
             _consoleLogStyle[2].normal.textColor = Color.blue;
             // NoticeA 青少年色
             _consoleLogStyle[3] = new GUIStyle(_consoleLogStyle[0]);
-            _consoleLogStyle[3].font = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+            _consoleLogStyle[3].font = RALREVANGameFont.Instance.font;
             _consoleLogStyle[3].normal.textColor = ColorRGB(120, 200, 0);
             // NoticeB 深青色
             _consoleLogStyle[4] = new GUIStyle(_consoleLogStyle[0]);
-            _consoleLogStyle[4].font = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+            _consoleLogStyle[4].font = RALREVANGameFont.Instance.font;
             _consoleLogStyle[4].normal.textColor = ColorRGB(0, 220, 180);
 
             // Warning 黄色
             _consoleLogStyle[5] = new GUIStyle(_consoleLogStyle[0]);
-            _consoleLogStyle[5].font = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+            _consoleLogStyle[5].font = RALREVANGameFont.Instance.font;
             _consoleLogStyle[5].normal.textColor = Color.yellow;
             // Error 红色
             _consoleLogStyle[6] = new GUIStyle(_consoleLogStyle[0]);
-            _consoleLogStyle[6].font = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+            _consoleLogStyle[6].font = RALREVANGameFont.Instance.font;
             _consoleLogStyle[6].normal.textColor = Color.red;
             // Critical 橘色
             _consoleLogStyle[7] = new GUIStyle(_consoleLogStyle[0]);
-            _consoleLogStyle[7].font = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+            _consoleLogStyle[7].font = RALREVANGameFont.Instance.font;
             _consoleLogStyle[7].normal.textColor = ColorRGB(255, 30, 0);
 
             _versionStyle = new GUIStyle();
-            _versionStyle.font = RALREVANGameFont.InstanceVriSuf.fontVriSuf;
+            _versionStyle.font = RALREVANGameFont.Instance.font;
             _versionStyle.fontSize = 14;
             _versionStyle.normal.textColor = ColorRGB(255, 255, 255);
 

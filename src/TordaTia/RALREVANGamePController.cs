@@ -79,7 +79,7 @@ namespace TordaTia
 		/// <summary>
 		/// True when the current game is one of the mahjong games.
 		/// </summary>
-		public bool IsCurrengMahjongVriSuf
+		public bool IsCurrengMahjong
 		{
 			get { return this._curGame is ZalvaFenGameBase; }
 		}
@@ -118,9 +118,9 @@ namespace TordaTia
 				GameRoom room = GameClient.GetCurGameRoom();
 				BririBex.RALREVANRoomPController roomProxy = base.Facade.RetrieveProxy("RoomProxy") as BririBex.RALREVANRoomPController;
 				int roomid;
-				if (room == null && roomProxy != null && int.TryParse(roomProxy.roomidVriSuf, out roomid))
+				if (room == null && roomProxy != null && int.TryParse(roomProxy.roomid, out roomid))
 				{
-					room = GameRoomList.GetRoomById(roomProxy.gameidVriSuf, roomid);
+					room = GameRoomList.GetRoomById(roomProxy.gameid, roomid);
 				}
 				return room != null ? room.site_count : 4;
 			}
@@ -129,7 +129,7 @@ namespace TordaTia
 		/// <summary>
 		/// The hall to go back to, as the room proxy keeps it.
 		/// </summary>
-		public string LoginHallModeVriSuf
+		public string LoginHallMode
 		{
 			get
 			{
@@ -186,7 +186,7 @@ namespace TordaTia
 		/// </summary>
 		public void SetMajongAutoPlay()
 		{
-			if (!this.IsCurrengMahjongVriSuf)
+			if (!this.IsCurrengMahjong)
 			{
 				return;
 			}

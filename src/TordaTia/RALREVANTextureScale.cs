@@ -12,10 +12,10 @@ namespace TordaTia
         //a: x +(y-x)a
 
         //纹理颜色
-        private static Color[] texColorsVriSuf;
+        private static Color[] texColors;
 
         //处理结果
-        private static Color[] newColorsVriSuf;
+        private static Color[] newColors;
 
         //线程
         public class ThreadData
@@ -32,14 +32,14 @@ namespace TordaTia
 
         private static int w = 0;
 
-        private static float ratioXVriSuf = 0f;
-        private static float ratioYVriSuf = 0f;
+        private static float ratioX = 0f;
+        private static float ratioY = 0f;
         private static int w2 = 0;
         //完成的线程
-        private static int finishCountVriSuf = 0;
+        private static int finishCount = 0;
 
         //多线程锁
-        private static Mutex mutexVriSuf;
+        private static Mutex mutex;
 
         //最近邻插值
         public static void Prog_Point(Texture2D tex, int newWidth, int newHeight)
@@ -59,22 +59,22 @@ namespace TordaTia
         /// </summary>
         private static void Prog_ThreadedScale(Texture2D tex, int newWidth, int newHeight, bool useBilinear)
         {
-            texColorsVriSuf = tex.GetPixels();
-            newColorsVriSuf = new Color[newWidth * newHeight];
+            texColors = tex.GetPixels();
+            newColors = new Color[newWidth * newHeight];
 
             if (useBilinear)
             {
                 // Bilinear maps onto (width-1) source steps so x+1 stays inside the row. For
                 // example, 5 px to 9 px gives a ratio of 4/9.
-                ratioXVriSuf = 1.0f / ((float)newWidth / (tex.width - 1));
-                ratioYVriSuf = 1.0f / ((float)newHeight / (tex.height - 1));
+                ratioX = 1.0f / ((float)newWidth / (tex.width - 1));
+                ratioY = 1.0f / ((float)newHeight / (tex.height - 1));
             }
             else
             {
                 // Nearest uses the plain size ratio. For example, 8 px to 4 px gives 2, so each
                 // output pixel takes every second source pixel.
-                ratioXVriSuf = ((float)tex.width) / newWidth;
-                ratioYVriSuf = ((float)tex.height) / newHeight;
+                ratioX = ((float)tex.width) / newWidth;
+                ratioY = ((float)tex.height) / newHeight;
             }
             w = tex.width;
             w2 = newWidth;
@@ -85,10 +85,10 @@ namespace TordaTia
             // 2, 2, 2 and 4.
             var slice = newHeight / cores;
 
-            finishCountVriSuf = 0;
-            if (mutexVriSuf == null)
+            finishCount = 0;
+            if (mutex == null)
             {
-                mutexVriSuf = new Mutex(false);
+                mutex = new Mutex(false);
             }
             if (cores > 1)
             {
@@ -116,7 +116,7 @@ namespace TordaTia
                 }
 
                 // Spins until every worker and the caller's own slice have counted in.
-                while (finishCountVriSuf < cores)
+                while (finishCount < cores)
                 {
                     Thread.Sleep(1);
                 }
@@ -137,7 +137,7 @@ namespace TordaTia
             // Resize, SetPixels and Apply touch the Unity API, so they run on the calling thread
             // once the workers are done.
             tex.Resize(newWidth, newHeight);
-            tex.SetPixels(newColorsVriSuf);
+            tex.SetPixels(newColors);
             tex.Apply();
         }
 
@@ -148,25 +148,25 @@ namespace TordaTia
             {
                 // Row yFloor+1 is read as well, which the (height-1) ratio keeps within the
                 // texture.
-                int yFloor = (int)Mathf.Floor(y * ratioYVriSuf);
+                int yFloor = (int)Mathf.Floor(y * ratioY);
                 var y1 = yFloor * w;
                 var y2 = (yFloor + 1) * w;
                 var yw = y * w2;
 
                 for (var x = 0; x < w2; x++)
                 {
-                    int xFloor = (int)Mathf.Floor(x * ratioXVriSuf);
-                    var xLerp = x * ratioXVriSuf - xFloor;
-                    newColorsVriSuf[yw + x] = Prog_ColorLerpUnclamped(Prog_ColorLerpUnclamped(texColorsVriSuf[y1 + xFloor], texColorsVriSuf[y1 + xFloor + 1], xLerp),
-                                                           Prog_ColorLerpUnclamped(texColorsVriSuf[y2 + xFloor], texColorsVriSuf[y2 + xFloor + 1], xLerp),
-                                                           y * ratioYVriSuf - yFloor);
+                    int xFloor = (int)Mathf.Floor(x * ratioX);
+                    var xLerp = x * ratioX - xFloor;
+                    newColors[yw + x] = Prog_ColorLerpUnclamped(Prog_ColorLerpUnclamped(texColors[y1 + xFloor], texColors[y1 + xFloor + 1], xLerp),
+                                                           Prog_ColorLerpUnclamped(texColors[y2 + xFloor], texColors[y2 + xFloor + 1], xLerp),
+                                                           y * ratioY - yFloor);
                 }
             }
             // Finish counts are taken under the mutex because several threads increment the same
             // counter.
-            mutexVriSuf.WaitOne();
-            finishCountVriSuf += 1;
-            mutexVriSuf.ReleaseMutex();
+            mutex.WaitOne();
+            finishCount += 1;
+            mutex.ReleaseMutex();
         }
 
         public static void Prog_PointScale(System.Object obj)
@@ -174,16 +174,16 @@ namespace TordaTia
             ThreadData threadData = (ThreadData)obj;
             for (var y = threadData.start; y < threadData.end; y++)
             {
-                var thisY = (int)(ratioYVriSuf * y) * w;
+                var thisY = (int)(ratioY * y) * w;
                 var yw = y * w2;
                 for (var x = 0; x < w2; x++)
                 {
-                    newColorsVriSuf[yw + x] = texColorsVriSuf[(int)(thisY + ratioXVriSuf * x)];
+                    newColors[yw + x] = texColors[(int)(thisY + ratioX * x)];
                 }
             }
-            mutexVriSuf.WaitOne();
-            finishCountVriSuf += 1;
-            mutexVriSuf.ReleaseMutex();
+            mutex.WaitOne();
+            finishCount += 1;
+            mutex.ReleaseMutex();
         }
 
         /// <summary>

@@ -129,11 +129,11 @@ namespace ZalvaFen
 
             InitModelAndAnimation();
 
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
+            SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+            SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
 
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("toppricematch");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("toppricematch");
+            SSWYUILoading.Instance.Prog_Hide("toppricematch");
+            SSWYUIMask.Instance.Prog_UnLock("toppricematch");
 
             this.SendNotification("HandCardMediatorhide");
 
@@ -147,14 +147,14 @@ namespace ZalvaFen
                 this._isOpenedDoor = true;
                 this.SendNotification("GameLoadingMediatorshow");
                 this.SendNotification("GameLoadingMediatorplay");
-                RALREVANGameCamera.InstanceVriSuf.Prog_PlayAnimation();
+                RALREVANGameCamera.Instance.Prog_PlayAnimation();
                 Main.instance.StartCoroutine(this.WaitforOpenDoorEffect());
             }
             else
             {
                 this.ShowDesk();
                 this.Prog_WaitPeople();
-                RALREVANGameCamera.InstanceVriSuf.Prog_RefreshPositionToEffectFinish();
+                RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
             }
             // This resets the settlement flag on every entry, so Prog_CleatTable and recovery are
             // not blocked by a flag left over from an earlier table.
@@ -201,9 +201,9 @@ namespace ZalvaFen
             {
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------" + this._gproxy.IsGameing);
 
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-                SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+                SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
             }
 
             MatchRoom match = XDataMessage.m_GameClient.curMatchRoom;
@@ -214,8 +214,8 @@ namespace ZalvaFen
                 {
                     if (matchObj.user_mstate == UserChMatch_State.TYPE_USER_OUT)
                     {
-                        SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-                        SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+                        SSWYUILoading.Instance.Prog_Hide("recoverygame");
+                        SSWYUIMask.Instance.Prog_UnLock("recoverygame");
                     }
                 }
             }
@@ -297,7 +297,7 @@ namespace ZalvaFen
         void CheckUserState()
         {
             Debug.Log("CheckUserState    !!!!!!!!!!!!!");
-            if (_pProxy.MyInfo.StateVriSuf != RALREVANPlayerState.Game && Main.instance.scene != null)
+            if (_pProxy.MyInfo.State != RALREVANPlayerState.Game && Main.instance.scene != null)
             {
                 MatchRoom match = XDataMessage.m_GameClient.curMatchRoom;
                 if (match != null && _proxy.MatchID != -1)
@@ -366,8 +366,8 @@ namespace ZalvaFen
 
             this.SendNotification("destorygamereresource");
             this.SendNotification("update role info");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("exitgametable");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("exitgametable");
+            SSWYUILoading.Instance.Prog_Hide("exitgametable");
+            SSWYUIMask.Instance.Prog_UnLock("exitgametable");
         }
 
         /// <summary>
@@ -525,8 +525,8 @@ namespace ZalvaFen
         public override void ReconnectUnLock()
         {
             base.ReconnectUnLock();
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("newwork");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("newwork");
+            SSWYUILoading.Instance.Prog_Hide("newwork");
+            SSWYUIMask.Instance.Prog_UnLock("newwork");
 
             this.SendNotification("GameMenuMediatordisconnect", false);
         }

@@ -72,7 +72,7 @@ namespace ZalvaFen
 
             _bankInfo = _view.transform.Find("Panel_bankerinfo");
             UITexture _right = _bankInfo.Find("0/icon_pangxie").GetComponent<UITexture>();
-            _right.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+            _right.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
             var goldLabel = _bankInfo.Find("0/Label_gold");
             goldLabel.GetComponent<UILabel>().overflowMethod = UILabel.Overflow.ShrinkContent;
 
@@ -122,7 +122,7 @@ namespace ZalvaFen
             }
 
             UITexture icon = _myInfo.Find("0/icon_pangxie").GetComponent<UITexture>();
-            icon.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+            icon.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
             _friend = _view.transform.Find("Panel_playerinfo_friend");
             _friendInfo = _view.transform.Find("Panel_playerinfo");
             _inviteRoot = _view.transform.Find("invite_collider");
@@ -227,19 +227,19 @@ namespace ZalvaFen
                 if (tSite == RALREVANPlayerSite.MySite)
                 {
                     //我 
-                    string lv = this.pProxy.MyInfo.LevelVriSuf.ToString();
+                    string lv = this.pProxy.MyInfo.Level.ToString();
                     UILabel level = this._deskInfo.Find((int)tSite + "/Label_lv").GetComponent<UILabel>();
                     level.applyGradient = false;
                     level.text = string.Empty;
                     UILabel name = this._deskInfo.Find((int)tSite + "/Label_name").GetComponent<UILabel>();
                     name.applyGradient = false;
-                    name.text = this.pProxy.MyInfo.NickVriSuf;
-                    string headId = this.pProxy.MyInfo.HeadIDVriSuf;
+                    name.text = this.pProxy.MyInfo.Nick;
+                    string headId = this.pProxy.MyInfo.HeadID;
                     // A head id of "0" means no custom portrait is set, so a default one is chosen
                     // by the player's sex.
                     if (headId.Equals("0"))
                     {
-                        string iconID = Prog_SetHeadIcon(this.pProxy.MyInfo.SexVriSuf == RALREVANGender.Male ? 1 : 0);
+                        string iconID = Prog_SetHeadIcon(this.pProxy.MyInfo.Sex == RALREVANGender.Male ? 1 : 0);
                         // Head ids are left-padded to nine digits before lookup. For example, "12"
                         // becomes "000000012".
                         iconID = iconID.PadLeft(9, '0');
@@ -496,8 +496,8 @@ namespace ZalvaFen
         protected void Prog_UpdateMyInfo()
         {
             RALREVANPlayerPController pproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            this._myInfo.Find("0/Label_gold").GetComponent<UILabel>().text = pproxy.MyInfo.MyBeanVriSuf.ToString();
-            this._myInfo.Find("0/Label_pangxie").GetComponent<UILabel>().text = pproxy.MyInfo.PangXieVriSuf.ToString();
+            this._myInfo.Find("0/Label_gold").GetComponent<UILabel>().text = pproxy.MyInfo.MyBean.ToString();
+            this._myInfo.Find("0/Label_pangxie").GetComponent<UILabel>().text = pproxy.MyInfo.PangXie.ToString();
         }
 
         /// <summary>
@@ -521,10 +521,10 @@ namespace ZalvaFen
                 transform.Find("icon_pangxie").gameObject.SetActive(false);
                 transform.Find("Label_pangxie").gameObject.SetActive(false);
 
-                transform.Find("Label_gold").GetComponent<UILabel>().text = pproxy.MyInfo.MyBeanVriSuf.ToString();
+                transform.Find("Label_gold").GetComponent<UILabel>().text = pproxy.MyInfo.MyBean.ToString();
             }
 
-            transform.Find("Label_pangxie").GetComponent<UILabel>().text = pproxy.MyInfo.PangXieVriSuf.ToString();
+            transform.Find("Label_pangxie").GetComponent<UILabel>().text = pproxy.MyInfo.PangXie.ToString();
 
 
             // 抢庄信息
@@ -810,7 +810,7 @@ namespace ZalvaFen
             string tmpUrl = FriendTable.GetWxUserImage();
             if (!string.IsNullOrEmpty(tmpUrl) && !tmpUrl.Equals("-"))
             {
-                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(myIcon.gameObject, tmpUrl, -1);
+                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(myIcon.gameObject, tmpUrl, -1);
             }
 
             if (gproxy.isTwoPeople)
@@ -920,7 +920,7 @@ namespace ZalvaFen
                         string playerUrl = gproxy.Players[tSite].wx_userimg;
                         if (!string.IsNullOrEmpty(playerUrl) && !playerUrl.Equals("-"))
                         {
-                            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(icon.gameObject, playerUrl, -1);
+                            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(icon.gameObject, playerUrl, -1);
 						}
 
 						ready.SetActive(false);
@@ -1043,10 +1043,10 @@ namespace ZalvaFen
                     for (int i = 0; i < 4; i++)
                     {
                         Transform icon = _friend.Find(i.ToString() + "/icon");
-                        Camera gameCamera = RALREVANGameCamera.InstanceVriSuf.SceneCameraVriSuf.GetComponent<Camera>();
+                        Camera gameCamera = RALREVANGameCamera.Instance.SceneCamera.GetComponent<Camera>();
                         Vector3 screenPos = gameCamera.WorldToScreenPoint(icon.position);
                         screenPos.z = 0;
-                        Camera uiCamera = RALREVANGameCamera.InstanceVriSuf.UICameraVriSuf.GetComponent<Camera>();
+                        Camera uiCamera = RALREVANGameCamera.Instance.UICamera.GetComponent<Camera>();
                         Vector3 v3 = uiCamera.ScreenToWorldPoint(screenPos);
                         GameObject emptyIcon = NGUITools.AddChild(this._collider.gameObject, icon.gameObject);
                         emptyIcon.name = i.ToString() + "icon";

@@ -69,7 +69,7 @@ namespace ZalvaFen
 			mask.SetActive(true);
 			logo = settlement.transform.Find("logo").gameObject;
 			UITexture component = logo.GetComponent<UITexture>();
-			component.mainTexture = BririBex.RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("jiesuan-logo");
+			component.mainTexture = BririBex.RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("jiesuan-logo");
 			component.MakePixelPerfect();
 			logo.SetActive(false);
 			_btnPanel = settlement.transform.Find("Buttom");
@@ -258,7 +258,7 @@ namespace ZalvaFen
 				// kept.
 				if (!string.IsNullOrEmpty(text2) && !text2.Equals("-"))
 				{
-					RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(component.gameObject, friendEndScore.user_image[i], -1);
+					RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(component.gameObject, friendEndScore.user_image[i], -1);
 				}
 				Transform transform3 = transform.Find("info");
 				// Five stat rows per player; the titles are text IDs 280027 to 280031 in order,
@@ -343,7 +343,7 @@ namespace ZalvaFen
 				{
 					if (num4 > 0)
 					{
-						gameObject6.transform.Find("icon").GetComponent<UITexture>().mainTexture = BririBex.RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_09");
+						gameObject6.transform.Find("icon").GetComponent<UITexture>().mainTexture = BririBex.RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
 						GameObject gameObject7 = gameObject6.transform.Find("Label0").gameObject;
 						GameObject gameObject8 = gameObject6.transform.Find("Label1").gameObject;
 						gameObject7.SetActive(value: false);
@@ -455,10 +455,10 @@ namespace ZalvaFen
 
 		private void Prog_Back(GameObject go)
 		{
-			BririBex.SSWYUILoading.InstanceVriSuf.Prog_Show("back lobby");
+			BririBex.SSWYUILoading.Instance.Prog_Show("back lobby");
 			// Locks input while the loading screen is up, so the lobby return cannot be triggered
 			// twice.
-			BririBex.SSWYUIMask.InstanceVriSuf.Prog_Lock("back lobby", 99);
+			BririBex.SSWYUIMask.Instance.Prog_Lock("back lobby", 99);
 			BririBex.GameFacade.Instance.SendNotification("back lobby");
 			ElteNo.GameHall.XDataMessage.tblMessageEvent.BackToHall();
 		}

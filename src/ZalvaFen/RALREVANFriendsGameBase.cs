@@ -66,7 +66,7 @@ namespace ZalvaFen
         /// </summary>
         public override void InitLoadCallBack()
         {
-            RALREVANSceneManager.InstanceVriSuf.Prog_LoadCurrentScene(LoadSceneFinish);
+            RALREVANSceneManager.Instance.Prog_LoadCurrentScene(LoadSceneFinish);
 
             RALREVANAudioClipManager.Instance.StartLoadingCur(LoadAudioFinish);
 
@@ -363,32 +363,32 @@ namespace ZalvaFen
             if (!_isOpenedDoor && !_gproxy.IsGameing)
             {
                 _isOpenedDoor = true;
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
 
                 SendNotification("GameLoadingMediatorshow");
                 SendNotification("GameLoadingMediatorplay");
-                RALREVANGameCamera.InstanceVriSuf.Prog_PlayAnimation();
+                RALREVANGameCamera.Instance.Prog_PlayAnimation();
                 Main.instance.StartCoroutine(WaitforOpenDoorEffect());
             }
             else
             {
                 ShowDesk();
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
                 Prog_WaitPeople();
-                RALREVANGameCamera.InstanceVriSuf.Prog_RefreshPositionToEffectFinish();
+                RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
             }
 
             // Any earlier recovery overlay is removed first. If a game is in progress, it is shown
             // again and left up until the restored data arrives.
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
             if (_gproxy.IsGameing)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-                SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+                SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
             }
 
@@ -479,8 +479,8 @@ namespace ZalvaFen
             {
 
 
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+                SSWYUILoading.Instance.Prog_Hide("recoverygame");
+                SSWYUIMask.Instance.Prog_UnLock("recoverygame");
                 return;
             }
 
@@ -774,7 +774,7 @@ namespace ZalvaFen
             // Convert.ToInt32 throw before the disconnect is sent.
             if (chatproxy.Connected)
             {
-                int userid = Convert.ToInt32(_pProxy.MyInfo.UserIDVriSuf);
+                int userid = Convert.ToInt32(_pProxy.MyInfo.UserID);
                 int tableid = Convert.ToInt32(FriendTable.GetCurFriendTableId());
                 SendNotification("leavechatroom", new RALREVANChatPack(userid, tableid));
             }
@@ -930,8 +930,8 @@ namespace ZalvaFen
 
             RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
 
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
 
 		}
 
@@ -1069,10 +1069,10 @@ namespace ZalvaFen
 
             // The loading overlay at 51 sits above the mask at 50. Both stay until
             // Prog_Restitution's waiting branch or Prog_CleatTable hides them.
-            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
 
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+            SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 
             SendNotification("GameMenuMediatorupdate time");
 		}

@@ -438,7 +438,7 @@ namespace ZalvaFen
                         break;
                 }
             }
-            RALREVANRoomPController.SelectGameTypeVriSuf = vriSuf;
+            RALREVANRoomPController.SelectGameType = vriSuf;
             GameFacade.Instance.SendNotification("open help", typeStr);
         }
         /// <summary>
@@ -585,8 +585,8 @@ namespace ZalvaFen
             _panelClose.gameObject.SetActive(false);
             if (go.name.Equals("btn_next"))
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Show("exitgametable", 30);
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("exitgametable", 29);
+                SSWYUILoading.Instance.Prog_Show("exitgametable", 30);
+                SSWYUIMask.Instance.Prog_Lock("exitgametable", 29);
                 if (exitMatch != null)
                 {
                     exitMatch();
@@ -796,7 +796,7 @@ namespace ZalvaFen
                 case (int)RALREVANMatchAwardType.xsj:
                     _lPx.gameObject.SetActive(true);
                     _tJiangchi.Find("Sprite_px").gameObject.SetActive(true);
-                    _tJiangchi.Find("Sprite_px").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_09");
+                    _tJiangchi.Find("Sprite_px").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
                     break;
             }
         }
@@ -835,7 +835,7 @@ namespace ZalvaFen
                     case (int)RALREVANMatchAwardType.xsj:
                         _lPx.gameObject.SetActive(true);
                         _tJiangchi.Find("Sprite_px").gameObject.SetActive(true);
-                        _tJiangchi.Find("Sprite_px").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_09");
+                        _tJiangchi.Find("Sprite_px").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
                         break;
 
                 }
@@ -1006,7 +1006,7 @@ namespace ZalvaFen
                         case (int)RALREVANMatchAwardType.xsj:
                             _lPx.gameObject.SetActive(true);
                             _tJiangchi.Find("Sprite_px").gameObject.SetActive(true);
-                            _tJiangchi.Find("Sprite_px").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_09");
+                            _tJiangchi.Find("Sprite_px").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
                             break;
 
                     }

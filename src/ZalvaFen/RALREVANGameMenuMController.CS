@@ -625,10 +625,10 @@ namespace ZalvaFen
                     SendNotification(NotificationDefine.OPEN_SHARE_CODE_TO_FRIEND, data);
                     break;
                 case Sdk.MO:
-                    PureSingleton<RALREVANSdkMgr>.Instance.MOSdkShareInviteRoom(data.Id, data.ChatPlatForm, data.TitleVriSuf, data.DescriptionVriSuf, data.UrlVriSuf, string.Empty, data.IconarrVriSuf);
+                    PureSingleton<RALREVANSdkMgr>.Instance.MOSdkShareInviteRoom(data.Id, data.ChatPlatForm, data.Title, data.Description, data.Url, string.Empty, data.Iconarr);
                     break;
                 case Sdk.CN:
-                    PureSingleton<RALREVANSdkMgr>.Instance.CNSdkShareInviteRoom(data.Id, data.ChatPlatForm, data.TitleVriSuf, data.DescriptionVriSuf, data.UrlVriSuf, string.Empty, data.IconarrVriSuf);
+                    PureSingleton<RALREVANSdkMgr>.Instance.CNSdkShareInviteRoom(data.Id, data.ChatPlatForm, data.Title, data.Description, data.Url, string.Empty, data.Iconarr);
                     break;
                 case Sdk.SG:
                     PureSingleton<RALREVANSdkMgr>.Instance.SGSdkShareInviteLink(data);

@@ -161,7 +161,7 @@ namespace ZalvaFen
 			{
 				Transform transform = (Transform)obj;
 				transform.gameObject.SetActive(false);
-				transform.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(this.strBg);
+				transform.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(this.strBg);
 				this._scards.Add(transform);
 			}
 			// The children are reversed so index 0 is the first hand slot and MAXCOUNT - 1 is the
@@ -205,7 +205,7 @@ namespace ZalvaFen
 		public virtual void Prog_ShowSameCardTip(string card)
 		{
 			this.Prog_HideSameCardTip();
-			Material material = RALREVANGameManage.InstanceVriSuf.Prog_GetTipMaterial(card);
+			Material material = RALREVANGameManage.Instance.Prog_GetTipMaterial(card);
 			this.Prog_GetSameDiscard(card);
 			this.Prog_GetSameDowncard(card);
 			this.Prog_SetSameCardTip(material, true);
@@ -228,7 +228,7 @@ namespace ZalvaFen
 		{
 			if (!string.IsNullOrEmpty(this.sameCard))
 			{
-				this.Prog_SetSameCardTip(RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(this.sameCard), false);
+				this.Prog_SetSameCardTip(RALREVANGameManage.Instance.Prog_GetNormalMaterial(this.sameCard), false);
 			}
 		}
 
@@ -338,11 +338,11 @@ namespace ZalvaFen
 			{
 				if (state)
 				{
-					result = RALREVANGameManage.InstanceVriSuf.Prog_GetTipMaterial(text);
+					result = RALREVANGameManage.Instance.Prog_GetTipMaterial(text);
 				}
 				else
 				{
-					result = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(text);
+					result = RALREVANGameManage.Instance.Prog_GetNormalMaterial(text);
 				}
 			}
 			return result;
@@ -535,7 +535,7 @@ namespace ZalvaFen
 			{
 				if (this._scards.Count > 0 && j + num < RALREVANConstant.MAXCOUNT)
 				{
-					this._scards[j + num].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(this.strBg);
+					this._scards[j + num].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(this.strBg);
 					this._scards[j + num].gameObject.SetActive(true);
 					this.Prog_RefreshHandCardShadow(j + num);
 				}
@@ -669,7 +669,7 @@ namespace ZalvaFen
 			this._curCareID = string.Empty;
 			this._discard.gameObject.SetActive(true);
 			RALREVANActionScriptPController ralreVanActionScriptPController = GameFacade.Instance.RetrieveProxy("ActionScriptProxy") as RALREVANActionScriptPController;
-			this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(cardid);
+			this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(cardid);
 			// Puts the new discard at render queue 1700 so it draws in its own place in the
 			// transparent order.
 			this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material.renderQueue = 1700;
@@ -957,7 +957,7 @@ namespace ZalvaFen
 				this._scards[RALREVANConstant.MAXCOUNT - 1].gameObject.SetActive(false);
 				this._curCareID = string.Empty;
 				this._discard.gameObject.SetActive(true);
-				this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(cardid);
+				this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(cardid);
 				string[] array = new string[ralreVanActionScriptPController.TypeAnis.Keys.Count];
 				ralreVanActionScriptPController.TypeAnis.Keys.CopyTo(array, 0);
 				string text = array[this._actionList[this._line]];
@@ -1003,11 +1003,11 @@ namespace ZalvaFen
 			{
 				num2 -= 5;
 				string str = num2.ToString() + cardid[1];
-				this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetAlphaMaterial(str);
+				this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetAlphaMaterial(str);
 			}
 			else
 			{
-				this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(cardid);
+				this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(cardid);
 			}
 			string[] array = new string[ralreVanActionScriptPController.TypeAnis.Keys.Count];
 			ralreVanActionScriptPController.TypeAnis.Keys.CopyTo(array, 0);
@@ -1495,7 +1495,7 @@ namespace ZalvaFen
 			foreach (object obj in this._aniModels.transform)
 			{
 				Transform transform = (Transform)obj;
-				transform.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(this.strBg);
+				transform.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(this.strBg);
 				this._aniScards.Add(transform);
 			}
 			// Reversed to match the slot order of _scards.
@@ -1557,8 +1557,8 @@ namespace ZalvaFen
 		{
 			// The last hand card is taken as the winning tile and shown in child 0, the drawn-tile
 			// slot after reversal.
-			this._mahjong.transform.GetChild(0).GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(this._handcards[this._handcards.Length - 1]);
-			this._aniModels.transform.GetChild(0).GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(this._handcards[this._handcards.Length - 1]);
+			this._mahjong.transform.GetChild(0).GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(this._handcards[this._handcards.Length - 1]);
+			this._aniModels.transform.GetChild(0).GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(this._handcards[this._handcards.Length - 1]);
 			ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.WinByOwnDrawShowCard);
 			CoroutineManager.Instance.Play(0.5f, new Action(this.Prog_PlayWinSound));
 		}
@@ -1577,7 +1577,7 @@ namespace ZalvaFen
 			if (this._aniModels != null)
 			{
 				this._aniModels.transform.GetChild(0).GetComponent<Renderer>().material = this._mahjong.transform.GetChild(0).GetComponent<Renderer>().material;
-				this._aniModels.transform.GetChild(0).GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(this._handcards[this._handcards.Length - 1]);
+				this._aniModels.transform.GetChild(0).GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(this._handcards[this._handcards.Length - 1]);
 			}
 			this.Prog_ChangeHandCardShadow(RALREVANConstant.MAXCOUNT - 1);
 		}
@@ -1669,7 +1669,7 @@ namespace ZalvaFen
 				{
 					if (this._scards[i].gameObject.activeSelf && this._handcards.Length > num)
 					{
-						this._scards[i].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(this._handcards[num++]);
+						this._scards[i].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(this._handcards[num++]);
 					}
 				}
 				for (int j = 0; j < RALREVANConstant.MAXCOUNT; j++)
@@ -1732,7 +1732,7 @@ namespace ZalvaFen
 				{
 					Transform transform = (Transform)obj;
 					transform.gameObject.SetActive(false);
-					transform.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(this.strBg);
+					transform.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(this.strBg);
 				}
 			}
 		}

@@ -38,7 +38,7 @@ namespace ZalvaFen
 
         public override void InitLoadCallBack()
         {
-            RALREVANSceneManager.InstanceVriSuf.Prog_LoadCurrentScene(LoadSceneFinish);
+            RALREVANSceneManager.Instance.Prog_LoadCurrentScene(LoadSceneFinish);
             RALREVANAudioClipManager.Instance.StartLoadingCur(LoadAudioFinish);
 
             // Each callback is registered before its load notification is sent, so it is in place
@@ -231,30 +231,30 @@ namespace ZalvaFen
             if (!_isOpenedDoor && !_gproxy.IsGameing)
             {
                 _isOpenedDoor = true;
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
                 SendNotification("GameLoadingMediatorshow");
                 SendNotification("GameLoadingMediatorplay");
-                RALREVANGameCamera.InstanceVriSuf.Prog_PlayAnimation();
+                RALREVANGameCamera.Instance.Prog_PlayAnimation();
                 Main.instance.StartCoroutine(WaitforOpenDoorEffect());
             }
             else
             {
                 ShowDesk();
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
                 Prog_WaitPeople();
-                RALREVANGameCamera.InstanceVriSuf.Prog_RefreshPositionToEffectFinish();
+                RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
             }
             // The recovery overlay is released first and then locked again only while a game is in
             // progress, so at most one "recoverygame" lock is held.
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
             if (_gproxy.IsGameing)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", RALREVANOrderType.限制横屏悬浮界面);
-                SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", RALREVANOrderType.记分面板界面);
+                SSWYUILoading.Instance.Prog_Show("recoverygame", RALREVANOrderType.限制横屏悬浮界面);
+                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Prog_Lock("recoverygame", RALREVANOrderType.记分面板界面);
                 UnityEngine.Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
             }
             _gproxy.SettlementPlaying = false;
@@ -306,8 +306,8 @@ namespace ZalvaFen
             // example "x0..." gives 0 < 1 and the method returns.
             if ((data[1] - '0') < 1)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+                SSWYUILoading.Instance.Prog_Hide("recoverygame");
+                SSWYUIMask.Instance.Prog_UnLock("recoverygame");
                 return;
             }
             base.Prog_Restitution(cmd);
@@ -508,7 +508,7 @@ namespace ZalvaFen
             {
 
                 // Convert.ToInt32 throws if the user id or table id is not numeric.
-                int userid = Convert.ToInt32(_pProxy.MyInfo.UserIDVriSuf);
+                int userid = Convert.ToInt32(_pProxy.MyInfo.UserID);
                 int tableID = Convert.ToInt32(FriendTable.GetCurFriendTableId());
                 SendNotification("leavechatroom", new RALREVANChatPack(userid, tableID));
             }
@@ -617,8 +617,8 @@ namespace ZalvaFen
                 Prog_ShowEmptyDesk();
             }
             RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
         }
 
         public override void Prog_Settlement(string msg)
@@ -707,9 +707,9 @@ namespace ZalvaFen
                 _gproxy.CurInfo.Prog_Reset();
 
 
-            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", RALREVANOrderType.限制横屏悬浮界面);
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", RALREVANOrderType.记分面板界面);
+            SSWYUILoading.Instance.Prog_Show("recoverygame", RALREVANOrderType.限制横屏悬浮界面);
+            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUIMask.Instance.Prog_Lock("recoverygame", RALREVANOrderType.记分面板界面);
             SendNotification("GameMenuMediatorupdate time");
         }
 

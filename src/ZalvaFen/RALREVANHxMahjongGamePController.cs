@@ -93,7 +93,7 @@ namespace ZalvaFen
             get
             {
                 bool res = false;
-                var usr = pproxy.MyInfo.UserIDVriSuf;
+                var usr = pproxy.MyInfo.UserID;
                 var key = "haixingmahjong autoplay" + usr;
                 key = WWW.EscapeURL(key);
                 if (PlayerPrefs.HasKey(key))
@@ -110,7 +110,7 @@ namespace ZalvaFen
             }
             set
             {
-                var usr = pproxy.MyInfo.UserIDVriSuf;
+                var usr = pproxy.MyInfo.UserID;
                 var key = "haixingmahjong autoplay" + usr;
                 key = WWW.EscapeURL(key);
                 int v = value ? 1 : 0;

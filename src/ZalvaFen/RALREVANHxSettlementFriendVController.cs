@@ -633,7 +633,7 @@ namespace ZalvaFen
                 // "-" means no avatar is set, so the default icon stays.
                 if (!string.IsNullOrEmpty(headurl) && !headurl.Equals("-"))
                 {
-                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(uhead.gameObject, headurl, -1);
+                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(uhead.gameObject, headurl, -1);
                 }
 
                 _tScore[site].transform.localPosition = _tPosition[site];

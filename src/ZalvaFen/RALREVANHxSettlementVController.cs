@@ -210,7 +210,7 @@ namespace ZalvaFen
 
 			_myInfo = _panelfen.Find("Container_normal");
 			_myInfo.gameObject.SetActive(false);
-			_myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+			_myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
 			_panelfen.Find("Label_fengding").gameObject.SetActive(false);
 			// The QR code for sharing is built from server config entry 100100025, which must
 			// exist in SvrConfig.
@@ -492,7 +492,7 @@ namespace ZalvaFen
 						url = gProxy.Players[site].wx_userimg;
 						if (!string.IsNullOrEmpty(url) && !url.Equals("-"))
 						{
-							RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(dTexture.gameObject, url, -1);
+							RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(dTexture.gameObject, url, -1);
 						}
 					}
 				}
@@ -1273,7 +1273,7 @@ namespace ZalvaFen
 						break;
 					case (int)RALREVANMatchAwardType.xsj:
 						dTexture.enabled = true;
-						dTexture.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_05");
+						dTexture.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_05");
 						break;
 					default:
 						break;

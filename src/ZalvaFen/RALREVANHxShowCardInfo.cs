@@ -111,7 +111,7 @@ namespace ZalvaFen
                             {
                                 _ts.transform.Find("effect_hua").gameObject.SetActive(true);
                             }
-                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(card);
+                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
                         }
                         index++;
                     }
@@ -138,7 +138,7 @@ namespace ZalvaFen
                                 _ts.transform.Find("effect_hua").gameObject.SetActive(false);
                             }
                         }
-                        _ts.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(card);
+                        _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
                         index++;
                     }
                 }
@@ -168,7 +168,7 @@ namespace ZalvaFen
                             _ts.transform.localRotation = Quaternion.Euler(0, -90, -180);
                         }
 
-                        _ts.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(card);
+                        _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
                         index++;
                     }
                 }
@@ -203,7 +203,7 @@ namespace ZalvaFen
                     {
                         if (_site == RALREVANPlayerSite.MySite && index == 1)
                         {
-                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(card);
+                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
                             Quaternion q = _ts.transform.localRotation;
                             q.eulerAngles = new Vector3(0, -90, 180);
                         }
@@ -213,11 +213,11 @@ namespace ZalvaFen
                             // the left-side texture for every other seat.
                             if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
                             {
-                                _ts.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_zaright");
+                                _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_zaright");
                             }
                             else
                             {
-                                _ts.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_zaleft");
+                                _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_zaleft");
                             }
                             _ts.localRotation = Quaternion.Euler(0, -90, 0);
                         }
@@ -238,7 +238,7 @@ namespace ZalvaFen
                         string card = _cards[index];
 
                         Debug.Log("ShowCardType.ZUAN--------------------" + card);
-                        _ts.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(card);
+                        _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
 
                         index++;
                     }
@@ -256,15 +256,15 @@ namespace ZalvaFen
                         // other seats get side-specific backs.
                         if (_site == RALREVANPlayerSite.MySite)
                         {
-                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(card);
+                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
                         }
                         else if (_site == RALREVANPlayerSite.Right)
                         {
-                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_zaright");
+                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_zaright");
                         }
                         else
                         {
-                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_zaleft");
+                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_zaleft");
                         }
 
                         if (_type == RALREVANShowCardType.ANGANG)
@@ -308,7 +308,7 @@ namespace ZalvaFen
                         // A code with no material falls back to the side's info background with
                         // rotation reset. This keeps a tile from being left with its prefab
                         // material.
-                        Material _m = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[index]);
+                        Material _m = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[index]);
                         if (_m != null)
                         {
                             _ts.GetComponent<Renderer>().material = _m;
@@ -317,11 +317,11 @@ namespace ZalvaFen
                         else {
                             if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
                             {
-                                _ts.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_r");
+                                _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
                             }
                             else
                             {
-                                _ts.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_l");
+                                _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
                             }
                             _ts.localRotation = Quaternion.Euler(0, 0, 0);
                         }
@@ -337,11 +337,11 @@ namespace ZalvaFen
                     {
                         if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
                         {
-                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_r");
+                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
                         }
                         else
                         {
-                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_l");
+                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
                         }
                     }
                 }

@@ -110,11 +110,11 @@ namespace ZalvaFen
 			
 			InitModelAndAnimation ();
 
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
+			SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+			SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
 
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("toppricematch");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("toppricematch");
+			SSWYUILoading.Instance.Prog_Hide("toppricematch");
+			SSWYUIMask.Instance.Prog_UnLock("toppricematch");
 
 			SendNotification("HandCardMediatorhide");
 
@@ -128,12 +128,12 @@ namespace ZalvaFen
 				_isOpenedDoor=true;
 				SendNotification("GameLoadingMediatorshow");
 				SendNotification("GameLoadingMediatorplay");
-				RALREVANGameCamera.InstanceVriSuf.Prog_PlayAnimation();
+				RALREVANGameCamera.Instance.Prog_PlayAnimation();
 				Main.instance.StartCoroutine(WaitforOpenDoorEffect());
 			} else {
 				ShowDesk();
 				Prog_WaitPeople();
-				RALREVANGameCamera.InstanceVriSuf.Prog_RefreshPositionToEffectFinish();
+				RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
 			}
 
 			_gproxy.SettlementPlaying=false;
@@ -179,9 +179,9 @@ namespace ZalvaFen
 			if(_gproxy.IsGameing)
 			{
 				Debug.LogWarning("Init_gproxy.IsGameing-----------------"+_gproxy.IsGameing);
-				SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-				SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-				SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+				SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+				SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+				SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 			}
 
 			MatchRoom matchRoom = ElteNo.GameHall.XDataMessage.m_GameClient.curMatchRoom;
@@ -192,8 +192,8 @@ namespace ZalvaFen
 				// above is lifted at once.
 				if(championship!=null&&championship.user_mstate==UserChMatch_State.CM_USRSTATE_IN)
 				{
-					SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-					SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+					SSWYUILoading.Instance.Prog_Hide("recoverygame");
+					SSWYUIMask.Instance.Prog_UnLock("recoverygame");
 				}
 			}
 		}
@@ -271,7 +271,7 @@ namespace ZalvaFen
 			// The handler removes itself once the player is back in a game, the scene is gone, the
 			// room or match is missing, MatchID is -1, or the player is in again. It must be
 			// removed on each of these paths, or it keeps running every frame.
-			if(_pProxy.MyInfo.StateVriSuf!=RALREVANPlayerState.Game&&Main.instance.scene!=null)
+			if(_pProxy.MyInfo.State!=RALREVANPlayerState.Game&&Main.instance.scene!=null)
 			{
 				MatchRoom matchRoom = ElteNo.GameHall.XDataMessage.m_GameClient.curMatchRoom;
 				if(matchRoom != null && _proxy.MatchID!=-1)
@@ -331,8 +331,8 @@ namespace ZalvaFen
 
 			SendNotification("update role info");
 
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("exitgametable");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("exitgametable");
+			SSWYUILoading.Instance.Prog_Hide("exitgametable");
+			SSWYUIMask.Instance.Prog_UnLock("exitgametable");
 		}
 
 		public override void Prog_CleatTable ()
@@ -402,7 +402,7 @@ namespace ZalvaFen
 							SendNotification("DeskPlayerInfoMediatorshow");
 							break;
 						case ElteNo.CBase.UserChMatch_State.CM_USRSTATE_OUT:
-						if(_pProxy.MyInfo.StateVriSuf!=RALREVANPlayerState.Game)
+						if(_pProxy.MyInfo.State!=RALREVANPlayerState.Game)
 						{}
 								
 							break;
@@ -475,8 +475,8 @@ namespace ZalvaFen
 		public override void ReconnectUnLock()
 		{
 			base.ReconnectUnLock();
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("newwork");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("newwork");
+			SSWYUILoading.Instance.Prog_Hide("newwork");
+			SSWYUIMask.Instance.Prog_UnLock("newwork");
 			SendNotification("GameMenuMediatordisconnect", false);
 		}
 

@@ -40,7 +40,7 @@ namespace ZalvaFen
         }
         public override void InitLoadCallBack()
         {
-            RALREVANSceneManager.InstanceVriSuf.Prog_LoadCurrentScene(LoadSceneFinish);
+            RALREVANSceneManager.Instance.Prog_LoadCurrentScene(LoadSceneFinish);
             RALREVANAudioClipManager.Instance.StartLoadingCur(LoadAudioFinish);
             RALREVANMediatorBase.Prog_SetMediatorCallBack("BubbleMediator", LoadFinish);
             SendNotification("BubbleMediatorload");
@@ -251,32 +251,32 @@ namespace ZalvaFen
             if (!_isOpenedDoor && !_gproxy.IsGameing)
             {
                 _isOpenedDoor = true;
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
 
                 SendNotification("GameLoadingMediatorshow");
                 SendNotification("GameLoadingMediatorplay");
-                RALREVANGameCamera.InstanceVriSuf.Prog_PlayAnimation();
+                RALREVANGameCamera.Instance.Prog_PlayAnimation();
                 Main.instance.StartCoroutine(WaitforOpenDoorEffect());
 
             }
             else
             {
                 ShowDesk();
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
                 Prog_WaitPeople();
-                RALREVANGameCamera.InstanceVriSuf.Prog_RefreshPositionToEffectFinish();  // 刷新镜仅位置,把位置设置到透出手牌的id
+                RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();  // 刷新镜仅位置,把位置设置到透出手牌的id
             }
             // Any previous recovery overlay is cleared first and shown again only while a game is
             // in progress, so exactly one overlay with this key remains.
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
             if (_gproxy.IsGameing)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-                SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+                SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------"+_gproxy.IsGameing);
             }
 
@@ -337,8 +337,8 @@ namespace ZalvaFen
             // restore is skipped.
             if (head[1] - '0' < 1)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+                SSWYUILoading.Instance.Prog_Hide("recoverygame");
+                SSWYUIMask.Instance.Prog_UnLock("recoverygame");
                 return;
             }
 
@@ -559,7 +559,7 @@ namespace ZalvaFen
             {
                 // The user id and room id must be numeric strings, since Convert.ToInt32 throws on
                 // anything else.
-                int index = Convert.ToInt32(_pProxy.MyInfo.UserIDVriSuf);
+                int index = Convert.ToInt32(_pProxy.MyInfo.UserID);
                 int roomid = Convert.ToInt32(ElteNo.CBase.FriendTable.GetCurFriendTableId());
                 SendNotification("leavechatroom", new RALREVANChatPack(index, roomid));
             }
@@ -687,8 +687,8 @@ namespace ZalvaFen
             }
             RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
 
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
 
         }
 
@@ -783,9 +783,9 @@ namespace ZalvaFen
             {
                 _gproxy.CurInfo.Prog_Reset();
             }
-            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+            SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
             SendNotification("GameMenuMediatorupdate time");
         }
 

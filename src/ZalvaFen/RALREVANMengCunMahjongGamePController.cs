@@ -123,7 +123,7 @@ namespace ZalvaFen
             get
             {
                 bool currentValue = false;
-                string curUserID = pproxy.MyInfo.UserIDVriSuf;
+                string curUserID = pproxy.MyInfo.UserID;
                 // The key carries the user ID, so each account on the device keeps its own choice.
                 // It is URL-escaped before use.
                 string key = "mengcunmahjong autoplay" + curUserID;
@@ -144,7 +144,7 @@ namespace ZalvaFen
             }
             set
             {
-                string curUserID = pproxy.MyInfo.UserIDVriSuf;
+                string curUserID = pproxy.MyInfo.UserID;
                 string key = "mengcunmahjong autoplay" + curUserID;
                 key = WWW.EscapeURL(key);
                 int num = value ? 1 : 0;

@@ -538,7 +538,7 @@ namespace ZalvaFen
                 // "-" is treated like an empty URL, and the default icon set above stays in place.
                 if (!string.IsNullOrEmpty(iconUrl) && !iconUrl.Equals("-"))
                 {
-                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(icon2.gameObject, iconUrl, -1);
+                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(icon2.gameObject, iconUrl, -1);
                 }
                 _tScore[site].localPosition = _tPosition[site];
                 _tScore[site].gameObject.SetActive(true);

@@ -261,7 +261,7 @@ namespace ZalvaFen
                 this._myInfo = this._panelfen.Find("Container_normal");
                 this._myInfo.gameObject.SetActive(false);
                 // The prize icon is set once here; Prog_InitScore only toggles the container.
-                this._myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+                this._myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
                 this._panelfen.Find("Label_fengding").gameObject.SetActive(false);
                 this._code = Main.instance.Texture2dQrCode(RALREVANAssetsManager.Instance.SvrConfig[100100025u].url);
                 this.fgiveup = this._panelfen.Find("Container_friend/btn_giveup").gameObject;
@@ -563,7 +563,7 @@ namespace ZalvaFen
                             url = base.gProxy.Players[current].wx_userimg;
                             if (!(string.IsNullOrEmpty(url) || url.Equals("-")))
                             {
-                                RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(texture.gameObject, url, -1, null, null);
+                                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(texture.gameObject, url, -1, null, null);
                             }
                         }
                         continue;
@@ -1514,7 +1514,7 @@ namespace ZalvaFen
                     else if (nType == (int)RALREVANMatchAwardType.xsj)
                     {
                         texture.enabled = true;
-                        texture.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_05");
+                        texture.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_05");
                     }
                     label3.text = RALREVANTextManager.Instance.GetByID("2301121", new string[] { base.gProxy.Players[RALREVANPlayerSite.MySite].username, base.gProxy.Players[RALREVANPlayerSite.Right].username, base.gProxy.Players[RALREVANPlayerSite.Opposite].username, base.gProxy.Players[RALREVANPlayerSite.Left].username });
                 }

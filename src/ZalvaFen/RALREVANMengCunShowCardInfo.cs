@@ -107,7 +107,7 @@ namespace ZalvaFen
                         // flower tile in a BIAN prefab needs an effect_hua child.
                         t.transform.Find("effect_hua").gameObject.SetActive(true);
                     }
-                    t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(s);
+                    t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(s);
                     index_ha_++;
                 }
             }
@@ -132,7 +132,7 @@ namespace ZalvaFen
                             t.transform.Find("effect_hua").gameObject.SetActive(true);
                         }
                     }
-                    t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(s);
+                    t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(s);
                     index_ha_++;
                 }
             }
@@ -150,7 +150,7 @@ namespace ZalvaFen
                     {
                         t.transform.Find("effect_hua").gameObject.SetActive(true);
                     }
-                    t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(s);
+                    t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(s);
                     index_ha_++;
                 }
             }
@@ -185,16 +185,16 @@ namespace ZalvaFen
                         // left-facing one, to match each side's view.
                         if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
                         {
-                            t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_zaright");
+                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_zaright");
                         }
                         else
                         {
-                            t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_zaleft");
+                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_zaleft");
                         }
                     }
                     else
                     {
-                        t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(s);
+                        t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(s);
                     }
                     index_ha_++;
                 }
@@ -216,16 +216,16 @@ namespace ZalvaFen
                         t.transform.localRotation = q;
                         if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
                         {
-                            t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_zaright");
+                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_zaright");
                         }
                         else
                         {
-                            t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_zaleft");
+                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_zaleft");
                         }
                     }
                     else
                     {
-                        t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(s);
+                        t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(s);
                     }
 
                     index_ha_++;
@@ -237,7 +237,7 @@ namespace ZalvaFen
                 {
                     if (t.name.Contains("Mahjong"))
                     {
-                        t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[index_ha_]);
+                        t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[index_ha_]);
                         index_ha_++;
                     }
                     // Children named Bg get a side-dependent backing and do not take a card code.
@@ -245,11 +245,11 @@ namespace ZalvaFen
                     {
                         if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
                         {
-                            t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_r");
+                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
                         }
                         else
                         {
-                            t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_l");
+                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
                         }
                         continue;
                     }

@@ -68,7 +68,7 @@ namespace ZalvaFen
         /// </summary>
 		public override void InitLoadCallBack()
 		{
-			RALREVANSceneManager.InstanceVriSuf.Prog_LoadCurrentScene(new Action(LoadSceneFinish));
+			RALREVANSceneManager.Instance.Prog_LoadCurrentScene(new Action(LoadSceneFinish));
 			RALREVANAudioClipManager.Instance.StartLoadingCur(new Action<bool>(LoadAudioFinish));
 			RALREVANMediatorBase.Prog_SetMediatorCallBack("BubbleMediator", new Action<RALREVANMediatorBase>(LoadFinish));
 			SendNotification("BubbleMediatorload");
@@ -265,31 +265,31 @@ namespace ZalvaFen
 			if (!_isOpenedDoor && !_gproxy.IsGameing)
 			{
 				_isOpenedDoor = true;
-				SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
+				SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+				SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
 				SendNotification("GameLoadingMediatorshow");
 				SendNotification("GameLoadingMediatorplay");
-				RALREVANGameCamera.InstanceVriSuf.Prog_PlayAnimation();
+				RALREVANGameCamera.Instance.Prog_PlayAnimation();
 				Main.instance.StartCoroutine(WaitforOpenDoorEffect());
 			}
 			else
 			{
 				this.ShowDesk();
-				SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
+				SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+				SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
                 //显示准备按钮
                 Prog_WaitPeople();
-				RALREVANGameCamera.InstanceVriSuf.Prog_RefreshPositionToEffectFinish();
+				RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
 			}
 			// Any earlier recovery mask is cleared first. It is shown again below only while a
 			// game is in progress, so input stays locked until recovery finishes.
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+			SSWYUILoading.Instance.Prog_Hide("recoverygame");
+			SSWYUIMask.Instance.Prog_UnLock("recoverygame");
 			if (this._gproxy.IsGameing)
 			{
-				SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-				SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-				SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+				SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+				SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+				SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 				UnityEngine.Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
 			}
 			_gproxy.SettlementPlaying = false;
@@ -349,8 +349,8 @@ namespace ZalvaFen
             //恢复还未开局等人界面时，点击不会关闭继续游戏按键图标
             if (data[1]-48 < 1)
 			{
-				SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+				SSWYUILoading.Instance.Prog_Hide("recoverygame");
+				SSWYUIMask.Instance.Prog_UnLock("recoverygame");
 				return;
 			}
 			base.Prog_Restitution(cmd);
@@ -543,7 +543,7 @@ namespace ZalvaFen
             if (chatproxy.Connected)
             {
                 // Convert.ToInt32 throws if the user id or table id is not numeric.
-                var userid = System.Convert.ToInt32(_pProxy.MyInfo.UserIDVriSuf);
+                var userid = System.Convert.ToInt32(_pProxy.MyInfo.UserID);
                 var gameid = System.Convert.ToInt32(FriendTable.GetCurFriendTableId());
                 SendNotification("leavechatroom", new RALREVANChatPack(userid, gameid));
             }
@@ -650,8 +650,8 @@ namespace ZalvaFen
                 Prog_ShowEmptyDesk();
             }
 			RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+			SSWYUILoading.Instance.Prog_Hide("recoverygame");
+			SSWYUIMask.Instance.Prog_UnLock("recoverygame");
 		}
 
         public override void Prog_Settlement(string msg)
@@ -736,9 +736,9 @@ namespace ZalvaFen
 			{
                 _gproxy.CurInfo.Prog_Reset();
 			}
-			SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-			SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-			SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+			SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+			SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+			SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 			SendNotification("GameMenuMediatorupdate time");
 		}
         #endregion

@@ -465,10 +465,10 @@ namespace ZalvaFen
             RALREVANRoomPController rproxy = Facade.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
             // Convert.ToInt32 throws if the stored sign-up value is not a number. A null value
             // gives 0.
-            int gameid = System.Convert.ToInt32(rproxy.match_signupVriSuf);
+            int gameid = System.Convert.ToInt32(rproxy.match_signup);
             XDataMessage.m_GameClient.ClickMatchSignUp(gameid);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RoomMediator");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("RoomMediator");
+            SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
+            SSWYUILoading.Instance.Prog_Hide("RoomMediator");
             SendNotification("WheelToSignUpMediatorHide");
             _gproxy.Prog_ResetCardData();
 

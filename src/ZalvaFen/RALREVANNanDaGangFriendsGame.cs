@@ -56,7 +56,7 @@ namespace ZalvaFen
         /// </summary>
         public override void InitLoadCallBack()
         {
-            RALREVANSceneManager.InstanceVriSuf.Prog_LoadCurrentScene(LoadSceneFinish);
+            RALREVANSceneManager.Instance.Prog_LoadCurrentScene(LoadSceneFinish);
             RALREVANAudioClipManager.Instance.StartLoadingCur(LoadAudioFinish);
             RALREVANMediatorBase.Prog_SetMediatorCallBack("BubbleMediator", LoadFinish);
             SendNotification("BubbleMediatorload");
@@ -281,35 +281,35 @@ namespace ZalvaFen
             if (!_isOpenedDoor && !_gproxy.IsGameing)
             {
                 _isOpenedDoor = true;
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
                 SendNotification("GameLoadingMediatorshow");
                 SendNotification("GameLoadingMediatorplay");
-                RALREVANGameCamera.InstanceVriSuf.Prog_PlayAnimation();
+                RALREVANGameCamera.Instance.Prog_PlayAnimation();
                 Main.instance.StartCoroutine(WaitforOpenDoorEffect());
             }
             else //从后台切回来会执行
             {
                 ShowDesk();
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
 
                 Prog_WaitPeople();
-                RALREVANGameCamera.InstanceVriSuf.Prog_RefreshPositionToEffectFinish();
+                RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
             }
             #endregion
             #region 恢复牌局
             // Any earlier recovery overlay is removed first. It is shown again only while a round
             // is in progress, and that round's restore lifts it.
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
             if (_gproxy.IsGameing)
             {
                 // The loading layer uses 51 and the mask uses 50, so the loading label stays above
                 // the input lock.
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-                SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+                SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
             }
@@ -379,8 +379,8 @@ namespace ZalvaFen
             // the base restore is skipped.
             if ((p[1] - 48) < 1)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+                SSWYUILoading.Instance.Prog_Hide("recoverygame");
+                SSWYUIMask.Instance.Prog_UnLock("recoverygame");
                 return;
             }
             else
@@ -583,7 +583,7 @@ namespace ZalvaFen
             {
                 // Both ids are converted with Convert.ToInt32, so a value that is not numeric
                 // throws and the lobby exit never runs.
-                int userID = Convert.ToInt32(_pProxy.MyInfo.UserIDVriSuf);
+                int userID = Convert.ToInt32(_pProxy.MyInfo.UserID);
                 int roomID = Convert.ToInt32(FriendTable.GetCurFriendTableId());
                 SendNotification("leavechatroom", new RALREVANChatPack(userID, roomID));
             }
@@ -709,8 +709,8 @@ namespace ZalvaFen
                 Prog_ShowEmptyDesk();
             }
             RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
         }
 
         /// <summary>
@@ -832,9 +832,9 @@ namespace ZalvaFen
             {
                 _gproxy.CurInfo.Prog_Reset();
             }
-            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+            SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
             SendNotification("GameMenuMediatorupdate time");
         }
 

@@ -105,7 +105,7 @@ namespace ZalvaFen
             _models.Add("bian", _gproxy.GameScene.Find("bian").gameObject);
             _models.Add("anzagang", _gproxy.GameScene.Find("anzagang").gameObject);
             _models.Add("angang", _gproxy.GameScene.Find("angang").gameObject);
-            RALREVANModelManager.Instance.MahjongsVriSuf = _models;
+            RALREVANModelManager.Instance.Mahjongs = _models;
         }
 
         public override void Prog_DealCards(string msg)

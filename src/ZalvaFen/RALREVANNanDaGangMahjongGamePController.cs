@@ -89,7 +89,7 @@ namespace ZalvaFen
             get
             {
                 bool status = false;
-                string uservar = pproxy.MyInfo.UserIDVriSuf;
+                string uservar = pproxy.MyInfo.UserID;
                 string key = "NanDaGangmahjong autoplay" + uservar;
                 key = WWW.EscapeURL(key);
                 if (PlayerPrefs.HasKey(key))
@@ -106,7 +106,7 @@ namespace ZalvaFen
             }
             set
             {
-                string uservar = pproxy.MyInfo.UserIDVriSuf;
+                string uservar = pproxy.MyInfo.UserID;
                 string key = "NanDaGangmahjong autoplay" + uservar;
                 key = WWW.EscapeURL(key);
                 int _status = value ? 1 : 0;

@@ -573,7 +573,7 @@ namespace ZalvaFen
                 string iconUrl = gProxy.Players[site].wx_userimg;
                 if (!string.IsNullOrEmpty(iconUrl) && !iconUrl.Equals("-"))
                 {
-                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(texture.gameObject, iconUrl, -1);
+                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(texture.gameObject, iconUrl, -1);
                 }
                 // The position is reset, since earlier animations may have moved the entry.
                 _tScore[site].localPosition = _tPosition[site];

@@ -173,7 +173,7 @@ namespace ZalvaFen
             EffectButtonEvent.SetButtonCallBack(btnFanShareWxs, true, Prog_NormalShare, false);
             _myInfo = _panelfen.Find("Container_normal");
             _myInfo.gameObject.SetActive(false);
-            _myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+            _myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
             _panelfen.Find("Label_fengding").gameObject.SetActive(false);
             _code = Main.instance.Texture2dQrCode(RALREVANAssetsManager.Instance.SvrConfig[100100025].url);
 
@@ -418,7 +418,7 @@ namespace ZalvaFen
                         // place.
                         if (!string.IsNullOrEmpty(wx_img) && !wx_img.Equals("-"))
                         {
-                            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(tt.gameObject, wx_img, -1, null, null);
+                            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(tt.gameObject, wx_img, -1, null, null);
                         }
                     }
                 }
@@ -1145,7 +1145,7 @@ namespace ZalvaFen
                         break;
                     case (int)RALREVANMatchAwardType.xsj:
                         ct.enabled = true;
-                        ct.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_05");
+                        ct.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_05");
                         break;
                 }
 

@@ -107,7 +107,7 @@ namespace ZalvaFen
 					rota.eulerAngles = new Vector3(0, 0, 180);
 					t.transform.localRotation = rota;
 
-					t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(card);
+					t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
 					++k;
 				}
 			}
@@ -131,7 +131,7 @@ namespace ZalvaFen
 					rota.eulerAngles = new Vector3(0, -90, 180);
 					t.transform.localRotation = rota;
 
-					t.GetComponent<Renderer>().material  = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(card);
+					t.GetComponent<Renderer>().material  = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
 					++k;
 				}
 			}
@@ -186,16 +186,16 @@ namespace ZalvaFen
 				if(bOut)
 				{
 					// Example with cards A,B,C and special 0: the tiles show B,A,C.
-					transforms[0].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[1]);
-					transforms[1].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[0]);
-					transforms[2].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[2]);
+					transforms[0].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[1]);
+					transforms[1].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
+					transforms[2].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[2]);
 				}
 				else if(bIn)
 				{
 					// Example with cards A,B,C and a nonzero special: the tiles show A,C,B.
-					transforms[0].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[0]);
-					transforms[1].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[2]);
-					transforms[2].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[1]);
+					transforms[0].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
+					transforms[1].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[2]);
+					transforms[2].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[1]);
 				}
 			}
 			else if (_type == RALREVANShowCardType.ZUAN)
@@ -212,7 +212,7 @@ namespace ZalvaFen
 						t.transform.Find("shadow_za").gameObject.SetActive(false);
 					}
 
-					t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(card);
+					t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
 					++k;
 				}
 			}
@@ -235,11 +235,11 @@ namespace ZalvaFen
 						// use the left-facing one.
 						if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
 						{
-							t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_r");
+							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
 						}
 						else
 						{
-							t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_l");
+							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
 						}
 					}
 				}
@@ -261,11 +261,11 @@ namespace ZalvaFen
 
 						if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
 						{
-							t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_r");
+							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
 						}
 						else
 						{
-							t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_l");
+							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
 						}
 					}
 				}
@@ -278,18 +278,18 @@ namespace ZalvaFen
 				{
 					if (t.name.Contains("Mahjong"))
 					{
-						t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[k]);
+						t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[k]);
 						++k;
 					}
 					if (t.name.Contains("Bg"))
 					{
 						if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
 						{
-							t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_r");
+							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
 						}
 						else
 						{
-							t.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_l");
+							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
 						}
 					}
 				}

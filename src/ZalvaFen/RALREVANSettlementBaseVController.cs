@@ -205,7 +205,7 @@ namespace ZalvaFen
 
             _myInfo = _panelfen.Find("Container_normal");
             _myInfo.gameObject.SetActive(false);
-            _myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+            _myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
             _panelfen.Find("Label_fengding").gameObject.SetActive(false);
 
             // Config entry 100100025 must be present. Its url is turned into the QR texture kept
@@ -1045,7 +1045,7 @@ namespace ZalvaFen
                         String url = gProxy.Players[site].wx_userimg;
                         if (!string.IsNullOrEmpty(url) && !url.Equals("-"))
                         {
-                            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(icon.gameObject, url, -1);
+                            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(icon.gameObject, url, -1);
                         }
                     }
                 }
@@ -2145,7 +2145,7 @@ namespace ZalvaFen
                     case (int)RALREVANMatchAwardType.xsj:
                         //话费
                         texture.enabled = true;
-                        texture.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_05");
+                        texture.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_05");
                         break;
                 }
                 lAlert.text = RALREVANTextManager.Instance.GetByID("2301121", gProxy.Players[RALREVANPlayerSite.MySite].username, gProxy.Players[RALREVANPlayerSite.Right].username, gProxy.Players[RALREVANPlayerSite.Opposite].username, gProxy.Players[RALREVANPlayerSite.Left].username);

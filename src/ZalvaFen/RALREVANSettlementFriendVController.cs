@@ -462,7 +462,7 @@ namespace ZalvaFen
         string wxUserimg = gProxy.Players[index].wx_userimg;
         // "-" is treated as no avatar, like an empty value, and the default icon stays.
         if (!string.IsNullOrEmpty(wxUserimg) && !wxUserimg.Equals("-"))
-          RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(component8.gameObject, wxUserimg, -1);
+          RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(component8.gameObject, wxUserimg, -1);
         _tScore[index].localPosition = this._tPosition[index];
         _tScore[index].gameObject.SetActive(true);
       }

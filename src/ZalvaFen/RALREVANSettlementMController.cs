@@ -293,8 +293,8 @@ namespace ZalvaFen
             }
             // Loading and the input lock are shown before the lobby request, so nothing on the
             // screen can be clicked while the client switches scenes.
-            SSWYUILoading.InstanceVriSuf.Prog_Show("back lobby");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("back lobby", 99);
+            SSWYUILoading.Instance.Prog_Show("back lobby");
+            SSWYUIMask.Instance.Prog_Lock("back lobby", 99);
             this.SendNotification("back lobby");
             ElteNo.GameHall.XDataMessage.tblMessageEvent.BackToHall();
         }

@@ -186,7 +186,7 @@ namespace ZalvaFen
             {
                 if (item.name.Contains("Mahjong"))
                 {
-                    item.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[count]);
+                    item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[count]);
                     count++;
                 }
                 if (item.name.Contains("Bg"))
@@ -195,11 +195,11 @@ namespace ZalvaFen
                     // left one.
                     if (_site == BririBex.RALREVANPlayerSite.MySite || _site == BririBex.RALREVANPlayerSite.Right)
                     {
-                        item.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_r");
+                        item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
                     }
                     else
                     {
-                        item.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_l");
+                        item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
                     }
                 }
             }

@@ -99,11 +99,11 @@ namespace ZalvaFen
             // Both the loading view and the mask are released under the asset-loading key and the
             // "toppricematch" key. Hide and unlock are matched per key, so each key must be
             // released separately.
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
+            SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+            SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
 
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("toppricematch");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("toppricematch");
+            SSWYUILoading.Instance.Prog_Hide("toppricematch");
+            SSWYUIMask.Instance.Prog_UnLock("toppricematch");
             SendNotification("HandCardMediatorhide");
             var gameroom = GameClient.GetCurGameRoom();
             SendNotification("DeskMediatorsetroominfo", gameroom);
@@ -117,14 +117,14 @@ namespace ZalvaFen
                 _isOpenedDoor = true;
                 SendNotification("GameLoadingMediatorshow");
                 SendNotification("GameLoadingMediatorplay");
-                RALREVANGameCamera.InstanceVriSuf.Prog_PlayAnimation();
+                RALREVANGameCamera.Instance.Prog_PlayAnimation();
                 Main.instance.StartCoroutine(WaitforOpenDoorEffect());
             }
             else
             {
                 ShowDesk();
                 Prog_WaitPeople();
-                RALREVANGameCamera.InstanceVriSuf.Prog_RefreshPositionToEffectFinish();
+                RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
             }
             _gproxy.SettlementPlaying = false;
             SendNotification("GameMenuMediatorshow waiting", false);
@@ -165,9 +165,9 @@ namespace ZalvaFen
             if (_gproxy.IsGameing)
             {
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-                SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+                SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
             }
 
             MatchRoom curRoom = XDataMessage.m_GameClient.curMatchRoom;
@@ -178,8 +178,8 @@ namespace ZalvaFen
                 // recovery lock is released here. Otherwise it would never be cleared.
                 if (matchObj != null && matchObj.user_mstate == UserChMatch_State.STOPEP)
                 {
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+                    SSWYUILoading.Instance.Prog_Hide("recoverygame");
+                    SSWYUIMask.Instance.Prog_UnLock("recoverygame");
                 }
             }
         }
@@ -253,7 +253,7 @@ namespace ZalvaFen
         void CheckUserState()
         {
             Debug.Log("CheckUserState    !!!!!!!!!!!!!");
-            if (_pProxy.MyInfo.StateVriSuf != RALREVANPlayerState.Game && Main.instance.scene != null)
+            if (_pProxy.MyInfo.State != RALREVANPlayerState.Game && Main.instance.scene != null)
             {
                 MatchRoom curRoom = XDataMessage.m_GameClient.curMatchRoom;
                 if (curRoom != null && _proxy.MatchID != -1)
@@ -309,8 +309,8 @@ namespace ZalvaFen
             XDataMessage.m_GameClient.LogoutGameRoom();
             SendNotification("destorygamereresource");
             SendNotification("update role info");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("exitgametable");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("exitgametable");
+            SSWYUILoading.Instance.Prog_Hide("exitgametable");
+            SSWYUIMask.Instance.Prog_UnLock("exitgametable");
         }
 
         public override void Prog_CleatTable()
@@ -382,7 +382,7 @@ namespace ZalvaFen
                             SendNotification("DeskPlayerInfoMediatorshow");
                             break;
                         case UserChMatch_State.OUTED:
-                            if (_pProxy.MyInfo.StateVriSuf != RALREVANPlayerState.Game)
+                            if (_pProxy.MyInfo.State != RALREVANPlayerState.Game)
                             {
                             }
                             break;
@@ -451,8 +451,8 @@ namespace ZalvaFen
         public override void ReconnectUnLock()
         {
             base.ReconnectUnLock();
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("newwork");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("newwork");
+            SSWYUILoading.Instance.Prog_Hide("newwork");
+            SSWYUIMask.Instance.Prog_UnLock("newwork");
             SendNotification("GameMenuMediatordisconnect", false);
         }
         public override void Prog_CanInitToBankTable()

@@ -60,7 +60,7 @@ namespace ZalvaFen
             UILabel score = myTrans.Find("Label_gold").GetComponent<UILabel>();
             score.text = ElteNo.CBase.GameClient.GetMyCurMoney().ToString();
             UILabel score0 = myTrans.Find("Label_pangxie").GetComponent<UILabel>();
-            score0.text = pproxy.MyInfo.PangXieVriSuf.ToString();
+            score0.text = pproxy.MyInfo.PangXie.ToString();
             //隐藏其它的庄家条
             Transform rightTrans = _bankInfo.Find("1");
             rightTrans.gameObject.SetActive(false);

@@ -160,7 +160,7 @@ namespace ZalvaFen
                 var userImg = endScore.user_image[site];
                 if (!string.IsNullOrEmpty(userImg) && !userImg.Equals("-"))
                 {
-                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(avatar.gameObject, endScore.user_image[site], -1, null, null);
+                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(avatar.gameObject, endScore.user_image[site], -1, null, null);
                 }
 
                 var buttomTransform = main.Find(site + "/Buttom");
@@ -237,7 +237,7 @@ namespace ZalvaFen
                 {
                     if (value2 > 0)
                     {
-                        award.transform.Find("icon").GetComponent<UITexture>().mainTexture = BririBex.RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_09");
+                        award.transform.Find("icon").GetComponent<UITexture>().mainTexture = BririBex.RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
                         var award0 = award.transform.Find("Label0").gameObject;
                         var award1 = award.transform.Find("Label1").gameObject;
                         award0.SetActive(false);

@@ -60,7 +60,7 @@ namespace ZalvaFen
         public override void InitLoadCallBack()
         {
             // 场景和声音
-            BririBex.RALREVANSceneManager.InstanceVriSuf.Prog_LoadCurrentScene(new Action(LoadSceneFinish));
+            BririBex.RALREVANSceneManager.Instance.Prog_LoadCurrentScene(new Action(LoadSceneFinish));
             BririBex.RALREVANAudioClipManager.Instance.StartLoadingCur(new Action<bool>(LoadAudioFinish));
 
             BririBex.RALREVANMediatorBase.Prog_SetMediatorCallBack("BubbleMediator", new Action<BririBex.RALREVANMediatorBase>(LoadFinish));
@@ -314,15 +314,15 @@ namespace ZalvaFen
                 _isOpenedDoor = true;
 
                 // 隐藏加载中界面
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
 
                 // 显示加载动画界面
                 SendNotification("GameLoadingMediatorshow");
                 SendNotification("GameLoadingMediatorplay");
 
                 // 播放动画
-                RALREVANGameCamera.InstanceVriSuf.Prog_PlayAnimation();
+                RALREVANGameCamera.Instance.Prog_PlayAnimation();
 
                 // 开启携程
                 Main.instance.StartCoroutine(WaitforOpenDoorEffect());
@@ -333,27 +333,27 @@ namespace ZalvaFen
                 ShowDesk();
 
                 // 隐藏加载中界面
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
 
                 // 准备
                 Prog_WaitPeople();
 
                 // 开始刷新左边相机位置，调整视野大小
-                RALREVANGameCamera.InstanceVriSuf.Prog_RefreshPositionToEffectFinish();
+                RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
             }
 
             // The reconnect overlay is always cleared first and then shown again only while a game
             // is running, so it never stays up from an earlier entry.
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
 
             if (_gproxy.IsGameing)
             {
                 //  正在游戏中，断线重连
-                SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-                SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+                SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
                 UnityEngine.Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
             }
 
@@ -422,8 +422,8 @@ namespace ZalvaFen
             // 加载中结束
             if ((main_cmd[1] - 48) < 1)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+                SSWYUILoading.Instance.Prog_Hide("recoverygame");
+                SSWYUIMask.Instance.Prog_UnLock("recoverygame");
                 return;
             }
 
@@ -682,7 +682,7 @@ namespace ZalvaFen
             // 退出聊天室
             if (chatproxy.Connected)
             {
-                int userId = Convert.ToInt32(_pProxy.MyInfo.UserIDVriSuf);
+                int userId = Convert.ToInt32(_pProxy.MyInfo.UserID);
                 int roomId = Convert.ToInt32(ElteNo.CBase.FriendTable.GetCurFriendTableId());
                 SendNotification("leavechatroom", new RALREVANChatPack(userId, roomId));
             }
@@ -834,8 +834,8 @@ namespace ZalvaFen
                 Prog_ShowEmptyDesk();
             }
             RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Prog_Hide("recoverygame");
+            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
         }
 
         /// <summary>
@@ -959,9 +959,9 @@ namespace ZalvaFen
                 _gproxy.CurInfo.Prog_Reset();
             }
 
-            SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-            SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+            SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
             SendNotification("GameMenuMediatorupdate time");
         }
 

@@ -90,7 +90,7 @@ namespace ZalvaFen
             _models.Add("anzagang", _gproxy.GameScene.Find("anzagang").gameObject);
             _models.Add("angang", _gproxy.GameScene.Find("angang").gameObject);
             _models.Add("chi", _gproxy.GameScene.Find("chi").gameObject);
-            RALREVANModelManager.Instance.MahjongsVriSuf = _models;
+            RALREVANModelManager.Instance.Mahjongs = _models;
         }
 
 		/// <summary>
@@ -493,7 +493,7 @@ namespace ZalvaFen
 				// discard animation is stopped.
 				if (_last != null && _lastID.Equals(jcmd[2]))
 				{
-					_last.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetAlphaMaterial(_lastID);
+					_last.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetAlphaMaterial(_lastID);
 					Main.instance.StartCoroutine(_gproxy.PlayerModels[_lastSite].Prog_StopCurPlayCard());
 				}
 			}

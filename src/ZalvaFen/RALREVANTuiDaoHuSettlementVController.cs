@@ -222,7 +222,7 @@ namespace ZalvaFen
 
                         if (!string.IsNullOrEmpty(path) && !path.Equals("-"))
                         {
-                            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(tex.gameObject, path, -1, null, null);
+                            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(tex.gameObject, path, -1, null, null);
                         }
                     }
                     else

@@ -178,11 +178,11 @@ namespace ZalvaFen
                     // "_l".
                     if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
                     {
-                        cardMJ.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_r");
+                        cardMJ.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
                     }
                     else
                     {
-                        cardMJ.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_l");
+                        cardMJ.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
                     }
                 }
             }
@@ -190,17 +190,17 @@ namespace ZalvaFen
             // A left chow shows its tiles in the order 1, 0, 2.
             if (_type == RALREVANShowCardType.ChiLeft)
             {
-                dowmCardMJs[0].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[1]);
-                dowmCardMJs[1].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[0]);
-                dowmCardMJs[2].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[2]);
+                dowmCardMJs[0].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[1]);
+                dowmCardMJs[1].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
+                dowmCardMJs[2].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[2]);
 
             }
             else if (_type == RALREVANShowCardType.ChiRight)
             {
                 // A right chow shows its tiles in the order 0, 2, 1.
-                dowmCardMJs[0].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[0]);
-                dowmCardMJs[1].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[2]);
-                dowmCardMJs[2].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[1]);
+                dowmCardMJs[0].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
+                dowmCardMJs[1].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[2]);
+                dowmCardMJs[2].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[1]);
             }
             else
             {
@@ -208,7 +208,7 @@ namespace ZalvaFen
                 // there are "Mahjong" children.
                 for (int i = 0; i < dowmCardMJs.Count; i++)
                 {
-                    dowmCardMJs[i].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[i]);
+                    dowmCardMJs[i].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[i]);
                 }
             }
 

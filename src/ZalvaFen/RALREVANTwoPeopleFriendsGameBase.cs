@@ -42,7 +42,7 @@ namespace ZalvaFen
 		}
 
 		public override void InitLoadCallBack() {
-			RALREVANSceneManager.InstanceVriSuf.Prog_LoadCurrentScene(this.LoadSceneFinish);
+			RALREVANSceneManager.Instance.Prog_LoadCurrentScene(this.LoadSceneFinish);
 			RALREVANAudioClipManager.Instance.StartLoadingCur(this.LoadAudioFinish);
 
 			RALREVANMediatorBase.Prog_SetMediatorCallBack("BubbleMediator",this.LoadFinish);
@@ -188,28 +188,28 @@ namespace ZalvaFen
 			// running; re-entry or recovery shows the desk directly.
 			if (!_isOpenedDoor && !_gproxy.IsGameing) {
 				_isOpenedDoor = true;
-				SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
+				SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+				SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
 				SendNotification("GameLoadingMediatorshow");
 				SendNotification("GameLoadingMediatorplay");
-				RALREVANGameCamera.InstanceVriSuf.Prog_PlayAnimation();
+				RALREVANGameCamera.Instance.Prog_PlayAnimation();
 				Main.instance.StartCoroutine(WaitforOpenDoorEffect());
 			}else{
 				ShowDesk();
-				SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
+				SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+				SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
 				Prog_WaitPeople();
-				RALREVANGameCamera.InstanceVriSuf.Prog_RefreshPositionToEffectFinish();
+				RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
 			}
 
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+			SSWYUILoading.Instance.Prog_Hide("recoverygame");
+			SSWYUIMask.Instance.Prog_UnLock("recoverygame");
 			// During a running game the recovery mask is shown again right after being cleared,
 			// and stays until recovery ends or the table is cleared.
 			if (_gproxy.IsGameing) {
-				SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-				SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-				SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+				SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+				SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+				SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 				Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
 			}
 
@@ -280,8 +280,8 @@ namespace ZalvaFen
 			// dropped and the base restore is skipped. Commands shorter than two characters throw
 			// here.
 			if ((results[1] - 48) < 1){
-				SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-				SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+				SSWYUILoading.Instance.Prog_Hide("recoverygame");
+				SSWYUIMask.Instance.Prog_UnLock("recoverygame");
 				return;
 			}
 
@@ -444,7 +444,7 @@ namespace ZalvaFen
 			// The chat room is left only while connected, but the disconnect command is always
 			// sent. Both ids are converted to int and throw if not numeric.
 			if (chatproxy.Connected){
-				int userid = Convert.ToInt32(_pProxy.MyInfo.UserIDVriSuf);
+				int userid = Convert.ToInt32(_pProxy.MyInfo.UserID);
 				int room = Convert.ToInt32(FriendTable.GetCurFriendTableId());
 				SendNotification("leavechatroom",new RALREVANChatPack(userid,room));
 			}
@@ -537,8 +537,8 @@ namespace ZalvaFen
 			}
 			
 			RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+			SSWYUILoading.Instance.Prog_Hide("recoverygame");
+			SSWYUIMask.Instance.Prog_UnLock("recoverygame");
 		}
 
 		public override void Prog_Settlement(string msg) {
@@ -600,9 +600,9 @@ namespace ZalvaFen
 				_gproxy.CurInfo.Prog_Reset();
 			}
 
-			SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-			SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-			SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+			SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+			SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+			SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 			SendNotification("GameMenuMediatorupdate time");
 		}
 

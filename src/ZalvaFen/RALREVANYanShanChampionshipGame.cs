@@ -167,10 +167,10 @@ namespace ZalvaFen
                 base._gproxy.CurInfo.Prog_Reset();
                 RALREVANInputMng.instance.TouchStart();
                 this.InitModelAndAnimation();
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("gamebase loadassets");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("toppricematch");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("toppricematch");
+                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Prog_Hide("toppricematch");
+                SSWYUIMask.Instance.Prog_UnLock("toppricematch");
                 base.SendNotification("HandCardMediatorhide");
                 GameRoom gameRoom = ElteNo.CBase.GameClient.GetCurGameRoom();
                 base.SendNotification("DeskMediatorsetroominfo", gameRoom);
@@ -184,7 +184,7 @@ namespace ZalvaFen
                     this._isOpenedDoor = true;
                     base.SendNotification("GameLoadingMediatorshow");
                     base.SendNotification("GameLoadingMediatorplay");
-                    RALREVANGameCamera.InstanceVriSuf.Prog_PlayAnimation();
+                    RALREVANGameCamera.Instance.Prog_PlayAnimation();
                     // The coroutine runs on Main's MonoBehaviour because this class is not a
                     // component and cannot start coroutines itself.
                     Main.instance.StartCoroutine(this.WaitforOpenDoorEffect());
@@ -193,7 +193,7 @@ namespace ZalvaFen
                 {
                     base.ShowDesk();
                     this.Prog_WaitPeople();
-                    RALREVANGameCamera.InstanceVriSuf.Prog_RefreshPositionToEffectFinish();
+                    RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
                 }
                 // Settlement is marked as not playing on each init, so the clear and recovery
                 // paths are not blocked by a stale flag.
@@ -251,9 +251,9 @@ namespace ZalvaFen
                 if (base._gproxy.IsGameing)
                 {
                     Debug.LogWarning("Init_gproxy.IsGameing-----------------" + base._gproxy.IsGameing);
-                    SSWYUILoading.InstanceVriSuf.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-                    SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                    SSWYUIMask.InstanceVriSuf.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+                    SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+                    SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                    SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
                 }
                 MatchRoom curMatchRoom = XDataMessage.m_GameClient.curMatchRoom;
                 if (curMatchRoom != null)
@@ -263,8 +263,8 @@ namespace ZalvaFen
                     // lock set just above is released at once.
                     if ((matchObj != null) && (matchObj.user_mstate == UserChMatch_State.USER_CM_STATE_RANKING))
                     {
-                        SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-                        SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+                        SSWYUILoading.Instance.Prog_Hide("recoverygame");
+                        SSWYUIMask.Instance.Prog_UnLock("recoverygame");
                     }
                 }
             }
@@ -385,7 +385,7 @@ namespace ZalvaFen
             else
             {
                 Debug.Log("CheckUserState    !!!!!!!!!!!!!");
-                if ((this._pProxy.MyInfo.StateVriSuf != RALREVANPlayerState.Game) && (Main.instance.scene != null))
+                if ((this._pProxy.MyInfo.State != RALREVANPlayerState.Game) && (Main.instance.scene != null))
                 {
                     MatchRoom curMatchRoom = XDataMessage.m_GameClient.curMatchRoom;
                     if ((curMatchRoom != null) && (this._proxy.MatchID != -1))
@@ -471,8 +471,8 @@ namespace ZalvaFen
                 base.SendNotification("update role info");
                 // These hide and unlock calls release the "exitgametable" loading and mask state,
                 // using the same key.
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("exitgametable");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("exitgametable");
+                SSWYUILoading.Instance.Prog_Hide("exitgametable");
+                SSWYUIMask.Instance.Prog_UnLock("exitgametable");
             }
         }
 
@@ -666,8 +666,8 @@ namespace ZalvaFen
             {
                 base.ReconnectUnLock();
                 // The "newwork" key must match the key used when the reconnect lock was shown.
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("newwork");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("newwork");
+                SSWYUILoading.Instance.Prog_Hide("newwork");
+                SSWYUIMask.Instance.Prog_UnLock("newwork");
                 base.SendNotification("GameMenuMediatordisconnect", false);
             }
         }

@@ -95,7 +95,7 @@ namespace ZalvaFen
             foreach (Transform item in _mahjong.transform)
             {
                 item.gameObject.SetActive(false);
-                item.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(strBg);
+                item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(strBg);
                 _scards.Add(item);
             }
             // Reversed so that index 0 is the last child in the prefab. All hand-slot indices
@@ -106,7 +106,7 @@ namespace ZalvaFen
             foreach (Transform item in _mahjongKou.transform)
             {
                 item.gameObject.SetActive(false);
-                item.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(strBg);
+                item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(strBg);
                 _kouScards.Add(item);
             }
             // Same reversal as the hand slots, so one kouindex addresses matching slots in
@@ -117,7 +117,7 @@ namespace ZalvaFen
             foreach (Transform item in _mahjongAnKou.transform)
             {
                 item.gameObject.SetActive(false);
-                item.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(strBg);
+                item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(strBg);
                 _ankouScards.Add(item);
             }
             _ankouScards.Reverse();
@@ -139,7 +139,7 @@ namespace ZalvaFen
             // Clears the previous highlight first, so the saved materials from the last tip are
             // put back before the new lists overwrite them.
             Prog_HideSameCardTip();
-            Material tipMaterial = RALREVANGameManage.InstanceVriSuf.Prog_GetTipMaterial(card);
+            Material tipMaterial = RALREVANGameManage.Instance.Prog_GetTipMaterial(card);
 
             Prog_GetSameDiscard(card);
             Prog_GetSameDowncard(card);
@@ -524,7 +524,7 @@ namespace ZalvaFen
                             // fewer cards than tile objects shows only its cards.
                             if (index < info.Cards.Count)
                             {
-                                card.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(HandKouCards[cardsindex++]);
+                                card.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(HandKouCards[cardsindex++]);
                                 card.GetComponent<Renderer>().material.SetColor("_MainColor", _yanShanProxy.KouCardSgCoLor);
                                 card.GetComponent<Renderer>().material.SetColor("_CustomColor", _yanShanProxy.KouCardSgCoLor);
                                 Quaternion quaternion = card.localRotation;
@@ -614,7 +614,7 @@ namespace ZalvaFen
                 // index shows fewer tiles rather than going out of range.
                 if (_scards.Count > 0 && i + handcardStartIndex < RALREVANConstant.MAXCOUNT)
                 {
-                    _scards[i + handcardStartIndex].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(strBg);
+                    _scards[i + handcardStartIndex].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(strBg);
                     _scards[i + handcardStartIndex].gameObject.SetActive(true);
                     this.Prog_RefreshHandCardShadow(i + handcardStartIndex);
                 }
@@ -684,18 +684,18 @@ namespace ZalvaFen
                             {
                                 if (info.Site == RALREVANPlayerSite.MySite || info.Site == RALREVANPlayerSite.Right)
                                 {
-                                    _ankouScards[kouindex].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_blue_r");
+                                    _ankouScards[kouindex].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_blue_r");
                                 }
                                 else
                                 {
-                                    _ankouScards[kouindex].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_blue_l");
+                                    _ankouScards[kouindex].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_blue_l");
                                 }
                                 this.ChangeKouPaiShadow(kouindex, _ankouScards);
                                 _ankouScards[kouindex++].gameObject.SetActive(true);
                             }
                             else
                             {
-                                _kouScards[kouindex].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(info.Cards[j]);
+                                _kouScards[kouindex].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(info.Cards[j]);
                                 // The set-aside tint is written to both colour properties of the
                                 // tile's own material instance.
                                 _kouScards[kouindex].GetComponent<Renderer>().material.SetColor("_MainColor", _yanShanProxy.KouCardSgCoLor);
@@ -761,7 +761,7 @@ namespace ZalvaFen
                 int kouindex = _donwCards.Count * 3; //扣牌开始位置
                 for (int i = 0; i < cards.Length; i++)
                 {
-                    _kouScards[kouindex].GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(cards[i]);
+                    _kouScards[kouindex].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(cards[i]);
                     _kouScards[kouindex].GetComponent<Renderer>().material.SetColor("_MainColor", _yanShanProxy.KouCardSgCoLor);
                     _kouScards[kouindex].GetComponent<Renderer>().material.SetColor("_CustomColor", _yanShanProxy.KouCardSgCoLor);
                     this.ChangeKouPaiShadow(kouindex, _kouScards);

@@ -119,8 +119,8 @@ namespace ZalvaFen
                 at.Add(mjName, mat);
             }
 
-            RALREVANGameManage.InstanceVriSuf.MaterialMJsVriSuf = mt;
-            RALREVANGameManage.InstanceVriSuf.AlphaMJs = at;
+            RALREVANGameManage.Instance.MaterialMJs = mt;
+            RALREVANGameManage.Instance.AlphaMJs = at;
 
             if (CoroutineManager.Instance == null)
             {
@@ -138,7 +138,7 @@ namespace ZalvaFen
 
             // Models are cached on the singleton and built only once. Reloading the scene reuses
             // them.
-            if (RALREVANModelManager.Instance.MahjongsVriSuf == null || RALREVANModelManager.Instance.MahjongsVriSuf.Count == 0)
+            if (RALREVANModelManager.Instance.Mahjongs == null || RALREVANModelManager.Instance.Mahjongs.Count == 0)
             {
                 _models = new Dictionary<string, GameObject>();
                 _models.Add("za", _gproxy.GameScene.Find("za").gameObject);
@@ -165,7 +165,7 @@ namespace ZalvaFen
                 _models.Add("minggang3", _gproxy.GameScene.Find("minggang3").gameObject);
                 _models.Add("minggang2", _gproxy.GameScene.Find("minggang2").gameObject);
                 _models.Add("minggang1", _gproxy.GameScene.Find("minggang1").gameObject);
-                RALREVANModelManager.Instance.MahjongsVriSuf = _models;
+                RALREVANModelManager.Instance.Mahjongs = _models;
                 RALREVANActionScriptPController action = Facade.RetrieveProxy("ActionScriptProxy") as RALREVANActionScriptPController;
                 action.Prog_InitData(_discard.GetComponent<Animation>(), GlobalVar.GAME_ID);
             }
@@ -1433,7 +1433,7 @@ namespace ZalvaFen
             {
                 if (ZalvaFenGameBase._last != null && ZalvaFenGameBase._lastID.Equals(jcmd[2]))
                 {
-                    ZalvaFenGameBase._last.GetComponent<Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetAlphaMaterial(ZalvaFenGameBase._lastID);
+                    ZalvaFenGameBase._last.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetAlphaMaterial(ZalvaFenGameBase._lastID);
                     Main.instance.StartCoroutine(_gproxy.PlayerModels[ZalvaFenGameBase._lastSite].Prog_StopCurPlayCard());
                 }
             }

@@ -462,7 +462,7 @@ namespace ZalvaFen
 		public override bool LocalAutoPlay {
 			get {
 				bool isAutoPlay = false;
-				string userId = pproxy.MyInfo.UserIDVriSuf;
+				string userId = pproxy.MyInfo.UserID;
 				// The key is per user and URL-escaped, so one device keeps a separate setting for
 				// each account.
 				string key = "yanshanmahjong" + " autoplay" + userId;			
@@ -479,7 +479,7 @@ namespace ZalvaFen
 				return isAutoPlay;
 			}					
 			set {
-				string userId = pproxy.MyInfo.UserIDVriSuf;
+				string userId = pproxy.MyInfo.UserID;
 				string key = "yanshanmahjong" + " autoplay" + userId;						
 				key = WWW.EscapeURL (key);			
 				int hideHandHugeTipInt = value ? 1 : 0;			

@@ -558,7 +558,7 @@ namespace ZalvaFen {
                 var url = this.gProxy.Players[index].wx_userimg;
                 // "-" is treated as no avatar, like an empty URL, and the default icon is kept.
                 if (!string.IsNullOrEmpty(url) && !url.Equals("-")) {
-                    RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(iconFriend.gameObject, url, -1);
+                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(iconFriend.gameObject, url, -1);
                 }
 
                 // Each seat is moved back to its stored position in case an earlier animation

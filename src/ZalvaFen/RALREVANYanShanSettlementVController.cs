@@ -570,7 +570,7 @@ namespace ZalvaFen
                         // "-" is treated as no web image, which keeps the default icon.
                         if (!string.IsNullOrEmpty(userImage) && !userImage.Equals("-"))
                         {
-                            RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(texture2.gameObject, userImage, -1, null, null);
+                            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(texture2.gameObject, userImage, -1, null, null);
                         }
                     }
                 }
@@ -641,7 +641,7 @@ namespace ZalvaFen
 
                     case (int)RALREVANMatchAwardType.xsj:
                         texture.enabled = true;
-                        texture.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_05");
+                        texture.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_05");
                         break;
 
                     case (int)RALREVANMatchAwardType.zuanshi:
@@ -1180,7 +1180,7 @@ namespace ZalvaFen
             EffectButtonEvent.SetButtonCallBack(btnSavepc1, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_NormalShare), false);
             this._myInfo = base._panelfen.Find("Container_normal");
             this._myInfo.gameObject.SetActive(false);
-            this._myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+            this._myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
             base._panelfen.Find("Label_fengding").gameObject.SetActive(false);
             // Builds a QR code texture from a server config entry for the share images.
             this._code = Main.instance.Texture2dQrCode(RALREVANAssetsManager.Instance.SvrConfig[100100025u].url);

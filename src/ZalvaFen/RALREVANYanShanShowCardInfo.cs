@@ -230,7 +230,7 @@ namespace ZalvaFen
                             rotation.eulerAngles = new UnityEngine.Vector3(rotation.eulerAngles.x, rotation.eulerAngles.y, 180f);
                             (tran as UnityEngine.Transform).localRotation = rotation;
                             ((tran as UnityEngine.Transform).GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                    BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[m]);
+                                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[m]);
                             // This range holds exactly the four face-down set types, so revealed
                             // tiles in such a set take the proxy's tint for hidden tiles, and
                             // every other type gets plain white.
@@ -265,12 +265,12 @@ namespace ZalvaFen
                     {
 
                         ((tran as UnityEngine.Transform).GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                    BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_r");
+                                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
                     }
                     else
                     {
                         ((tran as UnityEngine.Transform).GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                    BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_l");
+                                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
                     }
                 }
             }
@@ -294,11 +294,11 @@ namespace ZalvaFen
                     {
                         if (_site == BririBex.RALREVANPlayerSite.MySite || _site == BririBex.RALREVANPlayerSite.Right)
                         {
-                            (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_blue_r");
+                            (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_blue_r");
                         }
                         else
                         {
-                            (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_blue_l");
+                            (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_blue_l");
                         }
                         var rotation = tran.localRotation;
                         rotation.eulerAngles = new UnityEngine.Vector3(rotation.eulerAngles.x, rotation.eulerAngles.y, 0);
@@ -322,11 +322,11 @@ namespace ZalvaFen
         {
             if (_site == BririBex.RALREVANPlayerSite.MySite || _site == BririBex.RALREVANPlayerSite.Right)
             {
-                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_blue_r");
+                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_blue_r");
             }
             else
             {
-                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_blue_l");
+                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_blue_l");
             }
             var rotation = t.localRotation;
             rotation.eulerAngles = new UnityEngine.Vector3(rotation.eulerAngles.x, rotation.eulerAngles.y, 0);
@@ -419,7 +419,7 @@ namespace ZalvaFen
             rotation.eulerAngles = new UnityEngine.Vector3(0, -90, 180);
             flopEffect.transform.parent.localRotation = rotation;
             (flopEffect.transform.parent.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                    BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(t);
+                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(t);
         }
 
         /// <summary>
@@ -452,7 +452,7 @@ namespace ZalvaFen
                         else
                         {
                             (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                    BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[m]);
+                                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[m]);
                         }
                         // Hidden outer tiles keep their face but take the proxy's hidden-tile
                         // tint; a hidden middle tile gets the blue back.
@@ -491,7 +491,7 @@ namespace ZalvaFen
 
             flopEffect.SetActive(true);
             (flopEffect.transform.parent.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                    BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[1]);
+                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[1]);
         }
 
         /// <summary>
@@ -527,7 +527,7 @@ namespace ZalvaFen
                         else
                         {
                             (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                    BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[0]);
+                                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
                         }
                         if (_kouPaiInfo[n++] == '1')
                         {
@@ -555,7 +555,7 @@ namespace ZalvaFen
                 {
                     for (int i = 0; i < ts.Length; i++)
                     {
-                        (ts[i].GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[i]);
+                        (ts[i].GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[i]);
                         if (_kouPaiInfo[n++] == '1')
                         {
                             (ts[i].GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material.SetColor("_MainColor", _yProxy.KouCardSgCoLor);
@@ -582,7 +582,7 @@ namespace ZalvaFen
 
             flopEffect.SetActive(true);
             (flopEffect.transform.parent.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                    BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[0]);
+                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
         }
 
         /// <summary>
@@ -599,7 +599,7 @@ namespace ZalvaFen
                 {
                     tran.gameObject.SetActive(true);
                     (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[0]);
+                                BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
                     if (_kouPaiInfo[m++] == '1')
                     {
                         (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material.SetColor("_MainColor", _yProxy.KouCardSgCoLor);
@@ -622,7 +622,7 @@ namespace ZalvaFen
                 {
                     tran.gameObject.SetActive(true);
                     (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[0]);
+                                BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
                     if (_kouPaiInfo[m++] == '1')
                     {
                         (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material.SetColor("_MainColor", _yProxy.KouCardSgCoLor);
@@ -657,7 +657,7 @@ namespace ZalvaFen
                     else
                     {
                         (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                    BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(_cards[0]);
+                                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
                     }
                     if (_kouPaiInfo[n++] == '1')
                     {
@@ -731,11 +731,11 @@ namespace ZalvaFen
         {
             if (_site == BririBex.RALREVANPlayerSite.MySite || _site == BririBex.RALREVANPlayerSite.Right)
             {
-                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_r");
+                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
             }
             else
             {
-                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_l");
+                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
             }
         }
 
@@ -743,11 +743,11 @@ namespace ZalvaFen
         {
             if (_site == BririBex.RALREVANPlayerSite.MySite || _site == BririBex.RALREVANPlayerSite.Right)
             {
-                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_blue_r");
+                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_blue_r");
             }
             else
             {
-                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial("bg_info_blue_l");
+                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_blue_l");
             }
         }
 
@@ -768,7 +768,7 @@ namespace ZalvaFen
                     go.SetActive(true);
                     UnityEngine.Transform tran = go.transform.Find("_Mahjong");
                     (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                    BririBex.RALREVANGameManage.InstanceVriSuf.Prog_GetNormalMaterial(bianCards[i]);
+                                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(bianCards[i]);
                     tran.Find("effect_hua").gameObject.SetActive(true);
                 }
             }

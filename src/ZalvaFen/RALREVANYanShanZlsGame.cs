@@ -458,11 +458,11 @@ namespace ZalvaFen
 
 			// The stored sign-up value is converted to the table index sent with the sign-up
 			// request.
-			int tableIndex = Convert.ToInt32( roomProxy.match_signupVriSuf);
+			int tableIndex = Convert.ToInt32( roomProxy.match_signup);
 			XDataMessage.m_GameClient.ClickMatchSignUp(tableIndex);
 
-			SSWYUIMask.InstanceVriSuf.Prog_UnLock("RoomMediator");
-			SSWYUILoading.InstanceVriSuf.Prog_Hide("RoomMediator");
+			SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
+			SSWYUILoading.Instance.Prog_Hide("RoomMediator");
 			SendNotification("WheelToSignUpMediatorHide");
 			_gproxy.Prog_ResetCardData();
 		}

@@ -97,7 +97,7 @@ namespace ZalvaFen
             _models.Add("bian", _gproxy.GameScene.Find("bian").gameObject);
             _models.Add("anzagang", _gproxy.GameScene.Find("anzagang").gameObject);
             _models.Add("angang", _gproxy.GameScene.Find("angang").gameObject);
-            RALREVANModelManager.Instance.MahjongsVriSuf = _models;
+            RALREVANModelManager.Instance.Mahjongs = _models;
         }
 
         public override void Prog_DealCards(string msg)
@@ -529,7 +529,7 @@ namespace ZalvaFen
 			{
 				if (_last != null && _lastID.Equals(jcmd[2]))
 				{
-					_last.GetComponent<UnityEngine.Renderer>().material = RALREVANGameManage.InstanceVriSuf.Prog_GetAlphaMaterial(_lastID);
+					_last.GetComponent<UnityEngine.Renderer>().material = RALREVANGameManage.Instance.Prog_GetAlphaMaterial(_lastID);
 					Main.instance.StartCoroutine(_gproxy.PlayerModels[_lastSite].Prog_StopCurPlayCard());
 				}
 			}

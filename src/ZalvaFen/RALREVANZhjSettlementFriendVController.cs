@@ -500,7 +500,7 @@ namespace ZalvaFen
 				// A "-" stands for no avatar, so the default icon is kept.
 				if (!string.IsNullOrEmpty(wx_userimg) && !wx_userimg.Equals("-"))
 				{
-					RALREVANLoadWebTexture.InstanceVriSuf.Prog_LoadTexture2D(component8.gameObject, wx_userimg, -1);
+					RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(component8.gameObject, wx_userimg, -1);
 				}
 				_tScore[value].localPosition = _tPosition[value];
 				_tScore[value].gameObject.SetActive(true);

@@ -205,7 +205,7 @@ namespace ZalvaFen
 
             _myInfo = _panelfen.Find("Container_normal");
             _myInfo.gameObject.SetActive(false);
-            _myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_01");
+            _myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
 
             _panelfen.Find("Label_fengding").gameObject.SetActive(false);
 
@@ -1049,7 +1049,7 @@ namespace ZalvaFen
                         break;
                     case (int)RALREVANMatchAwardType.xsj://话费
                         iconTex.enabled = true;
-                        iconTex.mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_05");
+                        iconTex.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_05");
                         break;
                 }
                 _labelNotice.text = RALREVANTextManager.Instance.GetByID(

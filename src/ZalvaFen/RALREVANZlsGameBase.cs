@@ -305,10 +305,10 @@ namespace ZalvaFen
             RALREVANRoomPController roomProxy = base.Facade.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
             // The stored sign-up value is converted to an int, and Convert throws if it is not
             // numeric. The UI unlock and loading hide come after the server call.
-            int signUpId = Convert.ToInt32(roomProxy.match_signupVriSuf);
+            int signUpId = Convert.ToInt32(roomProxy.match_signup);
             XDataMessage.m_GameClient.ClickMatchSignUp(signUpId);
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RoomMediator");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("RoomMediator");
+            SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
+            SSWYUILoading.Instance.Prog_Hide("RoomMediator");
             base.SendNotification("WheelToSignUpMediatorHide");
             this._gproxy.Prog_ResetCardData();
         }

@@ -1104,7 +1104,7 @@ namespace ZalvaFen
             if (_selectGo != null)
             {
                 Ray ray =
-                    RALREVANGameCamera.InstanceVriSuf.UICameraVriSuf
+                    RALREVANGameCamera.Instance.UICamera
                         .GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit))
@@ -1518,7 +1518,7 @@ namespace ZalvaFen
             if (_dragGo != null)
             {
                 UIEventListener.Get(_dragGo).onDragOut -= DragOut;
-                SSWYUILoading.InstanceVriSuf.DragOut();
+                SSWYUILoading.Instance.DragOut();
                 _dragGo = null;
             }
         }
@@ -1556,7 +1556,7 @@ namespace ZalvaFen
                 _dragGo.name = go.name;
                 // The offset places the copy relative to the loading overlay used as the drag
                 // layer.
-                SSWYUILoading.InstanceVriSuf.Drag(_dragGo, new Vector3(-572f, -318f, 0f));
+                SSWYUILoading.Instance.Drag(_dragGo, new Vector3(-572f, -318f, 0f));
                 UIEventListener.Get(_dragGo).onDragOut = DragOut;
                 // Removed and then added so that repeated drags never register CheckDragState
                 // twice.
@@ -1741,7 +1741,7 @@ namespace ZalvaFen
         /// </summary>
         void Prog_PlayTingAlert()
         {
-            if (_view != null && pProxy.MyInfo.StateVriSuf == RALREVANPlayerState.Game)
+            if (_view != null && pProxy.MyInfo.State == RALREVANPlayerState.Game)
             {
                 // Loops to remove any earlier tingalert copy, so only one runs at a time.
                 foreach (Transform t in _alert)
@@ -3492,11 +3492,11 @@ namespace ZalvaFen
                 // the effect.
                 tt = _gproxy.PlayerModels[(RALREVANPlayerSite)winSite].Prog_CardPosition(RALREVANConstant.MAXCOUNT);
             }
-            tt = RALREVANGameCamera.InstanceVriSuf.SceneCameraVriSuf.GetComponent<Camera>().WorldToScreenPoint(tt);
+            tt = RALREVANGameCamera.Instance.SceneCamera.GetComponent<Camera>().WorldToScreenPoint(tt);
             tt.z = 0;
             if (UICamera.currentCamera == null)
             {
-                UICamera.currentCamera = RALREVANGameCamera.InstanceVriSuf.UICameraVriSuf.GetComponent<Camera>();
+                UICamera.currentCamera = RALREVANGameCamera.Instance.UICamera.GetComponent<Camera>();
             }
             Vector3 newPosition = UICamera.currentCamera.ScreenToWorldPoint(tt);
             Transform eff = _view.transform.Find("pai_effect");

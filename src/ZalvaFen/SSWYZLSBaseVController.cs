@@ -675,7 +675,7 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
             {
                 string px = _info.last_win_pxie[0].ToString("N0");
                 Coupon.text = "+" + px;
-                _settlement.Find("bg_px/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.InstanceVriSuf.Prog_GetCurTextureByName("common_09");
+                _settlement.Find("bg_px/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
                 _settlement.Find("bg_px").gameObject.SetActive(true);
             }
             else if (_info.cur_game_room.match_award_type == (int)RALREVANMatchAwardType.zuanshi)

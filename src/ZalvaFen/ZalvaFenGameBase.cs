@@ -83,8 +83,8 @@ namespace ZalvaFen
 			BririBex.ZalvaFenSoundPlay.Instance.StopRunnerSound();
 			BririBex.ZalvaFenSoundPlay.Instance.StopBackgroundSound();
 			SendNotification ("GameMenuMediatordisconnect", false);
-			BririBex.SSWYUILoading.InstanceVriSuf.Prog_Hide("exitgametable");
-			BririBex.SSWYUIMask.InstanceVriSuf.Prog_UnLock ("exitgametable");
+			BririBex.SSWYUILoading.Instance.Prog_Hide("exitgametable");
+			BririBex.SSWYUIMask.Instance.Prog_UnLock ("exitgametable");
 
 			loadingMediator = Facade.RetrieveMediator ("LoadingMediator") as RALREVANLoadingMController;
 			currProcess = 0.8f;
@@ -94,9 +94,9 @@ namespace ZalvaFen
 			perProcess = 0.2f / (_loadList.Count - 1);
 
 			if(!loadingMediator.IsShow){
-				BririBex.SSWYUILoading.InstanceVriSuf.Prog_Show ("gamebase loadassets");
-				BririBex.SSWYUIMask.InstanceVriSuf.Prog_Lock ("gamebase loadassets",99);
-				BririBex.SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
+				BririBex.SSWYUILoading.Instance.Prog_Show ("gamebase loadassets");
+				BririBex.SSWYUIMask.Instance.Prog_Lock ("gamebase loadassets",99);
+				BririBex.SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
 			}else{
 				loadingMediator.ViewComponent.SetProgressValue (currProcess);
 			}
@@ -106,8 +106,8 @@ namespace ZalvaFen
 		public override void Prog_LoadComplete ()
 		{
 			base.Prog_LoadComplete ();
-			BririBex.SSWYUILoading.InstanceVriSuf.Prog_Hide("gamebase loadassets");
-			BririBex.SSWYUIMask.InstanceVriSuf.Prog_UnLock ("gamebase loadassets");
+			BririBex.SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
+			BririBex.SSWYUIMask.Instance.Prog_UnLock ("gamebase loadassets");
 		}
 		//这是注册中介者
 		public virtual void RegisterMediator ()
@@ -122,7 +122,7 @@ namespace ZalvaFen
 		}
 
 		public virtual void InitLoadCallBack(){
-			BririBex.RALREVANSceneManager.InstanceVriSuf.Prog_LoadCurrentScene(LoadSceneFinish);
+			BririBex.RALREVANSceneManager.Instance.Prog_LoadCurrentScene(LoadSceneFinish);
 			RALREVANAudioClipManager.Instance.StartLoadingCur (LoadAudioFinish);
 
 			//气泡
@@ -159,7 +159,7 @@ namespace ZalvaFen
 				NGUITools.SetLayer(_gproxy.GameScene.gameObject,8);
 			}
 
-			BririBex.RALREVANGameCamera.InstanceVriSuf.SceneCameraVriSuf.SetActive (true);
+			BririBex.RALREVANGameCamera.Instance.SceneCamera.SetActive (true);
 			LoadAllComplete ();
 		}
 
@@ -232,22 +232,22 @@ namespace ZalvaFen
 				_isOpenedDoor = true;
 				SendNotification ("GameLoadingMediatorshow");
 				SendNotification ("GameLoadingMediatorplay");
-				BririBex.RALREVANGameCamera.InstanceVriSuf.Prog_PlayAnimation ();
+				BririBex.RALREVANGameCamera.Instance.Prog_PlayAnimation ();
 				Prog_LoadComplete ();
 				Main.instance.StartCoroutine (WaitforOpenDoorEffect ());
 			} else {
 				ShowDesk ();
 				Prog_WaitPeople ();
-				BririBex.RALREVANGameCamera.InstanceVriSuf.Prog_RefreshPositionToEffectFinish ();
+				BririBex.RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish ();
 			}
 
 
 			// While a game is being restored, the loading label and input mask stay up.
 			// UnLockRecoverGame or Prog_CleatTable takes them down once the cards are rebuilt.
 			if (_gproxy.IsGameing) {
-				BririBex.SSWYUILoading.InstanceVriSuf.Prog_Show ("recoverygame", MASKDEPTH + 1);
-				BririBex.SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable (RALREVANTextManager.Instance.GetByID ("230005"));
-				BririBex.SSWYUIMask.InstanceVriSuf.Prog_Lock ("recoverygame", MASKDEPTH);
+				BririBex.SSWYUILoading.Instance.Prog_Show ("recoverygame", MASKDEPTH + 1);
+				BririBex.SSWYUILoading.Instance.Prog_ShowLodingLable (RALREVANTextManager.Instance.GetByID ("230005"));
+				BririBex.SSWYUIMask.Instance.Prog_Lock ("recoverygame", MASKDEPTH);
 				UnityEngine.Debug.LogWarning ("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
 			}
 
@@ -275,8 +275,8 @@ namespace ZalvaFen
 				mat.shader = shader;
 				alphaMaterials.Add(key,mat);
 			}
-			BririBex.RALREVANGameManage.InstanceVriSuf.MaterialMJsVriSuf = materials;
-			BririBex.RALREVANGameManage.InstanceVriSuf.AlphaMJs = alphaMaterials;
+			BririBex.RALREVANGameManage.Instance.MaterialMJs = materials;
+			BririBex.RALREVANGameManage.Instance.AlphaMJs = alphaMaterials;
 
 			//添加协程管理脚本。
 			if (CoroutineManager.Instance == null) {
@@ -290,8 +290,8 @@ namespace ZalvaFen
 			_gproxy.Prog_InitModels (_leftHand, _rightHand, _mahjong, _discard);
 			_gproxy.DianPao = _gproxy.GameScene.Find ("dianpao_effect");
 			// The shared model table and the action script data are built only once. When
-			// MahjongsVriSuf already holds entries from an earlier table, both steps are skipped.
-			if (BririBex.RALREVANModelManager.Instance.MahjongsVriSuf == null || BririBex.RALREVANModelManager.Instance.MahjongsVriSuf.Count == 0) {
+			// Mahjongs already holds entries from an earlier table, both steps are skipped.
+			if (BririBex.RALREVANModelManager.Instance.Mahjongs == null || BririBex.RALREVANModelManager.Instance.Mahjongs.Count == 0) {
 				InitModels ();
 				var actionSp = Facade.RetrieveProxy ("ActionScriptProxy") as RALREVANActionScriptPController;
 				actionSp.Prog_InitData (_discard.GetComponent<Animation> (),GlobalVar.GAME_ID);
@@ -309,7 +309,7 @@ namespace ZalvaFen
 			_models.Add("bian", _gproxy.GameScene.Find("bian").gameObject);
 			_models.Add("anzagang", _gproxy.GameScene.Find("anzagang").gameObject);
 			_models.Add("angang", _gproxy.GameScene.Find("angang").gameObject);
-			BririBex.RALREVANModelManager.Instance.MahjongsVriSuf = _models;
+			BririBex.RALREVANModelManager.Instance.Mahjongs = _models;
 		}
 
 		public virtual void InitUI ()
@@ -505,9 +505,9 @@ namespace ZalvaFen
 			//恢复牌桌音乐
 			BririBex.ZalvaFenSoundPlay.Instance.PlayBackgroundSound ();
 			//断线续玩
-			BririBex.SSWYUILoading.InstanceVriSuf.Prog_Show ("recoverygame", MASKDEPTH + 1);
-			BririBex.SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable (RALREVANTextManager.Instance.GetByID ("230005"));
-			BririBex.SSWYUIMask.InstanceVriSuf.Prog_Lock ("recoverygame", MASKDEPTH);
+			BririBex.SSWYUILoading.Instance.Prog_Show ("recoverygame", MASKDEPTH + 1);
+			BririBex.SSWYUILoading.Instance.Prog_ShowLodingLable (RALREVANTextManager.Instance.GetByID ("230005"));
+			BririBex.SSWYUIMask.Instance.Prog_Lock ("recoverygame", MASKDEPTH);
 			// This stays false until UnLockRecoverGame runs after all hand models have finished
 			// rebuilding.
 			TableMessageEvent.InitTableComplete = false; 
@@ -767,8 +767,8 @@ namespace ZalvaFen
 			// A one-second hold keeps the mask over the board while the rebuilt models settle.
 			yield return new WaitForSeconds (1);
 			TableMessageEvent.InitTableComplete = true;
-			BririBex.SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-			BririBex.SSWYUIMask.InstanceVriSuf.Prog_UnLock ("recoverygame");
+			BririBex.SSWYUILoading.Instance.Prog_Hide("recoverygame");
+			BririBex.SSWYUIMask.Instance.Prog_UnLock ("recoverygame");
 		}
 
 		//掉线续玩，更新分数
@@ -1571,7 +1571,7 @@ namespace ZalvaFen
 				// When a claim takes the last discard, that tile is given back its normal material
 				// and its play animation is stopped.
 				if (_last!=null && _lastID.Equals (playMsg [2])) {     //把前一张牌变成原来的颜色
-					_last.GetComponent<Renderer> ().material = RALREVANGameManage.InstanceVriSuf.Prog_GetAlphaMaterial (_lastID);
+					_last.GetComponent<Renderer> ().material = RALREVANGameManage.Instance.Prog_GetAlphaMaterial (_lastID);
 					Main.instance.StartCoroutine (_gproxy.PlayerModels [_lastSite].Prog_StopCurPlayCard ());
 				}
 			}
@@ -1918,8 +1918,8 @@ namespace ZalvaFen
 		XDataMessage.m_GameClient.LogoutGameRoom ();
 		//清理游戏中介者提供的所有资源
 		SendNotification ("destorygamereresource");
-		BririBex.SSWYUILoading.InstanceVriSuf.Prog_Hide ("exitgametable");
-		BririBex.SSWYUIMask.InstanceVriSuf.Prog_UnLock ("exitgametable");
+		BririBex.SSWYUILoading.Instance.Prog_Hide ("exitgametable");
+		BririBex.SSWYUIMask.Instance.Prog_UnLock ("exitgametable");
 		TableMessageEvent.InitSceneComplete = false;
 	}
 
@@ -1930,9 +1930,9 @@ namespace ZalvaFen
 			_gproxy.CurInfo.Prog_Reset ();
 		}
 		//断线续玩
-		BririBex.SSWYUILoading.InstanceVriSuf.Prog_Show ("recoverygame", MASKDEPTH + 1);
-		BririBex.SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable (RALREVANTextManager.Instance.GetByID ("230005"));
-		BririBex.SSWYUIMask.InstanceVriSuf.Prog_Lock ("recoverygame", MASKDEPTH);
+		BririBex.SSWYUILoading.Instance.Prog_Show ("recoverygame", MASKDEPTH + 1);
+		BririBex.SSWYUILoading.Instance.Prog_ShowLodingLable (RALREVANTextManager.Instance.GetByID ("230005"));
+		BririBex.SSWYUIMask.Instance.Prog_Lock ("recoverygame", MASKDEPTH);
 		SendNotification ("GameMenuMediatorupdate time");
 	}
 
@@ -2060,8 +2060,8 @@ namespace ZalvaFen
 			SendNotification ("ChallengTaskMediatorsettaskbarenable", false);
 		}
 		RALREVANLastCardEffectManager.Instance.Prog_HideEffect ();
-		BririBex.SSWYUILoading.InstanceVriSuf.Prog_Hide ("recoverygame");
-		BririBex.SSWYUIMask.InstanceVriSuf.Prog_UnLock ("recoverygame");
+		BririBex.SSWYUILoading.Instance.Prog_Hide ("recoverygame");
+		BririBex.SSWYUIMask.Instance.Prog_UnLock ("recoverygame");
 	}
 
 	public override void Prog_ShowEmptyDesk ()
@@ -2329,11 +2329,11 @@ namespace ZalvaFen
 		SendNotification ("openluckybox",LuckyType.Destory);
 		BririBex.RALREVANModelManager.Instance.Prog_UnLoadModels ();
 
-		if (BririBex.RALREVANGameManage.InstanceVriSuf.MaterialMJsVriSuf != null) {
-			BririBex.RALREVANGameManage.InstanceVriSuf.MaterialMJsVriSuf.Clear ();
+		if (BririBex.RALREVANGameManage.Instance.MaterialMJs != null) {
+			BririBex.RALREVANGameManage.Instance.MaterialMJs.Clear ();
 		}
-		if (BririBex.RALREVANGameManage.InstanceVriSuf.AlphaMJs != null) {
-			BririBex.RALREVANGameManage.InstanceVriSuf.AlphaMJs.Clear ();
+		if (BririBex.RALREVANGameManage.Instance.AlphaMJs != null) {
+			BririBex.RALREVANGameManage.Instance.AlphaMJs.Clear ();
 		}
 		if (_gproxy.GameScene != null) {
 			// The scene is destroyed immediately so no object from it is still found by the time
@@ -2343,8 +2343,8 @@ namespace ZalvaFen
 
 		SendNotification ("AlertMediatorhideautotweenalert");
 		BririBex.RALREVANInputMng.instance.TouchEnd ();
-		BririBex.SSWYUILoading.InstanceVriSuf.Prog_Hide ("recoverygame");
-		BririBex.SSWYUIMask.InstanceVriSuf.Prog_UnLock ("recoverygame");
+		BririBex.SSWYUILoading.Instance.Prog_Hide ("recoverygame");
+		BririBex.SSWYUIMask.Instance.Prog_UnLock ("recoverygame");
 		_unloadFinish = true;
 
 	}

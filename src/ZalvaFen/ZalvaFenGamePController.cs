@@ -516,7 +516,7 @@ namespace ZalvaFen
 		{
 			get
 			{
-				string key = WWW.EscapeURL("mahjong autoplay" + this.pproxy.MyInfo.UserIDVriSuf);
+				string key = WWW.EscapeURL("mahjong autoplay" + this.pproxy.MyInfo.UserID);
 				if (!PlayerPrefs.HasKey(key))
 				{
 					PlayerPrefs.SetInt(key, 0);
@@ -525,7 +525,7 @@ namespace ZalvaFen
 			}
 			set
 			{
-				string key = WWW.EscapeURL("mahjong autoplay" + this.pproxy.MyInfo.UserIDVriSuf);
+				string key = WWW.EscapeURL("mahjong autoplay" + this.pproxy.MyInfo.UserID);
 				PlayerPrefs.SetInt(key, value ? 1 : 0);
 				PlayerPrefs.Save();
 			}

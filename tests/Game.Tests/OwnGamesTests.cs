@@ -21,11 +21,11 @@ namespace Game.Tests
             game.Prog_InitGame("ddz", (int)RALREVANGameRoomType.Friend);
             Assert.IsType<DalroRiaFriendGameBase>(game.CurGame);
             Assert.True(game.IsFriendTable);
-            Assert.False(game.IsCurrengMahjongVriSuf);
+            Assert.False(game.IsCurrengMahjong);
 
             game.Prog_InitGame("hhmj", (int)RALREVANGameRoomType.Normal);
             Assert.IsType<SSWYFourPeopleGame>(game.CurGame);
-            Assert.True(game.IsCurrengMahjongVriSuf);
+            Assert.True(game.IsCurrengMahjong);
             Assert.True(game.IsHhmj);
 
             game.Prog_InitGame("ysmj", (int)RALREVANGameRoomType.Championship);
@@ -55,18 +55,18 @@ namespace Game.Tests
             var hand = new GameObject("hand");
             var prefab = new GameObject("card");
             foreach (int id in new[] { 3, 14, 27, 53 })
-                pm.lMyPokerVriSuf.Add(pm.Prog_CreatePokerById(id, hand.transform, prefab));
-            pm.lMyPokerVriSuf[1].transform.localPosition = new Vector3(0, 25, 0);
-            pm.lMyPokerVriSuf[3].transform.localPosition = new Vector3(0, 25, 0);
+                pm.lMyPoker.Add(pm.Prog_CreatePokerById(id, hand.transform, prefab));
+            pm.lMyPoker[1].transform.localPosition = new Vector3(0, 25, 0);
+            pm.lMyPoker[3].transform.localPosition = new Vector3(0, 25, 0);
             Assert.Equal("14,53", pm.Prog_GetSeltPokers());
             Assert.True(pm.Prog_DidPokerCanSend());
             Assert.Equal(1, pm.Prog_GetCardPosi(new[] { "3", "14" }, 14));
 
             pm.Prog_UpdateMyHandPokerByMySelf();
 
-            Assert.Equal(new[] { "3", "27" }, pm.lMyPokerVriSuf.ConvertAll(g => g.name).ToArray());
-            Assert.Equal(-30f, pm.lMyPokerVriSuf[0].transform.localPosition.x);
-            Assert.Equal(30f, pm.lMyPokerVriSuf[1].transform.localPosition.x);
+            Assert.Equal(new[] { "3", "27" }, pm.lMyPoker.ConvertAll(g => g.name).ToArray());
+            Assert.Equal(-30f, pm.lMyPoker[0].transform.localPosition.x);
+            Assert.Equal(30f, pm.lMyPoker[1].transform.localPosition.x);
             Assert.False(pm.Prog_DidPokerCanSend());
             Object.Destroy(hand);
             Object.Destroy(prefab);

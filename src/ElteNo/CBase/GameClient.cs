@@ -253,7 +253,7 @@ namespace ElteNo.CBase
                 my_member.username = S(c, 1);
                 my_md5psw = S(c, 2);
                 my_member.cur_money = I(c, 3);
-                hall_userinfo[6] = my_member.cur_money;   // the lobby's gold (RALREVANPlayer.MyBeanVriSuf) reads it here
+                hall_userinfo[6] = my_member.cur_money;   // the lobby's gold (RALREVANPlayer.MyBean) reads it here
                 my_member.diamond = I(c, 4);
                 my_member.red_diamond = I(c, 5);
                 my_member.vip_grade = I(c, 6);

@@ -238,7 +238,7 @@ namespace ElteNo.GameHall
                 || msgbox_type == MessageBoxType.LOGIN_ROOM_FAIL || msgbox_type == MessageBoxType.LOGIN_LOBBY_FAIL
                 || msgbox_type == MessageBoxType.ShowPopRecharge)
             {
-                AlertPxy.bCanPushToMessageQueneVriSuf = true;
+                AlertPxy.bCanPushToMessageQuene = true;
             }
 
             RALREVANAlertEventInfo info = new RALREVANAlertEventInfo(mb_type, grade, title, text, icon_id, param);
@@ -333,19 +333,19 @@ namespace ElteNo.GameHall
         {
 
             FriendTable.GetLastChatPlat();
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("loginWx");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("loginWx");
+            SSWYUIMask.Instance.Prog_UnLock("loginWx");
+            SSWYUILoading.Instance.Prog_Hide("loginWx");
 
-            SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(200);
+            SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("registByWechat");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("registByWechat");
+            SSWYUIMask.Instance.Prog_UnLock("registByWechat");
+            SSWYUILoading.Instance.Prog_Hide("registByWechat");
 
             RALREVANLoginPController LoginPxy = GameFacade.Instance.RetrieveProxy("LoginProxy") as RALREVANLoginPController;
             LoginPxy.isShowWeChatAccount = false;
 
 
-            RALREVANRoomPController.iReconnectFriendHallStateVriSuf = -1;
+            RALREVANRoomPController.iReconnectFriendHallState = -1;
 
             RALREVANAlertPController alertPxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
             alertPxy.IsHallLogOut = false;
@@ -354,7 +354,7 @@ namespace ElteNo.GameHall
             TableMessageEvent.pre_userinfo_msg = null;
 
             //切后台时候清空计时器
-            RALREVANBindingNumMController.CurTimeVriSuf = 0;
+            RALREVANBindingNumMController.CurTime = 0;
             GameFacade.Instance.SendNotification("LobbyMediatorgetpupmsgcount");
 
 
@@ -366,7 +366,7 @@ namespace ElteNo.GameHall
 
             roomPxy.Prog_SendPupMsgCount();
 
-            playerPxy.MyInfo.PhoneVriSuf = MyTableInfo.reg_mobile;
+            playerPxy.MyInfo.Phone = MyTableInfo.reg_mobile;
 
             MyTableInfo.SetUMengUserKey(TordaTia.RALREVANUtilityTools.UmDevToken);
 
@@ -397,8 +397,8 @@ namespace ElteNo.GameHall
                 // room, and the id fields are not used.
                 if (roominfo.Contains("poolball"))
                 {
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("elteno login");
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("elteno login");
+                    SSWYUIMask.Instance.Prog_UnLock("elteno login");
+                    SSWYUILoading.Instance.Prog_Hide("elteno login");
 
                     GameFacade.Instance.SendNotification("LoadingMediatordestroy");
 
@@ -429,7 +429,7 @@ namespace ElteNo.GameHall
                     roomid = _roomid;
 
                     RALREVANPlayerPController infomation_pxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-                    infomation_pxy.MyInfo.StateVriSuf = RALREVANPlayerState.Normal;
+                    infomation_pxy.MyInfo.State = RALREVANPlayerState.Normal;
 
                     //新增--检查更新其他游戏资源
                     GameFacade.Instance.SendNotification("startupdategameassets", new UpdateAssetsInfo(UpdateFinish));
@@ -437,8 +437,8 @@ namespace ElteNo.GameHall
             }
             else
             {
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("elteno login");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("elteno login");
+                SSWYUIMask.Instance.Prog_UnLock("elteno login");
+                SSWYUILoading.Instance.Prog_Hide("elteno login");
 
                 GameFacade.Instance.SendNotification("LoginMediatordestroy");
 
@@ -495,21 +495,21 @@ namespace ElteNo.GameHall
                 case GameId_Type.LOBBY:
                 case GameId_Type.OTHER:
                     newGameId = GameId_Type.LOBBY.ToString();
-                    configKey = uint.Parse(RALREVANRoomPController.gameroomListVriSuf[newGameId].game_csv);
+                    configKey = uint.Parse(RALREVANRoomPController.gameroomList[newGameId].game_csv);
                     break;
                 case GameId_Type.GameId_Type_jzd:
                 case GameId_Type.GameId_Type_jzdfour:
                     newGameId = GameId_Type.GameId_Type_jzd.ToString();
-                    configKey = uint.Parse(RALREVANRoomPController.gameroomListVriSuf[newGameId].game_csv);
+                    configKey = uint.Parse(RALREVANRoomPController.gameroomList[newGameId].game_csv);
                     break;
                 case GameId_Type.GameId_Type_jzdfive:
                 case GameId_Type.GameId_Type_wangsan1:
                     newGameId = GameId_Type.GameId_Type_jzdfive.ToString();
-                    configKey = uint.Parse(RALREVANRoomPController.gameroomListVriSuf[newGameId].game_csv);
+                    configKey = uint.Parse(RALREVANRoomPController.gameroomList[newGameId].game_csv);
                     break;
                 case GameId_Type.GameId_Type_wangsan:
                     newGameId = GameId_Type.GameId_Type_wangsan.ToString();
-                    configKey = uint.Parse(RALREVANRoomPController.gameroomListVriSuf[newGameId].game_csv);
+                    configKey = uint.Parse(RALREVANRoomPController.gameroomList[newGameId].game_csv);
                     break;
                 case GameId_Type.GameId_Type_zjmj:
                     newGameId = GameId_Type.GameId_Type_zjmj.ToString();
@@ -523,7 +523,7 @@ namespace ElteNo.GameHall
                     break;
 
                 default:
-                    configKey = uint.Parse(RALREVANRoomPController.gameroomListVriSuf[newGameId].game_csv);
+                    configKey = uint.Parse(RALREVANRoomPController.gameroomList[newGameId].game_csv);
                     break;
             }
 
@@ -563,7 +563,7 @@ namespace ElteNo.GameHall
             gamePxy.Prog_InitGame(gameid, _room.room_Type);
             int dispatchMode = (int)GlobalVar.GetGameIdType(gameid);
 
-            if (gamePxy.IsCurrengMahjongVriSuf && gamePxy.CurGame != null)
+            if (gamePxy.IsCurrengMahjong && gamePxy.CurGame != null)
             {
                 gamePxy.CurGame.Prog_IsOpenedDoor(true);
             }
@@ -593,8 +593,8 @@ namespace ElteNo.GameHall
         {       
             if (failcode == 0)
             {              
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("elteno login");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("enter lobby");
+                SSWYUIMask.Instance.Prog_UnLock("elteno login");
+                SSWYUILoading.Instance.Prog_Hide("enter lobby");
             }
             else if (failcode == 2)
             {             
@@ -637,8 +637,8 @@ namespace ElteNo.GameHall
             GameFacade.Instance.SendNotification("reconnectbackcall", g_client.isreconn_game);
             GameFacade.Instance.SendNotification("ChallengTaskMediatorhidechallengtaskbegin");
 
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("newwork");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("newwork");
+            SSWYUILoading.Instance.Prog_Hide("newwork");
+            SSWYUIMask.Instance.Prog_UnLock("newwork");
 
             //新加入的帐号清除被挤掉的提示
             TableMessageEvent.pre_userinfo_msg = null;
@@ -661,8 +661,8 @@ namespace ElteNo.GameHall
                 TordaTia.Console.LogThread("On_ConnectClose:" + ElteNo.CBase.GameClient.IsConnectionOk());
                 if (ElteNo.CBase.GameClient.IsConnectionOk())
                 {
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("newwork");
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("newwork");
+                    SSWYUILoading.Instance.Prog_Hide("newwork");
+                    SSWYUIMask.Instance.Prog_UnLock("newwork");
                 }
                 else
                 {
@@ -706,16 +706,16 @@ namespace ElteNo.GameHall
             }
             else if (canReconnect == 0)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("newwork");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("newwork");
+                SSWYUILoading.Instance.Prog_Hide("newwork");
+                SSWYUIMask.Instance.Prog_UnLock("newwork");
 
                 GameFacade.Instance.SendNotification("emptytable");
             }
             else if (canReconnect == 2)
             {
-                SSWYUILoading.InstanceVriSuf.Prog_Show("newwork");
-                SSWYUILoading.InstanceVriSuf.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
-                SSWYUIMask.InstanceVriSuf.Prog_Lock("newwork", 99);
+                SSWYUILoading.Instance.Prog_Show("newwork");
+                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
+                SSWYUIMask.Instance.Prog_Lock("newwork", 99);
                 g_client.ReLoginGameServer(1, 0);
             }
         }
@@ -892,8 +892,8 @@ namespace ElteNo.GameHall
                     GameFacade.Instance.SendNotification("back lobby");
                 }
 
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("newwork");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("newwork");
+                SSWYUILoading.Instance.Prog_Hide("newwork");
+                SSWYUIMask.Instance.Prog_UnLock("newwork");
             }
         }
 
@@ -1031,20 +1031,20 @@ namespace ElteNo.GameHall
         /// </summary>
         public void ChampMatchUnLock()
         {
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("newwork");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("newwork");
+            SSWYUILoading.Instance.Prog_Hide("newwork");
+            SSWYUIMask.Instance.Prog_UnLock("newwork");
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RoomMediator");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("RoomMediator");
+            SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
+            SSWYUILoading.Instance.Prog_Hide("RoomMediator");
 
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("TopPriceMatchMediatorshow sign up");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("TopPriceMatchMediatorshow sign up");
+            SSWYUILoading.Instance.Prog_Hide("TopPriceMatchMediatorshow sign up");
+            SSWYUIMask.Instance.Prog_UnLock("TopPriceMatchMediatorshow sign up");
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("OpenPageUrl");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("OpenPageUrl");
+            SSWYUIMask.Instance.Prog_UnLock("OpenPageUrl");
+            SSWYUILoading.Instance.Prog_Hide("OpenPageUrl");
 
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("toppricematch");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("toppricematch");
+            SSWYUILoading.Instance.Prog_Hide("toppricematch");
+            SSWYUIMask.Instance.Prog_UnLock("toppricematch");
 
             GameFacade.Instance.SendNotification("top price match giveup mask", false);
             GameFacade.Instance.SendNotification("GameMenuMediatordisconnect", false);
@@ -1054,16 +1054,16 @@ namespace ElteNo.GameHall
         public void On_ChampMatchList()
         {
             ChampMatchUnLock();
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("toppricematch");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("toppricematch");
+            SSWYUILoading.Instance.Prog_Hide("toppricematch");
+            SSWYUIMask.Instance.Prog_UnLock("toppricematch");
             GameFacade.Instance.SendNotification("TopPriceMatchMediatorshow");
         }
 
         public void On_ChampMatchView(int match_id)
         {
             ChampMatchUnLock();
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("TopPriceMatchMediatorshow sign up");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("TopPriceMatchMediatorshow sign up");
+            SSWYUILoading.Instance.Prog_Hide("TopPriceMatchMediatorshow sign up");
+            SSWYUIMask.Instance.Prog_UnLock("TopPriceMatchMediatorshow sign up");
             GameFacade.Instance.SendNotification("TopPriceMatchMediatorshow sign up", match_id);
         }
 
@@ -1086,9 +1086,9 @@ namespace ElteNo.GameHall
         public void On_ChampMatchStart(int match_id, int loginmatch)
         {
             RALREVANTopPriceMatchMController TopPriceMatchMdt = GameFacade.Instance.RetrieveMediator("TopPriceMatchMediator") as RALREVANTopPriceMatchMController;
-            if (match_id == TopPriceMatchMdt.curRetireMatchIdVriSuf)
+            if (match_id == TopPriceMatchMdt.curRetireMatchId)
             {
-                TopPriceMatchMdt.isWaitingStartVriSuf = true;
+                TopPriceMatchMdt.isWaitingStart = true;
                 return;
             }
 
@@ -1117,7 +1117,7 @@ namespace ElteNo.GameHall
             else
             {
                 RALREVANTopPriceMatchMController TopPriceMatchPxy = GameFacade.Instance.RetrieveMediator("TopPriceMatchMediator") as RALREVANTopPriceMatchMController;
-                if (TopPriceMatchPxy.IsJoinMatchVriSuf) return;
+                if (TopPriceMatchPxy.IsJoinMatch) return;
                 GameFacade.Instance.SendNotification("TopPriceMatchMediatorreceive match start", match_id);
             }
 
@@ -1167,7 +1167,7 @@ namespace ElteNo.GameHall
                             break;
                         case UserChMatch_State.TRYPLAY: //试玩
                             RALREVANPlayerPController playPxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-                            if (playPxy.MyInfo.StateVriSuf != RALREVANPlayerState.Game)
+                            if (playPxy.MyInfo.State != RALREVANPlayerState.Game)
                             {
                                 GameFacade.Instance.SendNotification("ChampionshipMediatorshow stage alert");
                             }
@@ -1213,8 +1213,8 @@ namespace ElteNo.GameHall
             {
                 if (Main.instance.scene != null)
                 {
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("newwork");
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("newwork");
+                    SSWYUILoading.Instance.Prog_Hide("newwork");
+                    SSWYUIMask.Instance.Prog_UnLock("newwork");
 
                     gamePxy.CurGame.ReconnectUnLock();
                 }
@@ -1239,7 +1239,7 @@ namespace ElteNo.GameHall
 
             GameFacade.Instance.SendNotification("quick start");
 
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("toppricematch");
+            SSWYUIMask.Instance.Prog_UnLock("toppricematch");
         }
 
 
@@ -1247,10 +1247,10 @@ namespace ElteNo.GameHall
         public void On_ChampMatchLoginFail(int match_id, int err_code)
         {
             ChampMatchUnLock();
-            SSWYUIMask.InstanceVriSuf.Prog_SetMaskAlpha(200);
+            SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
 
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("login match");
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("login match");
+            SSWYUILoading.Instance.Prog_Hide("login match");
+            SSWYUIMask.Instance.Prog_UnLock("login match");
 
             GameFacade.Instance.SendNotification("TopPriceMatchMediatorcancle countdown");
             RALREVANTopPriceMatchMController TopPriceMatchPxy = GameFacade.Instance.RetrieveMediator("TopPriceMatchMediator") as RALREVANTopPriceMatchMController;
@@ -1467,7 +1467,7 @@ namespace ElteNo.GameHall
 
             // Saved for AlertConfirm's retry and for the chat platform key in case 9.
             this.roomnum = roomnum;
-            RALREVANRoomPController.iReconnectFriendHallStateVriSuf = -1;
+            RALREVANRoomPController.iReconnectFriendHallState = -1;
             if (err_code == 0)
             {
                 switch (acttype)
@@ -1494,17 +1494,17 @@ namespace ElteNo.GameHall
             {
                 // On any error, every lock the join may hold is released first. The game room is
                 // then logged out, except for act 2.
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("RoomMediator");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("RoomMediator");
+                SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
+                SSWYUILoading.Instance.Prog_Hide("RoomMediator");
 
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("newwork");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("newwork");
+                SSWYUILoading.Instance.Prog_Hide("newwork");
+                SSWYUIMask.Instance.Prog_UnLock("newwork");
 
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("LoginFriendTable");
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("LoginFriendTable");
+                SSWYUILoading.Instance.Prog_Hide("LoginFriendTable");
+                SSWYUIMask.Instance.Prog_UnLock("LoginFriendTable");
 
-                SSWYUIMask.InstanceVriSuf.Prog_UnLock("elteno login");
-                SSWYUILoading.InstanceVriSuf.Prog_Hide("elteno login");
+                SSWYUIMask.Instance.Prog_UnLock("elteno login");
+                SSWYUILoading.Instance.Prog_Hide("elteno login");
 
                 if (acttype != 2)
                 {
@@ -1626,11 +1626,11 @@ namespace ElteNo.GameHall
 
             GameFacade.Instance.SendNotification("AlertMediatorexitallalert");
 
-            SSWYUIMask.InstanceVriSuf.Prog_ForceUnLock();
-            SSWYUILoading.InstanceVriSuf.Prog_ForceHide();
+            SSWYUIMask.Instance.Prog_ForceUnLock();
+            SSWYUILoading.Instance.Prog_ForceHide();
 
-            SSWYUILoading.InstanceVriSuf.Prog_Show("LoginFriendTable");
-            SSWYUIMask.InstanceVriSuf.Prog_Lock("LoginFriendTable", 99);
+            SSWYUILoading.Instance.Prog_Show("LoginFriendTable");
+            SSWYUIMask.Instance.Prog_Lock("LoginFriendTable", 99);
         }
 
         /// <summary>
@@ -1639,7 +1639,7 @@ namespace ElteNo.GameHall
         /// </summary>
         private void enterLobby()
         {
-            if (!RALREVANHallSceneManager.InstanceVriSuf.IsSceneLoadFinish)
+            if (!RALREVANHallSceneManager.Instance.IsSceneLoadFinish)
             {
                 GameFacade.Instance.SendNotification("deal lobby messagebox", null);
                 GameFacade.Instance.SendNotification("enter lobby");
@@ -1854,20 +1854,20 @@ namespace ElteNo.GameHall
 
         public void On_LoginFriendHall(int err_code)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("RoomProxyconnect friend table");
+            SSWYUIMask.Instance.Prog_UnLock("RoomProxyconnect friend table");
 
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("RoomProxyconnect friend table");
+            SSWYUILoading.Instance.Prog_Hide("RoomProxyconnect friend table");
 
             // Only a positive code is a failure; zero and negative codes count as a persistent
             // connection.
             if (err_code > 0)
             {
-                RALREVANRoomPController.bPersistentConnectionVriSuf = false;
+                RALREVANRoomPController.bPersistentConnection = false;
             }
             else
             {
                 GameFacade.Instance.SendNotification("setchatplatform");
-                RALREVANRoomPController.bPersistentConnectionVriSuf = true;
+                RALREVANRoomPController.bPersistentConnection = true;
             }
 
             GameFacade.Instance.SendNotification("login friendhall", err_code);
@@ -1898,8 +1898,8 @@ namespace ElteNo.GameHall
         /// </summary>
         public void On_FriendRoom_GameReco(int act, int err_code, int recid, string reco_num)
         {
-            SSWYUIMask.InstanceVriSuf.Prog_UnLock("friend table server try again");
-            SSWYUILoading.InstanceVriSuf.Prog_Hide("friend table server try again");
+            SSWYUIMask.Instance.Prog_UnLock("friend table server try again");
+            SSWYUILoading.Instance.Prog_Hide("friend table server try again");
 
             switch (act)
             {
@@ -1912,11 +1912,11 @@ namespace ElteNo.GameHall
                     {
                         GameFacade.Instance.SendNotification("RecordMediatorshow");
                         //显示回放列表面板
-                        RALREVANRoomPController.iReconnectFriendHallStateVriSuf = -1;
+                        RALREVANRoomPController.iReconnectFriendHallState = -1;
                     }
 
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorget all record");
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorget all record");
+                    SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget all record");
+                    SSWYUILoading.Instance.Prog_Hide("RecordMediatorget all record");
 
                     break;
 
@@ -1928,28 +1928,28 @@ namespace ElteNo.GameHall
                     else
                     {
                         GameFacade.Instance.SendNotification("RecordMediatorshow detail record");
-                        RALREVANRoomPController.iReconnectFriendHallStateVriSuf = -1;
+                        RALREVANRoomPController.iReconnectFriendHallState = -1;
                     }
 
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorget detail record");
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorget detail record");
+                    SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget detail record");
+                    SSWYUILoading.Instance.Prog_Hide("RecordMediatorget detail record");
 
                     break;
 
                 case 2:
                     RALREVANPlayBackPController PlayBackPxy = GameFacade.Instance.RetrieveProxy("PlayBackProxy") as RALREVANPlayBackPController;
 
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("fast start playback");
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("fast start playback");
+                    SSWYUIMask.Instance.Prog_UnLock("fast start playback");
+                    SSWYUILoading.Instance.Prog_Hide("fast start playback");
 
-                    SSWYUIMask.InstanceVriSuf.Prog_UnLock("RecordMediatorshow record by video code");
-                    SSWYUILoading.InstanceVriSuf.Prog_Hide("RecordMediatorshow record by video code");
+                    SSWYUIMask.Instance.Prog_UnLock("RecordMediatorshow record by video code");
+                    SSWYUILoading.Instance.Prog_Hide("RecordMediatorshow record by video code");
 
                     // Inside a game scene, playback is refused and the external code is discarded.
                     if (Main.instance.scene != null)
                     {
                         PlayBackPxy.extern_video_code = string.Empty;
-                        RALREVANRoomPController.iReconnectFriendHallStateVriSuf = -1;
+                        RALREVANRoomPController.iReconnectFriendHallState = -1;
                         return;
                     }
 
@@ -1967,7 +1967,7 @@ namespace ElteNo.GameHall
                             GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("130002"), RALREVANTextManager.Instance.GetByID("260007")));
                         }
 
-                        RALREVANRoomPController.iReconnectFriendHallStateVriSuf = -1;
+                        RALREVANRoomPController.iReconnectFriendHallState = -1;
 
                         return;
                     }
@@ -1989,7 +1989,7 @@ namespace ElteNo.GameHall
 
                             RALREVANAlertPController alertPxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
                             alertPxy.ClearQuenevent();
-                            alertPxy.bCanPushToMessageQueneVriSuf = true;
+                            alertPxy.bCanPushToMessageQuene = true;
                             GameFacade.Instance.SendNotification("AlertMediatorexitallalert");
                             GameFacade.Instance.SendNotification("FriendLobbyMediatorCloseCreateAndJoinFriendTableUI");
                             GameFacade.Instance.SendNotification("CommonLobbyMediatorclosesecondui");
@@ -2005,7 +2005,7 @@ namespace ElteNo.GameHall
                     }
 
                     PlayBackPxy.extern_video_code = string.Empty;
-                    RALREVANRoomPController.iReconnectFriendHallStateVriSuf = -1;
+                    RALREVANRoomPController.iReconnectFriendHallState = -1;
 
                     break;
             }
@@ -2043,7 +2043,7 @@ namespace ElteNo.GameHall
 
             RALREVANAlertPController alertPxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
             alertPxy.ClearQuenevent();
-            alertPxy.bCanPushToMessageQueneVriSuf = true;
+            alertPxy.bCanPushToMessageQuene = true;
             GameFacade.Instance.SendNotification("AlertMediatorexitallalert");
 
             // Game ids not listed here only clear alerts; no playback opens.
@@ -2078,7 +2078,7 @@ namespace ElteNo.GameHall
 
         public void On_FriendRoom_Club(int act, int op_code, int clubid)
         {
-            RALREVANRoomPController.iReconnectFriendHallStateVriSuf = -1;
+            RALREVANRoomPController.iReconnectFriendHallState = -1;
             // act 1 keeps the current club id. Every other act overwrites it before the proxy sees
             // the call.
             if (act != 1)

@@ -458,8 +458,8 @@ namespace ElteNo.GameHall
             }
             if (g_client.isreconn_game == 0)
             {
-                BririBex.SSWYUILoading.InstanceVriSuf.Prog_Hide("recoverygame");
-                BririBex.SSWYUIMask.InstanceVriSuf.Prog_UnLock("recoverygame");
+                BririBex.SSWYUILoading.Instance.Prog_Hide("recoverygame");
+                BririBex.SSWYUIMask.Instance.Prog_UnLock("recoverygame");
             }
         }
 

@@ -213,8 +213,8 @@ namespace ElteNo.GameHall
 					m_GameClient.LogoutHall();
 				}
 				
-				BririBex.SSWYUIMask.InstanceVriSuf.Prog_ForceUnLock();
-				BririBex.SSWYUILoading.InstanceVriSuf.Prog_ForceHide();
+				BririBex.SSWYUIMask.Instance.Prog_ForceUnLock();
+				BririBex.SSWYUILoading.Instance.Prog_ForceHide();
 			}
 			catch(Exception ex)
 			{
@@ -465,8 +465,8 @@ namespace ElteNo.GameHall
 
 		public static void UnLockScreen()
 		{
-			BririBex.SSWYUIMask.InstanceVriSuf.Prog_UnLock("OpenPageUrl");
-			BririBex.SSWYUILoading.InstanceVriSuf.Prog_Hide("OpenPageUrl");
+			BririBex.SSWYUIMask.Instance.Prog_UnLock("OpenPageUrl");
+			BririBex.SSWYUILoading.Instance.Prog_Hide("OpenPageUrl");
 		}
 
 		    
@@ -499,8 +499,8 @@ namespace ElteNo.GameHall
 
 			// The lock and loading overlay stay until CheckPage or a web message calls
 			// UnLockScreen under the same "OpenPageUrl" key.
-			BririBex.SSWYUIMask.InstanceVriSuf.Prog_Lock("OpenPageUrl",500);
-			BririBex.SSWYUILoading.InstanceVriSuf.Prog_Show("OpenPageUrl",501);
+			BririBex.SSWYUIMask.Instance.Prog_Lock("OpenPageUrl",500);
+			BririBex.SSWYUILoading.Instance.Prog_Show("OpenPageUrl",501);
 			Main.instance.ForceStopTimeOutCheck();
 			BririBex.GameFacade.Instance.SendNotification("WindowframeMediatoroff light");//窗体置低
 			if (webborwer_handle > 0)

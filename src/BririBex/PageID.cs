@@ -3,7 +3,7 @@ namespace BririBex
     /// <summary>
     /// Mask depths of the hall's pages for SSWYUIMask.Prog_Lock.
     /// </summary>
-    public static class PageIDVriSuf
+    public static class PageID
     {
         public const int Award = 20;
     }

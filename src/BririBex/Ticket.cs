@@ -9,87 +9,87 @@ using LitJson;
 namespace BririBex
 {
     /// <summary>
-    /// Field names carry their server key plus a suffix; the comments describe each field.
+    /// Field names are the server's keys; the comments describe each field.
     /// </summary>
     [Hotfix]
-    public class TicketVriSuf
+    public class Ticket
     {
         /**
 		 * 门票ID
 		 */
-        public int ticket_idVriSuf;
+        public int ticket_id;
 
         /**
 		 * 门票名称
 		 */
-        public string ticket_titleVriSuf;
+        public string ticket_title;
 
         /**
 		 * 图标
 		 */
-        public int ticket_icon_idVriSuf;
+        public int ticket_icon_id;
 
         /**
 		 * 门票所关联的房间id
 		 */
-        public int room_idVriSuf;
+        public int room_id;
 
         /**
 		 * 游戏id
 		 */
-        public string gameidVriSuf;
+        public string gameid;
 
         /**
 		 * 过期时间
 		 */
-        public int ex_timeVriSuf;
+        public int ex_time;
 
         /**
 		 * 下发门票时间
 		 */
-        int get_timeVriSuf;
+        int get_time;
 
         /**
 		 * 是否经允许返还（1:是；0:否）
 		 */
-        public int can_rebuyVriSuf;
+        public int can_rebuy;
 
         /**
 		 * 门票上限
 		 */
-        public string match_reqVriSuf;
+        public string match_req;
 
         /**
 		 * 开赛时间
 		 */
-        public string match_timeVriSuf;
+        public string match_time;
 
         /**
 		 * 开赛几分钟后不允许再报名
 		 */
-        public int match_closeVriSuf;
+        public int match_close;
 
         /**
 		 * 奖励类型（0：无奖励，1：话费，2：门票,3:实物)
 		 */
-        public int award_typeVriSuf;
+        public int award_type;
 
         /**
 		 * 奖励名次(依次比赛名次)
 		 */
-        public int award_topVriSuf;
+        public int award_top;
 
         /**
 		 * 奖励内容描述
 		 */
-        public string award_descVriSuf;
+        public string award_desc;
 
         /// <summary>
         /// New tickets start with the current global game id.
         /// </summary>
-        public TicketVriSuf()
+        public Ticket()
         {
-            gameidVriSuf = GlobalVar.GAME_ID;
+            gameid = GlobalVar.GAME_ID;
         }
     }
 }
